@@ -1,0 +1,102 @@
+namespace Brivelin.Plugins.Terrain
+{
+    using Brivelin.CyMath;
+    using Brivelin.CyCore;
+    using Brivelin.CyMath.Geo3D;
+    using Brivelin.CyCore.Tools;
+    using Brivelin.CyCore.Cursors;
+    using System;
+    using System.Drawing;
+
+    /// <summary>
+    /// Cursor that previews a slope: the rectangle being dragged and then an arrow showing which
+    /// way the slope runs.
+    /// </summary>
+    public class TerrainFormSlopeCursor : Cursor
+    {
+        public TerrainFormSlopeCursor(Tool Tool) : base(Tool)
+        {
+        }
+
+        public override void Draw(Graphics graphics, IViewMapGeo viewMap, Vector3 point)
+        {
+            Point point2 = viewMap.WCtoDC(point);
+            ToolNPoints points = Tool as ToolNPoints;
+            if ((points != null) && (points.Points.Count > 0))
+            {
+                base.Lines3D.Clear();
+                // With one fixed point the rectangle runs from that point to the live cursor
+                // position; all lines are drawn at height zero.
+                if (points.Points.Count == 1)
+                {
+                    Vector3 vector = points.Points[0];
+                    Vector3 vector2 = point;
+                    Lines3DAddLine(new Line3(vector.x, vector.y, 0.0, vector.x, vector2.y, 0.0));
+                    Lines3DAddLine(new Line3(vector.x, vector2.y, 0.0, vector2.x, vector2.y, 0.0));
+                    Lines3DAddLine(new Line3(vector2.x, vector2.y, 0.0, vector2.x, vector.y, 0.0));
+                    Lines3DAddLine(new Line3(vector2.x, vector.y, 0.0, vector.x, vector.y, 0.0));
+                }
+                else if (points.Points.Count == 2)
+                {
+                    Vector3 vector3 = points.Points[0];
+                    Vector3 vector4 = points.Points[1];
+                    Lines3DAddLine(new Line3(vector3.x, vector3.y, 0.0, vector3.x, vector4.y, 0.0));
+                    Lines3DAddLine(new Line3(vector3.x, vector4.y, 0.0, vector4.x, vector4.y, 0.0));
+                    Lines3DAddLine(new Line3(vector4.x, vector4.y, 0.0, vector4.x, vector3.y, 0.0));
+                    Lines3DAddLine(new Line3(vector4.x, vector3.y, 0.0, vector3.x, vector3.y, 0.0));
+                    // Origin and size are normalised the same way as in the plateau tool, so the
+                    // centre is right whichever corner was clicked first.
+                    double num = Math.Min(vector3.x, points.Points[1].x);
+                    double num2 = Math.Min(vector3.y, points.Points[1].y);
+                    double num3 = Math.Abs((double) (vector4.x - points.Points[0].x));
+                    double num4 = Math.Abs((double) (vector4.y - points.Points[0].y));
+                    Vector3 v = new Vector3(num + (num3 / 2.0), num2 + (num4 / 2.0), 0.0);
+                    Vector3 vector7 = new Vector3();
+                    // The arrow follows the axis on which the cursor is farther from the centre;
+                    // on a tie the vertical axis wins. It runs from the edge opposite the cursor
+                    // to the edge nearest it, e.g. a 10 by 4 rectangle at the origin with the
+                    // cursor at (20,3) gives an arrow from (0,2) to (10,2).
+                    if (Math.Abs((double) (v.x - point.x)) > Math.Abs((double) (v.y - point.y)))
+                    {
+                        vector7.x = (point.x > v.x) ? (num + num3) : num;
+                        vector7.y = v.y;
+                        v.x = (point.x > v.x) ? num : (num + num3);
+                    }
+                    else
+                    {
+                        vector7.x = v.x;
+                        vector7.y = (point.y > v.y) ? (num2 + num4) : num2;
+                        v.y = (point.y > v.y) ? num2 : (num2 + num4);
+                    }
+                    Line3 line = new Line3(v, vector7);
+                    Lines3DAddLine(line);
+                    Vector3 vector8 = line.GetDirection(true);
+                    // The head is 0.25 model units long and 0.5 wide, regardless of the rectangle
+                    // size or the zoom.
+                    Vector3 vector9 = vector8.CrossProduct(Vector3.unitZ) * 0.25;
+                    Vector3 vector10 = (line.p2 - (vector8 * 0.25)) + vector9;
+                    Vector3 vector11 = (line.p2 - (vector8 * 0.25)) - vector9;
+                    Lines3DAddLine(new Line3(vector7, vector10));
+                    Lines3DAddLine(new Line3(vector7, vector11));
+                    Lines3DAddLine(new Line3(vector10, vector11));
+                }
+                // The line list is rebuilt on every draw and then handed to the base drawing; the
+                // crosshair below is always drawn, even before the first point.
+                base.Draw(graphics, viewMap, new Vector3());
+            }
+            // A 10-pixel crosshair in device coordinates, drawn with XOR so that drawing it twice
+            // erases it.
+            using (Cursor.GdiXorDrawing drawing = new Cursor.GdiXorDrawing(graphics))
+            {
+                Point pt1 = new Point(point2.X, point2.Y - 10);
+                Point pt2 = new Point(point2.X, point2.Y + 10);
+                drawing.DrawLine(pt1, pt2);
+                pt1.X = point2.X - 10;
+                pt1.Y = point2.Y;
+                pt2.X = point2.X + 10;
+                pt2.Y = point2.Y;
+                drawing.DrawLine(pt1, pt2);
+            }
+        }
+    }
+}

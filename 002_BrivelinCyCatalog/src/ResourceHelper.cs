@@ -1,0 +1,43 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Resources;
+
+
+using Brivelin.CyCore;
+using Brivelin.CyGUI;
+using Brivelin.PrilaZo;
+using Brivelin.CyGUI.CyUtility;
+using Brivelin.CyVisu;
+
+using Infragistics.Shared;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinTree;
+using Infragistics.Win.UltraWinEditors;
+
+
+namespace Brivelin.CyCatalog {
+  /// <summary>
+  /// Static-only access point for the assembly's embedded strings, images and identifiers. The
+  /// three managers are built once in the static constructor, so every lookup shares them.
+  /// </summary>
+  public sealed class ResourceHelper {
+    private static ResourceManager rx, ry, rz;
+    static ResourceHelper() {
+      rx = new ResourceManager("Brivelin.CyCatalog.Resources.Strings", typeof(ResourceHelper).Assembly);
+      ry = new ResourceManager("Brivelin.CyCatalog.Resources.Images", typeof(ResourceHelper).Assembly);
+      rz = new ResourceManager("Brivelin.CyCatalog.Resources.Guids", typeof(ResourceHelper).Assembly);
+    }
+    public static Bitmap LoadBitmap(string name) {
+      // Copies the resource image into a new Bitmap, so callers own and may dispose the result
+      // independently of the cached resource object.
+      return new Bitmap((Image)ry.GetObject(name));
+    }
+    public static string GetString(string name) { return rx.GetString(name); }    
+    /// <summary>
+    /// The stored text must parse as a GUID, or the constructor throws.
+    /// </summary>
+    public static Guid GetGuid(string guidName) { return new System.Guid(rz.GetString(guidName)); }        
+  }  
+}

@@ -1,0 +1,6 @@
+namespace Brivelin.PlugIns.RoofConsEx.MetalCladding
+{
+	partial class TrapezoidaleProfileEditor
+	{
+	}
+}

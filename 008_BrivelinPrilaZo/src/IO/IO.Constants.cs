@@ -1,0 +1,130 @@
+using System;
+
+namespace Brivelin.PrilaZo.IO
+{
+	/// <summary>
+	/// Specific file types supported by Brivelin applications.
+	/// </summary>
+	public enum CyFileType
+	{
+		/// <summary>
+		/// Generic denotion an any file type
+		/// </summary>
+		Any = 0,
+		/// <summary>
+		/// A Brivelin document file.
+		/// </summary>
+		Document,
+
+		/// <summary>
+		/// A Brivelin object file.
+		/// </summary>
+		Object,
+
+		/// <summary>
+		/// Typically a bitmap file.
+		/// </summary>
+		Image,
+
+		/// <summary>
+		/// A CygMaterial file.
+		/// </summary>
+		Material,
+
+		/// <summary>
+		/// 2D Graphic file.
+		/// </summary>
+		Graphics2D,
+
+		/// <summary>
+		/// Tile image
+		/// </summary>
+		Pattern,
+
+		/// <summary>
+		/// Report file
+		/// </summary>
+		Report,
+
+		/// <summary>
+		/// Report template file
+		/// </summary>
+		ReportTemplate,
+
+		/// <summary>
+		/// Text file
+		/// </summary>
+		Text,
+
+		/// <summary>
+		/// Video file
+		/// </summary>
+		Video,
+
+		/// <summary>
+		/// A file type that can not be operated on.
+		/// </summary>
+		Unknown = 98,
+
+		/// <summary>
+		/// A custom file operation
+		/// </summary>
+		Custom = 99
+	}
+
+	/// <summary>
+	/// A file object can be imported and exported with the option to embed any references to this file.
+	/// </summary>
+	public enum FileEmbeddingType
+	{
+		/// <summary>
+		/// Never embed a file.
+		/// </summary>
+		Never,
+
+		/// <summary>
+		/// Always embed a file.
+		/// </summary>
+		Always,
+
+		/// <summary>
+		/// Only embed a file if a valid path does not work.
+		/// </summary>
+		OnlyIfNotFound,
+
+		/// <summary>
+		/// Only embed a file if it does not reside on the machines local hard drive.
+		/// </summary>
+		OnlyIfNotLocal
+	}
+
+	/// <summary>
+	/// Basic flags for FileTypeCategory objects.
+	/// </summary>
+	[Flags]
+	public enum FileTypeCategoryFlags
+	{
+		/// <summary>
+		/// Single bit so more flags can be added alongside it later.
+		/// </summary>
+		AllowUseObjectSize = 0x00000001
+	}
+
+	/// <summary>
+	/// Specific and general file type categories supported by Brivelin applications.
+	/// </summary>
+	public enum FileTypeCategoryType
+	{
+		// a background
+		Backgrounds,
+
+		// a normal map
+		NormalMaps,
+
+		/// <summary>
+		/// Custom is fixed at 99 so new built-in categories can be inserted before it without
+		/// shifting its value.
+		/// </summary>
+		Custom = 99
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace NineRays.Decompiler
+{
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public class NotDecompile : Attribute
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace NineRays.Obfuscator
+{
+	public class NotObfuscateAttribute : System.Attribute
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace NineRays.Decompiler
+{
+	/// <summary>
+	/// A marker attribute with no members.
+	/// </summary>
+	class NotDecompile : Attribute
+	{
+	}
+}

@@ -1,0 +1,786 @@
+namespace App.Dialogs
+{
+    using App.Dialogs;
+    using Brivelin.PrilaZo.Configuration;
+    using System;
+
+    internal class BatchSettings : Brivelin.CyGUI.Base.CyDialogData, Brivelin.CyGUI.Base.ICyDialogDefaultsProvider, Brivelin.CyGUI.Base.ICyDialogPageProvider
+    {
+        private Brivelin.CyVisu.Public.DropMode placeHeight;
+        private double height;
+        private string documentName = string.Empty;
+        private string product = string.Empty;
+        private string company = string.Empty;
+        private string companyUrl = string.Empty;
+        private string shownCompanyUrl = string.Empty;
+        private string productUrl = string.Empty;
+        private string shownProductUrl = string.Empty;
+        private double scaleFactor = 1.0;
+        private bool twoSidedMat;
+        private double diffuseFactor;
+        private double specularRate;
+        private bool changeSpecularRate;
+        private bool changeDiffuseRate;
+        private bool changeDiffuseRateIfZero;
+        private double diffuseRateIfZero;
+        private bool weldMaterials;
+        private double shininess;
+        private bool changeShininess;
+        private bool rotateZ;
+        private double rotationZ;
+
+        /// <summary>
+        /// With readDefaults false, every field keeps its initializer: strings empty, scaleFactor
+        /// 1.0 and all other numbers and flags zero or false.
+        /// </summary>
+        internal BatchSettings(bool readDefaults)
+        {
+            if (readDefaults)
+            {
+                Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs args1 = new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs();
+                // The category is looked up by a name derived from this instance, so defaults are
+                // only read when a matching category exists; a null category makes ReadDefaults
+                // return false and leaves every field at its initializer.
+                args1.ConfigCategory = Brivelin.PrilaZo.GlobalConfig.Categories[Brivelin.PrilaZo.GlobalConfig.GetCategoryName(CyConfigCategoryType.Defaults, this)];
+                this.ReadDefaults(args1);
+                // This overrides whatever DiffuseFactor value ReadDefaults just loaded, so a
+                // stored diffuse factor never survives construction; any other field keeps its
+                // stored value.
+                this.diffuseFactor = 1.0;
+            }
+        }
+
+        /// <summary>
+        /// Copy constructor used by Clone; it starts from field initializers and then takes every
+        /// value from source, so a null source throws.
+        /// </summary>
+        internal BatchSettings(BatchSettings source)
+        {
+            source.CopyValuesTo(this);
+        }
+
+        public override object Clone()
+        {
+            return new BatchSettings(this);
+        }
+
+        /// <summary>
+        /// Copies every setting into destination, which must be a BatchSettings; any other type, or
+        /// null, throws. A field added to the class must also be copied here or clones will
+        /// silently lose it.
+        /// </summary>
+        public override void CopyValuesTo(Brivelin.CyGUI.Base.CyDialogData destination)
+        {
+            BatchSettings target = destination as BatchSettings;
+            if (target == null)
+            {
+                throw new Brivelin.PrilaZo.BaseArgumentNullException("destinationProps");
+            }
+            // PlaceHeight, Height, DocumentName and ScaleFactor go through their setters, so a
+            // null DocumentName on the source leaves the target's previous name in place; the rest
+            // are assigned as fields directly.
+            target.PlaceHeight = this.placeHeight;
+            target.Height = this.height;
+            target.DocumentName = this.documentName;
+            target.company = this.company;
+            target.product = this.product;
+            target.productUrl = this.productUrl;
+            target.shownProductUrl = this.shownProductUrl;
+            target.companyUrl = this.companyUrl;
+            target.shownCompanyUrl = this.shownCompanyUrl;
+            target.ScaleFactor = this.scaleFactor;
+            target.twoSidedMat = this.twoSidedMat;
+            target.diffuseFactor = this.diffuseFactor;
+            target.specularRate = this.specularRate;
+            target.changeSpecularRate = this.changeSpecularRate;
+            target.shininess = this.shininess;
+            target.changeDiffuseRate = this.changeDiffuseRate;
+            target.changeShininess = this.changeShininess;
+            target.changeDiffuseRateIfZero = this.changeDiffuseRateIfZero;
+            target.diffuseRateIfZero = this.diffuseRateIfZero;
+            target.weldMaterials = this.weldMaterials;
+            target.rotateZ = this.rotateZ;
+            target.rotationZ = this.rotationZ;
+        }
+
+        /// <summary>
+        /// Adds one ObjectConvertPage bound to this instance, under the parent node when one is
+        /// given and otherwise at the top of the page container. Returns false only when args is
+        /// null.
+        /// </summary>
+        public bool AddDialogPages(Brivelin.CyGUI.Base.CyDialogPageArgs args)
+        {
+            if (args == null)
+            {
+                return false;
+            }
+            Brivelin.PlugIns.Converter.ObjectConvertPage page1 = new Brivelin.PlugIns.Converter.ObjectConvertPage(true);
+            page1.SetDataReference(this);
+            page1.ListImage = Brivelin.PlugIns.Converter.ResourceHelper.LoadBitmap("imgBatchSettings");
+            if (args.ParentPageNode != null)
+            {
+                args.ParentPageNode.PageNodes.Add(page1);
+            }
+            else
+            {
+                args.PageContainer.PageNodes.Add(page1);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Loads every setting from the category. Returns false if the category is null or any
+        /// tracked option is missing; fields whose option is missing keep their current value,
+        /// while an option with a null value gets the fallback shown in its line. Loading continues
+        /// after a missing option, so one gap does not stop the rest.
+        /// </summary>
+        public bool ReadDefaults(Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs eventArgs)
+        {
+            bool flag1 = true;
+            Brivelin.PrilaZo.Configuration.CyConfigCategory category2 = eventArgs.ConfigCategory;
+            if (category2 == null)
+            {
+                return false;
+            }
+            Brivelin.PrilaZo.Configuration.CyConfigOption option1 = category2.Options["PlaceHeight"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                // The cast assumes the stored value is a DropMode or a boxed int that unboxes to
+                // it; WriteDefaults stores it as an int.
+                this.placeHeight = option1.Value != null ? ((Brivelin.CyVisu.Public.DropMode)option1.Value) : Brivelin.CyVisu.Public.DropMode.Bottom;
+            }
+            option1 = category2.Options["Height"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.height = (option1.Value != null) ? ((double)option1.Value) : 0.0;
+            }
+            option1 = category2.Options["ScaleFactor"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.scaleFactor = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+            }
+            option1 = category2.Options["twoSidedMat"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.twoSidedMat = (option1.Value != null) ? ((bool)option1.Value) : false;
+            }
+            option1 = category2.Options["Url"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.companyUrl = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
+            }
+            // ShownUrl and ShownProductUrl are fetched with the extra true argument here, unlike
+            // the other reads.
+            option1 = category2.Options["ShownUrl", true];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.shownCompanyUrl = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
+            }
+            option1 = category2.Options["ProductUrl"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.productUrl = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
+            }
+            option1 = category2.Options["ShownProductUrl", true];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.shownProductUrl = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
+            }
+            option1 = category2.Options["DocumentName"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.documentName = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
+            }
+            option1 = category2.Options["product"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.product = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
+            }
+            option1 = category2.Options["Company"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.company = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
+            }
+            option1 = category2.Options["DiffuseFactor"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.diffuseFactor = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+            }
+            option1 = category2.Options["ChangeDiffuseRate"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.changeDiffuseRate = (option1.Value != null) ? ((bool)option1.Value) : false;
+            }
+            option1 = category2.Options["SpecularRate"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.specularRate = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+            }
+            option1 = category2.Options["ChangeSpecularRate"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.changeSpecularRate = (option1.Value != null) ? ((bool)option1.Value) : false;
+            }
+            option1 = category2.Options["DiffuseRateIfZero"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.diffuseRateIfZero = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+            }
+            option1 = category2.Options["ChangeDiffuseRateIfZero"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.changeDiffuseRateIfZero = (option1.Value != null) ? ((bool)option1.Value) : false;
+            }
+            option1 = category2.Options["WeldMaterials"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.weldMaterials = (option1.Value != null) ? ((bool)option1.Value) : false;
+            }
+            option1 = category2.Options["ChangeShininess"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.changeShininess = (option1.Value != null) ? ((bool)option1.Value) : false;
+            }
+            // A missing Shininess option does not clear the return flag; it sets shininess to 1.0
+            // instead of keeping the current value.
+            option1 = category2.Options["Shininess"];
+            if (option1 == null)
+            {
+                this.shininess = 1.0;
+            }
+            else
+            {
+                this.shininess = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+            }
+            option1 = category2.Options["RotateZ"];
+            if (option1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                this.rotateZ = (option1.Value != null) ? ((bool)option1.Value) : false;
+            }
+            // Like Shininess, a missing RotationZ option sets rotationZ to 1.0 and does not count
+            // as a failure.
+            option1 = category2.Options["RotationZ"];
+            if (option1 == null)
+            {
+                this.rotationZ = 1.0;
+            }
+            else
+            {
+                this.rotationZ = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+            }
+            return flag1;
+        }
+
+        /// <summary>
+        /// Writes each setting back only where the option exists and already holds a non-null
+        /// value, so an option without a value is never filled here. Returns the result of
+        /// persisting the configuration, or false when there is no category.
+        /// </summary>
+        public bool WriteDefaults(Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs eventArgs)
+        {
+            bool flag1 = false;
+            Brivelin.PrilaZo.Configuration.CyConfigCategory category2 = eventArgs.ConfigCategory;
+            if (category2 != null)
+            {
+                Brivelin.PrilaZo.Configuration.CyConfigOption option1 = category2.Options["PlaceHeight", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    // Stored as int so that the value read back in ReadDefaults unboxes as the
+                    // enum.
+                    option1.Value = (int)this.placeHeight;
+                }
+                option1 = category2.Options["Height", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.height;
+                }
+                option1 = category2.Options["ScaleFactor", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.scaleFactor;
+                }
+                option1 = category2.Options["twoSidedMat", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.twoSidedMat;
+                }
+                option1 = category2.Options["Url", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.companyUrl;
+                }
+                option1 = category2.Options["ShownUrl", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.shownCompanyUrl;
+                }
+                option1 = category2.Options["ProductUrl", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.productUrl;
+                }
+                option1 = category2.Options["ShownProductUrl", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.shownProductUrl;
+                }
+                option1 = category2.Options["DocumentName", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.documentName;
+                }
+                option1 = category2.Options["product", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.product;
+                }
+                option1 = category2.Options["Company", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.company;
+                }
+                option1 = category2.Options["DiffuseFactor", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.diffuseFactor;
+                }
+                option1 = category2.Options["ChangeDiffuseRate", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.changeDiffuseRate;
+                }
+                option1 = category2.Options["SpecularRate", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.specularRate;
+                }
+                option1 = category2.Options["ChangeSpecularRate", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.changeSpecularRate;
+                }
+                option1 = category2.Options["DiffuseRateIfZero", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.diffuseRateIfZero;
+                }
+                option1 = category2.Options["ChangeDiffuseRateIfZero", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.changeDiffuseRateIfZero;
+                }
+                option1 = category2.Options["WeldMaterials", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.weldMaterials;
+                }
+                option1 = category2.Options["ChangeShininess", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.changeShininess;
+                }
+                option1 = category2.Options["Shininess", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.shininess;
+                }
+                option1 = category2.Options["RotationZ", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.rotationZ;
+                }
+                option1 = category2.Options["RotateZ", true];
+                if ((option1 != null) && (option1.Value != null))
+                {
+                    option1.Value = this.rotateZ;
+                }
+                // All options are updated in memory first and saved in one persist call at the
+                // end.
+                flag1 = category2.Configuration.PersistChanges();
+            }
+            return flag1;
+        }
+
+        internal Brivelin.CyVisu.Public.DropMode PlaceHeight
+        {
+            get
+            {
+                return this.placeHeight;
+            }
+            set
+            {
+                this.placeHeight = value;
+            }
+        }
+
+        internal double Height
+        {
+            get
+            {
+                return this.height;
+            }
+            set
+            {
+                this.height = value;
+            }
+        }
+
+        internal string DocumentName
+        {
+            get
+            {
+                return this.documentName;
+            }
+            set
+            {
+                // A null assignment is ignored and the previous value kept, so these string
+                // properties never return null once initialized; the other string properties below
+                // follow the same rule.
+                if (value != null)
+                {
+                    this.documentName = value;
+                }
+            }
+        }
+
+        public string ProductUrl
+        {
+            get
+            {
+                return this.productUrl;
+            }
+            set
+            {
+                if (value != null)
+                {
+                    this.productUrl = value;
+                }
+            }
+        }
+
+        public string ShownProductUrl
+        {
+            get
+            {
+                return this.shownProductUrl;
+            }
+            set
+            {
+                if (value != null)
+                {
+                    this.shownProductUrl = value;
+                }
+            }
+        }
+
+        public string CompanyUrl
+        {
+            get
+            {
+                return this.companyUrl;
+            }
+            set
+            {
+                if (value != null)
+                {
+                    this.companyUrl = value;
+                }
+            }
+        }
+
+        public string ShownCompanyUrl
+        {
+            get
+            {
+                return this.shownCompanyUrl;
+            }
+            set
+            {
+                if (value != null)
+                {
+                    this.shownCompanyUrl = value;
+                }
+            }
+        }
+
+        public string Company
+        {
+            get
+            {
+                return this.company;
+            }
+            set
+            {
+                if (value != null)
+                {
+                    this.company = value;
+                }
+            }
+        }
+
+        public string Product
+        {
+            get
+            {
+                return this.product;
+            }
+            set
+            {
+                if (value != null)
+                {
+                    this.product = value;
+                }
+            }
+        }
+
+        public double ScaleFactor
+        {
+            get
+            {
+                return this.scaleFactor;
+            }
+            set
+            {
+                this.scaleFactor = value;
+            }
+        }
+
+        public bool TwoSidedMat
+        {
+            get
+            {
+                return this.twoSidedMat;
+            }
+            set
+            {
+                this.twoSidedMat = value;
+            }
+        }
+
+        /// <summary>
+        /// True when any company or product detail or link is non-empty. DocumentName is not part
+        /// of this test, so a name alone yields false.
+        /// </summary>
+        public bool CreateInfoChunk
+        {
+            get
+            {
+                // Comparing against string.Empty relies on the string fields never being null,
+                // which the initializers and the null-ignoring setters keep.
+                return (((((this.company != string.Empty) || (this.companyUrl != string.Empty)) || ((this.shownCompanyUrl != string.Empty) || (this.product != string.Empty))) || (this.productUrl != string.Empty)) || (this.shownProductUrl != string.Empty));
+            }
+        }
+
+        public double DiffuseFactor
+        {
+            get
+            {
+                return this.diffuseFactor;
+            }
+            set
+            {
+                this.diffuseFactor = value;
+            }
+        }
+
+        public bool ChangeDiffuseRate
+        {
+            get
+            {
+                return this.changeDiffuseRate;
+            }
+            set
+            {
+                this.changeDiffuseRate = value;
+            }
+        }
+
+        public bool WeldMaterials
+        {
+            get
+            {
+                return this.weldMaterials;
+            }
+            set
+            {
+                this.weldMaterials = value;
+            }
+        }
+
+        public double DiffuseRateIfZero
+        {
+            get
+            {
+                return this.diffuseRateIfZero;
+            }
+            set
+            {
+                this.diffuseRateIfZero = value;
+            }
+        }
+
+        public bool ChangeDiffuseRateIfZero
+        {
+            get
+            {
+                return this.changeDiffuseRateIfZero;
+            }
+            set
+            {
+                this.changeDiffuseRateIfZero = value;
+            }
+        }
+
+        public double SpecularRate
+        {
+            get
+            {
+                return this.specularRate;
+            }
+            set
+            {
+                this.specularRate = value;
+            }
+        }
+
+        public bool ChangeSpecularRate
+        {
+            get
+            {
+                return this.changeSpecularRate;
+            }
+            set
+            {
+                this.changeSpecularRate = value;
+            }
+        }
+
+        public double Shininess
+        {
+            get
+            {
+                return this.shininess;
+            }
+            set
+            {
+                this.shininess = value;
+            }
+        }
+
+        public bool ChangeShininess
+        {
+            get
+            {
+                return this.changeShininess;
+            }
+            set
+            {
+                this.changeShininess = value;
+            }
+        }
+
+        public bool RotateZ
+        {
+            get
+            {
+                return this.rotateZ;
+            }
+            set
+            {
+                this.rotateZ = value;
+            }
+        }
+
+        public double RotationZ
+        {
+            get
+            {
+                return this.rotationZ;
+            }
+            set
+            {
+                this.rotationZ = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,52 @@
+namespace Brivelin.CyGUI.Base {
+#region Enumerations
+
+/// <summary>
+/// Enumeration of possible dialog change reasons.
+/// </summary>
+public enum DialogChangeReason : int
+{
+	/// <summary>
+	/// Unknown change reason. Can't process the change.
+	/// </summary>
+	Unknown					= 0,
+	/// <summary>
+	/// Visual parameter has changed, position, rotation etc. of the root object.
+	/// </summary>
+	VisualParamChanged		= 1,
+	/// <summary>
+	/// Visual parameter has changed, position, rotation etc. of a sub object.
+	/// </summary>
+	VisualSubParamChanged	= 2,
+	/// <summary>
+	/// Non visual parameter has changed, something else.
+	/// </summary>
+	NonVisualParamChanged	= 3,
+	/// <summary>
+	/// Material parameter has changed.
+	/// </summary>
+	MaterialChanged			= 4,
+	/// <summary>
+	/// A texture or shader has been transformed.
+	/// </summary>
+	TextureTransformed		= 5,
+	/// <summary>
+	/// The visual helper data has been changed.
+	/// </summary>
+	VisualHelperChanged		= 6,
+	/// <summary>
+	/// Apply raw data structure from intermediate form. Called during
+	/// synchronization between cy dialog and intermediate data.
+	/// </summary>
+	ApplyData				= 7,
+	/// <summary>
+	/// The dialogs FinaliseDialog function is called. (For internal use)
+	/// </summary>
+	FinishingDialog			= 8
+}
+
+#endregion Enumerations
+
+} // namespace Brivelin.CyGUI.Base
+
+//end

@@ -1,0 +1,114 @@
+using System;
+using System.Windows.Forms;
+
+namespace Brivelin.CyGUI.Base {
+
+#region Flags
+
+/// <summary>
+/// Creation flag enumeration for the CyDlgUtl dialog.
+/// </summary>
+[Flags()]
+public enum DialogCreateFlags : int
+{
+    /// <summary>
+    /// No button flag - automatic.
+    /// </summary>
+	None				 = 0x0000,
+    /// <summary>
+    /// Apply buttons flag - CyDlgUtl.
+    /// </summary>
+	ApplyButton			 = 0x0001,
+    /// <summary>
+    /// Default button flag - CyDlgUtl.
+    /// </summary>
+	DefaultButton		 = 0x0002,
+    /// <summary>
+    /// Help button flag - Dialog.
+    /// </summary>
+	HelpButton			 = 0x0004,
+
+    /// <summary>
+    /// New preset data button flag - CyDlgUtl.
+    /// </summary>
+	PresetNewButton	     = 0x0010,
+    /// <summary>
+    /// Open (or load) preset data button flag - CyDlgUtl.
+    /// </summary>
+	PresetOpenButton	 = 0x0020,
+    /// <summary>
+    /// Save preset data button flag - CyDlgUtl.
+    /// </summary>
+	PresetSaveButton	 = 0x0040,
+
+    /// <summary>
+    /// Resize arrow button flag - Dialog.
+    /// </summary>
+	SizableArrow		 = 0x0100,
+    /// <summary>
+    /// 3D Preview button flag - CyDlgUtl.
+    /// </summary>
+	Preview3DButton		 = 0x0200,
+    /// <summary>
+    /// Options button flag - CyDlgUtl.
+    /// </summary>
+	OptionsButton		 = 0x0400
+}
+
+#endregion Flags
+
+#region Interfaces
+
+/// <summary>
+/// Service interface of a cy dialog.
+/// </summary>
+public interface ICyDialogService {
+	#region public - Properties
+
+	/// <summary>
+	/// Gets the current dialog data type.
+	/// </summary>
+	/// <remarks>
+	/// Should be a subtype of <see cref="CyDialogData"/>.
+	/// </remarks>
+	Type DialogType { get; }
+    
+	/// <summary>
+	/// Gets the current dialogs title.
+	/// </summary>
+	string DialogTitle { get; }
+
+	#endregion public - Properties
+
+	#region public - Functions
+
+	/// <summary>
+	/// Shows the dialog provided by the dialog source.
+	/// </summary>
+	/// <returns>Dialog result</returns>
+	DialogResult ShowDialog();
+
+	/// <summary>
+	/// Shows the parent less dialog provided by the dialog source.
+	/// </summary>
+	/// <param name="owner">Main application window</param>
+	/// <returns>Dialog result</returns>
+	DialogResult ShowDialog(IWin32Window owner);
+
+	/// <summary>
+	/// Shows the parent less dialog provided by the dialog source.
+	/// </summary>
+	/// <param name="owner">Main application window</param>
+	/// <param name="createFlags">Dialog customization flags</param>
+	/// <returns>Dialog result</returns>
+	DialogResult ShowDialog(IWin32Window owner, DialogCreateFlags createFlags);
+
+	#endregion public - Functions
+
+}
+
+#endregion Interfaces
+
+} // namespace Brivelin.CyGUI.Base
+
+//end

@@ -1,0 +1,7 @@
+namespace Brivelin.CyGUI.Controls.AlphaForms
+{
+    public enum FadeType
+    {
+        FadeIn,FadeOut
+    }
+}

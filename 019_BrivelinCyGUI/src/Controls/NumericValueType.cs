@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using System.ComponentModel.Design.Serialization;
+
+using Brivelin.CyMath;
+
+namespace Brivelin.CyGUI.Controls
+{
+    /// <summary>
+    /// Tells the numeric text box what kind of quantity it holds, and so how the value is shown and
+    /// read.
+    /// </summary>
+    public enum NumericValueType
+    {
+        Common, Length, Angle, Percentage, Density, WeightDensity, 
+        ThermalConductivity, ThermalCapacity, Stress, Ratio, Area, Volume,
+        Power, PeakPower, Currency, Energy
+    }
+}

@@ -1,0 +1,13 @@
+namespace Brivelin.CyGUI.Drawing
+{
+    #region Enumerations
+
+    /// <summary>
+    /// Empty means no line is drawn; PenStyle sets the dash pattern.
+    /// </summary>
+    public enum LineStyle { Empty, Solid, Filled }
+
+    public enum PenStyle { Solid, Dash, Dot, DashDot, DashDotDot }
+
+    #endregion
+}

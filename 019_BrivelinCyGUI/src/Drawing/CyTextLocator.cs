@@ -1,0 +1,20 @@
+using Brivelin.CyMath;
+using Brivelin.PrilaZo;
+using Brivelin.CyVisu.Drawing.Api;
+
+namespace Brivelin.CyGUI.Drawing
+{
+    #region Data types
+
+    /// <summary>
+    /// Distinguishes between proposed horizontal alignment values
+    /// </summary>
+    public enum HAlignment { Left, Center, Right }
+
+    /// <summary>
+    /// Distinguishes between proposed vertical alignment values
+    /// </summary>
+    public enum VAlignment { Top, Center, Bottom }
+
+    #endregion
+}

@@ -1,0 +1,15 @@
+using System.Drawing.Design;
+
+using Brivelin.CyGUI.Controls.Design;
+
+namespace Brivelin.CyGUI.Drawing
+{
+    #region Enumerations
+
+    /// <summary>
+    /// Kind of brush used to fill an area; Empty means no fill is drawn.
+    /// </summary>
+    public enum FillStyle { Empty, Solid, Texture, Hatch, LinearGradient, PathGradient, CustomHatch }
+
+    #endregion
+}

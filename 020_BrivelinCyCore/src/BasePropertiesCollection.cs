@@ -1,0 +1,58 @@
+namespace Brivelin.CyCore {
+	using CyCore.Collections;
+	using Brivelin.CyGUI.Base;
+	
+	public class BasePropertiesCollection : BasePropertiesCollList
+	{
+	
+		public BasePropertiesCollection() : base()
+		{}
+
+		public BaseProperties FindBaseProperties(System.Type baseObjectType, int subType)
+		{
+			foreach (BaseProperties baseProps in this)
+			{
+				if (baseProps.BaseObjectType == baseObjectType && baseProps.BaseObjectSubType == subType)
+					return baseProps;
+			}
+			return null;
+		}
+		
+		public BaseProperties FindBaseProperties(System.Type baseObjectType, int subType, System.Type basePropertiesType)
+		{
+			foreach (BaseProperties baseProps in this)
+			{
+				if (baseProps.BaseObjectType == baseObjectType && baseProps.BaseObjectSubType == subType && baseProps.GetType() == basePropertiesType)
+					return baseProps;
+			}
+			return null;
+		}
+
+		public BasePropertiesCollList FindBasePropertiesList(System.Type baseObjectType, int subType)
+		{
+			BasePropertiesCollList returnList = new BasePropertiesCollList();
+			
+			foreach (BaseProperties baseProps in this)
+			{
+				if (baseProps.BaseObjectType == baseObjectType && baseProps.BaseObjectSubType == subType)
+					returnList.Add(baseProps);
+			}
+			return returnList;
+		}
+
+		public bool CollectBaseProperties(System.Type baseObjectType, int subType, BasePropertiesCollList propsList)
+		{
+			bool found = false;
+			foreach (BaseProperties baseProps in this)
+			{
+				if (baseProps.BaseObjectType == baseObjectType && baseProps.BaseObjectSubType == subType)
+				{
+					found = true;
+					if (propsList != null)
+					propsList.Add(baseProps);
+				}
+			}
+			return found;
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using Brivelin.PrilaZo.IO;
+
+using Brivelin.PrilaZo.Base;
+using Brivelin.CyCore;
+
+using Org.Mentalis.Utilities;
+using Brivelin.CyCore.Collections;
+
+namespace Brivelin.CyCore.Export
+{
+  /// <summary>
+  /// Report writer whose Write reports its outcome as an ExportError instead of a bool.
+  /// </summary>
+  public interface IReportWriter : IWriter
+  {
+    ExportError Write();
+  }
+
+}

@@ -1,0 +1,15 @@
+using Brivelin.PrilaZo.Base;
+using Brivelin.CyCore;
+
+
+namespace Brivelin.CyCore.Sections
+{
+  /// <summary>
+  /// How section labels are shown.
+  /// </summary>
+  public enum SectionDisplayFormat
+  {
+    Number, Letter, User
+  }
+
+}

@@ -1,0 +1,11 @@
+using Brivelin.CyCore.Actions;
+namespace Brivelin.CyCore.Tools
+{
+	/// <summary>
+	/// Tool set up from a file.
+	/// </summary>
+	public interface IFileBasedTool
+	{
+    void Initialize(string fileName);
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using Brivelin.CyGUI.Base;
+using Brivelin.CyGUI.Drawing;
+using Brivelin.CyCore.V2D;
+
+
+
+namespace Brivelin.CyCore.V2D
+{
+  /// <summary>
+  /// Bit flags; values may be combined, so each member must stay a distinct power of two.
+  /// </summary>
+  [FlagsAttribute()]
+  public enum GetDrawingRectFlags
+  {
+    None                = 0x0000,
+    SnapableObjectsOnly = 0x0001,
+    InvalidateCache     = 0x0002
+  }
+
+  /// <summary>
+  /// Bit flags stored as uint; each member must stay a distinct power of two.
+  /// </summary>
+  [FlagsAttribute()]
+  public enum V2DObjectBehaviorFlags : uint
+  {
+    None                = 0x00000000,
+    Visible             = 0x00000001, // Object is visible in Workspace.
+    Selectable          = 0x00000002, // Object can be selected.
+    Snapable            = 0x00000004, // Object will offer snap-points.
+    Infinite            = 0x00000008, // Space is infinite in all directions. Last point will not be used.
+    DrawSelectedOnly    = 0x00000010, // Object is under construction. Only draw selected objects.
+    SupportObject       = 0x00000020,
+    DrawHighlightedOnly = 0x00000040, // Object will only be drawn if highlighted.
+    DrawAlwaysNormal    = 0x00000080  // Object will always be drawn normal.
+  }
+
+  /// <summary>
+  /// Drawing states, combinable as flags.
+  /// </summary>
+  [FlagsAttribute()]
+  public enum V2DObjectDrawingFlags
+  {
+    None                = 0x0000,
+    Pale                = 0x00000001,
+    Highlighted         = 0x00000002
+  }
+
+  /// <summary>
+  /// Modifications applied to 2D text.
+  /// </summary>
+  public enum V2DTextModificationType
+  {
+    Superscript,
+    Subscript,
+    ReScale
+  }
+
+}

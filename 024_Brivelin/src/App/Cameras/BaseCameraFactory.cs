@@ -1,0 +1,14 @@
+using Brivelin.CyVisu.Public;
+
+namespace App.Cameras {
+  /// <summary>
+  /// Overrides the base factory so created nodes are camera nodes.
+  /// </summary>
+  internal class BaseCameraFactory: SceneNodeFactory {
+    public override string Name { get { return "BaseCamera"; } }
+    public override ISceneNode CreateNode() {
+      ISceneNode camera = new CameraNode(this);
+      return camera;
+    }
+  }
+}

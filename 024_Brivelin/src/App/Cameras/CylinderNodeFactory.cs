@@ -1,0 +1,25 @@
+using Brivelin.CyVisu;
+using Brivelin.CyVisu.Public;
+
+namespace App.Cameras
+{
+	/// <summary>
+	/// Registers under the name "CylinderNode".
+	/// </summary>
+	class CylinderNodeFactory : SceneNodeFactory
+	{
+		#region ISceneNodeFactory Members
+
+		public override string Name
+		{
+			get {return "CylinderNode";}
+		}
+
+		public override ISceneNode CreateNode()
+		{
+			ISceneNode node = new CylinderNode(this);
+			return node;
+		}
+		#endregion
+	}
+}

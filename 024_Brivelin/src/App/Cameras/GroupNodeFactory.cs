@@ -1,0 +1,25 @@
+using Brivelin.CyVisu;
+using Brivelin.CyVisu.Public;
+
+namespace App.Cameras
+{
+	/// <summary>
+	/// Registers under the name "GroupNode".
+	/// </summary>
+	class GroupNodeFactory : SceneNodeFactory
+	{
+		#region ISceneNodeFactory Members
+
+		public override string Name
+		{
+			get {return "GroupNode";}
+		}
+
+		public override ISceneNode CreateNode()
+		{
+			ISceneNode node = new GroupNode(this);
+			return node;
+		}
+		#endregion
+	}
+}

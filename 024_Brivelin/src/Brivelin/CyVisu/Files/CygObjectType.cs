@@ -1,0 +1,13 @@
+namespace Brivelin.CyVisu.Files;
+
+/// <summary>
+/// NotSpecified is the zero value and so the default for an unset field.
+/// </summary>
+public enum CygObjectType
+{
+	NotSpecified,
+	Window,
+	Door,
+	RoofWindow,
+	SolarPanel
+}

@@ -1,0 +1,18 @@
+using System.Runtime.InteropServices;
+
+namespace Brivelin.CyVisu.Public;
+
+/// <summary>
+/// Exposed to COM; reordering members changes the numbers COM clients rely on.
+/// </summary>
+[ComVisible(true)]
+public enum DisplayMode
+{
+	Wire,
+	Flat,
+	FlatTextured,
+	GouraudTextured,
+	HiddenLine,
+	Inklined,
+	FullFeatured
+}

@@ -1,0 +1,29 @@
+#region using
+
+
+#endregion
+
+namespace Brivelin.CySolid.Csg
+{
+    public enum PrimitiveType
+    {
+        /// <summary>
+        /// Values 0 to 10 follow declaration order, so inserting or reordering shifts them.
+        /// </summary>
+        Box,
+        Cone,
+        Cylinder,
+        Sphere,
+        Torus,
+        Wedge,
+        Pyramid,
+        Extrusion,
+        Rotation,
+        Sweep,
+        Plane,
+        /// <summary>
+        /// Pinned to 100 so that new kinds added above it keep its number unchanged.
+        /// </summary>
+        Complex = 100
+    }
+}

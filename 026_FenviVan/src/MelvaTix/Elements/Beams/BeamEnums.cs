@@ -1,0 +1,120 @@
+using System;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Geo2D;
+
+using FenviVan.MelvaTix.Elements.Common;
+namespace FenviVan.MelvaTix.Elements.Beams
+{ 
+    #region "enums"
+
+    #region "eCustomTask"
+    public enum eCustomTask
+    {
+        eChangeSuppHeight = 0,
+        eChangeGroundDis    
+    }
+    #endregion
+
+    #region "eDivideType"
+    public enum eDivideType
+    {
+        between_variable = 0,
+        between_invariable
+    }
+
+    public enum eBeamOrientation
+    {
+        /// <summary>
+        /// The @ prefix is needed because global is a C# keyword.
+        /// </summary>
+        @global = 0,
+        right_angeled,
+        vertikal_full_cut,
+        vertikal_middle_cut,
+        vertikal_not_cut
+    }
+    #endregion
+
+    #region "eBeamPositionType"
+    public enum eBeamPositionType
+    {
+        eTimberPartsList = 0,
+        eTimberJoineryMachineList
+    }
+    #endregion
+
+    #region "eBeamCutType"
+    public enum eBeamCutType
+    {
+        CutBeam = 0,
+        CutAlongBeam
+    }
+
+    #endregion
+
+    #region "eParts"
+    public enum eParts
+    {
+        Start = 0,
+        Middle,
+        End
+    }
+    #endregion
+
+    #region "eBeamDrawingType"
+    public enum eBeamDrawingType
+    {
+        eBaseNcBeam = 0,
+        eBeamAngleValley,
+        eBeamPurlin,
+        eBeamRafter,
+        eBeamTiePiece,
+        eBeamTrimmerJoint,
+        eBeamValleyBoard,
+        eBaseSteelGirder,
+        ePanelElement,
+        eBeamDoubleRafter
+    }
+    #endregion
+
+    #region "eBeamViewType"
+    /// <summary>
+    /// This is a flag set, so values combine, for example 1|4 = 5 for a solid drawn without detail
+    /// plus its place axis. No member has the value 0.
+    /// </summary>
+    [Flags]
+    public enum eBeamViewType
+    {
+        noDetailSolid = 1,
+        systemAxis = 2,
+        placeAxis = 4
+    }
+    #endregion
+
+    #region "eNcBeamTypes"
+    public enum eNcBeamTypes
+    {
+        FreeTimber = 0,
+        RoofBattens
+    }
+    #endregion
+    #endregion
+
+    #region "enums TimberConnect"
+
+    #region "eTrimmerLocation"
+    /// <summary>
+    /// unknow, with value 0, is the default for a new field.
+    /// </summary>
+    public enum eTrimmerLocation
+    {
+        unknow = 0,
+        left,
+        right,
+        top,
+        bottom
+    }
+    #endregion
+
+    #endregion
+}

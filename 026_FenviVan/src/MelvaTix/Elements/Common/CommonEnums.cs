@@ -1,0 +1,31 @@
+using System;
+
+namespace FenviVan.MelvaTix.Elements.Common
+{
+    #region "enums"
+
+    /// <summary>
+    /// Marks which aspects of a component were set by hand; the values are single bits so several
+    /// can be set at once.
+    /// </summary>
+    [Flags]
+    public enum ComponentManuelFlags
+    {
+        geometrical = 1,
+        material = 2,
+        rotated = 4,
+        transformed = 8,
+        copied = 16,
+        removed_CNC = 32,
+        roofAutoPlaced = 64
+    }
+
+    public enum eWallOrientation
+    {
+        left = 0,
+        middle,
+        right
+    }
+
+    #endregion
+}

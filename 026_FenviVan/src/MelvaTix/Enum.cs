@@ -1,0 +1,60 @@
+using System.Windows.Forms;
+using Brivelin.PrilaZo;
+using Brivelin.CyGUI.Base;
+using FenviVan.MelvaTix.Base;
+using FenviVan.MelvaTix.Elements;
+
+using FenviVan.MelvaTix.Elements.Beams;
+
+namespace FenviVan.MelvaTix
+{
+    /// <summary>
+    /// Nine anchor positions, listed row by row from top to bottom and left to right in each row.
+    /// </summary>
+    public enum eTextLocation
+    {
+        eTopLeft,
+        eTopCenter,
+        eTopRight,
+        eCenterLeft,
+        eCenterCenter,
+        eCenterRight,
+        eBottomLeft,
+        eBottomCenter,
+        eBottomRight
+    }
+
+    /// <summary>
+    /// Tags that tell an event's receiver which request or notification the arguments carry.
+    /// </summary>
+    public enum eAECEventArgsDescription
+    {
+        eNothing,
+        eBeforeConstructGeometrie,
+
+        eAddCustomTask,
+
+        eInsertedRep2D,
+
+        eRoofStyleCncJointsAutomatic,
+
+        eCheckRennotraCarpentryPlugInExist,
+
+        eTimberListOutputSelection,
+        eMachineListOutputSelection,
+
+        eGetCurrentPositionNumber,
+
+        eGetTimberDetailsRestrict,
+
+        eGetIgnoreWallClipping,
+
+        eCheckObjectType,
+
+        eCheckObjectForPosNumbers,
+
+        eCheckRoofeditorPlugInExist,
+
+        eRoofExCreateRoofStructureTimbers,
+    }
+}

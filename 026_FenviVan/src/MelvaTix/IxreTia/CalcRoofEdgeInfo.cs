@@ -1,0 +1,606 @@
+using System;
+using System.Collections.Generic;
+using Brivelin.CyMath.Geo3D;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.PrilaZo;
+using Brivelin.CyNcStruct.Lib3D;
+using Brivelin.CyRoof;
+
+namespace FenviVan.MelvaTix.IxreTia
+{
+    public class CalcRoofEdgeInfo
+    {
+        private const double InvalidAngle = 500;
+        private List<CyRoofStyle> roofLayers;
+        private double planeTolerance = 0.001;
+        private double lineTolerance = 0.001;
+        private double slopeTolerance = 5.0 * 0.001;
+        public CalcRoofEdgeInfo(CyRoofStyle layer)
+        {
+            roofLayers = new List<CyRoofStyle>();
+            roofLayers.Add(layer);
+        }
+
+        public CalcRoofEdgeInfo(List<CyRoofStyle> roofLayerList)
+        {
+            roofLayers = roofLayerList;
+        }
+
+        /// <summary>
+        /// Berechnung der Typid der Dachkante.
+        /// </summary>
+        /// <returns>true bei Erfolg, sonst false.</returns>
+        public bool Calc()
+        {
+            try
+            {
+                #region Init:
+                planeTolerance = 0.001;
+                lineTolerance = 0.001;
+                Vector3 help = new Vector3(0.0, 0.0, 1.0);
+                List<c.af> surfaceList = new List<c.af>();
+                foreach (CyRoofStyle layer in roofLayers)
+                {
+                    Poly3List polyList = layer.GetRoofPolygons();
+                    foreach (CyRoofSurface ParentSurface in polyList)
+                    {
+                        Matrix34 matrix = ParentSurface.Crease.ComputeMatrix();
+                        Vector3 outVec = matrix.MultNormalNotNormalize(help);
+                        c.af parent = new c.af(ParentSurface.Crease.IsVerge, ParentSurface, outVec);
+                        RayXYZArray edges = ParentSurface.GetEdges(true);
+                        foreach (RayXYZ ray in edges.Rays)
+                        {
+                            CyRoofEdge edge = ray.Tag as CyRoofEdge;
+                            edge.Info.NeighbourEdge = null;
+                            edge.Info.NeighbourSurface = null;
+                            edge.Info.IsActive = false;
+                            edge.Info.TypeID = 0;
+                            parent.edges.Add(new c.ae(edge, edge.Info, ray, parent));
+                        }
+                        surfaceList.Add(parent);
+                    }
+                }
+                #endregion
+                #region Kennzeichnun Traufkanten etc.
+                foreach (c.af surface in surfaceList)
+                {
+                    if (!surface.isVerge) // ausser die spitze äusserste Fläche werden Außenkanten getestet
+                    {
+                        foreach (c.ae data in surface.edges)
+                        {
+                            #region gibt es für jede Atticlekante die Aeusserste Aktive-Kante...
+                            if (!data.isTested)
+                            {
+                                bool hit = false;
+                                foreach (c.af othersurface in surfaceList)
+                                {
+                                    if (!surface.Equals(othersurface) && !(othersurface.isVerge)) // niemals sich selbst testen!
+                                    {
+                                        #region other edges
+                                        foreach (c.ae otherdata in othersurface.edges)
+                                        {
+                                            #region Test für Firste und Kehle, sowie die Gaubenränder
+                                            // A pair already matched is skipped, so each shared
+                                            // edge is linked to exactly one partner; both sides
+                                            // take the same TypeID from the first edge's
+                                            // classification.
+                                            if (!otherdata.isTested && EdgesOverlap(data, otherdata))
+                                            {
+                                                hit = true;
+                                                data.info.NeighbourEdge = otherdata.edge;
+                                                data.info.NeighbourSurface = otherdata.info.ParentSurface;
+                                                data.isTested = true;
+                                                otherdata.info.NeighbourEdge = data.edge;
+                                                otherdata.info.NeighbourSurface = data.info.ParentSurface;
+                                                // Neighbour links must be set before ClassifyEdge,
+                                                // which reads NeighbourSurface and NeighbourEdge to
+                                                // choose between ridge/valley/hip and eave/gable.
+                                                ClassifyEdge(data, otherdata);
+                                                otherdata.info.TypeID = data.info.TypeID;
+                                                otherdata.isTested = true;
+                                            }
+                                            #endregion
+                                        }
+                                        #endregion
+                                    }
+                                }
+                                #region Test für Traufen (tiefere Flächen)
+                                // Only edges with no shared partner reach this test; an edge lying
+                                // inside a lower face gets that face as NeighbourSurface but no
+                                // NeighbourEdge, which ClassifyEdge turns into TypeID 9 or 10.
+                                if (!hit && data.info.TypeID == 0)
+                                {
+                                    foreach (c.af othersurface1 in surfaceList)
+                                    {
+                                        // niemals sich selbst testen!
+                                        if ((!surface.Equals(othersurface1)) && (!(othersurface1.isVerge) && !(othersurface1.surface.IsHole)))
+                                        {
+                                            if (LiesOnSurface(surface, othersurface1, data))
+                                            {
+                                                data.info.NeighbourSurface = othersurface1.surface;
+                                                ClassifyEdge(data, null);
+                                                hit = true;
+                                                break;
+                                            }
+                                        }
+                                    }
+                                }
+                                #endregion
+                                #region Test für Ortgänge laufen über die Ortgangsspitze keine Flächen
+                                // Remaining edges touch nothing, so they are classified as free
+                                // outer edges (1, 4 or 11); hole edges (11) stay untested.
+                                if (!hit && data.info.TypeID == 0)
+                                {
+                                    ClassifyEdge(data, null);
+                                    if ((data.info.TypeID != 0) && (data.info.TypeID != 11))
+                                    {
+                                        data.isTested = true;
+                                    }
+                                }
+                                #endregion
+                            }
+                            #endregion
+                        }
+                    }
+                }
+                #endregion 
+                #region Setzen der Zwergkanten
+                //----------------------------------------------------------------
+                // Setzen der Zwergkanten
+                foreach (c.af surface in surfaceList)
+                {
+                    if (!surface.isVerge) // ausser die spitze äusserste Fläche werden Außenkanten getestet
+                    {
+                        Line2 baseline = GetBaseLine(surface.surface);
+                        Vector2 baseDir = baseline.p2 - baseline.p1;
+                        baseDir.Normalize();
+                        foreach (c.ae edge in surface.edges)
+                        {
+                            switch (edge.info.TypeID)
+                            {
+                                case 1: // Traufe
+                                    {
+                                        Vector2 eaveDir = new Vector2(Vector3.Normalize(edge.ray.Dir));
+                                        double s = baseDir.DotProduct(eaveDir);
+                                        // An eave running against the section baseline direction
+                                        // by more than a small margin is retyped from 1 to 3.
+                                        if (s < -0.01)
+                                        {
+                                            edge.info.TypeID = 3;
+                                        }
+                                    }
+                                    break;
+                                case 2: // First
+                                    {
+                                        Vector2 ridgeDir = new Vector2(Vector3.Normalize(edge.ray.Dir));
+                                        double s = baseDir.DotProduct(ridgeDir);
+                                        // A ridge running with the baseline direction is retyped
+                                        // from 2 to 8.
+                                        if (s > 0.01)
+                                        {
+                                            edge.info.TypeID = 8;
+                                        }
+                                    }
+                                    break;
+                            }
+                        }
+                    }
+                }
+                #endregion
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Logging.Log(this, ex.StackTrace, LoggingType.Error);
+                return false;
+            }
+        }
+        private void SetActiveEdge(c.ae first, c.ae second)
+        {
+            if ((first != null) && (second != null))
+            {
+                // The longer edge of a shared pair becomes active; the small margin lets the first
+                // edge win when both lengths are nearly equal.
+                if (first.ray.Dir.LengthSquared > (second.ray.Dir.LengthSquared - 0.00001))
+                {
+                    first.info.IsActive = true;
+                    second.info.IsActive = false;
+                }
+                else
+                {
+                    first.info.IsActive = false;
+                    second.info.IsActive = true;
+                }
+            }
+            else
+            {
+                // With no partner, the single edge is always active.
+                if (first != null)
+                {
+                    first.info.IsActive = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Excludes points on the boundary: a point inside the polygon but on any segment,
+        /// including the closing segment from the last point back to the first, counts as outside.
+        /// </summary>
+        private bool IsStrictlyInside(Poly2 test, Vector2 point)
+        {
+            if (!test.IsPointInside(point, false, false))
+            {
+                return false;
+            }
+            for (int i = 0; i < test.Points.Count; i++)
+            {
+                if (i == test.Points.Count - 1)
+                {
+                    if (point.OnLineSegment(test.Points[i], test.Points[0]))
+                    {
+                        return false;
+                    }
+                    else
+                    {
+                        continue;
+                    }
+                }
+                if (point.OnLineSegment(test.Points[i], test.Points[i + 1]))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        private bool LiesOnSurface(c.af attic, c.af layer, c.ae atticData)
+        {
+            Vector3 firstpoint = new Vector3(atticData.edge);
+            Vector3 other = atticData.edge.P2;
+            PlanePN herediump = new PlanePN((layer.surface.Points[0].Clone() as Vector3), layer.normal.Clone() as Vector3);
+            // Tolerance is capped at a third of the edge length so a very short edge cannot pass
+            // merely by being within planeTolerance; e.g. an edge of length 0.0015 uses 0.0005.
+            double precedence = Util.Min(planeTolerance, 0.333 * firstpoint.GetDistanceTo(other));
+            double test;
+            test = herediump.DistanceToPointAbs(firstpoint);
+            if (test > precedence)
+            {
+                return false;
+            }
+            test = herediump.DistanceToPointAbs(other);
+            if (test > precedence)
+            {
+                return false;
+            }
+            // Only the XY projection of the lower face is tested; height has already been checked
+            // against its plane.
+            Poly2 poly = new Poly2(layer.surface);
+            bool istInnen = IsStrictlyInside(poly, new Vector2(firstpoint.x, firstpoint.y));
+            // If the first end point lies on the boundary, the edge midpoint is tested instead, so
+            // edges that start at the face's border still count when their middle is inside.
+            if (istInnen)
+            {
+                istInnen = IsStrictlyInside(poly, new Vector2(other.x, other.y));
+            }
+            else
+            {
+                istInnen = IsStrictlyInside(poly, new Vector2((0.5 * (firstpoint.x + other.x)), (0.5 * (firstpoint.y + other.y))));
+            }
+            return istInnen;
+        }
+
+
+        /// <summary>
+        /// Die Grundliniengeometrie (Achsegeometrie) für eine bestimmte Fläche.
+        /// </summary>
+        private Line2 GetBaseLine(CyRoofSurface surface)
+        {
+            try
+            {
+                return surface.Crease.ParentSection.BaseLine;
+            }
+            catch (Exception ex)
+            {
+                Logging.Log(this, ex.StackTrace, LoggingType.Error);
+                return null;
+            }
+        }
+
+        private bool EdgesOverlap(c.ae attic, c.ae layer)
+        {
+            double lambda = 0.0;
+            // The rays must be collinear within lineTolerance before overlap is checked.
+            if (RayXYZ.LineAboutLine(attic.ray, layer.ray, lineTolerance, out lambda))
+            {
+                double projektion0 = RayXYZ.GetLambdaPlumb(attic.ray, layer.ray.Org);
+                double projektion1 = RayXYZ.GetLambdaPlumb(attic.ray, layer.ray.End);
+                double rayLength = attic.ray.Dir.Length - lineTolerance;
+                // Projections of the other edge's end points onto this ray, in ray length units;
+                // if both lie past the end or both before the start, the edges only meet at a
+                // point or not at all.
+                if ((projektion0 > rayLength) && (projektion1 > rayLength))
+                {
+                    return false;
+                }
+                if ((projektion0 < lineTolerance) && (projektion1 < lineTolerance))
+                {
+                    return false;
+                }
+                return true;
+            }
+            return false;
+        }
+
+        private bool HaveSameDirection(c.af surface, c.af otherSurface, double precedence)
+        {
+            try
+            {
+                Vector3 vector = surface.normal.Clone() as Vector3;
+                Vector3 vector1 = otherSurface.normal.Clone() as Vector3;
+                // Only the horizontal part of each normal is compared; a flat face (nearly zero
+                // horizontal normal) never counts as having the same direction.
+                double length = Util.Sqrt((vector.x * vector.x + vector.y * vector.y));
+                if (length < precedence)
+                {
+                    return false;
+                }
+                vector.x = vector.x / length;
+                vector.y = vector.y / length;
+                length = Util.Sqrt((vector1.x * vector1.x + vector1.y * vector1.y));
+                if (length < precedence)
+                {
+                    return false;
+                }
+                vector1.x = vector1.x / length;
+                vector1.y = vector1.y / length;
+                if (Util.Abs(vector.x - vector1.x) < precedence && Util.Abs(vector.y - vector1.y) < precedence)
+                {
+                    return true;
+                }
+                return false;
+            }
+            catch (Exception exception)
+            {
+                Logging.Log(this, exception.StackTrace, LoggingType.Error);
+                return false;
+            }
+        }
+
+        private double GetAngleBetween(Vector3 first, Vector3 second)
+        {
+            double num;
+            double num1;
+            double maximum = 0.0;
+            // Returns InvalidAngle (500) when either vector is near zero length; the cosine is
+            // clamped to [-1, 1] so rounding cannot make ACos fail.
+            num1 = Util.Sqrt(first.x * first.x + first.y * first.y + first.z * first.z) * Util.Sqrt(second.x * second.x + second.y * second.y + second.z * second.z);
+            if (num1 < 0.00001)
+            {
+                return CalcRoofEdgeInfo.InvalidAngle;
+            }
+            num = first.x * second.x + first.y * second.y + first.z * second.z;
+            maximum = num / num1;
+            if (maximum < -1)
+            {
+                maximum = -1;
+            }
+            if (maximum > 1)
+            {
+                maximum = 1;
+            }
+            return Util.ACos(maximum);
+        }
+
+        /// <summary>
+        /// Returns the angle between the two faces in degrees across the shared edge, or
+        /// InvalidAngle when a normal is vertical, a face has fewer than three points, the edge is
+        /// vertical in plan, or no probe point falls inside the first face.
+        /// </summary>
+        private double GetDihedralAngle(c.ae first, c.ae second)
+        {
+            CyRoofSurface cyRoofSurface = first.info.ParentSurface;
+            CyRoofSurface cyRoofSurface1 = second.info.ParentSurface;
+            Vector3 vector3 = first.parentHelp.normal.Clone() as Vector3;
+            Vector3 vector31 = second.parentHelp.normal.Clone() as Vector3;
+            if (Util.Sqrt((vector3.x * vector3.x + vector3.y * vector3.y)) < 0.00001)
+            {
+                return CalcRoofEdgeInfo.InvalidAngle;
+            }
+            // Aspect of each face in degrees, rotated by 90 and brought into [0, 360).
+            double num = Util.Atan2(vector3.y, vector3.x) * 180 / 3.1415926535897931 + 90;
+            if (num < 0)
+            {
+                num += 360;
+            }
+            if (Util.Sqrt((vector31.x * vector31.x + vector31.y * vector31.y)) < 0.00001)
+            {
+                return CalcRoofEdgeInfo.InvalidAngle;
+            }
+            double num1 = Util.Atan2(vector31.y, vector31.x) * 180 / 3.1415926535897931 + 90;
+            if (num1 < 0)
+            {
+                num1 += 360;
+            }
+            if (cyRoofSurface.Points.Count < 3)
+            {
+                return CalcRoofEdgeInfo.InvalidAngle;
+            }
+            if (cyRoofSurface1.Points.Count < 3)
+            {
+                return CalcRoofEdgeInfo.InvalidAngle;
+            }
+            Vector3 vector32 = new Vector3(first.edge);
+            Vector3 vector33 = first.edge.P2;
+            // The edge is oriented from its lower to its higher end point so the local frame below
+            // is built the same way for either input order.
+            if (vector32.z > vector33.z + 0.00001)
+            {
+                Vector3 vector34 = vector32;
+                vector32 = vector33;
+                vector33 = vector34;
+            }
+            double x = vector33.x - vector32.x;
+            double y = vector33.y - vector32.y;
+            double num2 = Util.Sqrt((x * x + y * y));
+            if (num2 < 0.00001)
+            {
+                return CalcRoofEdgeInfo.InvalidAngle;
+            }
+            double num3 = Util.Atan2(y, x);
+            // The frame puts the edge start at the origin with the edge along +X, so local probe
+            // points can be placed beside the edge.
+            Matrix34 matrix34 = Matrix34.RotationZ(Util.Cos(-num3), Util.Sin(-num3));
+            Matrix34 matrix341 = Matrix34.Translation(vector32.x, vector32.y, 0);
+            matrix34 *= matrix341;
+            Poly2 poly2 = new Poly2(cyRoofSurface);
+            // Probe point at the edge midpoint, 0.02 to the left of the edge in plan; if it is
+            // inside the face, the face lies on the left side (num4 = 1).
+            Vector3 vector35 = new Vector3((num2 / 2), 0.02, 0);
+            if (cyRoofSurface.IsHole)
+            {
+                Vector3 vector36 = vector35;
+                vector36.y = vector36.y * -1;
+            }
+            vector35 = matrix34.MultPoint(vector35);
+            int num4 = -1;
+            Vector2 vector2 = new Vector2(vector35.x, vector35.y);
+            if (poly2.IsPointInside(vector2))
+            {
+                num4 = 1;
+            }
+            else
+            {
+                // Second probe at a fifth of the edge length, 0.02 to the right; if inside, the
+                // face lies on the right side (num4 = 0).
+                vector35.x = (num2 / 5);
+                vector35.y = -0.02;
+                if (cyRoofSurface.IsHole)
+                {
+                    Vector3 vector37 = vector35;
+                    vector37.y = vector37.y * -1;
+                }
+                vector35 = matrix34.MultPoint(vector35);
+                vector2 = new Vector2(vector35.x, vector35.y);
+                if (poly2.IsPointInside(vector2))
+                {
+                    num4 = 0;
+                }
+            }
+            if (num4 < 0)
+            {
+                return CalcRoofEdgeInfo.InvalidAngle;
+            }
+            double num5 = 0;
+            if (num4 == 1)
+            {
+                num5 = (num1 - num);
+            }
+            else
+            {
+                // When the face lies to the right, the aspect difference is shifted by 180 degrees
+                // to keep the side convention consistent.
+                num5 = (((num1 - num) - 180));
+            }
+            if (Util.Abs(num5) < 0.00001)
+            {
+                num5 = 0;
+            }
+            if (num5 < -0.00001)
+            {
+                num5 += 360;
+            }
+            // The sign of the sine of the adjusted difference picks whether the normal angle is
+            // added to or subtracted from 180 degrees, so the result spans 0 to 360.
+            double num6 = Util.Sin((num5 * 3.1415926535897931 / 180));
+            if (Util.Abs(num6) < 0.001)
+            {
+                num3 = 3.1415926535897931 + this.GetAngleBetween(vector3, vector31);
+            }
+            else if (num6 <= 0.00001)
+            {
+                num3 = 3.1415926535897931 + this.GetAngleBetween(vector3, vector31);
+            }
+            else
+            {
+                num3 = 3.1415926535897931 - this.GetAngleBetween(vector3, vector31);
+            }
+            return ((num3 * 180) / 3.1415926535897931);
+        }
+
+        private bool ClassifyEdge(c.ae first, c.ae second)
+        {
+            SetActiveEdge(first, second);
+            CyRoofSurface cyRoofSurface = first.info.ParentSurface;
+            Vector3 vector32 = first.ray.Dir;
+            double num = Util.Sqrt((vector32.x * vector32.x + vector32.y * vector32.y));
+            if (num < 0.00000001)
+            {
+                return false;
+            }
+            // Slope of the edge as rise over horizontal run; below slopeTolerance (0.005) the edge
+            // is treated as horizontal. A vertical edge returns false and keeps its type.
+            double num1 = vector32.z / num;
+            double num2 = this.slopeTolerance;
+            // Edge shared with another face: horizontal gives ridge (2) or, with both faces facing
+            // the same way in plan, 5; sloped gives 6, or 8 when the dihedral angle has a negative
+            // sine.
+            if (first.info.NeighbourSurface != null && first.info.NeighbourEdge != null && !cyRoofSurface.Equals(first.info.NeighbourSurface))
+            {
+                if (Util.Abs(num1) < num2)
+                {
+                    if (!HaveSameDirection(first.parentHelp, second.parentHelp, 0.0001))
+                    {
+                        first.info.TypeID = 2;
+                    }
+                    else
+                    {
+                        first.info.TypeID = 5;
+                    }
+                }
+                else
+                {
+                    first.info.TypeID = 6;
+                    double num3 = this.GetDihedralAngle(first, second);
+                    // 499 screens out InvalidAngle (500) so an unusable angle leaves TypeID at 6.
+                    if (num3 < 499 && Util.Sin((num3 * 3.1415926535897931 / 180)) < 0)
+                    {
+                        first.info.TypeID = 8;
+                    }
+                }
+            }
+            else if (first.info.NeighbourSurface == null)
+            {
+                if (Util.Abs(num1) < num2)
+                {
+                    if (!cyRoofSurface.IsHole)
+                    {
+                        first.info.TypeID = 1;
+                    }
+                    else
+                    {
+                        first.info.TypeID = 11;
+                    }
+                }
+                else if (!cyRoofSurface.IsHole)
+                {
+                    first.info.TypeID = 4;
+                }
+                else
+                {
+                    first.info.TypeID = 11;
+                }
+            }
+            else if (Util.Abs(num1) < num2)
+            {
+                first.info.TypeID = 10;
+            }
+            else
+            {
+                first.info.TypeID = 9;
+            }
+            return true;
+        }
+    }
+}

@@ -1,0 +1,1 @@
+namespace FenviVan.MelvaTix.IxreTia.SectionPair {}

@@ -1,0 +1,71 @@
+using System;
+
+namespace NineRays.Decompiler
+{
+	internal class NotDecompile : Attribute
+	{
+		public NotDecompile()
+		{
+		}
+	}
+}
+
+namespace Brivelin.CyNcStruct
+{
+	/// <summary>
+	/// These are anchor points on a member's cross-section. The numeric values are fixed and
+	/// eCenter is 0.
+	/// </summary>
+	public enum eAxisPosture
+	{
+		eCenter = 0,
+		eTopLeft = 1,
+		eTopMiddle = 2,
+		eTopRight = 3,
+		eBottomLeft = 4,
+		eBottomMiddle = 5,
+		eBottomRight = 6,
+		eLeftMiddle = 7,
+		eRightMiddle = 8,
+	}
+
+	/// <summary>
+	/// This is how a child solid is combined with its parent's solid. eNothing (0) means no
+	/// combining.
+	/// </summary>
+	public enum eBooleanOperation
+	{
+		eNothing = 0,
+		eDifference = 1,
+		eUnion = 2,
+		eIntersection = 3,
+		eAddNode = 4,
+	}
+
+	public enum eNcGenLevelType
+	{
+		eSolidsNoGenerate = 0,
+		eChangeParameter = 1,
+	}
+
+	internal enum eNcGenlevelResult
+	{
+		eAbort = 0,
+		eContinue = 1,
+	}
+
+	/// <summary>
+	/// eNULL is -1, so that no reference face is separate from eCenter at 0.
+	/// </summary>
+	public enum eRefPageTyp
+	{
+		eNULL = -1,
+		eCenter = 0,
+		eLeft = 1,
+		eBottom = 2,
+		eRight = 3,
+		eTop = 4,
+		eFront = 5,
+		eBack = 6,
+	}
+}

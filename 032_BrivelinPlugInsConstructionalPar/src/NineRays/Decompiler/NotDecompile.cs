@@ -1,0 +1,6 @@
+using System;
+
+namespace NineRays.Decompiler {
+	class NotDecompile : Attribute {
+	}
+}

@@ -1,0 +1,4 @@
+namespace Brivelin.PlugIns.ConstructionalParts.OpeningConstruction
+{
+    public delegate void ConstructionChangedEventHandler(object sender, ConstructionChangedEventArgs e);
+}

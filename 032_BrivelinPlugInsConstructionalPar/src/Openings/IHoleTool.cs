@@ -1,0 +1,9 @@
+using Brivelin.CyCore;
+
+namespace Brivelin.PlugIns.ConstructionalParts.Openings
+{
+    public interface IHoleTool
+    {
+        BConstructionalElement CurrentInsertionObject { get; set; }
+    }
+}

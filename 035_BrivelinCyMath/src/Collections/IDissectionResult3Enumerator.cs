@@ -1,0 +1,16 @@
+namespace Brivelin.CyMath.Collections {
+  
+  // Interface for an enumerator of DissectionResult3 class objects.
+  public interface IDissectionResult3Enumerator {
+    // Properties
+    Brivelin.CyMath.Geo3D.DissectionResult3 Current { get; }
+    
+    // Methods
+    bool MoveNext();
+    /// <summary>
+    /// Moves back to before the first element; call MoveNext before reading Current again.
+    /// </summary>
+    void Reset();
+    
+  } // End Of Interface
+} // End Of Namespace

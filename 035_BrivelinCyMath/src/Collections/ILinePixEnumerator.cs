@@ -1,0 +1,16 @@
+namespace Brivelin.CyMath.Collections {
+  
+  // Interface for an enumerator of LinePix class objects.
+  public interface ILinePixEnumerator {
+    // Properties
+    Brivelin.CyMath.Geo2D.LinePix Current { get; }
+    
+    // Methods
+    bool MoveNext();
+    /// <summary>
+    /// Moves back to before the first element; call MoveNext before reading Current.
+    /// </summary>
+    void Reset();
+    
+  } // End Of Interface
+} // End Of Namespace

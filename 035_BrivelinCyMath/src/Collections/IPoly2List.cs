@@ -1,0 +1,22 @@
+namespace Brivelin.CyMath.Collections {
+  
+  // Interface for a list of Poly2 objects.
+  public interface IPoly2List : IPoly2Collection {
+    // Properties
+    bool IsFixedSize { get; }
+    bool IsReadOnly { get; }
+    /// <summary>
+    /// The index is zero-based; the setter replaces the element in place.
+    /// </summary>
+    Brivelin.CyMath.Geo2D.Poly2 this[int index] { get; set; }
+    
+    // Methods
+    int Add(Brivelin.CyMath.Geo2D.Poly2 value);
+    void Clear();
+    bool Contains(Brivelin.CyMath.Geo2D.Poly2 value);
+    int IndexOf(Brivelin.CyMath.Geo2D.Poly2 value);
+    void Insert(int index, Brivelin.CyMath.Geo2D.Poly2 value);
+    void Remove(Brivelin.CyMath.Geo2D.Poly2 value);
+    void RemoveAt(int index);
+  } // End Of Interface
+} // End Of Namespace

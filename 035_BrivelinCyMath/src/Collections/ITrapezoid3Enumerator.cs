@@ -1,0 +1,16 @@
+namespace Brivelin.CyMath.Collections {
+  
+  // Interface for an enumerator of Trapezoid3 class objects.
+  public interface ITrapezoid3Enumerator {
+    // Properties
+    Brivelin.CyMath.Geo3D.Trapezoid3 Current { get; }
+    
+    // Methods
+    bool MoveNext();
+    /// <summary>
+    /// Moves back to before the first element; call MoveNext before reading Current.
+    /// </summary>
+    void Reset();
+    
+  } // End Of Interface
+} // End Of Namespace

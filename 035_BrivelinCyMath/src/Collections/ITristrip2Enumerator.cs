@@ -1,0 +1,13 @@
+using Brivelin.CyMath.Geo2D;
+namespace Brivelin.CyMath.Collections
+{
+	/// <summary>
+	/// Typed enumerator yielding Tristrip2 values in place of object.
+	/// </summary>
+	public interface ITristrip2Enumerator
+	{
+		Tristrip2 Current { get; }
+		bool MoveNext ();
+		void Reset ();
+	}
+}

@@ -1,0 +1,23 @@
+namespace Brivelin.CyMath.Collections
+{
+	/// <summary>
+	/// Typed counterpart of IList for Tristrip3. The indexer is declared new because the base
+	/// collection interface has none.
+	/// </summary>
+	public interface ITristrip3List : ITristrip3Collection
+	{
+		bool IsFixedSize { get; }
+		bool IsReadOnly { get; }
+		new Brivelin.CyMath.Geo3D.Tristrip3 this [int index] { get; set; }
+		/// <summary>
+		/// Returns an int index, following the IList.Add contract.
+		/// </summary>
+		int Add (Brivelin.CyMath.Geo3D.Tristrip3 value);
+		void Clear ();
+		bool Contains (Brivelin.CyMath.Geo3D.Tristrip3 value);
+		int IndexOf (Brivelin.CyMath.Geo3D.Tristrip3 value);
+		void Insert (int index, Brivelin.CyMath.Geo3D.Tristrip3 value);
+		void Remove (Brivelin.CyMath.Geo3D.Tristrip3 value);
+		void RemoveAt (int index);
+	}
+}

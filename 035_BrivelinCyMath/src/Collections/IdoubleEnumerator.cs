@@ -1,0 +1,12 @@
+namespace Brivelin.CyMath.Collections
+{
+	/// <summary>
+	/// Typed enumerator over double values, so callers read Current without unboxing an object.
+	/// </summary>
+	public interface IdoubleEnumerator
+	{
+		double Current { get; }
+		bool MoveNext ();
+		void Reset ();
+	}
+}

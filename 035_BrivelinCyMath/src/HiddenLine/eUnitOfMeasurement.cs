@@ -1,0 +1,10 @@
+namespace Brivelin.CyMath.HiddenLine
+{
+	/// <summary>
+	/// Unit for hidden-line values; mm is the default value 0.
+	/// </summary>
+	public enum eUnitOfMeasurement
+	{
+		mm, cm, m
+	}
+}

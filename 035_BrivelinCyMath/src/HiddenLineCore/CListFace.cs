@@ -1,0 +1,52 @@
+using System;
+using System.Collections;
+
+namespace HiddenLineCore
+{
+    /// <summary>
+    /// ArrayList of CFace, compared by reference equality.
+    /// </summary>
+    class CListFace : ArrayList
+    {
+        public CListFace(int c) : base(c)
+        {
+        }
+
+        public virtual void Insert(int i, CFace face)
+        {
+            base.Insert(i, face);
+        }
+
+        public virtual void Add(CFace face)
+        {
+            base.Add(face);
+        }
+
+        public virtual int IndexOf(CFace face)
+        {
+            return base.IndexOf(face);
+        }
+
+        public virtual bool Contains(CFace face)
+        {
+            return base.Contains(face);
+        }
+
+        public virtual void Remove(CFace face)
+        {
+            base.Remove(face);
+        }
+
+        public CFace this[int i]
+        {
+            get
+            {
+                return ((CFace)((base[i])));
+            }
+            set
+            {
+                base[i] = value;
+            }
+        }
+    }
+}
