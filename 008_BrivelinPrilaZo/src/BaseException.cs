@@ -34,7 +34,7 @@ namespace Brivelin.PrilaZo
         {
             this.Initialize(callingAssembly);
             // Logs Message, which is the full ToString report, not just the text passed in.
-            if (logException && (GlobalConfig.LoggingLevel != LoggingLevel.None))
+            if (logException && (GlobalConfig.LoggingLevel != LoggingLevelType.None))
                 Logging.Log(null, this.Message, LoggingType.ExceptionThrown);
         }
 

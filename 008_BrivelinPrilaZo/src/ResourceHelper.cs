@@ -6,7 +6,7 @@ using System.Drawing;
 
 namespace Brivelin.PrilaZo
 {
-	public class ResourceHelper : Singleton<ResourceHelper>, IResourceReader
+	public class ResourceHelper : Singleton<ResourceHelper>, Globalization.IResourceReader
 	{
 		private readonly ResourceManager manager;
 

@@ -117,10 +117,7 @@ namespace Brivelin.CyOpenSolid {
             bool flag = num1 < num10;
             if (flag) {
                 vertices = v18[0].vertices;
-                // num9 is the next vertex, wrapping to the first. Only the starting value is
-                // wrapped, though: with vertexCount n, num9 reaches n on the last pass, so
-                // vertices[n] is read. The array therefore has to be longer than vertexCount, or
-                // the last step throws.
+                // num9 is the next vertex, wrapping to the first on the last pass.
                 int num9 = 1 % num10;
                 do {
                     // Each sum adds the edge's coordinate sum times its coordinate difference.
@@ -130,7 +127,7 @@ namespace Brivelin.CyOpenSolid {
                     num5 = (vertices[num9].x + vertices[num1].x) * (vertices[num1].z - vertices[num9].z) + num5;
                     num6 = (vertices[num9].y + vertices[num1].y) * (vertices[num1].x - vertices[num9].x) + num6;
                     num1++;
-                    num9++;
+                    num9 = (num9 + 1) % num10;
                 } while (num1 < num10);
             }
             // Fallback normal used when the polygon is degenerate, for example collinear points

@@ -250,7 +250,7 @@ public interface IAcad3DFace : IAcadEntity
 	}
 	[DispId(1300)]
 	[ComAliasName("TeighaX.ACAD_LWEIGHT")]
-	ACAD_LWEIGHT Lineweight
+	AcLineWeight Lineweight
 	{
 		[DispId(1300)]
 		[MethodImpl(MethodImplOptions.InternalCall)]

@@ -185,7 +185,7 @@ namespace TeighaX
         
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight { [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [DispId(1300)] [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In()] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] [DispId(1300)] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        AcLineWeight Lineweight { [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [DispId(1300)] [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In()] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] [DispId(1300)] [MethodImpl(MethodImplOptions.InternalCall)] set; }
         
         [DispId(1301)]
         IAcadHyperlinks Hyperlinks { [return: MarshalAs(UnmanagedType.Interface)] [DispId(1301)] [MethodImpl(MethodImplOptions.InternalCall)] get; }

@@ -83,5 +83,11 @@ namespace TeighaX
 
     [DispId(43)]
     void ZoomPrevious();
+
+    /// <summary>
+    /// The open documents; Documents.Add and Documents.Open create new ones.
+    /// </summary>
+    [DispId(0x60020002)]
+    IAcadDocuments Documents { [DispId(0x60020002)] [return: MarshalAs(UnmanagedType.Interface)] get; }
   }
 }

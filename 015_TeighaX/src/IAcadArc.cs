@@ -316,12 +316,12 @@ namespace TeighaX {
         }
         
         /// <summary>
-        /// The enum is marshaled as its underlying integer. Values outside ACAD_LWEIGHT still pass
+        /// The enum is marshaled as its underlying integer. Values outside AcLineWeight still pass
         /// through to the component.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(1300)]
         [System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight {
+        AcLineWeight Lineweight {
             [return: System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
             [System.Runtime.InteropServices.DispIdAttribute(1300)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -309,7 +309,7 @@ namespace TeighaX
         
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
             [DispId(1300)]
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -136,7 +136,7 @@ namespace TeighaX {
         }
 
         [DispId(0x514), ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [DispId(0x514)] get;
             [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] [DispId(0x514)] set;

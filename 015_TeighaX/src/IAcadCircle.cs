@@ -252,7 +252,7 @@ namespace TeighaX {
         
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight {
+        AcLineWeight Lineweight {
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             get;
             [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")]

@@ -33,6 +33,24 @@ namespace TeighaX {
         [DispId(19)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object ObjectIdToObject([In] int ObjectID);
+
+        /// <summary>
+        /// The block that holds the drawing's model-space entities (named *Model_Space).
+        /// </summary>
+        [DispId(1)]
+        IAcadBlock ModelSpace { [DispId(1)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        /// <summary>
+        /// Every block of the drawing, model space and paper space included.
+        /// </summary>
+        [DispId(3)]
+        IAcadBlocks Blocks { [DispId(3)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(9)]
+        IAcadLayers Layers { [DispId(9)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(10)]
+        IAcadLineTypes Linetypes { [DispId(10)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 }
 #pragma warning restore 1591

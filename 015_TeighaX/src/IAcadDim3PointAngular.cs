@@ -86,7 +86,7 @@ namespace TeighaX
         /// <summary>
         /// ComAliasName only records the type library alias. Marshalling uses the underlying CLR
         /// type, a double here, so the alias adds no conversion or range check. The same holds for
-        /// the ACAD_ANGLE, ACAD_COLOR and ACAD_LWEIGHT aliases below.
+        /// the ACAD_ANGLE, ACAD_COLOR and AcLineWeight aliases below.
         /// </summary>
         [DispId(0x503), ComAliasName("TeighaX.ACAD_NOUNITS")]
         double LinetypeScale { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x503)] [return: ComAliasName("TeighaX.ACAD_NOUNITS")] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x503)] [param: In, ComAliasName("TeighaX.ACAD_NOUNITS")] set; }
@@ -157,7 +157,7 @@ namespace TeighaX
         [DispId(0x513)]
         string PlotStyleName { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x513)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x513)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         [ComAliasName("TeighaX.ACAD_LWEIGHT"), DispId(0x514)]
-        ACAD_LWEIGHT Lineweight { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x514)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x514)] [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
+        AcLineWeight Lineweight { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x514)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x514)] [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
         [DispId(0x515)]
         IAcadHyperlinks Hyperlinks { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x515)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         [DispId(0x577)]
@@ -277,7 +277,7 @@ namespace TeighaX
         [DispId(20), ComAliasName("TeighaX.AcDimHorizontalJustification")]
         AcDimHorizontalJustification HorizontalTextPosition { [MethodImpl(MethodImplOptions.InternalCall), DispId(20)] [return: ComAliasName("TeighaX.AcDimHorizontalJustification")] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(20)] [param: In, ComAliasName("TeighaX.AcDimHorizontalJustification")] set; }
         [ComAliasName("TeighaX.ACAD_LWEIGHT"), DispId(0x17)]
-        ACAD_LWEIGHT ExtensionLineWeight { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x17)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x17)] [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
+        AcLineWeight ExtensionLineWeight { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x17)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x17)] [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
         [DispId(0x19)]
         bool DimLine1Suppress { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x19)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x19)] [param: In] set; }
         [DispId(0x1a)]
@@ -299,7 +299,7 @@ namespace TeighaX
         [DispId(0x23)]
         double ExtensionLineOffset { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x23)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x23)] [param: In] set; }
         [DispId(60), ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT DimensionLineWeight { [MethodImpl(MethodImplOptions.InternalCall), DispId(60)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [DispId(60), MethodImpl(MethodImplOptions.InternalCall)] [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
+        AcLineWeight DimensionLineWeight { [MethodImpl(MethodImplOptions.InternalCall), DispId(60)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [DispId(60), MethodImpl(MethodImplOptions.InternalCall)] [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
         [DispId(0x3d)]
         double ArrowheadSize { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x3d)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x3d)] [param: In] set; }
         /// <summary>

@@ -197,7 +197,7 @@ namespace TeighaX
             [DispId(0x513)]
             set; }
         [DispId(0x514), ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight { 
+        AcLineWeight Lineweight { 
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(0x514)]
@@ -593,7 +593,7 @@ namespace TeighaX
         [DispId(0x16), ComAliasName("TeighaX.AcDimLUnits")]
         AcDimLUnits UnitsFormat { [return: ComAliasName("TeighaX.AcDimLUnits")] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x16)] get; [param: In] [param: ComAliasName("TeighaX.AcDimLUnits")] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x16)] set; }
         [DispId(0x17), ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT ExtensionLineWeight { [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x17)] get; [param: In] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x17)] set; }
+        AcLineWeight ExtensionLineWeight { [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x17)] get; [param: In] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x17)] set; }
         [DispId(0x18)]
         double RoundDistance { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x18)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x18)] [param: In] set; }
         [DispId(0x19)]
@@ -655,7 +655,7 @@ namespace TeighaX
         /// Decimal 60 is 0x3c, which fits between 0x3b and 0x3d.
         /// </summary>
         [DispId(60), ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT DimensionLineWeight { [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall), DispId(60)] get; [param: In] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall), DispId(60)] set; }
+        AcLineWeight DimensionLineWeight { [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall), DispId(60)] get; [param: In] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall), DispId(60)] set; }
         [DispId(0x3d)]
         double ArrowheadSize { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x3d)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x3d)] [param: In] set; }
         [DispId(0x3e), ComAliasName("TeighaX.AcDimArrowheadType")]

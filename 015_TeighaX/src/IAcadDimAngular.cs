@@ -329,7 +329,7 @@ namespace TeighaX
 
     [ComAliasName("TeighaX.ACAD_LWEIGHT")]
     [DispId(1300)]
-    ACAD_LWEIGHT Lineweight
+    AcLineWeight Lineweight
     {
       [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
       [DispId(1300)]
@@ -969,7 +969,7 @@ namespace TeighaX
 
     [DispId(23)]
     [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-    ACAD_LWEIGHT ExtensionLineWeight
+    AcLineWeight ExtensionLineWeight
     {
       [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
       [DispId(23)]
@@ -1119,7 +1119,7 @@ namespace TeighaX
 
     [ComAliasName("TeighaX.ACAD_LWEIGHT")]
     [DispId(60)]
-    ACAD_LWEIGHT DimensionLineWeight
+    AcLineWeight DimensionLineWeight
     {
       [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
       [DispId(60)]

@@ -337,7 +337,7 @@ namespace TeighaX
         /// </summary>
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(1300)]
@@ -1298,7 +1298,7 @@ namespace TeighaX
         
         [DispId(60)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT DimensionLineWeight
+        AcLineWeight DimensionLineWeight
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(60)]

@@ -343,7 +343,7 @@ namespace TeighaX
 
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
         [DispId(1300)]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             [DispId(1300)]
@@ -1318,7 +1318,7 @@ namespace TeighaX
 
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
         [DispId(60)]
-        ACAD_LWEIGHT DimensionLineWeight
+        AcLineWeight DimensionLineWeight
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             [DispId(60)]

@@ -211,7 +211,7 @@ namespace TeighaX
     /// </summary>
     [DispId(1300)]
     [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-    new ACAD_LWEIGHT Lineweight { [DispId(1300), MethodImpl(MethodImplOptions.InternalCall)][return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [DispId(1300), MethodImpl(MethodImplOptions.InternalCall)][param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
+    new AcLineWeight Lineweight { [DispId(1300), MethodImpl(MethodImplOptions.InternalCall)][return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [DispId(1300), MethodImpl(MethodImplOptions.InternalCall)][param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
 
     [DispId(1301)]
     new IAcadHyperlinks Hyperlinks { [DispId(1301), MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.Interface)] get; }
@@ -483,7 +483,7 @@ namespace TeighaX
 
     [DispId(60)]
     [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-    new ACAD_LWEIGHT DimensionLineWeight { [DispId(60), MethodImpl(MethodImplOptions.InternalCall)][return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [DispId(60), MethodImpl(MethodImplOptions.InternalCall)][param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
+    new AcLineWeight DimensionLineWeight { [DispId(60), MethodImpl(MethodImplOptions.InternalCall)][return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [DispId(60), MethodImpl(MethodImplOptions.InternalCall)][param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
 
     [DispId(61)]
     new double ArrowheadSize { [DispId(61), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(61), MethodImpl(MethodImplOptions.InternalCall)][param: In] set; }

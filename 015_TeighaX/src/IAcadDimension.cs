@@ -354,11 +354,11 @@ namespace TeighaX {
 
         
         /// <summary>
-        /// ACAD_LWEIGHT is an enum, so only its defined values should be set here.
+        /// AcLineWeight is an enum, so only its defined values should be set here.
         /// </summary>
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        new ACAD_LWEIGHT Lineweight {
+        new AcLineWeight Lineweight {
             [DispId(1300)]
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]

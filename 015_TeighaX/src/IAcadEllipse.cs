@@ -315,7 +315,7 @@ namespace TeighaX
 
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
             [DispId(1300)]
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]

@@ -226,12 +226,12 @@ namespace TeighaX {
     }
 
     /// <summary>
-    /// An enum aliased to ACAD_LWEIGHT; only values defined by that enum are meaningful to the
+    /// An enum aliased to AcLineWeight; only values defined by that enum are meaningful to the
     /// engine.
     /// </summary>
     [System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]
     [System.Runtime.InteropServices.DispId(9)]
-    new ACAD_LWEIGHT Lineweight {
+    new AcLineWeight Lineweight {
       [System.Runtime.InteropServices.DispId(9)]
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
       [param: System.Runtime.InteropServices.In, System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]

@@ -280,7 +280,7 @@ namespace TeighaX {
 
         [System.Runtime.InteropServices.DispId(1300)]
         [System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight {
+        AcLineWeight Lineweight {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispId(1300)]
             [return: System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]

@@ -301,7 +301,7 @@ namespace TeighaX {
         
         [System.Runtime.InteropServices.DispIdAttribute(1300)]
         [System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight {
+        AcLineWeight Lineweight {
             [System.Runtime.InteropServices.DispIdAttribute(1300)]
             [return: System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -337,7 +337,7 @@ namespace TeighaX
         
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        TeighaX.ACAD_LWEIGHT Lineweight
+        TeighaX.AcLineWeight Lineweight
         {
             [DispId(1300)]
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
@@ -478,7 +478,7 @@ namespace TeighaX
         
         [DispId(4)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        TeighaX.ACAD_LWEIGHT LeaderLineWeight
+        TeighaX.AcLineWeight LeaderLineWeight
         {
             [DispId(4)]
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]

@@ -283,7 +283,7 @@ namespace TeighaX
 
 		[ComAliasName("TeighaX.ACAD_LWEIGHT")]
 		[DispId(1300)]
-		ACAD_LWEIGHT Lineweight
+		AcLineWeight Lineweight
 		{
 			[return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
 			[MethodImpl(MethodImplOptions.InternalCall)]

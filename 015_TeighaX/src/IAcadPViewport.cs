@@ -298,7 +298,7 @@ namespace TeighaX
 
         [System.Runtime.InteropServices.DispIdAttribute(1300)]
         [System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
             [System.Runtime.InteropServices.DispIdAttribute(1300)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

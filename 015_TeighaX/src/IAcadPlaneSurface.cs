@@ -320,7 +320,7 @@ namespace TeighaX
         /// <remarks/>
         [System.Runtime.InteropServices.DispIdAttribute(1300)]
         [System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        AcLineWeight Lineweight { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(1300)]
         [return: System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]
         get; [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -151,7 +151,7 @@ namespace TeighaX
         string PlotStyleName { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x513)][return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x513)][param: In][param: MarshalAs(UnmanagedType.BStr)] set; }
 
         [DispId(0x514), ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        TeighaX.ACAD_LWEIGHT Lineweight { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x514)][return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x514)][param: In][param: ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
+        TeighaX.AcLineWeight Lineweight { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x514)][return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x514)][param: In][param: ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
 
         [DispId(0x515)]
         TeighaX.IAcadHyperlinks Hyperlinks { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x515)][return: MarshalAs(UnmanagedType.Interface)] get; }

@@ -293,7 +293,7 @@ namespace TeighaX {
         /// </summary>
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
         [DispId(1300)]
-        ACAD_LWEIGHT Lineweight {
+        AcLineWeight Lineweight {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [DispId(1300)]

@@ -170,7 +170,7 @@ namespace TeighaX
 
     [DispId(1300)]
     [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-    ACAD_LWEIGHT Lineweight { [DispId(1300), MethodImpl(MethodImplOptions.InternalCall)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [param: In] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall), DispId(1300)] set; }
+    AcLineWeight Lineweight { [DispId(1300), MethodImpl(MethodImplOptions.InternalCall)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [param: In] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall), DispId(1300)] set; }
 
     [DispId(1301)]
     IAcadHyperlinks Hyperlinks { [DispId(1301)] [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }

@@ -181,7 +181,7 @@ public interface IAcadRay : IAcadEntity
 
     [ComAliasName("TeighaX.ACAD_LWEIGHT")]
     [DispId(1300)]
-    ACAD_LWEIGHT Lineweight { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1300)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1300)] [param: In] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
+    AcLineWeight Lineweight { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1300)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1300)] [param: In] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
 
     [DispId(1301)]
     IAcadHyperlinks Hyperlinks { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1301)] [return: MarshalAs(UnmanagedType.Interface)] get; }

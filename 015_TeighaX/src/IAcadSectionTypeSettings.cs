@@ -192,7 +192,7 @@ namespace TeighaX
         /// </summary>
         [DispId(0x38)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT IntersectionBoundaryLineweight
+        AcLineWeight IntersectionBoundaryLineweight
         {
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [MethodImpl(MethodImplOptions.InternalCall)]
@@ -389,7 +389,7 @@ namespace TeighaX
 
         [DispId(0x52)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT IntersectionFillLineweight
+        AcLineWeight IntersectionFillLineweight
         {
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [MethodImpl(MethodImplOptions.InternalCall)]
@@ -519,7 +519,7 @@ namespace TeighaX
 
         [DispId(0x62)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT BackgroundLinesLineweight
+        AcLineWeight BackgroundLinesLineweight
         {
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [MethodImpl(MethodImplOptions.InternalCall)]
@@ -629,7 +629,7 @@ namespace TeighaX
 
         [DispId(0x76)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT ForegroundLinesLineweight
+        AcLineWeight ForegroundLinesLineweight
         {
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [MethodImpl(MethodImplOptions.InternalCall)]
@@ -762,7 +762,7 @@ namespace TeighaX
 
         [DispId(0x89)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT CurveTangencyLinesLineweight
+        AcLineWeight CurveTangencyLinesLineweight
         {
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [MethodImpl(MethodImplOptions.InternalCall)]

@@ -328,11 +328,11 @@ namespace TeighaX {
         
         /// <summary>
         /// The enum alias keeps the type library name. The value marshals as the underlying integer
-        /// of ACAD_LWEIGHT.
+        /// of AcLineWeight.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(1300)]
         [System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
-        TeighaX.ACAD_LWEIGHT Lineweight {
+        TeighaX.AcLineWeight Lineweight {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1300)]
             [return: System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]

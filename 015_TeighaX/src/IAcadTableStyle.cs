@@ -328,7 +328,7 @@ namespace TeighaX
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(21)]
         [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT GetGridLineWeight([In] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType gridLineType, [In] [ComAliasName("TeighaX.AcRowType")] AcRowType rowType);
+        AcLineWeight GetGridLineWeight([In] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType gridLineType, [In] [ComAliasName("TeighaX.AcRowType")] AcRowType rowType);
 
         
         /// <summary>
@@ -337,7 +337,7 @@ namespace TeighaX
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(22)]
-        void SetGridLineWeight([In] int gridLineTypes, [In] int rowTypes, [In] [ComAliasName("TeighaX.ACAD_LWEIGHT")] ACAD_LWEIGHT Lineweight);
+        void SetGridLineWeight([In] int gridLineTypes, [In] int rowTypes, [In] [ComAliasName("TeighaX.ACAD_LWEIGHT")] AcLineWeight Lineweight);
 
         
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
@@ -565,12 +565,12 @@ namespace TeighaX
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(55)]
         [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT GetGridLineWeight2([In] [MarshalAs(UnmanagedType.BStr)] string bstrCellStyle, [In] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType gridLineType);
+        AcLineWeight GetGridLineWeight2([In] [MarshalAs(UnmanagedType.BStr)] string bstrCellStyle, [In] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType gridLineType);
 
         
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(56)]
-        void SetGridLineWeight2([In] [MarshalAs(UnmanagedType.BStr)] string bstrCellStyle, [In] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType gridLineTypes, [In] [ComAliasName("TeighaX.ACAD_LWEIGHT")] ACAD_LWEIGHT Lineweight);
+        void SetGridLineWeight2([In] [MarshalAs(UnmanagedType.BStr)] string bstrCellStyle, [In] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType gridLineTypes, [In] [ComAliasName("TeighaX.ACAD_LWEIGHT")] AcLineWeight Lineweight);
 
         
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]

@@ -380,7 +380,7 @@ namespace TeighaX
 
         [DispId (1300)]
         [ComAliasName ("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight { [MethodImpl (MethodImplOptions.InternalCall)] [DispId (1300)]
+        AcLineWeight Lineweight { [MethodImpl (MethodImplOptions.InternalCall)] [DispId (1300)]
             [return: ComAliasName ("TeighaX.ACAD_LWEIGHT")]
             get; [MethodImpl (MethodImplOptions.InternalCall)] [DispId (1300)]
             [param: In]

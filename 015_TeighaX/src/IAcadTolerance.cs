@@ -202,7 +202,7 @@ namespace TeighaX
 
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight { [MethodImpl(MethodImplOptions.InternalCall)][DispId(1300)][return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall)][DispId(1300)][param: In][param: ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
+        AcLineWeight Lineweight { [MethodImpl(MethodImplOptions.InternalCall)][DispId(1300)][return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall)][DispId(1300)][param: In][param: ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
 
         [DispId(1301)]
         IAcadHyperlinks Hyperlinks { [MethodImpl(MethodImplOptions.InternalCall)][DispId(1301)][return: MarshalAs(UnmanagedType.Interface)] get; }

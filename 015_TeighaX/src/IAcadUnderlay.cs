@@ -174,7 +174,7 @@ namespace TeighaX {
 
     [DispId(1300)]
     [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-    ACAD_LWEIGHT Lineweight { [DispId(1300)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(1300)] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set;}
+    AcLineWeight Lineweight { [DispId(1300)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(1300)] [param: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set;}
 
     [DispId(1301)]
     IAcadHyperlinks Hyperlinks { [DispId(1301)] [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get;}

@@ -289,11 +289,11 @@ namespace TeighaX
         }
 
         /// <summary>
-        /// The enum is typed through ComAliasName so it maps onto the ACAD_LWEIGHT typedef.
+        /// The enum is typed through ComAliasName so it maps onto the AcLineWeight typedef.
         /// </summary>
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
         [DispId(1300)]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(1300)]

@@ -37,5 +37,11 @@ namespace TeighaX
         [DispId(6), MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         AcadDocument Recover([In, MarshalAs(UnmanagedType.BStr)] string FileName, [In, MarshalAs(UnmanagedType.Struct), Optional] object Password);
+
+        /// <summary>
+        /// The drawing engine application this host runs; its Documents open and create drawings.
+        /// </summary>
+        [DispId(1)]
+        AcadApplication Application { [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 }

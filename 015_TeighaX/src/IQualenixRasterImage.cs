@@ -276,7 +276,7 @@ namespace TeighaX
         /// </summary>
         [System.Runtime.InteropServices.DispId(1300)]
         [System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        TeighaX.ACAD_LWEIGHT Lineweight
+        TeighaX.AcLineWeight Lineweight
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]

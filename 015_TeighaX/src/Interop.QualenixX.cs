@@ -74,23 +74,23 @@ namespace TeighaX
         /// </summary>
         [DispId(15)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void BeginShortcutMenuDefault([MarshalAs(UnmanagedType.IDispatch)] out object ShortcutMenu);
+        void BeginShortcutMenuDefault([MarshalAs(UnmanagedType.IDispatch)] ref object ShortcutMenu);
         
         [DispId(16)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void BeginShortcutMenuEdit([MarshalAs(UnmanagedType.IDispatch)] out object ShortcutMenu, [MarshalAs(UnmanagedType.IDispatch)] out object SelectionSet);
+        void BeginShortcutMenuEdit([MarshalAs(UnmanagedType.IDispatch)] ref object ShortcutMenu, [MarshalAs(UnmanagedType.IDispatch)] ref object SelectionSet);
         
         [DispId(17)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void BeginShortcutMenuCommand([MarshalAs(UnmanagedType.IDispatch)] out object ShortcutMenu, [In()][MarshalAs(UnmanagedType.BStr)] string Command);
+        void BeginShortcutMenuCommand([MarshalAs(UnmanagedType.IDispatch)] ref object ShortcutMenu, [In()][MarshalAs(UnmanagedType.BStr)] string Command);
         
         [DispId(18)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void BeginShortcutMenuGrip([MarshalAs(UnmanagedType.IDispatch)] out object ShortcutMenu);
+        void BeginShortcutMenuGrip([MarshalAs(UnmanagedType.IDispatch)] ref object ShortcutMenu);
         
         [DispId(19)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void BeginShortcutMenuOsnap([MarshalAs(UnmanagedType.IDispatch)] out object ShortcutMenu);
+        void BeginShortcutMenuOsnap([MarshalAs(UnmanagedType.IDispatch)] ref object ShortcutMenu);
         
         /// <summary>
         /// Declared out of numeric order with DispId 30, so members cannot be renumbered by
@@ -98,7 +98,7 @@ namespace TeighaX
         /// </summary>
         [DispId(30)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void EndShortcutMenu([MarshalAs(UnmanagedType.IDispatch)] out object ShortcutMenu);
+        void EndShortcutMenu([MarshalAs(UnmanagedType.IDispatch)] ref object ShortcutMenu);
         
         [DispId(20)]
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -214,6 +214,6 @@ namespace TeighaX
         /// </summary>
         [DispId(39)]
         [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
-        void GetPassword([In()][MarshalAs(UnmanagedType.BStr)] string FileName, [MarshalAs(UnmanagedType.BStr)] out string Value);
+        void GetPassword([In()][MarshalAs(UnmanagedType.BStr)] string FileName, [MarshalAs(UnmanagedType.BStr)] ref string Value);
     }
 }

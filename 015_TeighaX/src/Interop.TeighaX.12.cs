@@ -381,12 +381,12 @@ namespace TeighaX {
         }
         
         /// <summary>
-        /// ACAD_LWEIGHT is a real enum here, not only an alias. Casting an integer that is not a
+        /// AcLineWeight is a real enum here, not only an alias. Casting an integer that is not a
         /// defined member still compiles and is passed through unchanged.
         /// </summary>
         [global::System.Runtime.InteropServices.DispId(1300)]
         [global::System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight {
+        AcLineWeight Lineweight {
             [global::System.Runtime.InteropServices.DispId(1300)]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: global::System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]

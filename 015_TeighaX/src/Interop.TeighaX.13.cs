@@ -8,7 +8,6 @@ namespace TeighaX
     using System.Security.Permissions;
     using Microsoft.Win32;
     using VARIANT = System.Object;
-    using IFontDisp = stdole.IFontDisp;
     #pragma warning disable 108
 
     /// <summary>
@@ -295,7 +294,7 @@ namespace TeighaX
 
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
         [DispId(1300)]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
             [DispId(1300)]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]

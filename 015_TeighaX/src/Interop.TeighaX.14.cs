@@ -214,11 +214,11 @@ namespace TeighaX
         }
 
         /// <summary>
-        /// The alias keeps the type-library name, and the value crosses as the ACAD_LWEIGHT enum.
+        /// The alias keeps the type-library name, and the value crosses as the AcLineWeight enum.
         /// </summary>
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight {[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(1300)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get;
+        AcLineWeight Lineweight {[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(1300)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(1300)] [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] set;
         }
 

@@ -452,11 +452,11 @@ namespace TeighaX
         }
 
         /// <summary>
-        /// ACAD_LWEIGHT is an enum alias, and the value travels as the enum's integer.
+        /// AcLineWeight is an enum alias, and the value travels as the enum's integer.
         /// </summary>
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
 
             [DispId(1300)]

@@ -249,7 +249,7 @@ namespace TeighaX {
         }
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight {
+        AcLineWeight Lineweight {
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
             [DispId(1300)]

@@ -391,14 +391,14 @@ namespace TeighaX
         /// </summary>
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
         [DispId(1300)]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
-            // ACAD_LWEIGHT is an enum alias. The value crosses as its underlying integer.
+            // AcLineWeight is an enum alias. The value crosses as its underlying integer.
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [DispId(1300)]
             get;
-            // Any integer cast to ACAD_LWEIGHT will marshal. Range checking, if any, happens on
+            // Any integer cast to AcLineWeight will marshal. Range checking, if any, happens on
             // the native side.
             [MethodImpl(MethodImplOptions.InternalCall)]
             [param: In()]
@@ -899,14 +899,14 @@ namespace TeighaX
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
         [DispId(45)]
-        ACAD_LWEIGHT GetGridLineWeight([In()] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType gridLineType, [In()] [ComAliasName("TeighaX.AcRowType")] AcRowType rowType);
+        AcLineWeight GetGridLineWeight([In()] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType gridLineType, [In()] [ComAliasName("TeighaX.AcRowType")] AcRowType rowType);
         
         /// <summary>
         /// DISPID: 46
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(46)]
-        void SetGridLineWeight([In()] int gridLineTypes, [In()] int rowTypes, [In()] [ComAliasName("TeighaX.ACAD_LWEIGHT")] ACAD_LWEIGHT Lineweight);
+        void SetGridLineWeight([In()] int gridLineTypes, [In()] int rowTypes, [In()] [ComAliasName("TeighaX.ACAD_LWEIGHT")] AcLineWeight Lineweight);
         
         /// <summary>
         /// DISPID: 47
@@ -1207,14 +1207,14 @@ namespace TeighaX
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
         [DispId(85)]
-        ACAD_LWEIGHT GetCellGridLineWeight([In()] int row, [In()] int col, [In()] [ComAliasName("TeighaX.AcCellEdgeMask")] AcCellEdgeMask edge);
+        AcLineWeight GetCellGridLineWeight([In()] int row, [In()] int col, [In()] [ComAliasName("TeighaX.AcCellEdgeMask")] AcCellEdgeMask edge);
         
         /// <summary>
         /// DISPID: 86
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(86)]
-        void SetCellGridLineWeight([In()] int row, [In()] int col, [In()] int edges, [In()] [ComAliasName("TeighaX.ACAD_LWEIGHT")] ACAD_LWEIGHT Lineweight);
+        void SetCellGridLineWeight([In()] int row, [In()] int col, [In()] int edges, [In()] [ComAliasName("TeighaX.ACAD_LWEIGHT")] AcLineWeight Lineweight);
         
         /// <summary>
         /// DISPID: 87
@@ -1766,14 +1766,14 @@ namespace TeighaX
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
         [DispId(2281)]
-        ACAD_LWEIGHT GetGridLineWeight2([In()] int nRow, [In()] int nCol, [In()] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType nGridLineType);
+        AcLineWeight GetGridLineWeight2([In()] int nRow, [In()] int nCol, [In()] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType nGridLineType);
         
         /// <summary>
         /// DISPID: 2288
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2288)]
-        void SetGridLineWeight2([In()] int nRow, [In()] int nCol, [In()] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType nGridLineType, [In()] [ComAliasName("TeighaX.ACAD_LWEIGHT")] ACAD_LWEIGHT Lineweight);
+        void SetGridLineWeight2([In()] int nRow, [In()] int nCol, [In()] [ComAliasName("TeighaX.AcGridLineType")] AcGridLineType nGridLineType, [In()] [ComAliasName("TeighaX.ACAD_LWEIGHT")] AcLineWeight Lineweight);
         
         /// <summary>
         /// DISPID: 2289

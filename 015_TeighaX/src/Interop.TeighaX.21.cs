@@ -285,7 +285,7 @@ namespace TeighaX
 
 		[DispId(1300)]
 		[ComAliasName("TeighaX.ACAD_LWEIGHT")]
-		ACAD_LWEIGHT Lineweight
+		AcLineWeight Lineweight
 		{
 			[DispId(1300)]
 			[MethodImpl(MethodImplOptions.InternalCall)]

@@ -44,7 +44,7 @@ namespace TeighaX {
         /// </summary>
         [DispId(1)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void ObjectToBuffer([In][MarshalAs(UnmanagedType.Interface)] IAcadObject pObj, [MarshalAs(UnmanagedType.Struct)] out object ResType, [MarshalAs(UnmanagedType.Struct)] out object ResValue);
+        void ObjectToBuffer([In][MarshalAs(UnmanagedType.Interface)] IAcadObject pObj, [MarshalAs(UnmanagedType.Struct)] ref object ResType, [MarshalAs(UnmanagedType.Struct)] ref object ResValue);
 
         /// <summary>
         /// Expects the same paired ResType and ResValue layout that ObjectToBuffer produces.

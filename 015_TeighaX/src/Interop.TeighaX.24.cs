@@ -4,16 +4,6 @@ namespace TeighaX
     using System.Runtime.InteropServices;
     
     
-    /// <summary>
-    ///Kinds of layouts.
-    ///</summary>
-    public enum AcActiveSpace
-    {
-        
-        acPaperSpace = 0,
-
-        acModelSpace = 1,
-    }
     
     /// <summary>
     /// Values match the type library's constants, so they must not be renumbered.
@@ -43,78 +33,9 @@ namespace TeighaX
         acByStyle = 5,
     }
     
-    /// <summary>
-    ///Attaches the specified type of arrow head to the end of the specified line or spline
-    ///</summary>
-    public enum AcLeaderType
-    {
-        
-        acLineNoArrow = 0,
-
-        acSplineNoArrow = 1,
-        
-        acLineWithArrow = 2,
-        
-        acSplineWithArrow = 3,
-    }
     
-    /// <summary>
-    ///Attribute bit mode flags bit values.
-    ///</summary>
-    ///<remarks>
-    ///Each flag is bit value, so the summ of following flags is valid.
-    ///</remarks>
-    public enum AcAttributeMode
-    {
-        
-        acAttributeModeNormal = 0,
-        
-        acAttributeModeInvisible = 1,
-        
-        acAttributeModeConstant = 2,
-
-        acAttributeModeVerify = 4,
-        
-        acAttributeModePreset = 8,
-
-        acAttributeModeLockPosition = 16,
-
-        acAttributeModeMultipleLine = 32,
-    }
     
-    /// <summary>
-    ///Specifies the horizontal text justification type.
-    ///</summary>
-    public enum AcHorizontalAlignment
-    {
-        
-        acHorizontalAlignmentLeft = 0,
-
-        acHorizontalAlignmentCenter = 1,
-
-        acHorizontalAlignmentRight = 2,
-        
-        acHorizontalAlignmentAligned = 3,
-        
-        acHorizontalAlignmentMiddle = 4,
-        
-        acHorizontalAlignmentFit = 5,
-    }
     
-    /// <summary>
-    ///Specifies the vertical text justification type.
-    ///</summary>
-    public enum AcVerticalAlignment
-    {
-        
-        acVerticalAlignmentBaseline = 0,
-        
-        acVerticalAlignmentBottom = 1,
-        
-        acVerticalAlignmentMiddle = 2,
-        
-        acVerticalAlignmentTop = 3,
-    }
     
     public enum acHatchPatternType
     {
@@ -143,15 +64,6 @@ namespace TeighaX
         acHatchLoopTypeTextbox = 8,
     }
     
-    public enum AcHatchStyle
-    {
-        
-        acHatchStyleNormal = 0,
-        
-        acHatchStyleOuter = 1,
-        
-        acHatchStyleIgnore = 2,
-    }
     
     public enum AcPolyType
     {
@@ -183,30 +95,7 @@ namespace TeighaX
         acAllViewports = 1,
     }
     
-    /// <summary>
-    ///Boolean operations enumerations.
-    ///</summary>
-    public enum AcBooleanType
-    {
-        
-        acUnion = 0,
-        
-        acIntersection = 1,
-        
-        acSubtraction = 2,
-    }
     
-    public enum AcExtendOption
-    {
-        
-        acExtendNone = 0,
-        
-        acExtendThisEntity = 1,
-        
-        acExtendOtherEntity = 2,
-        
-        acExtendBoth = 3,
-    }
     
     /// <summary>
     ///Angular units.
@@ -354,16 +243,6 @@ namespace TeighaX
         acKeyboardEntryExceptScripts = 2,
     }
     
-    /// <summary>
-    ///Document state event. Window state
-    ///</summary>
-    public enum AcWindowState
-    {
-        
-        kWindowOpen = 0,
-        
-        kWindowClose = 1,
-    }
     
     
     /// <summary>

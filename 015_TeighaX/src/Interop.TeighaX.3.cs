@@ -189,12 +189,12 @@ namespace TeighaX
         [DispId(0x513)]
         string PlotStyleName { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [DispId(0x513)] get; [param: In, MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [DispId(0x513)] set; }
         /// <summary>
-        /// The ACAD_LWEIGHT alias keeps the enum type visible to tooling. On the wire the value is
+        /// The AcLineWeight alias keeps the enum type visible to tooling. On the wire the value is
         /// the enum's integer.
         /// </summary>
         [DispId(0x514)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight { [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [DispId(0x514)] get; [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [DispId(0x514)] set; }
+        AcLineWeight Lineweight { [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [DispId(0x514)] get; [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [DispId(0x514)] set; }
         [DispId(0x515)]
         IAcadHyperlinks Hyperlinks { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [DispId(0x515)] get; }
         [DispId(0x577)]
@@ -358,7 +358,7 @@ namespace TeighaX
         AcDimLUnits UnitsFormat { [return: ComAliasName("TeighaX.AcDimLUnits")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x16)] get; [param: In, ComAliasName("TeighaX.AcDimLUnits")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [DispId(0x16)] set; }
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
         [DispId(0x17)]
-        ACAD_LWEIGHT ExtensionLineWeight { [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [DispId(0x17)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [DispId(0x17)] set; }
+        AcLineWeight ExtensionLineWeight { [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] [DispId(0x17)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In, ComAliasName("TeighaX.ACAD_LWEIGHT")] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [DispId(0x17)] set; }
         [DispId(0x18)]
         double RoundDistance { [DispId(0x18)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(0x18)] [param: In] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
         [DispId(0x23)]

@@ -251,7 +251,7 @@ namespace TeighaX
 		/// </summary>
 		[DispId(1300)]
 		[ComAliasName("TeighaX.ACAD_LWEIGHT")]
-		ACAD_LWEIGHT Lineweight
+		AcLineWeight Lineweight
 		{
 			[DispId(1300)]
 			[return: ComAliasName("TeighaX.ACAD_LWEIGHT")]

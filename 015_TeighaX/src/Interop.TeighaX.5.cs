@@ -156,7 +156,7 @@ namespace TeighaX
         /// <summary>Gets/Sets the lineweight.</summary>
         [DispId(0x514)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x514)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x514)] [param: In,ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
+        AcLineWeight Lineweight { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x514)] [return: ComAliasName("TeighaX.ACAD_LWEIGHT")] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x514)] [param: In,ComAliasName("TeighaX.ACAD_LWEIGHT")] set; }
 
         /// <summary>Gets the IAcadHyperlinks object for a graphics entity.</summary>
         [DispId(0x515)]

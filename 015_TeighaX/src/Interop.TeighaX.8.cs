@@ -425,14 +425,14 @@ namespace TeighaX {
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(1300)]
         [System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight {
-            // ACAD_LWEIGHT is an enum alias. The native int is cast straight to the enum, so an
+        AcLineWeight Lineweight {
+            // AcLineWeight is an enum alias. The native int is cast straight to the enum, so an
             // out-of-range value can still be returned without an exception.
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1300)]
             [return: System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
             get;
-            // The enum is sent as its underlying integer. Casting an arbitrary int to ACAD_LWEIGHT
+            // The enum is sent as its underlying integer. Casting an arbitrary int to AcLineWeight
             // compiles, and only the engine decides whether it is valid.
             [param: System.Runtime.InteropServices.In()]
             [param: System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
@@ -707,8 +707,8 @@ namespace TeighaX {
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(1550)]
         [System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT DimensionLineWeight {
-            // The line weight for the leader line uses the same ACAD_LWEIGHT enum as Lineweight,
+        AcLineWeight DimensionLineWeight {
+            // The line weight for the leader line uses the same AcLineWeight enum as Lineweight,
             // so it can be read and set separately from the entity's general lineweight.
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1550)]

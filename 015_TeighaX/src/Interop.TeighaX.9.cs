@@ -322,7 +322,7 @@ namespace TeighaX
         /// </summary>
         [DispId(((int)(1300)))]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             [DispId(((int)(1300)))]

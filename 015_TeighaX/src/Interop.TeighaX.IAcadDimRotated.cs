@@ -426,15 +426,15 @@ namespace TeighaX
         /// </summary>
         [DispIdAttribute(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
-            // The ACAD_LWEIGHT alias ties this enum to the type library's lineweight type. The
+            // The AcLineWeight alias ties this enum to the type library's lineweight type. The
             // value crosses as that enum's integer.
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(1300)]
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             get;
-            // Only values of the ACAD_LWEIGHT enum are expected. The value is passed by value.
+            // Only values of the AcLineWeight enum are expected. The value is passed by value.
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(1300)]
             [param: In()]
@@ -1369,9 +1369,9 @@ namespace TeighaX
         /// </summary>
         [ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
         [DispIdAttribute(23)]
-        ACAD_LWEIGHT ExtensionLineWeight
+        AcLineWeight ExtensionLineWeight
         {
-            // The extension lineweight shares the ACAD_LWEIGHT enum with Lineweight.
+            // The extension lineweight shares the AcLineWeight enum with Lineweight.
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(23)]
             [return: ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
@@ -1733,9 +1733,9 @@ namespace TeighaX
         /// </summary>
         [DispIdAttribute(60)]
         [ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT DimensionLineWeight
+        AcLineWeight DimensionLineWeight
         {
-            // The dimension lineweight shares the ACAD_LWEIGHT enum with Lineweight.
+            // The dimension lineweight shares the AcLineWeight enum with Lineweight.
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(60)]
             [return: ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]

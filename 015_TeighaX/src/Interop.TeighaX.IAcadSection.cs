@@ -209,7 +209,7 @@ namespace TeighaX
             set;
         }
         [ComAliasName("TeighaX.ACAD_LWEIGHT"), DispId(0x514)]
-        ACAD_LWEIGHT Lineweight
+        AcLineWeight Lineweight
         {
             [MethodImpl(MethodImplOptions.InternalCall), DispId(0x514)]
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]

@@ -714,7 +714,7 @@ namespace TeighaX {
         /// finalizer again for this object.
         /// </summary>
         public void Dispose() {
-            this.Finalize();
+            this.Release();
             GC.SuppressFinalize(this);
         }
     }

@@ -81,8 +81,9 @@ namespace TeighaX
 		public virtual extern IEnumerator GetEnumerator();
 
 		// Properties
-		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-		extern AcadApplication IAcadDocuments.Application { [return: MarshalAs(UnmanagedType.Interface)] get; }
+		extern AcadApplication IAcadDocuments.Application { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+		[DispId(0x60020002)]
+		public virtual extern IAcadDocuments Documents { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x60020002)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 		/// <summary>
 		/// TemplateName is optional. If it is left out, the interop layer passes a missing VARIANT
 		/// rather than null.
@@ -193,6 +194,16 @@ namespace TeighaX
 		public virtual extern void StartUndoMark();
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(69)]
 		public virtual extern void EndUndoMark();
+		[DispId(0x23)]
+		public virtual extern IAcadDatabase Database { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x23)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+		[DispId(1)]
+		public virtual extern IAcadBlock ModelSpace { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(1)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+		[DispId(3)]
+		public virtual extern IAcadBlocks Blocks { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(3)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+		[DispId(9)]
+		public virtual extern IAcadLayers Layers { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(9)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+		[DispId(10)]
+		public virtual extern IAcadLineTypes Linetypes { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(10)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 	}
 
 

@@ -302,12 +302,12 @@ namespace TeighaX {
         }
         
         /// <summary>
-        /// The line weight crosses as the ACAD_LWEIGHT enum under its type-library alias.
+        /// The line weight crosses as the AcLineWeight enum under its type-library alias.
         /// Out-of-range casts are not checked on the managed side.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(10)]
         [System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight {
+        AcLineWeight Lineweight {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(10)]
             [return: System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_LWEIGHT")]

@@ -374,14 +374,14 @@ namespace TeighaX {
         ///</summary>
         [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
-        ACAD_LWEIGHT Lineweight {
-            // Lineweight is an enum alias, so the getter returns the ACAD_LWEIGHT enum carried as
+        AcLineWeight Lineweight {
+            // Lineweight is an enum alias, so the getter returns the AcLineWeight enum carried as
             // its underlying integer.
             [DispId(1300)]
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             get;
-            // Casting an integer that is not a defined ACAD_LWEIGHT member compiles, and the value
+            // Casting an integer that is not a defined AcLineWeight member compiles, and the value
             // is passed through unchanged.
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             [DispId(1300)]

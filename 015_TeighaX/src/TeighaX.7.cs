@@ -86,6 +86,7 @@ namespace TeighaX
         odPDFv1_5 = 15,
     }
     
+#if TEIGHAX_COM // COM coclass of the engine's server; without COM, stubs/TeighaX declares this class
     /// <summary>
     /// AppClasses wrapper interface for the QualenixBagFilerClass class.
     /// 
@@ -103,7 +104,7 @@ namespace TeighaX
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(1)]
-        public virtual extern void ObjectToBuffer([System.Runtime.InteropServices.In(), System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IAcadObject pObj, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] out object ResType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] out object ResValue);
+        public virtual extern void ObjectToBuffer([System.Runtime.InteropServices.In(), System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IAcadObject pObj, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] ref object ResType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] ref object ResValue);
         
         /// <summary>
         /// IQualenixBagFiler.BufferToObject (null)
@@ -112,6 +113,7 @@ namespace TeighaX
         [System.Runtime.InteropServices.DispIdAttribute(2)]
         public virtual extern void BufferToObject([System.Runtime.InteropServices.In(), System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IAcadObject pObj, [System.Runtime.InteropServices.In(), System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object ResType, [System.Runtime.InteropServices.In(), System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object ResValue);
     }
+#endif
     
     /// <summary>
     /// AppClasses wrapper interface for the QualenixBmpOutClass class.
@@ -221,6 +223,7 @@ namespace TeighaX
         public virtual extern void RemoveAllPages();
     }
     
+#if TEIGHAX_COM // COM coclass of the engine's server; without COM, stubs/TeighaX declares this class
     /// <summary>
     /// AppClasses _HostApp wrapper coclass. 
     /// </summary>
@@ -265,6 +268,7 @@ namespace TeighaX
         [System.Runtime.InteropServices.DispIdAttribute(1610874882)]
         public virtual extern void PageObjects([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] AcadDocument doc);
     }
+#endif
     
     /// <summary>
     /// The QUALENIX paging type.

@@ -515,8 +515,8 @@ namespace TeighaX {
         /// ID: 1300
         /// </remarks>
         [System.Runtime.InteropServices.DispId(1300)]
-        new TeighaX.ACAD_LWEIGHT Lineweight {
-            // Slot 46. ACAD_LWEIGHT crosses as its underlying integer.
+        new TeighaX.AcLineWeight Lineweight {
+            // Slot 46. AcLineWeight crosses as its underlying integer.
             [System.Runtime.InteropServices.DispId(1300)]
             [return: System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -1616,8 +1616,8 @@ namespace TeighaX {
         /// ID: 23
         /// </remarks>
         [System.Runtime.InteropServices.DispId(23)]
-        new TeighaX.ACAD_LWEIGHT ExtensionLineWeight {
-            // Slot 147, ACAD_LWEIGHT as an integer.
+        new TeighaX.AcLineWeight ExtensionLineWeight {
+            // Slot 147, AcLineWeight as an integer.
             [System.Runtime.InteropServices.DispId(23)]
             [return: System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -2074,8 +2074,8 @@ namespace TeighaX {
         /// ID: 60
         /// </remarks>
         [System.Runtime.InteropServices.DispId(60)]
-        new TeighaX.ACAD_LWEIGHT DimensionLineWeight {
-            // Slot 195, ACAD_LWEIGHT as an integer.
+        new TeighaX.AcLineWeight DimensionLineWeight {
+            // Slot 195, AcLineWeight as an integer.
             [System.Runtime.InteropServices.DispId(60)]
             [return: System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_LWEIGHT")]
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

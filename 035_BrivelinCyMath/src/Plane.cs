@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.PrilaZo;
+using CyUtil = Brivelin.PrilaZo;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Runtime.CompilerServices;

@@ -43,6 +43,12 @@ namespace Brivelin.CyMath {
         /// <summary>Error value for failed parsing numeric strings.</summary>
         public const double ParseError = 47114711.4711471;
 
+        /// <summary>Low geometric tolerance (1e-5) of the 2D line tests.</summary>
+        public const double eps_low = 0.00001;
+
+        /// <summary>Same as HalfPI.</summary>
+        public const double half_pi = HalfPI;
+
         /// <summary>Initializes a new instance of the <see cref="Util" /> class. Use static memebers, instances are
         /// not needed.</summary>
         private Util() { }
@@ -1173,6 +1179,11 @@ namespace Brivelin.CyMath {
             /// counterclockwise
             /// </summary>
             CounterClockwise = 1,
+
+            /// <summary>
+            /// not given: the winding is left as it is
+            /// </summary>
+            Undefined = 2,
         }
 
         /// <summary>

@@ -18,7 +18,17 @@ namespace Brivelin.PrilaZo.Bits
 		TransientError,
 		Transferred,
 		Acknowledged,
-		Cancelled
+		Cancelled,
+
+		/// <summary>
+		/// A job ended by Complete, as Acknowledged.
+		/// </summary>
+		Completed = Acknowledged,
+
+		/// <summary>
+		/// No state known.
+		/// </summary>
+		Undefined = 100
 	}
 
 	/// <summary>

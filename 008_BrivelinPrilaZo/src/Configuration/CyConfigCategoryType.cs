@@ -18,6 +18,36 @@ namespace Brivelin.PrilaZo.Configuration
 		/// <summary>
 		/// Configuration for a plug in
 		/// </summary>
-		PlugIn
+		PlugIn,
+
+		/// <summary>
+		/// Options of a tool
+		/// </summary>
+		Options,
+
+		/// <summary>
+		/// Further contexts of configuration categories.
+		/// </summary>
+		Local,
+		GUI,
+		DialogDefaults,
+		Defaults,
+		Application,
+		ApplicationPackage,
+		Apps,
+		AddIn,
+		Plugin = PlugIn,
+		PlugIns,
+		PlugInData,
+		Tool,
+		Tools,
+		ToolSettings,
+		Object,
+		ObjectProperty,
+		ModelObjectsProperties,
+		Creation,
+		Band,
+		DataProject,
+		SessionConfig
 	}
 }

@@ -23,6 +23,11 @@ namespace Brivelin.PrilaZo.Configuration
 		/// <summary>
 		/// The path of the hosting executable assembly.
 		/// </summary>
-		AppPath
+		AppPath,
+
+		/// <summary>
+		/// The local user's storage, as LocalUserAppData.
+		/// </summary>
+		Local = LocalUserAppData
 	}
 }

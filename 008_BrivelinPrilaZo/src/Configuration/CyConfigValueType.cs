@@ -49,6 +49,11 @@ namespace Brivelin.PrilaZo.Configuration
 		SystemInt32Array = 28,
 
 		/// <summary>
+		/// A string naming a material of the material database.
+		/// </summary>
+		MaterialName = 29,
+
+		/// <summary>
 		/// The value is a CyConfigValueProvider.
 		/// </summary>
 		CyConfigValueProvider = 111,

@@ -61,7 +61,7 @@ namespace Brivelin.PrilaZo.Drawing
                 // CyFileType.Image.
                 if (PathListItem.IsRelativePath(fileName))
                 {
-                    PathListItem pathItem = IOManager.IORegistry[CyFileType.Image].DefaultPaths;
+                    PathList pathItem = IOManager.IORegistry[CyFileType.Image].DefaultPaths;
                     absImagePath = pathItem.GetAbsolutePath(fileName);
                 }
                 else

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Security;
 using System.Windows.Forms;
-using Brivelin.PrilaZo.Win32.Shell32Api;
+using static Brivelin.PrilaZo.Win32.Shell32Api;
 using Shell32;
 
 namespace Brivelin.PrilaZo.IO

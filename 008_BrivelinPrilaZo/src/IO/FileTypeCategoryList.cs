@@ -123,7 +123,7 @@ namespace Brivelin.PrilaZo.IO
             if (fileTypeCategory == null)
                 throw new BaseArgumentNullException("fileTypeCategory");
             base.Add(fileTypeCategory);
-            if (fileTypeCategory.CategoryID == FileTypeCategoryType.Custom)
+            if ((FileTypeCategoryType)fileTypeCategory.CategoryID == FileTypeCategoryType.Custom)
                 fileTypeCategory.CustomCategoryID = Count - 1;
             return Count-1;
 
@@ -141,8 +141,8 @@ namespace Brivelin.PrilaZo.IO
                 {
                     if (ftc != null)
                     {
-                        if (ftc.CategoryID == (FileTypeCategoryType)categoryID ||
-                            (ftc.CategoryID == FileTypeCategoryType.Custom && ftc.CustomCategoryID == (int)categoryID))
+                        if ((FileTypeCategoryType)ftc.CategoryID == (FileTypeCategoryType)categoryID ||
+                            ((FileTypeCategoryType)ftc.CategoryID == FileTypeCategoryType.Custom && ftc.CustomCategoryID == (int)categoryID))
                             return ftc;
                     }
                 }

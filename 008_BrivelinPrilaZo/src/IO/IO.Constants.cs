@@ -95,7 +95,20 @@ namespace Brivelin.PrilaZo.IO
 		/// <summary>
 		/// Only embed a file if it does not reside on the machines local hard drive.
 		/// </summary>
-		OnlyIfNotLocal
+		OnlyIfNotLocal,
+
+		// Names the callers use for the same choices.
+		Embed = Always,
+		CopyData = Always,
+		CompleteFile = Always,
+		ALWAYS = Always,
+		External = Never,
+		LinkData = Never,
+		ABSOLUTE = Never,
+		AutoUnknown = OnlyIfNotFound,
+		MISSING = OnlyIfNotFound,
+		AutoAll = OnlyIfNotLocal,
+		RELATIVE = OnlyIfNotLocal
 	}
 
 	/// <summary>
@@ -104,10 +117,15 @@ namespace Brivelin.PrilaZo.IO
 	[Flags]
 	public enum FileTypeCategoryFlags
 	{
+		None = 0,
+
 		/// <summary>
 		/// Single bit so more flags can be added alongside it later.
 		/// </summary>
-		AllowUseObjectSize = 0x00000001
+		AllowUseObjectSize = 0x00000001,
+
+		// The category offers the preview size options.
+		SupportsPreviewSizeOptions = 0x00000002
 	}
 
 	/// <summary>
@@ -125,6 +143,21 @@ namespace Brivelin.PrilaZo.IO
 		/// Custom is fixed at 99 so new built-in categories can be inserted before it without
 		/// shifting its value.
 		/// </summary>
-		Custom = 99
+		Custom = 99,
+
+		// Names the callers use for the categories above.
+		Background = Backgrounds,
+		NormalMap = NormalMaps,
+
+		// Further categories.
+		None = 100,
+		Picture,
+		Texture,
+		Textures = Texture,
+		TEXTURE = Texture,
+		GlslShader,
+		GeometryFile,
+		MODEL,
+		ANY
 	}
 }

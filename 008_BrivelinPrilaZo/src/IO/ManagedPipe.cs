@@ -240,7 +240,7 @@ namespace Brivelin.PrilaZo.IO
 
 		private SafeFileHandle pipeHandle;
 		private TextReader textStreamReader;
-		private TextWriter textStreamWriter;
+		private System.IO.TextWriter textStreamWriter;
 
 		private bool disposed;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using Brivelin.PrilaZo.CustomExceptions;
 using Brivelin.PrilaZo.Win32;
 using NineRays.Obfuscator;
 

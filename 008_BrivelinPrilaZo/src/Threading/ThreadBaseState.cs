@@ -10,6 +10,14 @@ namespace Brivelin.PrilaZo.Threading
 		/// </summary>
 		Unknown,
 		Running,
-		Stopped
+		Stopped,
+
+		/// <summary>
+		/// Names of the states used by some threads: starting and ending count as running, finished
+		/// as stopped.
+		/// </summary>
+		Initializing = Running,
+		Terminating = Running,
+		Finished = Stopped
 	}
 }

@@ -56,7 +56,12 @@ namespace Brivelin.PrilaZo.Update
 		/// <summary>
 		/// Add on info.
 		/// </summary>
-		AddOn
+		AddOn,
+
+		/// <summary>
+		/// No known type; such news are skipped.
+		/// </summary>
+		None
 	}
 
 	/// <summary>
@@ -77,7 +82,14 @@ namespace Brivelin.PrilaZo.Update
 		/// <summary>
 		/// Add on updates.
 		/// </summary>
-		AddOns
+		AddOns,
+
+		/// <summary>
+		/// Names the callers use for the categories above.
+		/// </summary>
+		Component = Updates,
+		PlugIn = PlugIns,
+		AddOn = AddOns
 	}
 
 	/// <summary>
@@ -102,7 +114,13 @@ namespace Brivelin.PrilaZo.Update
 		/// </summary>
 		OnApplicationStartup = 0,
 		UseUpdateInterval = 10,
-		NoAutomaticUpdates = 20
+		NoAutomaticUpdates = 20,
+
+		/// <summary>
+		/// Names the callers use: search periodically, or only when asked.
+		/// </summary>
+		Period = UseUpdateInterval,
+		Manual = NoAutomaticUpdates
 	}
 
 	/// <summary>
@@ -158,6 +176,16 @@ namespace Brivelin.PrilaZo.Update
 		/// <summary>
 		/// The file overwrite is complete.
 		/// </summary>
-		InstallationCompleted = 90		
+		InstallationCompleted = 90,
+
+		/// <summary>
+		/// Confirmed for download in the background.
+		/// </summary>
+		DownloadBackground = Confirmed,
+
+		/// <summary>
+		/// Picked for installation once downloaded.
+		/// </summary>
+		InstallAfterDownload = InstallationConfirmed
 	}
 }

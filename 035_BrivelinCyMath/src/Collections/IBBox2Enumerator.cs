@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of BBox2 class objects.
-  public interface IBBox2Enumerator {
+  public interface IBBox2Enumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo2D.BBox2 Current { get; }
     

@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of BBox3 class objects.
-  public interface IBBox3Enumerator {
+  public interface IBBox3Enumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo3D.BBox3 Current { get; }
     

@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for a list of BBox3 objects.
-  public interface IBBox3List : IBBox3Collection {
+  public interface IBBox3List : IBBox3Collection, System.Collections.IList {
     // Properties
     bool IsFixedSize { get; }
     bool IsReadOnly { get; }

@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of DissectionResult3 class objects.
-  public interface IDissectionResult3Enumerator {
+  public interface IDissectionResult3Enumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo3D.DissectionResult3 Current { get; }
     

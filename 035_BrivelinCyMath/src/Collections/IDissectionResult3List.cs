@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for a list of DissectionResult3 objects.
-  public interface IDissectionResult3List : IDissectionResult3Collection {
+  public interface IDissectionResult3List : IDissectionResult3Collection, System.Collections.IList {
     // Properties
     bool IsFixedSize { get; }
     bool IsReadOnly { get; }

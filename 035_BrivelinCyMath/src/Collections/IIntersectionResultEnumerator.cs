@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of IntersectionResult class objects.
-  public interface IIntersectionResultEnumerator {
+  public interface IIntersectionResultEnumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.IntersectionResult Current { get; }
     

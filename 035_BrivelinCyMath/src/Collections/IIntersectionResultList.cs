@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for a list of IntersectionResult objects.
-  public interface IIntersectionResultList : IIntersectionResultCollection {
+  public interface IIntersectionResultList : IIntersectionResultCollection, System.Collections.IList {
     // Properties
     bool IsFixedSize { get; }
     bool IsReadOnly { get; }

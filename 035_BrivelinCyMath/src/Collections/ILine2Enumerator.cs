@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of Line2 class objects.
-  public interface ILine2Enumerator {
+  public interface ILine2Enumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo2D.Line2 Current { get; }
     

@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for a list of Line2 objects.
-  public interface ILine2List : ILine2Collection {
+  public interface ILine2List : ILine2Collection, System.Collections.IList {
     // Properties
     bool IsFixedSize { get; }
     bool IsReadOnly { get; }

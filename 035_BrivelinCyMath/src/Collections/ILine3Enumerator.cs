@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of Line3 class objects.
-  public interface ILine3Enumerator {
+  public interface ILine3Enumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo3D.Line3 Current { get; }
     

@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of LinePix class objects.
-  public interface ILinePixEnumerator {
+  public interface ILinePixEnumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo2D.LinePix Current { get; }
     

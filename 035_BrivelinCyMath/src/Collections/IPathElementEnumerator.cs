@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of PathElement class objects.
-  public interface IPathElementEnumerator {
+  public interface IPathElementEnumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo2D.PathElement Current { get; }
     

@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of Poly2 class objects.
-  public interface IPoly2Enumerator {
+  public interface IPoly2Enumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo2D.Poly2 Current { get; }
     

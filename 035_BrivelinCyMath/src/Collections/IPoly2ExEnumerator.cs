@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of Poly2Ex class objects.
-  public interface IPoly2ExEnumerator {
+  public interface IPoly2ExEnumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo2D.Poly2Ex Current { get; }
     

@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of Poly3 class objects.
-  public interface IPoly3Enumerator {
+  public interface IPoly3Enumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo3D.Poly3 Current { get; }
     

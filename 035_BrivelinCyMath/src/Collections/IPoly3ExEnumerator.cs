@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of Poly3Ex class objects.
-  public interface IPoly3ExEnumerator {
+  public interface IPoly3ExEnumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo3D.Poly3Ex Current { get; }
     

@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of Rect2 class objects.
-  public interface IRect2Enumerator {
+  public interface IRect2Enumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo2D.Rect2 Current { get; }
     

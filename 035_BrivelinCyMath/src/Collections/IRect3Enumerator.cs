@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of Rect3 class objects.
-  public interface IRect3Enumerator {
+  public interface IRect3Enumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo3D.Rect3 Current { get; }
     

@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of Transform3D class objects.
-  public interface ITransform3DEnumerator {
+  public interface ITransform3DEnumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Transform3D Current { get; }
     

@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of Trapezoid2 class objects.
-  public interface ITrapezoid2Enumerator {
+  public interface ITrapezoid2Enumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo2D.Trapezoid2 Current { get; }
     

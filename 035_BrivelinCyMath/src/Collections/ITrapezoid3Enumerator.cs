@@ -1,7 +1,7 @@
 namespace Brivelin.CyMath.Collections {
   
   // Interface for an enumerator of Trapezoid3 class objects.
-  public interface ITrapezoid3Enumerator {
+  public interface ITrapezoid3Enumerator : System.Collections.IEnumerator {
     // Properties
     Brivelin.CyMath.Geo3D.Trapezoid3 Current { get; }
     

@@ -4,7 +4,7 @@ namespace Brivelin.CyMath.Collections
 	/// <summary>
 	/// Typed enumerator yielding Triangle2 values in place of object.
 	/// </summary>
-	public interface ITriangle2Enumerator
+	public interface ITriangle2Enumerator : System.Collections.IEnumerator
 	{
 		Triangle2 Current { get; }
 		bool MoveNext ();

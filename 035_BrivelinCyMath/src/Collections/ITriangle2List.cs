@@ -4,7 +4,7 @@ namespace Brivelin.CyMath.Collections
 	/// Typed counterpart of IList for Triangle2. The indexer is declared new because the base
 	/// collection interface has none.
 	/// </summary>
-	public interface ITriangle2List : ITriangle2Collection
+	public interface ITriangle2List : ITriangle2Collection, System.Collections.IList
 	{
 		bool IsFixedSize { get; }
 		bool IsReadOnly { get; }

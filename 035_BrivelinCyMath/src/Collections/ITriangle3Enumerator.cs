@@ -4,7 +4,7 @@ namespace Brivelin.CyMath.Collections
 	/// <summary>
 	/// Typed enumerator yielding Triangle3 values in place of object.
 	/// </summary>
-	public interface ITriangle3Enumerator
+	public interface ITriangle3Enumerator : System.Collections.IEnumerator
 	{
 		Triangle3 Current { get; }
 		bool MoveNext ();

@@ -4,18 +4,11 @@ namespace Brivelin.CyMath.Collections
 	/// Typed counterpart of IList for Tristrip2. The indexer is declared new because the base
 	/// collection interface has none.
 	/// </summary>
-	public interface ITristrip2List : ITristrip2Collection
+	public partial interface ITristrip2List : ITristrip2Collection
 	{
 		bool IsFixedSize { get; }
 		bool IsReadOnly { get; }
-		new Brivelin.CyMath.Geo2D.Tristrip2 this [int index] { get; set; }
-		/// <summary>
-		/// Returns an int index, following the IList.Add contract.
-		/// </summary>
-		int Add (Brivelin.CyMath.Geo2D.Tristrip2 value);
-		void Clear ();
 		bool Contains (Brivelin.CyMath.Geo2D.Tristrip2 value);
-		int IndexOf (Brivelin.CyMath.Geo2D.Tristrip2 value);
 		void Insert (int index, Brivelin.CyMath.Geo2D.Tristrip2 value);
 		void Remove (Brivelin.CyMath.Geo2D.Tristrip2 value);
 		void RemoveAt (int index);

@@ -6,7 +6,7 @@ namespace Brivelin.CyMath.Collections
     /// List of Tristrip2 items that also serves the non-generic IList contract; the new members
     /// hide the object-typed ones.
     /// </summary>
-    public interface ITristrip2List : ITristrip2Collection, System.Collections.IList, System.ICloneable
+    public partial interface ITristrip2List : ITristrip2Collection, System.Collections.IList, System.ICloneable
     {
         new Tristrip2 this[int index] { get; set; }
 

@@ -4,7 +4,7 @@ namespace Brivelin.CyMath.Collections
 	/// Typed counterpart of IList for Tristrip3. The indexer is declared new because the base
 	/// collection interface has none.
 	/// </summary>
-	public interface ITristrip3List : ITristrip3Collection
+	public interface ITristrip3List : ITristrip3Collection, System.Collections.IList
 	{
 		bool IsFixedSize { get; }
 		bool IsReadOnly { get; }

@@ -3,7 +3,7 @@ namespace Brivelin.CyMath.Collections
 	/// <summary>
 	/// Typed enumerator yielding Vertex3 values in place of object.
 	/// </summary>
-	public interface IVertex3Enumerator
+	public interface IVertex3Enumerator : System.Collections.IEnumerator
 	{
 		Vertex3 Current { get; }
 		bool MoveNext ();

@@ -4,7 +4,7 @@ namespace Brivelin.CyMath.Collections
 	/// <summary>
 	/// Typed enumerator yielding VertexPoly3 values in place of object.
 	/// </summary>
-	public interface IVertexPoly3Enumerator
+	public interface IVertexPoly3Enumerator : System.Collections.IEnumerator
 	{
 		VertexPoly3 Current { get; }
 		bool MoveNext ();

@@ -4,7 +4,7 @@ namespace Brivelin.CyMath.Collections
 	/// <summary>
 	/// Typed enumerator yielding VertexPoly3Ex values in place of object.
 	/// </summary>
-	public interface IVertexPoly3ExEnumerator
+	public interface IVertexPoly3ExEnumerator : System.Collections.IEnumerator
 	{
 		VertexPoly3Ex Current { get; }
 		bool MoveNext ();

@@ -4,7 +4,7 @@ namespace Brivelin.CyMath.Collections
 	/// Typed counterpart of IList for VertexTriangle3. The indexer is declared new because the base
 	/// collection interface has none, so it hides nothing.
 	/// </summary>
-	public interface IVertexTriangle3List : IVertexTriangle3Collection
+	public interface IVertexTriangle3List : IVertexTriangle3Collection, System.Collections.IList
 	{
 		bool IsFixedSize { get; }
 		bool IsReadOnly { get; }

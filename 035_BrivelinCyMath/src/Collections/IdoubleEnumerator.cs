@@ -3,7 +3,7 @@ namespace Brivelin.CyMath.Collections
 	/// <summary>
 	/// Typed enumerator over double values, so callers read Current without unboxing an object.
 	/// </summary>
-	public interface IdoubleEnumerator
+	public interface IdoubleEnumerator : System.Collections.IEnumerator
 	{
 		double Current { get; }
 		bool MoveNext ();

@@ -390,7 +390,7 @@ namespace Brivelin.CyMath.Collections
 
             Rect2 rect1 = this[i];
             Rect2 rect2 = this[j];
-            Rect2 rectNew = rect1.Combine(rect2);
+            Rect2 rectNew = rect1.MergeWith(rect2);
             if (rectNew != null)
             {
               lstNewRect.Add(rectNew);

@@ -361,11 +361,11 @@ namespace Brivelin.CyMath.Collections
 				{
 					if (j == i) continue;
 
-					int ijc = this[i].GetCustomCompareTo(this[j]);
+					int ijc = this[i].CountSharedVertices(this[j]);
 					// Only a comparison result of 2 moves on to the rectangle search.
 					if (ijc != 2) continue; // not interesting: different or exactly same shape
 
-					var r = this[i].SeekCommonRectangle(this[j]);
+					var r = this[i].MergeToRectangle(this[j]);
 					if (r == null) continue; // not common rectangle
 					rects.Add(r);
 

@@ -3,7 +3,7 @@ namespace Brivelin.CyMath.Collections
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using CyUtil;
+    using Brivelin.PrilaZo;
     using Brivelin.CyMath.Geo2D;
     using NineRays.Obfuscator;
 

@@ -1024,8 +1024,8 @@ namespace Brivelin.CyMath.Collections
                 while (lo <= hi)
                 {
                     // Perform partition func, find postion for pivot
-                    while (array[lo].zk(pivot)) lo++;
-                    while (pivot.zk(array[hi])) hi--;
+                    while (array[lo].IsLexicographicallyLess(pivot)) lo++;
+                    while (pivot.IsLexicographicallyLess(array[hi])) hi--;
 
                     // make sure we don't start re-sorting sorted arrays
                     if (lo <= hi)

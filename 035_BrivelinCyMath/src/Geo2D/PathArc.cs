@@ -150,7 +150,7 @@ namespace Brivelin.CyMath.Geo2D
 				circle.Center.y = v.y - Util.Sin(startAngle) * circle.Radius;
 				// The first arc point is the same as the current end point, so it is skipped to
 				// avoid a duplicate vertex.
-				Poly2 bp = circle.zA(numberOfSegments, startAngle, sweepAngle);
+				Poly2 bp = circle.Discretize(numberOfSegments, startAngle, sweepAngle);
 
 				for (int i = 1; i < bp.Points.Count; i++)
 				{
@@ -166,7 +166,7 @@ namespace Brivelin.CyMath.Geo2D
 				ellipse.Center.y = Util.Sin(startAngle) * ellipse.RadiusY;
 				ellipse.Center.Rotate(ellipse.Angle);
 				ellipse.Center.Translate(v);
-				Poly2 bp = ellipse.zA(numberOfSegments, startAngle, sweepAngle);
+				Poly2 bp = ellipse.Discretize(numberOfSegments, startAngle, sweepAngle);
 
 				for (int i = 1; i < bp.Points.Count; i++)
 				{

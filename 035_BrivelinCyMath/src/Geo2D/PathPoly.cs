@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Graphics;
 
 namespace Brivelin.CyMath.Geo2D
 {

@@ -937,27 +937,27 @@ namespace Brivelin.CyMath.Geo2D
 			// The upper hull gets points with a negative orientation against the line P0→P1 and
 			// the lower hull gets positive ones. Collinear points are left out, since they cannot
 			// be hull vertices.
-			var upperhull = new e.Y<Vector2>(P0);
-            var lowerhull = new e.Y<Vector2>(P0);
+			var upperhull = new Internal.RingNode<Vector2>(P0);
+            var lowerhull = new Internal.RingNode<Vector2>(P0);
 
 			for (int i=0; i<n;i++)
 			{
-				double test = Vector2.zK(P0, P1, points[i]);
+				double test = Vector2.Orientation(P0, P1, points[i]);
 				if (test > 0)
 				{
-					lowerhull = lowerhull.Append(new e.Y<Vector2>(points[i]));
+					lowerhull = lowerhull.Append(new Internal.RingNode<Vector2>(points[i]));
 				}
 				else if (test < 0)
 				{
-					upperhull = upperhull.Prepend(new e.Y<Vector2>(points[i]));
+					upperhull = upperhull.Prepend(new Internal.RingNode<Vector2>(points[i]));
 				}
 			}
 
 			//p1 gets put into both hulls
-			upperhull = upperhull.Prepend(new e.Y<Vector2>(P1));
+			upperhull = upperhull.Prepend(new Internal.RingNode<Vector2>(P1));
 			// P1 is put into both chains. Taking .Next from the appended node starts the lower
 			// chain at its first point after P0.
-			lowerhull = lowerhull.Append(new e.Y<Vector2>(P1)).Next;
+			lowerhull = lowerhull.Append(new Internal.RingNode<Vector2>(P1)).Next;
 
 			RemoveNonConvexVertices(upperhull);
 			RemoveNonConvexVertices(lowerhull);
@@ -2735,7 +2735,7 @@ namespace Brivelin.CyMath.Geo2D
 		/// Removes the non-convex vertices of a hull chain.
 		/// </summary>
 		/// <param name="input"></param>
-		private static void RemoveNonConvexVertices(e.Y<Vector2> input)
+		private static void RemoveNonConvexVertices(Internal.RingNode<Vector2> input)
 		{
 	        var op = input; 
 	        var end = op.Prev; 
@@ -2752,7 +2752,7 @@ namespace Brivelin.CyMath.Geo2D
 
 	            // A negative orientation keeps the middle vertex and moves on. Otherwise that
 	            // vertex is deleted and the walk steps back one node to test the new corner again.
-	            double orient = Vector2.zK(op.val, op.Next.val, op.Next.Next.val); 
+	            double orient = Vector2.Orientation(op.val, op.Next.val, op.Next.Next.val); 
 	            if (orient < 0) 
 	            { 
 	                op = op.Next; 

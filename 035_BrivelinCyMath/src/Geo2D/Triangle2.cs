@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 
 using Brivelin.PrilaZo;
-using Brivelin.CyMath.Intersection;
 
 using Brivelin.CyMath.Collections;
 

@@ -5,7 +5,6 @@ namespace Brivelin.CyMath.Geo3D
 	using Brivelin.CyMath.Collections;
 	using Brivelin.CyMath.Geo2D;
 	
-	using Matrix4 = Brivelin.CyMath.Geo3D.Matrix4;
 
 	/// <summary>
 	/// Represents a dissection of a planar surface into basic shapes.

@@ -4,7 +4,6 @@ using System.Text;
 using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath.Geo2D;
-using Brivelin.PrilaZo.Geometry;
 
 namespace Brivelin.CyMath.Geo3D
 {

@@ -5,24 +5,29 @@ using Brivelin.PrilaZo;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.HiddenLine;
 
-namespace HiddenLineCore
+using HiddenLineCore;
+
+namespace Brivelin.CyMath.HiddenLine
 {
+    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
+    partial class r
+    {
     ///<summary>
     /// Complex of something - lines, or planes, or ...
     ///</summary>
-    class CComplex
+    internal class m
     {
         private HiddenLine parent;
-        public CListComplex segs;
+        public L segs;
 
         private Vector2List planeCoords;
         private CListHidden4 indexes;
 
         // constructors -------------------------------------
-        public CComplex(HiddenLine parent)
+        public m(HiddenLine parent)
         {
             this.parent = parent;
-            segs = new CListComplex(10);
+            segs = new L(10);
         }
 
         #region spocet pruseciku na stejne pseudosouradnici
@@ -230,7 +235,7 @@ namespace HiddenLineCore
         {
             planeCoords = new Vector2List();
             indexes = new CListHidden4(10);
-            foreach (CSegment temp in segs)
+            foreach (l temp in segs)
             {
                 planeCoords.Add(new Vector2(temp.p1.x + parent.rn.x, temp.p1.y + parent.rn.y, temp.tag));
                 planeCoords.Add(new Vector2(temp.p2.x + parent.rn.x, temp.p2.y + parent.rn.y, temp.tag));
@@ -456,5 +461,6 @@ namespace HiddenLineCore
             }
         }
         #endregion  END funkce pro vyhledani viditelnych primek
+    }
     }
 }

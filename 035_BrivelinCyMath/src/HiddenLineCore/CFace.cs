@@ -4,22 +4,27 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.HiddenLine;
 using Brivelin.CyMath.HiddenLine.Tools;
 
-namespace HiddenLineCore
+using HiddenLineCore;
+
+namespace Brivelin.CyMath.HiddenLine
 {
+    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
+    partial class r
+    {
     /// <summary>
     /// Triangle or quad face. Corners are index triples into the parent's coordinate arrays qv, qw
     /// and qx.
     /// </summary>
-    class CFace
+    internal class I
     {
         public object tag;
         public int flag;
         public hPlane plane;
-        public CPointOfView[] nFld;
+        public J[] nFld;
         public HiddenLine parent;
 
         // constructors ----------------------------------------
-        public CFace(HiddenLine parent, int cntCorners)
+        public I(HiddenLine parent, int cntCorners)
         {
             // Only 3 or 4 corners are allowed; createPlane picks its two vectors by this count.
             if (cntCorners != 3 && cntCorners != 4)
@@ -27,18 +32,18 @@ namespace HiddenLineCore
                 throw (new Exception("indvalid count of corners (only 3 or 4 are permisible)"));
             }
             this.parent = parent;
-            this.nFld = new CPointOfView[cntCorners];
+            this.nFld = new J[cntCorners];
         }
 
         /// <summary>
         /// Deep copy of the plane and corners; the parent is shared.
         /// </summary>
-        public CFace(CFace src)
+        public I(I src)
         {
-            CFace.CopyValues(this, src);
+            I.CopyValues(this, src);
         }
 
-        public static void CopyValues(CFace a, CFace b)
+        public static void CopyValues(I a, I b)
         {
             a.tag = b.tag;
             a.flag = b.flag;
@@ -47,10 +52,10 @@ namespace HiddenLineCore
                 a.plane = new hPlane(b.plane);
             }
             // Assumes b.nFld is not null, which holds for faces built by the first constructor.
-            a.nFld = new CPointOfView[b.nFld.Length];
+            a.nFld = new J[b.nFld.Length];
             for (int i=0; i<b.nFld.Length; i++)
             {
-                a.nFld[i] = new CPointOfView(b.nFld[i]);
+                a.nFld[i] = new J(b.nFld[i]);
             }
             a.parent = b.parent;
         }
@@ -122,5 +127,6 @@ namespace HiddenLineCore
                 this.plane = null;
             }
         }
+    }
     }
 }

@@ -3,12 +3,17 @@ using System;
 using Brivelin.CyMath;
 using Brivelin.CyMath.HiddenLine;
 
-namespace HiddenLineCore
+using HiddenLineCore;
+
+namespace Brivelin.CyMath.HiddenLine
 {
+    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
+    partial class r
+    {
     /// <summary>
     /// Bounding box and edge directions of one face
     /// </summary>
-    class CFaceLink
+    internal class j
     {
         /// <summary>
         /// Entries are chained through Next.
@@ -16,11 +21,11 @@ namespace HiddenLineCore
         public HiddenLine parent;
         public int faceInd;
         public int[] nDir;
-        public CFaceLink Next;
+        public j Next;
         public Vector3 boxMin = new Vector3();
         public Vector3 boxMax = new Vector3();
 
-        public CFaceLink(HiddenLine parent, int faceInd)
+        public j(HiddenLine parent, int faceInd)
         {
             this.parent = parent;
             this.faceInd = faceInd;
@@ -35,7 +40,7 @@ namespace HiddenLineCore
         /// </summary>
         private void CreateBox()
         {
-            CFace face = parent.qy[faceInd];
+            I face = parent.qy[faceInd];
             boxMin.x = boxMax.x = face.CoordX(0);
             boxMin.y = boxMax.y = face.CoordY(0);
             boxMin.z = boxMax.z = face.CoordZ(0);
@@ -52,7 +57,7 @@ namespace HiddenLineCore
 
         private void CreateEdgeDirections()
         {
-            CFace face = parent.qy[faceInd];
+            I face = parent.qy[faceInd];
             nDir = new int[face.nFld.Length];
             // The last corner wraps around to corner 0, which closes the face outline.
             for (int i = 0; i < face.nFld.Length; i++)
@@ -70,5 +75,6 @@ namespace HiddenLineCore
                 }
             }
         }
+    }
     }
 }

@@ -1,12 +1,17 @@
 using System;
 using Brivelin.CyMath;
 
-namespace HiddenLineCore
+using HiddenLineCore;
+
+namespace Brivelin.CyMath.HiddenLine
 {
+    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
+    partial class r
+    {
     /// <summary>
     /// Singly linked 3D edge of a face, with an axis-aligned box over its two endpoints.
     /// </summary>
-    class CLinkedEdge
+    internal class g
     {
         public object tag;
         public int faceInd;
@@ -15,9 +20,9 @@ namespace HiddenLineCore
         public Vector3 boxMax;
         public Vector3 p1;
         public Vector3 p2;
-        public CLinkedEdge next;
+        public g next;
 
-        public CLinkedEdge()
+        public g()
         {
         }
         /// <summary>
@@ -28,5 +33,6 @@ namespace HiddenLineCore
             boxMin = new Vector3( Math.Min(p1.x,p2.x), Math.Min(p1.y,p2.y), Math.Min(p1.z,p2.z));
             boxMax = new Vector3( Math.Max(p1.x,p2.x), Math.Max(p1.y,p2.y), Math.Max(p1.z,p2.z));
         }
+    }
     }
 }

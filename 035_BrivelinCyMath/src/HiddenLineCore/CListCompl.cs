@@ -2,20 +2,25 @@ using System;
 using System.Collections;
 
 
-namespace HiddenLineCore
+using HiddenLineCore;
+
+namespace Brivelin.CyMath.HiddenLine
 {
-    /// <summary>
-    /// ArrayList of CComplex with lookup by tag.
-    /// </summary>
-    class CListCompl : ArrayList
+    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
+    partial class r
     {
-        public CListCompl(int c) : base(c)
+    /// <summary>
+    /// ArrayList of m with lookup by tag.
+    /// </summary>
+    internal class M : ArrayList
+    {
+        public M(int c) : base(c)
         {
         }
 
-        public CComplex findTag(object tag)
+        public m findTag(object tag)
         {
-            foreach(CComplex temp in this)
+            foreach(m temp in this)
             {
                 // Tags are compared by reference, and a complex counts only if it already holds a
                 // segment.
@@ -27,41 +32,42 @@ namespace HiddenLineCore
             return null;
         }
 
-        public virtual void Insert(int i, CComplex face)
+        public virtual void Insert(int i, m face)
         {
             base.Insert(i, face);
         }
 
-        public virtual void Add(CComplex face)
+        public virtual void Add(m face)
         {
             base.Add(face);
         }
 
-        public virtual int IndexOf(CComplex face)
+        public virtual int IndexOf(m face)
         {
             return base.IndexOf(face);
         }
 
-        public virtual bool Contains(CComplex face)
+        public virtual bool Contains(m face)
         {
             return base.Contains(face);
         }
 
-        public virtual void Remove(CComplex face)
+        public virtual void Remove(m face)
         {
             base.Remove(face);
         }
 
-        public CComplex this[int i]
+        public m this[int i]
         {
             get
             {
-                return ((CComplex)((base[i])));
+                return ((m)((base[i])));
             }
             set
             {
                 base[i] = value;
             }
         }
+    }
     }
 }

@@ -2,19 +2,24 @@ using System;
 using System.Collections;
 using Brivelin.CyMath;
 
-namespace HiddenLineCore
+using HiddenLineCore;
+
+namespace Brivelin.CyMath.HiddenLine
 {
+    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
+    partial class r
+    {
     /// <summary>
     /// One segment from silhouette. This segment belongs to a face plane.
     /// </summary>
-    class CSegment
+    internal class l
     {
         public object tag;
         public int faceInd;
         public Vector3 p1;
         public Vector3 p2;
 
-        public CSegment(int faceInd, object tag, Vector3 p1, Vector3 p2)
+        public l(int faceInd, object tag, Vector3 p1, Vector3 p2)
         {
             this.tag = tag;
             this.faceInd = faceInd;
@@ -22,7 +27,7 @@ namespace HiddenLineCore
             this.p2 = new Vector3(p2);
         }
 
-        public CSegment(CLinkedEdge edge, object tag)
+        public l(g edge, object tag)
         {
             this.tag = tag;
             this.faceInd = edge.faceInd;
@@ -32,49 +37,50 @@ namespace HiddenLineCore
     }
 
     /// <summary>
-    /// ArrayList of CSegment, compared by reference equality.
+    /// ArrayList of l, compared by reference equality.
     /// </summary>
-    class CListComplex : ArrayList
+    internal class L : ArrayList
     {
-        public CListComplex(int c) : base(c)
+        public L(int c) : base(c)
         {
         }
 
-        public virtual void Insert(int i, CSegment face)
+        public virtual void Insert(int i, l face)
         {
             base.Insert(i, face);
         }
 
-        public virtual void Add(CSegment face)
+        public virtual void Add(l face)
         {
             base.Add(face);
         }
 
-        public virtual int IndexOf(CSegment face)
+        public virtual int IndexOf(l face)
         {
             return base.IndexOf(face);
         }
 
-        public virtual bool Contains(CSegment face)
+        public virtual bool Contains(l face)
         {
             return base.Contains(face);
         }
 
-        public virtual void Remove(CSegment face)
+        public virtual void Remove(l face)
         {
             base.Remove(face);
         }
 
-        public CSegment this[int i]
+        public l this[int i]
         {
             get
             {
-                return ((CSegment)((base[i])));
+                return ((l)((base[i])));
             }
             set
             {
                 base[i] = value;
             }
         }
+    }
     }
 }

@@ -1,52 +1,58 @@
 using System;
 using System.Collections;
 
-namespace HiddenLineCore
+using HiddenLineCore;
+
+namespace Brivelin.CyMath.HiddenLine
 {
-    /// <summary>
-    /// ArrayList of CFace, compared by reference equality.
-    /// </summary>
-    class CListFace : ArrayList
+    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
+    partial class r
     {
-        public CListFace(int c) : base(c)
+    /// <summary>
+    /// ArrayList of I, compared by reference equality.
+    /// </summary>
+    internal class i : ArrayList
+    {
+        public i(int c) : base(c)
         {
         }
 
-        public virtual void Insert(int i, CFace face)
+        public virtual void Insert(int i, I face)
         {
             base.Insert(i, face);
         }
 
-        public virtual void Add(CFace face)
+        public virtual void Add(I face)
         {
             base.Add(face);
         }
 
-        public virtual int IndexOf(CFace face)
+        public virtual int IndexOf(I face)
         {
             return base.IndexOf(face);
         }
 
-        public virtual bool Contains(CFace face)
+        public virtual bool Contains(I face)
         {
             return base.Contains(face);
         }
 
-        public virtual void Remove(CFace face)
+        public virtual void Remove(I face)
         {
             base.Remove(face);
         }
 
-        public CFace this[int i]
+        public I this[int i]
         {
             get
             {
-                return ((CFace)((base[i])));
+                return ((I)((base[i])));
             }
             set
             {
                 base[i] = value;
             }
         }
+    }
     }
 }

@@ -1,0 +1,179 @@
+// Stand-in for Infragistics.Win.Misc (Infragistics Windows Forms): labels, buttons, group boxes and pop-up
+// containers built on the Windows Forms Label, Button, GroupBox, Panel and ToolStripDropDown.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.Misc
+{
+    public enum GroupBoxBorderStyle { Default, None, Rectangular3D, RectangularInset, RectangularSolid, RectangularDashed, RectangularDotted, Rounded, RoundedSolid, Etched, HeaderDoubleSolid, HeaderSolid }
+    public enum GroupBoxExpansionIndicator { Default, None, Near, Far, CheckBox }
+    public enum GroupBoxHeaderPosition { Default, TopInsideBorder, TopOnBorder, TopOutsideBorder, TopLeft }
+    public enum GroupBoxViewStyle { Default, Standard, XP, Office2003, VisualStudio2005, Office2007 }
+    public enum SplitButtonDisplayStyle { Default, Standard, DropDownButtonOnly }
+
+    public class UltraLabel : Label, ISupportInitialize
+    {
+        private Appearance appearance = new Appearance();
+        public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); } }
+        public Appearance HotTrackAppearance { get; set; }
+        public UIElementBorderStyle BorderStyleInner { get; set; }
+        public new UIElementBorderStyle BorderStyle { get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? UIElementBorderStyle.None : UIElementBorderStyle.Solid; set => base.BorderStyle = value == UIElementBorderStyle.None || value == UIElementBorderStyle.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        public Color BackColorInternal { get => BackColor; set => BackColor = value; }
+        public DefaultableBoolean UseOsThemes { get; set; }
+        public bool UseAppStyling { get; set; }
+        public bool WrapText { get; set; } = true;
+        public Size ImageSize { get; set; }
+        public Color ImageTransparentColor { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class UltraButton : Button, ISupportInitialize
+    {
+        private Appearance appearance = new Appearance();
+        public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); if (appearance.Image is Image i) Image = i; } }
+        public Appearance HotTrackAppearance { get; set; }
+        public UIElementButtonStyle ButtonStyle { get; set; }
+        public Size ImageSize { get; set; }
+        public Color ImageTransparentColor { get; set; }
+        public DefaultableBoolean UseHotTracking { get; set; }
+        public DefaultableBoolean UseOsThemes { get; set; }
+        public bool UseAppStyling { get; set; }
+        public DefaultableBoolean UseFlatMode { get; set; }
+        public bool ShowFocusRect { get; set; } = true;
+        public bool ShowOutline { get; set; } = true;
+        public bool WrapText { get; set; } = true;
+        public Color BackColorInternal { get => BackColor; set => BackColor = value; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    /// <summary>A button that opens its PopupItem (an UltraPopupControlContainer) below it.</summary>
+    public class UltraDropDownButton : UltraButton
+    {
+        public object PopupItem { get; set; }
+        public DefaultableBoolean RightAlignPopup { get; set; }
+        public SplitButtonDisplayStyle Style { get; set; }
+        public event EventHandler DroppingDown;
+        public event EventHandler ClosedUp;
+        public bool IsDroppedDown => (PopupItem as UltraPopupControlContainer)?.IsDisplayed == true;
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            DropDown();
+        }
+
+        public void DropDown()
+        {
+            if (!(PopupItem is UltraPopupControlContainer popup)) return;
+            DroppingDown?.Invoke(this, EventArgs.Empty);
+            EventHandler closed = null;
+            closed = (s, a) => { popup.Closed -= closed; ClosedUp?.Invoke(this, EventArgs.Empty); };
+            popup.Closed += closed;
+            var size = popup.PopupControl?.Size ?? Size.Empty;
+            var x = RightAlignPopup == DefaultableBoolean.True ? Width - size.Width : 0;
+            popup.Show(this, PointToScreen(new Point(x, Height)));
+        }
+        public void CloseUp() => (PopupItem as UltraPopupControlContainer)?.Close();
+    }
+
+    /// <summary>Shows a control as a pop-up (a ToolStripDropDown holding it).</summary>
+    public class UltraPopupControlContainer : Component
+    {
+        private ToolStripDropDown dropDown;
+        public UltraPopupControlContainer() { }
+        public UltraPopupControlContainer(IContainer container) { container?.Add(this); }
+        public Control PopupControl { get; set; }
+        public bool IsDisplayed => dropDown?.Visible == true;
+        public event CancelEventHandler Opening;
+        public event EventHandler Opened;
+        public event EventHandler Closed;
+
+        public void Show() => Show(null, Cursor.Position);
+        public void Show(Control owner, Point screenLocation)
+        {
+            if (PopupControl == null) return;
+            var e = new CancelEventArgs();
+            Opening?.Invoke(this, e);
+            if (e.Cancel) return;
+            if (dropDown == null)
+            {
+                dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = true };
+                dropDown.Items.Add(new ToolStripControlHost(PopupControl) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = PopupControl.Size });
+                dropDown.Closed += (s, a) => Closed?.Invoke(this, EventArgs.Empty);
+            }
+            dropDown.Show(screenLocation);
+            Opened?.Invoke(this, EventArgs.Empty);
+        }
+        public void Close() => dropDown?.Close();
+        protected override void Dispose(bool disposing) { if (disposing) dropDown?.Dispose(); base.Dispose(disposing); }
+    }
+
+    public class UltraGroupBox : GroupBox, ISupportInitialize
+    {
+        private Appearance appearance = new Appearance();
+        public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); } }
+        public Appearance ContentAreaAppearance { get; set; }
+        public Appearance HeaderAppearance { get; set; }
+        public new GroupBoxBorderStyle BorderStyle { get; set; }
+        public UIElementBorderStyle HeaderBorderStyle { get; set; }
+        public GroupBoxHeaderPosition HeaderPosition { get; set; }
+        public GroupBoxViewStyle ViewStyle { get; set; }
+        public bool SupportThemes { get; set; } = true;
+        public DefaultableBoolean UseOsThemes { get; set; }
+        public bool UseAppStyling { get; set; }
+        public bool UseMnemonic { get; set; } = true;
+        public bool WrapText { get; set; }
+        public Color BackColorInternal { get => BackColor; set => BackColor = value; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    /// <summary>A group box that folds to its header; its controls are on an UltraExpandableGroupBoxPanel.</summary>
+    public class UltraExpandableGroupBox : UltraGroupBox
+    {
+        private bool expanded = true;
+        private Size expandedSize;
+        private readonly CheckBox indicator = new CheckBox { AutoSize = true, Location = new Point(6, 0) };
+
+        public UltraExpandableGroupBox()
+        {
+            indicator.Checked = true;
+            indicator.CheckedChanged += (s, e) => Expanded = indicator.Checked;
+            Controls.Add(indicator);
+        }
+
+        public GroupBoxExpansionIndicator ExpansionIndicator { get; set; }
+        public event CancelEventHandler ExpandedStateChanging;
+        public event EventHandler ExpandedStateChanged;
+        public Size ExpandedSize { get => expandedSize.IsEmpty ? Size : expandedSize; set { expandedSize = value; if (expanded) Size = value; } }
+
+        public override string Text { get => base.Text; set { base.Text = value; indicator.Text = value; } }
+
+        public bool Expanded
+        {
+            get => expanded;
+            set
+            {
+                if (expanded == value) return;
+                var e = new CancelEventArgs();
+                ExpandedStateChanging?.Invoke(this, e);
+                if (e.Cancel) { indicator.Checked = expanded; return; }
+                if (expanded) expandedSize = Size;
+                expanded = value;
+                indicator.Checked = value;
+                foreach (Control c in Controls) if (c != indicator) c.Visible = value;
+                Size = value ? ExpandedSize : new Size(Width, indicator.Height + 4);
+                ExpandedStateChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+    }
+
+    public class UltraExpandableGroupBoxPanel : Panel
+    {
+        public UltraExpandableGroupBoxPanel() { Dock = DockStyle.Fill; }
+    }
+}

@@ -1,0 +1,99 @@
+// Stand-in for Infragistics.Win.UltraWinTabbedMdi (Infragistics Windows Forms): the tabbed MDI manager built on
+// Windows Forms MDI children; while enabled, the children are maximized and a strip of tabs above the MDI client
+// area switches between them.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinTabbedMdi
+{
+    public class MdiTabGroupSettings
+    {
+        public int MaxTabWidth { get; set; }
+        public Appearance TabAreaAppearance { get; set; } = new Appearance();
+    }
+    public class MdiTabSettings
+    {
+        public Appearance TabAppearance { get; set; } = new Appearance();
+        public Appearance SelectedTabAppearance { get; set; } = new Appearance();
+        public DefaultableBoolean AllowClose { get; set; }
+    }
+
+    public class MdiTab
+    {
+        internal MdiTab(Form form) { Form = form; }
+        public Form Form { get; }
+        public string Text => Form.Text;
+        public void Activate() => Form.Activate();
+    }
+
+    public class MdiTabEventArgs : EventArgs { public MdiTabEventArgs(MdiTab tab) { Tab = tab; } public MdiTab Tab { get; } }
+    public delegate void MdiTabEventHandler(object sender, MdiTabEventArgs e);
+
+    public class UltraTabbedMdiManager : Component, ISupportInitialize
+    {
+        private Form mdiParent;
+        private bool enabled = true;
+        private ToolStrip strip;
+        public UltraTabbedMdiManager() { }
+        public UltraTabbedMdiManager(IContainer container) { container?.Add(this); }
+        public MdiTabGroupSettings TabGroupSettings { get; } = new MdiTabGroupSettings();
+        public MdiTabSettings TabSettings { get; } = new MdiTabSettings();
+        public ImageList ImageList { get; set; }
+        public DefaultableBoolean UseOsThemes { get; set; }
+        public bool UseAppStyling { get; set; }
+        public int SplitterWidth { get; set; }
+        public UIElementBorderStyle SplitterBorderStyle { get; set; }
+        public event MdiTabEventHandler TabSelected;
+
+        public Form MdiParent
+        {
+            get => mdiParent;
+            set
+            {
+                if (mdiParent != null) mdiParent.MdiChildActivate -= OnChildActivate;
+                mdiParent = value;
+                if (mdiParent != null) mdiParent.MdiChildActivate += OnChildActivate;
+                Refresh();
+            }
+        }
+
+        public bool Enabled { get => enabled; set { enabled = value; Refresh(); } }
+
+        public MdiTab TabFromForm(Form form) => form == null ? null : new MdiTab(form);
+        public MdiTab ActiveTab => TabFromForm(mdiParent?.ActiveMdiChild);
+
+        private void OnChildActivate(object sender, EventArgs e)
+        {
+            Refresh();
+            if (enabled && mdiParent.ActiveMdiChild != null) TabSelected?.Invoke(this, new MdiTabEventArgs(ActiveTab));
+        }
+
+        /// <summary>Rebuilds the tab strip: a checked button per MDI child, the active one checked.</summary>
+        private void Refresh()
+        {
+            if (mdiParent == null) return;
+            if (strip == null)
+            {
+                strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, RenderMode = ToolStripRenderMode.System };
+                mdiParent.Controls.Add(strip);
+            }
+            strip.Items.Clear();
+            strip.Visible = enabled;
+            if (!enabled) return;
+            foreach (var child in mdiParent.MdiChildren)
+            {
+                var form = child;
+                var button = new ToolStripButton(form.Text) { Checked = form == mdiParent.ActiveMdiChild, AutoToolTip = true };
+                if (TabGroupSettings.MaxTabWidth > 0) { button.AutoSize = false; button.Width = Math.Min(TabGroupSettings.MaxTabWidth, button.GetPreferredSize(System.Drawing.Size.Empty).Width); }
+                button.Click += (s, e) => form.Activate();
+                strip.Items.Add(button);
+                if (form.WindowState != FormWindowState.Maximized) form.WindowState = FormWindowState.Maximized;
+            }
+        }
+
+        public void BeginInit() { }
+        public void EndInit() => Refresh();
+    }
+}

@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Interpolation;
+using Xunit;
+
+namespace Tests.CyMath
+{
+    public class PolygonTests
+    {
+        internal static Poly2 Poly(params double[] xy)
+        {
+            Poly2 p = new Poly2(xy.Length / 2, true);
+            for (int i = 0; i < xy.Length; i += 2)
+            {
+                p.Points.Add(new Vector2(xy[i], xy[i + 1]));
+            }
+            return p;
+        }
+
+        [Fact]
+        public void AreaAndOrientationFollowTheWinding()
+        {
+            Poly2 ccw = Poly(0, 0, 4, 0, 4, 3, 0, 3);
+            Assert.Equal(12, ccw.Area, 9);
+            Assert.Equal(12, ccw.SignedArea, 9);
+            Assert.Equal(Util.WindingRule.CounterClockwise, ccw.Winding);
+            Poly2 cw = Poly(0, 0, 0, 3, 4, 3, 4, 0);
+            Assert.Equal(12, cw.Area, 9);
+            Assert.Equal(-12, cw.SignedArea, 9);
+            Assert.Equal(Util.WindingRule.Clockwise, cw.Winding);
+        }
+
+        [Fact]
+        public void PointContainmentHonoursConcaveNotch()
+        {
+            // U shape: the notch between the arms is outside.
+            Poly2 u = Poly(0, 0, 3, 0, 3, 3, 2, 3, 2, 1, 1, 1, 1, 3, 0, 3);
+            Assert.True(u.IsPointInside(new Vector2(0.5, 2)));
+            Assert.True(u.IsPointInside(new Vector2(1.5, 0.5)));
+            Assert.False(u.IsPointInside(new Vector2(1.5, 2)));
+            Assert.False(u.IsPointInside(new Vector2(4, 1)));
+        }
+
+        [Fact]
+        public void ClipperDifferenceCutsAHoleWorthOfArea()
+        {
+            Poly2List result = Poly2Clipper.Clip(Poly2Clipper.OperationType.Difference,
+                Poly(0, 0, 4, 0, 4, 4, 0, 4), Poly(3, -1, 5, -1, 5, 5, 3, 5));
+            Assert.Single(result);
+            Assert.Equal(12, result[0].Area, 6);
+        }
+    }
+
+    public class IntersectionTests
+    {
+        [Fact]
+        public void CrossingSegmentsMeetAtOnePoint()
+        {
+            Vector2 hit = new Vector2();
+            Line2 a = new Line2(0, 0, 4, 4);
+            Assert.Equal(Line2.IntersectLineResult.InsideBoth, a.IntersectLine(new Line2(0, 4, 4, 0), hit));
+            Assert.Equal(2, hit.x, 9);
+            Assert.Equal(2, hit.y, 9);
+            Assert.Equal(Line2.IntersectLineResult.None, a.IntersectLine(new Line2(1, 0, 5, 4), hit));
+            Assert.NotEqual(Line2.IntersectLineResult.InsideBoth, a.IntersectLine(new Line2(10, 0, 10, 1), new Vector2()));
+        }
+
+        [Fact]
+        public void LineCrossesPolygonOutlineTwice()
+        {
+            Poly2 square = PolygonTests.Poly(0, 0, 4, 0, 4, 4, 0, 4);
+            Line2 line = new Line2(-1, 2, 5, 2);
+            Assert.True(square.IsIntersecting(line));
+            Vector2List hits = square.IntersectLine(line, true);
+            Assert.Equal(new[] { 0.0, 4.0 }, hits.Cast<Vector2>().Select(v => Math.Round(v.x, 9)).OrderBy(x => x));
+            Assert.False(square.IsIntersecting(new Line2(-1, 5, 5, 5)));
+        }
+    }
+
+    public class MatrixTests
+    {
+        [Fact]
+        public void ProductAppliesLeftFirstAndInverseUndoesIt()
+        {
+            Matrix4 m = Matrix4.Translation(1, 0, 0) * Matrix4.RotationZ(Math.PI / 2) * Matrix4.Scaling(2, 2, 2);
+            Vector3 p = new Vector3(1, 0, 0).Transformed(m);
+            // (1,0,0) -> (2,0,0) -> (0,2,0) -> (0,4,0)
+            Assert.True(p.NearEqual(new Vector3(0, 4, 0)), p.ToString());
+            Assert.True((m * m.Inverse()).NearEqual(new Matrix4()));
+            Assert.True(p.Transformed(m.Inverse()).NearEqual(new Vector3(1, 0, 0)));
+            Assert.Throws<Brivelin.PrilaZo.BaseInvalidOperationException>(() => Matrix4.Scaling(1, 0, 1).Inverse());
+        }
+
+        [Fact]
+        public void AffineFrameMapsLocalToWorldAndBack()
+        {
+            Matrix34 frame = Matrix34.FromTwoPoints(new Vector3(1, 1, 0), new Vector3(1, 3, 0));
+            Vector3 world = frame.MultPoint(new Vector3(2, 0, 0));
+            Assert.True(world.NearEqual(new Vector3(1, 3, 0)), world.ToString());
+            Assert.True(frame.MultPointX(1).NearEqual(new Vector3(1, 2, 0)));
+            Vector3 back = Matrix34.Invert(frame).MultPoint(world);
+            Assert.True(back.NearEqual(new Vector3(2, 0, 0)), back.ToString());
+            Vector3 q = new Vector3(1, 2, 3);
+            Matrix4 m4 = new Matrix4(frame);
+            Assert.True(q.Transformed(m4).NearEqual(frame.MultPoint(q)));
+        }
+    }
+
+    public class InterpolationTests
+    {
+        [Fact]
+        public void LinearAndCatmullRomHitTheirKnots()
+        {
+            double[] values = { 0, 10, 30 };
+            Assert.Equal(5, Util.DoubleInterpolator.Interpolate(values, 0.25, InterpolationType.Linear), 9);
+            Assert.Equal(20, Util.DoubleInterpolator.Interpolate(0.0, 40.0, 0.5, InterpolationType.Linear), 9);
+            Assert.Equal(10, Util.DoubleInterpolator.CatmullRom(values, 0.5, false), 9);
+            Assert.Equal(30, Util.DoubleInterpolator.CatmullRom(values, 1.0, false), 9);
+        }
+    }
+}
