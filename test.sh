@@ -6,7 +6,7 @@ dotnet build Brivelin.sln -nologo -v q -clp:ErrorsOnly
 export MONO_IOMAP=all
 rc=0
 xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
-  tests/bin/Tests.dll -parallel none -xml tests/bin/results.xml || rc=$?
+  tests/bin/Tests.dll -parallel none -noshadow -xml tests/bin/results.xml || rc=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as E
 a = E.parse("tests/bin/results.xml").getroot().find("assembly")
