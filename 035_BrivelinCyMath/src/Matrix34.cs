@@ -166,20 +166,21 @@ namespace Brivelin.CyMath
 		public static Matrix34 RotationY(double angle) { return RotationY(Math.Cos(angle), Math.Sin(angle)); }
 		public static Matrix34 RotationZ(double angle) { return RotationZ(Math.Cos(angle), Math.Sin(angle)); }
 
-		/// <summary>Counter-clockwise rotation about x given by cosine and sine.</summary>
+		/// <summary>Clockwise rotation about x (seen from the axis tip) given by cosine and sine,
+		/// as Matrix4.RotationX.</summary>
 		public static Matrix34 RotationX(double cos, double sin)
 		{
-			return new Matrix34(1, 0, 0, 0, cos, sin, 0, -sin, cos, 0, 0, 0);
+			return new Matrix34(1, 0, 0, 0, cos, -sin, 0, sin, cos, 0, 0, 0);
 		}
 
 		public static Matrix34 RotationY(double cos, double sin)
 		{
-			return new Matrix34(cos, 0, -sin, 0, 1, 0, sin, 0, cos, 0, 0, 0);
+			return new Matrix34(cos, 0, sin, 0, 1, 0, -sin, 0, cos, 0, 0, 0);
 		}
 
 		public static Matrix34 RotationZ(double cos, double sin)
 		{
-			return new Matrix34(cos, sin, 0, -sin, cos, 0, 0, 0, 1, 0, 0, 0);
+			return new Matrix34(cos, -sin, 0, sin, cos, 0, 0, 0, 1, 0, 0, 0);
 		}
 
 		/// <summary>

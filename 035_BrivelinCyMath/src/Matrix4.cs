@@ -371,6 +371,8 @@ namespace Brivelin.CyMath
 			return t;
 		}
 
+		// RotationX/Y/Z turn clockwise seen from the axis tip (Plane.CreateInverseMatrix and the
+		// callers that turn to world with the negative angle rely on it), unlike InitAxisRotated.
 		public static Matrix4 RotationX(double angle) { return RotationX(Math.Cos(angle), Math.Sin(angle)); }
 		public static Matrix4 RotationY(double angle) { return RotationY(Math.Cos(angle), Math.Sin(angle)); }
 		public static Matrix4 RotationZ(double angle) { return RotationZ(Math.Cos(angle), Math.Sin(angle)); }
@@ -378,21 +380,21 @@ namespace Brivelin.CyMath
 		public static Matrix4 RotationX(double cos, double sin)
 		{
 			Matrix4 t = new Matrix4();
-			t.InitAxisRotated(Vector3.unitX, sin, cos);
+			t.InitAxisRotated(Vector3.unitX, -sin, cos);
 			return t;
 		}
 
 		public static Matrix4 RotationY(double cos, double sin)
 		{
 			Matrix4 t = new Matrix4();
-			t.InitAxisRotated(Vector3.unitY, sin, cos);
+			t.InitAxisRotated(Vector3.unitY, -sin, cos);
 			return t;
 		}
 
 		public static Matrix4 RotationZ(double cos, double sin)
 		{
 			Matrix4 t = new Matrix4();
-			t.InitAxisRotated(Vector3.unitZ, sin, cos);
+			t.InitAxisRotated(Vector3.unitZ, -sin, cos);
 			return t;
 		}
 

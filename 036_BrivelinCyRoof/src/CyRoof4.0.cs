@@ -15,14 +15,14 @@ namespace Brivelin.CyRoof
         public Poly3W(Brivelin.CyMath.Geo3D.Poly3 src)
         {
             tag = null;
-            Brivelin.CyMath.Collections.IVector3Enumerator enumerator = src.Points.GetEnumerator();
+            IEnumerator enumerator = src.Points.GetEnumerator();
             if (!enumerator.MoveNext())
             {
                 return;
             }
             do
             {
-                Points.Add(enumerator.Current);
+                Points.Add((Brivelin.CyMath.Vector3)enumerator.Current);
             }
             while (enumerator.MoveNext());
         }
@@ -51,7 +51,7 @@ namespace Brivelin.CyRoof
         }
     }
 
-    public class CyRoofSurface : Poly3W
+    public partial class CyRoofSurface : Poly3W
     {
         private int externalIndex;
 
@@ -798,7 +798,7 @@ namespace Brivelin.CyRoof
             }
         }
     }
-    public class CyRoofCrease : CyRoofCreaseBase
+    public partial class CyRoofCrease : CyRoofCreaseBase
     {
         private static void CopyRoofCreaseValues(CyRoofCrease crease, CyRoofCrease source)
         {
@@ -1402,11 +1402,12 @@ namespace Brivelin.CyRoof
             }
         }
 
-        /// <summary>
-        /// The neighbour edge can be set but never read through this class.
-        /// </summary>
         public CyRoofEdge NeighbourEdge
         {
+            get
+            {
+                return neighbourEdge;
+            }
             set
             {
                 neighbourEdge = value;

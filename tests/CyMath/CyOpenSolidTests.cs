@@ -31,10 +31,10 @@ namespace Tests.CyMath
             Matrix4 m = Matrix4.RotationZ(Math.PI / 2) * Matrix4.Translation(0, 0, 5);
             v.Transform(m);
             Assert.Equal(0, v.x, 9);
-            Assert.Equal(1, v.y, 9);
+            Assert.Equal(-1, v.y, 9);
             Assert.Equal(5, v.z, 9);
             Assert.Equal(0, v.nx, 9);
-            Assert.Equal(1, v.ny, 9);
+            Assert.Equal(-1, v.ny, 9);
         }
 
         [Fact]

@@ -34,6 +34,21 @@ namespace Tests.CyMath
         }
 
         [Fact]
+        public void SlopedPolygonAreaLeavesThePolygonUnchanged()
+        {
+            // A 2 x sqrt(2) rectangle rising along y at 45 degrees.
+            Brivelin.CyMath.Geo3D.Poly3 p = new Brivelin.CyMath.Geo3D.Poly3();
+            p.Points.Add(new Vector3(0, 0, 0));
+            p.Points.Add(new Vector3(2, 0, 0));
+            p.Points.Add(new Vector3(2, 1, 1));
+            p.Points.Add(new Vector3(0, 1, 1));
+            p.Closed = true;
+            Assert.Equal(2 * Math.Sqrt(2), p.Area, 9);
+            Assert.Equal(2 * Math.Sqrt(2), p.Area, 9);
+            Assert.Equal(1, p.Points[2].z, 9);
+        }
+
+        [Fact]
         public void PointContainmentHonoursConcaveNotch()
         {
             // U shape: the notch between the arms is outside.
@@ -87,8 +102,8 @@ namespace Tests.CyMath
         {
             Matrix4 m = Matrix4.Translation(1, 0, 0) * Matrix4.RotationZ(Math.PI / 2) * Matrix4.Scaling(2, 2, 2);
             Vector3 p = new Vector3(1, 0, 0).Transformed(m);
-            // (1,0,0) -> (2,0,0) -> (0,2,0) -> (0,4,0)
-            Assert.True(p.NearEqual(new Vector3(0, 4, 0)), p.ToString());
+            // (1,0,0) -> (2,0,0) -> (0,-2,0) -> (0,-4,0): RotationZ turns clockwise.
+            Assert.True(p.NearEqual(new Vector3(0, -4, 0)), p.ToString());
             Assert.True((m * m.Inverse()).NearEqual(new Matrix4()));
             Assert.True(p.Transformed(m.Inverse()).NearEqual(new Vector3(1, 0, 0)));
             Assert.Throws<Brivelin.PrilaZo.BaseInvalidOperationException>(() => Matrix4.Scaling(1, 0, 1).Inverse());

@@ -28,7 +28,13 @@ namespace Brivelin.CyMath.Collections
 
         public Line3List Copy()
         {
-            return new Line3List(this);
+            // Like the other lists' Copy: each item is cloned, null slots stay null.
+            Line3List copy = new Line3List(Count);
+            foreach (Line3 item in this)
+            {
+                copy.Add(item == null ? null : (Line3)item.Clone());
+            }
+            return copy;
         }
 
         public BBox3 GetBBox()

@@ -28,7 +28,13 @@ namespace Brivelin.CyMath.Collections
 
         public Poly3ExList Copy()
         {
-            return new Poly3ExList(this);
+            // Like the other lists' Copy: each item is cloned, null slots stay null.
+            Poly3ExList copy = new Poly3ExList(Count);
+            foreach (Poly3Ex item in this)
+            {
+                copy.Add(item == null ? null : (Poly3Ex)item.Clone());
+            }
+            return copy;
         }
 
         /// <summary>Sum of the polygons' areas.</summary>

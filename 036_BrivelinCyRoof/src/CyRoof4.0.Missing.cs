@@ -1,0 +1,373 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Geo3D;
+
+namespace Brivelin.CyRoof
+{
+    public enum eCyRoofDragPointType
+    {
+        Standard = 0
+    }
+
+    public partial class Poly3W
+    {
+        /// <summary>
+        /// A copy without the points that lie within pointTolerance of the point before them or
+        /// where the direction turns by less than directionTolerance; the tag is kept.
+        /// </summary>
+        public Poly3W DeleteAligningPoints(double pointTolerance, double directionTolerance)
+        {
+            Poly3W result = new Poly3W { Closed = Closed, Tag = tag };
+            foreach (Vector3 p in Points)
+            {
+                if (result.Points.Count == 0 || result.Points[result.Points.Count - 1].GetDistanceTo(p) >= pointTolerance)
+                {
+                    result.Points.Add(p);
+                }
+            }
+            while (Closed && result.Points.Count > 1 && result.Points[result.Points.Count - 1].GetDistanceTo(result.Points[0]) < pointTolerance)
+            {
+                result.Points.RemoveAt(result.Points.Count - 1);
+            }
+            result.Points.RemoveColinearPoints(Closed, directionTolerance);
+            return result;
+        }
+    }
+
+    public partial class CyRoofSurface
+    {
+        /// <summary>
+        /// A copy with its own edges; edge types are kept, links to neighbours and the crease are
+        /// not.
+        /// </summary>
+        public override object Clone()
+        {
+            CyRoofSurface copy = new CyRoofSurface { externalIndex = externalIndex, rungIndex = rungIndex, Closed = Closed, Tag = Tag };
+            foreach (Vector3 p in Points)
+            {
+                CyRoofEdge edge = p as CyRoofEdge;
+                copy.Points.Add(edge != null && edge.Info != null
+                    ? new CyRoofEdge(p.x, p.y, p.z, new CyRoofEdgeInfo(copy, edge.Info.TypeID))
+                    : new Vector3(p));
+            }
+            return copy;
+        }
+    }
+
+    public partial class CyRoofEdge
+    {
+        public CyRoofEdgeInfo Info
+        {
+            get
+            {
+                return Tag as CyRoofEdgeInfo;
+            }
+        }
+    }
+
+    public partial class CyRoofCreaseBase
+    {
+        /// <summary>
+        /// A crease of the same kind with the values CopyValues copies and the kind's own fields;
+        /// it has no surfaces and no parent section yet.
+        /// </summary>
+        public virtual CyRoofCreaseBase Clone()
+        {
+            CyRoofCreaseBase crease = (CyRoofCreaseBase)MemberwiseClone();
+            crease.mRoofSurfaces = new ArrayList();
+            crease.mRoofHoles = new ArrayList();
+            crease.mExternSurfaces = null;
+            crease.mCurvePoints = null;
+            crease.mSweepVector = null;
+            crease.mEavesDragPoints = null;
+            crease.mParentSection = null;
+            CopyValues(crease, this);
+            return crease;
+        }
+
+        /// <summary>
+        /// Writes the crease into the kernel's profile (a RoofCalc.WAPI_PROFILE).
+        /// </summary>
+        public virtual unsafe void CopyValuesToCPP(void* pWAPI_PROFILE_ptr)
+        {
+            RoofCalc.WAPI_PROFILE* profile = (RoofCalc.WAPI_PROFILE*)pWAPI_PROFILE_ptr;
+            profile->Pitch = mPitch;
+            profile->Distance = mPos.x;
+            profile->Height = mPos.y;
+            profile->Overhang = mOverhang;
+            profile->Width = mWith;
+            profile->ExternalIndex = mExternalIndex;
+            profile->Manual = mManuel ? 1 : 0;
+            profile->WingSupported = mWingSupported ? 1 : 0;
+            profile->DormerWing = IsDormerWing ? 1 : 0;
+            profile->Extras = (mCurvePoints != null ? mCurvePoints.Count : 0) + (mEavesDragPoints != null ? mEavesDragPoints.Count : 0)
+                + (mRoofHoles != null ? mRoofHoles.Count : 0);
+            profile->StartSide = 0;
+            profile->EndSide = 0;
+        }
+    }
+
+    public partial class CyRoofCrease
+    {
+        public override CyRoofCreaseBase Clone()
+        {
+            CyRoofCrease crease = new CyRoofCrease();
+            CopyRoofCreaseValues(crease, this);
+            return crease;
+        }
+    }
+
+    public partial class CyRoofSection
+    {
+        /// <summary>
+        /// A section on the base line (its plan projection), with empty crease and opening lists.
+        /// </summary>
+        public CyRoofSection(Line3 line)
+            : this()
+        {
+            baseLine = new Line2(line.p1.x, line.p1.y, line.p2.x, line.p2.y);
+            roofCreases = new ArrayList();
+            roofOpenings = new ArrayList();
+        }
+
+        /// <summary>
+        /// A copy of the section with cloned creases and openings; a dormer section sits on
+        /// dormerParent.
+        /// </summary>
+        internal CyRoofSection CloneSection(CyRoofSection dormerParent)
+        {
+            Line3 line = new Line3(baseLine.p1.x, baseLine.p1.y, 0, baseLine.p2.x, baseLine.p2.y, 0);
+            CyDormerSection dormer = this as CyDormerSection;
+            CyRoofSection copy = dormer != null ? new CyDormerSection(line, dormerParent, dormer.DormerIndex) : new CyRoofSection(line);
+            copy.mWallThickness = mWallThickness;
+            copy.mRefObject = mRefObject;
+            copy.CopyValue(this);
+            return copy;
+        }
+    }
+
+    public partial class CyRoofStyle
+    {
+        public unsafe CyRoofStyle()
+        {
+            sections = new ArrayList();
+            RoofCalc.CRoofNet* memory = (RoofCalc.CRoofNet*)Module1.Cq(4u);
+            roofNet = memory != null ? Module1.dO(memory) : null;
+        }
+
+        /// <summary>
+        /// A new style with copies of the sections and creases (no computed surfaces); dormer
+        /// sections and opposite sections point into the copy.
+        /// </summary>
+        public CyRoofStyle Clone()
+        {
+            CyRoofStyle copy = new CyRoofStyle { baseObjectReference = baseObjectReference };
+            Dictionary<CyRoofSection, CyRoofSection> map = new Dictionary<CyRoofSection, CyRoofSection>();
+            foreach (CyRoofSection section in sections)
+            {
+                CyRoofSection parent = section.ParentSection;
+                CyRoofSection clone = section.CloneSection(parent != null && map.ContainsKey(parent) ? map[parent] : parent);
+                map[section] = clone;
+                copy.AddSection(clone);
+            }
+            foreach (CyRoofSection section in sections)
+            {
+                if (section.Opposide != null)
+                {
+                    map[section].Opposide = map.ContainsKey(section.Opposide) ? map[section.Opposide] : section.Opposide;
+                }
+            }
+            return copy;
+        }
+
+        /// <summary>
+        /// Sets the tolerance of the roof kernel.
+        /// </summary>
+        private static void dv(double tolerance)
+        {
+            Module1.RoofNetSetTolerance(tolerance);
+        }
+
+        /// <summary>
+        /// Fills the net anew with the sections of the style: per section its base line and its
+        /// creases in order. A null net is left alone.
+        /// </summary>
+        private static unsafe void dw(CyRoofStyle style, RoofCalc.CRoofNet* net)
+        {
+            if (net == null)
+            {
+                return;
+            }
+            Module1.dM(net);
+            for (int i = 0; i < style.GetSectionCount(); i++)
+            {
+                CyRoofSection section = style.GetSection(i);
+                Line2 line = section.BaseLine ?? new Line2();
+                int index = Module1.RoofNetAddSection(net, line.p1.x, line.p1.y, line.p2.x, line.p2.y, section.IsDormer ? 1 : 0,
+                    section.Openings != null ? section.Openings.Count : 0);
+                for (int j = 0; j < section.GetCreaseCount(); j++)
+                {
+                    RoofCalc.WAPI_PROFILE profile = new RoofCalc.WAPI_PROFILE();
+                    section.GetCrease(j).CopyValuesToCPP(&profile);
+                    Module1.RoofNetAddProfile(net, index, &profile);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the computed surfaces back: each goes to its crease (as an extern surface when
+        /// asExtern is set) in place of the earlier ones, its edges carry the edge types and
+        /// neighbours, and Min/Max bound them all.
+        /// </summary>
+        private static unsafe void dV(CyRoofStyle style, RoofCalc.CRoofNet* net, bool asExtern)
+        {
+            foreach (CyRoofSection section in style.sections)
+            {
+                foreach (CyRoofCreaseBase crease in section.RoofCreases)
+                {
+                    ArrayList old = asExtern ? crease.ExternSurfaces : crease.Surfaces;
+                    if (old != null)
+                    {
+                        old.Clear();
+                    }
+                }
+            }
+            int count = Module1.RoofNetFaceCount(net);
+            CyRoofSurface[] surfaces = new CyRoofSurface[count];
+            RoofCalc.WAPI_POINT[][] points = new RoofCalc.WAPI_POINT[count][];
+            Vector3 min = new Vector3(double.MaxValue, double.MaxValue, double.MaxValue);
+            Vector3 max = new Vector3(double.MinValue, double.MinValue, double.MinValue);
+            for (int f = 0; f < count; f++)
+            {
+                int sectionIndex, creaseIndex;
+                int pointCount = Module1.RoofNetFace(net, f, &sectionIndex, &creaseIndex);
+                CyRoofSurface surface = new CyRoofSurface { Closed = true };
+                points[f] = new RoofCalc.WAPI_POINT[pointCount];
+                for (int k = 0; k < pointCount; k++)
+                {
+                    RoofCalc.WAPI_POINT p;
+                    Module1.RoofNetFacePoint(net, f, k, &p);
+                    points[f][k] = p;
+                    surface.Points.Add(new CyRoofEdge(p.X, p.Y, p.Z, new CyRoofEdgeInfo(surface, p.Type)));
+                    min = new Vector3(Math.Min(min.x, p.X), Math.Min(min.y, p.Y), Math.Min(min.z, p.Z));
+                    max = new Vector3(Math.Max(max.x, p.X), Math.Max(max.y, p.Y), Math.Max(max.z, p.Z));
+                }
+                CyRoofCreaseBase owner = style.GetSection(sectionIndex).GetCrease(creaseIndex);
+                if (asExtern)
+                {
+                    owner.AddExternSurface(surface);
+                }
+                else
+                {
+                    owner.AddSurface(surface);
+                }
+                surfaces[f] = surface;
+            }
+            for (int f = 0; f < count; f++)
+            {
+                for (int k = 0; k < points[f].Length; k++)
+                {
+                    if (points[f][k].NeighbourFace >= 0)
+                    {
+                        CyRoofSurface neighbour = surfaces[points[f][k].NeighbourFace];
+                        CyRoofEdgeInfo info = ((CyRoofEdge)surfaces[f].Points[k]).Info;
+                        info.NeighbourSurface = neighbour;
+                        info.NeighbourEdge = (CyRoofEdge)neighbour.Points[points[f][k].NeighbourPoint];
+                    }
+                }
+            }
+            if (count > 0)
+            {
+                style.min = min;
+                style.max = max;
+            }
+        }
+    }
+
+    public partial class CySplineInterPara3
+    {
+        /// <summary>
+        /// cntPoints points at even steps along the parametric cubic spline through points, the
+        /// parameter being the chord length; with useEnds the curve leaves in the direction of
+        /// left and arrives in the direction of right, otherwise its ends are free (natural).
+        /// Fewer than two distinct points or fewer than two wanted give the distinct points.
+        /// </summary>
+        private static Vector2List dW(int useEnds, Vector2 left, Vector2 right, int cntPoints, Vector2List points)
+        {
+            List<Vector2> p = new List<Vector2>();
+            foreach (Vector2 v in points)
+            {
+                if (p.Count == 0 || p[p.Count - 1].GetDistanceTo(v) > 1E-09)
+                {
+                    p.Add(v);
+                }
+            }
+            Vector2List result = new Vector2List();
+            int n = p.Count;
+            if (n < 2 || cntPoints < 2)
+            {
+                p.ForEach(v => result.Add(new Vector2(v)));
+                return result;
+            }
+            double[] t = new double[n];
+            for (int i = 1; i < n; i++)
+            {
+                t[i] = t[i - 1] + p[i].GetDistanceTo(p[i - 1]);
+            }
+            // Tangents m from the tridiagonal system lower*m[i-1] + diag*m[i] + upper*m[i+1] = rhs.
+            double[] lower = new double[n], diag = new double[n], upper = new double[n];
+            Vector2[] rhs = new Vector2[n];
+            for (int i = 0; i < n; i++)
+            {
+                if (i > 0 && i < n - 1)
+                {
+                    double h0 = t[i] - t[i - 1], h1 = t[i + 1] - t[i];
+                    lower[i] = h1;
+                    diag[i] = 2 * (h0 + h1);
+                    upper[i] = h0;
+                    rhs[i] = ((p[i] - p[i - 1]) * (3 * h1 / h0)) + ((p[i + 1] - p[i]) * (3 * h0 / h1));
+                }
+                else if (useEnds != 0)
+                {
+                    diag[i] = 1;
+                    rhs[i] = (i == 0 ? left : right).Normalized();
+                }
+                else
+                {
+                    int a = i == 0 ? 0 : n - 2;
+                    diag[i] = 2;
+                    if (i == 0) upper[i] = 1; else lower[i] = 1;
+                    rhs[i] = (p[a + 1] - p[a]) * (3 / (t[a + 1] - t[a]));
+                }
+            }
+            for (int i = 1; i < n; i++)
+            {
+                double w = lower[i] / diag[i - 1];
+                diag[i] -= w * upper[i - 1];
+                rhs[i] = rhs[i] - rhs[i - 1] * w;
+            }
+            Vector2[] m = new Vector2[n];
+            m[n - 1] = rhs[n - 1] / diag[n - 1];
+            for (int i = n - 2; i >= 0; i--)
+            {
+                m[i] = (rhs[i] - m[i + 1] * upper[i]) / diag[i];
+            }
+            for (int s = 0, seg = 0; s < cntPoints; s++)
+            {
+                double u = t[n - 1] * s / (cntPoints - 1);
+                while (seg < n - 2 && u > t[seg + 1])
+                {
+                    seg++;
+                }
+                double h = t[seg + 1] - t[seg], x = (u - t[seg]) / h, x2 = x * x, x3 = x2 * x;
+                result.Add(p[seg] * (2 * x3 - 3 * x2 + 1) + m[seg] * ((x3 - 2 * x2 + x) * h)
+                    + p[seg + 1] * (-2 * x3 + 3 * x2) + m[seg + 1] * ((x3 - x2) * h));
+            }
+            return result;
+        }
+    }
+}

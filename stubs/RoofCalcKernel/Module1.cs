@@ -1,0 +1,398 @@
+// Stand-in for the native roof-calculation kernel behind Brivelin.CyRoof.CyRoofStyle (the global
+// Module1 functions of the original mixed-mode module, whose source is not available). A net holds
+// the sections (a base line in plan with its crease profiles) and, once computed, the roof
+// surfaces. Each crease is a plane through its line that rises inward at its pitch; the roof is the
+// lower envelope of these planes over the outline (the base lines moved out by the eaves overhang),
+// which for a convex outline is the straight-skeleton roof: hips, ridges and mansard creases come
+// out where the planes meet. A verge (vertical crease) closes the roof with a vertical gable
+// surface. What it cannot compute it refuses (dc returns false): outlines that are not closed and
+// convex, dormer sections, openings, curve or eaves drag points, roof holes, dormer cheeks, and
+// section profiles that grow steeper inward.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using RoofCalc;
+
+public static unsafe class Module1
+{
+    private const int EDGE_Nothing = 0, EDGE_Eaves = 1, EDGE_Ridge = 2, EDGE_HalfRidge = 3, EDGE_Verge = 4,
+        EDGE_Crease = 5, EDGE_Angle = 6;
+
+    // Largest gap between the end of one base line and the start of the next.
+    private const double CloseGap = 1E-03;
+
+    private class Section
+    {
+        public double X1, Y1, X2, Y2;
+        public bool Refused;
+        public List<WAPI_PROFILE> Profiles = new List<WAPI_PROFILE>();
+    }
+
+    private class Net
+    {
+        public List<Section> Sections = new List<Section>();
+        public List<int[]> Owners = new List<int[]>();
+        public List<List<WAPI_POINT>> Faces = new List<List<WAPI_POINT>>();
+    }
+
+    // A corner in plan and the line its outgoing edge lies on: -1 none, 0..m-1 the outline line of
+    // that section, m+k the line where plane k takes over.
+    private struct P2
+    {
+        public double X, Y;
+        public int L;
+        public P2(double x, double y, int l) { X = x; Y = y; L = l; }
+    }
+
+    // z = A x + B y + C
+    private struct RoofPlane
+    {
+        public int Sec, Crease;
+        public double A, B, C;
+        public double Z(double x, double y) { return A * x + B * y + C; }
+    }
+
+    private static readonly List<Net> nets = new List<Net>();
+
+    private static double tol = 1E-05;
+
+    private static Net N(CRoofNet* net)
+    {
+        lock (nets) return nets[net->Handle - 1];
+    }
+
+    /// <summary>Allocates raw memory (operator new).</summary>
+    public static void* Cq(uint size)
+    {
+        return (void*)Marshal.AllocHGlobal((int)size);
+    }
+
+    /// <summary>Frees memory from Cq (operator delete).</summary>
+    public static void c3(void* memory)
+    {
+        Marshal.FreeHGlobal((IntPtr)memory);
+    }
+
+    /// <summary>Constructs an empty roof net in the memory given.</summary>
+    public static CRoofNet* dO(CRoofNet* memory)
+    {
+        lock (nets)
+        {
+            nets.Add(new Net());
+            memory->Handle = nets.Count;
+        }
+        return memory;
+    }
+
+    /// <summary>Empties the net: its sections and its computed surfaces.</summary>
+    public static void dM(CRoofNet* net)
+    {
+        Net n = N(net);
+        n.Sections.Clear();
+        n.Owners.Clear();
+        n.Faces.Clear();
+    }
+
+    public static void RoofNetSetTolerance(double tolerance)
+    {
+        tol = tolerance;
+    }
+
+    /// <summary>Adds a section by its base line; returns its index.</summary>
+    public static int RoofNetAddSection(CRoofNet* net, double x1, double y1, double x2, double y2, int dormer, int openingCount)
+    {
+        Net n = N(net);
+        n.Sections.Add(new Section { X1 = x1, Y1 = y1, X2 = x2, Y2 = y2, Refused = dormer != 0 || openingCount != 0 });
+        return n.Sections.Count - 1;
+    }
+
+    /// <summary>Appends a crease profile to a section, innermost last.</summary>
+    public static void RoofNetAddProfile(CRoofNet* net, int section, WAPI_PROFILE* profile)
+    {
+        N(net).Sections[section].Profiles.Add(*profile);
+    }
+
+    public static int RoofNetFaceCount(CRoofNet* net)
+    {
+        return N(net).Faces.Count;
+    }
+
+    /// <summary>Gives the section and crease a surface belongs to; returns its corner count.</summary>
+    public static int RoofNetFace(CRoofNet* net, int face, int* section, int* crease)
+    {
+        Net n = N(net);
+        *section = n.Owners[face][0];
+        *crease = n.Owners[face][1];
+        return n.Faces[face].Count;
+    }
+
+    public static void RoofNetFacePoint(CRoofNet* net, int face, int point, WAPI_POINT* result)
+    {
+        *result = N(net).Faces[face][point];
+    }
+
+    /// <summary>Computes the roof surfaces of the net; false when it cannot.</summary>
+    public static bool dc(CRoofNet* net)
+    {
+        Net n = N(net);
+        n.Owners.Clear();
+        n.Faces.Clear();
+        int m = n.Sections.Count;
+        if (m < 3)
+        {
+            return false;
+        }
+        double area = 0, reach = 0, minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
+        foreach (Section s in n.Sections)
+        {
+            if (s.Refused || s.Profiles.Count == 0)
+            {
+                return false;
+            }
+            area += s.X1 * s.Y2 - s.X2 * s.Y1;
+            reach = Math.Max(reach, Math.Abs(s.Profiles[0].Overhang));
+            minX = Math.Min(minX, s.X1); maxX = Math.Max(maxX, s.X1);
+            minY = Math.Min(minY, s.Y1); maxY = Math.Max(maxY, s.Y1);
+        }
+        double side = area > 0 ? 1 : -1;
+        reach += 1;
+        List<P2> outline = new List<P2>
+        {
+            new P2(minX - reach, minY - reach, -1), new P2(maxX + reach, minY - reach, -1),
+            new P2(maxX + reach, maxY + reach, -1), new P2(minX - reach, maxY + reach, -1)
+        };
+        List<RoofPlane> planes = new List<RoofPlane>();
+        bool[] verge = new bool[m];
+        for (int i = 0; i < m; i++)
+        {
+            Section s = n.Sections[i], t = n.Sections[(i + 1) % m];
+            double dx = s.X2 - s.X1, dy = s.Y2 - s.Y1, len = Math.Sqrt(dx * dx + dy * dy);
+            double tx = t.X2 - t.X1, ty = t.Y2 - t.Y1;
+            // The base lines must join and turn to the inner side only.
+            if (len < tol || Math.Abs(s.X2 - t.X1) > CloseGap || Math.Abs(s.Y2 - t.Y1) > CloseGap
+                || side * (dx * ty - dy * tx) < -tol * len * Math.Sqrt(tx * tx + ty * ty))
+            {
+                return false;
+            }
+            double nx = -dy / len * side, ny = dx / len * side;
+            // Inward distance from the base line: d(x, y) = nx x + ny y - d0.
+            double d0 = nx * s.X1 + ny * s.Y1, lastTan = double.MaxValue;
+            for (int k = 0; k < s.Profiles.Count; k++)
+            {
+                WAPI_PROFILE p = s.Profiles[k];
+                if (p.Extras != 0 || p.StartSide != 0 || p.EndSide != 0)
+                {
+                    return false;
+                }
+                if (Math.Abs(Math.Cos(p.Pitch)) < 1E-03)
+                {
+                    if (s.Profiles.Count != 1)
+                    {
+                        return false;
+                    }
+                    verge[i] = true;
+                    continue;
+                }
+                double tan = Math.Tan(p.Pitch);
+                if (tan < 0 || tan > lastTan + tol)
+                {
+                    return false;
+                }
+                lastTan = tan;
+                // z = Height + tan * (d - Distance)
+                planes.Add(new RoofPlane { Sec = i, Crease = k, A = tan * nx, B = tan * ny, C = p.Height - tan * (d0 + p.Distance) });
+            }
+            // The outline keeps d >= -overhang.
+            outline = Clip(outline, -nx, -ny, d0 - s.Profiles[0].Overhang, i, true);
+        }
+        if (outline.Count < 3 || planes.Count == 0)
+        {
+            return false;
+        }
+        for (int i = 0; i < planes.Count; i++)
+        {
+            RoofPlane pl = planes[i];
+            List<P2> poly = outline;
+            for (int j = 0; j < planes.Count && poly.Count > 2; j++)
+            {
+                if (j != i)
+                {
+                    poly = Clip(poly, pl.A - planes[j].A, pl.B - planes[j].B, pl.C - planes[j].C, m + j, j > i);
+                }
+            }
+            if (poly.Count < 3 || Math.Abs(PlanArea(poly)) < tol)
+            {
+                continue;
+            }
+            List<WAPI_POINT> pts = new List<WAPI_POINT>();
+            for (int k = 0; k < poly.Count; k++)
+            {
+                P2 a = poly[k], b = poly[(k + 1) % poly.Count];
+                bool flat = Math.Abs(pl.Z(a.X, a.Y) - pl.Z(b.X, b.Y)) < tol;
+                int type = EDGE_Nothing;
+                if (a.L >= m)
+                {
+                    type = planes[a.L - m].Sec == pl.Sec ? EDGE_Crease : flat ? EDGE_Ridge : EDGE_Angle;
+                }
+                else if (a.L >= 0)
+                {
+                    type = a.L != pl.Sec && verge[a.L] ? (flat ? EDGE_HalfRidge : EDGE_Verge) : EDGE_Eaves;
+                }
+                pts.Add(Point(a.X, a.Y, pl.Z(a.X, a.Y), type));
+            }
+            AddFace(n, pl.Sec, pl.Crease, pts);
+        }
+        int sloped = n.Faces.Count;
+        for (int g = 0; g < m; g++)
+        {
+            int k = verge[g] ? outline.FindIndex(p => p.L == g) : -1;
+            if (k >= 0)
+            {
+                AddGable(n, g, outline[k], outline[(k + 1) % outline.Count], sloped);
+            }
+        }
+        LinkNeighbours(n);
+        return n.Faces.Count > 0;
+    }
+
+    // The vertical surface on the verge line from a to b, topped by the corners of the sloped
+    // surfaces that lie on it.
+    private static void AddGable(Net n, int g, P2 a, P2 b, int sloped)
+    {
+        double dx = b.X - a.X, dy = b.Y - a.Y, len = Math.Sqrt(dx * dx + dy * dy);
+        List<KeyValuePair<double, WAPI_POINT>> top = new List<KeyValuePair<double, WAPI_POINT>>();
+        for (int f = 0; f < sloped; f++)
+        {
+            foreach (WAPI_POINT p in n.Faces[f])
+            {
+                double t = ((p.X - a.X) * dx + (p.Y - a.Y) * dy) / len;
+                if (Math.Abs((p.Y - a.Y) * dx - (p.X - a.X) * dy) / len < tol && t > -tol && t < len + tol
+                    && !top.Exists(e => Math.Abs(e.Key - t) < tol))
+                {
+                    top.Add(new KeyValuePair<double, WAPI_POINT>(t, p));
+                }
+            }
+        }
+        if (top.Count < 2)
+        {
+            return;
+        }
+        top.Sort((e1, e2) => e1.Key.CompareTo(e2.Key));
+        double bottom = n.Sections[g].Profiles[0].Height;
+        top.ForEach(e => bottom = Math.Min(bottom, e.Value.Z));
+        List<WAPI_POINT> pts = new List<WAPI_POINT> { Point(a.X, a.Y, bottom, EDGE_Nothing), Point(b.X, b.Y, bottom, EDGE_Nothing) };
+        for (int k = top.Count - 1; k >= 0; k--)
+        {
+            WAPI_POINT p = top[k].Value;
+            int type = k == 0 ? EDGE_Nothing : Math.Abs(p.Z - top[k - 1].Value.Z) < tol ? EDGE_HalfRidge : EDGE_Verge;
+            pts.Add(Point(p.X, p.Y, p.Z, type));
+        }
+        AddFace(n, g, 0, pts);
+    }
+
+    // Adds a surface with corners closer than the tolerance merged; the merged corner keeps the
+    // edge that goes on.
+    private static void AddFace(Net n, int sec, int crease, List<WAPI_POINT> pts)
+    {
+        List<WAPI_POINT> res = new List<WAPI_POINT>();
+        foreach (WAPI_POINT p in pts)
+        {
+            if (res.Count > 0 && Near(res[res.Count - 1], p))
+            {
+                WAPI_POINT last = res[res.Count - 1];
+                last.Type = p.Type;
+                res[res.Count - 1] = last;
+            }
+            else
+            {
+                res.Add(p);
+            }
+        }
+        while (res.Count > 1 && Near(res[res.Count - 1], res[0]))
+        {
+            res.RemoveAt(res.Count - 1);
+        }
+        if (res.Count > 2)
+        {
+            n.Owners.Add(new[] { sec, crease });
+            n.Faces.Add(res);
+        }
+    }
+
+    // Two surfaces are neighbours along an edge that one runs from a to b and the other from b to a.
+    private static void LinkNeighbours(Net n)
+    {
+        for (int i = 0; i < n.Faces.Count; i++)
+        {
+            List<WAPI_POINT> f = n.Faces[i];
+            for (int k = 0; k < f.Count; k++)
+            {
+                WAPI_POINT a = f[k], b = f[(k + 1) % f.Count];
+                for (int j = 0; j < n.Faces.Count && a.NeighbourFace < 0; j++)
+                {
+                    List<WAPI_POINT> g = n.Faces[j];
+                    for (int l = 0; l < g.Count && j != i; l++)
+                    {
+                        if (Near(g[l], b) && Near(g[(l + 1) % g.Count], a))
+                        {
+                            a.NeighbourFace = j;
+                            a.NeighbourPoint = l;
+                            break;
+                        }
+                    }
+                }
+                f[k] = a;
+            }
+        }
+    }
+
+    // Keeps the part of the convex polygon where a x + b y + c <= 0; the new edge along the line
+    // gets the label given. Coinciding planes (a = b = 0) keep all or nothing, by keepTie at c = 0.
+    private static List<P2> Clip(List<P2> poly, double a, double b, double c, int label, bool keepTie)
+    {
+        double norm = Math.Sqrt(a * a + b * b);
+        if (norm < 1E-12)
+        {
+            return c < -tol || (Math.Abs(c) <= tol && keepTie) ? poly : new List<P2>();
+        }
+        List<P2> res = new List<P2>();
+        for (int k = 0; k < poly.Count; k++)
+        {
+            P2 p = poly[k], q = poly[(k + 1) % poly.Count];
+            double fp = (a * p.X + b * p.Y + c) / norm, fq = (a * q.X + b * q.Y + c) / norm;
+            fp = Math.Abs(fp) < 1E-09 ? 0 : fp;
+            fq = Math.Abs(fq) < 1E-09 ? 0 : fq;
+            if (fp <= 0)
+            {
+                res.Add(new P2(p.X, p.Y, fp == 0 && fq > 0 ? label : p.L));
+            }
+            if ((fp < 0 && fq > 0) || (fp > 0 && fq < 0))
+            {
+                double s = fp / (fp - fq);
+                res.Add(new P2(p.X + s * (q.X - p.X), p.Y + s * (q.Y - p.Y), fp < 0 ? label : p.L));
+            }
+        }
+        return res;
+    }
+
+    private static double PlanArea(List<P2> poly)
+    {
+        double area = 0;
+        for (int k = 0; k < poly.Count; k++)
+        {
+            P2 p = poly[k], q = poly[(k + 1) % poly.Count];
+            area += p.X * q.Y - q.X * p.Y;
+        }
+        return area / 2;
+    }
+
+    private static WAPI_POINT Point(double x, double y, double z, int type)
+    {
+        return new WAPI_POINT { X = x, Y = y, Z = z, Type = type, NeighbourFace = -1, NeighbourPoint = -1 };
+    }
+
+    private static bool Near(WAPI_POINT p, WAPI_POINT q)
+    {
+        return Math.Abs(p.X - q.X) < tol && Math.Abs(p.Y - q.Y) < tol && Math.Abs(p.Z - q.Z) < tol;
+    }
+}
