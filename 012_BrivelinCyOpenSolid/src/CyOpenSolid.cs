@@ -74,6 +74,40 @@ namespace Brivelin.CyOpenSolid {
         }
 
         /// <summary>
+        /// Texture coordinates from the vertex's position (in the space the texture is mapped in)
+        /// and normal. texMode holds the texture mode in the low byte (0 planar, 1 cylinder,
+        /// 2 sphere, 3 none, 4 box, 5 non-uniform) and the texture flags above it (bit 8: the
+        /// top and bottom of a cylinder are mapped planar). Planar and box project onto the plane
+        /// the normal faces most; cylinder and sphere map the direction from the origin as the
+        /// scene nodes do; none and non-uniform keep u and v.
+        /// </summary>
+        public void CalculateUV(int texMode) {
+            int mode = texMode & 0xFF;
+            bool topBottomPlanar = ((texMode >> 8) & 1) != 0;
+            double ax = Math.Abs(this.nx), ay = Math.Abs(this.ny), az = Math.Abs(this.nz);
+            bool cap = mode == 1 && topBottomPlanar && az >= ax && az >= ay;
+            if (mode == 0 || mode == 4 || cap) {
+                // The sign flip mirrors the mapping on the negative side, so textures are not
+                // reversed there.
+                if (ax > ay && ax > az) {
+                    this.u = this.x < 0.0 ? -this.y : this.y;
+                    this.v = this.z;
+                } else if (ay > az) {
+                    this.u = this.y < 0.0 ? -this.x : this.x;
+                    this.v = this.z;
+                } else {
+                    this.u = this.z < 0.0 ? -this.x : this.x;
+                    this.v = this.z < 0.0 ? -this.y : this.y;
+                }
+            } else if (mode == 1 || mode == 2) {
+                double len = Math.Sqrt(this.x * this.x + this.y * this.y + this.z * this.z);
+                double cx = len > double.Epsilon ? this.x / len : 0.0;
+                this.u = Math.Asin(cx) / Math.PI + 0.5;
+                this.v = mode == 1 ? this.z : Math.Asin(len > double.Epsilon ? this.z / len : 0.0) / Math.PI + 0.5;
+            }
+        }
+
+        /// <summary>
         /// Inverts mat on every call. When many vertices share one matrix, compute the inverse once
         /// and call the two-argument overload.
         /// </summary>
@@ -525,6 +559,48 @@ namespace Brivelin.CyOpenSolid {
         }
 
         /// <summary>
+        /// Applies an affine matrix in the caller's units: the engine gets it as scale down, the
+        /// matrix, scale up, so only the translation is multiplied by modelScale.
+        /// </summary>
+        public static unsafe void Transform(IntPtr solid, Matrix4 transformation) {
+            if (solid == IntPtr.Zero || (object)transformation == null) {
+                throw new ArgumentNullException();
+            }
+            double inv = Adapter.inverseModelScale;
+            Module1.fh((int*)solid.ToPointer(), Matrix4.Scaling(inv, inv, inv) * transformation * Adapter.modelScaleMatrix);
+        }
+
+        /// <summary>
+        /// Releases the native solid and sets the handle to zero; a zero handle is left alone.
+        /// </summary>
+        public static unsafe void DisposeSolid(ref IntPtr solid) {
+            if (solid != IntPtr.Zero) {
+                Module1.em((int*)solid.ToPointer());
+                solid = IntPtr.Zero;
+            }
+        }
+
+        /// <summary>
+        /// Empties the solid; the handle stays valid.
+        /// </summary>
+        public static unsafe void ClearSolid(IntPtr solid) {
+            if (solid == IntPtr.Zero) {
+                throw new ArgumentNullException();
+            }
+            Module1.el((int*)solid.ToPointer());
+        }
+
+        /// <summary>
+        /// Lets the engine clean up the solid's faces (repeated points, degenerate loops).
+        /// </summary>
+        public static unsafe void OptimizeSolid(IntPtr solid) {
+            if (solid == IntPtr.Zero) {
+                throw new ArgumentNullException();
+            }
+            Module1.fk((int*)solid.ToPointer());
+        }
+
+        /// <summary>
         /// The rotation angles are passed through without scaling, since angles do not depend on
         /// units.
         /// </summary>
@@ -585,8 +661,8 @@ namespace Brivelin.CyOpenSolid {
         }
 
         /// <summary>
-        /// min and max are filled in by the engine. The values are in engine units, because no
-        /// inverse scale is applied here.
+        /// min and max are filled in by the engine, in the caller's units (no scale is applied
+        /// here).
         /// </summary>
         public static unsafe void GetBounds(IntPtr solid, Vector3 min, Vector3 max) {
             try {
@@ -601,8 +677,8 @@ namespace Brivelin.CyOpenSolid {
         }
 
         /// <summary>
-        /// The engine fills array with the faces. Coordinates are in engine units, as no inverse
-        /// scale is applied. A null array gives a null result.
+        /// The engine fills array with the faces, in the caller's units (no scale is applied
+        /// here). A null array gives a null result.
         /// </summary>
         public static unsafe Face[] GetGeometry(IntPtr solid) {
             object array = null;

@@ -11,7 +11,6 @@ using Brivelin.CyMath.Geo2D;
 using static Brivelin.CyMath.Util;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.Math;
 using Brivelin.CyVisu.Collections;
 using Brivelin.CyVisu.SceneGraph;
 using Brivelin.CyOpenSolid;

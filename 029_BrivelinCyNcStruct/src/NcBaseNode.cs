@@ -7,9 +7,7 @@ using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Minima;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Omni;
 using Brivelin.CyNcStruct.Solids;
 
 namespace Brivelin.CyNcStruct
@@ -347,7 +345,7 @@ namespace Brivelin.CyNcStruct
         // onto the matrix it leaves behind.
         base.ComputeBaseObj();
         if ( mRefpage != eRefPageTyp.eNULL ) {
-          NcBaseNode oParent = this.mParent as NcBaseNode;
+          NcBaseNode oParent = this.ParentBaseObj as NcBaseNode;
           if ( oParent == null ) {
             return;
           }
@@ -357,7 +355,7 @@ namespace Brivelin.CyNcStruct
           // Below an NcRef the geometry is taken from the ref's own parent, since the NcRef
           // carries no sizes of its own.
           if ( oParent.Typ == eTreeObjType.eNcRef ) {
-            oLinkedRef = oParent.mParent as NcBaseNode;
+            oLinkedRef = oParent.ParentBaseObj as NcBaseNode;
             if ( oLinkedRef != null ) {
               oParent = oLinkedRef;
             }
@@ -402,9 +400,9 @@ namespace Brivelin.CyNcStruct
 
     internal eNcGenlevelResult GetGenLevelType()
     {
-      if (NcTree.mMasterFilterTree!=null)
+      if (NcTree.s_GenLevelList!=null)
       {
-        NcNodeFilterBase oNode = NcTree.mMasterFilterTree.FindEntry(this);
+        NcNodeFilterBase oNode = NcTree.s_GenLevelList.FindEntry(this);
         if (oNode != null && oNode.Tag is NcGenLevelElement)
         {
           NcGenLevelElement oFilter = oNode.Tag as NcGenLevelElement;

@@ -7,8 +7,6 @@ using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Minima;
-using Brivelin.CyMath.Omni;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyNcStruct.Solids;
 
@@ -183,6 +181,14 @@ namespace Brivelin.CyNcStruct
     }
 
     internal virtual bool Compute(bool fill, double tol)
+    {
+      return true;
+    }
+    /// <summary>
+    /// Fits a solid running along its parent to the parent's length (parentX); solids that
+    /// do not run along a path have nothing to fit.
+    /// </summary>
+    internal virtual bool AdjustAlong(bool onlyIgnoreParent, double parentX)
     {
       return true;
     }

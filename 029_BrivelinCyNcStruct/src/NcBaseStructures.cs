@@ -370,7 +370,7 @@ namespace Brivelin.CyNcStruct
     /// 
     /// </summary>
     [Serializable]
-    public class NcBaseObj : ISerializable
+    public partial class NcBaseObj : ISerializable
     {
         /// <summary>
         /// Holds either a parent NcBaseObj or the owning NcBaseTree; the parent-walking code relies
@@ -913,7 +913,7 @@ namespace Brivelin.CyNcStruct
                         // Movement matrices are multiplied in list order, so reordering movements
                         // changes the result.
                         mat = mat * mov.Matrix;
-                        cntMirrow += mov.MirrorCount;
+                        cntMirrow += mov.LocalMirrowLevel;
                     }
                     #endregion go through all movements
                 }

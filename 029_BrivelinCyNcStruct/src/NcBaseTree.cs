@@ -4,9 +4,7 @@ using System.Xml.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Minima;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Omni;
 
 namespace Brivelin.CyNcStruct
 {

@@ -201,9 +201,9 @@ namespace Brivelin.CyNcStruct
     public virtual void ComputeValues(NcBaseObj baseObj, NcParaCollection parentParaList) {
       // A failure on one axis is swallowed and leaves that axis and the axes after it unevaluated.
       try {
-        mValX.Compute(baseObj, parentParaList);
-        mValY.Compute(baseObj, parentParaList);
-        mValZ.Compute(baseObj, parentParaList);
+        mValX.ComputeValue(baseObj, parentParaList);
+        mValY.ComputeValue(baseObj, parentParaList);
+        mValZ.ComputeValue(baseObj, parentParaList);
       }
       catch {
       }

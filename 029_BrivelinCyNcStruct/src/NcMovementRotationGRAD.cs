@@ -60,9 +60,9 @@ namespace Brivelin.CyNcStruct
         // after each axis is computed, or the matrix would read degrees as radians.
         double conv = System.Math.PI / 180.0;
         // Convert only after Compute, because Compute replaces dVal with the evaluated value.
-        mValX.Compute(baseObj, parentParaList); mValX.dVal *= conv;
-        mValY.Compute(baseObj, parentParaList); mValY.dVal *= conv;
-        mValZ.Compute(baseObj, parentParaList); mValZ.dVal *= conv;
+        mValX.ComputeValue(baseObj, parentParaList); mValX.dVal *= conv;
+        mValY.ComputeValue(baseObj, parentParaList); mValY.dVal *= conv;
+        mValZ.ComputeValue(baseObj, parentParaList); mValZ.dVal *= conv;
       }
       catch {
       }

@@ -85,7 +85,7 @@ namespace Brivelin.CyNcStruct {
 							// For left and right pages WY and HZ swap their parameter slots
 							// compared with center, bottom and top pages; these index into the
 							// parent's list by position, so that list order must stay fixed.
-							switch (node.GetRefPageTyp(bParent)) {
+							switch (node.GetRefPage(bParent)) {
 								case eRefPageTyp.eLeft :
 								case eRefPageTyp.eRight :
 									if (string.Compare(functionName, "WY", true) == 0)
@@ -171,8 +171,8 @@ namespace Brivelin.CyNcStruct {
 							if (val == null && theObj != null) {
 								NcBaseTree bTree = theObj.GetParentTree();
 								if (bTree != null) {
-									if (bTree.VirtualRoot != null)
-										val = bTree.VirtualRoot.Root.Parameter.Find(functionName);
+									if (bTree.EmbeddedTree != null)
+										val = bTree.EmbeddedTree.Root.Parameter.Find(functionName);
 									else
 										val = bTree.Root.Parameter.Find(functionName);
 								} else
@@ -189,10 +189,10 @@ namespace Brivelin.CyNcStruct {
 					}
 				}
 				TextCalculatorResult res = new TextCalculatorResult();
-				double d = TextCalculator.Calculate(str, ref res);
+				double d = TextCalculator.Calculate(str, out res);
 				// dVal is only overwritten when the calculator reports success, so a bad
 				// expression keeps the last good value.
-				if (res == TextCalculatorResult.TC_OK)
+				if (res == TextCalculatorResult.Ok)
 					m_dVal = d;
 			} catch {
 			}

@@ -291,7 +291,7 @@ namespace Brivelin.CyNcStruct {
 				}
 				// If FindNodes finds nothing, mRedundantTree is still null here and the exception
 				// path returns false.
-				mRedundantTree.AssignupSolidObjects(null);
+				mRedundantTree.ComputeTreeObjects(null);
 				//使用MIHELPER做内部切块INIT
 				//计算中由KERNEL做切块(某些它不做)
 				root.InitAllSolidObjects();
@@ -369,7 +369,7 @@ namespace Brivelin.CyNcStruct {
 				if (turbo)	//RedundanceTree quicker, but worse. 20160130
 					cc = ComputeGeomerty(root);
 				else
-					cc = AssignupSolidObjects(root);
+					cc = ComputeTreeObjects(root);
 				if (cc) {
 					NcBaseObjCollection clts = new NcBaseObjCollection();
 					//对场上节点进行CLIENTS-METHODS

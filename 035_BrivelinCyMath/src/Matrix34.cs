@@ -43,6 +43,13 @@ namespace Brivelin.CyMath
 			set { m[row * 3 + col] = value; }
 		}
 
+		/// <summary>The value at flat index 0..11 (row * 3 + col).</summary>
+		public double this[int index]
+		{
+			get { return m[index]; }
+			set { m[index] = value; }
+		}
+
 		public Vector3 Origin
 		{
 			get { return new Vector3(m[9], m[10], m[11]); }

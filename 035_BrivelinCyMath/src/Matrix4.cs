@@ -57,10 +57,23 @@ namespace Brivelin.CyMath
 			}
 		}
 
+		/// <summary>Takes 16 values in storage order, as OpenGL's glGetDoublev gives them.</summary>
+		public Matrix4(double[] values)
+		{
+			Array.Copy(values, m, 16);
+		}
+
 		public double this[int row, int col]
 		{
 			get { return m[row * 4 + col]; }
 			set { m[row * 4 + col] = value; }
+		}
+
+		/// <summary>The value at flat index 0..15 (row * 4 + col), the order of AsArray.</summary>
+		public double this[int index]
+		{
+			get { return m[index]; }
+			set { m[index] = value; }
 		}
 
 		/// <summary>The 16 values row by row, as OpenGL reads a column-vector matrix.</summary>

@@ -1093,7 +1093,9 @@ namespace Brivelin.CyMath {
             /// <summary>Object lies in front of the plane.</summary>
             Positive = 1,
             /// <summary>Object lies behind the plane.</summary>
-            Negative = 2
+            Negative = 2,
+            /// <summary>Other names used by callers.</summary>
+            OnPlane = Coplanar, Front = Positive, Behind = Negative, Below = Negative
         }
 
         /// <summary>
@@ -1113,7 +1115,10 @@ namespace Brivelin.CyMath {
             /// <summary>
             /// z axis.
             /// </summary>
-            ZAxis
+            ZAxis,
+
+            /// <summary>Short names used by callers.</summary>
+            X = XAxis, Y = YAxis, Z = ZAxis
         }
 
         /// <summary>
@@ -1184,6 +1189,9 @@ namespace Brivelin.CyMath {
             /// not given: the winding is left as it is
             /// </summary>
             Undefined = 2,
+
+            /// <summary>Positive signed area, another name of CounterClockwise.</summary>
+            Positive = CounterClockwise,
         }
 
         /// <summary>

@@ -17,8 +17,12 @@ namespace Tests.CyMath
             Assert.Equal(52, Adapter.Area(solid), 9);
             Vector3 min = new Vector3(), max = new Vector3();
             Adapter.GetBounds(solid, min, max);
-            // Bounds come in the kernel's model units (ten times the caller's).
-            Assert.True(max.NearEqual(new Vector3(20, 30, 40)), max.ToString());
+            // Bounds come back in the caller's units, as the lengths went in.
+            Assert.True(max.NearEqual(new Vector3(2, 3, 4)), max.ToString());
+            Adapter.Transform(solid, Matrix4.Translation(1, 0, 0));
+            Adapter.GetBounds(solid, min, max);
+            Assert.True(max.NearEqual(new Vector3(3, 3, 4)), max.ToString());
+            Assert.Equal(24, Adapter.Volume(solid), 9);
             Face[] faces = Adapter.GetGeometry(solid);
             Assert.Equal(6, faces.Length);
             Assert.True(Adapter.IntegrityTest(solid));

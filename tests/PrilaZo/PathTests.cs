@@ -44,6 +44,12 @@ namespace Tests.PrilaZo
 			Assert.Equal(CyFileType.Unknown, IOManager.GetTypeOfFile("notes.qqq"));
 			Assert.Equal(CyFileType.Unknown, IOManager.GetTypeOfFile("notes"));
 			Assert.IsType<TextLoader>(IOManager.FindLoaderByExtension("a.txt"));
+			// The last built-in type is its own type, not a custom one.
+			Assert.Equal(CyFileType.Video, IOManager.GetTypeOfFile("clip.avi"));
+			// Other names of a type share its register.
+			Assert.Same(IOManager.IORegistry[CyFileType.Image], IOManager.IORegistry[CyFileType.Texture]);
+			Assert.Same(IOManager.IORegistry[CyFileType.Material], IOManager.IORegistry[CyFileType.BaseMaterial]);
+			Assert.NotNull(IOManager.IORegistry[CyFileType.Video]);
 		}
 
 		[Fact]

@@ -62,6 +62,16 @@ namespace Brivelin.PrilaZo.IO
 		Video,
 
 		/// <summary>
+		/// Other names of the types above, as the 3D parts use them: a texture is an image file,
+		/// a scene or 3D mesh an object file, a base material a material file (same registers).
+		/// </summary>
+		Texture = Image,
+		TextureFile = Image,
+		Scene = Object,
+		Mesh3D = Object,
+		BaseMaterial = Material,
+
+		/// <summary>
 		/// A file type that can not be operated on.
 		/// </summary>
 		Unknown = 98,

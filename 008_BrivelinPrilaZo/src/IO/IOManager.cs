@@ -91,7 +91,8 @@ namespace Brivelin.PrilaZo.IO
                 Array fileTypes = Enum.GetValues(typeof(CyFileType));
                 foreach (CyFileType ft in fileTypes)
                 {
-                    if(ft != CyFileType.Custom && ft != CyFileType.Unknown)
+                    // Other names of a value (Texture = Image, ...) share its register.
+                    if(ft != CyFileType.Custom && ft != CyFileType.Unknown && IORegistry[ft] == null)
                         IORegistry.Add(new IORegister(ft));
                 }
 
@@ -137,29 +138,23 @@ namespace Brivelin.PrilaZo.IO
             if (extension == null || extension == string.Empty)
                 return CyFileType.Unknown;
 
-            Array fileTypes = Enum.GetValues(typeof(CyFileType));
-            int maxFT = fileTypes.Length - 3;
-            int typeIndex = 0;
+            // Each register knows its type; the custom ones added after the built-in types are Custom.
             foreach (IORegister ioReg in IORegistry)
             {
                 foreach (FileTypeDescription ftd in ioReg.LoadableFileTypes)
                 {
                     if (ftd.IncludesExtension(extension))
                     {
-                        return (CyFileType)(typeIndex >= maxFT ? 99 : typeIndex);
+                        return ioReg.FileType;
                     }
                 }
                 foreach (FileTypeDescription ftd in ioReg.WritableFileTypes)
                 {
                     if (ftd.IncludesExtension(extension))
                     {
-                        return (CyFileType)(typeIndex >= maxFT ? 99 : typeIndex);
+                        return ioReg.FileType;
                     }
                 }
-                if (typeIndex >= maxFT)
-                    typeIndex = 99;
-                else
-                    typeIndex++;
             }
             return CyFileType.Unknown;
         }

@@ -4,6 +4,7 @@ using System.Collections;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Collections;
 using Brivelin.CyMath;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CySolid.Collections
 {

@@ -6,6 +6,7 @@ using Brivelin.CyVisu.Public;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.PrilaZo;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CySolid.Csg
 {

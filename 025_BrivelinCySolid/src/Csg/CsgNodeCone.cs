@@ -7,6 +7,7 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.PrilaZo;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CySolid.Csg
 {

@@ -188,7 +188,7 @@ namespace Brivelin.CySolid.Csg
 			// Texture coordinates are computed in local space before the node transformation is
 			// applied to the solid.
 			solidInfo.TransformToFinal();
-			solidInfo.ec();
+			solidInfo.PrepareTexGen_UpdateTexCoords();
 
 			// The node transformation goes on last, after the solid info has captured the
 			// untransformed geometry.
@@ -276,9 +276,9 @@ namespace Brivelin.CySolid.Csg
 			set { Height = value; }
 		}
 
-		internal override void __nc9b1268f0a50205a684c91f8(List<int> a)
+		internal override void AddMaterialIndices(List<int> a)
 		{
-			base.__nc9b1268f0a50205a684c91f8(a);
+			base.AddMaterialIndices(a);
 			// Each cap index is added only if absent, so the list holds no duplicates.
 			if (!a.Contains(myTopMatIndex))
 			{
@@ -290,17 +290,17 @@ namespace Brivelin.CySolid.Csg
 			}
 		}
 
-		internal override void __nda9694f27612189f3c9a05db(int a)
+		internal override void AdjustMaterialIndices(int a)
 		{
-			base.__nda9694f27612189f3c9a05db(a);
+			base.AdjustMaterialIndices(a);
 			// Both cap indices move by the same offset as the base material index.
 			myTopMatIndex += a;
 			myBottomMatIndex += a;
 		}
 
-		internal override void __nda9694f27612189f3c9a05db(List<int> a, List<int> b)
+		internal override void AdjustMaterialIndices(List<int> a, List<int> b)
 		{
-			base.__nda9694f27612189f3c9a05db(a, b);
+			base.AdjustMaterialIndices(a, b);
 			int myIndex = a.IndexOf(myTopMatIndex);
 			// a and b are parallel lists: an index found at position n in a is replaced by b[n].
 			// Values missing from a, or past the end of b, stay unchanged.
@@ -315,9 +315,9 @@ namespace Brivelin.CySolid.Csg
 			}
 		}
 
-		internal override void __nda9694f27612189f3c9a05db(int a, int b)
+		internal override void AdjustMaterialIndices(int a, int b)
 		{
-			base.__nda9694f27612189f3c9a05db(a, b);
+			base.AdjustMaterialIndices(a, b);
 			myTopMatIndex = CsgNodeSolid.AdjustMaterialIndex(myTopMatIndex, a, b);
 			myBottomMatIndex = CsgNodeSolid.AdjustMaterialIndex(myBottomMatIndex, a, b);
 		}

@@ -153,7 +153,7 @@ namespace Brivelin.CySolid.Csg
 						// Leaf infos must be computed first, because they come from the child
 						// ComputeSolid calls above.
 						solidInfo.ComputeFaceParameters(leafInfos, texTransformList);
-						solidInfo.ec();
+						solidInfo.PrepareTexGen_UpdateTexCoords();
 					}
 					else
 					{

@@ -266,8 +266,8 @@ namespace Brivelin.CySolid.Csg {
 		}
 
 		// Function for serialization.
-		internal override void AddUsedMaterialIndices(List<int> matIndexList) {
-			base.AddUsedMaterialIndices(matIndexList);
+		internal override void AddMaterialIndices(List<int> matIndexList) {
+			base.AddMaterialIndices(matIndexList);
 			// Each index is listed only once, however many faces share it.
 			if (!matIndexList.Contains(bottomMatIndex))
 				matIndexList.Add(bottomMatIndex);

@@ -273,8 +273,8 @@ namespace Brivelin.CySolid.Csg {
 		}
 
 		// Function for serialization.
-		internal override void AddUsedMaterialIndices(List<int> matIndexList) {
-			base.AddUsedMaterialIndices(matIndexList);
+		internal override void AddMaterialIndices(List<int> matIndexList) {
+			base.AddMaterialIndices(matIndexList);
 			if (!matIndexList.Contains(topMatIndex))
 				matIndexList.Add(topMatIndex);
 			if (!matIndexList.Contains(bottomMatIndex))

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CySolid.Csg
 {

@@ -227,7 +227,7 @@ namespace Brivelin.CySolid.Csg
 			solidInfo.RecalcTexcoords();
 			// Texture coordinates are computed before the node transformation is applied.
 			solidInfo.TransformToFinal();
-			solidInfo.ec();
+			solidInfo.PrepareTexGen_UpdateTexCoords();
 
 			resultSolid.Transform(transformation);
 			return resultSolid;
@@ -309,9 +309,9 @@ namespace Brivelin.CySolid.Csg
 			set { Height = value; }
 		}
 
-		internal override void __nc9b1268f0a50205a684c91f8(List<int> a)
+		internal override void AddMaterialIndices(List<int> a)
 		{
-			base.__nc9b1268f0a50205a684c91f8(a);
+			base.AddMaterialIndices(a);
 			if (!a.Contains(myTopMatIndex))
 			{
 				a.Add(myTopMatIndex);
@@ -322,17 +322,17 @@ namespace Brivelin.CySolid.Csg
 			}
 		}
 
-		internal override void __nda9694f27612189f3c9a05db(int a)
+		internal override void AdjustMaterialIndices(int a)
 		{
-			base.__nda9694f27612189f3c9a05db(a);
+			base.AdjustMaterialIndices(a);
 			// Cap indices move by the same offset as the base material index.
 			myTopMatIndex += a;
 			myBottomMatIndex += a;
 		}
 
-		internal override void __nda9694f27612189f3c9a05db(List<int> a, List<int> b)
+		internal override void AdjustMaterialIndices(List<int> a, List<int> b)
 		{
-			base.__nda9694f27612189f3c9a05db(a, b);
+			base.AdjustMaterialIndices(a, b);
 			// Each cap index is remapped through the parallel lists a and b; indices with no
 			// usable match stay as they are.
 			int myIndex = a.IndexOf(myTopMatIndex);
@@ -347,9 +347,9 @@ namespace Brivelin.CySolid.Csg
 			}
 		}
 
-		internal override void __nda9694f27612189f3c9a05db(int a, int b)
+		internal override void AdjustMaterialIndices(int a, int b)
 		{
-			base.__nda9694f27612189f3c9a05db(a, b);
+			base.AdjustMaterialIndices(a, b);
 			myTopMatIndex = CsgNodeSolid.AdjustMaterialIndex(myTopMatIndex, a, b);
 			myBottomMatIndex = CsgNodeSolid.AdjustMaterialIndex(myBottomMatIndex, a, b);
 		}

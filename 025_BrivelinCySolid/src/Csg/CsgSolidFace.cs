@@ -25,9 +25,9 @@ namespace Brivelin.CySolid.Csg
 		{
 			myParentInfo = parentSolidInfo;
 			myFace = face;
-			// fe may return null. The face is then kept without a plane, and IsValid reports
+			// PolyExFromExternalFace may return null. The face is then kept without a plane, and IsValid reports
 			// false.
-			myPoly = Solid.fe(face);
+			myPoly = Solid.PolyExFromExternalFace(face);
 			if (!ReferenceEquals(myPoly, null))
 			{
 				myPlane = myPoly.GetPolygonPlane();
@@ -175,7 +175,7 @@ namespace Brivelin.CySolid.Csg
 			CsgNodeSolid srcNode = sourceFace.myParentInfo.Node as CsgNodeSolid;
 			if (srcNode != null)
 			{
-				texMode = CsgSolidInfo.ed(srcNode.TextureModeParams);
+				texMode = CsgSolidInfo.TexGenMode(srcNode.TextureModeParams);
 			}
 			for (int i = 0; i < myFace.loopCount; i++)
 			{

@@ -29,34 +29,34 @@ namespace Brivelin.CySolid.Csg
 			switch (primitiveType)
 			{
 			case PrimitiveType.Box:
-				myRootTreeNode = new CsgNodeBox(null);
+				myRootTreeNode = new CsgNodeBox((CsgTreeNode)null);
 				break;
 			case PrimitiveType.Cone:
-				myRootTreeNode = new CsgNodeCone(null);
+				myRootTreeNode = new CsgNodeCone((CsgTreeNode)null);
 				break;
 			case PrimitiveType.Cylinder:
-				myRootTreeNode = new CsgNodeCylinder(null);
+				myRootTreeNode = new CsgNodeCylinder((CsgTreeNode)null);
 				break;
 			case PrimitiveType.Sphere:
-				myRootTreeNode = new CsgNodeSphere(null);
+				myRootTreeNode = new CsgNodeSphere((CsgTreeNode)null);
 				break;
 			case PrimitiveType.Torus:
-				myRootTreeNode = new CsgNodeTorus(null);
+				myRootTreeNode = new CsgNodeTorus((CsgTreeNode)null);
 				break;
 			case PrimitiveType.Wedge:
-				myRootTreeNode = new CsgNodeWedge(null);
+				myRootTreeNode = new CsgNodeWedge((CsgTreeNode)null);
 				break;
 			case PrimitiveType.Pyramid:
-				myRootTreeNode = new CsgNodePyramid(null);
+				myRootTreeNode = new CsgNodePyramid((CsgTreeNode)null);
 				break;
 			case PrimitiveType.Extrusion:
-				myRootTreeNode = new CsgNodeExtrusion(null);
+				myRootTreeNode = new CsgNodeExtrusion((CsgTreeNode)null);
 				break;
 			case PrimitiveType.Rotation:
-				myRootTreeNode = new CsgNodeRotation(null);
+				myRootTreeNode = new CsgNodeRotation((CsgTreeNode)null);
 				break;
 			case PrimitiveType.Sweep:
-				myRootTreeNode = new CsgNodeSweep(null);
+				myRootTreeNode = new CsgNodeSweep((CsgTreeNode)null);
 				break;
 			case PrimitiveType.Plane:
 				// A plane used as a primitive is built with true; the split constructor below uses
@@ -81,9 +81,9 @@ namespace Brivelin.CySolid.Csg
 			// Operands are cloned, so the new tree shares no nodes with its source trees.
 			myRootTreeNode.Leaves.Add(operandOne.myRootTreeNode.Clone() as CsgTreeNode);
 			myRootTreeNode.Leaves.Add(operandTwo.myRootTreeNode.Clone() as CsgTreeNode);
-			// M5(null) runs on the new root after its children are attached. It is called the same
+			// SetParent(null) runs on the new root after its children are attached. It is called the same
 			// way after cloning, copying and deserialization.
-			myRootTreeNode.M5(null);
+			myRootTreeNode.SetParent(null);
 		}
 
 		/// <summary>
@@ -102,7 +102,7 @@ namespace Brivelin.CySolid.Csg
 			{
 				myRootTreeNode.Leaves.Add(opTree.myRootTreeNode.Clone() as CsgTreeNode);
 			}
-			myRootTreeNode.M5(null);
+			myRootTreeNode.SetParent(null);
 		}
 
 		/// <summary>
@@ -118,7 +118,7 @@ namespace Brivelin.CySolid.Csg
 			// A split tree has the plane node as its root and a clone of the subject as its only
 			// child.
 			myRootTreeNode.Leaves.Add(subject.myRootTreeNode.Clone() as CsgTreeNode);
-			myRootTreeNode.M5(null);
+			myRootTreeNode.SetParent(null);
 		}
 
 		/// <summary>
@@ -130,8 +130,8 @@ namespace Brivelin.CySolid.Csg
 		{
 			myTreeVersion = cTreeVersion;
 			// The node is not added directly; the result of t() becomes the root.
-			myRootTreeNode = rootNode.t();
-			myRootTreeNode.M5(null);
+			myRootTreeNode = rootNode.Duplicate();
+			myRootTreeNode.SetParent(null);
 		}
 
 		/// <summary>
@@ -147,7 +147,7 @@ namespace Brivelin.CySolid.Csg
 			myTreeVersion = source.myTreeVersion;
 			// The copy holds its own cloned root and shares no nodes with the source.
 			myRootTreeNode = source.myRootTreeNode.Clone() as CsgTreeNode;
-			myRootTreeNode.M5(null);
+			myRootTreeNode.SetParent(null);
 		}
 
 		/// <summary>
@@ -159,7 +159,7 @@ namespace Brivelin.CySolid.Csg
 		protected CsgTree(SerializationInfo info, StreamingContext context)
 		{
 			myTreeVersion = info.GetInt32("version");
-			// M5 is not called here; it is deferred to OnDeserialization, after the whole object
+			// SetParent is not called here; it is deferred to OnDeserialization, after the whole object
 			// graph has been read.
 			myRootTreeNode = info.GetValue("root", typeof(CsgTreeNode)) as CsgTreeNode;
 		}
@@ -192,7 +192,7 @@ namespace Brivelin.CySolid.Csg
 		/// <param name="sender">Sender.</param>
 		public void OnDeserialization(object sender)
 		{
-			myRootTreeNode.M5(null);
+			myRootTreeNode.SetParent(null);
 		}
 
 		/// <summary>

@@ -225,8 +225,8 @@ namespace Brivelin.CySolid.Csg
 		/// <returns>The list of indices.</returns>
 		public List<int> CollectUsedMaterialIndices() {
 			List<int> indices = new List<int>();
-			// Traversal is depth-first in child order. An index used by several leaves is added
-			// once per use, so duplicates are possible.
+			// Traversal is depth-first in child order. Each index is listed once, in the order it
+			// is first met.
 			CollectUsedMaterialIndices(this, indices);
 			return indices;
 		}
@@ -239,7 +239,7 @@ namespace Brivelin.CySolid.Csg
 			// their children.
 			CsgNodeSolid csgNodeSolid = this as CsgNodeSolid;
 			if (csgNodeSolid != null)
-				csgNodeSolid.FixMaterialIndices(offset);
+				csgNodeSolid.AdjustMaterialIndices(offset);
 			if (leaves != null) {
 				foreach (CsgTreeNode child in leaves)
 					child.FixMaterialIndices(offset);
@@ -257,7 +257,7 @@ namespace Brivelin.CySolid.Csg
 			// oldIndices[i] to newIndices[i].
 			CsgNodeSolid node = this as CsgNodeSolid;
 			if (node != null)
-				node.FixMaterialIndices(oldIndices, newIndices);
+				node.AdjustMaterialIndices(oldIndices, newIndices);
 			if (leaves != null) {
 				foreach (CsgTreeNode child in leaves)
 					child.FixMaterialIndices(oldIndices, newIndices);
@@ -273,7 +273,7 @@ namespace Brivelin.CySolid.Csg
 			// indices against the same material list.
 			CsgNodeSolid csgNodeSolid = this as CsgNodeSolid;
 			if (csgNodeSolid != null)
-				csgNodeSolid.FixMaterialIndices(removedIndex, materialCount);
+				csgNodeSolid.AdjustMaterialIndices(removedIndex, materialCount);
 			if (leaves != null) {
 				foreach (CsgTreeNode child in leaves)
 					child.FixMaterialIndices(removedIndex, materialCount);
@@ -468,7 +468,7 @@ namespace Brivelin.CySolid.Csg
 				// A leaf that is not a solid node adds nothing.
 				CsgNodeSolid node2 = node as CsgNodeSolid;
 				if (node2 != null)
-					node2.CollectUsedMaterialIndices(indices);
+					node2.AddMaterialIndices(indices);
 				return;
 			}
 			// Reached only for operator nodes, so leaves is not null here.

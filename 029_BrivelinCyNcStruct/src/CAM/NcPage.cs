@@ -180,13 +180,13 @@ namespace Brivelin.CyNcStruct.CAM
                 }
                 if (middle == true)
                 {
-                    mat = NcBaseNode.Page2Mat(typ, new Vector3(dLuft, 0.0, 0.0), Wy, Hz) * mat;
+                    mat = NcBaseNode.CalculateRefPageMatrix(typ, new Vector3(dLuft, 0.0, 0.0), Wy, Hz) * mat;
                 }
                 else
                 {
                     // Without middle, the origin is moved by half the page width in y, so ray
                     // offsets are measured from the edge of the face rather than from its centre.
-                    Matrix34 matLocal = Matrix34.Translation(0.0, -0.5 * dY, 0.0) * NcBaseNode.Page2Mat(typ, new Vector3(dLuft, 0.0, 0.0), Wy, Hz);
+                    Matrix34 matLocal = Matrix34.Translation(0.0, -0.5 * dY, 0.0) * NcBaseNode.CalculateRefPageMatrix(typ, new Vector3(dLuft, 0.0, 0.0), Wy, Hz);
                     mat = matLocal * mat;
                 }
             }

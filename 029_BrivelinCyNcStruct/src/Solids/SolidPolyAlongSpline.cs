@@ -385,7 +385,7 @@ namespace Brivelin.CyNcStruct.Solids
 	    v.x -= parentHalf;
 	 }
 
-	 NcParaCollection paras = ParameterGet;
+	 NcParaCollection paras = Parameter;
 	 if (paras.Count > 0)
 	 {
 	    NcPara para = paras[0];

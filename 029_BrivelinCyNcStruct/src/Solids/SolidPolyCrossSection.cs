@@ -93,12 +93,12 @@ namespace Brivelin.CyNcStruct.Solids
       /// Coordinates are evaluated against this object and the parent's parameters, which may be
       /// null when there is no parent. Any exception gives false.
       /// </summary>
-      internal override bool ComputeValues()
+      internal override bool ComputeAll()
       {
 	 try
 	 {
-	    base.ComputeValues();
-	    NcBaseObj parent = parentObj as NcBaseObj;
+	    base.ComputeAll();
+	    NcBaseObj parent = ParentBaseObj;
 	    NcParaCollection parentParas = null;
 	    if (parent != null)
 	       parentParas = parent.Parameter;

@@ -95,6 +95,8 @@ namespace Brivelin.CyMath.Collections
 
         public int BinarySearch(T value) { return items.BinarySearch(value); }
 
+        public int BinarySearch(T value, IComparer comparer) { return items.BinarySearch(value, Comparer<T>.Create((a, b) => comparer.Compare(a, b))); }
+
         public T[] ToArray() { return items.ToArray(); }
 
         public void CopyTo(T[] array, int arrayIndex) { items.CopyTo(array, arrayIndex); }

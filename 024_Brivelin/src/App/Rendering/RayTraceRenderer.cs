@@ -1083,7 +1083,7 @@ namespace App.Rendering
             BackgroundMode bm;
             bm = BackgroundMode;
 
-            if (bm == BackgroundMode.ColorSolid)
+            if (bm == BackgroundMode.SingleColor)
             {
                 C.CopyValuesFrom(BackgroundColor);
                 return;

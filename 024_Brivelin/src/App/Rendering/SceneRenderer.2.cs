@@ -2,7 +2,6 @@ namespace App.Rendering {
 	using System;
 	using System.Drawing;
 
-	using Brivelin.PrilaZo.Arrays;
 	using Brivelin.PrilaZo.Win32;
 	using Brivelin.CyMath;
 	using Brivelin.CyVisu;

@@ -6,8 +6,6 @@ using Brivelin.CyMath;
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyVisu.Collections;
-using Brivelin.PrilaZo.UnmanagedTypes;
-using Brivelin.PrilaZo.Util;
 using Brivelin.PrilaZo.Win32;
 using System.Runtime.ConstrainedExecution;
 using System.Windows.Forms;

@@ -1,8 +1,8 @@
 using System;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
-using Brivelin.MeltaBex;
-using Brivelin.MeltaBex.Public;
+using Brivelin.CyVisu;
+using Brivelin.CyVisu.Public;
 using Tao.OpenGl;
 
 namespace App.Rendering {

@@ -5,10 +5,9 @@ using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 using System.Drawing.Imaging;
 using Color4 = Brivelin.CyVisu.Color4;
-using Brivelin.CyVisu.Scenegraph;
+using Brivelin.CyVisu.SceneGraph;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyVisu.Collections;
-using Brivelin.CyVisu.Drawable;
 
 namespace App.Rendering
 {

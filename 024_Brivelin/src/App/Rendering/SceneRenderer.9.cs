@@ -1,6 +1,4 @@
 using System.Drawing;
-using CyMath;
-using OpenTK.Graphics.OpenGL;
 
 namespace App.Rendering
 {

@@ -9,7 +9,7 @@ namespace Brivelin.CyVisu
 	/// <summary>
 	/// Reads localized string resources of this assembly
 	/// </summary>
-	public sealed class ResourceHelper : IResourceReader
+	public sealed class ResourceHelper : Brivelin.PrilaZo.Globalization.IResourceReader
 	{
 		/// <summary>
 		/// The instance of this resource reader

@@ -27,6 +27,7 @@ namespace Brivelin.CyNcStruct
 		eBottomRight = 6,
 		eLeftMiddle = 7,
 		eRightMiddle = 8,
+		eCenterBottom = eBottomMiddle,
 	}
 
 	/// <summary>

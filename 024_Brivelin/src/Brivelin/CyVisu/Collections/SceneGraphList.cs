@@ -12,7 +12,7 @@ namespace Brivelin.CyVisu.Collections
 	/// </summary>
 	[Serializable()]
 	public class SceneGraphList:
-		ISceneGraphList
+		ISceneGraphList, IList, ICloneable
 	{
 		/// <summary>
 		/// Wraps existing storage without copying; ReadOnly and the read-only Clone rely on this
@@ -437,7 +437,7 @@ namespace Brivelin.CyVisu.Collections
 
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			return GetEnumerator();
+			return (IEnumerator)GetEnumerator();
 		}
 
 		public int IndexOf(
@@ -976,7 +976,7 @@ namespace Brivelin.CyVisu.Collections
 		/// </summary>
 		[Serializable()]
 		private sealed class ListEnumerator:
-			ISceneGraphEnumerator
+			ISceneGraphEnumerator, IEnumerator
 		{
 			private readonly Data data;
 			private int count;

@@ -201,7 +201,7 @@ namespace Brivelin.CyVisu.Files
 					DictionaryEntryList collectedList = Brivelin.PrilaZo.Globalization.Dictionary.GetEntries(mat.NameGUID);
 					// One string chunk per locale; p[0] supplies that group's LCID, so each group
 					// must hold at least one entry.
-					List<DictionaryEntryList> localeSplit = Brivelin.PrilaZo.Globalization.Dictionary.SplitListByLocale(collectedList);
+					DictionaryEntryList[] localeSplit = Brivelin.PrilaZo.Globalization.Dictionary.SplitListByLocale(collectedList);
 
 					foreach (DictionaryEntryList p in localeSplit)
 					{

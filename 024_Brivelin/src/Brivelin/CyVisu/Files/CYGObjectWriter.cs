@@ -3,7 +3,6 @@ using System.IO;
 using System.Drawing;
 
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Diagnostics;
 using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Threading;
 using Brivelin.PrilaZo.Globalization;
@@ -12,7 +11,6 @@ using Brivelin.CyMath;
 
 using Brivelin.CyVisu.Public;
 using Brivelin.CyVisu.Collections;
-using Brivelin.CyVisu.Vertices;
 
 #region CYG-File Object Writer
 

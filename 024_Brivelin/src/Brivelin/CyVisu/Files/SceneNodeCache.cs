@@ -4,7 +4,6 @@ using System.IO;
 
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
-using Brivelin.PrilaZo.Diagnostics;
 
 using Brivelin.CyVisu.Public;
 

@@ -13,5 +13,6 @@ public enum DropMode
 	None,
 	Fixed,
 	Floor,
-	Ceiling
+	Ceiling,
+	Snap
 }

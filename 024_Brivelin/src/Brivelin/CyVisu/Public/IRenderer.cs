@@ -35,6 +35,8 @@ namespace Brivelin.CyVisu.Public
 	{
 		Frame,
 		Material,
+		Outline = Frame,
+		Annotation,
 	}
 	
 	/// <summary>

@@ -19,7 +19,19 @@ namespace Brivelin.CyVisu.Public
 		/// </summary>
 		Planar,
 		Cylinder,
-		Sphere
+		Sphere,
+		/// <summary>
+		/// The names the solids and plug-ins give the modes: Plane, CylindricalMapping and
+		/// SphericalMapping are the three above; None leaves the coordinates as they are; box
+		/// (cube) and non-uniform mapping are set by the solids themselves.
+		/// </summary>
+		Plane = Planar,
+		CylindricalMapping = Cylinder,
+		SphericalMapping = Sphere,
+		None,
+		BoxMapping,
+		Cube = BoxMapping,
+		NonUniformMapping
 	}
 	/// <summary>
 	/// TextureFlags designates options for the texture projection.

@@ -1,18 +1,6 @@
 using System;
 
 namespace Brivelin.CyVisu.Public {
-	public enum TextureMode: int {
-		/// <summary>
-		/// Uses texture coordinates for cylinder
-		/// </summary>
-		Cylinder = 0x100,
-		Cylinder2,
-	}
-	[Flags]
-	public enum TextureFlags: int {
-		CylinderTopBottomPlanar = 1
-	}
-
 	/// <summary>
 	/// Summary description for TextureModeParams.
 	/// </summary>

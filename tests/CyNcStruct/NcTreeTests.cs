@@ -1,0 +1,64 @@
+using Brivelin.CyMath;
+using Brivelin.CyMath.Geo3D;
+using Brivelin.PrilaZo.IO;
+using Brivelin.CyNcStruct;
+using Brivelin.CyNcStruct.PartsList;
+using Brivelin.CyVisu.Public;
+using Xunit;
+
+namespace Tests.CyNcStruct
+{
+    public class NcTreeTests
+    {
+        public NcTreeTests()
+        {
+            IOManager.Initialize();
+            SceneManager.StartupInitialize();
+        }
+
+        [Fact]
+        public void BeamNodeProducesItsSolidAtItsPlace()
+        {
+            NcTree tree = new NcTree();
+            NcNode beam = tree.Root.CreateBeamNode(true, "Rafter", Matrix34.Translation(1, 2, 3),
+                eAxisPosture.eBottomMiddle, 4.0, 0.1, 0.2, 1);
+            // The brick's size comes from the beam's parameters through the expressions &LX, &WY, &HZ.
+            beam.Parameter.Find("LX").mVal.dVal = 5.0;
+
+            SolidObjCollection solids = tree.CreateSolids(null, false);
+
+            Assert.Single(solids);
+            Brivelin.CySolid.Solid solid = solids[0].mCySolid;
+            Assert.Equal(5.0 * 0.1 * 0.2, solid.Volume(), 6);
+            Vector3 min = new Vector3(double.MaxValue, double.MaxValue, double.MaxValue);
+            Vector3 max = new Vector3(double.MinValue, double.MinValue, double.MinValue);
+            foreach (Poly3Ex face in solid.FacesPolys())
+                foreach (Vector3 p in face.Contours[0].Points)
+                {
+                    min.Minimize(min, p);
+                    max.Maximize(max, p);
+                }
+            // The axis starts at (1, 2, 3) and runs along the bottom middle of the beam, so the
+            // beam spans (1, 1.95, 3) to (6, 2.05, 3.2).
+            Assert.True(min.GetDistanceTo(new Vector3(1, 1.95, 3)) < 1e-6, min.ToString());
+            Assert.True(max.GetDistanceTo(new Vector3(6, 2.05, 3.2)) < 1e-6, max.ToString());
+        }
+
+        [Fact]
+        public void TimberListCountsEqualBeamsTogether()
+        {
+            NcTree tree = new NcTree();
+            tree.Root.CreateBeamNode(true, "A", Matrix34.Translation(0, 0, 0), eAxisPosture.eCenter, 3.0, 0.1, 0.2, 1);
+            tree.Root.CreateBeamNode(true, "B", Matrix34.Translation(0, 5, 0), eAxisPosture.eCenter, 3.0, 0.1, 0.2, 1);
+            tree.Root.CreateBeamNode(true, "C", Matrix34.Translation(0, 9, 0), eAxisPosture.eCenter, 4.0, 0.1, 0.2, 1);
+
+            TimberPartCollection parts = new TimberList(tree).Create();
+
+            Assert.Equal(2, parts.Count);
+            Assert.Equal(2, parts[0].Cnt);
+            Assert.Equal(3.0, parts[0].Size.x, 9);
+            Assert.Equal(1, parts[1].Cnt);
+            Assert.Equal(4.0 * 0.1 * 0.2, parts[1].Volume, 9);
+        }
+    }
+}

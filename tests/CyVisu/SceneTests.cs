@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using Brivelin.CyMath;
+using Brivelin.PrilaZo.IO;
+using Brivelin.CyVisu.Files;
+using Brivelin.CyVisu.Public;
+using Xunit;
+
+namespace Tests.CyVisu
+{
+    public class SceneTests
+    {
+        public SceneTests()
+        {
+            IOManager.Initialize();
+            SceneManager.StartupInitialize();
+        }
+
+        [Fact]
+        public void CameraOrbitKeepsDistanceAndReadsBackItsAngles()
+        {
+            ICameraNode cam = SceneManager.CreateCameraNode();
+            cam.Target = new Vector3(1, 2, 3);
+            cam.Position = new Vector3(1, 8, 3);
+            cam.SetPhiPsi(30, 20);
+            Assert.Equal(6, cam.Position.GetDistanceTo(cam.Target), 9);
+            Assert.Equal(30, cam.Phi, 6);
+            Assert.Equal(20, cam.Psi, 6);
+            // The camera looks up at 20 degrees: its direction climbs by sin(20).
+            Assert.Equal(Math.Sin(20 * Math.PI / 180), cam.Direction.z, 9);
+        }
+
+        [Fact]
+        public void ProjectionMapsTargetToViewCentreAndBack()
+        {
+            IRenderer renderer = SceneManager.CreateRenderer("BaseRenderer");
+            renderer.Resize(2000, 1000);
+            ICameraNode cam = SceneManager.CreateCameraNode();
+            cam.Target = new Vector3(0, 0, 0);
+            cam.Position = new Vector3(3, -4, 2);
+            renderer.Render(SceneManager.CreateSceneGraph(), cam);
+
+            Vector2 centre = renderer.WCtoDC(cam.Target);
+            Assert.Equal(1000, centre.x, 6);
+            Assert.Equal(500, centre.y, 6);
+
+            Vector3 p = new Vector3(0.5, 0.25, -0.3);
+            Vector3 back = renderer.DCtoWC3(renderer.WCtoDC3(p));
+            // Back from pixels to the world within a pixel (rows are counted from the top).
+            Assert.True(back.GetDistanceTo(p) < 0.01, back.ToString());
+
+            // The pick ray through the centre pixel runs along the view direction.
+            Ray ray = renderer.GetRay(1000, 499, cam);
+            Assert.True(ray.direction.GetDistanceTo(cam.Direction) < 1e-9, ray.direction.ToString());
+            SceneManager.DisposeRenderer(renderer);
+        }
+
+        [Fact]
+        public void SceneFileIsWrittenAndReadBack()
+        {
+            IGeometryNode node = SceneManager.CreateGeometryNode();
+            node.Name = "Plate";
+            node.AddVertex(0, 0, 0, 0, 0, 1, 0, 0);
+            node.AddVertex(2, 0, 0, 0, 0, 1, 1, 0);
+            node.AddVertex(2, 1, 0, 0, 0, 1, 1, 1);
+            node.AddVertex(0, 1, 0, 0, 0, 1, 0, 1);
+            node.AddFace();
+            Assert.Equal(2, node.DisplayList.FaceCount);
+            // The local transform is written and read as 16 values.
+            node.LocalTransform.Move(0, 0, 5);
+
+            using (MemoryStream stream = new MemoryStream())
+            {
+                Assert.True(((ISceneNodeWriter)new CYGObjectWriter()).Write(node, stream, ".cyg"));
+                stream.Position = 0;
+                ISceneNode read = ((ISceneNodeLoader)new CygSceneNodeLoader()).Load(stream);
+
+                Assert.NotNull(read);
+                ISceneNode plate = read.DisplayList != null ? read : FirstDrawable(read);
+                Assert.Equal("Plate", plate.Name);
+                Assert.Equal(2, plate.DisplayList.FaceCount);
+                Assert.True(plate.WorldBounds.BoxMax.GetDistanceTo(new Vector3(2, 1, 5)) < 1e-6, plate.WorldBounds.BoxMax.ToString());
+            }
+        }
+
+        private static ISceneNode FirstDrawable(ISceneNode node)
+        {
+            for (int i = 0; i < node.ChildCount; i++)
+            {
+                ISceneNode child = node.GetChild(i);
+                ISceneNode found = child.DisplayList != null ? child : FirstDrawable(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+    }
+}
