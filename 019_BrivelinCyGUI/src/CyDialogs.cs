@@ -11,7 +11,6 @@ using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Threading;
 using Brivelin.PrilaZo.Windows.Forms;
 using Brivelin.CyGUI.Base;
-using IDirectory = Brivelin.PrilaZo.IO.IIODirectory;
 using CU = Brivelin.PrilaZo;
 
 namespace Brivelin.CyGUI
@@ -28,7 +27,7 @@ namespace Brivelin.CyGUI
   public class CySaveFileDialog : CyFileDialog, ICyDialogOptionsProvider
   {
     #region Construction
-    public CySaveFileDialog() : this(CyFileType.Invalid, -1, null, null, null)
+    public CySaveFileDialog() : this(CyFileType.Unknown, -1, null, null, null)
     {
     }
 
@@ -48,7 +47,7 @@ namespace Brivelin.CyGUI
     }
 
     public CySaveFileDialog(int fileTypeID, WriterList writerList)
-      : this(CyFileType.CustomFormat, fileTypeID, null, writerList, null)
+      : this(CyFileType.Custom, fileTypeID, null, writerList, null)
     {
     }
 
@@ -77,12 +76,12 @@ namespace Brivelin.CyGUI
 
       // AutoUpdate stays off while the filters and the initial folder are set up and is switched
       // back on at the end of the constructor.
-      this.fileNameTextBoxDialog.AutoUpdate = false;
+      this.fileListView.AutoUpdate = false;
 
       string localizedName = ResourceHelper.GetString("strSaveTitle");
       // A custom format is looked up by its numeric id, and every other type by its enum value. A
       // negative id falls back to the enum lookup.
-      if (fileType == CyFileType.CustomFormat && fileTypeID >= 0)
+      if (fileType == CyFileType.Custom && fileTypeID >= 0)
       {
         this.Text = string.Format(localizedName,
           IOManager.IORegistry[fileTypeID].LocalizedFileTypeName);
@@ -94,17 +93,17 @@ namespace Brivelin.CyGUI
       }
 
       IORegister register;
-      if (fileType == CyFileType.CustomFormat && fileTypeID >= 0)
+      if (fileType == CyFileType.Custom && fileTypeID >= 0)
       {
         register = IOManager.IORegistry[fileTypeID];
       }
       else
         register = IOManager.IORegistry[fileType];
 
-      this.fileFiltersComboBox.Items.Clear();
+      this.cboFilter.Items.Clear();
       if (fileDesc != null && writer != null)
       {
-        this.fileFiltersComboBox.Items.Add(new FileFilterComboItem(fileDesc,
+        this.cboFilter.Items.Add(new FileFilterComboItem(fileDesc,
           writer));
       }
       else if (writerList != null && writerList.Count > 0)
@@ -116,7 +115,7 @@ namespace Brivelin.CyGUI
           foreach (IFileTypeDescription desc in
             wter.SupportedFileTypes)
           {
-            this.fileFiltersComboBox.Items.Add(
+            this.cboFilter.Items.Add(
               new FileFilterComboItem(desc, wter));
           }
         }
@@ -125,7 +124,7 @@ namespace Brivelin.CyGUI
       {
         foreach (IFileTypeDescription desc in writer.SupportedFileTypes)
         {
-          this.fileFiltersComboBox.Items.Add(
+          this.cboFilter.Items.Add(
             new FileFilterComboItem(desc, writer));
         }
       }
@@ -135,18 +134,18 @@ namespace Brivelin.CyGUI
         // writer.
         foreach(IFileTypeDescription desc in register.WritableFileTypes)
         {
-          this.fileFiltersComboBox.Items.Add(
+          this.cboFilter.Items.Add(
             new FileFilterComboItem(desc, writer));
         }
       }
 
       // The combo box never stays empty, because the SelectedIndex assignment below would throw on
       // an empty list.
-      if (this.fileFiltersComboBox.Items.Count == 0)
+      if (this.cboFilter.Items.Count == 0)
       {
-        this.fileFiltersComboBox.Items.Add(new FileFilterComboItem());
+        this.cboFilter.Items.Add(new FileFilterComboItem());
       }
-      this.fileFiltersComboBox.SelectedIndex = 0;
+      this.cboFilter.SelectedIndex = 0;
 
       // A last-used path that is empty or no longer exists falls back to the user path, so the
       // dialog always opens in an existing location when one is known.
@@ -157,9 +156,9 @@ namespace Brivelin.CyGUI
         defPath =  register.DefaultPaths.GetUserPath();
       }
       initialFolder = new FileSystemFolder(defPath);
-      fileNameTextBoxDialog.AutoUpdate = true;
+      fileListView.AutoUpdate = true;
       // Saving always targets exactly one file.
-      multiSelect = false;
+      fileListView.MultiSelect = false;
     }
     #endregion
 
@@ -193,7 +192,7 @@ namespace Brivelin.CyGUI
     /// <summary>The IWriter which has been chosen by the user in the
     /// SaveFile dialog.</summary>
     public IWriter ChosenWriter
-    { get { return this.chosenWriter; } }
+    { get { return this.mWriter; } }
 
     /// <summary>
     /// Provides the options of the selected writer to the calling party.
@@ -203,8 +202,8 @@ namespace Brivelin.CyGUI
       get
       {
         // This is null until a writer has been chosen, so callers have to expect no options.
-        if (chosenWriter != null)
-          return chosenWriter.WriterOptions;
+        if (mWriter != null)
+          return mWriter.WriterOptions;
         else
           return null;
       }
@@ -235,13 +234,13 @@ namespace Brivelin.CyGUI
   public class CyOpenFileDialog : CyFileDialog, ICyDialogOptionsProvider
   {
     #region Construction
-    public CyOpenFileDialog() : this(CyFileType.Invalid, -1, null, null, null)
+    public CyOpenFileDialog() : this(CyFileType.Unknown, -1, null, null, null)
     {
     }
 
     public CyOpenFileDialog(FileTypeDescriptionList fileTypeDescriptionList)
-      : this(CyFileType.Invalid, -1, null,
-      IOManager.IORegistry[CyFileType.Invalid].Loaders,
+      : this(CyFileType.Unknown, -1, null,
+      IOManager.IORegistry[CyFileType.Unknown].Loaders,
       fileTypeDescriptionList)
     {
     }
@@ -262,7 +261,7 @@ namespace Brivelin.CyGUI
     }
 
     public CyOpenFileDialog(int fileTypeID, LoaderList loaderList)
-      : this(CyFileType.CustomFormat, fileTypeID, null, loaderList, null)
+      : this(CyFileType.Custom, fileTypeID, null, loaderList, null)
     {
     }
 
@@ -285,9 +284,9 @@ namespace Brivelin.CyGUI
       InitializeComponent();
 
       this.Icon = VersionResources.AppIcon;
-      this.fileNameTextBoxDialog.AutoUpdate = false;
+      this.fileListView.AutoUpdate = false;
       string localizedName = ResourceHelper.GetString("strOpenTitle");
-      if (fileType == CyFileType.CustomFormat && fileTypeID >= 0)
+      if (fileType == CyFileType.Custom && fileTypeID >= 0)
       {
         this.Text = string.Format(localizedName,
           IOManager.IORegistry[fileTypeID].LocalizedFileTypeName);
@@ -298,19 +297,19 @@ namespace Brivelin.CyGUI
           IOManager.IORegistry[fileType].LocalizedFileTypeName);
       }
 
-      this.fileFiltersComboBox.Items.Clear();
+      this.cboFilter.Items.Clear();
       // With a loader list, the first entry is a combined filter for the whole list, followed by
       // one entry per loader and file type.
       if (loaderList != null)
       {
-        this.fileFiltersComboBox.Items.Add(
+        this.cboFilter.Items.Add(
           new FileFilterComboItem(loaderList));
         foreach (ILoader ldr in loaderList)
         {
           foreach (IFileTypeDescription desc in
             ldr.SupportedFileTypes)
           {
-            this.fileFiltersComboBox.Items.Add(
+            this.cboFilter.Items.Add(
               new FileFilterComboItem(desc, ldr));
           }
         }
@@ -319,7 +318,7 @@ namespace Brivelin.CyGUI
       {
         foreach (IFileTypeDescription desc in loader.SupportedFileTypes)
         {
-          this.fileFiltersComboBox.Items.Add(
+          this.cboFilter.Items.Add(
             new FileFilterComboItem(desc, loader));
         }
       }
@@ -328,20 +327,20 @@ namespace Brivelin.CyGUI
         // The loader is always null here, so these entries only filter by file type description.
         foreach (IFileTypeDescription desc in fileTypeDescriptionList)
         {
-          this.fileFiltersComboBox.Items.Add(
+          this.cboFilter.Items.Add(
             new FileFilterComboItem(desc, loader));
         }
       }
 
       // A final no-argument entry is always appended, so the list is never empty. Index 0 is the
       // combined filter when a loader list is given.
-      this.fileFiltersComboBox.Items.Add(new FileFilterComboItem());
-      this.fileFiltersComboBox.SelectedIndex = 0;
+      this.cboFilter.Items.Add(new FileFilterComboItem());
+      this.cboFilter.SelectedIndex = 0;
 
       // The register is only resolved for custom formats with a valid id. Otherwise both the
       // last-used and the default path come from the enum-keyed register.
       IORegister register = null;
-      if (fileType == CyFileType.CustomFormat && fileTypeID >= 0)
+      if (fileType == CyFileType.Custom && fileTypeID >= 0)
       {
         register = IOManager.IORegistry[fileTypeID];
       }
@@ -361,9 +360,9 @@ namespace Brivelin.CyGUI
           defPath = IOManager.IORegistry[fileType].DefaultPaths.GetDefaultPath();
       }
       initialFolder = new FileSystemFolder(defPath);
-      fileNameTextBoxDialog.AutoUpdate = true;
+      fileListView.AutoUpdate = true;
       // Opening allows several files to be selected at once.
-      multiSelect = true;
+      fileListView.MultiSelect = true;
     }
     #endregion
 
@@ -393,7 +392,7 @@ namespace Brivelin.CyGUI
 
     /// <summary>The chosen loader.</summary>
     public ILoader ChosenLoader
-    { get { return this.chosenLoader; } }
+    { get { return this.mLoader; } }
 
     /// <summary>
     /// Provides the options of the selected loader to the calling party.
@@ -404,8 +403,8 @@ namespace Brivelin.CyGUI
       {
         // Only loaders implementing ILoaderOptionsProvider expose options, and all others yield
         // null.
-        if (chosenLoader is ILoaderOptionsProvider)
-          return (chosenLoader as ILoaderOptionsProvider).LoaderOptions;
+        if (mLoader is ILoaderOptionsProvider)
+          return (mLoader as ILoaderOptionsProvider).LoaderOptions;
         else
           return null;
       }

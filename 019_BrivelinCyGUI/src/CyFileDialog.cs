@@ -8,6 +8,7 @@ using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Win32;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyGUI
 {
@@ -26,7 +27,7 @@ namespace Brivelin.CyGUI
 		protected CyUtil.IO.IFileTypeCategory fileTypeCategory;
 
 		private System.Windows.Forms.ColumnHeader clh_colName;
-		private CatalogListView fileListView;
+		protected CatalogListView fileListView;
 		private FavListBox favListBox;
 		private CyListBarItem itemDesktop;
 		private CyListBarItem itemMyComputer;
@@ -37,7 +38,7 @@ namespace Brivelin.CyGUI
 		private CyListBar listBar;
 		private System.Windows.Forms.Label lblPath;
 		private PathLabel lblPathValue;
-		private System.Windows.Forms.ComboBox cboFilter;
+		protected System.Windows.Forms.ComboBox cboFilter;
 		private System.Windows.Forms.GroupBox grpPreview;
 		private System.Windows.Forms.CheckBox chkPreview;
 		private AutoCompleteComboBox cboFile;
@@ -59,7 +60,7 @@ namespace Brivelin.CyGUI
 
 		#region Constructors & Destructor
 		public CyFileDialog()
-			: this(CyFileType.All, -1)
+			: this(CyFileType.Any, -1)
 		{
 			
 		}
@@ -276,7 +277,7 @@ namespace Brivelin.CyGUI
 			// The finish arguments start as Cancel. Only the double-click path sets them to OK
 			// before closing, so any other close counts as cancelled until the base dialog
 			// finishes it.
-			bs = new CyFinishDialogEventArgs(DialogResult.Cancel);
+			finishEventArgs = new CyFinishDialogEventArgs(DialogResult.Cancel);
 
 			fileListView.EnableDoubleBuffering();
 
@@ -287,7 +288,7 @@ namespace Brivelin.CyGUI
 			if (hasInitialFile)
 				UpdatePreviewGroup();
 
-			DialogResult result = base.ShowDialog(owner, null);
+			DialogResult result = base.ShowDialog(owner, (CyDialogData)null);
 
 			if (result == DialogResult.OK)
 			{
@@ -498,8 +499,8 @@ namespace Brivelin.CyGUI
 
 				// The finish arguments are set to OK before closing, because a double-click
 				// bypasses the OK button.
-				bs.Cancel = false;
-				bs.Result = DialogResult.OK;
+				finishEventArgs.Cancel = false;
+				finishEventArgs.Result = DialogResult.OK;
 
 				DialogResult = DialogResult.OK;
 				Close();

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Brivelin.Domain;
 using Brivelin.PrilaZo;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;

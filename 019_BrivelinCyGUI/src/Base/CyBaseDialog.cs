@@ -984,7 +984,7 @@ namespace Brivelin.CyGUI.Base
 			{
 				if (this is CyPageDialog)
 				{
-					CyPageContainer PageContainer = ((CyPageDialog)this).PageContainer;
+					CyDialogPageContainer PageContainer = ((CyPageDialog)this).PageContainer;
 					CyPageNode PageNode = PageContainer.SelectedPageNode;
 
 					// The selected page's help file is used only if it provides one. With no

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyGUI.Base
 {
@@ -238,9 +239,9 @@ namespace Brivelin.CyGUI.Base
         // A customized title takes precedence over the data's own title.
         if (this.CustomizedDialogTitle != null)
           this.Text = this.CustomizedDialogTitle;
-        this.initDialogEventArgs = new CyInitDialogEventArgs(dialogData);
-        this.EnsureDialogIsInitialized(this.initDialogEventArgs);
-        this.finishDialogEventArgs = new CyFinishDialogEventArgs(dialogData, DialogResult.Cancel);
+        this.initEventArgs = new CyInitDialogEventArgs(dialogData);
+        this.OnInitDialog(this.initEventArgs);
+        this.finishEventArgs = new CyFinishDialogEventArgs(dialogData, DialogResult.Cancel);
         if (dialogData != null)
         {
           dialogData.UpdateDialog += new CyUpdateDialogEventHandler(this.OnUpdateDialog);
@@ -435,22 +436,22 @@ namespace Brivelin.CyGUI.Base
 
     #region GUI updating and show-dialog
 
-    internal override void InitializeDialogWindowSize()
+    internal override void InitializeLayout()
     {
-      this.AdjustDialogWindowSize();
+      this.AdjustLayout();
     }
 
 
     /// <summary>
     /// The dialog height is never allowed below minimumDialogHeight.
     /// </summary>
-    internal override void AdjustDialogWindowSize()
+    internal override void AdjustLayout()
     {
       this.Height = CyMath.Util.Max(this.minimumDialogHeight, this.Height);
     }
 
 
-    internal override void ActivateInitiallyFocusedControl()
+    internal override void ActivateFirstControl()
     {
       CyBaseDialog.ActivateInitiallyFocusedControl(this.initiallyFocusedControl);
     }
@@ -460,7 +461,7 @@ namespace Brivelin.CyGUI.Base
     /// Does nothing while the dialog is hidden. Each button is shown only if its provider interface
     /// is available.
     /// </summary>
-    internal override void RelocateDynamicButtons(CyDialogUpdateEventArgs e)
+    internal override void OnDialogUpdate(CyDialogUpdateEventArgs e)
     {
       if (!this.Visible)
         return;
@@ -496,7 +497,7 @@ namespace Brivelin.CyGUI.Base
     /// Apply is enabled only while there are changes that have not been applied. dialogData must be
     /// set here, because it is not checked for null.
     /// </summary>
-    internal override void UpdateDialogUIControlStates()
+    internal override void OnLayoutComplete()
     {
       // State of "Apply" button
       if (btnApply != null)
@@ -539,9 +540,9 @@ namespace Brivelin.CyGUI.Base
         this.Text = this.CustomizedDialogTitle;
 
       // Initialize the dialog
-      this.initDialogEventArgs = new CyInitDialogEventArgs(dialogData);
-      EnsureDialogIsInitialized(this.initDialogEventArgs);
-      this.finishDialogEventArgs = new CyFinishDialogEventArgs(dialogData, DialogResult.Cancel);
+      this.initEventArgs = new CyInitDialogEventArgs(dialogData);
+      OnInitDialog(this.initEventArgs);
+      this.finishEventArgs = new CyFinishDialogEventArgs(dialogData, DialogResult.Cancel);
       if (dialogData != null)
       {
         dialogData.UpdateDialog += new CyUpdateDialogEventHandler(this.OnUpdateDialog);
@@ -565,7 +566,7 @@ namespace Brivelin.CyGUI.Base
         dataObject.CopyValuesFrom(this.dialogData);
         dataObject.AdjustBoundControlObject();
       }
-      AdjustObjectAfterShowDialog();
+      OnFinishedDialog();
       if (dialogData != null)
       {
         dialogData.Dispose();
@@ -613,9 +614,9 @@ namespace Brivelin.CyGUI.Base
         this.Text = this.CustomizedDialogTitle;
 
       // Initialize the dialog
-      this.initDialogEventArgs = new CyInitDialogEventArgs(dialogData);
-      EnsureDialogIsInitialized(this.initDialogEventArgs);
-      this.finishDialogEventArgs = new CyFinishDialogEventArgs(dialogData, DialogResult.Cancel);
+      this.initEventArgs = new CyInitDialogEventArgs(dialogData);
+      OnInitDialog(this.initEventArgs);
+      this.finishEventArgs = new CyFinishDialogEventArgs(dialogData, DialogResult.Cancel);
       if (dialogData != null)
       {
         dialogData.UpdateDialog += new CyUpdateDialogEventHandler(this.OnUpdateDialog);
@@ -642,7 +643,7 @@ namespace Brivelin.CyGUI.Base
         dialogObject.FinalizeUpdate(suspendedUpdate);
       }
       // This runs whatever the result was, before the data objects are disposed.
-      AdjustObjectAfterShowDialog();
+      OnFinishedDialog();
 
       // Dispose all data objects
       if (dataObjects != null)
@@ -712,7 +713,7 @@ namespace Brivelin.CyGUI.Base
 
     protected virtual void OnUpdateDialogUI(object sender, CyUpdateDialogEventArgs e)
     {
-      this.UpdateDialogUIControlStates();
+      this.OnLayoutComplete();
     }
 
     #endregion

@@ -552,6 +552,69 @@ namespace Brivelin.CyGUI.Base
 
         #region Private Methods
 
+        #region Change notification and commit
+
+        /// <summary>
+        /// Called by a page or dialog after it wrote validated control values into this data:
+        /// refreshes the preview and marks the data as changed and validated.
+        /// </summary>
+        protected internal virtual void OnDataChanged(EventArgs e)
+        {
+            FirePreview(e);
+        }
+
+        /// <summary>
+        /// Called by a <see cref="CyDialog"/> after it wrote validated control values into this data.
+        /// </summary>
+        protected internal virtual void OnDialogChanged(EventArgs e)
+        {
+            OnDataChanged(e);
+        }
+
+        /// <summary>
+        /// Ends editing after the data was copied into this original object: clears the change
+        /// flags and raises <see cref="AppliedToData"/>.
+        /// </summary>
+        public void CommitChanges()
+        {
+            changing = false;
+            Changed = false;
+            FireAppliedToData();
+        }
+
+        /// <summary>
+        /// Ends editing after this data was applied to <paramref name="target"/>: clears the change
+        /// flags and raises <see cref="AppliedToObject"/>.
+        /// </summary>
+        public void CommitChanges(object target)
+        {
+            changing = false;
+            Changed = false;
+            FireAppliedToObject(target);
+        }
+
+        internal void OnUpdateOriginal()
+        {
+            CommitChanges();
+        }
+
+        internal void AdjustBoundControlObject()
+        {
+            CommitChanges();
+        }
+
+        internal void AdjustBoundControlObject(object boundObject)
+        {
+            CommitChanges(boundObject);
+        }
+
+        internal void NotifyOwnerOfUpdatedData(object owner)
+        {
+            FireAppliedToObject(owner);
+        }
+
+        #endregion
+
         #region FirePreview
 
         internal void FirePreview(EventArgs e)

@@ -17,7 +17,7 @@ namespace Brivelin.CyGUI.Base
     /// Dialog page container that selects its pages from a list bar.
     /// </summary>
     [Designer(typeof(CyDialogListDesigner))]
-    [DesignerSerializer(typeof(CyDialogListCodeDomSerializer), typeof(System.ComponentModel.Design.Serialization.CodeDomSerializer))]
+    [System.ComponentModel.Design.Serialization.DesignerSerializer(typeof(CyDialogListCodeDomSerializer), typeof(System.ComponentModel.Design.Serialization.CodeDomSerializer))]
     [DefaultEvent("PageDeactivating")]
     [DesignTimeVisible(true)]
     public class CyDialogList : CyDialogPageContainer
@@ -430,7 +430,7 @@ namespace Brivelin.CyGUI.Base
             // Each shared node adds one reference to its shared page; RemoveUIControl does not
             // free that reference.
             if (pageNode.IsShared)
-                pageNode.CysharedPageInstance = GetSharedTreeListPage(pageNode.SharedPageType);
+                pageNode.PageInstance = GetSharedTreeListPage(pageNode.SharedPageType);
             // The handler added here is removed in RemoveUIControl; the delegates are equal
             // because they have the same target and method.
             pageNode.DialogPage.TabOut += new CyPageTabOutHandler(OnPageTabOut);

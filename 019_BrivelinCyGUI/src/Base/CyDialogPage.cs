@@ -12,13 +12,13 @@ using Brivelin.CyGUI.Base.Design;
 
 namespace Brivelin.CyGUI.Base
 {
-	[ToolboxItem(true), Designer(typeof(CyRootDesigner), typeof(IRootDesigner))]
+	[ToolboxItem(true), Designer(typeof(DialogPageDesigners.DialogPageRootDesigner), typeof(IRootDesigner))]
 	[DesignTimeVisible(true), Designer(typeof(CyDialogPageDesigner))]
 	[DesignerSerializer(typeof(CyDialogPageDesignerSerializer), typeof(CodeDomSerializer))]
 	public class CyDialogPage : UserControl, ISupportInitialize
 	{
 		public static readonly SizeF DefaultDesignTimeDpi = new SizeF(96, 96);
-		private CyDialogPageContainer parentContainer;
+		internal CyDialogPageContainer dialogPageContainer;
 		private CyPageNode parentNode;
 		private readonly CyPageNodeCollection pageNodesDummy;
 		private readonly ArrayList pageNodesInitList;
@@ -50,10 +50,10 @@ namespace Brivelin.CyGUI.Base
 		#region Properties
 
 		[Browsable(false)]
-		internal CyDialogPageContainer ParentContainer
+		internal CyDialogPageContainer ParentPageContainer
 		{
-			get { return parentContainer; }
-			set { parentContainer = value; }
+			get { return dialogPageContainer; }
+			set { dialogPageContainer = value; }
 		}
 
 		/// <summary>
@@ -62,7 +62,7 @@ namespace Brivelin.CyGUI.Base
 		/// CreatedPageNode, moves children queued in pageNodesDummy onto it. A CySharedDialogPage
 		/// never gets those children.
 		/// </summary>
-		internal CyPageNode PageNodeInternal
+		internal CyPageNode CyPageNode
 		{
 			get { return parentNode; }
 			set
@@ -72,7 +72,7 @@ namespace Brivelin.CyGUI.Base
 				if (oldVal != null && parentNode == null)
 				{
 					// Add the pseudo-child back to its original parent.
-					oldVal.PageNodes.AddCyPageNode(pageNodesDummy);
+					pageNodesDummy.CopyNodesTo(oldVal.PageNodes);
 				}
 				else if (oldVal == null || oldVal.CreatedPageNode)
 				{
@@ -380,7 +380,7 @@ namespace Brivelin.CyGUI.Base
 		/// entry that is this page's own dialogData is subscribed, so pages do not react to each
 		/// other's data.
 		/// </summary>
-		internal virtual void OnInitDialogPage(CyInitDialogEventArgs e)
+		internal virtual void OnInitializeDialog(CyInitDialogEventArgs e)
 		{
 			if (InitDialogPage != null) InitDialogPage(this, e);
 			if (e.Data != null)
@@ -415,7 +415,7 @@ namespace Brivelin.CyGUI.Base
 			}
 		}
 
-		internal virtual void OnFinishingDialogPage(CyFinishDialogEventArgs e)
+		internal virtual void OnFinishingDialog(CyFinishDialogEventArgs e)
 		{
 			if (FinishingDialogPage != null) FinishingDialogPage(this, e);
 		}
@@ -424,7 +424,7 @@ namespace Brivelin.CyGUI.Base
 		/// This mirrors OnInitDialogPage. It unsubscribes the same data objects and clears Changing
 		/// on them, so a closed dialog leaves no handlers on the data.
 		/// </summary>
-		internal virtual void OnFinishedDialogPage(CyFinishDialogEventArgs e)
+		internal virtual void OnFinishDialog(CyFinishDialogEventArgs e)
 		{
 			if (FinishedDialogPage != null) FinishedDialogPage(this, e);
 			if (e.Data != null)
@@ -644,7 +644,7 @@ namespace Brivelin.CyGUI.Base
 		/// Validates any pending edit and then clears Changing, so the next MayChanged will not
 		/// validate again.
 		/// </summary>
-		internal void SyncPage()
+		internal void FinishControlEditing()
 		{
 			OnDialogPageMayChanged(this, null);
 			if (dialogData != null) dialogData.Changing = false;
@@ -657,7 +657,7 @@ namespace Brivelin.CyGUI.Base
 		/// this method only when OK'ing or Apply'ing a dialog with all page's data active,
 		/// not when simple switching between pages.
 		/// </summary>
-		internal void ApplyData(bool initFinal)
+		internal void ShowButton(bool initFinal)
 		{
 			// Grab the dialogObject.
 			ICyDialogObject dlgObj = this.dialogObject ?? this.dialogData.Parent as ICyDialogObject;
@@ -666,7 +666,7 @@ namespace Brivelin.CyGUI.Base
 				// begin changing visuals and rendering
 				bool initState = true;
 				// With initFinal false, the caller is expected to bracket the call itself with
-				// BeginApplyData/EndApplyData.
+				// GetShowButtonCancel/SetShowButtonCancel.
 				if (initFinal)
 				{
 					initState = dlgObj.InitializeUpdate();
@@ -693,9 +693,9 @@ namespace Brivelin.CyGUI.Base
 
 		/// <summary>
 		/// Returns the state from InitializeUpdate, or true when there is no dialog object. The
-		/// value must be passed to EndApplyData.
+		/// value must be passed to SetShowButtonCancel.
 		/// </summary>
-		internal bool BeginApplyData()
+		internal bool GetShowButtonCancel()
 		{
 			bool initState = true;
 			ICyDialogObject dlgObj = this.dialogObject ?? this.dialogData.Parent as ICyDialogObject;
@@ -706,7 +706,7 @@ namespace Brivelin.CyGUI.Base
 			return initState;
 		}
 
-		internal void EndApplyData(bool initState)
+		internal void SetShowButtonCancel(bool initState)
 		{
 			ICyDialogObject dlgObj = this.dialogObject ?? this.dialogData.Parent as ICyDialogObject;
 			if (dlgObj != null)
@@ -715,7 +715,7 @@ namespace Brivelin.CyGUI.Base
 			}
 		}
 
-		internal void SetDefaults(CyDialogDefaultsEventArgs e)
+		internal void ShowButtonDefaults(CyDialogDefaultsEventArgs e)
 		{
 			ICyDialogDefaultsProvider dlgDflProvider = dialogData as ICyDialogDefaultsProvider;
 			if (dlgDflProvider != null)
@@ -730,7 +730,7 @@ namespace Brivelin.CyGUI.Base
 			}
 		}
 
-		internal void SetOptions(PropertyGrid propertyGrid)
+		internal void FillOptionsWindow(PropertyGrid propertyGrid)
 		{
 			ICyDialogOptionsProvider dlgOptProvider = dialogData as ICyDialogOptionsProvider;
 			if (dlgOptProvider != null)
@@ -743,7 +743,7 @@ namespace Brivelin.CyGUI.Base
 			}
 		}
 
-		internal void SetPreview(Brivelin.Preview.BrivelinPreview preview)
+		internal void FillPreviewWindow(Brivelin.Preview.BrivelinPreview preview)
 		{
 			ICyDialogPreviewProvider dlgPrevProvider = dialogData as ICyDialogPreviewProvider;
 			if (dlgPrevProvider != null)
@@ -752,7 +752,7 @@ namespace Brivelin.CyGUI.Base
 			}
 		}
 
-		internal void CreatePreviewObject()
+		internal void FillPreviewInfo()
 		{
 			ICyDialogPreviewProvider dlgPrevProvider = dialogData as ICyDialogPreviewProvider;
 			if (dlgPrevProvider != null)
@@ -772,7 +772,7 @@ namespace Brivelin.CyGUI.Base
 			}
 		}
 
-		internal void InitPreset()
+		internal void FillPresetWindow()
 		{
 			ICyDialogPresetProvider dlgPresetProvider = dialogData as ICyDialogPresetProvider;
 			if (dlgPresetProvider != null)
@@ -781,7 +781,7 @@ namespace Brivelin.CyGUI.Base
 			}
 		}
 
-		internal void LoadPreset()
+		internal void FillPresetOpenWindow()
 		{
 			ICyDialogPresetProvider dlgPresetProvider = dialogData as ICyDialogPresetProvider;
 			if (dlgPresetProvider != null)
@@ -790,7 +790,7 @@ namespace Brivelin.CyGUI.Base
 			}
 		}
 
-		internal void SavePreset()
+		internal void FillPresetSaveWindow()
 		{
 			ICyDialogPresetProvider dlgPresetProvider = dialogData as ICyDialogPresetProvider;
 			if (dlgPresetProvider != null)
@@ -801,6 +801,23 @@ namespace Brivelin.CyGUI.Base
 
 		#endregion
 
+
+		/// <summary>
+		/// Switches the help tool tips of the dialog showing this page on or off.
+		/// </summary>
+		internal void ApplyDynamicHelpTipsInternal(bool showDynamicHelpTips)
+		{
+			CyBaseDialog dialog = FindForm() as CyBaseDialog;
+			if (dialog != null)
+			{
+				dialog.ToolTips.Active = showDynamicHelpTips;
+			}
+		}
+
+		internal void ApplySettings(bool showDynamicHelpTips)
+		{
+			ApplyDynamicHelpTipsInternal(showDynamicHelpTips);
+		}
 
 		#region Dialog event handlers
 
@@ -825,9 +842,9 @@ namespace Brivelin.CyGUI.Base
 		/// </summary>
 		protected virtual void OnUpdateDialogUI(object sender, CyUpdateDialogEventArgs e)
 		{
-			if (ParentContainer != null && ParentContainer.ParentPageDialog != null)
+			if (ParentPageContainer != null && ParentPageContainer.ParentPageDialog != null)
 			{
-				ParentContainer.ParentPageDialog.SyncFromChildPageDialogs();
+				ParentPageContainer.ParentPageDialog.SyncFromChildPageDialogs();
 			}
 		}
 

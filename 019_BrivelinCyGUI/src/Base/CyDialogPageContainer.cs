@@ -226,6 +226,28 @@ namespace Brivelin.CyGUI.Base
         /// <summary>
         /// PRIVATE
         /// </summary>
+        /// <summary>
+        /// True while the container is between BeginInit and EndInit; page nodes added then get their UI
+        /// controls in EndInit.
+        /// </summary>
+        internal bool IsConstructing
+        {
+            get { return this.inInitialization; }
+        }
+
+        /// <summary>
+        /// Gives a page node that joined <paramref name="parent"/> its UI control (list item, tree node).
+        /// </summary>
+        internal void RegisterPageNode(CyPageNode parent, CyPageNode pageNode)
+        {
+            AddUIControl(parent, pageNode);
+        }
+
+        internal void UnRegisterPageNode(CyPageNode pageNode)
+        {
+            RemoveUIControl(pageNode);
+        }
+
         internal virtual void AddUIControl(CyPageNode parent, CyPageNode pageNode)
         {
         }
@@ -498,7 +520,7 @@ namespace Brivelin.CyGUI.Base
             {
                 // The parent dialog is told about the new page node before the PageActivated
                 // handlers run.
-                ParentPageDialog.OnDialogUpdating(new CyDialogUpdateEventArgs(psea.NewPageNode));
+                ParentPageDialog.OnDialogUpdate(new CyDialogUpdateEventArgs(psea.NewPageNode));
             }
 
             if (PageActivated != null)

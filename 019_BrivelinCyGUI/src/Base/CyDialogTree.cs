@@ -538,7 +538,7 @@ namespace Brivelin.CyGUI.Base
       // Depth-first pre-order, with each parent before its children, which is the order in which
       // the tree shows them.
       var orderedNodes = new ArrayList();
-      foreach (CyPageNode pageNode in this.PageNodes.PageNodes)
+      foreach (CyPageNode pageNode in this.PageNodes)
       {
         GetOrderedNodes(pageNode, orderedNodes);
       }
@@ -772,7 +772,7 @@ namespace Brivelin.CyGUI.Base
     }
 
     internal override void
-    OnPageNodeInserted
+    AddUIControl
     (
       CyPageNode parentPageNode,
       CyPageNode pageNode
@@ -783,7 +783,7 @@ namespace Brivelin.CyGUI.Base
 
       // A node under the root collection goes into the tree's top level. Before the tree exists,
       // or before the parent has its tree node, insertion is skipped.
-      if (parentPageNode == this.PageNodes)
+      if (parentPageNode == this.rootPageNode)
       {
         if (this.treeView == null)
         {
@@ -837,7 +837,7 @@ namespace Brivelin.CyGUI.Base
       {
         // Each shared node gets its own instance of the shared page type, created after the tree
         // node exists.
-        pageNode.DialogPage = this.CreatePage(pageNode.SharedPageType);
+        pageNode.PageInstance = this.GetSharedTreeListPage(pageNode.SharedPageType);
       }
 
       // This subscription is undone in OnPageNodeRemoved so that a removed page no longer moves
@@ -867,7 +867,7 @@ namespace Brivelin.CyGUI.Base
     }
 
     internal override void
-    OnPageNodeRemoved(CyPageNode pageNode)
+    RemoveUIControl(CyPageNode pageNode)
     {
       this.pageNodeTable.Remove(pageNode.TreeNode);
       if (pageNode.TreeNode.Control != null)
@@ -881,7 +881,7 @@ namespace Brivelin.CyGUI.Base
     }
 
     internal override void
-    ExpandTree()
+    InitializeLayout()
     {
       this.treeView.ExpandAll();
 
@@ -891,7 +891,7 @@ namespace Brivelin.CyGUI.Base
     }
 
     internal override void
-    ResizeDialog()
+    AdjustLayout()
     {
       //Determine new dimensions we would like the dialog to be.
       Size adjustedSize = this.GetMaxPageExtent();
@@ -1071,7 +1071,7 @@ namespace Brivelin.CyGUI.Base
     OnTreeNodeChecked(object sender, NodeEventArgs e)
     {
       var oldPageNode = this.SelectedPageNode;
-      var newPageNode = this.PageNodes.GetPageNode(e.TreeNode);
+      var newPageNode = this.PageNodes.FindByTreeNode(e.TreeNode);
       var args = new CyPageSelectionEventArgs(oldPageNode, newPageNode);
       this.FirePageCheckedChanged(args);
 
@@ -1106,6 +1106,30 @@ namespace Brivelin.CyGUI.Base
     private System.ComponentModel.IContainer components;
     private Splitter splitter;
     private bool autoNavigate;
+    // Set while the tree selection is changed by code, so OnBeforeTreeNodeSelected lets it through.
+    private bool selectionLocked;
+
+    internal UltraTree TreeControl
+    {
+      get { return this.treeView; }
+    }
+
+    internal CyPageNode RootPageNode
+    {
+      get { return this.rootPageNode; }
+    }
+
+    /// <summary>
+    /// Selects the page node that owns <paramref name="treeNode"/>; a tree node of no page is ignored.
+    /// </summary>
+    internal void SelectPageNodeFrom(UltraTreeNode treeNode)
+    {
+      CyPageNode pageNode = this.PageNodes.FindByTreeNode(treeNode);
+      if (pageNode != null)
+      {
+        this.SelectedPageNode = pageNode;
+      }
+    }
     private CyPageHeader pageTitleLabel;
     private const int PAGECONTAINER_MINWIDTH = 256;
 

@@ -9,6 +9,7 @@ using System.Drawing.Design;
 using System.Drawing.Imaging;
 
 using Brivelin.PrilaZo;
+using Win32 = Brivelin.PrilaZo.Win32;
 
 namespace Brivelin.CyGUI.Base
 {
@@ -830,7 +831,7 @@ namespace Brivelin.CyGUI.Base
 				ItemClick(this, e); 
 			}
 
-			if ((e.Button.ToString() == this.SelectButton.ToString()) || (this.SelectButton == MouseButtonType.None))
+			if ((e.Button.ToString() == this.SelectButton.ToString()) || (this.SelectButton == MouseButtonType.Any))
 			{
 				// focusIndex is set before Focus(), so OnGotFocus moves focus to the clicked item
 				// and not to item 0.

@@ -2352,6 +2352,40 @@ namespace Brivelin.CyGUI.Base
         }
 
         /// <summary>
+        /// Whether the pages show their help tool tips; handed to pre-initialized pages when they are completed.
+        /// </summary>
+        internal bool showDynamicHelpTips = true;
+
+        internal bool Configuration
+        {
+            get { return showDynamicHelpTips; }
+        }
+
+        /// <summary>
+        /// Brings the Apply button in line with the changed state of the page data.
+        /// </summary>
+        internal void SyncFromChildPageDialogs()
+        {
+            OnLayoutComplete();
+        }
+
+        /// <summary>
+        /// Called by a page that was activated in one of this dialog's containers.
+        /// </summary>
+        internal void OnChildPageDialogPageActivated(CyDialogPage page, CyDialogPageContainer container, CyPageSelectionEventArgs psea)
+        {
+            SyncFromChildPageDialogs();
+        }
+
+        /// <summary>
+        /// Lays the dialog out again around its page container after the container changed its size.
+        /// </summary>
+        internal void ResizeDialog()
+        {
+            AdjustLayout();
+        }
+
+        /// <summary>
         /// Enables the apply button if any data object of the dialog pages has changed.
         /// </summary>
         internal override void OnLayoutComplete()

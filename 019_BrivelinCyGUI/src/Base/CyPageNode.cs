@@ -31,6 +31,13 @@ namespace Brivelin.CyGUI.Base
 		private CyPageNode parent = null;
 		private CyPageNodeCollection pageNodes;
 		internal bool isUpdating;
+		// Set once the page was scaled to the screen dpi, so it is not scaled twice.
+		internal bool pageScaled;
+		// Set by the tree while it expands or selects the node itself, so its own events are not taken for user actions.
+		internal bool forceExpanded;
+		internal bool forceSelected;
+		// True for a node that a page made for itself (the page constructor), which gives up its children to a later node.
+		private bool createdPageNode;
 
 
 		//----------------------------------------------------------------------
@@ -75,6 +82,7 @@ namespace Brivelin.CyGUI.Base
 			sharedPageData = null;
 			isShared = false;
 			pageNodes = new CyPageNodeCollection(this);
+			createdPageNode = true;
 			// Gives the page a back-reference to its node.
 			this.page.CyPageNode = this;
 		}
@@ -290,6 +298,21 @@ namespace Brivelin.CyGUI.Base
 					}
 				}
 			}
+		}
+
+
+		internal bool CreatedPageNode
+		{
+			get { return createdPageNode; }
+		}
+
+
+		/// <summary>
+		/// The tree node that shows the check box of a checkable page, or null.
+		/// </summary>
+		internal UltraTreeNode CheckBox
+		{
+			get { return ultraTreeNode; }
 		}
 
 

@@ -149,13 +149,13 @@ namespace Brivelin.CyGUI.Controls
 			switch (category)
 			{
 				case CatalogCategoryType.Objects:
-					registry = IOManager.IORegistry[CyFileType.Model_Object3D];
+					registry = IOManager.IORegistry[CyFileType.Object];
                     break;
 				case CatalogCategoryType.Materials:
 					registry = IOManager.IORegistry[CyFileType.Material];
 					break;
 				case CatalogCategoryType.Projects:
-					registry = IOManager.IORegistry[CyFileType.Project];
+					registry = IOManager.IORegistry[CyFileType.Document];
 					break;
 				case CatalogCategoryType.Graphics2D:
 					registry = IOManager.IORegistry[CyFileType.Graphics2D];
@@ -217,16 +217,16 @@ namespace Brivelin.CyGUI.Controls
 			switch(this.category)
 			{
 				case CatalogCategoryType.Objects: 
-					def = IOManager.IORegistry[CyFileType.Model_Object3D].DefaultPaths.GetDefaultPathListItem();
-					this.FilterList = IOManager.IORegistry[CyFileType.Model_Object3D].LoadableFileTypes;
+					def = IOManager.IORegistry[CyFileType.Object].DefaultPaths.GetDefaultPathListItem();
+					this.FilterList = IOManager.IORegistry[CyFileType.Object].LoadableFileTypes;
 					break;
 				case CatalogCategoryType.Materials: 
 					def  = IOManager.IORegistry[CyFileType.Material].DefaultPaths.GetDefaultPathListItem();					
 					this.FilterList = IOManager.IORegistry[CyFileType.Material].LoadableFileTypes;
 					break;
 				case CatalogCategoryType.Projects: 
-					def = IOManager.IORegistry[CyFileType.Project].DefaultPaths.GetDefaultPathListItem();					
-					this.FilterList = IOManager.IORegistry[CyFileType.Project].LoadableFileTypes;
+					def = IOManager.IORegistry[CyFileType.Document].DefaultPaths.GetDefaultPathListItem();					
+					this.FilterList = IOManager.IORegistry[CyFileType.Document].LoadableFileTypes;
 					break;
 				case CatalogCategoryType.Backgrounds: 
 					// These categories have no register of their own. The default path comes from

@@ -35,11 +35,11 @@ namespace Brivelin.CyGUI.Controls
 
             // Image 0 of the state image list becomes the overlay stamped onto large folder
             // thumbnails. Without it the brush stays null.
-            if (parentCatalogListView.stateImageList != null)
+            if (parentCatalogListView.CatalogListViewIconImageList != null)
             {
-                if (parentCatalogListView.stateImageList.Images.Count > 0)
+                if (parentCatalogListView.CatalogListViewIconImageList.Images.Count > 0)
                 {
-                    this.smallIconsOverlay = parentCatalogListView.stateImageList.Images[0];
+                    this.smallIconsOverlay = parentCatalogListView.CatalogListViewIconImageList.Images[0];
                     this.smallOverlayBrush = new TextureBrush(this.smallIconsOverlay);
                 }
             }
@@ -81,9 +81,9 @@ namespace Brivelin.CyGUI.Controls
 			// Kill existing thumb loader
 			this.StopLoadThread();
 
-			if (this.parentCatalogListView.thumbnailCache != null)
+			if (this.parentCatalogListView.ThumbnailCache != null)
 			{
-				this.parentCatalogListView.thumbnailCache.CheckCacheLimits();		
+				this.parentCatalogListView.ThumbnailCache.CheckCacheLimits();		
 			}					
 		}
 
@@ -517,11 +517,11 @@ namespace Brivelin.CyGUI.Controls
 		{
 			if (this.parentCatalogListView.InvokeRequired)
 			{
-				return (int)this.parentCatalogListView.Invoke(new GetCountDel(this.parentCatalogListView.GetItemCount));
+				return (int)this.parentCatalogListView.Invoke(new GetCountDel(this.parentCatalogListView.GetListViewItemCount));
 			}
 			else
 			{
-				return this.parentCatalogListView.GetItemCount();
+				return this.parentCatalogListView.GetListViewItemCount();
 			}
 		}
 
@@ -533,11 +533,11 @@ namespace Brivelin.CyGUI.Controls
 		{
 			if (this.parentCatalogListView.InvokeRequired)
 			{
-				return this.parentCatalogListView.Invoke(new GetItemDel(this.parentCatalogListView.GetItem), new object[]{index}) as CatalogListViewItem;
+				return this.parentCatalogListView.Invoke(new GetItemDel(this.parentCatalogListView.GetListViewItem), new object[]{index}) as CatalogListViewItem;
 			}
 			else
 			{
-				return this.parentCatalogListView.GetItem(index);
+				return this.parentCatalogListView.GetListViewItem(index);
 			}
 		}
 
@@ -551,11 +551,11 @@ namespace Brivelin.CyGUI.Controls
 		{
 			if (this.parentCatalogListView.InvokeRequired)
 			{
-				this.parentCatalogListView.Invoke(new DisplayDel(this.parentCatalogListView.DisplayItemAsPreview), new object[] {index, text, imageIndex});
+				this.parentCatalogListView.Invoke(new DisplayDel(this.parentCatalogListView.SetListViewItemTextAndImage), new object[] {index, text, imageIndex});
 			}
 			else
 			{
-				this.parentCatalogListView.DisplayItemAsPreview(index, text, imageIndex);
+				this.parentCatalogListView.SetListViewItemTextAndImage(index, text, imageIndex);
 			}
 		}
 
@@ -564,11 +564,11 @@ namespace Brivelin.CyGUI.Controls
 		{
 			if (this.parentCatalogListView.InvokeRequired)
 			{
-				return (int)this.parentCatalogListView.Invoke(new AddImageOrLoadDel(this.parentCatalogListView.AddImageOrLoad), new object[]{image, largeItems});
+				return (int)this.parentCatalogListView.Invoke(new AddImageOrLoadDel(this.parentCatalogListView.AddImageToImageList), new object[]{image, largeItems});
 			}
 			else
 			{
-				return this.parentCatalogListView.AddImageOrLoad(image, largeItems);
+				return this.parentCatalogListView.AddImageToImageList(image, largeItems);
 			}
 		}
 
@@ -626,11 +626,11 @@ namespace Brivelin.CyGUI.Controls
 		{
 			if (this.parentCatalogListView.InvokeRequired)
 			{
-				return (string)this.parentCatalogListView.Invoke(new GetFromLookUpTableDel(this.parentCatalogListView.GetFromLookUpTable), new object[]{lowerCaseFileName});
+				return (string)this.parentCatalogListView.Invoke(new GetFromLookUpTableDel(this.parentCatalogListView.GetImageName), new object[]{lowerCaseFileName});
 			}
 			else
 			{
-				return this.parentCatalogListView.GetFromLookUpTable(lowerCaseFileName);
+				return this.parentCatalogListView.GetImageName(lowerCaseFileName);
 			}
 		}
 	}

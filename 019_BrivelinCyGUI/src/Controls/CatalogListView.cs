@@ -72,7 +72,7 @@ namespace Brivelin.CyGUI.Controls {
         private IFileTypeDescriptionList m_FilterFileTypeList;
         private ImageDatabase m_ImageDatabase = null;
         private CatalogThumbnailCache m_ThumbnailCache = null;
-        private ThumbnailExtractThreadPool m_ExtractThreadPool;
+        private BackgroundLoader m_ExtractThreadPool;
 
         // images
         private System.Windows.Forms.ImageList m_SmallImageList;
@@ -1097,7 +1097,7 @@ namespace Brivelin.CyGUI.Controls {
             m_ThumbnailCache = null;
             // The pool is created with the control itself, so it must exist before the first
             // UpdateListView call, which dereferences it without a null check.
-            m_ExtractThreadPool = new ThumbnailExtractThreadPool(this);
+            m_ExtractThreadPool = new BackgroundLoader(this);
         }
 
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyGUI.Controls
 {

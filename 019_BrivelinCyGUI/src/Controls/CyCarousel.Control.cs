@@ -16,3 +16,24 @@ namespace Brivelin.CyGUI.Controls
     public delegate void CarouselItemDoubleClicked( object sender, CarouselItemClickedEventArgs e );
     #endregion
 }
+
+namespace Brivelin.CyGUI.Controls
+{
+    /// <summary>
+    /// Arguments of the carousel click events: the index of the item and its name (file), if any.
+    /// </summary>
+    public class CarouselItemClickedEventArgs : System.EventArgs
+    {
+        private readonly int index;
+        private readonly string itemName;
+
+        public CarouselItemClickedEventArgs(int index, string itemName)
+        {
+            this.index = index;
+            this.itemName = itemName;
+        }
+
+        public int Index { get { return index; } }
+        public string ItemName { get { return itemName; } }
+    }
+}

@@ -18,4 +18,30 @@ namespace Brivelin.CyGUI.Controls
     /// other view modes.
     /// </summary>
     public enum CatalogViewType { LargeItems = 0, SmallItems = 3 }
+    /// <summary>
+    /// Indexes of the standard icons at the start of the catalog list view's image lists.
+    /// </summary>
+    public enum ListViewItemImageType { Folder = 0, DirUp = 1, AnyDoc = 2, OwnDoc = 3 }
+}
+
+namespace Brivelin.CyGUI.Controls
+{
+    /// <summary>
+    /// Arguments of <see cref="FileChangedEventHandler"/>: the newly chosen file and whether the object's own size
+    /// is to be used.
+    /// </summary>
+    public class FileChangedEventArgs : System.EventArgs
+    {
+        private readonly string fileName;
+        private readonly bool useObjectSize;
+
+        public FileChangedEventArgs(string fileName, bool useObjectSize)
+        {
+            this.fileName = fileName;
+            this.useObjectSize = useObjectSize;
+        }
+
+        public string FileName { get { return fileName; } }
+        public bool UseObjectSize { get { return useObjectSize; } }
+    }
 }

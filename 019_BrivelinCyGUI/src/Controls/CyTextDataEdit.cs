@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 
 using Brivelin.PrilaZo;
-using Brivelin.CyVisu.Drawing.Api;
-using Brivelin.CyVisu.Drawing.Managed;
 
 namespace Brivelin.CyGUI.Controls
 {

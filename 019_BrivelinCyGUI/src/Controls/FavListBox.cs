@@ -63,9 +63,9 @@ namespace Brivelin.CyGUI.Controls
 
 		public void Initialize(CyFileType fileType, int fileTypeID)
 		{
-			// A non-negative ID is only used together with CyFileType.FileTypeID; any other
+			// A non-negative ID is only used together with CyFileType.Custom; any other
 			// combination looks the register up by the file type itself.
-			if(fileType == CyFileType.FileTypeID && fileTypeID >= 0)
+			if(fileType == CyFileType.Custom && fileTypeID >= 0)
 			{
 				_ioRegister = IOManager.IORegistry[fileTypeID];
 			}

@@ -21,7 +21,7 @@ namespace Brivelin.CyGUI.Controls
 		#region Construction and Destruction
 
 		public FilePicker()
-			: this(CyFileType.Undefined)
+			: this(CyFileType.Unknown)
 		{
 		}
 
@@ -96,7 +96,7 @@ namespace Brivelin.CyGUI.Controls
 		[Description("The \'CyFileType\' to choose by this control.")]
 		[Category("FilePicker")]
 		[Browsable(true)]
-		[DefaultValue(CyFileType.Undefined)]
+		[DefaultValue(CyFileType.Unknown)]
 		public CyFileType FileType
 		{
 			get

@@ -517,7 +517,7 @@ namespace Brivelin.CyGUI.Controls
                 }
                 else
                 {
-                    value = TextCalculator.Calculate(_txtNum.Text, ref result);
+                    value = TextCalculator.Calculate(_txtNum.Text, out result);
                     if (result != TextCalculatorResult.Ok) value = this._value; // just ignore the value set when there's an error
                 }
             }

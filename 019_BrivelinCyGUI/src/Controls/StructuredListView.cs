@@ -65,7 +65,7 @@ namespace Brivelin.CyGUI.Controls
     private StructuredListViewItem _currentPath = null;
     private StructuredListViewItem _rootItem    = null;
 
-    private ImageListRenderer _imgLstRender = null;
+    private Private.ImageExtractor _imgLstRender = null;
 
     private System.Windows.Forms.ImageList _sizeSmallImageList;
     private System.Windows.Forms.ImageList _sizeLargeImageList;
@@ -721,7 +721,7 @@ namespace Brivelin.CyGUI.Controls
       _imgLst16x16.Images.Add((System.Drawing.Image)ResourceHelper.LoadBitmap("imgFolder16x16"));
 
       // Created last because it is handed this control, whose image lists must exist by then.
-      _imgLstRender = new ImageListRenderer(this);
+      _imgLstRender = new Private.ImageExtractor(this);
     }
 
 

@@ -2,7 +2,6 @@ using System.Drawing.Drawing2D;
 using System.ComponentModel.Design;
 
 using Brivelin.CyGUI.Controls.Design;
-using Brivelin.CyGUI.Controls.Design.ActionList;
 using Brivelin.CyGUI.Drawing;
 
 namespace Brivelin.CyGUI.Drawing

@@ -1,6 +1,5 @@
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
-using Brivelin.CyVisu.Drawing.Api;
 
 namespace Brivelin.CyGUI.Drawing
 {

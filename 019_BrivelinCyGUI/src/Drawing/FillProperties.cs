@@ -13,6 +13,7 @@ using Brivelin.CyMath;
 using Brivelin.CyGUI.Base;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win;
+using Util = Brivelin.CyMath.Util;
 
 namespace Brivelin.CyGUI.Drawing
 {

@@ -11,6 +11,7 @@ namespace Brivelin.CyGUI.Drawing
     using System.Diagnostics.CodeAnalysis;
     using Brivelin.PrilaZo;
     using Brivelin.PrilaZo.IO;
+    using Brivelin.CyGUI.Controls.ColorSelection;
     /// <summary>
     /// Dialog that edits a FillProperties object held in Data; the chosen fill style decides which
     /// colour, hatch, gradient and image controls are enabled.

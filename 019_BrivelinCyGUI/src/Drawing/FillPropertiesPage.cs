@@ -11,6 +11,7 @@ namespace Brivelin.CyGUI.Drawing
     using System.Diagnostics.CodeAnalysis;
     using Brivelin.PrilaZo;
     using Brivelin.PrilaZo.IO;
+    using Brivelin.CyGUI.Controls.ColorSelection;
 
     /// <summary>
     /// Embeddable page version of FillPropertiesDialog with the same controls and data flow;

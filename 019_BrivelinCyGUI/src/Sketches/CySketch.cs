@@ -6,7 +6,6 @@ using Brivelin.CyGUI.Sketches;
 
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
-using Brivelin.CyVisu.Drawing.Managed;
 using Brivelin.CyGUI.Drawing;
 using System.Drawing.Design;
 

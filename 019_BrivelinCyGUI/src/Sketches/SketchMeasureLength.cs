@@ -9,7 +9,6 @@ using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.PrilaZo;
-using Brivelin.CyGUI.Controls.Forms;
 
 namespace Brivelin.CyGUI.Sketches
 {

@@ -10,7 +10,6 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.PrilaZo;
-using Brivelin.CyGUI.Controls.Forms;
 
 
 namespace Brivelin.CyGUI.Sketches

@@ -8,7 +8,6 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.PrilaZo;
-using Brivelin.CyVisu.GL;
 
 using LineStyle = Brivelin.CyGUI.Drawing.LineStyle;
 using FillStyle = Brivelin.CyGUI.Drawing.FillStyle;

@@ -7,8 +7,6 @@ using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Propagation;
-using Brivelin.CyVisu.GL;
 
 namespace Brivelin.CyGUI.Sketches
 {

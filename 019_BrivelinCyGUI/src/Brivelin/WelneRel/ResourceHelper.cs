@@ -1,4 +1,4 @@
-namespace Brivelin.WelneRel
+namespace Brivelin.CyGUI
 {
 	using System;
 	using System.Drawing;

@@ -118,3 +118,29 @@ namespace Brivelin.CyGUI.Controls.CatalogTreeView
 
 	
 }
+
+namespace Brivelin.CyGUI.Controls.CatalogTreeView
+{
+	/// <summary>
+	/// A producer found in the catalog folders: its folder (RootDirectory), name (PreviewDescription), logo
+	/// (PreviewImagePath) and information archive.
+	/// </summary>
+	public class CatalogTreeNodeProducerInfo : CatalogTreeNode
+	{
+		private string pathToHTMLInfo = string.Empty;
+
+		public CatalogTreeNodeProducerInfo()
+		{
+			NodeType = CatalogTreeNodeType.Producer;
+		}
+
+		/// <summary>
+		/// The producer's information archive, or empty.
+		/// </summary>
+		public string PathToHTMLInfo
+		{
+			get { return pathToHTMLInfo; }
+			set { pathToHTMLInfo = value ?? string.Empty; }
+		}
+	}
+}

@@ -306,7 +306,7 @@ namespace Brivelin.CyGUI.Controls.CatalogTreeView
         private string           m_catalogDBID        = string.Empty;
         private string           m_assemblyDrawingPath = string.Empty;
         private byte[]           m_3dData;
-        private CyFileType       m_typeOfProduct      = CyFileType.Unkown;
+        private CyFileType       m_typeOfProduct      = CyFileType.Unknown;
         #endregion
 
         /// <summary>
@@ -406,7 +406,7 @@ namespace Brivelin.CyGUI.Controls.CatalogTreeView
             set { 
                 this.m_assemblyDrawingPath = value;
                 // ProductType has no setter and changes only here, from the path's file type. It
-                // stays CyFileType.Unkown until a path is set.
+                // stays CyFileType.Unknown until a path is set.
                 this.m_typeOfProduct = IOManager.GetTypeOfFile(m_assemblyDrawingPath);
             }
         }

@@ -365,34 +365,34 @@ namespace Brivelin.CyGUI.Controls.Private
         {
             if (parentListView.InvokeRequired)
             {
-                return (int)parentListView.Invoke(new FuncGetItemCount(parentListView.GetItemCount));//item集合
+                return (int)parentListView.Invoke(new FuncGetItemCount(parentListView.InternalGetListViewItemCount));//item集合
             }
-            return parentListView.GetItemCount();
+            return parentListView.InternalGetListViewItemCount();
         }
         private StructuredListViewItem InvokeGetItem(int _index)
         {
             if (parentListView.InvokeRequired)
             {
-                return parentListView.Invoke(new FuncGetItem(parentListView.GetItem), _index) as StructuredListViewItem;//返回值是item类型
+                return parentListView.Invoke(new FuncGetItem(parentListView.InternalGetListViewItem), _index) as StructuredListViewItem;//返回值是item类型
             }
-            return parentListView.GetItem(_index);
+            return parentListView.InternalGetListViewItem(_index);
         }
         private void InvokeUpdatePreview(int _index, string _text, int _imageIndex)///保证UI线程安全
         {
             if (parentListView.InvokeRequired)
             {
-                parentListView.Invoke(new UpdatePreview(parentListView.UpdatePreview), _index, _text, _imageIndex);
+                parentListView.Invoke(new UpdatePreview(parentListView.InternalSetListViewItem), _index, _text, _imageIndex);
                 return;
             }
-            parentListView.UpdatePreview(_index, _text, _imageIndex);
+            parentListView.InternalSetListViewItem(_index, _text, _imageIndex);
         }
         private int InvokeAddPreview(System.Drawing.Image image, bool largeItems)
         {
             if (parentListView.InvokeRequired)
             {
-                return (int)parentListView.Invoke(new AddPreview(parentListView.AddPreview), image, largeItems);
+                return (int)parentListView.Invoke(new AddPreview(parentListView.InternalAddImageToImageList), image, largeItems);
             }
-            return parentListView.AddPreview(image, largeItems);
+            return parentListView.InternalAddImageToImageList(image, largeItems);
         }
         /// <summary>
         /// GetThumbnailImage requires an abort callback; returning false never cancels the

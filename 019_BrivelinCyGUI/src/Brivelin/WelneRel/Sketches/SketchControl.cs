@@ -1,11 +1,11 @@
 using System;
 using Brivelin.CyMath;
-using Brivelin.WelneRel;
+using Brivelin.CyGUI;
 using System.Drawing;
 using System.Windows.Forms;
 using Brivelin.CyMath.Collections;
 
-namespace Brivelin.WelneRel.Sketches
+namespace Brivelin.CyGUI.Sketches
 {
     /// <summary>
     /// This is a label drawn onto the sketch dynamic.

@@ -4,7 +4,7 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 
 
-namespace Brivelin.WelneRel.Sketches
+namespace Brivelin.CyGUI.Sketches
 {
 	/// <summary>
 	/// Zoomable sketelon.

@@ -1,4 +1,4 @@
-namespace Brivelin.WelneRel.Sketches
+namespace Brivelin.CyGUI.Sketches
 {
 	using System;
 	using System.Drawing;
@@ -775,15 +775,15 @@ namespace Brivelin.WelneRel.Sketches
                     return;
 
                 // if we have a headline colapse it
-                if (item.Control is WelneRel.Base.CyUserDialogPage)
+                if (item.Control is CyGUI.Base.CyUserDialogPage)
                 {
                     try
                     {
-                        WelneRel.Base.CyUserDialogPage uDialog = item.Control as WelneRel.Base.CyUserDialogPage;
+                        CyGUI.Base.CyUserDialogPage uDialog = item.Control as CyGUI.Base.CyUserDialogPage;
 
                         if (uDialog != null)
                         {
-                            WelneRel.Base.CyPageNode node = uDialog.PageNode;
+                            CyGUI.Base.CyPageNode node = uDialog.PageNode;
                             if (node.Parent.DialogPage != null)
                             {
                                 // A click on a dialog page item switches the page container to
@@ -837,11 +837,11 @@ namespace Brivelin.WelneRel.Sketches
             if (item != null)
             {
                 // investigate is it is a dialog page
-                if (item.Control is WelneRel.Base.CyUserDialogPage)
+                if (item.Control is CyGUI.Base.CyUserDialogPage)
                 {
                     try
                     {
-                        WelneRel.Base.CyUserDialogPage uDialog = item.Control as WelneRel.Base.CyUserDialogPage;
+                        CyGUI.Base.CyUserDialogPage uDialog = item.Control as CyGUI.Base.CyUserDialogPage;
 
                         if (uDialog != null)
                         {

@@ -1,11 +1,11 @@
-namespace Brivelin.WelneRel.Sketches
+namespace Brivelin.CyGUI.Sketches
 {
 	using System;
 	using Brivelin.CyMath;
 	using Brivelin.CyMath.Geo2D;
-	using Brivelin.WelneRel;
+	using Brivelin.CyGUI;
 	using Brivelin.PrilaZo;
-	using Brivelin.WelneRel.Drawing;
+	using Brivelin.CyGUI.Drawing;
 	using System.Drawing;
 	using System.Windows.Forms;
 
