@@ -16,7 +16,7 @@ namespace Brivelin.CyNcStruct
   /// solid of its parent; other children keep their own solids.
   /// </summary>
   [Serializable]
-  public class NcNode : NcBaseNode
+  public partial class NcNode : NcBaseNode
   {
     /// <summary>The representative of this node in the redundant tree while the tree computes.</summary>
     internal NcNode mRedTail;

@@ -216,7 +216,7 @@ namespace Brivelin.CyNcStruct.CAM
                     n = referenceNode.ClientNeedForExecute;
                 else
                     n = referenceNode;
-                NcBaseSolid sol = n.SolidObject(0);
+                NcBaseSolid sol = n.GetSolidNode(0);
 
                 Matrix34 global;
                 // The shift of -dLen/2 in x moves the origin from the centre of the solid to its
