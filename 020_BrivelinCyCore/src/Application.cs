@@ -6,14 +6,11 @@ using System.Drawing;
 using System.ComponentModel;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.V2D;
-using Brivelin.CyCore.Drawing;
-using Brivelin.CyCore.Selecting;
 using Brivelin.CyCore.Settings;
 using Brivelin.CyCore.PlugIn;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Printing;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyGUI.Util;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
@@ -21,6 +18,7 @@ using Brivelin.PrilaZo.Collections;
 using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Serialization;
 using Brivelin.PrilaZo.Threading;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore
 {
@@ -1180,7 +1178,7 @@ namespace Brivelin.CyCore
         {
             // A plug-in can cancel the application close through e.Cancel.
             if (plugInHost != null)
-                plugInHost.NotifyApplicationClosing(e);
+                plugInHost.OnApplicationClosing(e);
         }
 
         #endregion
@@ -1314,11 +1312,11 @@ namespace Brivelin.CyCore
                     // Switching between two views of the same document raises only the
                     // view-changed event below.
                     activeDocument = activeView.Document;
-                    docManager.DoActiveDocumentChanged(new DocumentEventArgs(activeDocument));
+                    docManager.OnActiveDocumentChanged(new DocumentEventArgs(activeDocument));
                 }
 
                 // Finally notify document manager about newly activated view
-                docManager.DoActiveViewChanged(new ViewEventArgs(activeView));
+                docManager.OnActiveViewChanged(new ViewEventArgs(activeView));
             }
         }
 
@@ -1356,7 +1354,7 @@ namespace Brivelin.CyCore
                         // other visible views. The document manager is told it is marked closed,
                         // and the close is cancelled so the form and its viewman stay alive for
                         // later reuse.
-                        docManager.DoViewSectionMarkClosed(new ViewEventArgs(view));
+                        docManager.OnViewVisibilityChanged(new ViewEventArgs(view));
                         eventArgs.Cancel = true;
                         return;
                     }
@@ -1388,7 +1386,7 @@ namespace Brivelin.CyCore
                     // This runs only when this is the last visible view, since closing it closes
                     // the document. If the save question is cancelled, the view stays open and the
                     // document manager is never queried.
-                    if (DocumentManager.CloseSaveDocument(MDIWindow, view.Document) == DialogResult.Cancel)
+                    if (DocumentManager.AskSaveChanges(MDIWindow, view.Document) == DialogResult.Cancel)
                     {
                         eventArgs.Cancel = true;
                         return;
@@ -1399,7 +1397,7 @@ namespace Brivelin.CyCore
                 ViewCancelEventArgs cancelEventArgs = new ViewCancelEventArgs(view);
                 // This is the final step, so handlers only see views that have passed the hide,
                 // warning and save steps above. Any handler that sets Cancel keeps the view open.
-                docManager.DoViewClosingCheck(cancelEventArgs);
+                docManager.OnViewClosing(cancelEventArgs);
                 if (cancelEventArgs.Cancel)
                     eventArgs.Cancel = true;
             }
@@ -1418,7 +1416,7 @@ namespace Brivelin.CyCore
                 // VisibleViewCount below must already exclude it, or the last view would never
                 // close the document.
                 view.Document.RemoveView(view);
-                docManager.DoViewClosed(new ViewEventArgs(view));
+                docManager.OnViewClosed(new ViewEventArgs(view));
 
                 // Close the document once its last view is gone
                 if (view.Document.VisibleViewCount == 0)
@@ -1426,7 +1424,7 @@ namespace Brivelin.CyCore
                     // The cached active document is cleared before the closed event. Otherwise
                     // ActiveDocument would keep returning a document that no longer has any views.
                     activeDocument = null;
-                    docManager.DoDocumentClosed(view.Document);
+                    docManager.RemoveDocument(view.Document);
                 }
             }
         }
@@ -1441,7 +1439,7 @@ namespace Brivelin.CyCore
             // loop, so documents before it may already have been saved.
             foreach (Document document in documents)
             {
-                if (DocumentManager.CloseSaveDocument(MDIWindow, document) == DialogResult.Cancel)
+                if (DocumentManager.AskSaveChanges(MDIWindow, document) == DialogResult.Cancel)
                 {
                     eventArgs.Cancel = true;
                     return;

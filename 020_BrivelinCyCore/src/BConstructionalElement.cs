@@ -4,16 +4,13 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Serialization;
-using Brivelin.PrilaZo.Res;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyGUI.Main;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyVisu.Collections;
 
 using System.Runtime;
-using Brivelin.PrilaZo.Diagnostics;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CySolid;

@@ -314,6 +314,21 @@ namespace Brivelin.CyCore
 
 		#region Properties
 
+		/// <summary>
+		/// Chunks of this foil's objects that could not be read when the document was loaded
+		/// (e.g. an object of a missing plug-in). They are kept so that saving writes them back
+		/// unchanged, and a chunk is dropped once its object could be rebuilt. Null if none.
+		/// </summary>
+		[field: NonSerialized]
+		public FileChunkList BaseObjectsFileChunks { get; set; }
+
+		/// <summary>
+		/// Child objects kept apart from the foil's list while a document is loaded; the loader
+		/// clears it when the references are rebuilt.
+		/// </summary>
+		[NonSerialized]
+		internal BaseObjectCollList SeparatedChildList;
+
 		public virtual string NameExtended
 		{
 			get { return groupName; }
@@ -424,7 +439,7 @@ namespace Brivelin.CyCore
 			{
 				BaseObject baseObj = (BaseObject) obj;
 				BaseObjectEventArgs insertedArgs = new BaseObjectEventArgs(baseObj, BaseObjectEventDescription.ObjectDocInserted, objectDocument);
-				objectDocument.OnBaseObjectEvent(insertedArgs);
+				objectDocument.DocumentBaseObjectHandling(insertedArgs);
 				baseObj.FinalizeInsert();
 
 				// Objects are added to the undo entry only in CreateItem mode and only while an
@@ -481,7 +496,7 @@ namespace Brivelin.CyCore
 					objectDocument.ViewManRemove(baseObj, false);
 					RemoveBaseObject(baseObj);
 					BaseObjectEventArgs removedArgs = new BaseObjectEventArgs(baseObj, BaseObjectEventDescription.ObjectDocRemoved, objectDocument);
-					objectDocument.OnBaseObjectEvent(removedArgs);
+					objectDocument.DocumentBaseObjectHandling(removedArgs);
 					baseObj.FinalizeRemove(this);
 				}
 			}
@@ -545,7 +560,7 @@ namespace Brivelin.CyCore
 					else
 						changedArgs = new BaseObjectEventArgs(baseObj, eventDescription, eventData);
 
-					baseObj.OnBaseObjectEvent(changedArgs);
+					baseObj.ForwardBaseObjectModified(changedArgs);
 					baseObj.UpdateModified(changedArgs);
 					baseObj.FinalizeTransform();
 					// The view is updated before ObjectFinalizedTransform is raised, so handlers
@@ -558,7 +573,7 @@ namespace Brivelin.CyCore
 					else
 						finalizedArgs = new BaseObjectEventArgs(baseObj, BaseObjectEventDescription.ObjectFinalizedTransform, eventData);
 
-					baseObj.OnBaseObjectEvent(finalizedArgs);
+					baseObj.ForwardBaseObjectModified(finalizedArgs);
 				}
 			}
 
@@ -613,13 +628,13 @@ namespace Brivelin.CyCore
 					}
 
 					BaseObjectEventArgs changedArgs = new BaseObjectEventArgs(baseObj, eventDescription, reshapeData);
-					baseObj.OnBaseObjectEvent(changedArgs);
+					baseObj.ForwardBaseObjectModified(changedArgs);
 					baseObj.UpdateModified(changedArgs);
 					baseObj.FinalizeReshape();
 					objectDocument.ViewManInsert(baseObj, false);
 
 					BaseObjectEventArgs finalizedArgs = new BaseObjectEventArgs(baseObj, BaseObjectEventDescription.ObjectFinalizedReshape, reshapeData);
-					baseObj.OnBaseObjectEvent(finalizedArgs);
+					baseObj.ForwardBaseObjectModified(finalizedArgs);
 				}
 			}
 
@@ -673,12 +688,12 @@ namespace Brivelin.CyCore
 				if (Object.ReferenceEquals(baseObj.Foil, this))
 				{
 					BaseObjectEventArgs changedArgs = new BaseObjectEventArgs(baseObj, BaseObjectEventDescription.ObjectChanged, null);
-					baseObj.OnBaseObjectEvent(changedArgs);
+					baseObj.ForwardBaseObjectModified(changedArgs);
 					baseObj.UpdateModified(changedArgs);
 					objectDocument.ViewManInsert(baseObj, false);
 
 					BaseObjectEventArgs finalizedArgs = new BaseObjectEventArgs(baseObj, BaseObjectEventDescription.ObjectFinalizedUpdate, null);
-					baseObj.OnBaseObjectEvent(finalizedArgs);
+					baseObj.ForwardBaseObjectModified(finalizedArgs);
 				}
 			}
 

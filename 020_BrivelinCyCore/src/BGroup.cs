@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Collections.Generic;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Serialization;
-using Brivelin.PrilaZo.Res;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
@@ -413,7 +412,7 @@ namespace Brivelin.CyCore
             }
             this.baseObjectList.Add(baseObject);
             // The back-reference is set after adding, even when the list refused a duplicate.
-            baseObject.parentGroup = this;
+            baseObject.ContainingGroup = this;
         }
 
         /// <summary>

@@ -10,12 +10,9 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.PlugIn;
-using Brivelin.CyCore.Properties;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.Settings;
-using Brivelin.CyCore.Units;
 using Brivelin.CyCore.Views;
-using Brivelin.CyCore.Materials;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 
@@ -31,7 +28,7 @@ namespace Brivelin.CyCore {
 		/// saved; stays null for views created in the running session until they are first
 		/// serialized.
 		/// </summary>
-		protected ViewMap2D.CoordTrans persistentCoordTrans = null;
+		protected ViewMap2D.CoordTrans persistentCoordTrans = ViewMap2D.CoordTrans.Empty;
 
 		/// <summary>
 		/// Creates a new 2D view building object.
@@ -147,14 +144,14 @@ namespace Brivelin.CyCore {
 		/// </summary>
 		/// <param name="sendEvents">Raise BaseObject events?</param>
 		public override void FinalizeInsert(bool sendEvents) {
-			// The base insert runs first so listeners of OnViewUpdated see the document already
+			// The base insert runs first so listeners of ActiveViewFoilChanged see the document already
 			// modified.
 			base.FinalizeInsert(sendEvents);
 
 			// Raise view event after document has been modified.
 			DocumentManager docMan = Application.DocManager as DocumentManager;
 			if(docMan != null)
-				docMan.OnViewUpdated(new ViewEventArgs(this.View));
+				docMan.OnActiveViewFoilChanged(new ViewEventArgs(this.View));
 		}
 
 		/// <summary>
@@ -251,7 +248,7 @@ namespace Brivelin.CyCore {
 				// Raise view event after document has been modified.
 				DocumentManager docMan = Application.DocManager as DocumentManager;
 				if(docMan != null)
-					docMan.OnViewUpdated(new ViewEventArgs(View));
+					docMan.OnActiveViewFoilChanged(new ViewEventArgs(View));
 			}
 		}
 

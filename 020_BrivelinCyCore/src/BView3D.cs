@@ -9,12 +9,9 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.PlugIn;
-using Brivelin.CyCore.Properties;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.Settings;
-using Brivelin.CyCore.Units;
 using Brivelin.CyCore.Views;
-using Brivelin.CyCore.Marks;
 using Brivelin.CyMath;
 using System.Security.Permissions;
 
@@ -174,7 +171,7 @@ namespace Brivelin.CyCore {
 			// Raise view event after document has been modified.
 			DocumentManager docMan = Application.DocManager as DocumentManager;
 			if(docMan != null)
-				docMan.OnViewUpdated(new ViewEventArgs(this.View));
+				docMan.OnActiveViewFoilChanged(new ViewEventArgs(this.View));
 		}
 
 		/// <summary>
@@ -213,7 +210,7 @@ namespace Brivelin.CyCore {
 				// Raise view event after document has been modified.
 				DocumentManager docMan = Application.DocManager as DocumentManager;
 				if(docMan != null)
-					docMan.OnViewUpdated(new ViewEventArgs(this.View));
+					docMan.OnActiveViewFoilChanged(new ViewEventArgs(this.View));
 			}
 
 			// Visual, snap and sun/moon settings are each applied only to a ViewMap3D; other map

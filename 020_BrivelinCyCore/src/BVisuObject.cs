@@ -11,6 +11,7 @@ using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Serialization;
 using Brivelin.CyVisu.Collections;
 using Brivelin.CyVisu.Public;
+using Util = Brivelin.PrilaZo.Serialization.Util;
 
 namespace Brivelin.CyCore
 {

@@ -302,7 +302,11 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Accumulate updates.
         /// </summary>
-        AccumulateUpdates = 0x0002
+        AccumulateUpdates = 0x0002,
+        /// <summary>
+        /// Connections between objects are modified while the view managers are disabled.
+        /// </summary>
+        ModifyConnection = 0x0004
     }
 
     /// <summary>

@@ -8,7 +8,6 @@ using System.Runtime.Serialization;
 
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Attributes;
-using Brivelin.PrilaZo.Conversions;
 
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
@@ -653,6 +652,12 @@ namespace Brivelin.CyCore
         #endregion
 
         #region BaseObject Internal members
+        /// <summary>
+        /// Counts repeated picks of this object at one place (cycling through stacked objects);
+        /// null when the object has not been picked in the current selection.
+        /// </summary>
+        internal int? SelectionCounter { get; set; }
+
         //---[internal Group]----------------------------------------------|
         /// <summary>
         /// Gets or sets the containing (sub) group.
@@ -1115,6 +1120,14 @@ namespace Brivelin.CyCore
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Rotate about a fixed axis without an undo entry (e.g. an object still being placed).
+        /// </summary>
+        public void Rotate(Vector3 center, Vector3 axis, double angle)
+        {
+            Rotate(center, axis, angle, false);
         }
 
         //---[Rotate]-----------------------------------------------------------|

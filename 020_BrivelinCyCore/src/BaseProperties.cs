@@ -12,9 +12,7 @@ using Brivelin.PrilaZo.Serialization;
 using System.Security.Policy;
 using Brivelin.CyCore.Collections;
 using System.Xml.Serialization;
-using Brivelin.CyCore.Persistence;
-using Brivelin.CyCore.Persistence.XmlSchemaStructures;
-using Brivelin.CySolid.Public;
+using Util = Brivelin.PrilaZo.Serialization.Util;
 
 
 namespace Brivelin.CyCore

@@ -8,6 +8,12 @@ namespace Brivelin.CyCore {
 		public BasePropertiesCollection() : base()
 		{}
 
+		/// <summary>The properties registered for sub type 0 of an object type.</summary>
+		public BaseProperties FindBaseProperties(System.Type baseObjectType)
+		{
+			return FindBaseProperties(baseObjectType, 0);
+		}
+
 		public BaseProperties FindBaseProperties(System.Type baseObjectType, int subType)
 		{
 			foreach (BaseProperties baseProps in this)
@@ -26,6 +32,12 @@ namespace Brivelin.CyCore {
 					return baseProps;
 			}
 			return null;
+		}
+
+		/// <summary>The properties registered for sub type 0 of an object type.</summary>
+		public BasePropertiesCollList FindBasePropertiesList(System.Type baseObjectType)
+		{
+			return FindBasePropertiesList(baseObjectType, 0);
 		}
 
 		public BasePropertiesCollList FindBasePropertiesList(System.Type baseObjectType, int subType)

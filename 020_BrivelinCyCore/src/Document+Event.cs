@@ -7,7 +7,6 @@ namespace Brivelin.CyCore
 	/// <summary>
 	/// The Base-Class for all data objects in an Brivelin application
 	/// </summary>
-	[Serializable]
 	public partial class Document : Brivelin.CyGUI.Base.CyDialogObject, IDeserializationCallback
 	{
 		#region local types

@@ -12,9 +12,7 @@ using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Collections;
-using Brivelin.PrilaZo.Infrastructure;
 using Brivelin.PrilaZo.Serialization;
-using Brivelin.CyCore.Exchanger;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.UndoRedo;
@@ -24,6 +22,7 @@ using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Sections;
 using Brivelin.CyVisu.SceneGraph;
 using Brivelin.CyVisu.Public;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore
 {
@@ -368,12 +367,28 @@ namespace Brivelin.CyCore
 		}
 
 		/// <summary>
+		/// Makes the document a new one before it is saved under another name: it gets a new
+		/// identifier, so the saved copy and the original can be open at the same time.
+		/// </summary>
+		internal void PrepareSaveAs()
+		{
+			docID = Guid.NewGuid();
+		}
+
+		/// <summary>
 		/// [get] Indicates wether the document object is embedded (or inserted).
 		/// </summary>
 		public bool IsEmbedded
 		{
 			get {return _isEmbedded;}
 		}
+
+		/// <summary>
+		/// Child objects kept apart from the foils while the document is loaded; the loader clears
+		/// it when the references are rebuilt.
+		/// </summary>
+		[NonSerialized]
+		internal BaseObjectCollList SeparatedChildList;
 
 		/// <summary>
 		/// [get/set] Indicates that the document was modified since the last save operation.
@@ -861,6 +876,12 @@ namespace Brivelin.CyCore
 		/// </summary>
 		/// <param name="baseObject">BaseObject</param>
 		/// <param name="updateOnly">True to emit view update after insertion</param>
+		/// <summary>Inserts the object's representation into all view managers.</summary>
+		public void ViewManInsert(BaseObject baseObject)
+		{
+			ViewManInsert(baseObject, false);
+		}
+
 		public void ViewManInsert(BaseObject baseObject, bool updateOnly)
 		{
 			ViewManInsert(baseObject, updateOnly, null);
@@ -927,6 +948,12 @@ namespace Brivelin.CyCore
 		/// </summary>
 		/// <param name="baseObject">BaseObject</param>
 		/// <param name="updateOnly">True to emit view update after removal</param>
+		/// <summary>Removes the object's representation from all view managers.</summary>
+		public void ViewManRemove(BaseObject baseObject)
+		{
+			ViewManRemove(baseObject, false);
+		}
+
 		public void ViewManRemove(BaseObject baseObject, bool updateOnly)
 		{
 			ViewManRemove(baseObject, updateOnly, null);
@@ -2332,7 +2359,7 @@ namespace Brivelin.CyCore
 					selectedObjects.Add(insertingObject);
 
 				eventArgs = new BaseObjectEventArgs(insertingObject, BaseObjectEventDescription.ObjectChanged, null);
-				insertingObject.ObjectChangeHandling(eventArgs);
+				insertingObject.ForwardBaseObjectModified(eventArgs);
 
 				eventArgs = new BaseObjectEventArgs(insertingObject, 
 					BaseObjectEventDescription.ObjectUndoInserted, removingObject, true);
@@ -3219,7 +3246,7 @@ namespace Brivelin.CyCore
 
 				BaseObjectEventArgs eventArgs = new BaseObjectEventArgs(
 					theObject, BaseObjectEventDescription.ObjectMaterialDropped, notify);
-				theObject.ObjectChangeHandling(eventArgs);
+				theObject.ForwardBaseObjectModified(eventArgs);
 				theObject.UpdateModified(eventArgs);
 
 				ViewManInsert(theObject, false);
@@ -3297,7 +3324,7 @@ namespace Brivelin.CyCore
 							materialData.newTextureTransform, materialData.oldTextureTransform, true, false);
 					BaseObjectEventArgs eventArgs = new BaseObjectEventArgs(
 						obj, BaseObjectEventDescription.ObjectUndoMaterialDropped, notify);
-					obj.ObjectChangeHandling(eventArgs);
+					obj.ForwardBaseObjectModified(eventArgs);
 					obj.UpdateModified(eventArgs);
 					ViewManInsert(obj, false);
 				}
@@ -3360,7 +3387,7 @@ namespace Brivelin.CyCore
 
 				BaseObjectEventArgs eventArgs = new BaseObjectEventArgs(
 					theObject, BaseObjectEventDescription.ObjectMaterialDropped, notify);
-				theObject.ObjectChangeHandling(eventArgs);
+				theObject.ForwardBaseObjectModified(eventArgs);
 				theObject.UpdateModified(eventArgs);
 
 				ViewManInsert(theObject, false);
@@ -3426,7 +3453,7 @@ namespace Brivelin.CyCore
 								materialData.dropPoint, materialToUpdate, null, null, null, materialData.newTextureTransform, materialData.oldTextureTransform, false, false);
 						BaseObjectEventArgs eventArgs = new BaseObjectEventArgs(
 							obj, BaseObjectEventDescription.ObjectUndoMaterialDropped, notify);
-						obj.ObjectChangeHandling(eventArgs);
+						obj.ForwardBaseObjectModified(eventArgs);
 						obj.UpdateModified(eventArgs);
 					}
 				}

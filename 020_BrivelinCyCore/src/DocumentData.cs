@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 
-using Brivelin.CyCore.Properties;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Attributes;
 using Brivelin.PrilaZo.Configuration;

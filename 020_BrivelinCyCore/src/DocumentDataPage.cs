@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Brivelin.CyCore.Properties;
 using Brivelin.CyGUI.Base;
 
 namespace Brivelin.CyCore

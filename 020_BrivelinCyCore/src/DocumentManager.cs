@@ -12,10 +12,8 @@ using Brivelin.CyCore.Views;
 using Brivelin.PrilaZo.IO;
 using System.IO;
 using System.ComponentModel;
-using Brivelin.CyVisu.Rendering;
 using System.Drawing.Printing;
 using System.Drawing;
-using Brivelin.PrilaZo.Security;
 
 
 namespace Brivelin.CyCore
@@ -436,7 +434,7 @@ namespace Brivelin.CyCore
                     {
                         // The modified flag is cleared before the views close, so closing the
                         // views does not ask the user to save a second time.
-                        doc.ResetModified(false);
+                        doc.WasModified(false);
                         // The views are copied into an array first because CloseView may remove
                         // entries from doc.Views while the loop runs.
                         IView[] arrViews = new IView[doc.Views.Count];
@@ -792,7 +790,7 @@ namespace Brivelin.CyCore
                 {
                     // No changes will be saved, so we have to reset the Document's modified state
                     // in order not to ask again.
-                    doc.ResetModified(false);
+                    doc.WasModified(false);
                 }
             }
             return dlgResult;
@@ -1019,7 +1017,7 @@ namespace Brivelin.CyCore
             // confirmed, including the size check.
             if (documentSaved)
             {
-                doc.ResetModified(false);
+                doc.WasModified(false);
 
                 DocumentEventArgs da = new DocumentEventArgs(doc);
                 OnDocumentWritten(da);//DocumentWritten

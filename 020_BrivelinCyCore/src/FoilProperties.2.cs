@@ -15,15 +15,11 @@ namespace Brivelin.CyCore
     using Brivelin.CyMath;
     using Brivelin.CyMath.Geo2D;
 
-    using Brivelin.CyCore.IO;
-    using Brivelin.CyCore.Attributes;
     using Brivelin.CyCore.Collections;
 
     using Brivelin.CyGUI;
     using Brivelin.CyGUI.Base;
     using Brivelin.CyGUI.Controls;
-    using Brivelin.CyGUI.Commands;
-    using Brivelin.CyGUI.ReportToolsSupport;
     
     #endregion
 

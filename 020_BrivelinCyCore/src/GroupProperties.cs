@@ -6,11 +6,9 @@ using System.Runtime.Serialization;
 using System.ComponentModel;
 
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Undo;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyVisu.SceneGraph;
 using Brivelin.CyGUI;
-using Brivelin.CyGUI.Toolbars;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyMath;

@@ -5,13 +5,9 @@ using System.Windows.Forms;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.PrilaZo.IO;
-using Brivelin.PrilaZo.IO.Serialization;
-using Brivelin.PrilaZo.IO.Serialization.Formatters;
 using Brivelin.CyMath;
 
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.CmdStack.Arguments;
-using Brivelin.CyCore.CmdStack.External;
 using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyCore.Collections;
 
@@ -131,7 +127,7 @@ namespace Brivelin.CyCore
 				}
 				else if (viewMap != null && viewMap.ViewForm != null)
 				{
-					viewMap.ViewForm.Cursor = Cursors.Default;
+					viewMap.ViewForm.Cursor = System.Windows.Forms.Cursors.Default;
 				}
 			}
 			else if (viewMap == null)
@@ -330,6 +326,14 @@ namespace Brivelin.CyCore
 		}
 
 		/// <summary>
+		/// Gets whether a tool is on the stack (at any level).
+		/// </summary>
+		public bool Contains(Tool tool)
+		{
+			return toolStack.Contains(tool);
+		}
+
+		/// <summary>
 		/// Returns the top tool on the stack.
 		/// Returns null if the stack's empty.
 		/// </summary>
@@ -374,7 +378,7 @@ namespace Brivelin.CyCore
 			// still read from the popped tool below.
 			Tool tool = (Tool)toolStack.Pop();	// pop the tool
 			if (tool.CurrentViewMap != null && tool.CurrentViewMap.ViewForm != null)
-				tool.CurrentViewMap.ViewForm.Cursor = Cursors.Default;
+				tool.CurrentViewMap.ViewForm.Cursor = System.Windows.Forms.Cursors.Default;
 
 			if (!IsEmpty)
 			{

@@ -33,6 +33,8 @@ namespace Brivelin.CyCore
 			MeshObjectsExact = 1 << 0,
 			MeshObjectsContour = 1 << 1,
 			HiddenLineSection = 1 << 2,
+			Cywire = 1 << 3,
+			Tesselation = 1 << 4,
 		}
 
 		#endregion // enum Representation2D
@@ -538,7 +540,7 @@ namespace Brivelin.CyCore
 						}
 
 						// HitByFrame selects any object whose bounding box overlaps the frame.
-						// TouchedByFrame selects only objects whose polygon lies inside the frame.
+						// CompleteInFrame selects only objects whose polygon lies inside the frame.
 						// Both tests may add the same object only if both modes were set, which
 						// the equality checks rule out.
 						if (settings.Selection.FrameSelection == SelectionSettings.FrameSelectionType.HitByFrame &&
@@ -549,7 +551,7 @@ namespace Brivelin.CyCore
 							foundObjects = true;
 						}
 
-						if (settings.Selection.FrameSelection == SelectionSettings.FrameSelectionType.TouchedByFrame &&
+						if (settings.Selection.FrameSelection == SelectionSettings.FrameSelectionType.CompleteInFrame &&
 							bpolygon.IsInside(selectionRect))
 						{
 							Selection selection = new Selection(baseObject, 0.0);
@@ -1904,7 +1906,7 @@ namespace Brivelin.CyCore
 				}
 
                 // If list bbox does not match, continue with next list
-                V2DBoundingBox testRect = v2dObjectList.GetDrawingRect(this, viewMap, (snapableObjectsOnly ? GetDrawingRectFlags.SnapableObjects : GetDrawingRectFlags.None));
+                V2DBoundingBox testRect = v2dObjectList.GetDrawingRect(this, viewMap, (snapableObjectsOnly ? GetDrawingRectFlags.SnapableObjectsOnly : GetDrawingRectFlags.None));
                 if (testRect.Intersect(bBox) == false)
 				    continue;
 

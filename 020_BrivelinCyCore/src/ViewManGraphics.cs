@@ -6,8 +6,6 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.PrilaZo;
-using Brivelin.CyVisu.VisuEngine;
-using Brivelin.CyGUI.Renderer;
 
 using Brivelin.CyCore.V2D;
 using Brivelin.CyCore.UndoRedo;

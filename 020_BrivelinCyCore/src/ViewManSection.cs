@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 using Brivelin.CyMath;
-using Brivelin.CyMath.Util;
+using static Brivelin.CyMath.Util;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
@@ -16,10 +16,6 @@ using Brivelin.CyVisu.Public;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyCore.Sections;
 using Brivelin.CyMath.HiddenLine;
-using DrawSurface = Brivelin.CyGUI.Drawing.Surfaces.DrawSurface;
-using MouseEventArgs = Brivelin.CyGUI.Events.MouseEventArgs;
-using PropBrowserDataEx = Brivelin.CyGUI.Browser.PropBrowserDataEx;
-using FileIOXML = Brivelin.CySolid.FileIOXML;
 
 namespace Brivelin.CyCore
 {

@@ -26,7 +26,6 @@ using Brivelin.CyCore.V2D;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.Serialization;
-using Brivelin.CyCore.V2D.View2DControl;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Printing;
 using Brivelin.CyCore.Settings;
@@ -546,7 +545,7 @@ namespace Brivelin.CyCore
 
 		private BBox2 clipBox = null; 
 				
-		private readonly RenderThread renderThread;
+		private readonly ViewMap2DRenderer renderThread;
 
 		private Thread thread = null;
 
@@ -592,7 +591,7 @@ namespace Brivelin.CyCore
 				this.backGraphics = Graphics.FromImage(backBuffer);  
 			}
 
-			this.renderThread = new RenderThread(this);
+			this.renderThread = new ViewMap2DRenderer(this);
 		} 
 
 		/// <summary>
@@ -746,7 +745,7 @@ namespace Brivelin.CyCore
 				{
 					// Objects are re-inserted before the invalidate. That invalidate goes through
 					// the first overload and is skipped for a hidden control.
-					this.ViewMan.ReInsertAllObjects(); 
+					this.ViewMan2D.ReInsertAllObjects(); 
  
 					UpdateView(ViewUpdateReason.InvalidateView, viewMap); 
 					
@@ -3025,7 +3024,7 @@ namespace Brivelin.CyCore
 				return lineProps.CreatePen(graphics);
 			}
  
-			ViewSettings viewSettings = Application.Settings.Common;
+			CommonSettings viewSettings = Application.Settings.Common;
 
 			if(viewSettings.ShowLineWidth == false) 
 			{ 
@@ -3863,7 +3862,7 @@ namespace Brivelin.CyCore
 					}
 				} 
 
-				FileChunk writtenSymbolFileChunk = DortaRo.CreateSymbolChunk(persistentSymbol); 
+				FileChunk writtenSymbolFileChunk = Serialization.SymbolWriter.CreateSymbolChunk(persistentSymbol); 
 
 				if(writtenSymbolFileChunk == null)
 				{ 
@@ -3993,6 +3992,62 @@ namespace Brivelin.CyCore
 		{ 
 			return false;
 		} 
+		#endregion
+
+		#region View coordinates
+
+		/// <summary>
+		/// Set while the view is panned temporarily (e.g. with the middle mouse button in the
+		/// select tool); see <see cref="dbt"/>.
+		/// </summary>
+		public bool mIsTemporaryPanning;
+
+		/// <summary>
+		/// Whether slow content (texts, images) is left out of the drawing: it is while the view
+		/// is panned temporarily, so the view follows the mouse.
+		/// </summary>
+		internal bool dbt { get { return mIsTemporaryPanning; } }
+
+		/// <summary>The view's device/view-manager coordinate transformation.</summary>
+		public CoordTrans ViewTrans { get { return coordTrans; } }
+
+		/// <summary>World point to view-manager (drawing plane) coordinates.</summary>
+		public Vector2 VD(Vector3 worldPoint)
+		{
+			return new Vector2(ViewMan2D.WCtoViewManC(worldPoint));
+		}
+
+		/// <summary>View-manager (drawing plane) point to world coordinates.</summary>
+		public Vector3 Ve(Vector2 viewManPoint)
+		{
+			return ViewMan2D.ViewManCtoWC(viewManPoint);
+		}
+
+		/// <summary>View-manager (drawing plane) polygon to world coordinates.</summary>
+		public Poly3 Ve(Poly2 viewManPoly)
+		{
+			return ViewMan2D.ViewManCtoWC(viewManPoly);
+		}
+
+		/// <summary>Same as <see cref="Ve(Vector2)"/>.</summary>
+		public Vector3 ViewToWorld(Vector2 viewManPoint) { return Ve(viewManPoint); }
+
+		/// <summary>Same as <see cref="Ve(Vector2)"/>.</summary>
+		public Vector3 ToVector3(Vector2 viewManPoint) { return Ve(viewManPoint); }
+
+		/// <summary>
+		/// Whether a box in view-manager coordinates reaches into a rectangle of the device
+		/// (a one pixel margin covers rounding).
+		/// </summary>
+		public bool VE(Rectangle deviceRect, BBox2 viewManBox)
+		{
+			Point p1 = ViewManCtoDC(viewManBox.min);
+			Point p2 = ViewManCtoDC(viewManBox.max);
+			Rectangle boxRect = Rectangle.FromLTRB(Math.Min(p1.X, p2.X), Math.Min(p1.Y, p2.Y), Math.Max(p1.X, p2.X), Math.Max(p1.Y, p2.Y));
+			boxRect.Inflate(1, 1);
+			return deviceRect.IntersectsWith(boxRect);
+		}
+
 		#endregion
 	} 
 	#endregion 

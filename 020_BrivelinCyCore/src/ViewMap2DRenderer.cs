@@ -6,9 +6,7 @@ using Brivelin.CyCore;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Events;
 using Brivelin.CyCore.V2D;
-using Brivelin.CyCore.FunctionCurves;
 
 namespace Brivelin.CyCore
 {

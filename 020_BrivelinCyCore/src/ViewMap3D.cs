@@ -13,14 +13,13 @@ namespace Brivelin.CyCore
     using Brivelin.CyGUI;
     using Brivelin.CyVisu;
     using Brivelin.CyVisu.Public;
-    using MIcon = Brivelin.CyVisu.CyMeshSecItem.IconType;
     using Brivelin.CyCore.Graphics3D;
     using Brivelin.PrilaZo;
-    using Brivelin.PrilaZo.Dialog;
     using Brivelin.PrilaZo.IO;
     using Brivelin.PrilaZo.Win32;
     using Brivelin.CyCore.Collections;
-    using Brivelin.CyCore.Collections.Graphics2D;
+    using Brivelin.CyMath.Collections;
+    using Brivelin.CyVisu.Collections;
     using Brivelin.CyCore.Settings;
     using Brivelin.CyCore.Tools;
 
@@ -343,7 +342,7 @@ namespace Brivelin.CyCore
                     // Small jitter after a button press is ignored. Until the pointer leaves the
                     // threshold, the press still counts as a click and is used for selection in
                     // OnMouseUp.
-                    if (deltadist < CyCore.Settings.AppSettings.dragThreshold3)
+                    if (deltadist < dragThreshold)
                     {
                         return;
                     }
@@ -369,9 +368,9 @@ namespace Brivelin.CyCore
                                 BaseObject bo2 = null;
                                 foreach (IBaseObject baseObj in view.Document.SelectedObjects)
                                 {
-                                    if (baseObj.IsMutableBy(BaseObject.Modifications.MoveX) ||
-                                        baseObj.IsMutableBy(BaseObject.Modifications.MoveY) ||
-                                        baseObj.IsMutableBy(BaseObject.Modifications.MoveZ))
+                                    if (baseObj.IsMutableBy(Modifications.MoveX) ||
+                                        baseObj.IsMutableBy(Modifications.MoveY) ||
+                                        baseObj.IsMutableBy(Modifications.MoveZ))
                                     {
                                         count++;
                                         if (bo2 == null)
@@ -386,8 +385,8 @@ namespace Brivelin.CyCore
                                     // back to the generic ToolMove, which ends on mouse up.
                                     if (count == 1)
                                     {
-                                        toolMove = bo2.GetMutationTool(BaseObject.Modifications.MoveX |
-                                            BaseObject.Modifications.MoveY | BaseObject.Modifications.MoveZ);
+                                        toolMove = bo2.GetMutationTool(Modifications.MoveX |
+                                            Modifications.MoveY | Modifications.MoveZ);
                                     }
 
                                     if (toolMove == null)
@@ -656,13 +655,13 @@ namespace Brivelin.CyCore
 
                     // Both entries go in at index 0, so the final order is "Show all", then the
                     // separator, then the existing items.
-                    mic.Insert(0, new MenuItem("-"));
+                    mic.Add(0, new MenuItem("-"));
 
                     // Alle anzeigen (Show all)
                     MenuItem miShowAll = new MenuItem(ResourceHelper.GetString("mnuShowAll"),
                         new EventHandler(OnCmdShowAll), Shortcut.None);
                     miShowAll.Enabled = !world.Empty;
-                    mic.Insert(0, miShowAll);
+                    mic.Add(0, miShowAll);
 
                     CompleteContextMenu(contextMenu);
                 }
@@ -1191,7 +1190,7 @@ namespace Brivelin.CyCore
         /// <summary>
         /// 
         /// </summary>
-        public override Brivelin.CyVisu.Public.IMaterial MaterialUnderCursor(Point point, out Transform3D texTrans)
+        public override Brivelin.CyVisu.Public.IMaterial MaterialUnderCursor(Point point, ref Transform3D texTrans)
         {
             texTrans = null;
 
@@ -2009,7 +2008,7 @@ namespace Brivelin.CyCore
 
             // insert 3D object into current scenegraph
             Cursor oldCur = viewForm.Cursor;
-            viewForm.Cursor = Cursors.WaitCursor;
+            viewForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             BMeshObject bmo = null;
             try
             {
@@ -2095,7 +2094,7 @@ namespace Brivelin.CyCore
                 {
                     // load bitmap from file
                     Cursor cursor = viewForm.Cursor;
-                    viewForm.Cursor = Cursors.WaitCursor;
+                    viewForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
                     backpicURL = filePath;
                     ITexture ts = SceneManager.LoadTexture(backpicURL, FileTypeCategoryType.Picture);
@@ -2119,7 +2118,7 @@ namespace Brivelin.CyCore
                 {
                     // load bitmap from file
                     Cursor cursor = viewForm.Cursor;
-                    viewForm.Cursor = Cursors.WaitCursor;
+                    viewForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
                     backpicURL = filePath;
                     ITexture ts = SceneManager.LoadTexture(backpicURL, FileTypeCategoryType.Picture);
@@ -2141,7 +2140,7 @@ namespace Brivelin.CyCore
                 {
                     // load bitmap from file
                     Cursor cursor = viewForm.Cursor;
-                    viewForm.Cursor = Cursors.WaitCursor;
+                    viewForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
                     backpicURL = filePath;
                     ITexture ts = SceneManager.LoadTexture(backpicURL, FileTypeCategoryType.Picture);
@@ -2163,7 +2162,7 @@ namespace Brivelin.CyCore
                 {
                     // load bitmap from file
                     Cursor cursor = viewForm.Cursor;
-                    viewForm.Cursor = Cursors.WaitCursor;
+                    viewForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
                     backpicURL = filePath;
                     ITexture ts = SceneManager.LoadTexture(backpicURL, FileTypeCategoryType.Picture);
@@ -2240,7 +2239,7 @@ namespace Brivelin.CyCore
 
             this.raytracing = true;
             Cursor oldCursor = viewForm.Cursor;
-            viewForm.Cursor = Cursors.WaitCursor;
+            viewForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
             IRendererImage saveRenderer = (IRendererImage)SceneManager.CreateRenderer("RendererImage");
             saveRenderer.GotWindow(viewForm.Handle);
@@ -2291,7 +2290,7 @@ namespace Brivelin.CyCore
 
             this.raytracing = true;
             Cursor oldCursor = viewForm.Cursor;
-            viewForm.Cursor = Cursors.WaitCursor;
+            viewForm.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
             IRendererImage saveRenderer = (IRendererImage)SceneManager.CreateRenderer("RendererImage");
             saveRenderer.GotWindow(viewForm.Handle);

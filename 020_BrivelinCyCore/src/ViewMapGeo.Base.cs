@@ -10,7 +10,6 @@ namespace Brivelin.CyCore
 	using Brivelin.PrilaZo.IO;
 	using Brivelin.CyCore.Collections;
 	using Brivelin.PrilaZo.Windows.Forms;
-	using Brivelin.PrilaZo.Win32.Input;
 	using Brivelin.CyMath;
 	using Brivelin.CyMath.Geo2D;
 	using Brivelin.CyMath.Geo3D;
@@ -1705,7 +1704,7 @@ namespace Brivelin.CyCore
 
 				if (obj != null)
 				{
-					obj.RaiseBaseObjectEvent(new BaseObjectEventArgs(obj, BaseObjectEventDescription.ObjectChanged, null));
+					obj.ForwardBaseObjectModified(new BaseObjectEventArgs(obj, BaseObjectEventDescription.ObjectChanged, null));
 				}
 			}
 		}

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Serialization;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore
 {

@@ -10,7 +10,7 @@ namespace Brivelin.CyCore.Collections
 	/// shift the tail of both arrays.
 	/// </summary>
 	[Serializable()]
-	public class BaseObjectISceneNodeDictionary : IBaseObjectISceneNodeDictionary
+	public class BaseObjectISceneNodeDictionary : IBaseObjectISceneNodeDictionary, IDictionary, ICollection, IEnumerable
 	{
 		#region Data
 
@@ -428,7 +428,7 @@ namespace Brivelin.CyCore.Collections
 		{
 			get
 			{
-				return Keys;
+				return (ICollection)Keys;
 			}
 		}
 
@@ -456,7 +456,7 @@ namespace Brivelin.CyCore.Collections
 		{
 			get
 			{
-				return Values;
+				return (ICollection)Values;
 			}
 		}
 
@@ -571,12 +571,12 @@ namespace Brivelin.CyCore.Collections
 
 		IDictionaryEnumerator IDictionary.GetEnumerator()
 		{
-			return GetEnumerator();
+			return (IDictionaryEnumerator)GetEnumerator();
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			return GetEnumerator();
+			return (IEnumerator)GetEnumerator();
 		}
 
 		public BaseObject GetKey(int index)
@@ -722,7 +722,7 @@ namespace Brivelin.CyCore.Collections
 		/// value or removing one key and adding another, is not detected.
 		/// </summary>
 		[Serializable()]
-		private sealed class Enumerator : IBaseObjectISceneNodeEnumerator
+		private sealed class Enumerator : IBaseObjectISceneNodeEnumerator, IDictionaryEnumerator, IEnumerator
 		{
 			#region Fields
 			
@@ -937,7 +937,7 @@ namespace Brivelin.CyCore.Collections
 		/// dictionary.
 		/// </summary>
 		[Serializable()]
-		private sealed class KeyList : IBaseObjectList
+		private sealed class KeyList : IBaseObjectList, IList, ICollection, IEnumerable
 		{
 			#region Data members
 
@@ -1066,7 +1066,7 @@ namespace Brivelin.CyCore.Collections
 			
 			IEnumerator IEnumerable.GetEnumerator()
 			{
-				return GetEnumerator();
+				return (IEnumerator)GetEnumerator();
 			}
 
 			int IList.IndexOf(object key)
@@ -1116,7 +1116,7 @@ namespace Brivelin.CyCore.Collections
 		}
 
 		[Serializable()]
-		private sealed class ListEnumerator : IBaseObjectEnumerator
+		private sealed class ListEnumerator : IBaseObjectEnumerator, IEnumerator
 		{
 			#region Fields
 
@@ -1179,7 +1179,7 @@ namespace Brivelin.CyCore.Collections
 		/// Live, read-only view over the values in key order. Searching it is a linear scan.
 		/// </summary>
 		[Serializable()]
-		private sealed class ValueList : IISceneNodeList
+		private sealed class ValueList : IISceneNodeList, IList, ICollection, IEnumerable
 		{
 			#region Data members
 
@@ -1308,7 +1308,7 @@ namespace Brivelin.CyCore.Collections
 
 			IEnumerator IEnumerable.GetEnumerator()
 			{
-				return GetEnumerator();
+				return (IEnumerator)GetEnumerator();
 			}
 
 			int IList.IndexOf(object value)
@@ -1352,7 +1352,7 @@ namespace Brivelin.CyCore.Collections
 		/// Uses the same Count-based version check as the dictionary enumerator.
 		/// </summary>
 		[Serializable()]
-		private sealed class ValueEnumerator : IISceneNodeEnumerator
+		private sealed class ValueEnumerator : IISceneNodeEnumerator, IEnumerator
 		{
 			#region Fields
 

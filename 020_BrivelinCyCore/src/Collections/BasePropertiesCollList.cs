@@ -231,6 +231,19 @@ namespace Brivelin.CyCore.Collections {
 	        }
 	    }
 
+        /// <summary>
+        /// Makes <paramref name="parent"/> the owner of the list and of every properties object in
+        /// it (e.g. after the list was copied for a new object).
+        /// </summary>
+        public void SetParent(BaseObject parent) {
+            mParent = parent;
+            for (int i = 0; i < _data.Count; i++) {
+                if (_data.Items[i] != null) {
+                    _data.Items[i].Parent = parent;
+                }
+            }
+        }
+
         public ArrayList PropertiesBlackBox {
 			get {
 				return _data.propertiesBlackBox;

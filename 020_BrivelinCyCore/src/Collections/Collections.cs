@@ -19,7 +19,7 @@ namespace Brivelin.CyCore.Collections
 	public class ToolCollStack: IToolCollection, ICollection, ICloneable
 	{
 		[Serializable()]	
-		private sealed class Enumerator: IToolEnumerator
+		private sealed class Enumerator: IToolEnumerator, IEnumerator
 		{
 			/// <summary>
 			/// The enumerator shares the stack's storage object, not a copy, so it sees live Items
@@ -460,7 +460,7 @@ namespace Brivelin.CyCore.Collections
 	public sealed class ToolConstraintCollStack: IToolConstraintCollection, ICollection, ICloneable
 	{
 		[Serializable()]	
-		private sealed class Enumerator: IToolConstraintEnumerator
+		private sealed class Enumerator: IToolConstraintEnumerator, IEnumerator
 		{
 			private readonly Data _data;
 			private int _version;

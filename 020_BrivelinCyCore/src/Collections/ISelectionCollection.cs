@@ -1,5 +1,4 @@
 using Brivelin.CyCore;
-using Brivelin.CyGUI.Trees;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.PlugIn;
 using Brivelin.CyCore.Tools;

@@ -1,4 +1,3 @@
-using Brivelin.CyCore.Snapping;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyGUI.Drawing;
 

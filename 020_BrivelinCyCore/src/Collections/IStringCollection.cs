@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Brivelin.CyCore;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyGUI.Trees;
 using Brivelin.CyCore.Collections;
 
 namespace Brivelin.CyCore.Collections

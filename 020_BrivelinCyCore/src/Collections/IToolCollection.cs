@@ -2,7 +2,6 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyVisu.Presentation;
 
 
 namespace Brivelin.CyCore.Collections

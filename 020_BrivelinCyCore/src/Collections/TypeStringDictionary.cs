@@ -321,7 +321,7 @@ namespace Brivelin.CyCore.Collections
 
       IEnumerator IEnumerable.GetEnumerator()
       {
-         return GetEnumerator();
+         return (IEnumerator)GetEnumerator();
       }
 
       public Type GetKey(int index)
@@ -669,7 +669,7 @@ namespace Brivelin.CyCore.Collections
       }
 
       [Serializable]
-      private sealed class Enumerator : ITypeStringEnumerator
+      private sealed class Enumerator : ITypeStringEnumerator, IDictionaryEnumerator, IEnumerator
       {
          private readonly CollectionData data;
          private int count;
@@ -856,7 +856,7 @@ namespace Brivelin.CyCore.Collections
       /// changes to the owning collection.
       /// </summary>
       [Serializable]
-      private sealed class KeyList : ITypeList
+      private sealed class KeyList : ITypeList, IList, ICollection, IEnumerable
       {
          private readonly CollectionData data;
 
@@ -956,7 +956,7 @@ namespace Brivelin.CyCore.Collections
 
          IEnumerator IEnumerable.GetEnumerator()
          {
-            return GetEnumerator();
+            return (IEnumerator)GetEnumerator();
          }
 
          public int IndexOf(Type key)
@@ -995,7 +995,7 @@ namespace Brivelin.CyCore.Collections
          }
 
          [Serializable]
-         private sealed class Enumerator : ITypeEnumerator
+         private sealed class Enumerator : ITypeEnumerator, IEnumerator
          {
             private readonly CollectionData data;
             private int count;
@@ -1043,7 +1043,7 @@ namespace Brivelin.CyCore.Collections
       /// A read-only live view of the values, reading the shared data in the same way as KeyList.
       /// </summary>
       [Serializable]
-      private sealed class ValueList : IStringList
+      private sealed class ValueList : IStringList, IList, ICollection, IEnumerable
       {
          private readonly CollectionData data;
 
@@ -1142,7 +1142,7 @@ namespace Brivelin.CyCore.Collections
 
          IEnumerator IEnumerable.GetEnumerator()
          {
-            return GetEnumerator();
+            return (IEnumerator)GetEnumerator();
          }
 
          public int IndexOf(String value)
@@ -1181,7 +1181,7 @@ namespace Brivelin.CyCore.Collections
          }
 
          [Serializable]
-         private sealed class Enumerator : IStringEnumerator
+         private sealed class Enumerator : IStringEnumerator, IEnumerator
          {
             private readonly CollectionData data;
             private int count;

@@ -9,9 +9,6 @@ using Brivelin.CyMath;
 
 using Brivelin.CyCore;
 using Brivelin.CyCore.V2D;
-using Brivelin.CyCore.Undo;
-using Brivelin.CyCore.Plugin;
-using Brivelin.CyCore.Dialog;
 using Brivelin.CyCore.Collections;
 
 namespace Brivelin.CyCore.Collections

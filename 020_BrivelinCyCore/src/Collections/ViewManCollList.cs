@@ -9,7 +9,7 @@ namespace Brivelin.CyCore.Collections
 	//----------------------------------------------------------------------------
 
 	[ Serializable ]
-	public class ViewManCollList : IViewManCollList, ICloneable
+	public class ViewManCollList : IViewManCollList, ICloneable, IList, ICollection, IEnumerable
 	{
 		#region Data Class
 
@@ -455,7 +455,7 @@ namespace Brivelin.CyCore.Collections
 
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			return this.GetEnumerator();
+			return (IEnumerator)this.GetEnumerator();
 		}
 
 		public int IndexOf( ViewMan value )
@@ -772,7 +772,7 @@ namespace Brivelin.CyCore.Collections
 		#region Other Classes
 
 		[ Serializable ]
-		private sealed class Enumerator : IViewManEnumerator
+		private sealed class Enumerator : IViewManEnumerator, IEnumerator
 		{
 			#region Private fields
 

@@ -10,7 +10,7 @@ namespace Brivelin.CyCore.Collections
 	/// Iteration is supported through typed property return values. Additionally, the collection may be configured to contain only references to unique items based on reference equality.
 	/// </summary>
 	[Serializable]
-	public class ViewMapCollList : IIViewMapCollList, IIViewMapCollection, ICloneable {
+	public class ViewMapCollList : IIViewMapCollList, IIViewMapCollection, IList, ICollection, IEnumerable, ICloneable {
 		//
 		//	PRIVATE CONSTRUCTOR
 		//
@@ -707,7 +707,7 @@ namespace Brivelin.CyCore.Collections
         //
 
         [Serializable]
-        private sealed class Enumerator : IIViewMapEnumerator {
+        private sealed class Enumerator : IIViewMapEnumerator, IEnumerator {
             //
             //  PRIVATE FIELDS
             //

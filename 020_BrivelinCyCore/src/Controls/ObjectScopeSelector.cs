@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Brivelin.CyCore.Collections;
+using Brivelin.PrilaZo;
 using Brivelin.CyGUI.Controls;
 using System.ComponentModel.Design;
 

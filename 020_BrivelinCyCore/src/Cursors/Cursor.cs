@@ -410,6 +410,12 @@ namespace Brivelin.CyCore.Cursors
         /// </summary>
         /// <param name="point">the point where the crosswire visualization should be placed</param>
         /// <param name="color">the color of the line</param>
+        /// <summary>Draws the 3D cross wire in the cursor's line color.</summary>
+        protected void DrawCrosswire3D(Vector3 point)
+        {
+            DrawCrosswire3D(point, new Color4(LineColor));
+        }
+
         protected void DrawCrosswire3D(Vector3 point, Color4 color)
         {
             if (visuObject == null || point == null)
@@ -606,6 +612,12 @@ namespace Brivelin.CyCore.Cursors
         /// </summary>
         /// <param name="bounds">the bounds of the box to be drawn</param>
         /// <param name="color">the color of the box</param>
+        /// <summary>Draws a bounding box in the cursor's line color.</summary>
+        protected void DrawBoundingBox3D(IBounds bounds)
+        {
+            DrawBoundingBox3D(bounds, new Color4(LineColor));
+        }
+
         protected void DrawBoundingBox3D(IBounds bounds, Color4 color)
         {
             if (visuObject == null || bounds == null)
@@ -686,6 +698,12 @@ namespace Brivelin.CyCore.Cursors
         /// </summary>
         /// <param name="solid">the 3D solid to be drawn</param>
         /// <param name="color">the color of the solid faces</param>
+        /// <summary>Draws a solid in the cursor's line color.</summary>
+        protected void DrawSolid3D(Solid solid)
+        {
+            DrawSolid3D(solid, new Color4(LineColor));
+        }
+
         protected void DrawSolid3D(Solid solid, Color4 color)
         {
             if (visuObject == null || solid == null)

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Brivelin.CyGui.Public;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;

@@ -6,6 +6,7 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyCore.Tools;
+using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 
 namespace Brivelin.CyCore.Cursors
@@ -48,8 +49,8 @@ namespace Brivelin.CyCore.Cursors
             double r = point.GetDistanceTo(tool.StartPoint);
             Vector3 dir = point - tool.StartPoint;
             Vector3 a = tool.StartPoint;
-            Vector3 b = a + dir.RotatedZ(30 * Constants.Deg2Rad);
-            Vector3 c = a + dir.RotatedZ(-30 * Constants.Deg2Rad);
+            Vector3 b = a + dir.RotatedZ(Brivelin.CyMath.Util.DegreesToRadians(30));
+            Vector3 c = a + dir.RotatedZ(Brivelin.CyMath.Util.DegreesToRadians(-30));
             Arc3 arc = new Arc3(a, r, r, c, b, Vector3.unitZ);
             Poly3 arcLines = arc.Discretize(false);
             Lines3DAddPoly(arcLines);
@@ -81,8 +82,8 @@ namespace Brivelin.CyCore.Cursors
                 double r = point.GetDistanceTo(tool.StartPoint);
                 Vector3 dir = point - tool.StartPoint;
                 Vector3 a = tool.StartPoint;
-                Vector3 b = a + dir.RotatedZ(30 * Constants.Deg2Rad);
-                Vector3 c = a + dir.RotatedZ(-30 * Constants.Deg2Rad);
+                Vector3 b = a + dir.RotatedZ(Brivelin.CyMath.Util.DegreesToRadians(30));
+                Vector3 c = a + dir.RotatedZ(Brivelin.CyMath.Util.DegreesToRadians(-30));
                 Arc3 arc = new Arc3(a, r, r, c, b, Vector3.unitZ);
                 Poly3 arcLines = arc.Discretize(false);
                 // Every arc point is flattened to the start point's height so the cone lies in a

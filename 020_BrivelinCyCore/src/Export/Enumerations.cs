@@ -1,8 +1,6 @@
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore;
 
-using Org.Mentalis.Utilities;
 using Brivelin.CyCore.Collections;
 
 namespace Brivelin.CyCore.Export

@@ -1,9 +1,7 @@
 using Brivelin.PrilaZo.IO;
 
-using Brivelin.PrilaZo.Base;
 using Brivelin.CyCore;
 
-using Org.Mentalis.Utilities;
 using Brivelin.CyCore.Collections;
 
 namespace Brivelin.CyCore.Export

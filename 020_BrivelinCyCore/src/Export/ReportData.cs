@@ -9,9 +9,9 @@ using Brivelin.PrilaZo;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo.IO;
-using Brivelin.CyGUI.Factory;
 using Brivelin.PrilaZo.Configuration;
 using Infragistics.Win.UltraWinTree;
+using CyUtil = Brivelin.PrilaZo;
 
 
 namespace Brivelin.CyCore.Export

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using Brivelin.CyCore.Collections;
 using Infragistics.Win.UltraWinTree;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.Export
 {

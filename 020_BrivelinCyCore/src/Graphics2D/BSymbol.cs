@@ -7,24 +7,19 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Context;
 using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Attributes;
 using Brivelin.PrilaZo.Serialization;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.MFC;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.TypeConverters;
 using Brivelin.CyCore.Text;
 using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyVisu.Files;
-using Brivelin.CyVisu.Files.Vermittlungsabweichung;
-using Brivelin.CyVisu.Files.SpitzeFuss;
-using Brivelin.CyVisu.Files.Spline;
+using Util = Brivelin.PrilaZo.Serialization.Util;
 
 namespace Brivelin.CyCore.Graphics2D
 {

@@ -19,10 +19,12 @@ namespace Brivelin.CyCore.Graphics2D
     using Brivelin.CyGUI.Base;
 
     using Brivelin.CyCore.V2D;
-    using Brivelin.CyCore.Attributes;
     using Brivelin.CyCore.Collections;
 
     using System.Runtime.Serialization.Formatters;
+    using CyUtil = Brivelin.PrilaZo;
+    using ResourceHelper = Brivelin.CyCore.ResourceHelper;
+    using Util = Brivelin.CyMath.Util;
 
     #endregion
 

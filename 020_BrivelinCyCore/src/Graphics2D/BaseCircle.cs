@@ -18,11 +18,12 @@ namespace Brivelin.CyCore.Graphics2D
 
     using Brivelin.CyGUI;
     using Brivelin.CyGUI.Base;
-    using Brivelin.CyGUI.Commands;
 
     using Brivelin.CyCore.V2D;
-    using Brivelin.CyCore.Attributes;
     using Brivelin.CyCore.Collections;
+    using CyUtil = Brivelin.PrilaZo;
+    using ResourceHelper = Brivelin.CyCore.ResourceHelper;
+    using Util = Brivelin.CyMath.Util;
 
 
     #endregion

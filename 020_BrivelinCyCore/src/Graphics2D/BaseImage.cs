@@ -9,10 +9,8 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Remoting;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Editors;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;

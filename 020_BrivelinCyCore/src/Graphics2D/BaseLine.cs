@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.Graphics2D {
   /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyCore.Collections;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.Graphics2D {
   /// <summary>

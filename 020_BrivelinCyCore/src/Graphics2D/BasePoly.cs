@@ -11,15 +11,14 @@ namespace Brivelin.CyCore.Graphics2D
     using CyMath.Collections;
     using CyMath.Geo2D;
     using CyMath.Geo3D;
-    using CyMath.Persistency;
-    using CyUtil;
-    using CyUtil.Attributes;
+    using UndoRedo;
+    using V2D;
+    using Brivelin.PrilaZo;
+    using Brivelin.PrilaZo.Attributes;
     using Brivelin.CyCore.Collections;
     using Brivelin.CyCore.Serialization;
     using Brivelin.CyCore.Tools;
-    using UndoRedo;
-    using V2D;
-    using V3D;
+    using ResourceHelper = Brivelin.CyCore.ResourceHelper;
 
     #endregion
 

@@ -10,14 +10,14 @@ namespace Brivelin.CyCore.Graphics2D
     using CyMath;
     using CyMath.Collections;
     using CyMath.Geo3D;
-    using CyMath.Persistency;
-    using CyUtil;
-    using CyUtil.Attributes;
-    using Brivelin.CyCore.Serialization;
-    using Brivelin.CyCore.Tools;
     using UndoRedo;
     using V2D;
-    using V3D;
+    using Brivelin.PrilaZo;
+    using Brivelin.PrilaZo.Attributes;
+    using Brivelin.CyCore.Collections;
+    using Brivelin.CyCore.Serialization;
+    using Brivelin.CyCore.Tools;
+    using ResourceHelper = Brivelin.CyCore.ResourceHelper;
 
     #endregion
 

@@ -3,19 +3,15 @@ namespace Brivelin.CyCore.Graphics2D
     using System;
     using Brivelin.PrilaZo;
     using Brivelin.PrilaZo.Attributes;
-    using Brivelin.PrilaZo.Entities;
-    using Brivelin.PrilaZo.Memory;
     using Brivelin.CyMath;
     using Brivelin.CyMath.Collections;
     using Brivelin.CyMath.Geo2D;
     using Brivelin.CyMath.Geo3D;
     using Brivelin.CyGUI.Base;
-    using Brivelin.CyGUI.Base.Interfaces;
-    using Brivelin.CyGUI.Devices;
     using Brivelin.CyCore.Collections;
-    using Brivelin.CyCore.Interfaces;
     using Brivelin.CyCore.UndoRedo;
     using Brivelin.CyCore.V2D;
+    using ResourceHelper = Brivelin.CyCore.ResourceHelper;
 
     /// <summary>
 	/// Summary description for BasePoly3List.

@@ -19,7 +19,8 @@ namespace Brivelin.CyCore.Graphics2D
   public enum PointDrawingType
   {
     Point,
-    Cross
+    Cross,
+    Circle
   }
 
 }

@@ -1,6 +1,5 @@
 using Brivelin.CyCore.V2D;
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.IO;
 
 namespace Brivelin.CyCore.Graphics2D

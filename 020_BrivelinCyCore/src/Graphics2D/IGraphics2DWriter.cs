@@ -1,7 +1,6 @@
 using System;
 
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.IO;
 
 using Brivelin.CyCore.V2D;

@@ -5,14 +5,11 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.IO;
-using Brivelin.PrilaZo.String;
 
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.V2D;
 
-using Brivelin.CySolid.Solid;
 
 
 

@@ -3,7 +3,6 @@ namespace Brivelin.CyCore.Graphics2D
 	using System;
 	using System.Runtime.Serialization;
 	using Brivelin.CyGUI.Base;
-    using Brivelin.CyGUI.Base.Dialogs;
     using Brivelin.CyGUI.Drawing;
     using Brivelin.PrilaZo;
 	using Brivelin.PrilaZo.Attributes;

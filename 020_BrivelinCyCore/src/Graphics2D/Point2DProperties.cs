@@ -5,11 +5,9 @@ namespace Brivelin.CyCore.Graphics2D
 	using System.Runtime.Serialization;
 	using Brivelin.CyCore.V2D;
     using Brivelin.CyGUI.Base;
-    using Brivelin.CyGUI.Base.Dialogs;
     using Brivelin.PrilaZo;
     using Brivelin.PrilaZo.Attributes;
     using Brivelin.PrilaZo.Configuration;
-    using Brivelin.CyVisu.Device;
 
 
 	/// <summary>

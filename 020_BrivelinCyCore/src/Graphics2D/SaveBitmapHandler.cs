@@ -8,8 +8,6 @@ namespace Brivelin.CyCore.Graphics2D
 	using Brivelin.PrilaZo;
     using Brivelin.PrilaZo.IO;
 	using Brivelin.CyGUI.Base;
-	using Brivelin.CyGUI.Base.Dialogs;
-	using Brivelin.CyGUI.Com;
     using Brivelin.CyCore.Settings;
 
 

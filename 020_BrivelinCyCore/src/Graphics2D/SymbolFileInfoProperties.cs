@@ -5,11 +5,10 @@ namespace Brivelin.CyCore.Graphics2D
     using Brivelin.CyCore.UndoRedo;
     using Brivelin.CyCore.V2D;
     using Brivelin.CyGUI.Base;
-    using Brivelin.CyGUI.Base.Dialogs;
     using Brivelin.PrilaZo;
     using Brivelin.PrilaZo.IO;
     using Brivelin.CyVisu.Files;
-    using Brivelin.CyVisu.Files.PDF;
+    using ResourceHelper = Brivelin.CyCore.ResourceHelper;
 
 
     /// <summary>

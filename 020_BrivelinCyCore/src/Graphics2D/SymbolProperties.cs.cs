@@ -6,7 +6,6 @@ using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Attributes;
 using Brivelin.PrilaZo.Collections;
-using Brivelin.PrilaZo.Logging;
 
 using Brivelin.CyGUI.Base;
 

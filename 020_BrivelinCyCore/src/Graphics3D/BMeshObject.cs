@@ -25,6 +25,7 @@ using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyCore.Text;
 using Brivelin.CyCore.Tools;
+using Util = Brivelin.CyMath.Util;
 
 namespace Brivelin.CyCore.Graphics3D
 {
@@ -54,6 +55,15 @@ namespace Brivelin.CyCore.Graphics3D
 		///     Default size of the object.
 		/// </summary>
 		private readonly Vector3 objectDefaultSize;
+
+		/// <summary>
+		/// Extents of the model at its default (unscaled) size; sizes in the dialog are divided by
+		/// them to get the scale, so their ratios keep the model's proportions.
+		/// </summary>
+		internal Vector3 dfe { get { return objectAxisAlignedBoundingBoxExtents; } }
+
+		/// <summary>The model's box at default size (same as <see cref="dfe"/>), the base of the dialog's scaling.</summary>
+		internal Vector3 boxSize { get { return objectAxisAlignedBoundingBoxExtents; } }
 
 		/// <summary>
 		///     Item text.
@@ -1434,7 +1444,7 @@ namespace Brivelin.CyCore.Graphics3D
 				foreach( IMutatorObject mutator in MutatorReferences )
 				{
 					// Any overlap reported by any mutator hides the object.
-					if( mutator.CheckBounds( bounds ) != MutatorBoundsType.None )
+					if( mutator.CheckBounds( bounds ) != BoundsIntersectionType.None )
 					{
 						return true;
 					}

@@ -11,6 +11,7 @@ namespace Brivelin.CyCore.Graphics3D
 	using Brivelin.CyMath;
 	using Brivelin.PrilaZo;
 	using Brivelin.CyVisu.Public;
+	using ResourceHelper = Brivelin.CyCore.ResourceHelper;
 
 	/// <summary>
 	/// Saved camera viewpoint. Only copy and delete are allowed; move, rotate, mirror, transform

@@ -9,14 +9,9 @@ using System.Windows.Forms;
 
 using System.Runtime.Serialization;
 
-using Brivelin.CyGUI.Infragistics.Win.UltraWinTree;
 
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Common;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Util;
-using Brivelin.CyGUI.Util.Property;
-using Brivelin.CyGUI.Util.Theme;
 
 using Brivelin.CyMath;
 using Brivelin.CySolid;
@@ -29,7 +24,6 @@ using Brivelin.PrilaZo.Serialization;
 
 using Brivelin.Preview;
 
-using CyImageControl;
 
 #endregion
 

@@ -11,6 +11,7 @@ namespace Brivelin.CyCore.Graphics3D
     using System.ComponentModel;
     using System.Resources;
     using System.Windows.Forms;
+    using ResourceHelper = Brivelin.CyCore.ResourceHelper;
 
     public class MeshObjectPropertiesPage : CyUserDialogPage
     {
@@ -103,7 +104,7 @@ namespace Brivelin.CyCore.Graphics3D
                     }
                     else if (parent != null)
                     {
-                        this.numHeightFloor.Value = data.Sw(data.SW(parent.Transformation.Matrix.Origin), parent.Foil);
+                        this.numHeightFloor.Value = data.CalcDropHeight(data.CalcTranslateToFloor(parent.Transformation.Matrix.Origin), parent.Foil);
                     }
                     result = UpdateDialogDataResult.Data;
                 }
@@ -120,7 +121,7 @@ namespace Brivelin.CyCore.Graphics3D
                     // for an object with no parent.
                     if (parent != null)
                     {
-                        this.numHeightFloor.Value = data.Sw(data.SW(parent.Transformation.Matrix.Origin), parent.Foil);
+                        this.numHeightFloor.Value = data.CalcDropHeight(data.CalcTranslateToFloor(parent.Transformation.Matrix.Origin), parent.Foil);
                     }
                     else
                     {
@@ -332,14 +333,14 @@ namespace Brivelin.CyCore.Graphics3D
         }
 
         /// <summary>
-        /// Acts on the data directly. The editors are not refreshed here.
+        /// Resets the size to the model's default box size; the data's update event refreshes the editors.
         /// </summary>
         private void OnResetScaleClick(object sender, EventArgs e)
         {
             MeshObjectProperties data = base.Data as MeshObjectProperties;
             if (data != null)
             {
-                data.SV();
+                data.UpdateSize();
             }
         }
 

@@ -15,6 +15,8 @@ namespace Brivelin.CyCore.Graphics3D
 	using Brivelin.PrilaZo.Threading;
   using Brivelin.CyVisu;
   using Brivelin.CyVisu.Public;
+  using ResourceHelper = Brivelin.CyCore.ResourceHelper;
+  using Application = Brivelin.CyCore.Application;
 
   /// <summary>
   /// Dialog object that edits the render settings of the active view and of every stored view

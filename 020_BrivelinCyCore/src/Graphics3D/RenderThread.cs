@@ -8,6 +8,7 @@ using Brivelin.CyMath;
 using Brivelin.PrilaZo.Threading;
 using Brivelin.CyVisu.Public;
 using Brivelin.PrilaZo.IO;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.Graphics3D
 {

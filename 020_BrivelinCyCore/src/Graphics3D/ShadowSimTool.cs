@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyVisu.Public;
-using Brivelin.CyVisu.ObjectHandling;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyGUI.Base;
@@ -19,9 +18,6 @@ using Brivelin.PrilaZo.Configuration;
 using Brivelin.PrilaZo.Drawing;
 using Brivelin.PrilaZo.Drawing.AviFile;
 using Brivelin.CyMath;
-using Brivelin.CyCore.Actions;
-using Brivelin.CyCore.Actions.Parsing.CBL;
-using Brivelin.CyCore.Actions.Parsing.CBL.RunTime;
 
 
 namespace Brivelin.CyCore.Graphics3D

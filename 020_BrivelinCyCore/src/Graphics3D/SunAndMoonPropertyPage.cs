@@ -16,7 +16,7 @@ namespace Brivelin.CyCore.Graphics3D
             m_numTimeMinute.Value = now.Minute;
             m_numTimeSecond.Value = now.Second;
             updatingDialogData = false;
-            ((CyDialogPage)this).UpdateDialogData(true);
+            this.UpdateDialogData(true);
         }
 
         private void OnGetCoords(object sender, EventArgs e)
@@ -57,7 +57,7 @@ namespace Brivelin.CyCore.Graphics3D
             }
 
             updatingDialogData = false;
-            ((CyDialogPage)this).UpdateDialogData(true);
+            this.UpdateDialogData(true);
         }
 
         protected override UpdateDialogDataResult UpdateDialogData(bool updateDialogData)

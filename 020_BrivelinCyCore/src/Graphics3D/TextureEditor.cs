@@ -253,7 +253,7 @@ namespace Brivelin.CyCore.Graphics3D
 			// 
 			// btnReset
 			// 
-			this.btnReset.Cursor = Cursors.Default;
+			this.btnReset.Cursor = System.Windows.Forms.Cursors.Default;
 			resources.ApplyResources( this.btnReset, "btnReset" );
 			this.btnReset.Name = "btnReset";
 			this.btnReset.Click += new EventHandler( this.TextureTransform_ValueChanging );

@@ -53,6 +53,14 @@ namespace Brivelin.CyCore.Graphics3D
 			base.Dispose(disposing);
 		}
 
+		/// <summary>
+		/// Builds the controls; the pre-initializing constructor leaves this to PostInitialize.
+		/// </summary>
+		private void InitializePage()
+		{
+			InitializeComponent();
+		}
+
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ViewPointPropertiesPage));

@@ -4,6 +4,7 @@ namespace Brivelin.CyCore.Graphics3D
     using Brivelin.CyGUI.Base;
     using Infragistics.Win.UltraWinTree;
     using Brivelin.CyCore.Collections;
+    using Application = Brivelin.CyCore.Application;
 	
 	
 	public partial class ViewPointsDataPage : CyUserDialogPage

@@ -1,8 +1,6 @@
 using System;
 
-using Brivelin.CyMath.Serialization;
 
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore;
 
@@ -18,7 +16,8 @@ namespace Brivelin.CyCore.Guides
 	public enum GuideLineExtensionType
 	{
 	  Infinite,
-	  Range
+	  Range,
+	  Dot
 	}
 
   /// <summary>

@@ -3,10 +3,8 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Xml;
 using Brivelin.CyMath;
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.Json;
 using Brivelin.CyCore.Tools;
 
 namespace Brivelin.CyCore.Guides

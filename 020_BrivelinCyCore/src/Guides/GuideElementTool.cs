@@ -4,7 +4,6 @@ using Brivelin.CyCore.Guides;
 using Brivelin.CyCore.Tools;
 
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.XmlOps.Model;
 
 namespace Brivelin.CyCore.Guides
 {

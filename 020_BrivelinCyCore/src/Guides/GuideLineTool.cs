@@ -280,7 +280,7 @@ namespace Brivelin.CyCore.Guides
 							else if (snapInfo[1].Type == SnapData.SnapType.Line)
 							{
 								if (((snapInfo[0].Type == SnapData.SnapType.Intersection) || 
-									(snapInfo[0].Type == SnapData.SnapType.EndPoint)) &&
+									(snapInfo[0].Type == SnapData.SnapType.Point)) &&
 									Util.NearZero(snapInfo[1].SnapLine.GetDistanceTo(snapInfo[0].SnapPoint)))
 									snap = snapInfo[1];
 							}
@@ -344,7 +344,7 @@ namespace Brivelin.CyCore.Guides
 						{
 							//did snap to an end point, check if the snap line passes through the special 
 							//snap point
-							if ((snapInfo[0].Type == SnapData.SnapType.EndPoint) || (snapInfo[0].Type == SnapData.SnapType.Intersection))
+							if ((snapInfo[0].Type == SnapData.SnapType.Point) || (snapInfo[0].Type == SnapData.SnapType.Intersection))
 							{
 								//check the point location
 								if (snapInfo[0].SnapPoint.GetLocation(fSnapLine.p1, fSnapLine.p2) == Util.VectorSide.COLLINEAR)

@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Resources;
-using Brivelin.CyCore.HowTo;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
 

@@ -3,7 +3,6 @@ using System.Text;
 using System.IO;
 using System.Windows.Forms;
 
-using Microsoft.VisualC;
 
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Win32;

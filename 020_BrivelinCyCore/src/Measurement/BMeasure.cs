@@ -8,7 +8,6 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Misc;
 using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
@@ -20,6 +19,7 @@ using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Attributes;
 using Brivelin.CyCore.Text;
 using Brivelin.CyCore.V2D;
+using ResourceHelper = Brivelin.CyCore.ResourceHelper;
 
 
 /// <summary>
@@ -612,7 +612,7 @@ public class BMeasure : BaseObject, IChildTextProvider, ICustomTaskProvider, ITo
 
 		if (ap1Candidates.Count == 1)
 		{
-			return ap1Candidates[0];
+			return ap1Candidates[0] as BaseObject;
 		}
 
 		if (ap2Candidates != null)
@@ -683,7 +683,7 @@ public class BMeasure : BaseObject, IChildTextProvider, ICustomTaskProvider, ITo
 
 		// If no rule decides, the first candidate wins, so the result depends on the order of
 		// ObjectsUnderCursor.
-		return ap1Candidates[0];
+		return ap1Candidates[0] as BaseObject;
 	}
 
 	/// <summary>

@@ -150,7 +150,7 @@ namespace Brivelin.CyCore.Measurement
 				newMeasure.Label = "";
 				// Factor is the presentation value of one length unit, so the displayed distance
 				// follows the configured unit.
-				newMeasure.Factor = GlobalConfig.Units[UnitType.Length].GetPresentationValue(1.0);
+				newMeasure.Factor = GlobalConfig.Units[(int)UnitType.Length].GetPresentationValue(1.0);
 				// The new measurement copies the current selection state; the IsSelected setter
 				// keeps it updated afterwards.
 				newMeasure.Selected = IsSelected;

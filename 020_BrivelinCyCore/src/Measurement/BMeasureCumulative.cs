@@ -507,11 +507,11 @@ namespace Brivelin.CyCore.Measurement {
             // one, and without any 2D view no texts are created.
             ViewMap2D a = Application.ActiveViewMap as ViewMap2D;
             if (a == null) {
-                foreach (IView v in this.Document.Views) {
-                    a = v.ViewMap as ViewMap2D;
+                foreach (IView docView in this.Document.Views) {
+                    a = docView.ViewMap as ViewMap2D;
                     if (a != null) {
                         vm = a.ViewMan as ViewMan2D;
-                        view = v;
+                        view = docView;
                         break;
                     }
                 }

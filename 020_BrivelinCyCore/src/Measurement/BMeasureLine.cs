@@ -10,9 +10,9 @@ using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyCore.Solver;
 using Brivelin.CyCore.Text;
 using Brivelin.CyCore.V2D;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.Measurement
 {
@@ -257,7 +257,7 @@ namespace Brivelin.CyCore.Measurement
                 case 0:
                     // Index 0 shows the measured length between the two points; index 1 shows the
                     // stored height. Any other index formats 0.
-                    value = BMeasure.TK(this, this.point1, this.point2).Length;
+                    value = BMeasure.GetPlanarMeasureDistanceVector(this, this.point1, this.point2).Length;
                     break;
                 case 1:
                     value = this.height;
@@ -947,7 +947,7 @@ namespace Brivelin.CyCore.Measurement
         {
             if (createUndoEntry)
             {
-                this.Document.DocUndoManager.AddElement((IUndoable)this);
+                this.Document.DocUndoManager.AddElement(this);
             }
             // The points are readonly references but are changed in place, so callers holding P1
             // or P2 see the move.

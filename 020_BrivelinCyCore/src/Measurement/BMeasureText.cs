@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Runtime.Serialization;
 
-using Brivelin.CyCore.IO;
 using Brivelin.CyCore.Text;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.V2D;

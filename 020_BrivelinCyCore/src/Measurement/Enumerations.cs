@@ -2,14 +2,11 @@ using System;
 
 using Brivelin.CyMath;
 
-using Brivelin.CyMath.Serialization;
 using Brivelin.CyMath.Geo3D;
 
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore;
 
-using Org.Mentalis.Utilities;
 
 using Brivelin.CyCore.Measurement;
 using Brivelin.PrilaZo;
@@ -25,7 +22,12 @@ namespace Brivelin.CyCore.Measurement
     Slash = 0,
     Circle = 1,
     Arrow = 2,
-    ArrowClosed = 3
+    ArrowClosed = 3,
+    Standard = 4,
+    Serif = 5,
+    Dash = 6,
+    Cross = 7,
+    Vertical = 8
   }
 
   /// <summary>

@@ -6,10 +6,6 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Windows.Forms;
 
-using Brivelin.CyCore.Chart;
-using Brivelin.CyCore.Layout;
-using Brivelin.CyCore.Line;
-using Brivelin.CyCore.Style;
 using Brivelin.CyCore.Text;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyGUI;
@@ -101,7 +97,7 @@ namespace Brivelin.CyCore.Measurement
 			Unit imperial = (Unit)GlobalConfig.Units[1].Clone();
 			if (imperial != null)
 			{
-				mMeasureSystem = imperial.PresentationDescription.ID;
+				mMeasureSystem = (byte)imperial.PresentationDescription.ID;
 			}
 
 			mGuideOffset = DefaultGuideOffset;
@@ -180,7 +176,7 @@ namespace Brivelin.CyCore.Measurement
 			Unit imperial = (Unit)GlobalConfig.Units[1].Clone();
 			if (imperial != null)
 			{
-				mMeasureSystem = imperial.PresentationDescription.ID;
+				mMeasureSystem = (byte)imperial.PresentationDescription.ID;
 			}
 			
 			// Each data version added fields, so reads are nested by version. A failure inside one
@@ -715,7 +711,7 @@ namespace Brivelin.CyCore.Measurement
 			{
 				// This default uses DefaultDescription, while the constructors use
 				// PresentationDescription.
-				mMeasureSystem = GlobalConfig.Units[1].DefaultDescription.ID;
+				mMeasureSystem = (byte)GlobalConfig.Units[1].DefaultDescription.ID;
 			}
 
 

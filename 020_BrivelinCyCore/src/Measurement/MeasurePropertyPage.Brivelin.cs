@@ -99,7 +99,7 @@ namespace Brivelin.CyCore.Measurement
                     Brivelin.PrilaZo.Unit unit = Application.Settings.Unit.Units[1];
                     if (unit != null)
                     {
-                        properties.MeasureUnit = unit.Descriptions[this.cboMeasureUnit.SelectedIndex].ID;
+                        properties.MeasureUnit = (byte)unit.Descriptions[this.cboMeasureUnit.SelectedIndex].ID;
                     }
                     properties.ShowMeasureUnit = this.chkShowUnit.Checked;
                     properties.UseGlobalUnit = this.chkUseGlobalUnit.Checked;

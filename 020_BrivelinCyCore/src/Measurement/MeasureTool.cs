@@ -4,14 +4,9 @@ using System.Text;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 
-using Brivelin.CyGUI.Docking;
 
 using System.Drawing;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyGUI.Canvas;
-using Brivelin.CyGUI.Input;
-using Brivelin.CyGUI.Timing;
-using Brivelin.CyGUI.Canvas.Rendering;
 
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
@@ -22,6 +17,7 @@ using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyCore.V2D;
+using Cursor = Brivelin.CyCore.Cursors.Cursor;
 
 
 
@@ -703,7 +699,7 @@ namespace Brivelin.CyCore.Measurement
 			// view, even when the mouse is over another view.
 			if (this.Count == 0)
 			{
-				this.startViewMap = this.Application.ActiveViewMap;
+				this.startViewMap = Application.ActiveViewMap;
 				return base.OnMouseDown(sender, e, this.startViewMap as IViewMapGeo);
 			}
 			else
@@ -878,11 +874,11 @@ namespace Brivelin.CyCore.Measurement
 				// tool's foil.
 				if (measure.IsViewSpecific)
 				{
-					this.document.InsertExclusively(measure, this.startViewMap, UndoMode.CreateItem);
+					this.document.InsertExclusively(measure, this.startViewMap, Document.UndoMode.CreateItem);
 				}
 				else
 				{
-					this.document.Insert(measure, this.foil, UndoMode.CreateItem);
+					this.document.Insert(measure, this.foil, Document.UndoMode.CreateItem);
 				}
 
 				document.DocUndoManager.CloseEntry();

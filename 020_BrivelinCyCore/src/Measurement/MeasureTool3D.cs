@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 
-using Plugin = Brivelin.CyPlugIn.Plugin;
 
 using Brivelin.PrilaZo;
-using Brivelin.CyHil;
 using Brivelin.CyMath;
 using Brivelin.CyVisu;
 using Brivelin.CyGUI;

@@ -1,16 +1,10 @@
 using System;
 
-using Brivelin.CyGUI.Tools;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Dialogs;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.OverlayControls;
-using Brivelin.CyGUI.UndoRedo;
 
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Interface;
-using Brivelin.CyVisu.Geo;
 
 namespace Brivelin.CyCore.Measurement
 {
@@ -64,7 +58,7 @@ namespace Brivelin.CyCore.Measurement
             }
             if (parentKey.CompareTo("AngleMeasurement") == 0)
             {
-                AngleMeasureTool angleTool = new AngleMeasureTool(activeView.Document, activeView.ActiveFoil);
+                MeasureAngleTool angleTool = new MeasureAngleTool(activeView.Document, activeView.ActiveFoil);
                 activeView.Document.ToolStack.Push(angleTool, true);
             }
         }

@@ -2,13 +2,7 @@ using CyCore = Brivelin.CyCore;
 using CyCollections = Brivelin.CyCore.Collections;
 using CyTools = Brivelin.CyCore.Tools;
 using CyMath = Brivelin.CyMath;
-using CyGeometry = Brivelin.CyMath.Geometry;
-using CyTrim = Brivelin.CyMath.Geometry.Trim;
-using CyBSpline = Brivelin.CyMath.Geometry.BSpline;
-using CyApproximate = Brivelin.CyMath.Geometry.Approximate;
-using CySolid = Brivelin.CyMath.Geometry.Solid;
 using CyPlugin = Brivelin.CyCore.PlugIn;
-using CyInterfaces = Brivelin.CyCore.Interfaces;
 using CySettings = Brivelin.CyCore.Settings;
 
 namespace Brivelin.CyCore.Measurement {

@@ -7,14 +7,10 @@ using Brivelin.PrilaZo;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyHil;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyHil.Infragistics;
 
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.BaseProperties;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.Graphic;
 using Brivelin.CyCore.Text;
 using Brivelin.CyCore.V2D;
 

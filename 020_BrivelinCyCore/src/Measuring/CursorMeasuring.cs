@@ -7,8 +7,6 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyHil;
-using Brivelin.CyHil.Infragistics;
 
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Cursors;

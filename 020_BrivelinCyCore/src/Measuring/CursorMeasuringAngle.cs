@@ -10,8 +10,6 @@ using Brivelin.CyCore.Cursors;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyCore.Document;
-using Brivelin.CyCore.Document.History;
 
 namespace Brivelin.CyCore.Measuring
 {

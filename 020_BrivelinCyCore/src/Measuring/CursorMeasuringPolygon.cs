@@ -9,8 +9,6 @@ using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath;
-using Brivelin.CyCore.Document;
-using Brivelin.CyCore.Document.History;
 
 namespace Brivelin.CyCore.Measuring
 {

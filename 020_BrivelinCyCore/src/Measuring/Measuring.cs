@@ -3,10 +3,8 @@ using System.Collections.Generic;
 
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
-using Brivelin.CyHil;
 
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Generate;
 
 namespace Brivelin.CyCore.Measuring
 {

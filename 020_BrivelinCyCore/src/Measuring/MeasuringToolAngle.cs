@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using U = Brivelin.PrilaZo;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
-using Brivelin.CyCore.Document;
-using Brivelin.CyCore.Document.History;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyCore.Tools;
@@ -17,7 +15,7 @@ namespace Brivelin.CyCore.Measuring
     /// </summary>
     public class MeasuringToolAngle : ToolAngle, IRefPointTool
     {
-        public MeasuringToolAngle(Document.Document doc, BFoil foil)
+        public MeasuringToolAngle(Document doc, BFoil foil)
             : base(doc, foil, ResourceHelper.GetString("strMeasuring"), new CursorAngle(null), 3)
         {
             this.restrictToWorkingPlane = false;
@@ -55,7 +53,7 @@ namespace Brivelin.CyCore.Measuring
                 if (!props.Permanent) Measuring.RemoveExistingMeasuring(document, this.startViewMap, this.foil);
 
                 BMeasuring b = new BMeasuring(document, true, poly, MeasuringType.Angle, props);
-                document.InsertExclusively(b, this.startViewMap, UndoMode.None);
+                document.InsertExclusively(b, this.startViewMap, Document.UndoMode.None);
                 // Both counters are reset so the next click starts a new angle while the tool
                 // stays active.
                 Count = 0;

@@ -2,8 +2,6 @@ using System;
 using System.Text;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath;
-using Brivelin.CyCore.Document;
-using Brivelin.CyCore.Document.History;
 using Brivelin.CyCore.Tools;
 using System.Windows.Forms;
 using Brivelin.CyCore.Cursors;
@@ -19,7 +17,7 @@ namespace Brivelin.CyCore.Measuring
         private readonly MeasuringProperties measuringProperties;
         private readonly MeasuringType measuringType;
 
-        public MeasuringToolPolygon(Document.Document doc, BFoil foil)
+        public MeasuringToolPolygon(Document doc, BFoil foil)
             : base(doc, foil, ResourceHelper.GetString("strMeasuring"), new CursorMeasuringPolygon(null), ExclusiveMode.Exclusive, PolyType.Open)
         {
             this.restrictToWorkingPlane = false;
@@ -83,9 +81,9 @@ namespace Brivelin.CyCore.Measuring
                 // A polyline ending at its start point is stored as closed.
                 if (this.Poly.Points[0].Equals(this.Poly.Points[this.Poly.PointCount - 1])) this.Poly.Closed = true;
                 BMeasuring b = new BMeasuring(this.document, true, this.Poly, this.measuringType, this.measuringProperties);
-                // The measurement is inserted with UndoMode.None, so it does not enter the undo
+                // The measurement is inserted with Document.UndoMode.None, so it does not enter the undo
                 // history.
-                document.InsertExclusively(b, this.startViewMap, UndoMode.None);
+                document.InsertExclusively(b, this.startViewMap, Document.UndoMode.None);
             }
             this.Poly.Points.Clear();
         }

@@ -1,16 +1,13 @@
 using Brivelin.CyMath;
-using Brivelin.CyMath.Serialization;
 using Brivelin.CyMath.Geo3D;
 
 using Brivelin.CyGUI.Drawing;
 
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.Serialization;
 
 using Brivelin.CyCore;
 using Brivelin.CyCore.Measuring;
-using Org.Mentalis.Utilities;
 
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.V2D;

@@ -11,7 +11,6 @@ using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.BaseObject;
 using Brivelin.CyCore.Licensing;
 using Brivelin.CyCore.PlugIn;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Command;
 using Brivelin.CyCore.PlugIn;
 
 namespace Brivelin.CyCore.PlugIn

@@ -262,9 +262,9 @@ namespace Brivelin.CyCore.PlugIn
             get
             {
                 string category;
-                // The custom name is used only when the category is PlugIns. If CustomCategory was
+                // The custom name is used only when the category is PlugInDefined. If CustomCategory was
                 // never set, that part of the key is empty.
-                if (this.menuCategory == MenuCategories.PlugIns)
+                if (this.menuCategory == MenuCategories.PlugInDefined)
                 {
                     category = this.customCategory;
                 }
@@ -275,7 +275,7 @@ namespace Brivelin.CyCore.PlugIn
                 }
 
                 string subCategory;
-                if (this.subMenuCategory == SubMenuCategories.PlugIns)
+                if (this.subMenuCategory == SubMenuCategories.PlugInDefined)
                 {
                     subCategory = this.customSubCategory;
                 }

@@ -10,7 +10,7 @@ namespace Brivelin.CyCore.PlugIn
 	/// lives in the Data object, so a read-only view can wrap the same storage.
 	/// </summary>
 	[Serializable()]
-	public class ToolsDataList : IToolsDataList
+	public class ToolsDataList : IToolsDataList, IList, ICollection, IEnumerable
 	{
 		#region Variables
 		
@@ -319,7 +319,7 @@ namespace Brivelin.CyCore.PlugIn
 
 		IEnumerator IEnumerable.GetEnumerator() 
 		{
-			return this.GetEnumerator();
+			return (IEnumerator)this.GetEnumerator();
 		}
 
 		public int IndexOf(ToolsData value) 
@@ -640,7 +640,7 @@ namespace Brivelin.CyCore.PlugIn
 		}
 		
 		[Serializable()]
-		private sealed class Enumerator : IToolsDataEnumerator 
+		private sealed class Enumerator : IToolsDataEnumerator, IEnumerator 
 		{
 			#region Variables
 			

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using Brivelin.CyGUI.Dialog;
 using Brivelin.CyGUI.Base;
 
 namespace Brivelin.CyCore.Printing

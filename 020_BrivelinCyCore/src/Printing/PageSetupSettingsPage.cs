@@ -35,7 +35,7 @@ namespace Brivelin.CyCore.Printing
 				// Combo items follow the PaperSizes order because PaperSizeIndex is used directly
 				// as SelectedIndex. Without settings the list stays empty.
 				foreach (System.Drawing.Printing.PaperSize ps in psettings.PaperSizes)
-					cboPaperSize.Items.Add(PageSetupSettings.GetPaperSizeName(ps));
+					cboPaperSize.Items.Add(PageSetupSettings.PaperSizeName(ps));
 			}
 			// All four margin editors show their values in centimetres.
 			numMarginLeft.SetPreferredUnitDescription(UDR.Cm);

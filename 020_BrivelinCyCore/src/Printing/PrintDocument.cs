@@ -2,7 +2,6 @@ using System;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Brivelin.CyMath;
-using Brivelin.CyMath.Geo.Coxor;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo;

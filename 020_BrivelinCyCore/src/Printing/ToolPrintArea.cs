@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
-using Brivelin.CyMath.Geo.Coxor;
 using Brivelin.CyMath.Geo2D;
 
 namespace Brivelin.CyCore.Printing
@@ -19,7 +18,7 @@ namespace Brivelin.CyCore.Printing
       BFoil foil,
       Vector2 min,
       Vector2 max)
-     : base(doc, foil, "", new Rectangle(null, min, max), Tool.ExclusiveMode.Exclusive)
+     : base(doc, foil, "", new CursorPrintArea(null, min, max), Tool.ExclusiveMode.Exclusive)
     {
       this.m_Min = min ;
       this.m_Max = max ;
@@ -48,7 +47,7 @@ namespace Brivelin.CyCore.Printing
       {
         this.m_Cursor = viewMap.ViewForm.Cursor ;
         this.m_LastVM = viewMap ;
-        viewMap.ViewForm.Cursor = Cursors.No;
+        viewMap.ViewForm.Cursor = System.Windows.Forms.Cursors.No;
       }
       
       return base.OnMouseEnter(sender, e, viewMap);

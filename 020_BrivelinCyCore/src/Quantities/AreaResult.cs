@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Brivelin.CyGUI.Dialog;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;

@@ -1,6 +1,3 @@
-using Brivelin.PrilaZo.Base;
-using Brivelin.CyCore.Config;
-using Org.Mentalis.Utilities;
 
 namespace Brivelin.CyCore.Quantities
 {

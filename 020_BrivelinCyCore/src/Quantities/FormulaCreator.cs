@@ -1,5 +1,4 @@
 using Brivelin.CyCore.PlugIn;
-using Brivelin.CyGUI.Dialog;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;

@@ -87,6 +87,10 @@ namespace Brivelin.CyCore.Sections
 		/// <summary>
 		/// Creates a new instance of this class.
 		/// </summary>
+		public SectionProperties(Type baseObjectType): this(baseObjectType, 0)
+		{
+		}
+
 		public SectionProperties(Type baseObjectType, int subType):
 			base(baseObjectType, subType)
 		{
@@ -488,6 +492,14 @@ namespace Brivelin.CyCore.Sections
         /// Required method for Designer support - do not modify
         /// the contents of this method with the code editor.
         /// </summary>
+        /// <summary>
+        /// Builds the controls; with preInitialize the constructor leaves this to PostInitialize.
+        /// </summary>
+        private void Initialize()
+        {
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SectionPropertiesPage));

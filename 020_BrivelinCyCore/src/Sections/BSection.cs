@@ -10,7 +10,6 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyVisu.OpenGL;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Text;
 using Brivelin.CyCore.V2D;

@@ -1,4 +1,3 @@
-using Brivelin.PrilaZo.Base;
 using Brivelin.CyCore;
 
 

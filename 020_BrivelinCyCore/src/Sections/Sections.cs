@@ -2,15 +2,12 @@ using Brivelin;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyGUI.ListLabel;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Commands;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Text;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
-using Brivelin.PrilaZo.Tolerances;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 

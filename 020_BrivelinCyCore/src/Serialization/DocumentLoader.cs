@@ -24,6 +24,26 @@ namespace Brivelin.CyCore.Serialization
 	/// <seealso cref="IDocumentLoader"/>
 	public class DocumentLoader : IDocumentLoader
 	{
+		/// <summary>
+		/// Set as the serialization context's Tag while a document file is loaded, so objects can
+		/// find their files relative to the document (e.g. a symbol whose stored path is missing).
+		/// </summary>
+		public class DocumentContextTag
+		{
+			private readonly string fileName;
+
+			public DocumentContextTag(string fileName)
+			{
+				this.fileName = fileName;
+			}
+
+			/// <summary>The document file being loaded.</summary>
+			public string FileName { get { return fileName; } }
+		}
+
+		/// <summary>The file <see cref="Load(string, EventHandlerList)"/> reads, null for a stream.</summary>
+		private string m_FileName;
+
 		#region --- Private Fields ---
 		private readonly FileTypeDescriptionList s_FileTypes;
 		private readonly PostProcessData m_PostProcessData;
@@ -170,7 +190,16 @@ namespace Brivelin.CyCore.Serialization
 				 * load file
 				 */
 				stream = new FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-				Document doc = ((IDocumentLoader)this).Load( stream, documentDelegates );
+				m_FileName = fileName;
+				Document doc;
+				try
+				{
+					doc = ((IDocumentLoader)this).Load( stream, documentDelegates );
+				}
+				finally
+				{
+					m_FileName = null;
+				}
 				stream.Close();
 
 				if(doc != null)
@@ -254,6 +283,7 @@ namespace Brivelin.CyCore.Serialization
 					{
 						context.CurrentLoader = this;
 						context.CurrentWriter = null;
+						context.Tag = m_FileName == null ? null : new DocumentContextTag(m_FileName);
 						context.CurrentBugStack = this.m_BugStack;
 						context.FileVersionHigh = file.Header.VersionHigh;
 						context.FileVersionLow = file.Header.VersionLow;
@@ -429,7 +459,7 @@ namespace Brivelin.CyCore.Serialization
 						doc.CheckBaseObjectLimit(entry.Key, true, 0);
 					}
 
-					DocumentTools tools = new DocumentTools(doc, this);
+					MissingFilesData tools = new MissingFilesData(doc, this);
 					tools.ShowMissingFileDialog(m_ProgressDialog);
 
 					bool viewWasEnabled = doc.DisableAllViewMans(ViewManEnableToggleFlags.WaitCursor);
@@ -636,7 +666,7 @@ namespace Brivelin.CyCore.Serialization
 
 							if(docMan != null)
 							{
-								docMan.CreateView(doc, foils[0] as BFoil);
+								docMan.CreateTopView(doc, foils[0] as BFoil);
 							}
 						}
 					}
@@ -736,6 +766,24 @@ namespace Brivelin.CyCore.Serialization
 			get { return m_ProgressDialog; }
 		}
 		
+		/// <summary>
+		/// The progress dialog of the running load; the post processing steps report through it.
+		/// </summary>
+		internal CyProgressDialog progressDialogData
+		{
+			get { return m_ProgressDialog; }
+		}
+
+		/// <summary>
+		/// Lets the progress dialog paint and take the user's cancel click during a long step,
+		/// then stops the load if the user cancelled.
+		/// </summary>
+		internal void DoNonBlockingEvents()
+		{
+			System.Windows.Forms.Application.DoEvents();
+			CheckProgressCancelled();
+		}
+
 		internal void CheckProgressCancelled()
 		{
 			if(m_UserCancel)
@@ -776,7 +824,7 @@ namespace Brivelin.CyCore.Serialization
 
 				if(doc != null)
 				{
-					doc.SetSerializationVersion(fileHeader.VersionHigh, fileHeader.VersionLow);
+					doc.StoreVersion(fileHeader.VersionHigh, fileHeader.VersionLow);
 				}
 
 				return doc;
@@ -828,7 +876,7 @@ namespace Brivelin.CyCore.Serialization
 					Logging.Log(this, ex);
 				}
 				
-				return new BFoilDummy(doc, (FileChunk)chunk);
+				return new BFoilUnknown(doc, (FileChunk)chunk);
 			}
 			catch(SerializationException ex)
 			{
@@ -837,7 +885,7 @@ namespace Brivelin.CyCore.Serialization
 					Logging.Log(this, "ReadBFoilChunk", ex, LoggingType.Warning);
 				}
 				
-				return new BFoilDummy(doc, (FileChunk)chunk);
+				return new BFoilUnknown(doc, (FileChunk)chunk);
 			}
 			catch(Exception ex)
 			{

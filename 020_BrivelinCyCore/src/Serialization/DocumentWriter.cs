@@ -246,9 +246,9 @@ namespace Brivelin.CyCore.Serialization
             {
               objs++;
               objs += ((BFoil) bo).BaseObjectList.Count;
-              if (((BFoil) bo).PreservedChunks != null)
+              if (((BFoil) bo).BaseObjectsFileChunks != null)
               {
-                objs += ((BFoil) bo).PreservedChunks.Count;
+                objs += ((BFoil) bo).BaseObjectsFileChunks.Count;
               }
             } // endif
           } // endforeach
@@ -346,9 +346,9 @@ namespace Brivelin.CyCore.Serialization
                 } // endif
               } // endforeach
 
-              if (foil.PreservedChunks != null)
+              if (foil.BaseObjectsFileChunks != null)
               {
-                foreach (FileChunk prChunk in foil.PreservedChunks)
+                foreach (FileChunk prChunk in foil.BaseObjectsFileChunks)
                 {
                   if (prChunk != null)
                   {
@@ -424,9 +424,9 @@ namespace Brivelin.CyCore.Serialization
               if (preview == null)
               {
                 DocumentManager dm = Application.DocManager as DocumentManager;
-                if ((dm != null) && (dm.PreviewPicture != null))
+                if ((dm != null) && (dm.previewInfo != null))
                 {
-                  preview = dm.PreviewPicture.Image as Bitmap;
+                  preview = dm.previewInfo.Image as Bitmap;
                 } // endif
                 if (preview == null)
                 {
@@ -568,7 +568,7 @@ namespace Brivelin.CyCore.Serialization
       try
       {
         // if we have a "saved copy" of the foil chunk, we will use that one instead of re-serializing the foil!
-        StoredFoil tempFoil = foil as StoredFoil;
+        BFoilUnknown tempFoil = foil as BFoilUnknown;
         if ((tempFoil != null) && (tempFoil.FoilChunk != null))
         {
           return (FileChunk) tempFoil.FoilChunk.Clone();

@@ -1,4 +1,3 @@
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.IO;
 
 namespace Brivelin.CyCore.Serialization

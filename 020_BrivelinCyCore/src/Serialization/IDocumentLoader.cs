@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Brivelin.CyCore;
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore.Serialization;
 

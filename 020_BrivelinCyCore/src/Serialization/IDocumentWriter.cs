@@ -1,12 +1,8 @@
 using System;
 using System.IO;
 using Brivelin.CyCore.Serialization;
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.IO;
-using Brivelin.CyCore.Config;
-using Org.Mentalis.Utilities;
 
-using Brivelin.CyCore.Miscellaneous;
 
 namespace Brivelin.CyCore.Serialization
 {

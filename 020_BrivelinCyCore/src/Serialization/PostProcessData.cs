@@ -6,7 +6,6 @@ using Brivelin.CyCore.Collections;
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Files;
 using Brivelin.CyVisu.Public;
-using Brivelin.PrilaZo.Logic;
 using Brivelin.PrilaZo.Globalization;
 using Brivelin.PrilaZo.Serialization;
 using System;

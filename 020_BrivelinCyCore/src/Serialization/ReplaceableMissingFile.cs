@@ -197,11 +197,11 @@ namespace Brivelin.CyCore.Serialization {
                     
                     replModel.Document = foil.Document;
                     foil.AddBaseObject(replModel);
-                    if (foil.FileChunks.Contains(fileChunk)) {
+                    if (foil.BaseObjectsFileChunks.Contains(fileChunk)) {
                         // missing chunk can be removed at this place, because it's
                         // not more used!
                         fileChunk.Dispose();
-                        foil.FileChunks.Remove(fileChunk);
+                        foil.BaseObjectsFileChunks.Remove(fileChunk);
                     } 
                     return true;
                 }

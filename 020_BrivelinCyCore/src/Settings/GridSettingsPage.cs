@@ -5,7 +5,6 @@ using Infragistics.Win.Misc;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
 using Brivelin.CyGUI.Controls;
-using Brivelin.PrilaZo.Assertions;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyMath;
 using System.ComponentModel;

@@ -10,12 +10,11 @@ using Infragistics.Win.UltraWinTree;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.PrilaZo.Assertions;
 using Brivelin.PrilaZo.Collections;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.PrilaZo.IO;
-using Brivelin.PrilaZo.Plugin;
 using Brivelin.CyMath;
+using CyUtil = Brivelin.PrilaZo;
 
 using Debug = System.Diagnostics.Debug;
 using Thread = System.Threading.Thread;

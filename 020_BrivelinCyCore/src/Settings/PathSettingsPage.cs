@@ -41,6 +41,42 @@ namespace Brivelin.CyCore.Settings
         }
         #endregion
 
+        /// <summary>
+        /// Builds the page: three group boxes, one above the other, each filled by the folder
+        /// list of one kind of path (materials, objects, textures); texts come from the page's
+        /// resources.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(PathSettingsPage));
+            this.components = new Container();
+            this.grpMaterialPaths = new UltraGroupBox();
+            this.lbxMaterialPaths = new FolderListBox();
+            this.grpObjectPaths = new UltraGroupBox();
+            this.lbxObjectPaths = new FolderListBox();
+            this.grpTexturePaths = new UltraGroupBox();
+            this.lbxTexturePaths = new FolderListBox();
+            this.SuspendLayout();
+            UltraGroupBox[] groups = { this.grpTexturePaths, this.grpObjectPaths, this.grpMaterialPaths };
+            FolderListBox[] lists = { this.lbxTexturePaths, this.lbxObjectPaths, this.lbxMaterialPaths };
+            string[] names = { "grpTexturePaths", "grpObjectPaths", "grpMaterialPaths" };
+            for (int i = 0; i < groups.Length; i++)
+            {
+                lists[i].Dock = DockStyle.Fill;
+                lists[i].Name = "lbx" + names[i].Substring(3);
+                groups[i].Controls.Add(lists[i]);
+                groups[i].Dock = DockStyle.Top;
+                groups[i].Height = 120;
+                groups[i].Name = names[i];
+                groups[i].Text = resources.GetString(names[i] + ".Text");
+                // Docked to the top in reverse order, so materials end up first.
+                this.Controls.Add(groups[i]);
+            }
+            this.Name = "PathSettingsPage";
+            this.Text = resources.GetString("$this.Text");
+            this.ResumeLayout(false);
+        }
+
         #region Overrides
         protected override void Dispose(bool disposing)
         {

@@ -7,6 +7,8 @@ using Brivelin.PrilaZo.Serialization;
 using Brivelin.CyMath;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;
+using CyUtil = Brivelin.PrilaZo;
+using Util = Brivelin.PrilaZo.Serialization.Util;
 
 namespace Brivelin.CyCore.Settings
 {

@@ -16,9 +16,9 @@ namespace Brivelin.CyCore.Settings
     using Brivelin.CyVisu.Public;
     using Brivelin.CyCore;
 	using Brivelin.CyCore.Graphics3D;
-	using Brivelin.CyCore.Utility;
-	using Brivelin.CyCore.Dialogs;
 	using Brivelin.CyGUI.Base;
+	using Application = Brivelin.CyCore.Application;
+	using ResourceHelper = Brivelin.CyCore.ResourceHelper;
 
 	/// <summary>
 	/// Settings for saving a rendered image of a 3D view point.

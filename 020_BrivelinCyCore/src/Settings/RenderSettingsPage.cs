@@ -65,6 +65,14 @@ namespace Brivelin.CyCore.Settings
 			}
 			base.Dispose( disposing );
 		}
+		/// <summary>
+		/// Builds the controls; with preInitialize the constructor leaves this to PostInitialize.
+		/// </summary>
+		private void InitializeControls()
+		{
+			InitializeComponent();
+		}
+
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();

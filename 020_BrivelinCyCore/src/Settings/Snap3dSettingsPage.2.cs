@@ -109,6 +109,14 @@ namespace Brivelin.CyCore.Settings
 			return result;
 		}
 
+		/// <summary>
+		/// Builds the controls; the pre-initializing constructor leaves this to PostInitialize.
+		/// </summary>
+		private void InitializePage()
+		{
+			InitializeComponent();
+		}
+
 		private void UpdateDisplay()
 		{
 			// Disabled rather than hidden, so the stored values stay visible while snap points are

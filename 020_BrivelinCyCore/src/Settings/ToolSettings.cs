@@ -161,7 +161,7 @@ namespace Brivelin.CyCore.Settings {
 			foreach( CheckableType ct in this.toolsWithOptionsControl ) {
 				CyConfigOption configOption = configCategory.Options[String.Format( "ToolType{0}{1}", CyConfig.DefaultTypeSubTypeSeparator, i ), true];
 				if( configOption != null ) {
-					configOption.Value = ct.Type.GetSmartTypeDescription();
+					configOption.Value = Brivelin.PrilaZo.Serialization.Util.GetSmartTypeDescription(ct.Type);
 					configCategory.SetValue( String.Format( "ToolState{0}{1}", CyConfig.DefaultTypeSubTypeSeparator, i ), ct.Checked );
 					// Advances only when an option was created, keeping written indices contiguous
 					// so ReadDefaults does not stop early.

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo.Collections;
 using Brivelin.PrilaZo.Configuration;
-using Brivelin.PrilaZo.Windows.Forms.Ultra;
 using Infragistics.Win.Misc;
 
 namespace Brivelin.CyCore.Settings {
@@ -52,6 +51,13 @@ namespace Brivelin.CyCore.Settings {
 		/// Required method for Designer support - do not modify
 		/// the contents of this method with the code editor.
 		/// </summary>
+		/// <summary>
+		/// Builds the controls; with preInitialize the constructor leaves this to PostInitialize.
+		/// </summary>
+		private void InitializeControls() {
+			InitializeComponent();
+		}
+
 		private void InitializeComponent() {
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ToolSettingsPage));
 			this.grpShowToolOptionsControl = new Infragistics.Win.Misc.UltraGroupBox();

@@ -7,7 +7,6 @@ using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.PrilaZo.IO;
-using Brivelin.PrilaZo.Xml;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;
 

@@ -71,7 +71,7 @@ namespace Brivelin.CyCore.Settings
 				BaseObject bobj = obj as BaseObject;
 				if (bobj as BFoil != null)
 				{
-					foilNames[index] = bobj.NameExtended;
+					foilNames[index] = ((BFoil)bobj).NameExtended;
 					// A foil counts as visible when it is absent from the excluded list.
 					foilVisibility[index] = !visibility.ExcludedFoils.Contains(bobj);
 				}
@@ -458,7 +458,7 @@ namespace Brivelin.CyCore.Settings
 				csi.ExcludedTypes.Clear();
 				// The excluded types are rebuilt as all known categories minus the checked ones,
 				// so a category left unchecked ends up excluded.
-				Settings.Application.Categories.FillTypeList(csi.ExcludedTypes);
+				Brivelin.CyCore.Application.Categories.FillTypeList(csi.ExcludedTypes);
 				foreach (System.Type type in treeVisibleCategories.CheckedTypes)
 					csi.ExcludedTypes.Remove(type);
 

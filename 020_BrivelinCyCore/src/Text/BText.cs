@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.Serialization;
 
-using Brivelin.Cad.PlugIn;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Moleculus.Representation.Interfaces;
 using Brivelin.CyCore.V2D;
 
 using Brivelin.CyGUI;
@@ -17,7 +15,6 @@ using Brivelin.CyMath.Geo2D;
 
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
-using Brivelin.PrilaZo.CyDataManager;
 using Brivelin.PrilaZo.Attributes;
 
 using Brivelin.CyGUI.Drawing;
@@ -199,7 +196,7 @@ namespace Brivelin.CyCore.Text
 			// The font is rebuilt and the box re-measured first, so the alignment shift below uses
 			// the new size.
 			tp.CreateFontObject();
-			tp.UpdateWorldDimensions(Brivelin.Cad.PlugIn.Application.ActiveView, ref this.rectHeight, ref this.rectWidth);
+			tp.UpdateWorldDimensions(Application.ActiveView, ref this.rectHeight, ref this.rectWidth);
 
 			// Move object if data alignment was changed
 			BText.AfterApplyMoveData bfaData = null;
@@ -519,7 +516,7 @@ namespace Brivelin.CyCore.Text
 			{
 				// An active view manager is required even in the scaled case, because its type
 				// decides the snap plane.
-				ViewMan viewMan = Brivelin.Cad.PlugIn.Application.ActiveViewMan;
+				ViewMan viewMan = Application.ActiveViewMan;
 				if (viewMan == null)
 				{
 					return false;

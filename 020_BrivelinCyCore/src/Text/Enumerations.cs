@@ -1,24 +1,19 @@
 using System;
 
 using Brivelin.CyMath;
-using Brivelin.CyMath.Serialization;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 
 using Brivelin.CyGUI.Drawing;
 
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore;
 
-using Org.Mentalis.Utilities;
 
 using Brivelin.CyCore.Text;
 
 using Brivelin.CyCore.Collections;
 
-using Brivelin.CyCore.CFD;
-using Brivelin.CyCore.CFD.Cable;
 using Brivelin.CyCore.V2D;
 using Brivelin.PrilaZo;
 

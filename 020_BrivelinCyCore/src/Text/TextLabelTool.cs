@@ -170,7 +170,7 @@ namespace Brivelin.CyCore.Text
 				{
 					// Label and text properties are taken from the picked object before the
 					// preview box is sized.
-					BChildTextLabel.UpdateProperties(targetObject, this.TextLabelProps, this.TextProps);
+					BChildTextLabel.BuildTextLabelText(targetObject, this.TextLabelProps, this.TextProps);
 
 					var labelCursor = cursor as CursorTextLabel;
 					if (labelCursor != null)

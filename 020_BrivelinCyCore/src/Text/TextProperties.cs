@@ -41,6 +41,12 @@ namespace Brivelin.CyCore.Text
 
         #region Constructors
 
+        /// <summary>Text properties of an object type's sub type 0.</summary>
+        public TextProperties(Type baseObjectType)
+            : this(baseObjectType, 0)
+        {
+        }
+
         public TextProperties(Type baseObjectType, int subType)
             : base(baseObjectType, subType)
         {

@@ -10,10 +10,8 @@ using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Windows.Forms;
 using Brivelin.CyMath;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Base;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Arrays;
 using Brivelin.CyCore.Tools;
 
 #endregion Using directives

@@ -1,7 +1,6 @@
 using Brivelin.CyGUI;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Actions;
 
 
 namespace Brivelin.CyCore.Tools

@@ -1,4 +1,3 @@
-using Brivelin.CyCore.Actions;
 namespace Brivelin.CyCore.Tools
 {
 	/// <summary>

@@ -1,5 +1,4 @@
 using Brivelin.CyCore.Tools.Relative;
-using Brivelin.CyCore.Tools.Relative.Snap;
 using Brivelin.CyMath;
 using System.Windows.Forms;
 

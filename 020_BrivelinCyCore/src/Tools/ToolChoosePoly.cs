@@ -6,7 +6,6 @@ using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Geo2D;
 
-using Brivelin.CyVisu.Solid;
 
 using System.Collections.Generic;
 

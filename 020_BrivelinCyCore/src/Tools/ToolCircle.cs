@@ -6,10 +6,8 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Xml;
 
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.Json;
 
 using Brivelin.CyCore.Cursors;
 

@@ -4,17 +4,14 @@ using System.Text;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Docking;
 
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Xml;
 
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.Json;
 
 using Brivelin.CyCore.Cursors;
 

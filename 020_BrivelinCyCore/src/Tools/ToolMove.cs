@@ -6,7 +6,6 @@ using Brivelin.CyMath.Geo2D;
 
 using Brivelin.PrilaZo;
 
-using Brivelin.CyCore.Base;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Graphics3D;

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyVisu.Public;
-using Brivelin.CyVisu.ObjectHandling;
-using Brivelin.CyVisu.CoordinateSystems;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;

@@ -11,7 +11,6 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Base;
 using Brivelin.CyCore.Graphics3D;
 
 namespace Brivelin.CyCore.Tools
@@ -96,7 +95,7 @@ namespace Brivelin.CyCore.Tools
 				}
 
 				// Create new viewpoint
-				BViewPoint vp = new BViewPoint(null);
+				BViewPoint vp = new BViewPoint((Document)null);
 				vp.Position = pos;
 				vp.Target = target;
 				vp.Up = Vector3.unitZ;

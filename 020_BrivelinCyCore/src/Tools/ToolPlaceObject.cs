@@ -11,7 +11,6 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.CmdStack;
 
 namespace Brivelin.CyCore.Tools
 {
@@ -276,9 +275,9 @@ namespace Brivelin.CyCore.Tools
 				BMeshObject meshObj = this.dragObject as BMeshObject;
 				if (meshObj != null)
 				{
-					// The current point is copied before being passed to SW, so the tool's own
+					// The current point is copied before being passed to CalcTranslateToFloor, so the tool's own
 					// point is left unchanged.
-					return meshObj.Props.Sw(meshObj.Props.SW(new Vector3(currentPoint)), foil);
+					return meshObj.Props.CalcDropHeight(meshObj.Props.CalcTranslateToFloor(new Vector3(currentPoint)), foil);
 				}
 
 				return 0.0;
@@ -535,7 +534,7 @@ namespace Brivelin.CyCore.Tools
 				BMeshObject meshObj = this.dragObject as BMeshObject;
 				if (meshObj != null)
 				{
-					options.CurrentHeightFloor = meshObj.Props.Sw(currentPoint, this.foil);
+					options.CurrentHeightFloor = meshObj.Props.CalcDropHeight(currentPoint, this.foil);
 				}
 			}
 

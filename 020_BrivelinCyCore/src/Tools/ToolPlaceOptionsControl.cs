@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Brivelin.CyCore.Configuration;
 
 using Brivelin.CyGUI;
 

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using U = Brivelin.PrilaZo;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyCore.Document;
-using Brivelin.CyCore.Document.History;
 using Brivelin.CyCore.Cursors;
 
 namespace Brivelin.CyCore.Tools
@@ -39,7 +37,7 @@ namespace Brivelin.CyCore.Tools
         /// Enter completes the polyline; a Closed type also marks the polyline as closed from the
         /// start.
         /// </summary>
-        public ToolPolygon(Document.Document doc, BFoil foil, string undoText, Cursors.Cursor cursor,
+        public ToolPolygon(Document doc, BFoil foil, string undoText, Cursors.Cursor cursor,
                        ExclusiveMode exclusiveMode, PolyType polyType)
             : base(doc, foil, undoText, cursor, exclusiveMode)
         {

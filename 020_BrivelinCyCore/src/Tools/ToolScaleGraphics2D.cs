@@ -6,6 +6,7 @@ using Brivelin.CyGUI.Drawing;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Graphics2D;
 using System.Windows.Forms;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.Tools
 {

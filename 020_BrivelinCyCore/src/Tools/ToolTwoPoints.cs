@@ -1,6 +1,7 @@
 using System;
 using Brivelin.CyMath;
 using Brivelin.CyGUI.Drawing;
+using CyUtil = Brivelin.PrilaZo;
 
 
 namespace Brivelin.CyCore.Tools

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Forms;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo;
@@ -356,7 +355,7 @@ namespace Brivelin.CyCore.UndoRedo
 
             if (_document != null)
             {
-                _document.SetDocToModified(true);
+                _document.WasModified(true);
             }
         }
 
@@ -535,7 +534,7 @@ namespace Brivelin.CyCore.UndoRedo
 
             UpdateUndoRedoTargetBaseObject(undoStack, ChangedObjColl);
 
-            _document.SetDocToModified(true);
+            _document.WasModified(true);
 
             // Arms the redo clearing that AddElement carries out on the next recorded change.
             clearRedoStack = true;
@@ -665,7 +664,7 @@ namespace Brivelin.CyCore.UndoRedo
 
             if (_document != null)
             {
-                _document.SetDocToModified(true);
+                _document.WasModified(true);
             }
         }
 

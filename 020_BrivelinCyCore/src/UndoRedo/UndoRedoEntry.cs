@@ -5,7 +5,6 @@ using System.Collections ;
 using System.Collections.Generic ;
 
 using Brivelin.PrilaZo ;
-using Brivelin.PrilaZo.Common ;
 using Brivelin.CyMath ;
 using Brivelin.CyMath.Collections ;
 
@@ -263,7 +262,7 @@ namespace Brivelin.CyCore.UndoRedo
 
 				UndoRedoData undoRedoData = new UndoRedoData( isUndo, this ) ;
 
-				document.ScriptEvent( undoRedoData ) ;
+				document.DocUndoRedo( undoRedoData ) ;
 
 				for (int i = 0 ; i < opStackCount ; i++ ) 
 				{

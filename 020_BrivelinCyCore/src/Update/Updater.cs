@@ -1,8 +1,6 @@
 using System;
-using Brivelin.CyGUI.Dialogs;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Update;
-using Brivelin.CyCore.Properties;
 
 namespace Brivelin.CyCore.Update
 {

@@ -1,5 +1,4 @@
 using Brivelin.CyMath;
-using Brivelin.CyMath.Serialization;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Collections;
@@ -7,11 +6,9 @@ using Brivelin.CyMath.Collections;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
 
-using Brivelin.PrilaZo.Base;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore;
 
-using Org.Mentalis.Utilities;
 
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.V2D;

@@ -1,6 +1,5 @@
 using Brivelin.CyCore;
 using Brivelin.CyCore.V2D;
-using Brivelin.CyCore.Actions;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;

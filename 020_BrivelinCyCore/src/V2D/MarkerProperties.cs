@@ -11,10 +11,7 @@ using Infragistics.Win.UltraWinTree ;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base ;
 using Brivelin.CyGUI.Controls ;
-using Brivelin.CyGUI.Controls.Common ;
-using Brivelin.CyGUI.Forms ;
 using Brivelin.PrilaZo ;
-using Brivelin.PrilaZo.Common ;
 using Brivelin.PrilaZo.Attributes ;
 using Brivelin.PrilaZo.Configuration ;
 

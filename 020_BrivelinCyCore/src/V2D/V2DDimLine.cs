@@ -6,17 +6,14 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 //
-using Brivelin.CyCore.Base;
-using Brivelin.CyCore.Full;
 using Brivelin.CyCore.Measurement;
 using Brivelin.CyCore.V2D;
-using Brivelin.CyCore.Viewing;
-using BrivelinBase = Brivelin.CyCore.Base;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.PrilaZo;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.V2D
 {

@@ -278,7 +278,7 @@ public class V2DGridRectangular : V2DObject
 		
 		double dlt1 = Math.Abs(clip2.x-clip1.x);
 		double dlt2 = Math.Abs(clip2.y-clip1.y);
-		Rectangle rectangle = viewMap.View.ClientRectangle;
+		Rectangle rectangle = viewMap.ViewForm.ClientRectangle;
 		// This uses the same pixel-spacing test as drawing, so points never snap to a grid that is
 		// hidden at this zoom.
 		int stepXpx = Util.RoundToInt(rectangle.Width / (dlt1 / stepX));
@@ -424,6 +424,15 @@ public class V2DGridRectangular : V2DObject
 	}
 
 	//##ModelId=3C4CE9C20007
+	/// <summary>
+	/// The grid is a drawing aid of the view, not part of the drawing, so it gives no document
+	/// object (exploding a symbol leaves it out).
+	/// </summary>
+	public override BaseObject CreateBaseObject(ViewMan2D viewMan2D)
+	{
+		return null;
+	}
+
 	public override object Clone()
 	{
 		return new V2DGridRectangular(this);

@@ -7,7 +7,6 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Collections;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Drawing;
-using Brivelin.PrilaZo.XmlIo;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyCore.Graphics2D;

@@ -9,6 +9,7 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.PrilaZo;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.V2D {
 	/// <summary>

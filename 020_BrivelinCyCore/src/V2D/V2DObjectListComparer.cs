@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 
 using Brivelin.PrilaZo;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.V2D {
 	/// <summary>

@@ -10,7 +10,6 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Serialization;
-using Brivelin.PrilaZo.XML;
 using Poly2Ex=Brivelin.CyMath.Geo2D.Poly2Ex;
 using Poly2=Brivelin.CyMath.Geo2D.Poly2;
 using Line2=Brivelin.CyMath.Geo2D.Line2;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Settings;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyGUI.Native;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;

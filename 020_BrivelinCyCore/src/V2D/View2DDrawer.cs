@@ -4,13 +4,11 @@ using System.Drawing;
 
 using Brivelin.CyCore.Sections;
 using Brivelin.CyCore.Graphics2D;
-using Brivelin.CyCore.Documents;
 using Brivelin.CyCore.Views;
 using Brivelin.CyCore.Collections;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.FEModel;
 
 namespace Brivelin.CyCore.V2D
 {
@@ -263,7 +261,7 @@ namespace Brivelin.CyCore.V2D
 
                 viewHost.ActiveFoil = viewFoil;
 
-                viewMan = new ViewMan2D(viewDocument);
+                viewMan = new ViewMan2D(viewDocument, Matrix4.identityMatrix);
                 viewMap = new ViewMap2D(viewHost, viewMan);
 
                 viewHost.ViewMap = viewMap;

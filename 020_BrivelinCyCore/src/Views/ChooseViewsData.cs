@@ -1,5 +1,7 @@
 namespace Brivelin.CyCore.Views 
 {
+  using CyUtil = Brivelin.PrilaZo;
+
   /// <summary>
   /// Enthaelt Datenelemente fuer einen Dialog in dem Views zur Auswahl angezeigt
   /// werden.

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyCore.Views;
-using Brivelin.CyCore.Base;
-using BrivelinBase = Brivelin.CyCore.Base;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyMath;
 

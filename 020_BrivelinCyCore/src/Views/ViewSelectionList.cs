@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 //
-using Brivelin.CyCore.Base;
-using BrivelinBase = Brivelin.CyCore.Base;
-using Brivelin.CyGUI.GDI;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.Views
 {

@@ -2,7 +2,6 @@ using System.Drawing;
 
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Tools.PointConstruction;
-using Brivelin.CyCore.Viewer;
 using Brivelin.CyMath;
 using Brivelin.CyVisu;
 

@@ -3,7 +3,6 @@ using System.Drawing;
 
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Tools.PointConstruction;
-using Brivelin.CyCore.Viewer;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 using Brivelin.CyVisu;

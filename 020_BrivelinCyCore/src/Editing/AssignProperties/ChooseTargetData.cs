@@ -25,6 +25,7 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 		private BaseObjectCollList collAssignTargets;
 		private readonly CyDialogData optionsData;
 		private bool propsAssigned;
+		private bool utilizeAvailableTargetObjects;
 		#endregion
 
 		#region Public ChooseTargetData(sourceObject)
@@ -126,6 +127,16 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 		{
 			get { return this.propsAssigned; }
 			set { this.propsAssigned = value; }
+		}
+
+		/// <summary>
+		/// Set when the user left the wizard through "Select Objects": the targets are then
+		/// picked on screen, and the wizard opens again afterwards.
+		/// </summary>
+		public bool UtilizeAvailableTargetObjects
+		{
+			get { return this.utilizeAvailableTargetObjects; }
+			set { this.utilizeAvailableTargetObjects = value; }
 		}
 		#endregion
 
@@ -308,6 +319,7 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 				target.optionsData.CopyValuesFrom(this.optionsData);
 			}
 			target.propsAssigned = this.propsAssigned;
+			target.utilizeAvailableTargetObjects = this.utilizeAvailableTargetObjects;
 		}
 		/// <summary>
 		/// Creates an identical copy of this instance.

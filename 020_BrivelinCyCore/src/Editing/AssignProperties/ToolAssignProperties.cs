@@ -66,9 +66,9 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 		public override void OnActivate()
 			{
 			base.OnActivate();
-			// Opens on the first page unless targetData.dfb is set, in which case ShowWizard
+			// Opens on the first page unless targetData.UtilizeAvailableTargetObjects is set, in which case ShowWizard
 			// starts at page index 1.
-			ShowWizard(targetData != null && targetData.dfb);
+			ShowWizard(targetData != null && targetData.UtilizeAvailableTargetObjects);
 			}
 
 		public override void OnDataReceived(Result result)
@@ -84,9 +84,9 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 			if (sourceProps == null || targetData == null)
 				return;
 
-			// dfb is cleared before every show, so it is only true if the wizard sets it again
+			// UtilizeAvailableTargetObjects is cleared before every show, so it is only true if the wizard sets it again
 			// during this run.
-			targetData.dfb = false;
+			targetData.UtilizeAvailableTargetObjects = false;
 
 			var dataList = new CyDialogDataList(null, 2);
 			dataList.Add(sourceProps);
@@ -112,7 +112,7 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 			}
 
 		/// <summary>
-		/// With dfb set, the wizard was closed only to pick targets, so the selection tool is
+		/// With UtilizeAvailableTargetObjects set, the wizard was closed only to pick targets, so the selection tool is
 		/// pushed. Otherwise the whole tool stack is aborted.
 		/// </summary>
 		private void OnWizardDisposed(object sender, EventArgs e)
@@ -128,7 +128,7 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 			if (targetData == null)
 				return;
 
-			if (targetData.dfb)
+			if (targetData.UtilizeAvailableTargetObjects)
 				ChooseTargets();
 			else
 				this.Document.ToolStack.AbortAllTools();
@@ -141,7 +141,7 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 			if (sourceProps == null || targetData == null)
 				return;
 			// A finish that only asked for target selection assigns nothing.
-			if (targetData.dfb)
+			if (targetData.UtilizeAvailableTargetObjects)
 				return;
 
 			var dlg = new CyProgressDialog();

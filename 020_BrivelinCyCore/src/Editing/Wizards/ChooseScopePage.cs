@@ -125,7 +125,7 @@ namespace Brivelin.CyCore.Editing.Wizards
 			Infragistics.Win.ValueListItem valueListItem3 = new Infragistics.Win.ValueListItem();
 			this.lblDescription = new System.Windows.Forms.Label();
 			this.optChooseTarget = new Infragistics.Win.UltraWinEditors.UltraOptionSet();
-			this.foilSelectionListBox = new Brivelin.CyCore.Editing.Wizards.FoilSelectionListBox();
+			this.foilSelectionListBox = new FoilSelectionListBox();
 			((System.ComponentModel.ISupportInitialize)(this.optChooseTarget)).BeginInit();
 			this.SuspendLayout();
 			// 

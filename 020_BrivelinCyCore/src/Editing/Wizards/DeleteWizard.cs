@@ -8,6 +8,7 @@ using Brivelin.CyGUI;
 using Infragistics.Win;
 using Brivelin.CyMath;
 using Brivelin.CyCore.Editing;
+using Brivelin.CyCore.Collections;
 
 namespace Brivelin.CyCore.Editing.Wizards
 {

@@ -8,7 +8,6 @@ using Brivelin.CyMath.Geo3D;
 
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Cursors.PointConstruction;
-using Brivelin.CyCore.CmdStack;
 
 namespace Brivelin.CyCore.Tools.PointConstruction
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Text;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.EditLineStyle;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyMath;

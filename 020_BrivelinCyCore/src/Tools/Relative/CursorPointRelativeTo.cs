@@ -6,6 +6,7 @@ using Brivelin.CyVisu;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.Tools.Relative
 {

@@ -6,6 +6,7 @@ using Brivelin.CyVisu;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.Tools.Relative
 {
@@ -277,6 +278,7 @@ namespace Brivelin.CyCore.Tools.Relative
 				if (tool.ReferencePlaneMatrix == null)
 					return;
 
+				{
 				Matrix34 m34_a = tool.ReferencePlaneMatrix;
 
 				Vector3 vPoint1Ref = tool.ReferencePlaneMatrixInvers.MultPoint(tool.Point1);
@@ -286,6 +288,7 @@ namespace Brivelin.CyCore.Tools.Relative
 				Vector3 vend = VirtualOrigin;
 
 				DrawLine3D(vx, vy, vend);
+				}
 			}
 			catch (Exception)
 			{

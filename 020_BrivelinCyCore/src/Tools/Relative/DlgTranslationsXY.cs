@@ -1,7 +1,6 @@
 namespace Brivelin.CyCore.Tools.Relative
 {
     using Brivelin.CyCore.Tools.Relative;
-    using Brivelin.CyCore.Tools.Relative.Snap;
     using Brivelin.CyGUI.Base;
     using Brivelin.CyMath;
     using System;

@@ -440,7 +440,7 @@ namespace Brivelin.CyCore.Tools.Relative
 					if ((trilist != null))
 						triMatch = trilist;
 					else
-						triMatch = CursorPointRelativeTo.GetMatchPlaneTrangles(this, pointUnderCursor, true);
+						triMatch = CursorPointRelativeTo.GetTriangleInfos(this, pointUnderCursor, true);
 
 					if ( ( triMatch != null) && triMatch.Count > 0)
 					{
@@ -486,7 +486,7 @@ namespace Brivelin.CyCore.Tools.Relative
                     {
                         // Second lookup passes false, unlike the one above, to gather the
                         // triangles whose outline is drawn.
-                        Triangle3List triMatch = CursorPointRelativeTo.GetMatchPlaneTrangles(this, pointUnderCursor, false);
+                        Triangle3List triMatch = CursorPointRelativeTo.GetTriangleInfos(this, pointUnderCursor, false);
                         if ((triMatch != null) && triMatch.Count > 0)
                         {
                             trianglesUnderCursor.AddRange(triMatch);
@@ -647,6 +647,26 @@ namespace Brivelin.CyCore.Tools.Relative
         public Plane ReferencePlane { get { return referencePlane; } }
 
         public Line3 ReferenceLine { get { return line; } }
+
+        /// <summary>
+        /// The edge the cursor snapped to while the origin and direction are chosen; it becomes
+        /// the <see cref="ReferenceLine"/> the local frame is built from.
+        /// </summary>
+        public Line3 SnapObject
+        {
+            get { return line; }
+            set { line = value; }
+        }
+
+        /// <summary>
+        /// Keeps the previewed point on the reference plane under the cursor, if there is one:
+        /// the point is moved onto the plane in place.
+        /// </summary>
+        public void PreviewPointOnPlane(IViewMapGeo viewMap, Vector3 point)
+        {
+            if (point == null || referencePlane == null) return;
+            point.CopyValuesFrom(referencePlane.Project(point));
+        }
 
         public Matrix34 ReferencePlaneMatrix { get { return referencePlaneMatrix; } }
 

@@ -1,8 +1,5 @@
-using Brivelin.CyCore.PlugIns;
-using Brivelin.CyCore.Snap.Tools;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Tools.Relative;
-using Brivelin.CyCore.Tools.Relative.Snap;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyPlugIn;
@@ -10,7 +7,6 @@ using Brivelin.CySolid;
 using Brivelin.PrilaZo;
 using Brivelin.CyVisu;
 using System.Windows.Forms;
-using ViewBox = Brivelin.CyCore.PlugIns.ViewBox;
 
 namespace Brivelin.CyCore.Tools.Relative
 {

@@ -1,0 +1,349 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Brivelin.PrilaZo.Windows.Forms;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyCore.Collections;
+
+namespace Brivelin.CyCore.Tools
+{
+	/// <summary>
+	/// Base of every interactive tool. The document's <see cref="ToolStack"/> passes the view's mouse
+	/// and key events to the top tool; the tool turns the mouse position into the current world point
+	/// (snapped and constrained), draws its cursor and reports by its <see cref="Result"/> whether it
+	/// goes on, is done, or hands a point or an object down to the tool below it.
+	/// </summary>
+	public class Tool
+	{
+		/// <summary>What a tool tells the tool stack after an event.</summary>
+		public enum Result
+		{
+			GoOn, Done, Abort, Point, Object, Continue, Cancel, Cancelled, Confirm, DoneAndRepeat, End, Exit,
+			Failed, Finish, Finished, Ignore, NoData, NoOperation, NoPoint, NotFinishedYet, None, OK, Ok,
+			Ready, Rejected, Running, Stop, Success, Successful, Succeed, Unfinished, Wait, NewPoly
+		}
+
+		/// <summary>How a tool relates to the tools already on the stack.</summary>
+		public enum ExclusiveMode
+		{
+			/// <summary>Ends every other tool when pushed.</summary>
+			Exclusive,
+			/// <summary>Runs on top of the running tool and hands its result down.</summary>
+			Nestable,
+			IfStarted, Foil, DefaultOn, RunUnlimited, None, SingleExclusiveHandler, NonExclusive
+		}
+
+		/// <summary>Behaviour switches of a tool.</summary>
+		[Flags]
+		public enum ToolFlags
+		{
+			None = 0,
+			/// <summary>Enter finishes the tool.</summary>
+			DoneByEnter = 1,
+			/// <summary>The tool handles the mouse wheel itself.</summary>
+			ProcessingMouseWheel = 2,
+			/// <summary>The tool takes no mouse events.</summary>
+			ProcessingNoMouseEvents = 4,
+			/// <summary>The tool starts again after it is done.</summary>
+			ContinueTool = 8,
+			CanBeFinishedByKey = 16,
+			Sequenced = 32
+		}
+
+		protected Document document;
+		protected BFoil foil;
+		protected string undoText;
+		protected Cursors.Cursor cursor;
+		protected ExclusiveMode exclusivityMode;
+		protected ToolFlags flags;
+		protected Vector3 currentPoint = new Vector3();
+		protected Vector3 lastCurrentPoint = new Vector3();
+		protected Vector3 lastTransferPoint;
+		protected Vector3 externalOffset = new Vector3();
+		protected Point currentPixPoint;
+		protected IViewMap startViewMap;
+		protected IViewMapGeo currentViewMap;
+		protected internal ToolOptionsControl optionsControl;
+		protected SnapInfo snapInfo = new SnapInfo();
+		protected SnapInfo lastSnapInfo = new SnapInfo();
+		protected bool restrictToWorkingPlane = true;
+		protected bool restrictToStartViewMap;
+		protected bool suppressSnapping;
+		protected object resultingObject;
+		protected Vector3List toggleOffsets = new Vector3List();
+		private int toggleIndex;
+		private Vector3 currentTransferPoint = new Vector3();
+		private System.Windows.Forms.Cursor formCursor;
+		private readonly ToolConstraintStack toolConstraintStack = new ToolConstraintStack();
+
+		public Tool(Document doc, BFoil foil, string undoText, Cursors.Cursor cursor, ExclusiveMode exclusiveMode)
+		{
+			this.document = doc;
+			this.foil = foil;
+			this.undoText = undoText;
+			this.cursor = cursor;
+			this.exclusivityMode = exclusiveMode;
+		}
+
+		public Document Document { get { return document; } }
+		public BFoil Foil { get { return foil; } }
+		public string UndoText { get { return undoText; } }
+		public Cursors.Cursor Cursor { get { return cursor; } set { cursor = value; } }
+		public ExclusiveMode ExclusivityMode { get { return exclusivityMode; } }
+		public ToolFlags Flags { get { return flags; } set { flags = value; } }
+		public Vector3 CurrentPoint { get { return currentPoint; } }
+		public Point CurrentPixPoint { get { return currentPixPoint; } }
+		public IViewMapGeo CurrentViewMap { get { return currentViewMap; } }
+		public IViewMap StartViewMap { get { return startViewMap; } }
+		public SnapInfo SnapInfo { get { return snapInfo; } }
+		public SnapInfo LastSnapInfo { get { return lastSnapInfo; } }
+		public ToolConstraintStack ToolConstraintStack { get { return toolConstraintStack; } }
+		public ToolOptionsControl OptionsControl { get { return optionsControl; } }
+
+		/// <summary>Object handed down by a nested tool, or chosen by this one.</summary>
+		public object ResultingObject { get { return resultingObject; } set { resultingObject = value; } }
+
+		/// <summary>Point handed down by a nested tool; <see cref="TransferPoint()"/> takes it.</summary>
+		public Vector3 CurrentTransferPoint { get { return currentTransferPoint; } set { currentTransferPoint = value; } }
+
+		/// <summary>Windows cursor the view shows while this tool runs (null keeps the view's own).</summary>
+		public System.Windows.Forms.Cursor FormCursor { get { return formCursor; } set { formCursor = value; } }
+
+		/// <summary>Offsets the space key cycles through, added to the current point.</summary>
+		public Vector3List ToggleOffsets { get { return toggleOffsets; } }
+
+		/// <summary>The offset chosen by the space key (zero if there is none).</summary>
+		public virtual Vector3 ToggleOffset
+		{
+			get { return toggleOffsets.Count == 0 ? new Vector3() : toggleOffsets[toggleIndex % toggleOffsets.Count]; }
+		}
+
+		/// <summary>A tool's options window closes with the tool when the tool has shown one.</summary>
+		public bool ShouldCloseToolOptionsWindow { get { return optionsControl != null; } }
+
+		internal virtual bool den { get { return (flags & ToolFlags.DoneByEnter) != 0; } }
+		/// <summary>The view navigates with the mouse (orbit, pan, zoom) while this tool runs.</summary>
+		internal bool deo { get { return (flags & ToolFlags.ProcessingNoMouseEvents) != 0; } }
+		/// <summary>Reference point of axis constraints: the point before the last move.</summary>
+		internal Vector3 del { get { return lastCurrentPoint; } }
+		public bool HandlesMouseWheel { get { return (flags & ToolFlags.ProcessingMouseWheel) != 0; } }
+		public Vector3 LastTransferPoint { get { return lastTransferPoint; } }
+		public Vector3 ExternalOffset { get { return externalOffset; } set { externalOffset = value ?? new Vector3(); } }
+
+		/// <summary>Whether this tool is on its document's tool stack.</summary>
+		public bool InToolStack
+		{
+			get
+			{
+				return document != null && document.ToolStack != null && document.ToolStack.Contains(this);
+			}
+		}
+
+		public void UpdateStatusbarText() { SetStatusbarText(); }
+
+		/// <summary>Called after an undo or redo of the document while the tool runs.</summary>
+		public virtual void OnUndoRedo(UndoRedo.UndoRedoData undoRedoData) { UpdateAllViews(ViewUpdateReason.RedrawAllObjects); }
+		protected bool dem { get { return den; } }
+
+		public virtual BasePropertiesCollList Properties { get { return null; } }
+		public virtual Type DialogType { get { return null; } }
+		public virtual string DialogTitle { get { return null; } }
+
+		/// <summary>Makes the objects of a type visible in a view, so what a tool creates can be seen.</summary>
+		public static void EnsureVisibiliy(IView view, Type baseObjectType)
+		{
+			IViewMap viewMap = view == null ? null : view.ViewMap;
+			if (viewMap == null || viewMap.ViewMan == null) return;
+			viewMap.ViewMan.ViewVisibilities.SetBaseObjectTypeVisible(baseObjectType);
+		}
+
+		public virtual bool IsContextValid(IViewMapGeo viewMap) { return true; }
+
+		public virtual void OnActivate()
+		{
+			toolConstraintStack.OnToolActivate(this);
+			if (optionsControl != null)
+			{
+				ToolOptionsWindow window = Application.InitToolOptionsWindow();
+				window.Controls.Add(optionsControl);
+				window.Show();
+			}
+			SetStatusbarText();
+		}
+
+		public virtual void OnDeactivate(Result result)
+		{
+			toolConstraintStack.OnToolDeactivate(this);
+			if (ShouldCloseToolOptionsWindow) Application.CloseToolOptionsWindow();
+		}
+
+		public virtual void OnDataReceived(Result result) { }
+
+		public void NotifyViewClosed(IViewMapGeo viewMap)
+		{
+			if (ReferenceEquals(currentViewMap, viewMap)) currentViewMap = null;
+			if (ReferenceEquals(startViewMap, viewMap)) startViewMap = null;
+		}
+
+		/// <summary>Takes the point a nested tool handed down.</summary>
+		public Result TransferPoint() { return TransferPoint(currentTransferPoint); }
+
+		/// <summary>Takes a picked point; derived tools count and use it.</summary>
+		protected virtual Result TransferPoint(Vector3 point)
+		{
+			lastTransferPoint = new Vector3(point);
+			return Result.GoOn;
+		}
+
+		public virtual Result TransferObject() { return Result.GoOn; }
+
+		/// <summary>Ends the tool (Escape, or a new exclusive tool).</summary>
+		public virtual Result Finish(bool aborted) { return aborted ? Result.Abort : Result.Done; }
+
+		/// <summary>The result of a click that a tool takes without finishing; tools that collect points keep going.</summary>
+		public virtual Result MouseDownResult()
+		{
+			return Result.GoOn;
+		}
+
+		public virtual void SetStatusbarText() { }
+		protected virtual void CreateOptionsControl() { }
+		public virtual void ToggleInputMode() { }
+		public virtual void ModifyCursorOnReplace(IViewMapGeo viewMap) { }
+		protected virtual void CreateCursorLines3D(IViewMapGeo viewMap) { }
+		public virtual void OnPropertiesChanged(int index, DialogEventArgs e) { }
+		public virtual void Menu_PropertiesClick(object sender, DialogEventArgs e) { }
+		public virtual void Menu_CancelClick(object sender, EventArgs e) { if (document != null && ReferenceEquals(document.ToolStack.Peek(), this)) document.ToolStack.Pop(Result.Abort); }
+
+		public virtual void UpdateAllViews(ViewUpdateReason reason)
+		{
+			if (document != null) document.UpdateAllViews(reason, null);
+		}
+
+		/// <summary>Sets the current point, constrained like a mouse position, and redraws the cursor.</summary>
+		public void SetCurrentPoint(Vector3 point, bool snap)
+		{
+			Vector3 p = new Vector3(point);
+			snapInfo = new SnapInfo();
+			if (snap && currentViewMap != null && !suppressSnapping) currentViewMap.Snap(p, snapInfo);
+			toolConstraintStack.ConstrainPoint(this, ref p);
+			lastCurrentPoint = currentPoint;
+			currentPoint = p;
+			UpdateAllViews(ViewUpdateReason.DrawCursor);
+		}
+
+		/// <summary>Works out the current point from a pixel position: view to world, snap, constraints, offsets.</summary>
+		protected void UpdateCurrentFields(IViewMapGeo viewMap, int x, int y)
+		{
+			currentViewMap = viewMap;
+			currentPixPoint = new Point(x, y);
+			Vector3 p = viewMap.DCtoWC(currentPixPoint);
+			lastSnapInfo = snapInfo;
+			snapInfo = new SnapInfo();
+			if (!suppressSnapping) viewMap.Snap(p, snapInfo);
+			toolConstraintStack.ConstrainPoint(this, ref p);
+			lastCurrentPoint = currentPoint;
+			currentPoint = p + externalOffset + ToggleOffset;
+		}
+
+		/// <summary>Snaps the current point again (after snap settings changed).</summary>
+		protected void UpdateSnapInfo()
+		{
+			if (currentViewMap != null) UpdateCurrentFields(currentViewMap, currentPixPoint.X, currentPixPoint.Y);
+		}
+
+		private bool Accepts(IViewMapGeo viewMap)
+		{
+			if (viewMap == null || (flags & ToolFlags.ProcessingNoMouseEvents) != 0) return false;
+			return !restrictToStartViewMap || startViewMap == null || ReferenceEquals(startViewMap, viewMap);
+		}
+
+		public virtual Result OnMouseEnter(object sender, EventArgs e, IViewMapGeo viewMap)
+		{
+			if (Accepts(viewMap)) currentViewMap = viewMap;
+			return Result.GoOn;
+		}
+
+		public virtual Result OnMouseLeave(object sender, EventArgs e, IViewMapGeo viewMap)
+		{
+			if (Accepts(viewMap)) UpdateAllViews(ViewUpdateReason.ClearCursor);
+			return Result.GoOn;
+		}
+
+		public virtual Result OnMouseMove(object sender, MouseEventArgs e, IViewMapGeo viewMap)
+		{
+			if (!Accepts(viewMap)) return Result.GoOn;
+			UpdateCurrentFields(viewMap, e.X, e.Y);
+			UpdateAllViews(ViewUpdateReason.DrawCursor);
+			Application.SetCurrentCoordinates(currentPoint);
+			SetStatusbarText();
+			return Result.GoOn;
+		}
+
+		public virtual Result OnMouseDown(object sender, MouseEventArgs e, IViewMapGeo viewMap)
+		{
+			if (!Accepts(viewMap) || e.Button != MouseButtons.Left) return Result.GoOn;
+			if (startViewMap == null) startViewMap = viewMap;
+			UpdateCurrentFields(viewMap, e.X, e.Y);
+			// The tool takes the clicked point; a nested tool that has its point answers Point, which
+			// hands it to the tool below.
+			Result result = TransferPoint(new Vector3(currentPoint));
+			SetStatusbarText();
+			return result;
+		}
+
+		public virtual Result OnMouseUp(object sender, MouseEventArgs e, IViewMapGeo viewMap, ContextMenu contextMenu)
+		{
+			return Result.GoOn;
+		}
+
+		public virtual Result OnDoubleClick(object sender, EventArgs e, IViewMapGeo viewMap) { return Result.GoOn; }
+
+		public virtual Result OnMouseWheel(object sender, MouseEventArgs e, IViewMapGeo viewMap) { return Result.GoOn; }
+
+		/// <summary>Escape aborts, Enter finishes a tool done by Enter, space cycles the toggle offsets.</summary>
+		public virtual Result OnKeyDown(object sender, KeyEventArgs e, IViewMapGeo viewMap)
+		{
+			switch (e.KeyCode)
+			{
+				case Keys.Escape:
+					return Finish(true);
+				case Keys.Enter:
+					return den ? Finish(false) : Result.GoOn;
+				case Keys.Space:
+					if (toggleOffsets.Count > 0)
+					{
+						toggleIndex = (toggleIndex + 1) % toggleOffsets.Count;
+						UpdateSnapInfo();
+						UpdateAllViews(ViewUpdateReason.DrawCursor);
+					}
+					return Result.GoOn;
+			}
+			return Result.GoOn;
+		}
+
+		public virtual Result OnKeyUp(object sender, KeyEventArgs e, IViewMapGeo viewMap) { return Result.GoOn; }
+
+		public void ReplaceCursor(Graphics graphics, IViewMapGeo viewMap)
+		{
+			ModifyCursorOnReplace(viewMap);
+			if (cursor != null) cursor.Replace(graphics, viewMap);
+		}
+
+		public void DrawCursor(Graphics graphics, IViewMapGeo viewMap, Vector3 point)
+		{
+			if (cursor != null) cursor.Draw(graphics, viewMap, point ?? currentPoint);
+		}
+
+		public void ClearCursor(Graphics graphics, IViewMapGeo viewMap)
+		{
+			if (cursor != null) cursor.Clear3D(viewMap);
+		}
+
+		public void DrawOldCursor(Graphics graphics, IViewMapGeo viewMap)
+		{
+			if (cursor != null && cursor.DrawOldCursor) cursor.Draw(graphics, viewMap, lastCurrentPoint);
+		}
+	}
+}
