@@ -307,9 +307,26 @@ namespace Infragistics.Win.UltraWinEditors
         private void ApplyScale()
         {
             var big = Image != null && (Image.Width > ClientSize.Width || Image.Height > ClientSize.Height);
-            SizeMode = scaleImage == ScaleImage.Always || scaleImage == ScaleImage.OnlyWhenNeeded && big ? PictureBoxSizeMode.Zoom : PictureBoxSizeMode.CenterImage;
+            SizeMode = scaleImage == ScaleImage.Always || scaleImage == ScaleImage.OnlyWhenNeeded && big
+                ? (maintainAspectRatio ? PictureBoxSizeMode.Zoom : PictureBoxSizeMode.StretchImage) : PictureBoxSizeMode.CenterImage;
         }
         protected override void OnResize(EventArgs e) { base.OnResize(e); ApplyScale(); }
+        private bool maintainAspectRatio = true;
+        /// <summary>Whether a scaled image keeps its proportions (else it is stretched to the box).</summary>
+        public bool MaintainAspectRatio { get => maintainAspectRatio; set { maintainAspectRatio = value; ApplyScale(); } }
+        private Image defaultImage;
+        /// <summary>The image shown while Image is null: centred, made smaller to fit when it is larger than the box.</summary>
+        public Image DefaultImage { get => defaultImage; set { defaultImage = value; Invalidate(); } }
+        protected override void OnPaint(PaintEventArgs pe)
+        {
+            base.OnPaint(pe);
+            if (Image != null || defaultImage == null) return;
+            var r = ClientRectangle;
+            float s = Math.Min(1f, Math.Min((float)r.Width / defaultImage.Width, (float)r.Height / defaultImage.Height));
+            float w = defaultImage.Width * s, h = defaultImage.Height * s;
+            pe.Graphics.DrawImage(defaultImage, (r.Width - w) / 2, (r.Height - h) / 2, w, h);
+        }
+        public Color BorderShadowColor { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }

@@ -103,6 +103,8 @@ namespace Brivelin.CyGUI.Base
 		{
 			drawTextRect = new Rectangle(0, 0, Width, Height);
 			drawRect = new Rectangle(0, 0, Width, Height);
+			// A gradient needs an area: while the layout shrinks the header to nothing, the old brush stays.
+			if (Width <= 0 || Height <= 0) return;
 			// Dispose the previous brush before replacing it; every resize creates a new one.
 			if (drawBrush != null) drawBrush.Dispose();
 			drawBrush = new LinearGradientBrush(drawRect, backColor1, backColor2, LinearGradientMode.Horizontal);

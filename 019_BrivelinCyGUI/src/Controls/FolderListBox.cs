@@ -253,7 +253,7 @@ namespace Brivelin.CyGUI.Controls
 				// neighbours decide which moves are allowed. Nothing happens unless the swap
 				// reports success.
 				int idx = listBox.SelectedIndex - 1;
-				if(Util.SwapListBoxItems(listBox, listBox.SelectedIndex, idx))
+				if(FormsUtil.SwapListBoxItems(listBox, listBox.SelectedIndex, idx))
 				{
 					listBox.SelectedIndex = idx;
 					UpdateUI();
@@ -265,7 +265,7 @@ namespace Brivelin.CyGUI.Controls
 			{
 				// Same as moving up, towards the end of the list.
 				int idx = listBox.SelectedIndex + 1;
-				if(Util.SwapListBoxItems(listBox, listBox.SelectedIndex, idx))
+				if(FormsUtil.SwapListBoxItems(listBox, listBox.SelectedIndex, idx))
 				{
 					listBox.SelectedIndex = idx;
 					UpdateUI();

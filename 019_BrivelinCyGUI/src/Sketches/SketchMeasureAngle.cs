@@ -80,7 +80,7 @@ namespace Brivelin.CyGUI.Sketches
 
             // A private clone of the global angle unit, so the display settings stay as they were
             // when this marker was created.
-            angleProps = GlobalConfig.Units[(int)UnitPresentation.Angle].Clone() as Unit;
+            angleProps = GlobalConfig.Units[(int)UnitType.Angle].Clone() as Unit;
         }
         #endregion
 

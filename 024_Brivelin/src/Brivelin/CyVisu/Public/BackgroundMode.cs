@@ -13,5 +13,6 @@ public enum BackgroundMode
 	ImageTile,
 	ImageCenter,
 	ImageEnvMap,
-	GradientColors
+	GradientColors,
+	Solid = SingleColor
 }

@@ -14,5 +14,9 @@ public enum DisplayMode
 	GouraudTextured,
 	HiddenLine,
 	Inklined,
-	FullFeatured
+	FullFeatured,
+	// The names the designer code of the previews uses: smooth is Gouraud shading, axonometric the shaded
+	// look with inked outlines.
+	Smooth = GouraudTextured,
+	Axonometric = Inklined
 }

@@ -24,7 +24,8 @@ namespace Brivelin.CyVisu.Public
 		/// This equals 1|2|4|8 = 15. A new single-bit flag has to be added here too, or SnapOnAll
 		/// will not include it.
 		/// </summary>
-		SnapOnAll = 15
+		SnapOnAll = 15,
+		All = SnapOnAll
 	}
 	
 	/// <summary>
