@@ -666,7 +666,7 @@ namespace Brivelin.CyApp
 
 		private void OnMdiParentDragEnter(object sender, DragEventArgs e)
 		{
-			string fileName = Util.GetDragDropFileName(e.Data);
+			string fileName = FormsUtil.GetDragDropFileName(e.Data);
             try
             {
                 try

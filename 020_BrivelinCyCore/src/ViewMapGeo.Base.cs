@@ -692,7 +692,7 @@ namespace Brivelin.CyCore
 		/// </summary>
 		public virtual void OnDragEnter(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			string filename = Util.GetDragDropFileName(e.Data);
+			string filename = FormsUtil.GetDragDropFileName(e.Data);
             if (IsDropableFile(filename))
             {
                 e.Effect = DragDropEffects.Copy;

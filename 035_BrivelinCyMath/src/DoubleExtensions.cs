@@ -22,5 +22,11 @@ namespace Brivelin.CyMath
         {
             return Util.NearEqual(value, other);
         }
+
+        /// <summary>Same as Util.Abs(value).</summary>
+        public static double Abs(this double value)
+        {
+            return Util.Abs(value);
+        }
     }
 }

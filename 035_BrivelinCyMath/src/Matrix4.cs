@@ -370,6 +370,11 @@ namespace Brivelin.CyMath
 			return v.Transformed(mat);
 		}
 
+		public static Matrix4 Translation(Vector3 translation)
+		{
+			return Translation(translation.x, translation.y, translation.z);
+		}
+
 		public static Matrix4 Translation(double dx, double dy, double dz)
 		{
 			Matrix4 t = new Matrix4();

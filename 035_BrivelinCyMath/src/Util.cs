@@ -24,6 +24,8 @@ namespace Brivelin.CyMath {
         public const double SquaredPI = 9.869604401089358;
         /// <summary>Pi/2 (1.5707963267948966)</summary>
         public const double HalfPI = 1.5707963267948966;
+        /// <summary>Same as HalfPI.</summary>
+        public const double PI_DIV_2 = HalfPI;
 
         /// <summary>Default epsilon value of type float.</summary>
         public const float EpsDefaultF = 0.00001f;
@@ -1081,7 +1083,9 @@ namespace Brivelin.CyMath {
             /// <summary>Vector is collinear to the line.</summary>
             Collinear = 0,
             /// <summary>Vector lies on the right-hand side relative to the line.</summary>
-            RightSide = -1
+            RightSide = -1,
+            /// <summary>Other name used by callers.</summary>
+            COLLINEAR = Collinear
         }
 
         /// <summary>
@@ -1095,7 +1099,12 @@ namespace Brivelin.CyMath {
             /// <summary>Object lies behind the plane.</summary>
             Negative = 2,
             /// <summary>Other names used by callers.</summary>
-            OnPlane = Coplanar, Front = Positive, Behind = Negative, Below = Negative
+            OnPlane = Coplanar, Front = Positive, Behind = Negative, Below = Negative,
+            /// <summary>
+            /// Names of the clip-plane tests, whose normals point out of the clipped space: Inside is
+            /// on the plane, Left behind it (inside the space), Right in front of it (outside).
+            /// </summary>
+            Inside = Coplanar, Left = Negative, Right = Positive
         }
 
         /// <summary>
@@ -1163,7 +1172,10 @@ namespace Brivelin.CyMath {
             /// <summary>
             /// plane dependend on multiple projections.
             /// </summary>
-            PlaneSelf
+            PlaneSelf,
+
+            /// <summary>Other names used by callers.</summary>
+            XY = PlaneXY, XZ = PlaneXZ, YZ = PlaneYZ, Self = PlaneSelf
         }
 
         /// <summary>

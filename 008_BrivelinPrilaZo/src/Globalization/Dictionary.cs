@@ -366,7 +366,8 @@ namespace Brivelin.PrilaZo.Globalization
 		public static void RemoveEntries(System.Guid entryGuid)
 		{
 			try {
-				if (!m_mutex.WaitOne(System.Threading.Timeout.Infinite, true))
+				// Called from finalizers: without exitContext, which throws on Mono's finalizer thread.
+				if (!m_mutex.WaitOne(System.Threading.Timeout.Infinite, false))
 				{
 					return;
 				}

@@ -21,6 +21,12 @@ namespace Brivelin.CyMath.Collections
         {
         }
 
+        /// <summary>Enumerates the items typed, so foreach with var gives Line3.</summary>
+        public new System.Collections.Generic.List<Line3>.Enumerator GetEnumerator()
+        {
+            return items.GetEnumerator();
+        }
+
         public static Line3List ReadOnly(Line3List collection)
         {
             return new Line3List(collection);

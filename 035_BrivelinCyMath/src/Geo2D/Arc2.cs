@@ -395,12 +395,12 @@ namespace Brivelin.CyMath.Geo2D {
     /// </summary>
     /// <param name="topLeft">Output parameter. Top left corner of arc's bounding rectangle.</param>
     /// <param name="bottomRight">Output parameter. Bottom right corner of arc's bounding rectangle.</param>
-    public void GetCorners (out Vector2 topLeft, out Vector2 bottomRight) {
+    public void GetCorners (ref Vector2 topLeft, ref Vector2 bottomRight) {
       // These are the corners of the whole circle or ellipse, not of the swept part only.
       if (m_circle != null)
-        m_circle.GetCorners (out topLeft, out bottomRight);
+        m_circle.GetCorners (ref topLeft, ref bottomRight);
       else if (m_ellipse != null)
-        m_ellipse.GetCorners (out topLeft, out bottomRight);
+        m_ellipse.GetCorners (ref topLeft, ref bottomRight);
       else {
         topLeft = new Vector2 ();
         bottomRight = new Vector2 ();

@@ -227,7 +227,7 @@ namespace Brivelin.CyMath.Geo2D {
     /// </summary>
     /// <param name="topLeft">Output parameter. Top left corner of circle's bounding rectangle.</param>
     /// <param name="bottomRight">Output parameter. Bottom right corner of circle's bounding rectangle.</param>
-    public void GetCorners (out Vector2 topLeft, out Vector2 bottomRight) {
+    public void GetCorners (ref Vector2 topLeft, ref Vector2 bottomRight) {
       // y points up here, so topLeft takes +radius in y and bottomRight takes -radius.
       topLeft = new Vector2 (m_center.x - m_radius, m_center.y + m_radius);
       bottomRight = new Vector2 (m_center.x + m_radius, m_center.y - m_radius);

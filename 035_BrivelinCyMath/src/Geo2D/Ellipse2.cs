@@ -284,7 +284,7 @@ namespace Brivelin.CyMath.Geo2D {
     /// </summary>
     /// <param name="topLeft">Output parameter. Top left corner of ellipse's bounding rectangle.</param>
     /// <param name="bottomRight">Output parameter. Bottom right corner of ellipse's bounding rectangle.</param>
-    public void GetCorners (out Vector2 topLeft, out Vector2 bottomRight) {
+    public void GetCorners (ref Vector2 topLeft, ref Vector2 bottomRight) {
       // The corners are built in the unrotated frame, then rotated about the origin, then moved to
       // the center. This order matters: rotating after translating would swing them around the
       // origin.

@@ -176,7 +176,12 @@ namespace Brivelin.CyMath.Geo2D
       Outside,
       InsideBoth,
       InsideLine1,
-      InsideLine2
+      InsideLine2,
+      /// <summary>
+      /// Other names used by callers: Touch lies on both segments; Intersect and OnSegment lie on
+      /// the second segment with the first one extended.
+      /// </summary>
+      Touch = InsideBoth, Intersect = InsideLine2, OnSegment = InsideLine2
     }
 
     /// <summary>

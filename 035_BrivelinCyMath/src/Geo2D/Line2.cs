@@ -38,7 +38,16 @@ namespace Brivelin.CyMath.Geo2D
             Outside = 1,
             InsideBoth = 2,
             InsideObject = 3,
-            InsideSubject = 4
+            InsideSubject = 4,
+            /// <summary>
+            /// Other names used by callers: Intersect lies on both segments; IntersectInflated and
+            /// LeftTouchIntersection lie on the other segment only (this one extended),
+            /// RightTouchIntersection on this segment only, CollinearIntersection on neither (both
+            /// extended).
+            /// </summary>
+            NoIntersection = None, Intersect = InsideBoth, IntersectInflated = InsideSubject,
+            LeftTouchIntersection = InsideSubject, RightTouchIntersection = InsideObject,
+            CollinearIntersection = Outside
         }
 
         #endregion

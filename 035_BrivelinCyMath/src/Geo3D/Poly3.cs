@@ -158,7 +158,21 @@ namespace Brivelin.CyMath.Geo3D
 			/// <summary>
 			/// Check if the polygon has any double entered points and delete them if so.
 			/// </summary>
-			RemoveDuplicates	= 0x08
+			RemoveDuplicates	= 0x08,
+
+			/// <summary>
+			/// Skips the checks (not the tidying) while the polygon is open.
+			/// </summary>
+			SuppressChecksIsOpen	= 0x10,
+
+			/// <summary>
+			/// Skips the checks (not the tidying) while the polygon is closed.
+			/// </summary>
+			SuppressChecksIsClosed	= 0x20,
+
+			/// <summary>Other names used by callers: the checks, the tidying, and all of them.</summary>
+			Checks = ZeroSize | Coplanar | SelfIntersecting, ApplyGeoStyle = RemoveDuplicates,
+			All = Checks | RemoveDuplicates
 		}
 
 		#endregion UserValidationFlags enum
@@ -1251,6 +1265,8 @@ namespace Brivelin.CyMath.Geo3D
 		{
 			// The checks run in a fixed order and stop at the first failure. Duplicates are
 			// removed only when every enabled check passes.
+			if ((flags & (Closed ? UserValidationFlags.SuppressChecksIsClosed : UserValidationFlags.SuppressChecksIsOpen)) != UserValidationFlags.None)
+				flags &= ~UserValidationFlags.Checks;
 			if ((flags & UserValidationFlags.ZeroSize) != UserValidationFlags.None)
 			{
 				if (Util.NearZero(Area))

@@ -20,6 +20,12 @@ namespace Brivelin.CyMath.Geo3D
             contours = new Poly3List();
         }
 
+        /// <summary>An empty polygon with room for the given number of contours.</summary>
+        public Poly3Ex(int contourCapacity)
+        {
+            contours = new Poly3List(contourCapacity);
+        }
+
         public Poly3Ex(Poly3 poly) : this()
         {
             AddContour(poly);
@@ -126,6 +132,18 @@ namespace Brivelin.CyMath.Geo3D
         {
             poly.Closed = true;
             contours.Add(poly);
+        }
+
+        /// <summary>
+        /// Dissects the polygon in its plane into triangles, rectangles, trapezoids and leftover
+        /// polygons without holes (as Poly2Ex.Dissect does in 2D).
+        /// </summary>
+        public DissectionResult3 Dissect()
+        {
+            Matrix4 toXY = GetPolygonPlane().CreateInverseMatrix();
+            Poly3Ex flat = new Poly3Ex(this);
+            flat.Transform(toXY);
+            return new DissectionResult3(new Poly2Ex(flat).Dissect(), toXY.Inverse());
         }
 
         public Plane GetPolygonPlane()

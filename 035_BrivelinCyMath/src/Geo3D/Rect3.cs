@@ -1,5 +1,6 @@
 using System;
 using Brivelin.CyMath.Geo2D;
+using Brivelin.PrilaZo;
 
 namespace Brivelin.CyMath.Geo3D
 {
@@ -7,7 +8,7 @@ namespace Brivelin.CyMath.Geo3D
     /// A rectangle in 3D space, given by three corners; the fourth (RightBottom) follows.
     /// </summary>
     [Serializable]
-    public class Rect3 : ICloneable
+    public class Rect3 : IGeo3D
     {
         public Vector3 leftBottom;
         public Vector3 leftTop;
@@ -133,6 +134,47 @@ namespace Brivelin.CyMath.Geo3D
         public BBox3 GetBBox()
         {
             return CreatePolygon().GetBBox();
+        }
+
+        public void Translate(Vector3 translation)
+        {
+            leftBottom.Translate(translation);
+            leftTop.Translate(translation);
+            rightTop.Translate(translation);
+        }
+
+        public void Rotate(Vector3 center, Vector3 axis, double angle)
+        {
+            leftBottom.Rotate(center, axis, angle);
+            leftTop.Rotate(center, axis, angle);
+            rightTop.Rotate(center, axis, angle);
+        }
+
+        /// <summary>Copies the corners and the tag; only a Rect3 destination is accepted.</summary>
+        public void CopyValuesTo(IGeo3D destination)
+        {
+            Rect3 rect = destination as Rect3;
+            if (rect == null)
+            {
+                throw new BaseArgumentNullException("destination", "Parameter has not the type 'Rect3'.");
+            }
+            if (object.ReferenceEquals(rect, this))
+            {
+                return;
+            }
+            leftBottom.CopyValuesTo(rect.leftBottom);
+            leftTop.CopyValuesTo(rect.leftTop);
+            rightTop.CopyValuesTo(rect.rightTop);
+            rect.tag = tag;
+        }
+
+        public void CopyValuesFrom(IGeo3D source)
+        {
+            if (source == null)
+            {
+                throw new BaseArgumentNullException("source");
+            }
+            source.CopyValuesTo(this);
         }
 
         /// <summary>Closed polygon leftBottom, RightBottom, rightTop, leftTop.</summary>

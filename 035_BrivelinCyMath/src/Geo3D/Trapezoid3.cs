@@ -79,6 +79,24 @@ namespace Brivelin.CyMath.Geo3D
             return CreatePolygon().GetBBox();
         }
 
+        /// <summary>
+        /// An edge of the pair that is parallel, p1-p2 / p3-p4 tested before p2-p3 / p4-p1 (which wins
+        /// when both are); firstFound picks the first edge of the pair. A zero-length line when none is.
+        /// </summary>
+        public Line3 GetParallelEdge(bool firstFound)
+        {
+            Line3 edge = new Line3();
+            if (new Line3(p1, p2).IsParallelTo(new Line3(p3, p4)))
+            {
+                edge = firstFound ? new Line3(p1, p2) : new Line3(p3, p4);
+            }
+            if (new Line3(p2, p3).IsParallelTo(new Line3(p4, p1)))
+            {
+                edge = firstFound ? new Line3(p2, p3) : new Line3(p4, p1);
+            }
+            return edge;
+        }
+
         public Poly3 CreatePolygon()
         {
             Poly3 poly = new Poly3(4, true);

@@ -37,6 +37,13 @@ namespace Brivelin.CyMath.Geo3D
             tag = triangle.Tag;
         }
 
+        /// <summary>The triangle of the first three points of the polygon (copies).</summary>
+        public Triangle3(Poly3 poly)
+            : this(new Vector3(poly.Points[0]), new Vector3(poly.Points[1]), new Vector3(poly.Points[2]))
+        {
+            tag = poly.Tag;
+        }
+
         public Triangle3(Triangle3 triangle)
             : this(new Vector3(triangle.p1), new Vector3(triangle.p2), new Vector3(triangle.p3))
         {

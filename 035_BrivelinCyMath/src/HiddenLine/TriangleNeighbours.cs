@@ -34,6 +34,14 @@ namespace Brivelin.CyMath.HiddenLine {
 		}
 		#endregion
 
+		/// <summary>The edges of a triangle by their corners: Ab is edge 0 (p1-p2), Bc 1, Ca 2.</summary>
+		public enum NeighbourEdge { Ab = 0, Bc = 1, Ca = 2 }
+
+		/// <summary>Same as TriangleGetFlag(t, (int)edge).</summary>
+		public static bool TriangleGetFlag(Triangle3 t, NeighbourEdge edge) {
+			return TriangleGetFlag(t, (int)edge);
+		}
+
 		#region GetFlag
 		/// <summary>
 		/// Gets the flag of a given edge in a triangle.

@@ -5,6 +5,8 @@ namespace Brivelin.CyMath.HiddenLine
 	/// </summary>
 	public enum eUnitOfMeasurement
 	{
-		mm, cm, m
+		mm, cm, m,
+		/// <summary>Further units; their tolerances stay those of cm.</summary>
+		Unitless, Foot, inch_25_4
 	}
 }
