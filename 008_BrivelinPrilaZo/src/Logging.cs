@@ -65,6 +65,11 @@ namespace Brivelin.PrilaZo
 			Log(sender, GetMethodName(), exception, logType);
 		}
 
+		public static void Log(object sender, string method, Exception exception)
+		{
+			Log(sender, method, exception, LoggingType.ExceptionCaught);
+		}
+
 		public static void Log(object sender, string method, Exception exception, LoggingType logType)
 		{
 			lock (typeof(LogWriter))

@@ -28,6 +28,7 @@ namespace Brivelin.CyGUI
         /// <summary>
         /// Button with a checked state.
         /// </summary>
-        CheckButton = 2
+        CheckButton = 2,
+        NormalButton = PushButton, ExclusiveWorkingState = CheckButton
     }
 }

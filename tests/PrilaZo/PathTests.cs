@@ -50,6 +50,10 @@ namespace Tests.PrilaZo
 			Assert.Same(IOManager.IORegistry[CyFileType.Image], IOManager.IORegistry[CyFileType.Texture]);
 			Assert.Same(IOManager.IORegistry[CyFileType.Material], IOManager.IORegistry[CyFileType.BaseMaterial]);
 			Assert.NotNull(IOManager.IORegistry[CyFileType.Video]);
+			Assert.Same(IOManager.IORegistry[CyFileType.Graphics2D], IOManager.IORegistry[CyFileType.SymbolDocument]);
+			// Each register is named whichever of its type's names it was made with.
+			foreach (IORegister register in IOManager.IORegistry)
+				Assert.NotNull(register.LocalizedFileTypeName);
 		}
 
 		[Fact]

@@ -36,6 +36,14 @@ namespace Brivelin.PrilaZo.Attributes
 			this.resourceID = resourceID;
 			this.propertyType = propertyType;
 		}
+
+		/// <summary>
+		/// Erstellt eine Instanz für eine Eigenschaft, deren eigene zuweisbare Eigenschaften mit angeboten werden.
+		/// </summary>
+		public AssignablePropertyAttribute(Type resourceProviderType, string resourceID)
+			: this(resourceProviderType, resourceID, AssignablePropertyType.Object)
+		{
+		}
 		#endregion
 
 		#region Properties

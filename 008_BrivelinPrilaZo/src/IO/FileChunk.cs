@@ -11,7 +11,7 @@ namespace Brivelin.PrilaZo.IO
 	/// <remarks>
 	/// Don't forget to call Dispose() after use of an instance!
 	/// </remarks>
-	public class FileChunk : IDisposable, ICloneable
+	public class FileChunk : IFileChunk, IDisposable, ICloneable
 	{
 		/// <summary>
 		/// Returns the chunk ID.

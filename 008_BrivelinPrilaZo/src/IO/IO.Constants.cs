@@ -71,6 +71,21 @@ namespace Brivelin.PrilaZo.IO
 		Mesh3D = Object,
 		BaseMaterial = Material,
 
+		// Further names the callers use: symbols, drawings and profile contours are 2D symbol files,
+		// scenes/standard parts/geometry object files, pictures images, movies videos, tiles
+		// patterns, exports reports, projects documents. CyNoType and Generic stand for any file.
+		Template = ReportTemplate,
+		Symbol = Graphics2D, SymbolDocument = Graphics2D, Drawing = Graphics2D, ProfileContour = Graphics2D,
+		System = Object, CyCygFile = Object, StandardPart = Object, VRML = Object, Object3D = Object, Geometry = Object,
+		Picture = Image, RasterGraphicsImage = Image, CyTexture = Image,
+		CyMaterial = Material,
+		Movie = Video,
+		CyTile = Pattern,
+		Export = Report,
+		Project = Document,
+		CyNoType = Any, Generic = Any,
+		CyUnknownType = Unknown,
+
 		/// <summary>
 		/// A file type that can not be operated on.
 		/// </summary>
@@ -168,6 +183,21 @@ namespace Brivelin.PrilaZo.IO
 		GlslShader,
 		GeometryFile,
 		MODEL,
-		ANY
+		ANY,
+		CyFishGroup,
+		CyFoil,
+		CyLine,
+		CyMesh
+	}
+
+	/// <summary>
+	/// The categories of the object files whose info chunk names their footprint (object type).
+	/// </summary>
+	public enum FootprintFileCategoryID
+	{
+		CyFishGroup = FileTypeCategoryType.CyFishGroup,
+		CyFoil = FileTypeCategoryType.CyFoil,
+		CyLine = FileTypeCategoryType.CyLine,
+		CyMesh = FileTypeCategoryType.CyMesh
 	}
 }

@@ -50,6 +50,7 @@ namespace Brivelin.PrilaZo.Update
 		public bool ShowDownloadedUpdatesOnStartup
 		{
 			get { return (Flags & UpdateFlags.ShowDownloadedUpdatesOnStartup) != 0; }
+			set { Flags = value ? Flags | UpdateFlags.ShowDownloadedUpdatesOnStartup : Flags & ~UpdateFlags.ShowDownloadedUpdatesOnStartup; }
 		}
 
 		/// <summary>

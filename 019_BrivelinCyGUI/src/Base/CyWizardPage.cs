@@ -38,6 +38,16 @@ namespace Brivelin.CyGUI.Base
             UpdateDialogData(true);
         }
 
+        /// <summary>
+        /// Handler for the page's controls: writes their values to the data and lets the wizard
+        /// update its buttons.
+        /// </summary>
+        protected virtual void OnWizardPageChanged(object sender, EventArgs e)
+        {
+            OnDialogPageChanged(sender, e);
+            if (parentWizard != null) parentWizard.AdjustButtons();
+        }
+
         internal void OnInitDialog(CyInitDialogEventArgs e)
         {
             OnInitializeDialog(e);

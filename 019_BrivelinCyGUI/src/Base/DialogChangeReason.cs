@@ -42,7 +42,8 @@ public enum DialogChangeReason : int
 	/// <summary>
 	/// The dialogs FinaliseDialog function is called. (For internal use)
 	/// </summary>
-	FinishingDialog			= 8
+	FinishingDialog			= 8,
+	Edited = VisualParamChanged, MaterialReload = MaterialChanged
 }
 
 #endregion Enumerations

@@ -52,7 +52,15 @@ public enum DialogCreateFlags : int
     /// <summary>
     /// Options button flag - CyDlgUtl.
     /// </summary>
-	OptionsButton		 = 0x0400
+	OptionsButton		 = 0x0400,
+    // Names callers use for the values above. OK and Cancel are always shown, so their flags add nothing.
+    ShowApplyButton = ApplyButton, ShowHelpButton = HelpButton, AddHelpPage = HelpButton,
+    Resizeable = SizableArrow, Sizeable = SizableArrow, AllowResizing = SizableArrow,
+    ShowOKButton = None, ShowCancelButton = None, OkayCancel = None, NoButtons = None,
+    // Flags the callers pass through; this dialog does not act on them.
+    PlaceYourSelf = 0x1000, CyAutoSetData = 0x2000, CyModal = 0x4000, IsModal = CyModal, UpdateCurrentValues = 0x8000,
+    AutoTrackPrefixes = 0x10000, ExtendStandardPages = 0x20000, BusyCursorWhenApply = 0x40000, BusyCursorWhenOK = 0x80000,
+    InitiallyRecalculate = 0x100000, CloseButton = 0x200000, ClientControlsOnly = 0x400000
 }
 
 #endregion Flags

@@ -13,16 +13,27 @@ namespace Brivelin.CyGUI.Base
     /// <summary>
     /// Chooses whether a page dialog shows its pages as a list or as a tree.
     /// </summary>
-    public enum PageDialogType { ListDialog, TreeDialog }
+    public enum PageDialogType { ListDialog, TreeDialog,
+        ListLayout = ListDialog, FramedData = ListDialog, Property = ListDialog, TreeLayout = TreeDialog, TreeView = TreeDialog }
     /// <summary>
     /// Chooses which pages or data objects receive a page event; EachDataObjectOnce gives each data
     /// object the event only once.
     /// </summary>
-    public enum PageEventHandlingType { FirstPageDataObject, FirstPageDataParent, SelectedPageDataObject, SelectedPageDataParent, AllPages , EachDataObjectOnce }
+    public enum PageEventHandlingType { FirstPageDataObject, FirstPageDataParent, SelectedPageDataObject, SelectedPageDataParent, AllPages , EachDataObjectOnce,
+        // None: the page dialog hands the event to no data object (the caller handles it itself).
+        None = -1, Ignore = None, DoNothing = None, Manual = None,
+        All = AllPages, ApplyAll = AllPages, Exclusive = SelectedPageDataObject,
+        // Names that tell when or why the event comes, not which objects get it: the dialog's default.
+        Automatic = EachDataObjectOnce, Immediately = EachDataObjectOnce, OnEveryPageActivation = EachDataObjectOnce,
+        OncePerDialogClass = EachDataObjectOnce, MoveData = EachDataObjectOnce, MoveObject = EachDataObjectOnce,
+        ComponentChange = EachDataObjectOnce, SimpleEvent = EachDataObjectOnce }
     /// <summary>
     /// Grammatical form in which a type name is shown.
     /// </summary>
-    public enum TypeNameCase { Singular, Plural, Genitive }
+    public enum TypeNameCase { Singular, Plural, Genitive,
+        Default = Singular, NominativeSingular = Singular, SingularName = Singular, Singluar = Singular,
+        LowerCaseSingularName = Singular, LocalizedMediumCapitalized = Singular,
+        NominativePlural = Plural, PluralName = Plural, NounPlural = Plural }
 
     #region Event Handler
 

@@ -20,6 +20,34 @@ namespace Brivelin.CyGUI.Base
         /// DialogIndeterminate means the dialog cannot show a single value for the data.
         /// </summary>
         DialogUpdated,
-        DialogIndeterminate
+        DialogIndeterminate,
+        // Names callers use. The page dialog tells apart only DataValidated (the controls' values were
+        // written to the data), DataInvalid and the rest; DialogUpdated is the other direction.
+        None = NoOperation, Nothing = NoOperation, Nop = NoOperation, NoChange = NoOperation, Unchanged = NoOperation,
+        unchanged = NoOperation, NothingChanged = NoOperation, NoUpdate = NoOperation, NoUpdates = NoOperation,
+        NotUpdated = NoOperation, NoUpdateNecessary = NoOperation, Ignored = NoOperation, Clean = NoOperation,
+        NoData = NoOperation, NoDialogData = NoOperation, ObjectIsNull = NoOperation, LoopPrevented = NoOperation,
+        Prevented = NoOperation, Updating = NoOperation, Cancel = NoOperation, Canceled = NoOperation, Cancelled = NoOperation,
+        Success = DataValidated, Successful = DataValidated, Ok = DataValidated, OK = DataValidated, ok = DataValidated,
+        Valid = DataValidated, NoError = DataValidated, Handled = DataValidated, Updated = DataValidated,
+        DataUpdated = DataValidated, DataChanged = DataValidated, Changed = DataValidated, ValuesChanged = DataValidated,
+        Data = DataValidated, DataFilled = DataValidated, SetData = DataValidated, Saved = DataValidated,
+        SavedData = DataValidated, WroteData = DataValidated, WrittenSuccessful = DataValidated,
+        DialogDataUpdated = DataValidated, ObjectDataUpdated = DataValidated, DataUpdatedFromDialog = DataValidated,
+        TransferedToData = DataValidated, DialogValuesToCaller = DataValidated, ChangesTransferred = DataValidated,
+        AccepedPageChanges = DataValidated, SucceedUpdateDialogData = DataValidated, UpdateSuccess = DataValidated,
+        UpdateSuccessClose = DataValidated, CompleteUpdate = DataValidated,
+        Error = DataInvalid, Failed = DataInvalid, Invalid = DataInvalid, InvalidData = DataInvalid,
+        invalidData = DataInvalid, InvalidDialogData = DataInvalid, DataNotAccepted = DataInvalid,
+        DataNotOk = DataInvalid, UnhandledException = DataInvalid,
+        WrongType = DataTypeInvalid, IncorrectDataType = DataTypeInvalid, NotSupported = DataTypeInvalid,
+        Dialog = DialogUpdated, Form = DialogUpdated, DialogChanged = DialogUpdated, ControlsUpdated = DialogUpdated,
+        ControlsChanged = DialogUpdated, ControlsFilled = DialogUpdated, DialogControlsUpdated = DialogUpdated,
+        DialogUpdatedFromData = DialogUpdated, UiUpdated = DialogUpdated, PageUpdated = DialogUpdated,
+        SucceedUpdateForm = DialogUpdated, TransferedToDialog = DialogUpdated, CallerValuesToDialog = DialogUpdated,
+        Loaded = DialogUpdated, ReadSuccessful = DialogUpdated, RetrievedData = DialogUpdated, GotData = DialogUpdated,
+        Update = DialogUpdated, Initialization = DialogUpdated, OKRefresh = DialogUpdated, NewCycle = NoOperation,
+        Leave = NoOperation, ParentNotFound = DataTypeInvalid, UseDialogValue = DataValidated,
+        SearchObjectMembers = DataValidated, ControlChange = DataValidated
     }
 }

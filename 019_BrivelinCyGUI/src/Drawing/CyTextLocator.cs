@@ -8,12 +8,14 @@ namespace Brivelin.CyGUI.Drawing
     /// <summary>
     /// Distinguishes between proposed horizontal alignment values
     /// </summary>
-    public enum HAlignment { Left, Center, Right }
+    public enum HAlignment { Left, Center, Right,
+        Centered = Center, hCenter = Center, hRight = Right, Simple = Right }
 
     /// <summary>
     /// Distinguishes between proposed vertical alignment values
     /// </summary>
-    public enum VAlignment { Top, Center, Bottom }
+    public enum VAlignment { Top, Center, Bottom,
+        Middle = Center, Centered = Center, vCenter = Center, Simple = Bottom, Baseline = Bottom, vBase = Bottom }
 
     #endregion
 }

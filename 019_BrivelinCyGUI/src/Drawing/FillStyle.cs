@@ -9,7 +9,8 @@ namespace Brivelin.CyGUI.Drawing
     /// <summary>
     /// Kind of brush used to fill an area; Empty means no fill is drawn.
     /// </summary>
-    public enum FillStyle { Empty, Solid, Texture, Hatch, LinearGradient, PathGradient, CustomHatch }
+    public enum FillStyle { Empty, Solid, Texture, Hatch, LinearGradient, PathGradient, CustomHatch,
+        None = Empty, Color_Fill = Solid, Hatched = Hatch, ImageLocal = Texture }
 
     #endregion
 }

@@ -9,5 +9,9 @@ public enum CygObjectType
 	Window,
 	Door,
 	RoofWindow,
-	SolarPanel
+	SolarPanel,
+	FishGroup,
+	Foil,
+	Mesh,
+	Line
 }

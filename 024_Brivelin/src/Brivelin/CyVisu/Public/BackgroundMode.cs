@@ -14,5 +14,16 @@ public enum BackgroundMode
 	ImageCenter,
 	ImageEnvMap,
 	GradientColors,
-	Solid = SingleColor
+	Solid = SingleColor,
+	// The names of the view settings and menus: the gradient modes blend the gradient colors, the picture
+	// modes show the background image centered, stretched, tiled or as an environment panorama.
+	SolidGradient = GradientColors,
+	Gradient = GradientColors,
+	TwoColor = GradientColors,
+	FourColor = GradientColors,
+	Picture = ImageStretch,
+	Image = ImageCenter,
+	Stretch = ImageStretch,
+	Tiled = ImageTile,
+	Panorama = ImageEnvMap
 }

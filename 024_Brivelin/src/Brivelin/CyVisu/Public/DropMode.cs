@@ -14,5 +14,17 @@ public enum DropMode
 	Fixed,
 	Floor,
 	Ceiling,
-	Snap
+	Snap,
+	// On the floor, raised by the object's floor height (HeightFloor).
+	FloorInc,
+	// The names the placing tools and object properties use.
+	ToFloor = Floor,
+	Inc = Floor,
+	Smart = Snap,
+	Absolute = Fixed,
+	Free = Fixed,
+	DropMaximum = Ceiling,
+	FloorHeight = FloorInc,
+	FixedHeight = FloorInc,
+	AboveObject = FloorInc
 }

@@ -25,7 +25,10 @@ namespace Brivelin.CyVisu.Public
 		/// will not include it.
 		/// </summary>
 		SnapOnAll = 15,
-		All = SnapOnAll
+		All = SnapOnAll,
+		// A snap on a line segment, and the perpendicular foot on a face edge.
+		SegmentSnap = SnapOnLines,
+		NormalToSegmentSnap = SnapOnEdges
 	}
 	
 	/// <summary>

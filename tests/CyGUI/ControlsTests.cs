@@ -1,0 +1,120 @@
+using System;
+using System.Windows.Forms;
+using Brivelin.CyGUI;
+using Brivelin.CyGUI.Base;
+using Brivelin.CyGUI.Controls;
+using Brivelin.PrilaZo.Threading;
+using Xunit;
+
+namespace Tests.CyGUI
+{
+	public class ControlsTests
+	{
+		private class Tree : CyTreeView
+		{
+			public void UserChecks(TreeNode node, bool check)
+			{
+				node.Checked = check;
+				OnAfterCheck(new TreeViewEventArgs(node, TreeViewAction.ByMouse));
+			}
+		}
+
+		// root > (a > (a1, a2), b)
+		private static Tree BuildTree(out TreeNode root, out TreeNode a, out TreeNode a1, out TreeNode b)
+		{
+			Tree tree = new Tree { ExtendedCheckBoxes = true };
+			root = tree.Nodes.Add("root");
+			a = root.Nodes.Add("a");
+			a1 = a.Nodes.Add("a1");
+			a.Nodes.Add("a2");
+			b = root.Nodes.Add("b");
+			return tree;
+		}
+
+		[Fact]
+		public void UserCheckSetsTheNodesBelowAndTheParentsFollow()
+		{
+			TreeNode root, a, a1, b;
+			Tree tree = BuildTree(out root, out a, out a1, out b);
+			Assert.True(tree.CheckBoxes);
+			tree.UserChecks(a, true);
+			Assert.True(a1.Checked && a.Nodes[1].Checked && root.Checked);
+			Assert.False(b.Checked);
+			tree.UserChecks(a1, false);
+			Assert.True(a.Checked); // a2 is still checked
+			tree.UserChecks(a.Nodes[1], false);
+			Assert.False(a.Checked);
+			Assert.False(root.Checked);
+		}
+
+		[Fact]
+		public void InitializeCheckStatesDerivesParentsFromTheirChildren()
+		{
+			TreeNode root, a, a1, b;
+			Tree tree = BuildTree(out root, out a, out a1, out b);
+			a.Checked = true; // no child checked: cleared
+			b.Checked = true; // a leaf keeps its state
+			tree.InitializeCheckStates();
+			Assert.False(a.Checked);
+			Assert.True(root.Checked);
+			b.Checked = false;
+			a1.Checked = true;
+			tree.InitializeCheckStates();
+			Assert.True(a.Checked && root.Checked);
+		}
+
+		private class Data : CyDialogData
+		{
+			public int Changes;
+			public override void CopyValuesTo(CyDialogData destination) { }
+			public override object Clone() { return new Data(); }
+			protected override void OnDataChanged(EventArgs e) { Changes++; }
+		}
+
+		private class Page : CyWizardPage
+		{
+			public UpdateDialogDataResult Result;
+			public void ControlChanged() { OnWizardPageChanged(this, EventArgs.Empty); }
+			protected override UpdateDialogDataResult UpdateDialogData(bool updateDialogData) { return Result; }
+		}
+
+		[Fact]
+		public void WizardPageChangeWritesTheControlsAndReportsValidity()
+		{
+			Data data = new Data();
+			Page page = new Page { Result = UpdateDialogDataResult.Success };
+			page.SetDataReference(data);
+			page.ControlChanged();
+			Assert.Equal(1, data.Changes);
+			page.Result = UpdateDialogDataResult.Error;
+			page.ControlChanged();
+			Assert.Equal(1, data.Changes);
+			Assert.False(data.Validated);
+		}
+
+		private class Work : IProgressDataProvider
+		{
+			public SharedProgressData ProgressData { get; } = new SharedProgressData();
+		}
+
+		[Fact]
+		public void AsyncProgressFollowsTheThreadAndClosesWhenItStops()
+		{
+			Work work = new Work();
+			work.ProgressData.OverallMaximum = 4;
+			work.ProgressData.StepOverall();
+			work.ProgressData.CurrentMaximum = 2;
+			for (int i = 0; i < 3; i++) work.ProgressData.Step(); // past the maximum
+			using (CyAsyncProgressDialog dialog = new CyAsyncProgressDialog(work))
+			{
+				dialog.Show();
+				dialog.StatusTick(new StatusTickEventArgs(ThreadBaseState.Running));
+				Assert.Equal(25, dialog.OverallValue);
+				Assert.Equal(100, dialog.SubValue);
+				Assert.True(dialog.Visible);
+				dialog.StatusTick(new StatusTickEventArgs(ThreadBaseState.Stopped));
+				Assert.True(dialog.IsDisposed);
+			}
+		}
+	}
+}
