@@ -463,7 +463,7 @@ namespace Brivelin.CyCore
                 {
                     SnapResult sr;
 
-                    if (worldView.SnapCursor(e.X + 0.5, e.Y + 0.5, world, camera, null,
+                    if (worldView.SnapCursor(e.X + 0.5, e.Y + 0.5, world, camera, (ISceneNode)null,
                         SnapFlags.All, Application.Settings.Snap.SnapRadius, out sr))
                     {
                         lastPickedObject = sr.NodeHit;
@@ -1200,7 +1200,7 @@ namespace Brivelin.CyCore
                 Vector3 pickPoint = new Vector3();
 
                 // Picks with a fixed tolerance of 10, without the snap radius.
-                if (worldView.PickObject(point.X + 0.5, point.Y + 0.5, world, camera, out node,
+                if (worldView.PickObject(point.X + 0.5, point.Y + 0.5, world, camera, ref node,
                     pickPoint, SnapFlags.All, 10.0))
                 {
                     if (node != null)
@@ -1390,7 +1390,7 @@ namespace Brivelin.CyCore
                     if (fv != null)
                     {
                         System.Drawing.Color c = new System.Drawing.Color();
-                        value.CopyValuesTo(ref c);
+                        value.CopyValuesTo(out c);
                         fv.VisuProps.BackgroundColor = c;
                     }
                     viewForm.Invalidate();
@@ -1458,7 +1458,7 @@ namespace Brivelin.CyCore
                     if (fv != null)
                     {
                         System.Drawing.Color c = new System.Drawing.Color();
-                        value.CopyValuesTo(ref c);
+                        value.CopyValuesTo(out c);
                         fv.VisuProps.TopColor = c;
                     }
                     viewForm.Invalidate();
@@ -1484,7 +1484,7 @@ namespace Brivelin.CyCore
                     if (fv != null)
                     {
                         System.Drawing.Color c = new System.Drawing.Color();
-                        value.CopyValuesTo(ref c);
+                        value.CopyValuesTo(out c);
                         fv.VisuProps.HighColor = c;
                     }
                     viewForm.Invalidate();
@@ -1511,7 +1511,7 @@ namespace Brivelin.CyCore
                     if (fv != null)
                     {
                         System.Drawing.Color c = new System.Drawing.Color();
-                        value.CopyValuesTo(ref c);
+                        value.CopyValuesTo(out c);
                         fv.VisuProps.LowColor = c;
                     }
                 }
@@ -1537,7 +1537,7 @@ namespace Brivelin.CyCore
                     if (fv != null)
                     {
                         System.Drawing.Color c = new System.Drawing.Color();
-                        value.CopyValuesTo(ref c);
+                        value.CopyValuesTo(out c);
                         fv.VisuProps.BottomColor = c;
                     }
                 }
@@ -1932,7 +1932,7 @@ namespace Brivelin.CyCore
             // Each pick restarts just behind the last hit point, 0.001 along the ray. The same
             // surface is not hit again, and every object along the pick ray is collected in depth
             // order.
-            while (worldView.PickObject(pixPoint, pickRay, ignoreNode, world, camera, out node, pickPoint, SnapFlags.All, 5.0))
+            while (worldView.PickObject(pixPoint, pickRay, ignoreNode, world, camera, ref node, pickPoint, SnapFlags.All, 5.0))
             {
                 counter++;
                 // Hard cap of 100 picks. Without it, a pick that makes no progress, such as on
@@ -2076,7 +2076,7 @@ namespace Brivelin.CyCore
                 // load color dialog
                 ColorDialog colDlg = new ColorDialog();
                 System.Drawing.Color col = new System.Drawing.Color();
-                worldView.BackgroundColor.CopyValuesTo(ref col);
+                worldView.BackgroundColor.CopyValuesTo(out col);
                 colDlg.Color = col;
                 if (colDlg.ShowDialog() == DialogResult.OK)
                 {

@@ -562,13 +562,13 @@ namespace Brivelin.CyCore.Graphics3D
 			// keep their current values.
 			this.m_strName = source.Name;
 			this.m_bTwoSided = source.TwoSided;
-			source.BaseColor.CopyValuesTo(ref this.m_cBaseColor);
+			source.BaseColor.CopyValuesTo(out this.m_cBaseColor);
 			this.m_fDiffuseIntensity = source.DiffuseIntensity;
-			source.SpecularColor.CopyValuesTo(ref this.m_cSpecularColor);
+			source.SpecularColor.CopyValuesTo(out this.m_cSpecularColor);
 			this.m_fSpecularIntensity = source.SpecularIntensity;
 			this.m_fShininess = source.Shininess;
 			this.m_bIsReflective = source.IsReflective;
-			source.EmissiveColor.CopyValuesTo(ref this.m_cEmissiveColor);
+			source.EmissiveColor.CopyValuesTo(out this.m_cEmissiveColor);
 			this.m_fEmissiveIntensity = source.EmissiveIntensity;
 			this.m_fTransparency = source.Transparency;
 			this.m_fRefraction = source.Refraction;

@@ -441,7 +441,7 @@ namespace Brivelin.CyCore.Graphics3D
 			// The scene colour is copied into a System.Drawing colour through the LightColor
 			// setter, which forces full opacity.
 			Color color = default(Color);
-			source.LightColor.CopyValuesTo(ref color);
+			source.LightColor.CopyValuesTo(out color);
 			this.LightColor = color;
 			this.Intensity = source.Intensity;
 			this.HasAmbient = source.HasAmbient;

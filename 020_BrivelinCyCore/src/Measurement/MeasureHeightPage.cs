@@ -59,7 +59,7 @@ namespace Brivelin.CyCore.Measurement
 			{
 				if (!updateDialogData)
 				{
-					return UpdateDialogDataResult.cancelClosing;
+					return UpdateDialogDataResult.NoOperation;
 				}
 			}
 			finally

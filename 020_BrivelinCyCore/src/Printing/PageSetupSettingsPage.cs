@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Brivelin.CyGUI.Base;
+using Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.Printing
 {

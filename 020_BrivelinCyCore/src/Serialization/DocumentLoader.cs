@@ -405,7 +405,7 @@ namespace Brivelin.CyCore.Serialization
 						{
 							MaterialCreationData data = new MaterialCreationData();
 
-							data.Material = CygFile.DecodeMaterialChunk(chunk, ref data.MaterialGuid, ref data.TextureGuid, ref data.NormalGuid, ref data.NameGuid, true, ref data.AlreadyLoaded);
+							data.Material = CygFile.DecodeMaterialChunk(chunk, out data.MaterialGuid, out data.TextureGuid, out data.NormalGuid, out data.NameGuid, true, out data.AlreadyLoaded);
 
 							m_PostProcessData.Materials.Add(data);
 						}
@@ -413,7 +413,7 @@ namespace Brivelin.CyCore.Serialization
 						{
 							Guid guid = Guid.Empty;
 							string strParam = null;
-							ITexture texture = CygFile.DecodeTextureChunk(chunk, ref guid, true, ref strParam);
+							ITexture texture = CygFile.DecodeTextureChunk(chunk, out guid, true, out strParam);
 
 							if(texture != null)
 							{
@@ -528,7 +528,7 @@ namespace Brivelin.CyCore.Serialization
 								{
 									if(allChildTexts.Contains(obj.ObjectGuid))
 									{
-										(obj as BChildText).ClearChunks();
+										(obj as BChildText).ChangeGuid();
 									}
 									else
 									{

@@ -117,8 +117,8 @@ namespace Brivelin.CyCore.Settings {
       SnapPointRadius = viewMap.SnapPointDrawingRadius;
       // Writes straight into the fields by ref, so the property setters are not used for the
       // colours here.
-      viewMap.SnapPointColor.CopyValuesTo(ref snapPointColor);
-      viewMap.SnapPointHighlightColor.CopyValuesTo(ref snapPointHighlightColor);
+      viewMap.SnapPointColor.CopyValuesTo(out snapPointColor);
+      viewMap.SnapPointHighlightColor.CopyValuesTo(out snapPointHighlightColor);
       SnapPointTransparency = viewMap.SnapPointTransparency;
       ShowMeasurements = viewMap.MeasurementsVisible;
     }

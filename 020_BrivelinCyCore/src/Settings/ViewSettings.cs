@@ -220,12 +220,12 @@ namespace Brivelin.CyCore.Settings
         {
             this.DisplayMode = viewMap.DisplayMode;
             this.BackgroundMode = viewMap.BackgroundMode;
-            viewMap.BackgroundColor.CopyValuesTo(ref this.backgroundColor);
+            viewMap.BackgroundColor.CopyValuesTo(out this.backgroundColor);
             this.BackgroundImage = viewMap.BackgroundImageFileName;
-            viewMap.BackgroundTopColor.CopyValuesTo(ref this.backTopColor);
-            viewMap.BackgroundHighColor.CopyValuesTo(ref this.backHighColor);
-            viewMap.BackgroundLowColor.CopyValuesTo(ref this.backLowColor);
-            viewMap.BackgroundBottomColor.CopyValuesTo(ref this.backBottomColor);
+            viewMap.BackgroundTopColor.CopyValuesTo(out this.backTopColor);
+            viewMap.BackgroundHighColor.CopyValuesTo(out this.backHighColor);
+            viewMap.BackgroundLowColor.CopyValuesTo(out this.backLowColor);
+            viewMap.BackgroundBottomColor.CopyValuesTo(out this.backBottomColor);
         }
 
         /// <summary>

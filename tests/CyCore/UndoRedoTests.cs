@@ -1,0 +1,38 @@
+using System;
+using System.Reflection;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyCore.Graphics2D;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Xunit;
+
+namespace Tests.CyCore
+{
+	public class UndoRedoTests
+	{
+		[Fact]
+		public void MoveIsUndoneAndRedone()
+		{
+			// An embedded document keeps the application's undo list boxes out of play.
+			Document doc = (Document)Activator.CreateInstance(typeof(Document), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { true }, null);
+			BFoil foil = new BFoil(doc, "Foil", new WorkingPlane("Foil"));
+			doc.AddFoil(foil, true);
+			BasePoint point = new BasePoint(doc, false, new Vector3(1, 2, 0), new Point2DProperties(typeof(BasePoint), 0), true);
+			doc.Insert(point, foil, Document.UndoMode.None, false);
+
+			doc.MoveObjects(new BaseObjectCollList { point }, new Vector3List { new Vector3(3, 0, 0) }, true);
+			Assert.Equal(4, point.Point.x, 9);
+			Assert.True(doc.DocUndoManager.CanDoUndo());
+
+			doc.DocUndoManager.Undo();
+			Assert.Equal(1, point.Point.x, 9);
+			Assert.Equal(2, point.Point.y, 9);
+			Assert.True(doc.DocUndoManager.CanDoRedo());
+
+			doc.DocUndoManager.Redo();
+			Assert.Equal(4, point.Point.x, 9);
+			Assert.False(doc.DocUndoManager.CanDoRedo());
+		}
+	}
+}
