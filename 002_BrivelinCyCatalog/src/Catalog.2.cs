@@ -6,24 +6,13 @@ using System.Windows.Forms;
 using System.Xml.Xsl;
 
 using Brivelin.CyCatalog.Addresses;
-using Brivelin.CyCatalog.Database;
-using Brivelin.CyCatalog.DataSources;
 using Brivelin.CyCatalog.ProducerCatalog;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Materials;
-using Brivelin.CyCore.Objects3D;
-using Brivelin.CyCore.Objects3D.Producer;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.CyEvents;
-using Brivelin.CyGUI.Graphics.Layout;
-using Brivelin.CyGUI.Graphics.Texture;
-using Brivelin.CyGUI.Graphics.Viewing;
-using Brivelin.CyGUI.Utils;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
-using Brivelin.PrilaZo.Types;
 
 namespace Brivelin.CyCatalog
 {

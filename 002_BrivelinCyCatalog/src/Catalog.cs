@@ -80,8 +80,8 @@ namespace Brivelin.CyCatalog
 		private readonly ContextMenu _symbolContextMenu = new ContextMenu();
         private CatalogTreeView producerCatalogTreeView;
 		private string _indexFile = "index.htm";
-		private ProducerCatalogDataHandler _producerCatalogDataHandler;
-		private ProducerCatalogCategoryHandler _producerCatalogCategoryHandler;
+		private Brivelin.Catalog.Database.XmlProcessor _producerCatalogDataHandler;
+		private ProducerCatalogCategoryManager _producerCatalogCategoryHandler;
 		private ProducerCatalogFilterProduct _filterProduct;
 		private ProducerCatalogFilterProduct _currentFilter;
 		private Splitter splitterProductTrees;
@@ -592,12 +592,12 @@ namespace Brivelin.CyCatalog
                     // switch between large and small icons
 					if (((StateButtonTool)ultraToolbarsManager1.Tools["smallIcons"]).Checked)
 					{
-						this.catListView.CatalogView = CatalogViewType.Details;
+						this.catListView.CatalogView = CatalogViewType.SmallItems;
                         this.productViewList.View = View.SmallIcon;
 					}
 					else
 					{
-						this.catListView.CatalogView = CatalogViewType.LargeIcon;
+						this.catListView.CatalogView = CatalogViewType.LargeItems;
                         this.productViewList.View = View.LargeIcon;
 					}
 
@@ -1015,7 +1015,7 @@ namespace Brivelin.CyCatalog
             // The handler is created on first use and shared by all later producer calls.
             if (_producerCatalogDataHandler == null)
                 _producerCatalogDataHandler =
-                    new ProducerCatalogDataHandler(GlobalConfig.DatabasePath);
+                    new Brivelin.Catalog.Database.XmlProcessor(GlobalConfig.DatabasePath);
 
             // The first true flag decides the view. All false leaves the tree as it was.
             if (producerAscending)
@@ -1027,7 +1027,7 @@ namespace Brivelin.CyCatalog
             else if (categoriesStructured)
             {
                 this.producerCatalogTreeView.ClearTree();
-                ProducerCatalogCategoryHandler ch = this.GetCategoryHandler();
+                ProducerCatalogCategoryManager ch = this.GetCategoryHandler();
 
                 ArrayList ascendingCategoryList =
                         ch.GetBrivelinFirstLevelCategoriesFiltered();
@@ -1039,7 +1039,7 @@ namespace Brivelin.CyCatalog
             else if (categoriesAscending)
             {
                 this.producerCatalogTreeView.ClearTree();
-                ProducerCatalogCategoryHandler ch = GetCategoryHandler();
+                ProducerCatalogCategoryManager ch = GetCategoryHandler();
 
                 ArrayList ascendingCategoryList =
                     ch.GetAllSupportedBrivelinSubCategories();
@@ -1054,11 +1054,11 @@ namespace Brivelin.CyCatalog
         /// Gets the category handler.
         /// </summary>
         /// <returns></returns>
-        private ProducerCatalogCategoryHandler GetCategoryHandler()
+        private ProducerCatalogCategoryManager GetCategoryHandler()
         {
             if (_producerCatalogCategoryHandler == null)
                 _producerCatalogCategoryHandler =
-                    new ProducerCatalogCategoryHandler(GlobalConfig.DatabasePath);
+                    new ProducerCatalogCategoryManager(GlobalConfig.DatabasePath);
 
             return _producerCatalogCategoryHandler;
         }
@@ -1077,14 +1077,14 @@ namespace Brivelin.CyCatalog
             {
                 foreach (object o in catList)
                 {
-                    // Every element must be a ProducerCatCategory, otherwise the cast throws.
-                    ProducerCatCategory pcc = (ProducerCatCategory)o;
+                    // Every element must be a ProducerCatalogCategory, otherwise the cast throws.
+                    ProducerCatalogCategory pcc = (ProducerCatalogCategory)o;
 
                     CatalogTreeNodeCategory ctn =
                             new CatalogTreeNodeCategory();
                     // Every node is marked CategoryTopLevel, whatever level its data has.
                     // categoryNodeSelected tells the levels apart by the ItemType of the
-                    // ProducerCatCategory kept in AdvancedDataContainer.
+                    // ProducerCatalogCategory kept in AdvancedDataContainer.
                     ctn.CategoryType =
                             CatalogTreeNodeCategoryType.CategoryTopLevel;
                     ctn.NodeType = CatalogTreeNodeType.Category;
@@ -1134,7 +1134,7 @@ namespace Brivelin.CyCatalog
                         // An empty hit list is replaced by a single "no entries" line, so the tree
                         // never shows stale results.
                         CatalogTreeNodeInfo nte = new CatalogTreeNodeInfo();
-                        nte.NodeType = CatalogTreeNodeType.Info;
+                        nte.NodeType = CatalogTreeNodeType.Information;
                         nte.PreviewDescription = ResourceHelper.GetString("strNoEntriesAvailableShort");
 
                         hitListResult = new TreeNode();
@@ -1185,7 +1185,7 @@ namespace Brivelin.CyCatalog
                         // An empty producer hit list is replaced by one info node that says there
                         // are no entries.
                         CatalogTreeNodeInfo nte = new CatalogTreeNodeInfo();
-                        nte.NodeType = CatalogTreeNodeType.Info;
+                        nte.NodeType = CatalogTreeNodeType.Information;
                         nte.PreviewDescription = ResourceHelper.GetString("strNoEntriesAvailableShort");
                         producerHitList = new ArrayList();
                         producerHitList.Add(nte);
@@ -1721,7 +1721,7 @@ namespace Brivelin.CyCatalog
                 // Unzip stuff.
                 if (productItem.AdvancedDataContainer != null)
                 {
-                    UnPackZipFile upzip = new UnPackZipFile();
+                    ProducerCatalogZipFileHandler upzip = new ProducerCatalogZipFileHandler();
                     upzip.FullZipFileName = productItem.InfoFile;
                     // Each archive is unpacked into its own folder named after the container. A
                     // container "X" gives TempDataPath\Unzip\X, and the page opened is
@@ -1774,7 +1774,7 @@ namespace Brivelin.CyCatalog
         {
             if (this._producerCatalogDataHandler == null)
                 this._producerCatalogDataHandler =
-                    new ProducerCatalogDataHandler(GlobalConfig.DatabasePath);
+                    new Brivelin.Catalog.Database.XmlProcessor(GlobalConfig.DatabasePath);
 
             // getCategoriesForProducer
             ArrayList categoryList = this._producerCatalogDataHandler.GetItemsForProducer(
@@ -1847,14 +1847,14 @@ namespace Brivelin.CyCatalog
                     // These type checks are not exclusive. When a node matches several of them,
                     // the last matching check decides the icon.
                     if (node is CatalogTreeNodeCategory)
-                        li.ImageIndex = (int)ProducerCatImageIndex.Category24;
+                        li.ImageIndex = (int)ProducerCatImageIndex.Category;
 
                     if (node is CatalogTreeNodeProducer)
-                        li.ImageIndex = (int)ProducerCatImageIndex.Info24;
+                        li.ImageIndex = (int)ProducerCatImageIndex.Information;
 
                     if (node is CatalogTreeNodeProduct)
                     {
-                        li.ImageIndex = (int)ProducerCatImageIndex.Product24;
+                        li.ImageIndex = (int)ProducerCatImageIndex.Product;
 
                         ILoader l =
                             IOManager.FindLoaderByExtension(
@@ -1877,16 +1877,16 @@ namespace Brivelin.CyCatalog
                             }
                             else
                             {
-                                li.ImageIndex = (int)ProducerCatImageIndex.Product24;
+                                li.ImageIndex = (int)ProducerCatImageIndex.Product;
                             }
                         }
 
                     }
                     if (node is CatalogTreeNodeInfo)
-                        li.ImageIndex = (int)ProducerCatImageIndex.Inet24;
+                        li.ImageIndex = (int)ProducerCatImageIndex.Internet;
 
                     if (node is CatalogTreeNodeProducerInfo)
-                        li.ImageIndex = (int)ProducerCatImageIndex.Company24;
+                        li.ImageIndex = (int)ProducerCatImageIndex.Company;
 
                     this.productViewList.Items.Add(li);
                 }
@@ -1904,13 +1904,13 @@ namespace Brivelin.CyCatalog
         {
             if (this._producerCatalogDataHandler == null)
                 this._producerCatalogDataHandler =
-                    new ProducerCatalogDataHandler(GlobalConfig.DatabasePath);
+                    new Brivelin.Catalog.Database.XmlProcessor(GlobalConfig.DatabasePath);
 
             // getCategoriesForProducer
             if (categoryNodex.CategoryType == CatalogTreeNodeCategoryType.CategoryTopLevel)
             {
-                ProducerCatCategory pcc =
-                    (ProducerCatCategory)categoryNodex.AdvancedDataContainer;
+                ProducerCatalogCategory pcc =
+                    (ProducerCatalogCategory)categoryNodex.AdvancedDataContainer;
 
                 // A TopLevel entry expands into its filtered subcategories. Those subcategories
                 // come back through createCategoriesTreeNodes, so they again carry
@@ -1918,7 +1918,7 @@ namespace Brivelin.CyCatalog
                 if (pcc.ItemType == CategoryItemType.TopLevel)
                 {
 
-                    ProducerCatalogCategoryHandler pth = this.GetCategoryHandler();
+                    ProducerCatalogCategoryManager pth = this.GetCategoryHandler();
                     ArrayList pthLi = pth.GetAllBrivelinSubCategoriesFiltered(pcc.CategoryID);
                     ArrayList ctns = createCategoriesTreeNodes(pthLi);
                     this.producerCatalogTreeView.ShowNodeListForParentNode(
@@ -1971,7 +1971,7 @@ namespace Brivelin.CyCatalog
         {
             if (this._producerCatalogDataHandler == null)
                 this._producerCatalogDataHandler =
-                    new ProducerCatalogDataHandler(GlobalConfig.DatabasePath);
+                    new Brivelin.Catalog.Database.XmlProcessor(GlobalConfig.DatabasePath);
 
             // getCategoriesForProducer
             ArrayList productList =
@@ -2043,7 +2043,7 @@ namespace Brivelin.CyCatalog
                 this.productNodeSelected(
                     (CatalogTreeNodeProduct)actualNode, realNode);
             }
-            else if (actualNode.NodeType == CatalogTreeNodeType.Info)
+            else if (actualNode.NodeType == CatalogTreeNodeType.Information)
             {
                 this.infoNodeSelected(
                    (CatalogTreeNodeInfo)actualNode, realNode);
@@ -2564,7 +2564,7 @@ namespace Brivelin.CyCatalog
             this.producerCatalogTreeView.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.producerCatalogTreeView_TreeNodeDrag);
             this.catListView.AutoUpdate = true;
             this.catListView.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.catListView.CatalogView = Brivelin.CyGUI.Controls.CatalogViewType.LargeIcon;
+            this.catListView.CatalogView = Brivelin.CyGUI.Controls.CatalogViewType.LargeItems;
             resources.ApplyResources(this.catListView, "catListView");
             this.catListView.Name = "catListView";
             this.catListView.CurrenPathChanged += new Brivelin.CyGUI.Controls.CatalogPathEventHandler(this.catalogListView1_CurrentPathChanged);

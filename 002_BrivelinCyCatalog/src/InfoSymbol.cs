@@ -11,7 +11,6 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Serialization;
-using Brivelin.CyCore.Attributes;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Drawing;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinTabControl;
 
 using Brivelin.CyCore;
-using Brivelin.CyCore.Management;
 using Brivelin.CyCore.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;

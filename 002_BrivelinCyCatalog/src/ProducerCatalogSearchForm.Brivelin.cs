@@ -38,7 +38,7 @@ namespace Brivelin.CyCatalog
         private NumericEditor numericEditor1;
         private UltraExpandableGroupBoxPanel ultraExpandableGroupBoxPanel1;
         private UltraExpandableGroupBoxPanel ultraExpandableGroupBoxPanel2;
-        private CategoryInfo _CategoryInfo;
+        private Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory _CategoryInfo;
         private Label label1;
         private UltraTextEditor ultraTextEditorCategories;
         private CheckBox chkNoPrice;
@@ -83,7 +83,7 @@ namespace Brivelin.CyCatalog
                 EditorButton searchButton = this.ultraTextEditorCategories.ButtonsRight["CategoryTree"];
                 this.ultraTextEditorCategories.Value = this.ultraTreeCategories.Nodes[0].Text;
                 this.ultraTextEditorCategories.Tag   =  this.ultraTreeCategories.Nodes[0].Tag; 
-                this._CategoryInfo = (CategoryInfo)this.ultraTreeCategories.Nodes[0].Tag ;
+                this._CategoryInfo = (Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory)this.ultraTreeCategories.Nodes[0].Tag ;
 
             }
 
@@ -143,7 +143,7 @@ namespace Brivelin.CyCatalog
         private void OnBtnStartSearch(object sender, System.EventArgs e)
         {
 
-            CategoryInfo categoryInfo =this._CategoryInfo ;
+            Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory categoryInfo =this._CategoryInfo ;
 
             if (categoryInfo == null)
                 return;
@@ -247,7 +247,7 @@ namespace Brivelin.CyCatalog
                         ||ultraTreeCatLocal.SelectedNodes[0].Tag is CatalogTreeNodeProducerInfo)
                             return;
 
-                    CategoryInfo categoryInfo = (CategoryInfo)ultraTreeCatLocal.SelectedNodes[0].Tag;
+                    Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory categoryInfo = (Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory)ultraTreeCatLocal.SelectedNodes[0].Tag;
                     ddeb.Editor.Value = categoryInfo.CategoryDescription;
                     ddeb.Editor.Tag = categoryInfo;
                     this._CategoryInfo = categoryInfo; // stores the category information
@@ -293,7 +293,7 @@ namespace Brivelin.CyCatalog
                          if(  ultraTreeCatLocal.SelectedNodes[0].Tag == null ) 
                             return;
 
-                        CategoryInfo categoryInfo = (CategoryInfo)ultraTreeCatLocal.SelectedNodes[0].Tag;
+                        Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory categoryInfo = (Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory)ultraTreeCatLocal.SelectedNodes[0].Tag;
                         ddeb.Editor.Value = categoryInfo.CategoryDescription;
                         ddeb.Editor.Tag = categoryInfo;
                         this._CategoryInfo = categoryInfo; // stores the category information
@@ -418,7 +418,7 @@ namespace Brivelin.CyCatalog
                         this.producerList.Remove( e.TreeNode.Tag  as CatalogTreeNodeProducerInfo);
 
                     // store checked nodes to database
-                    Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogDBHandler.StoreChangedCheckedStateOfNodes (this.producerList);
+                    Brivelin.Catalog.Database.XmlProcessor.savePreferredProducers (this.producerList);
                     
 
                 }
@@ -431,14 +431,14 @@ namespace Brivelin.CyCatalog
         private void LoadCategories()
         {
             ArrayList alTVI = new ArrayList();
-            Brivelin.CyCatalog.ProducerCatalog.CyCatalogDBAccess dbAccess = new Brivelin.CyCatalog.ProducerCatalog.CyCatalogDBAccess(GlobalConfig.DatabasePath);
+            Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategoryManager dbAccess = new Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategoryManager(GlobalConfig.DatabasePath);
 
             ArrayList arrObject = dbAccess.GetBrivelinFirstLevelCategoriesFiltered();
             if (arrObject != null)
             {
                 foreach (object o in arrObject)
                 {
-                    CategoryInfo categoryInfo = (CategoryInfo)o;
+                    Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory categoryInfo = (Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory)o;
                     alTVI.Add(categoryInfo);
                 }
             }
@@ -455,7 +455,7 @@ namespace Brivelin.CyCatalog
             if (this._categoryList!= null)
             {
 
-                CategoryInfo _categoryInfo = new CategoryInfo (); 
+                Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory _categoryInfo = new Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory (); 
                 _categoryInfo.CategoryID = "";
                 _categoryInfo.CategoryDescription = strAllEntries;
                 _categoryInfo.ItemType = Brivelin.CyCatalog.ProducerCatalog.CategoryItemType.TopLevel;
@@ -465,20 +465,20 @@ namespace Brivelin.CyCatalog
 
                 foreach (Object obj in this._categoryList)
                 {
-                    CategoryInfo categoryInfo = (CategoryInfo)obj;
+                    Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory categoryInfo = (Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory)obj;
                     UltraTreeNode parentNode = new UltraTreeNode ();
                     parentNode.Text = categoryInfo.CategoryDescription;
                     parentNode.Tag = categoryInfo;
                     if ( categoryInfo.ItemType == Brivelin.CyCatalog.ProducerCatalog.CategoryItemType.TopLevel
                          && categoryInfo.CategoryID.Length >0)
                     {
-                        Brivelin.CyCatalog.ProducerCatalog.CyCatalogDBAccess dbAccess = new Brivelin.CyCatalog.ProducerCatalog.CyCatalogDBAccess(GlobalConfig.DatabasePath);
+                        Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategoryManager dbAccess = new Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategoryManager(GlobalConfig.DatabasePath);
                         ArrayList arrObject = dbAccess.GetAllBrivelinSubCategoriesFiltered (categoryInfo.CategoryID);
                         if (arrObject != null)
                         {
                             foreach (object o in arrObject)
                             {
-                                CategoryInfo categoryInfoChild = (CategoryInfo)o;
+                                Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory categoryInfoChild = (Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogCategory)o;
                                 UltraTreeNode node = new UltraTreeNode ();
                                 node.Text = categoryInfoChild.CategoryDescription;
                                 node.Tag = categoryInfoChild;
@@ -507,7 +507,7 @@ namespace Brivelin.CyCatalog
         /// </summary>
         private void InitProducerFilter()
         {
-            Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogDBHandler producerCatalogDBHandler = new Brivelin.CyCatalog.ProducerCatalog.ProducerCatalogDBHandler (GlobalConfig.DatabasePath);
+            Brivelin.Catalog.Database.XmlProcessor producerCatalogDBHandler = new Brivelin.Catalog.Database.XmlProcessor (GlobalConfig.DatabasePath);
             ArrayList alTVI = producerCatalogDBHandler.GetProducerAscending ();
             this.producerList = producerCatalogDBHandler.GetProducerAscending (true);
 

@@ -175,14 +175,14 @@ namespace Brivelin.CyCatalog
 		{
 			ArrayList topLevelCategoryArrayList = new ArrayList();
 
-			CatalogDBReader databaseReader = new CatalogDBReader(GlobalConfig.DatabasePath);
+			ProducerCatalogCategoryManager databaseReader = new ProducerCatalogCategoryManager(GlobalConfig.DatabasePath);
 			ArrayList arrayList = databaseReader.GetBrivelinFirstLevelCategoriesFiltered();
 
 			if (arrayList != null)
 			{
 				foreach (object obj in arrayList)
 				{
-					ProducerCatalogCategoryData data = (ProducerCatalogCategoryData) obj;
+					ProducerCatalogCategory data = (ProducerCatalogCategory) obj;
 					topLevelCategoryArrayList.Add(data);
 				}
 			}
@@ -199,7 +199,7 @@ namespace Brivelin.CyCatalog
 			{
 				// Pseudo-category with an empty ID at index 0 stands for all entries; the empty ID
 				// also stops sub-category loading for it.
-				ProducerCatalogCategoryData categoryRootData = new ProducerCatalogCategoryData();
+				ProducerCatalogCategory categoryRootData = new ProducerCatalogCategory();
 				categoryRootData.CategoryID = "";
 				categoryRootData.CategoryDescription = strAllEntries;
 				categoryRootData.ItemType = CategoryItemType.TopLevel;
@@ -207,7 +207,7 @@ namespace Brivelin.CyCatalog
 
 				foreach (object obj in topLevelCategories)
 				{
-					ProducerCatalogCategoryData data = (ProducerCatalogCategoryData) obj;
+					ProducerCatalogCategory data = (ProducerCatalogCategory) obj;
 					UltraTreeNode treeNode = new UltraTreeNode();
 					treeNode.Text = data.CategoryDescription;
 					treeNode.Tag = data;
@@ -216,14 +216,14 @@ namespace Brivelin.CyCatalog
 					// sub-categories.
 					if (data.ItemType == CategoryItemType.TopLevel && data.CategoryID.Length > 0)
 					{
-						CatalogDBReader databaseReader = new CatalogDBReader(GlobalConfig.DatabasePath);
+						ProducerCatalogCategoryManager databaseReader = new ProducerCatalogCategoryManager(GlobalConfig.DatabasePath);
 						ArrayList subCategories = databaseReader.GetAllBrivelinSubCategoriesFiltered(data.CategoryID);
 
 						if (subCategories != null)
 						{
 							foreach (object obj2 in subCategories)
 							{
-								ProducerCatalogCategoryData catalogCategoryData = (ProducerCatalogCategoryData)obj2;
+								ProducerCatalogCategory catalogCategoryData = (ProducerCatalogCategory)obj2;
 								UltraTreeNode node = new UltraTreeNode();
 								node.Text = catalogCategoryData.CategoryDescription;
 								node.Tag = catalogCategoryData;

@@ -7,7 +7,6 @@ using System.Resources;
 using Brivelin.CyCore;
 using Brivelin.CyGUI;
 using Brivelin.PrilaZo;
-using Brivelin.CyGUI.CyUtility;
 using Brivelin.CyVisu;
 
 using Infragistics.Shared;

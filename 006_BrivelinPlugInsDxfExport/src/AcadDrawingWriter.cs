@@ -88,7 +88,7 @@ namespace Brivelin.PlugIns.DxfExport
         {
             try
             {
-                m_acadDoc = DxfExport.AcadApp.Documents.Add(null);
+                m_acadDoc = DxfExport.TeighaApp.Documents.Add(null);
                 if (m_acadDoc == null)
                     return false;
                 AddLineTypes(m_acadDoc);
@@ -254,7 +254,7 @@ namespace Brivelin.PlugIns.DxfExport
                 // Mesh lines are grouped into their own block, named after the owner's tooltip
                 // text. The name is made unique within the document and cleaned both before and
                 // after the unique suffix is added.
-                if (meshObj.LineProps.LineStyle != LineStyle.None)
+                if (meshObj.LineProps.LineStyle != LineStyle.Empty)
                 {
                     string blockName = ModifyIllegalCharacters(meshObj.Owner.GetToolTipInfoObjectText(), FileType);
                     blockName = GetBlockName(m_acadDoc, blockName);
@@ -315,13 +315,13 @@ namespace Brivelin.PlugIns.DxfExport
                 // -1). The shift is rotated with the text, so it follows the text direction.
                 // Centre and middle alignments are not shifted.
                 Vector2 shift = new Vector2();
-                if (text.HAlign == HAlignment.left)
+                if (text.HAlign == HAlignment.Left)
                     shift.x += 0.2 * height;
-                else if (text.HAlign == HAlignment.right)
+                else if (text.HAlign == HAlignment.Right)
                     shift.x -= 0.2 * height;
-                if (text.VAlign == VAlignment.top)
+                if (text.VAlign == VAlignment.Top)
                     shift.y -= 0.2 * height;
-                else if (text.VAlign == VAlignment.bottom)
+                else if (text.VAlign == VAlignment.Bottom)
                     shift.y += 0.2 * height;
 
                 shift.Rotate(text.Angle);
@@ -382,7 +382,7 @@ namespace Brivelin.PlugIns.DxfExport
             if (m_acadDoc == null || m_boundaryLayer == null || line == null || lineProp == null)
                 return;
 
-            if (lineProp.LineStyle != LineStyle.None)
+            if (lineProp.LineStyle != LineStyle.Empty)
             {
                 IAcadLine acadLine = m_acadDoc.ModelSpace.AddLine(GetAcadPoint(line.p1), GetAcadPoint(line.p2));
                 acadLine.Lineweight = GetAcLineWeight(lineProp.Width);
@@ -420,7 +420,7 @@ namespace Brivelin.PlugIns.DxfExport
             for (int i = 0; i < poly2Ex.ContourCount; i++)
             {
                 IAcadPolyline polyLine = null;
-                if (lineProp.LineStyle != LineStyle.None)
+                if (lineProp.LineStyle != LineStyle.Empty)
                 {
                     polyLine = m_acadDoc.ModelSpace.AddPolyline(GetAcadPoint(poly2Ex.Contours[i]));
                     polyLine.Closed = poly2Ex.Contours[0].Closed;
@@ -508,7 +508,7 @@ namespace Brivelin.PlugIns.DxfExport
         {
             // A new colour object is requested for every entity. If the request yields nothing,
             // null is returned and is assigned as the TrueColor.
-            IAcadAcCmColor acColor = DxfExport.AcadApp.GetInterfaceObject("TeighaX.AcadAcCmColor") as IAcadAcCmColor;
+            IAcadAcCmColor acColor = DxfExport.TeighaApp.GetInterfaceObject("TeighaX.AcadAcCmColor") as IAcadAcCmColor;
             if (acColor != null)
             {
                 acColor.ColorMethod = AcColorMethod.acColorMethodByRGB;
@@ -769,7 +769,7 @@ namespace Brivelin.PlugIns.DxfExport
                         modifyItem.OldText = newText.Substring(modifyItem.Index, modifyItem.Length);
                         switch (m.ModificationType)
                         {
-                            case V2DTextModificationType.Size:
+                            case V2DTextModificationType.ReScale:
                                 // \H<scale>x; sets the height as a multiple of the current height.
                                 // XmlConvert writes the number culture-independently, with a '.'
                                 // as the decimal point.
@@ -830,23 +830,23 @@ namespace Brivelin.PlugIns.DxfExport
         private static AcAttachmentPoint GetAcTextHAlignmentAcTextVAlignment(HAlignment hAlignment,
                                                                              VAlignment vAlignment)
         {
-            if (hAlignment == HAlignment.center && vAlignment == VAlignment.top)
+            if (hAlignment == HAlignment.Center && vAlignment == VAlignment.Top)
                 return AcAttachmentPoint.acAttachmentPointTopCenter;
-            if (hAlignment == HAlignment.left && vAlignment == VAlignment.top)
+            if (hAlignment == HAlignment.Left && vAlignment == VAlignment.Top)
                 return AcAttachmentPoint.acAttachmentPointTopLeft;
-            if (hAlignment == HAlignment.right && vAlignment == VAlignment.top)
+            if (hAlignment == HAlignment.Right && vAlignment == VAlignment.Top)
                 return AcAttachmentPoint.acAttachmentPointTopRight;
-            if (hAlignment == HAlignment.center && vAlignment == VAlignment.middle)
+            if (hAlignment == HAlignment.Center && vAlignment == VAlignment.Middle)
                 return AcAttachmentPoint.acAttachmentPointMiddleCenter;
-            if (hAlignment == HAlignment.left && vAlignment == VAlignment.middle)
+            if (hAlignment == HAlignment.Left && vAlignment == VAlignment.Middle)
                 return AcAttachmentPoint.acAttachmentPointMiddleLeft;
-            if (hAlignment == HAlignment.right && vAlignment == VAlignment.middle)
+            if (hAlignment == HAlignment.Right && vAlignment == VAlignment.Middle)
                 return AcAttachmentPoint.acAttachmentPointMiddleRight;
-            if (hAlignment == HAlignment.center && vAlignment == VAlignment.bottom)
+            if (hAlignment == HAlignment.Center && vAlignment == VAlignment.Bottom)
                 return AcAttachmentPoint.acAttachmentPointBottomCenter;
-            if (hAlignment == HAlignment.left && vAlignment == VAlignment.bottom)
+            if (hAlignment == HAlignment.Left && vAlignment == VAlignment.Bottom)
                 return AcAttachmentPoint.acAttachmentPointBottomLeft;
-            if (hAlignment == HAlignment.right && vAlignment == VAlignment.bottom)
+            if (hAlignment == HAlignment.Right && vAlignment == VAlignment.Bottom)
                 return AcAttachmentPoint.acAttachmentPointBottomRight;
             return AcAttachmentPoint.acAttachmentPointTopLeft;
         }

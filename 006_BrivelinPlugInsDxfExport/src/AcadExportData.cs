@@ -360,6 +360,27 @@ namespace Brivelin.PlugIns.DxfExport
         #region Internal Methods
 
         /// <summary>
+        /// Takes over the options edited in the dialog: the selections and export options are
+        /// edited in place, so the selected objects are collected again.
+        /// </summary>
+        internal void ApplyExportOptions ()
+        {
+            this.CreateV2DObjects ();
+        }
+
+        /// <summary>
+        /// Returns the file name with invalid characters replaced and the extension of the chosen
+        /// file type, in the folder the user chose, never overwriting an existing file.
+        /// </summary>
+        internal string GetFileNameForExport (string fileName)
+        {
+            BatchExportData names = new BatchExportData ();
+            names.FileType = this.FileType;
+            names.DestinationFolder = System.IO.Path.GetDirectoryName (fileName);
+            return names.GetFileNameForExport (System.IO.Path.GetFileName (fileName));
+        }
+
+        /// <summary>
         /// Creates the V2DObjects belonging to the selected FoilSelection and TypeSelection.
         /// </summary>
         internal void CreateV2DObjects ()
@@ -414,7 +435,8 @@ namespace Brivelin.PlugIns.DxfExport
                 {
                     // The changes go into a copy so the dictionary's own list keeps its
                     // containers.
-                    vl = new V2DObjectCollList (p.Value);
+                    vl = new V2DObjectCollList ();
+                    vl.AddRange (p.Value);
 
                     foreach (V2DObject v2d in cl)
                     {

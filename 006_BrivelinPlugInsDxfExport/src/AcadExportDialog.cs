@@ -14,7 +14,6 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyPlugIn;
 using Brivelin.PrilaZo.IO;
-using Brivelin.PrilaZo.IO.V2D;
 using Brivelin.PlugIns.DxfExport.Controls;
 
 namespace Brivelin.PlugIns.DxfExport {
@@ -51,7 +50,7 @@ namespace Brivelin.PlugIns.DxfExport {
 		/// <summary>
 		/// Creates a new AcadExportDialog object.
 		/// </summary>
-		public AcadExportDialog() : base (DialogCreateFlags.Modal | DialogCreateFlags.Apply)
+		public AcadExportDialog() : base (DialogCreateFlags.CyModal | DialogCreateFlags.ApplyButton)
 		{
 			// Handlers are attached after InitializeComponent so the child controls already exist;
 			// events raised while the designer sets them up do not reach the dialog.
@@ -145,7 +144,7 @@ namespace Brivelin.PlugIns.DxfExport {
 				// data object --> user interface
 				InitFileType(data.FileType);
 				foilSelectionListBox.FoilSelection = data.FoilSelection;
-				result = UpdateDialogDataResult.UpdatedInterface;
+				result = UpdateDialogDataResult.DialogUpdated;
 			}
 			updatingDialogData = false;
 			return result;

@@ -35,8 +35,6 @@ namespace Brivelin.PlugIns.DxfExport
 		{
 			InitializeComponent();
 
-			// The page carries no id of its own.
-			this.Id = null;
 
 			// Every control that feeds the data raises the wizard page-changed notification, so
 			// the wizard can react to any edit on the page.
@@ -88,7 +86,7 @@ namespace Brivelin.PlugIns.DxfExport
 			// method; the flag stops that recursion.
 			if (this.updatingDialogData == true)
 			{
-				return CyGUI.Base.UpdateDialogDataResult.Skiped;
+				return CyGUI.Base.UpdateDialogDataResult.NoOperation;
 			}
 
 			BatchExportData data = this.Data as BatchExportData;
@@ -122,7 +120,7 @@ namespace Brivelin.PlugIns.DxfExport
 				data.AutoNumberDigits = (int)this.numDigits.Value;
 				data.OverwriteExistingFiles = this.chkOverwriteExisting.Checked;
 
-				result = CyGUI.Base.UpdateDialogDataResult.UpdateData;
+				result = CyGUI.Base.UpdateDialogDataResult.DataValidated;
 			}
 			else
 			{
@@ -137,7 +135,7 @@ namespace Brivelin.PlugIns.DxfExport
 				this.numDigits.Value = data.AutoNumberDigits;
 				this.chkOverwriteExisting.Checked = data.OverwriteExistingFiles;
 
-				result = CyGUI.Base.UpdateDialogDataResult.UpdateDialog;
+				result = CyGUI.Base.UpdateDialogDataResult.DialogUpdated;
 			}
 
 			this.updatingDialogData = false;

@@ -7,7 +7,6 @@ using Brivelin.CyCore.V2D;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo.IO;
-using Brivelin.PrilaZo.IO.V2D;
 
 namespace Brivelin.PlugIns.DxfExport {
 	/// <summary>
@@ -79,7 +78,7 @@ namespace Brivelin.PlugIns.DxfExport {
 				}
                 // The file name is used only to look up the writer registered for the .dwg
                 // extension; no file is created by this call.
-                AcadDrawingWriter file = IOManager.IORegistry[CyFileType.V2D].FindWriterByExtension("x.dwg") as AcadDrawingWriter;
+                AcadDrawingWriter file = IOManager.IORegistry[CyFileType.Graphics2D].FindWriterByExtension("x.dwg") as AcadDrawingWriter;
                 if (file == null) {
                     return;
                 }
@@ -112,8 +111,8 @@ namespace Brivelin.PlugIns.DxfExport {
                             continue;
                         }
                         batchExportData.CurrentViewMan = viewMan;
-                        string filename = batchExportData.FileNameForView(view, nextAutoNumber);
-                        filename = batchExportData.SanitizeFileName(filename);
+                        string filename = batchExportData.GetViewName(view, nextAutoNumber);
+                        filename = batchExportData.GetFileNameForExport(filename);
 
                         // collect the objects from all layers in the view
                         V2DObjectList objects = new V2DObjectList();

@@ -12,7 +12,6 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
 
-using DrawingHelper = Brivelin.CyCore.V2D.V2DHelper;
 
 
 namespace Brivelin.PlugIns.DxfImport

@@ -22,7 +22,6 @@ using Brivelin.PrilaZo.Attributes;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.PrilaZo.IO;
 
-using DrawingHelper = Brivelin.CyCore.V2D.V2DHelper;
 
 
 namespace Brivelin.PlugIns.DxfImport
@@ -52,7 +51,7 @@ namespace Brivelin.PlugIns.DxfImport
 		#region Construction
 
 		public AcadDrawingProperties(AcadImportData importData) :
-			base(typeof(BAcadDrawing), LayerMask.UserLayerDefined)
+			base(typeof(BAcadDrawing), 0)
 		{
 
 			this.mScaleX = 1.0;

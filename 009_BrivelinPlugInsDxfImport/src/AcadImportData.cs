@@ -194,7 +194,7 @@ namespace Brivelin.PlugIns.DxfImport
                 m_blockList[i].Selected = blockStates[i];
             for (i = 0; i < m_layerList.Count; i++)
                 m_layerList[i].Selected = layerStates[i];
-            FireUpdateDialog();
+            FireUpdateDialog(EventArgs.Empty);
         }
     
         public V2DObjectList CreateV2DObjectList(bool hardCenterObjects) 
@@ -272,11 +272,13 @@ namespace Brivelin.PlugIns.DxfImport
                 Vector2 translation = new Vector2(
                         -(boundingBox.min.x + 0.5 * boundingBox.Width),
                         -(boundingBox.min.y + 0.5 * boundingBox.Height));
-                v2dObjList.Translate(translation);
+                v2dObjList.Transform(Matrix4.Translation(new Vector3(translation)));
                 // After centring, coordinates are bounded by the two class constants, which span
                 // -10000 to 10000.
-                v2dObjList.ClipBounds(UPPER_LIMIT, LOWER_LIMIT);    
-                v2dObjList.GetDrawingRect(null, null, GetDrawingRectFlags.NotIncludingGeoHooks);
+                foreach (V2DObject v2dObject in v2dObjList)
+                    v2dObject.ClipBounds(UPPER_LIMIT, LOWER_LIMIT);
+                // The objects moved, so the list's cached drawing rectangle is dropped.
+                v2dObjList.GetDrawingRect(null, null, GetDrawingRectFlags.InvalidateCache);
             }
             return v2dObjList;
         }
@@ -411,7 +413,7 @@ namespace Brivelin.PlugIns.DxfImport
             try
             {
                 // The file is opened read-only, with an empty password.
-                document = (TeighaX.AcadDocument)DxfImport.CADApplication.Documents.Open(m_strFileName,
+                document = (TeighaX.AcadDocument)DxfImport.Application.Documents.Open(m_strFileName,
                                                                         true, string.Empty);
                 if (document != null)
                 {

@@ -54,7 +54,7 @@ namespace Brivelin.PlugIns.DxfImport
     /// construction never raise OnDialogChanged.
     /// </summary>
     public AcadImportDialog()
-      : base(DialogCreateFlags.Offset | DialogCreateFlags.Size)
+      : base(DialogCreateFlags.PlaceYourSelf | DialogCreateFlags.SizableArrow)
     {
       this.InitializeComponent();
 
@@ -98,10 +98,10 @@ namespace Brivelin.PlugIns.DxfImport
       // Setting the list boxes' selections below can raise selection events that call back into
       // this method; the flag turns that re-entry into Skipped instead of a loop.
       if (this.updatingDialogData)
-        return UpdateDialogDataResult.Skipped;
+        return UpdateDialogDataResult.NoOperation;
       var importData = this.Data as AcadImportData;
       if (importData==null)
-        return UpdateDialogDataResult.AbortedNoData;
+        return UpdateDialogDataResult.NoData;
       
       this.updatingDialogData = true;
       UpdateDialogDataResult result;
@@ -116,7 +116,7 @@ namespace Brivelin.PlugIns.DxfImport
       {
         this.blockListBox.BlockSelection = importData.BlockList;
         this.layerListBox.LayerSelection = importData.LayerList;
-        result = UpdateDialogDataResult.Completed;
+        result = UpdateDialogDataResult.DialogUpdated;
       }
       // The flag is not reset in a finally block, so an exception in UpdatePreview or the list
       // setters leaves every later update skipped.
@@ -210,7 +210,7 @@ namespace Brivelin.PlugIns.DxfImport
       // entities without a layer always count.
       BBox2 bounds = new BBox2();
       importData.BlockList.AddBounds(bounds);
-      importData.UpdateBounds(bounds);
+      importData.ClipBounds(bounds);
       this.numWidth.Value = bounds.Width;
       this.numHeight.Value = bounds.Height;
     }

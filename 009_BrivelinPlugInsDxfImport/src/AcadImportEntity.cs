@@ -125,7 +125,7 @@ namespace Brivelin.PlugIns.DxfImport
         return this.version;
       }
       set {
-        this.version = Util.Max(this.version, value);
+        this.version = Brivelin.CyMath.Util.Max(this.version, value);
       }
     }
 

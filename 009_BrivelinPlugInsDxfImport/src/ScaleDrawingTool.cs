@@ -29,7 +29,7 @@ namespace Brivelin.PlugIns.DxfImport
 			_objectToScale = objectToScale;
 
 			// Set the default cursor.
-			cursor = new CursorStandard(this, CursorStandard.CursorType.Unidirectional);
+			cursor = new CursorStandard(this, CursorStandard.CursorType.RubberLine);
 		}
 
 		#region Protected Methods
@@ -46,7 +46,7 @@ namespace Brivelin.PlugIns.DxfImport
 				EditValueDialog dlg = new EditValueDialog(distance);
 
 				string text = distance.ToString();
-				Unit linearUnit = Brivelin.CyCore.Application.Settings.Unit.Units[UnitKind.Linear];
+				Unit linearUnit = Brivelin.CyCore.Application.Settings.Unit.Units[(int)Brivelin.PrilaZo.UnitType.Length];
 				if(linearUnit != null)
 					text = linearUnit.FormatValue(distance, true);
 

@@ -31,7 +31,6 @@ using System.Runtime.InteropServices;
 
 [assembly: AssemblyVersion("4.0.1.9")]
 [assembly: AssemblyDelaySign(false)]
-[assembly: AssemblyKeyFile("../../../CyCore.snk")]
 [assembly: AssemblyKeyName("")]
 [assembly: ComVisible(false)]
 [assembly: CLSCompliant(true)]

@@ -1,14 +1,12 @@
 using System;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.Data;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Forms;
 
 namespace Brivelin.PlugIns.Graphics2D
 {
@@ -34,7 +32,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			if (propsArc == null)
 			{	// create
 				propsArc = new Filled2DProperties(
-					typeof(BaseArc), 0, Filled2DType.PolyLine );
+					typeof(BaseArc), 0, Filled2DType.Arc );
 			}
 
 			if (cursor == null)
@@ -50,7 +48,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		/// </summary>
 		void ArcCalc()
 		{
-			UpdateAllViews( ViewUpdateReason.FreezeReset );
+			UpdateAllViews( ViewUpdateReason.ClearCursor );
 			ViewMan2D vm = currentViewMap.ViewMan as ViewMan2D;
 			if (vm == null)
 			{
@@ -61,7 +59,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			bool prefersViewSpecific = vm.PrefersViewSpecific;
 			switch(Type)
 			{
-				case ArcType.ThreePointCenter:
+				case ArcType.ThreePointsRadius:
 				{
 					// Points 0 and 1 span a diameter, so the center is their midpoint; e.g. (0,0)
 					// and (4,0) give center (2,0), radius 2.
@@ -77,7 +75,7 @@ namespace Brivelin.PlugIns.Graphics2D
 						document.Insert( drawArc, foil, undoText );
 				}
 				break;
-				case ArcType.TwoPointCenter:
+				case ArcType.ThreePointsDiameter:
 				{
 					double rad = Points[0].GetDistanceTo(Points[1]);
 					// Point 0 is the center and point 1 fixes the radius; points 1 and 2 bound the
@@ -91,7 +89,7 @@ namespace Brivelin.PlugIns.Graphics2D
 						document.Insert( drawArc, foil, undoText );
 				}
 				break;
-				case ArcType.ThreePoint:
+				case ArcType.ThreePoints:
 				{
 					// The three points are solved in view coordinates so the fit happens in the
 					// view plane whatever the world orientation.

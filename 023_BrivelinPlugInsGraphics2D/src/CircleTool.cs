@@ -1,7 +1,6 @@
 using System;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.Data;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Collections;
@@ -32,7 +31,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			if (propsCircle == null)
 			{	// create
 				propsCircle = new Filled2DProperties(
-					typeof(BaseCircle), 0, Filled2DType.CircleFilledBorder );
+					typeof(BaseCircle), 0, Filled2DType.Circle );
 			}
 
 			if (cursor == null)
@@ -47,7 +46,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			// Returns without inserting when the current view is not 2D; the caller still clears
 			// the points.
-			UpdateAllViews( ViewUpdateReason.FreezeReset );
+			UpdateAllViews( ViewUpdateReason.ClearCursor );
 			ViewMan2D vm = currentViewMap.ViewMan as ViewMan2D;
 			if (vm == null)
 			{
@@ -55,7 +54,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			}
 			switch(Type)
 			{
-				case CircleType.Center:
+				case CircleType.TwoPointsRadius:
 				{
 					// Point 0 is the center and the distance to point 1 the radius; e.g. (1,1) and
 					// (4,5) give radius 5.
@@ -70,7 +69,7 @@ namespace Brivelin.PlugIns.Graphics2D
 						document.Insert( drawCircle, foil, undoText );
 				}
 				break;
-				case CircleType.Diameter:
+				case CircleType.TwoPointsDiameter:
 				{
 					Vector3 center = Points[0].MidPoint(Points[1]);
 					double rad = center.GetDistanceTo(Points[1]);

@@ -44,7 +44,7 @@ namespace Brivelin.PlugIns.Graphics2D
 						#region RECTANGLE
 						// After one pick the frame is the axis-aligned box from the start point to
 						// the cursor.
-						case ToolRectangle.RectType.Rectangle:
+						case ToolRectangle.RectType.TwoPoints:
 							Point vStartPoint = viewMap.WCtoDC( tool.StartPoint );
 
 							xorDrawPen.DrawRectangle( vStartPoint, vCursorPoint );
@@ -52,7 +52,7 @@ namespace Brivelin.PlugIns.Graphics2D
 						#endregion
 
 						#region TRIANGLES
-						case ToolRectangle.RectType.Triangles:
+						case ToolRectangle.RectType.ThreePoints:
 							// With one point picked only the base edge from start to cursor is
 							// shown.
 							if ( tool.Count == 1 )	// draw from start to end point

@@ -58,7 +58,7 @@ namespace Brivelin.PlugIns.Graphics2D
         // For a circle parent, height is editable only for the Ellipse type.
         numHeight.Enabled = (circle == null || data.Filled2DType == Filled2DType.Ellipse);
         lblHeight.Enabled = (circle == null || data.Filled2DType == Filled2DType.Ellipse);
-        bool isPie = (data.Filled2DType == Filled2DType.Pie || data.Filled2DType == Filled2DType.Ellipse || data.Filled2DType == Filled2DType.Polygon);
+        bool isPie = (data.Filled2DType == Filled2DType.Arc || data.Filled2DType == Filled2DType.Circle || data.Filled2DType == Filled2DType.Ellipse);
         numSegments.Enabled = isPie;
         lblSegments.Enabled = isPie;
       }
@@ -71,13 +71,13 @@ namespace Brivelin.PlugIns.Graphics2D
     protected override CyGUI.Base.UpdateDialogDataResult UpdateDialogData(bool updateDialogData)
     {
       // Setting the editor values below can re-enter this method. The flag makes nested calls
-      // return Same without touching the data.
+      // return NoOperation without touching the data.
       if (updatingDialogData)
-        return CyGUI.Base.UpdateDialogDataResult.Same;
+        return CyGUI.Base.UpdateDialogDataResult.NoOperation;
       Filled2DProperties data = Data as Filled2DProperties;
       if (data == null)
         return CyGUI.Base.UpdateDialogDataResult.NoData;
-      // The flag must be cleared on both branches. Otherwise every later call would return Same.
+      // The flag must be cleared on both branches. Otherwise every later call would return NoOperation.
       updatingDialogData = true;
       CyGUI.Base.UpdateDialogDataResult result;
       if (!updateDialogData)
@@ -85,7 +85,7 @@ namespace Brivelin.PlugIns.Graphics2D
         numWidth.Value = data.Width;
         numHeight.Value = data.Height;
         numSegments.Value = data.NumSegments;
-        result = CyGUI.Base.UpdateDialogDataResult.Updated;
+        result = CyGUI.Base.UpdateDialogDataResult.DialogUpdated;
       }
       else
       {
@@ -93,7 +93,7 @@ namespace Brivelin.PlugIns.Graphics2D
         data.Height = numHeight.Value;
         // The segment editor is limited to 3..1024, so the cast to int loses no range.
         data.NumSegments = (int) numSegments.Value;
-        result = CyGUI.Base.UpdateDialogDataResult.Changed;
+        result = CyGUI.Base.UpdateDialogDataResult.DataValidated;
       }
       updatingDialogData = false;
       return result;
@@ -124,10 +124,10 @@ namespace Brivelin.PlugIns.Graphics2D
         {
           switch (data.Filled2DType)
           {
-            case Filled2DType.Rectangle:
+            case Filled2DType.Rect:
               g.FillRectangle(brush, rect.Left + 11, rect.Top + 11, rect.Width - 22, rect.Height - 22);
               break;
-            case Filled2DType.RectangleWithTriangleWall:
+            case Filled2DType.Poly:
               {
                 int left = (int) rect.Left;
                 int top = (int) rect.Top;
@@ -145,7 +145,7 @@ namespace Brivelin.PlugIns.Graphics2D
                 g.FillPolygon(brush, polygon);
               }
               break;
-            case Filled2DType.Ellipse:
+            case Filled2DType.Circle:
               {
                 // The diameter follows the shorter side, so the circle always fits. For a 200x120
                 // clip, the diameter is 98, centred at (100,60).
@@ -156,10 +156,10 @@ namespace Brivelin.PlugIns.Graphics2D
                 g.FillEllipse(brush, center.X - diameter / 2, center.Y - diameter / 2, diameter, diameter);
               }
               break;
-            case Filled2DType.Polygon:
+            case Filled2DType.Ellipse:
               g.FillEllipse(brush, rect.Left + 11, rect.Top + 11, rect.Width - 22, rect.Height - 22);
               break;
-            case Filled2DType.Pie:
+            case Filled2DType.Arc:
               // GDI+ angles run clockwise from the x-axis, so this wedge starts at 45° and sweeps
               // 145°.
               g.FillPie(brush, rect.Left + 11, rect.Top + 11, rect.Width - 22, rect.Height - 22, 45, 145);
@@ -175,12 +175,12 @@ namespace Brivelin.PlugIns.Graphics2D
           return;
         switch (data.Filled2DType)
         {
-          case Filled2DType.Rectangle:
+          case Filled2DType.Rect:
             // The border is inset 10 px and the fill 11 px, so the fill sits one pixel inside the
             // outline. For a 200 px wide clip, the fill spans 11..189 and the border 10..190.
             g.DrawRectangle(line, rect.Left + 10, rect.Top + 10, rect.Width - 20, rect.Height - 20);
             break;
-          case Filled2DType.RectangleWithTriangleWall:
+          case Filled2DType.Poly:
             {
               int left = (int)rect.Left;
               int top = (int)rect.Top;
@@ -196,7 +196,7 @@ namespace Brivelin.PlugIns.Graphics2D
               g.DrawPolygon(line, polygon);
             }
             break;
-          case Filled2DType.Ellipse:
+          case Filled2DType.Circle:
             {
               int diameter = (int)rect.Width - 20;
               if (rect.Height < rect.Width)
@@ -205,10 +205,10 @@ namespace Brivelin.PlugIns.Graphics2D
               g.DrawEllipse(line, center.X - diameter / 2, center.Y - diameter / 2, diameter, diameter);
             }
             break;
-          case Filled2DType.Polygon:
+          case Filled2DType.Ellipse:
             g.DrawEllipse(line, rect.Left + 10, rect.Top + 10, rect.Width - 20, rect.Height - 20);
             break;
-          case Filled2DType.Pie:
+          case Filled2DType.Arc:
             g.DrawPie(line, rect.Left + 10, rect.Top + 10, rect.Width - 20, rect.Height - 20, 45, 145);
             break;
         }
@@ -320,7 +320,7 @@ namespace Brivelin.PlugIns.Graphics2D
       this.numHeight.MaxValue = 10000;
       this.numHeight.MinValue = 0.001;
       this.numHeight.Name = "numHeight";
-      this.numHeight.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Dimension;
+      this.numHeight.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
       // 
       // numWidth
       // 
@@ -329,7 +329,7 @@ namespace Brivelin.PlugIns.Graphics2D
       this.numWidth.MaxValue = 10000;
       this.numWidth.MinValue = 0.001;
       this.numWidth.Name = "numWidth";
-      this.numWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Dimension;
+      this.numWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
       // 
       // lblWidth
       // 

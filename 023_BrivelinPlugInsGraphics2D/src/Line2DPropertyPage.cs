@@ -5,7 +5,6 @@ using System.Drawing;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Graphics2D;
-using Brivelin.CyCore.Symbols;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyGUI.Controls.ColorSelection;
 using Brivelin.CyGUI.Drawing;
@@ -48,11 +47,11 @@ namespace Brivelin.PlugIns.Graphics2D
 				return UpdateDialogDataResult.NoData;
 			}
 
-			// Data of any other type returns NoProperty and leaves every control as it is.
+			// Data of any other type returns DataTypeInvalid and leaves every control as it is.
 			Line2DProperties lineProps = this.Data as Line2DProperties;
 			if (lineProps == null)
 			{
-				return UpdateDialogDataResult.NoProperty;
+				return UpdateDialogDataResult.DataTypeInvalid;
 			}
 
 			this.updatingDialogData = true;
@@ -67,7 +66,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				cboPenStyle.SelectedPenStyle = lineProps.LineProps.PenStyle;
 				cboPenWidth.PenWidth = lineProps.LineProps.Width;
 
-				result = UpdateDialogDataResult.Updated;
+				result = UpdateDialogDataResult.DialogUpdated;
 			}
 			else
 			{
@@ -76,7 +75,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				lineProps.LineProps.PenStyle = cboPenStyle.SelectedPenStyle;
 				lineProps.LineProps.Width = cboPenWidth.PenWidth;
 
-				result = UpdateDialogDataResult.Transferred;
+				result = UpdateDialogDataResult.DataValidated;
 			}
 
 			this.updatingDialogData = false;
@@ -85,22 +84,22 @@ namespace Brivelin.PlugIns.Graphics2D
 		}
 
 		/// <summary>
-		/// Each control change is reported to the host as DialogChangeReason.Changed, with the
+		/// Each control change is reported to the host as DialogChangeReason.VisualParamChanged, with the
 		/// control's own event args passed along.
 		/// </summary>
 		private void PenWidthChanged(object sender, PenWidthChangedEventArgs e)
 		{
-			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.Changed, e));
+			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.VisualParamChanged, e));
 		}
 
 		private void ColorChanged(object sender, EventArgs e)
 		{
-			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.Changed, e));
+			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.VisualParamChanged, e));
 		}
 
 		private void PenStyleChanged(object sender, EventArgs e)
 		{
-			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.Changed, e));
+			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.VisualParamChanged, e));
 		}
 
 		private void InitializeComponent()

@@ -10,7 +10,6 @@ using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyPlugIn.Graphics2D.Editing;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 
@@ -38,7 +37,7 @@ namespace Brivelin.PlugIns.Graphics2D
     /// <param name="foil"></param>
     public LineToolParallel(Document doc, BFoil foil) : 
       base(doc, foil, ResourceHelper.GetString("strLine"), null,
-      ExclusiveMode.Undefined)
+      ExclusiveMode.None)
     {
       restrictToWorkingPlane = false;
       props = (Line2DProperties)Application.BaseProps.FindBaseProperties(
@@ -126,7 +125,7 @@ namespace Brivelin.PlugIns.Graphics2D
         if (!Util.NearEqual(distance, value))
         {
           distance = value;
-          UpdateAllViews(ViewUpdateReason.ToolOptionsChanged);
+          UpdateAllViews(ViewUpdateReason.DrawCursor);
         }
       }
     }
@@ -139,7 +138,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
     private void createParallel()
     {
-      this.UpdateAllViews(ViewUpdateReason.ToolChanged);
+      this.UpdateAllViews(ViewUpdateReason.DrawCursor);
 
       ViewMan2D vm = this.startViewMap.ViewMan as ViewMan2D;
       if (vm == null) { return; }

@@ -5,7 +5,6 @@ using System.Drawing;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Graphics2D;
-using Brivelin.CyCore.Symbols;
 using Brivelin.CyGUI.Controls;
 
 namespace Brivelin.PlugIns.Graphics2D
@@ -46,7 +45,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			Point2DProperties props = this.Data as Point2DProperties;
 			if (props == null)
 			{
-				return UpdateDialogDataResult.NoProperty;
+				return UpdateDialogDataResult.DataTypeInvalid;
 			}
 
 			this.updatingDialogData = true;
@@ -62,7 +61,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				optCross.Checked = (props.DrawingType == PointDrawingType.Cross);
 				optPoint.Checked = (props.DrawingType == PointDrawingType.Point);
 
-				result = UpdateDialogDataResult.Updated;
+				result = UpdateDialogDataResult.DialogUpdated;
 			}
 			else
 			{
@@ -80,7 +79,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				props.MarkerProps.MarkerColor = colColor.Color;
 				props.Diameter = numDiameter.Value;
 
-				result = UpdateDialogDataResult.Transferred;
+				result = UpdateDialogDataResult.DataValidated;
 			}
 
 			this.updatingDialogData = false;
@@ -103,7 +102,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
 		private void ColorChanged(object sender, EventArgs e)
 		{
-			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.Changed, e));
+			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.VisualParamChanged, e));
 		}
 
 		private void InitializeComponent()

@@ -11,7 +11,6 @@ using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyPlugIn.Graphics2D.Editing;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 
@@ -39,8 +38,8 @@ namespace Brivelin.PlugIns.Graphics2D
     /// <param name="foil"></param>
     public PolyToolParallel(Document doc, BFoil foil) : base(doc, foil,
       ResourceHelper.GetString("strPoly"), null,
-      ExclusiveMode.Undefined, 
-      PolyType.Clipped)
+      ExclusiveMode.None, 
+      PolyType.Open)
     {
       restrictToWorkingPlane = false;
 
@@ -51,7 +50,7 @@ namespace Brivelin.PlugIns.Graphics2D
       if (this.props == null)
       {
         props = new Filled2DProperties(typeof(BasePoly), 0, 
-          Filled2DType.PointsClosed);
+          Filled2DType.Poly);
       }
 
       string categoryName = GlobalConfig.GetCategoryName(
@@ -169,7 +168,7 @@ namespace Brivelin.PlugIns.Graphics2D
         if (!Util.NearEqual(distance, value))
         {
           distance = value;
-          this.UpdateAllViews(ViewUpdateReason.ToolOptionsChanged);
+          this.UpdateAllViews(ViewUpdateReason.DrawCursor);
         }
       }
     }
@@ -182,7 +181,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
     private void createParallel()
     {
-      this.UpdateAllViews(ViewUpdateReason.ToolChanged);
+      this.UpdateAllViews(ViewUpdateReason.DrawCursor);
 
       ViewMan2D vm = this.startViewMap.ViewMan as ViewMan2D;
       if (vm == null) { return; }

@@ -5,7 +5,6 @@ using System.Drawing;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Graphics2D;
-using Brivelin.CyCore.Symbols;
 using Brivelin.CyGUI.Controls;
 
 namespace Brivelin.PlugIns.Graphics2D
@@ -45,7 +44,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			SymbolProperties props = this.Data as SymbolProperties;
 			if (props == null)
 			{
-				return UpdateDialogDataResult.NoProperty;
+				return UpdateDialogDataResult.DataTypeInvalid;
 			}
 
 			this.updatingDialogData = true;
@@ -61,7 +60,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				// checked.
 				optKeepHeight.Checked = !props.KeepWidth;
 
-				result = UpdateDialogDataResult.Updated;
+				result = UpdateDialogDataResult.DialogUpdated;
 			}
 			else
 			{
@@ -70,7 +69,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				props.KeepAspectRatio = chkKeepAspectRatio.Checked;
 				props.KeepWidth = optKeepWidth.Checked;
 
-				result = UpdateDialogDataResult.Transferred;
+				result = UpdateDialogDataResult.DataValidated;
 			}
 
 			// This runs after either direction. With the ratio locked, the dependent dimension is

@@ -6,7 +6,6 @@ using Infragistics.Win.UltraWinTabControl;
 using Brivelin.CyGUI;
 using Brivelin.PrilaZo;
 using Brivelin.CyCatalog.Addresses;
-using Brivelin.CyCatalog.SqlManagers;
 using System.IO;
 using System.Windows.Forms.Design;
 using System.Diagnostics;

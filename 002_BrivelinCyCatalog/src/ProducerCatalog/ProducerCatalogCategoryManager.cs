@@ -206,7 +206,7 @@ namespace Brivelin.CyCatalog.ProducerCatalog
 
 			// open and read producercatalog-database
 			// to get all items which are marked as supported
-			ProducerCatalogDBManager producerManager = new ProducerCatalogDBManager(GlobalConfig.DatabasePath);
+			Brivelin.Catalog.Database.XmlProcessor producerManager = new Brivelin.Catalog.Database.XmlProcessor(GlobalConfig.DatabasePath);
 			arlProducer = producerManager.GetProducerAscending();
 
 			//if there are allSubCategories but
@@ -346,7 +346,7 @@ namespace Brivelin.CyCatalog.ProducerCatalog
 				{
 					// open and read producer catalog-database
 					// to get all items which are marked as supported
-					ProducerCatalogDBManager producerCatalogDBManager = new ProducerCatalogDBManager(GlobalConfig.DatabasePath);
+					Brivelin.Catalog.Database.XmlProcessor producerCatalogDBManager = new Brivelin.Catalog.Database.XmlProcessor(GlobalConfig.DatabasePath);
 					// An exception from the database or the XML read is logged, and an empty or
 					// partial list is then cached.
 					arlProducer = producerCatalogDBManager.GetProducerAscending();

@@ -18,7 +18,7 @@ namespace Brivelin.CyCatalog.ProducerCatalog
 			this.Type = Enum;
             // Every construction reads the producer list from the database, so creating many
             // filters repeats that query.
-            ProducerCache lProducerCache = new ProducerCache(GlobalConfig.DatabasePath);
+            Brivelin.Catalog.Database.XmlProcessor lProducerCache = new Brivelin.Catalog.Database.XmlProcessor(GlobalConfig.DatabasePath);
 			this.ProducerList = lProducerCache.GetProducerAscending(filterCompanies);
 		}
 

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls.CatalogTreeView;
-using Brivelin.CyGUI.Sheets;
 using Brivelin.CyCatalog;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
@@ -108,7 +107,7 @@ namespace Brivelin.CyCatalog.ProducerCatalog
     /// </summary>
 	private void btnBrowseLogo_Click(object sender, System.EventArgs e)
 	{
-      CyOpenFileDialog cyOpenFileDialog = new CyOpenFileDialog(CyFileType.ImageFile, IOManager.IORegistry[CyFileType.ImageFile].Loaders);
+      CyOpenFileDialog cyOpenFileDialog = new CyOpenFileDialog(CyFileType.Image, IOManager.IORegistry[CyFileType.Image].Loaders);
       cyOpenFileDialog.InitialFolder = new Brivelin.PrilaZo.IO.FileSystemFolder(GlobalConfig.DatabasePath);
       if (cyOpenFileDialog.ShowDialog(this)== DialogResult.OK)
       {
@@ -121,7 +120,7 @@ namespace Brivelin.CyCatalog.ProducerCatalog
 
     private void btnBrowseSmallIcon_Click(object sender, System.EventArgs e)
     {
-      CyOpenFileDialog cyOpenFileDialog = new CyOpenFileDialog(CyFileType.ImageFile, IOManager.IORegistry[CyFileType.ImageFile].Loaders);
+      CyOpenFileDialog cyOpenFileDialog = new CyOpenFileDialog(CyFileType.Image, IOManager.IORegistry[CyFileType.Image].Loaders);
       cyOpenFileDialog.InitialFolder = new Brivelin.PrilaZo.IO.FileSystemFolder(GlobalConfig.DatabasePath);
       if (cyOpenFileDialog.ShowDialog(this)== DialogResult.OK)
       {

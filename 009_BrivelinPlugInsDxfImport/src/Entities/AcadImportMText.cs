@@ -449,9 +449,9 @@ namespace Brivelin.PlugIns.DxfImport.Entities
         this.textData.Scaled, this.angle, this.textData.Color,
         this.lineCount,
         this.textData.HAlign, this.textData.VAlign,
-        V2DObjectBehaviorFlags.OpacityDependent |
-        V2DObjectBehaviorFlags.SelectionHighlight |
-        V2DObjectBehaviorFlags.Draggable,
+        V2DObjectBehaviorFlags.Visible |
+        V2DObjectBehaviorFlags.Selectable |
+        V2DObjectBehaviorFlags.Snapable,
         CurrentVersion);
       // Switches become per-range modifications on the display text. Switches without a
       // modification, such as font switches, are skipped.
@@ -478,12 +478,12 @@ namespace Brivelin.PlugIns.DxfImport.Entities
           if (modifications.Count == 2 &&
             modifications[0].StartIndex == modifications[1].StartIndex &&
             (modifications[0].ModificationType ==
-             V2DTextModificationType.Scale ||
+             V2DTextModificationType.ReScale ||
              modifications[1].ModificationType ==
-             V2DTextModificationType.Scale))
+             V2DTextModificationType.ReScale))
           {
             if (modifications[0].ModificationType ==
-              V2DTextModificationType.Scale)
+              V2DTextModificationType.ReScale)
             {
               text.TextModifier.AddModification(
                 modifications[1].StartIndex,
@@ -632,7 +632,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
         Double aspect = 1.0;
         V2DText.GetTextBoxDIN(
           graphics, this.font, toEvaluate,
-          out this.worldHeight, out this.worldWidth, out aspect);
+          ref this.worldHeight, ref this.worldWidth, ref aspect);
         graphics.Dispose();
         // For scaled text, the height comes from the TextData world height times the aspect
         // returned by GetTextBoxDIN, and the width keeps the measured height-to-width ratio. For
@@ -1486,7 +1486,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
             }
           }
           return new V2DTextModification(
-            indexStart, indexEnd, V2DTextModificationType.Scale, scale);
+            indexStart, indexEnd, V2DTextModificationType.ReScale, scale);
         }
         // Stacked text is always shown as superscript at factor 1.
         if (IsScriptSwitch)

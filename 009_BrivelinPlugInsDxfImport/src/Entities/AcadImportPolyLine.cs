@@ -8,9 +8,7 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.PrilaZo;
 using Brivelin.CyGUI;
-using Brivelin.CyGUI.FormsConstruction;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Forms;
 using Brivelin.CyGUI.Drawing;
 
 namespace Brivelin.PlugIns.DxfImport.Entities
@@ -165,8 +163,8 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 		public override V2DObject CreateV2DObject()
 		{
 			V2DObjectBehaviorFlags behaviorFlags = V2DObjectBehaviorFlags.Selectable
-				| V2DObjectBehaviorFlags.VirtualSpaceDependent
-				| V2DObjectBehaviorFlags.DrawZoomed;
+				| V2DObjectBehaviorFlags.Visible
+				| V2DObjectBehaviorFlags.Snapable;
 
 			// The polyline is drawn as a V2DPolygon with an empty fill, so only the outline shows;
 			// the Z coordinates are dropped when converting to Poly2.

@@ -8,9 +8,7 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.PrilaZo;
 using Brivelin.CyGUI;
-using Brivelin.CyGUI.FormsConstruction;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Forms;
 using Brivelin.CyGUI.Drawing;
 
 namespace Brivelin.PlugIns.DxfImport.Entities
@@ -180,8 +178,8 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 		public override V2DObject CreateV2DObject()
 		{
 			V2DObjectBehaviorFlags behaviorFlags = V2DObjectBehaviorFlags.Selectable
-				| V2DObjectBehaviorFlags.VirtualSpaceDependent
-				| V2DObjectBehaviorFlags.DrawZoomed;
+				| V2DObjectBehaviorFlags.Visible
+				| V2DObjectBehaviorFlags.Snapable;
 
 			// Unlike the polyline, the outline is filled with m_FillProps; the Z values are
 			// dropped in Poly2.

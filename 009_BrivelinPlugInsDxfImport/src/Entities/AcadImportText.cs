@@ -10,9 +10,7 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.PrilaZo;
 using Brivelin.CyGUI;
-using Brivelin.CyGUI.FormsConstruction;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Forms;
 using Brivelin.CyGUI.Drawing;
 
 namespace Brivelin.PlugIns.DxfImport.Entities
@@ -82,8 +80,8 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 			this.point = DetermineAlignment( textEnt, insertPoint, alignPoint );
 			// The font is created after the alignment has been set, from the current text data.
 			this.m_Font = m_TextData.CreateFont();
-			// The drawing stores rotation in degrees, and it is kept here in radians.
-			this.mAngle = Util.DegreesToRadians( textEnt.Rotation );
+			// The engine gives the rotation in radians, like every other angle of its API.
+			this.mAngle = textEnt.Rotation;
 
 			// These are placeholders until UpdateWorldDimensions measures the text.
 			this.worldHeight = 0.1;
@@ -261,8 +259,8 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 		public override V2DObject CreateV2DObject()
 		{
 			V2DObjectBehaviorFlags behaviorFlags = V2DObjectBehaviorFlags.Selectable
-				| V2DObjectBehaviorFlags.VirtualSpaceDependent
-				| V2DObjectBehaviorFlags.DrawZoomed;
+				| V2DObjectBehaviorFlags.Visible
+				| V2DObjectBehaviorFlags.Snapable;
 
 			// The text is placed at its X and Y only; Z is dropped.
 			return new V2DText(new Vector2(this.point), this.text, this.m_Font, 

@@ -10,8 +10,6 @@ using Brivelin.CyMath.Collections;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Layers;
-using Brivelin.CyCore.ViewAdapter;
 using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyCore.Guides;
@@ -91,10 +89,10 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 			// On activation the tool follows the now active view map, so the view manager is
 			// fetched again from it.
 			this.startViewMap = Brivelin.CyCore.Application.ActiveViewMap;
-			this.currentViewMap = this.startViewMap;
+			this.currentViewMap = this.startViewMap as IViewMapGeo;
 			this.m_ViewMan = this.startViewMap.ViewMan as ViewMan2D;
 
-			this.UpdateAllViews(ViewUpdateReason.CycleEnded);
+			this.UpdateAllViews(ViewUpdateReason.ClearCursor);
 
 		}
 
@@ -106,7 +104,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 				this.m_SourceObject = obj;
 				this.CreateLists();
 
-				this.UpdateAllViews(ViewUpdateReason.CycleEnded);
+				this.UpdateAllViews(ViewUpdateReason.ClearCursor);
 			}
 
 			base.OnDataReceived(result);
@@ -133,7 +131,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 
 		protected override Tool.Result TransferPoint(Vector3 point)
 		{
-			this.UpdateAllViews(ViewUpdateReason.Default);
+			this.UpdateAllViews(ViewUpdateReason.InvalidateView);
 
 			this.currentPoint = point;
 
@@ -320,7 +318,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 							if (v2DLine != null)
 							{
 								Line2 line2 = new Line2(v2DLine.Line);
-								if (baseGuide.Type == GuideType.PermanentLine &&
+								if (baseGuide.Type == GuideType.Line &&
 								    baseGuide.ExtensionType == GuideLineExtensionType.Infinite)
 								{
 									// Guide lines marked as infinite are stretched by 100 units at
@@ -454,7 +452,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 			if (this.snapInfo != null && this.snapInfo.Count > 0)
 			{
 				if (this.snapInfo[0].Type == SnapData.SnapType.Point ||
-					this.snapInfo[0].Type == SnapData.SnapType.ExPoint)
+					this.snapInfo[0].Type == SnapData.SnapType.Intersection)
 				{
 					foreach (Line2 line2 in this.m_ClosedList)
 					{
@@ -518,7 +516,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 			}
 
 			bool docLocked = this.document.DisableAllViewMans(
-								ViewManEnableToggleFlags.ExcludeNavigateMode);
+								ViewManEnableToggleFlags.WaitCursor);
 			try
 			{
 				BaseLine bLine = this.m_SourceObject as BaseLine;
@@ -529,7 +527,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 					// Undo is split into two entries: step 1 changes the original object in place,
 					// and step 2 adds the extra pieces as new objects.
 					string text = (newLines.Count > 1) ? s + " (" + s1 + " 1//2)" : s;
-					this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.ManipulationMultiple,
+					this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Changed,
 														   text, null, false);
 					this.document.DocUndoManager.AddElement(bLine);
 					// The object is taken out of the views before its geometry changes and
@@ -547,7 +545,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 
 					if (newLines.Count > 1)
 					{
-						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.AddRemove,
+						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted,
 						                                       s + " (" + s1 + " 2//2)", null, false);
 						for (int i = 1; i < newLines.Count; ++i)
 						{
@@ -558,7 +556,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 
 							// The insert records no undo of its own because the surrounding
 							// AddRemove entry already covers it.
-							this.document.Insert(newLine, this.foil, Document.UndoMode.NoUndo);
+							this.document.Insert(newLine, this.foil, Document.UndoMode.None);
 						}
 						this.document.DocUndoManager.CloseEntry();
 					}
@@ -574,7 +572,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 					string s = ResourceHelper.GetString("strToolSplitLines");
 					string s1 = ResourceHelper.GetString("strToolStep");
 					string text = (newPols.Count > 1) ? s + " (" + s1 + " 1//2)" : s;
-					this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.ManipulationMultiple,
+					this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Changed,
 														   text, null, false);
 					this.document.DocUndoManager.AddElement(bPoly);
 					this.document.ViewManRemove(bPoly, false);
@@ -587,14 +585,14 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 
 					if (newPols.Count > 1)
 					{
-						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.AddRemove,
+						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted,
 						                                       s + " (" + s1 + " 2//2)", null, false);
 						for (int i = 1; i < newPols.Count; ++i)
 						{
 							BasePoly newPoly = (BasePoly)bPoly.Clone();
 							Poly3 newPol3 = this.m_ViewMan.ViewManCtoWC(newPols[i]);
 							newPoly.Polygon.CopyValuesFrom((IGeo3D)newPol3);
-							this.document.Insert(newPoly, this.foil, Document.UndoMode.NoUndo);
+							this.document.Insert(newPoly, this.foil, Document.UndoMode.None);
 						}
 						this.document.DocUndoManager.CloseEntry();
 					}

@@ -2,8 +2,6 @@ using Brivelin.CyCore;
 using Brivelin.CyMath;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Controls;
-using Brivelin.PlugIns.Graphics2D.Primitives;
-using Brivelin.PlugIns.Graphics2D.Primitives.Controls;
 
 namespace Brivelin.PlugIns.Graphics2D.Editing
 {

@@ -1011,7 +1011,7 @@ namespace Brivelin.Catalog.Database
             CatalogTreeNodeProducer producer = new CatalogTreeNodeProducer();
             // The description is set whether or not a data file exists, so a producer without one
             // still gets a node with empty contact fields.
-            producer.PreviewDescription = ResourceHelper.GetString("strInformation");
+            producer.PreviewDescription = Brivelin.CyCatalog.ResourceHelper.GetString("strInformation");
             producer.RootDirectory = directory;
 
             String producerFile = Path.Combine(directory, Path.GetFileName(directory) + ".xml");
@@ -1286,7 +1286,7 @@ namespace Brivelin.Catalog.Database
                 // present in the folder name.
                 String pathName = Path.Combine(producerInfo.RootDirectory, Path.ChangeExtension(Path.GetFileName(producerInfo.RootDirectory), ".xml"));
                 CatalogTreeNodeProducer m_ProducerData = new CatalogTreeNodeProducer();
-                m_ProducerData.PreviewDescription = ResourceHelper.GetString("strInformation");
+                m_ProducerData.PreviewDescription = Brivelin.CyCatalog.ResourceHelper.GetString("strInformation");
                 m_ProducerData.RootDirectory = producerInfo.RootDirectory;
 
                 if (File.Exists(pathName))
@@ -1308,7 +1308,7 @@ namespace Brivelin.Catalog.Database
                         // Type is tested as a bit set, so the lower and upper postal code checks
                         // can both apply in one call. Either check can clear keeping, and neither
                         // check sets it back.
-                        if ((filter.Type & CatalogFilterEnum.PostalCodeLower) == CatalogFilterEnum.PostalCodeLower)
+                        if ((filter.Type & ProducerFilterType.LowerPostalCode) == ProducerFilterType.LowerPostalCode)
                         {
                             // Lower bound check: the stored postal code is compared with
                             // LowerPostalCode character by character, from the left. The first
@@ -1336,7 +1336,7 @@ namespace Brivelin.Catalog.Database
 
                             }
                         }
-                        if ((filter.Type & CatalogFilterEnum.PostalCodeUpper) == CatalogFilterEnum.PostalCodeUpper)
+                        if ((filter.Type & ProducerFilterType.UpperPostalCode) == ProducerFilterType.UpperPostalCode)
                         {
                             // Upper bound check, the mirror of the lower one. At the first
                             // differing character, a larger UpperPostalCode character keeps the

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
+using Brivelin.PrilaZo.Threading;
 using Brivelin.CyVisu.Files;
 using Brivelin.CyVisu.Collections;
 using Brivelin.CyVisu.Public;
@@ -782,8 +783,8 @@ namespace Brivelin.Plugins.C4DIO
             }
             finally
             {
-                // Completed is sent on both success and failure.
-                FireStatusTick(ThreadBaseState.Completed);
+                // Finished is sent on both success and failure.
+                FireStatusTick(ThreadBaseState.Finished);
             }
         }
 

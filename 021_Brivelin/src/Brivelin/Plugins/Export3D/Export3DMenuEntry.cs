@@ -26,11 +26,11 @@ namespace Brivelin.Plugins.Export3D
             this.m_desc = desc;
 
             // The menu item text is the file type's description, placed in the File menu under
-            // Export and Save.
+            // the 3D exports.
             var entry = new PlugInMenuEntry(plugIn
                                        , desc.Description
                                        , MenuCategories.File
-                                       , SubMenuCategories.Export | SubMenuCategories.Save
+                                       , SubMenuCategories.Exports3D
                                        , _MenuEntryClick);
 
             plugInHost.MenuAddEntry(entry);

@@ -1,7 +1,6 @@
 using System;
 using Brivelin.PrilaZo;
 using System.Collections;
-using Brivelin.CyVisu.Scene;
 using System.Security.Permissions;
 using NineRays.Obfuscator;
 
