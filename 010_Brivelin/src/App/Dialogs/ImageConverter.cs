@@ -61,7 +61,7 @@ namespace App.Dialogs
 			Brivelin.CyGUI.CyProgressDialog progress = new Brivelin.CyGUI.CyProgressDialog();
 			progress.OverallMaximum = files.Count;
 			progress.ShowBothBars = false;
-			progress.Show(Brivelin.CyCore.Application.MDIParent);
+			progress.Show(Brivelin.CyCore.Application.MDIWindow);
 			try
 			{
 				foreach (string file in files)

@@ -11,6 +11,7 @@ using Brivelin.CyVisu.Files;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;
 using Brivelin.PlugIns.Converter;
+using ResourceHelper = Brivelin.PlugIns.Converter.ResourceHelper;
 
 
 namespace App.Dialogs

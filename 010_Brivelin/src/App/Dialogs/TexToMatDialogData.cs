@@ -6,6 +6,7 @@ using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.PlugIns.Converter;
+using ResourceHelper = Brivelin.PlugIns.Converter.ResourceHelper;
 
 #endregion
 

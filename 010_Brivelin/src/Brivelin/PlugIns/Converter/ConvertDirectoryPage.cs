@@ -35,6 +35,8 @@ namespace Brivelin.PlugIns.Converter {
 
 		//	Constructor(s)
 	#region Constructor(s)
+	    public ConvertDirectoryPage() { InitializeComponent(); }
+
 	    public ConvertDirectoryPage(string currentDir)
 		    : this() {			
 			
@@ -66,7 +68,7 @@ namespace Brivelin.PlugIns.Converter {
             ConversionDialogData dialogData = this.Data as ConversionDialogData;
             if (dialogData == null) {
                 updatingDialogData = false;
-                return Brivelin.CyGUI.Base.UpdateDialogDataResult.TypeMismatch;
+                return Brivelin.CyGUI.Base.UpdateDialogDataResult.DataTypeInvalid;
             }
 
             //  Update controls from the object

@@ -18,13 +18,6 @@ using Brivelin.CyGUI.Controls;
 using Brivelin.CyPlugIn;
 
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Visualizing;
-using Brivelin.PrilaZo.Xml;
-using Brivelin.PrilaZo.Ipc;
-using Brivelin.PrilaZo.Crypt;
-using Brivelin.PrilaZo.Ldap;
-using Brivelin.PrilaZo.Preferences;
-using Brivelin.PrilaZo.Preferences.Interfaces;
 
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
@@ -32,7 +25,6 @@ using Brivelin.CyCore.Graphics3D;
 
 using App.Dialogs;
 
-using Iesi.Collections;
 
 namespace Brivelin.PlugIns.Converter
 {
@@ -65,6 +57,8 @@ namespace Brivelin.PlugIns.Converter
 		#endregion
 
 		#region Constructors
+		public ConvertTexToObjSettingsPage() { InitializeComponent(); }
+
 		public ConvertTexToObjSettingsPage( string currentDir) : this( )
 		{}
 
@@ -417,7 +411,7 @@ namespace Brivelin.PlugIns.Converter
 			MaterialHandler handler = new MaterialHandler( material );
 			CyListDialog dlg = new CyListDialog( 
 				DialogCreateFlags.ShowPropertyGridHelpBox |
-				DialogCreateFlags.SizeBox | 
+				DialogCreateFlags.SizableArrow | 
 				DialogCreateFlags.MinimizeBox |
 				DialogCreateFlags.MaximizeBox |
 				DialogCreateFlags.HandleDataBySelectedObject );

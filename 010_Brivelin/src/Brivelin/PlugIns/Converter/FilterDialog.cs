@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyGUI.Base;
-using Brivelin.PrilaZo.Resources;
-using Brivelin.PrilaZo.IO.File;
-using Brivelin.CyPlugIn.Menu;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.Misc;
 using Infragistics.Win;
@@ -302,7 +299,7 @@ namespace Brivelin.PlugIns.Converter
 						{
 							// 3D - Objekte
 							string search = "*";
-							FileTypeDescriptionList oList = IOManager.IORegistry[CyFileType.CyModel].LoadableFileTypes;
+							FileTypeDescriptionList oList = IOManager.IORegistry[CyFileType.Object].LoadableFileTypes;
 							foreach(FileTypeDescription pDesc in oList)
 							{
 								for(int i=0; i<pDesc.Extensions.Length; i++)
@@ -482,7 +479,7 @@ namespace Brivelin.PlugIns.Converter
 			}
 
 			// supported file types
-			FileTypeDescriptionList oList = IOManager.IORegistry[CyFileType.CyModel].LoadableFileTypes;
+			FileTypeDescriptionList oList = IOManager.IORegistry[CyFileType.Object].LoadableFileTypes;
 
 			foreach(FileTypeDescription pDesc in oList)
 			{

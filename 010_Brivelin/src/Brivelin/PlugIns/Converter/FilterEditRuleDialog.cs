@@ -19,14 +19,7 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyPlugIn;
 
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Xml;
-using Brivelin.PrilaZo.Ipc;
-using Brivelin.PrilaZo.Crypt;
-using Brivelin.PrilaZo.Ldap;
-using Brivelin.PrilaZo.Preferences;
-using Brivelin.PrilaZo.Preferences.Interfaces;
 
-using Iesi.Collections;
 
 namespace Brivelin.PlugIns.Converter
 {

@@ -75,7 +75,7 @@ namespace Brivelin.PlugIns.Converter
         preInitText = resources.GetString("$this.Text");
       }
       else
-        InitializeComponent();
+        InitializeControls();
     }
     protected override void Dispose(bool disposing)
     {
@@ -105,7 +105,7 @@ namespace Brivelin.PlugIns.Converter
       if (data == null)
       {
         this.updatingDialogData = false;
-        return CyGUI.Base.UpdateDialogDataResult.Fail;
+        return CyGUI.Base.UpdateDialogDataResult.Failed;
       }
 
       CyGUI.Base.UpdateDialogDataResult result;
@@ -141,7 +141,7 @@ namespace Brivelin.PlugIns.Converter
           case Brivelin.CyVisu.Public.DropMode.Ceiling:
             optPlaceCeiling.Checked = true;
             break;
-          case Brivelin.CyVisu.Public.DropMode.Ground:
+          case Brivelin.CyVisu.Public.DropMode.Floor:
             optPlaceFloor.Checked = true;
             break;
           case Brivelin.CyVisu.Public.DropMode.None:
@@ -197,7 +197,7 @@ namespace Brivelin.PlugIns.Converter
         else if (optPlaceCeiling.Checked)
           data.PlaceHeight = Brivelin.CyVisu.Public.DropMode.Ceiling;
         else if (optPlaceFloor.Checked)
-          data.PlaceHeight = Brivelin.CyVisu.Public.DropMode.Ground;
+          data.PlaceHeight = Brivelin.CyVisu.Public.DropMode.Floor;
         else if (optPlaceNone.Checked)
           data.PlaceHeight = Brivelin.CyVisu.Public.DropMode.None;
 
@@ -277,9 +277,9 @@ namespace Brivelin.PlugIns.Converter
     /// </summary>
     private void edtDocument_Click(object sender, EventArgs e)
     {
-      CyUtil.IO.FileTypeDescriptionList fileDesciptionList =
-             new CyUtil.IO.FileTypeDescriptionList();
-      fileDesciptionList.Add(new CyUtil.IO.FileTypeDescription(
+      Brivelin.PrilaZo.IO.FileTypeDescriptionList fileDesciptionList =
+             new Brivelin.PrilaZo.IO.FileTypeDescriptionList();
+      fileDesciptionList.Add(new Brivelin.PrilaZo.IO.FileTypeDescription(
                        ResourceHelper.GetString("strPdfFile"), ".pdf")
       );
 
@@ -288,8 +288,8 @@ namespace Brivelin.PlugIns.Converter
       // If the current path is not an existing file, the chooser starts in My Documents. Otherwise
       // it starts on the current file.
       if (IsValidDocumentFileName(false) == false)
-        dialog.InitialFolder = new CyUtil.IO.FileSystemFolder(
-                     CyUtil.Win32.Shell32Api.ShellSpecialFolderType.MyDocuments);
+        dialog.InitialFolder = new Brivelin.PrilaZo.IO.FileSystemFolder(
+                     Brivelin.PrilaZo.Win32.Shell32Api.ShellSpecialFolderType.MyDocuments);
       else
         dialog.InitialFile = edtDocument.Text;
 
@@ -346,7 +346,7 @@ namespace Brivelin.PlugIns.Converter
     public override void PostInitialize()
     {
       base.PostInitialize();
-      InitializeComponent();
+      InitializeControls();
     }
 
     /// <summary>

@@ -242,7 +242,7 @@ namespace Brivelin.PlugIns.Converter
 			// 
 			// filePicker
 			// 
-			this.filePicker.FileType = Brivelin.PrilaZo.IO.CyFileType.BrivelinScene;
+			this.filePicker.FileType = Brivelin.PrilaZo.IO.CyFileType.Scene;
 			resources.ApplyResources(this.filePicker, "filePicker");
 			this.filePicker.Name = "filePicker";
 			this.filePicker.PathChanged += new System.EventHandler(this.OnFilePickerPathChanged);

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.V2D;
-using Brivelin.CyCore.ViewMan2D;
+using static Brivelin.CyCore.ViewMan2D;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
@@ -128,7 +128,7 @@ namespace Brivelin.PlugIns.Converter
 		/// </summary>
 		public void HandleReplacementChunks()
 		{
-			var reg = IOManager.IORegistry[CyFileType.BrivelinScene];
+			var reg = IOManager.IORegistry[CyFileType.Scene];
 			if (reg == null)
 				return;
 			// Both a loader and a writer for the ".cyg" extension must be registered, since every
@@ -218,7 +218,7 @@ namespace Brivelin.PlugIns.Converter
 						obsL.Add(mulli);
 						PersistentSymbol syml = new PersistentSymbol(obsL);
 						// file chunk is created for that symbol
-						FileChunk chun = DortaRo.CreateSymbolChunk(syml);
+						FileChunk chun = SymbolWriter.CreateSymbolChunk(syml);
 						// first remove the old chunk in the node then add the new chunk to the node
 						node.NonVisualChunks.RemoveChunk(BrivelinChunkIDs.CYG_CHUNK_ID_SYMBOL);
 						// Removing first keeps at most one symbol chunk in the node.

@@ -626,9 +626,9 @@ namespace Brivelin.PlugIns.Converter
 			this.brivelinPreview.SnapPointsVisible = false;
 			this.brivelinPreview.SnapPointTransparency = 0.25;
 			this.brivelinPreview.SnapRadius = 0.3;
-			this.brivelinPreview.SnapsOn = ((Brivelin.CyVisu.Public.SnapFlags)(((((Brivelin.CyVisu.Public.SnapFlags.AxisEndPoints | Brivelin.CyVisu.Public.SnapFlags.VertexSnap) 
-            | Brivelin.CyVisu.Public.SnapFlags.PointSnap) 
-            | Brivelin.CyVisu.Public.SnapFlags.FaceMidPoints))));
+			this.brivelinPreview.SnapsOn = ((Brivelin.CyVisu.Public.SnapFlags)(((((Brivelin.CyVisu.Public.SnapFlags.SnapOnLines | Brivelin.CyVisu.Public.SnapFlags.SnapOnPoints) 
+            | Brivelin.CyVisu.Public.SnapFlags.SnapOnPoints) 
+            | Brivelin.CyVisu.Public.SnapFlags.SnapOnFaces))));
 			this.brivelinPreview.TextureBasePath = "";
 			this.brivelinPreview.UIEnabled = true;
 			this.brivelinPreview.Zoom = 100;
@@ -1186,7 +1186,7 @@ namespace Brivelin.PlugIns.Converter
 					e.Button.Pushed = true;
 					break;
 				case PreviewButton.FlatShaded:
-					this.brivelinPreview.DisplayMode = DisplayMode.FlatShaded;
+					this.brivelinPreview.DisplayMode = DisplayMode.Flat;
 					e.Button.Pushed = true;
 					break;
 				case PreviewButton.DisplayModeWire:
@@ -1194,7 +1194,7 @@ namespace Brivelin.PlugIns.Converter
 					e.Button.Pushed = true;
 					break;
 				case PreviewButton.DisplayModeHiddenWire:
-					this.brivelinPreview.DisplayMode = DisplayMode.HiddenWire;
+					this.brivelinPreview.DisplayMode = DisplayMode.HiddenLine;
 					e.Button.Pushed = true;
 					break;
 				case PreviewButton.ShowFaceNormals:
@@ -1226,7 +1226,7 @@ namespace Brivelin.PlugIns.Converter
 					{
 						// The settings are copied into a new BatchSettings, so later edits in the
 						// shared dialog object do not change the model's stored defaults.
-						this.sceneGraphTree.Model.wo = new BatchSettings(this.loadMatDefaultsDialog);
+						this.sceneGraphTree.Model.ExportSettings = new BatchSettings(this.loadMatDefaultsDialog);
 					}
 					break;
 				case PreviewButton.AddLightSource:
@@ -1380,16 +1380,16 @@ namespace Brivelin.PlugIns.Converter
 
 			// wm is read as the model's unsaved-changes flag. Yes saves through pe(), and No drops
 			// the flag. Cancel clears the list selection so the current model stays loaded.
-			if (this.sceneGraphTree.Model != null && this.sceneGraphTree.Model.wm)
+			if (this.sceneGraphTree.Model != null && this.sceneGraphTree.Model.IsDirty)
 			{
 				DialogResult result = MessageBox.Show(ResourceHelper.GetString("msgSaveObject"), ResourceHelper.GetString("strSaveObjectTitle"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 				if (result == DialogResult.Yes)
 				{
-					this.sceneGraphTree.Model.pe();
+					this.sceneGraphTree.Model.ApplyAndSave();
 				}
 				if (result == DialogResult.No)
 				{
-					this.sceneGraphTree.Model.wm = false;
+					this.sceneGraphTree.Model.IsDirty = false;
 				}
 				if (result == DialogResult.Cancel)
 				{
@@ -1705,7 +1705,7 @@ namespace Brivelin.PlugIns.Converter
 		{
 			// Save is enabled only when the model's file already has the native .cyg extension.
 			// Other formats go through conversion first.
-			if (Path.GetExtension(this.sceneGraphTree.Model.wl).ToLower() == ".cyg")
+			if (Path.GetExtension(this.sceneGraphTree.Model.FilePath).ToLower() == ".cyg")
 			{
 				this.tbAppearenceStyle.Buttons[(int) PreviewButton.SaveObject].Enabled = true;
 			}
@@ -1713,16 +1713,16 @@ namespace Brivelin.PlugIns.Converter
 
 		private void ConvControl_Closing(object sender, CancelEventArgs e)
 		{
-			if (this.sceneGraphTree.Model != null && this.sceneGraphTree.Model.wm)
+			if (this.sceneGraphTree.Model != null && this.sceneGraphTree.Model.IsDirty)
 			{
 				DialogResult result = MessageBox.Show(ResourceHelper.GetString("msgSaveObject"), ResourceHelper.GetString("strSaveObjectTitle"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				if (result == DialogResult.Yes)
 				{
-					this.sceneGraphTree.Model.pe();
+					this.sceneGraphTree.Model.ApplyAndSave();
 				}
 				if (result == DialogResult.No)
 				{
-					this.sceneGraphTree.Model.wm = false;
+					this.sceneGraphTree.Model.IsDirty = false;
 				}
 			}
 		}
@@ -1880,15 +1880,15 @@ namespace Brivelin.PlugIns.Converter
 			{
 				this.Cursor = Cursors.WaitCursor;
 
-				string completeFileName = this.sceneGraphTree.Model.wl;
+				string completeFileName = this.sceneGraphTree.Model.FilePath;
 				// removeLength counts the characters from the last dot to the end. For example,
 				// "a.obj" gives 5 - 1 = 4, leaving "a" before ".cyg" is appended. A name with no
 				// dot gives LastIndexOf = -1, so nothing is removed.
 				int removeLength = completeFileName.Length - completeFileName.LastIndexOf(".");
-				this.sceneGraphTree.Model.wl = completeFileName.Substring(0, completeFileName.Length - removeLength);
+				this.sceneGraphTree.Model.FilePath = completeFileName.Substring(0, completeFileName.Length - removeLength);
 
-				this.sceneGraphTree.Model.wl += ".cyg";
-				if (File.Exists(this.sceneGraphTree.Model.wl))
+				this.sceneGraphTree.Model.FilePath += ".cyg";
+				if (File.Exists(this.sceneGraphTree.Model.FilePath))
 				{
 					if (MessageBox.Show(ResourceHelper.GetString("strObjectFileExists"),
 										ResourceHelper.GetString("strTitleObjectFileExists"),
@@ -1904,11 +1904,11 @@ namespace Brivelin.PlugIns.Converter
 					// Saving holds the same lock on the preview that ReadObject takes while it
 					// picks a loader and starts loading.
 					Monitor.Enter(this.brivelinPreview, ref lockerAcquired);
-					bool result = this.sceneGraphTree.Model.pe();
+					bool result = this.sceneGraphTree.Model.ApplyAndSave();
 					if (result)
 					{
-						MessageBox.Show(ResourceHelper.GetString("strConvertedObjectHasBeenSaved1") + this.sceneGraphTree.Model.wl + ResourceHelper.GetString("strConvertedObjectHasBeenSaved2"), ResourceHelper.GetString("strConvertTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
-						this.actFile = this.sceneGraphTree.Model.wl;
+						MessageBox.Show(ResourceHelper.GetString("strConvertedObjectHasBeenSaved1") + this.sceneGraphTree.Model.FilePath + ResourceHelper.GetString("strConvertedObjectHasBeenSaved2"), ResourceHelper.GetString("strConvertTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+						this.actFile = this.sceneGraphTree.Model.FilePath;
 						SceneGraphRefresh();
 						ExplorerView(false, Path.GetFileName(this.actFile));
 					}
@@ -2222,7 +2222,7 @@ namespace Brivelin.PlugIns.Converter
 			// The last selected object is the source. The dialog edits its material through the
 			// handler, then clones are copied onto every other selected object.
 			MaterialHandler copy = new MaterialHandler(this.currentObjects[this.currentObjects.Count - 1].Material);
-			CyListDialog dialog = new CyListDialog(DialogCreateFlags.ApplyButton | DialogCreateFlags.Cancel | DialogCreateFlags.Defaults | DialogCreateFlags.Multiselect | DialogCreateFlags.CustomPages);
+			CyListDialog dialog = new CyListDialog(DialogCreateFlags.ApplyButton | DialogCreateFlags.ShowCancelButton | DialogCreateFlags.DefaultButton | DialogCreateFlags.Multiselect | DialogCreateFlags.CustomPages);
 			if (dialog.ShowDialog(this, copy) == DialogResult.OK)
 			{
 				for (int i = 0; i < this.currentObjects.Count - 1; i++)
@@ -2265,7 +2265,7 @@ namespace Brivelin.PlugIns.Converter
 			saveFileDialog.InitialFolder = new FileSystemFolder(this.savedSaveAsPath);
 			if (saveFileDialog.ShowDialog(this.ParentForm) == DialogResult.OK)
 			{
-				this.sceneGraphTree.Model.wl = saveFileDialog.ChosenFile;
+				this.sceneGraphTree.Model.FilePath = saveFileDialog.ChosenFile;
                 string fileExtension = Path.GetExtension(saveFileDialog.ChosenFile);
 				this.savedSaveAsPath = Path.GetDirectoryName(saveFileDialog.ChosenFile);
 				Converter.Settings["LastPathes", "SaveAs"] = this.savedSaveAsPath;
@@ -2300,8 +2300,8 @@ namespace Brivelin.PlugIns.Converter
 				{
 					if (this.brivelinPreview.CurrentObject == null)
 					{
-						this.sceneGraphTree.Model.wm = !this.brivelinPreview.Scene.SaveAsObject(saveFileDialog.ChosenFile);
-						this.sceneGraphTree.Model.pg();
+						this.sceneGraphTree.Model.IsDirty = !this.brivelinPreview.Scene.SaveAsObject(saveFileDialog.ChosenFile);
+						this.sceneGraphTree.Model.RefreshChunks();
 					}
 					else
 					{
@@ -2496,7 +2496,7 @@ namespace Brivelin.PlugIns.Converter
 			dialogData.ExternalPreviewNode.ExtractLights(list);
 			dialogData.PreviewIndex = list.IndexOf(temp);
 
-			CyListDialog lightDialog = new CyListDialog(DialogCreateFlags.ApplyButton | DialogCreateFlags.Cancel);
+			CyListDialog lightDialog = new CyListDialog(DialogCreateFlags.ApplyButton | DialogCreateFlags.ShowCancelButton);
 
 			if (lightDialog.ShowDialog(this, dialogData) == DialogResult.OK)
 			{
@@ -2554,7 +2554,7 @@ namespace Brivelin.PlugIns.Converter
 			this.tbAppearenceStyle.Buttons[(int) PreviewButton.SaveObject].Pushed = false;
 			if (this.sceneGraphTree.Model != null)
 			{
-				this.tbAppearenceStyle.Buttons[(int) PreviewButton.SaveObject].Enabled = this.sceneGraphTree.Model.wm;
+				this.tbAppearenceStyle.Buttons[(int) PreviewButton.SaveObject].Enabled = this.sceneGraphTree.Model.IsDirty;
 			}
 		}
 
@@ -2565,7 +2565,7 @@ namespace Brivelin.PlugIns.Converter
 				obj.RevertFaces();
 			}
 			this.brivelinPreview.InvalidateCaches();
-			this.sceneGraphTree.Model.wm = true;
+			this.sceneGraphTree.Model.IsDirty = true;
 		}
 
 		private void RecalcNormalsOfObjects()
@@ -2575,7 +2575,7 @@ namespace Brivelin.PlugIns.Converter
 				obj.RecalcNormals();
 			}
 			this.brivelinPreview.InvalidateCaches();
-			this.sceneGraphTree.Model.wm = true;
+			this.sceneGraphTree.Model.IsDirty = true;
 		}
 
 		private void ApplyTransform()
@@ -2585,7 +2585,7 @@ namespace Brivelin.PlugIns.Converter
 				return;
 			}
 			this.brivelinPreview.CurrentObject.ApplyTransformToGeometry();
-			this.sceneGraphTree.Model.wm = true;
+			this.sceneGraphTree.Model.IsDirty = true;
 			this.sceneGraphTree.BuildSceneTree();
 			this.brivelinPreview.InvalidateCaches();
 		}
@@ -2597,7 +2597,7 @@ namespace Brivelin.PlugIns.Converter
 				return;
 			}
 			this.brivelinPreview.CurrentObject.WeldMaterials(true);
-			this.sceneGraphTree.Model.wm = true;
+			this.sceneGraphTree.Model.IsDirty = true;
 			this.sceneGraphTree.BuildSceneTree();
 			this.brivelinPreview.InvalidateCaches();
 		}
@@ -2609,7 +2609,7 @@ namespace Brivelin.PlugIns.Converter
 				return;
 			}
 			this.brivelinPreview.CurrentObject.WeldGeometry();
-			this.sceneGraphTree.Model.wm = true;
+			this.sceneGraphTree.Model.IsDirty = true;
 			this.sceneGraphTree.BuildSceneTree();
 			this.brivelinPreview.InvalidateCaches();
 		}
