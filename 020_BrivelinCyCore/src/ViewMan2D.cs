@@ -35,6 +35,8 @@ namespace Brivelin.CyCore
 			HiddenLineSection = 1 << 2,
 			Cywire = 1 << 3,
 			Tesselation = 1 << 4,
+			// A plan symbol is drawn as the objects' outlines.
+			Symbol = MeshObjectsContour,
 		}
 
 		#endregion // enum Representation2D

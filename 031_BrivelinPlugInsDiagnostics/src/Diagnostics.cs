@@ -8,6 +8,7 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.PlugIn;
 using Brivelin.PrilaZo;
 using Application = Brivelin.CyCore.Application;
+using PlugIn = Brivelin.CyCore.PlugIn;
 namespace Brivelin.PlugIns.Diagnostics
 {
     #region Class Diagnostics

@@ -111,5 +111,15 @@ namespace Tests.PrilaZo
 
 			Assert.Equal(0, new CyConfig(fileName).Categories.Count);
 		}
+
+		[Fact]
+		public void CategoryIndexerReadsSubCategoryOptionsAsTheDefaultsType()
+		{
+			CyConfigCategory settings = new CyConfigCategory("Converter");
+			Assert.Equal(true, settings["Drives", "Local", true]);
+			settings["Filter", "NumberOfCustomValues"] = "3";
+			Assert.Equal(3, settings["Filter", "NumberOfCustomValues", 0]);
+			Assert.Equal("x", settings["Filter", "Name", "x"]);
+		}
 	}
 }

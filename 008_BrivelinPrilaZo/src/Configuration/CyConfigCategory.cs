@@ -78,5 +78,28 @@ namespace Brivelin.PrilaZo.Configuration
 		{
 			options[name, true].Value = value;
 		}
+
+		/// <summary>
+		/// The value of an option of a sub category, converted to the type of defaultValue; defaultValue
+		/// when the category or option is missing.
+		/// </summary>
+		public object this[string category, string option, object defaultValue]
+		{
+			get
+			{
+				CyConfigCategory sub = categories[category];
+				if (sub == null || defaultValue == null)
+					return sub == null ? defaultValue : sub.GetValue<object>(option, null);
+				return typeof(CyConfigCategory).GetMethod("GetValue").MakeGenericMethod(defaultValue.GetType()).Invoke(sub, new object[] { option, defaultValue });
+			}
+		}
+
+		/// <summary>
+		/// Sets an option of a sub category, creating both as needed.
+		/// </summary>
+		public object this[string category, string option]
+		{
+			set { categories[category, true].SetValue(option, value); }
+		}
 	}
 }

@@ -68,6 +68,8 @@ namespace Brivelin.PrilaZo.IO
 		Texture = Image,
 		TextureFile = Image,
 		Scene = Object,
+		Product = Object,
+		Mesh = Object,
 		Mesh3D = Object,
 		BaseMaterial = Material,
 

@@ -57,10 +57,19 @@ public enum DialogCreateFlags : int
     ShowApplyButton = ApplyButton, ShowHelpButton = HelpButton, AddHelpPage = HelpButton,
     Resizeable = SizableArrow, Sizeable = SizableArrow, AllowResizing = SizableArrow,
     ShowOKButton = None, ShowCancelButton = None, OkayCancel = None, NoButtons = None,
+    ShowOkButton = None, OkCancel = None, Ok = None, Cancel = None, AddOkButton = None, AddCancelButton = None,
+    SetSizeASPRatio = SizableArrow,
     // Flags the callers pass through; this dialog does not act on them.
     PlaceYourSelf = 0x1000, CyAutoSetData = 0x2000, CyModal = 0x4000, IsModal = CyModal, UpdateCurrentValues = 0x8000,
     AutoTrackPrefixes = 0x10000, ExtendStandardPages = 0x20000, BusyCursorWhenApply = 0x40000, BusyCursorWhenOK = 0x80000,
-    InitiallyRecalculate = 0x100000, CloseButton = 0x200000, ClientControlsOnly = 0x400000
+    InitiallyRecalculate = 0x100000, CloseButton = 0x200000, ClientControlsOnly = 0x400000,
+    ShowDialogButton = 0x800000, MinimizeBox = 0x1000000, MaximizeBox = 0x2000000, ShowPropertyGridHelpBox = 0x4000000,
+    HandleDataBySelectedObject = 0x8000000, Multiselect = 0x10000000, CustomPages = 0x20000000,
+    LinkEvents = 0x0008, Localize = 0x0080, DisableStatusBar = 0x0800, CalculateDynamic = InitiallyRecalculate, PlainStyle = ClientControlsOnly,
+    // The buttons of CyBaseDialog.defaultCreateFlags.
+    DefaultDialogFlags = ApplyButton | DefaultButton | HelpButton | PresetNewButton | PresetOpenButton | PresetSaveButton | Preview3DButton,
+    // The buttons of CyBaseDialog.allCreateFlags.
+    AllOverride = DefaultDialogFlags | OptionsButton
 }
 
 #endregion Flags

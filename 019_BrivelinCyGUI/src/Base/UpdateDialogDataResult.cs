@@ -48,6 +48,8 @@ namespace Brivelin.CyGUI.Base
         Loaded = DialogUpdated, ReadSuccessful = DialogUpdated, RetrievedData = DialogUpdated, GotData = DialogUpdated,
         Update = DialogUpdated, Initialization = DialogUpdated, OKRefresh = DialogUpdated, NewCycle = NoOperation,
         Leave = NoOperation, ParentNotFound = DataTypeInvalid, UseDialogValue = DataValidated,
-        SearchObjectMembers = DataValidated, ControlChange = DataValidated
+        SearchObjectMembers = DataValidated, ControlChange = DataValidated, FailUnspecified = DataInvalid,
+        UpdatedModelData = DataValidated, ChangesMade = DataValidated, DataRequested = DataValidated,
+        UpdatedDialogData = DialogUpdated, InitializationComplete = DialogUpdated, ControlDataUpdated = DialogUpdated
     }
 }

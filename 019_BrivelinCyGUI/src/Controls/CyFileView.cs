@@ -9,7 +9,9 @@ namespace Brivelin.CyGUI.Controls
     /// <summary>
     /// Kinds of content a catalog can browse.
     /// </summary>
-    public enum CatalogCategoryType { Objects, Textures, Materials, Projects, Backgrounds, NormalMaps, Graphics2D, Patterns, AECElements }
+    public enum CatalogCategoryType { Objects, Textures, Materials, Projects, Backgrounds, NormalMaps, Graphics2D, Patterns, AECElements,
+        ProductSymbol, ProductTex1d, ProductTex2d, ProductMesh, ProductObjects = Objects, ProductTextures = Textures,
+        ProductMaterials = Materials, Product2D = Graphics2D, ProductAec = AECElements }
     public delegate void CatalogItemEventHandler(object sender, CatalogItemEventArgs e);
     public delegate void CatalogPathEventHandler(object sender, CatalogPathEventArgs e);
     public delegate void FileChangedEventHandler(object sender, FileChangedEventArgs e);

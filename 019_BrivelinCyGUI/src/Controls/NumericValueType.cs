@@ -14,7 +14,7 @@ namespace Brivelin.CyGUI.Controls
         Common, Length, Angle, Percentage, Density, WeightDensity, 
         ThermalConductivity, ThermalCapacity, Stress, Ratio, Area, Volume,
         Power, PeakPower, Currency, Energy,
-        Percent = Percentage, Distance = Length, Linear = Length, AngleDeg = Angle, Angular = Angle,
+        Percent = Percentage, Distance = Length, Metric = Length, xUnits = Length, Linear = Length, AngleDeg = Angle, Angular = Angle,
         // Plain numbers without a unit.
         Double = Common, Number = Common, Raw = Common, Static = Common, Float = Common, FloatDec = Common,
         Factor = Common, Constant = Common, DoublePoint = Common

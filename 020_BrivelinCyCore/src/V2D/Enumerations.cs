@@ -32,7 +32,10 @@ namespace Brivelin.CyCore.V2D
     DrawSelectedOnly    = 0x00000010, // Object is under construction. Only draw selected objects.
     SupportObject       = 0x00000020,
     DrawHighlightedOnly = 0x00000040, // Object will only be drawn if highlighted.
-    DrawAlwaysNormal    = 0x00000080  // Object will always be drawn normal.
+    DrawAlwaysNormal    = 0x00000080, // Object will always be drawn normal.
+    NodeHandlesMove     = 0x00000100, // Moving the object moves its scene node.
+    MayRotate           = 0x00000200, // Object may be rotated.
+    MayScale            = 0x00000400  // Object may be scaled.
   }
 
   /// <summary>

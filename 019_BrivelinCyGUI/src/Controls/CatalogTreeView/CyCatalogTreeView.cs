@@ -21,7 +21,8 @@ namespace Brivelin.CyGUI.Controls.CatalogTreeView
         Category      = 1,
         Product       = 2,
         Information   = 3,
-        Presentation  = 4
+        Presentation  = 4,
+        ProducerInfo  = Producer
     }
 
     /// <summary>
@@ -33,7 +34,12 @@ namespace Brivelin.CyGUI.Controls.CatalogTreeView
         /// Tells whether a category comes from the catalog itself or is defined outside it.
         /// </summary>
         ExternalDefined,
-        CatalogIncluded
+        CatalogIncluded,
+        // A category read from the producer catalog's own database.
+        Folder = CatalogIncluded,
+        // Producer catalog categories: top level, and those below them.
+        CategoryTopLevel = 2,
+        SublevelCategory = 3
     }
 
     /// <summary>

@@ -1972,9 +1972,7 @@ namespace Brivelin.PlugIns.Converter
 				return;
 			}
 			this.thisDrives = filterDialog.Drives;
-			// This writes the local-drive flag under a different section name from the one the
-			// constructor reads ("Drives").
-			Converter.Settings["Converter/Drives", "Local"] = this.thisDrives[0];
+			Converter.Settings["Drives", "Local"] = this.thisDrives[0];
 			Converter.Settings["Drives", "Removable"] = this.thisDrives[1];
 			Converter.Settings["Drives", "Remote"] = this.thisDrives[2];
 

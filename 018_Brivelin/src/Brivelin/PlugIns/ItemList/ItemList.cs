@@ -6,19 +6,12 @@ using System.Windows.Forms;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Configuration;
-using Brivelin.CyCore.IO;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.Export;
-using Brivelin.CyCore.Types;
-using Brivelin.CyCore.Extensibility;
-using Brivelin.CyCore.IO.Utils;
-using Brivelin.CyVisu.BluePrint;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyVisu;
-using Brivelin.CyGUI.ReportStyle;
 using Brivelin.CyGUI.Controls.Design;
-using Brivelin.CyVisu.Rendering;
 using Brivelin.CyCore;
 
 using Infragistics.Win.UltraWinEditors;
@@ -57,8 +50,8 @@ namespace Brivelin.PlugIns.ItemList
         public void Initialize(CyPlugIn.IPlugInHost plugInHost)
         {
             Brivelin.CyCore.PlugIn.PlugInMenuEntry itemListMenueEntry = new Brivelin.CyCore.PlugIn.PlugInMenuEntry(this, ResourceHelper.GetString("menuMeshObjectExport"),
-                                                                                                        Brivelin.CyCore.PlugIn.MenuCategories.Export,
-                                                                                                        Brivelin.CyCore.PlugIn.SubMenuCategories.ReportExport,
+                                                                                                        Brivelin.CyCore.PlugIn.MenuCategories.Output,
+                                                                                                        Brivelin.CyCore.PlugIn.SubMenuCategories.ReportsLists,
                                                                                                         new Brivelin.CyCore.PlugIn.MenuEntryEventHandler(ItemsList_Click
                                                                                                         ));
             plugInHost.MenuAddEntry(itemListMenueEntry);

@@ -9,19 +9,12 @@ using System.Globalization;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Configuration;
-using Brivelin.CyCore.IO;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.Export;
-using Brivelin.CyCore.Types;
-using Brivelin.CyCore.Extensibility;
-using Brivelin.CyCore.IO.Utils;
-using Brivelin.CyVisu.BluePrint;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyVisu;
-using Brivelin.CyGUI.ReportStyle;
 using Brivelin.CyGUI.Controls.Design;
-using Brivelin.CyVisu.Rendering;
 
 
 namespace Brivelin.PlugIns.ItemList

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Brivelin.PrilaZo;
 using Brivelin.CyCore.Export;
-using Brivelin.CyCore.Types;
 
 
 using Brivelin.CyGUI.Base;
@@ -53,7 +52,7 @@ namespace Brivelin.PlugIns.ItemList
         {
             // Guards against re-entry while this method sets control values.
             if (this.updatingDialogData)
-                return UpdateDialogDataResult.NothingToDo;
+                return UpdateDialogDataResult.NoOperation;
 
             this.updatingDialogData = true;
 
@@ -64,7 +63,7 @@ namespace Brivelin.PlugIns.ItemList
                 // The flag is reset before the early return; otherwise every later call would
                 // return NothingToDo.
                 this.updatingDialogData = false;
-                return UpdateDialogDataResult.InvalidArgumentDatum;
+                return UpdateDialogDataResult.DataTypeInvalid;
             }
 
             UpdateDialogDataResult updateResult;
@@ -75,13 +74,13 @@ namespace Brivelin.PlugIns.ItemList
                 // The checked index becomes the enum value directly. With nothing checked, it is
                 // -1, which matches no case in ObjectSelector and gives an empty list.
                 dataObj.SearchOptions = (ItemListSearchOptions)this.optionSet.CheckedIndex;
-                updateResult = UpdateDialogDataResult.SuccessfulApply;
+                updateResult = UpdateDialogDataResult.DataValidated;
             }
             else
             {
                 this.textBoxFileName.Text = dataObj.DataFile;
                 this.optionSet.CheckedIndex = (int)dataObj.SearchOptions;
-                updateResult = UpdateDialogDataResult.SuccessfulRead;
+                updateResult = UpdateDialogDataResult.DialogUpdated;
             }
 
             this.updatingDialogData = false;

@@ -25,5 +25,8 @@ public enum BackgroundMode
 	Image = ImageCenter,
 	Stretch = ImageStretch,
 	Tiled = ImageTile,
-	Panorama = ImageEnvMap
+	Panorama = ImageEnvMap,
+	BlackWhite = GradientColors,
+	Color = SingleColor,
+	BackgroundColor = SingleColor
 }

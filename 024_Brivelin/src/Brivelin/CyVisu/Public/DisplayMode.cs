@@ -31,5 +31,6 @@ public enum DisplayMode
 	Point = Wire,
 	WireframeRemovedLines = HiddenLine,
 	Sketch = Inklined,
-	Presentation = FullFeatured
+	Presentation = FullFeatured,
+	Textured = GouraudTextured
 }

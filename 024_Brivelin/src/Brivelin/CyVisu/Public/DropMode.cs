@@ -26,5 +26,7 @@ public enum DropMode
 	DropMaximum = Ceiling,
 	FloorHeight = FloorInc,
 	FixedHeight = FloorInc,
-	AboveObject = FloorInc
+	AboveObject = FloorInc,
+	// The mode whose default height (HeightFloor) the object info page edits.
+	Standard = FloorInc
 }

@@ -28,7 +28,9 @@ namespace Brivelin.CyVisu.Public
 		All = SnapOnAll,
 		// A snap on a line segment, and the perpendicular foot on a face edge.
 		SegmentSnap = SnapOnLines,
-		NormalToSegmentSnap = SnapOnEdges
+		NormalToSegmentSnap = SnapOnEdges,
+		SnapVertices = SnapOnPoints, Order = SnapOnPoints, SnapEdges = SnapOnEdges, Edges = SnapOnEdges, Faces = SnapOnFaces,
+		IsoGlobal = SnapOnAll
 	}
 	
 	/// <summary>
