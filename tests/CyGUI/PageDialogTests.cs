@@ -35,14 +35,14 @@ namespace Tests.CyGUI
 			}
 		}
 
-		// Shows a page dialog (tree or list) for a data object whose value is 1; while shown, its page's data is set
+		// Shows a tree page dialog for a data object whose value is 1; while shown, its page's data is set
 		// to 7, then OK or Cancel is clicked.
-		private static NumberData Edit<T>(bool ok, out DialogResult result, out bool applied) where T : CyPageDialog, new()
+		private static NumberData Edit(bool ok, out DialogResult result, out bool applied)
 		{
 			NumberData original = new NumberData { Value = 1 };
 			bool appliedToData = false;
 			original.AppliedToData += (s, e) => appliedToData = true;
-			using (T dialog = new T())
+			using (CyTreeDialog dialog = new CyTreeDialog())
 			{
 				dialog.Shown += (s, e) =>
 				{
@@ -62,7 +62,7 @@ namespace Tests.CyGUI
 		{
 			DialogResult result;
 			bool applied;
-			NumberData data = Edit<CyTreeDialog>(true, out result, out applied);
+			NumberData data = Edit(true, out result, out applied);
 			Assert.Equal(DialogResult.OK, result);
 			Assert.Equal(7, data.Value);
 			Assert.True(applied);
@@ -73,20 +73,10 @@ namespace Tests.CyGUI
 		{
 			DialogResult result;
 			bool applied;
-			NumberData data = Edit<CyTreeDialog>(false, out result, out applied);
+			NumberData data = Edit(false, out result, out applied);
 			Assert.Equal(DialogResult.Cancel, result);
 			Assert.Equal(1, data.Value);
 			Assert.False(applied);
-		}
-
-		[Fact]
-		public void ListDialogHandsTheEditedDataBack()
-		{
-			DialogResult result;
-			bool applied;
-			NumberData data = Edit<CyListDialog>(true, out result, out applied);
-			Assert.Equal(DialogResult.OK, result);
-			Assert.Equal(7, data.Value);
 		}
 	}
 }

@@ -44,7 +44,6 @@ namespace Tests.CyMath
             p.Points.Add(new Vector3(0, 1, 1));
             p.Closed = true;
             Assert.Equal(2 * Math.Sqrt(2), p.Area, 9);
-            Assert.Equal(2 * Math.Sqrt(2), p.Area, 9);
             Assert.Equal(1, p.Points[2].z, 9);
         }
 
