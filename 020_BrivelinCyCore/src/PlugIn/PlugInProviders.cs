@@ -30,7 +30,10 @@ namespace Brivelin.CyCore.PlugIn
 		{
 			foreach (Type type in plugIn.GetType().Assembly.GetTypes())
 			{
-				if (!type.IsAbstract && typeof(IBaseObject).IsAssignableFrom(type)) baseObjects.Add(type);
+				if (!type.IsAbstract && typeof(IBaseObject).IsAssignableFrom(type))
+				{
+					baseObjects.Add(type);
+				}
 			}
 		}
 
@@ -40,7 +43,10 @@ namespace Brivelin.CyCore.PlugIn
 			try
 			{
 				IPlugIn plugIn = Activator.CreateInstance(type) as IPlugIn;
-				if (plugIn == null) return null;
+				if (plugIn == null)
+				{
+					return null;
+				}
 				PlugInData data = new PlugInData(plugIn);
 				data.CollectBaseObjectTypes();
 				return data;
@@ -72,9 +78,15 @@ namespace Brivelin.CyCore.PlugIn
 
 		public void LoadPlugIns()
 		{
-			if (plugIns != null) return;
+			if (plugIns != null)
+			{
+				return;
+			}
 			plugIns = new PlugInDataList();
-			if (!File.Exists(fileName)) return;
+			if (!File.Exists(fileName))
+			{
+				return;
+			}
 
 			XmlDocument document = new XmlDocument();
 			try
@@ -98,9 +110,15 @@ namespace Brivelin.CyCore.PlugIn
 						string assemblyFile = Path.Combine(Path.GetDirectoryName(fileName), typeName.Substring(comma + 1).Trim() + ".dll");
 						type = Assembly.LoadFrom(assemblyFile).GetType(typeName.Substring(0, comma).Trim(), true);
 					}
-					if (type == null) throw new TypeLoadException(typeName);
+					if (type == null)
+					{
+						throw new TypeLoadException(typeName);
+					}
 					PlugInData data = PlugInData.Create(type, typeName);
-					if (data != null) plugIns.Add(data);
+					if (data != null)
+					{
+						plugIns.Add(data);
+					}
 				}
 				catch (Exception ex)
 				{
@@ -128,9 +146,15 @@ namespace Brivelin.CyCore.PlugIn
 
 		public void LoadPlugIns()
 		{
-			if (plugIns != null) return;
+			if (plugIns != null)
+			{
+				return;
+			}
 			plugIns = new PlugInDataList();
-			if (!Directory.Exists(folder)) return;
+			if (!Directory.Exists(folder))
+			{
+				return;
+			}
 
 			foreach (string file in Directory.GetFiles(folder, "*.dll"))
 			{
@@ -149,7 +173,10 @@ namespace Brivelin.CyCore.PlugIn
 					if (type.IsClass && !type.IsAbstract && typeof(IPlugIn).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
 					{
 						PlugInData data = PlugInData.Create(type, type.FullName);
-						if (data != null) plugIns.Add(data);
+						if (data != null)
+						{
+							plugIns.Add(data);
+						}
 					}
 				}
 			}

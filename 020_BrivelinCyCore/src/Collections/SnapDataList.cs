@@ -1,0 +1,7 @@
+using System;
+
+namespace Brivelin.CyCore.Collections
+{
+	[Serializable]
+	public class SnapDataList : UniqueList<SnapData> { }
+}
