@@ -1,0 +1,23 @@
+namespace Brivelin.CyAEC
+{
+	/// <summary>
+	/// Categories of building elements and of their catalogue files.
+	/// </summary>
+	public enum AECCategoryType
+	{
+		Construction,
+		Constructions,
+		Opening,
+		Windows,
+		Doors,
+		RoofWindow,
+		ROOF,
+		RoofPanel,
+		Bulkheads,
+		CutForClosure,
+		FasteningMethods,
+		Helpers,
+		KindOfProfile,
+		BasicObjectFileDescriptionElement
+	}
+}

@@ -1,0 +1,135 @@
+using System;
+using Brivelin.CyCore;
+using Brivelin.CyAEC.Model;
+
+namespace Brivelin.CyAEC
+{
+	/// <summary>
+	/// Entry point of the building model: gives every new document its environment with a
+	/// building, a story and the story's plan foil, and finds the model objects of a document.
+	/// </summary>
+	public sealed class AECManager
+	{
+		/// <summary>
+		/// Name of the internal foil holding the environment, its buildings and stories.
+		/// </summary>
+		public const string AECFoilName = "AEC";
+
+		private static bool initialized;
+
+		private AECManager()
+		{
+		}
+
+		/// <summary>
+		/// Hooks the model into the document manager. Called once at the program's start.
+		/// </summary>
+		public static void Initialize()
+		{
+			if (initialized)
+				return;
+			initialized = true;
+			Application.DocManager.DocumentCreated += new DocumentEventHandler(OnDocumentCreated);
+			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
+		}
+
+		private static void OnDocumentCreated(DocumentEventArgs e)
+		{
+			if (e.Document != null && GetEnvironment(e.Document) == null)
+				CreateEnvironment(e.Document);
+		}
+
+		/// <summary>
+		/// A document from a file without a building model gets a new one.
+		/// </summary>
+		private static void OnDocumentLoaded(DocumentEventArgs e)
+		{
+			if (e.Document != null && GetEnvironment(e.Document) == null)
+				CreateEnvironment(e.Document);
+		}
+
+		/// <summary>
+		/// Gives the document the internal AEC foil with an environment, one building and its
+		/// first story, the terrain foil and the story's plan foil. The plan foil is added last,
+		/// so that a new document opens its top view on it. Nothing of it can be undone.
+		/// </summary>
+		public static BEnvironment CreateEnvironment(Document doc)
+		{
+			if (doc == null)
+				throw new Brivelin.PrilaZo.BaseArgumentNullException("doc");
+
+			BFoilInternal aecFoil = new BFoilInternal(doc, AECFoilName, new WorkingPlane(AECFoilName));
+			doc.AddFoil(aecFoil, true);
+
+			BFoil terrainFoil = new BFoil(doc, ResourceHelper.GetString("strTerrainFoil"), new WorkingPlane(""), true, true);
+			doc.AddFoil(terrainFoil, true);
+
+			BEnvironment env = new BEnvironment(doc, terrainFoil);
+			doc.Insert(env, aecFoil, Document.UndoMode.None);
+
+			BBuilding building = new BBuilding(doc, env);
+			doc.Insert(building, aecFoil, Document.UndoMode.None);
+			env.AddBuilding(building);
+
+			StoryProperties storyProps = new StoryProperties();
+			BStory story = new BStory(doc, building, storyProps, building.Props.BaseLevel, true);
+			doc.Insert(story, aecFoil, Document.UndoMode.None);
+			building.AddStory(story);
+
+			return env;
+		}
+
+		/// <summary>
+		/// The environment of the document, or null.
+		/// </summary>
+		public static BEnvironment GetEnvironment(Document doc)
+		{
+			if (doc == null || doc.DocumentGroup == null)
+				return null;
+			foreach (IBaseObject item in doc.DocumentGroup.BaseObjectList)
+			{
+				BFoilInternal foil = item as BFoilInternal;
+				if (foil == null)
+					continue;
+				foreach (IBaseObject obj in foil.BaseObjectList)
+				{
+					BEnvironment env = obj as BEnvironment;
+					if (env != null)
+						return env;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The story holding the foil, or null when the foil belongs to no story.
+		/// </summary>
+		public static BStory GetStoryFromFoil(Document doc, BFoil foil)
+		{
+			if (foil == null)
+				return null;
+			BEnvironment env = GetEnvironment(doc);
+			if (env == null)
+				return null;
+			foreach (BBuilding building in env.Buildings)
+			{
+				foreach (BStory story in building.Stories)
+				{
+					if (story.Foils.BaseObjectList.Contains(foil))
+						return story;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The height of the story holding the foil; the default story height for a foil of no
+		/// story.
+		/// </summary>
+		public static double GetHeightFromFoil(Document doc, BFoil foil)
+		{
+			BStory story = GetStoryFromFoil(doc, foil);
+			return story != null ? story.Height : StoryProperties.DefaultHeight;
+		}
+	}
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Runtime.Serialization;
+using Brivelin.CyCore;
+using Brivelin.CyAEC.Model;
+
+namespace Brivelin.CyAEC.Elements
+{
+	/// <summary>
+	/// Base of every building element (walls, openings, roofs, terrain, rooms, ...): a document
+	/// object on a story foil that builds its geometry from its AECProperties.
+	/// </summary>
+	[Serializable]
+	public abstract class AECElement : BaseObject
+	{
+		#region Constructors
+
+		protected AECElement(Document doc)
+			: base(doc)
+		{
+		}
+
+		protected AECElement(AECElement source)
+			: base(source)
+		{
+		}
+
+		protected AECElement(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
+		#endregion
+
+		#region Properties
+
+		/// <summary>
+		/// The story whose foil holds the element, or null.
+		/// </summary>
+		public BStory ParentStory
+		{
+			get
+			{
+				if (objectDocument == null || objectFoil == null)
+					return null;
+				return AECManager.GetStoryFromFoil(objectDocument, objectFoil);
+			}
+		}
+
+		#endregion
+
+		#region Methods
+
+		/// <summary>
+		/// Builds the element's geometry from its properties. Elements override this.
+		/// </summary>
+		public virtual void ConstructSolidGeometry()
+		{
+		}
+
+		/// <summary>
+		/// Rebuilds the element and what depends on it.
+		/// </summary>
+		public void Rebuild()
+		{
+			Rebuild(false);
+		}
+
+		/// <summary>
+		/// Builds the geometry again and shows the new representation in the views.
+		/// </summary>
+		/// <param name="onlyThis">True to rebuild this element only, not the elements depending on it.</param>
+		public virtual void Rebuild(bool onlyThis)
+		{
+			bool inDocument = objectDocument != null && objectFoil != null;
+			if (inDocument)
+				objectDocument.ViewManRemove(this, true);
+			ConstructSolidGeometry();
+			if (inDocument)
+				objectDocument.ViewManInsert(this, true);
+		}
+
+		/// <summary>
+		/// Tells the element's listeners that it changed and shows it anew.
+		/// </summary>
+		/// <param name="reactive">True when the listeners should react as quickly as possible.</param>
+		public void FireChangedEvent(bool reactive)
+		{
+			FireBaseObjectModifiedEvent(BaseObjectEventDescription.ObjectChanged, null, reactive);
+			if (objectDocument != null && objectFoil != null)
+			{
+				objectDocument.ViewManRemove(this, true);
+				objectDocument.ViewManInsert(this, true);
+			}
+		}
+
+		#endregion
+	}
+}

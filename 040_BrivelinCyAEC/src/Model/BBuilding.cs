@@ -1,0 +1,322 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Brivelin.PrilaZo;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyGUI.Base;
+
+namespace Brivelin.CyAEC.Model
+{
+	/// <summary>
+	/// A building of the environment: its stories from the lowest to the highest, and its
+	/// apartments. Stories are document objects referenced by guid in the file; apartments are
+	/// stored with the building.
+	/// </summary>
+	[Serializable]
+	public class BBuilding : BaseObject
+	{
+		#region Attributes
+
+		private List<BStory> stories = new List<BStory>();
+		private BStory currentStory;
+		private List<BApartment> apartments = new List<BApartment>();
+		private BApartment currentApartment;
+		[NonSerialized]
+		private BaseObject parent;
+
+		[NonSerialized]
+		private GuidCollList storyGuids;
+		[NonSerialized]
+		private Guid currentStoryGuid;
+
+		#endregion
+
+		#region Constructors
+
+		/// <summary>
+		/// Creates a building named after its number in the environment. It is added to the
+		/// environment with BEnvironment.AddBuilding.
+		/// </summary>
+		public BBuilding(Document doc, BEnvironment env)
+			: base(doc)
+		{
+			parent = env;
+			BuildingProperties props = new BuildingProperties();
+			int number = env != null ? env.Buildings.Count + 1 : 1;
+			props.ObjectName = String.Format("{0} {1}", ResourceHelper.GetString("strDefaultBuildingName"), number);
+			objectProps.Add(props);
+		}
+
+		public BBuilding(BBuilding source)
+			: base(source)
+		{
+			stories = new List<BStory>(source.stories);
+			currentStory = source.currentStory;
+			apartments = new List<BApartment>(source.apartments);
+			currentApartment = source.currentApartment;
+			parent = source.parent;
+		}
+
+		protected BBuilding(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			storyGuids = (GuidCollList) info.GetValue("Stories", typeof(GuidCollList));
+			currentStoryGuid = (Guid) info.GetValue("CurrentStory", typeof(Guid));
+			apartments = new List<BApartment>((BApartment[]) info.GetValue("Apartments", typeof(BApartment[])));
+			int currentIndex = info.GetInt32("CurrentApartment");
+			currentApartment = currentIndex >= 0 && currentIndex < apartments.Count ? apartments[currentIndex] : null;
+		}
+
+		#endregion
+
+		#region Properties
+
+		public BuildingProperties Props
+		{
+			get { return objectProps.GetTypedObject(typeof(BuildingProperties)) as BuildingProperties; }
+		}
+
+		/// <summary>
+		/// The environment holding the building.
+		/// </summary>
+		public BaseObject Parent
+		{
+			get { return parent; }
+			set { parent = value; }
+		}
+
+		/// <summary>
+		/// The stories, ordered from the lowest to the highest.
+		/// </summary>
+		public List<BStory> Stories
+		{
+			get { return stories; }
+		}
+
+		/// <summary>
+		/// The story the user works in; the lowest one when none was chosen.
+		/// </summary>
+		public BStory CurrentStory
+		{
+			get
+			{
+				if (currentStory == null && stories.Count > 0)
+					currentStory = stories[0];
+				return currentStory;
+			}
+			set
+			{
+				if (value != null && !stories.Contains(value))
+					throw new BaseArgumentException("The story does not belong to this building.", "value");
+				currentStory = value;
+			}
+		}
+
+		public List<BApartment> Apartments
+		{
+			get { return apartments; }
+		}
+
+		public BApartment CurrentApartment
+		{
+			get { return currentApartment; }
+			set { currentApartment = value; }
+		}
+
+		#endregion
+
+		#region Methods
+
+		/// <summary>
+		/// Adds a story and makes it current. A story removed before comes back at its former
+		/// index (ReInsertIndex); any other goes where its level puts it.
+		/// </summary>
+		public void AddStory(BStory story)
+		{
+			if (story == null)
+				throw new BaseArgumentNullException("story");
+			if (!stories.Contains(story))
+			{
+				int index = story.ReInsertIndex;
+				if (index < 0 || index > stories.Count)
+				{
+					index = 0;
+					while (index < stories.Count && stories[index].Level <= story.Level)
+						index++;
+				}
+				stories.Insert(index, story);
+			}
+			story.ReInsertIndex = -1;
+			story.Parent = this;
+			currentStory = story;
+		}
+
+		/// <summary>
+		/// Creates a story from the transfer properties, above or below the story they were made
+		/// from, with a plan foil on its level; inserts both into the document and makes the
+		/// story current.
+		/// </summary>
+		public BStory AddStory(StoryTransferProperties transferProps)
+		{
+			if (transferProps == null)
+				throw new BaseArgumentNullException("transferProps");
+
+			StoryProperties props = transferProps.StoryProps;
+			BStory story = new BStory(objectDocument, this, props, props.Level, true);
+			objectDocument.Insert(story, this.Foil, Document.UndoMode.CreateItem);
+
+			int index = transferProps.BaseStory != null ? stories.IndexOf(transferProps.BaseStory) : -1;
+			if (index >= 0)
+				story.ReInsertIndex = transferProps.Above ? index + 1 : index;
+			AddStory(story);
+			return story;
+		}
+
+		/// <summary>
+		/// Takes a story out of the building and remembers its index for a later AddStory.
+		/// </summary>
+		/// <param name="story">The story.</param>
+		/// <param name="modelOnly">True: its foils stay in the document (undo does the rest);
+		/// false: its foils and their objects are removed from the document.</param>
+		public void RemoveStory(BStory story, bool modelOnly)
+		{
+			RemoveStory(story, modelOnly, true);
+		}
+
+		/// <param name="selectOther">Another story becomes current when the removed one was.</param>
+		public void RemoveStory(BStory story, bool modelOnly, bool selectOther)
+		{
+			RemoveStory(story, modelOnly, selectOther, Document.UndoMode.CreateItem);
+		}
+
+		internal void RemoveStory(BStory story, bool modelOnly, bool selectOther, Document.UndoMode undoMode)
+		{
+			if (story == null)
+				return;
+			int index = stories.IndexOf(story);
+			if (index < 0)
+				return;
+
+			stories.RemoveAt(index);
+			story.ReInsertIndex = index;
+
+			if (!modelOnly)
+			{
+				foreach (IBaseObject obj in new BaseObjectCollList(story.Foils.BaseObjectList))
+				{
+					BFoil foil = obj as BFoil;
+					if (foil != null)
+					{
+						story.RemoveFoil(foil, false, undoMode);
+						if (foil.Document != null && foil.Document.DocumentGroup.BaseObjectList.Contains(foil))
+							objectDocument.Remove(foil, undoMode);
+					}
+				}
+			}
+
+			if (ReferenceEquals(currentStory, story))
+			{
+				currentStory = null;
+				if (selectOther && stories.Count > 0)
+					currentStory = stories[Math.Min(index, stories.Count - 1)];
+			}
+		}
+
+		/// <summary>
+		/// Appends an apartment made from the properties.
+		/// </summary>
+		public BApartment AddApartment(ApartmentProperties props)
+		{
+			if (props == null)
+				throw new BaseArgumentNullException("props");
+			BApartment apartment = new BApartment(objectDocument, this, props);
+			apartments.Add(apartment);
+			return apartment;
+		}
+
+		public override void UpdateModified(BaseObjectEventArgs eventArgs)
+		{
+		}
+
+		public override bool IsMutableBy(Modifications modification)
+		{
+			return false;
+		}
+
+		public override void Insert2DRep(ViewMan2D viewMan)
+		{
+		}
+
+		public override void Insert3DRep(ViewMan3D viewMan)
+		{
+		}
+
+		public override object CloneUndo()
+		{
+			return new BBuilding(this);
+		}
+
+		public override object Clone()
+		{
+			BBuilding clonedObject = new BBuilding(this);
+			clonedObject.objectGuid = Guid.NewGuid();
+			return clonedObject;
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			GuidCollList guids = new GuidCollList();
+			foreach (BStory story in stories)
+				guids.Add(story.ObjectGuid);
+			info.AddValue("Stories", guids);
+			info.AddValue("CurrentStory", currentStory != null ? currentStory.ObjectGuid : Guid.Empty);
+			info.AddValue("Apartments", apartments.ToArray());
+			info.AddValue("CurrentApartment", currentApartment != null ? apartments.IndexOf(currentApartment) : -1);
+		}
+
+		public override void OnReconstructReferences()
+		{
+			base.OnReconstructReferences();
+			stories = new List<BStory>();
+			if (storyGuids != null)
+			{
+				foreach (Guid guid in storyGuids)
+				{
+					BStory story = objectDocument.FindBaseObjectByGuid(guid) as BStory;
+					if (story != null)
+					{
+						stories.Add(story);
+						story.Parent = this;
+					}
+				}
+			}
+			currentStory = objectDocument.FindBaseObjectByGuid(currentStoryGuid) as BStory;
+			foreach (BApartment apartment in apartments)
+			{
+				apartment.Document = objectDocument;
+				apartment.Parent = this;
+				apartment.OnReconstructReferences();
+			}
+		}
+
+		public override string GetTypeName(TypeNameCase nameCase)
+		{
+			switch (nameCase)
+			{
+				case TypeNameCase.Plural:
+					return ResourceHelper.GetString("strBuildingPlural");
+				default:
+					return ResourceHelper.GetString("strBuildingSingular");
+			}
+		}
+
+		public override string ToString()
+		{
+			return Props != null ? Props.ObjectName : base.ToString();
+		}
+
+		#endregion
+	}
+}

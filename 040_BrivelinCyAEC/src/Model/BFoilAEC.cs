@@ -1,0 +1,92 @@
+using System;
+using System.Runtime.Serialization;
+using Brivelin.CyCore;
+
+namespace Brivelin.CyAEC.Model
+{
+	/// <summary>
+	/// A foil of a story: a selectable foil with foil properties whose working plane lies on the
+	/// story's level. The story is stored by guid.
+	/// </summary>
+	[Serializable]
+	public class BFoilAEC : BFoil
+	{
+		#region Attributes
+
+		[NonSerialized]
+		private BStory story;
+		[NonSerialized]
+		private Guid storyGuid;
+
+		#endregion
+
+		#region Constructors
+
+		public BFoilAEC(Document doc, BStory story, string name, WorkingPlane workingPlane)
+			: base(doc, name, workingPlane, true, true)
+		{
+			this.story = story;
+		}
+
+		public BFoilAEC(BFoilAEC source)
+			: base(source)
+		{
+			story = source.story;
+		}
+
+		protected BFoilAEC(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			storyGuid = (Guid) info.GetValue("Story", typeof(Guid));
+		}
+
+		#endregion
+
+		#region Properties
+
+		/// <summary>
+		/// The story the foil belongs to.
+		/// </summary>
+		public BStory Story
+		{
+			get { return story; }
+			set { story = value; }
+		}
+
+		public FoilProperties Props
+		{
+			get { return objectProps.GetTypedObject(typeof(FoilProperties)) as FoilProperties; }
+		}
+
+		#endregion
+
+		#region Methods
+
+		public override object CloneUndo()
+		{
+			return new BFoilAEC(this);
+		}
+
+		public override object Clone()
+		{
+			BFoilAEC clonedObject = new BFoilAEC(this);
+			clonedObject.objectGuid = Guid.NewGuid();
+			return clonedObject;
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("Story", story != null ? story.ObjectGuid : Guid.Empty);
+		}
+
+		public override void OnReconstructReferences()
+		{
+			base.OnReconstructReferences();
+			if (story == null)
+				story = objectDocument.FindBaseObjectByGuid(storyGuid) as BStory;
+		}
+
+		#endregion
+	}
+}

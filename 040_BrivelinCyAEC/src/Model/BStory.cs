@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Brivelin.PrilaZo;
+using Brivelin.CyMath;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyGUI.Base;
+
+namespace Brivelin.CyAEC.Model
+{
+	/// <summary>
+	/// A story of a building: its level and height (StoryProperties) and the foils drawn on it.
+	/// The foils are document foils; the story keeps them in its Foils group without owning them
+	/// and stores their guids in the file.
+	/// </summary>
+	[Serializable]
+	public class BStory : BaseObject
+	{
+		#region Attributes
+
+		[NonSerialized]
+		private BGroup foils;
+		[NonSerialized]
+		private BFoil currentFoil;
+		[NonSerialized]
+		private BaseObject parent;
+		[NonSerialized]
+		private int reInsertIndex = -1;
+
+		[NonSerialized]
+		private GuidCollList foilGuids;
+		[NonSerialized]
+		private Guid currentFoilGuid;
+
+		#endregion
+
+		#region Constructors
+
+		/// <summary>
+		/// Creates a story of the building on the given level.
+		/// </summary>
+		/// <param name="doc">The document.</param>
+		/// <param name="building">The building; the story joins it with BBuilding.AddStory.</param>
+		/// <param name="props">Name and height; a copy is kept.</param>
+		/// <param name="level">The level of the story's floor.</param>
+		/// <param name="createFoil">True to give the story a plan foil on its level, added to the document.</param>
+		public BStory(Document doc, BBuilding building, StoryProperties props, double level, bool createFoil)
+			: base(doc)
+		{
+			parent = building;
+			foils = new BGroup(doc);
+			StoryProperties storyProps = props != null ? (StoryProperties) props.Clone() : new StoryProperties();
+			storyProps.Level = level;
+			storyProps.Parent = building;
+			objectProps.Add(storyProps);
+
+			if (createFoil)
+			{
+				WorkingPlane workingPlane = new WorkingPlane("");
+				workingPlane.PlanePoint.z = level;
+				BFoilAEC foil = new BFoilAEC(doc, this, ResourceHelper.GetString("strFoilPlanView"), workingPlane);
+				doc.AddFoil(foil, true);
+				AddFoil(foil);
+			}
+		}
+
+		public BStory(BStory source)
+			: base(source)
+		{
+			foils = new BGroup(source.objectDocument);
+			foils.BaseObjectList.AddRange(source.foils.BaseObjectList);
+			currentFoil = source.currentFoil;
+			parent = source.parent;
+			reInsertIndex = source.reInsertIndex;
+		}
+
+		protected BStory(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			foilGuids = (GuidCollList) info.GetValue("Foils", typeof(GuidCollList));
+			currentFoilGuid = (Guid) info.GetValue("CurrentFoil", typeof(Guid));
+			reInsertIndex = -1;
+		}
+
+		#endregion
+
+		#region Properties
+
+		public StoryProperties Props
+		{
+			get { return objectProps.GetTypedObject(typeof(StoryProperties)) as StoryProperties; }
+		}
+
+		/// <summary>
+		/// The building holding the story.
+		/// </summary>
+		public BaseObject Parent
+		{
+			get { return parent; }
+			set { parent = value; }
+		}
+
+		public BBuilding Building
+		{
+			get { return parent as BBuilding; }
+		}
+
+		/// <summary>
+		/// The level of the story's floor.
+		/// </summary>
+		public double Level
+		{
+			get { return Props.Level; }
+			set { Props.Level = value; }
+		}
+
+		public double Height
+		{
+			get { return Props.Height; }
+			set { Props.Height = value; }
+		}
+
+		/// <summary>
+		/// The foils of the story; the group only lists them.
+		/// </summary>
+		public BGroup Foils
+		{
+			get { return foils; }
+		}
+
+		/// <summary>
+		/// The foil the user draws on in this story; the first one when none was chosen.
+		/// </summary>
+		public BFoil CurrentFoil
+		{
+			get
+			{
+				if (currentFoil == null && foils.BaseObjectList.Count > 0)
+					currentFoil = foils.BaseObjectList[0] as BFoil;
+				return currentFoil;
+			}
+			set
+			{
+				if (value != null && !foils.BaseObjectList.Contains(value))
+					throw new BaseArgumentException("The foil does not belong to this story.", "value");
+				currentFoil = value;
+			}
+		}
+
+		/// <summary>
+		/// Index in the building's story list at which the story was removed, so that undo puts
+		/// it back there; -1 when it is in a building.
+		/// </summary>
+		public int ReInsertIndex
+		{
+			get { return reInsertIndex; }
+			set { reInsertIndex = value; }
+		}
+
+		/// <summary>
+		/// The rooms drawn on the foils of the story.
+		/// </summary>
+		public List<BRoom> Rooms
+		{
+			get
+			{
+				List<BRoom> rooms = new List<BRoom>();
+				foreach (IBaseObject foil in foils.BaseObjectList)
+				{
+					foreach (IBaseObject obj in ((BFoil) foil).BaseObjectList)
+					{
+						BRoom room = obj as BRoom;
+						if (room != null)
+							rooms.Add(room);
+					}
+				}
+				return rooms;
+			}
+		}
+
+		#endregion
+
+		#region Methods
+
+		/// <summary>
+		/// Adds a foil to the story and makes it current.
+		/// </summary>
+		public void AddFoil(BFoil foil)
+		{
+			if (foil == null)
+				throw new BaseArgumentNullException("foil");
+			if (!foils.BaseObjectList.Contains(foil))
+				foils.BaseObjectList.Add(foil);
+			BFoilAEC aecFoil = foil as BFoilAEC;
+			if (aecFoil != null)
+				aecFoil.Story = this;
+			currentFoil = foil;
+		}
+
+		/// <summary>
+		/// Takes a foil out of the story.
+		/// </summary>
+		/// <param name="foil">The foil.</param>
+		/// <param name="modelOnly">True: only the story forgets the foil; false: the objects on the
+		/// foil are removed from the document too.</param>
+		public void RemoveFoil(BFoil foil, bool modelOnly)
+		{
+			RemoveFoil(foil, modelOnly, Document.UndoMode.CreateItem);
+		}
+
+		public void RemoveFoil(BFoil foil, bool modelOnly, Document.UndoMode undoMode)
+		{
+			if (foil == null || !foils.BaseObjectList.Contains(foil))
+				return;
+			foils.BaseObjectList.Remove(foil);
+
+			if (!modelOnly && foil.BaseObjectList.Count > 0)
+				objectDocument.Remove(new BaseObjectCollList(foil.BaseObjectList), undoMode);
+
+			if (ReferenceEquals(currentFoil, foil))
+				currentFoil = foils.BaseObjectList.Count > 0 ? foils.BaseObjectList[0] as BFoil : null;
+		}
+
+		public override void UpdateModified(BaseObjectEventArgs eventArgs)
+		{
+		}
+
+		public override bool IsMutableBy(Modifications modification)
+		{
+			return false;
+		}
+
+		public override void Insert2DRep(ViewMan2D viewMan)
+		{
+		}
+
+		public override void Insert3DRep(ViewMan3D viewMan)
+		{
+		}
+
+		public override object CloneUndo()
+		{
+			return new BStory(this);
+		}
+
+		public override object Clone()
+		{
+			BStory clonedObject = new BStory(this);
+			clonedObject.objectGuid = Guid.NewGuid();
+			return clonedObject;
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			GuidCollList guids = new GuidCollList();
+			foreach (IBaseObject foil in foils.BaseObjectList)
+				guids.Add(foil.ObjectGuid);
+			info.AddValue("Foils", guids);
+			info.AddValue("CurrentFoil", currentFoil != null ? currentFoil.ObjectGuid : Guid.Empty);
+		}
+
+		public override void OnReconstructReferences()
+		{
+			base.OnReconstructReferences();
+			foils = new BGroup(objectDocument);
+			if (foilGuids != null)
+			{
+				foreach (Guid guid in foilGuids)
+				{
+					BFoil foil = objectDocument.FindBaseObjectByGuid(guid) as BFoil;
+					if (foil != null)
+						AddFoil(foil);
+				}
+			}
+			currentFoil = objectDocument.FindBaseObjectByGuid(currentFoilGuid) as BFoil;
+		}
+
+		public override string GetTypeName(TypeNameCase nameCase)
+		{
+			switch (nameCase)
+			{
+				case TypeNameCase.Plural:
+					return ResourceHelper.GetString("strStoryPlural");
+				default:
+					return ResourceHelper.GetString("strStorySingular");
+			}
+		}
+
+		public override string ToString()
+		{
+			return Props != null ? Props.ObjectName : base.ToString();
+		}
+
+		#endregion
+	}
+}
