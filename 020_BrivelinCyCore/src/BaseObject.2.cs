@@ -306,7 +306,11 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Connections between objects are modified while the view managers are disabled.
         /// </summary>
-        ModifyConnection = 0x0004
+        ModifyConnection = 0x0004,
+        /// <summary>
+        /// Objects are rebuilt while the view managers are disabled: shows the wait cursor.
+        /// </summary>
+        Rebuilt = WaitCursor
     }
 
     /// <summary>

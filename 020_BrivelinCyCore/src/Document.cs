@@ -38,7 +38,9 @@ namespace Brivelin.CyCore
 			/// <summary>No undo entry item is created.</summary>
 			None = 0, 
 			/// <summary>An undo entry item is created.</summary>
-			CreateItem };
+			CreateItem,
+			/// <summary>The item joins the undo entry the caller opened.</summary>
+			GroupEntry = CreateItem };
 		#endregion
 
 		#region fields

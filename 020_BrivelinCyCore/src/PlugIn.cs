@@ -460,7 +460,11 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Redraw all objects, including the cursor.
         /// </summary>
-        RedrawAllObjects
+        RedrawAllObjects,
+        /// <summary>
+        /// The name of the document or view changed: the view is drawn anew.
+        /// </summary>
+        DocNameChange = InvalidateView
     }
 
     /// <summary>

@@ -163,6 +163,14 @@ namespace Infragistics.Win.UltraWinTree
 
     public class UltraTree : TreeView, ISupportInitialize
     {
+        /// <summary>Ends an update; with refresh true the tree is drawn again at once.</summary>
+        public void EndUpdate(bool refresh)
+        {
+            EndUpdate();
+            if (refresh)
+                Refresh();
+        }
+
         private Override treeOverride = new Override();
         private bool raising;
 

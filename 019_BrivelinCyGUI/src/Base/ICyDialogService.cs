@@ -68,6 +68,8 @@ public enum DialogCreateFlags : int
     LinkEvents = 0x0008, Localize = 0x0080, DisableStatusBar = 0x0800, CalculateDynamic = InitiallyRecalculate, PlainStyle = ClientControlsOnly,
     // The buttons of CyBaseDialog.defaultCreateFlags.
     DefaultDialogFlags = ApplyButton | DefaultButton | HelpButton | PresetNewButton | PresetOpenButton | PresetSaveButton | Preview3DButton,
+    // The default buttons without the preset toolbar and the 3D preview.
+    DefaultExceptToolbar = ApplyButton | DefaultButton | HelpButton,
     // The buttons of CyBaseDialog.allCreateFlags.
     AllOverride = DefaultDialogFlags | OptionsButton
 }

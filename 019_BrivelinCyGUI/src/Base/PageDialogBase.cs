@@ -26,7 +26,10 @@ namespace Brivelin.CyGUI.Base
         // Names that tell when or why the event comes, not which objects get it: the dialog's default.
         Automatic = EachDataObjectOnce, Immediately = EachDataObjectOnce, OnEveryPageActivation = EachDataObjectOnce,
         OncePerDialogClass = EachDataObjectOnce, MoveData = EachDataObjectOnce, MoveObject = EachDataObjectOnce,
-        ComponentChange = EachDataObjectOnce, SimpleEvent = EachDataObjectOnce }
+        ComponentChange = EachDataObjectOnce, SimpleEvent = EachDataObjectOnce,
+        // The caller builds the data objects for the dialog: every page applies its data once;
+        // defaults go to the selected page's data.
+        Customized = EachDataObjectOnce, ChildDialog = SelectedPageDataObject }
     /// <summary>
     /// Grammatical form in which a type name is shown.
     /// </summary>

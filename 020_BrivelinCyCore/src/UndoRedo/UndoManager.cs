@@ -201,7 +201,8 @@ namespace Brivelin.CyCore.UndoRedo
             Mirrored,
             Transformed,
             Reshaped,
-            ChangedFoil
+            ChangedFoil,
+            Modify = Changed
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
+using Brivelin.PrilaZo.Configuration;
 using Brivelin.CyCore;
 using Brivelin.CyGUI.Base;
 
@@ -12,7 +13,7 @@ namespace Brivelin.CyAEC.Model
 	/// story from it.
 	/// </summary>
 	[Serializable]
-	public class StoryTransferProperties : BaseProperties
+	public class StoryTransferProperties : BaseProperties, ICyDialogDefaultsProvider
 	{
 		private StoryProperties storyProps;
 		private bool above = true;
@@ -93,6 +94,33 @@ namespace Brivelin.CyAEC.Model
 			props.baseStory = baseStory;
 			storyProps.CopyValuesTo(props.storyProps);
 		}
+
+		#region ICyDialogDefaultsProvider Members
+
+		/// <summary>
+		/// Reads where the last new story went (above or below) from the configuration.
+		/// </summary>
+		public bool ReadDefaults(CyDialogDefaultsEventArgs eventArgs)
+		{
+			CyConfigCategory rootCategory = eventArgs.ConfigCategory;
+			if (rootCategory == null)
+				return false;
+			CyConfigOption option = rootCategory.Options["Above"];
+			if (option != null && option.Value != null)
+				above = Convert.ToBoolean(option.Value);
+			return true;
+		}
+
+		public bool WriteDefaults(CyDialogDefaultsEventArgs eventArgs)
+		{
+			CyConfigCategory rootCategory = eventArgs.ConfigCategory;
+			if (rootCategory == null)
+				return false;
+			rootCategory.Options["Above", true].Value = above;
+			return rootCategory.Configuration.PersistChanges();
+		}
+
+		#endregion
 
 		public override object Clone()
 		{

@@ -1682,14 +1682,14 @@ namespace Brivelin.CyDocMan
 				if (aboveCurrentStory && !object.ReferenceEquals(baseStory, building.Stories[building.Stories.Count - 1]) ||
 					(!aboveCurrentStory && !object.ReferenceEquals(baseStory, building.Stories[0])))
 				{
-					InsertStoryDialog  dialog = new InsertStoryDialog(aboveCurrentStory);
+					InsertStoryDialog  insertDialog = new InsertStoryDialog(aboveCurrentStory);
 
-					DialogResult res = dialog.ShowDialog();
+					DialogResult res = insertDialog.ShowDialog();
 							
 					if (res == DialogResult.Cancel)
 						return;
 
-					if (!dialog.InsertFromCurrent)
+					if (!insertDialog.InsertFromCurrent)
 						baseStory = aboveCurrentStory ? building.Stories[building.Stories.Count - 1] : building.Stories[0];
 				}
 
