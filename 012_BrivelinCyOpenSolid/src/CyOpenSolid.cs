@@ -661,8 +661,8 @@ namespace Brivelin.CyOpenSolid {
         }
 
         /// <summary>
-        /// min and max are filled in by the engine, in the caller's units (no scale is applied
-        /// here).
+        /// min and max are filled in by the engine. The values are in engine units, because no
+        /// inverse scale is applied here.
         /// </summary>
         public static unsafe void GetBounds(IntPtr solid, Vector3 min, Vector3 max) {
             try {
@@ -677,8 +677,8 @@ namespace Brivelin.CyOpenSolid {
         }
 
         /// <summary>
-        /// The engine fills array with the faces, in the caller's units (no scale is applied
-        /// here). A null array gives a null result.
+        /// The engine fills array with the faces. Coordinates are in engine units, as no inverse
+        /// scale is applied. A null array gives a null result.
         /// </summary>
         public static unsafe Face[] GetGeometry(IntPtr solid) {
             object array = null;

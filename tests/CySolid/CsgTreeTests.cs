@@ -45,6 +45,31 @@ namespace Tests.CySolid
         }
 
         [Fact]
+        public void OverlappingVolumeOfAUnionCountsOnce()
+        {
+            // 2 x 1 x 1 boxes around x = 0 and x = 1 overlap from 0 to 1.
+            CsgTree tree = new CsgTree(Box(2, 1, 1, 0), Box(2, 1, 1, 1), BooleanOperation.Union);
+
+            Solid solid = tree.Root.ComputeSolid(null);
+
+            Assert.Equal(3.0, solid.Volume(), 6);
+            Assert.Equal(14.0, solid.Area(), 6);
+        }
+
+        [Fact]
+        public void DifferenceCutsThroughAndClosesBothParts()
+        {
+            // A slot 0.5 wide, taller and deeper than the 2 x 1 x 1 box, cut through its middle.
+            CsgTree tree = new CsgTree(Box(2, 1, 1, 0), Box(0.5, 2, 2, 0), BooleanOperation.Difference);
+
+            Solid solid = tree.Root.ComputeSolid(null);
+
+            Assert.Equal(1.5, solid.Volume(), 6);
+            // Two 0.75 x 1 x 1 blocks, each closed by its face in the slot.
+            Assert.Equal(2 * (4 * 0.75 + 2), solid.Area(), 6);
+        }
+
+        [Fact]
         public void BoxFacesAreTexturedOnThePlaneTheyFaceInTheBoxOwnSpace()
         {
             CsgTree tree = Box(2, 1, 1, 3);

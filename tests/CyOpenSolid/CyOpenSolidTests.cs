@@ -3,7 +3,7 @@ using Brivelin.CyMath;
 using Brivelin.CyOpenSolid;
 using Xunit;
 
-namespace Tests.CyMath
+namespace Tests.CyOpenSolid
 {
     public class CyOpenSolidTests
     {
@@ -17,7 +17,7 @@ namespace Tests.CyMath
             Assert.Equal(52, Adapter.Area(solid), 9);
             Vector3 min = new Vector3(), max = new Vector3();
             Adapter.GetBounds(solid, min, max);
-            // Bounds come back in the caller's units, as the lengths went in.
+            // Bounds come back unscaled, in engine units: the units the diagonal was given in.
             Assert.True(max.NearEqual(new Vector3(2, 3, 4)), max.ToString());
             Adapter.Transform(solid, Matrix4.Translation(1, 0, 0));
             Adapter.GetBounds(solid, min, max);
