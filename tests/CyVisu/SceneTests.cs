@@ -83,6 +83,38 @@ namespace Tests.CyVisu
             }
         }
 
+        [Fact]
+        public void FaceWithSixCornersAndAHoleIsSplitIntoTriangles()
+        {
+            IGeometryNode node = SceneManager.CreateGeometryNode();
+            // An L-shaped outline (area 12) with a square hole (area 1).
+            double[,] outline = { { 0, 0 }, { 4, 0 }, { 4, 2 }, { 2, 2 }, { 2, 4 }, { 0, 4 } };
+            for (int i = 0; i < 6; i++)
+                node.AddVertex(outline[i, 0], outline[i, 1], 0, 0, 0, 1, 0, 0);
+            double[,] hole = { { 0.5, 0.5 }, { 1.5, 0.5 }, { 1.5, 1.5 }, { 0.5, 1.5 } };
+            for (int i = 0; i < 4; i++)
+                node.AddHoleVertex(0, hole[i, 0], hole[i, 1], 0, 0, 0, 1, 0, 0);
+            node.AddFace();
+
+            IDisplayList list = node.DisplayList;
+            Assert.Equal(10, list.FaceCount);
+            double area = 0;
+            int a = 0, b = 0, c = 0;
+            Vector3 p1 = new Vector3(), p2 = new Vector3(), p3 = new Vector3();
+            for (int f = 0; f < list.FaceCount; f++)
+            {
+                list.GetFace(f, ref a, ref b, ref c);
+                list.GetVertex(a, p1);
+                list.GetVertex(b, p2);
+                list.GetVertex(c, p3);
+                // Every triangle turns counter-clockwise seen from +z, like the face.
+                double twice = (p2.x - p1.x) * (p3.y - p1.y) - (p2.y - p1.y) * (p3.x - p1.x);
+                Assert.True(twice > 0, "face " + f);
+                area += twice / 2;
+            }
+            Assert.Equal(11, area, 9);
+        }
+
         private static ISceneNode FirstDrawable(ISceneNode node)
         {
             for (int i = 0; i < node.ChildCount; i++)
