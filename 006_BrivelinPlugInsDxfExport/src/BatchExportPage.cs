@@ -35,6 +35,8 @@ namespace Brivelin.PlugIns.DxfExport
 		{
 			InitializeComponent();
 
+			// The page carries no id of its own.
+			this.Id = null;
 
 			// Every control that feeds the data raises the wizard page-changed notification, so
 			// the wizard can react to any edit on the page.

@@ -12,6 +12,7 @@ namespace Brivelin.CyGUI.Base
     {
         private CyWizard parentWizard;
         private string description = string.Empty;
+        private string id;
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public CyWizard ParentWizard
@@ -28,6 +29,16 @@ namespace Brivelin.CyGUI.Base
         {
             get { return description; }
             set { description = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// The page's id; null for a page that carries none.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public string Id
+        {
+            get { return id; }
+            set { id = value; }
         }
 
         /// <summary>
