@@ -1,7 +1,8 @@
 // Stand-in for the TeighaX COM server: the drawing entities of the engine (line, point, polyline,
 // lightweight polyline, circle, arc, ellipse, text, multiline text, solid, spline, block
 // reference, hatch, rotated and aligned dimension). Each entity writes and reads its own DXF
-// group codes; points are double[3] (x, y, z) in world coordinates, angles are radians.
+// group codes; points are double[3] (x, y, z) in world coordinates, angles are radians but for a
+// single-line text's rotation, which is in degrees.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -563,7 +564,8 @@ namespace TeighaX
 
     /// <summary>
     /// A single-line text. The justification is stored as horizontal (72) and vertical (73)
-    /// mode; the alignment point is used by every justification but left on the baseline.
+    /// mode; the alignment point is used by every justification but left on the baseline. The
+    /// rotation is in degrees, as DXF stores it (50).
     /// </summary>
     internal partial class DxfText : DxfEntity, IAcadText
     {
@@ -605,7 +607,7 @@ namespace TeighaX
             o.Add(40, Height);
             o.Add(1, TextString);
             if (Rotation != 0)
-                o.Add(50, Deg(Rotation));
+                o.Add(50, Rotation);
             if (ScaleFactor != 1.0)
                 o.Add(41, ScaleFactor);
             if (horizontal != 0)
@@ -626,7 +628,7 @@ namespace TeighaX
                 case 1: TextString = v; break;
                 case 40: Height = Num(v); break;
                 case 41: ScaleFactor = Num(v); break;
-                case 50: Rotation = Rad(Num(v)); break;
+                case 50: Rotation = Num(v); break;
                 case 72: horizontal = Int(v); break;
                 case 73: vertical = Int(v); break;
                 default:

@@ -449,9 +449,9 @@ namespace Brivelin.PlugIns.DxfImport.Entities
         this.textData.Scaled, this.angle, this.textData.Color,
         this.lineCount,
         this.textData.HAlign, this.textData.VAlign,
-        V2DObjectBehaviorFlags.Visible |
-        V2DObjectBehaviorFlags.Selectable |
-        V2DObjectBehaviorFlags.Snapable,
+        V2DObjectBehaviorFlags.OpacityDependent |
+        V2DObjectBehaviorFlags.SelectionHighlight |
+        V2DObjectBehaviorFlags.Draggable,
         CurrentVersion);
       // Switches become per-range modifications on the display text. Switches without a
       // modification, such as font switches, are skipped.

@@ -150,9 +150,9 @@ namespace Brivelin.PlugIns.DxfImport.Entities
     public override V2DObject CreateV2DObject()
     {
       return new V2DPoint(new Vector2(this.point), this.markerProps,
-        V2DObjectBehaviorFlags.Visible |
-        V2DObjectBehaviorFlags.Selectable |
-        V2DObjectBehaviorFlags.Snapable);
+        V2DObjectBehaviorFlags.OpacityDependent |
+        V2DObjectBehaviorFlags.SelectionHighlight |
+        V2DObjectBehaviorFlags.Draggable);
     }
 
     /// <summary>

@@ -80,8 +80,8 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 			this.point = DetermineAlignment( textEnt, insertPoint, alignPoint );
 			// The font is created after the alignment has been set, from the current text data.
 			this.m_Font = m_TextData.CreateFont();
-			// The engine gives the rotation in radians, like every other angle of its API.
-			this.mAngle = textEnt.Rotation;
+			// The drawing stores rotation in degrees, and it is kept here in radians.
+			this.mAngle = Util.DegreesToRadians( textEnt.Rotation );
 
 			// These are placeholders until UpdateWorldDimensions measures the text.
 			this.worldHeight = 0.1;

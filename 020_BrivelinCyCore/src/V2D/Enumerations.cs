@@ -35,7 +35,12 @@ namespace Brivelin.CyCore.V2D
     DrawAlwaysNormal    = 0x00000080, // Object will always be drawn normal.
     NodeHandlesMove     = 0x00000100, // Moving the object moves its scene node.
     MayRotate           = 0x00000200, // Object may be rotated.
-    MayScale            = 0x00000400  // Object may be scaled.
+    MayScale            = 0x00000400, // Object may be scaled.
+    // The names the DXF import's text and point entities give the behaviour that every imported
+    // entity has: visible, selectable and offering snap-points.
+    OpacityDependent    = Visible,
+    SelectionHighlight  = Selectable,
+    Draggable           = Snapable
   }
 
   /// <summary>
