@@ -128,7 +128,7 @@ namespace Brivelin.PlugIns.DxfImport
                 SubMenuCategories.FileImport,
 				new MenuEntryEventHandler( onMnuFileImportExecute )
 				);
-            // The import entry is enabled only when a 2D view is active.
+            // The import entry is enabled only when a document is active.
             menu.Activate = MenuEntryActivation.ActiveDocument;
             plugInHost.MenuAddEntry( menu );
 

@@ -138,7 +138,7 @@ namespace Brivelin.PlugIns.AshWeb
 			for (var i = 0; i < AshInet2Api.ainet_GetMenuItemsCount(AshInet2Api.AinetMenuType.MyPelmerel); ++i)
 			{
 				var menuCommandId = AshInet2Api.ainet_GetMenuItemsID(AshInet2Api.AinetMenuType.MyPelmerel, i);
-				// A NULL_MENU_ID item adds no entry; it starts a new group, so the next real item
+				// A Seperator item adds no entry; it starts a new group, so the next real item
 				// gets FirstInGroup.
 				if (menuCommandId == AshInet2Api.AinetMenuID.Seperator)
 				{
