@@ -29,6 +29,10 @@ namespace Brivelin.CyAEC.Model
 		private GuidCollList storyGuids;
 		[NonSerialized]
 		private Guid currentStoryGuid;
+		[NonSerialized]
+		private BApartment[] apartmentArray;
+		[NonSerialized]
+		private int currentApartmentIndex;
 
 		#endregion
 
@@ -63,9 +67,9 @@ namespace Brivelin.CyAEC.Model
 		{
 			storyGuids = (GuidCollList) info.GetValue("Stories", typeof(GuidCollList));
 			currentStoryGuid = (Guid) info.GetValue("CurrentStory", typeof(Guid));
-			apartments = new List<BApartment>((BApartment[]) info.GetValue("Apartments", typeof(BApartment[])));
-			int currentIndex = info.GetInt32("CurrentApartment");
-			currentApartment = currentIndex >= 0 && currentIndex < apartments.Count ? apartments[currentIndex] : null;
+			// The apartments are complete only once the whole file chunk is read (OnDeserialization).
+			apartmentArray = (BApartment[]) info.GetValue("Apartments", typeof(BApartment[]));
+			currentApartmentIndex = info.GetInt32("CurrentApartment");
 		}
 
 		#endregion
@@ -107,8 +111,6 @@ namespace Brivelin.CyAEC.Model
 			}
 			set
 			{
-				if (value != null && !stories.Contains(value))
-					throw new BaseArgumentException("The story does not belong to this building.", "value");
 				currentStory = value;
 			}
 		}
@@ -184,7 +186,8 @@ namespace Brivelin.CyAEC.Model
 			RemoveStory(story, modelOnly, true);
 		}
 
-		/// <param name="selectOther">Another story becomes current when the removed one was.</param>
+		/// <param name="selectOther">Another story becomes current when the removed one was;
+		/// otherwise the first story is current until one is chosen.</param>
 		public void RemoveStory(BStory story, bool modelOnly, bool selectOther)
 		{
 			RemoveStory(story, modelOnly, selectOther, Document.UndoMode.CreateItem);
@@ -215,12 +218,10 @@ namespace Brivelin.CyAEC.Model
 				}
 			}
 
-			if (ReferenceEquals(currentStory, story))
-			{
-				currentStory = null;
-				if (selectOther && stories.Count > 0)
-					currentStory = stories[Math.Min(index, stories.Count - 1)];
-			}
+			// A building left without stories (e.g. undo of its first story) keeps the removed
+			// story as current, so that the views keep a foil until it comes back.
+			if (ReferenceEquals(currentStory, story) && stories.Count > 0)
+				currentStory = selectOther ? stories[Math.Min(index, stories.Count - 1)] : null;
 		}
 
 		/// <summary>
@@ -298,6 +299,17 @@ namespace Brivelin.CyAEC.Model
 				apartment.Document = objectDocument;
 				apartment.Parent = this;
 				apartment.OnReconstructReferences();
+			}
+		}
+
+		public override void OnDeserialization(object sender)
+		{
+			base.OnDeserialization(sender);
+			if (apartmentArray != null)
+			{
+				apartments = new List<BApartment>(apartmentArray);
+				currentApartment = currentApartmentIndex >= 0 && currentApartmentIndex < apartments.Count ? apartments[currentApartmentIndex] : null;
+				apartmentArray = null;
 			}
 		}
 

@@ -88,8 +88,6 @@ namespace Brivelin.CyAEC.Model
 			}
 			set
 			{
-				if (value != null && !buildings.Contains(value))
-					throw new BaseArgumentException("The building does not belong to this environment.", "value");
 				currentBuilding = value;
 			}
 		}

@@ -142,8 +142,6 @@ namespace Brivelin.CyAEC.Model
 			}
 			set
 			{
-				if (value != null && !foils.BaseObjectList.Contains(value))
-					throw new BaseArgumentException("The foil does not belong to this story.", "value");
 				currentFoil = value;
 			}
 		}

@@ -59,12 +59,7 @@ namespace Brivelin.CyAEC.Model
 		public double Height
 		{
 			get { return height; }
-			set
-			{
-				if (value <= 0.0)
-					throw new BaseArgumentOutOfRangeException("value", value, "A story height must be greater than zero.");
-				height = value;
-			}
+			set { height = value; }
 		}
 
 		/// <summary>

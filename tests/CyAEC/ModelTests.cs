@@ -1,0 +1,181 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Serialization;
+using Xunit;
+
+namespace Tests.CyAEC
+{
+	public class ModelTests
+	{
+		[Fact]
+		public void NewDocumentHoldsBuildingWithStoryWhosePlanFoilIsActive()
+		{
+			Document doc = ProgramStart.NewDocument();
+
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			Assert.NotNull(env);
+			BBuilding building = Assert.Single(env.Buildings);
+			BStory story = Assert.Single(building.Stories);
+			Assert.Same(building, env.CurrentBuilding);
+			Assert.Same(story, building.CurrentStory);
+			BFoilAEC foil = Assert.IsType<BFoilAEC>(story.CurrentFoil);
+			Assert.Same(story, foil.Story);
+			Assert.Same(story, AECManager.GetStoryFromFoil(doc, foil));
+			Assert.Same(foil, doc.Views[0].ActiveFoil);
+			Assert.NotNull(env.Terrain.Foil);
+			Assert.Null(AECManager.GetStoryFromFoil(doc, env.Terrain.Foil));
+		}
+	
+
+		[Fact]
+		public void SavedDocumentOpensWithItsBuildingsStoriesAndFoils()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			BBuilding first = env.CurrentBuilding;
+			first.Props.ObjectName = "House";
+			StoryTransferProperties transfer = new StoryTransferProperties(first.CurrentStory);
+			transfer.StoryProps.Level = first.CurrentStory.Level + first.CurrentStory.Height;
+			BStory upper = first.AddStory(transfer);
+			upper.Props.ObjectName = "Attic";
+			BFoilAEC extraFoil = new BFoilAEC(doc, upper, "Furniture", new WorkingPlane(upper.CurrentFoil.WorkingPlane));
+			doc.Insert(extraFoil, null, Document.UndoMode.None);
+			upper.AddFoil(extraFoil);
+			ApartmentProperties apartmentProps = new ApartmentProperties();
+			apartmentProps.ObjectName = "Flat 1";
+			first.AddApartment(apartmentProps);
+
+			BBuilding second = new BBuilding(doc, env);
+			doc.Insert(second, env.Foil, Document.UndoMode.None);
+			BStory secondStory = new BStory(doc, second, new StoryProperties(), second.Props.BaseLevel, true);
+			doc.Insert(secondStory, env.Foil, Document.UndoMode.None);
+			env.AddBuilding(second);
+			second.AddStory(secondStory);
+			env.CurrentBuilding = first;
+
+			string fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cyp");
+			try
+			{
+				// Without a main window there is no active view to take a preview from.
+				DocumentWriter writer = new DocumentWriter();
+				writer.WriterOptions["WithPreview"] = false;
+				Assert.True(writer.Write(doc, fileName, false), string.Join("|", System.Linq.Enumerable.Select(writer.BugStack.Exceptions.ToArray(), e => e.ToString())));
+				// The document loader the program registers for .cyp files; the document manager
+				// would refuse a second copy of the open document.
+				Document loaded = new DocumentLoader().Load(fileName, new EventHandlerList());
+				Assert.NotNull(loaded);
+
+				BEnvironment loadedEnv = AECManager.GetEnvironment(loaded);
+				Assert.Equal(2, loadedEnv.Buildings.Count);
+				BBuilding house = loadedEnv.CurrentBuilding;
+				Assert.Equal("House", house.Props.ObjectName);
+				Assert.Same(loadedEnv, house.Parent);
+				Assert.Equal(2, house.Stories.Count);
+				BStory attic = house.Stories[1];
+				Assert.Equal("Attic", attic.Props.ObjectName);
+				Assert.Equal(house.Stories[0].Level + house.Stories[0].Height, attic.Level, 9);
+				Assert.Same(attic, house.CurrentStory);
+				Assert.NotNull(attic.Foils);
+				Assert.Equal(2, attic.Foils.BaseObjectList.Count);
+				BFoilAEC furniture = Assert.IsType<BFoilAEC>(attic.CurrentFoil);
+				Assert.Equal("Furniture", furniture.Name);
+				Assert.Same(attic, furniture.Story);
+				Assert.Same(attic, AECManager.GetStoryFromFoil(loaded, furniture));
+				Assert.Contains(furniture, loaded.DocumentGroup.BaseObjectList);
+				BApartment flat = Assert.Single(house.Apartments);
+				Assert.NotNull(flat.Props);
+				Assert.Equal("Flat 1", flat.Props.ObjectName);
+				Assert.Single(loadedEnv.Buildings[1].Stories);
+				Assert.NotNull(loadedEnv.Terrain.Foil);
+				Assert.Contains(loadedEnv.Terrain.Foil, loaded.DocumentGroup.BaseObjectList);
+			}
+			finally
+			{
+				File.Delete(fileName);
+			}
+		}
+	
+
+		[Fact]
+		public void NewBuildingAndItsStoryLeaveTheModelOnUndoAndComeBackOnRedo()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			BBuilding first = env.CurrentBuilding;
+
+			// As the project tree's "New building" inserts them.
+			BBuilding building = new BBuilding(doc, env);
+			doc.Insert(building, env.Foil, "New building");
+			BStory story = new BStory(doc, building, new StoryProperties(), building.Props.BaseLevel, true);
+			doc.Insert(story, env.Foil);
+			env.AddBuilding(building);
+			building.AddStory(story);
+
+			doc.DocUndoManager.Undo();
+			Assert.Empty(building.Stories);
+			doc.DocUndoManager.Undo();
+			Assert.DoesNotContain(building, env.Buildings);
+			Assert.Same(first, env.CurrentBuilding);
+
+			doc.DocUndoManager.Redo();
+			Assert.Same(building, env.CurrentBuilding);
+			doc.DocUndoManager.Redo();
+			Assert.Same(story, Assert.Single(building.Stories));
+			Assert.Same(story, AECManager.GetStoryFromFoil(doc, story.CurrentFoil));
+		}
+
+		[Fact]
+		public void StoriesKeepTheirOrderWhenRemovedAndAddedBack()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BBuilding building = AECManager.GetEnvironment(doc).CurrentBuilding;
+			BStory ground = building.CurrentStory;
+			StoryProperties props = new StoryProperties();
+			BStory top = new BStory(doc, building, props, 5.5, false);
+			BStory middle = new BStory(doc, building, props, 2.75, false);
+			building.AddStory(top);
+			building.AddStory(middle);
+			Assert.Equal(new[] { ground, middle, top }, building.Stories);
+
+			// Removing the current story makes the one that takes its place current.
+			building.RemoveStory(middle, true);
+			Assert.Same(top, building.CurrentStory);
+			// Undo puts a story back where it was, whatever its level says now.
+			middle.Level = 9.0;
+			building.AddStory(middle);
+			Assert.Equal(new[] { ground, middle, top }, building.Stories);
+			Assert.Same(middle, building.CurrentStory);
+		}
+
+		[Fact]
+		public void RemovingABuildingTakesItsStoryFoilsOutOfTheDocumentButKeepsTheLastBuilding()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			BBuilding first = env.CurrentBuilding;
+
+			env.RemoveBuilding(first, Document.UndoMode.None);
+			Assert.Same(first, Assert.Single(env.Buildings));
+
+			BBuilding second = new BBuilding(doc, env);
+			doc.Insert(second, env.Foil, Document.UndoMode.None);
+			BStory story = new BStory(doc, second, new StoryProperties(), 0.0, true);
+			doc.Insert(story, env.Foil, Document.UndoMode.None);
+			env.AddBuilding(second);
+			second.AddStory(story);
+			BFoil foil = story.CurrentFoil;
+			Assert.Contains(foil, doc.DocumentGroup.BaseObjectList);
+
+			env.RemoveBuilding(second, Document.UndoMode.None);
+			Assert.DoesNotContain(second, env.Buildings);
+			Assert.Same(first, env.CurrentBuilding);
+			Assert.DoesNotContain(foil, doc.DocumentGroup.BaseObjectList);
+			Assert.Null(doc.FindBaseObjectByGuid(story.ObjectGuid));
+			Assert.Null(doc.FindBaseObjectByGuid(second.ObjectGuid));
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using Brivelin.CyAEC;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Serialization;
+using Brivelin.PrilaZo;
+using Brivelin.PrilaZo.IO;
+
+namespace Tests.CyAEC
+{
+	/// <summary>
+	/// What MDIParent.Main and MDIParent.InitializeContainer set up before the first document,
+	/// done once per test run: configuration, IO registry, application, the document loader and
+	/// writer, and the AEC model.
+	/// </summary>
+	internal static class ProgramStart
+	{
+		private static bool started;
+		private static Brivelin.CyDocMan.DocumentViewer projectTree;
+
+		public static void Run()
+		{
+			if (started)
+				return;
+			started = true;
+			MainWindowDouble.Install();
+			if (Brivelin.CyCore.Application.Settings == null)
+			{
+				GlobalConfig.Initialize();
+				IOManager.Initialize();
+				GlobalConfig.ReadExeConfigFile();
+				Brivelin.CyCore.Application.Initialize();
+				IORegister documents = IOManager.IORegistry[CyFileType.Document];
+				documents.Loaders.Add(new DocumentLoader());
+				documents.Writers.Add(new DocumentWriter());
+			}
+			AECManager.Initialize();
+			// The main window's project tree follows every document from its creation on.
+			projectTree = new Brivelin.CyDocMan.DocumentViewer();
+		}
+
+		/// <summary>
+		/// A new document as File/New makes it.
+		/// </summary>
+		public static Document NewDocument()
+		{
+			Run();
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			return (Document) Brivelin.CyCore.Application.DocList[Brivelin.CyCore.Application.DocList.Count - 1];
+		}
+	}
+}
