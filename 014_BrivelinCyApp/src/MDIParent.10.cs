@@ -10,6 +10,7 @@ using Brivelin.PrilaZo;
 using Brivelin.CyCore;
 using Brivelin.CyCore.PlugIn;
 using Brivelin.CyGUI.Base;
+using PlugIn = Brivelin.CyCore.PlugIn;
 
 using Infragistics.Win.UltraWinToolbars;
 using System.Security;

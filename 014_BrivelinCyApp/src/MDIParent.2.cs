@@ -27,11 +27,11 @@ namespace Brivelin.CyApp {
                 // outer update is still running.
                 eventEnabled = DisableEvents();
                 var docAvailable = Application.DocList.Count > 0;
-                // With no document open, the tool ee is detached from dz and unchecked before the
+                // With no document open, the tool tlsWhatSelect is detached from m_objWhatToolbar and unchecked before the
                 // docks are rebuilt.
                 if (docAvailable == false) {
-                    SetTool(ee, dz, false);
-                    ee.Checked = false;
+                    CheckExclusiveTool(tlsWhatSelect, m_objWhatToolbar, false);
+                    tlsWhatSelect.Checked = false;
                 }
                 //Build Reference List
                 var refToolsList = new ArrayList();
@@ -95,24 +95,24 @@ namespace Brivelin.CyApp {
                         }
                     }
                 }
-                if (dv != null) {
+                if (m_objMainMenubar != null) {
                     // File dock
-                    foreach (var tool in dv.Tools) {
-                        SetTool(tool, false, docAvailable, true, false, refToolsList);
+                    foreach (var tool in m_objMainMenubar.Tools) {
+                        SetToolState(tool, false, docAvailable, true, false, refToolsList);
                     }
                 }
-                if (dw != null) {
+                if (m_objStandardToolbar != null) {
                     // Edit dock
-                    foreach (var tool in dw.Tools) {
-                        // Undo and Redo get false for the document flag whenever fb or ff has no
+                    foreach (var tool in m_objStandardToolbar.Tools) {
+                        // Undo and Redo get false for the document flag whenever listBox1 or listBox2 has no
                         // items, even with a document open. The && binds tighter than ||, so each
                         // key is paired with its own list.
-                        if (tool.Key == "Undo" && fb.Items.Count == 0 ||
-                            tool.Key == "Redo" && ff.Items.Count == 0) {
-                            SetTool(tool, true, false, true, false, refToolsList);
+                        if (tool.Key == "Undo" && listBox1.Items.Count == 0 ||
+                            tool.Key == "Redo" && listBox2.Items.Count == 0) {
+                            SetToolState(tool, true, false, true, false, refToolsList);
                         }
                         else {
-                            SetTool(tool, true, docAvailable, true, false, refToolsList);
+                            SetToolState(tool, true, docAvailable, true, false, refToolsList);
                         }
                     }
                     // UpdateEditTools runs only when a document exists, after the loop over the
@@ -121,15 +121,15 @@ namespace Brivelin.CyApp {
                         UpdateEditTools();
                     }
                 }
-                if (dx != null) {
+                if (m_objWindowToolbar != null) {
                     // Draw dock
-                    foreach (var tool in dx.Tools) {
+                    foreach (var tool in m_objWindowToolbar.Tools) {
                         // The Draw dock gets no reference list; it is the only dock here passed
                         // null.
-                        SetTool(tool, true, docAvailable, true, false, null);
+                        SetToolState(tool, true, docAvailable, true, false, null);
                     }
                 }
-                if (dz != null) {
+                if (m_objWhatToolbar != null) {
                     // Undo Redo dock
                     var undoRedoRefToolList = new ArrayList();
                     if (docAvailable == false) {
@@ -137,34 +137,34 @@ namespace Brivelin.CyApp {
                         // document is open.
                         undoRedoRefToolList.Add("Tools");
                     }
-                    foreach (var tool in dz.Tools) {
-                        SetTool(tool, true, docAvailable, true, true, undoRedoRefToolList);
+                    foreach (var tool in m_objWhatToolbar.Tools) {
+                        SetToolState(tool, true, docAvailable, true, true, undoRedoRefToolList);
                     }
                 }
-                if (ea != null) {
+                if (m_objHowToolbar != null) {
                     // Modifier dock
-                    foreach (var tool in ea.Tools) {
-                        SetTool(tool, true, docAvailable, false, true, null);
+                    foreach (var tool in m_objHowToolbar.Tools) {
+                        SetToolState(tool, true, docAvailable, false, true, null);
                     }
                     // Clear ComboTool stack
-                    cl.Clear();
+                    m_listInfoMeasure.Clear();
                 }
-                // ee is checked only for exactly one open document with exactly one view. Two
+                // tlsWhatSelect is checked only for exactly one open document with exactly one view. Two
                 // documents, or one document with two views, leave it as set above.
                 if (docAvailable && Application.DocList.Count == 1) {
                     var lDoc = Application.DocList[0] as Document;
                     if (lDoc != null && lDoc.Views.Count == 1) {
-                        ee.Checked = true;
+                        tlsWhatSelect.Checked = true;
                     }
                 }
-                if (eb != null) {
+                if (m_objPlugInToolbar != null) {
                     // Combo control
                     var refComboToolsList = new ArrayList();
                     if (docAvailable == false) {
                         // Only categories with DocumentRelated false are kept. Their IDs are
                         // turned into strings because CategoryAddTools registers each category
                         // button under CategoryID.ToString(), so these strings match the keys in
-                        // eb.
+                        // m_objPlugInToolbar.
                         foreach (Object catData in cp.Values) {
                             CategoryToolsData lCategoryToolData = catData as CategoryToolsData;
                             if (lCategoryToolData != null && lCategoryToolData.DocumentRelated == false) {
@@ -172,42 +172,42 @@ namespace Brivelin.CyApp {
                             }
                         }
                     }
-                    foreach (var tool in eb.Tools) {
-                        SetTool(tool, true, docAvailable, true, true, refComboToolsList);
+                    foreach (var tool in m_objPlugInToolbar.Tools) {
+                        SetToolState(tool, true, docAvailable, true, true, refComboToolsList);
                     }
                     ToolBase lTool = null;
                     if (docAvailable == false && refComboToolsList.Count > 0) {
                         // With no document, the category at TOOLITEMINDEX (the first non-document
                         // category found) is selected.
-                        lTool = eb.Tools[refComboToolsList[TOOLITEMINDEX] as string];
+                        lTool = m_objPlugInToolbar.Tools[refComboToolsList[TOOLITEMINDEX] as string];
                     }
                     // This fallback also covers an open document, where refComboToolsList is
-                    // always empty, and a key that eb does not hold.
+                    // always empty, and a key that m_objPlugInToolbar does not hold.
                     if (lTool == null &&
-                        eb.Tools.Count > 0) // First element if list is empty or null 
+                        m_objPlugInToolbar.Tools.Count > 0) // First element if list is empty or null 
                     {
-                        lTool = eb.Tools[0];
+                        lTool = m_objPlugInToolbar.Tools[0];
                     }
                     if (lTool != null) {
-                        // The chosen tool is set against eb and dz first, then its image and
-                        // caption are copied to ef, and only then is the click simulated, so ef
+                        // The chosen tool is set against m_objPlugInToolbar and m_objWhatToolbar first, then its image and
+                        // caption are copied to tlsWhatTools, and only then is the click simulated, so tlsWhatTools
                         // already shows the chosen category when the click handler runs.
-                        SetTool(lTool, eb, false);
-                        SetTool(lTool, dz, false);
-                        ef.SharedProps.AppearancesSmall.Appearance.Image =
+                        CheckExclusiveTool(lTool, m_objPlugInToolbar, false);
+                        CheckExclusiveTool(lTool, m_objWhatToolbar, false);
+                        tlsWhatTools.SharedProps.AppearancesSmall.Appearance.Image =
                             lTool.SharedProps.AppearancesSmall.Appearance.Image;
-                        ef.SharedProps.Caption = lTool.SharedProps.Caption;
+                        tlsWhatTools.SharedProps.Caption = lTool.SharedProps.Caption;
                         UpdateModificationHowButtons();
                         ToolClickandUpdateComboTool(lTool, MouseButtons.Left);
                     }
                 }
-                if (ec != null) {
+                if (m_objModificationToolbar != null) {
                     // History dock
-                    foreach (var tool in ec.Tools) {
+                    foreach (var tool in m_objModificationToolbar.Tools) {
                         tool.SharedProps.Enabled = docAvailable;
                     }
                 }
-                if (ed != null) {
+                if (m_objPlugInMenubar != null) {
                     // Status Dock
                     UpdateStatusArea(docAvailable);
                 }
@@ -246,7 +246,7 @@ namespace Brivelin.CyApp {
                         throw new BaseNullReferenceException("UpdateDocumentUI: internalFoil is null!");
                     }
                     // Update ComboBox
-                    ValueList lValueList = el.ValueList;
+                    ValueList lValueList = cmbView3DViewPoint.ValueList;
                     // The list is cleared before it is refilled, so repeated calls do not pile up
                     // duplicate view points.
                     lValueList.ValueListItems.Clear();
@@ -267,19 +267,19 @@ namespace Brivelin.CyApp {
                             }
                         }
                         if (lTmpViewPointItem != null) {
-                            el.SelectedItem = lTmpViewPointItem;
+                            cmbView3DViewPoint.SelectedItem = lTmpViewPointItem;
                         }
                     }
                 }
                 else {
                     // NO document present
-                    ValueList lValueList = el.ValueList;
+                    ValueList lValueList = cmbView3DViewPoint.ValueList;
                     lValueList.ValueListItems.Clear();
                 }
 
                 // The text is reset to the tooltip in both branches, so no view point text from an
                 // earlier document is left showing.
-                el.Text = el.SharedProps.ToolTipText;
+                cmbView3DViewPoint.Text = cmbView3DViewPoint.SharedProps.ToolTipText;
                 UpdateModificationHowButtons(false);
             }
             finally {
@@ -311,12 +311,12 @@ namespace Brivelin.CyApp {
         /// </summary>
         /// <param name="itemData"></param>
         public void AddToolboxItem(ToolboxItemData itemData) {
-            // Only the first dock area of eo receives tools. A missing area or null item data
+            // Only the first dock area of MainDockManager receives tools. A missing area or null item data
             // returns without logging anything.
-            if (eo.DockAreas.Count == 0 || itemData == null) {
+            if (MainDockManager.DockAreas.Count == 0 || itemData == null) {
                 return;
             }
-            DockAreaPane dockArea = eo.DockAreas[0];
+            DockAreaPane dockArea = MainDockManager.DockAreas[0];
             if (dockArea != null && itemData.Control != null) {
                 // A key already present is logged at Debug level and ignored, so calling this
                 // twice with the same key adds only one pane.
@@ -330,7 +330,7 @@ namespace Brivelin.CyApp {
                 if (itemData.Image != null) {
                     // Magenta is the transparency colour for the added image. The index stays -1
                     // when there is no image, and the pane then keeps its default appearance.
-                    newImageIndex = eo.ImageList.Images.Add(itemData.Image, Color.Magenta);
+                    newImageIndex = MainDockManager.ImageList.Images.Add(itemData.Image, Color.Magenta);
                 }
                 DockableControlPane dockableControlPane = new DockableControlPane(itemData.Key, itemData.Text, itemData.Control);
                 if (newImageIndex >= 0) {
@@ -352,7 +352,7 @@ namespace Brivelin.CyApp {
         /// <param name="control"></param>
         public void ActivateToolboxItem(Control control) {
             DockableControlPane retControl = null;
-            DockAreaPane dockArea = eo.DockAreas[0];
+            DockAreaPane dockArea = MainDockManager.DockAreas[0];
             if (dockArea != null && control != null) {
                 // The whole list is scanned, so if several panes hold the same control, the last
                 // one wins.
@@ -383,7 +383,7 @@ namespace Brivelin.CyApp {
         /// <param name="control"></param>
         public void RemoveToolboxItem(Control control) {
             DockableControlPane retControl = null;
-            DockAreaPane dockArea = eo.DockAreas[0];
+            DockAreaPane dockArea = MainDockManager.DockAreas[0];
             if (dockArea != null && control != null) {
                 // Panes are matched by reference to their control, the same rule
                 // ActivateToolboxItem uses. A control not found is left alone without logging.
@@ -403,7 +403,7 @@ namespace Brivelin.CyApp {
             if (string.IsNullOrEmpty(toolKey)) {
                 return (false);
             }
-            StateButtonTool lStateButtonTool = FindTool((ToolsCollectionBase)MainToolbarsManager.Tools, toolKey);
+            StateButtonTool lStateButtonTool = GetButton((ToolsCollectionBase)MainToolbarsManager.Tools, toolKey);
             return (lStateButtonTool != null) && (lStateButtonTool.Checked);
         }
 
@@ -421,7 +421,7 @@ namespace Brivelin.CyApp {
             try {
                 //Event check is need, else a loop will be call
                 MainToolbarsManager.EventManager.SetEnabled(ToolbarEventIds.ToolClick, false);
-                StateButtonTool lStateButtonTool = FindTool((ToolsCollectionBase)MainToolbarsManager.Tools, toolKey);
+                StateButtonTool lStateButtonTool = GetButton((ToolsCollectionBase)MainToolbarsManager.Tools, toolKey);
                 if (lStateButtonTool != null) {
                     lStateButtonTool.Checked = checkedState;
                 }
@@ -442,7 +442,7 @@ namespace Brivelin.CyApp {
                 cp.Add(categoryToolData.CategoryID, categoryToolData);
 
                 // The button key is the category ID as a string. UpdateUI relies on this when it
-                // looks up categories in eb.
+                // looks up categories in m_objPlugInToolbar.
                 StateButtonTool lStateButtonTool = new StateButtonTool(categoryToolData.CategoryID.ToString());
                 Infragistics.Win.Appearance appearance = new Infragistics.Win.Appearance();
                 appearance.Image = categoryToolData.CategoryAndToolsImageList.Images[categoryToolData.CategoryImageIndex];
@@ -451,10 +451,10 @@ namespace Brivelin.CyApp {
                 lStateButtonTool.SharedProps.CustomizerCaption = categoryToolData.CategoryName;
                 // Main Category button, e.g. Shapes, ...
                 MainToolbarsManager.Tools.Add(lStateButtonTool);
-                // The button is placed in ef always, and in eb only when eb exists.
-                ef.Tools.AddTool(lStateButtonTool.Key);
-                if (eb != null) {
-                    eb.Tools.AddTool(lStateButtonTool.Key);
+                // The button is placed in tlsWhatTools always, and in m_objPlugInToolbar only when m_objPlugInToolbar exists.
+                tlsWhatTools.Tools.AddTool(lStateButtonTool.Key);
+                if (m_objPlugInToolbar != null) {
+                    m_objPlugInToolbar.Tools.AddTool(lStateButtonTool.Key);
                 }
                 ToolsDataList figureCategory = categoryToolData.CategoryTools;
                 // A category without tools keeps its button. Returning here still runs the finally
@@ -466,7 +466,7 @@ namespace Brivelin.CyApp {
                 // the flag carries over from one tool in the category to the next.
                 bool isFirstTool = true;
                 foreach (ToolsData toolsData in figureCategory) {
-                    AddTool(ref isFirstTool, categoryToolData.CategoryAndToolsImageList, toolsData);
+                    AddPlugInTool(ref isFirstTool, categoryToolData.CategoryAndToolsImageList, toolsData);
                 }
             }
             finally {
@@ -541,8 +541,8 @@ namespace Brivelin.CyApp {
                     if (subToolData != null && subToolData.IsHiddenByDefault == false) {
                         // Within that list, only the matching visible tool is checked and every
                         // other visible one is unchecked. Hidden entries and IDs that have no
-                        // StateButtonTool in ea are skipped.
-                        StateButtonTool lStateButtonTool = (ea.Tools[subToolData.ToolID.ToString()]) as StateButtonTool;
+                        // StateButtonTool in m_objHowToolbar are skipped.
+                        StateButtonTool lStateButtonTool = (m_objHowToolbar.Tools[subToolData.ToolID.ToString()]) as StateButtonTool;
                         if (lStateButtonTool != null) {
                             lStateButtonTool.Checked = subToolData.ToolID.Equals(lToolData.ToolID) ? true : false;
                         }

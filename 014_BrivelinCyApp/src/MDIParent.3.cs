@@ -11,12 +11,10 @@ namespace Brivelin.CyApp
 
 	using Brivelin.CyCore;
 	using Brivelin.CyCore.Collections;
-	using Brivelin.CyCore.Properties;
-	using Brivelin.CyCore.Resources;
 	using Brivelin.CyCore.PlugIn;
 	using AEC = Brivelin.CyAEC;
 	using CyGUI = Brivelin.CyGUI;
-	using Storage = Brivelin.CyDocMan.Storage;
+	using CyUtil = Brivelin.PrilaZo;
 	using Brivelin.PrilaZo;
 	using Catalog = Brivelin.CyCatalog.Catalog;
 
@@ -41,10 +39,10 @@ namespace Brivelin.CyApp
 			bool updateMenusAndToolbarsFlag = true;
 			try
 			{
-				// fi() returns the current update state, which is restored in the finally block.
+				// BeginToolbarUpdate() returns the current update state, which is restored in the finally block.
 				// Nested calls therefore put back what the caller had set instead of forcing
 				// updates on.
-				updateMenusAndToolbarsFlag = this.fi();
+				updateMenusAndToolbarsFlag = this.BeginToolbarUpdate();
 
 				CategoryToolsData categoryToolsData = this.cp[categoryID] as CategoryToolsData;
 				if (categoryToolsData == null)
@@ -76,7 +74,7 @@ namespace Brivelin.CyApp
 				{
 					categoryToolsData.CategoryTools.Add(toolData);
 					bool newSubMenu = false;
-					fh(ref newSubMenu, categoryToolsData.CategoryAndToolsImageList, toolData);
+					AddPlugInTool(ref newSubMenu, categoryToolsData.CategoryAndToolsImageList, toolData);
 				}
 				else
 				{
@@ -120,7 +118,7 @@ namespace Brivelin.CyApp
 					// relies on that popup existing with this key.
 					if (parentTool.ToolType == ToolsData.TypeOfTool.ToolWithSubTools)
 					{
-						ToolBase subTool = this.dz.Tools[parentToolID.ToString()];
+						ToolBase subTool = this.m_objWhatToolbar.Tools[parentToolID.ToString()];
 
 						Appearance toolCaptionAndMenuImageAppearance = new Appearance();
 
@@ -166,20 +164,20 @@ namespace Brivelin.CyApp
 
 						if (toolData.SubOrHowTools != null)
 						{
-							fh(categoryToolsData.CategoryAndToolsImageList, toolData);
+							AddPlugInSubTools(categoryToolsData.CategoryAndToolsImageList, toolData);
 						}
 					}
 					else
 					{
-						fh(categoryToolsData.CategoryAndToolsImageList, toolData, newSubMenu);
+						AddPlugInSubTools(categoryToolsData.CategoryAndToolsImageList, toolData, newSubMenu);
 					}
 				}
 			}
 			finally
 			{
-				// Always runs, even after the early returns above, so the state saved by fi() is
+				// Always runs, even after the early returns above, so the state saved by BeginToolbarUpdate() is
 				// restored and toolbar updates are never left suspended.
-				this.fi(updateMenusAndToolbarsFlag);
+				this.EndToolbarUpdate(updateMenusAndToolbarsFlag);
 			}
 		}
 
@@ -247,7 +245,7 @@ namespace Brivelin.CyApp
 				if (!this.MainToolbarsManager.Tools.Exists(temporaryTool.Key))
 				{
 					this.MainToolbarsManager.Tools.Add(temporaryTool);
-					this.ea.Tools.AddTool(temporaryTool.Key);
+					this.m_objHowToolbar.Tools.AddTool(temporaryTool.Key);
 				}
 			}
 			catch (Exception ex)
@@ -278,7 +276,7 @@ namespace Brivelin.CyApp
 				{
 					// Removes the instance from the toolbar before the shared tool definition is
 					// removed from the manager.
-					this.ea.Tools.Remove(tool);
+					this.m_objHowToolbar.Tools.Remove(tool);
 					this.MainToolbarsManager.Tools.Remove(tool);
 				}
 			}
@@ -313,64 +311,64 @@ namespace Brivelin.CyApp
 			bool updateMenusAndToolbarsFlag = true;
 			try
 			{
-				updateMenusAndToolbarsFlag = this.fi();
+				updateMenusAndToolbarsFlag = this.BeginToolbarUpdate();
 
 
-				foreach (ToolBase tool in this.ea.Tools)
+				foreach (ToolBase tool in this.m_objHowToolbar.Tools)
 				{
 					if (tool.Key == "MoveSelection" || tool.Key == "MoveSelectionPoint")
 					{
-						fh(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.Move));
+						SetVisibility(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.Move));
 					}
 					else if (tool.Key == "RotateSelectionViewPlane" || tool.Key == "RotateSelectionPointViewPlane")
 					{
-						fh(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.RotateViewPlane));
+						SetVisibility(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.RotateViewPlane));
 					}
 					else if (tool.Key == "RotateSelectionXAxis" || tool.Key == "RotateSelectionXPointAxis")
 					{
-						fh(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.RotateX));
+						SetVisibility(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.RotateX));
 					}
 					else if (tool.Key == "RotateSelectionYAxis" || tool.Key == "RotateSelectionYPointAxis")
 					{
-						fh(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.RotateY));
+						SetVisibility(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.RotateY));
 					}
 					else if (tool.Key == "RotateSelectionZAxis" || tool.Key == "RotateSelectionZPointAxis")
 					{
-						fh(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.RotateZ));
+						SetVisibility(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.RotateZ));
 					}
 					else if (tool.Key == "DrawingPriorityMax" || tool.Key == "DrawingPriorityMin" || tool.Key == "DrawingPriorityUp" || tool.Key == "DrawingPriorityDown")
 					{
-						fh(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.DrawingPriority));
+						SetVisibility(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.DrawingPriority));
 					}
 					else if (tool.Key == "GroupObjects")
 					{
 						// Grouping needs at least two selected objects that are not already a
 						// single group. For example, 3 loose objects enable it, while 1 object
 						// does not.
-						fh(tool, selectedList != null && selectedList.Count > 1 && !selectedObjectsAreOneGroup);
+						SetVisibility(tool, selectedList != null && selectedList.Count > 1 && !selectedObjectsAreOneGroup);
 					}
 					else if (tool.Key == "UngroupObjects")
 					{
-						fh(tool, selectedObjectsAreOneGroup);
+						SetVisibility(tool, selectedObjectsAreOneGroup);
 					}
 					else if (tool.Key == "MultiCopySelection")
 					{
-						fh(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.Copy) && selectedList != null && selectedList.Count == 1);
+						SetVisibility(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.Copy) && selectedList != null && selectedList.Count == 1);
 					}
 					else if (tool.Key == "CopySelectionPoint")
 					{
 						// Copying by point needs both the Move and the Copy permission.
-						fh(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.Move) && FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.Copy));
+						SetVisibility(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.Move) && FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.Copy));
 					} 
 					else if (tool.Key == "AssignProperties")
 					{
-						fh(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.PropertySets) && selectedList != null && selectedList.Count == 1);
+						SetVisibility(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.PropertySets) && selectedList != null && selectedList.Count == 1);
 					}
 				}
 			}
 			finally
 			{
-				this.fi(updateMenusAndToolbarsFlag);
+				this.EndToolbarUpdate(updateMenusAndToolbarsFlag);
 			}
 		}
 
@@ -383,14 +381,14 @@ namespace Brivelin.CyApp
 			bool updateMenusAndToolbarsFlag = true;
 			try
 			{
- 				updateMenusAndToolbarsFlag = this.fi();
+ 				updateMenusAndToolbarsFlag = this.BeginToolbarUpdate();
 
-				this.E();
-				this.fh(this.ee, this.dz, false);
-				this.f();
+				this.ResetToolbarPositions();
+				CheckExclusiveTool(this.tlsWhatSelect, this.m_objWhatToolbar, false);
+				this.RestoreToolbarVisibilities();
 
 				
-				foreach (ToolBase tool in this.ea.Tools)
+				foreach (ToolBase tool in this.m_objHowToolbar.Tools)
 				{
 					// The cast to StateButtonTool relies on this key always belonging to a state
 					// button.
@@ -398,7 +396,7 @@ namespace Brivelin.CyApp
 					{
 						tool.InstanceProps.Visible = DefaultableBoolean.True;
 						tool.SharedProps.Enabled = true;
-						this.cl.Add(tool);
+						this.m_listInfoMeasure.Add(tool);
 						((StateButtonTool) tool).Checked = true;
 						break;
 					}
@@ -408,7 +406,7 @@ namespace Brivelin.CyApp
 			}
 			finally
 			{
-				this.fi(updateMenusAndToolbarsFlag);
+				this.EndToolbarUpdate(updateMenusAndToolbarsFlag);
 			}
 		}
 
@@ -440,7 +438,7 @@ namespace Brivelin.CyApp
 
 			switch(menuEntry.Category)
 			{
-				case MenuCategories.FileNewOpen:
+				case MenuCategories.File:
 					// Keep track of added objects
 					if (this.cs == null)
 					{
@@ -455,10 +453,10 @@ namespace Brivelin.CyApp
 					// here, before anything is added to the menus.
 					this.cs.Add(menuEntry.Key, menuEntry);
 
-					PopupMenuTool fileTool = this.dv.Tools["FileMenu"] as PopupMenuTool;
+					PopupMenuTool fileTool = this.m_objMainMenubar.Tools["FileMenu"] as PopupMenuTool;
 					if (fileTool != null)
 					{
-						if (menuEntry.SubCategory == SubMenuCategories.FileNew)
+						if (menuEntry.SubCategory == SubMenuCategories.FileTopLevel)
 						{
 							parentMenuTool = fileTool;
 							// The first entry added to this category, counting entries that ended
@@ -479,7 +477,7 @@ namespace Brivelin.CyApp
 					}
 					break;
 
-				case MenuCategories.AboutViewTools:
+				case MenuCategories.View:
 					// Keep track of added objects
 					if (this.ct == null)
 					{
@@ -492,16 +490,16 @@ namespace Brivelin.CyApp
 
 					this.ct.Add(menuEntry.Key, menuEntry);
 
-					PopupMenuTool viewTool = this.dv.Tools["ViewMenu"] as PopupMenuTool;
+					PopupMenuTool viewTool = this.m_objMainMenubar.Tools["ViewMenu"] as PopupMenuTool;
 					if (viewTool != null)
 					{
-						if (menuEntry.SubCategory == SubMenuCategories.ViewAndMore)
+						if (menuEntry.SubCategory == SubMenuCategories.ViewTopLevel)
 						{
 							parentMenuTool = viewTool;
 							createNewMenuSeparator = this.ct.Count == 1;
 						}
 
-						if (menuEntry.SubCategory == SubMenuCategories.ViewToolTip)
+						if (menuEntry.SubCategory == SubMenuCategories.ViewSwitches)
 						{
 							parentMenuTool = viewTool;
 							createNewMenuSeparator = false;
@@ -519,7 +517,7 @@ namespace Brivelin.CyApp
 					}
 					break;
 
-				case MenuCategories.EditSettings:
+				case MenuCategories.Settings:
 					// Keep track of added objects
 					if (this.cu == null)
 					{
@@ -532,8 +530,8 @@ namespace Brivelin.CyApp
 
 					this.cu.Add(menuEntry.Key, menuEntry);
 
-					PopupMenuTool settingsTool = this.dv.Tools["Settings"] as PopupMenuTool;
-					if (settingsTool != null && menuEntry.SubCategory == SubMenuCategories.SettingsCustomize)
+					PopupMenuTool settingsTool = this.m_objMainMenubar.Tools["Settings"] as PopupMenuTool;
+					if (settingsTool != null && menuEntry.SubCategory == SubMenuCategories.SettingsTopLevel)
 					{
 						parentMenuTool = settingsTool;
 						createNewMenuSeparator = this.cu.Count == 1;
@@ -541,7 +539,7 @@ namespace Brivelin.CyApp
 
 					break;
 
-				case MenuCategories.OutputReports:
+				case MenuCategories.Output:
 					// Keep track of added objects
 					if (this.cv == null)
 					{
@@ -554,45 +552,45 @@ namespace Brivelin.CyApp
 
 					this.cv.Add(menuEntry.Key, menuEntry);
 
-					PopupMenuTool outputTool = this.dv.Tools["OutputMenu"] as PopupMenuTool;
+					PopupMenuTool outputTool = this.m_objMainMenubar.Tools["OutputMenu"] as PopupMenuTool;
 					if (outputTool != null)
 					{
-						if (menuEntry.SubCategory == SubMenuCategories.OutputListsAndRoombooks || menuEntry.SubCategory == SubMenuCategories.OutputListsAndRoombooksRoombooks)
+						if (menuEntry.SubCategory == SubMenuCategories.ReportsLists || menuEntry.SubCategory == SubMenuCategories.ReportsRoombook)
 						{
 							PopupMenuTool outputReportsTool = outputTool.Tools["Reports"] as PopupMenuTool;
 							if (outputReportsTool != null)
 							{
-								if (menuEntry.SubCategory == SubMenuCategories.OutputListsAndRoombooks)
+								if (menuEntry.SubCategory == SubMenuCategories.ReportsLists)
 								{
 									parentMenuTool = outputReportsTool.Tools["Lists"] as PopupMenuTool;
 								}
-								else if (menuEntry.SubCategory == SubMenuCategories.OutputListsAndRoombooksRoombooks)
+								else if (menuEntry.SubCategory == SubMenuCategories.ReportsRoombook)
 								{
 									parentMenuTool = outputReportsTool.Tools["Roombook"] as PopupMenuTool;
 								}
 								outputReportsTool.SharedProps.Enabled = true;
 							}
 						}
-						else if (menuEntry.SubCategory == SubMenuCategories.Output2D)
+						else if (menuEntry.SubCategory == SubMenuCategories.Exports2D)
 						{
 							parentMenuTool = outputTool.Tools["2DFormats"] as PopupMenuTool;
 						}
-						else if (menuEntry.SubCategory == SubMenuCategories.Output3D)
+						else if (menuEntry.SubCategory == SubMenuCategories.Exports3D)
 						{
 							parentMenuTool = outputTool.Tools["3DOutput"] as PopupMenuTool;
 						}
-						else if (menuEntry.SubCategory == SubMenuCategories.OutputBatch)
+						else if (menuEntry.SubCategory == SubMenuCategories.BatchOutput)
 						{
 							parentMenuTool = outputTool.Tools["BatchOutput"] as PopupMenuTool;
 						}
-						else if (menuEntry.SubCategory == SubMenuCategories.OutputCnc)
+						else if (menuEntry.SubCategory == SubMenuCategories.CNCOutput)
 						{
 							parentMenuTool = outputTool.Tools["CNC"] as PopupMenuTool;
 						}
 					}
 					break;
 
-				case MenuCategories.UtilitiesAndHelp:
+				case MenuCategories.Help:
 
 					// Keep track of added objects
 					if (this.cw == null)
@@ -606,15 +604,15 @@ namespace Brivelin.CyApp
 
 					this.cw.Add(menuEntry.Key, menuEntry);
 
-					PopupMenuTool helpTool = this.dv.Tools["HelpMenu"] as PopupMenuTool;
+					PopupMenuTool helpTool = this.m_objMainMenubar.Tools["HelpMenu"] as PopupMenuTool;
 					if (helpTool != null)
 					{
-						if (menuEntry.SubCategory == SubMenuCategories.UtilitiesAndHelp)
+						if (menuEntry.SubCategory == SubMenuCategories.HelpTopLevel)
 						{
 							parentMenuTool = helpTool;
 							createNewMenuSeparator = this.cw.Count == 1;
 						}
-						else if (menuEntry.SubCategory == SubMenuCategories.UtilitiesAndHelpPluginInformationMenu)
+						else if (menuEntry.SubCategory == SubMenuCategories.PlugInHelp)
 						{
 							PopupMenuTool pluginHelpTool = helpTool.Tools["PlugInHelp"] as PopupMenuTool;
 							if (pluginHelpTool != null)

@@ -4,29 +4,11 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Diagnostics;
-using Brivelin.CyCore.ChartCalculation;
-using Brivelin.CyCore.ChartObjects;
-using Brivelin.CyCore.ChartObjects.Graphic3D;
-using Brivelin.CyCore.Docking;
-using Brivelin.CyCore.iCalendar;
 using Brivelin.CyCore.PlugIn;
 using Brivelin.CyPlugIn;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
-using Brivelin.PrilaZo.Diagnostics;
-using Brivelin.PrilaZo.Windows.Forms.GraphicUtility;
-using Brivelin.PrilaZo.Windows.Forms.Progress;
-using Brivelin.PrilaZo.Windows.Forms.SplashScreen;
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.Chart2D;
-using Brivelin.CyVisu.Chart2DDataGrids;
-using Brivelin.CyVisu.Chart3D;
-using Brivelin.CyVisu.ObjectList;
-using Brivelin.CyVisu.ObjectList.ObjectListElements;
-using Brivelin.CyVisu.PlugIn;
-using Drawing3D = Brivelin.Cy3DLibrary.Drawing.Drawing3D;
-using SceneManager = Brivelin.Cy3DLibrary.Drawing.SceneManager;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinEditors;
@@ -60,10 +42,10 @@ namespace Brivelin.CyApp
                 return;
             }
             StateButtonTool programmedModificationCategory = null;
-            v mapToolsToMenuEntries = null;
+            ToolDataPairList mapToolsToMenuEntries = null;
             // Categories are matched by key, which is the category name. The map of tools found in
             // cy is reused, so tools added later under the same name go into the same map.
-            foreach (ToolBase toolBase in eg.Tools)
+            foreach (ToolBase toolBase in t_Modifications.Tools)
             {
                 if (toolBase.Key == categoryName)
                 {
@@ -98,12 +80,12 @@ namespace Brivelin.CyApp
                 programmedModificationCategory.SharedProps.CustomizerCaption = categoryName;
                 MainToolbarsManager.Tools.Add(programmedModificationCategory);
 
-                // A new category is registered in three places: the manager's tools, eg's tools
+                // A new category is registered in three places: the manager's tools, t_Modifications's tools
                 // and a pairing in cy with an empty map. The lookup above expects all three
                 // together, and throws when the pairing in cy is missing.
-                eg.Tools.AddTool(programmedModificationCategory.Key);
-                mapToolsToMenuEntries = new v();
-                cy.Add(new KeyValuePair<ToolBase, v>(programmedModificationCategory, mapToolsToMenuEntries));
+                t_Modifications.Tools.AddTool(programmedModificationCategory.Key);
+                mapToolsToMenuEntries = new ToolDataPairList();
+                cy.Add(new KeyValuePair<ToolBase, ToolDataPairList>(programmedModificationCategory, mapToolsToMenuEntries));
             }
 
             if (tool == null)
@@ -118,7 +100,7 @@ namespace Brivelin.CyApp
             modificationTool.SharedProps.AppearancesSmall.Appearance = e;
             modificationTool.SharedProps.Caption = tool.ToolName;
             modificationTool.SharedProps.CustomizerCaption = tool.ToolName;
-            // New modification tools start disabled and hidden on ec. Something else has to enable
+            // New modification tools start disabled and hidden on m_objModificationToolbar. Something else has to enable
             // and show them.
             modificationTool.SharedProps.Enabled = false;
 
@@ -128,8 +110,8 @@ namespace Brivelin.CyApp
 
             }
             MainToolbarsManager.Tools.Add(modificationTool);
-            ec.Tools.AddTool(modificationTool.Key);
-            var @object = ec.Tools[modificationTool.Key];
+            m_objModificationToolbar.Tools.AddTool(modificationTool.Key);
+            var @object = m_objModificationToolbar.Tools[modificationTool.Key];
             @object.InstanceProps.Visible = Infragistics.Win.DefaultableBoolean.False;
 
             // The ToolBase/ToolsData pair is kept in the category's map so the tool can be traced
@@ -147,7 +129,7 @@ namespace Brivelin.CyApp
             {
                 return;
             }
-            foreach (ToolBase toolsCollectionBaseBase in eg.Tools)
+            foreach (ToolBase toolsCollectionBaseBase in t_Modifications.Tools)
             {
                 if (toolsCollectionBaseBase.Key != categoryName)
                 {
@@ -322,7 +304,7 @@ namespace Brivelin.CyApp
             try
             {
                 // suspend cache layouting
-                eloStated = this.MayorCacheSuspendLayout();
+                eloStated = this.BeginToolbarUpdate();
 
                 // obtain toolbar
                 UltraToolbar toolbar = null;
@@ -429,7 +411,7 @@ namespace Brivelin.CyApp
             finally
             {
                 // resume cache layouting
-                this.MayorCacheResumeLayout(eloStated);
+                this.EndToolbarUpdate(eloStated);
             }
         }
 
@@ -547,7 +529,7 @@ namespace Brivelin.CyApp
             try
             {
                 // suspend cache layouting
-                eloStated = this.MayorCacheSuspendLayout();
+                eloStated = this.BeginToolbarUpdate();
 
                 string toolKey = toolGuid.ToString();
 
@@ -611,7 +593,7 @@ namespace Brivelin.CyApp
             finally
             {
                 // resume cache layouting
-                this.MayorCacheResumeLayout(eloStated);
+                this.EndToolbarUpdate(eloStated);
             }
         }
 
@@ -633,7 +615,7 @@ namespace Brivelin.CyApp
             try
             {
                 // suspend cache layouting
-                eloStated = this.MayorCacheSuspendLayout();
+                eloStated = this.BeginToolbarUpdate();
 
                 string toolKey = toolGuid.ToString();
 
@@ -681,7 +663,7 @@ namespace Brivelin.CyApp
             finally
             {
                 // resume cache layouting
-                this.MayorCacheResumeLayout(eloStated);
+                this.EndToolbarUpdate(eloStated);
             }
         }
 
@@ -723,7 +705,7 @@ namespace Brivelin.CyApp
             if (tool != null)
             {
                 // ToolClick
-                this.Toolbars_ToolClick(this.MainToolbarsManager, new ToolClickEventArgs(tool, null));
+                this.OnMenuToolClick(this.MainToolbarsManager, new ToolClickEventArgs(tool, null));
             }
         }
 
@@ -746,7 +728,7 @@ namespace Brivelin.CyApp
             }
 
             // check if given ID is already there
-            foreach (aa existingMenu in this.de)
+            foreach (MenuToolEntry existingMenu in this.m_Menu)
             {
                 if (existingMenu.menuID == menuID)
                 {
@@ -775,10 +757,10 @@ namespace Brivelin.CyApp
             }
 
             this.MainToolbarsManager.Tools.Add(toolMenu);
-            this.ed.Tools.AddTool(toolMenu.Key);
+            this.m_objPlugInMenubar.Tools.AddTool(toolMenu.Key);
 
-            aa plugInMenu = new aa(menuID, menuText, toolMenu);
-            de.Add(plugInMenu);
+            MenuToolEntry plugInMenu = new MenuToolEntry(menuID, menuText, toolMenu);
+            m_Menu.Add(plugInMenu);
         }
 
         /// <param name="menuID">Menu ID</param>
@@ -791,15 +773,15 @@ namespace Brivelin.CyApp
             }
 
             string menuKey = menuID.ToString();
-            foreach (aa plugInMenu in this.de)
+            foreach (MenuToolEntry plugInMenu in this.m_Menu)
             {
                 // Menus are matched by key, which is the menu ID string. The break leaves the
-                // foreach right after de.Remove, before the modified list is enumerated again.
+                // foreach right after m_Menu.Remove, before the modified list is enumerated again.
                 if (menuKey == plugInMenu.tool.Key)
                 {
-                    this.ed.Tools.Remove(plugInMenu.tool);
+                    this.m_objPlugInMenubar.Tools.Remove(plugInMenu.tool);
                     this.MainToolbarsManager.Tools.Remove(plugInMenu.tool);
-                    this.de.Remove(plugInMenu);
+                    this.m_Menu.Remove(plugInMenu);
                     break;
                 }
             }
@@ -829,8 +811,8 @@ namespace Brivelin.CyApp
             }
 
             // try find menu ...
-            aa plugInMenu = null;
-            foreach (aa menu in this.de)
+            MenuToolEntry plugInMenu = null;
+            foreach (MenuToolEntry menu in this.m_Menu)
             {
                 if (menuID == menu.menuID)
                 {
@@ -855,7 +837,7 @@ namespace Brivelin.CyApp
             {
                 // Entries that produce no tool are skipped. The instance's IsFirstInGroup is set
                 // on the copy held by the popup, not on the shared tool.
-                ToolBase tool = this.MenubarCreateMenuEntry(entry, entryImages, plugInMenu.toolMenuEntryMap);
+                ToolBase tool = this.AddMenuEntry(entry, entryImages, plugInMenu.toolMenuEntryMap);
 
                 if (tool != null)
                 {

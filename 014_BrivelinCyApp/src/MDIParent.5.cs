@@ -5,7 +5,6 @@ using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.Views;
 using Brivelin.CyGUI.Base;
-using Brivelin.Cy3DLibrary;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Win32;
@@ -78,7 +77,7 @@ namespace Brivelin.CyApp
             String toolKey = menuID.ToString();
             String entryKey = menuEntryID.ToString();
 
-            foreach (MDIParent.MenuTool menuTool in m_Menu)
+            foreach (MenuToolEntry menuTool in m_Menu)
             {
                 if (toolKey == menuTool.tool.Key)
                 {
@@ -125,7 +124,7 @@ namespace Brivelin.CyApp
             String toolKey = menuID.ToString();
             String entryKey = menuEntryID.ToString();
 
-            foreach (MDIParent.MenuTool menuTool in m_Menu)
+            foreach (MenuToolEntry menuTool in m_Menu)
             {
                 if (toolKey == menuTool.tool.Key)
                 {
@@ -179,9 +178,9 @@ namespace Brivelin.CyApp
                 newProps.Scale = viewMan2D.Scale;
                 // Each flag test is true only when every bit of that RepresentationType value is
                 // set in RepresentationFlags.
-                newProps.Exact3DObjects = (viewMan2D.RepresentationFlags & RepresentationType.Exact3DObjects) == RepresentationType.Exact3DObjects;
-                newProps.Contour3DObjects = (viewMan2D.RepresentationFlags & RepresentationType.Contour3DObjects) == RepresentationType.Contour3DObjects;
-                newProps.SectionHiddenLine = (viewMan2D.RepresentationFlags & RepresentationType.SectionHiddenLines) == RepresentationType.SectionHiddenLines;
+                newProps.Exact3DObjects = (viewMan2D.RepresentationFlags & ViewMan2D.Representation2D.Exact3DObjects) == ViewMan2D.Representation2D.Exact3DObjects;
+                newProps.Contour3DObjects = (viewMan2D.RepresentationFlags & ViewMan2D.Representation2D.Contour3DObjects) == ViewMan2D.Representation2D.Contour3DObjects;
+                newProps.SectionHiddenLine = (viewMan2D.RepresentationFlags & ViewMan2D.Representation2D.SectionHiddenLines) == ViewMan2D.Representation2D.SectionHiddenLines;
 
                 ViewManSection vmSection = viewMan2D as ViewManSection;
                 if (vmSection != null)
@@ -416,7 +415,7 @@ namespace Brivelin.CyApp
             // New text goes in at index 0, so the newest action is always at the top. A null text
             // adds nothing but still enables the button.
             if (undoText != null)
-                this.m_UndoListBox.Items.Insert(0, undoText);
+                this.listBox1.Items.Insert(0, undoText);
 
             this.EnableUndoButton(true);
         }
@@ -424,7 +423,7 @@ namespace Brivelin.CyApp
         public void AddToRedoListBox(String redoText)
         {
             if (redoText != null)
-                this.m_RedoListBox.Items.Insert(0, redoText);
+                this.listBox2.Items.Insert(0, redoText);
 
             this.EnableRedoButton(true);
         }
@@ -434,10 +433,10 @@ namespace Brivelin.CyApp
             // A negative index removes nothing, but the empty check still runs, so the button is
             // turned off whenever the list is empty.
             if (index >= 0)
-                m_UndoListBox.Items.RemoveAt(index);
+                listBox1.Items.RemoveAt(index);
 
             // if last object was removed
-            if (m_UndoListBox.Items.Count == 0)
+            if (listBox1.Items.Count == 0)
                 EnableUndoButton(false);
         }
 
@@ -445,9 +444,9 @@ namespace Brivelin.CyApp
         {
             // The <Index> is always 0 (last item)
             if (index >= 0)
-                m_RedoListBox.Items.RemoveAt(index);
+                listBox2.Items.RemoveAt(index);
 
-            if (m_RedoListBox.Items.Count == 0)
+            if (listBox2.Items.Count == 0)
             {
                 EnableRedoButton(false);
             }
@@ -455,13 +454,13 @@ namespace Brivelin.CyApp
 
         public void ClearUndoListBox()
         {
-            m_UndoListBox.Items.Clear();
+            listBox1.Items.Clear();
             this.EnableUndoButton(false);
         }
 
         public void ClearRedoListBox()
         {
-            m_RedoListBox.Items.Clear();
+            listBox2.Items.Clear();
             this.EnableRedoButton(false);
         }
 
@@ -479,7 +478,7 @@ namespace Brivelin.CyApp
         {
             // Only the first dock area is unpinned. Every pane in it is assumed to be a
             // DockableControlPane, and the cast throws if one is not.
-            using (DockablePaneBaseEnumerator panes = m_DockManager.DockAreas[0].Panes.GetEnumerator())
+            using (DockablePaneBaseEnumerator panes = MainDockManager.DockAreas[0].Panes.GetEnumerator())
             {
                 while (panes.MoveNext())
                 {
@@ -582,26 +581,26 @@ namespace Brivelin.CyApp
             try
             {
                 // create ManagedPipe
-                m_ManagedPipe = new ManagedPipe("BrivelinCyViewerTransfer",
+                m_objRemoteProcessingPipe = new ManagedPipe("BrivelinCyViewerTransfer",
                                     ManagedPipe.ManagedPipeType.Server,
                                     ManagedPipe.BlockingMode.Blocking,
                                     4096);
-                m_ManagedPipe.Open();
+                m_objRemoteProcessingPipe.Open();
 
                 // The server loop serves one client at a time: connect, receive one string,
                 // disconnect, repeat. It ends only when an exception leaves the loop, and the
                 // empty catch below swallows it.
                 while (true)
                 {
-                    m_ManagedPipe.WaitForClientToConnect();
+                    m_objRemoteProcessingPipe.WaitForClientToConnect();
 
-                    receivedString = m_ManagedPipe.Receive();
+                    receivedString = m_objRemoteProcessingPipe.Receive();
 
                     // fire the event if the string is not null
                     if (receivedString != null)
                     {
                         // save the received string so that another process can access it
-                        m_CommandLine = receivedString;
+                        m_strRemoteProcessingPipeMessage = receivedString;
 
                         if (processPipe == null)
                         {
@@ -610,7 +609,7 @@ namespace Brivelin.CyApp
                                 {
                                     // send a message to the MainForm main thread
                                     // do not use invoke here -> Invoke means that it will wait for it
-                                    User32Api.PostMessage(Handle, WM_COMMAND_LINE, 1, 0);
+                                    User32Api.PostMessage(Handle, s_iTraceViewWindowMessageID, 1, 0);
                                 };
                         }
                         // Invoke runs the delegate on the UI thread because the window handle
@@ -619,7 +618,7 @@ namespace Brivelin.CyApp
                         Invoke(processPipe);
                     }
 
-                    m_ManagedPipe.DisconnectClient();
+                    m_objRemoteProcessingPipe.DisconnectClient();
                 }
             }
             // this exception will be thrown and handled without warning, 
@@ -636,11 +635,11 @@ namespace Brivelin.CyApp
             try
             {
                 // launch a thread for the ManagedPipe
-                m_ExchangePipeThread = new Thread(DisplayManagedPipe);
+                m_objRemoteProcessingThread = new Thread(DisplayManagedPipe);
                 // A background thread does not keep the process alive, so the blocking wait for a
                 // client cannot stop the application from exiting.
-                m_ExchangePipeThread.IsBackground = true;
-                m_ExchangePipeThread.Start();
+                m_objRemoteProcessingThread.IsBackground = true;
+                m_objRemoteProcessingThread.Start();
             }
             catch { }
         }
@@ -810,8 +809,8 @@ namespace Brivelin.CyApp
             MainToolbarsManager.Tools.Add(tool);
 
             // place the tool on the main toolbar
-            m_MainToolbar.Tools.AddTool(tool.Key);
-            ToolBase toolInstance = m_MainToolbar.Tools[tool.Key];
+            m_objPlugInToolbar.Tools.AddTool(tool.Key);
+            ToolBase toolInstance = m_objPlugInToolbar.Tools[tool.Key];
             toolInstance.InstanceProps.Visible = DefaultableBoolean.False;
             toolInstance.InstanceProps.IsFirstInGroup = toolData.FirstInGroup;
             if (startNewGroup)
@@ -871,7 +870,7 @@ namespace Brivelin.CyApp
         /// </summary>
         private void EnablePlugInMenuEntries(Boolean enable)
         {
-            foreach (MDIParent.MenuTool menuTool in m_Menu)
+            foreach (MenuToolEntry menuTool in m_Menu)
             {
                 if (menuTool != null)
                 {

@@ -127,7 +127,7 @@ namespace Brivelin.CyApp
 
         /// <summary>
         /// Creates one hidden tool of the given type. Unknown tool types are ignored. A key that
-        /// already exists is neither re-added nor appended to ea.
+        /// already exists is neither re-added nor appended to m_objHowToolbar.
         /// </summary>
         private void HandleToolbar(ImageList ml, ToolsData data, bool initiallyChecked)
         {
@@ -157,7 +157,7 @@ namespace Brivelin.CyApp
                     MainToolbarsManager.Tools.Add(t);
                     // The group separator is set on the instance returned by AddTool, not on the
                     // shared tool t.
-                    ToolBase tb2 = ea.Tools.AddTool(t.Key);
+                    ToolBase tb2 = m_objHowToolbar.Tools.AddTool(t.Key);
                     if (tb2 != null && data.FirstInGroup == true)
                         tb2.InstanceProps.IsFirstInGroup = true;
                 }
@@ -175,29 +175,29 @@ namespace Brivelin.CyApp
         #region MenuHandling -> Configuration (states)
 
         /// <summary>
-        /// Hides every tool currently tracked in cl, then empties cl. SetVisibility is the method
-        /// that fills cl.
+        /// Hides every tool currently tracked in m_listInfoMeasure, then empties m_listInfoMeasure. SetVisibility is the method
+        /// that fills m_listInfoMeasure.
         /// </summary>
         private void RestoreToolbarVisibilities()
         {
-            if (cl != null)
+            if (m_listInfoMeasure != null)
             {
-                for (int i = 0; i < cl.Count; i++)
+                for (int i = 0; i < m_listInfoMeasure.Count; i++)
                 {
-                    ToolBase tb = cl[i] as ToolBase;
+                    ToolBase tb = m_listInfoMeasure[i] as ToolBase;
                     if (tb != null)
                         tb.InstanceProps.Visible = DefaultableBoolean.False;
                 }
-                cl.Clear();
+                m_listInfoMeasure.Clear();
             }
         }
 
         private void ResetToolbarPositions()
         {
-            // Starts at 1, so the tool at index 0 in ec is never hidden.
-            for (int i = 1; i < ec.Tools.Count; i++)
+            // Starts at 1, so the tool at index 0 in m_objModificationToolbar is never hidden.
+            for (int i = 1; i < m_objModificationToolbar.Tools.Count; i++)
             {
-                ToolBase t = ec.Tools[i];
+                ToolBase t = m_objModificationToolbar.Tools[i];
                 t.InstanceProps.Visible = DefaultableBoolean.False;
             }
         }
@@ -229,7 +229,7 @@ namespace Brivelin.CyApp
         }
 
         /// <summary>
-        /// Enables and shows the tool, or disables and hides it. It keeps cl in step, so
+        /// Enables and shows the tool, or disables and hides it. It keeps m_listInfoMeasure in step, so
         /// RestoreToolbarVisibilities can hide exactly the tools shown here.
         /// </summary>
         private void SetVisibility(ToolBase t, bool hAppty)
@@ -240,12 +240,12 @@ namespace Brivelin.CyApp
             if (hAppty == true)
             {
                 t.InstanceProps.Visible = DefaultableBoolean.True;
-                cl.Add(t);
+                m_listInfoMeasure.Add(t);
             }
             else
             {
                 t.InstanceProps.Visible = DefaultableBoolean.False;
-                cl.Remove(t);
+                m_listInfoMeasure.Remove(t);
             }
         }
 
@@ -369,7 +369,7 @@ namespace Brivelin.CyApp
             // Serialize toolbars
             SerializeToolbars(mdipCfg);
             // Serialize tabbed mdi
-            mdipCfg.SetValue("TabbedMdiManager", en.Enabled);
+            mdipCfg.SetValue("TabbedMdiManager", MainTabbedMdiManager.Enabled);
             IOManager.WriteMRUPaths(mdipCfg);
             IOManager.WriteFavPaths(mdipCfg);
         }
@@ -460,10 +460,10 @@ namespace Brivelin.CyApp
         private void ApplyTabbedMdiSetting(bool hTabbedMDI)
         {
             // The View menu's TabbedMDI check mark is kept in step with the manager state.
-            en.Enabled = hTabbedMDI;
+            MainTabbedMdiManager.Enabled = hTabbedMDI;
             StateButtonTool tabbedMdi = MainToolbarsManager.Tools["TabbedMDI"] as StateButtonTool;
             if (tabbedMdi != null)
-                tabbedMdi.Checked = en.Enabled;
+                tabbedMdi.Checked = MainTabbedMdiManager.Enabled;
         }
 
         /// <summary>

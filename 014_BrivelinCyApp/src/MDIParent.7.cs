@@ -4,7 +4,6 @@ using System.Collections;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 using Brivelin.PrilaZo;
-using Brivelin.CyAec;
 using Brivelin.CyCore;
 using Brivelin.CyCore.PlugIn;
 using Brivelin.CyCatalog;
@@ -66,7 +65,7 @@ namespace Brivelin.CyApp
                 {
                     if (category.CategoryToolRightClickHandler != null)
                     {
-                        this.fh(category.CategoryToolRightClickHandler, view, Guid.Empty, category, (ToolsData)null);
+                        this.PlugInTool_OnDocumentRightClicked(category.CategoryToolRightClickHandler, view, Guid.Empty, category, (ToolsData)null);
                     }
                     return;
                 }
@@ -92,13 +91,13 @@ namespace Brivelin.CyApp
                                 {
                                     if (categoryTool.ToolRightClickHandler != null)
                                     {
-                                        this.fh(categoryTool.ToolRightClickHandler, view, Guid.Empty, category, categoryTool);
+                                        this.PlugInTool_OnDocumentRightClicked(categoryTool.ToolRightClickHandler, view, Guid.Empty, category, categoryTool);
                                     }
                                     else
                                     {
                                         // With no right-click handler, the two-argument overload
                                         // gets the tool data itself instead.
-                                        this.fh(categoryTool, category);
+                                        this.PlugInTool_OnDocumentLoaded(categoryTool, category);
                                     }
                                     return;
                                 }
@@ -134,11 +133,11 @@ namespace Brivelin.CyApp
                                             {
                                                 if (subTool.ToolRightClickHandler != null)
                                                 {
-                                                    this.fh(subTool.ToolRightClickHandler, view, Guid.Empty, category, subTool);
+                                                    this.PlugInTool_OnDocumentRightClicked(subTool.ToolRightClickHandler, view, Guid.Empty, category, subTool);
                                                 }
                                                 else
                                                 {
-                                                    this.fh(subTool, category);
+                                                    this.PlugInTool_OnDocumentLoaded(subTool, category);
                                                 }
                                                 return;
                                             }
@@ -175,11 +174,11 @@ namespace Brivelin.CyApp
                                             {
                                                 if (childTool.ToolRightClickHandler != null)
                                                 {
-                                                    this.fh(childTool.ToolRightClickHandler, view, parentTool.ToolID, category, childTool);
+                                                    this.PlugInTool_OnDocumentRightClicked(childTool.ToolRightClickHandler, view, parentTool.ToolID, category, childTool);
                                                 }
                                                 else
                                                 {
-                                                    this.fh(childTool, category);
+                                                    this.PlugInTool_OnDocumentLoaded(childTool, category);
                                                 }
                                                 return;
                                             }
@@ -195,11 +194,11 @@ namespace Brivelin.CyApp
                                                             // A grandchild match passes childTool both as parent
                                                             // id and as tool data, unlike the child case, which
                                                             // passes the matched tool itself.
-                                                            this.fh(grandChildTool.ToolRightClickHandler, view, childTool.ToolID, category, childTool);
+                                                            this.PlugInTool_OnDocumentRightClicked(grandChildTool.ToolRightClickHandler, view, childTool.ToolID, category, childTool);
                                                         }
                                                         else
                                                         {
-                                                            this.fh(grandChildTool, category);
+                                                            this.PlugInTool_OnDocumentLoaded(grandChildTool, category);
                                                         }
                                                         return;
                                                     }
@@ -224,14 +223,14 @@ namespace Brivelin.CyApp
             {
                 #region Kategorie
 
-                // Defaults to true so the finally block has a value to restore even if fi() itself
+                // Defaults to true so the finally block has a value to restore even if BeginToolbarUpdate() itself
                 // throws.
                 bool categoryState = true;
                 try
                 {
-                    // fi() returns a state that fi(bool) restores in finally, so the toggles below
+                    // BeginToolbarUpdate() returns a state that EndToolbarUpdate(bool) restores in finally, so the toggles below
                     // are bracketed even when one throws.
-                    categoryState = fi();
+                    categoryState = BeginToolbarUpdate();
 
                     // reset current visible state
                     foreach (object visibleItem in cm)
@@ -248,8 +247,8 @@ namespace Brivelin.CyApp
                     foreach (ToolsData shownData in category.CategoryTools)
                     {
                         // Toolbar tools are keyed by the Guid's default string form. This must
-                        // match how the tools were created in dz, or the tool is skipped.
-                        ToolBase shownTool = dz.Tools[shownData.ToolID.ToString()];
+                        // match how the tools were created in m_objWhatToolbar, or the tool is skipped.
+                        ToolBase shownTool = m_objWhatToolbar.Tools[shownData.ToolID.ToString()];
                         if (shownTool != null)
                         {
                             shownTool.InstanceProps.Visible = DefaultableBoolean.True;
@@ -264,13 +263,13 @@ namespace Brivelin.CyApp
                 }
                 finally
                 {
-                    fi(categoryState);
+                    EndToolbarUpdate(categoryState);
                 }
 
                 // raise category click event
                 if (category.CategoryToolClickHandler != null)
                 {
-                    this.fh(category.CategoryToolClickHandler, view, Guid.Empty, category, (ToolsData)null);
+                    this.PlugInTool_OnDocumentRightClicked(category.CategoryToolClickHandler, view, Guid.Empty, category, (ToolsData)null);
                 }
 
                 // Called after the category handler runs, so it leaves selection mode off whatever
@@ -354,7 +353,7 @@ namespace Brivelin.CyApp
                     // no popup or nothing is checked.
                     if (categoryTool != null)
                     {
-                        PopupMenuTool howPopup = dz.Tools[categoryTool.ToolID.ToString()] as PopupMenuTool;
+                        PopupMenuTool howPopup = m_objWhatToolbar.Tools[categoryTool.ToolID.ToString()] as PopupMenuTool;
                         if (howPopup != null)
                         {
                             foreach (ToolBase howItem in howPopup.Tools)
@@ -377,7 +376,7 @@ namespace Brivelin.CyApp
                     {
                         howParentId = subTool.ToolID;
                     }
-                    this.fh(howTool.ToolClickHandler, view, howParentId, category, subTool);
+                    this.PlugInTool_OnDocumentRightClicked(howTool.ToolClickHandler, view, howParentId, category, subTool);
                 }
 
                 return;
@@ -385,8 +384,8 @@ namespace Brivelin.CyApp
 
             if (subTool != null)
             {
-                // Shows the sub tool's children that are not hidden by default in ea and records
-                // them in cl. Then it runs the handlers of the children whose state buttons are
+                // Shows the sub tool's children that are not hidden by default in m_objHowToolbar and records
+                // them in m_listInfoMeasure. Then it runs the handlers of the children whose state buttons are
                 // checked. Tools hidden by default are never shown here and their handlers never
                 // run.
                 if (subTool.SubOrHowTools != null)
@@ -394,22 +393,22 @@ namespace Brivelin.CyApp
                     bool subState = true;
                     try
                     {
-                        subState = fi();
+                        subState = BeginToolbarUpdate();
                         // f() runs before the new children are shown. It presumably clears the
                         // previous ones, since they are not hidden here as cm is above.
-                        f();
+                        RestoreToolbarVisibilities();
 
                         // reset current visible state
                         foreach (ToolsData subData in subTool.SubOrHowTools)
                         {
                             if (subData != null && subData.IsHiddenByDefault == false)
                             {
-                                ToolBase subToolbarTool = ea.Tools[subData.ToolID.ToString()];
+                                ToolBase subToolbarTool = m_objHowToolbar.Tools[subData.ToolID.ToString()];
                                 if (subToolbarTool != null)
                                 {
                                     subToolbarTool.InstanceProps.Visible = DefaultableBoolean.True;
                                     subToolbarTool.SharedProps.Enabled = true;
-                                    cl.Add(subToolbarTool);
+                                    m_listInfoMeasure.Add(subToolbarTool);
                                 }
                             }
                         }
@@ -420,7 +419,7 @@ namespace Brivelin.CyApp
                     }
                     finally
                     {
-                        fi(subState);
+                        EndToolbarUpdate(subState);
                     }
 
                     // find the clicked sub/how tools, and call their associated click handler function
@@ -428,7 +427,7 @@ namespace Brivelin.CyApp
                     {
                         if (clickedData != null && clickedData.IsHiddenByDefault == false)
                         {
-                            StateButtonTool clickedButton = ea.Tools[clickedData.ToolID.ToString()] as StateButtonTool;
+                            StateButtonTool clickedButton = m_objHowToolbar.Tools[clickedData.ToolID.ToString()] as StateButtonTool;
                             if (clickedButton != null && clickedButton.Checked == true && clickedData.ToolClickHandler != null)
                             {
                                 Guid subParentId = Guid.Empty;
@@ -437,7 +436,7 @@ namespace Brivelin.CyApp
                                 // clicked sub tool.
                                 if (categoryTool != null)
                                 {
-                                    PopupMenuTool subPopup = dz.Tools[categoryTool.ToolID.ToString()] as PopupMenuTool;
+                                    PopupMenuTool subPopup = m_objWhatToolbar.Tools[categoryTool.ToolID.ToString()] as PopupMenuTool;
                                     if (subPopup != null)
                                     {
                                         foreach (ToolBase subItem in subPopup.Tools)
@@ -458,7 +457,7 @@ namespace Brivelin.CyApp
                                 {
                                     subParentId = subTool.ToolID;
                                 }
-                                this.fh(clickedData.ToolClickHandler, view, subParentId, category, subTool);
+                                this.PlugInTool_OnDocumentRightClicked(clickedData.ToolClickHandler, view, subParentId, category, subTool);
                             }
                         }
                     }
@@ -469,7 +468,7 @@ namespace Brivelin.CyApp
                 if (subTool.ToolClickHandler != null)
                 {
                     Guid categoryToolId = categoryTool != null ? categoryTool.ToolID : Guid.Empty;
-                    this.fh(subTool.ToolClickHandler, view, categoryToolId, category, subTool);
+                    this.PlugInTool_OnDocumentRightClicked(subTool.ToolClickHandler, view, categoryToolId, category, subTool);
                 }
 
                 return;
@@ -517,20 +516,20 @@ namespace Brivelin.CyApp
                         bool ribbonState = true;
                         try
                         {
-                            ribbonState = fi();
-                            f();
+                            ribbonState = BeginToolbarUpdate();
+                            RestoreToolbarVisibilities();
 
                             // reset current visible state
                             foreach (ToolsData ribbonData in subTool.SubOrHowTools)
                             {
                                 if (ribbonData != null && ribbonData.IsHiddenByDefault == false)
                                 {
-                                    ToolBase ribbonToolbarTool = ea.Tools[ribbonData.ToolID.ToString()];
+                                    ToolBase ribbonToolbarTool = m_objHowToolbar.Tools[ribbonData.ToolID.ToString()];
                                     if (ribbonToolbarTool != null)
                                     {
                                         ribbonToolbarTool.InstanceProps.Visible = DefaultableBoolean.True;
                                         ribbonToolbarTool.SharedProps.Enabled = true;
-                                        cl.Add(ribbonToolbarTool);
+                                        m_listInfoMeasure.Add(ribbonToolbarTool);
                                     }
                                 }
                             }
@@ -541,7 +540,7 @@ namespace Brivelin.CyApp
                         }
                         finally
                         {
-                            fi(ribbonState);
+                            EndToolbarUpdate(ribbonState);
                         }
 
                         // find the clicked sub/how tools, and call their associated click handler function
@@ -553,13 +552,13 @@ namespace Brivelin.CyApp
                                 // the handlers of later children.
                                 try
                                 {
-                                    StateButtonTool ribbonClickedButton = ea.Tools[ribbonClickedData.ToolID.ToString()] as StateButtonTool;
+                                    StateButtonTool ribbonClickedButton = m_objHowToolbar.Tools[ribbonClickedData.ToolID.ToString()] as StateButtonTool;
                                     if (ribbonClickedButton != null && ribbonClickedButton.Checked == true && ribbonClickedData.ToolClickHandler != null)
                                     {
                                         Guid ribbonParentId = Guid.Empty;
                                         if (categoryTool != null)
                                         {
-                                            PopupMenuTool parentPopup = dz.Tools[categoryTool.ToolID.ToString()] as PopupMenuTool;
+                                            PopupMenuTool parentPopup = m_objWhatToolbar.Tools[categoryTool.ToolID.ToString()] as PopupMenuTool;
                                             if (parentPopup != null)
                                             {
                                                 foreach (ToolBase parentItem in parentPopup.Tools)
@@ -580,7 +579,7 @@ namespace Brivelin.CyApp
                                         {
                                             ribbonParentId = subTool.ToolID;
                                         }
-                                        this.fh(ribbonClickedData.ToolClickHandler, view, ribbonParentId, category, subTool);
+                                        this.PlugInTool_OnDocumentRightClicked(ribbonClickedData.ToolClickHandler, view, ribbonParentId, category, subTool);
                                     }
                                 }
                                 catch (Exception ribbonClickException)
@@ -596,7 +595,7 @@ namespace Brivelin.CyApp
                         if (subTool.ToolClickHandler != null)
                         {
                             Guid ribbonCategoryToolId = categoryTool != null ? categoryTool.ToolID : Guid.Empty;
-                            this.fh(subTool.ToolClickHandler, view, ribbonCategoryToolId, category, subTool);
+                            this.PlugInTool_OnDocumentRightClicked(subTool.ToolClickHandler, view, ribbonCategoryToolId, category, subTool);
                         }
                         // Returns only when a selected sub tool was found. Otherwise the category
                         // tool's own children are handled below as for a direct tool.
@@ -611,20 +610,20 @@ namespace Brivelin.CyApp
                     bool toolState = true;
                     try
                     {
-                        toolState = fi();
-                        f();
+                        toolState = BeginToolbarUpdate();
+                        RestoreToolbarVisibilities();
 
                         // reset current visible state
                         foreach (ToolsData toolData in categoryTool.SubOrHowTools)
                         {
                             if (toolData != null && toolData.IsHiddenByDefault == false)
                             {
-                                ToolBase toolbarTool = ea.Tools[toolData.ToolID.ToString()];
+                                ToolBase toolbarTool = m_objHowToolbar.Tools[toolData.ToolID.ToString()];
                                 if (toolbarTool != null)
                                 {
                                     toolbarTool.InstanceProps.Visible = DefaultableBoolean.True;
                                     toolbarTool.SharedProps.Enabled = true;
-                                    cl.Add(toolbarTool);
+                                    m_listInfoMeasure.Add(toolbarTool);
                                 }
                             }
                         }
@@ -635,7 +634,7 @@ namespace Brivelin.CyApp
                     }
                     finally
                     {
-                        fi(toolState);
+                        EndToolbarUpdate(toolState);
                     }
 
                     // find the clicked sub/how tools, and call their associated click handler function
@@ -645,7 +644,7 @@ namespace Brivelin.CyApp
                         {
                             try
                             {
-                                StateButtonTool clickedToolButton = ea.Tools[clickedToolData.ToolID.ToString()] as StateButtonTool;
+                                StateButtonTool clickedToolButton = m_objHowToolbar.Tools[clickedToolData.ToolID.ToString()] as StateButtonTool;
                                 if (clickedToolButton != null && clickedToolButton.Checked == true && clickedToolData.ToolClickHandler != null)
                                 {
                                     Guid parentToolId = Guid.Empty;
@@ -655,7 +654,7 @@ namespace Brivelin.CyApp
                                         // equals categoryTool.ToolID.
                                         parentToolId = new Guid(categoryTool.ToolID.ToString());
                                     }
-                                    this.fh(clickedToolData.ToolClickHandler, view, parentToolId, category, clickedToolData);
+                                    this.PlugInTool_OnDocumentRightClicked(clickedToolData.ToolClickHandler, view, parentToolId, category, clickedToolData);
                                 }
                             }
                             catch (Exception clickException)
@@ -669,7 +668,7 @@ namespace Brivelin.CyApp
                 // The category tool's handler runs last, after any checked children's handlers.
                 if (categoryTool.ToolClickHandler != null)
                 {
-                    this.fh(categoryTool.ToolClickHandler, view, Guid.Empty, category, categoryTool);
+                    this.PlugInTool_OnDocumentRightClicked(categoryTool.ToolClickHandler, view, Guid.Empty, category, categoryTool);
                 }
             }
 

@@ -71,16 +71,16 @@ namespace Brivelin.CyApp
             if (tool.Key == "ModificationCategories")
                 return true;
 
-            // Choosing an entry in the category dropdown copies its image and caption onto eg, so
+            // Choosing an entry in the category dropdown copies its image and caption onto t_Modifications, so
             // the selected category shows on the toolbar.
             if (tool.OwnerIsMenu && ((ToolBase)tool.Owner).Key == "ModificationCategories")
             {
-                eg.SharedProps.AppearancesSmall.Appearance.Image = tool.SharedProps.AppearancesSmall.Appearance.Image;
-                eg.SharedProps.Caption = tool.SharedProps.Caption;
-                v newTools = null;
+                t_Modifications.SharedProps.AppearancesSmall.Appearance.Image = tool.SharedProps.AppearancesSmall.Appearance.Image;
+                t_Modifications.SharedProps.Caption = tool.SharedProps.Caption;
+                ToolDataPairList newTools = null;
                 // Matches on the tool key rather than on the ToolBase instance, because the
                 // clicked tool can be a different instance sharing the same key.
-                foreach (KeyValuePair<ToolBase, v> cur in cy)
+                foreach (KeyValuePair<ToolBase, ToolDataPairList> cur in cy)
                 {
                     if (cur.Key.Key == tool.Key)
                     {   
@@ -92,10 +92,10 @@ namespace Brivelin.CyApp
                 {
                     foreach (KeyValuePair<ToolBase, ToolsData> curData in newTools)
                     {
-                        // Tools of the chosen category are looked up in ec by key; keys missing
+                        // Tools of the chosen category are looked up in m_objModificationToolbar by key; keys missing
                         // there give null and are skipped. Only visibility is switched on, nothing
                         // is hidden here.
-                        ToolBase curTool = ec.Tools[curData.Key.Key];
+                        ToolBase curTool = m_objModificationToolbar.Tools[curData.Key.Key];
                         if (curTool != null)
                         {
                             curTool.InstanceProps.Visible = DefaultableBoolean.True;
@@ -106,10 +106,10 @@ namespace Brivelin.CyApp
             }
             else
             {
-                // The checked state button in eg marks the active category; only tools belonging
+                // The checked state button in t_Modifications marks the active category; only tools belonging
                 // to that category are dispatched.
                 StateButtonTool modCatSelectedTool = null;
-                foreach (ToolBase curTool in eg.Tools)
+                foreach (ToolBase curTool in t_Modifications.Tools)
                 {
                     if (curTool is StateButtonTool)
                     {
@@ -125,8 +125,8 @@ namespace Brivelin.CyApp
                 // as handled, so no other check sees it.
                 if (modCatSelectedTool == null)
                     return true;
-                v usedTools = null;
-                foreach (KeyValuePair<ToolBase, v> cur in cy)
+                ToolDataPairList usedTools = null;
+                foreach (KeyValuePair<ToolBase, ToolDataPairList> cur in cy)
                 {
                     if (cur.Key.Key == modCatSelectedTool.Key)
                     {
@@ -159,16 +159,16 @@ namespace Brivelin.CyApp
                     if (e == MouseButtons.Left)
                     {
                         if (cyConTool.ToolClickHandler != null)
-                            fh(cyConTool.ToolClickHandler, view, modelId, null, cyConTool);
+                            PlugInTool_OnDocumentRightClicked(cyConTool.ToolClickHandler, view, modelId, null, cyConTool);
                     } else
                     if (e == MouseButtons.Right)
                     {
                         // A right click without its own handler falls back to the overload that
                         // takes only the tool data.
                         if (cyConTool.ToolRightClickHandler != null)
-                            fh(cyConTool.ToolRightClickHandler, view, modelId, null, cyConTool);
+                            PlugInTool_OnDocumentRightClicked(cyConTool.ToolRightClickHandler, view, modelId, null, cyConTool);
                         else
-                            fh(cyConTool, null);
+                            PlugInTool_OnDocumentLoaded(cyConTool, null);
                     }
                 }
 
@@ -194,9 +194,9 @@ namespace Brivelin.CyApp
             if (tool.OwnerIsToolbar)
             {
                 topParentToolbar = tool.Owner as UltraToolbar;
-                // A tool placed directly on toolbar ed counts as handled without calling anything,
+                // A tool placed directly on toolbar m_objPlugInMenubar counts as handled without calling anything,
                 // so the caller stops dispatching it.
-                if (topParentToolbar == ed)
+                if (topParentToolbar == m_objPlugInMenubar)
                     return true;
                 return false;
             }
@@ -213,14 +213,14 @@ namespace Brivelin.CyApp
                 {
                     topParentToolbar = curTool.Owner as UltraToolbar;
                 }
-                if (topParentToolbar != ed)
+                if (topParentToolbar != m_objPlugInMenubar)
                     return false;
                 // The outermost tool must be a popup menu, since its key is compared with the menu
-                // ids in de.
+                // ids in m_Menu.
                 PopupMenuTool parentPopup = curTool as PopupMenuTool;
                 if (parentPopup == null)
                     return false;
-                foreach (aa curMenu in de)
+                foreach (MenuToolEntry curMenu in m_Menu)
                 {
                     if (curMenu != null && curMenu.menuID.ToString() == parentPopup.Key)
                     {
@@ -263,8 +263,8 @@ namespace Brivelin.CyApp
                     curToolbars.Visible = tool.Key == "ShowAllToolbars";
                     // The new visibility of each toolbar goes through fh and ip with its config
                     // category.
-                    CyConfigCategory catObject = fh(curToolbars, true);
-                    ip(curToolbars, catObject, true);
+                    CyConfigCategory catObject = GetToolbarCfg(curToolbars, true);
+                    SerializeToolbar(curToolbars, catObject, true);
                 }
                 return true;
             }
@@ -283,8 +283,8 @@ namespace Brivelin.CyApp
                 if (curToolbars == null)
                     return false;
                 curToolbars.Visible = sTool.Checked;
-                CyConfigCategory catObject = fh(curToolbars, true);
-                ip(curToolbars, catObject, true);
+                CyConfigCategory catObject = GetToolbarCfg(curToolbars, true);
+                SerializeToolbar(curToolbars, catObject, true);
                 return true;
             }
 

@@ -26,6 +26,7 @@ using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Windows.Forms;
 using Brivelin.PrilaZo.Update;
 using Application = Brivelin.CyCore.Application;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyApp
 {
@@ -57,11 +58,11 @@ namespace Brivelin.CyApp
 
                 #region Handle radio buttons
 				// NewSectionView acts as a radio button: any view-property state is cleared and
-				// every state button in dz is unchecked before this one is checked.
+				// every state button in m_objWhatToolbar is unchecked before this one is checked.
 				if (e.Tool.Key == "NewSectionView")
 				{
                     ClearWhatViewPropsState();
-                    foreach (ToolBase curTool in dz.Tools)
+                    foreach (ToolBase curTool in m_objWhatToolbar.Tools)
                     {
                         StateButtonTool tool = curTool as StateButtonTool;
                         if (tool != null)
@@ -74,7 +75,7 @@ namespace Brivelin.CyApp
 				}
                 else if (e.Tool.Key != "SectionViewHow1" && e.Tool.Key != "SectionViewHow2")
 				{
-                    StateButtonTool ans = FindButton(dx.Tools, "NewSectionView");
+                    StateButtonTool ans = GetButton(m_objWindowToolbar.Tools, "NewSectionView");
 					if (ans != null && ans.Checked)
                         ans.Checked = false;
 				}
@@ -106,11 +107,11 @@ namespace Brivelin.CyApp
                         case "Window":
 							break; // No work needs to be done.
 						case "What":
-							DoWork(curTool2, parentToolbar, false);
-                            DoWork(curTool2, ec, false);
+							CheckExclusiveTool(curTool2, parentToolbar, false);
+                            CheckExclusiveTool(curTool2, m_objModificationToolbar, false);
 							break;
 						case "How":
-							DoWork(curTool2, parentToolbar, true);
+							CheckExclusiveTool(curTool2, parentToolbar, true);
 							foreach (object buttonDescription in cn)
 							{
                                 ButtonDescriptor bd = buttonDescription as ButtonDescriptor;
@@ -125,19 +126,19 @@ namespace Brivelin.CyApp
 							}
 							break;
 						case "PlugIn":
-							DoWork(curTool2, parentToolbar, false);
-							DoWork(curTool2, dz, false);
+							CheckExclusiveTool(curTool2, parentToolbar, false);
+							CheckExclusiveTool(curTool2, m_objWhatToolbar, false);
 							// The plug-in drop-down takes the clicked tool's image and caption, so
 							// it shows the last plug-in that was chosen.
-							ef.SharedProps.AppearancesSmall.Appearance.Image = curTool2.SharedProps.AppearancesSmall.Appearance.Image;
-							ef.SharedProps.Caption = curTool2.SharedProps.Caption;
+							tlsWhatTools.SharedProps.AppearancesSmall.Appearance.Image = curTool2.SharedProps.AppearancesSmall.Appearance.Image;
+							tlsWhatTools.SharedProps.Caption = curTool2.SharedProps.Caption;
 							break;
 						case "Modification":
-							DoWork(curTool2, parentToolbar, false);
-							DoWork(curTool2, dz, false);
-							// Preferences state is refreshed only when the click came from the eg
+							CheckExclusiveTool(curTool2, parentToolbar, false);
+							CheckExclusiveTool(curTool2, m_objWhatToolbar, false);
+							// Preferences state is refreshed only when the click came from the t_Modifications
 							// menu.
-							if (curTool2.OwnerIsMenu && curTool2.Owner == eg)
+							if (curTool2.OwnerIsMenu && curTool2.Owner == t_Modifications)
 								SetPreferencesState();
 
                             SetSelectionMode(false);
@@ -225,7 +226,7 @@ namespace Brivelin.CyApp
 
 				// Use specified handler from current CategoryToolsData.
 				if (ctd != null)
-					OnPlugInClick(ctd.CategoryToolRightClickHandler, ActiveMdiChild as IView, Guid.Empty, ctd, null);
+					PlugInTool_OnDocumentRightClicked(ctd.CategoryToolRightClickHandler, ActiveMdiChild as IView, Guid.Empty, ctd, null);
 
 				// Process action
 				HandleSimpleButtons(mgr.ActiveTool, MouseButtons.Right);
@@ -251,7 +252,7 @@ namespace Brivelin.CyApp
                             if (active.ViewMap is ViewMap3D)
                             {
                                 ViewMap3D vm3d = (ViewMap3D)active.ViewMap;
-                                ValueList items = el.ValueList;
+                                ValueList items = cmbView3DViewPoint.ValueList;
 
                                 // The bounds check also covers SelectedIndex -1, which means
                                 // nothing is selected.
@@ -262,8 +263,8 @@ namespace Brivelin.CyApp
                                         vm3d.SetViewpoint(vp);
 
                                     // Clear the selection and show the tooltip text.
-                                    el.SelectedItem = null;
-                                    el.Text = el.SharedProps.ToolTipText;
+                                    cmbView3DViewPoint.SelectedItem = null;
+                                    cmbView3DViewPoint.Text = cmbView3DViewPoint.SharedProps.ToolTipText;
                                 }
                             }
                         }
@@ -285,7 +286,7 @@ namespace Brivelin.CyApp
 			catch (System.Exception exc) { Logging.Log(this, exc); }
 			if (menuTool != null)
 				menuTool.Checked = e.Toolbar.Visible;
-			CyUtil.Configuration.CyConfigCategory category = GetConfigurationCategory(e.Toolbar, true);
+			CyUtil.Configuration.CyConfigCategory category = GetToolbarCfg(e.Toolbar, true);
 			if (category == null)
 				return;
 			switch (e.ToolbarChangeType)
@@ -294,22 +295,22 @@ namespace Brivelin.CyApp
 					// Showing a toolbar first resets its configuration category and then applies
 					// custom instances with the flag set to true. Layout-only changes reapply with
 					// the flag set to false.
-					ResetConfiguration(e.Toolbar, category, true);
-					ApplyCustomObjInstToToolbar(e.Toolbar, category, true);
+					RestoreToolbar(e.Toolbar, category, true);
+					SerializeToolbar(e.Toolbar, category, true);
 					break;
 				case ToolbarChangeType.Style:
 				case ToolbarChangeType.Docked:
 				case ToolbarChangeType.Floating:
 				case ToolbarChangeType.RowCount:
 				case ToolbarChangeType.PositionChanged:
-					ApplyCustomObjInstToToolbar(e.Toolbar, category, false);
+					SerializeToolbar(e.Toolbar, category, false);
 					break;
 			}
 		}
 		private void OnFileMenuNew()
 		{
             try
-            { Application.DocManager.NewDocument(); ActivateToolboxItem(ez); }
+            { Application.DocManager.NewDocument(); ActivateToolboxItem(documentViewer1); }
 			catch (Exception exc) { Logging.Log(this, exc); }
 		}
 		private void OnFileMenuOpen()
@@ -369,7 +370,7 @@ namespace Brivelin.CyApp
                         if (child != null)
                             co.Add(child.ViewGuid, child.FormProps.FormProps);
                     }
-                    en.Enabled = enabled;
+                    MainTabbedMdiManager.Enabled = enabled;
 
                     // Reattach 3D views to their windows
                     foreach (Form form in MdiChildren)
@@ -393,7 +394,7 @@ namespace Brivelin.CyApp
                 {
                     try
                     {
-                        en.Enabled = enabled;
+                        MainTabbedMdiManager.Enabled = enabled;
                         foreach (Form form in MdiChildren)
                         {
                             // Restore the form properties
@@ -457,15 +458,15 @@ namespace Brivelin.CyApp
             #region Set some controls' initial state
 
             // 1) Make sure the first buttons of the menus are selected initially.
-            if (ef != null && ef.Tools != null && ef.Tools.Count > 0)
+            if (tlsWhatTools != null && tlsWhatTools.Tools != null && tlsWhatTools.Tools.Count > 0)
             {
-                StateButtonTool stdView = ef.Tools[0] as StateButtonTool;
+                StateButtonTool stdView = tlsWhatTools.Tools[0] as StateButtonTool;
                 if (stdView != null)
                     stdView.Checked = true;
             }
-            if (eg != null && eg.Tools != null && eg.Tools.Count > 0)
+            if (t_Modifications != null && t_Modifications.Tools != null && t_Modifications.Tools.Count > 0)
             {
-                StateButtonTool keyView = eg.Tools[0] as StateButtonTool;
+                StateButtonTool keyView = t_Modifications.Tools[0] as StateButtonTool;
                 if (keyView != null)
                     keyView.Checked = true;
             }
@@ -479,7 +480,7 @@ namespace Brivelin.CyApp
                     tb.Visible = false;
             }
 
-            InitializeToolbarStates();
+            RestoreMenuSettings();
             #endregion
 
             #region Style setup
@@ -550,15 +551,15 @@ namespace Brivelin.CyApp
 		private void OnMdiParentActivated(object sender, EventArgs e)
 		{
             View3D active = ActiveMdiChild as View3D;
-            ToolBase cutAdv = FindButton(dx.Tools, "NewSectionView");
+            ToolBase cutAdv = GetButton(m_objWindowToolbar.Tools, "NewSectionView");
             if (active != null)
             {
                 ViewMap3D vm3d = active.ViewMap as ViewMap3D;
-                ToggleViewPointComboItems(true, vm3d);
+                UpdateViewToolbar(true, vm3d);
                 if (cutAdv != null)
                     cutAdv.SharedProps.Enabled = false; // Cutting is not allowed for a 3DView
                 // Enable 'Output' drop-down item
-                PopupMenuTool outputMenu = dv.Tools["OutputMenu"] as PopupMenuTool;
+                PopupMenuTool outputMenu = m_objMainMenubar.Tools["OutputMenu"] as PopupMenuTool;
                 if (outputMenu != null)
                 {
                     PopupMenuTool threeDMenu = outputMenu.Tools["3DOutput"] as PopupMenuTool;
@@ -568,11 +569,11 @@ namespace Brivelin.CyApp
             }
             else if (ActiveMdiChild is View2D)
             {
-                ToggleViewPointComboItems(false, null);
+                UpdateViewToolbar(false, null);
                 if (cutAdv != null)
                     cutAdv.SharedProps.Enabled = true; // Cutting is allowed for a 2DView
                 // Disable 'Output' drop-down item
-                PopupMenuTool outputMenu = dv.Tools["OutputMenu"] as PopupMenuTool;
+                PopupMenuTool outputMenu = m_objMainMenubar.Tools["OutputMenu"] as PopupMenuTool;
                 if (outputMenu != null)
                 {
                     PopupMenuTool threeDMenu = outputMenu.Tools["3DOutput"] as PopupMenuTool;
@@ -651,7 +652,7 @@ namespace Brivelin.CyApp
                 return;
 
             // Save all custom toolbars.
-            SaveSavedCustomObjToolbarStates();
+            SerializeMenuSettings();
 
 			// Shutdown runs only once closing has not been cancelled. Destroy follows in the
 			// Closed handler.
@@ -672,7 +673,10 @@ namespace Brivelin.CyApp
                 try
                 {
                     if (IOManager.IORegistry[CyFileType.Script].IsSupportedFileType(fileName))
+                    {
                         e.Effect = DragDropEffects.Copy;
+                        dm = fileName;
+                    }
                     else
                         e.Effect = DragDropEffects.None;
                 }
@@ -720,20 +724,20 @@ namespace Brivelin.CyApp
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void OnUndoClick(object sender, EventArgs e)
         {
-            fb.ClearSelected();
+            listBox1.ClearSelected();
 
             // With an empty history the label is blanked.
-            if (this.fb.Items.Count > 0)
+            if (this.listBox1.Items.Count > 0)
             {
-                fb.SetSelected(0, true);
-                fc.Text = ResourceHelper.GetString("strUndoOneAction");
+                listBox1.SetSelected(0, true);
+                textBox1.Text = ResourceHelper.GetString("strUndoOneAction");
             }
             else
-                fc.Text = "";
+                textBox1.Text = "";
         }
         private void OnUndoDropdown(object sender, EventArgs e)
         {
-            fb.ClearSelected();
+            listBox1.ClearSelected();
         }
         private void OnUndoItemClick(object sender, MouseEventArgs e)
         {
@@ -743,7 +747,7 @@ namespace Brivelin.CyApp
             // Undoes SelectedIndices.Count + 1 steps: the popup has already cleared its selection
             // when the click reaches here, so one extra step covers the item under the cursor.
             // Example: two highlighted entries give three Undo calls.
-            for (int i = fb.SelectedIndices.Count + 1, curr = 0; curr < i; curr++)
+            for (int i = listBox1.SelectedIndices.Count + 1, curr = 0; curr < i; curr++)
             {
                 Application.ActiveFoil.Document.DocUndoManager.Undo();
             }
@@ -753,37 +757,37 @@ namespace Brivelin.CyApp
 
         private void OnUndoMouseEnter(object sender, MouseEventArgs e)
         {
-            fb.ClearSelected();
+            listBox1.ClearSelected();
 
             // Selects every entry from the top down to the one under the cursor, so the
             // highlighted range is always a contiguous run starting at index 0. If the cursor is
             // below the last item, all items stay selected.
-            for (int counter = 0; counter < fb.Items.Count; counter++)
+            for (int counter = 0; counter < listBox1.Items.Count; counter++)
             {
-                fb.SetSelected(counter, true);
-                if (fb.GetItemRectangle(counter).Contains(e.X, e.Y))
+                listBox1.SetSelected(counter, true);
+                if (listBox1.GetItemRectangle(counter).Contains(e.X, e.Y))
                     break;
             }
-            if (fb.SelectedItems.Count == 1)
-                fc.Text = ResourceHelper.GetString("strUndoOneAction");
+            if (listBox1.SelectedItems.Count == 1)
+                textBox1.Text = ResourceHelper.GetString("strUndoOneAction");
             else
-                fc.Text = string.Format("{0} {1}", fb.SelectedItems.Count, ResourceHelper.GetString("strUndoNActions"));
+                textBox1.Text = string.Format("{0} {1}", listBox1.SelectedItems.Count, ResourceHelper.GetString("strUndoNActions"));
         }
         private void OnRedoClick(object sender, EventArgs e)
         {
-            ff.ClearSelected();
+            listBox2.ClearSelected();
 
-            if (ff.Items.Count > 0)
+            if (listBox2.Items.Count > 0)
             {
-                ff.SetSelected(0, true);
-                fg.Text = ResourceHelper.GetString("strRedoOneAction");
+                listBox2.SetSelected(0, true);
+                textBox2.Text = ResourceHelper.GetString("strRedoOneAction");
             }
             else
-                fg.Text = "";
+                textBox2.Text = "";
         }
         private void OnRedoDropdown(object sender, EventArgs e)
         {
-            ff.ClearSelected();
+            listBox2.ClearSelected();
         }
         private void OnRedoItemClick(object sender, MouseEventArgs e)
         {
@@ -791,7 +795,7 @@ namespace Brivelin.CyApp
                 return;
 
             // Runs SelectedIndices.Count + 1 Redo calls, the same count rule as the undo list.
-            for (int i = ff.SelectedIndices.Count + 1, curr = 0; curr < i; curr++)
+            for (int i = listBox2.SelectedIndices.Count + 1, curr = 0; curr < i; curr++)
             {
                 Application.ActiveFoil.Document.DocUndoManager.Redo();
             }
@@ -801,20 +805,20 @@ namespace Brivelin.CyApp
 
         private void OnRedoMouseEnter(object sender, MouseEventArgs e)
         {
-            ff.ClearSelected();
+            listBox2.ClearSelected();
 
             // Selects entries from the top down to the one under the cursor, so the highlighted
             // redo range always starts at index 0.
-            for (int counter = 0; counter < ff.Items.Count; counter++)
+            for (int counter = 0; counter < listBox2.Items.Count; counter++)
             {
-                ff.SetSelected(counter, true);
-                if (ff.GetItemRectangle(counter).Contains(e.X, e.Y))
+                listBox2.SetSelected(counter, true);
+                if (listBox2.GetItemRectangle(counter).Contains(e.X, e.Y))
                     break;
             }
-            if (ff.SelectedItems.Count == 1)
-                fg.Text = ResourceHelper.GetString("strRedoOneAction");
+            if (listBox2.SelectedItems.Count == 1)
+                textBox2.Text = ResourceHelper.GetString("strRedoOneAction");
             else
-                fg.Text = string.Format("{0} {1}", ff.SelectedItems.Count, ResourceHelper.GetString("strRedoNActions"));
+                textBox2.Text = string.Format("{0} {1}", listBox2.SelectedItems.Count, ResourceHelper.GetString("strRedoNActions"));
         }
 
 
@@ -857,7 +861,7 @@ namespace Brivelin.CyApp
                 return;
 
             OnDocumentAdded(e.Document);
-            ActivateToolboxItem(ez);
+            ActivateToolboxItem(documentViewer1);
             // This assumes a child window is active once a document is added; ActiveMdiChild is
             // not checked for null.
             ActiveMdiChild.Focus();

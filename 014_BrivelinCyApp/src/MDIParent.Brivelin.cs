@@ -10,7 +10,7 @@ namespace Brivelin.CyApp
                 Infragistics.Win.UltraWinToolbars.ToolBase tool;
                 Infragistics.Win.UltraWinToolbars.StateButtonTool button;
                 Infragistics.Win.UltraWinToolbars.PopupMenuTool menu;
-                Infragistics.Win.UltraWinToolbars.ToolEnumerator enumerator=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.dy.Tools).GetEnumerator();
+                Infragistics.Win.UltraWinToolbars.ToolEnumerator enumerator=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.m_objView3DToolbar.Tools).GetEnumerator();
                 try
                 {
                     while (((Infragistics.Shared.DisposableObjectEnumeratorBase)enumerator).MoveNext())
@@ -29,7 +29,7 @@ namespace Brivelin.CyApp
                 }
                 if (enabled&&(view!=null))
                 {
-                    menu=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.dy.Tools)["DisplayMode"] as Infragistics.Win.UltraWinToolbars.PopupMenuTool;
+                    menu=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.m_objView3DToolbar.Tools)["DisplayMode"] as Infragistics.Win.UltraWinToolbars.PopupMenuTool;
                     if (menu!=null)
                     {
                         if (view.DisplayMode ==Brivelin.CyVisu.Public.DisplayMode.Wire)
@@ -78,17 +78,17 @@ namespace Brivelin.CyApp
                             }
                         }
                     }
-                    button=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.dy.Tools)["ViewOrtho"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
+                    button=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.m_objView3DToolbar.Tools)["ViewOrtho"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
                     if (button!=null)
                     {
                         button.Checked=view.IsOrtho;
                     }
-                    button=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.dy.Tools)["InternalLights"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
+                    button=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.m_objView3DToolbar.Tools)["InternalLights"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
                     if (button!=null)
                     {
                         button.Checked=view.InternalLightsOn;
                     }
-                    menu=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.dy.Tools)["BackgroundMode"] as Infragistics.Win.UltraWinToolbars.PopupMenuTool;
+                    menu=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.m_objView3DToolbar.Tools)["BackgroundMode"] as Infragistics.Win.UltraWinToolbars.PopupMenuTool;
                     if (menu!=null)
                     {
                         if (view.BackgroundMode ==Brivelin.CyVisu.Public.BackgroundMode.Color)
@@ -163,22 +163,22 @@ namespace Brivelin.CyApp
                 {
                     this.MainToolbarsManager.EventManager.SetEnabled(Infragistics.Win.UltraWinToolbars.ToolbarEventIds.ToolClick,false);
                 }
-                Infragistics.Win.UltraWinToolbars.StateButtonTool gridTool=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.dw.Tools)["Grid"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
+                Infragistics.Win.UltraWinToolbars.StateButtonTool gridTool=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.m_objStandardToolbar.Tools)["Grid"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
                 if (gridTool!=null)
                 {
                     gridTool.Checked=Brivelin.CyCore.Application.Settings.Grid.Enabled;
                 }
-                Infragistics.Win.UltraWinToolbars.StateButtonTool snapTool=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.dw.Tools)["Snap"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
+                Infragistics.Win.UltraWinToolbars.StateButtonTool snapTool=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.m_objStandardToolbar.Tools)["Snap"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
                 if (snapTool!=null)
                 {
                     snapTool.Checked=Brivelin.CyCore.Application.Settings.Snap.Enabled;
                 }
-                Infragistics.Win.UltraWinToolbars.StateButtonTool lineWidthTool=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.dw.Tools)["ShowLineWidth"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
+                Infragistics.Win.UltraWinToolbars.StateButtonTool lineWidthTool=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.m_objStandardToolbar.Tools)["ShowLineWidth"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
                 if (lineWidthTool!=null)
                 {
                     lineWidthTool.Checked=Brivelin.CyCore.Application.Settings.Common.ShowLineWidth;
                 }
-                Infragistics.Win.UltraWinToolbars.StateButtonTool guidesTool=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.dw.Tools)["ShowGuides"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
+                Infragistics.Win.UltraWinToolbars.StateButtonTool guidesTool=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.m_objStandardToolbar.Tools)["ShowGuides"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
                 if (guidesTool!=null)
                 {
                     guidesTool.Checked=Brivelin.CyCore.Application.Settings.Common.ShowGuides;
@@ -262,43 +262,43 @@ namespace Brivelin.CyApp
 
         private void InitCatalogDirectories()
         {
-            this.ey.RootDirectory=Brivelin.PrilaZo.GlobalConfig.CatalogPath;
-            this.ey.ObjectsDirectory = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Object].DefaultPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
-            this.ey.TexturesDirectory = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Texture].DefaultPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
-            this.ey.MaterialsDirectory = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Material].DefaultPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
-            this.ey.Graphics2DDirectory = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Graphics2D].DefaultPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
-            this.ey.AECDirectory=Brivelin.PrilaZo.GlobalConfig.AECPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
+            this.catalog1.RootDirectory=Brivelin.PrilaZo.GlobalConfig.CatalogPath;
+            this.catalog1.ObjectsDirectory = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Object].DefaultPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
+            this.catalog1.TexturesDirectory = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Texture].DefaultPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
+            this.catalog1.MaterialsDirectory = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Material].DefaultPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
+            this.catalog1.Graphics2DDirectory = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Graphics2D].DefaultPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
+            this.catalog1.AECDirectory=Brivelin.PrilaZo.GlobalConfig.AECPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
         }
 
         private void InitStatusPanels()
         {
-            Infragistics.Win.UltraWinStatusBar.UltraStatusPanel panel=this.dq.Panels.Add((Infragistics.Win.UltraWinStatusBar.PanelStyle)11);
+            Infragistics.Win.UltraWinStatusBar.UltraStatusPanel panel=this.MainStatusBar.Panels.Add((Infragistics.Win.UltraWinStatusBar.PanelStyle)11);
             panel.SizingMode=Infragistics.Win.UltraWinStatusBar.PanelSizingMode.Spring;
-            this.eh=panel;
-            panel=this.dq.Panels.Add((Infragistics.Win.UltraWinStatusBar.PanelStyle)11);
+            this.lblStatus=panel;
+            panel=this.MainStatusBar.Panels.Add((Infragistics.Win.UltraWinStatusBar.PanelStyle)11);
             panel.SizingMode=Infragistics.Win.UltraWinStatusBar.PanelSizingMode.Fixed;
             panel.Width=80;
-            this.ei=panel;
-            panel=this.dq.Panels.Add((Infragistics.Win.UltraWinStatusBar.PanelStyle)11);
+            this.lblCoordinateX=panel;
+            panel=this.MainStatusBar.Panels.Add((Infragistics.Win.UltraWinStatusBar.PanelStyle)11);
             panel.SizingMode=Infragistics.Win.UltraWinStatusBar.PanelSizingMode.Fixed;
             panel.Width=80;
-            this.ej=panel;
-            panel=this.dq.Panels.Add((Infragistics.Win.UltraWinStatusBar.PanelStyle)11);
+            this.lblCoordinateY=panel;
+            panel=this.MainStatusBar.Panels.Add((Infragistics.Win.UltraWinStatusBar.PanelStyle)11);
             panel.SizingMode=Infragistics.Win.UltraWinStatusBar.PanelSizingMode.Fixed;
             panel.Width=80;
-            this.ek=panel;
+            this.lblCoordinateZ=panel;
         }
 
         private void InitTabbedMdi()
         {
-            this.en.TabGroupSettings.MaxTabWidth=150;
-            this.en.TabSettings.TabAppearance.TextTrimming=Infragistics.Win.TextTrimming.EllipsisCharacter;
-            this.en.SplitterBorderStyle=Infragistics.Win.UIElementBorderStyle.None;
-            this.en.SplitterWidth=3;
+            this.MainTabbedMdiManager.TabGroupSettings.MaxTabWidth=150;
+            this.MainTabbedMdiManager.TabSettings.TabAppearance.TextTrimming=Infragistics.Win.TextTrimming.EllipsisCharacter;
+            this.MainTabbedMdiManager.SplitterBorderStyle=Infragistics.Win.UIElementBorderStyle.None;
+            this.MainTabbedMdiManager.SplitterWidth=3;
             Infragistics.Win.UltraWinToolbars.StateButtonTool tabbedMdiTool=((Infragistics.Win.UltraWinToolbars.ToolsCollectionBase)this.MainToolbarsManager.Tools)["TabbedMDI"] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
             if (tabbedMdiTool!=null)
             {
-                this.en.Enabled=tabbedMdiTool.Checked;
+                this.MainTabbedMdiManager.Enabled=tabbedMdiTool.Checked;
             }
         }
 

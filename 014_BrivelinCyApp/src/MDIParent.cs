@@ -37,6 +37,8 @@ using Brivelin.CyVisu.Files;
 
 namespace Brivelin.CyApp
 {
+	using Catalog = Brivelin.CyCatalog.Catalog;
+
 	public partial class MDIParent : Form, IMDIParent
 	{
 
@@ -140,7 +142,7 @@ namespace Brivelin.CyApp
 			// 2000 ms for the whole process lifetime, independent of the UI thread.
 			s_tmrEmergencyCloseTimer                = new System.Timers.Timer();
 			s_tmrEmergencyCloseTimer.Interval       = 2000d;
-			s_tmrEmergencyCloseTimer.Elapsed       += OnEmergencyCloseTimerElapsed;
+			s_tmrEmergencyCloseTimer.Elapsed       += CollectMemory;
 			s_tmrEmergencyCloseTimer.Start();
 
 			try
@@ -172,7 +174,7 @@ namespace Brivelin.CyApp
 				// TrySetApartmentState can fail once the apartment is set; the STAThread attribute
 				// on Main already requests STA.
 				Thread.CurrentThread.TrySetApartmentState(ApartmentState.STA);
-				RaysApplication app = new RaysApplication();
+				ErrorHandling.ThreadExceptionHandler app = new ErrorHandling.ThreadExceptionHandler();
             
 				// Hooked before any further initialization so that exceptions on the UI thread
 				// reach the application handler.

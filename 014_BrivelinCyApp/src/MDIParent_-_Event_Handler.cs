@@ -17,11 +17,9 @@ using Brivelin.CyCore.Tools.MultiCopy;
 using Brivelin.CyCore.Licensing;
 using Brivelin.CyDocMan;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Docking;
-using Brivelin.CyMath.Util;
+using AxisType = Brivelin.CyMath.Util.AxisType;
 using Brivelin.PrilaZo;
 using Brivelin.CyVisu.Public;
-using Brivelin.Cy3DLibrary;
 using Application = Brivelin.CyCore.Application;
 
 
@@ -49,7 +47,7 @@ namespace Brivelin.CyApp
 				case "New":
 				{
 					if (mb == MouseButtons.Left)
-						NewDocument();
+						OnFileMenuNew();
 					else if (mb == MouseButtons.Right)
 						return;
 					break;
@@ -57,7 +55,7 @@ namespace Brivelin.CyApp
 				case "Open":
 				{
 					if (mb == MouseButtons.Left)
-						OpenDocument();
+						OnFileMenuOpen();
 					else if (mb == MouseButtons.Right)
 						return;
 					break;
@@ -65,7 +63,7 @@ namespace Brivelin.CyApp
 				case "Save":
 				{
 					if (mb == MouseButtons.Left)
-						SaveDocument(false);
+						OnFileMenuSave(false);
 					else if (mb == MouseButtons.Right)
 						return;
 					break;
@@ -73,7 +71,7 @@ namespace Brivelin.CyApp
 				case "Close":
 				{
 					if (mb == MouseButtons.Left)
-						CloseDocument();
+						OnFileMenuClose();
 					else if (mb == MouseButtons.Right)
 						return;
 					break;
@@ -81,7 +79,7 @@ namespace Brivelin.CyApp
 				case "SaveAs":
 				{
 					if (mb == MouseButtons.Left)
-						SaveDocument(true);
+						OnFileMenuSave(true);
 					else if (mb == MouseButtons.Right)
 						return;
 					break;
@@ -89,7 +87,7 @@ namespace Brivelin.CyApp
 				case "SaveAll":
 				{
 					if (mb == MouseButtons.Left)
-						SaveAllDocuments();
+						OnFileMenuSaveAll();
 					else if (mb == MouseButtons.Right)
 						return;
 					break;
@@ -127,7 +125,7 @@ namespace Brivelin.CyApp
 					if (view is null)
 						return;
 					if (mb == MouseButtons.Left)
-						m_cyPrinter?.ShowPrintDialog();
+						m_DocumentPrintDocument.ShowPrintDialog();
 					else if (mb == MouseButtons.Right)
 						return;
 					break;
@@ -236,7 +234,7 @@ namespace Brivelin.CyApp
 					// DockAreas[0] is indexed without checking the count, so at least one dock
 					// area must exist here. The null check that follows does not cover an empty
 					// collection.
-					DockAreaPane dockedPane = this.m_gui_toolOptDock.DockAreas[0];
+					DockAreaPane dockedPane = this.MainDockManager.DockAreas[0];
 					if (dockedPane != null)
 					{
 						foreach ( DockableControlPane dockedCtlPane in dockedPane.Panes)
@@ -280,7 +278,7 @@ namespace Brivelin.CyApp
 					if (stateTool is null)
 						return;
 					if (mb == MouseButtons.Left)
-						m_gui_statusBar.Visible = stateTool.Checked;
+						MainStatusBar.Visible = stateTool.Checked;
 					else if (mb == MouseButtons.Right)
 						return;
 					break;
@@ -291,7 +289,7 @@ namespace Brivelin.CyApp
 					if (stateTool is null)
 						return;
 					if (mb == MouseButtons.Left)
-						m_gui_showToolTips = stateTool.Checked;
+						m_bToolTipsEnabled = stateTool.Checked;
 					else if (mb == MouseButtons.Right)
 						return;
 					break;
@@ -415,7 +413,7 @@ namespace Brivelin.CyApp
 						// from its own state, which keeps the two in step.
 						Application.Settings.Grid.Enabled = !Application.Settings.Grid.Enabled;
 						Application.Settings.Grid.InvokeEvent(DialogDataEventType.DataChanged, Application.Settings, null);
-						StateButtonTool gridTool = m_gui_settingsToolbar.Tools["Grid"] as StateButtonTool;
+						StateButtonTool gridTool = m_objStandardToolbar.Tools["Grid"] as StateButtonTool;
 						if (gridTool is null)
 							return;
 						gridTool.Checked = Application.Settings.Grid.Enabled;
@@ -438,7 +436,7 @@ namespace Brivelin.CyApp
 						// Unlike Grid, this toggle raises no DataChanged event here. Only the
 						// setting and the button state change.
 						Application.Settings.Snap.Enabled = !Application.Settings.Snap.Enabled;
-						StateButtonTool snapTool = m_gui_settingsToolbar.Tools["Snap"] as StateButtonTool;
+						StateButtonTool snapTool = m_objStandardToolbar.Tools["Snap"] as StateButtonTool;
 						if (snapTool is null)
 							return;
 						snapTool.Checked = Application.Settings.Snap.Enabled;
@@ -457,7 +455,7 @@ namespace Brivelin.CyApp
 					{
 						Application.Settings.Common.ShowLineWidth = !Application.Settings.Common.ShowLineWidth;
 						Application.Settings.Common.InvokeEvent(DialogDataEventType.DataChanged, Application.Settings.Common, null);
-						StateButtonTool lineWidthTool = m_gui_settingsToolbar.Tools["ShowLineWidth"] as StateButtonTool;
+						StateButtonTool lineWidthTool = m_objStandardToolbar.Tools["ShowLineWidth"] as StateButtonTool;
 						if (lineWidthTool is null)
 							return;
 						lineWidthTool.Checked = Application.Settings.Common.ShowLineWidth;
@@ -472,7 +470,7 @@ namespace Brivelin.CyApp
 					{
 						Application.Settings.Common.ShowGuides = !Application.Settings.Common.ShowGuides;
 						Application.Settings.Common.InvokeEvent(DialogDataEventType.DataChanged, Application.Settings.Common, null);
-						StateButtonTool guidesTool = m_gui_settingsToolbar.Tools["ShowGuides"] as StateButtonTool;
+						StateButtonTool guidesTool = m_objStandardToolbar.Tools["ShowGuides"] as StateButtonTool;
 						if (guidesTool is null)
 							return;
 						guidesTool.Checked = Application.Settings.Common.ShowGuides;
@@ -486,7 +484,7 @@ namespace Brivelin.CyApp
 				case "New2DView":
 				{
 					if (mb == MouseButtons.Left)
-						Create2DView();
+						OnQuickView2DClick();
 					else if (mb == MouseButtons.Right)
 						return;
 					break;
@@ -494,7 +492,7 @@ namespace Brivelin.CyApp
 				case "New3DView":
 				{
 					if (mb == MouseButtons.Left)
-						Create3DView();
+						OnQuickView3DClick();
 					else if (mb == MouseButtons.Right)
 						return;
 					break;
@@ -508,10 +506,10 @@ namespace Brivelin.CyApp
 						{
 							// The menu changes below are made while layout is suspended, and the
 							// value returned here is needed later to resume it correctly.
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							foreach (ToolBase menuTool in m_gui_windowMenu.Tools)
+							foreach (ToolBase menuTool in m_objHowToolbar.Tools)
 							{
 								if (menuTool.Key == "SectionViewHow1")
 								{
@@ -526,10 +524,10 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 
-						ToolBase sectionViewHow1Tool = this.m_gui_windowMenu.Tools["SectionViewHow1"];
+						ToolBase sectionViewHow1Tool = this.m_objHowToolbar.Tools["SectionViewHow1"];
 						// The straight section tool starts only when the How item is enabled.
 						// Showing the item above does not enable it.
 						if (sectionViewHow1Tool.SharedProps.Enabled)
@@ -551,7 +549,7 @@ namespace Brivelin.CyApp
 				{
 					if (mb == MouseButtons.Left)
 					{
-						SwitchFullScreenWalkthrough();
+						OnQuickViewFullscreen3DClick();
 					}
 					else if (mb == MouseButtons.Right)
 						return;
@@ -564,7 +562,7 @@ namespace Brivelin.CyApp
 						StateButtonTool stateMdiTool = tool as StateButtonTool;
 						if (stateMdiTool is null)
 							return;
-						SwitchWindowToolMDI(stateMdiTool.Checked);
+						SetTabbedMdiEnabled(stateMdiTool.Checked);
 					}
 					else if (mb == MouseButtons.Right)
 						return;
@@ -667,14 +665,14 @@ namespace Brivelin.CyApp
 						{
 							// The running text input is cancelled before the select mode is set
 							// up.
-							CancelTextHandler();
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							AbortAllToolStates();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
 							// The direct cast to StateButtonTool throws if SelectHow1 is some
 							// other tool type. The exception is caught and logged below, and the
 							// finally block still resumes layout.
-							foreach (ToolBase menuTool in m_gui_windowMenu.Tools)
+							foreach (ToolBase menuTool in m_objHowToolbar.Tools)
 							{
 								if (menuTool.Key == "SelectHow1")
 								{
@@ -694,7 +692,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 					}
 					else if (mb == MouseButtons.Right)
@@ -716,10 +714,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							foreach (ToolBase menuTool in m_gui_windowMenu.Tools)
+							foreach (ToolBase menuTool in m_objHowToolbar.Tools)
 							{
 								if ((menuTool.Key == "MeasuringDistance") || 
 									(menuTool.Key == "MeasuringLinePoint") ||
@@ -737,7 +735,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 
 						// pick the case for the checked Measuring item
@@ -862,10 +860,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							foreach (ToolBase menuTool in m_gui_windowMenu.Tools)
+							foreach (ToolBase menuTool in m_objHowToolbar.Tools)
 							{
 								if ((menuTool.Key == "GuideHow1") ||
 									(menuTool.Key == "GuideHow2") ||
@@ -887,7 +885,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 
 						// pick the case for the checked Guide item
@@ -992,10 +990,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							ToolBase menuTool = m_gui_windowMenu.Tools["GuideRectHow1"];
+							ToolBase menuTool = m_objHowToolbar.Tools["GuideRectHow1"];
 							if (menuTool != null)
 							{
 								menuTool.InstanceProps.Visible = DefaultableBoolean.True;
@@ -1008,7 +1006,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 					}
 					else if (mb == MouseButtons.Right)
@@ -1035,10 +1033,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							foreach (ToolBase menuTool in m_gui_windowMenu.Tools)
+							foreach (ToolBase menuTool in m_objHowToolbar.Tools)
 							{
 								if ((menuTool.Key == "GuideCircleHow1") || 
 									(menuTool.Key == "GuideCircleHow2") ||
@@ -1058,7 +1056,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 
 						// pick the case for the checked Circle Guide item
@@ -1143,10 +1141,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							foreach (ToolBase menuTool in m_gui_windowMenu.Tools)
+							foreach (ToolBase menuTool in m_objHowToolbar.Tools)
 							{
 								if ((menuTool.Key == "GuideEllipseHow1") ||
 									(menuTool.Key == "GuideEllipseHow2") ||
@@ -1163,7 +1161,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 
 						// pick the case for the checked Ellipse Guide item
@@ -1218,10 +1216,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							foreach (ToolBase menuTool in m_gui_windowMenu.Tools)
+							foreach (ToolBase menuTool in m_objHowToolbar.Tools)
 							{
 								if ((menuTool.Key == "Guide3DHow1") ||
 									(menuTool.Key == "Guide3DHow2") ||
@@ -1247,7 +1245,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 
 						// pick the case for the checked 3D Guide item
@@ -1423,10 +1421,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							ToolBase menuTool = m_gui_windowMenu.Tools["AngleMeasurementHow1"];
+							ToolBase menuTool = m_objHowToolbar.Tools["AngleMeasurementHow1"];
 							if (menuTool != null)
 							{
 								menuTool.InstanceProps.Visible = DefaultableBoolean.True;
@@ -1439,7 +1437,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 					}
 					else
@@ -1462,10 +1460,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							foreach (ToolBase menuTool in m_gui_windowMenu.Tools)
+							foreach (ToolBase menuTool in m_objHowToolbar.Tools)
 							{
 								if ((menuTool.Key == "SingleMeasurementHow1") || 
 									(menuTool.Key == "SingleMeasurementHow2") ||
@@ -1482,7 +1480,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 
 						// pick the case for the checked Single Measurement item
@@ -1513,10 +1511,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							foreach (ToolBase menuTool in m_gui_windowMenu.Tools)
+							foreach (ToolBase menuTool in m_objHowToolbar.Tools)
 							{
 								if ((menuTool.Key == "MultiMeasurementHow1") ||
 									(menuTool.Key == "MultiMeasurementHow2") ||
@@ -1533,7 +1531,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 
 						// pick the case for the checked Multi Measurement item
@@ -1655,10 +1653,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							foreach (ToolBase menuTool in m_gui_windowMenu.Tools)
+							foreach (ToolBase menuTool in m_objHowToolbar.Tools)
 							{
 								if ((menuTool.Key == "CumulativeMeasurementHow1") ||
 									(menuTool.Key == "CumulativeMeasurementHow2"))
@@ -1674,7 +1672,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 
 						// pick the case for the checked Cumulative Measurement item
@@ -1723,10 +1721,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							ToolBase menuTool = m_gui_windowMenu.Tools["MeasurementHeight1How1"];
+							ToolBase menuTool = m_objHowToolbar.Tools["MeasurementHeight1How1"];
 							if (menuTool != null)
 							{
 								menuTool.InstanceProps.Visible = DefaultableBoolean.True;
@@ -1739,7 +1737,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 					}
 					else
@@ -1770,10 +1768,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							ToolBase menuTool = m_gui_windowMenu.Tools["MeasurementHeight2How1"];
+							ToolBase menuTool = m_objHowToolbar.Tools["MeasurementHeight2How1"];
 							if (menuTool != null)
 							{
 								menuTool.InstanceProps.Visible = DefaultableBoolean.True;
@@ -1786,7 +1784,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 					}
 					else
@@ -1829,10 +1827,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							ToolBase menuTool = m_gui_windowMenu.Tools["TextHow1"];
+							ToolBase menuTool = m_objHowToolbar.Tools["TextHow1"];
 							if (menuTool != null)
 							{
 								menuTool.InstanceProps.Visible = DefaultableBoolean.True;
@@ -1845,7 +1843,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 					}
 					else if (mb == MouseButtons.Right)
@@ -1873,10 +1871,10 @@ namespace Brivelin.CyApp
 						bool restoreOutlookBar = true;
 						try
 						{
-							restoreOutlookBar = this.SetSuspendLayout();
-							UpdateORSize();
+							restoreOutlookBar = this.BeginToolbarUpdate();
+							RestoreToolbarVisibilities();
 
-							ToolBase menuTool = m_gui_windowMenu.Tools["TextLabelHowLine"];
+							ToolBase menuTool = m_objHowToolbar.Tools["TextLabelHowLine"];
 							if (menuTool != null)
 							{
 								menuTool.InstanceProps.Visible = DefaultableBoolean.True;
@@ -1889,7 +1887,7 @@ namespace Brivelin.CyApp
 						}
 						finally
 						{
-							this.FinishSuspendLayout(restoreOutlookBar);
+							this.EndToolbarUpdate(restoreOutlookBar);
 						}
 					}
 					else if (mb == MouseButtons.Right)

@@ -250,7 +250,10 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Rotation within the view plane.
         /// </summary>
-        RotateInViewPlane = 0x2000
+        RotateInViewPlane = 0x2000,
+        // Names the main window tests: any move axis, rotation in the view plane, drawing order, property sets.
+        Move = MoveX | MoveY | MoveZ, RotateViewPlane = RotateInViewPlane, DrawingPriority = ChangeDrawingPriority,
+        PropertySets = AssignProperties
     }
 
     /// <summary>

@@ -457,6 +457,7 @@ namespace Brivelin.CyCore
         /// Invalidates the view's drawing surface. Implicitly ignores all accumulated drawing requests.
         /// </summary>
         InvalidateView,
+        Dirty = InvalidateView,
         /// <summary>
         /// Redraw all objects, including the cursor.
         /// </summary>

@@ -37,6 +37,8 @@ namespace Brivelin.CyCore
 			Tesselation = 1 << 4,
 			// A plan symbol is drawn as the objects' outlines.
 			Symbol = MeshObjectsContour,
+			// The names of the view properties.
+			Exact3DObjects = MeshObjectsExact, Contour3DObjects = MeshObjectsContour, SectionHiddenLines = HiddenLineSection,
 		}
 
 		#endregion // enum Representation2D

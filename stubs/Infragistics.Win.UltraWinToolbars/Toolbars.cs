@@ -295,7 +295,9 @@ namespace Infragistics.Win.UltraWinToolbars
             get => SelectedItem?.DataValue;
             set => SelectedIndex = ValueList.ValueListItems.IndexOfDataValue(value);
         }
-        public string Text => SelectedItem?.DisplayText ?? "";
+        private string text;
+        /// <summary>The selected item's text; with nothing selected, the text set last (e.g. a hint).</summary>
+        public string Text { get => SelectedItem?.DisplayText ?? R.text ?? ""; set => R.text = value; }
         internal override void Sync()
         {
             var caption = SharedProps.Caption;
@@ -361,6 +363,7 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         public ListToolItem Add(string key) { var i = new ListToolItem(key); Add(i); return i; }
         public ListToolItem Add(string key, string text) { var i = new ListToolItem(key, text); Add(i); return i; }
+        public ListToolItem Insert(int index, string key, string text) { var i = new ListToolItem(key, text); Insert(index, i); return i; }
         public ListToolItem this[string key] => Find(i => i.Key == key);
         public bool Exists(string key) => this[key] != null;
         public void Remove(string key) => RemoveAll(i => i.Key == key);

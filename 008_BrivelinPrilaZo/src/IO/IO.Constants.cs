@@ -87,6 +87,14 @@ namespace Brivelin.PrilaZo.IO
 		Project = Document,
 		CyNoType = Any, Generic = Any,
 		CyUnknownType = Unknown,
+		// Disclosure templates are written as reports, FJL templates loaded as report templates.
+		// Scripts are the files the application opens as documents (command line, drop).
+		DisclosureTemplate = Report, FJLTemplate = ReportTemplate, Script = Document,
+
+		/// <summary>
+		/// A construction part.
+		/// </summary>
+		Part = 11,
 
 		/// <summary>
 		/// A file type that can not be operated on.

@@ -26,7 +26,8 @@ namespace Brivelin.PrilaZo.IO
 		public enum BlockingMode
 		{
 			Wait,
-			NoWait
+			NoWait,
+			Blocking = Wait
 		}
 	
         public ManagedPipe(string name, ManagedPipeType type, BlockingMode blockingMode, uint bufferSize) 

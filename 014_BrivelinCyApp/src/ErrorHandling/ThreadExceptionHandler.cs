@@ -4,6 +4,7 @@ using System.Threading;
 using Brivelin.PrilaZo;
 using Brivelin.CyCore;
 using Brivelin.CyApp;
+using ResourceHelper = Brivelin.CyApp.ResourceHelper;
 
 namespace ErrorHandling
 {

@@ -20,7 +20,7 @@ namespace Brivelin.CyGUI.Base
 		/// PositionOnly saves and applies only NormalLeft and NormalTop. AllProps adds the size,
 		/// the minimized position and the window state.
 		/// </summary>
-		public enum PersistType { AllProps, PositionOnly, Location = PositionOnly };
+		public enum PersistType { AllProps, PositionOnly, Location = PositionOnly, LocationAndSize = AllProps, File = AllProps };
 
 
 		private Form parentForm;

@@ -27,7 +27,11 @@ public enum DialogDataEventType
 	/// <summary>
 	/// Request object has to decide what to do.
 	/// </summary>
-	DialogRequest
+	DialogRequest,
+	/// <summary>
+	/// The data changed outside a dialog: applied to the target object.
+	/// </summary>
+	DataChanged = AppliedToObject
 }
 
 #endregion Enumerations

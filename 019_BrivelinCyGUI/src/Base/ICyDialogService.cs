@@ -57,7 +57,8 @@ public enum DialogCreateFlags : int
     ShowApplyButton = ApplyButton, ShowHelpButton = HelpButton, AddHelpPage = HelpButton,
     Resizeable = SizableArrow, Sizeable = SizableArrow, AllowResizing = SizableArrow,
     ShowOKButton = None, ShowCancelButton = None, OkayCancel = None, NoButtons = None,
-    ShowOkButton = None, OkCancel = None, Ok = None, Cancel = None, AddOkButton = None, AddCancelButton = None,
+    ShowOkButton = None, OkCancel = None, Ok = None, Help = HelpButton, Apply = ApplyButton, Preview = Preview3DButton, ThreeDee = Preview3DButton,
+    ParentIsWindow = None, AutoDelete = None, Cancel = None, AddOkButton = None, AddCancelButton = None,
     SetSizeASPRatio = SizableArrow,
     // Flags the callers pass through; this dialog does not act on them.
     PlaceYourSelf = 0x1000, CyAutoSetData = 0x2000, CyModal = 0x4000, IsModal = CyModal, UpdateCurrentValues = 0x8000,

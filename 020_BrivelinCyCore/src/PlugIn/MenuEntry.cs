@@ -15,6 +15,7 @@ namespace Brivelin.CyCore.PlugIn
             Entry,
             StateEntry,
             SubMenu,
+            Normal = Entry, State = StateEntry, Menu = SubMenu,
         }
         #endregion
 

@@ -24,7 +24,13 @@ namespace Brivelin.CyCore.PlugIn {
       /// <summary>
       /// A toggle button that has a selection state.
       /// </summary>
-      CheckButton
+      CheckButton,
+      // Names the main window uses: state buttons check, plain buttons push, menus and tools with
+      // sub-tools drop down.
+      StateButton = CheckButton, WorkingStateTool = CheckButton,
+      Button = PushButton, ButtonTool = PushButton, NormalTool = PushButton, DirectTool = PushButton,
+      PopupMenu = PopupButton, Popup = PopupButton, DropDown = PopupButton, DropDownTool = PopupButton,
+      ToolWithSubTools = PopupButton, SubMenuTool = PopupButton
     }
 
     /// <summary>
@@ -32,7 +38,8 @@ namespace Brivelin.CyCore.PlugIn {
     /// </summary>
     public enum ToolStyle {
       Image,
-      ImageAndText
+      ImageAndText,
+      Text = ImageAndText
     }
 
     /// <summary>

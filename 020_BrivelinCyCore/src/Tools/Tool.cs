@@ -31,7 +31,8 @@ namespace Brivelin.CyCore.Tools
 			Exclusive,
 			/// <summary>Runs on top of the running tool and hands its result down.</summary>
 			Nestable,
-			IfStarted, Foil, DefaultOn, RunUnlimited, None, SingleExclusiveHandler, NonExclusive
+			IfStarted, Foil, DefaultOn, RunUnlimited, None, SingleExclusiveHandler, NonExclusive,
+			Enabled = Exclusive, OtherExclusiveToolsByControl = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>

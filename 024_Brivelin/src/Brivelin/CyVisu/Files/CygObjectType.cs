@@ -13,5 +13,10 @@ public enum CygObjectType
 	FishGroup,
 	Foil,
 	Mesh,
-	Line
+	Line,
+	// Object files of building parts: bulkheads, cut-outs for closure, fastening methods, helpers.
+	Bulkhead,
+	C4C,
+	FasteningMethod,
+	Helper
 }

@@ -24,7 +24,7 @@ public enum BackgroundMode
 	Picture = ImageStretch,
 	Image = ImageCenter,
 	Stretch = ImageStretch,
-	Tiled = ImageTile,
+	Tiled = ImageTile, PictureTile = ImageTile, PictureCenter = ImageCenter, PictureEnvironment = ImageEnvMap, Environment = ImageEnvMap,
 	Panorama = ImageEnvMap,
 	BlackWhite = GradientColors,
 	Color = SingleColor,

@@ -27,7 +27,7 @@ public enum DisplayMode
 	SolidMesh = Inklined,
 	SolidLine = HiddenLine,
 	WireFrame = Wire,
-	Wireframe = Wire,
+	Wireframe = Wire, Wired = Wire, GTex = GouraudTextured,
 	Point = Wire,
 	WireframeRemovedLines = HiddenLine,
 	Sketch = Inklined,

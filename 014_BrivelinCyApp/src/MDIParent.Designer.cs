@@ -1,0 +1,288 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+using Infragistics.Win;
+using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinDock;
+using Infragistics.Win.UltraWinStatusBar;
+using Infragistics.Win.UltraWinTabbedMdi;
+using Infragistics.Win.UltraWinToolbars;
+
+using Brivelin.CyDocMan;
+
+namespace Brivelin.CyApp
+{
+	public partial class MDIParent
+	{
+		#region Windows Form Designer generated code
+
+		/// <summary>
+		/// The main window: the toolbars manager with the menu bar and the toolbars the constructor
+		/// looks up by key, the status bar, the tabbed MDI manager and the dock manager with the
+		/// project tree and the catalog. Plug-ins add their tools to these toolbars at start.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.MainToolbarsManager = new UltraToolbarsManager(this.components);
+			this.MainStatusBar = new UltraStatusBar();
+			this.MainTabbedMdiManager = new UltraTabbedMdiManager(this.components);
+			this.MainDockManager = new UltraDockManager(this.components);
+			this.imlToolbarImages = new ImageList(this.components);
+			this.imlListView = new ImageList(this.components);
+			this.catalog1 = new Brivelin.CyCatalog.Catalog();
+			this.documentViewer1 = new DocumentViewer();
+			this.listView1 = new ListView();
+			this.groupBox1 = new UltraGroupBox();
+			this.listBox1 = new ListBox();
+			this.textBox1 = new TextBox();
+			this.groupBox2 = new UltraGroupBox();
+			this.listBox2 = new ListBox();
+			this.textBox2 = new TextBox();
+
+			this.MainToolbarsManager.BeginInit();
+			this.SuspendLayout();
+
+			// Undo and redo drop-down lists
+			InitializeHistoryList(this.groupBox1, this.listBox1, this.textBox1, "groupBox1");
+			this.listBox1.Click += new EventHandler(this.OnUndoClick);
+			this.listBox1.MouseUp += new MouseEventHandler(this.OnUndoItemClick);
+			this.listBox1.MouseMove += new MouseEventHandler(this.OnUndoMouseEnter);
+			InitializeHistoryList(this.groupBox2, this.listBox2, this.textBox2, "groupBox2");
+			this.listBox2.Click += new EventHandler(this.OnRedoClick);
+			this.listBox2.MouseUp += new MouseEventHandler(this.OnRedoItemClick);
+			this.listBox2.MouseMove += new MouseEventHandler(this.OnRedoMouseEnter);
+
+			// Tools
+			ToolBase[] tools = new ToolBase[]
+			{
+				Popup("FileMenu", "&File"), Popup("FileImport", "&Import"), Popup("EditMenu", "&Edit"),
+				Popup("ViewMenu", "&View"), Popup("ZoomMenu", "&Zoom"), Popup("ViewToolbars", "&Toolbars"),
+				Popup("Settings", "&Settings"), Popup("Language", "&Language"), Popup("OutputMenu", "&Output"),
+				Popup("Reports", "&Reports"), Popup("Lists", "&Lists"), Popup("Roombook", "&Room book"),
+				Popup("2DFormats", "&2D formats"), Popup("3DOutput", "&3D output"), Popup("BatchOutput", "&Batch output"),
+				Popup("CNC", "&CNC"), Popup("WindowMenu", "&Window"), Popup("HelpMenu", "&Help"),
+				Popup("PlugInHelp", "&Plug-in information"),
+				Button("New", "&New", Shortcut.CtrlN), Button("Open", "&Open...", Shortcut.CtrlO),
+				Button("Close", "&Close"), Button("Save", "&Save", Shortcut.CtrlS), Button("SaveAs", "Save &as..."),
+				Button("SaveAll", "Save a&ll"), Button("DocumentProperties", "&Document properties..."),
+				Button("Print", "&Print...", Shortcut.CtrlP), Button("PrinterSetup", "Printer set&up..."),
+				new ListTool("MRUFiles"), Button("Licensing", "L&icensing..."), Button("Exit", "E&xit"),
+				Button("Undo", "&Undo", Shortcut.CtrlZ), Button("Redo", "&Redo", Shortcut.CtrlY),
+				Container("undo", "Undo list", this.groupBox1), Container("redo", "Redo list", this.groupBox2),
+				Button("Cut", "Cu&t", Shortcut.CtrlX), Button("Copy", "&Copy", Shortcut.CtrlC),
+				Button("Paste", "&Paste", Shortcut.CtrlV), Button("Delete", "&Delete", Shortcut.Del),
+				Button("ZoomRect", "Zoom &window"), Button("ZoomIn", "Zoom &in"), Button("ZoomOut", "Zoom &out"),
+				Button("ZoomAll", "Zoom &all"), Button("RefreshView", "&Refresh"),
+				State("StatusBar", "&Status bar", true), State("ToolTips", "&Tool tips", true),
+				Button("ShowAllToolbars", "Show all toolbars"), Button("HideAllToolbars", "Hide all toolbars"),
+				Button("CommonSettings", "&Common settings..."), Button("AppSettings", "&Program settings..."),
+				Button("VisuSettings", "&3D settings..."), Button("Customize", "C&ustomize..."),
+				State("Grid", "Grid", false), State("Snap", "Snap", false),
+				State("ShowLineWidth", "Line width", false), State("ShowGuides", "Guides", false),
+				Button("New2DView", "New &2D view"), Button("New3DView", "New &3D view"),
+				State("NewSectionView", "New &section view", false), Button("FullscreenWalkthrough", "&Full screen walkthrough"),
+				State("TabbedMDI", "&Tabbed windows", true), Button("MDILayoutCascade", "&Cascade"),
+				Button("MDILayoutHorizontalTile", "Tile &horizontally"), Button("MDILayoutVerticalTile", "Tile &vertically"),
+				Button("MDILayoutArrangeIcons", "&Arrange icons"), Popup("MDIWindowList", "&Windows"),
+				Button("HelpContent", "&Contents"), Button("HelpIndex", "&Index"), Button("HelpFind", "&Search"),
+				Button("TrainingVideos", "Training &videos"), Button("HelpInfo", "&About..."),
+				State("Select", "Select", true), Popup("Tools", "Tools"), State("Measuring", "Measuring", false),
+				State("Guides", "Guides", false), State("Measurement", "Dimensions", false), State("Text", "Text", false),
+				State("SelectHow1", "Select objects", false), State("SectionViewHow1", "Straight section", false),
+				State("MeasuringDistance", "Distance", false), State("MeasuringLinePoint", "Line to point", false),
+				State("MeasuringDistancePolygon", "Polygon length", false), State("MeasuringAngle", "Angle", false),
+				State("GuideLine", "Guide line", false), State("GuideRect", "Guide rectangle", false),
+				State("GuideCircle", "Guide circle", false), State("GuideEllipse", "Guide ellipse", false),
+				State("GuideLine3D", "3D guide line", false), State("GuideRange", "Guide range", false),
+				State("GuideHow1", "Two points", false), State("GuideHow2", "Horizontal", false),
+				State("GuideHow3", "Vertical", false), State("GuideHow4", "Parallel", false),
+				State("GuideHow5", "Perpendicular", false), State("GuideHow6", "Angle", false),
+				State("GuideHow7", "Tangent", false), State("GuideHow8", "Bisector", false),
+				State("SingleMeasurement", "Single dimension", false), State("MultiMeasurement", "Chained dimension", false),
+				State("CumulativeMeasurement", "Cumulative dimension", false), State("AngleMeasurement", "Angle dimension", false),
+				State("AngleMeasurementHow1", "Angle from three points", false),
+				State("MeasurementHeight1", "Height dimension", false), State("MeasurementHeight2", "Level mark", false),
+				State("TextTool", "Text", false), State("TextLabelTool", "Label", false),
+				State("TextHow1", "Text at point", false), State("TextLabelHowLine", "Label with line", false),
+				Popup("ModificationCategories", "Modifications"),
+				Popup("DisplayMode", "Display mode"), State("DispWire", "Wire frame", false),
+				State("DispHiddenLine", "Hidden lines", false), State("DispInklined", "Inked", false),
+				State("DispGTex", "Shaded", true), State("DispFullFeatured", "Presentation", false),
+				State("ViewOrtho", "Parallel projection", false), State("InternalLights", "Interior lights", false),
+				Popup("BackgroundMode", "Background"), State("BackColor", "Colour", true),
+				State("BackGradient", "Gradient", false), State("BackPic", "Picture", false),
+				State("BackPicTile", "Picture tiled", false), State("BackPicCenter", "Picture centred", false),
+				State("BackPicEnvironment", "Environment", false), new ComboBoxTool("ViewPointCombo"),
+				Button("AddViewpointButton", "Add viewpoint"), Button("SetPointOfView", "Set point of view"),
+				Button("Raytrace", "Raytrace"), Button("RaytraceSection", "Raytrace region"),
+				State("WalkthroughMode", "Walkthrough", false), Button("SavePicture", "Save picture..."),
+				Button("ShadowSim", "Shadow simulation..."), Button("ReplaceMaterial", "Replace material"),
+				Button("ReplaceTexture", "Replace texture"), Button("EditMaterial", "Edit material"),
+			};
+			this.MainToolbarsManager.Tools.AddRange(tools);
+			this.MainToolbarsManager.Tools["ViewPointCombo"].SharedProps.ToolTipText = "Viewpoints";
+			this.MainToolbarsManager.Tools["FileImport"].SharedProps.Enabled = false;
+			this.MainToolbarsManager.Tools["Reports"].SharedProps.Enabled = false;
+
+			// Menus
+			AddTools("FileMenu", "New", "Open", "Close", "|Save", "SaveAs", "SaveAll", "|FileImport", "|DocumentProperties",
+				"|Print", "PrinterSetup", "|MRUFiles", "|Licensing", "|Exit");
+			AddTools("EditMenu", "Undo", "Redo", "|Cut", "Copy", "Paste", "|Delete");
+			AddTools("ZoomMenu", "ZoomRect", "ZoomIn", "ZoomOut", "ZoomAll");
+			AddTools("ViewToolbars", "ShowAllToolbars", "HideAllToolbars");
+			AddTools("ViewMenu", "ZoomMenu", "RefreshView", "|ViewToolbars", "StatusBar", "ToolTips");
+			AddTools("Settings", "CommonSettings", "AppSettings", "VisuSettings", "|Grid", "Snap", "ShowLineWidth",
+				"ShowGuides", "|Language", "Customize");
+			AddTools("Reports", "Lists", "Roombook");
+			AddTools("OutputMenu", "Reports", "2DFormats", "3DOutput", "BatchOutput", "CNC");
+			AddTools("WindowMenu", "New2DView", "New3DView", "NewSectionView", "FullscreenWalkthrough", "|TabbedMDI",
+				"MDILayoutCascade", "MDILayoutHorizontalTile", "MDILayoutVerticalTile", "MDILayoutArrangeIcons", "|MDIWindowList");
+			AddTools("HelpMenu", "HelpContent", "HelpIndex", "HelpFind", "TrainingVideos", "|PlugInHelp", "|HelpInfo");
+			AddTools("DisplayMode", "DispWire", "DispHiddenLine", "DispInklined", "DispGTex", "DispFullFeatured");
+			AddTools("BackgroundMode", "BackColor", "BackGradient", "BackPic", "BackPicTile", "BackPicCenter", "BackPicEnvironment");
+
+			// Toolbars: the keys are the ones the constructor and the click handlers look for.
+			UltraToolbar mainMenubar = AddToolbar("MainMenubar", "Menu", DockedPosition.Top,
+				"FileMenu", "EditMenu", "ViewMenu", "Settings", "OutputMenu", "WindowMenu", "HelpMenu");
+			mainMenubar.IsMainMenuBar = true;
+			AddToolbar("Standard", "Standard", DockedPosition.Top, "New", "Open", "Save", "|Print", "|Cut", "Copy", "Paste",
+				"Delete", "|Undo", "undo", "Redo", "redo", "|Grid", "Snap", "ShowLineWidth", "ShowGuides", "|ZoomRect", "ZoomIn",
+				"ZoomOut", "ZoomAll", "RefreshView");
+			AddToolbar("Window", "Window", DockedPosition.Top, "New2DView", "New3DView", "NewSectionView", "FullscreenWalkthrough");
+			AddToolbar("View3D", "3D view", DockedPosition.Top, "DisplayMode", "ViewOrtho", "InternalLights", "BackgroundMode",
+				"ViewPointCombo", "AddViewpointButton", "SetPointOfView", "|Raytrace", "RaytraceSection", "WalkthroughMode",
+				"SavePicture", "ShadowSim", "|ReplaceMaterial", "ReplaceTexture", "EditMaterial");
+			AddToolbar("PlugInMenubar", "Plug-in menus", DockedPosition.Top);
+			AddToolbar("What", "What", DockedPosition.Left, "Select", "Tools", "|Measuring", "Guides", "Measurement", "Text");
+			UltraToolbar how = AddToolbar("How", "How", DockedPosition.Left, "SelectHow1", "SectionViewHow1",
+				"MeasuringDistance", "MeasuringLinePoint", "MeasuringDistancePolygon", "MeasuringAngle", "|GuideLine",
+				"GuideRect", "GuideCircle", "GuideEllipse", "GuideLine3D", "GuideRange", "GuideHow1", "GuideHow2", "GuideHow3",
+				"GuideHow4", "GuideHow5", "GuideHow6", "GuideHow7", "GuideHow8", "|SingleMeasurement", "MultiMeasurement",
+				"CumulativeMeasurement", "AngleMeasurement", "AngleMeasurementHow1", "MeasurementHeight1", "MeasurementHeight2",
+				"|TextTool", "TextLabelTool", "TextHow1", "TextLabelHowLine");
+			// The How toolbar shows only the tools of the chosen What tool.
+			foreach (ToolBase howTool in how.Tools)
+				howTool.InstanceProps.Visible = DefaultableBoolean.False;
+			AddToolbar("PlugIn", "Plug-ins", DockedPosition.Left);
+			AddToolbar("Modification", "Modification", DockedPosition.Right, "ModificationCategories");
+
+			this.MainToolbarsManager.DockWithinContainer = this;
+			this.MainToolbarsManager.ImageListSmall = this.imlToolbarImages;
+			this.MainToolbarsManager.ShowFullMenusDelay = 500;
+
+			// Status bar
+			this.MainStatusBar.Name = "MainStatusBar";
+			this.MainStatusBar.Dock = DockStyle.Bottom;
+
+			// Tabbed MDI
+			this.MainTabbedMdiManager.MdiParent = this;
+
+			// Project tree and catalog, docked on the right
+			this.documentViewer1.Name = "documentViewer1";
+			this.documentViewer1.Dock = DockStyle.Fill;
+			this.catalog1.Name = "catalog1";
+			this.catalog1.Dock = DockStyle.Fill;
+			this.MainDockManager.HostControl = this;
+			DockAreaPane dockArea = this.MainDockManager.DockControls(new Control[] { this.documentViewer1, this.catalog1 },
+				DockedLocation.DockedRight, ChildPaneStyle.TabGroup);
+			dockArea.Key = "ProjectArea";
+
+			// MDIParent
+			this.AllowDrop = true;
+			this.ClientSize = new Size(1024, 740);
+			this.Controls.Add(this.MainStatusBar);
+			this.IsMdiContainer = true;
+			this.KeyPreview = true;
+			this.Name = "MDIParent";
+			this.StartPosition = FormStartPosition.CenterScreen;
+			this.MainToolbarsManager.EndInit();
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+
+		#endregion
+
+		#region Designer helpers
+
+		static void InitializeHistoryList(UltraGroupBox groupBox, ListBox listBox, TextBox textBox, string name)
+		{
+			groupBox.Name = name;
+			groupBox.Size = new Size(180, 200);
+			listBox.Dock = DockStyle.Fill;
+			listBox.SelectionMode = SelectionMode.MultiSimple;
+			textBox.Dock = DockStyle.Bottom;
+			textBox.ReadOnly = true;
+			groupBox.Controls.Add(listBox);
+			groupBox.Controls.Add(textBox);
+		}
+
+		static ToolBase Popup(string key, string caption)
+		{
+			PopupMenuTool tool = new PopupMenuTool(key);
+			tool.SharedProps.Caption = caption;
+			return tool;
+		}
+
+		static ToolBase Button(string key, string caption)
+		{
+			return Button(key, caption, Shortcut.None);
+		}
+
+		static ToolBase Button(string key, string caption, Shortcut shortcut)
+		{
+			ButtonTool tool = new ButtonTool(key);
+			tool.SharedProps.Caption = caption;
+			tool.SharedProps.Shortcut = shortcut;
+			return tool;
+		}
+
+		static ToolBase State(string key, string caption, bool isChecked)
+		{
+			StateButtonTool tool = new StateButtonTool(key);
+			tool.SharedProps.Caption = caption;
+			tool.MenuDisplayStyle = StateButtonMenuDisplayStyle.DisplayCheckmark;
+			tool.Checked = isChecked;
+			return tool;
+		}
+
+		static ToolBase Container(string key, string caption, Control control)
+		{
+			PopupControlContainerTool tool = new PopupControlContainerTool(key);
+			tool.SharedProps.Caption = caption;
+			tool.Control = control;
+			return tool;
+		}
+
+		/// <summary>
+		/// Adds the tools to a popup menu by key; a key starting with '|' begins a new group.
+		/// </summary>
+		void AddTools(string menuKey, params string[] keys)
+		{
+			PopupMenuTool menu = (PopupMenuTool)this.MainToolbarsManager.Tools[menuKey];
+			AddToolInstances(menu.Tools, keys);
+		}
+
+		UltraToolbar AddToolbar(string key, string text, DockedPosition position, params string[] keys)
+		{
+			UltraToolbar toolbar = new UltraToolbar(key);
+			toolbar.Text = text;
+			toolbar.DockedPosition = position;
+			this.MainToolbarsManager.Toolbars.Add(toolbar);
+			AddToolInstances(toolbar.Tools, keys);
+			return toolbar;
+		}
+
+		static void AddToolInstances(ToolsCollection tools, string[] keys)
+		{
+			foreach (string key in keys)
+			{
+				ToolBase instance = tools.AddTool(key.Trim('|'));
+				instance.InstanceProps.IsFirstInGroup = key.StartsWith("|");
+			}
+		}
+
+		#endregion
+	}
+}
