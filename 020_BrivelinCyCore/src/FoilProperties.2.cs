@@ -30,6 +30,11 @@ namespace Brivelin.CyCore
 	{
         #region Constructor/destructor
 
+        public FoilPropertiesPage()
+        {
+            InitializeComponent();
+        }
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null)

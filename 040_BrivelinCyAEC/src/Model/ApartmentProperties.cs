@@ -13,7 +13,7 @@ namespace Brivelin.CyAEC.Model
 	/// objects stored by guid; the apartment resolves them after loading.
 	/// </summary>
 	[Serializable]
-	public class ApartmentProperties : BaseProperties
+	public class ApartmentProperties : BaseProperties, ICyDialogPageProvider
 	{
 		private bool isEnclosed = true;
 		[NonSerialized]
@@ -69,6 +69,11 @@ namespace Brivelin.CyAEC.Model
 			props.objectName = objectName;
 			props.isEnclosed = isEnclosed;
 			props.rooms = new RoomList(rooms);
+		}
+
+		public bool AddDialogPages(CyDialogPageArgs args)
+		{
+			return ModelPages.AddPage(args, new ApartmentPropertiesPage(), this);
 		}
 
 		public override object Clone()

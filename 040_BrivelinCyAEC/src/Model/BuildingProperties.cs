@@ -10,7 +10,7 @@ namespace Brivelin.CyAEC.Model
 	/// Name and base level of a building.
 	/// </summary>
 	[Serializable]
-	public class BuildingProperties : BaseProperties
+	public class BuildingProperties : BaseProperties, ICyDialogPageProvider
 	{
 		private double baseLevel;
 
@@ -53,6 +53,11 @@ namespace Brivelin.CyAEC.Model
 				throw new BaseArgumentException("Parameter 'destination' is not of type 'BuildingProperties'.");
 			props.objectName = objectName;
 			props.baseLevel = baseLevel;
+		}
+
+		public bool AddDialogPages(CyDialogPageArgs args)
+		{
+			return ModelPages.AddPage(args, new BuildingPropertiesPage(), this);
 		}
 
 		public override object Clone()

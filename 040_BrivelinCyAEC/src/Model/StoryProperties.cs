@@ -11,7 +11,7 @@ namespace Brivelin.CyAEC.Model
 	/// build-up.
 	/// </summary>
 	[Serializable]
-	public class StoryProperties : BaseProperties
+	public class StoryProperties : BaseProperties, ICyDialogPageProvider
 	{
 		/// <summary>Height of a new story.</summary>
 		public const double DefaultHeight = 2.75;
@@ -102,6 +102,11 @@ namespace Brivelin.CyAEC.Model
 			props.height = height;
 			props.floorHeightPreset = floorHeightPreset;
 			props.ceilingHeightPreset = ceilingHeightPreset;
+		}
+
+		public bool AddDialogPages(CyDialogPageArgs args)
+		{
+			return ModelPages.AddPage(args, new StoryPropertiesPage(), this);
 		}
 
 		public override object Clone()
