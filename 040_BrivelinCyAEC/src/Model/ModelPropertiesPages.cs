@@ -15,6 +15,7 @@ namespace Brivelin.CyAEC.Model
 
 		public BuildingPropertiesPage()
 		{
+			new System.ComponentModel.ComponentResourceManager(typeof(BuildingPropertiesPage)).ApplyResources(this, "$this");
 			txtName = ModelPages.AddText(this, 0, ResourceHelper.GetString("strName"));
 			numBaseLevel = ModelPages.AddNumber(this, 1, ResourceHelper.GetString("strBaseLevel"));
 			Text = ResourceHelper.GetString("strBuildingSingular");
@@ -48,6 +49,7 @@ namespace Brivelin.CyAEC.Model
 
 		public StoryPropertiesPage()
 		{
+			new System.ComponentModel.ComponentResourceManager(typeof(StoryPropertiesPage)).ApplyResources(this, "$this");
 			txtName = ModelPages.AddText(this, 0, ResourceHelper.GetString("strName"));
 			numLevel = ModelPages.AddNumber(this, 1, ResourceHelper.GetString("strLevel"));
 			numHeight = ModelPages.AddNumber(this, 2, ResourceHelper.GetString("strHeight"));
@@ -84,6 +86,7 @@ namespace Brivelin.CyAEC.Model
 
 		public ApartmentPropertiesPage()
 		{
+			new System.ComponentModel.ComponentResourceManager(typeof(ApartmentPropertiesPage)).ApplyResources(this, "$this");
 			txtName = ModelPages.AddText(this, 0, ResourceHelper.GetString("strName"));
 			chkEnclosed = new CheckBox();
 			chkEnclosed.Text = ResourceHelper.GetString("strEnclosed");
