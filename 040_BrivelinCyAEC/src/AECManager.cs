@@ -1,4 +1,5 @@
 using System;
+using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore;
 using Brivelin.CyAEC.Model;
 
@@ -15,7 +16,15 @@ namespace Brivelin.CyAEC
 		/// </summary>
 		public const string AECFoilName = "AEC";
 
+		/// <summary>
+		/// Drawing priority of walls (of 0 to 20, objects default to 10); roofs and dormers are
+		/// drawn above them.
+		/// </summary>
+		public const int wallDrawingPriority = 12;
+
 		private static bool initialized;
+		private static int customOpeningConstructionFileTypeID = -1;
+		private static int customSolidConstructionFileTypeID = -1;
 
 		private AECManager()
 		{
@@ -29,8 +38,28 @@ namespace Brivelin.CyAEC
 			if (initialized)
 				return;
 			initialized = true;
+			// File types of the opening and solid constructions; their families add the loaders
+			// and writers.
+			customOpeningConstructionFileTypeID = IOManager.IORegistry.Add(new IORegister(ResourceHelper.GetString("strOpeningConstructionFileDescription")));
+			customSolidConstructionFileTypeID = IOManager.IORegistry.Add(new IORegister(ResourceHelper.GetString("strSolidConstructionFileDescription")));
 			Application.DocManager.DocumentCreated += new DocumentEventHandler(OnDocumentCreated);
 			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
+		}
+
+		/// <summary>
+		/// Id of the custom file type of opening constructions in IOManager.IORegistry.
+		/// </summary>
+		public static int CustomOpeningConstructionFileTypeID
+		{
+			get { return customOpeningConstructionFileTypeID; }
+		}
+
+		/// <summary>
+		/// Id of the custom file type of solid constructions in IOManager.IORegistry.
+		/// </summary>
+		public static int CustomSolidConstructionFileTypeID
+		{
+			get { return customSolidConstructionFileTypeID; }
 		}
 
 		private static void OnDocumentCreated(DocumentEventArgs e)
