@@ -250,7 +250,8 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Rotation within the view plane.
         /// </summary>
-        RotateInViewPlane = 0x2000
+        RotateInViewPlane = 0x2000,
+        CopiedByUser = Copy
     }
 
     /// <summary>
@@ -310,7 +311,9 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Objects are rebuilt while the view managers are disabled: shows the wait cursor.
         /// </summary>
-        Rebuilt = WaitCursor
+        Rebuilt = WaitCursor,
+        Object2DParallel = WaitCursor, ExcludeNavigateMode = WaitCursor, AlsoCursor = WaitCursor, Visible = WaitCursor,
+        Snap = AccumulateUpdates, ViewManEnableToggleFlags1 = WaitCursor, ViewManEnableToggleFlags2 = AccumulateUpdates
     }
 
     /// <summary>

@@ -40,7 +40,8 @@ namespace Brivelin.CyCore
 			/// <summary>An undo entry item is created.</summary>
 			CreateItem,
 			/// <summary>The item joins the undo entry the caller opened.</summary>
-			GroupEntry = CreateItem };
+			GroupEntry = CreateItem,
+			NoUndo = None, IncUndo = CreateItem, Undoable = CreateItem, GroupContdClipboard = CreateItem };
 		#endregion
 
 		#region fields

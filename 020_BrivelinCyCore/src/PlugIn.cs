@@ -464,7 +464,10 @@ namespace Brivelin.CyCore
         /// <summary>
         /// The name of the document or view changed: the view is drawn anew.
         /// </summary>
-        DocNameChange = InvalidateView
+        DocNameChange = InvalidateView,
+        FreezeReset = ClearCursor, CycleEnded = ClearCursor, Default = InvalidateView, Repaint = InvalidateView,
+        Standard = InvalidateView, NotSpecified = InvalidateView, Notify = DrawCursor, Normal = DrawCursor,
+        ToolActivated = DrawCursor, ToolChanged = DrawCursor, ToolOptionsChanged = DrawCursor
     }
 
     /// <summary>

@@ -32,7 +32,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			if (propsArc == null)
 			{	// create
 				propsArc = new Filled2DProperties(
-					typeof(BaseArc), 0, Filled2DType.Arc );
+					typeof(BaseArc), 0, Filled2DType.PolyLine );
 			}
 
 			if (cursor == null)
@@ -48,7 +48,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		/// </summary>
 		void ArcCalc()
 		{
-			UpdateAllViews( ViewUpdateReason.ClearCursor );
+			UpdateAllViews( ViewUpdateReason.FreezeReset );
 			ViewMan2D vm = currentViewMap.ViewMan as ViewMan2D;
 			if (vm == null)
 			{
@@ -59,7 +59,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			bool prefersViewSpecific = vm.PrefersViewSpecific;
 			switch(Type)
 			{
-				case ArcType.ThreePointsRadius:
+				case ArcType.ThreePointCenter:
 				{
 					// Points 0 and 1 span a diameter, so the center is their midpoint; e.g. (0,0)
 					// and (4,0) give center (2,0), radius 2.
@@ -75,7 +75,7 @@ namespace Brivelin.PlugIns.Graphics2D
 						document.Insert( drawArc, foil, undoText );
 				}
 				break;
-				case ArcType.ThreePointsDiameter:
+				case ArcType.TwoPointCenter:
 				{
 					double rad = Points[0].GetDistanceTo(Points[1]);
 					// Point 0 is the center and point 1 fixes the radius; points 1 and 2 bound the
@@ -89,7 +89,7 @@ namespace Brivelin.PlugIns.Graphics2D
 						document.Insert( drawArc, foil, undoText );
 				}
 				break;
-				case ArcType.ThreePoints:
+				case ArcType.ThreePoint:
 				{
 					// The three points are solved in view coordinates so the fit happens in the
 					// view plane whatever the world orientation.

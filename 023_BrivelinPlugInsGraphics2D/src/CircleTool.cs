@@ -31,7 +31,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			if (propsCircle == null)
 			{	// create
 				propsCircle = new Filled2DProperties(
-					typeof(BaseCircle), 0, Filled2DType.Circle );
+					typeof(BaseCircle), 0, Filled2DType.CircleFilledBorder );
 			}
 
 			if (cursor == null)
@@ -46,7 +46,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			// Returns without inserting when the current view is not 2D; the caller still clears
 			// the points.
-			UpdateAllViews( ViewUpdateReason.ClearCursor );
+			UpdateAllViews( ViewUpdateReason.FreezeReset );
 			ViewMan2D vm = currentViewMap.ViewMan as ViewMan2D;
 			if (vm == null)
 			{
@@ -54,7 +54,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			}
 			switch(Type)
 			{
-				case CircleType.TwoPointsRadius:
+				case CircleType.Center:
 				{
 					// Point 0 is the center and the distance to point 1 the radius; e.g. (1,1) and
 					// (4,5) give radius 5.
@@ -69,7 +69,7 @@ namespace Brivelin.PlugIns.Graphics2D
 						document.Insert( drawCircle, foil, undoText );
 				}
 				break;
-				case CircleType.TwoPointsDiameter:
+				case CircleType.Diameter:
 				{
 					Vector3 center = Points[0].MidPoint(Points[1]);
 					double rad = center.GetDistanceTo(Points[1]);

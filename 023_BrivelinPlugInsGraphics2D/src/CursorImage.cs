@@ -44,7 +44,7 @@ namespace Brivelin.PlugIns.Graphics2D
 						#region RECTANGLE
 						// After one pick the frame is the axis-aligned box from the start point to
 						// the cursor.
-						case ToolRectangle.RectType.TwoPoints:
+						case ToolRectangle.RectType.Rectangle:
 							Point vStartPoint = viewMap.WCtoDC( tool.StartPoint );
 
 							xorDrawPen.DrawRectangle( vStartPoint, vCursorPoint );
@@ -52,7 +52,7 @@ namespace Brivelin.PlugIns.Graphics2D
 						#endregion
 
 						#region TRIANGLES
-						case ToolRectangle.RectType.ThreePoints:
+						case ToolRectangle.RectType.Triangles:
 							// With one point picked only the base edge from start to cursor is
 							// shown.
 							if ( tool.Count == 1 )	// draw from start to end point

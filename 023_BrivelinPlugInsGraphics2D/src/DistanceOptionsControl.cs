@@ -123,7 +123,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			resources.ApplyResources(this.numDistance, "numDistance");
 			this.numDistance.MinValue = -100;
 			this.numDistance.Name = "numDistance";
-			this.numDistance.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Common;
+			this.numDistance.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Integer;
 			this.numDistance.ValueChanging += new System.EventHandler(this.numDistance_ValueChanging);
 			this.numDistance.ValueChanged += new System.EventHandler(this.numDistance_ValueChanged);
 			// 

@@ -21,7 +21,7 @@ namespace Brivelin.PlugIns.Graphics2D
       // fill settings. A filled set is created only when none is registered.
       this.mProps = (Filled2DProperties) Brivelin.CyCore.Application.BaseProps.FindBaseProperties(typeof (BaseEllipse), 0);
       if (this.mProps == null)
-        this.mProps = new Filled2DProperties(typeof (BaseEllipse), 0, Filled2DType.Ellipse);
+        this.mProps = new Filled2DProperties(typeof (BaseEllipse), 0, Filled2DType.Filled);
       if (cursor != null)
         return;
       this.CreateDefaultCursor();
@@ -29,13 +29,13 @@ namespace Brivelin.PlugIns.Graphics2D
 
     private void RealizeEllipse()
     {
-      this.UpdateAllViews(ViewUpdateReason.DrawCursor);
+      this.UpdateAllViews(ViewUpdateReason.Notify);
       ViewMan2D viewMan2D = this.currentViewMap.ViewMan as ViewMan2D;
       if (viewMan2D == null)
         return;
       switch (this.Type)
       {
-        case ToolEllipse.EllipseType.TwoPointsRadius:
+        case ToolEllipse.EllipseType.Radius:
           Vector2 radiusCenter = new Vector2(viewMan2D.WCtoViewManC(this.Points[0]));
           Vector2 radiusCorner = new Vector2(viewMan2D.WCtoViewManC(this.Points[1]));
           // In radius mode the first point is the centre. The half-axes are the distances along x
@@ -54,7 +54,7 @@ namespace Brivelin.PlugIns.Graphics2D
           }
           this.document.Insert((BaseObject) radiusObject, this.foil, this.undoText);
           break;
-        case ToolEllipse.EllipseType.TwoPointsDiameter:
+        case ToolEllipse.EllipseType.Diagonal:
           Vector2 diagonalStart = new Vector2(viewMan2D.WCtoViewManC(this.Points[0]));
           Vector2 diagonalEnd = new Vector2(viewMan2D.WCtoViewManC(this.Points[1]));
           // In diagonal mode the two points are opposite corners of the bounding box. Centre (0,0)
@@ -73,7 +73,7 @@ namespace Brivelin.PlugIns.Graphics2D
           }
           this.document.Insert((BaseObject) diagonalObject, this.foil, this.undoText);
           break;
-        case ToolEllipse.EllipseType.ThreePoints:
+        case ToolEllipse.EllipseType.ThreePoint:
           Vector3 start = this.Points[0].Transformed(viewMan2D.Transform);
           Vector3 end = this.Points[1].Transformed(viewMan2D.Transform);
           Vector3 third = this.Points[2].Transformed(viewMan2D.Transform);

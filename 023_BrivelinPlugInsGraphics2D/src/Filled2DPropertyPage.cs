@@ -71,13 +71,13 @@ namespace Brivelin.PlugIns.Graphics2D
     protected override CyGUI.Base.UpdateDialogDataResult UpdateDialogData(bool updateDialogData)
     {
       // Setting the editor values below can re-enter this method. The flag makes nested calls
-      // return NoOperation without touching the data.
+      // return Same without touching the data.
       if (updatingDialogData)
-        return CyGUI.Base.UpdateDialogDataResult.NoOperation;
+        return CyGUI.Base.UpdateDialogDataResult.Same;
       Filled2DProperties data = Data as Filled2DProperties;
       if (data == null)
         return CyGUI.Base.UpdateDialogDataResult.NoData;
-      // The flag must be cleared on both branches. Otherwise every later call would return NoOperation.
+      // The flag must be cleared on both branches. Otherwise every later call would return Same.
       updatingDialogData = true;
       CyGUI.Base.UpdateDialogDataResult result;
       if (!updateDialogData)
@@ -85,7 +85,7 @@ namespace Brivelin.PlugIns.Graphics2D
         numWidth.Value = data.Width;
         numHeight.Value = data.Height;
         numSegments.Value = data.NumSegments;
-        result = CyGUI.Base.UpdateDialogDataResult.DialogUpdated;
+        result = CyGUI.Base.UpdateDialogDataResult.Updated;
       }
       else
       {
@@ -93,7 +93,7 @@ namespace Brivelin.PlugIns.Graphics2D
         data.Height = numHeight.Value;
         // The segment editor is limited to 3..1024, so the cast to int loses no range.
         data.NumSegments = (int) numSegments.Value;
-        result = CyGUI.Base.UpdateDialogDataResult.DataValidated;
+        result = CyGUI.Base.UpdateDialogDataResult.Changed;
       }
       updatingDialogData = false;
       return result;
@@ -124,10 +124,10 @@ namespace Brivelin.PlugIns.Graphics2D
         {
           switch (data.Filled2DType)
           {
-            case Filled2DType.Rect:
+            case Filled2DType.Rectangle:
               g.FillRectangle(brush, rect.Left + 11, rect.Top + 11, rect.Width - 22, rect.Height - 22);
               break;
-            case Filled2DType.Poly:
+            case Filled2DType.RectangleWithTriangleWall:
               {
                 int left = (int) rect.Left;
                 int top = (int) rect.Top;
@@ -159,7 +159,7 @@ namespace Brivelin.PlugIns.Graphics2D
             case Filled2DType.Ellipse:
               g.FillEllipse(brush, rect.Left + 11, rect.Top + 11, rect.Width - 22, rect.Height - 22);
               break;
-            case Filled2DType.Arc:
+            case Filled2DType.Pie:
               // GDI+ angles run clockwise from the x-axis, so this wedge starts at 45° and sweeps
               // 145°.
               g.FillPie(brush, rect.Left + 11, rect.Top + 11, rect.Width - 22, rect.Height - 22, 45, 145);
@@ -175,12 +175,12 @@ namespace Brivelin.PlugIns.Graphics2D
           return;
         switch (data.Filled2DType)
         {
-          case Filled2DType.Rect:
+          case Filled2DType.Rectangle:
             // The border is inset 10 px and the fill 11 px, so the fill sits one pixel inside the
             // outline. For a 200 px wide clip, the fill spans 11..189 and the border 10..190.
             g.DrawRectangle(line, rect.Left + 10, rect.Top + 10, rect.Width - 20, rect.Height - 20);
             break;
-          case Filled2DType.Poly:
+          case Filled2DType.RectangleWithTriangleWall:
             {
               int left = (int)rect.Left;
               int top = (int)rect.Top;
@@ -208,7 +208,7 @@ namespace Brivelin.PlugIns.Graphics2D
           case Filled2DType.Ellipse:
             g.DrawEllipse(line, rect.Left + 10, rect.Top + 10, rect.Width - 20, rect.Height - 20);
             break;
-          case Filled2DType.Arc:
+          case Filled2DType.Pie:
             g.DrawPie(line, rect.Left + 10, rect.Top + 10, rect.Width - 20, rect.Height - 20, 45, 145);
             break;
         }
@@ -320,7 +320,7 @@ namespace Brivelin.PlugIns.Graphics2D
       this.numHeight.MaxValue = 10000;
       this.numHeight.MinValue = 0.001;
       this.numHeight.Name = "numHeight";
-      this.numHeight.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
+      this.numHeight.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Dimension;
       // 
       // numWidth
       // 
@@ -329,7 +329,7 @@ namespace Brivelin.PlugIns.Graphics2D
       this.numWidth.MaxValue = 10000;
       this.numWidth.MinValue = 0.001;
       this.numWidth.Name = "numWidth";
-      this.numWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
+      this.numWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Dimension;
       // 
       // lblWidth
       // 

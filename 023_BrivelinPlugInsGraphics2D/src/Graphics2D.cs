@@ -59,14 +59,14 @@ namespace Brivelin.PlugIns.Graphics2D
 			// Add Point tools
 			ToolsData pointTools = new ToolsData(ResourceHelper.GetGuid("Point1"));	// Point tool
 			pointTools.ToolName = ResourceHelper.GetString("Point1");
-			pointTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			pointTools.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			pointTools.ToolImageIndex = I_Point1;
 			pointTools.ToolTipText = pointTools.ToolName;
 			pointTools.SubOrHowTools = new ToolsDataList();
 			graph2DCategory.CategoryTools.Add(pointTools);
 
 				ToolsData point2dHow1 = new ToolsData(ResourceHelper.GetGuid("PointHow1"));	// Point Way1 tool
-				point2dHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				point2dHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				point2dHow1.ToolName = ResourceHelper.GetString("PointHow1");
 				point2dHow1.ToolTipText = point2dHow1.ToolName;
 				point2dHow1.ToolImageIndex = I_PointHow1;
@@ -83,7 +83,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			// Add Line tools
 			ToolsData lineTools = new ToolsData(ResourceHelper.GetGuid("Line1"));		// Line tool
 			lineTools.ToolName = ResourceHelper.GetString("Line1");
-			lineTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			lineTools.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			lineTools.ToolImageIndex = I_Line1;
 			lineTools.ToolTipText = lineTools.ToolName;
 			lineTools.SubOrHowTools = new ToolsDataList();
@@ -91,7 +91,7 @@ namespace Brivelin.PlugIns.Graphics2D
             graph2DCategory.CategoryTools.Add(lineTools);
 
 				ToolsData lineHow1 = new ToolsData(ResourceHelper.GetGuid("LineHow1"));	// Line Way1 tool
-				lineHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				lineHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				lineHow1.ToolName = ResourceHelper.GetString("LineHow1");
 				lineHow1.ToolTipText = lineHow1.ToolName;
 				lineHow1.ToolImageIndex = I_LineHow1;
@@ -99,7 +99,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				lineTools.SubOrHowTools.Add(lineHow1);
 
 				ToolsData lineHow2 = new ToolsData(ResourceHelper.GetGuid("LineHow2"));	// Line Way2 tool
-				lineHow2.ToolType = ToolsData.TypeOfTool.PushButton;
+				lineHow2.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				lineHow2.ToolName = ResourceHelper.GetString("LineHow2");
 				lineHow2.ToolTipText = lineHow2.ToolName;
 				lineHow2.ToolImageIndex = I_LineHow2;
@@ -113,7 +113,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			// Add Circle tools
 			ToolsData circleTools = new ToolsData(ResourceHelper.GetGuid("Circle1"));	// Circle tool
 			circleTools.ToolName = ResourceHelper.GetString("Circle1");
-			circleTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			circleTools.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			circleTools.ToolImageIndex = I_Circle1;
 			circleTools.ToolTipText = circleTools.ToolName;
 			circleTools.SubOrHowTools = new ToolsDataList();
@@ -121,7 +121,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			graph2DCategory.CategoryTools.Add(circleTools);
 
 				ToolsData circleHow1 = new ToolsData(ResourceHelper.GetGuid("CircleHow1"));	// Circle Way1 tool
-				circleHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				circleHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				circleHow1.ToolName = ResourceHelper.GetString("CircleHow1");
 				circleHow1.ToolTipText = circleHow1.ToolName;
 				circleHow1.ToolImageIndex = I_CircleHow1;
@@ -129,7 +129,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				circleTools.SubOrHowTools.Add(circleHow1);
 
 				circleHow1 = new ToolsData(ResourceHelper.GetGuid("CircleHow2"));			// Circle Way2 tool
-				circleHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				circleHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				circleHow1.ToolName = ResourceHelper.GetString("CircleHow2");
 				circleHow1.ToolTipText = circleHow1.ToolName;
 				circleHow1.ToolImageIndex = I_CircleHow2;
@@ -137,7 +137,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				circleTools.SubOrHowTools.Add(circleHow1);
 
 				circleHow1 = new ToolsData(ResourceHelper.GetGuid("CircleHow3"));			// Circle Way3 tool
-				circleHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				circleHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				circleHow1.ToolName = ResourceHelper.GetString("CircleHow3");
 				circleHow1.ToolTipText = circleHow1.ToolName;
 				circleHow1.ToolImageIndex = I_CircleHow3;
@@ -152,7 +152,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			// Add Rectangle tools
 			ToolsData rectangleTools = new ToolsData(ResourceHelper.GetGuid("Rect1"));	// Rectangle tool
 			rectangleTools.ToolName = ResourceHelper.GetString("Rect1");
-			rectangleTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			rectangleTools.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			rectangleTools.ToolImageIndex = I_Rect1;
 			rectangleTools.ToolTipText = rectangleTools.ToolName;
 			rectangleTools.SubOrHowTools = new ToolsDataList();
@@ -160,7 +160,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			graph2DCategory.CategoryTools.Add(rectangleTools);
 
 				ToolsData rectangleHow1 = new ToolsData(ResourceHelper.GetGuid("RectHow1"));	// Rectangle Way 1 tool
-				rectangleHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				rectangleHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				rectangleHow1.ToolName = ResourceHelper.GetString("RectHow1");
 				rectangleHow1.ToolTipText = rectangleHow1.ToolName;
 				rectangleHow1.ToolImageIndex = I_RectHow1;
@@ -168,7 +168,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				rectangleTools.SubOrHowTools.Add(rectangleHow1);
 
 				rectangleHow1 = new ToolsData(ResourceHelper.GetGuid("RectHow2"));			// Rectangle Way 2 tool
-				rectangleHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				rectangleHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				rectangleHow1.ToolName = ResourceHelper.GetString("RectHow2");
 				rectangleHow1.ToolTipText = rectangleHow1.ToolName;
 				rectangleHow1.ToolImageIndex = I_RectHow2;
@@ -176,14 +176,14 @@ namespace Brivelin.PlugIns.Graphics2D
 				rectangleTools.SubOrHowTools.Add(rectangleHow1);
 
 			// Add Filled2DProperties, for editable properties
-			Filled2DProperties rectangleProperties2D = new Filled2DProperties(typeof(BaseRect), 0, Filled2DType.Rect);
+			Filled2DProperties rectangleProperties2D = new Filled2DProperties(typeof(BaseRect), 0, Filled2DType.Rectangle);
 			plugInHost.RegisterBasePropertiesObject(rectangleProperties2D);
 
 
 			// Add Ellipse tools
 			ToolsData ellipseTools = new ToolsData(ResourceHelper.GetGuid("Ellipse1"));  // Ellipse tool
 			ellipseTools.ToolName = ResourceHelper.GetString("Ellipse1");
-			ellipseTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			ellipseTools.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			ellipseTools.ToolImageIndex = I_Ellipse1;
 			ellipseTools.ToolTipText = ellipseTools.ToolName;
 			ellipseTools.SubOrHowTools = new ToolsDataList();
@@ -191,7 +191,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			graph2DCategory.CategoryTools.Add(ellipseTools);
 
 				ToolsData ellipseHow1 = new ToolsData(ResourceHelper.GetGuid("EllipseHow1"));	// Ellipse Way1 tool
-				ellipseHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				ellipseHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				ellipseHow1.ToolName = ResourceHelper.GetString("EllipseHow1");
 				ellipseHow1.ToolTipText = ellipseHow1.ToolName;
 				ellipseHow1.ToolImageIndex = I_EllipseHow1;
@@ -199,7 +199,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				ellipseTools.SubOrHowTools.Add(ellipseHow1);
 
 				ellipseHow1 = new ToolsData(ResourceHelper.GetGuid("EllipseHow2"));			// Ellipse Way2 tool
-				ellipseHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				ellipseHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				ellipseHow1.ToolName = ResourceHelper.GetString("EllipseHow2");
 				ellipseHow1.ToolTipText = ellipseHow1.ToolName;
 				ellipseHow1.ToolImageIndex = I_EllipseHow2;
@@ -207,7 +207,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				ellipseTools.SubOrHowTools.Add(ellipseHow1);
 
 				ellipseHow1 = new ToolsData(ResourceHelper.GetGuid("EllipseHow3"));			// Ellipse Way3 tool
-				ellipseHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				ellipseHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				ellipseHow1.ToolName = ResourceHelper.GetString("EllipseHow3");
 				ellipseHow1.ToolTipText = ellipseHow1.ToolName;
 				ellipseHow1.ToolImageIndex = I_EllipseHow3;
@@ -222,7 +222,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			// Add Arc tools
 			ToolsData arcTools = new ToolsData(ResourceHelper.GetGuid("Arc1"));  // Arc tool
 			arcTools.ToolName = ResourceHelper.GetString("Arc1");
-			arcTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			arcTools.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			arcTools.ToolImageIndex = I_Arc1;
 			arcTools.ToolTipText = arcTools.ToolName;
 			arcTools.SubOrHowTools = new ToolsDataList();
@@ -230,7 +230,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			graph2DCategory.CategoryTools.Add(arcTools);
 
 				ToolsData arcHow1 = new ToolsData(ResourceHelper.GetGuid("ArcHow1"));	// WayArc1 tool
-				arcHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				arcHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				arcHow1.ToolName = ResourceHelper.GetString("ArcHow1");
 				arcHow1.ToolTipText = arcHow1.ToolName;
 				arcHow1.ToolImageIndex = I_ArcHow1;
@@ -238,7 +238,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				arcTools.SubOrHowTools.Add(arcHow1);
 
 				arcHow1 = new ToolsData(ResourceHelper.GetGuid("ArcHow2"));			// WayArc2 tool
-				arcHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				arcHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				arcHow1.ToolName = ResourceHelper.GetString("ArcHow2");
 				arcHow1.ToolTipText = arcHow1.ToolName;
 				arcHow1.ToolImageIndex = I_ArcHow2;
@@ -246,7 +246,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				arcTools.SubOrHowTools.Add(arcHow1);
 
 				arcHow1 = new ToolsData(ResourceHelper.GetGuid("ArcHow3"));			// WayArc3 tool
-				arcHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				arcHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				arcHow1.ToolName = ResourceHelper.GetString("ArcHow3");
 				arcHow1.ToolTipText = arcHow1.ToolName;
 				arcHow1.ToolImageIndex = I_ArcHow3;
@@ -261,7 +261,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			// Add Polygon tools
 			ToolsData polygonTools = new ToolsData(ResourceHelper.GetGuid("Polygon1"));	// Polygon tool
 			polygonTools.ToolName = ResourceHelper.GetString("Polygon1");
-			polygonTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			polygonTools.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			polygonTools.ToolImageIndex = I_Polygon1;
 			polygonTools.ToolTipText = polygonTools.ToolName;
 			polygonTools.SubOrHowTools = new ToolsDataList();
@@ -269,7 +269,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			graph2DCategory.CategoryTools.Add(polygonTools);
 
 				ToolsData polygonHow1 = new ToolsData(ResourceHelper.GetGuid("PolygonHow1"));	// Polygon Way1 tool
-				polygonHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				polygonHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				polygonHow1.ToolName = ResourceHelper.GetString("PolygonHow1");
 				polygonHow1.ToolTipText = polygonHow1.ToolName;
 				polygonHow1.ToolImageIndex = I_PolygonHow1;
@@ -277,7 +277,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				polygonTools.SubOrHowTools.Add(polygonHow1);
 
 				polygonHow1 = new ToolsData(ResourceHelper.GetGuid("PolygonHow2"));			// Polygon Way2 tool
-				polygonHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				polygonHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				polygonHow1.ToolName = ResourceHelper.GetString("PolygonHow2");
 				polygonHow1.ToolTipText = polygonHow1.ToolName;
 				polygonHow1.ToolImageIndex = I_PolygonHow2;
@@ -285,7 +285,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				polygonTools.SubOrHowTools.Add(polygonHow1);
 
 				polygonHow1 = new ToolsData(ResourceHelper.GetGuid("PolygonHow3"));			// Polygon way3 tool
-				polygonHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				polygonHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				polygonHow1.ToolName = ResourceHelper.GetString("PolygonHow3");
 				polygonHow1.ToolTipText = polygonHow1.ToolName;
 				polygonHow1.ToolImageIndex = I_PolygonHow3;
@@ -293,14 +293,14 @@ namespace Brivelin.PlugIns.Graphics2D
 				polygonTools.SubOrHowTools.Add(polygonHow1);
 
 				// Add Filled2DProperties, for editable properties
-				Filled2DProperties polygon2D = new Filled2DProperties(typeof(BasePoly), 0, Filled2DType.Poly);
+				Filled2DProperties polygon2D = new Filled2DProperties(typeof(BasePoly), 0, Filled2DType.Polygon);
 				plugInHost.RegisterBasePropertiesObject(polygon2D);
 
 
 			// Add Image tools
 			ToolsData imageTools = new ToolsData(ResourceHelper.GetGuid("Image1"));		// Image tool
 			imageTools.ToolName = ResourceHelper.GetString("Image1");
-			imageTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			imageTools.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			imageTools.ToolImageIndex = I_Image1;
 			imageTools.ToolTipText = imageTools.ToolName;
 			imageTools.SubOrHowTools = new ToolsDataList();
@@ -308,7 +308,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			graph2DCategory.CategoryTools.Add(imageTools);
 
 				ToolsData imageHow1 = new ToolsData(ResourceHelper.GetGuid("ImageHow1"));	// Image Way1 tool
-				imageHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				imageHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				imageHow1.ToolName = ResourceHelper.GetString("ImageHow1");
 				imageHow1.ToolTipText = imageHow1.ToolName;
 				imageHow1.ToolImageIndex = I_ImageHow1;
@@ -316,7 +316,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				imageTools.SubOrHowTools.Add(imageHow1);
 
 				imageHow1 = new ToolsData(ResourceHelper.GetGuid("ImageHow2")); 			// Image Way2 tool
-				imageHow1.ToolType = ToolsData.TypeOfTool.PushButton;
+				imageHow1.ToolType = ToolsData.TypeOfTool.StartNewTool;
 				imageHow1.ToolName = ResourceHelper.GetString("ImageHow2");
 				imageHow1.ToolTipText = imageHow1.ToolName;
 				imageHow1.ToolImageIndex = I_ImageHow2;
@@ -324,7 +324,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				imageTools.SubOrHowTools.Add(imageHow1);
 
 			// Add Image2DProperties, for editable properties
-			Image2DProperties image2D = new Image2DProperties(typeof(BaseImage), 0, Filled2DType.Rect);
+			Image2DProperties image2D = new Image2DProperties(typeof(BaseImage), 0, Filled2DType.Rectangle);
 			plugInHost.RegisterBasePropertiesObject(image2D);
 
 			// Register the category
@@ -348,7 +348,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			// create tools: parallel copy
 			//----------------------------------
             EditToolsData copyParallelToolData = new EditToolsData(ResourceHelper.GetGuid("ToolCopyParallel"));
-            copyParallelToolData.ToolType = ToolsData.TypeOfTool.PushButton;
+            copyParallelToolData.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			copyParallelToolData.ToolName = ResourceHelper.GetString("strToolCopyParallel");
 			copyParallelToolData.ToolTipText = copyParallelToolData.ToolName;
 			copyParallelToolData.ToolImageIndex = I_CopyParallel;
@@ -359,7 +359,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			// create tools: trim objects
 			//----------------------------------
 			EditToolsData trimLinesToolData = new EditToolsData(ResourceHelper.GetGuid("ToolTrimLines"));
-			trimLinesToolData.ToolType = ToolsData.TypeOfTool.PushButton;
+			trimLinesToolData.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			trimLinesToolData.ToolName = ResourceHelper.GetString("strToolTrimLines");
 			trimLinesToolData.ToolTipText = trimLinesToolData.ToolName;
 			trimLinesToolData.ToolImageIndex = I_TrimLines;
@@ -373,7 +373,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			// create tools: trim two objects
 			//----------------------------------
 			EditToolsData trimTwoLinesToolData = new EditToolsData(ResourceHelper.GetGuid("ToolTrimTwoLines"));
-			trimTwoLinesToolData.ToolType = ToolsData.TypeOfTool.PushButton;
+			trimTwoLinesToolData.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			trimTwoLinesToolData.ToolName = ResourceHelper.GetString("strToolTrimTwoLines");
 			trimTwoLinesToolData.ToolTipText = trimTwoLinesToolData.ToolName;
 			trimTwoLinesToolData.ToolImageIndex = I_TrimTwoLines;
@@ -385,7 +385,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			// create tools: split objects
 			//----------------------------------
 			EditToolsData splitlinesToolData = new EditToolsData(ResourceHelper.GetGuid("ToolSplitLines"));
-			splitlinesToolData.ToolType = ToolsData.TypeOfTool.PushButton;
+			splitlinesToolData.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			splitlinesToolData.ToolName = ResourceHelper.GetString("strToolSplitLines");
 			splitlinesToolData.ToolTipText = splitlinesToolData.ToolName;
 			splitlinesToolData.ToolImageIndex = I_SplitLines;
@@ -396,7 +396,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			// create tools: contour
 			//----------------------------------
 			EditToolsData createContourToolData = new EditToolsData(ResourceHelper.GetGuid("ToolCreateContour"));
-			createContourToolData.ToolType = ToolsData.TypeOfTool.PushButton;
+			createContourToolData.ToolType = ToolsData.TypeOfTool.StartNewTool;
 			createContourToolData.ToolName = ResourceHelper.GetString("strToolCreateContour");
 			createContourToolData.ToolTipText = createContourToolData.ToolName;
 			createContourToolData.ToolImageIndex = I_CreateContour;
@@ -528,7 +528,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			{
 				// The number after ExclusiveMode is the count of input points: 2 for the radius
 				// and midpoint forms, 3 for the three-point circle.
-				Tool tool = new CircleTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strCircle"), null, Tool.ExclusiveMode.None, 2, Brivelin.CyCore.Tools.ToolCircle.CircleType.TwoPointsRadius,false);
+				Tool tool = new CircleTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strCircle"), null, Tool.ExclusiveMode.None, 2, Brivelin.CyCore.Tools.ToolCircle.CircleType.RadMid,false);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -537,7 +537,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			if ((view != null) && view.IsGraphicView && (view.Document != null)) // ...must has a document
 			{
-				Tool tool = new CircleTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strCircle"), null, Tool.ExclusiveMode.None, 2, Brivelin.CyCore.Tools.ToolCircle.CircleType.TwoPointsDiameter,false);
+				Tool tool = new CircleTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strCircle"), null, Tool.ExclusiveMode.None, 2, Brivelin.CyCore.Tools.ToolCircle.CircleType.Rad2p,false);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -546,7 +546,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			if ((view != null) && view.IsGraphicView && (view.Document != null))
 			{
-				Tool tool = new CircleTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strCircle"), null, Tool.ExclusiveMode.None, 3, Brivelin.CyCore.Tools.ToolCircle.CircleType.ThreePoints,false);
+				Tool tool = new CircleTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strCircle"), null, Tool.ExclusiveMode.None, 3, Brivelin.CyCore.Tools.ToolCircle.CircleType.D3p,false);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -555,7 +555,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			if ((view != null) && view.IsGraphicView && (view.Document != null))
 			{
-				Tool tool = new RectTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strRect"), 2, ToolRectangle.RectType.TwoPoints);
+				Tool tool = new RectTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strRect"), 2, ToolRectangle.RectType.Normal);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -565,7 +565,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			if ((view != null) && view.IsGraphicView && (view.Document != null))
 			{
 				// The fixed rectangle takes three points, the normal one takes two.
-				Tool tool = new RectTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strRect"), 3,ToolRectangle.RectType.ThreePoints);
+				Tool tool = new RectTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strRect"), 3,ToolRectangle.RectType.Fixed);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -574,7 +574,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			if ((view != null) && view.IsGraphicView && (view.Document != null))
 			{
-				Tool tool = new EllipseTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strEllipse"), null, Tool.ExclusiveMode.None, 2, ToolEllipse.EllipseType.TwoPointsDiameter, false);
+				Tool tool = new EllipseTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strEllipse"), null, Tool.ExclusiveMode.None, 2, ToolEllipse.EllipseType.A1A2, false);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -583,7 +583,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			if ((view != null) && view.IsGraphicView && (view.Document != null))
 			{
-				Tool tool = new EllipseTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strEllipse"), null, Tool.ExclusiveMode.None, 2, ToolEllipse.EllipseType.TwoPointsRadius, false);
+				Tool tool = new EllipseTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strEllipse"), null, Tool.ExclusiveMode.None, 2, ToolEllipse.EllipseType.MidPointDistance, false);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -592,7 +592,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			if ((view != null) && view.IsGraphicView && (view.Document != null))
 			{
-				Tool tool = new EllipseTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strEllipse"), null, Tool.ExclusiveMode.None, 3, ToolEllipse.EllipseType.ThreePoints, false);
+				Tool tool = new EllipseTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strEllipse"), null, Tool.ExclusiveMode.None, 3, ToolEllipse.EllipseType.MidPointThreePoints, false);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -610,7 +610,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			if ((view != null) && view.IsGraphicView && (view.Document != null))
 			{
-				Tool tool = new ArcTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strArc"), null, Tool.ExclusiveMode.None, 3, ToolArc.ArcType.ThreePointsRadius);
+				Tool tool = new ArcTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strArc"), null, Tool.ExclusiveMode.None, 3, ToolArc.ArcType.ThreePointsAngle);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -619,7 +619,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			if ((view != null) && view.IsGraphicView && (view.Document != null))
 			{
-				Tool tool = new ArcTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strArc"), null, Tool.ExclusiveMode.None, 3, ToolArc.ArcType.ThreePointsDiameter);
+				Tool tool = new ArcTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strArc"), null, Tool.ExclusiveMode.None, 3, ToolArc.ArcType.MidPointAngle);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -628,7 +628,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			if ((view != null) && view.IsGraphicView && (view.Document != null))
 			{
-				Tool tool = new PolyTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strPoly"),ToolPolygon.PolyType.Closed);
+				Tool tool = new PolyTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strPoly"),ToolPolygon.PolyType.ClosedArea);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -637,7 +637,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		{
 			if ((view != null) && view.IsGraphicView && (view.Document != null))
 			{
-				Tool tool = new PolyTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strPoly"),ToolPolygon.PolyType.Open);
+				Tool tool = new PolyTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strPoly"),ToolPolygon.PolyType.Polygon);
 				view.Document.ToolStack.Push(tool, true);
 			}
 		}
@@ -658,7 +658,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				// Running tools are aborted before the file dialog opens. If the user cancels the
 				// dialog, no image tool is pushed and the previous tools stay aborted.
 				view.Document.ToolStack.AbortAllTools();
-				ImageTool tool = new ImageTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strImage"), 2, ToolRectangle.RectType.TwoPoints);
+				ImageTool tool = new ImageTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strImage"), 2, ToolRectangle.RectType.Normal);
 				// The tool is pushed only when a file name was obtained.
 				if (tool.GetFileName())
 				{
@@ -674,7 +674,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				// Same sequence as the first image tool: abort, ask for a file, then push only on
 				// success.
 				view.Document.ToolStack.AbortAllTools();
-				ImageTool tool = new ImageTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strImage"), 3, ToolRectangle.RectType.ThreePoints);
+				ImageTool tool = new ImageTool(view.Document, view.ActiveFoil, ResourceHelper.GetString("strImage"), 3, ToolRectangle.RectType.Fixed);
 				if (tool.GetFileName())
 				{
 					view.Document.ToolStack.Push(tool, true);
@@ -901,8 +901,8 @@ namespace Brivelin.PlugIns.Graphics2D
 					// only write the contour
 					toolContour.CreateContour();
                     // The contour has already been written by CreateContours, so the tool is
-                    // popped at once with GoOn instead of waiting for user input.
-                    view.Document.ToolStack.Pop(Tool.Result.GoOn);
+                    // popped at once with Go instead of waiting for user input.
+                    view.Document.ToolStack.Pop(Tool.Result.Go);
 				}
 			}
 		}

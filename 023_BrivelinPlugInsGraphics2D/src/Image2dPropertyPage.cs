@@ -174,7 +174,7 @@ namespace Brivelin.PlugIns.Graphics2D
             this.numHeight.MaxValue = 10000;
             this.numHeight.MinValue = 0.001;
             this.numHeight.Name = "numHeight";
-            this.numHeight.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
+            this.numHeight.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Positive;
             // 
             // numWidth
             // 
@@ -183,7 +183,7 @@ namespace Brivelin.PlugIns.Graphics2D
             this.numWidth.MaxValue = 10000;
             this.numWidth.MinValue = 0.001;
             this.numWidth.Name = "numWidth";
-            this.numWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
+            this.numWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Positive;
             // 
             // lblWidth
             // 
@@ -245,7 +245,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			Image2DProperties image = Data as Image2DProperties;
 
 			if(image == null)
-				return UpdateDialogDataResult.DataTypeInvalid;
+				return UpdateDialogDataResult.Inapplicable;
 
 			updatingDialogData = true;
 			UpdateDialogDataResult result;
@@ -261,7 +261,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				// stored.
 				optKeepHeight.Checked = !image.KeepWidth;
 
-				result = UpdateDialogDataResult.DialogUpdated;
+				result = UpdateDialogDataResult.UpdatedDialog;
 			}
 			else
 			{
@@ -373,14 +373,14 @@ namespace Brivelin.PlugIns.Graphics2D
 				{
 					switch(polyProps.Filled2DType)
 					{
-						case Filled2DType.Rect:
+						case Filled2DType.Rectangle:
 							// The fill is inset by 11 pixels and the border by 10, so the fill
 							// sits one pixel inside the outline. On a 200 by 100 panel the fill is
 							// 178 by 78.
 							g.FillRectangle(brush, bounds.Left + 11, bounds.Top + 11, 
 											bounds.Width - 22, bounds.Height - 22);
 							break;
-						case Filled2DType.Poly:
+						case Filled2DType.Concave:
 						{
 							int left = (int) bounds.Left;
 							int top = (int) bounds.Top;
@@ -401,7 +401,7 @@ namespace Brivelin.PlugIns.Graphics2D
 							g.FillPolygon(brush, points);
 							break;
 						}
-						case Filled2DType.Circle:
+						case Filled2DType.Circular:
 						{
 							// This value is used as both the width and the height of the ellipse,
 							// which gives a circle that fits the shorter side. On a 200 by 100
@@ -416,11 +416,11 @@ namespace Brivelin.PlugIns.Graphics2D
 							g.FillEllipse(brush, mC.X - radius / 2, mC.Y - radius / 2, radius, radius);
 							break;
 						}
-						case Filled2DType.Ellipse:
+						case Filled2DType.Ellipsoidal:
 							g.FillEllipse(brush, bounds.Left + 11, bounds.Top + 11, 
 											bounds.Width - 22, bounds.Height - 22);
 							break;
-						case Filled2DType.Arc:
+						case Filled2DType.Pie:
 							// The angles are in degrees, clockwise from the x axis: a slice that
 							// starts at 45 and sweeps 145.
 							g.FillPie(brush, bounds.Left + 11, bounds.Top + 11, 
@@ -440,11 +440,11 @@ namespace Brivelin.PlugIns.Graphics2D
 			{
 				switch(polyProps.Filled2DType)
 				{
-					case Filled2DType.Rect:
+					case Filled2DType.Rectangle:
 						g.DrawRectangle(pen, bounds.Left + 10, bounds.Top + 10, 
 										bounds.Width - 20, bounds.Height - 20);
 						break;
-					case Filled2DType.Poly:
+					case Filled2DType.Concave:
 					{
 						int left = (int) bounds.Left;
 						int top = (int) bounds.Top;
@@ -462,7 +462,7 @@ namespace Brivelin.PlugIns.Graphics2D
 						g.DrawPolygon(pen, points);
 						break;
 					}
-					case Filled2DType.Circle:
+					case Filled2DType.Circular:
 					{
 						int radius = (int) bounds.Width - 20;
 
@@ -474,11 +474,11 @@ namespace Brivelin.PlugIns.Graphics2D
 						g.DrawEllipse(pen, mC.X - radius / 2, mC.Y - radius / 2, radius, radius);
 						break;
 					}
-					case Filled2DType.Ellipse:
+					case Filled2DType.Ellipsoidal:
 						g.DrawEllipse(pen, bounds.Left + 10, bounds.Top + 10, 
 										bounds.Width - 20, bounds.Height - 20);
 						break;
-					case Filled2DType.Arc:
+					case Filled2DType.Pie:
 						g.DrawPie(pen, bounds.Left + 10, bounds.Top + 10, 
 									bounds.Width - 20, bounds.Height - 20, 45, 145);
 						break;

@@ -31,7 +31,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
 			if(image2DProps == null)
 				image2DProps = new Image2DProperties(typeof(BaseImage), 
-																0, Filled2DType.Rect);
+																0, Filled2DType.Rectangle);
 
 			// The base constructor may already have created a cursor.
 			if(cursor == null)

@@ -47,11 +47,11 @@ namespace Brivelin.PlugIns.Graphics2D
 				return UpdateDialogDataResult.NoData;
 			}
 
-			// Data of any other type returns DataTypeInvalid and leaves every control as it is.
+			// Data of any other type returns NoProperty and leaves every control as it is.
 			Line2DProperties lineProps = this.Data as Line2DProperties;
 			if (lineProps == null)
 			{
-				return UpdateDialogDataResult.DataTypeInvalid;
+				return UpdateDialogDataResult.NoProperty;
 			}
 
 			this.updatingDialogData = true;
@@ -66,7 +66,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				cboPenStyle.SelectedPenStyle = lineProps.LineProps.PenStyle;
 				cboPenWidth.PenWidth = lineProps.LineProps.Width;
 
-				result = UpdateDialogDataResult.DialogUpdated;
+				result = UpdateDialogDataResult.Updated;
 			}
 			else
 			{
@@ -75,7 +75,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				lineProps.LineProps.PenStyle = cboPenStyle.SelectedPenStyle;
 				lineProps.LineProps.Width = cboPenWidth.PenWidth;
 
-				result = UpdateDialogDataResult.DataValidated;
+				result = UpdateDialogDataResult.Transferred;
 			}
 
 			this.updatingDialogData = false;
@@ -84,22 +84,22 @@ namespace Brivelin.PlugIns.Graphics2D
 		}
 
 		/// <summary>
-		/// Each control change is reported to the host as DialogChangeReason.VisualParamChanged, with the
+		/// Each control change is reported to the host as DialogChangeReason.Changed, with the
 		/// control's own event args passed along.
 		/// </summary>
 		private void PenWidthChanged(object sender, PenWidthChangedEventArgs e)
 		{
-			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.VisualParamChanged, e));
+			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.Changed, e));
 		}
 
 		private void ColorChanged(object sender, EventArgs e)
 		{
-			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.VisualParamChanged, e));
+			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.Changed, e));
 		}
 
 		private void PenStyleChanged(object sender, EventArgs e)
 		{
-			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.VisualParamChanged, e));
+			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.Changed, e));
 		}
 
 		private void InitializeComponent()

@@ -13,7 +13,7 @@ namespace Brivelin.PlugIns.Graphics2D
 	{
 		private Line2DProperties props;
 
-		public LineTool(Document doc, BFoil foil) : base(doc, foil, ResourceHelper.GetString("strLine"), null, Tool.ExclusiveMode.NonExclusive)
+		public LineTool(Document doc, BFoil foil) : base(doc, foil, ResourceHelper.GetString("strLine"), null, Tool.ExclusiveMode.Inclusive)
 		{
 			this.restrictToWorkingPlane = false;
 
@@ -25,7 +25,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				props = new Line2DProperties(typeof(BaseLine), 0);
 			}
 
-			cursor = new CursorStandard(this, CursorStandard.CursorType.CrossWire);
+			cursor = new CursorStandard(this, CursorStandard.CursorType.Crosshair);
 		}
 
 		protected override Tool.Result TransferPoint(Vector3 point)
@@ -54,7 +54,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
 		private void Make()
 		{
-			this.UpdateAllViews(ViewUpdateReason.DrawCursor);
+			this.UpdateAllViews(ViewUpdateReason.Normal);
 
 			bool specific = false;
 			ViewMan2D man = this.startViewMap.ViewMan as ViewMan2D;

@@ -37,7 +37,7 @@ namespace Brivelin.PlugIns.Graphics2D
     /// <param name="foil"></param>
     public LineToolParallel(Document doc, BFoil foil) : 
       base(doc, foil, ResourceHelper.GetString("strLine"), null,
-      ExclusiveMode.None)
+      ExclusiveMode.Undefined)
     {
       restrictToWorkingPlane = false;
       props = (Line2DProperties)Application.BaseProps.FindBaseProperties(
@@ -125,7 +125,7 @@ namespace Brivelin.PlugIns.Graphics2D
         if (!Util.NearEqual(distance, value))
         {
           distance = value;
-          UpdateAllViews(ViewUpdateReason.DrawCursor);
+          UpdateAllViews(ViewUpdateReason.ToolOptionsChanged);
         }
       }
     }
@@ -138,7 +138,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
     private void createParallel()
     {
-      this.UpdateAllViews(ViewUpdateReason.DrawCursor);
+      this.UpdateAllViews(ViewUpdateReason.ToolChanged);
 
       ViewMan2D vm = this.startViewMap.ViewMan as ViewMan2D;
       if (vm == null) { return; }

@@ -45,7 +45,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			Point2DProperties props = this.Data as Point2DProperties;
 			if (props == null)
 			{
-				return UpdateDialogDataResult.DataTypeInvalid;
+				return UpdateDialogDataResult.NoProperty;
 			}
 
 			this.updatingDialogData = true;
@@ -61,7 +61,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				optCross.Checked = (props.DrawingType == PointDrawingType.Cross);
 				optPoint.Checked = (props.DrawingType == PointDrawingType.Point);
 
-				result = UpdateDialogDataResult.DialogUpdated;
+				result = UpdateDialogDataResult.Updated;
 			}
 			else
 			{
@@ -79,7 +79,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				props.MarkerProps.MarkerColor = colColor.Color;
 				props.Diameter = numDiameter.Value;
 
-				result = UpdateDialogDataResult.DataValidated;
+				result = UpdateDialogDataResult.Transferred;
 			}
 
 			this.updatingDialogData = false;
@@ -102,7 +102,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
 		private void ColorChanged(object sender, EventArgs e)
 		{
-			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.VisualParamChanged, e));
+			OnDialogPageChanged(sender, new CyDialogChangeEventArgs(DialogChangeReason.Changed, e));
 		}
 
 		private void InitializeComponent()

@@ -12,7 +12,7 @@ namespace Brivelin.PlugIns.Graphics2D
 	{
 		private Point2DProperties props;
 
-		public PointTool(Document doc, BFoil foil, string undoText) : base(doc, foil, undoText, null, Tool.ExclusiveMode.NonExclusive)
+		public PointTool(Document doc, BFoil foil, string undoText) : base(doc, foil, undoText, null, Tool.ExclusiveMode.Inclusive)
 		{
 			this.restrictToWorkingPlane = false;
 
@@ -48,7 +48,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
 		private void Make()
 		{
-			this.UpdateAllViews(ViewUpdateReason.DrawCursor);
+			this.UpdateAllViews(ViewUpdateReason.Normal);
 
 			bool specific = false;
 			// Only a 2D view manager can ask for a view-specific point. Any other view leaves

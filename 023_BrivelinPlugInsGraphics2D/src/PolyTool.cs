@@ -12,7 +12,7 @@ namespace Brivelin.PlugIns.Graphics2D
 		private Filled2DProperties props;
 
 		public PolyTool(Document doc, BFoil foil, string undoText, PolyType polyType)
-			: base(doc, foil, undoText, null, Tool.ExclusiveMode.NonExclusive, polyType)
+			: base(doc, foil, undoText, null, Tool.ExclusiveMode.Inclusive, polyType)
 		{
 			this.restrictToWorkingPlane = false;
 
@@ -20,7 +20,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			if (this.props == null)
 			{
 				// Without stored properties, the polygon defaults to an Enclosed fill.
-				this.props = new Filled2DProperties(typeof(BasePoly), 0, Filled2DType.Poly);
+				this.props = new Filled2DProperties(typeof(BasePoly), 0, Filled2DType.Enclosed);
 			}
 
 			this.CreateDefaultCursor(false);

@@ -38,8 +38,8 @@ namespace Brivelin.PlugIns.Graphics2D
     /// <param name="foil"></param>
     public PolyToolParallel(Document doc, BFoil foil) : base(doc, foil,
       ResourceHelper.GetString("strPoly"), null,
-      ExclusiveMode.None, 
-      PolyType.Open)
+      ExclusiveMode.Undefined, 
+      PolyType.Clipped)
     {
       restrictToWorkingPlane = false;
 
@@ -50,7 +50,7 @@ namespace Brivelin.PlugIns.Graphics2D
       if (this.props == null)
       {
         props = new Filled2DProperties(typeof(BasePoly), 0, 
-          Filled2DType.Poly);
+          Filled2DType.PointsClosed);
       }
 
       string categoryName = GlobalConfig.GetCategoryName(
@@ -168,7 +168,7 @@ namespace Brivelin.PlugIns.Graphics2D
         if (!Util.NearEqual(distance, value))
         {
           distance = value;
-          this.UpdateAllViews(ViewUpdateReason.DrawCursor);
+          this.UpdateAllViews(ViewUpdateReason.ToolOptionsChanged);
         }
       }
     }
@@ -181,7 +181,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
     private void createParallel()
     {
-      this.UpdateAllViews(ViewUpdateReason.DrawCursor);
+      this.UpdateAllViews(ViewUpdateReason.ToolChanged);
 
       ViewMan2D vm = this.startViewMap.ViewMan as ViewMan2D;
       if (vm == null) { return; }

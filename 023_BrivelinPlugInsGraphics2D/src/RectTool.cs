@@ -32,7 +32,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
 			if(filledProps == null)
 				filledProps = new Filled2DProperties(typeof(BaseRect), 
-																0, Filled2DType.Rect);
+																0, Filled2DType.Rectangle);
 
 			CreateDefaultCursor(false);
 		}
@@ -122,7 +122,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
 			switch(Type)
 			{
-				case RectType.TwoPoints:
+				case RectType.Normal:
 				{
 					// The two picked points are opposite corners. The other two corners are built
 					// in view coordinates so that the rectangle is axis-aligned in the view.
@@ -150,7 +150,7 @@ namespace Brivelin.PlugIns.Graphics2D
 
 					break;
 				}
-				case RectType.ThreePoints:
+				case RectType.Weak:
 				{
 					//Calculate the line which goes through the first two points
 					Line3 line = new Line3(Points[0], Points[1]);

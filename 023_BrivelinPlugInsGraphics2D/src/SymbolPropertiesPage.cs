@@ -44,7 +44,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			SymbolProperties props = this.Data as SymbolProperties;
 			if (props == null)
 			{
-				return UpdateDialogDataResult.DataTypeInvalid;
+				return UpdateDialogDataResult.NoProperty;
 			}
 
 			this.updatingDialogData = true;
@@ -60,7 +60,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				// checked.
 				optKeepHeight.Checked = !props.KeepWidth;
 
-				result = UpdateDialogDataResult.DialogUpdated;
+				result = UpdateDialogDataResult.Updated;
 			}
 			else
 			{
@@ -69,7 +69,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				props.KeepAspectRatio = chkKeepAspectRatio.Checked;
 				props.KeepWidth = optKeepWidth.Checked;
 
-				result = UpdateDialogDataResult.DataValidated;
+				result = UpdateDialogDataResult.Transferred;
 			}
 
 			// This runs after either direction. With the ratio locked, the dependent dimension is

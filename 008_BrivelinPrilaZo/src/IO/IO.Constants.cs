@@ -96,7 +96,9 @@ namespace Brivelin.PrilaZo.IO
 		/// <summary>
 		/// A custom file operation
 		/// </summary>
-		Custom = 99
+		Custom = 99,
+
+		Mat = Material, CyModel = Object, Models = Object, BrivelinScene = Object, ImageFile = Image, CyGraphics2D = Graphics2D
 	}
 
 	/// <summary>

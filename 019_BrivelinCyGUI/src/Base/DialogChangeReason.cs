@@ -43,7 +43,8 @@ public enum DialogChangeReason : int
 	/// The dialogs FinaliseDialog function is called. (For internal use)
 	/// </summary>
 	FinishingDialog			= 8,
-	Edited = VisualParamChanged, MaterialReload = MaterialChanged
+	Edited = VisualParamChanged, MaterialReload = MaterialChanged,
+	Changed = VisualParamChanged
 }
 
 #endregion Enumerations

@@ -71,7 +71,10 @@ public enum DialogCreateFlags : int
     // The default buttons without the preset toolbar and the 3D preview.
     DefaultExceptToolbar = ApplyButton | DefaultButton | HelpButton,
     // The buttons of CyBaseDialog.allCreateFlags.
-    AllOverride = DefaultDialogFlags | OptionsButton
+    AllOverride = DefaultDialogFlags | OptionsButton,
+    CLOSE_AND_OR_APPLY_BUTTONS_FLAG = ApplyButton | CloseButton, HELP_BUTTON_FLAG = HelpButton,
+    LOAD_AND_SAVE_BUTTONS_FLAG = PresetOpenButton | PresetSaveButton, RESIZABLE_FLAG = SizableArrow, SizeBox = SizableArrow,
+    Closeable = CloseButton, ShowCloseButton = CloseButton, Defaults = DefaultButton
 }
 
 #endregion Flags

@@ -50,6 +50,9 @@ namespace Brivelin.CyGUI.Base
         Leave = NoOperation, ParentNotFound = DataTypeInvalid, UseDialogValue = DataValidated,
         SearchObjectMembers = DataValidated, ControlChange = DataValidated, FailUnspecified = DataInvalid,
         UpdatedModelData = DataValidated, ChangesMade = DataValidated, DataRequested = DataValidated,
-        UpdatedDialogData = DialogUpdated, InitializationComplete = DialogUpdated, ControlDataUpdated = DialogUpdated
+        UpdatedDialogData = DialogUpdated, InitializationComplete = DialogUpdated, ControlDataUpdated = DialogUpdated,
+        Same = NoOperation, Transferred = DataValidated, NoProperty = DataTypeInvalid, Inapplicable = DataTypeInvalid,
+        UpdatedDialog = DialogUpdated, TypeMismatch = DataTypeInvalid, UNCHANGED = NoOperation, FAILURE = DataInvalid,
+        Fail = DataInvalid, DIALOG = DialogUpdated, DATA = DataValidated
     }
 }

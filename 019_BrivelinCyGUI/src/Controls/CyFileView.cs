@@ -19,7 +19,7 @@ namespace Brivelin.CyGUI.Controls
     /// The numbers are set by hand, so the values are not consecutive; keep them when mapping to
     /// other view modes.
     /// </summary>
-    public enum CatalogViewType { LargeItems = 0, SmallItems = 3 }
+    public enum CatalogViewType { LargeItems = 0, SmallItems = 3, LargeIcon = LargeItems, Details = SmallItems }
     /// <summary>
     /// Indexes of the standard icons at the start of the catalog list view's image lists.
     /// </summary>

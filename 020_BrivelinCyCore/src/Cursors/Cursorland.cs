@@ -21,7 +21,8 @@ namespace Brivelin.CyCore.Cursors
 			CrossWire,
 			RubberLine,
 			RubberArrow,
-			Rectangle
+			Rectangle,
+			Crosshair = CrossWire
 		};
 
 		#region Variables Privees

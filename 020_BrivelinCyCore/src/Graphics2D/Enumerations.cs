@@ -13,7 +13,11 @@ namespace Brivelin.CyCore.Graphics2D
     Poly,
     Circle,
     Ellipse,
-    Arc
+    Arc,
+    // Names the 2D tools and property pages use for the shapes.
+    Rectangle = Rect, Polygon = Poly, Concave = Poly, RectangleWithTriangleWall = Poly, Enclosed = Poly,
+    PointsClosed = Poly, Circular = Circle, CircleFilledBorder = Circle, Ellipsoidal = Ellipse, Filled = Ellipse,
+    Pie = Arc, PolyLine = Arc
   }
 
   public enum PointDrawingType

@@ -44,7 +44,8 @@ namespace Brivelin.CyCore.Guides
     Rectangle,
     Circle,
     Ellipse,
-    Arc
+    Arc,
+    PermanentLine = Line
   }
 
 }

@@ -24,7 +24,8 @@ namespace Brivelin.CyCore.PlugIn {
       /// <summary>
       /// A toggle button that has a selection state.
       /// </summary>
-      CheckButton
+      CheckButton,
+      StartNewTool = PushButton, Tool = PushButton
     }
 
     /// <summary>

@@ -21,7 +21,8 @@ namespace Brivelin.CyCore.Tools
 		{
 			GoOn, Done, Abort, Point, Object, Continue, Cancel, Cancelled, Confirm, DoneAndRepeat, End, Exit,
 			Failed, Finish, Finished, Ignore, NoData, NoOperation, NoPoint, NotFinishedYet, None, OK, Ok,
-			Ready, Rejected, Running, Stop, Success, Successful, Succeed, Unfinished, Wait, NewPoly
+			Ready, Rejected, Running, Stop, Success, Successful, Succeed, Unfinished, Wait, NewPoly,
+			Go = GoOn, ResultCreate = Done
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -31,7 +32,8 @@ namespace Brivelin.CyCore.Tools
 			Exclusive,
 			/// <summary>Runs on top of the running tool and hands its result down.</summary>
 			Nestable,
-			IfStarted, Foil, DefaultOn, RunUnlimited, None, SingleExclusiveHandler, NonExclusive
+			IfStarted, Foil, DefaultOn, RunUnlimited, None, SingleExclusiveHandler, NonExclusive,
+			Undefined = None, Inclusive = NonExclusive, ExlusiveRecursive = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
@@ -63,7 +65,7 @@ namespace Brivelin.CyCore.Tools
 		protected Vector3 externalOffset = new Vector3();
 		protected Point currentPixPoint;
 		protected IViewMap startViewMap;
-		protected IViewMapGeo currentViewMap;
+		protected IViewMap currentViewMap;
 		protected internal ToolOptionsControl optionsControl;
 		protected SnapInfo snapInfo = new SnapInfo();
 		protected SnapInfo lastSnapInfo = new SnapInfo();
@@ -94,7 +96,7 @@ namespace Brivelin.CyCore.Tools
 		public ToolFlags Flags { get { return flags; } set { flags = value; } }
 		public Vector3 CurrentPoint { get { return currentPoint; } }
 		public Point CurrentPixPoint { get { return currentPixPoint; } }
-		public IViewMapGeo CurrentViewMap { get { return currentViewMap; } }
+		public IViewMapGeo CurrentViewMap { get { return currentViewMap as IViewMapGeo; } }
 		public IViewMap StartViewMap { get { return startViewMap; } }
 		public SnapInfo SnapInfo { get { return snapInfo; } }
 		public SnapInfo LastSnapInfo { get { return lastSnapInfo; } }
@@ -226,7 +228,7 @@ namespace Brivelin.CyCore.Tools
 		{
 			Vector3 p = new Vector3(point);
 			snapInfo = new SnapInfo();
-			if (snap && currentViewMap != null && !suppressSnapping) currentViewMap.Snap(p, snapInfo);
+			if (snap && CurrentViewMap != null && !suppressSnapping) CurrentViewMap.Snap(p, snapInfo);
 			toolConstraintStack.ConstrainPoint(this, ref p);
 			lastCurrentPoint = currentPoint;
 			currentPoint = p;
@@ -250,7 +252,7 @@ namespace Brivelin.CyCore.Tools
 		/// <summary>Snaps the current point again (after snap settings changed).</summary>
 		protected void UpdateSnapInfo()
 		{
-			if (currentViewMap != null) UpdateCurrentFields(currentViewMap, currentPixPoint.X, currentPixPoint.Y);
+			if (CurrentViewMap != null) UpdateCurrentFields(CurrentViewMap, currentPixPoint.X, currentPixPoint.Y);
 		}
 
 		private bool Accepts(IViewMapGeo viewMap)

@@ -20,7 +20,9 @@ namespace Brivelin.CyCore.Tools
 		{
 			ThreePointsRadius = 0,
 			ThreePointsDiameter = 1,
-			ThreePoints = 2
+			ThreePoints = 2,
+			ThreePointCenter = ThreePointsRadius, ThreePointsAngle = ThreePointsRadius,
+			TwoPointCenter = ThreePointsDiameter, MidPointAngle = ThreePointsDiameter, ThreePoint = ThreePoints
 		};
 
 		/// <summary>

@@ -239,6 +239,7 @@ namespace Brivelin.CyCore.Tools
 		// Nested classes
 		// --------------
 		
-		public enum CircleType { TwoPointsRadius, TwoPointsDiameter, ThreePoints, TwoPointsRectangle }
+		public enum CircleType { TwoPointsRadius, TwoPointsDiameter, ThreePoints, TwoPointsRectangle,
+			Center = TwoPointsRadius, RadMid = TwoPointsRadius, Diameter = TwoPointsDiameter, Rad2p = TwoPointsDiameter, D3p = ThreePoints }
 	}
 }

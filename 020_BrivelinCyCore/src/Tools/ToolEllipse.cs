@@ -155,6 +155,8 @@ namespace Brivelin.CyCore.Tools
 		// Nested classes
 		// --------------
 
-		public enum EllipseType { TwoPointsRadius, TwoPointsDiameter, ThreePoints }
+		public enum EllipseType { TwoPointsRadius, TwoPointsDiameter, ThreePoints,
+			Radius = TwoPointsRadius, MidPointDistance = TwoPointsRadius, Diagonal = TwoPointsDiameter, A1A2 = TwoPointsDiameter,
+			ThreePoint = ThreePoints, MidPointThreePoints = ThreePoints }
 	}
 }

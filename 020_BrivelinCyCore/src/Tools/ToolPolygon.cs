@@ -26,7 +26,8 @@ namespace Brivelin.CyCore.Tools
         public enum PolyType
         {
             Open,
-            Closed
+            Closed,
+            Polygon = Open, Clipped = Open, ClosedArea = Closed
         }
 
         #endregion

@@ -18,6 +18,7 @@ namespace Brivelin.CyCore.Tools
       {
          TwoPoints,
          ThreePoints,
+         Rectangle = TwoPoints, Normal = TwoPoints, Triangles = ThreePoints, Fixed = ThreePoints, Weak = ThreePoints
       }
 
       #endregion

@@ -202,7 +202,9 @@ namespace Brivelin.CyCore.UndoRedo
             Transformed,
             Reshaped,
             ChangedFoil,
-            Modify = Changed
+            Modify = Changed,
+            Simple = Inserted, Global = Inserted, AddRemove = Inserted, Troggle = Deleted,
+            Obj = Changed, Manipulation = Changed, ManipulationMultiple = Changed, None = Changed
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
     /// <param name="sourceObject">The source object.</param>
     public ToolCopyParallel(Document doc, BFoil foil,
       BaseObject sourceObject) : base(doc, foil, null, null,
-      ExclusiveMode.None)
+      ExclusiveMode.Undefined)
     {
       // The tool works in the 2D view's own coordinates, so points are not forced onto the working
       // plane.
@@ -68,7 +68,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         this.sourceObject = sourceObject;
         // An object that refuses to be copied is dropped, leaving the tool waiting for a selection
         // as if none had been given.
-        if (!this.sourceObject.IsMutableBy(Modifications.Copy))
+        if (!this.sourceObject.IsMutableBy(Modifications.CopiedByUser))
         { 
           this.sourceObject = null; 
           return; 
@@ -90,11 +90,11 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
       // The start view is taken again at activation, because the active view may differ from the
       // one seen when the tool was built.
       startViewMap = Application.ActiveViewMap;
-      currentViewMap = startViewMap as IViewMapGeo;
+      currentViewMap = startViewMap;
       this.viewMan2D = 
         (startViewMap.ViewMan as ViewMan2D);
 
-      UpdateAllViews(ViewUpdateReason.DrawCursor);
+      UpdateAllViews(ViewUpdateReason.ToolActivated);
     }
 
     /// <summary>
@@ -110,7 +110,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
       {
         this.sourceObject = bo;
         this.InitializeCursor();
-        UpdateAllViews(ViewUpdateReason.DrawCursor);
+        UpdateAllViews(ViewUpdateReason.ToolActivated);
       }
       base.OnDataReceived(result);
     }
@@ -200,7 +200,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 
     public void UpdateCursor()
     {      
-      this.UpdateAllViews(ViewUpdateReason.DrawCursor);
+      this.UpdateAllViews(ViewUpdateReason.ToolChanged);
       CursorCopyParallel cursor = 
         this.cursor as CursorCopyParallel;
       if (cursor != null)
@@ -209,7 +209,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         // spacing.
         cursor.Update(this.viewMan2D, this._options);
       }
-      this.UpdateAllViews(ViewUpdateReason.DrawCursor);
+      this.UpdateAllViews(ViewUpdateReason.ToolActivated);
     }
 
     #region Private Implementation
@@ -281,11 +281,11 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
       // View updates are held off while several objects are inserted, and turned back on in
       // finally even if an insert throws.
       bool boplock = document.DisableAllViewMans(
-        ViewManEnableToggleFlags.WaitCursor);
+        ViewManEnableToggleFlags.Object2DParallel);
       try
       {
         // All copies go into one undo entry, so a single undo removes the whole batch.
-        document.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted,
+        document.DocUndoManager.OpenEntry(UndoManager.UndoType.Simple,
           ResourceHelper.GetString("strToolCopyParallel"), null, false);
 
         double dist;
@@ -313,11 +313,11 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             if (sourceLine.IsViewSpecific)
             {
               document.InsertExclusively(bo, startViewMap, 
-                Document.UndoMode.CreateItem);
+                Document.UndoMode.IncUndo);
             }
             else
             {
-              document.Insert(bo, foil, Document.UndoMode.CreateItem,
+              document.Insert(bo, foil, Document.UndoMode.IncUndo,
                 false);
             }
             // The step grows by IncreaseDistance each time: with Distance 0.2 and IncreaseDistance
@@ -354,11 +354,11 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
               if (sourcePoly.IsViewSpecific)
               {
                 document.InsertExclusively(polyBis, startViewMap, 
-                  Document.UndoMode.CreateItem);
+                  Document.UndoMode.IncUndo);
               }
               else
               {
-                document.Insert(polyBis, foil, Document.UndoMode.CreateItem,
+                document.Insert(polyBis, foil, Document.UndoMode.IncUndo,
                   false);
               }
             }

@@ -254,7 +254,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
       resources.ApplyResources(this.numIncreaseDistance, "numIncreaseDistance");
       this.numIncreaseDistance.MinValue = -100;
       this.numIncreaseDistance.Name = "numIncreaseDistance";
-      this.numIncreaseDistance.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Common;
+      this.numIncreaseDistance.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Real;
       this.numIncreaseDistance.ValueChanging += new System.EventHandler(this.numIncreaseDistance_ValueChanging);
       this.numIncreaseDistance.ValueChanged += new System.EventHandler(this.numIncreaseDistance_ValueChanged);
       // 
@@ -264,7 +264,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
       resources.ApplyResources(this.numDistance, "numDistance");
       this.numDistance.MinValue = -100;
       this.numDistance.Name = "numDistance";
-      this.numDistance.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Common;
+      this.numDistance.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Real;
       this.numDistance.ValueChanging += new System.EventHandler(this.numDistance_ValueChanging);
       this.numDistance.ValueChanged += new System.EventHandler(this.numDistance_ValueChanged);
       // 

@@ -32,7 +32,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         /// Ctor.
         /// </summary>
         public ToolCreateContour(Document doc, BFoil foil, BaseObject sourceObject) :
-          base(doc, foil, (string)null, (Brivelin.CyCore.Cursors.Cursor) null, ExclusiveMode.Exclusive)
+          base(doc, foil, (string)null, (Brivelin.CyCore.Cursors.Cursor) null, ExclusiveMode.ExlusiveRecursive)
         {
             // The tool stays in the view it started in. Only 2D view managers are accepted because
             // endpoint matching uses ViewMan2D coordinates.
@@ -54,7 +54,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             // The start view is re-read on activation because the active view map may differ from
             // the one seen in the constructor.
             this.startViewMap = Brivelin.CyCore.Application.ActiveViewMap;
-            this.currentViewMap = this.startViewMap as IViewMapGeo;
+            this.currentViewMap = this.startViewMap;
             this.viewMan2D = this.startViewMap.ViewMan as ViewMan2D;
         }
 
@@ -82,7 +82,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             if (this.curve != null)
             {
                 this.CreateContour();
-                return Result.Done;
+                return Result.ResultCreate;
             }
             return base.TransferObject();
         }
@@ -454,8 +454,8 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             // re-enables them only if this call actually disabled them, and it also does so when
             // an exception occurs.
             bool disableAllViewMans = this.document.DisableAllViewMans(
-                ViewManEnableToggleFlags.WaitCursor
-                | ViewManEnableToggleFlags.AccumulateUpdates);
+                ViewManEnableToggleFlags.ViewManEnableToggleFlags1
+                | ViewManEnableToggleFlags.ViewManEnableToggleFlags2);
             try
             {
                 string strToolCreateContour = ResourceHelper.GetString("strToolCreateContour");
@@ -463,16 +463,16 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 string pstName = strToolCreateContour + " (" + strToolStep + " 1//2)";
                 // Removal and insertion are recorded as two separate undo entries, step 1 of 2 and
                 // step 2 of 2.
-                this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Deleted,
+                this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Troggle,
                     pstName, (object)null, false);
                 foreach (IBaseObject iobj in connectedObjects)
                 {
                     BaseObject baseObject = (BaseObject)iobj;
-                    this.document.Remove(baseObject, Document.UndoMode.CreateItem);
+                    this.document.Remove(baseObject, Document.UndoMode.Undoable);
                 }
                 this.document.DocUndoManager.CloseEntry();
 
-                this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted,
+                this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Global,
                     strToolCreateContour + " (" + strToolStep + " 2//2)", (object)null, false);
                 Filled2DProperties filledProperties = this.GetFilledProperties();
                 // The new polygon inherits view-specific placement from the selected curve.

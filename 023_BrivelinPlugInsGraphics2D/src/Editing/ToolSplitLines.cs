@@ -89,10 +89,10 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 			// On activation the tool follows the now active view map, so the view manager is
 			// fetched again from it.
 			this.startViewMap = Brivelin.CyCore.Application.ActiveViewMap;
-			this.currentViewMap = this.startViewMap as IViewMapGeo;
+			this.currentViewMap = this.startViewMap;
 			this.m_ViewMan = this.startViewMap.ViewMan as ViewMan2D;
 
-			this.UpdateAllViews(ViewUpdateReason.ClearCursor);
+			this.UpdateAllViews(ViewUpdateReason.CycleEnded);
 
 		}
 
@@ -104,7 +104,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 				this.m_SourceObject = obj;
 				this.CreateLists();
 
-				this.UpdateAllViews(ViewUpdateReason.ClearCursor);
+				this.UpdateAllViews(ViewUpdateReason.CycleEnded);
 			}
 
 			base.OnDataReceived(result);
@@ -131,7 +131,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 
 		protected override Tool.Result TransferPoint(Vector3 point)
 		{
-			this.UpdateAllViews(ViewUpdateReason.InvalidateView);
+			this.UpdateAllViews(ViewUpdateReason.Default);
 
 			this.currentPoint = point;
 
@@ -318,7 +318,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 							if (v2DLine != null)
 							{
 								Line2 line2 = new Line2(v2DLine.Line);
-								if (baseGuide.Type == GuideType.Line &&
+								if (baseGuide.Type == GuideType.PermanentLine &&
 								    baseGuide.ExtensionType == GuideLineExtensionType.Infinite)
 								{
 									// Guide lines marked as infinite are stretched by 100 units at
@@ -452,7 +452,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 			if (this.snapInfo != null && this.snapInfo.Count > 0)
 			{
 				if (this.snapInfo[0].Type == SnapData.SnapType.Point ||
-					this.snapInfo[0].Type == SnapData.SnapType.Intersection)
+					this.snapInfo[0].Type == SnapData.SnapType.ExPoint)
 				{
 					foreach (Line2 line2 in this.m_ClosedList)
 					{
@@ -516,7 +516,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 			}
 
 			bool docLocked = this.document.DisableAllViewMans(
-								ViewManEnableToggleFlags.WaitCursor);
+								ViewManEnableToggleFlags.ExcludeNavigateMode);
 			try
 			{
 				BaseLine bLine = this.m_SourceObject as BaseLine;
@@ -527,7 +527,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 					// Undo is split into two entries: step 1 changes the original object in place,
 					// and step 2 adds the extra pieces as new objects.
 					string text = (newLines.Count > 1) ? s + " (" + s1 + " 1//2)" : s;
-					this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Changed,
+					this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.ManipulationMultiple,
 														   text, null, false);
 					this.document.DocUndoManager.AddElement(bLine);
 					// The object is taken out of the views before its geometry changes and
@@ -545,7 +545,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 
 					if (newLines.Count > 1)
 					{
-						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted,
+						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.AddRemove,
 						                                       s + " (" + s1 + " 2//2)", null, false);
 						for (int i = 1; i < newLines.Count; ++i)
 						{
@@ -556,7 +556,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 
 							// The insert records no undo of its own because the surrounding
 							// AddRemove entry already covers it.
-							this.document.Insert(newLine, this.foil, Document.UndoMode.None);
+							this.document.Insert(newLine, this.foil, Document.UndoMode.NoUndo);
 						}
 						this.document.DocUndoManager.CloseEntry();
 					}
@@ -572,7 +572,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 					string s = ResourceHelper.GetString("strToolSplitLines");
 					string s1 = ResourceHelper.GetString("strToolStep");
 					string text = (newPols.Count > 1) ? s + " (" + s1 + " 1//2)" : s;
-					this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Changed,
+					this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.ManipulationMultiple,
 														   text, null, false);
 					this.document.DocUndoManager.AddElement(bPoly);
 					this.document.ViewManRemove(bPoly, false);
@@ -585,14 +585,14 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 
 					if (newPols.Count > 1)
 					{
-						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted,
+						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.AddRemove,
 						                                       s + " (" + s1 + " 2//2)", null, false);
 						for (int i = 1; i < newPols.Count; ++i)
 						{
 							BasePoly newPoly = (BasePoly)bPoly.Clone();
 							Poly3 newPol3 = this.m_ViewMan.ViewManCtoWC(newPols[i]);
 							newPoly.Polygon.CopyValuesFrom((IGeo3D)newPol3);
-							this.document.Insert(newPoly, this.foil, Document.UndoMode.None);
+							this.document.Insert(newPoly, this.foil, Document.UndoMode.NoUndo);
 						}
 						this.document.DocUndoManager.CloseEntry();
 					}

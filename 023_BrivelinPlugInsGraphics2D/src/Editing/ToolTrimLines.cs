@@ -46,9 +46,9 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
       // The view map is taken again on every activation, because the tool can be reactivated in a
       // different view.
       this.startViewMap = Brivelin.CyCore.Application.ActiveViewMap;
-      this.currentViewMap = this.startViewMap as IViewMapGeo;
+      this.currentViewMap = this.startViewMap;
       this.mViewManBase2D = this.startViewMap.ViewMan as ViewMan2D;
-      this.UpdateAllViews(ViewUpdateReason.InvalidateView);
+      this.UpdateAllViews(ViewUpdateReason.Repaint);
     }
 
     private void InitTool()
@@ -75,14 +75,14 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
       {
         this.mSourceObject = (BaseObject) this.resultingObject;
         this.InitTool();
-        this.UpdateAllViews(ViewUpdateReason.InvalidateView);
+        this.UpdateAllViews(ViewUpdateReason.Repaint);
       }
       base.OnDataReceived(result);
     }
 
     protected override Tool.Result TransferPoint(Vector3 point)
     {
-      this.UpdateAllViews(ViewUpdateReason.DrawCursor);
+      this.UpdateAllViews(ViewUpdateReason.Notify);
       this.currentPoint = point;
       CursorTrimLines cursor = this.cursor as CursorTrimLines;
       if (cursor == null)
@@ -316,14 +316,14 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
     {
       if (this.mIntersectionResults.Count == 0)
         return;
-      bool viewMansDisabled = this.document.DisableAllViewMans(ViewManEnableToggleFlags.WaitCursor | ViewManEnableToggleFlags.AccumulateUpdates);
+      bool viewMansDisabled = this.document.DisableAllViewMans(ViewManEnableToggleFlags.Visible | ViewManEnableToggleFlags.Snap);
       try
       {
         BaseLine sourceLine = this.mSourceObject as BaseLine;
         if (sourceLine != null && this.mIntersectionResults.Count >= 1)
         {
           Line2 line = new Line2(new Vector2(this.mViewManBase2D.WCtoViewManC(sourceLine.StartPoint)), new Vector2(this.mViewManBase2D.WCtoViewManC(sourceLine.EndPoint)));
-          this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Changed, ResourceHelper.GetString("strToolTrimLinesUndo"), (object) null, false);
+          this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Obj, ResourceHelper.GetString("strToolTrimLinesUndo"), (object) null, false);
           this.document.DocUndoManager.AddElement((BaseObject) sourceLine);
           this.document.ViewManRemove((BaseObject) sourceLine, false);
           IntersectionResult intersectionResult = this.mIntersectionResults[0];
@@ -410,7 +410,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         // there are several pieces, the remaining ones are inserted as clones in a second entry,
         // so the undo text is labelled as step 1 of 2 and step 2 of 2.
         string firstUndoText = polygons.Count > 1 ? string.Format("{0} ({1} 1//2)", (object) undoText, (object) stepText) : undoText;
-        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Changed, firstUndoText, (object) null, false);
+        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Obj, firstUndoText, (object) null, false);
         this.document.DocUndoManager.AddElement((BaseObject) sourcePoly);
         this.document.ViewManRemove((BaseObject) sourcePoly, false);
         sourcePoly.Polygon.CopyValuesFrom((IGeo3D) this.mViewManBase2D.ViewManCtoWC(polygons[0]));
@@ -418,13 +418,13 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         this.document.DocUndoManager.CloseEntry();
         if (polygons.Count <= 1)
           return;
-        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Changed, string.Format("{0} ({1} 2//2)", (object) undoText, (object) stepText), (object) null, false);
+        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.None, string.Format("{0} ({1} 2//2)", (object) undoText, (object) stepText), (object) null, false);
         for (int index = 1; index < polygons.Count; ++index)
         {
           // Each cloned piece keeps the source object's properties and only gets new geometry.
           BasePoly basePoly = (BasePoly) this.mSourceObject.Clone();
           basePoly.Polygon.CopyValuesFrom((IGeo3D) this.mViewManBase2D.ViewManCtoWC(polygons[index]));
-          this.document.Insert((BaseObject) basePoly, this.foil, Document.UndoMode.CreateItem);
+          this.document.Insert((BaseObject) basePoly, this.foil, Document.UndoMode.GroupContdClipboard);
         }
         this.document.DocUndoManager.CloseEntry();
       }

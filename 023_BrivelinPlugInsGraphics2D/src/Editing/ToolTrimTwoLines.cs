@@ -40,7 +40,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         {
             base.OnActivate();
             this.startViewMap = Application.ActiveViewMap;
-            this.currentViewMap = this.startViewMap as IViewMapGeo;
+            this.currentViewMap = this.startViewMap;
             this.viewMan = this.startViewMap.ViewMan as ViewMan2D;
             if (!this.isFirstActivation)
                 return;
@@ -78,7 +78,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                     // not in the supported lists; subclasses of BaseLine do not match because the
                     // comparison is by exact type.
                     this.Initialize();
-                    this.UpdateAllViews(ViewUpdateReason.InvalidateView);
+                    this.UpdateAllViews(ViewUpdateReason.Standard);
                 }
             }
             base.OnDataReceived(result);
@@ -88,7 +88,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         {
             // Views are refreshed before the guard checks, so the preview follows the cursor even
             // when no trim can be done yet.
-            this.UpdateAllViews(ViewUpdateReason.InvalidateView);
+            this.UpdateAllViews(ViewUpdateReason.NotSpecified);
             this.currentPoint = point;
             CursorTrimTwoLines cursor = this.cursor as CursorTrimTwoLines;
             if (cursor == null)
@@ -271,7 +271,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             // View updates are suspended while both lines are edited and re-enabled in the finally
             // block only if this call disabled them, so an earlier disabling by a caller stays in
             // effect.
-            bool flag = this.document.DisableAllViewMans(ViewManEnableToggleFlags.WaitCursor);
+            bool flag = this.document.DisableAllViewMans(ViewManEnableToggleFlags.AlsoCursor);
             try
             {
                 BaseLine n1 = this.objectToTrim as BaseLine
@@ -285,7 +285,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                         // The intersection was computed in view coordinates and is converted back
                         // to world coordinates before the endpoints are overwritten.
                         Vector3 v = this.viewMan.ViewManCtoWC(line3.Intersection2);
-                        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Changed, ResourceHelper.GetString("strToolTrimLinesUndo"), (object)null, false);
+                        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Manipulation, ResourceHelper.GetString("strToolTrimLinesUndo"), (object)null, false);
                         // Both lines are registered with the undo entry before any endpoint
                         // changes, so undo restores their original geometry.
                         this.document.DocUndoManager.AddElement((BaseObject)n1);

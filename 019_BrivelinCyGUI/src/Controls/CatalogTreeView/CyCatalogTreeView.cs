@@ -22,7 +22,8 @@ namespace Brivelin.CyGUI.Controls.CatalogTreeView
         Product       = 2,
         Information   = 3,
         Presentation  = 4,
-        ProducerInfo  = Producer
+        ProducerInfo  = Producer,
+        Info          = Information
     }
 
     /// <summary>

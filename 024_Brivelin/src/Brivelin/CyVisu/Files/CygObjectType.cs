@@ -13,5 +13,6 @@ public enum CygObjectType
 	FishGroup,
 	Foil,
 	Mesh,
-	Line
+	Line,
+	Unknown = NotSpecified
 }

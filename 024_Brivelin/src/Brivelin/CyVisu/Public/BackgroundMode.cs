@@ -28,5 +28,6 @@ public enum BackgroundMode
 	Panorama = ImageEnvMap,
 	BlackWhite = GradientColors,
 	Color = SingleColor,
-	BackgroundColor = SingleColor
+	BackgroundColor = SingleColor,
+	Repeat = ImageTile
 }

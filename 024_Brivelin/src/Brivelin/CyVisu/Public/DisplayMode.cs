@@ -32,5 +32,6 @@ public enum DisplayMode
 	WireframeRemovedLines = HiddenLine,
 	Sketch = Inklined,
 	Presentation = FullFeatured,
-	Textured = GouraudTextured
+	Textured = GouraudTextured,
+	FlatShaded = Flat, HiddenWire = HiddenLine
 }

@@ -28,5 +28,7 @@ public enum DropMode
 	FixedHeight = FloorInc,
 	AboveObject = FloorInc,
 	// The mode whose default height (HeightFloor) the object info page edits.
-	Standard = FloorInc
+	Standard = FloorInc,
+	Bottom = Floor,
+	Ground = Floor
 }

@@ -30,7 +30,8 @@ namespace Brivelin.CyVisu.Public
 		SegmentSnap = SnapOnLines,
 		NormalToSegmentSnap = SnapOnEdges,
 		SnapVertices = SnapOnPoints, Order = SnapOnPoints, SnapEdges = SnapOnEdges, Edges = SnapOnEdges, Faces = SnapOnFaces,
-		IsoGlobal = SnapOnAll
+		IsoGlobal = SnapOnAll,
+		AxisEndPoints = SnapOnLines, VertexSnap = SnapOnPoints, PointSnap = SnapOnPoints, FaceMidPoints = SnapOnFaces
 	}
 	
 	/// <summary>
