@@ -151,7 +151,7 @@ namespace App.Dialogs
             {
                 // The cast assumes the stored value is a DropMode or a boxed int that unboxes to
                 // it; WriteDefaults stores it as an int.
-                this.placeHeight = option1.Value != null ? ((Brivelin.CyVisu.Public.DropMode)option1.Value) : Brivelin.CyVisu.Public.DropMode.Floor;
+                this.placeHeight = option1.Value != null ? ((Brivelin.CyVisu.Public.DropMode)option1.Value) : Brivelin.CyVisu.Public.DropMode.Bottom;
             }
             option1 = category2.Options["Height"];
             if (option1 == null)

@@ -68,7 +68,7 @@ namespace Brivelin.PlugIns.Converter {
             ConversionDialogData dialogData = this.Data as ConversionDialogData;
             if (dialogData == null) {
                 updatingDialogData = false;
-                return Brivelin.CyGUI.Base.UpdateDialogDataResult.DataTypeInvalid;
+                return Brivelin.CyGUI.Base.UpdateDialogDataResult.TypeMismatch;
             }
 
             //  Update controls from the object

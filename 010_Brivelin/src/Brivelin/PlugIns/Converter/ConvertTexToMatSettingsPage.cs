@@ -57,7 +57,7 @@ namespace Brivelin.PlugIns.Converter
 			// Guards against re-entry, because setting control values can raise change events that
 			// call back into this method.
 			if (this.updatingDialogData)
-				return UpdateDialogDataResult.Unchanged;
+				return UpdateDialogDataResult.UNCHANGED;
 
 			this.updatingDialogData = true;
 
@@ -68,7 +68,7 @@ namespace Brivelin.PlugIns.Converter
 				// The flag is reset on this early return too; otherwise every later update would
 				// report UNCHANGED.
 				this.updatingDialogData = false;
-				return UpdateDialogDataResult.Failed;
+				return UpdateDialogDataResult.FAILURE;
 			}
 
 			UpdateDialogDataResult result;
@@ -95,7 +95,7 @@ namespace Brivelin.PlugIns.Converter
 				this.materialFilePicker.Path = dialogData.MaterialFile;
 				this.chkNormalMap.Checked = dialogData.UseNormalMap;
 
-				result = UpdateDialogDataResult.DialogUpdated;
+				result = UpdateDialogDataResult.DIALOG;
 			}
 			else
 			{
@@ -113,7 +113,7 @@ namespace Brivelin.PlugIns.Converter
 				if (this.optReplace.Checked)
 					dialogData.FileHandle = FileHandling.Replace;
 
-				result = UpdateDialogDataResult.Data;
+				result = UpdateDialogDataResult.DATA;
 			}
 
 			edtNewConvertDir.Enabled = true;
@@ -273,7 +273,7 @@ namespace Brivelin.PlugIns.Converter
 			// materialFilePicker
 			// 
 			this.materialFilePicker.BackColor = System.Drawing.SystemColors.Window;
-			this.materialFilePicker.FileType = Brivelin.PrilaZo.IO.CyFileType.Material;
+			this.materialFilePicker.FileType = Brivelin.PrilaZo.IO.CyFileType.Mat;
 			resources.ApplyResources(this.materialFilePicker, "materialFilePicker");
 			this.materialFilePicker.Name = "materialFilePicker";
 			this.materialFilePicker.Path = "*\\*\\*";
@@ -310,8 +310,8 @@ namespace Brivelin.PlugIns.Converter
 		{
 			MaterialHandler materialHandler = new MaterialHandler(material);
 			CyListDialog dlg = new CyListDialog(
-				DialogCreateFlags.ApplyButton | DialogCreateFlags.CloseButton | DialogCreateFlags.HelpButton |
-				DialogCreateFlags.PresetOpenButton | DialogCreateFlags.PresetSaveButton | DialogCreateFlags.SizableArrow);
+				DialogCreateFlags.CLOSE_AND_OR_APPLY_BUTTONS_FLAG | DialogCreateFlags.HELP_BUTTON_FLAG |
+				DialogCreateFlags.LOAD_AND_SAVE_BUTTONS_FLAG | DialogCreateFlags.RESIZABLE_FLAG);
 			dlg.ShowDialog(this, materialHandler);
 		}
 		//************************************************************************

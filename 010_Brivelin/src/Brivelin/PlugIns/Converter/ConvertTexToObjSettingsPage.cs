@@ -411,7 +411,7 @@ namespace Brivelin.PlugIns.Converter
 			MaterialHandler handler = new MaterialHandler( material );
 			CyListDialog dlg = new CyListDialog( 
 				DialogCreateFlags.ShowPropertyGridHelpBox |
-				DialogCreateFlags.SizableArrow | 
+				DialogCreateFlags.SizeBox | 
 				DialogCreateFlags.MinimizeBox |
 				DialogCreateFlags.MaximizeBox |
 				DialogCreateFlags.HandleDataBySelectedObject );

@@ -72,7 +72,7 @@ namespace Brivelin.PlugIns.Converter
 			categoryTools.CategoryTools = new ToolsDataList();
 			ToolsData showModelsTools = new ToolsData(ResourceHelper.GetGuid("Folder"));
 			showModelsTools.ToolName = ResourceHelper.GetString("strExplore");
-			showModelsTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			showModelsTools.ToolType = ToolsData.TypeOfTool.Tool;
 			showModelsTools.ToolImageIndex = imgFolderIndex;
 			showModelsTools.ToolTipText = showModelsTools.ToolName;
 			showModelsTools.SubOrHowTools = new ToolsDataList();
@@ -80,7 +80,7 @@ namespace Brivelin.PlugIns.Converter
 			// The click handler sits on the sub tool, not on the parent tool, which only groups
 			// it.
 			ToolsData startConverterHowTools = new ToolsData(ResourceHelper.GetGuid("FolderHow"));
-			startConverterHowTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			startConverterHowTools.ToolType = ToolsData.TypeOfTool.Tool;
 			startConverterHowTools.ToolName = ResourceHelper.GetString("strExplore");
 			startConverterHowTools.ToolTipText = startConverterHowTools.ToolName;
 			startConverterHowTools.ToolImageIndex = imgFolderIndex;
@@ -88,20 +88,20 @@ namespace Brivelin.PlugIns.Converter
 			showModelsTools.SubOrHowTools.Add(startConverterHowTools);
 			ToolsData replacementsTools = new ToolsData(ResourceHelper.GetGuid("Replacement"));
 			replacementsTools.ToolName = ResourceHelper.GetString("strReplacement");
-			replacementsTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			replacementsTools.ToolType = ToolsData.TypeOfTool.Tool;
 			replacementsTools.ToolImageIndex = imgReplacementIndex;
 			replacementsTools.ToolTipText = replacementsTools.ToolName;
 			replacementsTools.SubOrHowTools = new ToolsDataList();
 			categoryTools.CategoryTools.Add(replacementsTools);
 			ToolsData createReplacementsHowTools = new ToolsData(ResourceHelper.GetGuid("ReplacementHowCreate"));
-			createReplacementsHowTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			createReplacementsHowTools.ToolType = ToolsData.TypeOfTool.Tool;
 			createReplacementsHowTools.ToolName = ResourceHelper.GetString("strReplacementCreate");
 			createReplacementsHowTools.ToolTipText = createReplacementsHowTools.ToolName;
 			createReplacementsHowTools.ToolImageIndex = imgReplacementIndex;
 			createReplacementsHowTools.ToolClickHandler += new ToolClickEventHandler(OnReplacementCreate);
 			replacementsTools.SubOrHowTools.Add(createReplacementsHowTools);
 			ToolsData removeReplacementsHowTools = new ToolsData(ResourceHelper.GetGuid("ReplacementHowRemove"));
-			removeReplacementsHowTools.ToolType = ToolsData.TypeOfTool.PushButton;
+			removeReplacementsHowTools.ToolType = ToolsData.TypeOfTool.Tool;
 			removeReplacementsHowTools.ToolName = ResourceHelper.GetString("strReplacementRemove");
 			removeReplacementsHowTools.ToolTipText = removeReplacementsHowTools.ToolName;
 			removeReplacementsHowTools.ToolImageIndex = imgReplacementRemoveIndex;
@@ -115,7 +115,7 @@ namespace Brivelin.PlugIns.Converter
 			// OnClickConvHelp never runs with a null path.
 			if (_sHelpFile != null)
 			{
-				PlugInMenuEntry helpMenu = new PlugInMenuEntry(this, ResourceHelper.GetString("strPlugInName"), MenuCategories.Help, SubMenuCategories.PlugInHelp, new MenuEntryEventHandler(OnClickConvHelp));
+				PlugInMenuEntry helpMenu = new PlugInMenuEntry(this, ResourceHelper.GetString("strPlugInName"), MenuCategories.Help, SubMenuCategories.Help_About, new MenuEntryEventHandler(OnClickConvHelp));
 				plugInHost.MenuAddEntry(helpMenu);
 			}
 

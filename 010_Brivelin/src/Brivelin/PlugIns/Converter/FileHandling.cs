@@ -6,5 +6,6 @@ namespace Brivelin.PlugIns.Converter {
         Keep = 0,
         Replace = 1,
         Ask = 2,
+        NotOverwrite = Keep,
     }
 }

@@ -299,7 +299,7 @@ namespace Brivelin.PlugIns.Converter
 						{
 							// 3D - Objekte
 							string search = "*";
-							FileTypeDescriptionList oList = IOManager.IORegistry[CyFileType.Object].LoadableFileTypes;
+							FileTypeDescriptionList oList = IOManager.IORegistry[CyFileType.CyModel].LoadableFileTypes;
 							foreach(FileTypeDescription pDesc in oList)
 							{
 								for(int i=0; i<pDesc.Extensions.Length; i++)
@@ -479,7 +479,7 @@ namespace Brivelin.PlugIns.Converter
 			}
 
 			// supported file types
-			FileTypeDescriptionList oList = IOManager.IORegistry[CyFileType.Object].LoadableFileTypes;
+			FileTypeDescriptionList oList = IOManager.IORegistry[CyFileType.CyModel].LoadableFileTypes;
 
 			foreach(FileTypeDescription pDesc in oList)
 			{

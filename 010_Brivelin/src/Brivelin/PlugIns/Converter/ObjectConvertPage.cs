@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Management;
 using App.Dialogs;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.PlugIns.Converter
 {
@@ -105,7 +106,7 @@ namespace Brivelin.PlugIns.Converter
       if (data == null)
       {
         this.updatingDialogData = false;
-        return CyGUI.Base.UpdateDialogDataResult.Failed;
+        return CyGUI.Base.UpdateDialogDataResult.Fail;
       }
 
       CyGUI.Base.UpdateDialogDataResult result;
@@ -141,7 +142,7 @@ namespace Brivelin.PlugIns.Converter
           case Brivelin.CyVisu.Public.DropMode.Ceiling:
             optPlaceCeiling.Checked = true;
             break;
-          case Brivelin.CyVisu.Public.DropMode.Floor:
+          case Brivelin.CyVisu.Public.DropMode.Ground:
             optPlaceFloor.Checked = true;
             break;
           case Brivelin.CyVisu.Public.DropMode.None:
@@ -197,7 +198,7 @@ namespace Brivelin.PlugIns.Converter
         else if (optPlaceCeiling.Checked)
           data.PlaceHeight = Brivelin.CyVisu.Public.DropMode.Ceiling;
         else if (optPlaceFloor.Checked)
-          data.PlaceHeight = Brivelin.CyVisu.Public.DropMode.Floor;
+          data.PlaceHeight = Brivelin.CyVisu.Public.DropMode.Ground;
         else if (optPlaceNone.Checked)
           data.PlaceHeight = Brivelin.CyVisu.Public.DropMode.None;
 
@@ -277,9 +278,9 @@ namespace Brivelin.PlugIns.Converter
     /// </summary>
     private void edtDocument_Click(object sender, EventArgs e)
     {
-      Brivelin.PrilaZo.IO.FileTypeDescriptionList fileDesciptionList =
-             new Brivelin.PrilaZo.IO.FileTypeDescriptionList();
-      fileDesciptionList.Add(new Brivelin.PrilaZo.IO.FileTypeDescription(
+      CyUtil.IO.FileTypeDescriptionList fileDesciptionList =
+             new CyUtil.IO.FileTypeDescriptionList();
+      fileDesciptionList.Add(new CyUtil.IO.FileTypeDescription(
                        ResourceHelper.GetString("strPdfFile"), ".pdf")
       );
 
@@ -288,8 +289,8 @@ namespace Brivelin.PlugIns.Converter
       // If the current path is not an existing file, the chooser starts in My Documents. Otherwise
       // it starts on the current file.
       if (IsValidDocumentFileName(false) == false)
-        dialog.InitialFolder = new Brivelin.PrilaZo.IO.FileSystemFolder(
-                     Brivelin.PrilaZo.Win32.Shell32Api.ShellSpecialFolderType.MyDocuments);
+        dialog.InitialFolder = new CyUtil.IO.FileSystemFolder(
+                     CyUtil.Win32.Shell32Api.ShellSpecialFolderType.MyDocuments);
       else
         dialog.InitialFile = edtDocument.Text;
 

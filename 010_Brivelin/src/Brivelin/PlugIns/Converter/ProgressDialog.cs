@@ -320,7 +320,7 @@ namespace Brivelin.PlugIns.Converter
 
 					// With Ask, a Yes answer falls through to overwrite; NotOverwrite skips
 					// existing targets without asking.
-					if (File.Exists(strOutFilename) && m_conversionData.FileHandle == FileHandling.Keep)
+					if (File.Exists(strOutFilename) && m_conversionData.FileHandle == FileHandling.NotOverwrite)
 					{
 						continue;
 					}
@@ -432,7 +432,7 @@ namespace Brivelin.PlugIns.Converter
 			// the output target.
 			string strExt = Path.GetExtension (fileNames[0]);
 			IGroupNode saveNode = m_viewScene.CreateGroup ();
-			foreach (IWriter writer in IOManager.IORegistry[CyFileType.Object].Writers)
+			foreach (IWriter writer in IOManager.IORegistry[CyFileType.Models].Writers)
 			{
 				ISceneNodeWriter nodeWriter = (ISceneNodeWriter)writer;
 				if (nodeWriter.SupportedFileTypes.IncludesExtension (strExt))
@@ -487,7 +487,7 @@ namespace Brivelin.PlugIns.Converter
 			m_bAllObjects = false;
 			m_progressBarCurrent.Visible = true;
 			ISceneNodeLoader foundLoader = null;
-			foreach (ILoader loader in Brivelin.PrilaZo.IO.IOManager.IORegistry[CyFileType.Object].Loaders)
+			foreach (ILoader loader in Brivelin.PrilaZo.IO.IOManager.IORegistry[CyFileType.Models].Loaders)
 			{
 				ISceneNodeLoader nodeLoader = (ISceneNodeLoader)loader;
 				if (nodeLoader.SupportedFileTypes.IncludesExtension (strExt) && nodeLoader.AsynchronousSupport)
@@ -500,7 +500,7 @@ namespace Brivelin.PlugIns.Converter
 			// accepts any loader for the extension.
 			if (foundLoader == null)
 			{
-				foreach (ILoader loader in Brivelin.PrilaZo.IO.IOManager.IORegistry[CyFileType.Object].Loaders)
+				foreach (ILoader loader in Brivelin.PrilaZo.IO.IOManager.IORegistry[CyFileType.Models].Loaders)
 				{
 					ISceneNodeLoader nodeLoader = (ISceneNodeLoader)loader;
 					if (nodeLoader.SupportedFileTypes.IncludesExtension (strExt))
@@ -735,7 +735,7 @@ namespace Brivelin.PlugIns.Converter
 			this.m_viewScene.BackgroundColor = System.Drawing.Color.FromArgb(((System.Byte)(65)), ((System.Byte)(105)), ((System.Byte)(225)), ((System.Byte)(255)));
 			this.m_viewScene.BackgroundHighColor = System.Drawing.Color.FromArgb(((System.Byte)(127)), ((System.Byte)(127)), ((System.Byte)(255)), ((System.Byte)(0)));
 			this.m_viewScene.BackgroundLowColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(102)), ((System.Byte)(0)), ((System.Byte)(0)));
-			this.m_viewScene.BackgroundMode = Brivelin.CyVisu.Public.BackgroundMode.ImageTile;
+			this.m_viewScene.BackgroundMode = Brivelin.CyVisu.Public.BackgroundMode.Repeat;
 			this.m_viewScene.BackgroundTopColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(0)), ((System.Byte)(102)), ((System.Byte)(0)));
 			this.m_viewScene.BackpicURL = "";
 			this.m_viewScene.CurrentObject = null;

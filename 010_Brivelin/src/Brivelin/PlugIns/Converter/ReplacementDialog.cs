@@ -242,7 +242,7 @@ namespace Brivelin.PlugIns.Converter
 			// 
 			// filePicker
 			// 
-			this.filePicker.FileType = Brivelin.PrilaZo.IO.CyFileType.Scene;
+			this.filePicker.FileType = Brivelin.PrilaZo.IO.CyFileType.BrivelinScene;
 			resources.ApplyResources(this.filePicker, "filePicker");
 			this.filePicker.Name = "filePicker";
 			this.filePicker.PathChanged += new System.EventHandler(this.OnFilePickerPathChanged);

@@ -128,7 +128,7 @@ namespace Brivelin.PlugIns.Converter
 		/// </summary>
 		public void HandleReplacementChunks()
 		{
-			var reg = IOManager.IORegistry[CyFileType.Scene];
+			var reg = IOManager.IORegistry[CyFileType.BrivelinScene];
 			if (reg == null)
 				return;
 			// Both a loader and a writer for the ".cyg" extension must be registered, since every

@@ -733,9 +733,9 @@ namespace Brivelin.PlugIns.Converter
             MaterialHandler mat_handler = new MaterialHandler(selected_material);
 
             CyListDialog cd = new CyListDialog(DialogCreateFlags.DefaultDialogFlags
-                                                |DialogCreateFlags.CloseButton
+                                                |DialogCreateFlags.Closeable
                                                 |DialogCreateFlags.ShowDialogButton
-                                                |DialogCreateFlags.CloseButton);
+                                                |DialogCreateFlags.ShowCloseButton);
 
              
             if (cd.ShowDialog(this,mat_handler) == DialogResult.OK)
@@ -764,7 +764,7 @@ namespace Brivelin.PlugIns.Converter
               root_of_lightsource.ExtractLights(temp_lightlist);
               temp_lightsource.PreviewIndex = temp_lightlist.IndexOf((ISceneNode)cm_lightsource);
             }
-            CyListDialog cd = new CyListDialog(DialogCreateFlags.CloseButton|DialogCreateFlags.ShowDialogButton|DialogCreateFlags.CloseButton);
+            CyListDialog cd = new CyListDialog(DialogCreateFlags.Closeable|DialogCreateFlags.ShowDialogButton|DialogCreateFlags.ShowCloseButton);
              
             if (cd.ShowDialog(this, temp_lightsource) == DialogResult.OK)
             {

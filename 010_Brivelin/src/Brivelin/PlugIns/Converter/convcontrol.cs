@@ -626,9 +626,9 @@ namespace Brivelin.PlugIns.Converter
 			this.brivelinPreview.SnapPointsVisible = false;
 			this.brivelinPreview.SnapPointTransparency = 0.25;
 			this.brivelinPreview.SnapRadius = 0.3;
-			this.brivelinPreview.SnapsOn = ((Brivelin.CyVisu.Public.SnapFlags)(((((Brivelin.CyVisu.Public.SnapFlags.SnapOnLines | Brivelin.CyVisu.Public.SnapFlags.SnapOnPoints) 
-            | Brivelin.CyVisu.Public.SnapFlags.SnapOnPoints) 
-            | Brivelin.CyVisu.Public.SnapFlags.SnapOnFaces))));
+			this.brivelinPreview.SnapsOn = ((Brivelin.CyVisu.Public.SnapFlags)(((((Brivelin.CyVisu.Public.SnapFlags.AxisEndPoints | Brivelin.CyVisu.Public.SnapFlags.VertexSnap) 
+            | Brivelin.CyVisu.Public.SnapFlags.PointSnap) 
+            | Brivelin.CyVisu.Public.SnapFlags.FaceMidPoints))));
 			this.brivelinPreview.TextureBasePath = "";
 			this.brivelinPreview.UIEnabled = true;
 			this.brivelinPreview.Zoom = 100;
@@ -1186,7 +1186,7 @@ namespace Brivelin.PlugIns.Converter
 					e.Button.Pushed = true;
 					break;
 				case PreviewButton.FlatShaded:
-					this.brivelinPreview.DisplayMode = DisplayMode.Flat;
+					this.brivelinPreview.DisplayMode = DisplayMode.FlatShaded;
 					e.Button.Pushed = true;
 					break;
 				case PreviewButton.DisplayModeWire:
@@ -1194,7 +1194,7 @@ namespace Brivelin.PlugIns.Converter
 					e.Button.Pushed = true;
 					break;
 				case PreviewButton.DisplayModeHiddenWire:
-					this.brivelinPreview.DisplayMode = DisplayMode.HiddenLine;
+					this.brivelinPreview.DisplayMode = DisplayMode.HiddenWire;
 					e.Button.Pushed = true;
 					break;
 				case PreviewButton.ShowFaceNormals:
@@ -2220,7 +2220,7 @@ namespace Brivelin.PlugIns.Converter
 			// The last selected object is the source. The dialog edits its material through the
 			// handler, then clones are copied onto every other selected object.
 			MaterialHandler copy = new MaterialHandler(this.currentObjects[this.currentObjects.Count - 1].Material);
-			CyListDialog dialog = new CyListDialog(DialogCreateFlags.ApplyButton | DialogCreateFlags.ShowCancelButton | DialogCreateFlags.DefaultButton | DialogCreateFlags.Multiselect | DialogCreateFlags.CustomPages);
+			CyListDialog dialog = new CyListDialog(DialogCreateFlags.ApplyButton | DialogCreateFlags.Cancel | DialogCreateFlags.Defaults | DialogCreateFlags.Multiselect | DialogCreateFlags.CustomPages);
 			if (dialog.ShowDialog(this, copy) == DialogResult.OK)
 			{
 				for (int i = 0; i < this.currentObjects.Count - 1; i++)
@@ -2494,7 +2494,7 @@ namespace Brivelin.PlugIns.Converter
 			dialogData.ExternalPreviewNode.ExtractLights(list);
 			dialogData.PreviewIndex = list.IndexOf(temp);
 
-			CyListDialog lightDialog = new CyListDialog(DialogCreateFlags.ApplyButton | DialogCreateFlags.ShowCancelButton);
+			CyListDialog lightDialog = new CyListDialog(DialogCreateFlags.ApplyButton | DialogCreateFlags.Cancel);
 
 			if (lightDialog.ShowDialog(this, dialogData) == DialogResult.OK)
 			{
