@@ -100,7 +100,8 @@ namespace Brivelin.CyCatalog
 		Company,
 		Internet,
 		Information,
-		Product
+		Product,
+		Category24 = Category, Company24 = Company, Inet24 = Internet, Info24 = Information, Product24 = Product
 	}
 	#endregion
 

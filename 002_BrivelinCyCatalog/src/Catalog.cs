@@ -592,12 +592,12 @@ namespace Brivelin.CyCatalog
                     // switch between large and small icons
 					if (((StateButtonTool)ultraToolbarsManager1.Tools["smallIcons"]).Checked)
 					{
-						this.catListView.CatalogView = CatalogViewType.SmallItems;
+						this.catListView.CatalogView = CatalogViewType.Details;
                         this.productViewList.View = View.SmallIcon;
 					}
 					else
 					{
-						this.catListView.CatalogView = CatalogViewType.LargeItems;
+						this.catListView.CatalogView = CatalogViewType.LargeIcon;
                         this.productViewList.View = View.LargeIcon;
 					}
 
@@ -1134,7 +1134,7 @@ namespace Brivelin.CyCatalog
                         // An empty hit list is replaced by a single "no entries" line, so the tree
                         // never shows stale results.
                         CatalogTreeNodeInfo nte = new CatalogTreeNodeInfo();
-                        nte.NodeType = CatalogTreeNodeType.Information;
+                        nte.NodeType = CatalogTreeNodeType.Info;
                         nte.PreviewDescription = ResourceHelper.GetString("strNoEntriesAvailableShort");
 
                         hitListResult = new TreeNode();
@@ -1185,7 +1185,7 @@ namespace Brivelin.CyCatalog
                         // An empty producer hit list is replaced by one info node that says there
                         // are no entries.
                         CatalogTreeNodeInfo nte = new CatalogTreeNodeInfo();
-                        nte.NodeType = CatalogTreeNodeType.Information;
+                        nte.NodeType = CatalogTreeNodeType.Info;
                         nte.PreviewDescription = ResourceHelper.GetString("strNoEntriesAvailableShort");
                         producerHitList = new ArrayList();
                         producerHitList.Add(nte);
@@ -1847,14 +1847,14 @@ namespace Brivelin.CyCatalog
                     // These type checks are not exclusive. When a node matches several of them,
                     // the last matching check decides the icon.
                     if (node is CatalogTreeNodeCategory)
-                        li.ImageIndex = (int)ProducerCatImageIndex.Category;
+                        li.ImageIndex = (int)ProducerCatImageIndex.Category24;
 
                     if (node is CatalogTreeNodeProducer)
-                        li.ImageIndex = (int)ProducerCatImageIndex.Information;
+                        li.ImageIndex = (int)ProducerCatImageIndex.Info24;
 
                     if (node is CatalogTreeNodeProduct)
                     {
-                        li.ImageIndex = (int)ProducerCatImageIndex.Product;
+                        li.ImageIndex = (int)ProducerCatImageIndex.Product24;
 
                         ILoader l =
                             IOManager.FindLoaderByExtension(
@@ -1877,16 +1877,16 @@ namespace Brivelin.CyCatalog
                             }
                             else
                             {
-                                li.ImageIndex = (int)ProducerCatImageIndex.Product;
+                                li.ImageIndex = (int)ProducerCatImageIndex.Product24;
                             }
                         }
 
                     }
                     if (node is CatalogTreeNodeInfo)
-                        li.ImageIndex = (int)ProducerCatImageIndex.Internet;
+                        li.ImageIndex = (int)ProducerCatImageIndex.Inet24;
 
                     if (node is CatalogTreeNodeProducerInfo)
-                        li.ImageIndex = (int)ProducerCatImageIndex.Company;
+                        li.ImageIndex = (int)ProducerCatImageIndex.Company24;
 
                     this.productViewList.Items.Add(li);
                 }
@@ -2043,7 +2043,7 @@ namespace Brivelin.CyCatalog
                 this.productNodeSelected(
                     (CatalogTreeNodeProduct)actualNode, realNode);
             }
-            else if (actualNode.NodeType == CatalogTreeNodeType.Information)
+            else if (actualNode.NodeType == CatalogTreeNodeType.Info)
             {
                 this.infoNodeSelected(
                    (CatalogTreeNodeInfo)actualNode, realNode);
@@ -2564,7 +2564,7 @@ namespace Brivelin.CyCatalog
             this.producerCatalogTreeView.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.producerCatalogTreeView_TreeNodeDrag);
             this.catListView.AutoUpdate = true;
             this.catListView.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.catListView.CatalogView = Brivelin.CyGUI.Controls.CatalogViewType.LargeItems;
+            this.catListView.CatalogView = Brivelin.CyGUI.Controls.CatalogViewType.LargeIcon;
             resources.ApplyResources(this.catListView, "catListView");
             this.catListView.Name = "catListView";
             this.catListView.CurrenPathChanged += new Brivelin.CyGUI.Controls.CatalogPathEventHandler(this.catalogListView1_CurrentPathChanged);

@@ -67,13 +67,13 @@ private void OnPictureClicked(object sender, EventArgs e)
 {
   // A relative choice is resolved against the default image paths, so the bitmap is always loaded
   // from an absolute location.
-  CyOpenFileDialog dialog = new CyOpenFileDialog(CyFileType.Image);
+  CyOpenFileDialog dialog = new CyOpenFileDialog(CyFileType.ImageFile);
   if (dialog.ShowDialog(this) == DialogResult.OK)
   {
     string absolutePath;
     if (PathListItem.IsRelativePath(dialog.ChosenFile))
       absolutePath =
-        IOManager.IORegistry[CyFileType.Image].DefaultPaths.GetAbsolutePath(dialog.ChosenFile);
+        IOManager.IORegistry[CyFileType.ImageFile].DefaultPaths.GetAbsolutePath(dialog.ChosenFile);
     else
       absolutePath = dialog.ChosenFile;
     // The old image is released before the existence check, so choosing a missing file leaves the

@@ -654,7 +654,7 @@ namespace Brivelin.CyCatalog
         /// </summary>
         private void OnLoad(object sender, EventArgs e)
         {
-            IGraphics2DLoader graphics2DLoader = IOManager.IORegistry[CyFileType.Graphics2D].FindLoaderByExtension(_Path) as IGraphics2DLoader;
+            IGraphics2DLoader graphics2DLoader = IOManager.IORegistry[CyFileType.CyGraphics2D].FindLoaderByExtension(_Path) as IGraphics2DLoader;
             if (graphics2DLoader != null)
             {
                 SymbolLoader symbolLoader = graphics2DLoader as SymbolLoader;

@@ -282,7 +282,7 @@ namespace Brivelin.CyCatalog.Addresses
 
         private bool CheckPostalCode(string postalCode, AddressDataFilter filter)
         {
-            if(filter.PostalCodeSearchOptions == PostalCodeSearchOption.All)
+            if(filter.PostalCodeSearchOptions == PostalCodeSearchOption.None)
             {
                 return true;
             }

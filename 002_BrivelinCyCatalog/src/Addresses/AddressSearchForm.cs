@@ -80,8 +80,8 @@ namespace Brivelin.CyCatalog.Addresses
 				node.Override.NodeStyle = NodeStyle.CheckBox;
 
 				// The filter holds keys while the nodes show display texts. The text is mapped
-				// back to its key through IndexOfValue and then Keys before the membership test.
-				if (m_Filter.FederaleStates.Contains(m_DataHandler.FederalStates.Keys[m_DataHandler.FederalStates.IndexOfValue(node.Text)]))
+				// back to its key through IndexOfValue and then GetKey before the membership test.
+				if (m_Filter.FederaleStates.Contains(m_DataHandler.FederalStates.GetKey(m_DataHandler.FederalStates.IndexOfValue(node.Text))))
 				{
 					node.CheckedState = CheckState.Checked;
 				}
@@ -120,7 +120,7 @@ namespace Brivelin.CyCatalog.Addresses
 				{
 					UltraTreeNode node = new UltraTreeNode(key);
 					node.Override.NodeStyle = NodeStyle.CheckBox;
-					if (m_Filter.BusinessFilter.Names.Contains(m_DataHandler.Occupations.Keys[m_DataHandler.Occupations.IndexOfValue(node.Text)]))
+					if (m_Filter.BusinessFilter.Names.Contains(m_DataHandler.Occupations.GetKey(m_DataHandler.Occupations.IndexOfValue(node.Text))))
 					{
 						node.CheckedState = CheckState.Checked;
 					}
@@ -152,7 +152,7 @@ namespace Brivelin.CyCatalog.Addresses
 				{
 					UltraTreeNode node = new UltraTreeNode(key);
 					node.Override.NodeStyle = NodeStyle.CheckBox;
-					if( m_Filter.BusinessFilter.Categories.Contains(m_DataHandler.Categories.Keys[m_DataHandler.Categories.IndexOfValue(key)]))
+					if( m_Filter.BusinessFilter.Categories.Contains(m_DataHandler.Categories.GetKey(m_DataHandler.Categories.IndexOfValue(key))))
 					{
 						node.CheckedState = CheckState.Checked;
 					}
@@ -184,7 +184,7 @@ namespace Brivelin.CyCatalog.Addresses
 				{
 					UltraTreeNode node = new UltraTreeNode(key);
 					node.Override.NodeStyle = NodeStyle.CheckBox;
-					if (m_Filter.BusinessFilter.MainCategories.Contains(m_DataHandler.MainCategories.Keys[m_DataHandler.MainCategories.IndexOfValue(node.Text)]))
+					if (m_Filter.BusinessFilter.MainCategories.Contains(m_DataHandler.MainCategories.GetKey(m_DataHandler.MainCategories.IndexOfValue(node.Text))))
 					{
 						node.CheckedState = CheckState.Checked;
 					}
@@ -249,7 +249,7 @@ namespace Brivelin.CyCatalog.Addresses
 			{
 				if (node.CheckedState == CheckState.Checked)
 				{
-				 	string key = m_DataHandler.Occupations.Keys[m_DataHandler.Occupations.IndexOfValue(node.Text)];
+				 	string key = m_DataHandler.Occupations.GetKey(m_DataHandler.Occupations.IndexOfValue(node.Text));
 					m_Filter.BusinessFilter.Names.Add(key);
 				}
 			}
@@ -258,7 +258,7 @@ namespace Brivelin.CyCatalog.Addresses
 			{
 				if (node.CheckedState == CheckState.Checked)
 				{
-					string key = m_DataHandler.Categories.Keys[m_DataHandler.Categories.IndexOfValue(node.Text)];
+					string key = m_DataHandler.Categories.GetKey(m_DataHandler.Categories.IndexOfValue(node.Text));
 					m_Filter.BusinessFilter.Categories.Add(key);
 				}
 			}
@@ -267,7 +267,7 @@ namespace Brivelin.CyCatalog.Addresses
 			{
 				if (node.CheckedState == CheckState.Checked)
 				{
-					string key = m_DataHandler.MainCategories.Keys[m_DataHandler.MainCategories.IndexOfValue(node.Text)];
+					string key = m_DataHandler.MainCategories.GetKey(m_DataHandler.MainCategories.IndexOfValue(node.Text));
 					m_Filter.BusinessFilter.MainCategories.Add(key);
 				}
 			}
@@ -276,7 +276,7 @@ namespace Brivelin.CyCatalog.Addresses
 			{
 				if (node.CheckedState == CheckState.Checked)
 				{
-					string key = m_DataHandler.FederalStates.Keys[m_DataHandler.FederalStates.IndexOfValue(node.Text)];
+					string key = m_DataHandler.FederalStates.GetKey(m_DataHandler.FederalStates.IndexOfValue(node.Text));
 					m_Filter.FederaleStates.Add(key);
 				}
 			}

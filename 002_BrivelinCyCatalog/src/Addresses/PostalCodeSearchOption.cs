@@ -12,6 +12,7 @@ namespace Brivelin.CyCatalog.Addresses
 		/// <summary>Search for postal codes that begin within the upper limit and down.</summary>
 		UpperLimit,
 		/// <summary>Search for postal codes that begin within the range.</summary>
-		LowerUpperLimit
+		LowerUpperLimit,
+		None = All
 	}
 }

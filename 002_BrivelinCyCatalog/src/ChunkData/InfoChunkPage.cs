@@ -157,7 +157,7 @@ namespace Brivelin.CyCatalog.ChunkData
 				{
 					// The combo index is assumed to equal the enumeration value, which holds while
 					// the designer items keep the enumeration order.
-					this.cboObjectType.SelectedIndex = (int) CygObjectType.NotSpecified;
+					this.cboObjectType.SelectedIndex = (int) CygObjectType.Unknown;
 					return;
 				}
 			}
@@ -169,7 +169,7 @@ namespace Brivelin.CyCatalog.ChunkData
 				if (this.cboObjectType.SelectedIndex >= 0 && !this._g2dInitialized)
 					this._info.ObjectType				= (CygObjectType)this.cboObjectType.SelectedIndex;
 				else
-					this._info.ObjectType				= CygObjectType.NotSpecified;
+					this._info.ObjectType				= CygObjectType.Unknown;
 				this._info.AdditionalInfo			= this.edtAdditionalInfo.Text;
 				this._info.Comment					= this.edtComment.Text;
 				this._info.Product					= this.edtProduct.Text;

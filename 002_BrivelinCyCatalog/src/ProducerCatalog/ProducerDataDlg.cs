@@ -107,7 +107,7 @@ namespace Brivelin.CyCatalog.ProducerCatalog
     /// </summary>
 	private void btnBrowseLogo_Click(object sender, System.EventArgs e)
 	{
-      CyOpenFileDialog cyOpenFileDialog = new CyOpenFileDialog(CyFileType.Image, IOManager.IORegistry[CyFileType.Image].Loaders);
+      CyOpenFileDialog cyOpenFileDialog = new CyOpenFileDialog(CyFileType.ImageFile, IOManager.IORegistry[CyFileType.ImageFile].Loaders);
       cyOpenFileDialog.InitialFolder = new Brivelin.PrilaZo.IO.FileSystemFolder(GlobalConfig.DatabasePath);
       if (cyOpenFileDialog.ShowDialog(this)== DialogResult.OK)
       {
@@ -120,7 +120,7 @@ namespace Brivelin.CyCatalog.ProducerCatalog
 
     private void btnBrowseSmallIcon_Click(object sender, System.EventArgs e)
     {
-      CyOpenFileDialog cyOpenFileDialog = new CyOpenFileDialog(CyFileType.Image, IOManager.IORegistry[CyFileType.Image].Loaders);
+      CyOpenFileDialog cyOpenFileDialog = new CyOpenFileDialog(CyFileType.ImageFile, IOManager.IORegistry[CyFileType.ImageFile].Loaders);
       cyOpenFileDialog.InitialFolder = new Brivelin.PrilaZo.IO.FileSystemFolder(GlobalConfig.DatabasePath);
       if (cyOpenFileDialog.ShowDialog(this)== DialogResult.OK)
       {

@@ -54,6 +54,9 @@ namespace Brivelin.CyCore.Collections
 
 		public int IndexOfValue(object value) { return values.IndexOf(value); }
 
+		/// <summary>The key at an index.</summary>
+		public string GetKey(int index) { return keys[index]; }
+
 		/// <summary>The object stored under a key, or null.</summary>
 		public object GetByKey(string key)
 		{
