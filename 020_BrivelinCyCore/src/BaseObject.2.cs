@@ -253,7 +253,8 @@ namespace Brivelin.CyCore
         RotateInViewPlane = 0x2000,
         // Names the main window tests: any move axis, rotation in the view plane, drawing order, property sets.
         Move = MoveX | MoveY | MoveZ, RotateViewPlane = RotateInViewPlane, DrawingPriority = ChangeDrawingPriority,
-        PropertySets = AssignProperties
+        PropertySets = AssignProperties,
+        CopiedByUser = Copy
     }
 
     /// <summary>
@@ -313,7 +314,9 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Objects are rebuilt while the view managers are disabled: shows the wait cursor.
         /// </summary>
-        Rebuilt = WaitCursor
+        Rebuilt = WaitCursor,
+        Object2DParallel = WaitCursor, ExcludeNavigateMode = WaitCursor, AlsoCursor = WaitCursor, Visible = WaitCursor,
+        Snap = AccumulateUpdates, ViewManEnableToggleFlags1 = WaitCursor, ViewManEnableToggleFlags2 = AccumulateUpdates
     }
 
     /// <summary>

@@ -30,7 +30,8 @@ namespace Brivelin.CyCore.PlugIn {
       StateButton = CheckButton, WorkingStateTool = CheckButton,
       Button = PushButton, ButtonTool = PushButton, NormalTool = PushButton, DirectTool = PushButton,
       PopupMenu = PopupButton, Popup = PopupButton, DropDown = PopupButton, DropDownTool = PopupButton,
-      ToolWithSubTools = PopupButton, SubMenuTool = PopupButton
+      ToolWithSubTools = PopupButton, SubMenuTool = PopupButton,
+      StartNewTool = PushButton, Tool = PushButton
     }
 
     /// <summary>

@@ -18,5 +18,6 @@ public enum CygObjectType
 	Bulkhead,
 	C4C,
 	FasteningMethod,
-	Helper
+	Helper,
+	Unknown = NotSpecified
 }
