@@ -272,13 +272,11 @@ namespace Brivelin.PlugIns.DxfImport
                 Vector2 translation = new Vector2(
                         -(boundingBox.min.x + 0.5 * boundingBox.Width),
                         -(boundingBox.min.y + 0.5 * boundingBox.Height));
-                v2dObjList.Transform(Matrix4.Translation(new Vector3(translation)));
+                v2dObjList.Translate(translation);
                 // After centring, coordinates are bounded by the two class constants, which span
                 // -10000 to 10000.
-                foreach (V2DObject v2dObject in v2dObjList)
-                    v2dObject.ClipBounds(UPPER_LIMIT, LOWER_LIMIT);
-                // The objects moved, so the list's cached drawing rectangle is dropped.
-                v2dObjList.GetDrawingRect(null, null, GetDrawingRectFlags.InvalidateCache);
+                v2dObjList.ClipBounds(UPPER_LIMIT, LOWER_LIMIT);    
+                v2dObjList.GetDrawingRect(null, null, GetDrawingRectFlags.NotIncludingGeoHooks);
             }
             return v2dObjList;
         }

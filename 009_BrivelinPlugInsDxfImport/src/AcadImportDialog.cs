@@ -54,7 +54,7 @@ namespace Brivelin.PlugIns.DxfImport
     /// construction never raise OnDialogChanged.
     /// </summary>
     public AcadImportDialog()
-      : base(DialogCreateFlags.PlaceYourSelf | DialogCreateFlags.SizableArrow)
+      : base(DialogCreateFlags.Offset | DialogCreateFlags.Size)
     {
       this.InitializeComponent();
 
@@ -98,10 +98,10 @@ namespace Brivelin.PlugIns.DxfImport
       // Setting the list boxes' selections below can raise selection events that call back into
       // this method; the flag turns that re-entry into Skipped instead of a loop.
       if (this.updatingDialogData)
-        return UpdateDialogDataResult.NoOperation;
+        return UpdateDialogDataResult.Skipped;
       var importData = this.Data as AcadImportData;
       if (importData==null)
-        return UpdateDialogDataResult.NoData;
+        return UpdateDialogDataResult.AbortedNoData;
       
       this.updatingDialogData = true;
       UpdateDialogDataResult result;
@@ -116,7 +116,7 @@ namespace Brivelin.PlugIns.DxfImport
       {
         this.blockListBox.BlockSelection = importData.BlockList;
         this.layerListBox.LayerSelection = importData.LayerList;
-        result = UpdateDialogDataResult.DialogUpdated;
+        result = UpdateDialogDataResult.Completed;
       }
       // The flag is not reset in a finally block, so an exception in UpdatePreview or the list
       // setters leaves every later update skipped.

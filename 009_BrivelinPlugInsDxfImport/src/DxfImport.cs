@@ -102,11 +102,11 @@ namespace Brivelin.PlugIns.DxfImport
             // key reader.
             if ( !System.IO.File.Exists( path ) )
             {
-                return (int)SevLockApi.SevLockError.FileNotFound;
+                return (int)SevTrialCode.kFileNotFound;
             }
 
             SevLockApi.InitializeAccess( sAPPLICATION_ID, iTRIAL_DAYS );
-            return SevLockApi.ReadKeyFile( path, (int)SevLockApi.SevLockAccessMode.LoadJvdIdAllowRead );
+            return SevLockApi.ReadKeyFile( path, (int)SevReadKeyMode.kReadAsAdmin );
         }
         #endregion
 
@@ -124,12 +124,12 @@ namespace Brivelin.PlugIns.DxfImport
             // Add menu entry.
             PlugInMenuEntry menu = new PlugInMenuEntry( this,
                 ResourceHelper.GetString( "mnuFileImport" ),
-                MenuCategories.File,
-                SubMenuCategories.FileImport,
+                MenuCategories.v2dFile,
+                SubMenuCategories.v2dFile5,
 				new MenuEntryEventHandler( onMnuFileImportExecute )
 				);
-            // The import entry is enabled only when a document is active.
-            menu.Activate = MenuEntryActivation.ActiveDocument;
+            // The import entry is enabled only when a 2D view is active.
+            menu.Activate = MenuEntryActivation.ActiveView2D;
             plugInHost.MenuAddEntry( menu );
 
             // Add help entry.
@@ -139,8 +139,8 @@ namespace Brivelin.PlugIns.DxfImport
             {
                 PlugInMenuEntry menuInfo = new PlugInMenuEntry( this,
                     ResourceHelper.GetString( "strPlugInName" ),
-                    MenuCategories.Help,
-                    SubMenuCategories.PlugInHelp,
+                    MenuCategories.v2dHelp,
+                    SubMenuCategories.v2dHelp7,
                     new MenuEntryEventHandler( onMnuHelpExecute )
                     );
                 plugInHost.MenuAddEntry( menuInfo );
@@ -153,7 +153,7 @@ namespace Brivelin.PlugIns.DxfImport
             s_acadApplication = ((IQualenixHostApp3)s_qualenixHostApp).Application;
 
             // Add loader.
-            IOManager.IORegistry[CyFileType.Graphics2D].Loaders.Add( new AcadDrawingLoader() );
+            IOManager.IORegistry[CyFileType.kGraphics2D].Loaders.Add( new AcadDrawingLoader() );
 
             // Add object to Create Object dialog.
             Brivelin.CyCore.Application.RegisterBaseObjectType( 
@@ -221,7 +221,7 @@ namespace Brivelin.PlugIns.DxfImport
 			else
 			{
 				ILoader loader =
-					IOManager.IORegistry[CyFileType.Graphics2D].FindLoaderByExtension( "x.dxf" );
+					IOManager.IORegistry[CyFileType.kGraphics2D].FindLoaderByExtension( "x.dxf" );
 
 				// Without a 2D-capable loader for this extension the command quietly does nothing.
 				if ( ( loader == null ) ||
@@ -230,7 +230,7 @@ namespace Brivelin.PlugIns.DxfImport
 					return;
 				}
 
-				CyOpenFileDialog dlgOpen = new CyOpenFileDialog( CyFileType.Graphics2D, loader );
+				CyOpenFileDialog dlgOpen = new CyOpenFileDialog( CyFileType.kGraphics2D, loader );
 				if ( dlgOpen.ShowDialog() == DialogResult.OK )
 				{
 					// Check which loader the user selected.
@@ -295,7 +295,7 @@ namespace Brivelin.PlugIns.DxfImport
                 }
 
                 // Show import options dialog.
-                if ( importData.ShowDialog( Brivelin.CyCore.Application.MDIWindow, Brivelin.CyGUI.Base.DialogCreateFlags.Resizeable ) == DialogResult.OK )
+                if ( importData.ShowDialog( Brivelin.CyCore.Application.MDIWindow, Brivelin.CyGUI.Base.DialogCreateFlags.Resizable ) == DialogResult.OK )
                 {
                     try
                     {
@@ -363,8 +363,8 @@ namespace Brivelin.PlugIns.DxfImport
 			Tool tool = new ToolPlaceSymbol( 
                 baseObject, 
 				doc, foil, 
-				baseObject.GetTypeName( Brivelin.CyGUI.Base.TypeNameCase.Default ), 
-				Tool.ExclusiveMode.RunUnlimited );
+				baseObject.GetTypeName( Brivelin.CyGUI.Base.TypeNameCase.Normal ), 
+				Tool.ExclusiveMode.Permanent );
 
 			// Placing the symbol is left to an interactive tool; the symbol is not added to the
 			// document here.

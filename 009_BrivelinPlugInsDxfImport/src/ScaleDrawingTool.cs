@@ -29,7 +29,7 @@ namespace Brivelin.PlugIns.DxfImport
 			_objectToScale = objectToScale;
 
 			// Set the default cursor.
-			cursor = new CursorStandard(this, CursorStandard.CursorType.RubberLine);
+			cursor = new CursorStandard(this, CursorStandard.CursorType.Unidirectional);
 		}
 
 		#region Protected Methods

@@ -98,7 +98,7 @@ namespace Brivelin.PrilaZo.IO
 		/// </summary>
 		Custom = 99,
 
-		Mat = Material, CyModel = Object, Models = Object, BrivelinScene = Object, ImageFile = Image, CyGraphics2D = Graphics2D
+		Mat = Material, CyModel = Object, Models = Object, BrivelinScene = Object, ImageFile = Image, CyGraphics2D = Graphics2D, kGraphics2D = Graphics2D, V2D = Graphics2D, Both = Object, Exporter = Object
 	}
 
 	/// <summary>

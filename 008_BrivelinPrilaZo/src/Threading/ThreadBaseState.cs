@@ -18,6 +18,7 @@ namespace Brivelin.PrilaZo.Threading
 		/// </summary>
 		Initializing = Running,
 		Terminating = Running,
-		Finished = Stopped
+		Finished = Stopped,
+		Completed = Stopped
 	}
 }

@@ -48,12 +48,15 @@ namespace Brivelin.PrilaZo.Win32 {
       RestartApplication,   // The application should be restarted.
       True,
       False,
+      CLOSE_WINDOW = CloseApp,
     }
 
     public enum AinetMenuType : int {
       Settings = 0,
       MyPelmerel,
-      Help
+      Help,
+      PlugIn = Settings,
+      Cyberd = MyPelmerel
     }
 
     /// <summary>
@@ -74,6 +77,7 @@ namespace Brivelin.PrilaZo.Win32 {
       PelmerelOnlineUpgrades,
       PelmerelOnlineUpdates,
       InetRegister,
+      NULL_MENU_ID = Seperator,
     }
 
     #endregion // Public enums

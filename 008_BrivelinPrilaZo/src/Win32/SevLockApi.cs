@@ -91,4 +91,20 @@ namespace Brivelin.PrilaZo.Win32
 
 		#endregion
 	}
+
+	/// <summary>
+	/// The library's results under the names the plug-ins' key checks give them.
+	/// </summary>
+	public enum SevTrialCode
+	{
+		kFileNotFound = (int)SevLockApi.SevLockError.FileNotFound
+	}
+
+	/// <summary>
+	/// ReadKeyFile's access modes under the names the plug-ins' key checks give them.
+	/// </summary>
+	public enum SevReadKeyMode
+	{
+		kReadAsAdmin = (int)SevLockApi.SevLockAccessMode.LoadJvdIdAllowRead
+	}
 }

@@ -153,7 +153,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
             Poly3 p = this._arc.Discretize( false );
             Poly2 p2d = new Poly2( p );
 
-            return new V2DPolygon( p2d, Brivelin.CyGUI.Drawing.FillProperties.Empty, this._lineProps, V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable );
+            return new V2DPolygon( p2d, Brivelin.CyGUI.Drawing.FillProperties.Empty, this._lineProps, V2DObjectBehaviorFlags.Default );
         }
 
 		/// <summary>

@@ -123,7 +123,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 			// The outline is discretized from the 3D circle and then flattened to 2D, dropping z.
 			Poly3 polyCircle = _circle.Discretize();
 			return new V2DPolygon(new Poly2(polyCircle), FillProperties.Empty, this._lineProps,
-								  V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable);
+								  V2DObjectBehaviorFlags.Renderable | V2DObjectBehaviorFlags.Interactive | V2DObjectBehaviorFlags.Copyable);
 		}
 
 		public override void AddBounds(BBox2 boundingBox)

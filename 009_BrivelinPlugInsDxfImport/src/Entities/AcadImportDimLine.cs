@@ -70,7 +70,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 			_point2 = new Vector3();
 			_position = new Vector3();
 
-			_marginStyle = MarginStyle.ArrowClosed;
+			_marginStyle = MarginStyle.ClosedArrow;
 			_marginFilled = false;
 			// The defaults are in drawing units before scaling; FillValuesfromAcad replaces them
 			// with already scaled values.
@@ -334,7 +334,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 			return new V2DDimText(new Vector2(_position),
 				_measureText, _measureTextFont, _measureTextWorldHeight,
 				_measureTextWorldWidth, _textData.Scaled, angle, _textData.Color, 1,
-				_textData.HAlign, _textData.VAlign, V2DObjectBehaviorFlags.Visible, 10);
+				_textData.HAlign, _textData.VAlign, V2DObjectBehaviorFlags.Serializable | V2DObjectBehaviorFlags.Visible, 10);
 		}
 
 		/// <summary>
@@ -388,7 +388,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 		{
 			return new V2DDimLine(new Vector2(_point1), new Vector2(_point2), new Vector2(_position),
 				_marginStyle, _marginFilled, _marginLength, _dimLineExtend, _extLineExtend, _extLineOffset,
-				_lineProps, V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable);
+				_lineProps, V2DObjectBehaviorFlags.Serializable | V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable);
 		}
 
 		/// <see cref="AcadImportEntity.AddBounds"/>
@@ -559,42 +559,42 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 				case TeighaX.AcDimArrowheadType.acArrowClosed:
 				case TeighaX.AcDimArrowheadType.acArrowBoxBlank:
 				case TeighaX.AcDimArrowheadType.acArrowDatumBlank:
-					_marginStyle = MarginStyle.Arrow;
+					_marginStyle = MarginStyle.OpenArrow;
 					break;
 
 				case TeighaX.AcDimArrowheadType.acArrowDot:
 				case TeighaX.AcDimArrowheadType.acArrowDotSmall:
-					_marginStyle = MarginStyle.Circle;
+					_marginStyle = MarginStyle.Dot;
 					_marginFilled = true;
 					break;
 
 				case TeighaX.AcDimArrowheadType.acArrowOblique:
 				case TeighaX.AcDimArrowheadType.acArrowArchTick:
-					_marginStyle = MarginStyle.Slash;
+					_marginStyle = MarginStyle.SlashSmallLine;
 					break;
 
 				case TeighaX.AcDimArrowheadType.acArrowOrigin:
 				case TeighaX.AcDimArrowheadType.acArrowOrigin2:
 				case TeighaX.AcDimArrowheadType.acArrowDotBlank:
-					_marginStyle = MarginStyle.Circle;
+					_marginStyle = MarginStyle.Dot;
 					break;
 
 				case TeighaX.AcDimArrowheadType.acArrowBoxFilled:
 				case TeighaX.AcDimArrowheadType.acArrowDatumFilled:
-					_marginStyle = MarginStyle.Arrow;
+					_marginStyle = MarginStyle.OpenArrow;
 					_marginFilled = true;
 					break;
 
 				case TeighaX.AcDimArrowheadType.acArrowIntegral:
 				case TeighaX.AcDimArrowheadType.acArrowNone:
 				case TeighaX.AcDimArrowheadType.acArrowUserDefined:
-					_marginStyle = MarginStyle.ArrowClosed;
+					_marginStyle = MarginStyle.ClosedArrow;
 					// These types get no arrowhead at all; a margin length of zero hides it.
 					_marginLength = 0.0;
 					break;
 
 				default:
-					_marginStyle = MarginStyle.ArrowClosed;
+					_marginStyle = MarginStyle.ClosedArrow;
 					break;
 			}
 

@@ -125,7 +125,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 			// A copy of the polygon is handed over, so editing the drawn shape leaves this entity
 			// unchanged.
 			return new V2DPolygon(new Poly2(this._poly), FillProperties.Empty, this._lineProps,
-								  V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable);
+								  V2DObjectBehaviorFlags.Renderable | V2DObjectBehaviorFlags.Interactive | V2DObjectBehaviorFlags.Copyable);
 		}
 
 		public override void AddBounds(BBox2 boundingBox)

@@ -140,7 +140,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 				return null;
 			}
 			return new V2DLine(line, this._lineProps,
-							   V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable);
+							   V2DObjectBehaviorFlags.Renderable | V2DObjectBehaviorFlags.Interactive | V2DObjectBehaviorFlags.Copyable);
 		}
 
 		public override void AddBounds(BBox2 boundingBox)

@@ -478,12 +478,12 @@ namespace Brivelin.PlugIns.DxfImport.Entities
           if (modifications.Count == 2 &&
             modifications[0].StartIndex == modifications[1].StartIndex &&
             (modifications[0].ModificationType ==
-             V2DTextModificationType.ReScale ||
+             V2DTextModificationType.Scale ||
              modifications[1].ModificationType ==
-             V2DTextModificationType.ReScale))
+             V2DTextModificationType.Scale))
           {
             if (modifications[0].ModificationType ==
-              V2DTextModificationType.ReScale)
+              V2DTextModificationType.Scale)
             {
               text.TextModifier.AddModification(
                 modifications[1].StartIndex,
@@ -1486,7 +1486,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
             }
           }
           return new V2DTextModification(
-            indexStart, indexEnd, V2DTextModificationType.ReScale, scale);
+            indexStart, indexEnd, V2DTextModificationType.Scale, scale);
         }
         // Stacked text is always shown as superscript at factor 1.
         if (IsScriptSwitch)

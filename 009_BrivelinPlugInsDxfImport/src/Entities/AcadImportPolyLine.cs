@@ -163,8 +163,8 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 		public override V2DObject CreateV2DObject()
 		{
 			V2DObjectBehaviorFlags behaviorFlags = V2DObjectBehaviorFlags.Selectable
-				| V2DObjectBehaviorFlags.Visible
-				| V2DObjectBehaviorFlags.Snapable;
+				| V2DObjectBehaviorFlags.VirtualSpaceDependent
+				| V2DObjectBehaviorFlags.DrawZoomed;
 
 			// The polyline is drawn as a V2DPolygon with an empty fill, so only the outline shows;
 			// the Z coordinates are dropped when converting to Poly2.

@@ -178,8 +178,8 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 		public override V2DObject CreateV2DObject()
 		{
 			V2DObjectBehaviorFlags behaviorFlags = V2DObjectBehaviorFlags.Selectable
-				| V2DObjectBehaviorFlags.Visible
-				| V2DObjectBehaviorFlags.Snapable;
+				| V2DObjectBehaviorFlags.VirtualSpaceDependent
+				| V2DObjectBehaviorFlags.DrawZoomed;
 
 			// Unlike the polyline, the outline is filled with m_FillProps; the Z values are
 			// dropped in Poly2.

@@ -152,8 +152,8 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 		public override V2DObject CreateV2DObject()
 		{
 			V2DObjectBehaviorFlags behaviorFlags = V2DObjectBehaviorFlags.Selectable
-				| V2DObjectBehaviorFlags.Visible
-				| V2DObjectBehaviorFlags.Snapable;
+				| V2DObjectBehaviorFlags.VirtualSpaceDependent
+				| V2DObjectBehaviorFlags.DrawZoomed;
 
 			// The curve is discretized again on every call, so the drawn polygon always reflects
 			// the current spline.

@@ -259,8 +259,8 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 		public override V2DObject CreateV2DObject()
 		{
 			V2DObjectBehaviorFlags behaviorFlags = V2DObjectBehaviorFlags.Selectable
-				| V2DObjectBehaviorFlags.Visible
-				| V2DObjectBehaviorFlags.Snapable;
+				| V2DObjectBehaviorFlags.VirtualSpaceDependent
+				| V2DObjectBehaviorFlags.DrawZoomed;
 
 			// The text is placed at its X and Y only; Z is dropped.
 			return new V2DText(new Vector2(this.point), this.text, this.m_Font, 

@@ -74,7 +74,9 @@ public enum DialogCreateFlags : int
     AllOverride = DefaultDialogFlags | OptionsButton,
     CLOSE_AND_OR_APPLY_BUTTONS_FLAG = ApplyButton | CloseButton, HELP_BUTTON_FLAG = HelpButton,
     LOAD_AND_SAVE_BUTTONS_FLAG = PresetOpenButton | PresetSaveButton, RESIZABLE_FLAG = SizableArrow, SizeBox = SizableArrow,
-    Closeable = CloseButton, ShowCloseButton = CloseButton, Defaults = DefaultButton
+    Closeable = CloseButton, ShowCloseButton = CloseButton, Defaults = DefaultButton,
+    Offset = PlaceYourSelf, Size = SizableArrow, Resizable = SizableArrow, Modal = CyModal, Apply = ApplyButton,
+    NoDefaultHandling = 0x40000000, Default = None
 }
 
 #endregion Flags

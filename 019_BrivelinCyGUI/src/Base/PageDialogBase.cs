@@ -36,7 +36,8 @@ namespace Brivelin.CyGUI.Base
     public enum TypeNameCase { Singular, Plural, Genitive,
         Default = Singular, NominativeSingular = Singular, SingularName = Singular, Singluar = Singular,
         LowerCaseSingularName = Singular, LocalizedMediumCapitalized = Singular,
-        NominativePlural = Plural, PluralName = Plural, NounPlural = Plural }
+        NominativePlural = Plural, PluralName = Plural, NounPlural = Plural,
+        Normal = Singular }
 
     #region Event Handler
 

@@ -53,6 +53,9 @@ namespace Brivelin.CyGUI.Base
         UpdatedDialogData = DialogUpdated, InitializationComplete = DialogUpdated, ControlDataUpdated = DialogUpdated,
         Same = NoOperation, Transferred = DataValidated, NoProperty = DataTypeInvalid, Inapplicable = DataTypeInvalid,
         UpdatedDialog = DialogUpdated, TypeMismatch = DataTypeInvalid, UNCHANGED = NoOperation, FAILURE = DataInvalid,
-        Fail = DataInvalid, DIALOG = DialogUpdated, DATA = DataValidated
+        Fail = DataInvalid, DIALOG = DialogUpdated, DATA = DataValidated, Skipped = NoOperation, Skiped = NoOperation,
+        AbortedNoData = NoOperation, Completed = DialogUpdated, UpdatedInterface = DialogUpdated, UpdateData = DataValidated,
+        UpdateDialog = DialogUpdated, ApplyPending = DataValidated, Applied = DialogUpdated, NothingToDo = NoOperation,
+        InvalidArgumentDatum = DataTypeInvalid, SuccessfulApply = DataValidated, SuccessfulRead = DialogUpdated
     }
 }

@@ -9,13 +9,15 @@ namespace Brivelin.CyGUI.Drawing
     /// Distinguishes between proposed horizontal alignment values
     /// </summary>
     public enum HAlignment { Left, Center, Right,
-        Centered = Center, hCenter = Center, hRight = Right, Simple = Right }
+        Centered = Center, hCenter = Center, hRight = Right, Simple = Right,
+        left = Left, center = Center, right = Right }
 
     /// <summary>
     /// Distinguishes between proposed vertical alignment values
     /// </summary>
     public enum VAlignment { Top, Center, Bottom,
-        Middle = Center, Centered = Center, vCenter = Center, Simple = Bottom, Baseline = Bottom, vBase = Bottom }
+        Middle = Center, Centered = Center, vCenter = Center, Simple = Bottom, Baseline = Bottom, vBase = Bottom,
+        top = Top, middle = Center, bottom = Bottom }
 
     #endregion
 }

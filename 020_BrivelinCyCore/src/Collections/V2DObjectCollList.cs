@@ -10,6 +10,7 @@ namespace Brivelin.CyCore.Collections
 	{
 		public V2DObjectCollList() { }
 		public V2DObjectCollList(int capacity) : base(capacity) { }
+		public V2DObjectCollList(V2DObjectCollList collection) { AddRange(collection); }
 
 		public virtual void AddRange(V2DObjectCollList collection)
 		{
@@ -27,6 +28,16 @@ namespace Brivelin.CyCore.Collections
 		public void Transform(Matrix4 matrix)
 		{
 			foreach (V2DObject v2dObject in items) v2dObject.Transform(matrix);
+		}
+
+		public void Translate(Vector2 translation)
+		{
+			Transform(Matrix4.Translation(new Vector3(translation)));
+		}
+
+		public void ClipBounds(double minVal, double maxVal)
+		{
+			foreach (V2DObject v2dObject in items) v2dObject.ClipBounds(minVal, maxVal);
 		}
 	}
 }

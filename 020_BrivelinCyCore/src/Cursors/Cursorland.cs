@@ -22,7 +22,7 @@ namespace Brivelin.CyCore.Cursors
 			RubberLine,
 			RubberArrow,
 			Rectangle,
-			Crosshair = CrossWire
+			Crosshair = CrossWire, Unidirectional = RubberLine
 		};
 
 		#region Variables Privees

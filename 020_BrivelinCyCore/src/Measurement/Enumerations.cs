@@ -27,7 +27,8 @@ namespace Brivelin.CyCore.Measurement
     Serif = 5,
     Dash = 6,
     Cross = 7,
-    Vertical = 8
+    Vertical = 8,
+    Dot = Circle, OpenArrow = Arrow, ClosedArrow = ArrowClosed, SlashSmallLine = Slash
   }
 
   /// <summary>

@@ -32,7 +32,8 @@ namespace Brivelin.CyCore.PlugIn
     Settings = 40,
     Window = 50,
     Output = 60,
-    Help = 70
+    Help = 70,
+    v2dFile = File, v2dHelp = Help, HELP = Help, TOOLS = Settings, IO = File, Export = Output
   }
 
   /// <summary>
@@ -53,7 +54,9 @@ namespace Brivelin.CyCore.PlugIn
     Always,
     ActiveDocument,
     SingleTargetObjectSelection,
-    MultipleTargetObjectSelection
+    MultipleTargetObjectSelection,
+    // The host enables an entry by document; views are told apart no further.
+    ActiveView2D = ActiveDocument, AllViews = Always, WithDocument = ActiveDocument
   }
 
   /// <summary>
@@ -75,7 +78,9 @@ namespace Brivelin.CyCore.PlugIn
     BatchOutput = 650,
     HelpTopLevel = 700,
     PlugInHelp = 710,
-    Help_About = PlugInHelp
+    Help_About = PlugInHelp, HelpPlugIns = PlugInHelp, v2dHelp7 = PlugInHelp, v2dFile5 = FileImport,
+    FileExport2D = Exports2D, OPEN_WEB_DOCUMENTS = HelpTopLevel, PLUG_INS = SettingsTopLevel, IOExport = Exports3D,
+    Export = Exports3D, Save = Exports3D, ReportExport = ReportsLists
   }
 
 }

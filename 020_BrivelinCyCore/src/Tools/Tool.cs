@@ -33,7 +33,7 @@ namespace Brivelin.CyCore.Tools
 			/// <summary>Runs on top of the running tool and hands its result down.</summary>
 			Nestable,
 			IfStarted, Foil, DefaultOn, RunUnlimited, None, SingleExclusiveHandler, NonExclusive,
-			Undefined = None, Inclusive = NonExclusive, ExlusiveRecursive = Exclusive
+			Undefined = None, Inclusive = NonExclusive, ExlusiveRecursive = Exclusive, Permanent = RunUnlimited
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>

@@ -15,7 +15,8 @@ namespace Brivelin.CyCore.V2D
   {
     None                = 0x0000,
     SnapableObjectsOnly = 0x0001,
-    InvalidateCache     = 0x0002
+    InvalidateCache     = 0x0002,
+    NotIncludingGeoHooks = InvalidateCache
   }
 
   /// <summary>
@@ -40,7 +41,15 @@ namespace Brivelin.CyCore.V2D
     // entity has: visible, selectable and offering snap-points.
     OpacityDependent    = Visible,
     SelectionHighlight  = Selectable,
-    Draggable           = Snapable
+    Draggable           = Snapable,
+    Renderable          = Visible,
+    VirtualSpaceDependent = Visible,
+    Interactive         = Selectable,
+    Copyable            = Snapable,
+    DrawZoomed          = Snapable,
+    Default             = Visible | Selectable | Snapable,
+    // Every object is serialized; the flag adds no behaviour.
+    Serializable        = None
   }
 
   /// <summary>
@@ -61,7 +70,8 @@ namespace Brivelin.CyCore.V2D
   {
     Superscript,
     Subscript,
-    ReScale
+    ReScale,
+    Scale = ReScale, Size = ReScale
   }
 
 }
