@@ -254,7 +254,7 @@ namespace Brivelin.PlugIns.DxfExport
                 // Mesh lines are grouped into their own block, named after the owner's tooltip
                 // text. The name is made unique within the document and cleaned both before and
                 // after the unique suffix is added.
-                if (meshObj.LineProps.LineStyle != LineStyle.Empty)
+                if (meshObj.LineProps.LineStyle != LineStyle.None)
                 {
                     string blockName = ModifyIllegalCharacters(meshObj.Owner.GetToolTipInfoObjectText(), FileType);
                     blockName = GetBlockName(m_acadDoc, blockName);
@@ -315,13 +315,13 @@ namespace Brivelin.PlugIns.DxfExport
                 // -1). The shift is rotated with the text, so it follows the text direction.
                 // Centre and middle alignments are not shifted.
                 Vector2 shift = new Vector2();
-                if (text.HAlign == HAlignment.Left)
+                if (text.HAlign == HAlignment.left)
                     shift.x += 0.2 * height;
-                else if (text.HAlign == HAlignment.Right)
+                else if (text.HAlign == HAlignment.right)
                     shift.x -= 0.2 * height;
-                if (text.VAlign == VAlignment.Top)
+                if (text.VAlign == VAlignment.top)
                     shift.y -= 0.2 * height;
-                else if (text.VAlign == VAlignment.Bottom)
+                else if (text.VAlign == VAlignment.bottom)
                     shift.y += 0.2 * height;
 
                 shift.Rotate(text.Angle);
@@ -382,7 +382,7 @@ namespace Brivelin.PlugIns.DxfExport
             if (m_acadDoc == null || m_boundaryLayer == null || line == null || lineProp == null)
                 return;
 
-            if (lineProp.LineStyle != LineStyle.Empty)
+            if (lineProp.LineStyle != LineStyle.None)
             {
                 IAcadLine acadLine = m_acadDoc.ModelSpace.AddLine(GetAcadPoint(line.p1), GetAcadPoint(line.p2));
                 acadLine.Lineweight = GetAcLineWeight(lineProp.Width);
@@ -420,7 +420,7 @@ namespace Brivelin.PlugIns.DxfExport
             for (int i = 0; i < poly2Ex.ContourCount; i++)
             {
                 IAcadPolyline polyLine = null;
-                if (lineProp.LineStyle != LineStyle.Empty)
+                if (lineProp.LineStyle != LineStyle.None)
                 {
                     polyLine = m_acadDoc.ModelSpace.AddPolyline(GetAcadPoint(poly2Ex.Contours[i]));
                     polyLine.Closed = poly2Ex.Contours[0].Closed;
@@ -769,7 +769,7 @@ namespace Brivelin.PlugIns.DxfExport
                         modifyItem.OldText = newText.Substring(modifyItem.Index, modifyItem.Length);
                         switch (m.ModificationType)
                         {
-                            case V2DTextModificationType.ReScale:
+                            case V2DTextModificationType.Size:
                                 // \H<scale>x; sets the height as a multiple of the current height.
                                 // XmlConvert writes the number culture-independently, with a '.'
                                 // as the decimal point.
@@ -830,23 +830,23 @@ namespace Brivelin.PlugIns.DxfExport
         private static AcAttachmentPoint GetAcTextHAlignmentAcTextVAlignment(HAlignment hAlignment,
                                                                              VAlignment vAlignment)
         {
-            if (hAlignment == HAlignment.Center && vAlignment == VAlignment.Top)
+            if (hAlignment == HAlignment.center && vAlignment == VAlignment.top)
                 return AcAttachmentPoint.acAttachmentPointTopCenter;
-            if (hAlignment == HAlignment.Left && vAlignment == VAlignment.Top)
+            if (hAlignment == HAlignment.left && vAlignment == VAlignment.top)
                 return AcAttachmentPoint.acAttachmentPointTopLeft;
-            if (hAlignment == HAlignment.Right && vAlignment == VAlignment.Top)
+            if (hAlignment == HAlignment.right && vAlignment == VAlignment.top)
                 return AcAttachmentPoint.acAttachmentPointTopRight;
-            if (hAlignment == HAlignment.Center && vAlignment == VAlignment.Middle)
+            if (hAlignment == HAlignment.center && vAlignment == VAlignment.middle)
                 return AcAttachmentPoint.acAttachmentPointMiddleCenter;
-            if (hAlignment == HAlignment.Left && vAlignment == VAlignment.Middle)
+            if (hAlignment == HAlignment.left && vAlignment == VAlignment.middle)
                 return AcAttachmentPoint.acAttachmentPointMiddleLeft;
-            if (hAlignment == HAlignment.Right && vAlignment == VAlignment.Middle)
+            if (hAlignment == HAlignment.right && vAlignment == VAlignment.middle)
                 return AcAttachmentPoint.acAttachmentPointMiddleRight;
-            if (hAlignment == HAlignment.Center && vAlignment == VAlignment.Bottom)
+            if (hAlignment == HAlignment.center && vAlignment == VAlignment.bottom)
                 return AcAttachmentPoint.acAttachmentPointBottomCenter;
-            if (hAlignment == HAlignment.Left && vAlignment == VAlignment.Bottom)
+            if (hAlignment == HAlignment.left && vAlignment == VAlignment.bottom)
                 return AcAttachmentPoint.acAttachmentPointBottomLeft;
-            if (hAlignment == HAlignment.Right && vAlignment == VAlignment.Bottom)
+            if (hAlignment == HAlignment.right && vAlignment == VAlignment.bottom)
                 return AcAttachmentPoint.acAttachmentPointBottomRight;
             return AcAttachmentPoint.acAttachmentPointTopLeft;
         }

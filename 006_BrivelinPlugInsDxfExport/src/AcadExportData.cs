@@ -435,8 +435,7 @@ namespace Brivelin.PlugIns.DxfExport
                 {
                     // The changes go into a copy so the dictionary's own list keeps its
                     // containers.
-                    vl = new V2DObjectCollList ();
-                    vl.AddRange (p.Value);
+                    vl = new V2DObjectCollList (p.Value);
 
                     foreach (V2DObject v2d in cl)
                     {

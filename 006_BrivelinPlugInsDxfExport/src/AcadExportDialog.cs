@@ -50,7 +50,7 @@ namespace Brivelin.PlugIns.DxfExport {
 		/// <summary>
 		/// Creates a new AcadExportDialog object.
 		/// </summary>
-		public AcadExportDialog() : base (DialogCreateFlags.CyModal | DialogCreateFlags.ApplyButton)
+		public AcadExportDialog() : base (DialogCreateFlags.Modal | DialogCreateFlags.Apply)
 		{
 			// Handlers are attached after InitializeComponent so the child controls already exist;
 			// events raised while the designer sets them up do not reach the dialog.
@@ -144,7 +144,7 @@ namespace Brivelin.PlugIns.DxfExport {
 				// data object --> user interface
 				InitFileType(data.FileType);
 				foilSelectionListBox.FoilSelection = data.FoilSelection;
-				result = UpdateDialogDataResult.DialogUpdated;
+				result = UpdateDialogDataResult.UpdatedInterface;
 			}
 			updatingDialogData = false;
 			return result;

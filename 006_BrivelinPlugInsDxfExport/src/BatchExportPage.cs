@@ -88,7 +88,7 @@ namespace Brivelin.PlugIns.DxfExport
 			// method; the flag stops that recursion.
 			if (this.updatingDialogData == true)
 			{
-				return CyGUI.Base.UpdateDialogDataResult.NoOperation;
+				return CyGUI.Base.UpdateDialogDataResult.Skiped;
 			}
 
 			BatchExportData data = this.Data as BatchExportData;
@@ -122,7 +122,7 @@ namespace Brivelin.PlugIns.DxfExport
 				data.AutoNumberDigits = (int)this.numDigits.Value;
 				data.OverwriteExistingFiles = this.chkOverwriteExisting.Checked;
 
-				result = CyGUI.Base.UpdateDialogDataResult.DataValidated;
+				result = CyGUI.Base.UpdateDialogDataResult.UpdateData;
 			}
 			else
 			{
@@ -137,7 +137,7 @@ namespace Brivelin.PlugIns.DxfExport
 				this.numDigits.Value = data.AutoNumberDigits;
 				this.chkOverwriteExisting.Checked = data.OverwriteExistingFiles;
 
-				result = CyGUI.Base.UpdateDialogDataResult.DialogUpdated;
+				result = CyGUI.Base.UpdateDialogDataResult.UpdateDialog;
 			}
 
 			this.updatingDialogData = false;

@@ -78,7 +78,7 @@ namespace Brivelin.PlugIns.DxfExport {
 				}
                 // The file name is used only to look up the writer registered for the .dwg
                 // extension; no file is created by this call.
-                AcadDrawingWriter file = IOManager.IORegistry[CyFileType.Graphics2D].FindWriterByExtension("x.dwg") as AcadDrawingWriter;
+                AcadDrawingWriter file = IOManager.IORegistry[CyFileType.V2D].FindWriterByExtension("x.dwg") as AcadDrawingWriter;
                 if (file == null) {
                     return;
                 }

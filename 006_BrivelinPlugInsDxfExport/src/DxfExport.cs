@@ -69,11 +69,11 @@ namespace Brivelin.PlugIns.DxfExport {
             var fileExport = new PlugInMenuEntry(this,
                 ResourceHelper.GetString("mnuFileExport"),
                 MenuCategories.File,
-                SubMenuCategories.Exports2D,
+                SubMenuCategories.FileExport2D,
                 new MenuEntryEventHandler(CmdExportVWR));
             // Both menu entries are enabled for all view types; the 2D check happens only when the
             // command runs.
-            fileExport.Activate = MenuEntryActivation.Always;
+            fileExport.Activate = MenuEntryActivation.AllViews;
             plugInHost.MenuAddEntry(fileExport);
 
             // Batch output
@@ -82,7 +82,7 @@ namespace Brivelin.PlugIns.DxfExport {
                 MenuCategories.File,
                 SubMenuCategories.BatchOutput,
                 new MenuEntryEventHandler(CmdBatchOuput));
-            fileBatchExport.Activate = MenuEntryActivation.Always;
+            fileBatchExport.Activate = MenuEntryActivation.AllViews;
             plugInHost.MenuAddEntry(fileBatchExport);
 
 
@@ -96,7 +96,7 @@ namespace Brivelin.PlugIns.DxfExport {
                 var helpDxf = new PlugInMenuEntry(this,
                     ResourceHelper.GetString("strPlugInName"),
                     MenuCategories.Help,
-                    SubMenuCategories.PlugInHelp,
+                    SubMenuCategories.HelpPlugIns,
                     new MenuEntryEventHandler(CmdHelpDxf));
                 plugInHost.MenuAddEntry(helpDxf);
             }
@@ -214,7 +214,7 @@ namespace Brivelin.PlugIns.DxfExport {
             var exportData = new AcadExportData(viewMap2D.ViewMan2D);
             exportData.Initialize();
 
-            if (exportData.ShowDialog(Application.MDIWindow, DialogCreateFlags.CyModal) == DialogResult.OK) {
+            if (exportData.ShowDialog(Application.MDIWindow, DialogCreateFlags.Modal | DialogCreateFlags.NoDefaultHandling) == DialogResult.OK) {
 
                 // The dummy name "x.dwg" is used only to look up the registered writer by its
                 // extension.
