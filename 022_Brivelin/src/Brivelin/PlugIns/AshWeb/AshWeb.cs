@@ -30,7 +30,7 @@ namespace Brivelin.PlugIns.AshWeb
 		/// </summary>
 		private readonly Dictionary<Guid, AshInet2Api.AinetMenuID> _mMenuCommandTable;
 		/// <summary>
-		/// Keyed by the PlugInMenuEntry key, shared by the Settings items and the Help web
+		/// Keyed by the PlugInMenuEntry key, shared by the Tools plug-in items and the Help web
 		/// items; a repeated key makes Add throw.
 		/// </summary>
 		private readonly Dictionary<string, AshInet2Api.AinetMenuID> _mMenuTextCommandTable;
@@ -88,8 +88,8 @@ namespace Brivelin.PlugIns.AshWeb
 
 			var videoMenuEntry = new PlugInMenuEntry(
 				this, ResourceHelper.GetString("strTrainingVideos"),
-				MenuCategories.Help,
-				SubMenuCategories.HelpTopLevel,
+				MenuCategories.HELP,
+				SubMenuCategories.OPEN_WEB_DOCUMENTS,
 				OnMenuEntryTrainingVideosClick) {
 				EntryIndex = 5,
 				Activate = MenuEntryActivation.Always,
@@ -101,24 +101,24 @@ namespace Brivelin.PlugIns.AshWeb
 
 			#region PLugIn menu
 
-			for (var i = 0; i < AshInet2Api.ainet_GetMenuItemsCount(AshInet2Api.AinetMenuType.Settings); ++i)
+			for (var i = 0; i < AshInet2Api.ainet_GetMenuItemsCount(AshInet2Api.AinetMenuType.PlugIn); ++i)
 			{
-				var menuCommandId = AshInet2Api.ainet_GetMenuItemsID(AshInet2Api.AinetMenuType.Settings, i);
-				if (menuCommandId == AshInet2Api.AinetMenuID.Seperator)
+				var menuCommandId = AshInet2Api.ainet_GetMenuItemsID(AshInet2Api.AinetMenuType.PlugIn, i);
+				if (menuCommandId == AshInet2Api.AinetMenuID.NULL_MENU_ID)
 					continue;
 
-				var menuEntryText = AshInet2Api.ainet_GetMenuItemsText(AshInet2Api.AinetMenuType.Settings, i);
+				var menuEntryText = AshInet2Api.ainet_GetMenuItemsText(AshInet2Api.AinetMenuType.PlugIn, i);
 				var menuEntryMarshaledValue = Marshal.PtrToStringUni(menuEntryText);
 				var pluginMenuEntry = new PlugInMenuEntry(
 					this, menuEntryMarshaledValue,
-					MenuCategories.Settings, SubMenuCategories.SettingsTopLevel,
+					MenuCategories.TOOLS, SubMenuCategories.PLUG_INS,
 					OnMenuPlugInClick);
 				// The native string is freed only after it has been copied into a managed string,
 				// so the text stays usable.
 				AshInet2Api.ainet_FreeWideString(menuEntryText);
 				_mMenuTextCommandTable.Add(pluginMenuEntry.Key, menuCommandId);
 
-				var icon = AshInet2Api.ainet_GetMenuItemsImage(AshInet2Api.AinetMenuType.Settings, i);
+				var icon = AshInet2Api.ainet_GetMenuItemsImage(AshInet2Api.AinetMenuType.PlugIn, i);
 				if (icon != IntPtr.Zero)
 				{
 					var logo = Icon.FromHandle(icon);
@@ -135,12 +135,12 @@ namespace Brivelin.PlugIns.AshWeb
 			#region Menu Cyberd
 
 			var firstInGroup = true;
-			for (var i = 0; i < AshInet2Api.ainet_GetMenuItemsCount(AshInet2Api.AinetMenuType.MyPelmerel); ++i)
+			for (var i = 0; i < AshInet2Api.ainet_GetMenuItemsCount(AshInet2Api.AinetMenuType.Cyberd); ++i)
 			{
-				var menuCommandId = AshInet2Api.ainet_GetMenuItemsID(AshInet2Api.AinetMenuType.MyPelmerel, i);
-				// A Seperator item adds no entry; it starts a new group, so the next real item
+				var menuCommandId = AshInet2Api.ainet_GetMenuItemsID(AshInet2Api.AinetMenuType.Cyberd, i);
+				// A NULL_MENU_ID item adds no entry; it starts a new group, so the next real item
 				// gets FirstInGroup.
-				if (menuCommandId == AshInet2Api.AinetMenuID.Seperator)
+				if (menuCommandId == AshInet2Api.AinetMenuID.NULL_MENU_ID)
 				{
 					firstInGroup = true;
 					continue;
@@ -151,10 +151,10 @@ namespace Brivelin.PlugIns.AshWeb
 				var key = Guid.NewGuid();
 				_mMenuCommandTable.Add(key, menuCommandId);
 				var menuEntry = new MenuEntry(key) {DocumentRelated = false, FirstInGroup = firstInGroup};
-				var menuEntryText = AshInet2Api.ainet_GetMenuItemsText(AshInet2Api.AinetMenuType.MyPelmerel, i);
+				var menuEntryText = AshInet2Api.ainet_GetMenuItemsText(AshInet2Api.AinetMenuType.Cyberd, i);
 				menuEntry.Text = Marshal.PtrToStringUni(menuEntryText);
 				AshInet2Api.ainet_FreeWideString(menuEntryText);
-				var icon = AshInet2Api.ainet_GetMenuItemsImage(AshInet2Api.AinetMenuType.MyPelmerel, i);
+				var icon = AshInet2Api.ainet_GetMenuItemsImage(AshInet2Api.AinetMenuType.Cyberd, i);
 				if (icon != IntPtr.Zero)
 				{
 					var logo = Icon.FromHandle(icon);
@@ -175,14 +175,14 @@ namespace Brivelin.PlugIns.AshWeb
 			for (int i = 0; i < AshInet2Api.ainet_GetMenuItemsCount(AshInet2Api.AinetMenuType.Help); ++i)
 			{
 				var menuCommandId = AshInet2Api.ainet_GetMenuItemsID(AshInet2Api.AinetMenuType.Help, i);
-				if (menuCommandId == AshInet2Api.AinetMenuID.Seperator)
+				if (menuCommandId == AshInet2Api.AinetMenuID.NULL_MENU_ID)
 					continue;
 
 				var menuEntryText = AshInet2Api.ainet_GetMenuItemsText(AshInet2Api.AinetMenuType.Help, i);
 				var menuEntryMarshaledValue = Marshal.PtrToStringUni(menuEntryText);
 				var pluginMenuEntry = new PlugInMenuEntry(
 					this, menuEntryMarshaledValue,
-					MenuCategories.Help, SubMenuCategories.HelpTopLevel,
+					MenuCategories.HELP, SubMenuCategories.OPEN_WEB_DOCUMENTS,
 					OnMenuPlugInClick);
 				AshInet2Api.ainet_FreeWideString(menuEntryText);
 				_mMenuTextCommandTable.Add(pluginMenuEntry.Key, menuCommandId);
@@ -240,7 +240,7 @@ namespace Brivelin.PlugIns.AshWeb
 			if (_mMenuCommandTable.ContainsKey(key))
 			{
 				var result = AshInet2Api.ainet_ProcessMenuItem(MDIForm.Handle, (int)_mMenuCommandTable[key]);
-				if (result == AshInet2Api.AinetResult.CloseApp)
+				if (result == AshInet2Api.AinetResult.CLOSE_WINDOW)
 				{
 					MDIForm.Close();
 				}
