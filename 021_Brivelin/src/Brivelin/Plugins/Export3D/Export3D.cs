@@ -155,7 +155,7 @@ namespace Brivelin.Plugins.Export3D
                 }
             }
 
-            using (var fileDialog = new CySaveFileDialog(CyFileType.Scene, sender.Writer, sender.Description))
+            using (var fileDialog = new CySaveFileDialog(CyFileType.Both, sender.Writer, sender.Description))
             {
                 // Cancelling either dialog returns before anything is cloned or written.
                 if (fileDialog.ShowDialog() != DialogResult.OK) return;

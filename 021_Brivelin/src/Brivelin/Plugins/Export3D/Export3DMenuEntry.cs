@@ -26,11 +26,11 @@ namespace Brivelin.Plugins.Export3D
             this.m_desc = desc;
 
             // The menu item text is the file type's description, placed in the File menu under
-            // the 3D exports.
+            // Export and Save.
             var entry = new PlugInMenuEntry(plugIn
                                        , desc.Description
                                        , MenuCategories.File
-                                       , SubMenuCategories.Exports3D
+                                       , SubMenuCategories.Export | SubMenuCategories.Save
                                        , _MenuEntryClick);
 
             plugInHost.MenuAddEntry(entry);

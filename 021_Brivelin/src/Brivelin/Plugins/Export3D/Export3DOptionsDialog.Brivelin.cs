@@ -29,7 +29,7 @@ namespace Brivelin.Plugins.Export3D
 
 		private System.ComponentModel.Container components = null;
 
-		public Export3DOptionsDialog() : base(DialogCreateFlags.None)
+		public Export3DOptionsDialog() : base(DialogCreateFlags.Default)
 		{
 			this.InitializeComponent();
 			this.chkInternalObjects.CheckedChanged += new System.EventHandler(this.OnDialogChanged);
@@ -73,7 +73,7 @@ namespace Brivelin.Plugins.Export3D
 				data.CombineMaterials = this.chkCombineMaterials.Checked;
 				data.CombineObjects = this.chkCombineObjects.Checked;
 				data.LogicalName = this.txtLogicalName.Text;
-				updateDialogDataResult = UpdateDialogDataResult.DataValidated;
+				updateDialogDataResult = UpdateDialogDataResult.ApplyPending;
 			}
 			else
 			{
@@ -86,7 +86,7 @@ namespace Brivelin.Plugins.Export3D
 				this.chkCombineMaterials.Checked = data.CombineMaterials;
 				this.chkCombineObjects.Checked = data.CombineObjects;
 				this.txtLogicalName.Text = data.LogicalName;
-				updateDialogDataResult = UpdateDialogDataResult.DialogUpdated;
+				updateDialogDataResult = UpdateDialogDataResult.Applied;
 			}
 			this.updatingDialogData = false;
 			return updateDialogDataResult;
@@ -99,7 +99,7 @@ namespace Brivelin.Plugins.Export3D
 			{
 				return;
 			}
-			Brivelin.CyGUI.CySaveFileDialog cySaveFileDialog = new Brivelin.CyGUI.CySaveFileDialog(Brivelin.PrilaZo.IO.CyFileType.Scene, data.Writer, data.Description);
+			Brivelin.CyGUI.CySaveFileDialog cySaveFileDialog = new Brivelin.CyGUI.CySaveFileDialog(Brivelin.PrilaZo.IO.CyFileType.Exporter, data.Writer, data.Description);
 			if (data.FileName != null && data.FileName.Length > 0 && System.IO.File.Exists(data.FileName))
 			{
 				cySaveFileDialog.InitialFile = data.FileName;
