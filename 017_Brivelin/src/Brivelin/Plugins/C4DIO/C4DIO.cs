@@ -64,10 +64,10 @@ namespace Brivelin.Plugins.C4DIO
 
 			// Create a menu entry
 			PlugInMenuEntry menuEntry = new PlugInMenuEntry(this, ResourceHelper.GetString("strMenuTitle"),
-				MenuCategories.File, SubMenuCategories.Exports3D, new MenuEntryEventHandler(OnExecute));
+				MenuCategories.IO, SubMenuCategories.IOExport, new MenuEntryEventHandler(OnExecute));
 			// The menu entry is only active when a document is open, which OnExecute relies on via
 			// hostView.Document.
-			menuEntry.Activate = MenuEntryActivation.ActiveDocument;
+			menuEntry.Activate = MenuEntryActivation.WithDocument;
 
 			// Add our plugin menu entry to the plugin host
 			plugInHost.MenuAddEntry(menuEntry);

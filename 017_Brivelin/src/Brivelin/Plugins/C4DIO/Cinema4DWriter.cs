@@ -783,8 +783,8 @@ namespace Brivelin.Plugins.C4DIO
             }
             finally
             {
-                // Finished is sent on both success and failure.
-                FireStatusTick(ThreadBaseState.Finished);
+                // Completed is sent on both success and failure.
+                FireStatusTick(ThreadBaseState.Completed);
             }
         }
 
