@@ -50,8 +50,8 @@ namespace Brivelin.PlugIns.ItemList
         public void Initialize(CyPlugIn.IPlugInHost plugInHost)
         {
             Brivelin.CyCore.PlugIn.PlugInMenuEntry itemListMenueEntry = new Brivelin.CyCore.PlugIn.PlugInMenuEntry(this, ResourceHelper.GetString("menuMeshObjectExport"),
-                                                                                                        Brivelin.CyCore.PlugIn.MenuCategories.Output,
-                                                                                                        Brivelin.CyCore.PlugIn.SubMenuCategories.ReportsLists,
+                                                                                                        Brivelin.CyCore.PlugIn.MenuCategories.Export,
+                                                                                                        Brivelin.CyCore.PlugIn.SubMenuCategories.ReportExport,
                                                                                                         new Brivelin.CyCore.PlugIn.MenuEntryEventHandler(ItemsList_Click
                                                                                                         ));
             plugInHost.MenuAddEntry(itemListMenueEntry);

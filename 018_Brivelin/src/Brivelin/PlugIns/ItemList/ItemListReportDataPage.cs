@@ -52,7 +52,7 @@ namespace Brivelin.PlugIns.ItemList
         {
             // Guards against re-entry while this method sets control values.
             if (this.updatingDialogData)
-                return UpdateDialogDataResult.NoOperation;
+                return UpdateDialogDataResult.NothingToDo;
 
             this.updatingDialogData = true;
 
@@ -63,7 +63,7 @@ namespace Brivelin.PlugIns.ItemList
                 // The flag is reset before the early return; otherwise every later call would
                 // return NothingToDo.
                 this.updatingDialogData = false;
-                return UpdateDialogDataResult.DataTypeInvalid;
+                return UpdateDialogDataResult.InvalidArgumentDatum;
             }
 
             UpdateDialogDataResult updateResult;
@@ -74,13 +74,13 @@ namespace Brivelin.PlugIns.ItemList
                 // The checked index becomes the enum value directly. With nothing checked, it is
                 // -1, which matches no case in ObjectSelector and gives an empty list.
                 dataObj.SearchOptions = (ItemListSearchOptions)this.optionSet.CheckedIndex;
-                updateResult = UpdateDialogDataResult.DataValidated;
+                updateResult = UpdateDialogDataResult.SuccessfulApply;
             }
             else
             {
                 this.textBoxFileName.Text = dataObj.DataFile;
                 this.optionSet.CheckedIndex = (int)dataObj.SearchOptions;
-                updateResult = UpdateDialogDataResult.DialogUpdated;
+                updateResult = UpdateDialogDataResult.SuccessfulRead;
             }
 
             this.updatingDialogData = false;
