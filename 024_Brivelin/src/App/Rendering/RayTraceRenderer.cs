@@ -1083,7 +1083,7 @@ namespace App.Rendering
             BackgroundMode bm;
             bm = BackgroundMode;
 
-            if (bm == BackgroundMode.SingleColor)
+            if (bm == BackgroundMode.ColorSolid)
             {
                 C.CopyValuesFrom(BackgroundColor);
                 return;

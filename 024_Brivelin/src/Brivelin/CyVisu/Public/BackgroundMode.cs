@@ -29,5 +29,6 @@ public enum BackgroundMode
 	BlackWhite = GradientColors,
 	Color = SingleColor,
 	BackgroundColor = SingleColor,
-	Repeat = ImageTile
+	Repeat = ImageTile,
+	ColorSolid = SingleColor
 }

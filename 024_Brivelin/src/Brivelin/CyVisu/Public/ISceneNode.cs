@@ -322,7 +322,7 @@ namespace Brivelin.CyVisu.Public
 		/// </summary>
 		[DispId(78)] void ExtractSnapPoints(IVector3List points, bool transformed);
 		[DispId(79)] void RecalcNormals();
-		[DispId(80)] void RecalcTexcoords(TextureMode mode = TextureMode.Planar);
+		[DispId(80)] void RecalcTexcoords(TextureMode mode);
 		[DispId(81)] void ScaleTexcoords(Double su, Double sv);
 		
 		/// <summary>
