@@ -70,7 +70,7 @@ namespace Brivelin.CyCatalog.ChunkData
       {
         // A missing or empty symbol yields no chunk, and so does a failed write, which is logged.
         if(m_symbol != null && m_symbol.V2DObjects != null && m_symbol.V2DObjects.Count > 0)
-          return Brivelin.CyCore.Serialization.SymbolWriter.CreateSymbolChunk(m_symbol);
+          return DortaRo.CreateSymbolChunk(m_symbol);
       }
       catch(Exception ex)
       {

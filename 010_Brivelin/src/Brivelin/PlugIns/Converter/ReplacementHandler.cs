@@ -218,7 +218,7 @@ namespace Brivelin.PlugIns.Converter
 						obsL.Add(mulli);
 						PersistentSymbol syml = new PersistentSymbol(obsL);
 						// file chunk is created for that symbol
-						FileChunk chun = SymbolWriter.CreateSymbolChunk(syml);
+						FileChunk chun = DortaRo.CreateSymbolChunk(syml);
 						// first remove the old chunk in the node then add the new chunk to the node
 						node.NonVisualChunks.RemoveChunk(BrivelinChunkIDs.CYG_CHUNK_ID_SYMBOL);
 						// Removing first keeps at most one symbol chunk in the node.
