@@ -46,7 +46,7 @@ namespace Brivelin.PlugIns.DxfImport
 				EditValueDialog dlg = new EditValueDialog(distance);
 
 				string text = distance.ToString();
-				Unit linearUnit = Brivelin.CyCore.Application.Settings.Unit.Units[(int)Brivelin.PrilaZo.UnitType.Length];
+				Unit linearUnit = Brivelin.CyCore.Application.Settings.Unit.Units[UnitKind.Linear];
 				if(linearUnit != null)
 					text = linearUnit.FormatValue(distance, true);
 

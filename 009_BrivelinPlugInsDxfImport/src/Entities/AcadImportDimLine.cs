@@ -155,7 +155,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 			var measureDistance = _point1.GetDistanceTo(_point2);
 			try
 			{
-				Unit unit = Brivelin.CyCore.Application.Settings.Unit.Units[(int)Brivelin.PrilaZo.UnitType.Length];
+				Unit unit = Brivelin.CyCore.Application.Settings.Unit.Units[UnitKind.Linear];
 				// The text is formatted once here and stored; later changes to the points or the
 				// unit do not update it.
 				_measureText = unit.FormatValue(measureDistance, false);

@@ -30,8 +30,8 @@ namespace Brivelin.CyCore.Settings {
     }
 
     /// <summary>The units, indexed by <see cref="UnitType"/>.</summary>
-    public Unit[] Units {
-      get { return units; }
+    public UnitList Units {
+      get { return new UnitList(units); }
     }
 
     public UnitFlags Flags {
