@@ -175,7 +175,7 @@ namespace Brivelin.CySolid.Csg
 			CsgNodeSolid srcNode = sourceFace.myParentInfo.Node as CsgNodeSolid;
 			if (srcNode != null)
 			{
-				texMode = CsgSolidInfo.TexGenMode(srcNode.TextureModeParams);
+				texMode = CsgSolidInfo.ed(srcNode.TextureModeParams);
 			}
 			for (int i = 0; i < myFace.loopCount; i++)
 			{
