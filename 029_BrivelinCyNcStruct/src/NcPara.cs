@@ -192,7 +192,7 @@ namespace Brivelin.CyNcStruct {
 				double d = TextCalculator.Calculate(str, out res);
 				// dVal is only overwritten when the calculator reports success, so a bad
 				// expression keeps the last good value.
-				if (res == TextCalculatorResult.Ok)
+				if (res == TextCalculatorResult.TC_OK)
 					m_dVal = d;
 			} catch {
 			}

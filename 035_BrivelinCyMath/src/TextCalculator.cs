@@ -12,7 +12,8 @@ namespace Brivelin.CyMath
 		Ok,
 		DegreeMismatch,
 		SingularMatrix,
-		UnknownError
+		UnknownError,
+		TC_OK = Ok
 	}
 
 	/// <summary>
