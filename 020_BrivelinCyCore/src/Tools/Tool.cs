@@ -34,7 +34,7 @@ namespace Brivelin.CyCore.Tools
 			Nestable,
 			IfStarted, Foil, DefaultOn, RunUnlimited, None, SingleExclusiveHandler, NonExclusive,
 			Enabled = Exclusive, OtherExclusiveToolsByControl = Exclusive,
-			Undefined = None, Inclusive = NonExclusive, ExlusiveRecursive = Exclusive
+			Undefined = None, Inclusive = NonExclusive, ExlusiveRecursive = Exclusive, Permanent = RunUnlimited
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
