@@ -76,7 +76,7 @@ public enum DialogCreateFlags : int
     CLOSE_AND_OR_APPLY_BUTTONS_FLAG = ApplyButton | CloseButton, HELP_BUTTON_FLAG = HelpButton,
     LOAD_AND_SAVE_BUTTONS_FLAG = PresetOpenButton | PresetSaveButton, RESIZABLE_FLAG = SizableArrow, SizeBox = SizableArrow,
     Closeable = CloseButton, ShowCloseButton = CloseButton, Defaults = DefaultButton,
-    Offset = PlaceYourSelf, Size = SizableArrow, Resizable = SizableArrow, Modal = CyModal, Apply = ApplyButton,
+    Offset = PlaceYourSelf, Size = SizableArrow, Resizable = SizableArrow, Modal = CyModal,
     NoDefaultHandling = 0x40000000, Default = None
 }
 
