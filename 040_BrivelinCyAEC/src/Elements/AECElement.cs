@@ -10,7 +10,7 @@ namespace Brivelin.CyAEC.Elements
 	/// object on a story foil that builds its geometry from its AECProperties.
 	/// </summary>
 	[Serializable]
-	public abstract class AECElement : BaseObject
+	public abstract class AECElement : BConstructionalElement
 	{
 		#region Constructors
 
@@ -53,7 +53,7 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// Builds the element's geometry from its properties. Elements override this.
 		/// </summary>
-		public virtual void ConstructSolidGeometry()
+		public override void ConstructSolidGeometry()
 		{
 		}
 

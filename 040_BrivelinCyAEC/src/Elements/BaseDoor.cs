@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Brivelin.CyAEC.Elements.Openings;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyMath;
+
+namespace Brivelin.CyAEC.Elements
+{
+	/// <summary>
+	/// A door: its leaf closes the opening.
+	/// </summary>
+	[Serializable]
+	public class BaseDoor : BaseOpening
+	{
+		public BaseDoor(Document doc, BaseWall wall, BStory story, Vector3 insertionPoint, System.Collections.IEnumerable properties, bool cloneProperties)
+			: base(doc, wall, story, insertionPoint, properties, cloneProperties)
+		{
+		}
+
+		public BaseDoor(BaseDoor source)
+			: base(source)
+		{
+		}
+
+		protected BaseDoor(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
+		public BaseDoorProperties DoorProps
+		{
+			get { return objectProps.GetTypedObject(typeof(BaseDoorProperties), true) as BaseDoorProperties; }
+		}
+
+		protected override double PaneThickness
+		{
+			get { return 0.06; }
+		}
+
+		public override object Clone()
+		{
+			BaseDoor clone = new BaseDoor(this);
+			clone.objectGuid = Guid.NewGuid();
+			return clone;
+		}
+
+		public override object CloneUndo()
+		{
+			return new BaseDoor(this);
+		}
+	}
+}

@@ -1,0 +1,300 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Brivelin.CyAEC.Elements.Openings;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Geo3D;
+using Brivelin.CySolid;
+using Brivelin.CyVisu.Public;
+using Brivelin.PrilaZo;
+
+namespace Brivelin.CyAEC.Elements
+{
+	/// <summary>
+	/// An opening inserted in a wall: windows, doors, holes and cut-outs. Its origin
+	/// (<see cref="BaseObject.Transformation"/>) lies on the wall's axis at the wall's lower level,
+	/// in the middle of the opening; its size and sill height come from its
+	/// <see cref="BaseOpeningProperties"/>. The wall cuts the <see cref="OpeningSolid"/> out of
+	/// its own solid.
+	/// </summary>
+	[Serializable]
+	public abstract class BaseOpening : AECElement
+	{
+		private Guid wallGuid = Guid.Empty;
+
+		[NonSerialized]
+		private BaseWall insertionWall;
+
+		/// <param name="doc">The document.</param>
+		/// <param name="wall">The wall the opening is inserted in, or null for an opening still
+		/// following the cursor.</param>
+		/// <param name="story">The story; unused when the wall is given.</param>
+		/// <param name="insertionPoint">The opening's origin.</param>
+		/// <param name="properties">The opening's properties.</param>
+		/// <param name="cloneProperties">True to keep copies of the properties.</param>
+		protected BaseOpening(Document doc, BaseWall wall, BStory story, Vector3 insertionPoint, System.Collections.IEnumerable properties, bool cloneProperties)
+			: base(doc)
+		{
+			if (properties == null)
+				throw new BaseArgumentNullException("properties");
+			foreach (BaseProperties props in properties)
+				objectProps.Add(cloneProperties ? (BaseProperties)props.Clone() : props);
+			if (OpeningProps == null)
+				throw new BaseArgumentException("The properties hold no opening properties.");
+			visualizationMaterials.Add(SceneManager.CreateBaseMaterial());
+			transformation.MoveTo(insertionPoint ?? Vector3.zeroVector);
+			if (wall != null)
+				wall.AddChildElement(this, true);
+			ConstructSolidGeometry();
+		}
+
+		protected BaseOpening(BaseOpening source)
+			: base(source)
+		{
+			wallGuid = source.wallGuid;
+			insertionWall = source.insertionWall;
+		}
+
+		protected BaseOpening(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			wallGuid = (Guid)info.GetValue("Wall", typeof(Guid));
+		}
+
+		#region Properties
+
+		public BaseOpeningProperties OpeningProps
+		{
+			get { return objectProps.GetTypedObject(typeof(BaseOpeningProperties), true) as BaseOpeningProperties; }
+		}
+
+		public double Width
+		{
+			get { return OpeningProps.Width; }
+			set { OpeningProps.Width = value; }
+		}
+
+		public double Height
+		{
+			get { return OpeningProps.Height; }
+			set { OpeningProps.Height = value; }
+		}
+
+		/// <summary>
+		/// Height of the sill above the wall's lower level.
+		/// </summary>
+		public double Level
+		{
+			get { return OpeningProps.ParapetHeight; }
+			set { OpeningProps.ParapetHeight = value; }
+		}
+
+		/// <summary>
+		/// The wall the opening is inserted in, or null.
+		/// </summary>
+		public BaseWall InsertionWall
+		{
+			get { return insertionWall; }
+		}
+
+		/// <summary>
+		/// Rotation about z that turns the opening's x axis along its wall.
+		/// </summary>
+		public double RefNormalRotationZ
+		{
+			get
+			{
+				if (insertionWall == null)
+					return 0.0;
+				Vector3 dir = insertionWall.Direction;
+				return Math.Atan2(dir.y, dir.x);
+			}
+		}
+
+		/// <summary>
+		/// Tilt of the opening out of the vertical; openings in walls stand upright.
+		/// </summary>
+		public double RefNormalRotationXY
+		{
+			get { return 0.0; }
+		}
+
+		/// <summary>
+		/// Distance of the opening's middle from the wall's start, along the axis.
+		/// </summary>
+		public double PositionOnWall
+		{
+			get
+			{
+				if (insertionWall == null)
+					return 0.0;
+				return PositionOn(insertionWall);
+			}
+		}
+
+		/// <summary>
+		/// True when the opening shows as a gap in the wall's plan outline.
+		/// </summary>
+		public virtual bool CutsPlan
+		{
+			get { return true; }
+		}
+
+		/// <summary>
+		/// The body cut out of the wall: the opening's size through the whole wall.
+		/// </summary>
+		public virtual Solid OpeningSolid
+		{
+			get
+			{
+				if (insertionWall == null)
+					return null;
+				return CreateBox(insertionWall.Thickness + 0.02, 0.0);
+			}
+		}
+
+		#endregion
+
+		#region Methods
+
+		/// <summary>
+		/// Inserts the opening in the wall, or takes it out of its wall when wall is null.
+		/// </summary>
+		public void SetInsertionParent(BaseWall wall)
+		{
+			if (wall == null)
+			{
+				BaseWall old = insertionWall;
+				insertionWall = null;
+				wallGuid = Guid.Empty;
+				if (old != null)
+					old.RemoveChildElement(this);
+				return;
+			}
+			insertionWall = wall;
+			wallGuid = wall.ObjectGuid;
+		}
+
+		/// <summary>
+		/// Throws when the opening at its origin does not lie on the wall's axis or does not fit in
+		/// the wall's length and height.
+		/// </summary>
+		public void CheckFits(BaseWall wall)
+		{
+			if (wall == null)
+				throw new BaseArgumentNullException("wall");
+			Vector3 origin = transformation.Matrix.Origin;
+			Line3 axis = wall.CenterLine;
+			Vector3 foot = axis.PerpendicularPoint(new Vector3(origin.x, origin.y, axis.p1.z));
+			if (new Vector2(foot).GetDistanceTo(new Vector2(origin)) > wall.Thickness / 2.0 + BaseWall.Tolerance)
+				throw new BaseArgumentException("The opening does not lie in the wall.");
+			double position = PositionOn(wall);
+			if (position - Width / 2.0 < -BaseWall.Tolerance || position + Width / 2.0 > wall.Length + BaseWall.Tolerance)
+				throw new BaseArgumentOutOfRangeException("position", position, "The opening does not fit in the wall's length.");
+			if (Level + Height > wall.Height + BaseWall.Tolerance)
+				throw new BaseArgumentOutOfRangeException("height", Level + Height, "The opening reaches above the wall.");
+		}
+
+		/// <summary>
+		/// The opening's front outline in its own coordinates (x along the wall, z up), for the
+		/// cursor.
+		/// </summary>
+		public Poly3ExList GetOpeningPolys()
+		{
+			Vector3List points = new Vector3List();
+			double half = Width / 2.0;
+			points.Add(new Vector3(-half, 0.0, Level));
+			points.Add(new Vector3(half, 0.0, Level));
+			points.Add(new Vector3(half, 0.0, Level + Height));
+			points.Add(new Vector3(-half, 0.0, Level + Height));
+			Poly3ExList polys = new Poly3ExList();
+			polys.Add(new Poly3Ex(new Poly3(points, true)));
+			return polys;
+		}
+
+		/// <summary>
+		/// The opening's own body: a pane across the opening in the middle of the wall. Holes and
+		/// cut-outs have none.
+		/// </summary>
+		public override void ConstructSolidGeometry()
+		{
+			ClearSolidGeometry();
+			solidFacePolys.Clear();
+			DisposeVisualizationObject(false);
+			double pane = PaneThickness;
+			if (pane > 0.0)
+				solids.Add(CreateBox(pane, 0.0));
+		}
+
+		/// <summary>
+		/// Thickness of the opening's pane, or zero for openings that only cut.
+		/// </summary>
+		protected virtual double PaneThickness
+		{
+			get { return 0.0; }
+		}
+
+		/// <summary>
+		/// A box of the opening's width and height, depth across the wall, centred on the origin.
+		/// </summary>
+		protected Solid CreateBox(double depth, double extraHeight)
+		{
+			Vector3 origin = transformation.Matrix.Origin;
+			double angle = RefNormalRotationZ;
+			Vector3 along = new Vector3(Math.Cos(angle), Math.Sin(angle), 0.0);
+			Vector3 across = new Vector3(-Math.Sin(angle), Math.Cos(angle), 0.0);
+			double half = Width / 2.0;
+			double d = depth / 2.0;
+			double bottom = origin.z + Level;
+			Vector3List points = new Vector3List();
+			points.Add(origin + (-half) * along + d * across);
+			points.Add(origin + half * along + d * across);
+			points.Add(origin + half * along + (-d) * across);
+			points.Add(origin + (-half) * along + (-d) * across);
+			Poly2 plan = new Poly2(points, true);
+			if (plan.Winding != Util.WindingRule.Clockwise)
+			{
+				Vector3List reversed = new Vector3List();
+				for (int i = points.Count - 1; i >= 0; i--)
+					reversed.Add(points[i]);
+				plan = new Poly2(reversed, true);
+			}
+			Solid solid = new Solid();
+			Poly2List contours = new Poly2List();
+			contours.Add(plan);
+			solid.PolyBoxWithHoles(contours, bottom, Height + extraHeight);
+			return solid;
+		}
+
+		private double PositionOn(BaseWall wall)
+		{
+			Vector3 origin = transformation.Matrix.Origin;
+			Line3 axis = wall.CenterLine;
+			Vector3 foot = axis.PerpendicularPoint(new Vector3(origin.x, origin.y, axis.p1.z));
+			double distance = axis.p1.GetDistanceTo(foot);
+			Vector3 toFoot = foot - axis.p1;
+			Vector3 dir = wall.Direction;
+			if (toFoot.x * dir.x + toFoot.y * dir.y < 0.0)
+				distance = -distance;
+			return distance;
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("Wall", wallGuid);
+		}
+
+		public override void OnDeserializationFinished()
+		{
+			base.OnDeserializationFinished();
+			ConstructSolidGeometry();
+		}
+
+		#endregion
+	}
+}

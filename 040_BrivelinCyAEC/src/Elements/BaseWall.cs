@@ -1,0 +1,645 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Brivelin.CyAEC.Elements.Layer;
+using Brivelin.CyAEC.Elements.Wall;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyCore.V2D;
+using Brivelin.CyGUI.Drawing;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Geo3D;
+using Brivelin.CySolid;
+using Brivelin.CyVisu.Public;
+using Brivelin.PrilaZo;
+
+namespace Brivelin.CyAEC.Elements
+{
+	/// <summary>
+	/// A straight wall on a story: its axis (<see cref="CenterLine"/>) at the story's level, its
+	/// thickness and height from its <see cref="BaseWallProperties"/> and its build-up from its
+	/// <see cref="BaseLayoutProperties"/>. The plan outline (<see cref="TopViewEdges"/>) is the
+	/// rectangle around the axis, its ends cut where the wall joins other walls
+	/// (<see cref="WallIntersector"/>); the solid is that outline raised to the wall's height, with
+	/// the wall's openings cut out.
+	/// </summary>
+	[Serializable]
+	public class BaseWall : AECElement
+	{
+		#region Fields
+
+		/// <summary>Distance under which two points count as one.</summary>
+		public const double Tolerance = 0.0001;
+
+		protected Line3 centerLine;
+		protected double startAngle;
+		protected double endAngle;
+
+		/// <summary>
+		/// The plan outline: 0 left of the start, 1 left of the end, 2 right of the end, 3 right of
+		/// the start (left and right seen from the start along the axis).
+		/// </summary>
+		protected Poly2 topViewEdges;
+
+		/// <summary>False: the wall is not joined at its start (e.g. the first wall of a chain that
+		/// is still refined).</summary>
+		public bool intersectAtBeginning = true;
+
+		/// <summary>False: the wall is not joined at its end.</summary>
+		public bool intersectAtEnd = true;
+
+		/// <summary>The walls this wall is joined with at either end.</summary>
+		[NonSerialized]
+		internal List<BaseWall> intersectedWalls = new List<BaseWall>();
+
+		private bool isInterim;
+		private Guid fixedBeginningGuid = Guid.Empty;
+		private Guid fixedEndGuid = Guid.Empty;
+		private GuidCollList childGuids;
+
+		[NonSerialized]
+		private List<BaseOpening> openings = new List<BaseOpening>();
+
+		#endregion
+
+		#region Constructors
+
+		/// <summary>
+		/// A wall from start to end on the story.
+		/// </summary>
+		/// <param name="doc">The document.</param>
+		/// <param name="story">The story the wall stands on; a wall that takes the story's height
+		/// (AutoHeight) gets it from here.</param>
+		/// <param name="start">Start of the axis; its z is the wall's lower level.</param>
+		/// <param name="end">End of the axis.</param>
+		/// <param name="startAngle">Angle of the start face against the square end (radians).</param>
+		/// <param name="endAngle">Angle of the end face against the square end (radians).</param>
+		/// <param name="properties">The wall's BaseWallProperties and BaseLayoutProperties; copies
+		/// are kept.</param>
+		public BaseWall(Document doc, BStory story, Vector3 start, Vector3 end, double startAngle, double endAngle, System.Collections.IEnumerable properties)
+			: base(doc)
+		{
+			if (start == null)
+				throw new BaseArgumentNullException("start");
+			if (end == null)
+				throw new BaseArgumentNullException("end");
+			if (properties == null)
+				throw new BaseArgumentNullException("properties");
+			if (new Vector2(start).GetDistanceTo(new Vector2(end)) < Tolerance)
+				throw new BaseArgumentException("A wall needs two different points.");
+			if (Math.Abs(startAngle) >= Math.PI / 2.0 || Math.Abs(endAngle) >= Math.PI / 2.0)
+				throw new BaseArgumentOutOfRangeException("startAngle", startAngle, "The end faces must lie across the wall.");
+
+			foreach (BaseProperties props in properties)
+			{
+				if (props is BaseWallProperties || props is BaseLayoutProperties)
+					objectProps.Add((BaseProperties)props.Clone());
+			}
+			if (WallProps == null)
+				throw new BaseArgumentException("The properties hold no BaseWallProperties.");
+			if (LayoutProps == null)
+				objectProps.Add(new BaseLayoutProperties(GetType(), WallProps.BaseObjectSubType, true));
+			if (story != null && WallProps.AutoHeight)
+				WallProps.Height = story.Height;
+
+			this.centerLine = new Line3(new Vector3(start), new Vector3(end.x, end.y, start.z));
+			this.startAngle = startAngle;
+			this.endAngle = endAngle;
+			this.childGuids = new GuidCollList();
+			this.transformation.MoveTo(centerLine.p1);
+			this.visualizationMaterials.Add(SceneManager.CreateBaseMaterial());
+			Reset();
+			ConstructSolidGeometry();
+		}
+
+		public BaseWall(BaseWall source)
+			: base(source)
+		{
+			centerLine = new Line3(source.centerLine);
+			startAngle = source.startAngle;
+			endAngle = source.endAngle;
+			topViewEdges = new Poly2(source.topViewEdges);
+			intersectAtBeginning = source.intersectAtBeginning;
+			intersectAtEnd = source.intersectAtEnd;
+			isInterim = source.isInterim;
+			fixedBeginningGuid = source.fixedBeginningGuid;
+			fixedEndGuid = source.fixedEndGuid;
+			childGuids = new GuidCollList(source.childGuids);
+			openings = new List<BaseOpening>(source.openings);
+		}
+
+		protected BaseWall(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			centerLine = (Line3)info.GetValue("CenterLine", typeof(Line3));
+			startAngle = info.GetDouble("StartAngle");
+			endAngle = info.GetDouble("EndAngle");
+			topViewEdges = (Poly2)info.GetValue("TopViewEdges", typeof(Poly2));
+			intersectAtBeginning = info.GetBoolean("IntersectAtBeginning");
+			intersectAtEnd = info.GetBoolean("IntersectAtEnd");
+			fixedBeginningGuid = (Guid)info.GetValue("FixedBeginning", typeof(Guid));
+			fixedEndGuid = (Guid)info.GetValue("FixedEnd", typeof(Guid));
+			childGuids = (GuidCollList)info.GetValue("Children", typeof(GuidCollList));
+		}
+
+		#endregion
+
+		#region Properties
+
+		public BaseWallProperties WallProps
+		{
+			get { return objectProps.GetTypedObject(typeof(BaseWallProperties)) as BaseWallProperties; }
+		}
+
+		public BaseLayoutProperties LayoutProps
+		{
+			get { return objectProps.GetTypedObject(typeof(BaseLayoutProperties)) as BaseLayoutProperties; }
+		}
+
+		/// <summary>
+		/// The wall's axis at its lower level.
+		/// </summary>
+		public Line3 CenterLine
+		{
+			get { return centerLine; }
+		}
+
+		/// <summary>
+		/// The plan outline, see <see cref="topViewEdges"/>.
+		/// </summary>
+		public Poly2 TopViewEdges
+		{
+			get { return topViewEdges; }
+		}
+
+		/// <summary>
+		/// The plan outline with the openings' gaps: one polygon per piece of wall between them.
+		/// </summary>
+		public Poly2List TopViewEdgesIntersected
+		{
+			get
+			{
+				Poly2List pieces = new Poly2List();
+				double length = Length;
+				double from = 0.0;
+				List<BaseOpening> sorted = new List<BaseOpening>(openings);
+				sorted.Sort(delegate(BaseOpening a, BaseOpening b) { return a.PositionOnWall.CompareTo(b.PositionOnWall); });
+				foreach (BaseOpening opening in sorted)
+				{
+					if (!opening.CutsPlan)
+						continue;
+					double a = opening.PositionOnWall - opening.Width / 2.0;
+					if (a > from)
+						pieces.Add(Piece(from, a));
+					from = Math.Max(from, opening.PositionOnWall + opening.Width / 2.0);
+				}
+				if (from < length)
+					pieces.Add(Piece(from, length));
+				return pieces;
+			}
+		}
+
+		/// <summary>
+		/// Unit vector from the start to the end of the axis.
+		/// </summary>
+		public Vector3 Direction
+		{
+			get { return centerLine.GetDirection(true); }
+		}
+
+		/// <summary>
+		/// Length of the axis. Setting it moves the end along the axis.
+		/// </summary>
+		public double Length
+		{
+			get { return centerLine.p1.GetDistanceTo(centerLine.p2); }
+			set
+			{
+				if (value < Tolerance)
+					throw new BaseArgumentOutOfRangeException("value", value, "A wall must be longer than zero.");
+				Vector3 dir = Direction;
+				centerLine.p2 = centerLine.p1 + value * dir;
+			}
+		}
+
+		public double Thickness
+		{
+			get { return WallProps.Thickness; }
+		}
+
+		public double Height
+		{
+			get { return WallProps.Height; }
+		}
+
+		public double LowerLevel
+		{
+			get { return centerLine.p1.z; }
+		}
+
+		public double UpperLevel
+		{
+			get { return centerLine.p1.z + WallProps.Height; }
+		}
+
+		public WallType WallType
+		{
+			get { return WallProps.WallType; }
+		}
+
+		/// <summary>
+		/// True for walls inside the building: all but outer walls.
+		/// </summary>
+		public bool IsInnerWall
+		{
+			get { return WallProps.WallType != WallType.Outer; }
+		}
+
+		/// <summary>
+		/// True while the wall is being drawn and may still be discarded.
+		/// </summary>
+		public bool IsInterim
+		{
+			get { return isInterim; }
+			set { isInterim = value; }
+		}
+
+		/// <summary>
+		/// The openings inserted in the wall.
+		/// </summary>
+		public IList<BaseOpening> Openings
+		{
+			get { return openings.AsReadOnly(); }
+		}
+
+		public BaseWall FixedIntersectedWallBeginning
+		{
+			get { return FindWall(fixedBeginningGuid); }
+		}
+
+		public BaseWall FixedIntersectedWallEnd
+		{
+			get { return FindWall(fixedEndGuid); }
+		}
+
+		#endregion
+
+		#region Geometry
+
+		/// <summary>
+		/// Sets the plan outline back to the rectangle around the axis, with the end faces at the
+		/// wall's end angles: no joins.
+		/// </summary>
+		public void Reset()
+		{
+			double half = Thickness / 2.0;
+			double adjust = WallProps.CenterLineAdjustment;
+			Vector2 p1 = new Vector2(centerLine.p1);
+			Vector2 p2 = new Vector2(centerLine.p2);
+			Vector2 dir = p2.Subtracted(p1).Normalized();
+			Vector2 left = dir.Perpendiculared();
+			double l = half - adjust;
+			double r = half + adjust;
+			double ts = Math.Tan(startAngle);
+			double te = Math.Tan(endAngle);
+			Vector2List points = new Vector2List();
+			points.Add(p1.AddedToPoint(l, left).AddedToPoint(l * ts, dir));
+			points.Add(p2.AddedToPoint(l, left).AddedToPoint(l * te, dir));
+			points.Add(p2.AddedToPoint(-r, left).AddedToPoint(-r * te, dir));
+			points.Add(p1.AddedToPoint(-r, left).AddedToPoint(-r * ts, dir));
+			topViewEdges = new Poly2(points, true);
+		}
+
+		/// <summary>
+		/// Sets the length from the axis after its points were moved, and builds the wall anew.
+		/// </summary>
+		public void AdjustLength()
+		{
+			if (Length < Tolerance)
+				throw new BaseInvalidOperationException("The wall's axis has no length.");
+			transformation.Reset();
+			transformation.MoveTo(centerLine.p1);
+			ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// Resets the outline and builds the solid from it.
+		/// </summary>
+		public void BuildPrimalGeometry()
+		{
+			Reset();
+			ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// Builds the wall's solid: the plan outline raised from the lower to the upper level, less
+		/// the openings.
+		/// </summary>
+		public override void ConstructSolidGeometry()
+		{
+			ClearSolidGeometry();
+			solidFacePolys.Clear();
+			DisposeVisualizationObject(false);
+			Poly2 outline = new Poly2(topViewEdges);
+			if (outline.Winding != Util.WindingRule.Clockwise)
+			{
+				Vector2List reversed = new Vector2List();
+				for (int i = topViewEdges.PointCount - 1; i >= 0; i--)
+					reversed.Add(new Vector2(topViewEdges[i]));
+				outline = new Poly2(reversed, true);
+			}
+			Solid solid = new Solid();
+			Poly2List contours = new Poly2List();
+			contours.Add(outline);
+			solid.PolyBoxWithHoles(contours, LowerLevel, Height);
+			foreach (BaseOpening opening in openings)
+			{
+				Solid cut = opening.OpeningSolid;
+				if (cut != null)
+				{
+					solid.SubtractSolid(cut);
+					cut.Dispose();
+				}
+			}
+			solids.Add(solid);
+		}
+
+		/// <summary>
+		/// Volume of the wall less its openings.
+		/// </summary>
+		public double Volume
+		{
+			get
+			{
+				double v = 0.0;
+				foreach (Solid solid in solids)
+					v += solid.Volume();
+				return v;
+			}
+		}
+
+		private Poly2 Piece(double from, double to)
+		{
+			Vector2 p1 = new Vector2(centerLine.p1);
+			Vector2 dir = new Vector2(Direction).Normalized();
+			Vector2 left = dir.Perpendiculared();
+			double half = Thickness / 2.0;
+			Vector2List points = new Vector2List();
+			points.Add(from <= 0.0 ? new Vector2(topViewEdges[0]) : p1.AddedToPoint(from, dir).AddedToPoint(half, left));
+			points.Add(to >= Length ? new Vector2(topViewEdges[1]) : p1.AddedToPoint(to, dir).AddedToPoint(half, left));
+			points.Add(to >= Length ? new Vector2(topViewEdges[2]) : p1.AddedToPoint(to, dir).AddedToPoint(-half, left));
+			points.Add(from <= 0.0 ? new Vector2(topViewEdges[3]) : p1.AddedToPoint(from, dir).AddedToPoint(-half, left));
+			return new Poly2(points, true);
+		}
+
+		#endregion
+
+		#region Openings
+
+		/// <summary>
+		/// Inserts an opening in the wall: the wall's solid is built anew with its gap.
+		/// </summary>
+		/// <param name="element">The opening.</param>
+		/// <param name="rebuild">True to build the wall anew at once.</param>
+		public void AddChildElement(AECElement element, bool rebuild)
+		{
+			BaseOpening opening = element as BaseOpening;
+			if (opening == null)
+				throw new BaseArgumentException("Only openings can be inserted in a wall.");
+			opening.CheckFits(this);
+			if (!openings.Contains(opening))
+			{
+				openings.Add(opening);
+				childGuids.Add(opening.ObjectGuid);
+			}
+			opening.SetInsertionParent(this);
+			if (rebuild)
+				ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// Inserts an opening in the wall and builds the wall anew.
+		/// </summary>
+		public void AddChildElement(AECElement element)
+		{
+			AddChildElement(element, true);
+		}
+
+		/// <summary>
+		/// Takes an opening out of the wall: its gap closes.
+		/// </summary>
+		public void RemoveChildElement(AECElement element)
+		{
+			BaseOpening opening = element as BaseOpening;
+			if (opening == null || !openings.Remove(opening))
+				return;
+			childGuids.Remove(opening.ObjectGuid);
+			ConstructSolidGeometry();
+		}
+
+		#endregion
+
+		#region Joins
+
+		/// <summary>
+		/// True when either end is joined with a fixed corner.
+		/// </summary>
+		public bool HasFixedIntersection()
+		{
+			return fixedBeginningGuid != Guid.Empty || fixedEndGuid != Guid.Empty;
+		}
+
+		/// <summary>
+		/// True when the start (atBeginning) or the end has a fixed corner.
+		/// </summary>
+		public bool HasFixedIntersection(bool atBeginning)
+		{
+			return atBeginning ? fixedBeginningGuid != Guid.Empty : fixedEndGuid != Guid.Empty;
+		}
+
+		/// <summary>
+		/// True when the wall has a fixed corner with the other wall.
+		/// </summary>
+		public bool HasFixedIntersection(BaseWall wall)
+		{
+			return wall != null && (fixedBeginningGuid == wall.ObjectGuid || fixedEndGuid == wall.ObjectGuid);
+		}
+
+		/// <summary>
+		/// Fixes the corner at the given end with the other wall's end: both keep their joined
+		/// outlines until the corner is removed.
+		/// </summary>
+		public void ConnectFixedIntersection(IntersectionLocation location, BaseWall wall, IntersectionLocation wallLocation)
+		{
+			if (wall == null)
+				throw new BaseArgumentNullException("wall");
+			SetFixed(location, wall.ObjectGuid);
+			wall.SetFixed(wallLocation, ObjectGuid);
+		}
+
+		/// <summary>
+		/// Removes the fixed corner at the given end, on both walls.
+		/// </summary>
+		public void DisconnectFixedIntersection(IntersectionLocation location)
+		{
+			BaseWall other = GetConnectedWall(location);
+			SetFixed(location, Guid.Empty);
+			if (other != null)
+			{
+				if (other.fixedBeginningGuid == ObjectGuid)
+					other.fixedBeginningGuid = Guid.Empty;
+				if (other.fixedEndGuid == ObjectGuid)
+					other.fixedEndGuid = Guid.Empty;
+			}
+		}
+
+		/// <summary>
+		/// Removes the fixed corner with the other wall, on both walls.
+		/// </summary>
+		public void DisconnectFixedIntersection(BaseWall wall)
+		{
+			if (wall == null)
+				return;
+			if (fixedBeginningGuid == wall.ObjectGuid)
+				DisconnectFixedIntersection(IntersectionLocation.BeginWall);
+			if (fixedEndGuid == wall.ObjectGuid)
+				DisconnectFixedIntersection(IntersectionLocation.EndWall);
+		}
+
+		/// <summary>
+		/// The wall with a fixed corner at the given end, or null.
+		/// </summary>
+		public BaseWall GetConnectedWall(IntersectionLocation location)
+		{
+			switch (location)
+			{
+				case IntersectionLocation.BeginWall:
+					return FixedIntersectedWallBeginning;
+				case IntersectionLocation.EndWall:
+					return FixedIntersectedWallEnd;
+				default:
+					return null;
+			}
+		}
+
+		private void SetFixed(IntersectionLocation location, Guid guid)
+		{
+			if (location == IntersectionLocation.BeginWall || location == IntersectionLocation.Both)
+				fixedBeginningGuid = guid;
+			if (location == IntersectionLocation.EndWall || location == IntersectionLocation.Both)
+				fixedEndGuid = guid;
+		}
+
+		private BaseWall FindWall(Guid guid)
+		{
+			if (guid == Guid.Empty || objectDocument == null)
+				return null;
+			return objectDocument.FindBaseObjectByGuid(guid) as BaseWall;
+		}
+
+		#endregion
+
+		#region BaseObject
+
+		/// <summary>
+		/// In a plan the wall shows its outline, hatched, with the gaps of its openings; other 2D
+		/// views show its solid.
+		/// </summary>
+		public override void Insert2DRep(ViewMan2D viewMan)
+		{
+			if (!(viewMan is ViewManTopView))
+			{
+				base.Insert2DRep(viewMan);
+				return;
+			}
+			foreach (Poly2 piece in TopViewEdgesIntersected)
+			{
+				viewMan.InsertPoly2(this, piece, WallProps.WallFaceLineProps, FillProperties.DefaultHatch,
+					V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable, drawingPriority);
+			}
+		}
+
+		public override void Move(Vector3 translation, bool createUndoEntry)
+		{
+			base.Move(translation, createUndoEntry);
+			centerLine.Translate(translation);
+			topViewEdges.Translate(new Vector2(translation));
+		}
+
+		public override void Rotate(Vector3 center, Vector3 axis, double angle, bool createUndoEntry)
+		{
+			base.Rotate(center, axis, angle, createUndoEntry);
+			centerLine.Rotate(center, axis, angle);
+			Poly3 edges = new Poly3(topViewEdges, centerLine.p1.z);
+			edges.Rotate(center, axis, angle);
+			topViewEdges = new Poly2(edges);
+		}
+
+		public override void Transform(Matrix4 matrix, bool createUndoEntry)
+		{
+			base.Transform(matrix, createUndoEntry);
+			centerLine.Transform(matrix);
+			topViewEdges.Transform(matrix);
+		}
+
+		public override void OnReconstructReferences()
+		{
+			base.OnReconstructReferences();
+			openings = new List<BaseOpening>();
+			intersectedWalls = new List<BaseWall>();
+			if (objectDocument == null)
+				return;
+			foreach (Guid guid in childGuids)
+			{
+				BaseOpening opening = objectDocument.FindBaseObjectByGuid(guid) as BaseOpening;
+				if (opening != null)
+				{
+					openings.Add(opening);
+					opening.SetInsertionParent(this);
+				}
+			}
+		}
+
+		public override void OnDeserializationFinished()
+		{
+			base.OnDeserializationFinished();
+			ConstructSolidGeometry();
+		}
+
+		public override object Clone()
+		{
+			BaseWall clone = new BaseWall(this);
+			clone.objectGuid = Guid.NewGuid();
+			clone.openings.Clear();
+			clone.childGuids.Clear();
+			clone.fixedBeginningGuid = Guid.Empty;
+			clone.fixedEndGuid = Guid.Empty;
+			clone.ConstructSolidGeometry();
+			return clone;
+		}
+
+		public override object CloneUndo()
+		{
+			return new BaseWall(this);
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("CenterLine", centerLine);
+			info.AddValue("StartAngle", startAngle);
+			info.AddValue("EndAngle", endAngle);
+			info.AddValue("TopViewEdges", topViewEdges);
+			info.AddValue("IntersectAtBeginning", intersectAtBeginning);
+			info.AddValue("IntersectAtEnd", intersectAtEnd);
+			info.AddValue("FixedBeginning", fixedBeginningGuid);
+			info.AddValue("FixedEnd", fixedEndGuid);
+			info.AddValue("Children", childGuids);
+		}
+
+		#endregion
+	}
+}

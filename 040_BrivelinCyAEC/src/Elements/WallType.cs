@@ -1,0 +1,21 @@
+namespace Brivelin.CyAEC.Elements
+{
+	/// <summary>
+	/// The kinds of walls and beams the wall and bearer tools draw. The value is the sub type of
+	/// the wall's properties (<see cref="Brivelin.CyCore.BaseProperties.BaseObjectSubType"/>), so
+	/// each kind keeps its own defaults.
+	/// </summary>
+	public enum WallType
+	{
+		Outer = 0,
+		CarryingInner = 1,
+		NotCarryingInner = 2,
+		LightWeight = 3,
+		Moveable = 4,
+		DivideRoom = 5,
+		UnderBeam = 6,
+		UpstandBeam = 7,
+		Torso = 8,
+		Shape = 9
+	}
+}
