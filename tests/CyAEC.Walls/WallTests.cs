@@ -128,7 +128,7 @@ namespace Tests.CyAEC.Walls
 			Assert.Equal(2.0, window.PositionOnWall, 6);
 			Assert.Equal(whole - 1.01 * 1.26 * T, wall.Volume, 4);
 			// The plan shows the wall on both sides of the window.
-			Poly2List pieces = wall.TopViewEdgesIntersected;
+			Poly2List pieces = wall.GetPlanOutlines();
 			Assert.Equal(2, pieces.Count);
 			Assert.Equal(2 - 1.01 / 2, pieces[0][1].x, 6);
 			Assert.Equal(2 + 1.01 / 2, pieces[1][0].x, 6);

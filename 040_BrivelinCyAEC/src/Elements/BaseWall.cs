@@ -44,6 +44,13 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		protected Poly2 topViewEdges;
 
+		/// <summary>
+		/// The outline as the last joining with the other walls left it.
+		/// </summary>
+		protected Poly2 topViewEdgesIntersected;
+
+		private WallSideNumInput shownWallSide = WallSideNumInput.Deactivated;
+
 		/// <summary>False: the wall is not joined at its start (e.g. the first wall of a chain that
 		/// is still refined).</summary>
 		public bool intersectAtBeginning = true;
@@ -51,9 +58,12 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>False: the wall is not joined at its end.</summary>
 		public bool intersectAtEnd = true;
 
-		/// <summary>The walls this wall is joined with at either end.</summary>
+		/// <summary>The walls joined with this wall and where they meet it.</summary>
 		[NonSerialized]
-		internal List<BaseWall> intersectedWalls = new List<BaseWall>();
+		public List<IntersectionWall> intersectedWalls = new List<IntersectionWall>();
+
+		[NonSerialized]
+		private bool showTopViewEdges;
 
 		private bool isInterim;
 		private Guid fixedBeginningGuid = Guid.Empty;
@@ -122,6 +132,7 @@ namespace Brivelin.CyAEC.Elements
 			startAngle = source.startAngle;
 			endAngle = source.endAngle;
 			topViewEdges = new Poly2(source.topViewEdges);
+			topViewEdgesIntersected = new Poly2(source.topViewEdgesIntersected);
 			intersectAtBeginning = source.intersectAtBeginning;
 			intersectAtEnd = source.intersectAtEnd;
 			isInterim = source.isInterim;
@@ -138,6 +149,7 @@ namespace Brivelin.CyAEC.Elements
 			startAngle = info.GetDouble("StartAngle");
 			endAngle = info.GetDouble("EndAngle");
 			topViewEdges = (Poly2)info.GetValue("TopViewEdges", typeof(Poly2));
+			topViewEdgesIntersected = new Poly2(topViewEdges);
 			intersectAtBeginning = info.GetBoolean("IntersectAtBeginning");
 			intersectAtEnd = info.GetBoolean("IntersectAtEnd");
 			fixedBeginningGuid = (Guid)info.GetValue("FixedBeginning", typeof(Guid));
@@ -176,30 +188,66 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// The plan outline with the openings' gaps: one polygon per piece of wall between them.
+		/// The plan outline as the last joining with the other walls left it.
 		/// </summary>
-		public Poly2List TopViewEdgesIntersected
+		public Poly2 TopViewEdgesIntersected
+		{
+			get { return topViewEdgesIntersected; }
+		}
+
+		/// <summary>
+		/// The four faces of the plan outline: side i runs from corner i to corner i + 1.
+		/// </summary>
+		public List<WallSide> WallSides
 		{
 			get
 			{
-				Poly2List pieces = new Poly2List();
-				double length = Length;
-				double from = 0.0;
-				List<BaseOpening> sorted = new List<BaseOpening>(openings);
-				sorted.Sort(delegate(BaseOpening a, BaseOpening b) { return a.PositionOnWall.CompareTo(b.PositionOnWall); });
-				foreach (BaseOpening opening in sorted)
-				{
-					if (!opening.CutsPlan)
-						continue;
-					double a = opening.PositionOnWall - opening.Width / 2.0;
-					if (a > from)
-						pieces.Add(Piece(from, a));
-					from = Math.Max(from, opening.PositionOnWall + opening.Width / 2.0);
-				}
-				if (from < length)
-					pieces.Add(Piece(from, length));
-				return pieces;
+				List<WallSide> sides = new List<WallSide>();
+				for (int i = 0; i < topViewEdges.PointCount; i++)
+					sides.Add(new WallSide(topViewEdges.GetEdge(i)));
+				return sides;
 			}
+		}
+
+		/// <summary>
+		/// True to draw the plan outline highlighted, e.g. while a tool changes the wall.
+		/// </summary>
+		public bool ShowTopViewEdges
+		{
+			get { return showTopViewEdges; }
+			set { showTopViewEdges = value; }
+		}
+
+		/// <summary>
+		/// The face shown as the reference line of a numeric input, or Deactivated.
+		/// </summary>
+		public WallSideNumInput ShownWallSide
+		{
+			get { return shownWallSide; }
+		}
+
+		/// <summary>
+		/// The plan outline with the openings' gaps: one polygon per piece of wall between them.
+		/// </summary>
+		public Poly2List GetPlanOutlines()
+		{
+			Poly2List pieces = new Poly2List();
+			double length = Length;
+			double from = 0.0;
+			List<BaseOpening> sorted = new List<BaseOpening>(openings);
+			sorted.Sort(delegate(BaseOpening a, BaseOpening b) { return a.PositionOnWall.CompareTo(b.PositionOnWall); });
+			foreach (BaseOpening opening in sorted)
+			{
+				if (!opening.CutsPlan)
+					continue;
+				double a = opening.PositionOnWall - opening.Width / 2.0;
+				if (a > from)
+					pieces.Add(Piece(from, a));
+				from = Math.Max(from, opening.PositionOnWall + opening.Width / 2.0);
+			}
+			if (from < length)
+				pieces.Add(Piece(from, length));
+			return pieces;
 		}
 
 		/// <summary>
@@ -311,6 +359,30 @@ namespace Brivelin.CyAEC.Elements
 			points.Add(p2.AddedToPoint(-r, left).AddedToPoint(-r * te, dir));
 			points.Add(p1.AddedToPoint(-r, left).AddedToPoint(-r * ts, dir));
 			topViewEdges = new Poly2(points, true);
+			topViewEdgesIntersected = new Poly2(topViewEdges);
+		}
+
+		/// <summary>
+		/// Keeps the current outline as the joined one.
+		/// </summary>
+		internal void KeepIntersectedEdges()
+		{
+			topViewEdgesIntersected = new Poly2(topViewEdges);
+		}
+
+		/// <summary>
+		/// Shows the given face as the reference line of a numeric input; Deactivated hides it.
+		/// </summary>
+		/// <param name="side">Left, Right or InsertLine (the axis), or Deactivated.</param>
+		/// <param name="update">True to show the change in the views at once.</param>
+		public void AddWallSideLine(WallSideNumInput side, bool update)
+		{
+			bool inDocument = update && objectDocument != null && objectFoil != null;
+			if (inDocument)
+				objectDocument.ViewManRemove(this, false);
+			shownWallSide = side;
+			if (inDocument)
+				objectDocument.ViewManInsert(this, false);
 		}
 
 		/// <summary>
@@ -330,8 +402,19 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public void BuildPrimalGeometry()
 		{
+			BuildPrimalGeometry(true);
+		}
+
+		/// <summary>
+		/// Resets the outline and, if asked, builds the solid from it.
+		/// </summary>
+		public void BuildPrimalGeometry(bool constructSolid)
+		{
+			transformation.Reset();
+			transformation.MoveTo(centerLine.p1);
 			Reset();
-			ConstructSolidGeometry();
+			if (constructSolid)
+				ConstructSolidGeometry();
 		}
 
 		/// <summary>
@@ -343,14 +426,7 @@ namespace Brivelin.CyAEC.Elements
 			ClearSolidGeometry();
 			solidFacePolys.Clear();
 			DisposeVisualizationObject(false);
-			Poly2 outline = new Poly2(topViewEdges);
-			if (outline.Winding != Util.WindingRule.Clockwise)
-			{
-				Vector2List reversed = new Vector2List();
-				for (int i = topViewEdges.PointCount - 1; i >= 0; i--)
-					reversed.Add(new Vector2(topViewEdges[i]));
-				outline = new Poly2(reversed, true);
-			}
+			Poly2 outline = Clockwise(topViewEdges);
 			Solid solid = new Solid();
 			Poly2List contours = new Poly2List();
 			contours.Add(outline);
@@ -379,6 +455,66 @@ namespace Brivelin.CyAEC.Elements
 					v += solid.Volume();
 				return v;
 			}
+		}
+
+		/// <summary>
+		/// The outline of the wall as it would stand on the given axis, at its lower and upper
+		/// level, for a tool's cursor.
+		/// </summary>
+		public Poly3ExList CursorPolys(Line3 axis, IViewMapGeo viewMap)
+		{
+			Poly2 outline = OutlineOn(axis);
+			if (outline == null)
+				return null;
+			Poly3ExList polys = new Poly3ExList();
+			polys.Add(new Poly3Ex(new Poly3(outline, LowerLevel)));
+			polys.Add(new Poly3Ex(new Poly3(outline, UpperLevel)));
+			return polys;
+		}
+
+		/// <summary>
+		/// Puts the faces of the wall as it would stand on the given axis into the cursor's node.
+		/// </summary>
+		/// <returns>False when the axis has no length.</returns>
+		public bool AddCursor3D(Line3 axis, IGeometryNode node)
+		{
+			Poly2 outline = OutlineOn(axis);
+			if (outline == null || node == null)
+				return false;
+			Solid solid = new Solid();
+			Poly2List contours = new Poly2List();
+			contours.Add(Clockwise(outline));
+			solid.PolyBoxWithHoles(contours, LowerLevel, Height);
+			node.ClearGeometry();
+			node.AddPolygons(solid.FacesPolys());
+			solid.Dispose();
+			return true;
+		}
+
+		private Poly2 OutlineOn(Line3 axis)
+		{
+			if (axis == null || new Vector2(axis.p1).GetDistanceTo(new Vector2(axis.p2)) < Tolerance)
+				return null;
+			Vector2 p1 = new Vector2(axis.p1);
+			Vector2 p2 = new Vector2(axis.p2);
+			Vector2 left = p2.Subtracted(p1).Normalized().Perpendiculared();
+			double half = Thickness / 2.0;
+			Vector2List points = new Vector2List();
+			points.Add(p1.AddedToPoint(half, left));
+			points.Add(p2.AddedToPoint(half, left));
+			points.Add(p2.AddedToPoint(-half, left));
+			points.Add(p1.AddedToPoint(-half, left));
+			return new Poly2(points, true);
+		}
+
+		private static Poly2 Clockwise(Poly2 poly)
+		{
+			if (poly.Winding == Util.WindingRule.Clockwise)
+				return new Poly2(poly);
+			Vector2List reversed = new Vector2List();
+			for (int i = poly.PointCount - 1; i >= 0; i--)
+				reversed.Add(new Vector2(poly[i]));
+			return new Poly2(reversed, true);
 		}
 
 		private Poly2 Piece(double from, double to)
@@ -555,11 +691,26 @@ namespace Brivelin.CyAEC.Elements
 				base.Insert2DRep(viewMan);
 				return;
 			}
-			foreach (Poly2 piece in TopViewEdgesIntersected)
+			V2DObjectBehaviorFlags flags = V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable;
+			foreach (Poly2 piece in GetPlanOutlines())
+				viewMan.InsertPoly2(this, piece, WallProps.WallFaceLineProps, FillProperties.DefaultHatch, flags, drawingPriority);
+			if (showTopViewEdges)
+				viewMan.InsertPoly2(this, topViewEdges, new LineProperties(LineStyle.Solid, 0.5f, System.Drawing.Color.Red), FillProperties.Empty, V2DObjectBehaviorFlags.Visible, drawingPriority + 1);
+			Line3 reference = null;
+			switch (shownWallSide)
 			{
-				viewMan.InsertPoly2(this, piece, WallProps.WallFaceLineProps, FillProperties.DefaultHatch,
-					V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable, drawingPriority);
+				case WallSideNumInput.Left:
+					reference = new Line3(new Vector3(topViewEdges[0], LowerLevel), new Vector3(topViewEdges[1], LowerLevel));
+					break;
+				case WallSideNumInput.Right:
+					reference = new Line3(new Vector3(topViewEdges[3], LowerLevel), new Vector3(topViewEdges[2], LowerLevel));
+					break;
+				case WallSideNumInput.InsertLine:
+					reference = centerLine;
+					break;
 			}
+			if (reference != null)
+				viewMan.InsertLineSegment(this, reference.p1, reference.p2, new LineProperties(LineStyle.Solid, 0.5f, System.Drawing.Color.Red), V2DObjectBehaviorFlags.Visible, drawingPriority + 1);
 		}
 
 		public override void Move(Vector3 translation, bool createUndoEntry)
@@ -567,6 +718,7 @@ namespace Brivelin.CyAEC.Elements
 			base.Move(translation, createUndoEntry);
 			centerLine.Translate(translation);
 			topViewEdges.Translate(new Vector2(translation));
+			topViewEdgesIntersected.Translate(new Vector2(translation));
 		}
 
 		public override void Rotate(Vector3 center, Vector3 axis, double angle, bool createUndoEntry)
@@ -576,6 +728,7 @@ namespace Brivelin.CyAEC.Elements
 			Poly3 edges = new Poly3(topViewEdges, centerLine.p1.z);
 			edges.Rotate(center, axis, angle);
 			topViewEdges = new Poly2(edges);
+			topViewEdgesIntersected = new Poly2(topViewEdges);
 		}
 
 		public override void Transform(Matrix4 matrix, bool createUndoEntry)
@@ -583,13 +736,14 @@ namespace Brivelin.CyAEC.Elements
 			base.Transform(matrix, createUndoEntry);
 			centerLine.Transform(matrix);
 			topViewEdges.Transform(matrix);
+			topViewEdgesIntersected = new Poly2(topViewEdges);
 		}
 
 		public override void OnReconstructReferences()
 		{
 			base.OnReconstructReferences();
 			openings = new List<BaseOpening>();
-			intersectedWalls = new List<BaseWall>();
+			intersectedWalls = new List<IntersectionWall>();
 			if (objectDocument == null)
 				return;
 			foreach (Guid guid in childGuids)

@@ -8,6 +8,10 @@ namespace Brivelin.CyAEC.Elements
 		None,
 		BeginWall,
 		EndWall,
-		Both
+		Both,
+		/// <summary>Another wall meets this wall's first point.</summary>
+		Point1,
+		/// <summary>Another wall meets this wall's second point.</summary>
+		Point2
 	}
 }

@@ -66,12 +66,14 @@ namespace Brivelin.CyAEC.Elements.Wall
 				{
 					if (other == wall || other == excluded)
 						continue;
-					if (Join(wall, other, true, tolerance) | Join(wall, other, false, tolerance))
+					bool atBegin = Join(wall, other, true, tolerance);
+					bool atEnd = Join(wall, other, false, tolerance);
+					if (atBegin || atEnd)
 					{
-						if (!wall.intersectedWalls.Contains(other))
-							wall.intersectedWalls.Add(other);
-						if (!other.intersectedWalls.Contains(wall))
-							other.intersectedWalls.Add(wall);
+						IntersectionLocation location = atBegin && atEnd ? IntersectionLocation.Both :
+							atBegin ? IntersectionLocation.Point1 : IntersectionLocation.Point2;
+						wall.intersectedWalls.RemoveAll(delegate(IntersectionWall iw) { return iw.WallGuid == other.ObjectGuid; });
+						wall.intersectedWalls.Add(new IntersectionWall(other.ObjectGuid, location));
 					}
 				}
 			}
@@ -79,6 +81,10 @@ namespace Brivelin.CyAEC.Elements.Wall
 			{
 				foreach (BaseWall wall in changed)
 					wall.ConstructSolidGeometry();
+			}
+			foreach (BaseWall wall in changed)
+			{
+				wall.KeepIntersectedEdges();
 			}
 		}
 

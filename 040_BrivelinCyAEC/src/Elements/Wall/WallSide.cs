@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Geo2D;
+
+namespace Brivelin.CyAEC.Elements.Wall
+{
+	/// <summary>
+	/// One face of a wall's plan outline, as the line segments it is made of.
+	/// </summary>
+	public class WallSide
+	{
+		private readonly List<Line2> segments;
+
+		public WallSide(Line2 edge)
+		{
+			segments = new List<Line2>();
+			segments.Add(edge);
+		}
+
+		public List<Line2> Segments
+		{
+			get { return segments; }
+		}
+
+		/// <summary>
+		/// Direction from the face's first point to its last.
+		/// </summary>
+		public Vector2 Direction
+		{
+			get { return segments[segments.Count - 1].p2.Subtracted(segments[0].p1); }
+		}
+
+		public double Length
+		{
+			get { return segments[0].p1.GetDistanceTo(segments[segments.Count - 1].p2); }
+		}
+	}
+}
