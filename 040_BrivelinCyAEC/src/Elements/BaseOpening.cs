@@ -283,6 +283,17 @@ namespace Brivelin.CyAEC.Elements
 			return distance;
 		}
 
+		/// <summary>
+		/// Builds the opening and its wall anew from its changed properties.
+		/// </summary>
+		protected override void OnAppliedData(AppliedDataEventArgs eventArgs)
+		{
+			base.OnAppliedData(eventArgs);
+			ConstructSolidGeometry();
+			if (insertionWall != null)
+				insertionWall.ConstructSolidGeometry();
+		}
+
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);

@@ -739,6 +739,20 @@ namespace Brivelin.CyAEC.Elements
 			topViewEdgesIntersected = new Poly2(topViewEdges);
 		}
 
+		/// <summary>
+		/// After its properties changed (e.g. in its property pages) the wall is joined anew with
+		/// its neighbours and built again.
+		/// </summary>
+		protected override void OnAppliedData(AppliedDataEventArgs eventArgs)
+		{
+			base.OnAppliedData(eventArgs);
+			BFoil foil = Foil;
+			if (foil != null)
+				WallIntersector.AddOneWall(this, foil, IntersectionMode.Layout, false, false, new BaseObjectCollList());
+			else
+				BuildPrimalGeometry(true);
+		}
+
 		public override void OnReconstructReferences()
 		{
 			base.OnReconstructReferences();

@@ -14,6 +14,8 @@ namespace Brivelin.CyAEC.Elements
 		Moveable = 4,
 		DivideRoom = 5,
 		UnderBeam = 6,
+		/// <summary>A downstand beam: hangs from the ceiling above.</summary>
+		TiefeWand = UnderBeam,
 		UpstandBeam = 7,
 		Torso = 8,
 		Shape = 9

@@ -1,0 +1,187 @@
+using System;
+using System.Runtime.Serialization;
+using Brivelin.CyCore;
+using Brivelin.CyCore.V2D;
+using Brivelin.CyGUI.Drawing;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.CySolid;
+using Brivelin.CyVisu.Public;
+using Brivelin.PrilaZo;
+
+namespace Brivelin.CyAEC.Elements
+{
+	/// <summary>
+	/// A flat element over a plan outline with holes, between two levels: the common part of
+	/// ceilings and floors. Its solid is the outline raised from its bottom to its top level,
+	/// less the holes.
+	/// </summary>
+	[Serializable]
+	public abstract class BaseSlab : AECElement
+	{
+		protected Poly2 contour;
+		protected Poly2List holes;
+
+		protected BaseSlab(Document doc, Poly2 contour, Poly2List holes)
+			: base(doc)
+		{
+			if (contour == null)
+				throw new BaseArgumentNullException("contour");
+			if (contour.PointCount < 3 || Math.Abs(contour.Area) < BaseWall.Tolerance)
+				throw new BaseArgumentException("The outline encloses no area.");
+			this.contour = new Poly2(contour);
+			this.contour.Closed = true;
+			this.holes = holes != null ? new Poly2List(holes) : new Poly2List();
+			visualizationMaterials.Add(SceneManager.CreateBaseMaterial());
+		}
+
+		protected BaseSlab(BaseSlab source)
+			: base(source)
+		{
+			contour = new Poly2(source.contour);
+			holes = new Poly2List();
+			foreach (Poly2 hole in source.holes)
+				holes.Add(new Poly2(hole));
+		}
+
+		protected BaseSlab(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			contour = (Poly2)info.GetValue("Contour", typeof(Poly2));
+			holes = new Poly2List((Poly2[])info.GetValue("Holes", typeof(Poly2[])));
+		}
+
+		/// <summary>
+		/// The plan outline.
+		/// </summary>
+		public Poly2 Contour
+		{
+			get { return contour; }
+		}
+
+		/// <summary>
+		/// The holes through the slab.
+		/// </summary>
+		public Poly2List Holes
+		{
+			get { return holes; }
+		}
+
+		public abstract double Thickness { get; }
+
+		/// <summary>
+		/// The level of the slab's underside.
+		/// </summary>
+		public abstract double BottomLevel { get; }
+
+		/// <summary>
+		/// Adds a hole through the slab; it must lie inside the outline.
+		/// </summary>
+		public void AddHole(Poly2 hole)
+		{
+			if (hole == null)
+				throw new BaseArgumentNullException("hole");
+			foreach (Vector2 p in hole.Points)
+			{
+				if (!contour.IsPointInside(p))
+					throw new BaseArgumentException("The hole does not lie in the slab.");
+			}
+			holes.Add(new Poly2(hole));
+			ConstructSolidGeometry();
+		}
+
+		public override void ConstructSolidGeometry()
+		{
+			ClearSolidGeometry();
+			solidFacePolys.Clear();
+			DisposeVisualizationObject(false);
+			Poly2List contours = new Poly2List();
+			contours.Add(Oriented(contour, true));
+			foreach (Poly2 hole in holes)
+				contours.Add(Oriented(hole, false));
+			Solid solid = new Solid();
+			solid.PolyBoxWithHoles(contours, BottomLevel, Thickness);
+			solids.Add(solid);
+		}
+
+		/// <summary>
+		/// Volume of the slab less its holes.
+		/// </summary>
+		public double Volume
+		{
+			get
+			{
+				double v = 0.0;
+				foreach (Solid solid in solids)
+					v += solid.Volume();
+				return v;
+			}
+		}
+
+		/// <summary>
+		/// Builds the slab anew from its changed properties.
+		/// </summary>
+		protected override void OnAppliedData(AppliedDataEventArgs eventArgs)
+		{
+			base.OnAppliedData(eventArgs);
+			ConstructSolidGeometry();
+		}
+
+		public override void Insert2DRep(ViewMan2D viewMan)
+		{
+			if (!(viewMan is ViewManTopView))
+			{
+				base.Insert2DRep(viewMan);
+				return;
+			}
+			V2DObjectBehaviorFlags flags = V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable;
+			viewMan.InsertPoly2(this, contour, LineProperties.Default, FillProperties.Empty, flags, drawingPriority);
+			foreach (Poly2 hole in holes)
+				viewMan.InsertPoly2(this, hole, LineProperties.Default, FillProperties.Empty, flags, drawingPriority);
+		}
+
+		public override void Move(Vector3 translation, bool createUndoEntry)
+		{
+			base.Move(translation, createUndoEntry);
+			contour.Translate(new Vector2(translation));
+			foreach (Poly2 hole in holes)
+				hole.Translate(new Vector2(translation));
+		}
+
+		public override void Transform(Matrix4 matrix, bool createUndoEntry)
+		{
+			base.Transform(matrix, createUndoEntry);
+			contour.Transform(matrix);
+			foreach (Poly2 hole in holes)
+				hole.Transform(matrix);
+		}
+
+		public override void OnDeserializationFinished()
+		{
+			base.OnDeserializationFinished();
+			ConstructSolidGeometry();
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("Contour", contour);
+			Poly2[] array = new Poly2[holes.Count];
+			for (int i = 0; i < holes.Count; i++)
+				array[i] = holes[i];
+			info.AddValue("Holes", array);
+		}
+
+		private static Poly2 Oriented(Poly2 poly, bool clockwise)
+		{
+			bool isClockwise = poly.Winding == Util.WindingRule.Clockwise;
+			if (isClockwise == clockwise)
+				return new Poly2(poly);
+			Vector2List reversed = new Vector2List();
+			for (int i = poly.PointCount - 1; i >= 0; i--)
+				reversed.Add(new Vector2(poly[i]));
+			return new Poly2(reversed, true);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace Brivelin.CyAEC.Elements.Chimney
+{
+	/// <summary>
+	/// The cross-section of a chimney.
+	/// </summary>
+	public enum ChimneyType
+	{
+		Rect,
+		Ellipticall
+	}
+}

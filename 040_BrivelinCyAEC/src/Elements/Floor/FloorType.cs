@@ -1,0 +1,10 @@
+namespace Brivelin.CyAEC.Elements.Floor
+{
+	/// <summary>
+	/// Sub types of floors.
+	/// </summary>
+	public enum FloorType
+	{
+		Floor
+	}
+}
