@@ -94,5 +94,22 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+	
+		#region Materials
+
+		/// <summary>
+		/// Gives the element the base material its solids are shown with, when the scene manager
+		/// has one (not before the program's start has set it up).
+		/// </summary>
+		protected void AddBaseMaterial()
+		{
+			Brivelin.CyVisu.Public.IMaterial material = Brivelin.CyVisu.Public.SceneManager.CreateBaseMaterial();
+			if (material == null)
+				return;
+			material.LockDispose = true;
+			visualizationMaterials.Add(material);
+		}
+
+		#endregion
 	}
 }

@@ -30,7 +30,7 @@ namespace Brivelin.CyAEC.Elements
 				throw new BaseArgumentException("The properties hold no BaseChimneyProperties.");
 			if (!FluesFit)
 				throw new BaseArgumentException("The flues do not fit in the chimney.");
-			visualizationMaterials.Add(SceneManager.CreateBaseMaterial());
+			AddBaseMaterial();
 			transformation.MoveTo(position ?? Vector3.zeroVector);
 			ConstructSolidGeometry();
 		}

@@ -45,7 +45,7 @@ namespace Brivelin.CyAEC.Elements
 				objectProps.Add(cloneProperties ? (BaseProperties)props.Clone() : props);
 			if (OpeningProps == null)
 				throw new BaseArgumentException("The properties hold no opening properties.");
-			visualizationMaterials.Add(SceneManager.CreateBaseMaterial());
+			AddBaseMaterial();
 			transformation.MoveTo(insertionPoint ?? Vector3.zeroVector);
 			if (wall != null)
 				wall.AddChildElement(this, true);

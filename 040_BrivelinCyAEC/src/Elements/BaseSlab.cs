@@ -33,7 +33,7 @@ namespace Brivelin.CyAEC.Elements
 			this.contour = new Poly2(contour);
 			this.contour.Closed = true;
 			this.holes = holes != null ? new Poly2List(holes) : new Poly2List();
-			visualizationMaterials.Add(SceneManager.CreateBaseMaterial());
+			AddBaseMaterial();
 		}
 
 		protected BaseSlab(BaseSlab source)

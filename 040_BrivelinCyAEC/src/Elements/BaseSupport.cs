@@ -30,7 +30,7 @@ namespace Brivelin.CyAEC.Elements
 				objectProps.Add((BaseProperties)props.Clone());
 			if (SupportProps == null)
 				throw new BaseArgumentException("The properties hold no BaseSupportProperties.");
-			visualizationMaterials.Add(SceneManager.CreateBaseMaterial());
+			AddBaseMaterial();
 			transformation.MoveTo(position ?? Vector3.zeroVector);
 			ConstructSolidGeometry();
 		}

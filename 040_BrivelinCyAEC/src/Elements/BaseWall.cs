@@ -120,7 +120,7 @@ namespace Brivelin.CyAEC.Elements
 			this.endAngle = endAngle;
 			this.childGuids = new GuidCollList();
 			this.transformation.MoveTo(centerLine.p1);
-			this.visualizationMaterials.Add(SceneManager.CreateBaseMaterial());
+			AddBaseMaterial();
 			Reset();
 			ConstructSolidGeometry();
 		}
