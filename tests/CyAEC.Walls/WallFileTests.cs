@@ -35,7 +35,6 @@ namespace Tests.CyAEC.Walls
 				props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true));
 				BaseWall wall = new BaseWall(doc, story, new Vector3(axis[0], axis[1], 0), new Vector3(axis[2], axis[3], 0), 0.0, 0.0, props);
 				doc.Insert(wall, foil, Document.UndoMode.None, false);
-				WallIntersector.AddOneWall(wall, foil, IntersectionMode.Layout, false, false, new BaseObjectCollList());
 				if (first == null)
 					first = wall;
 			}

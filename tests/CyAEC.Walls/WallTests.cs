@@ -34,7 +34,7 @@ namespace Tests.CyAEC.Walls
 		}
 
 		/// <summary>
-		/// Draws a wall as the wall tool does: inserted on the story's foil, then joined with the
+		/// Draws a wall as the wall tool does: inserted on the story's foil, where it joins the
 		/// walls it meets.
 		/// </summary>
 		private BaseWall Draw(double x1, double y1, double x2, double y2)
@@ -46,7 +46,6 @@ namespace Tests.CyAEC.Walls
 			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.CarryingInner, true));
 			BaseWall wall = new BaseWall(doc, story, new Vector3(x1, y1, 0), new Vector3(x2, y2, 0), 0.0, 0.0, props);
 			doc.Insert(wall, foil, Document.UndoMode.None, false);
-			WallIntersector.AddOneWall(wall, foil, IntersectionMode.Layout, false, false, new BaseObjectCollList());
 			return wall;
 		}
 
@@ -95,11 +94,8 @@ namespace Tests.CyAEC.Walls
 			BaseWall first = Draw(0, 0, 4, 0);
 			BaseWall second = Draw(4, 0, 4, 3);
 
-			BaseObjectCollList changed = new BaseObjectCollList();
-			WallIntersector.RemoveOneWallEx(second, foil, story, false, changed);
 			doc.Remove(second, Document.UndoMode.None);
 
-			Assert.Contains(first, changed);
 			AssertPoint(4, T / 2, first.TopViewEdges[1]);
 			AssertPoint(4, -T / 2, first.TopViewEdges[2]);
 		}
@@ -122,7 +118,9 @@ namespace Tests.CyAEC.Walls
 			BasePropertiesCollList props = new BasePropertiesCollList();
 			props.Add(new BaseWindowProperties());
 			BaseWindow window = new BaseWindow(doc, null, null, new Vector3(2, 0, 0), props, true);
-			wall.AddChildElement(window, true);
+			// As the window tool does: the window goes into the document, then into its wall.
+			doc.Insert(window, foil, Document.UndoMode.None, false);
+			wall.AddChildElement(window, false);
 
 			Assert.Same(wall, window.InsertionWall);
 			Assert.Equal(2.0, window.PositionOnWall, 6);
@@ -133,9 +131,11 @@ namespace Tests.CyAEC.Walls
 			Assert.Equal(2 - 1.01 / 2, pieces[0][1].x, 6);
 			Assert.Equal(2 + 1.01 / 2, pieces[1][0].x, 6);
 
-			// Taken out again, the gap closes.
-			window.SetInsertionParent(null);
+			// Deleted, the window's gap closes; put back, it opens again.
+			doc.Remove(window, Document.UndoMode.None);
 			Assert.Equal(whole, wall.Volume, 4);
+			doc.Insert(window, foil, Document.UndoMode.None, false);
+			Assert.Equal(whole - 1.01 * 1.26 * T, wall.Volume, 4);
 		}
 
 		[Fact]

@@ -29,6 +29,8 @@ namespace Brivelin.CyAEC.Elements
 		[NonSerialized]
 		private BaseWall insertionWall;
 
+		private double refNormalRotationZ;
+
 		/// <param name="doc">The document.</param>
 		/// <param name="wall">The wall the opening is inserted in, or null for an opening still
 		/// following the cursor.</param>
@@ -57,12 +59,14 @@ namespace Brivelin.CyAEC.Elements
 		{
 			wallGuid = source.wallGuid;
 			insertionWall = source.insertionWall;
+			refNormalRotationZ = source.refNormalRotationZ;
 		}
 
 		protected BaseOpening(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
 			wallGuid = (Guid)info.GetValue("Wall", typeof(Guid));
+			refNormalRotationZ = info.GetDouble("RefNormalRotationZ");
 		}
 
 		#region Properties
@@ -102,17 +106,13 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// Rotation about z that turns the opening's x axis along its wall.
+		/// Rotation about z that turns the opening's x axis along its wall; set from the wall
+		/// the opening is inserted in, or by the tool while the opening follows the cursor.
 		/// </summary>
 		public double RefNormalRotationZ
 		{
-			get
-			{
-				if (insertionWall == null)
-					return 0.0;
-				Vector3 dir = insertionWall.Direction;
-				return Math.Atan2(dir.y, dir.x);
-			}
+			get { return refNormalRotationZ; }
+			set { refNormalRotationZ = value; }
 		}
 
 		/// <summary>
@@ -177,6 +177,8 @@ namespace Brivelin.CyAEC.Elements
 			}
 			insertionWall = wall;
 			wallGuid = wall.ObjectGuid;
+			Vector3 dir = wall.Direction;
+			refNormalRotationZ = Math.Atan2(dir.y, dir.x);
 		}
 
 		/// <summary>
@@ -284,6 +286,38 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// An opening put back on its foil (e.g. by undo of its deletion) is cut into its wall
+		/// again.
+		/// </summary>
+		public override void FinalizeInsert(bool sendEvents)
+		{
+			base.FinalizeInsert(sendEvents);
+			if (insertionWall != null && !insertionWall.Openings.Contains(this) && insertionWall.Foil != null)
+			{
+				insertionWall.AddChildElement(this, true);
+			}
+		}
+
+		/// <summary>
+		/// A deleted opening closes its gap in the wall; it keeps its wall for an undo.
+		/// </summary>
+		public override void FinalizeRemove(bool sendEvents, BFoil foil)
+		{
+			base.FinalizeRemove(sendEvents, foil);
+			if (insertionWall != null && insertionWall.Openings.Contains(this))
+			{
+				BaseWall wall = insertionWall;
+				bool inViews = objectDocument != null && wall.Foil != null;
+				if (inViews)
+					objectDocument.ViewManRemove(wall, false);
+				wall.RemoveChildElement(this);
+				insertionWall = wall;
+				if (inViews)
+					objectDocument.ViewManInsert(wall, false);
+			}
+		}
+
+		/// <summary>
 		/// Builds the opening and its wall anew from its changed properties.
 		/// </summary>
 		protected override void OnAppliedData(AppliedDataEventArgs eventArgs)
@@ -298,6 +332,7 @@ namespace Brivelin.CyAEC.Elements
 		{
 			base.GetObjectData(info, context);
 			info.AddValue("Wall", wallGuid);
+			info.AddValue("RefNormalRotationZ", refNormalRotationZ);
 		}
 
 		public override void OnDeserializationFinished()

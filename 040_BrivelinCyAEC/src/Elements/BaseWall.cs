@@ -539,21 +539,27 @@ namespace Brivelin.CyAEC.Elements
 		/// Inserts an opening in the wall: the wall's solid is built anew with its gap.
 		/// </summary>
 		/// <param name="element">The opening.</param>
-		/// <param name="rebuild">True to build the wall anew at once.</param>
-		public void AddChildElement(AECElement element, bool rebuild)
+		/// <param name="updateViews">True to show the wall anew in the views at once; false when
+		/// the caller takes the wall out of the views and puts it back itself.</param>
+		public void AddChildElement(AECElement element, bool updateViews)
 		{
 			BaseOpening opening = element as BaseOpening;
 			if (opening == null)
 				throw new BaseArgumentException("Only openings can be inserted in a wall.");
 			opening.CheckFits(this);
+			bool inViews = updateViews && objectDocument != null && objectFoil != null;
+			if (inViews)
+				objectDocument.ViewManRemove(this, false);
 			if (!openings.Contains(opening))
 			{
 				openings.Add(opening);
 				childGuids.Add(opening.ObjectGuid);
 			}
 			opening.SetInsertionParent(this);
-			if (rebuild)
-				ConstructSolidGeometry();
+			opening.ConstructSolidGeometry();
+			ConstructSolidGeometry();
+			if (inViews)
+				objectDocument.ViewManInsert(this, false);
 		}
 
 		/// <summary>
@@ -711,6 +717,46 @@ namespace Brivelin.CyAEC.Elements
 			}
 			if (reference != null)
 				viewMan.InsertLineSegment(this, reference.p1, reference.p2, new LineProperties(LineStyle.Solid, 0.5f, System.Drawing.Color.Red), V2DObjectBehaviorFlags.Visible, drawingPriority + 1);
+		}
+
+		/// <summary>
+		/// A wall put on a foil (drawn, pasted, or brought back by undo) joins the walls it meets
+		/// there; a wall still being drawn (IsInterim) is joined by its tool.
+		/// </summary>
+		public override void FinalizeInsert(bool sendEvents)
+		{
+			base.FinalizeInsert(sendEvents);
+			BFoil foil = Foil;
+			if (isInterim || objectDocument == null || foil == null)
+				return;
+			BaseObjectCollList changed = new BaseObjectCollList();
+			WallIntersector.AddOneWall(this, foil, WallProps.IntersectionMode, false, false, changed);
+			ShowAnew(objectDocument, changed);
+		}
+
+		/// <summary>
+		/// A wall taken off its foil leaves the walls it met with square ends again.
+		/// </summary>
+		public override void FinalizeRemove(bool sendEvents, BFoil foil)
+		{
+			base.FinalizeRemove(sendEvents, foil);
+			if (isInterim || foil == null || objectDocument == null)
+				return;
+			BaseObjectCollList changed = new BaseObjectCollList();
+			WallIntersector.RemoveOneWallEx(this, foil, null, false, changed);
+			ShowAnew(objectDocument, changed);
+		}
+
+		private void ShowAnew(Document doc, BaseObjectCollList walls)
+		{
+			foreach (IBaseObject obj in walls)
+			{
+				BaseWall wall = obj as BaseWall;
+				if (wall == null || wall.Foil == null)
+					continue;
+				doc.ViewManRemove(wall, false);
+				doc.ViewManInsert(wall, false);
+			}
 		}
 
 		public override void Move(Vector3 translation, bool createUndoEntry)
