@@ -154,8 +154,29 @@ namespace Tests.CyAEC.Walls
 			tooHigh.Height = 2.6;
 			Assert.Throws<BaseArgumentOutOfRangeException>(() => wall.AddChildElement(tooHigh, true));
 
+			BasePropertiesCollList cutOutProps = new BasePropertiesCollList();
+			BaseCutOutProperties niche = new BaseCutOutProperties();
+			niche.Depth = T;
+			cutOutProps.Add(niche);
+			BaseCutOut throughTheWall = new BaseCutOut(doc, null, null, new Vector3(2, 0, 0), cutOutProps, true);
+			Assert.Throws<BaseArgumentOutOfRangeException>(() => wall.AddChildElement(throughTheWall, true));
+
 			Assert.Empty(wall.Openings);
 			Assert.Equal(whole, wall.Volume, 4);
+		}
+
+		[Fact]
+		public void ACutOutIsARecessOfItsDepthAndLeavesThePlanWhole()
+		{
+			BaseWall wall = Draw(0, 0, 4, 0);
+			double whole = wall.Volume;
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			props.Add(new BaseCutOutProperties());
+			BaseCutOut niche = new BaseCutOut(doc, null, null, new Vector3(2, 0, 0), props, true);
+			wall.AddChildElement(niche, true);
+
+			Assert.Equal(whole - 1.0 * 2.0 * 0.1, wall.Volume, 4);
+			Assert.Single(wall.GetPlanOutlines());
 		}
 	}
 }

@@ -39,6 +39,41 @@ namespace Brivelin.CyAEC.Elements
 			get { return 0.0; }
 		}
 
+		/// <summary>
+		/// A cut-out must also leave some of the wall behind it.
+		/// </summary>
+		public override void CheckFits(BaseWall wall)
+		{
+			base.CheckFits(wall);
+			if (CutOutProps.Depth >= wall.Thickness)
+				throw new Brivelin.PrilaZo.BaseArgumentOutOfRangeException("depth", CutOutProps.Depth, "A cut-out must be shallower than its wall.");
+		}
+
+		/// <summary>
+		/// A cut-out is a recess: the plan keeps the wall whole.
+		/// </summary>
+		public override bool CutsPlan
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// The recess: the cut-out's size, its depth into the wall from the wall's left face.
+		/// </summary>
+		public override Brivelin.CySolid.Solid OpeningSolid
+		{
+			get
+			{
+				if (InsertionWall == null)
+					return null;
+				double depth = CutOutProps.Depth;
+				if (CutOutProps.AutoHeight)
+					Height = InsertionWall.Height - Level;
+				// The box reaches a little out of the face so no skin is left on it.
+				return CreateBox(depth + 0.01, 0.0, InsertionWall.Thickness / 2.0 - depth / 2.0 + 0.005);
+			}
+		}
+
 		public override object Clone()
 		{
 			BaseCutOut clone = new BaseCutOut(this);

@@ -45,8 +45,8 @@ namespace Brivelin.CyAEC.Elements
 				throw new BaseArgumentNullException("properties");
 			foreach (BaseProperties props in properties)
 				objectProps.Add(cloneProperties ? (BaseProperties)props.Clone() : props);
-			if (OpeningProps == null)
-				throw new BaseArgumentException("The properties hold no opening properties.");
+			if (DimensionProps == null)
+				throw new BaseArgumentException("The properties hold no size of the opening.");
 			AddBaseMaterial();
 			transformation.MoveTo(insertionPoint ?? Vector3.zeroVector);
 			if (wall != null)
@@ -71,21 +71,32 @@ namespace Brivelin.CyAEC.Elements
 
 		#region Properties
 
+		/// <summary>
+		/// The opening's rabbet, or null.
+		/// </summary>
 		public BaseOpeningProperties OpeningProps
 		{
-			get { return objectProps.GetTypedObject(typeof(BaseOpeningProperties), true) as BaseOpeningProperties; }
+			get { return objectProps.GetTypedObject(typeof(BaseOpeningProperties)) as BaseOpeningProperties; }
+		}
+
+		/// <summary>
+		/// The opening's size: its window, door, hole or cut-out properties.
+		/// </summary>
+		public OpeningDimensionProperties DimensionProps
+		{
+			get { return objectProps.GetTypedObject(typeof(OpeningDimensionProperties), true) as OpeningDimensionProperties; }
 		}
 
 		public double Width
 		{
-			get { return OpeningProps.Width; }
-			set { OpeningProps.Width = value; }
+			get { return DimensionProps.Width; }
+			set { DimensionProps.Width = value; }
 		}
 
 		public double Height
 		{
-			get { return OpeningProps.Height; }
-			set { OpeningProps.Height = value; }
+			get { return DimensionProps.Height; }
+			set { DimensionProps.Height = value; }
 		}
 
 		/// <summary>
@@ -93,8 +104,8 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public double Level
 		{
-			get { return OpeningProps.ParapetHeight; }
-			set { OpeningProps.ParapetHeight = value; }
+			get { return DimensionProps.ParapetHeight; }
+			set { DimensionProps.ParapetHeight = value; }
 		}
 
 		/// <summary>
@@ -185,7 +196,7 @@ namespace Brivelin.CyAEC.Elements
 		/// Throws when the opening at its origin does not lie on the wall's axis or does not fit in
 		/// the wall's length and height.
 		/// </summary>
-		public void CheckFits(BaseWall wall)
+		public virtual void CheckFits(BaseWall wall)
 		{
 			if (wall == null)
 				throw new BaseArgumentNullException("wall");
@@ -245,6 +256,15 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		protected Solid CreateBox(double depth, double extraHeight)
 		{
+			return CreateBox(depth, extraHeight, 0.0);
+		}
+
+		/// <summary>
+		/// As CreateBox, its middle moved across the wall by offset (to the wall's left when
+		/// positive).
+		/// </summary>
+		protected Solid CreateBox(double depth, double extraHeight, double offset)
+		{
 			Vector3 origin = transformation.Matrix.Origin;
 			double angle = RefNormalRotationZ;
 			Vector3 along = new Vector3(Math.Cos(angle), Math.Sin(angle), 0.0);
@@ -252,6 +272,7 @@ namespace Brivelin.CyAEC.Elements
 			double half = Width / 2.0;
 			double d = depth / 2.0;
 			double bottom = origin.z + Level;
+			origin = origin + offset * across;
 			Vector3List points = new Vector3List();
 			points.Add(origin + (-half) * along + d * across);
 			points.Add(origin + half * along + d * across);

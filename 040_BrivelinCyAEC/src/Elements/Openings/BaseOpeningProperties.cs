@@ -7,15 +7,12 @@ using Brivelin.PrilaZo;
 namespace Brivelin.CyAEC.Elements.Openings
 {
 	/// <summary>
-	/// Size and sill height of an opening in a wall, and its rabbet: the rebate of the reveal that
-	/// the frame sits in.
+	/// The rabbet of an opening in a wall: the rebate of the reveal that the frame sits in. An
+	/// opening's size is held apart, in its window, door, hole or cut-out properties.
 	/// </summary>
 	[Serializable]
 	public class BaseOpeningProperties : AECProperties, ICyDialogDefaultsProvider
 	{
-		private double width;
-		private double height;
-		private double parapetHeight;
 		private RabbetType rabbetType = RabbetType.None;
 		private double rabbetLeft;
 		private double rabbetRight;
@@ -23,12 +20,9 @@ namespace Brivelin.CyAEC.Elements.Openings
 		private double rabbetBottom;
 		private double rabbetDepth;
 
-		public BaseOpeningProperties(Type baseObjectType, int subType, double width, double height, double parapetHeight)
+		public BaseOpeningProperties(Type baseObjectType, int subType)
 			: base(baseObjectType, subType)
 		{
-			Width = width;
-			Height = height;
-			ParapetHeight = parapetHeight;
 		}
 
 		public BaseOpeningProperties(BaseOpeningProperties source)
@@ -42,57 +36,12 @@ namespace Brivelin.CyAEC.Elements.Openings
 		protected BaseOpeningProperties(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
-			width = info.GetDouble("Width");
-			height = info.GetDouble("Height");
-			parapetHeight = info.GetDouble("ParapetHeight");
 			rabbetType = (RabbetType)info.GetInt32("RabbetType");
 			rabbetLeft = info.GetDouble("RabbetLeft");
 			rabbetRight = info.GetDouble("RabbetRight");
 			rabbetTop = info.GetDouble("RabbetTop");
 			rabbetBottom = info.GetDouble("RabbetBottom");
 			rabbetDepth = info.GetDouble("RabbetDepth");
-		}
-
-		/// <summary>
-		/// Width of the opening along the wall.
-		/// </summary>
-		public double Width
-		{
-			get { return width; }
-			set
-			{
-				if (value <= 0.0)
-					throw new BaseArgumentOutOfRangeException("value", value, "An opening must be wider than zero.");
-				width = value;
-			}
-		}
-
-		/// <summary>
-		/// Height of the opening.
-		/// </summary>
-		public double Height
-		{
-			get { return height; }
-			set
-			{
-				if (value <= 0.0)
-					throw new BaseArgumentOutOfRangeException("value", value, "An opening must be higher than zero.");
-				height = value;
-			}
-		}
-
-		/// <summary>
-		/// Height of the opening's bottom (the sill) above the wall's lower level.
-		/// </summary>
-		public double ParapetHeight
-		{
-			get { return parapetHeight; }
-			set
-			{
-				if (value < 0.0)
-					throw new BaseArgumentOutOfRangeException("value", value, "An opening cannot start below its wall.");
-				parapetHeight = value;
-			}
 		}
 
 		public RabbetType RabbetType
@@ -131,31 +80,23 @@ namespace Brivelin.CyAEC.Elements.Openings
 			set { rabbetDepth = value; }
 		}
 
-		public virtual bool ReadDefaults(CyDialogDefaultsEventArgs eventArgs)
+		public bool ReadDefaults(CyDialogDefaultsEventArgs eventArgs)
 		{
 			Brivelin.PrilaZo.Configuration.CyConfigCategory cat = eventArgs.ConfigCategory;
 			if (cat == null)
 				return false;
-			double w = cat.GetValue<double>("Width", width);
-			if (w > 0.0)
-				width = w;
-			double h = cat.GetValue<double>("Height", height);
-			if (h > 0.0)
-				height = h;
-			double p = cat.GetValue<double>("ParapetHeight", parapetHeight);
-			if (p >= 0.0)
-				parapetHeight = p;
+			rabbetType = (RabbetType)cat.GetValue<int>("RabbetType", (int)rabbetType);
+			rabbetDepth = cat.GetValue<double>("RabbetDepth", rabbetDepth);
 			return true;
 		}
 
-		public virtual bool WriteDefaults(CyDialogDefaultsEventArgs eventArgs)
+		public bool WriteDefaults(CyDialogDefaultsEventArgs eventArgs)
 		{
 			Brivelin.PrilaZo.Configuration.CyConfigCategory cat = eventArgs.ConfigCategory;
 			if (cat == null)
 				return false;
-			cat.SetValue("Width", width);
-			cat.SetValue("Height", height);
-			cat.SetValue("ParapetHeight", parapetHeight);
+			cat.SetValue("RabbetType", (int)rabbetType);
+			cat.SetValue("RabbetDepth", rabbetDepth);
 			return true;
 		}
 
@@ -169,9 +110,6 @@ namespace Brivelin.CyAEC.Elements.Openings
 			if (props == null)
 				throw new BaseArgumentException("Parameter 'destination' is not of type 'BaseOpeningProperties'.");
 			props.objectName = objectName;
-			props.width = width;
-			props.height = height;
-			props.parapetHeight = parapetHeight;
 			props.rabbetType = rabbetType;
 			props.rabbetLeft = rabbetLeft;
 			props.rabbetRight = rabbetRight;
@@ -188,9 +126,6 @@ namespace Brivelin.CyAEC.Elements.Openings
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
-			info.AddValue("Width", width);
-			info.AddValue("Height", height);
-			info.AddValue("ParapetHeight", parapetHeight);
 			info.AddValue("RabbetType", (int)rabbetType);
 			info.AddValue("RabbetLeft", rabbetLeft);
 			info.AddValue("RabbetRight", rabbetRight);

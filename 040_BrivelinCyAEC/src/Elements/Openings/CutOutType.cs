@@ -1,0 +1,10 @@
+namespace Brivelin.CyAEC.Elements.Openings
+{
+	/// <summary>
+	/// Sub types of cut-outs.
+	/// </summary>
+	public enum CutOutType
+	{
+		Default
+	}
+}
