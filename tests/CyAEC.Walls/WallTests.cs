@@ -68,6 +68,8 @@ namespace Tests.CyAEC.Walls
 			AssertPoint(4 + T / 2, -T / 2, second.TopViewEdges[3]);
 			// The starts stay square.
 			AssertPoint(0, T / 2, first.TopViewEdges[0]);
+			// The face towards the other wall is the inner one.
+			Assert.Equal(T / 2, first.GetInnerWallSide().Segments[0].p1.y, 6);
 			Assert.Equal(2.5 * (4 * T - T * T / 4 + T * T / 4), first.Volume, 4);
 		}
 

@@ -51,6 +51,8 @@ namespace Brivelin.CyAEC.Elements
 
 		private WallSideNumInput shownWallSide = WallSideNumInput.Deactivated;
 
+		private WallFaceLocation selectedWallSide = WallFaceLocation.Left;
+
 		/// <summary>False: the wall is not joined at its start (e.g. the first wall of a chain that
 		/// is still refined).</summary>
 		public bool intersectAtBeginning = true;
@@ -210,6 +212,39 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// The face a tool or property page refers to.
+		/// </summary>
+		public WallFaceLocation SelectedWallSide
+		{
+			get { return selectedWallSide; }
+			set { selectedWallSide = value; }
+		}
+
+		/// <summary>
+		/// The face turned to the inside of the building: of the wall's two long faces, the one
+		/// nearer the middle of the walls on its foil.
+		/// </summary>
+		public WallSide GetInnerWallSide()
+		{
+			List<WallSide> sides = WallSides;
+			WallSide left = sides[0];
+			WallSide right = sides[2];
+			Vector2 middle = new Vector2(0.0, 0.0);
+			int count = 0;
+			foreach (BaseWall wall in WallIntersector.WallsOf(Foil, this))
+			{
+				middle.Add(new Vector2(wall.CenterLine.p1).MidPoint(new Vector2(wall.CenterLine.p2)));
+				count++;
+			}
+			if (count == 0)
+				return left;
+			middle.Divide((double)count);
+			Vector2 leftMiddle = left.Segments[0].p1.MidPoint(left.Segments[0].p2);
+			Vector2 rightMiddle = right.Segments[0].p1.MidPoint(right.Segments[0].p2);
+			return leftMiddle.GetDistanceTo(middle) <= rightMiddle.GetDistanceTo(middle) ? left : right;
+		}
+
+		/// <summary>
 		/// True to draw the plan outline highlighted, e.g. while a tool changes the wall.
 		/// </summary>
 		public bool ShowTopViewEdges
@@ -344,13 +379,13 @@ namespace Brivelin.CyAEC.Elements
 		public void Reset()
 		{
 			double half = Thickness / 2.0;
-			double adjust = WallProps.CenterLineAdjustment;
 			Vector2 p1 = new Vector2(centerLine.p1);
 			Vector2 p2 = new Vector2(centerLine.p2);
 			Vector2 dir = p2.Subtracted(p1).Normalized();
 			Vector2 left = dir.Perpendiculared();
-			double l = half - adjust;
-			double r = half + adjust;
+			double adjust = new Vector2(WallProps.CenterLineAdjustment).DotProduct(left);
+			double l = half + adjust;
+			double r = half - adjust;
 			double ts = Math.Tan(startAngle);
 			double te = Math.Tan(endAngle);
 			Vector2List points = new Vector2List();

@@ -6,6 +6,8 @@ namespace Brivelin.CyAEC.Elements
 	public enum WallFaceLocation
 	{
 		Left,
-		Right
+		Right,
+		LocLeft = Left,
+		LocRight = Right
 	}
 }

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using Brivelin.CyCore;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
+using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 
 namespace Brivelin.CyAEC.Elements.Wall
@@ -25,7 +26,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 		private double bearingDepth;
 		private bool useLayoutBearing;
 		private double panelingThickness;
-		private double centerLineAdjustment;
+		private Vector3 centerLineAdjustment = new Vector3();
 		private IntersectionMode intersectionMode = IntersectionMode.Layout;
 		private LineProperties wallFaceLineProps;
 		private LineProperties revealLineProps;
@@ -69,7 +70,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 			bearingDepth = info.GetDouble("BearingDepth");
 			useLayoutBearing = info.GetBoolean("UseLayoutBearing");
 			panelingThickness = info.GetDouble("PanelingThickness");
-			centerLineAdjustment = info.GetDouble("CenterLineAdjustment");
+			centerLineAdjustment = (Vector3)info.GetValue("CenterLineAdjustment", typeof(Vector3));
 			intersectionMode = (IntersectionMode)info.GetInt32("IntersectionMode");
 			wallFaceLineProps = (LineProperties)info.GetValue("WallFaceLineProps", typeof(LineProperties));
 			revealLineProps = (LineProperties)info.GetValue("RevealLineProps", typeof(LineProperties));
@@ -138,12 +139,12 @@ namespace Brivelin.CyAEC.Elements.Wall
 		}
 
 		/// <summary>
-		/// How far the axis lies from the middle of the wall, to the left when positive.
+		/// Shift of the wall's middle from its axis in the plan; only its part across the wall
+		/// counts.
 		/// </summary>
-		public double CenterLineAdjustment
+		public Vector3 CenterLineAdjustment
 		{
 			get { return centerLineAdjustment; }
-			set { centerLineAdjustment = value; }
 		}
 
 		public IntersectionMode IntersectionMode
@@ -247,7 +248,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 			props.bearingDepth = bearingDepth;
 			props.useLayoutBearing = useLayoutBearing;
 			props.panelingThickness = panelingThickness;
-			props.centerLineAdjustment = centerLineAdjustment;
+			props.centerLineAdjustment.CopyValuesFrom(centerLineAdjustment);
 			props.intersectionMode = intersectionMode;
 			props.wallFaceLineProps.CopyValuesFrom(wallFaceLineProps);
 			props.revealLineProps.CopyValuesFrom(revealLineProps);
