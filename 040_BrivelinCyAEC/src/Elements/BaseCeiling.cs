@@ -4,7 +4,6 @@ using Brivelin.CyAEC.Elements.Ceiling;
 using Brivelin.CyCore;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
-using Brivelin.PrilaZo;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -14,37 +13,19 @@ namespace Brivelin.CyAEC.Elements
 	[Serializable]
 	public class BaseCeiling : BaseSlab
 	{
-		private bool automatic;
-
-		/// <param name="doc">The document.</param>
-		/// <param name="foil">The story's foil, whose plane gives the story's level.</param>
-		/// <param name="contour">The plan outline.</param>
-		/// <param name="holes">Holes through it, or null.</param>
-		/// <param name="properties">Its BaseCeilingProperties and build-up; copies are kept.</param>
 		public BaseCeiling(Document doc, BFoil foil, Poly2 contour, Poly2List holes, System.Collections.IEnumerable properties)
-			: base(doc, contour, holes)
+			: base(doc, foil, contour, holes, properties)
 		{
-			if (properties == null)
-				throw new BaseArgumentNullException("properties");
-			foreach (BaseProperties props in properties)
-				objectProps.Add((BaseProperties)props.Clone());
-			if (CeilingProps == null)
-				throw new BaseArgumentException("The properties hold no BaseCeilingProperties.");
-			if (foil != null && foil.WorkingPlane != null)
-				transformation.MoveTo(0.0, 0.0, foil.WorkingPlane.PlanePoint.z);
-			ConstructSolidGeometry();
 		}
 
 		public BaseCeiling(BaseCeiling source)
 			: base(source)
 		{
-			automatic = source.automatic;
 		}
 
 		protected BaseCeiling(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
-			automatic = info.GetBoolean("Automatic");
 		}
 
 		public BaseCeilingProperties CeilingProps
@@ -52,28 +33,9 @@ namespace Brivelin.CyAEC.Elements
 			get { return objectProps.GetTypedObject(typeof(BaseCeilingProperties)) as BaseCeilingProperties; }
 		}
 
-		/// <summary>
-		/// True when the outline follows the story's walls.
-		/// </summary>
-		public bool Automatic
-		{
-			get { return automatic; }
-			set { automatic = value; }
-		}
-
-		public override double Thickness
-		{
-			get { return CeilingProps.Thickness; }
-		}
-
 		public override double BottomLevel
 		{
 			get { return FoilLevel + CeilingProps.Level - Thickness; }
-		}
-
-		private double FoilLevel
-		{
-			get { return transformation.Matrix.Origin.z; }
 		}
 
 		public override object Clone()
@@ -86,12 +48,6 @@ namespace Brivelin.CyAEC.Elements
 		public override object CloneUndo()
 		{
 			return new BaseCeiling(this);
-		}
-
-		public override void GetObjectData(SerializationInfo info, StreamingContext context)
-		{
-			base.GetObjectData(info, context);
-			info.AddValue("Automatic", automatic);
 		}
 	}
 }

@@ -22,18 +22,33 @@ namespace Brivelin.CyAEC.Elements
 	{
 		protected Poly2 contour;
 		protected Poly2List holes;
+		private bool automatic;
 
-		protected BaseSlab(Document doc, Poly2 contour, Poly2List holes)
+		/// <param name="doc">The document.</param>
+		/// <param name="foil">The story's foil, whose plane gives the story's level.</param>
+		/// <param name="contour">The plan outline.</param>
+		/// <param name="holes">Holes through it, or null.</param>
+		/// <param name="properties">Its slab properties and build-up; copies are kept.</param>
+		protected BaseSlab(Document doc, BFoil foil, Poly2 contour, Poly2List holes, System.Collections.IEnumerable properties)
 			: base(doc)
 		{
 			if (contour == null)
 				throw new BaseArgumentNullException("contour");
 			if (contour.PointCount < 3 || Math.Abs(contour.Area) < BaseWall.Tolerance)
 				throw new BaseArgumentException("The outline encloses no area.");
+			if (properties == null)
+				throw new BaseArgumentNullException("properties");
 			this.contour = new Poly2(contour);
 			this.contour.Closed = true;
 			this.holes = holes != null ? new Poly2List(holes) : new Poly2List();
+			foreach (BaseProperties props in properties)
+				objectProps.Add((BaseProperties)props.Clone());
+			if (SlabProps == null)
+				throw new BaseArgumentException("The properties hold no slab properties.");
+			if (foil != null && foil.WorkingPlane != null)
+				transformation.MoveTo(0.0, 0.0, foil.WorkingPlane.PlanePoint.z);
 			AddBaseMaterial();
+			ConstructSolidGeometry();
 		}
 
 		protected BaseSlab(BaseSlab source)
@@ -43,6 +58,7 @@ namespace Brivelin.CyAEC.Elements
 			holes = new Poly2List();
 			foreach (Poly2 hole in source.holes)
 				holes.Add(new Poly2(hole));
+			automatic = source.automatic;
 		}
 
 		protected BaseSlab(SerializationInfo info, StreamingContext context)
@@ -50,6 +66,37 @@ namespace Brivelin.CyAEC.Elements
 		{
 			contour = (Poly2)info.GetValue("Contour", typeof(Poly2));
 			holes = new Poly2List((Poly2[])info.GetValue("Holes", typeof(Poly2[])));
+			automatic = info.GetBoolean("Automatic");
+		}
+
+		/// <summary>
+		/// The slab's thickness and level.
+		/// </summary>
+		protected SlabProperties SlabProps
+		{
+			get { return objectProps.GetTypedObject(typeof(SlabProperties), true) as SlabProperties; }
+		}
+
+		/// <summary>
+		/// True when the outline follows the story's walls.
+		/// </summary>
+		public bool Automatic
+		{
+			get { return automatic; }
+			set { automatic = value; }
+		}
+
+		public double Thickness
+		{
+			get { return SlabProps.Thickness; }
+		}
+
+		/// <summary>
+		/// The level of the story's foil the slab lies on.
+		/// </summary>
+		protected double FoilLevel
+		{
+			get { return transformation.Matrix.Origin.z; }
 		}
 
 		/// <summary>
@@ -67,8 +114,6 @@ namespace Brivelin.CyAEC.Elements
 		{
 			get { return holes; }
 		}
-
-		public abstract double Thickness { get; }
 
 		/// <summary>
 		/// The level of the slab's underside.
@@ -171,6 +216,7 @@ namespace Brivelin.CyAEC.Elements
 			for (int i = 0; i < holes.Count; i++)
 				array[i] = holes[i];
 			info.AddValue("Holes", array);
+			info.AddValue("Automatic", automatic);
 		}
 
 		private static Poly2 Oriented(Poly2 poly, bool clockwise)
