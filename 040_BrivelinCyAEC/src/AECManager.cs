@@ -160,5 +160,37 @@ namespace Brivelin.CyAEC
 			BStory story = GetStoryFromFoil(doc, foil);
 			return story != null ? story.Height : StoryProperties.DefaultHeight;
 		}
+	
+		#region Changed elements
+
+		/// <summary>
+		/// Builds an element anew after a tool changed it and shows it in the views again. A wall
+		/// is joined anew with the walls it meets (its fixed corners stay), and they are shown anew
+		/// as well unless onlyThis is set.
+		/// </summary>
+		public static void ChangeElement(Brivelin.CyAEC.Elements.AECElement element, bool onlyThis)
+		{
+			if (element == null)
+				throw new Brivelin.PrilaZo.BaseArgumentNullException("element");
+			Brivelin.CyAEC.Elements.BaseWall wall = element as Brivelin.CyAEC.Elements.BaseWall;
+			Document doc = element.Document;
+			if (wall == null || wall.Foil == null || doc == null)
+			{
+				element.Rebuild(onlyThis);
+				return;
+			}
+			Brivelin.CyCore.Collections.BaseObjectCollList changed = new Brivelin.CyCore.Collections.BaseObjectCollList();
+			Brivelin.CyAEC.Elements.Wall.WallIntersector.AddOneWall(wall, wall.Foil, wall.WallProps.IntersectionMode, false, false, changed);
+			foreach (IBaseObject obj in changed)
+			{
+				BaseObject changedObject = obj as BaseObject;
+				if (changedObject == null || (onlyThis && changedObject != wall))
+					continue;
+				doc.ViewManRemove(changedObject, false);
+				doc.ViewManInsert(changedObject, false);
+			}
+		}
+
+		#endregion
 	}
 }

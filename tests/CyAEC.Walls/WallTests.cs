@@ -103,6 +103,25 @@ namespace Tests.CyAEC.Walls
 		}
 
 		[Fact]
+		public void AFixedCornerStaysWhenTheWallIsJoinedAnewUntilItIsRemoved()
+		{
+			BaseWall first = Draw(0, 0, 4, 0);
+			BaseWall second = Draw(4, 0, 4, 3);
+
+			// As the intersect tool does: the outline is set, the corner fixed, the wall changed.
+			first.TopViewEdges[1] = new Vector2(4.5, T / 2);
+			first.ConnectFixedIntersection(IntersectionLocation.EndWall, second, IntersectionLocation.BeginWall);
+			AECManager.ChangeElement(first, false);
+			Assert.True(second.HasFixedIntersection(first));
+			AssertPoint(4.5, T / 2, first.TopViewEdges[1]);
+
+			first.DisconnectFixedIntersection(IntersectionLocation.EndWall);
+			Assert.False(second.HasFixedIntersection());
+			AECManager.ChangeElement(first, false);
+			AssertPoint(4 - T / 2, T / 2, first.TopViewEdges[1]);
+		}
+
+		[Fact]
 		public void AWallNeedsTwoDifferentPoints()
 		{
 			BasePropertiesCollList props = new BasePropertiesCollList();
