@@ -10,7 +10,7 @@ namespace Brivelin.CyAEC.Elements
 	/// object on a story foil that builds its geometry from its AECProperties.
 	/// </summary>
 	[Serializable]
-	public abstract class AECElement : BaseObject
+	public abstract class AECElement : BConstructionalElement
 	{
 		#region Constructors
 
@@ -53,7 +53,7 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// Builds the element's geometry from its properties. Elements override this.
 		/// </summary>
-		public virtual void ConstructSolidGeometry()
+		public override void ConstructSolidGeometry()
 		{
 		}
 
@@ -91,6 +91,23 @@ namespace Brivelin.CyAEC.Elements
 				objectDocument.ViewManRemove(this, true);
 				objectDocument.ViewManInsert(this, true);
 			}
+		}
+
+		#endregion
+	
+		#region Materials
+
+		/// <summary>
+		/// Gives the element the base material its solids are shown with, when the scene manager
+		/// has one (not before the program's start has set it up).
+		/// </summary>
+		protected void AddBaseMaterial()
+		{
+			Brivelin.CyVisu.Public.IMaterial material = Brivelin.CyVisu.Public.SceneManager.CreateBaseMaterial();
+			if (material == null)
+				return;
+			material.LockDispose = true;
+			visualizationMaterials.Add(material);
 		}
 
 		#endregion
