@@ -76,7 +76,7 @@ namespace Brivelin.CyApp
 			this.MainToolbarsManager.ToolValueChanged += new ToolEventHandler(this.OnViewToolClick);
 			this.MainToolbarsManager.BeforeToolbarListDropdown += new BeforeToolbarListDropdownEventHandler(this.OnMenuDropdown);
 
-			Application.DocManager.DocumentCreated += new DocumentEventHandler(this.OnDocManagerDocumentAdded);
+			Application.DocManager.DocumentLoaded += new DocumentEventHandler(this.OnDocManagerDocumentAdded);
 			Application.DocManager.ActiveDocumentChanged += new DocumentEventHandler(this.OnDocManagerDocActivated);
 
 			LaunchPipeThread();

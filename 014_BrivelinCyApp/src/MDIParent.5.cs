@@ -809,8 +809,8 @@ namespace Brivelin.CyApp
             MainToolbarsManager.Tools.Add(tool);
 
             // place the tool on the main toolbar
-            m_objPlugInToolbar.Tools.AddTool(tool.Key);
-            ToolBase toolInstance = m_objPlugInToolbar.Tools[tool.Key];
+            m_objWhatToolbar.Tools.AddTool(tool.Key);
+            ToolBase toolInstance = m_objWhatToolbar.Tools[tool.Key];
             toolInstance.InstanceProps.Visible = DefaultableBoolean.False;
             toolInstance.InstanceProps.IsFirstInGroup = toolData.FirstInGroup;
             if (startNewGroup)

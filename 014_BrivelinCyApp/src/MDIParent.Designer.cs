@@ -197,6 +197,7 @@ namespace Brivelin.CyApp
 			this.KeyPreview = true;
 			this.Name = "MDIParent";
 			this.StartPosition = FormStartPosition.CenterScreen;
+			this.WindowState = FormWindowState.Maximized;
 			this.MainToolbarsManager.EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();

@@ -172,8 +172,9 @@ namespace Brivelin.CyApp
 				}
 
 				// TrySetApartmentState can fail once the apartment is set; the STAThread attribute
-				// on Main already requests STA.
-				Thread.CurrentThread.TrySetApartmentState(ApartmentState.STA);
+				// on Main already requests STA. Mono throws instead of failing for a running thread.
+				try { Thread.CurrentThread.TrySetApartmentState(ApartmentState.STA); }
+				catch (ThreadStateException) { }
 				ErrorHandling.ThreadExceptionHandler app = new ErrorHandling.ThreadExceptionHandler();
             
 				// Hooked before any further initialization so that exceptions on the UI thread

@@ -30,13 +30,13 @@ namespace Brivelin.PrilaZo.Configuration
 		/// </summary>
 		Local,
 		GUI,
-		DialogDefaults,
-		Defaults,
 		Application,
 		ApplicationPackage,
 		Apps,
 		AddIn,
 		Plugin = PlugIn,
+		// The defaults of a dialog's data.
+		DialogDefaults = DefaultDialogData, Defaults = DefaultDialogData,
 		PlugIns,
 		PlugInData,
 		Tool,
