@@ -5,6 +5,7 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Serialization;
+using Brivelin.CyCore.UndoRedo;
 using Xunit;
 
 namespace Tests.CyAEC
@@ -176,6 +177,27 @@ namespace Tests.CyAEC
 			Assert.DoesNotContain(foil, doc.DocumentGroup.BaseObjectList);
 			Assert.Null(doc.FindBaseObjectByGuid(story.ObjectGuid));
 			Assert.Null(doc.FindBaseObjectByGuid(second.ObjectGuid));
+		}
+	
+
+		[Fact]
+		public void UndoOfAFoilRenameGivesTheStoryItsFormerFoilBack()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BStory story = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory;
+			BFoil foil = story.CurrentFoil;
+			string name = foil.Name;
+
+			// As the project tree renames a foil.
+			doc.DocUndoManager.AddOneEntry(UndoManager.UndoType.Modify, foil);
+			foil.Name = "Renamed";
+			doc.DocUndoManager.Undo();
+
+			BFoilAEC restored = Assert.IsType<BFoilAEC>(doc.FindBaseObjectByGuid(foil.ObjectGuid));
+			Assert.Equal(name, restored.Name);
+			Assert.Same(restored, story.CurrentFoil);
+			Assert.Same(story, AECManager.GetStoryFromFoil(doc, restored));
+			Assert.Null(AECManager.GetStoryFromFoil(doc, foil));
 		}
 	}
 }
