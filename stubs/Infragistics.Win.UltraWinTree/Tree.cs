@@ -93,7 +93,8 @@ namespace Infragistics.Win.UltraWinTree
         public CheckState CheckedState
         {
             get => Checked ? CheckState.Checked : CheckState.Unchecked;
-            set => Checked = value != CheckState.Unchecked;
+            // A node given the check box style before its state shows the tree's check boxes.
+            set { ApplyOverride(); Checked = value != CheckState.Unchecked; }
         }
         public bool Enabled { get => enabled; set { enabled = value; ForeColor = value ? Color.Empty : SystemColors.GrayText; } }
         public bool Expanded { get => IsExpanded; set { if (value) Expand(); else Collapse(); } }
