@@ -207,6 +207,9 @@ namespace Brivelin.CyNcStruct {
 		public NcPara() {
 			mVal = new NcParaValue();
 		}
+		public NcPara(string name, double doubleVal)
+			: this(name, doubleVal, null) {
+		}
 		public NcPara(string name, double doubleVal, string stringVal) {
 			mVal = new NcParaValue(doubleVal, stringVal);
 			mName = name;

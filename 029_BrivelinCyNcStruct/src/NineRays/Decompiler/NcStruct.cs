@@ -41,6 +41,21 @@ namespace Brivelin.CyNcStruct
 		eUnion = 2,
 		eIntersection = 3,
 		eAddNode = 4,
+
+		// The names the NC parts of FenviVan use for the same operations.
+		SUBTRACT = eDifference,
+		SUBTR = eDifference,
+		Difference = eDifference,
+		DIFFERENZ = eDifference,
+		eBooleanDifference = eDifference,
+		eBoolDifference = eDifference,
+		eSubtraction = eDifference,
+		eUnite = eUnion,
+		eBooleanUnion = eUnion,
+		Join = eUnion,
+		INTERSECT = eIntersection,
+		SCHNITT = eIntersection,
+		ePart = eIntersection,
 	}
 
 	public enum eNcGenLevelType
@@ -68,5 +83,16 @@ namespace Brivelin.CyNcStruct
 		eTop = 4,
 		eFront = 5,
 		eBack = 6,
+
+		// The names the NC parts of FenviVan use for the same pages.
+		ZERO = eCenter,
+		BOTTOM = eBottom,
+		eUpper = eTop,
+		Side = eLeft,
+		eRefBotFL = eBottom,
+		OFFSET_BOTTOM_MIDPOINT = eBottom,
+		// No fixed page: the feature takes the page of the edge or outer face it is put on.
+		eEdge = eNULL,
+		eExternal6Sides = eNULL,
 	}
 }

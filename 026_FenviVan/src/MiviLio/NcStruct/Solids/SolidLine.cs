@@ -49,7 +49,7 @@ namespace FenviVan.MiviLio.NcStruct.Solids
 			int matID = 0;
       try
       {
-        Matrix34 globMatrix = ComputeGlobalMatrix(ref matID);
+        Matrix34 globMatrix = ComputeGlobalMatrix(out matID);
         double len_x		= Parameter[0].mVal.dVal / 2.0;			// Länge in X-Richtung
         Vector3 V1			= new Vector3(0,0,-len_x);
         Vector3 V2			= new Vector3(0,0, len_x);

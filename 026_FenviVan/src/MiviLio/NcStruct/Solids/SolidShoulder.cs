@@ -7,7 +7,6 @@ using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Solids;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyMath;
-using Brivelin.CyMath.Param;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CySolid;
 

@@ -1,6 +1,5 @@
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.CAM;
-using Brivelin.CyNcStruct.Movements;
 using Brivelin.CyNcStruct.Solids;
 
 namespace FenviVan.MiviLio.NcStruct.CAM.Birdmouths

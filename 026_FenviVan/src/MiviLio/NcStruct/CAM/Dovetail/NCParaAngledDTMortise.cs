@@ -2,7 +2,6 @@ using System;
 
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.CAM;
-using Brivelin.CyNcStruct.Movements;
 using Brivelin.CyNcStruct.Solids;
 
 using FenviVan.MiviLio.NcStruct.Solids;

@@ -1,12 +1,9 @@
 using System;
 using Brivelin.CyNcStruct;
-using Brivelin.CyLang;
 using Brivelin.CyNcStruct.Solids;
 
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
-using Brivelin.CyCore.Data;
-using Brivelin.CyGeom.Path;
 using FenviVan.MiviLio.NcStruct.Solids;
 
 

@@ -1,14 +1,10 @@
 using Brivelin.CyMath;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Data;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Solids;
 
 using Brivelin.PrilaZo;
-using Brivelin.CyLang;
-using Brivelin.CyGeom.Path;
 using Brivelin.CyNcStruct.CAM;
-using Brivelin.CyCore.Media;
 
 namespace FenviVan.MiviLio.NcStruct.CAM.Drilling
 {

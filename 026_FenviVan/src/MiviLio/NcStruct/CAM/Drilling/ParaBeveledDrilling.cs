@@ -1,12 +1,10 @@
 using System;
 using Brivelin.CyMath;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Data;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Solids;
 
 using Brivelin.PrilaZo;
-using Brivelin.CyLang;
 using FenviVan.MiviLio.NcStruct.Solids;
 
 namespace FenviVan.MiviLio.NcStruct.CAM.Drilling

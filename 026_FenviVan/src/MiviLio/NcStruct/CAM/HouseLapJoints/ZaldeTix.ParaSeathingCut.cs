@@ -1,6 +1,5 @@
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.CAM;
-using Brivelin.CyNcStruct.NcGeo;
 
 
 

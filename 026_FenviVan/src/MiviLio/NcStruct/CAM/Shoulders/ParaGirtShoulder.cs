@@ -2,7 +2,6 @@ using System;
 using Brivelin.CyNcStruct.Solids;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.CAM;
-using Brivelin.CyNcStruct.Solids.Optima;
 using Brivelin.PrilaZo;
 using FenviVan.MiviLio.NcStruct.Solids;
 
