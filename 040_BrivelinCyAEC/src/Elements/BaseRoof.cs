@@ -1,0 +1,130 @@
+using System;
+using System.Runtime.Serialization;
+using Brivelin.CyCore;
+using Brivelin.CyGUI.Drawing;
+using Brivelin.CyCore.V2D;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Geo3D;
+using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyAEC.Model;
+
+namespace Brivelin.CyAEC.Elements
+{
+	/// <summary>
+	/// A roof over an outline of a story: a section on each edge of the outline, computed by the
+	/// roof kernel into roof surfaces, which the plan shows in top view.
+	/// </summary>
+	[Serializable]
+	public class BaseRoof : AECRoofElement
+	{
+		#region Constructors
+
+		/// <summary>
+		/// A roof on the story with a copy of the properties; with an outline each of its edges
+		/// gets a section. Without properties the roof has none, and the caller adds them.
+		/// </summary>
+		public BaseRoof(Document doc, BStory story, Poly3 outline, RoofStyleProperties props)
+			: base(doc)
+		{
+			ParentStory = story;
+			if (props != null)
+			{
+				RoofStyleProperties roofProps = (RoofStyleProperties)props.Clone();
+				objectProps.Add(roofProps);
+				if (outline != null && outline.EdgeCount > 0)
+					roofProps.CreateSections(outline);
+			}
+		}
+
+		public BaseRoof(BaseRoof source)
+			: base(source)
+		{
+		}
+
+		protected BaseRoof(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
+		#endregion
+
+		#region Properties
+
+		public override RoofStyleBaseProperties RoofProps
+		{
+			get
+			{
+				foreach (BaseProperties props in objectProps)
+				{
+					RoofStyleBaseProperties roofProps = props as RoofStyleBaseProperties;
+					if (roofProps != null)
+						return roofProps;
+				}
+				return null;
+			}
+		}
+
+		#endregion
+
+		#region Methods
+
+		public override void ConstructSolidGeometry()
+		{
+			RebuildSurfaces(true);
+		}
+
+		public override void UpdateModified(BaseObjectEventArgs eventArgs)
+		{
+		}
+
+		public override bool IsMutableBy(Modifications modification)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// The roof surfaces, each outlined in plan.
+		/// </summary>
+		public override void Insert2DRep(ViewMan2D viewMan)
+		{
+			if (viewMan == null)
+				return;
+			double level = GetLevelZ();
+			foreach (Poly3 surface in GetRoofPolygons())
+			{
+				Poly3 world = new Poly3(surface);
+				world.Translate(new Vector3(0.0, 0.0, level));
+				Poly2 plan = viewMan.WCtoViewManC(world).Flatten(Util.AxisType.ZAxis);
+				viewMan.InsertPoly2(this, plan, LineProperties.Default, FillProperties.Empty, V2DObjectBehaviorFlags.Visible);
+			}
+		}
+
+		public override void Insert3DRep(ViewMan3D viewMan)
+		{
+		}
+
+		public override object CloneUndo()
+		{
+			return new BaseRoof(this);
+		}
+
+		public override object Clone()
+		{
+			BaseRoof clonedObject = new BaseRoof(this);
+			clonedObject.objectGuid = Guid.NewGuid();
+			return clonedObject;
+		}
+
+		/// <summary>
+		/// The computed roof is not stored: it is computed again from the properties.
+		/// </summary>
+		public override void OnReconstructReferences()
+		{
+			base.OnReconstructReferences();
+			RebuildSurfaces(true);
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Runtime.Serialization;
+using Brivelin.PrilaZo;
+using Brivelin.CyGUI.Base;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Geo3D;
+
+namespace Brivelin.CyAEC.Elements.Roof
+{
+	/// <summary>
+	/// The properties of a roof over an outline: the section each outline edge gets and what the
+	/// views show of the roof.
+	/// </summary>
+	[Serializable]
+	public class RoofStyleProperties : RoofStyleBaseProperties
+	{
+		private RoofSection defaultSection;
+		private bool showSchematically;
+		private bool showCladdingDetails = true;
+		private bool showPrincipalCornice = true;
+		private bool showRoofStructure = true;
+
+		public RoofStyleProperties(Type baseObjectType, int subType)
+			: base(baseObjectType, subType)
+		{
+			defaultSection = new RoofSection(new Line3());
+			RoofCrease crease = defaultSection.NewCrease();
+			crease.CopyValuesFrom(DefaultCrease);
+			defaultSection.RoofCreases.Add(crease);
+		}
+
+		public RoofStyleProperties(RoofStyleProperties source)
+			: base(source)
+		{
+		}
+
+		protected RoofStyleProperties(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			defaultSection = (RoofSection)info.GetValue("DefaultSection", typeof(RoofSection));
+			showSchematically = info.GetBoolean("ShowSchematically");
+			showCladdingDetails = info.GetBoolean("ShowCladdingDetails");
+			showPrincipalCornice = info.GetBoolean("ShowPrincipalCornice");
+			showRoofStructure = info.GetBoolean("ShowRoofStructure");
+		}
+
+		/// <summary>
+		/// The section (creases and purlins) that each edge of a new roof gets.
+		/// </summary>
+		public RoofSection DefaultSection
+		{
+			get { return defaultSection; }
+		}
+
+		public bool ShowSchematically
+		{
+			get { return showSchematically; }
+			set { showSchematically = value; }
+		}
+
+		public bool ShowCladdingDetails
+		{
+			get { return showCladdingDetails; }
+			set { showCladdingDetails = value; }
+		}
+
+		public bool ShowPrincipalCornice
+		{
+			get { return showPrincipalCornice; }
+			set { showPrincipalCornice = value; }
+		}
+
+		public bool ShowRoofStructure
+		{
+			get { return showRoofStructure; }
+			set { showRoofStructure = value; }
+		}
+
+		/// <summary>
+		/// Gives each edge of the outline (edges of 0.0001 or shorter are skipped) a copy of the
+		/// default section, in place of the sections before. The edges are taken counter-clockwise,
+		/// so that every crease rises to the left of its reference edge.
+		/// </summary>
+		public void CreateSections(Poly3 outline)
+		{
+			Poly3 ccw = new Poly3(outline);
+			ccw.Closed = true;
+			ccw.Winding = Util.WindingRule.CounterClockwise;
+			RoofSections.Clear();
+			for (int i = 0; i < ccw.EdgeCount; i++)
+			{
+				Line3 edge = ccw.GetEdge(i);
+				if (edge.Length > 0.0001)
+				{
+					RoofSection section = (RoofSection)defaultSection.Clone();
+					section.ReferenceEdge = edge;
+					section.ParentObject = this;
+					RoofSections.Add(section);
+				}
+			}
+		}
+
+		public override void CopyValuesTo(CyDialogData destination)
+		{
+			base.CopyValuesTo(destination);
+			RoofStyleProperties props = destination as RoofStyleProperties;
+			if (props == null || ReferenceEquals(props, this))
+				return;
+			props.defaultSection = (RoofSection)defaultSection.Clone();
+			props.showSchematically = showSchematically;
+			props.showCladdingDetails = showCladdingDetails;
+			props.showPrincipalCornice = showPrincipalCornice;
+			props.showRoofStructure = showRoofStructure;
+		}
+
+		public override object Clone()
+		{
+			return new RoofStyleProperties(this);
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("DefaultSection", defaultSection);
+			info.AddValue("ShowSchematically", showSchematically);
+			info.AddValue("ShowCladdingDetails", showCladdingDetails);
+			info.AddValue("ShowPrincipalCornice", showPrincipalCornice);
+			info.AddValue("ShowRoofStructure", showRoofStructure);
+		}
+	}
+}

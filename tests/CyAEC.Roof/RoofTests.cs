@@ -1,0 +1,153 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo3D;
+using Xunit;
+
+namespace Tests.CyAEC.Roof
+{
+	public class RoofTests
+	{
+		// A 10 x 6 outline, clockwise, as a user may draw it.
+		private static Poly3 Rect()
+		{
+			Vector3List points = new Vector3List();
+			points.Add(new Vector3(0, 0, 0));
+			points.Add(new Vector3(0, 6, 0));
+			points.Add(new Vector3(10, 6, 0));
+			points.Add(new Vector3(10, 0, 0));
+			return new Poly3(points, true);
+		}
+
+		private static RoofStyleProperties Props()
+		{
+			return new RoofStyleProperties(typeof(BaseRoof), 0);
+		}
+
+		[Fact]
+		public void RoofOverAStoryOutlineIsComputedIntoAHipRoof()
+		{
+			Document doc = (Document)Activator.CreateInstance(typeof(Document), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { true }, null);
+			BEnvironment env = AECManager.CreateEnvironment(doc);
+			BFoil foil = env.Buildings[0].Stories[0].CurrentFoil;
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+
+			BaseRoof roof = new BaseRoof(doc, story, Rect(), Props());
+			Assert.True(roof.RebuildSurfaces(true));
+			doc.Insert(roof, foil, Document.UndoMode.None);
+
+			Assert.Same(story, roof.ParentStory);
+			Assert.Equal(4, roof.RoofProps.RoofSections.Count);
+			Assert.Equal(4, roof.GetRoofPolygons().Count);
+			// Pitch 45 degrees from the wall height 2.75 up to the ridge 3 in; eaves 0.5 lower at
+			// the end of the 0.5 overhang.
+			Assert.Equal(5.75, roof.Roof.Max.z, 6);
+			Assert.Equal(2.25, roof.Roof.Min.z, 6);
+			// The sections are taken counter-clockwise: the first runs along y = 0 in +x.
+			Line3 first = roof.RoofProps.RoofSections[0].ReferenceEdge;
+			Assert.True(first.p2.x > first.p1.x);
+			Assert.Equal(0.0, first.p1.y, 9);
+		}
+
+		[Fact]
+		public void EavesHeightFollowsPitchAndOverhang()
+		{
+			RoofCrease crease = new RoofCrease((RoofSection)null);
+			crease.Pitch = Math.PI / 4;
+			crease.Height = 3.0;
+			crease.Overhang = 0.5;
+			Assert.Equal(2.5, crease.EavesHeight, 9);
+
+			// Setting the eaves height moves the crease and keeps pitch and overhang.
+			crease.EavesHeight = 2.0;
+			Assert.Equal(2.5, crease.Height, 9);
+			Assert.Equal(Math.PI / 4, crease.Pitch, 9);
+
+			// A verge has its eaves at its own height.
+			crease.Pitch = Math.PI / 2;
+			Assert.True(crease.IsVerge);
+			Assert.Equal(2.5, crease.EavesHeight, 9);
+		}
+
+		[Fact]
+		public void UpperCreaseStartsWhereTheRunOfTheLowerEnds()
+		{
+			RoofStyleProperties props = Props();
+			RoofCrease lower = props.DefaultSection.RoofCreases[0];
+			lower.Pitch = Math.PI / 3;
+			lower.Projection = 1.0;
+			RoofCrease upper = props.DefaultSection.NewCrease();
+			upper.Pitch = Math.PI / 6;
+			upper.Height = lower.Height + Math.Tan(lower.Pitch) * lower.Projection;
+			props.DefaultSection.RoofCreases.Add(upper);
+
+			BaseRoof roof = new BaseRoof(null, null, Rect(), props);
+			Assert.True(roof.RebuildSurfaces(true));
+
+			// Mansard: 1 m at 60 degrees, then the remaining 2 m to the ridge at 30 degrees.
+			Assert.Equal(2.75 + Math.Tan(Math.PI / 3) + 2 * Math.Tan(Math.PI / 6), roof.Roof.Max.z, 6);
+			Assert.Equal(8, roof.GetRoofPolygons().Count);
+			Assert.Same(roof.RoofProps.RoofSections[0].RoofCreases[1], roof.Roof.GetSection(0).GetCrease(1).CreaseDataReference);
+		}
+
+		[Fact]
+		public void VergeSectionsGiveAGableRoof()
+		{
+			BaseRoof roof = new BaseRoof(null, null, Rect(), Props());
+			roof.RoofProps.RoofSections[1].RoofCreases[0].Pitch = Math.PI / 2;
+			roof.RoofProps.RoofSections[3].RoofCreases[0].Pitch = Math.PI / 2;
+			Assert.True(roof.RoofProps.RoofSections[1].IsVerge);
+
+			Assert.True(roof.RebuildSurfaces(true));
+
+			// The ridge runs the full length at 2.75 + 3.
+			Assert.Equal(5.75, roof.Roof.Max.z, 6);
+			Assert.True(roof.Roof.GetSection(1).GetCrease(0).GetSurface(0).Crease.IsVerge);
+		}
+
+		[Fact]
+		public void OutlineTheKernelCannotComputeIsRefused()
+		{
+			Vector3List points = new Vector3List();
+			foreach (double[] p in new[] { new[] { 0.0, 0 }, new[] { 10.0, 0 }, new[] { 10.0, 6 }, new[] { 5.0, 6 }, new[] { 5.0, 3 }, new[] { 0.0, 3 } })
+				points.Add(new Vector3(p[0], p[1], 0));
+			BaseRoof roof = new BaseRoof(null, null, new Poly3(points, true), Props());
+
+			Assert.False(roof.RebuildSurfaces(true));
+			Assert.Null(roof.Roof);
+			Assert.Empty(roof.GetRoofPolygons());
+
+			// A roof without sections has nothing to compute.
+			Assert.False(new BaseRoof(null, null, null, Props()).RebuildSurfaces(true));
+		}
+
+		[Fact]
+		public void RoofPropertiesAreReadBackFromAStream()
+		{
+			RoofStyleProperties props = Props();
+			props.DefaultSection.RoofCreases[0].Pitch = Math.PI / 6;
+			props.CreateSections(Rect());
+
+			BinaryFormatter formatter = new BinaryFormatter();
+			MemoryStream stream = new MemoryStream();
+			formatter.Serialize(stream, props);
+			stream.Position = 0;
+			RoofStyleProperties read = (RoofStyleProperties)formatter.Deserialize(stream);
+
+			Assert.Equal(4, read.RoofSections.Count);
+			Assert.Same(read.RoofSections[0], read.RoofSections[0].RoofCreases[0].ParentSection);
+			Assert.Equal(Math.PI / 6, read.RoofSections[2].RoofCreases[0].Pitch, 9);
+			BaseRoof roof = new BaseRoof(null, null, null, read);
+			Assert.True(roof.RebuildSurfaces(true));
+			Assert.Equal(2.75 + 3 * Math.Tan(Math.PI / 6), roof.Roof.Max.z, 6);
+		}
+	}
+}
