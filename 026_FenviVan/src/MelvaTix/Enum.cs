@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Brivelin.PrilaZo;
 using Brivelin.CyGUI.Base;
-using FenviVan.MelvaTix.Base;
 using FenviVan.MelvaTix.Elements;
 
 using FenviVan.MelvaTix.Elements.Beams;
