@@ -16,7 +16,8 @@ namespace Brivelin.CyMath.Geo2D
 		{
 			Intersection, Union, Difference, Xor,
 			And = Intersection, ctUnion = Union, AndNot = Difference,
-			eIntersection = Intersection, eUnion = Union, eDifference = Difference
+			eIntersection = Intersection, eUnion = Union, eDifference = Difference,
+			Insection = Intersection
 		}
 
 		private const double Eps = 1e-9;

@@ -42,11 +42,16 @@ namespace Brivelin.CyMath.Geo3D
         }
 
         /// <summary>The 2D polygon at z = 0.</summary>
-        public Poly3Ex(Poly2Ex poly) : this()
+        public Poly3Ex(Poly2Ex poly) : this(poly, 0.0)
+        {
+        }
+
+        /// <summary>The 2D polygon at the height z.</summary>
+        public Poly3Ex(Poly2Ex poly, double z) : this()
         {
             foreach (Poly2 contour in poly.Contours)
             {
-                contours.Add(new Poly3(contour));
+                contours.Add(new Poly3(contour, z));
             }
             tag = poly.Tag;
         }

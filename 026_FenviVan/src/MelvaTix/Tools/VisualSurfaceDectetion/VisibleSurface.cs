@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyAEC.Elements.Roof;
-using Brivelin.CyAEC.Modellbauer;
 using Brivelin.CyMath.Collections;
 using Brivelin.PrilaZo;
 using Brivelin.CyRoof;

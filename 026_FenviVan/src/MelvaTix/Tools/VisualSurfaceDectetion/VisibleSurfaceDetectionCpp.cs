@@ -6,7 +6,6 @@ using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyVisu;
 using Brivelin.CyRoof;
-using Brivelin.CyCore.Event;
 
 
 namespace FenviVan.MelvaTix.Tools.VisualSurfaceDectetion
