@@ -1,12 +1,13 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
+using System.ComponentModel;
+using Tests.CyAEC;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Serialization;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
@@ -33,11 +34,10 @@ namespace Tests.CyAEC.Roof
 		}
 
 		[Fact]
-		public void RoofOverAStoryOutlineIsComputedIntoAHipRoof()
+		public void RoofOverAStoryOutlineIsComputedSavedAndReadBack()
 		{
-			Document doc = (Document)Activator.CreateInstance(typeof(Document), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { true }, null);
-			BEnvironment env = AECManager.CreateEnvironment(doc);
-			BFoil foil = env.Buildings[0].Stories[0].CurrentFoil;
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
 
 			BaseRoof roof = new BaseRoof(doc, story, Rect(), Props());
@@ -55,6 +55,27 @@ namespace Tests.CyAEC.Roof
 			Line3 first = roof.RoofProps.RoofSections[0].ReferenceEdge;
 			Assert.True(first.p2.x > first.p1.x);
 			Assert.Equal(0.0, first.p1.y, 9);
+
+			string fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cyp");
+			try
+			{
+				DocumentWriter writer = new DocumentWriter();
+				writer.WriterOptions["WithPreview"] = false;
+				Assert.True(writer.Write(doc, fileName, false));
+				Document loaded = new DocumentLoader().Load(fileName, new EventHandlerList());
+
+				// The roof comes back with its sections and is computed again from them.
+				BFoil loadedFoil = AECManager.GetEnvironment(loaded).CurrentBuilding.CurrentStory.CurrentFoil;
+				BaseRoof read = Assert.Single(System.Linq.Enumerable.OfType<BaseRoof>(loadedFoil.BaseObjectList));
+				Assert.Equal(4, read.RoofProps.RoofSections.Count);
+				Assert.Same(read.RoofProps.RoofSections[0], read.RoofProps.RoofSections[0].RoofCreases[0].ParentSection);
+				Assert.NotNull(read.Roof);
+				Assert.Equal(5.75, read.Roof.Max.z, 6);
+			}
+			finally
+			{
+				File.Delete(fileName);
+			}
 		}
 
 		[Fact]
@@ -127,27 +148,6 @@ namespace Tests.CyAEC.Roof
 
 			// A roof without sections has nothing to compute.
 			Assert.False(new BaseRoof(null, null, null, Props()).RebuildSurfaces(true));
-		}
-
-		[Fact]
-		public void RoofPropertiesAreReadBackFromAStream()
-		{
-			RoofStyleProperties props = Props();
-			props.DefaultSection.RoofCreases[0].Pitch = Math.PI / 6;
-			props.CreateSections(Rect());
-
-			BinaryFormatter formatter = new BinaryFormatter();
-			MemoryStream stream = new MemoryStream();
-			formatter.Serialize(stream, props);
-			stream.Position = 0;
-			RoofStyleProperties read = (RoofStyleProperties)formatter.Deserialize(stream);
-
-			Assert.Equal(4, read.RoofSections.Count);
-			Assert.Same(read.RoofSections[0], read.RoofSections[0].RoofCreases[0].ParentSection);
-			Assert.Equal(Math.PI / 6, read.RoofSections[2].RoofCreases[0].Pitch, 9);
-			BaseRoof roof = new BaseRoof(null, null, null, read);
-			Assert.True(roof.RebuildSurfaces(true));
-			Assert.Equal(2.75 + 3 * Math.Tan(Math.PI / 6), roof.Roof.Max.z, 6);
 		}
 	}
 }
