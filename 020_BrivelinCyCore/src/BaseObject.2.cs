@@ -250,7 +250,11 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Rotation within the view plane.
         /// </summary>
-        RotateInViewPlane = 0x2000
+        RotateInViewPlane = 0x2000,
+        /// <summary>
+        /// Every modification.
+        /// </summary>
+        AllMods = 0x3FFF
     }
 
     /// <summary>
@@ -310,7 +314,19 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Objects are rebuilt while the view managers are disabled: shows the wait cursor.
         /// </summary>
-        Rebuilt = WaitCursor
+        Rebuilt = WaitCursor,
+        /// <summary>
+        /// The enabled state of the view managers is restored as it was (no further switches).
+        /// </summary>
+        PreserveStatus = 0x0000,
+        /// <summary>
+        /// Updates are collected while the view managers are disabled.
+        /// </summary>
+        AllowUpdate = AccumulateUpdates,
+        /// <summary>
+        /// All switches.
+        /// </summary>
+        All = WaitCursor | AccumulateUpdates | ModifyConnection
     }
 
     /// <summary>

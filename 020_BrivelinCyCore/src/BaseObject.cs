@@ -415,6 +415,16 @@ namespace Brivelin.CyCore
         }
 
         /// <summary>
+        /// Adds the object's snap offsets for the given modification when the object provides
+        /// them (IToggleOffsetProvider); false if it has none.
+        /// </summary>
+        public bool AddToggleOffsets(Vector3List toggleOffsets, Modifications modification)
+        {
+            IToggleOffsetProvider provider = this as IToggleOffsetProvider;
+            return provider != null && provider.AddToggleOffsets(toggleOffsets, modification);
+        }
+
+        /// <summary>
         /// List of implicit properties of this base object.
         /// </summary>
         /// <remarks>

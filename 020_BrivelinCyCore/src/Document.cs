@@ -40,7 +40,9 @@ namespace Brivelin.CyCore
 			/// <summary>An undo entry item is created.</summary>
 			CreateItem,
 			/// <summary>The item joins the undo entry the caller opened.</summary>
-			GroupEntry = CreateItem };
+			GroupEntry = CreateItem,
+			/// <summary>The item joins the undo entry the caller opened.</summary>
+			GroupUndo = CreateItem, UndoAction = CreateItem };
 		#endregion
 
 		#region fields
@@ -4423,5 +4425,17 @@ namespace Brivelin.CyCore
 		}
 
 
+		#region Coordinate settings
+
+		/// <summary>
+		/// The editor settings of a kind of coordinate value (the smallest length an editor
+		/// accepts, ...).
+		/// </summary>
+		public static CoordinateSettings GetSettings(CoordinateValueTypes valueType)
+		{
+			return CoordinateSettings.Get(valueType);
+		}
+
+		#endregion
 	} // End of Document class
 } // End of namespace CyCore

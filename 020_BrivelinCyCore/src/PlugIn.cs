@@ -464,7 +464,11 @@ namespace Brivelin.CyCore
         /// <summary>
         /// The name of the document or view changed: the view is drawn anew.
         /// </summary>
-        DocNameChange = InvalidateView
+        DocNameChange = InvalidateView,
+        /// <summary>
+        /// A tool changed what it shows: its cursor is drawn anew.
+        /// </summary>
+        Tool = ReplaceCursor
     }
 
     /// <summary>

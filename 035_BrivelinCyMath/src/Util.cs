@@ -1204,6 +1204,11 @@ namespace Brivelin.CyMath {
 
             /// <summary>Positive signed area, another name of CounterClockwise.</summary>
             Positive = CounterClockwise,
+
+            /// <summary>
+            /// No single orientation: a self-crossing outline is filled by the even-odd rule.
+            /// </summary>
+            EvenOdd = Undefined,
         }
 
         /// <summary>

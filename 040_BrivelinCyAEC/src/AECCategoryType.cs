@@ -18,6 +18,7 @@ namespace Brivelin.CyAEC
 		FasteningMethods,
 		Helpers,
 		KindOfProfile,
-		BasicObjectFileDescriptionElement
+		BasicObjectFileDescriptionElement,
+		Construction3D
 	}
 }

@@ -1,6 +1,10 @@
 using System;
 using Brivelin.CyCore;
+using Brivelin.PrilaZo.IO;
+using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyAEC.Model;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.SolidConstruction;
 
 namespace Brivelin.CyAEC
 {
@@ -31,6 +35,7 @@ namespace Brivelin.CyAEC
 			initialized = true;
 			Application.DocManager.DocumentCreated += new DocumentEventHandler(OnDocumentCreated);
 			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
+			InitializeSolidConstructions();
 		}
 
 		private static void OnDocumentCreated(DocumentEventArgs e)
@@ -131,5 +136,61 @@ namespace Brivelin.CyAEC
 			BStory story = GetStoryFromFoil(doc, foil);
 			return story != null ? story.Height : StoryProperties.DefaultHeight;
 		}
+
+		#region Subtraction categories and solid construction files
+
+		private static readonly Categories subtractionElements = new Categories();
+		private static readonly Categories subtractionObjects = new Categories();
+		private static int customSolidConstructionFileTypeID = -1;
+
+		/// <summary>
+		/// Categories of the building elements a subtraction body can cut.
+		/// </summary>
+		public static Categories SubtractionElements
+		{
+			get { return subtractionElements; }
+		}
+
+		/// <summary>
+		/// Categories of the other objects a subtraction body can cut.
+		/// </summary>
+		public static Categories SubtractionObjects
+		{
+			get { return subtractionObjects; }
+		}
+
+		/// <summary>
+		/// Index of the file register that loads solid construction files; -1 before Initialize.
+		/// </summary>
+		public static int CustomSolidConstructionFileTypeID
+		{
+			get { return customSolidConstructionFileTypeID; }
+		}
+
+		/// <summary>
+		/// Registers the solid construction loader in a file register of its own and its
+		/// file category, and the solid constructions and mesh objects as subtraction targets.
+		/// </summary>
+		private static void InitializeSolidConstructions()
+		{
+			IOManager.Initialize();
+			IORegister register = new IORegister(ResourceHelper.GetString("strSolidConstructions"));
+			register.Loaders.Add(new SolidConstructionLoader());
+			register.UpdateSupportedFileTypes();
+			customSolidConstructionFileTypeID = IOManager.IORegistry.Add(register);
+
+			FileTypeCategory category = new FileTypeCategory(ResourceHelper.GetString("strSolidConstructions"), CyFileType.CyUnknownType, customSolidConstructionFileTypeID);
+			category.CustomCategoryID = (int)AECCategoryType.Construction3D;
+			IOManager.IOCategories.Add(category);
+
+			BaseObjectCategory solids = new BaseObjectCategory(ResourceHelper.GetString("strSolidConstructions"));
+			solids.BaseObjectTypes.Add(typeof(BaseSolidConstruction), ResourceHelper.GetString("strSolidConstruction"));
+			subtractionElements.AddCategory(solids);
+			BaseObjectCategory objects = new BaseObjectCategory(ResourceHelper.GetString("strSubtractionObjects"));
+			objects.BaseObjectTypes.Add(typeof(BMeshObject), ResourceHelper.GetString("strSubtractionObjects"));
+			subtractionObjects.AddCategory(objects);
+		}
+
+		#endregion
 	}
 }

@@ -75,7 +75,8 @@ namespace Brivelin.PrilaZo.IO
 
 		// Further names the callers use: symbols, drawings and profile contours are 2D symbol files,
 		// scenes/standard parts/geometry object files, pictures images, movies videos, tiles
-		// patterns, exports reports, projects documents. CyNoType and Generic stand for any file.
+		// patterns, exports reports, projects documents. CyNoType and Generic stand for any file,
+		// CyUnknownType for a file of a type registered besides the built-in ones (Custom).
 		Template = ReportTemplate,
 		Symbol = Graphics2D, SymbolDocument = Graphics2D, Drawing = Graphics2D, ProfileContour = Graphics2D,
 		System = Object, CyCygFile = Object, StandardPart = Object, VRML = Object, Object3D = Object, Geometry = Object,
@@ -86,7 +87,7 @@ namespace Brivelin.PrilaZo.IO
 		Export = Report,
 		Project = Document,
 		CyNoType = Any, Generic = Any,
-		CyUnknownType = Unknown,
+		CyUnknownType = Custom,
 
 		/// <summary>
 		/// A file type that can not be operated on.

@@ -43,7 +43,9 @@ public enum DialogChangeReason : int
 	/// The dialogs FinaliseDialog function is called. (For internal use)
 	/// </summary>
 	FinishingDialog			= 8,
-	Edited = VisualParamChanged, MaterialReload = MaterialChanged
+	Edited = VisualParamChanged, MaterialReload = MaterialChanged,
+	// Another node or the whole object was chosen on a page: the highlight in the preview changes.
+	NemTreeNodeSelected = VisualHelperChanged, Selection = VisualHelperChanged, ObjectChanged = VisualHelperChanged
 }
 
 #endregion Enumerations

@@ -50,6 +50,16 @@ namespace Brivelin.CyGUI.Base
         Leave = NoOperation, ParentNotFound = DataTypeInvalid, UseDialogValue = DataValidated,
         SearchObjectMembers = DataValidated, ControlChange = DataValidated, FailUnspecified = DataInvalid,
         UpdatedModelData = DataValidated, ChangesMade = DataValidated, DataRequested = DataValidated,
-        UpdatedDialogData = DialogUpdated, InitializationComplete = DialogUpdated, ControlDataUpdated = DialogUpdated
+        UpdatedDialogData = DialogUpdated, InitializationComplete = DialogUpdated, ControlDataUpdated = DialogUpdated,
+        // Names of the solid and stair pages.
+        DataViewChanged = DialogUpdated, FromNode = DialogUpdated, ValuesCopiedToControls = DialogUpdated,
+        VALUES_SET = DialogUpdated, ProceedTraverse = DialogUpdated, ReceivedDate = DialogUpdated,
+        UpdateDialogDataSucceeds = DialogUpdated, Initialized = DialogUpdated, DataUpdated_NoPartRegeneration = DialogUpdated,
+        DataHasChanged = DataValidated, ToNode = DataValidated, Modified = DataValidated, UpdatedAndRebuild = DataValidated,
+        PropertiesChanged = DataValidated, DATA_UPDATED = DataValidated, ProceedTraverseAndReset = DataValidated,
+        ValidDataSent = DataValidated, TransferDialogDataSucceeds = DataValidated,
+        ControlsEnableStateChangedOnly = NoOperation, NONE = NoOperation, DataNotTransferred = NoOperation,
+        DataNotAvailable = NoOperation, DialogDataIsNull = NoOperation, NoDataUpdate = NoOperation,
+        UPDATE_ERROR = DataInvalid, Failure = DataInvalid
     }
 }

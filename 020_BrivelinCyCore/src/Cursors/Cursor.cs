@@ -484,6 +484,12 @@ namespace Brivelin.CyCore.Cursors
             DrawPolygon3Internally(poly, Vector3.unitZ, color);
         }
 
+        /// <summary>Fills a polygon in the default cursor colour.</summary>
+        protected void DrawPolygon3D(Poly3 poly, Vector3 planeNormal)
+        {
+            DrawPolygon3D(poly, planeNormal, null);
+        }
+
         /// <summary>
         /// Draw a polygon in this exact position with the given color in 3D mode using CyVisu.
         /// </summary>
@@ -724,7 +730,7 @@ namespace Brivelin.CyCore.Cursors
             {
                 // Passing a null color goes to the two-argument overload, which offsets along +Z
                 // and draws the edges in green.
-                DrawPolygon3D(faceCont.Contours[0], null);
+                DrawPolygon3D(faceCont.Contours[0], (Color4)null);
             }
         }
 

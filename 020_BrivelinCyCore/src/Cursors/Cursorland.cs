@@ -21,7 +21,9 @@ namespace Brivelin.CyCore.Cursors
 			CrossWire,
 			RubberLine,
 			RubberArrow,
-			Rectangle
+			Rectangle,
+			// Cursors of the solid tools: one showing an element not yet built, one for loading.
+			_NotConstructedBuilding = None, Load = CrossWire
 		};
 
 		#region Variables Privees

@@ -24,7 +24,9 @@ namespace Brivelin.CyCore.PlugIn {
       /// <summary>
       /// A toggle button that has a selection state.
       /// </summary>
-      CheckButton
+      CheckButton,
+      // Names the plug-ins use: a folder of tools pops up its tools, a tool is a push button.
+      Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton
     }
 
     /// <summary>

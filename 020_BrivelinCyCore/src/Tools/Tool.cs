@@ -20,8 +20,14 @@ namespace Brivelin.CyCore.Tools
 		public enum Result
 		{
 			GoOn, Done, Abort, Point, Object, Continue, Cancel, Cancelled, Confirm, DoneAndRepeat, End, Exit,
-			Failed, Finish, Finished, Ignore, NoData, NoOperation, NoPoint, NotFinishedYet, None, OK, Ok,
-			Ready, Rejected, Running, Stop, Success, Successful, Succeed, Unfinished, Wait, NewPoly
+			Failed, Finish, Finished, Ignore, NoData, NoPoint, None, OK, Ok,
+			Ready, Rejected, Stop, Success, Successful, Unfinished, Wait, NewPoly,
+			// Names the solid and wall tools use: the tool goes on (a click that does nothing, a
+			// point or object still missing), is done, hands down or has chosen an object (the
+			// choose tool answers Object when something was picked), or cannot run.
+			NoOperation = GoOn, NotFinishedYet = GoOn, Running = GoOn, NotUsed = GoOn, ChooseMissing = GoOn,
+			Succeed = Done, FinishedSuccess = Done, DataTransferred = Done, OneObjectChosen = Done,
+			InvalidObject = Object, ElementsChosen = Object, InvalidToolType = Abort
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -31,7 +37,9 @@ namespace Brivelin.CyCore.Tools
 			Exclusive,
 			/// <summary>Runs on top of the running tool and hands its result down.</summary>
 			Nestable,
-			IfStarted, Foil, DefaultOn, RunUnlimited, None, SingleExclusiveHandler, NonExclusive
+			IfStarted, Foil, DefaultOn, RunUnlimited, None, SingleExclusiveHandler, NonExclusive,
+			/// <summary>Runs on top of the running tool; how it relates follows from its cursor.</summary>
+			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
@@ -48,7 +56,9 @@ namespace Brivelin.CyCore.Tools
 			/// <summary>The tool starts again after it is done.</summary>
 			ContinueTool = 8,
 			CanBeFinishedByKey = 16,
-			Sequenced = 32
+			Sequenced = 32,
+			/// <summary>The tool may show a quick access toolbar.</summary>
+			MayCreateQuickAccessToolbar = 64
 		}
 
 		protected Document document;

@@ -26,7 +26,11 @@ namespace Brivelin.CyCore.Tools
         public enum PolyType
         {
             Open,
-            Closed
+            Closed,
+            // Names the solid and stair tools use: a polyline or line is open; a polygon whose last
+            // point joins the first, a triangle or a closed outline is closed.
+            Polyline = Open, Line = Open, Normal = Open,
+            LastAutomaticallySetToFirstPoint = Closed, ClosedFixNumSlaves = Closed, Triangle = Closed
         }
 
         #endregion

@@ -18,6 +18,8 @@ namespace Brivelin.CyCore.Tools
       {
          TwoPoints,
          ThreePoints,
+         /// <summary>A rectangle given by two corners.</summary>
+         Normal = TwoPoints,
       }
 
       #endregion

@@ -202,7 +202,9 @@ namespace Brivelin.CyCore.UndoRedo
             Transformed,
             Reshaped,
             ChangedFoil,
-            Modify = Changed
+            Modify = Changed,
+            // Names of entries of tools that replace objects in two steps (removal, insertion).
+            Standard = Changed, Group = Replace, Create = Inserted, End = Inserted
         }
 
         /// <summary>

@@ -27,6 +27,11 @@ namespace Brivelin.CySolid.Csg
         /// A \ B
         /// </summary>
         Difference,
+
+        /// <summary>
+        /// Name of Merge used by the solid tools.
+        /// </summary>
+        Add = Merge,
     }
 
     /// <summary>

@@ -24,6 +24,18 @@ namespace Brivelin.CySolid.Csg
         /// <summary>
         /// Pinned to 100 so that new kinds added above it keep its number unchanged.
         /// </summary>
-        Complex = 100
+        Complex = 100,
+        /// <summary>
+        /// No primitive: a tool that maps to none starts nothing.
+        /// </summary>
+        None = -1,
+        /// <summary>
+        /// A solid construction whose tree is not chosen yet (it starts as a box).
+        /// </summary>
+        Empty = 101,
+        /// <summary>
+        /// A subtraction body whose tree is not chosen yet (it starts as a cutting plane).
+        /// </summary>
+        EmptySubtraction = 102
     }
 }

@@ -1,13 +1,10 @@
 using System;
 using System.Windows.Forms;
 
-using Brivelin.CyAEC.Bars;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.SolidConstruction;
-using Brivelin.CyAEC.Product;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Forms;
 using Brivelin.CySolid.Csg;
 using Brivelin.PrilaZo;
 

@@ -10,6 +10,9 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyPlugIn;
 using Brivelin.CySolid.Csg;
+using CyUtil = Brivelin.PrilaZo;
+using CyDocument = Brivelin.CyCore.Document;
+using Foil = Brivelin.CyCore.BFoil;
 
 #endregion
 
@@ -528,6 +531,14 @@ namespace Brivelin.PlugIns.SolidConstruction.Solids
 					throw new CyUtil.BaseInvalidOperationException("This page needs a node of type 'CsgNodePlane'!");
 				}
 			}
+		}
+
+		/// <summary>
+		/// The plane was moved or turned in the transform selector: the preview follows.
+		/// </summary>
+		private void OnTransformationChanged(object sender, EventArgs e)
+		{
+			OnVisualParamChanged(sender, e);
 		}
 
 		protected override BoundsSelector BoundsSelector

@@ -6,15 +6,10 @@ using System.Windows.Forms;
 
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyCore.Math;
-using Brivelin.CyCore.Base;
 using Brivelin.PrilaZo;
-using Brivelin.CySolid.Base;
 using Brivelin.CySolid.Csg;
-using Brivelin.CyAEC.Base;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.SolidConstruction;
-using Brivelin.CyGUI.Util.CyGraphics;
 
 namespace Brivelin.PlugIns.SolidConstruction.Solids
 {

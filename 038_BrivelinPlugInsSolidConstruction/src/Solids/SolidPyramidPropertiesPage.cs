@@ -9,9 +9,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Solids {
 	using Brivelin.CyGUI.Base;
 	using Brivelin.CyGUI.Controls;
 	using Brivelin.CyMath;
-	using Brivelin.CyMath.SolidConstruction;
 	using Brivelin.CySolid.Csg;
-	using Brivelin.CySolid.Csg.Visualizer;
 	using Brivelin.PrilaZo;
 	using Brivelin.CyVisu;
 

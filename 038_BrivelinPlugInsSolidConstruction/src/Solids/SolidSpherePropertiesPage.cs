@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Brivelin.CySolid.Csg;
-using Brivelin.VSPlugIns;
 using Brivelin.CyAEC.Elements.SolidConstruction;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;

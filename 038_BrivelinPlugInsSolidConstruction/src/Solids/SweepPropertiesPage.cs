@@ -17,7 +17,6 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Profile;
 using Brivelin.CyAEC.Elements.SolidConstruction;
-using Brivelin.CyVisu.Components;
 using Brivelin.CySolid.Csg;
 
 namespace Brivelin.PlugIns.SolidConstruction.Solids
@@ -58,7 +57,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Solids
 			{
 				// A fully initialized page sets up its controls right away. A pre-initialized one
 				// waits for PostInitialize instead.
-				SetControlData();
+				InitializeComponent();
 			}
 		}
 
@@ -77,7 +76,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Solids
 
 			// Called after the base step, because control setup needs the PageNode that the
 			// container supplies.
-			SetControlData();
+			InitializeComponent();
 		}
 
 		/// <summary>

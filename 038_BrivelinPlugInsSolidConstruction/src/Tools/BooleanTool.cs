@@ -9,7 +9,8 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
     using CyCore.UndoRedo;
     using CyMath;
     using CySolid.Csg;
-    using CyUtil;
+    using Brivelin.PrilaZo;
+    using ResourceHelper = Brivelin.PlugIns.SolidConstruction.ResourceHelper;
     using CyVisu.Public;
     using Control = System.Windows.Forms.Control;
     using KeyEventArgs = System.Windows.Forms.KeyEventArgs;

@@ -5,7 +5,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
     using CyCore.Cursors;
     using CyCore.Tools;
     using CyMath;
-    using CyUtil;
+    using Brivelin.PrilaZo;
     using CyVisu;
     using CyVisu.Public;
 

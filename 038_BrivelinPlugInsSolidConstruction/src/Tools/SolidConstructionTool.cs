@@ -11,6 +11,7 @@ using Brivelin.PrilaZo;
 using Brivelin.CySolid;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.SolidConstruction;
+using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.PlugIns.SolidConstruction.Tools
 {

@@ -38,7 +38,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools {
 		/// <param name="foil">Reference to the instance of the insertion target.</param>
 		/// <param name="verticalToViewPlane">Whether the plane is set up vertical to the view plane after the first point.</param>
 		public SolidToolPlane(Document doc, BFoil foil, bool verticalToViewPlane)
-			: base(doc, foil, SolidConstruction.CreatePrimitiveSolid(PrimitiveType.EmptySubtraction), null, ExclusiveMode.Off, PolyType.LastAutomaticallySetToFirstPoint) {
+			: base(doc, foil, SolidConstruction.GetToolName(PrimitiveType.EmptySubtraction), null, ExclusiveMode.Off, PolyType.LastAutomaticallySetToFirstPoint) {
 			// Points may be picked anywhere in space, so the plane is not forced onto the working
 			// plane.
 			restrictToWorkingPlane = false;

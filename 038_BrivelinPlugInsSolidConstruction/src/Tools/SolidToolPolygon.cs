@@ -10,6 +10,7 @@ using Brivelin.CyCore;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyAEC.Elements.SolidConstruction;
 using Brivelin.CySolid.Csg;
+using Application = Brivelin.CyCore.Application;
 
 namespace Brivelin.PlugIns.SolidConstruction.Tools
 {
@@ -24,7 +25,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
         private Poly3 poly3D;
 
         public SolidToolPolygon (Document doc, BFoil foil) :
-            base(doc, foil, SolidConstruction.GetUndoText(PrimitiveType.Extrusion), null, ExclusiveMode.NonExclusive, PolyType.ClosedFixNumSlaves)
+            base(doc, foil, SolidConstruction.GetToolName(PrimitiveType.Extrusion), null, ExclusiveMode.NonExclusive, PolyType.ClosedFixNumSlaves)
         {
             restrictToWorkingPlane = false;
 

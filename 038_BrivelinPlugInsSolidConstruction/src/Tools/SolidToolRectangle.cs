@@ -21,7 +21,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
         private Plane referencePlane;
 
         public SolidToolRectangle(Document doc, BFoil foil, PrimitiveType primitiveType, bool createSubtraction) :
-            base(doc, foil, SolidConstruction.GetUndoText(primitiveType), null, ExclusiveMode.NonExclusive, 2, RectType.Normal)
+            base(doc, foil, SolidConstruction.GetToolName(primitiveType), null, ExclusiveMode.NonExclusive, 2, RectType.Normal)
         {
             restrictToWorkingPlane = false;
             this.createSubtraction = createSubtraction;
@@ -99,8 +99,8 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
                 }
                 // Rotation turns the element's local up axis onto the plane normal before it is
                 // moved to the rectangle's centre.
-                Matrix4 matrix4 = Matrix4.RotationX(SolidConstruction.WrapAngleToMappingRange(this.referencePlane.Normal));
-                Matrix4 zoff = Matrix4.RotationZ(SolidConstruction.WrapAngleToPeekFromDirection(this.referencePlane.Normal));
+                Matrix4 matrix4 = Matrix4.RotationX(SolidConstruction.ComputeTiltAngle(this.referencePlane.Normal));
+                Matrix4 zoff = Matrix4.RotationZ(SolidConstruction.ComputeRotationAngle(this.referencePlane.Normal));
                 matrix4.PostConcat(zoff);
                 matrix4.PostTranslate(objPos);
                 BConstructionalElement element;

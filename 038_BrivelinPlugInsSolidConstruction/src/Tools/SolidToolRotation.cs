@@ -36,7 +36,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools {
 		/// <param name="doc"><see cref="Document"/> of this Tool instance.</param>
 		/// <param name="foil">Reference to the instance of the insertion target.</param>
 		public SolidToolRotation(Document doc, BFoil foil)
-			: base(doc, foil, SolidConstruction.CreatePrimitiveSolid(PrimitiveType.Rotation), null, ExclusiveMode.Off) {
+			: base(doc, foil, SolidConstruction.GetToolName(PrimitiveType.Rotation), null, ExclusiveMode.Off) {
 			// The axis may be picked off the working plane.
 			restrictToWorkingPlane = false;
             

@@ -6,7 +6,8 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
     using CyCore.Tools;
     using CyCore.UndoRedo;
     using CyMath;
-    using CyUtil;
+    using Brivelin.PrilaZo;
+    using ResourceHelper = Brivelin.PlugIns.SolidConstruction.ResourceHelper;
 
     /// <summary>
     /// Performs a split operation on a 3D solid construction.

@@ -40,7 +40,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools {
 		/// <param name="foil">Reference to the instance of the insertion target.</param>
 		/// <param name="closedPoly">Whether the path is closed automatically.</param>
 		public SolidToolSweep(Document doc, BFoil foil, bool closedPoly)
-			: base(doc, foil, SolidConstruction.CreatePrimitiveSolid(PrimitiveType.Sweep), null, ExclusiveMode.Off, closedPoly ? PolyType.LastAutomaticallySetToFirstPoint : PolyType.Normal) {
+			: base(doc, foil, SolidConstruction.GetToolName(PrimitiveType.Sweep), null, ExclusiveMode.Off, closedPoly ? PolyType.LastAutomaticallySetToFirstPoint : PolyType.Normal) {
 			// The path may leave the working plane, so points are not restricted to it.
 			restrictToWorkingPlane = false;
 			propertiesList = CyCore.Application.BaseProps.FindBasePropertiesList(typeof(BaseSolidConstruction), (int)PrimitiveType.Sweep);

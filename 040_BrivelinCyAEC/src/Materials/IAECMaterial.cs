@@ -1,0 +1,34 @@
+using System;
+using Brivelin.CyVisu.Public;
+
+namespace Brivelin.CyAEC.Materials
+{
+	/// <summary>
+	/// A material of a building element: its name and the visualization material it is shown
+	/// with.
+	/// </summary>
+	public interface IAECMaterial : ICloneable
+	{
+		string Name { get; set; }
+
+		/// <summary>
+		/// The visualization material, made when first asked for.
+		/// </summary>
+		IMaterial VisuMaterial { get; }
+
+		/// <summary>
+		/// Gives the material a copy of its visualization material of its own.
+		/// </summary>
+		void CloneVisuMaterial();
+
+		/// <summary>
+		/// Gives the visualization material a new identity in the scene.
+		/// </summary>
+		void ResetVisuMaterialIndex();
+
+		/// <summary>
+		/// Releases the visualization material.
+		/// </summary>
+		void DisposeVisuMaterial();
+	}
+}
