@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.SolidConstruction;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyMath;
+using Brivelin.CySolid;
+using Brivelin.CySolid.Csg;
+using Brivelin.CyVisu.Public;
+using Brivelin.PlugIns.SolidConstruction.Tools;
+using Brivelin.PrilaZo;
+using Brivelin.PrilaZo.IO;
+using Xunit;
+
+namespace Tests.SolidConstruction
+{
+	public class SolidConstructionTests
+	{
+		private readonly Document doc;
+		private readonly BFoil foil;
+
+		public SolidConstructionTests()
+		{
+			IOManager.Initialize();
+			SceneManager.StartupInitialize();
+			// An embedded document keeps the application's undo list boxes out of play.
+			doc = (Document)Activator.CreateInstance(typeof(Document), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { true }, null);
+			foil = new BFoil(doc, "Foil", new WorkingPlane("Foil"));
+			doc.AddFoil(foil, true);
+		}
+
+		private BaseSolidConstruction Box(double size, double x)
+		{
+			SolidConstructionProperties props = new SolidConstructionProperties(PrimitiveType.Box);
+			CsgNodeBox box = (CsgNodeBox)props.SolidTree.Root;
+			box.Width = size;
+			box.Depth = size;
+			box.Height = size;
+			BaseSolidConstruction solid = new BaseSolidConstruction(doc, new BasePropertiesCollList { props }, false);
+			solid.Move(new Vector3(x, 0, 0), false);
+			solid.ConstructSolidGeometry();
+			return solid;
+		}
+
+		private static double Volume(BConstructionalElement element)
+		{
+			double volume = 0;
+			foreach (Solid solid in element.Solids)
+				volume += solid.Volume();
+			return volume;
+		}
+
+		[Fact]
+		public void CombinedSolidIsSeparatedIntoItsPartsInTheDocument()
+		{
+			// Two unit boxes two apart are merged (as the merge tool does) and separated again by
+			// the separation job: the document then holds the two boxes where they were.
+			BaseSolidConstruction a = Box(1, 0);
+			BaseSolidConstruction b = Box(1, 2);
+			BaseSolidConstruction merged = new BaseSolidConstruction(doc, a, new List<BaseSolidConstruction> { b }, BooleanOperation.Merge);
+			merged.ConstructSolidGeometry();
+			Assert.Equal(2.0, Volume(merged), 6);
+			doc.Insert(merged, foil, Document.UndoMode.None, false);
+
+			Assert.True(SeparateTool.DoSeparation(merged));
+
+			Assert.DoesNotContain(merged, foil.BaseObjectList);
+			List<double> centers = new List<double>();
+			foreach (IBaseObject item in foil.BaseObjectList)
+			{
+				BaseSolidConstruction part = (BaseSolidConstruction)item;
+				Assert.Equal(1.0, Volume(part), 6);
+				centers.Add(part.Solids[0].GetBounds().SphereCenter.x);
+			}
+			centers.Sort();
+			Assert.Equal(new[] { 0.0, 2.0 }, centers.ToArray());
+		}
+
+		[Fact]
+		public void DifferenceCutsTheOverlapAndFollowsTheMovedElement()
+		{
+			// A 2 m box less a 2 m box shifted by 1 m keeps half its volume.
+			BaseSolidConstruction a = Box(2, 0);
+			BaseSolidConstruction b = Box(2, 1);
+			BaseSolidConstruction difference = new BaseSolidConstruction(doc, a, new List<BaseSolidConstruction> { b }, BooleanOperation.Difference);
+			difference.ConstructSolidGeometry();
+			Assert.Equal(4.0, Volume(difference), 6);
+
+			// Moving the element moves its tree: built again, the solid stays where it was moved.
+			difference.Move(new Vector3(0, 5, 0), false);
+			difference.ConstructSolidGeometry();
+			Assert.Equal(5.0, difference.Solids[0].GetBounds().SphereCenter.y, 6);
+			Assert.Equal(4.0, Volume(difference), 6);
+		}
+
+		[Fact]
+		public void SubtractionBodyCutsTheSolidsInItsScopeUntilItIsRemoved()
+		{
+			BaseSolidConstruction target = Box(2, 0);
+			doc.Insert(target, foil, Document.UndoMode.None, false);
+			Brivelin.CyAEC.AECManager.SubtractionElements.AddCategory(CategoryOf(typeof(BaseSolidConstruction)));
+
+			SolidSubtractionProperties props = new SolidSubtractionProperties(PrimitiveType.Box);
+			((CsgNodeBox)props.SolidTree.Root).Width = 2;
+			BaseSolidSubtraction body = new BaseSolidSubtraction(doc, new BasePropertiesCollList { props }, false);
+			body.Move(new Vector3(1, 0, 0), false);
+			body.ConstructSolidGeometry();
+			doc.Insert(body, foil, Document.UndoMode.None, false);
+			// The body (2 x 1 x 1 from x = 0 to 2) overlaps the 2 m box (x from -1 to 1) in 1 m3.
+			Assert.Equal(7.0, Volume(target), 6);
+
+			doc.Remove(body, Document.UndoMode.None);
+			Assert.Equal(8.0, Volume(target), 6);
+
+			// Switched off for elements, the body cuts nothing.
+			SolidSubtractionProperties off = new SolidSubtractionProperties(PrimitiveType.Box);
+			off.ElementSubtraction = false;
+			BaseSolidSubtraction idle = new BaseSolidSubtraction(doc, new BasePropertiesCollList { off }, false);
+			idle.ConstructSolidGeometry();
+			doc.Insert(idle, foil, Document.UndoMode.None, false);
+			Assert.Equal(8.0, Volume(target), 6);
+		}
+
+		private static BaseObjectCategory CategoryOf(Type type)
+		{
+			BaseObjectCategory category = new BaseObjectCategory(type.Name);
+			category.BaseObjectTypes.Add(type, type.Name);
+			return category;
+		}
+
+		[Fact]
+		public void SolidFileIsLoadedBackAndBadInputIsRefused()
+		{
+			SolidConstructionProperties props = new SolidConstructionProperties(PrimitiveType.Cylinder);
+			((CsgNodeCylinder)props.SolidTree.Root).Height = 3;
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + SolidConstructionLoader.FileExtension);
+			try
+			{
+				Assert.True(SolidConstructionLoader.Write(props, file));
+				SolidConstructionProperties loaded = new SolidConstructionLoader().Load(file) as SolidConstructionProperties;
+				Assert.NotNull(loaded);
+				Assert.Equal(3.0, ((CsgNodeCylinder)loaded.SolidTree.Root).Height, 9);
+				Assert.Equal((int)PrimitiveType.Cylinder, loaded.BaseObjectSubType);
+
+				// A file without a solid in it gives nothing.
+				File.WriteAllText(file, "no solid");
+				Assert.Null(new SolidConstructionLoader().Load(file));
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+
+			Assert.Throws<BaseArgumentException>(() => new SolidConstructionProperties(PrimitiveType.None));
+			Assert.Throws<BaseArgumentException>(() => new BaseSolidConstruction(doc, new BasePropertiesCollList(), false));
+			Assert.Throws<BaseArgumentException>(() => new BaseSolidConstruction(doc, Box(1, 0), new List<BaseSolidConstruction>(), BooleanOperation.Difference));
+		}
+	}
+}
