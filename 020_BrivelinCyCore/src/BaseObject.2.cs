@@ -254,7 +254,10 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Every modification.
         /// </summary>
-        AllMods = 0x3FFF
+        AllMods = 0x3FFF,
+        // Names the main window tests: any move axis, rotation in the view plane, drawing order, property sets.
+        Move = MoveX | MoveY | MoveZ, RotateViewPlane = RotateInViewPlane, DrawingPriority = ChangeDrawingPriority,
+        PropertySets = AssignProperties
     }
 
     /// <summary>

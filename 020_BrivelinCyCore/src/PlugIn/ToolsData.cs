@@ -26,7 +26,13 @@ namespace Brivelin.CyCore.PlugIn {
       /// </summary>
       CheckButton,
       // Names the plug-ins use: a folder of tools pops up its tools, a tool is a push button.
-      Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton
+      Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton,
+      // Names the main window uses: state buttons check, plain buttons push, menus and tools with
+      // sub-tools drop down.
+      StateButton = CheckButton, WorkingStateTool = CheckButton,
+      Button = PushButton, ButtonTool = PushButton, NormalTool = PushButton, DirectTool = PushButton,
+      PopupMenu = PopupButton, Popup = PopupButton, DropDown = PopupButton, DropDownTool = PopupButton,
+      ToolWithSubTools = PopupButton, SubMenuTool = PopupButton
     }
 
     /// <summary>
@@ -34,7 +40,8 @@ namespace Brivelin.CyCore.PlugIn {
     /// </summary>
     public enum ToolStyle {
       Image,
-      ImageAndText
+      ImageAndText,
+      Text = ImageAndText
     }
 
     /// <summary>

@@ -39,7 +39,8 @@ namespace Brivelin.CyCore.Tools
 			Nestable,
 			IfStarted, Foil, DefaultOn, RunUnlimited, None, SingleExclusiveHandler, NonExclusive,
 			/// <summary>Runs on top of the running tool; how it relates follows from its cursor.</summary>
-			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive
+			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive,
+			Enabled = Exclusive, OtherExclusiveToolsByControl = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
