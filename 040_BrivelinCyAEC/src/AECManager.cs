@@ -1,4 +1,5 @@
 using System;
+using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore.Graphics3D;
@@ -19,7 +20,15 @@ namespace Brivelin.CyAEC
 		/// </summary>
 		public const string AECFoilName = "AEC";
 
+		/// <summary>
+		/// Drawing priority of walls (of 0 to 20, objects default to 10); roofs and dormers are
+		/// drawn above them.
+		/// </summary>
+		public const int wallDrawingPriority = 12;
+
 		private static bool initialized;
+		private static int customOpeningConstructionFileTypeID = -1;
+		private static int customSolidConstructionFileTypeID = -1;
 
 		private AECManager()
 		{
@@ -33,9 +42,29 @@ namespace Brivelin.CyAEC
 			if (initialized)
 				return;
 			initialized = true;
+			// File types of the opening and solid constructions; their families add the loaders
+			// and writers.
+			customOpeningConstructionFileTypeID = IOManager.IORegistry.Add(new IORegister(ResourceHelper.GetString("strOpeningConstructionFileDescription")));
+			customSolidConstructionFileTypeID = IOManager.IORegistry.Add(new IORegister(ResourceHelper.GetString("strSolidConstructionFileDescription")));
 			Application.DocManager.DocumentCreated += new DocumentEventHandler(OnDocumentCreated);
 			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
 			InitializeSolidConstructions();
+		}
+
+		/// <summary>
+		/// Id of the custom file type of opening constructions in IOManager.IORegistry.
+		/// </summary>
+		public static int CustomOpeningConstructionFileTypeID
+		{
+			get { return customOpeningConstructionFileTypeID; }
+		}
+
+		/// <summary>
+		/// Id of the custom file type of solid constructions in IOManager.IORegistry.
+		/// </summary>
+		public static int CustomSolidConstructionFileTypeID
+		{
+			get { return customSolidConstructionFileTypeID; }
 		}
 
 		private static void OnDocumentCreated(DocumentEventArgs e)
@@ -141,7 +170,6 @@ namespace Brivelin.CyAEC
 
 		private static readonly Categories subtractionElements = new Categories();
 		private static readonly Categories subtractionObjects = new Categories();
-		private static int customSolidConstructionFileTypeID = -1;
 
 		/// <summary>
 		/// Categories of the building elements a subtraction body can cut.
@@ -160,24 +188,14 @@ namespace Brivelin.CyAEC
 		}
 
 		/// <summary>
-		/// Index of the file register that loads solid construction files; -1 before Initialize.
-		/// </summary>
-		public static int CustomSolidConstructionFileTypeID
-		{
-			get { return customSolidConstructionFileTypeID; }
-		}
-
-		/// <summary>
-		/// Registers the solid construction loader in a file register of its own and its
+		/// Adds the solid construction loader to its file register and registers its
 		/// file category, and the solid constructions and mesh objects as subtraction targets.
 		/// </summary>
 		private static void InitializeSolidConstructions()
 		{
-			IOManager.Initialize();
-			IORegister register = new IORegister(ResourceHelper.GetString("strSolidConstructions"));
+			IORegister register = IOManager.IORegistry[customSolidConstructionFileTypeID];
 			register.Loaders.Add(new SolidConstructionLoader());
 			register.UpdateSupportedFileTypes();
-			customSolidConstructionFileTypeID = IOManager.IORegistry.Add(register);
 
 			FileTypeCategory category = new FileTypeCategory(ResourceHelper.GetString("strSolidConstructions"), CyFileType.CyUnknownType, customSolidConstructionFileTypeID);
 			category.CustomCategoryID = (int)AECCategoryType.Construction3D;
