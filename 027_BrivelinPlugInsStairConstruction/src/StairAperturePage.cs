@@ -52,7 +52,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			}
 			else
 			{
-				InitializePage();
+				InitializeComponent();
 			}
 		}
 

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Stair;
-using Brivelin.CyCore.Base;
-using Brivelin.CyCore.Base.PlugIn;
 using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo;
 
