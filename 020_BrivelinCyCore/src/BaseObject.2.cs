@@ -251,6 +251,10 @@ namespace Brivelin.CyCore
         /// Rotation within the view plane.
         /// </summary>
         RotateInViewPlane = 0x2000,
+        /// <summary>
+        /// Every modification.
+        /// </summary>
+        AllMods = 0x3FFF,
         // Names the main window tests: any move axis, rotation in the view plane, drawing order, property sets.
         Move = MoveX | MoveY | MoveZ, RotateViewPlane = RotateInViewPlane, DrawingPriority = ChangeDrawingPriority,
         PropertySets = AssignProperties,
@@ -316,7 +320,19 @@ namespace Brivelin.CyCore
         /// </summary>
         Rebuilt = WaitCursor,
         Object2DParallel = WaitCursor, ExcludeNavigateMode = WaitCursor, AlsoCursor = WaitCursor, Visible = WaitCursor,
-        Snap = AccumulateUpdates, ViewManEnableToggleFlags1 = WaitCursor, ViewManEnableToggleFlags2 = AccumulateUpdates
+        Snap = AccumulateUpdates, ViewManEnableToggleFlags1 = WaitCursor, ViewManEnableToggleFlags2 = AccumulateUpdates,
+        /// <summary>
+        /// The enabled state of the view managers is restored as it was (no further switches).
+        /// </summary>
+        PreserveStatus = 0x0000,
+        /// <summary>
+        /// Updates are collected while the view managers are disabled.
+        /// </summary>
+        AllowUpdate = AccumulateUpdates,
+        /// <summary>
+        /// All switches.
+        /// </summary>
+        All = WaitCursor | AccumulateUpdates | ModifyConnection
     }
 
     /// <summary>

@@ -41,7 +41,9 @@ namespace Brivelin.CyCore
 			CreateItem,
 			/// <summary>The item joins the undo entry the caller opened.</summary>
 			GroupEntry = CreateItem,
-			NoUndo = None, IncUndo = CreateItem, Undoable = CreateItem, GroupContdClipboard = CreateItem };
+			NoUndo = None, IncUndo = CreateItem, Undoable = CreateItem, GroupContdClipboard = CreateItem,
+			/// <summary>The item joins the undo entry the caller opened.</summary>
+			GroupUndo = CreateItem, UndoAction = CreateItem };
 		#endregion
 
 		#region fields
@@ -4424,5 +4426,17 @@ namespace Brivelin.CyCore
 		}
 
 
+		#region Coordinate settings
+
+		/// <summary>
+		/// The editor settings of a kind of coordinate value (the smallest length an editor
+		/// accepts, ...).
+		/// </summary>
+		public static CoordinateSettings GetSettings(CoordinateValueTypes valueType)
+		{
+			return CoordinateSettings.Get(valueType);
+		}
+
+		#endregion
 	} // End of Document class
 } // End of namespace CyCore

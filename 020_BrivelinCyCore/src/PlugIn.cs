@@ -468,7 +468,11 @@ namespace Brivelin.CyCore
         DocNameChange = InvalidateView,
         FreezeReset = ClearCursor, CycleEnded = ClearCursor, Default = InvalidateView, Repaint = InvalidateView,
         Standard = InvalidateView, NotSpecified = InvalidateView, Notify = DrawCursor, Normal = DrawCursor,
-        ToolActivated = DrawCursor, ToolChanged = DrawCursor, ToolOptionsChanged = DrawCursor
+        ToolActivated = DrawCursor, ToolChanged = DrawCursor, ToolOptionsChanged = DrawCursor,
+        /// <summary>
+        /// A tool changed what it shows: its cursor is drawn anew.
+        /// </summary>
+        Tool = ReplaceCursor
     }
 
     /// <summary>

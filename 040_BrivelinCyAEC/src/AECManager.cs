@@ -1,7 +1,11 @@
 using System;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore;
+using Brivelin.PrilaZo.IO;
+using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyAEC.Model;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.SolidConstruction;
 
 namespace Brivelin.CyAEC
 {
@@ -44,6 +48,7 @@ namespace Brivelin.CyAEC
 			customSolidConstructionFileTypeID = IOManager.IORegistry.Add(new IORegister(ResourceHelper.GetString("strSolidConstructionFileDescription")));
 			Application.DocManager.DocumentCreated += new DocumentEventHandler(OnDocumentCreated);
 			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
+			InitializeSolidConstructions();
 		}
 
 		/// <summary>
@@ -189,6 +194,51 @@ namespace Brivelin.CyAEC
 				doc.ViewManRemove(changedObject, false);
 				doc.ViewManInsert(changedObject, false);
 			}
+		}
+
+		#endregion
+
+		#region Subtraction categories and solid construction files
+
+		private static readonly Categories subtractionElements = new Categories();
+		private static readonly Categories subtractionObjects = new Categories();
+
+		/// <summary>
+		/// Categories of the building elements a subtraction body can cut.
+		/// </summary>
+		public static Categories SubtractionElements
+		{
+			get { return subtractionElements; }
+		}
+
+		/// <summary>
+		/// Categories of the other objects a subtraction body can cut.
+		/// </summary>
+		public static Categories SubtractionObjects
+		{
+			get { return subtractionObjects; }
+		}
+
+		/// <summary>
+		/// Adds the solid construction loader to its file register and registers its
+		/// file category, and the solid constructions and mesh objects as subtraction targets.
+		/// </summary>
+		private static void InitializeSolidConstructions()
+		{
+			IORegister register = IOManager.IORegistry[customSolidConstructionFileTypeID];
+			register.Loaders.Add(new SolidConstructionLoader());
+			register.UpdateSupportedFileTypes();
+
+			FileTypeCategory category = new FileTypeCategory(ResourceHelper.GetString("strSolidConstructions"), CyFileType.CyUnknownType, customSolidConstructionFileTypeID);
+			category.CustomCategoryID = (int)AECCategoryType.Construction3D;
+			IOManager.IOCategories.Add(category);
+
+			BaseObjectCategory solids = new BaseObjectCategory(ResourceHelper.GetString("strSolidConstructions"));
+			solids.BaseObjectTypes.Add(typeof(BaseSolidConstruction), ResourceHelper.GetString("strSolidConstruction"));
+			subtractionElements.AddCategory(solids);
+			BaseObjectCategory objects = new BaseObjectCategory(ResourceHelper.GetString("strSubtractionObjects"));
+			objects.BaseObjectTypes.Add(typeof(BMeshObject), ResourceHelper.GetString("strSubtractionObjects"));
+			subtractionObjects.AddCategory(objects);
 		}
 
 		#endregion

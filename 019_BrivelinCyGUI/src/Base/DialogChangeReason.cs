@@ -44,7 +44,9 @@ public enum DialogChangeReason : int
 	/// </summary>
 	FinishingDialog			= 8,
 	Edited = VisualParamChanged, MaterialReload = MaterialChanged,
-	Changed = VisualParamChanged
+	Changed = VisualParamChanged,
+	// Another node or the whole object was chosen on a page: the highlight in the preview changes.
+	NemTreeNodeSelected = VisualHelperChanged, Selection = VisualHelperChanged, ObjectChanged = VisualHelperChanged
 }
 
 #endregion Enumerations

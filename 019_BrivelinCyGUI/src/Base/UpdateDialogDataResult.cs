@@ -56,6 +56,16 @@ namespace Brivelin.CyGUI.Base
         Fail = DataInvalid, DIALOG = DialogUpdated, DATA = DataValidated, Skipped = NoOperation, Skiped = NoOperation,
         AbortedNoData = NoOperation, Completed = DialogUpdated, UpdatedInterface = DialogUpdated, UpdateData = DataValidated,
         UpdateDialog = DialogUpdated, ApplyPending = DataValidated, Applied = DialogUpdated, NothingToDo = NoOperation,
-        InvalidArgumentDatum = DataTypeInvalid, SuccessfulApply = DataValidated, SuccessfulRead = DialogUpdated
+        InvalidArgumentDatum = DataTypeInvalid, SuccessfulApply = DataValidated, SuccessfulRead = DialogUpdated,
+        // Names of the solid and stair pages.
+        DataViewChanged = DialogUpdated, FromNode = DialogUpdated, ValuesCopiedToControls = DialogUpdated,
+        VALUES_SET = DialogUpdated, ProceedTraverse = DialogUpdated, ReceivedDate = DialogUpdated,
+        UpdateDialogDataSucceeds = DialogUpdated, Initialized = DialogUpdated, DataUpdated_NoPartRegeneration = DialogUpdated,
+        DataHasChanged = DataValidated, ToNode = DataValidated, Modified = DataValidated, UpdatedAndRebuild = DataValidated,
+        PropertiesChanged = DataValidated, DATA_UPDATED = DataValidated, ProceedTraverseAndReset = DataValidated,
+        ValidDataSent = DataValidated, TransferDialogDataSucceeds = DataValidated,
+        ControlsEnableStateChangedOnly = NoOperation, NONE = NoOperation, DataNotTransferred = NoOperation,
+        DataNotAvailable = NoOperation, DialogDataIsNull = NoOperation, NoDataUpdate = NoOperation,
+        UPDATE_ERROR = DataInvalid, Failure = DataInvalid
     }
 }

@@ -18,6 +18,8 @@ namespace Brivelin.CyGUI.Controls
         // Plain numbers without a unit.
         Double = Common, Number = Common, Raw = Common, Static = Common, Float = Common, FloatDec = Common,
         Factor = Common, Constant = Common, DoublePoint = Common,
-        Integer = Common, Real = Common, Positive = Length, Dimension = Length
+        Integer = Common, Real = Common, Positive = Length, Dimension = Length,
+        Decimal = Common, UnitValue = Common,
+        BaseLength = Length, LengthInputValue = Length
     }
 }

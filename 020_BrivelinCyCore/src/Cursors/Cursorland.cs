@@ -22,7 +22,9 @@ namespace Brivelin.CyCore.Cursors
 			RubberLine,
 			RubberArrow,
 			Rectangle,
-			Crosshair = CrossWire, Unidirectional = RubberLine
+			Crosshair = CrossWire, Unidirectional = RubberLine,
+			// Cursors of the solid tools: one showing an element not yet built, one for loading.
+			_NotConstructedBuilding = None, Load = CrossWire
 		};
 
 		#region Variables Privees

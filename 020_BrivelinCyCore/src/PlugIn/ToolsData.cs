@@ -25,6 +25,8 @@ namespace Brivelin.CyCore.PlugIn {
       /// A toggle button that has a selection state.
       /// </summary>
       CheckButton,
+      // Names the plug-ins use: a folder of tools pops up its tools, a tool is a push button.
+      Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton,
       // Names the main window uses: state buttons check, plain buttons push, menus and tools with
       // sub-tools drop down.
       StateButton = CheckButton, WorkingStateTool = CheckButton,

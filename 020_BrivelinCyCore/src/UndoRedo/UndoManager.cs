@@ -204,7 +204,9 @@ namespace Brivelin.CyCore.UndoRedo
             ChangedFoil,
             Modify = Changed,
             Simple = Inserted, Global = Inserted, AddRemove = Inserted, Troggle = Deleted,
-            Obj = Changed, Manipulation = Changed, ManipulationMultiple = Changed, None = Changed
+            Obj = Changed, Manipulation = Changed, ManipulationMultiple = Changed, None = Changed,
+            // Names of entries of tools that replace objects in two steps (removal, insertion).
+            Standard = Changed, Group = Replace, Create = Inserted, End = Inserted
         }
 
         /// <summary>
