@@ -10,7 +10,6 @@ using Brivelin.CyGUI.Drawing;
 using Brivelin.CyGUI.Controls;
 
 using Brivelin.CyCore;
-using Brivelin.CyCore.Projecting;
 
 using Brivelin.CyMath;
 

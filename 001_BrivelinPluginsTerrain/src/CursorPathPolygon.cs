@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 
 using Brivelin.CyMath;
-using Brivelin.CyMath.View2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;

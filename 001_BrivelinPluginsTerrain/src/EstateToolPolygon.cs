@@ -8,7 +8,6 @@ using Brivelin.CyCore.Cursors;
 
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Model;
-using Brivelin.CyAEC.Commands;
 
 namespace Brivelin.Plugins.Terrain
 {

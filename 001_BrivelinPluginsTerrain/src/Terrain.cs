@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Brivelin.CyPlugIn;
-using CyAECBase = Brivelin.CyAEC.Elements.Base;
 using CyAECTerrain = Brivelin.CyAEC.Elements.Terrain;
 
 

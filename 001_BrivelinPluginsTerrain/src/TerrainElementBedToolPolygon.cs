@@ -6,7 +6,6 @@ namespace Brivelin.Plugins.Terrain
     using Brivelin.CyCore;
     using Brivelin.CyCore.Collections;
     using Brivelin.CyCore.Cursors;
-    using Brivelin.CyCore.Models;
     using Brivelin.CyCore.Tools;
     using Brivelin.CyGUI.Base;
     using Brivelin.CyMath;

@@ -7,7 +7,6 @@ namespace Brivelin.Plugins.Terrain
     using Brivelin.CyAEC;
     using Brivelin.CyAEC.Elements;
     using Brivelin.CyAEC.Elements.Terrain;
-    using Brivelin.CyAEC.UI;
     using Brivelin.CyGUI;
     using Brivelin.CyGUI.Base;
     using Brivelin.CyGUI.Drawing;

@@ -4,18 +4,12 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Brivelin.CyCore;
-using Brivelin.CyCore.Layers;
-using Brivelin.CyCore.Persistence;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Graphics;
 using Brivelin.CyCore.Graphics3D;
 
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 
-using Brivelin.CyCore.Shapes;
-using Brivelin.CyCore.Attachments;
-using Brivelin.CyCore.Elements;
 using Brivelin.CyMath;
 
 using Brivelin.CyMath.Geo3D;

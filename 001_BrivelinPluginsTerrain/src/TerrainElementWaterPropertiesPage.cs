@@ -1,12 +1,9 @@
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Brivelin.CyCore;
-using Brivelin.CyCore.DataBase;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyCore.Elements.Data;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.Display;
 using Brivelin.CyAEC.Materials;
 using Brivelin.CyAEC.Elements.Terrain;
 using Brivelin.CyCore.Graphics3D;

@@ -1,17 +1,13 @@
 using System.Windows.Forms;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Elements;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.Figures;
-using Brivelin.CyCore.Math2D;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Terrain;
-using Brivelin.CyAEC.Feet;
 using Brivelin.CyAEC.Model;
 
 namespace Brivelin.Plugins.Terrain {

@@ -1,6 +1,5 @@
 using System.Drawing;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.Elements;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyCore;
 using Brivelin.CyGUI.Drawing;

@@ -2,7 +2,7 @@ using System;
 using Brivelin.CyAEC.Elements.Terrain;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyAEC.Model.BTerrain;
+using static Brivelin.CyAEC.Model.BTerrain;
 
 namespace Brivelin.Plugins.Terrain
 {

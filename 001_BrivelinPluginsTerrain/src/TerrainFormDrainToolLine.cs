@@ -1,7 +1,6 @@
 using System.Text;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Elements;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Collections ;
 using Brivelin.CyCore.Cursors;
@@ -9,7 +8,6 @@ using  Brivelin.CyMath ;
 using  Brivelin.CyAEC ;
 using  Brivelin.CyAEC.Elements.Terrain ;
 using Brivelin.CyMath.Geo2D;
-using Brivelin.CyMath.Plane;
 using System.Windows.Forms;
 
 

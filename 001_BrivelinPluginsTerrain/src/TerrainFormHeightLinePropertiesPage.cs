@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Dialogs;
 using Infragistics.Win.Misc;
 using Brivelin.CyAEC.Elements.Terrain;
 using Brivelin.CyMath;

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Brivelin.CyCore.Base;
-using Brivelin.CyCore.Enums;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
@@ -17,9 +15,6 @@ using Brivelin.CyAEC.Model;
 using Infragistics.Win.Misc;
 using Brivelin.PrilaZo;
 using Brivelin.CyCore.Text;
-using Brivelin.CyAEC.Query.Commands.Relations;
-using Brivelin.CyGUI.GElem.ListCardTable;
-using Brivelin.CyCore.Configurations;
 
 namespace Brivelin.Plugins.Terrain
 {

@@ -7,14 +7,12 @@ using System.Windows.Forms;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Model;
-using Brivelin.CyCore.Base;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyAEC.Elements.Terrain;
-using Brivelin.CyAEC.Model.BTerrain;
-using Brivelin.CyAEC.ElementLibrary;
+using static Brivelin.CyAEC.Model.BTerrain;
 using Brivelin.CyCore;
 
 namespace Brivelin.Plugins.Terrain

@@ -10,7 +10,7 @@ using System.Drawing.Printing;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Terrain;
-using Brivelin.CyAEC.Model.BTerrain;
+using static Brivelin.CyAEC.Model.BTerrain;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;

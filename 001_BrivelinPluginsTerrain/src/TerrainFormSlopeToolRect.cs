@@ -6,7 +6,6 @@ using Brivelin.CyCore.Tools;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath;
 using Brivelin.CyAEC.Model;
-using Brivelin.CyAEC.Query;
 using System.Windows.Forms;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath.Collections;

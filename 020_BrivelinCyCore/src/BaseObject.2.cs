@@ -310,7 +310,10 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Objects are rebuilt while the view managers are disabled: shows the wait cursor.
         /// </summary>
-        Rebuilt = WaitCursor
+        Rebuilt = WaitCursor,
+        // Names callers use when they insert many objects at once.
+        Area = WaitCursor, AnalyticalSelectMode = WaitCursor, Update = WaitCursor, Selection = WaitCursor,
+        Ui2D = WaitCursor, UiPerspective = WaitCursor, Wfs = WaitCursor, Editor3D = WaitCursor, Viewer3D = WaitCursor
     }
 
     /// <summary>

@@ -1011,6 +1011,15 @@ namespace Brivelin.CyCore
 		}
 
 		/// <summary>
+		/// Disables all view managers with the default behavior (wait cursor).
+		/// </summary>
+		/// <returns>True, if all ViewMans were disabled.</returns>
+		public bool DisableAllViewMans()
+		{
+			return DisableAllViewMans(ViewManEnableToggleFlags.WaitCursor);
+		}
+
+		/// <summary>
 		/// Enable all viewmans after the call of DisableAllViewMans.
 		/// </summary>
 		/// <param name="immediateUpdate">Indicates that the views should be updated immediately</param>

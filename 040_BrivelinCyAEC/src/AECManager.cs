@@ -67,6 +67,11 @@ namespace Brivelin.CyAEC
 			BEnvironment env = new BEnvironment(doc, terrainFoil);
 			doc.Insert(env, aecFoil, Document.UndoMode.None);
 
+			// The terrain surface lies on the terrain foil with the terrain elements it combines.
+			BTerrain terrain = new BTerrain(doc, new Brivelin.CyAEC.Elements.Terrain.BaseTerrainProperties(true));
+			doc.Insert(terrain, terrainFoil, Document.UndoMode.None);
+			env.Terrain.TerrainObject = terrain;
+
 			BBuilding building = new BBuilding(doc, env);
 			doc.Insert(building, aecFoil, Document.UndoMode.None);
 			env.AddBuilding(building);

@@ -327,6 +327,11 @@ namespace Brivelin.CyGUI.Base
 			OnDialogPageChanged(this, new CyDialogChangeEventArgs(DialogChangeReason.VisualParamChanged, e));
 		}
 
+		protected void VisualParamChanged(object sender, EventArgs e)
+		{
+			OnVisualParamChanged(sender, e);
+		}
+
 		protected void OnNonVisualParamChanged(object sender, EventArgs e)
 		{
 			OnDialogPageChanged(this, new CyDialogChangeEventArgs(DialogChangeReason.NonVisualParamChanged, e));

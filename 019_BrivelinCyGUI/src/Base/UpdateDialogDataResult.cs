@@ -50,6 +50,13 @@ namespace Brivelin.CyGUI.Base
         Leave = NoOperation, ParentNotFound = DataTypeInvalid, UseDialogValue = DataValidated,
         SearchObjectMembers = DataValidated, ControlChange = DataValidated, FailUnspecified = DataInvalid,
         UpdatedModelData = DataValidated, ChangesMade = DataValidated, DataRequested = DataValidated,
-        UpdatedDialogData = DialogUpdated, InitializationComplete = DialogUpdated, ControlDataUpdated = DialogUpdated
+        UpdatedDialogData = DialogUpdated, InitializationComplete = DialogUpdated, ControlDataUpdated = DialogUpdated,
+        Synchronized = DialogUpdated, Some = DialogUpdated, SomethingChanged = DialogUpdated, UpdateData = DialogUpdated,
+        ToDialog = DialogUpdated, DataCopiedToDialog = DialogUpdated, InitControls = DialogUpdated,
+        Transferred = DataValidated, NoRedraw = DataValidated, FillDialogData = DataValidated, FromDialog = DataValidated,
+        DataCopiedFromDialog = DataValidated, DisplayDataUpdate = DataValidated, VisualParamChanged = DataValidated,
+        NonVisualParamChanged = DataValidated, OKCancel = DataValidated,
+        Failure = DataInvalid, FatalError = DataInvalid, Abort = DataInvalid, Undefined = DataInvalid,
+        New = NoOperation, DataUnchanged = NoOperation
     }
 }

@@ -17,6 +17,7 @@ namespace Brivelin.CyGUI.Controls
         Percent = Percentage, Distance = Length, Metric = Length, xUnits = Length, Linear = Length, AngleDeg = Angle, Angular = Angle,
         // Plain numbers without a unit.
         Double = Common, Number = Common, Raw = Common, Static = Common, Float = Common, FloatDec = Common,
-        Factor = Common, Constant = Common, DoublePoint = Common
+        Factor = Common, Constant = Common, DoublePoint = Common, Real = Common,
+        LengthLinear = Length, ldDistanceMed = Length, Dimension = Length
     }
 }

@@ -24,7 +24,15 @@ namespace Brivelin.CyCore.PlugIn {
       /// <summary>
       /// A toggle button that has a selection state.
       /// </summary>
-      CheckButton
+      CheckButton,
+      SubTool = PushButton, CategoryChild = PushButton
+    }
+
+    /// <summary>
+    /// Object sub types a tool is attached to: the properties registered for a type have sub type 0.
+    /// </summary>
+    public static class ExistingTool {
+      public const int NotExists = 0;
     }
 
     /// <summary>

@@ -19,9 +19,13 @@ namespace Brivelin.CyCore.Tools
 		/// <summary>What a tool tells the tool stack after an event.</summary>
 		public enum Result
 		{
-			GoOn, Done, Abort, Point, Object, Continue, Cancel, Cancelled, Confirm, DoneAndRepeat, End, Exit,
-			Failed, Finish, Finished, Ignore, NoData, NoOperation, NoPoint, NotFinishedYet, None, OK, Ok,
-			Ready, Rejected, Running, Stop, Success, Successful, Succeed, Unfinished, Wait, NewPoly
+			GoOn, Done, Abort, Point, Object, Continue, Cancel, Cancelled, Confirm, DoneAndRepeat, Exit,
+			Failed, Ignore, NoData, NoOperation, NoPoint, NotFinishedYet, None, OK, Ok,
+			Ready, Rejected, Running, Stop, Unfinished, Wait, NewPoly,
+			// Names callers use for a tool that has all its points (the base tools return Done)
+			// and for one that goes on.
+			End = Done, EndTool = Done, Finish = Done, Finished = Done, Success = Done, Successful = Done,
+			Succeed = Done, Insert = Done, Nothing = GoOn, Erase = GoOn
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>

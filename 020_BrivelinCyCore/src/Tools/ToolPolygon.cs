@@ -26,7 +26,9 @@ namespace Brivelin.CyCore.Tools
         public enum PolyType
         {
             Open,
-            Closed
+            Closed,
+            Line = Open, OpenPolygon = Open, Polyline = Open, OpenPolyCurve = Open,
+            Polygon = Closed, Poly = Closed, ClosedPolygon = Closed
         }
 
         #endregion

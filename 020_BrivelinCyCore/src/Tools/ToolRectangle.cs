@@ -18,6 +18,7 @@ namespace Brivelin.CyCore.Tools
       {
          TwoPoints,
          ThreePoints,
+         Normal = TwoPoints, Corner = TwoPoints, HorizontalRect = TwoPoints
       }
 
       #endregion

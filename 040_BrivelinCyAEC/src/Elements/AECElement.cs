@@ -10,7 +10,7 @@ namespace Brivelin.CyAEC.Elements
 	/// object on a story foil that builds its geometry from its AECProperties.
 	/// </summary>
 	[Serializable]
-	public abstract class AECElement : BaseObject
+	public abstract class AECElement : BConstructionalElement
 	{
 		#region Constructors
 
@@ -53,7 +53,7 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// Builds the element's geometry from its properties. Elements override this.
 		/// </summary>
-		public virtual void ConstructSolidGeometry()
+		public override void ConstructSolidGeometry()
 		{
 		}
 
@@ -91,6 +91,48 @@ namespace Brivelin.CyAEC.Elements
 				objectDocument.ViewManRemove(this, true);
 				objectDocument.ViewManInsert(this, true);
 			}
+		}
+
+		#endregion
+
+		#region Update lock
+
+		[NonSerialized]
+		private int updateLocks;
+		/// <summary>True when a rebuild was asked for while the element was locked.</summary>
+		[NonSerialized]
+		protected bool rebuildPending;
+
+		/// <summary>
+		/// Holds back rebuilds of the element while many objects it depends on are inserted;
+		/// each call needs an UnlockUpdate.
+		/// </summary>
+		public void LockUpdate()
+		{
+			updateLocks++;
+		}
+
+		/// <summary>
+		/// Ends a LockUpdate; the last one rebuilds the element if that was asked for meanwhile.
+		/// </summary>
+		public void UnlockUpdate()
+		{
+			if (updateLocks == 0)
+				return;
+			updateLocks--;
+			if (updateLocks == 0 && rebuildPending)
+			{
+				rebuildPending = false;
+				Rebuild(false);
+			}
+		}
+
+		/// <summary>
+		/// True between LockUpdate and its UnlockUpdate.
+		/// </summary>
+		public bool IsUpdateLocked
+		{
+			get { return updateLocks > 0; }
 		}
 
 		#endregion

@@ -1,0 +1,90 @@
+using System;
+using System.Runtime.Serialization;
+using Brivelin.PrilaZo;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Geo3D;
+using Brivelin.CyGUI.Base;
+using Brivelin.CyCore;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyAEC.Materials;
+
+namespace Brivelin.CyAEC.Elements.Terrain
+{
+	/// <summary>
+	/// A terrace: a level area; the terrain inside it is set to the mean height of its corners plus its height.
+	/// </summary>
+	[Serializable]
+	public class TerrainElementTerraceProperties : BaseTerrainElementProperties
+	{
+		private Poly3 poly = new Poly3();
+		private Transform3D textureTransform = new Transform3D();
+
+		public TerrainElementTerraceProperties()
+			: this(true)
+		{
+		}
+
+		public TerrainElementTerraceProperties(bool createDefaultMaterials)
+			: base(typeof(TerrainElementTerrace), 0.0)
+		{
+			if (createDefaultMaterials)
+				CreateDefaultMaterials();
+		}
+
+		public TerrainElementTerraceProperties(TerrainElementTerraceProperties source)
+			: base(source)
+		{
+		}
+
+		protected TerrainElementTerraceProperties(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			poly = (Poly3) info.GetValue("Poly", typeof(Poly3));
+			textureTransform = (Transform3D) info.GetValue("TextureTransform", typeof(Transform3D));
+		}
+
+		/// <summary>Plan outline (or axis) of the element.</summary>
+		public Poly3 Poly
+		{
+			get { return poly; }
+			set { poly = value; }
+		}
+
+		/// <summary>Placement of the texture on the element's surface.</summary>
+		public Transform3D TextureTransform
+		{
+			get { return textureTransform; }
+			set { textureTransform = value; }
+		}
+
+		/// <summary>
+		/// The element's surface is of paving.
+		/// </summary>
+		public override void CreateDefaultMaterials()
+		{
+			base.CreateDefaultMaterials();
+			Materials.Add(AECMaterial.Standard[3]);
+		}
+
+		protected override void CopyElementValuesTo(BaseTerrainElementProperties destination)
+		{
+			TerrainElementTerraceProperties props = (TerrainElementTerraceProperties) destination;
+			props.poly = poly == null ? null : (Poly3) poly.Clone();
+			props.textureTransform = new Transform3D(textureTransform);
+		}
+
+		public override object Clone()
+		{
+			return new TerrainElementTerraceProperties(this);
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("Poly", poly);
+			info.AddValue("TextureTransform", textureTransform);
+		}
+	}
+}
