@@ -51,11 +51,14 @@ namespace Brivelin.CyAEC.Materials
 		}
 
 		/// <summary>
-		/// A scene material of the material's colour for the 3D view.
+		/// A scene material of the material's colour for the 3D view; null while the scene manager
+		/// makes no materials (no 3D view yet).
 		/// </summary>
 		public IMaterial CreateVisuMaterial()
 		{
 			IMaterial material = SceneManager.CreateBaseMaterial();
+			if (material == null)
+				return null;
 			material.Name = name;
 			material.BaseColor = new Color4(color.R / 255.0, color.G / 255.0, color.B / 255.0, 1.0);
 			return material;

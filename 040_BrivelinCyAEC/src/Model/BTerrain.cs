@@ -287,6 +287,8 @@ namespace Brivelin.CyAEC.Model
 			foreach (AECMaterial material in materials)
 			{
 				IMaterial visuMaterial = material.CreateVisuMaterial();
+				if (visuMaterial == null)
+					return;
 				visuMaterial.LockDispose = true;
 				visualizationMaterials.Add(visuMaterial);
 			}

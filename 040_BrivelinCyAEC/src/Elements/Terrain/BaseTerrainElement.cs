@@ -190,6 +190,8 @@ namespace Brivelin.CyAEC.Elements.Terrain
 			foreach (AECMaterial material in materials)
 			{
 				IMaterial visuMaterial = material.CreateVisuMaterial();
+				if (visuMaterial == null)
+					return;
 				visuMaterial.LockDispose = true;
 				visualizationMaterials.Add(visuMaterial);
 			}
