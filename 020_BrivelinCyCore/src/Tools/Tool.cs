@@ -19,13 +19,14 @@ namespace Brivelin.CyCore.Tools
 		/// <summary>What a tool tells the tool stack after an event.</summary>
 		public enum Result
 		{
-			GoOn, Done, Abort, Point, Object, Continue, Cancel, Cancelled, Confirm, DoneAndRepeat, Exit,
-			Failed, Ignore, NoData, NoOperation, NoPoint, NotFinishedYet, None, OK, Ok,
+			GoOn, Done, Abort, Point, Object, Cancel, Cancelled, Confirm, DoneAndRepeat, Exit,
+			Failed, NoData, NoOperation, NoPoint, NotFinishedYet, None,
 			Ready, Rejected, Running, Stop, Unfinished, Wait, NewPoly,
 			// Names callers use for a tool that has all its points (the base tools return Done)
 			// and for one that goes on.
 			End = Done, EndTool = Done, Finish = Done, Finished = Done, Success = Done, Successful = Done,
-			Succeed = Done, Insert = Done, Nothing = GoOn, Erase = GoOn
+			Succeed = Done, Insert = Done, OK = Done, Ok = Done, Continue = Done,
+			Nothing = GoOn, Erase = GoOn, Ignore = GoOn
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
