@@ -23,7 +23,9 @@ namespace Brivelin.CyCore.Tools
 		public ToolNPoints(Document doc, BFoil foil, string undoText, Cursors.Cursor cursor, ExclusiveMode exclusiveMode, int numberOfPoints)
 			: base(doc, foil, undoText, cursor, exclusiveMode)
 		{
-			this.cursor.Tool = this;
+			// A tool given no cursor makes its default cursor (CreateDefaultCursor), bound to it there.
+			if (this.cursor != null)
+				this.cursor.Tool = this;
 			pointsToEnter = numberOfPoints;
 			count = 0;
 			points = new Vector3List(numberOfPoints);
