@@ -332,7 +332,10 @@ namespace Brivelin.CyCore
         /// <summary>
         /// All switches.
         /// </summary>
-        All = WaitCursor | AccumulateUpdates | ModifyConnection
+        All = WaitCursor | AccumulateUpdates | ModifyConnection,
+        // Names callers use when they insert many objects at once.
+        Area = WaitCursor, AnalyticalSelectMode = WaitCursor, Update = WaitCursor, Selection = WaitCursor,
+        Ui2D = WaitCursor, UiPerspective = WaitCursor, Wfs = WaitCursor, Editor3D = WaitCursor, Viewer3D = WaitCursor
     }
 
     /// <summary>

@@ -66,6 +66,13 @@ namespace Brivelin.CyGUI.Base
         ValidDataSent = DataValidated, TransferDialogDataSucceeds = DataValidated,
         ControlsEnableStateChangedOnly = NoOperation, NONE = NoOperation, DataNotTransferred = NoOperation,
         DataNotAvailable = NoOperation, DialogDataIsNull = NoOperation, NoDataUpdate = NoOperation,
-        UPDATE_ERROR = DataInvalid, Failure = DataInvalid
+        UPDATE_ERROR = DataInvalid, Failure = DataInvalid,
+        Synchronized = DialogUpdated, Some = DialogUpdated, SomethingChanged = DialogUpdated,
+        ToDialog = DialogUpdated, DataCopiedToDialog = DialogUpdated, InitControls = DialogUpdated,
+ NoRedraw = DataValidated, FillDialogData = DataValidated, FromDialog = DataValidated,
+        DataCopiedFromDialog = DataValidated, DisplayDataUpdate = DataValidated, VisualParamChanged = DataValidated,
+        NonVisualParamChanged = DataValidated, OKCancel = DataValidated,
+ FatalError = DataInvalid, Abort = DataInvalid, Undefined = DataInvalid,
+        New = NoOperation, DataUnchanged = NoOperation
     }
 }

@@ -20,6 +20,7 @@ namespace Brivelin.CyGUI.Controls
         Factor = Common, Constant = Common, DoublePoint = Common,
         Integer = Common, Real = Common, Positive = Length, Dimension = Length,
         Decimal = Common, UnitValue = Common,
-        BaseLength = Length, LengthInputValue = Length
+        BaseLength = Length, LengthInputValue = Length,
+        LengthLinear = Length, ldDistanceMed = Length
     }
 }

@@ -33,7 +33,15 @@ namespace Brivelin.CyCore.PlugIn {
       Button = PushButton, ButtonTool = PushButton, NormalTool = PushButton, DirectTool = PushButton,
       PopupMenu = PopupButton, Popup = PopupButton, DropDown = PopupButton, DropDownTool = PopupButton,
       ToolWithSubTools = PopupButton, SubMenuTool = PopupButton,
-      StartNewTool = PushButton, Tool = PushButton
+      StartNewTool = PushButton, Tool = PushButton,
+      SubTool = PushButton, CategoryChild = PopupButton
+    }
+
+    /// <summary>
+    /// Object sub types a tool is attached to: the properties registered for a type have sub type 0.
+    /// </summary>
+    public static class ExistingTool {
+      public const int NotExists = 0;
     }
 
     /// <summary>

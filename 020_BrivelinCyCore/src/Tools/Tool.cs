@@ -19,16 +19,21 @@ namespace Brivelin.CyCore.Tools
 		/// <summary>What a tool tells the tool stack after an event.</summary>
 		public enum Result
 		{
-			GoOn, Done, Abort, Point, Object, Continue, Cancel, Cancelled, Confirm, DoneAndRepeat, End, Exit,
-			Failed, Finish, Finished, Ignore, NoData, NoPoint, None, OK, Ok,
-			Ready, Rejected, Stop, Success, Successful, Unfinished, Wait, NewPoly,
+			GoOn, Done, Abort, Point, Object, Cancel, Cancelled, Confirm, DoneAndRepeat, Exit,
+			Failed, NoData, NoPoint, None,
+			Ready, Rejected, Stop, Unfinished, Wait, NewPoly,
 			// Names the solid and wall tools use: the tool goes on (a click that does nothing, a
 			// point or object still missing), is done, hands down or has chosen an object (the
 			// choose tool answers Object when something was picked), or cannot run.
 			NoOperation = GoOn, NotFinishedYet = GoOn, Running = GoOn, NotUsed = GoOn, ChooseMissing = GoOn,
 			Succeed = Done, FinishedSuccess = Done, DataTransferred = Done, OneObjectChosen = Done,
 			InvalidObject = Object, ElementsChosen = Object, InvalidToolType = Abort,
-			Go = GoOn, ResultCreate = Done
+			Go = GoOn, ResultCreate = Done,
+			// Names callers use for a tool that has all its points (the base tools return Done)
+			// and for one that goes on.
+			End = Done, EndTool = Done, Finish = Done, Finished = Done, Success = Done, Successful = Done,
+			Insert = Done, OK = Done, Ok = Done, Continue = Done,
+			Nothing = GoOn, Erase = GoOn, Ignore = GoOn
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>

@@ -31,7 +31,8 @@ namespace Brivelin.CyCore.Tools
             // Names the solid and stair tools use: a polyline or line is open; a polygon whose last
             // point joins the first, a triangle or a closed outline is closed.
             Polyline = Open, Line = Open, Normal = Open,
-            LastAutomaticallySetToFirstPoint = Closed, ClosedFixNumSlaves = Closed, Triangle = Closed
+            LastAutomaticallySetToFirstPoint = Closed, ClosedFixNumSlaves = Closed, Triangle = Closed,
+            OpenPolygon = Open, OpenPolyCurve = Open, Poly = Closed, ClosedPolygon = Closed
         }
 
         #endregion

@@ -18,7 +18,8 @@ namespace Brivelin.CyCore.Tools
       {
          TwoPoints,
          ThreePoints,
-         Rectangle = TwoPoints, Normal = TwoPoints, Triangles = ThreePoints, Fixed = ThreePoints, Weak = ThreePoints
+         Rectangle = TwoPoints, Normal = TwoPoints, Triangles = ThreePoints, Fixed = ThreePoints, Weak = ThreePoints,
+ Corner = TwoPoints, HorizontalRect = TwoPoints
       }
 
       #endregion

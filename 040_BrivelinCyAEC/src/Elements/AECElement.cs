@@ -94,6 +94,48 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		#region Update lock
+
+		[NonSerialized]
+		private int updateLocks;
+		/// <summary>True when a rebuild was asked for while the element was locked.</summary>
+		[NonSerialized]
+		protected bool rebuildPending;
+
+		/// <summary>
+		/// Holds back rebuilds of the element while many objects it depends on are inserted;
+		/// each call needs an UnlockUpdate.
+		/// </summary>
+		public void LockUpdate()
+		{
+			updateLocks++;
+		}
+
+		/// <summary>
+		/// Ends a LockUpdate; the last one rebuilds the element if that was asked for meanwhile.
+		/// </summary>
+		public void UnlockUpdate()
+		{
+			if (updateLocks == 0)
+				return;
+			updateLocks--;
+			if (updateLocks == 0 && rebuildPending)
+			{
+				rebuildPending = false;
+				Rebuild(false);
+			}
+		}
+
+		/// <summary>
+		/// True between LockUpdate and its UnlockUpdate.
+		/// </summary>
+		public bool IsUpdateLocked
+		{
+			get { return updateLocks > 0; }
+		}
+
+		#endregion
 	
 		#region Materials
 

@@ -25,6 +25,14 @@ namespace Brivelin.CyAEC.Materials
 			this.name = name ?? string.Empty;
 		}
 
+		public AECMaterial(string name, System.Drawing.Color color)
+			: this(name)
+		{
+			red = color.R / 255.0;
+			green = color.G / 255.0;
+			blue = color.B / 255.0;
+		}
+
 		public AECMaterial(AECMaterial source)
 		{
 			if (source == null)
@@ -73,6 +81,39 @@ namespace Brivelin.CyAEC.Materials
 			}
 		}
 
+		/// <summary>
+		/// The materials the selectors offer.
+		/// </summary>
+		public static AECMaterial[] Standard
+		{
+			get
+			{
+				return new AECMaterial[]
+				{
+					new AECMaterial(ResourceHelper.GetString("aecMatGrass"), System.Drawing.Color.FromArgb(96, 160, 64)),
+					new AECMaterial(ResourceHelper.GetString("aecMatSoil"), System.Drawing.Color.FromArgb(128, 96, 64)),
+					new AECMaterial(ResourceHelper.GetString("aecMatGravel"), System.Drawing.Color.FromArgb(176, 168, 152)),
+					new AECMaterial(ResourceHelper.GetString("aecMatPaving"), System.Drawing.Color.FromArgb(160, 160, 160)),
+					new AECMaterial(ResourceHelper.GetString("aecMatWood"), System.Drawing.Color.FromArgb(168, 120, 72)),
+					new AECMaterial(ResourceHelper.GetString("aecMatWater"), System.Drawing.Color.FromArgb(64, 112, 200))
+				};
+			}
+		}
+
+		/// <summary>
+		/// A scene material of the material's name and colour for the 3D view; null while the
+		/// scene manager makes no materials (no 3D view yet).
+		/// </summary>
+		public IMaterial CreateVisuMaterial()
+		{
+			IMaterial material = SceneManager.CreateBaseMaterial();
+			if (material == null)
+				return null;
+			material.Name = name;
+			material.BaseColor = Color;
+			return material;
+		}
+
 		public IMaterial VisuMaterial
 		{
 			get
@@ -111,6 +152,11 @@ namespace Brivelin.CyAEC.Materials
 		public object Clone()
 		{
 			return new AECMaterial(this);
+		}
+
+		public override string ToString()
+		{
+			return name;
 		}
 
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)

@@ -12,5 +12,16 @@ namespace Brivelin.CyAEC.Materials
 		public AECMaterialList()
 		{
 		}
+
+		/// <summary>
+		/// A list of copies of the materials.
+		/// </summary>
+		public AECMaterialList Copy()
+		{
+			AECMaterialList copy = new AECMaterialList();
+			foreach (IAECMaterial material in this)
+				copy.Add((IAECMaterial) material.Clone());
+			return copy;
+		}
 	}
 }
