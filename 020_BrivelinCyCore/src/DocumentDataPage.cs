@@ -6,6 +6,11 @@ namespace Brivelin.CyCore
 {
 	public partial class DocumentDataPage : CyUserDialogPage
 	{
+		public DocumentDataPage()
+		{
+			InitializeComponent();
+		}
+
 		protected override Brivelin.CyGUI.Base.UpdateDialogDataResult UpdateDialogData(bool updateDialogData)
 		{
 			// Blocks re-entry while controls are being set, such as from change events raised by

@@ -399,6 +399,14 @@ namespace Brivelin.CyGUI.Base
 		/// </summary>
 		protected virtual void CyBaseDialog_Closing(object sender, CancelEventArgs e)
 		{
+            // Mono raises Closing as soon as a button sets DialogResult, before the button's Click
+            // handler has recorded the result, so the result is taken from the form here.
+            if( finishEventArgs != null && Modal && DialogResult != DialogResult.None )
+            {
+                finishEventArgs.Cancel = false;
+                finishEventArgs.Result = DialogResult;
+            }
+
             // FinishingDialog is raised before the close is decided, so a handler can veto it by
             // setting Cancel on the shared args.
             OnFinishingDialog();
