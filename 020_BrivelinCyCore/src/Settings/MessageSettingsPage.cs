@@ -11,6 +11,11 @@ namespace Brivelin.CyCore.Settings
    /// </summary>
    public class MessageSettingsPage : CyUserDialogPage
    {
+      public MessageSettingsPage()
+      {
+         InitializeComponent();
+      }
+
       private GroupBox grpAppMessages;
       private AppMessagesListBox amlbMessages;
       private IContainer components;

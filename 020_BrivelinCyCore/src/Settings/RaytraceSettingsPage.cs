@@ -21,6 +21,11 @@ namespace Brivelin.CyCore.Settings
 	/// </summary>
 	public class RaytraceSettingsPage : CyUserDialogPage
 	{
+		public RaytraceSettingsPage()
+		{
+			InitializeComponent();
+		}
+
 		#region Controls
 		private GroupBox grpAntialias;
 		private Label lblAntialias;

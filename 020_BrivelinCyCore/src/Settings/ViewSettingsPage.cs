@@ -12,6 +12,11 @@ namespace Brivelin.CyCore.Settings
 {
     public class ViewSettingsPage : CyUserDialogPage
     {
+        public ViewSettingsPage()
+        {
+            InitializeComponent();
+        }
+
         private DisplayModeComboBox displayModeCombo;
         private Label lblDisplayMode;
         private GroupBox grpBackgorund;

@@ -14,6 +14,11 @@ namespace Brivelin.CyCore.Settings {
 	/// height values, exchanged with a WalkthroughSettings instance.
 	/// </summary>
 	public class WalkthroughSettingsPage : CyUserDialogPage {
+		public WalkthroughSettingsPage()
+		{
+			InitializeComponent();
+		}
+
 		#region Member Variables
 
 		private System.Windows.Forms.GroupBox grpKeySettings;
