@@ -50,6 +50,9 @@ namespace Brivelin.CyGUI.Base
         Leave = NoOperation, ParentNotFound = DataTypeInvalid, UseDialogValue = DataValidated,
         SearchObjectMembers = DataValidated, ControlChange = DataValidated, FailUnspecified = DataInvalid,
         UpdatedModelData = DataValidated, ChangesMade = DataValidated, DataRequested = DataValidated,
-        UpdatedDialogData = DialogUpdated, InitializationComplete = DialogUpdated, ControlDataUpdated = DialogUpdated
+        UpdatedDialogData = DialogUpdated, InitializationComplete = DialogUpdated, ControlDataUpdated = DialogUpdated,
+        // Names of the start wizard's pages.
+        NewValues = DataValidated, Selectioning = DialogUpdated, InvalidParameter = DataTypeInvalid,
+        Failure = DataInvalid, Abort = DataInvalid
     }
 }

@@ -25,7 +25,7 @@ namespace Brivelin.CyGUI.Controls
     public class CarouselItemClickedEventArgs : System.EventArgs
     {
         private readonly int index;
-        private readonly string itemName;
+        private string itemName;
 
         public CarouselItemClickedEventArgs(int index, string itemName)
         {
@@ -34,6 +34,6 @@ namespace Brivelin.CyGUI.Controls
         }
 
         public int Index { get { return index; } }
-        public string ItemName { get { return itemName; } }
+        public string ItemName { get { return itemName; } set { itemName = value; } }
     }
 }

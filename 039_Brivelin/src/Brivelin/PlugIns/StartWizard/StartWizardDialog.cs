@@ -1,7 +1,6 @@
 namespace Brivelin.PlugIns.StartWizard
 {
     using Brivelin.CyCore;
-    using Brivelin.CyCore.Plugin;
     using Brivelin.CyGUI.Controls;
     using Brivelin.PrilaZo;
     using System;
