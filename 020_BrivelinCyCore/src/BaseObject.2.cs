@@ -253,7 +253,11 @@ namespace Brivelin.CyCore
         RotateInViewPlane = 0x2000,
         // Names the main window tests: any move axis, rotation in the view plane, drawing order, property sets.
         Move = MoveX | MoveY | MoveZ, RotateViewPlane = RotateInViewPlane, DrawingPriority = ChangeDrawingPriority,
-        PropertySets = AssignProperties
+        PropertySets = AssignProperties,
+        /// <summary>
+        /// Every modification.
+        /// </summary>
+        AllMods = 0x3FFF
     }
 
     /// <summary>
@@ -313,7 +317,19 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Objects are rebuilt while the view managers are disabled: shows the wait cursor.
         /// </summary>
-        Rebuilt = WaitCursor
+        Rebuilt = WaitCursor,
+        /// <summary>
+        /// The enabled state of the view managers is restored as it was (no further switches).
+        /// </summary>
+        PreserveStatus = 0x0000,
+        /// <summary>
+        /// Updates are collected while the view managers are disabled.
+        /// </summary>
+        AllowUpdate = AccumulateUpdates,
+        /// <summary>
+        /// All switches.
+        /// </summary>
+        All = WaitCursor | AccumulateUpdates | ModifyConnection
     }
 
     /// <summary>

@@ -30,7 +30,9 @@ namespace Brivelin.CyCore.PlugIn {
       StateButton = CheckButton, WorkingStateTool = CheckButton,
       Button = PushButton, ButtonTool = PushButton, NormalTool = PushButton, DirectTool = PushButton,
       PopupMenu = PopupButton, Popup = PopupButton, DropDown = PopupButton, DropDownTool = PopupButton,
-      ToolWithSubTools = PopupButton, SubMenuTool = PopupButton
+      ToolWithSubTools = PopupButton, SubMenuTool = PopupButton,
+      // Names the plug-ins use: a folder of tools pops up its tools, a tool is a push button.
+      Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton
     }
 
     /// <summary>
