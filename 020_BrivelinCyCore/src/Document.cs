@@ -42,7 +42,9 @@ namespace Brivelin.CyCore
 			/// <summary>The item joins the undo entry the caller opened.</summary>
 			GroupEntry = CreateItem,
 			/// <summary>The item joins the undo entry the caller opened.</summary>
-			GroupUndo = CreateItem, UndoAction = CreateItem };
+			GroupUndo = CreateItem, UndoAction = CreateItem,
+			/// <summary>Names of the plan sheet: without and with an undo entry item.</summary>
+			DISABLED = None, ActionNotUndoable = None, NoUndo = None, WithUndo = CreateItem };
 		#endregion
 
 		#region fields

@@ -469,7 +469,13 @@ namespace Brivelin.CyCore
         /// <summary>
         /// A tool changed what it shows: its cursor is drawn anew.
         /// </summary>
-        Tool = ReplaceCursor
+        Tool = ReplaceCursor,
+        // Names of the plan sheet's view maps: the cursor steps, updates switched off while the
+        // transform changes, the view map or document changed (drawn anew), all objects drawn,
+        // the cursor drawn after a selection.
+        cursorClear = ClearCursor, cursorReplace = ReplaceCursor, cursorDraw = DrawCursor, cursorDrawOld = DrawOldCursor,
+        Off = ClearCursor, Viewmap = InvalidateView, Offscreen = InvalidateView,
+        Display = RedrawAllObjects, Select = DrawCursor
     }
 
     /// <summary>

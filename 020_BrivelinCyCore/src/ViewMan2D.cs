@@ -39,6 +39,10 @@ namespace Brivelin.CyCore
 			Symbol = MeshObjectsContour,
 			// The names of the view properties.
 			Exact3DObjects = MeshObjectsExact, Contour3DObjects = MeshObjectsContour, SectionHiddenLines = HiddenLineSection,
+			// Names of the plan sheet's view properties.
+			R2D_Exact3DObjects = MeshObjectsExact,
+			R2D_Contour3DObjects = MeshObjectsContour,
+			R2D_SectionHiddenLine = HiddenLineSection,
 		}
 
 		#endregion // enum Representation2D

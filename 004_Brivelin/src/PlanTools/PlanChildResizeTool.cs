@@ -8,6 +8,7 @@ using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyCore.Cursors;
 using Brivelin.PlugIns.PlanComposition;
 using Brivelin.PlugIns.PlanComposition.PlanChild;
+using ResourceHelper = Brivelin.PlugIns.PlanComposition.ResourceHelper;
 
 namespace PlanTools
 {

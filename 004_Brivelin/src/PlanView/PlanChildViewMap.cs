@@ -12,7 +12,6 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.PrilaZo;
 using Brivelin.PlugIns.PlanComposition.Plan;
 using Brivelin.PlugIns.PlanComposition.PlanChild;
-using Brivelin.CyGUI.Dialog;
 
 namespace PlanView
 {

@@ -72,7 +72,9 @@ public enum DialogCreateFlags : int
     // The default buttons without the preset toolbar and the 3D preview.
     DefaultExceptToolbar = ApplyButton | DefaultButton | HelpButton,
     // The buttons of CyBaseDialog.allCreateFlags.
-    AllOverride = DefaultDialogFlags | OptionsButton
+    AllOverride = DefaultDialogFlags | OptionsButton,
+    // The plan sheet's view choice: a modal dialog, released when it closes.
+    Modal = CyModal, AutoRelease = None
 }
 
 #endregion Flags

@@ -63,6 +63,9 @@ namespace Brivelin.CyGUI.Base
         ValidDataSent = DataValidated, TransferDialogDataSucceeds = DataValidated,
         ControlsEnableStateChangedOnly = NoOperation, NONE = NoOperation, DataNotTransferred = NoOperation,
         DataNotAvailable = NoOperation, DialogDataIsNull = NoOperation, NoDataUpdate = NoOperation,
-        UPDATE_ERROR = DataInvalid, Failure = DataInvalid
+        UPDATE_ERROR = DataInvalid, Failure = DataInvalid,
+        // Names of the plan sheet's pages.
+        NotPossible = NoOperation, UpdateDialogDataNotAllowed = NoOperation, InitializationMissing = DataTypeInvalid,
+        DialogDataInValid = DataTypeInvalid, DataSet = DialogUpdated
     }
 }

@@ -13,6 +13,18 @@ namespace Brivelin.CyCore.Collections
 
 		public void CopyTo(IView[] array, int arrayIndex) { items.CopyTo(array, arrayIndex); }
 
+		/// <summary>The view with the given guid, or null.</summary>
+		public IView this[Guid viewGuid]
+		{
+			get
+			{
+				foreach (IView view in items)
+					if (view.ViewGuid == viewGuid)
+						return view;
+				return null;
+			}
+		}
+
 		private sealed class Enumerator : IIViewEnumerator, IEnumerator
 		{
 			private readonly List<IView> views;

@@ -74,7 +74,8 @@ namespace Brivelin.CyCore.PlugIn
     CNCOutput = 640,
     BatchOutput = 650,
     HelpTopLevel = 700,
-    PlugInHelp = 710
+    PlugInHelp = 710,
+    HelpPlugIns = PlugInHelp
   }
 
 }

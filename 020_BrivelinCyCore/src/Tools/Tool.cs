@@ -27,7 +27,9 @@ namespace Brivelin.CyCore.Tools
 			// choose tool answers Object when something was picked), or cannot run.
 			NoOperation = GoOn, NotFinishedYet = GoOn, Running = GoOn, NotUsed = GoOn, ChooseMissing = GoOn,
 			Succeed = Done, FinishedSuccess = Done, DataTransferred = Done, OneObjectChosen = Done,
-			InvalidObject = Object, ElementsChosen = Object, InvalidToolType = Abort
+			InvalidObject = Object, ElementsChosen = Object, InvalidToolType = Abort,
+			// The plan sheet's tools.
+			DONE = Done
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -40,7 +42,9 @@ namespace Brivelin.CyCore.Tools
 			IfStarted, Foil, DefaultOn, RunUnlimited, None, SingleExclusiveHandler, NonExclusive,
 			Enabled = Exclusive, OtherExclusiveToolsByControl = Exclusive,
 			/// <summary>Runs on top of the running tool; how it relates follows from its cursor.</summary>
-			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive
+			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive,
+			/// <summary>The plan sheet's tools: started on their own, as Exclusive.</summary>
+			FREE = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>

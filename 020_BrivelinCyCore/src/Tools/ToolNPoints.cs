@@ -299,9 +299,17 @@ namespace Brivelin.CyCore.Tools
 		// Constructor values
 		private readonly int pointsToEnter;
 
-		private int count;
+		protected int count;
 		private readonly Vector3List points;
-		private Vector3 startPoint;
+		protected Vector3 startPoint;
+
+		/// <summary>
+		/// How many points to enter, under the name the derived tools read.
+		/// </summary>
+		protected int numberOfPoints
+		{
+			get { return pointsToEnter; }
+		}
 
 		#endregion
 	}

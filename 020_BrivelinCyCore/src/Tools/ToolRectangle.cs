@@ -20,6 +20,8 @@ namespace Brivelin.CyCore.Tools
          ThreePoints,
          /// <summary>A rectangle given by two corners.</summary>
          Normal = TwoPoints,
+         // The plan sheet's name of the axis-parallel rectangle by two corners.
+         RECT_PARALLEL = TwoPoints,
       }
 
       #endregion

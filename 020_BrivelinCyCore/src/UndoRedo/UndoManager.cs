@@ -204,7 +204,10 @@ namespace Brivelin.CyCore.UndoRedo
             ChangedFoil,
             Modify = Changed,
             // Names of entries of tools that replace objects in two steps (removal, insertion).
-            Standard = Changed, Group = Replace, Create = Inserted, End = Inserted
+            Standard = Changed, Group = Replace, Create = Inserted, End = Inserted,
+            // Names of the plan sheet: a nested entry of the resize tool, a deletion.
+            NESTED = Reshaped,
+            Delete = Deleted
         }
 
         /// <summary>

@@ -35,7 +35,13 @@ namespace Brivelin.CyCore.V2D
     DrawAlwaysNormal    = 0x00000080, // Object will always be drawn normal.
     NodeHandlesMove     = 0x00000100, // Moving the object moves its scene node.
     MayRotate           = 0x00000200, // Object may be rotated.
-    MayScale            = 0x00000400  // Object may be scaled.
+    MayScale            = 0x00000400, // Object may be scaled.
+    // Names of the plan sheet: a border that is only shown, not snapped to; a frame that is
+    // shown and dragged with its node.
+    IMAGINARY           = Visible,
+    NON_SNAPPABLE       = None,
+    Dragable            = Visible,
+    Movable             = NodeHandlesMove
   }
 
   /// <summary>

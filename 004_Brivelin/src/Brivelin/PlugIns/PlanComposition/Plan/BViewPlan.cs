@@ -13,7 +13,6 @@ using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
-using Brivelin.PrilaZo.Data;
 using Brivelin.PrilaZo.Serialization;
 using Brivelin.PlugIns.PlanComposition.PlanChild;
 using PlanView;

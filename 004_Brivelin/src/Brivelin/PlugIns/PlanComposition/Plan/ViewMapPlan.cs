@@ -9,7 +9,6 @@ using Brivelin.PlugIns.PlanComposition.Tools;
 
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Drawing;
 using Brivelin.CyCore.Guides;
 using Brivelin.CyCore.Measurement;
 using Brivelin.CyCore.Measuring;
@@ -18,7 +17,6 @@ using Brivelin.CyCore.Settings;
 using Brivelin.CyCore.Text;
 using Brivelin.CyCore.Tools;
 
-using Brivelin.CyGUI.TrueDBGrid;
 
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
@@ -26,6 +24,7 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.PrilaZo;
 
 using PlanTools;
+using Application = Brivelin.CyCore.Application;
 
 namespace Brivelin.PlugIns.PlanComposition.Plan
 {

@@ -15,7 +15,6 @@ using Brivelin.CyGUI.Controls;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
-using Brivelin.CyCore.Library;
 using System.ComponentModel;
 using Brivelin.PlugIns.PlanComposition.Plan;
 
@@ -37,7 +36,7 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
         /// </summary>
         readonly double[] scales =
 			{
-				200, 100, 50, 25
+				200, 100, 50, 25, 20, 10
 			};
 
         #endregion

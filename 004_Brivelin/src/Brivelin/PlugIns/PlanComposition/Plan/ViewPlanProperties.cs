@@ -4,19 +4,13 @@ using System.Runtime.Serialization;
 using Brivelin.PlugIns.PlanComposition.Plan;
 
 using Brivelin.CyCore;
-using Brivelin.CyCore.Plotting;
-using Brivelin.CyCore.Utils;
 
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.DataHandling;
-using Brivelin.CyGUI.Docking;
-using Brivelin.CyGUI.Helpers;
 
 using Brivelin.CyMath;
 
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
-using Brivelin.PrilaZo.PropertyGrid;
 using Brivelin.PrilaZo.Serialization;
 
 

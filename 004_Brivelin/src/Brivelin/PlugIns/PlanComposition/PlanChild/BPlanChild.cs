@@ -7,10 +7,7 @@ using System.Windows.Forms;
 using Brivelin.CyAEC;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyGUIDef.Win;
-using Brivelin.CyGUIDef.Win.GDI;
 using Brivelin.CyMath;
-using Brivelin.CyMath.Geometry;
 using Brivelin.PrilaZo;
 
 using Brivelin.PlugIns.PlanComposition.Plan;
@@ -59,7 +56,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
             PlanChildProps.StartPoint = p1;
             PlanChildProps.EndPoint = p2;
             this.viewMapPlan = viewMapPlan;
-            drawingPriority = (int)DrawingPriority.PlanChildArea;
+            drawingPriority = (int)PlanChild.DrawingPriority.PlanChildArea;
         }
 
         /// <summary>

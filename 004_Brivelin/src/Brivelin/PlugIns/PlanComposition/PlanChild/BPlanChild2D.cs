@@ -9,16 +9,15 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
     using Brivelin.CyCore.V2D;
     using Brivelin.PrilaZo;
     using Brivelin.CyMath;
-	using Brivelin.CyMath.CAGD;
 	using Brivelin.CyMath.Geo2D;
     using Brivelin.CyAEC;
     using Brivelin.CyAEC.Elements;
     using Brivelin.CyAEC.Model;
     using Brivelin.CyGUI;
     using Brivelin.CyGUI.Base;
-	using Brivelin.CyGUI.MaskedEditControls;
 	using Brivelin.PlugIns.PlanComposition.Plan;
 	using PlanView;
+	using ResourceHelper = Brivelin.PlugIns.PlanComposition.ResourceHelper;
 
     /// <summary>
     /// Definition of child viewmap geometry, displayed in planview-overlay for other 2D-foils
@@ -414,8 +413,8 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			if (false == FixedScale)
 			{
 				// Set planChild props p1 and p2, to show them in dialog correctly
-				PlanChildProps.P1 = v1;
-				PlanChildProps.P2 = v2;
+				PlanChildProps.StartPoint = v1;
+				PlanChildProps.EndPoint = v2;
 				return;
 			}
 
@@ -472,8 +471,8 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			viewMap2D.InitViewMap(coordTransNew);
 
 			// Set planChild props p1 and p2, to show them in dialog correctly
-			PlanChildProps.P1 = v1;
-			PlanChildProps.P2 = v2;
+			PlanChildProps.StartPoint = v1;
+			PlanChildProps.EndPoint = v2;
 
 			viewMap2D.UpdateView(ViewUpdateReason.Dirty, viewMap2D);
 		}

@@ -21,6 +21,15 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 		/// </summary>
 		private double[] scaleValues;
 
+		/// <summary>
+		/// Builds the page's controls; the preset scales follow the items of the scale list.
+		/// </summary>
+		public PlanChild2DPropertiesPage()
+		{
+			InitializeComponent();
+			this.scaleValues = new double[] { 200, 100, 50, 25, 20, 10 };
+		}
+
 
 
 		protected override void Dispose(bool disposing)

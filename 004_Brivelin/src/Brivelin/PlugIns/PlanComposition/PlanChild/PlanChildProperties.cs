@@ -6,7 +6,6 @@ using Brivelin.CyMath;
 using Brivelin.CyCore;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyGUI.Forms;
 
 namespace Brivelin.PlugIns.PlanComposition.PlanChild
 {

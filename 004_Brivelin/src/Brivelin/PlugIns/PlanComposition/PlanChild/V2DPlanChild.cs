@@ -182,6 +182,13 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
         #region V2DObject Implementation
 
         /// <summary>
+        /// The frame of a plan child stands for no object of its own: nothing is made from it.
+        /// </summary>
+        public override BaseObject CreateBaseObject(ViewMan2D viewMan2D) {
+            return null;
+        }
+
+        /// <summary>
         /// Clips world co-ordinates to a rectangle.
         /// </summary>
         /// <param name="minVal">Minin value of clipping rectangle.</param>
