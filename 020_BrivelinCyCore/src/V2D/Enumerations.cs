@@ -41,7 +41,12 @@ namespace Brivelin.CyCore.V2D
     IMAGINARY           = Visible,
     NON_SNAPPABLE       = None,
     Dragable            = Visible,
-    Movable             = NodeHandlesMove
+    Movable             = NodeHandlesMove,
+    // The names the DXF import's text and point entities give the behaviour that every imported
+    // entity has: visible, selectable and offering snap-points.
+    OpacityDependent    = Visible,
+    SelectionHighlight  = Selectable,
+    Draggable           = Snapable
   }
 
   /// <summary>
