@@ -28,7 +28,6 @@ namespace Brivelin.CyAEC
 
 		private static bool initialized;
 		private static int customOpeningConstructionFileTypeID = -1;
-		private static int customSolidConstructionFileTypeID = -1;
 
 		private AECManager()
 		{
@@ -42,10 +41,9 @@ namespace Brivelin.CyAEC
 			if (initialized)
 				return;
 			initialized = true;
-			// File types of the opening and solid constructions; their families add the loaders
-			// and writers.
+			// File type of the opening constructions (their family adds the loaders and writers);
+			// InitializeSolidConstructions registers the solid constructions' own.
 			customOpeningConstructionFileTypeID = IOManager.IORegistry.Add(new IORegister(ResourceHelper.GetString("strOpeningConstructionFileDescription")));
-			customSolidConstructionFileTypeID = IOManager.IORegistry.Add(new IORegister(ResourceHelper.GetString("strSolidConstructionFileDescription")));
 			Application.DocManager.DocumentCreated += new DocumentEventHandler(OnDocumentCreated);
 			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
 			InitializeSolidConstructions();
@@ -57,14 +55,6 @@ namespace Brivelin.CyAEC
 		public static int CustomOpeningConstructionFileTypeID
 		{
 			get { return customOpeningConstructionFileTypeID; }
-		}
-
-		/// <summary>
-		/// Id of the custom file type of solid constructions in IOManager.IORegistry.
-		/// </summary>
-		public static int CustomSolidConstructionFileTypeID
-		{
-			get { return customSolidConstructionFileTypeID; }
 		}
 
 		private static void OnDocumentCreated(DocumentEventArgs e)

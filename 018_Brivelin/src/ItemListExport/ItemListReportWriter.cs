@@ -6,21 +6,16 @@ using System.IO;
 
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
-using Brivelin.CyCore.Files;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyVisu.Renderer.Provider;
-using Brivelin.CyAEC.Export;
 using Brivelin.CyCore.Graphics3D;
-using Brivelin.CyCore.Graphics3D.Cameras;
-using Brivelin.CyCore.IO;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Model;
-using Brivelin.CyAEC.Model.AECObjects;
 using Brivelin.PlugIns.ItemList;
 using Brivelin.CyCore;
 using Brivelin.CyVisu.Files;
 using Brivelin.CyCore.Export;
-using Brivelin.PrilaZo.IO.Utils;
+using Application = System.Windows.Forms.Application;
+using ResourceHelper = Brivelin.PlugIns.ItemList.ResourceHelper;
 
 namespace ItemListExport
 {

@@ -3,16 +3,10 @@ using System.Collections;
 using System.Windows.Forms;
 
 using Brivelin.PrilaZo;
-using Brivelin.CyCore.Files;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyVisu.Renderer.Provider;
-using Brivelin.CyAEC.Export;
 using Brivelin.CyCore.Graphics3D;
-using Brivelin.CyCore.Graphics3D.Cameras;
-using Brivelin.CyCore.IO;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Model;
-using Brivelin.CyAEC.Model.AECObjects;
 using Brivelin.PlugIns.ItemList;
 using Brivelin.CyCore;
 

@@ -18,12 +18,17 @@ namespace Brivelin.CyCore.Export
     PrintErrorExportFile,
     AppError,
     UserAborted,
+    // Names of the item list: the data or export file could not be opened, the user cancelled.
+    FileOpenError = PrintErrorExportFile,
+    UserAbort = UserAborted,
   }
 
   public enum ExportMode
   {
     Printer, 
-    Designer
+    Designer,
+    // The item list's name of the mode that writes (overwrites) the export file.
+    Overwrite = Printer
   }
 
   /// <summary>
