@@ -97,8 +97,13 @@ namespace Brivelin.CyCore.Tools
 			this.document = doc;
 			this.foil = foil;
 			this.undoText = undoText;
-			this.cursor = cursor;
+			// Without a cursor of its own the tool shows the cross wire until the derived tool
+			// sets one (the point tools bind it to themselves in their constructors).
+			this.cursor = cursor ?? new Cursors.CursorStandard(this, Cursors.CursorStandard.CursorType.CrossWire);
 			this.exclusivityMode = exclusiveMode;
+			// A tool starts in the view active when it is made (tools check it in their
+			// constructors); the first press sets it when no view is active.
+			this.startViewMap = Application.ActiveViewMap;
 		}
 
 		public Document Document { get { return document; } }

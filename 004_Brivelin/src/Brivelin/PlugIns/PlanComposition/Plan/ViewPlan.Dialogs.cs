@@ -56,6 +56,14 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
 
         #region Construction and Destruction
 
+        /// <summary>
+        /// Builds the page's controls.
+        /// </summary>
+        public ViewPlanPropertiesPage()
+        {
+            InitializeComponent();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && ( components != null ))
