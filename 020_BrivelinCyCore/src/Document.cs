@@ -43,7 +43,9 @@ namespace Brivelin.CyCore
 			GroupEntry = CreateItem,
 			NoUndo = None, IncUndo = CreateItem, Undoable = CreateItem, GroupContdClipboard = CreateItem,
 			/// <summary>The item joins the undo entry the caller opened.</summary>
-			GroupUndo = CreateItem, UndoAction = CreateItem };
+			GroupUndo = CreateItem, UndoAction = CreateItem,
+			/// <summary>Names of the plan sheet: without and with an undo entry item.</summary>
+			DISABLED = None, ActionNotUndoable = None, WithUndo = CreateItem };
 		#endregion
 
 		#region fields

@@ -28,7 +28,6 @@ namespace Brivelin.CyAEC
 
 		private static bool initialized;
 		private static int customOpeningConstructionFileTypeID = -1;
-		private static int customSolidConstructionFileTypeID = -1;
 
 		private AECManager()
 		{
@@ -42,10 +41,9 @@ namespace Brivelin.CyAEC
 			if (initialized)
 				return;
 			initialized = true;
-			// File types of the opening and solid constructions; their families add the loaders
-			// and writers.
+			// File type of the opening constructions (their family adds the loaders and writers);
+			// InitializeSolidConstructions registers the solid constructions' own.
 			customOpeningConstructionFileTypeID = IOManager.IORegistry.Add(new IORegister(ResourceHelper.GetString("strOpeningConstructionFileDescription")));
-			customSolidConstructionFileTypeID = IOManager.IORegistry.Add(new IORegister(ResourceHelper.GetString("strSolidConstructionFileDescription")));
 			Application.DocManager.DocumentCreated += new DocumentEventHandler(OnDocumentCreated);
 			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
 			InitializeSolidConstructions();
@@ -57,14 +55,6 @@ namespace Brivelin.CyAEC
 		public static int CustomOpeningConstructionFileTypeID
 		{
 			get { return customOpeningConstructionFileTypeID; }
-		}
-
-		/// <summary>
-		/// Id of the custom file type of solid constructions in IOManager.IORegistry.
-		/// </summary>
-		public static int CustomSolidConstructionFileTypeID
-		{
-			get { return customSolidConstructionFileTypeID; }
 		}
 
 		private static void OnDocumentCreated(DocumentEventArgs e)
@@ -170,7 +160,63 @@ namespace Brivelin.CyAEC
 			BStory story = GetStoryFromFoil(doc, foil);
 			return story != null ? story.Height : StoryProperties.DefaultHeight;
 		}
-	
+
+		#region Subtraction categories and solid construction files
+
+		private static readonly Categories subtractionElements = new Categories();
+		private static readonly Categories subtractionObjects = new Categories();
+		private static int customSolidConstructionFileTypeID = -1;
+
+		/// <summary>
+		/// Categories of the building elements a subtraction body can cut.
+		/// </summary>
+		public static Categories SubtractionElements
+		{
+			get { return subtractionElements; }
+		}
+
+		/// <summary>
+		/// Categories of the other objects a subtraction body can cut.
+		/// </summary>
+		public static Categories SubtractionObjects
+		{
+			get { return subtractionObjects; }
+		}
+
+		/// <summary>
+		/// Index of the file register that loads solid construction files; -1 before Initialize.
+		/// </summary>
+		public static int CustomSolidConstructionFileTypeID
+		{
+			get { return customSolidConstructionFileTypeID; }
+		}
+
+		/// <summary>
+		/// Registers the solid construction loader in a file register of its own and its
+		/// file category, and the solid constructions and mesh objects as subtraction targets.
+		/// </summary>
+		private static void InitializeSolidConstructions()
+		{
+			IOManager.Initialize();
+			IORegister register = new IORegister(ResourceHelper.GetString("strSolidConstructions"));
+			register.Loaders.Add(new SolidConstructionLoader());
+			register.UpdateSupportedFileTypes();
+			customSolidConstructionFileTypeID = IOManager.IORegistry.Add(register);
+
+			FileTypeCategory category = new FileTypeCategory(ResourceHelper.GetString("strSolidConstructions"), CyFileType.CyUnknownType, customSolidConstructionFileTypeID);
+			category.CustomCategoryID = (int)AECCategoryType.Construction3D;
+			IOManager.IOCategories.Add(category);
+
+			BaseObjectCategory solids = new BaseObjectCategory(ResourceHelper.GetString("strSolidConstructions"));
+			solids.BaseObjectTypes.Add(typeof(BaseSolidConstruction), ResourceHelper.GetString("strSolidConstruction"));
+			subtractionElements.AddCategory(solids);
+			BaseObjectCategory objects = new BaseObjectCategory(ResourceHelper.GetString("strSubtractionObjects"));
+			objects.BaseObjectTypes.Add(typeof(BMeshObject), ResourceHelper.GetString("strSubtractionObjects"));
+			subtractionObjects.AddCategory(objects);
+		}
+
+		#endregion
+
 		#region Changed elements
 
 		/// <summary>
@@ -199,51 +245,6 @@ namespace Brivelin.CyAEC
 				doc.ViewManRemove(changedObject, false);
 				doc.ViewManInsert(changedObject, false);
 			}
-		}
-
-		#endregion
-
-		#region Subtraction categories and solid construction files
-
-		private static readonly Categories subtractionElements = new Categories();
-		private static readonly Categories subtractionObjects = new Categories();
-
-		/// <summary>
-		/// Categories of the building elements a subtraction body can cut.
-		/// </summary>
-		public static Categories SubtractionElements
-		{
-			get { return subtractionElements; }
-		}
-
-		/// <summary>
-		/// Categories of the other objects a subtraction body can cut.
-		/// </summary>
-		public static Categories SubtractionObjects
-		{
-			get { return subtractionObjects; }
-		}
-
-		/// <summary>
-		/// Adds the solid construction loader to its file register and registers its
-		/// file category, and the solid constructions and mesh objects as subtraction targets.
-		/// </summary>
-		private static void InitializeSolidConstructions()
-		{
-			IORegister register = IOManager.IORegistry[customSolidConstructionFileTypeID];
-			register.Loaders.Add(new SolidConstructionLoader());
-			register.UpdateSupportedFileTypes();
-
-			FileTypeCategory category = new FileTypeCategory(ResourceHelper.GetString("strSolidConstructions"), CyFileType.CyUnknownType, customSolidConstructionFileTypeID);
-			category.CustomCategoryID = (int)AECCategoryType.Construction3D;
-			IOManager.IOCategories.Add(category);
-
-			BaseObjectCategory solids = new BaseObjectCategory(ResourceHelper.GetString("strSolidConstructions"));
-			solids.BaseObjectTypes.Add(typeof(BaseSolidConstruction), ResourceHelper.GetString("strSolidConstruction"));
-			subtractionElements.AddCategory(solids);
-			BaseObjectCategory objects = new BaseObjectCategory(ResourceHelper.GetString("strSubtractionObjects"));
-			objects.BaseObjectTypes.Add(typeof(BMeshObject), ResourceHelper.GetString("strSubtractionObjects"));
-			subtractionObjects.AddCategory(objects);
 		}
 
 		#endregion

@@ -317,6 +317,9 @@ namespace Infragistics.Win.UltraWinToolbars
             var combo = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
             if (SharedProps.Width > 0) combo.Width = SharedProps.Width;
             combo.SelectedIndexChanged += (s, e) => SelectedIndex = combo.SelectedIndex;
+            // Mono's control host disposes its control from the finalizer thread, which lays out
+            // the tool strip there and hangs; a combo that was replaced is left to the collector.
+            GC.SuppressFinalize(combo);
             return combo;
         }
     }

@@ -77,7 +77,9 @@ public enum DialogCreateFlags : int
     LOAD_AND_SAVE_BUTTONS_FLAG = PresetOpenButton | PresetSaveButton, RESIZABLE_FLAG = SizableArrow, SizeBox = SizableArrow,
     Closeable = CloseButton, ShowCloseButton = CloseButton, Defaults = DefaultButton,
     Offset = PlaceYourSelf, Size = SizableArrow, Resizable = SizableArrow, Modal = CyModal,
-    NoDefaultHandling = 0x40000000, Default = None
+    NoDefaultHandling = 0x40000000, Default = None,
+    // The plan sheet's view choice: a modal dialog, released when it closes.
+    AutoRelease = None
 }
 
 #endregion Flags

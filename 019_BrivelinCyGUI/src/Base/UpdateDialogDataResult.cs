@@ -57,6 +57,8 @@ namespace Brivelin.CyGUI.Base
         AbortedNoData = NoOperation, Completed = DialogUpdated, UpdatedInterface = DialogUpdated, UpdateData = DataValidated,
         UpdateDialog = DialogUpdated, ApplyPending = DataValidated, Applied = DialogUpdated, NothingToDo = NoOperation,
         InvalidArgumentDatum = DataTypeInvalid, SuccessfulApply = DataValidated, SuccessfulRead = DialogUpdated,
+        // Names of the start wizard's pages.
+        NewValues = DataValidated, Selectioning = DialogUpdated, InvalidParameter = DataTypeInvalid,
         // Names of the solid and stair pages.
         DataViewChanged = DialogUpdated, FromNode = DialogUpdated, ValuesCopiedToControls = DialogUpdated,
         VALUES_SET = DialogUpdated, ProceedTraverse = DialogUpdated, ReceivedDate = DialogUpdated,
@@ -69,10 +71,13 @@ namespace Brivelin.CyGUI.Base
         UPDATE_ERROR = DataInvalid, Failure = DataInvalid,
         Synchronized = DialogUpdated, Some = DialogUpdated, SomethingChanged = DialogUpdated,
         ToDialog = DialogUpdated, DataCopiedToDialog = DialogUpdated, InitControls = DialogUpdated,
- NoRedraw = DataValidated, FillDialogData = DataValidated, FromDialog = DataValidated,
+        NoRedraw = DataValidated, FillDialogData = DataValidated, FromDialog = DataValidated,
         DataCopiedFromDialog = DataValidated, DisplayDataUpdate = DataValidated, VisualParamChanged = DataValidated,
         NonVisualParamChanged = DataValidated, OKCancel = DataValidated,
- FatalError = DataInvalid, Abort = DataInvalid, Undefined = DataInvalid,
-        New = NoOperation, DataUnchanged = NoOperation
+        FatalError = DataInvalid, Abort = DataInvalid, Undefined = DataInvalid,
+        New = NoOperation, DataUnchanged = NoOperation,
+        // Names of the plan sheet's pages.
+        NotPossible = NoOperation, UpdateDialogDataNotAllowed = NoOperation, InitializationMissing = DataTypeInvalid,
+        DialogDataInValid = DataTypeInvalid, DataSet = DialogUpdated
     }
 }

@@ -25,8 +25,6 @@ namespace Brivelin.CyCore.PlugIn {
       /// A toggle button that has a selection state.
       /// </summary>
       CheckButton,
-      // Names the plug-ins use: a folder of tools pops up its tools, a tool is a push button.
-      Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton,
       // Names the main window uses: state buttons check, plain buttons push, menus and tools with
       // sub-tools drop down.
       StateButton = CheckButton, WorkingStateTool = CheckButton,
@@ -34,7 +32,9 @@ namespace Brivelin.CyCore.PlugIn {
       PopupMenu = PopupButton, Popup = PopupButton, DropDown = PopupButton, DropDownTool = PopupButton,
       ToolWithSubTools = PopupButton, SubMenuTool = PopupButton,
       StartNewTool = PushButton, Tool = PushButton,
-      SubTool = PushButton, CategoryChild = PopupButton
+      SubTool = PushButton, CategoryChild = PopupButton,
+      // Names the plug-ins use: a folder of tools pops up its tools, a tool is a push button.
+      Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton
     }
 
     /// <summary>

@@ -33,7 +33,9 @@ namespace Brivelin.CyCore.Tools
 			// and for one that goes on.
 			End = Done, EndTool = Done, Finish = Done, Finished = Done, Success = Done, Successful = Done,
 			Insert = Done, OK = Done, Ok = Done, Continue = Done,
-			Nothing = GoOn, Erase = GoOn, Ignore = GoOn
+			Nothing = GoOn, Erase = GoOn, Ignore = GoOn,
+			// The plan sheet's tools.
+			DONE = Done
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -47,7 +49,9 @@ namespace Brivelin.CyCore.Tools
 			Enabled = Exclusive, OtherExclusiveToolsByControl = Exclusive,
 			Undefined = None, Inclusive = NonExclusive, ExlusiveRecursive = Exclusive, Permanent = RunUnlimited,
 			/// <summary>Runs on top of the running tool; how it relates follows from its cursor.</summary>
-			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive
+			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive,
+			/// <summary>The plan sheet's tools: started on their own, as Exclusive.</summary>
+			FREE = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
@@ -100,8 +104,13 @@ namespace Brivelin.CyCore.Tools
 			this.document = doc;
 			this.foil = foil;
 			this.undoText = undoText;
-			this.cursor = cursor;
+			// Without a cursor of its own the tool shows the cross wire until the derived tool
+			// sets one (the point tools bind it to themselves in their constructors).
+			this.cursor = cursor ?? new Cursors.CursorStandard(this, Cursors.CursorStandard.CursorType.CrossWire);
 			this.exclusivityMode = exclusiveMode;
+			// A tool starts in the view active when it is made (tools check it in their
+			// constructors); the first press sets it when no view is active.
+			this.startViewMap = Application.ActiveViewMap;
 		}
 
 		public Document Document { get { return document; } }

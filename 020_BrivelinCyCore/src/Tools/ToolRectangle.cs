@@ -19,7 +19,9 @@ namespace Brivelin.CyCore.Tools
          TwoPoints,
          ThreePoints,
          Rectangle = TwoPoints, Normal = TwoPoints, Triangles = ThreePoints, Fixed = ThreePoints, Weak = ThreePoints,
- Corner = TwoPoints, HorizontalRect = TwoPoints
+         Corner = TwoPoints, HorizontalRect = TwoPoints,
+         // The plan sheet's name of the axis-parallel rectangle by two corners.
+         RECT_PARALLEL = TwoPoints
       }
 
       #endregion
