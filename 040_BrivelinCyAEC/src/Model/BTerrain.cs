@@ -24,7 +24,7 @@ namespace Brivelin.CyAEC.Model
 	/// the height of its surface at any point of its plan.
 	/// </summary>
 	[Serializable]
-	public class BTerrain : AECElement
+	public class BTerrain : BaseTerrain
 	{
 		/// <summary>
 		/// How a terrain element combines with the terrain.

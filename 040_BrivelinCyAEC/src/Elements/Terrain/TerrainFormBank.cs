@@ -14,7 +14,7 @@ namespace Brivelin.CyAEC.Elements.Terrain
 	/// A bank: a crest at its height along its line, with flanks at its slope on both sides.
 	/// </summary>
 	[Serializable]
-	public class TerrainFormBank : BaseTerrainElement
+	public class TerrainFormBank : BaseTerrainShaper
 	{
 		public TerrainFormBank(Document doc, TerrainFormBankProperties properties)
 			: base(doc, properties)

@@ -14,7 +14,7 @@ namespace Brivelin.CyAEC.Elements.Terrain
 	/// A drain: a channel of its depth and width along its line.
 	/// </summary>
 	[Serializable]
-	public class TerrainFormDrain : BaseTerrainElement
+	public class TerrainFormDrain : BaseTerrainShaper
 	{
 		public TerrainFormDrain(Document doc, TerrainFormDrainProperties properties)
 			: base(doc, properties)

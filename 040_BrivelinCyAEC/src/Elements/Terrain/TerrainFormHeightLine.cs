@@ -14,7 +14,7 @@ namespace Brivelin.CyAEC.Elements.Terrain
 	/// A height line: the terrain surface passes through its points at their heights.
 	/// </summary>
 	[Serializable]
-	public class TerrainFormHeightLine : BaseTerrainElement
+	public class TerrainFormHeightLine : BaseTerrainShaper
 	{
 		public TerrainFormHeightLine(Document doc, TerrainFormHeightLineProperties properties)
 			: base(doc, properties)

@@ -16,7 +16,7 @@ namespace Brivelin.CyAEC.Elements.Terrain
 	/// A height point: the terrain surface passes through it at its height.
 	/// </summary>
 	[Serializable]
-	public class TerrainFormHeightPoint : BaseTerrainElement, IChildTextProvider
+	public class TerrainFormHeightPoint : BaseTerrainShaper, IChildTextProvider
 	{
 		public TerrainFormHeightPoint(Document doc, TerrainFormHeightPointProperties properties)
 			: base(doc, properties)

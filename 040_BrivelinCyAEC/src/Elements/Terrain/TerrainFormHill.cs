@@ -14,7 +14,7 @@ namespace Brivelin.CyAEC.Elements.Terrain
 	/// A hill over a rectangle.
 	/// </summary>
 	[Serializable]
-	public class TerrainFormHill : BaseTerrainElement
+	public class TerrainFormHill : BaseTerrainShaper
 	{
 		public TerrainFormHill(Document doc, TerrainFormHillProperties properties)
 			: base(doc, properties)

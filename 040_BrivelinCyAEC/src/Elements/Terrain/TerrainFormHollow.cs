@@ -14,7 +14,7 @@ namespace Brivelin.CyAEC.Elements.Terrain
 	/// A hollow in a rectangle: a hill downwards.
 	/// </summary>
 	[Serializable]
-	public class TerrainFormHollow : BaseTerrainElement
+	public class TerrainFormHollow : BaseTerrainShaper
 	{
 		public TerrainFormHollow(Document doc, TerrainFormHollowProperties properties)
 			: base(doc, properties)

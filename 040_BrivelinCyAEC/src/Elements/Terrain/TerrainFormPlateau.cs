@@ -14,7 +14,7 @@ namespace Brivelin.CyAEC.Elements.Terrain
 	/// A plateau: flat at its height over its rectangle, with flanks at its slope around it.
 	/// </summary>
 	[Serializable]
-	public class TerrainFormPlateau : BaseTerrainElement
+	public class TerrainFormPlateau : BaseTerrainShaper
 	{
 		public TerrainFormPlateau(Document doc, TerrainFormPlateauProperties properties)
 			: base(doc, properties)

@@ -14,7 +14,7 @@ namespace Brivelin.CyAEC.Elements.Terrain
 	/// A slope over a rectangle: the terrain rises by its height from the low side to the high side, against its direction.
 	/// </summary>
 	[Serializable]
-	public class TerrainFormSlope : BaseTerrainElement
+	public class TerrainFormSlope : BaseTerrainShaper
 	{
 		public TerrainFormSlope(Document doc, TerrainFormSlopeProperties properties)
 			: base(doc, properties)
