@@ -335,7 +335,9 @@ namespace Brivelin.CyCore
         All = WaitCursor | AccumulateUpdates | ModifyConnection,
         // Names callers use when they insert many objects at once.
         Area = WaitCursor, AnalyticalSelectMode = WaitCursor, Update = WaitCursor, Selection = WaitCursor,
-        Ui2D = WaitCursor, UiPerspective = WaitCursor, Wfs = WaitCursor, Editor3D = WaitCursor, Viewer3D = WaitCursor
+        Ui2D = WaitCursor, UiPerspective = WaitCursor, Wfs = WaitCursor, Editor3D = WaitCursor, Viewer3D = WaitCursor,
+        // Names the stair tools use.
+        Back3D = WaitCursor, UpdateTool = WaitCursor, SetCrosshair = WaitCursor
     }
 
     /// <summary>

@@ -20,7 +20,7 @@ namespace Brivelin.CyCore
     /// <summary>
     /// Interface for access from plug-ins to the application's main frame (MDI parent form).
     /// </summary>
-    public interface IMDIParent
+    public interface IMDIParent : System.Windows.Forms.IWin32Window
     {
         /// <summary>
         /// Gets or sets the status text displayed in the parent's status pane.
@@ -472,7 +472,9 @@ namespace Brivelin.CyCore
         /// <summary>
         /// A tool changed what it shows: its cursor is drawn anew.
         /// </summary>
-        Tool = ReplaceCursor
+        Tool = ReplaceCursor,
+        // Names the stair tools use: redraw the cursor, redraw the objects.
+        Draw = DrawCursor, Redraw = InvalidateView, Clipboard = InvalidateView, Regenerate = RedrawAllObjects
     }
 
     /// <summary>

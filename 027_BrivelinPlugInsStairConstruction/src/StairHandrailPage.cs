@@ -99,7 +99,7 @@ namespace Brivelin.PlugIns.StairConstruction
 					this.preInitText=ResourceHelper.GetString("strBanisterRight");
 			}
 			else
-				this.InitializeControls();		
+				this.InitializeComponent();		
 		}
 
 		/// <summary>
@@ -934,7 +934,7 @@ namespace Brivelin.PlugIns.StairConstruction
 		public override void PostInitialize()
 		{
 			base.PostInitialize ();
-			this.InitializeControls();
+			this.InitializeComponent();
 		}
 	}
 }

@@ -8,7 +8,6 @@ using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyGUI.Views;
 using Brivelin.PrilaZo.Windows.Forms;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;

@@ -4,15 +4,11 @@ using System.ComponentModel;
 using System.Resources;
 using System.Windows.Forms;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Base;
-using Brivelin.CyCore.Shared;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Dialogs;
-using Brivelin.CyCore.Base.Graphics3D;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements.Stair;
@@ -93,7 +89,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			}
 			else
 			{
-				this.InitializeControls();
+				this.InitializeComponent();
 			}
 
 			// This is set after either branch, so it is valid before UpdateDialogData runs in both
@@ -741,7 +737,7 @@ namespace Brivelin.PlugIns.StairConstruction
 		{
 			base.PostInitialize();
 			// This builds the controls that the preInitialize constructor path skipped.
-			this.InitializeControls();
+			this.InitializeComponent();
 		}
 		#endregion
 	}

@@ -17,6 +17,8 @@ using Brivelin.PrilaZo.Windows.Forms;
 using Brivelin.CyCore.Text;
 using Cursor = Brivelin.CyCore.Cursors.Cursor;
 using Application = Brivelin.CyCore.Application;
+using CyUtil = Brivelin.PrilaZo;
+using Point3 = Brivelin.CyMath.Vector3;
 
 namespace Brivelin.PlugIns.StairConstruction
 {

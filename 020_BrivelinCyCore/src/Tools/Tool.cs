@@ -33,7 +33,9 @@ namespace Brivelin.CyCore.Tools
 			// and for one that goes on.
 			End = Done, EndTool = Done, Finish = Done, Finished = Done, Success = Done, Successful = Done,
 			Insert = Done, OK = Done, Ok = Done, Continue = Done,
-			Nothing = GoOn, Erase = GoOn, Ignore = GoOn
+			Nothing = GoOn, Erase = GoOn, Ignore = GoOn,
+			// Names the stair tools use.
+			Active = GoOn, CanceledFinished = Cancelled
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -47,7 +49,9 @@ namespace Brivelin.CyCore.Tools
 			Enabled = Exclusive, OtherExclusiveToolsByControl = Exclusive,
 			Undefined = None, Inclusive = NonExclusive, ExlusiveRecursive = Exclusive, Permanent = RunUnlimited,
 			/// <summary>Runs on top of the running tool; how it relates follows from its cursor.</summary>
-			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive
+			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive,
+			// Name the stair tools use.
+			For2Down = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>

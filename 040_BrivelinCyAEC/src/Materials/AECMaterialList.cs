@@ -23,5 +23,17 @@ namespace Brivelin.CyAEC.Materials
 				copy.Add((IAECMaterial) material.Clone());
 			return copy;
 		}
+	
+		/// <summary>
+		/// Gives the list scene materials of its own (copies of the shared ones) when own is
+		/// true, so that changes to them reach no other element.
+		/// </summary>
+		public void InstantiateVisuMaterials(bool own)
+		{
+			if (!own)
+				return;
+			foreach (IAECMaterial material in this)
+				material.CloneVisuMaterial();
+		}
 	}
 }

@@ -3,6 +3,8 @@ using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyGUI.Base;
+using Brivelin.CyMath;
+using Brivelin.CyAEC.Materials;
 
 namespace Brivelin.CyAEC.Elements.Stair
 {
@@ -36,6 +38,11 @@ namespace Brivelin.CyAEC.Elements.Stair
 		private double minDistanceToNextLanding = 0.9;
 		private bool stairAperture = true;
 		private double headway = 2.0;
+		private AECMaterialList materials = new AECMaterialList();
+		private Transform3D[] textureTransformList = NewTextureTransforms();
+		private HandrailProperties handrailLeft = new HandrailProperties();
+		private HandrailProperties handrailRight = new HandrailProperties();
+		private eReplacementViewType replacementViewType = eReplacementViewType.Default;
 
 		#endregion
 
@@ -44,6 +51,9 @@ namespace Brivelin.CyAEC.Elements.Stair
 		public BaseStairProperties(Type baseObjectType, int subType)
 			: base(baseObjectType, subType)
 		{
+			// Slots: 0 handrail, 1 newel, 2 staves, 3 covering, 4 step, 5 stringboard, 6 flight panel.
+			for (int i = 0; i < MaterialSlots; i++)
+				materials.Add(AECMaterial.Standard[i == 6 ? 3 : 4]);
 		}
 
 		public BaseStairProperties(BaseStairProperties source)
@@ -77,6 +87,11 @@ namespace Brivelin.CyAEC.Elements.Stair
 			minDistanceToNextLanding = info.GetDouble("MinDistanceToNextLanding");
 			stairAperture = info.GetBoolean("StairAperture");
 			headway = info.GetDouble("Headway");
+			materials = (AECMaterialList)info.GetValue("Materials", typeof(AECMaterialList));
+			textureTransformList = (Transform3D[])info.GetValue("TextureTransformList", typeof(Transform3D[]));
+			handrailLeft = (HandrailProperties)info.GetValue("HandrailLeft", typeof(HandrailProperties));
+			handrailRight = (HandrailProperties)info.GetValue("HandrailRight", typeof(HandrailProperties));
+			replacementViewType = (eReplacementViewType)info.GetValue("ReplacementViewType", typeof(eReplacementViewType));
 		}
 
 		#endregion
@@ -239,9 +254,54 @@ namespace Brivelin.CyAEC.Elements.Stair
 			set { headway = value; }
 		}
 
+		/// <summary>Number of the stair's material slots.</summary>
+		public const int MaterialSlots = 7;
+
+		/// <summary>
+		/// Materials by slot: 0 handrail, 1 newel, 2 staves, 3 covering, 4 step, 5 stringboard,
+		/// 6 flight panel.
+		/// </summary>
+		public AECMaterialList Materials
+		{
+			get { return materials; }
+		}
+
+		/// <summary>The texture placement of each material slot.</summary>
+		public Transform3D[] TextureTransformList
+		{
+			get { return textureTransformList; }
+		}
+
+		public HandrailProperties HandrailLeft
+		{
+			get { return handrailLeft; }
+			set { handrailLeft = value ?? new HandrailProperties(); }
+		}
+
+		public HandrailProperties HandrailRight
+		{
+			get { return handrailRight; }
+			set { handrailRight = value ?? new HandrailProperties(); }
+		}
+
+		/// <summary>How the stair is drawn in the plan.</summary>
+		public eReplacementViewType ReplacementViewType
+		{
+			get { return replacementViewType; }
+			set { replacementViewType = value; }
+		}
+
 		#endregion
 
 		#region Methods
+
+		private static Transform3D[] NewTextureTransforms()
+		{
+			Transform3D[] list = new Transform3D[MaterialSlots];
+			for (int i = 0; i < list.Length; i++)
+				list[i] = new Transform3D();
+			return list;
+		}
 
 		/// <summary>
 		/// The pace of the stair by the step rule: two risers and one going.
@@ -288,6 +348,13 @@ namespace Brivelin.CyAEC.Elements.Stair
 			props.minDistanceToNextLanding = minDistanceToNextLanding;
 			props.stairAperture = stairAperture;
 			props.headway = headway;
+			props.materials = materials.Copy();
+			props.textureTransformList = new Transform3D[textureTransformList.Length];
+			for (int i = 0; i < textureTransformList.Length; i++)
+				props.textureTransformList[i] = (Transform3D)textureTransformList[i].Clone();
+			props.handrailLeft = (HandrailProperties)handrailLeft.Clone();
+			props.handrailRight = (HandrailProperties)handrailRight.Clone();
+			props.replacementViewType = replacementViewType;
 		}
 
 		public override object Clone()
@@ -318,6 +385,11 @@ namespace Brivelin.CyAEC.Elements.Stair
 			info.AddValue("MinDistanceToNextLanding", minDistanceToNextLanding);
 			info.AddValue("StairAperture", stairAperture);
 			info.AddValue("Headway", headway);
+			info.AddValue("Materials", materials);
+			info.AddValue("TextureTransformList", textureTransformList);
+			info.AddValue("HandrailLeft", handrailLeft);
+			info.AddValue("HandrailRight", handrailRight);
+			info.AddValue("ReplacementViewType", replacementViewType);
 		}
 
 		#endregion
