@@ -113,7 +113,8 @@ namespace Brivelin.CyAEC.Elements
 				Poly2 outline = step.GetPoly2();
 				if (outline == null)
 					continue;
-				if (outline.SignedArea < 0)
+				// Solids are raised from clockwise outlines.
+				if (outline.Winding != Util.WindingRule.Clockwise)
 					outline.Revert();
 				Poly2List contours = new Poly2List();
 				contours.Add(outline);
@@ -194,8 +195,6 @@ namespace Brivelin.CyAEC.Elements
 					Poly2 hole = GetAperture(ceiling.BottomLevel);
 					if (hole == null)
 						continue;
-					if (hole.SignedArea > 0)
-						hole.Revert();
 					objectDocument.ViewManRemove(ceiling, true);
 					ceiling.AddHole(hole);
 					objectDocument.ViewManInsert(ceiling, true);
