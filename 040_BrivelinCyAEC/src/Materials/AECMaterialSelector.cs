@@ -10,7 +10,7 @@ namespace Brivelin.CyAEC.Materials
 	/// Shows one material of a list by its name and colour; its button lets the user choose
 	/// another colour for it.
 	/// </summary>
-	public class AECMaterialSelector : UserControl
+	public class AECMaterialSelector : UserControl, System.ComponentModel.ISupportInitialize
 	{
 		private readonly Label lblName;
 		private readonly Button btnColor;
@@ -95,6 +95,15 @@ namespace Brivelin.CyAEC.Materials
 		private static int Clamp(double value)
 		{
 			return Math.Max(0, Math.Min(255, (int)Math.Round(value * 255.0)));
+		}
+	
+		// The designer brackets the setting up of the selector in these; it has nothing to defer.
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
 		}
 	}
 }

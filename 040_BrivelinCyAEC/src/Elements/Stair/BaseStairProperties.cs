@@ -14,7 +14,7 @@ namespace Brivelin.CyAEC.Elements.Stair
 	/// the ceiling above.
 	/// </summary>
 	[Serializable]
-	public class BaseStairProperties : AECProperties
+	public class BaseStairProperties : AECProperties, ICyDialogPageProvider
 	{
 		#region Attributes
 
@@ -360,6 +360,17 @@ namespace Brivelin.CyAEC.Elements.Stair
 		public override object Clone()
 		{
 			return new BaseStairProperties(this);
+		}
+
+		/// <summary>
+		/// The stair's pages come from the handlers of AddingDialogPages (the stair plug-in).
+		/// </summary>
+		public bool AddDialogPages(CyDialogPageArgs args)
+		{
+			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
+			FireAddingDialogPages(eventArgs);
+			FireAddedDialogPages(eventArgs);
+			return true;
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
