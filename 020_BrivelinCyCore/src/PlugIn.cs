@@ -20,7 +20,7 @@ namespace Brivelin.CyCore
     /// <summary>
     /// Interface for access from plug-ins to the application's main frame (MDI parent form).
     /// </summary>
-    public interface IMDIParent
+    public interface IMDIParent : System.Windows.Forms.IWin32Window
     {
         /// <summary>
         /// Gets or sets the status text displayed in the parent's status pane.
@@ -478,7 +478,9 @@ namespace Brivelin.CyCore
         // the cursor drawn after a selection.
         cursorClear = ClearCursor, cursorReplace = ReplaceCursor, cursorDraw = DrawCursor, cursorDrawOld = DrawOldCursor,
         Off = ClearCursor, Viewmap = InvalidateView, Offscreen = InvalidateView,
-        Display = RedrawAllObjects, Select = DrawCursor
+        Display = RedrawAllObjects, Select = DrawCursor,
+        // Names the stair tools use: redraw the cursor, redraw the objects.
+        Draw = DrawCursor, Redraw = InvalidateView, Clipboard = InvalidateView, Regenerate = RedrawAllObjects
     }
 
     /// <summary>

@@ -35,7 +35,9 @@ namespace Brivelin.CyCore.Tools
 			Insert = Done, OK = Done, Ok = Done, Continue = Done,
 			Nothing = GoOn, Erase = GoOn, Ignore = GoOn,
 			// The plan sheet's tools.
-			DONE = Done
+			DONE = Done,
+			// Names the stair tools use.
+			Active = GoOn, CanceledFinished = Cancelled
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -51,7 +53,9 @@ namespace Brivelin.CyCore.Tools
 			/// <summary>Runs on top of the running tool; how it relates follows from its cursor.</summary>
 			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive,
 			/// <summary>The plan sheet's tools: started on their own, as Exclusive.</summary>
-			FREE = Exclusive
+			FREE = Exclusive,
+			// Name the stair tools use.
+			For2Down = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
