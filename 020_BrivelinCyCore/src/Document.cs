@@ -43,7 +43,9 @@ namespace Brivelin.CyCore
 			GroupEntry = CreateItem,
 			NoUndo = None, IncUndo = CreateItem, Undoable = CreateItem, GroupContdClipboard = CreateItem,
 			/// <summary>The item joins the undo entry the caller opened.</summary>
-			GroupUndo = CreateItem, UndoAction = CreateItem };
+			GroupUndo = CreateItem, UndoAction = CreateItem,
+			/// <summary>The names the element trees of Brivelin.CyAEC use: an undo entry item is created.</summary>
+			AddEntry = CreateItem, AddToTree = CreateItem };
 		#endregion
 
 		#region fields

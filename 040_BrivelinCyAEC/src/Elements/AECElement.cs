@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using Brivelin.CyCore.Collections;
 using Brivelin.CyCore;
 using Brivelin.CyAEC.Model;
 
@@ -10,7 +11,7 @@ namespace Brivelin.CyAEC.Elements
 	/// object on a story foil that builds its geometry from its AECProperties.
 	/// </summary>
 	[Serializable]
-	public abstract class AECElement : BConstructionalElement
+	public abstract class AECElement : BConstructionalElement, IAECElement
 	{
 		#region Constructors
 
@@ -27,6 +28,11 @@ namespace Brivelin.CyAEC.Elements
 		protected AECElement(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
+			foreach (SerializationEntry entry in info)
+			{
+				if (entry.Name == "TreeParent")
+					treeParentGuid = (Guid)entry.Value;
+			}
 		}
 
 		#endregion
@@ -150,6 +156,291 @@ namespace Brivelin.CyAEC.Elements
 				return;
 			material.LockDispose = true;
 			visualizationMaterials.Add(material);
+		}
+
+		#endregion
+
+		#region Element tree
+
+		[NonSerialized]
+		private AECElement parent;
+		[NonSerialized]
+		private BaseObjectCollList children;
+		[NonSerialized]
+		private AECTree tree;
+		/// <summary>The parent read from the document file until the references are rebuilt.</summary>
+		[NonSerialized]
+		private Guid treeParentGuid = Guid.Empty;
+
+		/// <summary>
+		/// The element this one belongs to in its element tree (a crease's section, a section's
+		/// roof), or null. Setting it moves the element from its old parent's children to the new.
+		/// </summary>
+		public AECElement Parent
+		{
+			get { return parent; }
+			set
+			{
+				if (parent == value)
+					return;
+				if (parent != null)
+					parent.Children.Remove(this);
+				parent = value;
+				if (parent != null && !parent.Children.Contains(this))
+					parent.Children.Add(this);
+			}
+		}
+
+		/// <summary>
+		/// The elements whose parent this element is.
+		/// </summary>
+		public BaseObjectCollList Children
+		{
+			get
+			{
+				if (children == null)
+					children = new BaseObjectCollList();
+				return children;
+			}
+		}
+
+		/// <summary>
+		/// The element tree seen from this element.
+		/// </summary>
+		public AECTree Tree
+		{
+			get
+			{
+				if (tree == null)
+					tree = new AECTree(this);
+				return tree;
+			}
+		}
+
+		/// <summary>
+		/// The nearest parent of the given type (or one derived from it), or null.
+		/// </summary>
+		public AECElement FindParent(Type type)
+		{
+			for (AECElement element = parent; element != null; element = element.parent)
+			{
+				if (type == null || type.IsInstanceOfType(element))
+					return element;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The given element when it is this element or one of its parents, else null.
+		/// </summary>
+		public AECElement FindParent(AECElement element)
+		{
+			for (AECElement current = this; current != null; current = current.parent)
+			{
+				if (current == element)
+					return current;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The children of the given type (all when type is null); with recursive also theirs.
+		/// </summary>
+		public BaseObjectCollList FindChildren(Type type, bool recursive)
+		{
+			BaseObjectCollList result = new BaseObjectCollList();
+			CollectChildren(type, recursive, result);
+			return result;
+		}
+
+		private void CollectChildren(Type type, bool recursive, BaseObjectCollList result)
+		{
+			if (children == null)
+				return;
+			foreach (AECElement child in children)
+			{
+				if (type == null || type.IsInstanceOfType(child))
+					result.Add(child);
+				if (recursive)
+					child.CollectChildren(type, true, result);
+			}
+		}
+
+		/// <summary>
+		/// Makes the element a child of this one and returns its index among the children; with
+		/// undoRedo a child not yet in the document is inserted on this element's foil as one step.
+		/// </summary>
+		public virtual int AddChildElement(IAECElement childElement, bool undoRedo)
+		{
+			AECElement child = (AECElement)childElement;
+			child.Parent = this;
+			if (undoRedo && objectDocument != null && objectFoil != null && child.Foil == null)
+				objectDocument.Insert(child, objectFoil, Document.UndoMode.CreateItem);
+			return Children.IndexOf(child);
+		}
+
+		/// <summary>
+		/// Takes the element from this one's children; with undoRedo it leaves the document as one step.
+		/// </summary>
+		public virtual void RemoveChildElement(IAECElement childElement, bool undoRedo)
+		{
+			AECElement child = (AECElement)childElement;
+			if (child.parent != this)
+				return;
+			child.Parent = null;
+			if (undoRedo && objectDocument != null && child.Foil != null)
+				objectDocument.Remove(child, Document.UndoMode.CreateItem);
+		}
+
+		/// <summary>
+		/// Puts this element and all its children that are not there yet into the document on the foil.
+		/// </summary>
+		/// <param name="redraw">True to build the elements' geometry before they are shown.</param>
+		public void InsertTreeToDocument(TreeArgs args, BFoil foil, bool redraw)
+		{
+			if (objectDocument == null || foil == null)
+				return;
+			BaseObjectCollList elements = new BaseObjectCollList();
+			if (Foil == null)
+				elements.Add(this);
+			foreach (AECElement child in FindChildren(null, true))
+			{
+				if (child.Foil == null)
+					elements.Add(child);
+			}
+			if (redraw)
+			{
+				foreach (AECElement element in elements)
+					element.ConstructSolidGeometry();
+			}
+			if (elements.Count > 0)
+				objectDocument.Insert(elements, foil, args.UndoMode);
+		}
+
+		public void InsertTreeToDocument(TreeArgs args, BFoil foil)
+		{
+			InsertTreeToDocument(args, foil, false);
+		}
+
+		/// <summary>
+		/// Takes this element and all its children out of the document; the tree itself stays.
+		/// </summary>
+		public void RemoveTreeFromDocument(TreeArgs args)
+		{
+			if (objectDocument == null)
+				return;
+			BaseObjectCollList elements = new BaseObjectCollList();
+			foreach (AECElement child in FindChildren(null, true))
+			{
+				if (child.Foil != null)
+					elements.Add(child);
+			}
+			if (Foil != null)
+				elements.Add(this);
+			if (elements.Count > 0)
+				objectDocument.Remove(elements, args.UndoMode);
+		}
+
+		/// <summary>
+		/// Names the elements that write the undo entry, update, rebuild, are told of a
+		/// transformation and give the update data of a mutation: by default this element.
+		/// </summary>
+		public virtual void InitDelegates(TreeMutationReason reason)
+		{
+			Tree.SetUndoEntryDelegate = this;
+			Tree.SetUpdateDelegates = this;
+			Tree.SetRebuildDelegates = this;
+			Tree.SetTransformedTreeDelegate = this;
+			Tree.SetGetUpdateDataDelegate = this;
+		}
+
+		/// <summary>
+		/// The data guiding a mutation of the tree; none by default.
+		/// </summary>
+		public virtual object GetUpdateData(TreeMutationReason reason)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// The element rebuilt when the sender goes through the mutation: by default this one.
+		/// </summary>
+		public virtual object GetRebuildElement(object sender, TreeMutationReason reason)
+		{
+			return this;
+		}
+
+		/// <summary>
+		/// Builds this element and then its children anew, parents before the children that
+		/// take their geometry from them.
+		/// </summary>
+		public virtual void RebuildTree(AECElement sender, object data)
+		{
+			ConstructSolidGeometry();
+			if (children == null)
+				return;
+			foreach (AECElement child in children)
+				child.RebuildTree(sender, data);
+		}
+
+		/// <summary>
+		/// Called after the tree was moved, rotated or mirrored as a whole.
+		/// </summary>
+		public virtual void TransformedTree()
+		{
+		}
+
+		/// <summary>
+		/// Shows this element and its children anew after they changed.
+		/// </summary>
+		public virtual void UpdateTree(Document.UndoMode undoMode, object updateData, bool reactive, bool replace, bool sendEvents)
+		{
+			BaseObjectCollList elements = FindChildren(null, true);
+			elements.Insert(0, this);
+			foreach (AECElement element in elements)
+			{
+				if (element.objectDocument == null || element.objectFoil == null)
+					continue;
+				if (sendEvents)
+					element.FireBaseObjectModifiedEvent(BaseObjectEventDescription.ObjectChanged, updateData, reactive);
+				element.objectDocument.ViewManRemove(element, true);
+				element.objectDocument.ViewManInsert(element, true);
+			}
+		}
+
+		/// <summary>
+		/// Updates one branch of the tree in the document.
+		/// </summary>
+		public virtual void UpdateBough(AECElement treeElement, Document.UndoMode undoMode)
+		{
+			treeElement.UpdateTree(undoMode, null, false, true, true);
+		}
+
+		/// <summary>
+		/// Takes one branch out of the tree and the document.
+		/// </summary>
+		public virtual void RemoveBough(AECElement treeElement, Document.UndoMode undoMode)
+		{
+			treeElement.RemoveTreeFromDocument(new TreeArgs(undoMode));
+			if (treeElement.parent != null)
+				treeElement.parent.RemoveChildElement(treeElement, false);
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			if (parent != null)
+				info.AddValue("TreeParent", parent.ObjectGuid);
+		}
+
+		public override void OnReconstructReferences()
+		{
+			base.OnReconstructReferences();
+			if (treeParentGuid == Guid.Empty || objectDocument == null)
+				return;
+			AECElement treeParent = objectDocument.FindBaseObjectByGuid(treeParentGuid) as AECElement;
+			if (treeParent != null)
+				Parent = treeParent;
 		}
 
 		#endregion
