@@ -426,6 +426,68 @@ namespace Brivelin.CyAEC.Elements
 				treeElement.parent.RemoveChildElement(treeElement, false);
 		}
 
+		/// <summary>
+		/// The topmost element of the tree this element is in (itself when it has no parent).
+		/// </summary>
+		public AECElement GetRoot()
+		{
+			return Tree.Root;
+		}
+
+		/// <summary>
+		/// True for the kinds of element that take part in the mutations of element trees.
+		/// </summary>
+		public bool IsTreeElement
+		{
+			get { return this is IAECTreeElement; }
+		}
+
+		/// <summary>
+		/// True when the element has a parent or children.
+		/// </summary>
+		public bool IsPartOfTree
+		{
+			get { return parent != null || (children != null && children.Count > 0); }
+		}
+
+		/// <summary>
+		/// True when the element has children and no parent.
+		/// </summary>
+		public bool IsRootOfTree
+		{
+			get { return parent == null && children != null && children.Count > 0; }
+		}
+
+		/// <summary>
+		/// Clones the element with its children of the given types (all when types is null); with
+		/// recursive their children too, but not below an element of the type recursiveStop.
+		/// </summary>
+		/// <param name="guidsBeOver">True to give each clone a new Guid.</param>
+		public virtual AECElement CloneWithChildren(TypeList types, bool recursive, Type recursiveStop, bool guidsBeOver)
+		{
+			AECElement clone = (AECElement)Clone();
+			if (guidsBeOver)
+				clone.objectGuid = Guid.NewGuid();
+			if (children == null)
+				return clone;
+			foreach (AECElement child in children)
+			{
+				if (types != null && !types.Contains(child.GetType()))
+					continue;
+				AECElement childClone;
+				if (recursive && (recursiveStop == null || !recursiveStop.IsInstanceOfType(child)))
+					childClone = child.CloneWithChildren(types, true, recursiveStop, guidsBeOver);
+				else
+				{
+					childClone = (AECElement)child.Clone();
+					if (guidsBeOver)
+						childClone.objectGuid = Guid.NewGuid();
+				}
+				clone.AddChildElement(childClone, false);
+			}
+			return clone;
+		}
+
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);

@@ -6,7 +6,6 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
-using Brivelin.CyAEC.BaseDialogPage;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyCore;
@@ -24,10 +23,9 @@ using FenviVan.MelvaTix.Model;
 namespace FenviVan.MelvaTix.Elements.Roof
 {
 	/// <summary>
-	/// RoofCrease.
+	/// RoofCrease: the rest of the crease element of BaseRoofCrease.cs.
 	/// </summary>
-	[Serializable]
-	public class BaseRoofCrease : AECRoofElement
+	public partial class BaseRoofCrease
 	{
 		// construction
 		public BaseRoofCrease(Document doc)
@@ -35,36 +33,10 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		{
 		}
 
-		/// <summary>
-		/// Crease geometry and data come from the story, polygon and properties given here.
-		/// </summary>
-		public BaseRoofCrease(Document doc, BStory story, Polygon polygon, CreaseProperties properties)
-			: base(doc, story, polygon, properties)
-		{
-		}
-
-		public BaseRoofCrease(BaseRoofCrease src) : base(src)
-		{
-		}
-
-		// ISerializable (for save&load)
-		protected BaseRoofCrease(SerializationInfo info, StreamingContext context) 
-			:  base(info, context) 
-		{
-		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info,context);
-		}
-
-		// clone
-		public override object Clone()
-		{
-			BaseRoofCrease elem = new BaseRoofCrease(this);
-
-			// Unlike the tile separation, the clone keeps the source's Guid.
-			return elem;
 		}
 
 		protected override void SetVisuSelection(bool selected)

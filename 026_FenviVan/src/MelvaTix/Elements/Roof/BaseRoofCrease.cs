@@ -48,7 +48,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 	/// sets the beams, panels, tiles and all other components
 	/// </summary>
 	[Serializable]
-	public class BaseRoofCrease : AECRoofPartialElement
+	public partial class BaseRoofCrease : AECRoofPartialElement
 	{
 		/// <summary>
 		/// create new base crease element and set crease properties
