@@ -1,0 +1,205 @@
+using System;
+using System.Runtime.Serialization;
+using Brivelin.PrilaZo;
+using Brivelin.CyMath.Geo3D;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+
+namespace FenviVan.MelvaTix.Elements.Roof
+{
+	/// <summary>
+	/// the construction element of a single roof section (the part of a roof over one edge of
+	/// its outline): child of the roof shape, parent of the section's creases
+	/// </summary>
+	[Serializable]
+	public class BaseRoofSection : AECRoofPartialElement
+	{
+		/// <summary>
+		/// create new section element with the given section properties
+		/// </summary>
+		/// <param name="doc">the document, where the element lives</param>
+		/// <param name="props">the section properties</param>
+		public BaseRoofSection( Document doc, RoofSectionProperties props ) : base( doc )
+		{
+			objectProps.Add( props );
+			props.Data.BaseObjectReference = ObjectGuid;
+		}
+
+		/// <summary>
+		/// create new section element over the section data of a roof (shared, not copied)
+		/// </summary>
+		public BaseRoofSection( Document doc, RoofSection section )
+			: this( doc, new RoofSectionProperties( typeof( BaseRoofSection ),
+				section as IxreTia.Section ?? new IxreTia.Section( section, Guid.Empty ), 0 ) )
+		{
+		}
+
+		/// <summary>
+		/// create new section element with a copy of the section of another roof, for the roof
+		/// with the given properties
+		/// </summary>
+		public BaseRoofSection( Document doc, RoofSection section, RoofShapeProperties roofProps )
+			: this( doc, new RoofSectionProperties( typeof( BaseRoofSection ), new IxreTia.Section( section, Guid.Empty ), 0 ) )
+		{
+			SectionProperties.Data.ParentObject = roofProps;
+		}
+
+		/// <summary>
+		/// clone the object
+		/// </summary>
+		public BaseRoofSection( BaseRoofSection src ) : base( src )
+		{
+		}
+
+		/// <summary>
+		/// deserialisation constructor
+		/// </summary>
+		public BaseRoofSection( SerializationInfo info, StreamingContext context ) : base( info, context )
+		{
+		}
+
+		/// <summary>
+		/// the section data points back to this element after loading
+		/// </summary>
+		public override void OnReconstructReferences()
+		{
+			try {
+				base.OnReconstructReferences();
+				SectionProperties.Data.BaseObjectReference = ObjectGuid;
+			} catch( Exception ex ) {
+				Logging.Log( this, ex );
+			}
+		}
+
+		/// <summary>
+		/// create a deep copy of the section element with a new guid
+		/// </summary>
+		public override object Clone()
+		{
+			var res = new BaseRoofSection( this );
+			res.objectGuid = Guid.NewGuid();
+			return res;
+		}
+
+		/// <summary>
+		/// clones the section with its creases for undo/redo
+		/// </summary>
+		public override object CloneUndo()
+		{
+			return CloneWithChildren( null, true, null, true ) as BaseRoofSection;
+		}
+
+		/// <summary>
+		/// section properties
+		/// </summary>
+		public RoofSectionProperties SectionProperties
+		{
+			get {
+				return objectProps.GetTypedObject( typeof( RoofSectionProperties ) ) as RoofSectionProperties;
+			}
+		}
+
+		/// <summary>
+		/// the outline edge the section stands on
+		/// </summary>
+		public Line3 ReferenceEdge
+		{
+			get {
+				return SectionProperties.Data.ReferenceEdge;
+			}
+		}
+
+		/// <summary>
+		/// the roof shape, where the section lives in it
+		/// </summary>
+		public BaseRoofShape ParentRoofShape
+		{
+			get {
+				return FindParent( typeof( BaseRoofShape ) ) as BaseRoofShape;
+			}
+		}
+
+		/// <summary>
+		/// the crease elements of the section, from the eaves up
+		/// </summary>
+		public BaseObjectCollList RoofCreases
+		{
+			get {
+				return FindChildren( typeof( BaseRoofCrease ), false );
+			}
+		}
+
+		public int GetCreaseCount()
+		{
+			return RoofCreases.Count;
+		}
+
+		public BaseRoofCrease GetCrease( int index )
+		{
+			BaseObjectCollList creases = RoofCreases;
+			if( index < 0 || index >= creases.Count )
+				return null;
+			return creases[ index ] as BaseRoofCrease;
+		}
+
+		/// <summary>
+		/// adds the element of a new crease of the section; the crease takes the place of the
+		/// section data's crease at the same index, or is appended to the data
+		/// </summary>
+		/// <param name="crease">the crease data</param>
+		/// <returns>the crease element</returns>
+		public BaseRoofCrease AddNewCrease( IxreTia.Crease crease )
+		{
+			IxreTia.Section data = SectionProperties.Data;
+			int index = GetCreaseCount();
+			if( !data.RoofCreases.Contains( crease ) ) {
+				if( index < data.RoofCreases.Count )
+					data.RoofCreases[ index ] = crease;
+				else
+					data.RoofCreases.Add( crease );
+			}
+			crease.ParentSection = data;
+			var creaseElement = new BaseRoofCrease( Document, new RoofCreaseProperties( typeof( BaseRoofCrease ), crease, 0 ) );
+			AddChildElement( creaseElement, false );
+			crease.BaseObjectReference = creaseElement.ObjectGuid;
+			return creaseElement;
+		}
+
+		/// <summary>
+		/// takes the values of the given section data and brings the crease elements in line
+		/// with its creases: one element per crease, extra elements removed
+		/// </summary>
+		/// <param name="sectionData">the new section data</param>
+		/// <returns>true if suceed</returns>
+		public bool ChangeSectionShapeStructure( IxreTia.Section sectionData )
+		{
+			try {
+				IxreTia.Section data = SectionProperties.Data;
+				if( !ReferenceEquals( data, sectionData ) )
+					data.CopyValuesFrom( sectionData );
+
+				BaseObjectCollList creases = RoofCreases;
+				for( int i = 0; i < data.RoofCreases.Count; i++ ) {
+					var creaseData = data.RoofCreases[ i ] as IxreTia.Crease;
+					if( creaseData == null )
+						continue;
+					if( i < creases.Count ) {
+						var creaseElement = ( BaseRoofCrease )creases[ i ];
+						if( !ReferenceEquals( creaseElement.CreaseProperties.Data, creaseData ) )
+							creaseElement.ChangeCreaseStructure( creaseData );
+					} else {
+						AddNewCrease( creaseData );
+					}
+				}
+				for( int i = creases.Count - 1; i >= data.RoofCreases.Count; i-- )
+					RemoveChildElement( ( AECElement )creases[ i ], false );
+				return true;
+			} catch( Exception ex ) {
+				Logging.Log( this, ex );
+				return false;
+			}
+		}
+	}
+}
