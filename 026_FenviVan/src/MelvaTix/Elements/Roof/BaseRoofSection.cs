@@ -201,5 +201,59 @@ namespace FenviVan.MelvaTix.Elements.Roof
 				return false;
 			}
 		}
+
+		/// <summary>
+		/// the section element on the opposite side of the roof (the one whose data is the
+		/// opposite section of this one's), or null
+		/// </summary>
+		public BaseRoofSection OpposideSection
+		{
+			get {
+				RoofSection opposite = SectionProperties.Data.OppositeSection;
+				AECElement roof = Parent;
+				if( opposite == null || roof == null )
+					return null;
+				foreach( BaseRoofSection section in roof.FindChildren( typeof( BaseRoofSection ), false ) ) {
+					if( ReferenceEquals( section.SectionProperties.Data, opposite ) )
+						return section;
+				}
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// writes the section's values and the data of its crease elements into the given
+		/// section data
+		/// </summary>
+		public void FillSectionData( IxreTia.Section sectionData )
+		{
+			IxreTia.Section data = SectionProperties.Data;
+			if( !ReferenceEquals( data, sectionData ) )
+				sectionData.CopyValuesFrom( data );
+			BaseObjectCollList creases = RoofCreases;
+			for( int i = 0; i < creases.Count; i++ ) {
+				IxreTia.Crease creaseData = ( ( BaseRoofCrease )creases[ i ] ).CreaseProperties.Data;
+				if( i < sectionData.RoofCreases.Count ) {
+					if( !ReferenceEquals( sectionData.RoofCreases[ i ], creaseData ) )
+						( ( IxreTia.Crease )sectionData.RoofCreases[ i ] ).CopyValuesFrom( creaseData );
+				} else {
+					IxreTia.Crease added = new IxreTia.Crease( creaseData );
+					added.ParentSection = sectionData;
+					sectionData.RoofCreases.Add( added );
+				}
+			}
+		}
+
+		/// <summary>
+		/// gives section data filled from this element: the given one, or a new one when null
+		/// </summary>
+		public void CreateAndFillSectionData( ref IxreTia.Section sectionData )
+		{
+			if( sectionData == null ) {
+				sectionData = new IxreTia.Section( SectionProperties.Data );
+				return;
+			}
+			FillSectionData( sectionData );
+		}
 	}
 }
