@@ -22,6 +22,9 @@ namespace Tests.CyAEC
 				return;
 			started = true;
 			MainWindowDouble.Install();
+			// As MDIParent.Main: the scene's material factories, which the elements' visualization
+			// materials come from when a document is read back.
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
 			if (Brivelin.CyCore.Application.Settings == null)
 			{
 				GlobalConfig.Initialize();
