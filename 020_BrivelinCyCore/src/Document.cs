@@ -45,7 +45,9 @@ namespace Brivelin.CyCore
 			/// <summary>The item joins the undo entry the caller opened.</summary>
 			GroupUndo = CreateItem, UndoAction = CreateItem,
 			/// <summary>Names of the plan sheet: without and with an undo entry item.</summary>
-			DISABLED = None, ActionNotUndoable = None, WithUndo = CreateItem };
+			DISABLED = None, ActionNotUndoable = None, WithUndo = CreateItem,
+			/// <summary>The names the element trees of Brivelin.CyAEC use: an undo entry item is created.</summary>
+			AddEntry = CreateItem, AddToTree = CreateItem };
 		#endregion
 
 		#region fields
