@@ -247,5 +247,39 @@ namespace Brivelin.CyAEC
 		}
 
 		#endregion
+
+		#region Materials
+
+		private static Brivelin.CyAEC.Materials.AECMaterialDatabase materialDatabase;
+		private static Brivelin.CyAEC.Materials.AECMaterialContainer userMaterials;
+
+		/// <summary>
+		/// The materials the program knows by name.
+		/// </summary>
+		public static Brivelin.CyAEC.Materials.AECMaterialDatabase MaterialDatabase
+		{
+			get
+			{
+				if (materialDatabase == null)
+					materialDatabase = new Brivelin.CyAEC.Materials.AECMaterialDatabase();
+				return materialDatabase;
+			}
+		}
+
+		/// <summary>
+		/// The default materials the user chose per element type, read from their file when first
+		/// asked for.
+		/// </summary>
+		public static Brivelin.CyAEC.Materials.AECMaterialContainer UserMaterials
+		{
+			get
+			{
+				if (userMaterials == null)
+					userMaterials = new Brivelin.CyAEC.Materials.AECMaterialContainer();
+				return userMaterials;
+			}
+		}
+
+		#endregion
 	}
 }

@@ -153,5 +153,27 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		#region Model and visualization
+
+		/// <summary>
+		/// Called on each element of a building after a new story was inserted into it.
+		/// Elements that refer to objects of other stories override this.
+		/// </summary>
+		/// <param name="story">The new story.</param>
+		public virtual void AfterNewStoryInserted(BStory story)
+		{
+		}
+
+		/// <summary>
+		/// Builds the visualization object anew from the solid and the current materials, without
+		/// computing the solid again.
+		/// </summary>
+		public void UpdateVisualizationObject()
+		{
+			visualizationObject = CreateVisualizationObject();
+		}
+
+		#endregion
 	}
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyCore;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyAEC.Materials;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -10,6 +12,11 @@ namespace Brivelin.CyAEC.Elements
 	[Serializable]
 	public abstract class AECProperties : BaseProperties
 	{
+		/// <summary>
+		/// The materials of the element's parts, indexed by their material indices.
+		/// </summary>
+		protected AECMaterialList materials = new AECMaterialList();
+
 		protected AECProperties(Type baseObjectType, int subType)
 			: base(baseObjectType, subType)
 		{
@@ -18,11 +25,44 @@ namespace Brivelin.CyAEC.Elements
 		protected AECProperties(AECProperties source)
 			: base(source)
 		{
+			if (source != null)
+				materials = source.materials.Copy();
 		}
 
 		protected AECProperties(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
+			materials = (AECMaterialList)info.GetValue("Materials", typeof(AECMaterialList));
+		}
+
+		/// <summary>
+		/// The materials of the element's parts.
+		/// </summary>
+		public AECMaterialList Materials
+		{
+			get { return materials; }
+		}
+
+		/// <summary>
+		/// One texture transformation per material; elements with textured parts override this.
+		/// </summary>
+		public virtual Transform3DList TextureTransformList
+		{
+			get { return new Transform3DList(); }
+		}
+
+		/// <summary>
+		/// Gives the element the default materials of its parts from the material database.
+		/// Elements with materials override this.
+		/// </summary>
+		public virtual void CreateDefaultMaterials()
+		{
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("Materials", materials);
 		}
 	}
 }

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
+using Brivelin.CyVisu.Collections;
 
 namespace Brivelin.CyAEC.Materials
 {
@@ -165,6 +166,27 @@ namespace Brivelin.CyAEC.Materials
 			info.AddValue("Red", red);
 			info.AddValue("Green", green);
 			info.AddValue("Blue", blue);
+		}
+
+		/// <summary>
+		/// Makes the visualization material now, when the scene manager makes materials.
+		/// </summary>
+		public void LoadVisuMaterial()
+		{
+			if (visuMaterial == null)
+				visuMaterial = CreateVisuMaterial();
+		}
+
+		/// <summary>
+		/// Puts the visualization material into an element's list of visualization materials.
+		/// </summary>
+		public void UpdateVisuMaterials(MaterialList visuMaterials)
+		{
+			if (visuMaterials == null)
+				throw new BaseArgumentNullException("visuMaterials");
+			LoadVisuMaterial();
+			if (visuMaterial != null && !visuMaterials.Contains(visuMaterial))
+				visuMaterials.Add(visuMaterial);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using Brivelin.CyMath.Collections;
+using Brivelin.CyVisu.Collections;
 
 namespace Brivelin.CyAEC.Materials
 {
@@ -22,6 +23,39 @@ namespace Brivelin.CyAEC.Materials
 			foreach (IAECMaterial material in this)
 				copy.Add((IAECMaterial) material.Clone());
 			return copy;
+		}
+
+		/// <summary>
+		/// Gives each material a visualization material of its own: a copy of the one it shares,
+		/// or a new one.
+		/// </summary>
+		public void CloneOrInstantiateVisuMaterials()
+		{
+			foreach (IAECMaterial material in this)
+			{
+				AECMaterial aecMaterial = material as AECMaterial;
+				if (aecMaterial != null)
+					aecMaterial.LoadVisuMaterial();
+				material.CloneVisuMaterial();
+			}
+		}
+
+		/// <summary>
+		/// Puts the materials' visualization materials into an element's list.
+		/// </summary>
+		public void UpdateVisuMaterials(MaterialList visuMaterials)
+		{
+			foreach (IAECMaterial material in this)
+				material.UpdateVisuMaterials(visuMaterials);
+		}
+
+		/// <summary>
+		/// Releases the materials' visualization materials.
+		/// </summary>
+		public void DisposeVisuMaterials()
+		{
+			foreach (IAECMaterial material in this)
+				material.DisposeVisuMaterial();
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using Brivelin.CyVisu.Public;
+using Brivelin.CyVisu.Collections;
 
 namespace Brivelin.CyAEC.Materials
 {
@@ -30,5 +31,10 @@ namespace Brivelin.CyAEC.Materials
 		/// Releases the visualization material.
 		/// </summary>
 		void DisposeVisuMaterial();
+
+		/// <summary>
+		/// Puts the visualization material into an element's list of visualization materials.
+		/// </summary>
+		void UpdateVisuMaterials(MaterialList visuMaterials);
 	}
 }

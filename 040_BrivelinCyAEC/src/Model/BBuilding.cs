@@ -172,6 +172,18 @@ namespace Brivelin.CyAEC.Model
 			if (index >= 0)
 				story.ReInsertIndex = transferProps.Above ? index + 1 : index;
 			AddStory(story);
+			foreach (BStory other in stories)
+			{
+				foreach (BFoil foil in other.Foils.BaseObjectList)
+				{
+					for (int i = 0; i < foil.BaseObjectList.Count; i++)
+					{
+						Brivelin.CyAEC.Elements.AECElement element = foil.BaseObjectList[i] as Brivelin.CyAEC.Elements.AECElement;
+						if (element != null)
+							element.AfterNewStoryInserted(story);
+					}
+				}
+			}
 			return story;
 		}
 

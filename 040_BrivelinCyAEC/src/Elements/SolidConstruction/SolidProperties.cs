@@ -30,8 +30,6 @@ namespace Brivelin.CyAEC.Elements.SolidConstruction
 		private Transform3DList texTransformList;
 		private LineProperties lineProps;
 
-		private AECMaterialList materials;
-
 		[NonSerialized]
 		private CsgTreeNode selectedNode;
 
@@ -83,7 +81,6 @@ namespace Brivelin.CyAEC.Elements.SolidConstruction
 			solidTree = (CsgTree)info.GetValue("SolidTree", typeof(CsgTree));
 			texTransformList = (Transform3DList)info.GetValue("TexTransformList", typeof(Transform3DList));
 			lineProps = (LineProperties)info.GetValue("LineProps", typeof(LineProperties));
-			materials = (AECMaterialList)info.GetValue("Materials", typeof(AECMaterialList));
 		}
 
 		#endregion
@@ -108,17 +105,14 @@ namespace Brivelin.CyAEC.Elements.SolidConstruction
 		}
 
 		/// <summary>
-		/// The materials the nodes' material indices refer to.
-		/// </summary>
-		public AECMaterialList Materials
-		{
-			get { return materials; }
-		}
-
-		/// <summary>
 		/// One texture transformation per material.
 		/// </summary>
 		public Transform3DList TexTransformList
+		{
+			get { return texTransformList; }
+		}
+
+		public override Transform3DList TextureTransformList
 		{
 			get { return texTransformList; }
 		}
@@ -255,7 +249,6 @@ namespace Brivelin.CyAEC.Elements.SolidConstruction
 			info.AddValue("SolidTree", solidTree);
 			info.AddValue("TexTransformList", texTransformList);
 			info.AddValue("LineProps", lineProps);
-			info.AddValue("Materials", materials);
 		}
 
 		#endregion
