@@ -12,7 +12,6 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 	using Brivelin.CyAEC.Materials;
 	using Brivelin.CyMath.Collections;
 	using Brivelin.CyAEC.Elements;
-	using Brivelin.CyGUI.Common;
 
 	#region Surface element properties
 	/// <summary>

@@ -268,6 +268,12 @@ namespace Brivelin.PlugIns.SurfaceEditor
 			return true;
 		}
 
+		private void IfViewPointExistsInView(object sender, CyFinishDialogEventArgs e)
+		{
+			if (e.Result == DialogResult.OK)
+				IfViewPointExistsInView(false);
+		}
+
 		protected override void OnFinishingDialogPage(object sender, CyFinishDialogEventArgs e)
 		{
 			base.OnFinishingDialogPage(sender, e);

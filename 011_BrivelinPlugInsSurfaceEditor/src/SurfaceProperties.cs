@@ -6,20 +6,16 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 	using System.Collections.Generic;
 
 	using Brivelin.PrilaZo;
-	using Brivelin.PrilaZo.Geom;
 	using Brivelin.PrilaZo.Attributes;
 	using Brivelin.CyCore;
 	using Brivelin.CyMath;
 	using Brivelin.CyMath.Collections;
-	using Brivelin.CyMath.Geom;
 	using Brivelin.CyGUI.Base;
-	using Brivelin.CyGUI.Common;
 	using Brivelin.CyGUI.Drawing;
 
 	using Brivelin.CyAEC;
 	using Brivelin.CyAEC.Materials;
 	using Brivelin.CyAEC.Elements;
-	using Brivelin.CyMath.Geom.Polyfill;
 	using Brivelin.PrilaZo.Configuration;
 	using Brivelin.CyAEC.Elements.Wall;
 

@@ -9,7 +9,6 @@ using Brivelin.CyGUI.Controls;
 using Brivelin.CyGUI.Sketches;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyGUI.Types;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyAEC;

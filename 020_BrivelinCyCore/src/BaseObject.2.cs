@@ -258,7 +258,9 @@ namespace Brivelin.CyCore
         // Names the main window tests: any move axis, rotation in the view plane, drawing order, property sets.
         Move = MoveX | MoveY | MoveZ, RotateViewPlane = RotateInViewPlane, DrawingPriority = ChangeDrawingPriority,
         PropertySets = AssignProperties,
-        CopiedByUser = Copy
+        CopiedByUser = Copy,
+        // Names of the surface editor.
+        Reshape = Transform, Array = Copy
     }
 
     /// <summary>
@@ -335,7 +337,9 @@ namespace Brivelin.CyCore
         All = WaitCursor | AccumulateUpdates | ModifyConnection,
         // Names callers use when they insert many objects at once.
         Area = WaitCursor, AnalyticalSelectMode = WaitCursor, Update = WaitCursor, Selection = WaitCursor,
-        Ui2D = WaitCursor, UiPerspective = WaitCursor, Wfs = WaitCursor, Editor3D = WaitCursor, Viewer3D = WaitCursor
+        Ui2D = WaitCursor, UiPerspective = WaitCursor, Wfs = WaitCursor, Editor3D = WaitCursor, Viewer3D = WaitCursor,
+        // Names of the surface editor.
+        RecreateModels = WaitCursor, OnlyBaseObjectsViewMans = WaitCursor
     }
 
     /// <summary>

@@ -1127,7 +1127,9 @@ namespace Brivelin.CyMath {
             ZAxis,
 
             /// <summary>Short names used by callers.</summary>
-            X = XAxis, Y = YAxis, Z = ZAxis
+            X = XAxis, Y = YAxis, Z = ZAxis,
+            // Names of the surface editor.
+            AX_X = XAxis, AX_Y = YAxis, AX_Z = ZAxis
         }
 
         /// <summary>
@@ -1209,6 +1211,8 @@ namespace Brivelin.CyMath {
             /// No single orientation: a self-crossing outline is filled by the even-odd rule.
             /// </summary>
             EvenOdd = Undefined,
+            // Names of the surface editor.
+            clockwise = Clockwise, ClockWise = Clockwise, counterClockwise = CounterClockwise, Unknown = Undefined
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Helpers;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyMath;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Helpers;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;

@@ -46,7 +46,9 @@ public enum DialogChangeReason : int
 	Edited = VisualParamChanged, MaterialReload = MaterialChanged,
 	Changed = VisualParamChanged,
 	// Another node or the whole object was chosen on a page: the highlight in the preview changes.
-	NemTreeNodeSelected = VisualHelperChanged, Selection = VisualHelperChanged, ObjectChanged = VisualHelperChanged
+	NemTreeNodeSelected = VisualHelperChanged, Selection = VisualHelperChanged, ObjectChanged = VisualHelperChanged,
+	// Names of the surface editor.
+	Material = MaterialChanged, Dimensions = VisualParamChanged
 }
 
 #endregion Enumerations

@@ -29,7 +29,10 @@ namespace Brivelin.CyGUI.Base
         ComponentChange = EachDataObjectOnce, SimpleEvent = EachDataObjectOnce,
         // The caller builds the data objects for the dialog: every page applies its data once;
         // defaults go to the selected page's data.
-        Customized = EachDataObjectOnce, ChildDialog = SelectedPageDataObject }
+        Customized = EachDataObjectOnce, ChildDialog = SelectedPageDataObject,
+        // Names of the surface editor.
+        DataAcceptOrApply = EachDataObjectOnce
+    }
     /// <summary>
     /// Grammatical form in which a type name is shown.
     /// </summary>

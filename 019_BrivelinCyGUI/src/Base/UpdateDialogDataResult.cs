@@ -73,6 +73,8 @@ namespace Brivelin.CyGUI.Base
         DataCopiedFromDialog = DataValidated, DisplayDataUpdate = DataValidated, VisualParamChanged = DataValidated,
         NonVisualParamChanged = DataValidated, OKCancel = DataValidated,
  FatalError = DataInvalid, Abort = DataInvalid, Undefined = DataInvalid,
-        New = NoOperation, DataUnchanged = NoOperation
+        New = NoOperation, DataUnchanged = NoOperation,
+        // Names of the surface pages.
+        FailedObjectNull = NoOperation, Void = NoOperation, UpdatedBaseData = DataValidated
     }
 }

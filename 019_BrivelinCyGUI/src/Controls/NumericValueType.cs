@@ -21,6 +21,8 @@ namespace Brivelin.CyGUI.Controls
         Integer = Common, Real = Common, Positive = Length, Dimension = Length,
         Decimal = Common, UnitValue = Common,
         BaseLength = Length, LengthInputValue = Length,
-        LengthLinear = Length, ldDistanceMed = Length
+        LengthLinear = Length, ldDistanceMed = Length,
+        // Name of the surface pages.
+        UnitlessPositiveOrZero = Common
     }
 }

@@ -34,8 +34,10 @@ namespace Brivelin.CyCore.PlugIn {
       PopupMenu = PopupButton, Popup = PopupButton, DropDown = PopupButton, DropDownTool = PopupButton,
       ToolWithSubTools = PopupButton, SubMenuTool = PopupButton,
       StartNewTool = PushButton, Tool = PushButton,
-      SubTool = PushButton, CategoryChild = PopupButton
-    }
+      SubTool = PushButton, CategoryChild = PopupButton,
+      // Names of the surface editor.
+      Sub = PushButton
+  }
 
     /// <summary>
     /// Object sub types a tool is attached to: the properties registered for a type have sub type 0.

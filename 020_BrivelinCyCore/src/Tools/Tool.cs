@@ -33,7 +33,9 @@ namespace Brivelin.CyCore.Tools
 			// and for one that goes on.
 			End = Done, EndTool = Done, Finish = Done, Finished = Done, Success = Done, Successful = Done,
 			Insert = Done, OK = Done, Ok = Done, Continue = Done,
-			Nothing = GoOn, Erase = GoOn, Ignore = GoOn
+			Nothing = GoOn, Erase = GoOn, Ignore = GoOn,
+			// Name of the surface tools: a plane was chosen and handed down.
+			DoneWithData = Object
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -47,7 +49,11 @@ namespace Brivelin.CyCore.Tools
 			Enabled = Exclusive, OtherExclusiveToolsByControl = Exclusive,
 			Undefined = None, Inclusive = NonExclusive, ExlusiveRecursive = Exclusive, Permanent = RunUnlimited,
 			/// <summary>Runs on top of the running tool; how it relates follows from its cursor.</summary>
-			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive
+			Cursor = Nestable, NoExclusive = NonExclusive, Off = NonExclusive,
+			// Name of the surface tools.
+			ExclusiveX1 = Exclusive,
+			// Names of the surface editor.
+			Global = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
@@ -93,7 +99,7 @@ namespace Brivelin.CyCore.Tools
 		private int toggleIndex;
 		private Vector3 currentTransferPoint = new Vector3();
 		private System.Windows.Forms.Cursor formCursor;
-		private readonly ToolConstraintStack toolConstraintStack = new ToolConstraintStack();
+		protected readonly ToolConstraintStack toolConstraintStack = new ToolConstraintStack();
 
 		public Tool(Document doc, BFoil foil, string undoText, Cursors.Cursor cursor, ExclusiveMode exclusiveMode)
 		{

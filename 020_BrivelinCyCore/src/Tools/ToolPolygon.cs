@@ -32,7 +32,9 @@ namespace Brivelin.CyCore.Tools
             // point joins the first, a triangle or a closed outline is closed.
             Polyline = Open, Line = Open, Normal = Open,
             LastAutomaticallySetToFirstPoint = Closed, ClosedFixNumSlaves = Closed, Triangle = Closed,
-            OpenPolygon = Open, OpenPolyCurve = Open, Poly = Closed, ClosedPolygon = Closed
+            OpenPolygon = Open, OpenPolyCurve = Open, Poly = Closed, ClosedPolygon = Closed,
+            // Names of the surface editor.
+            PolyLine = Open
         }
 
         #endregion

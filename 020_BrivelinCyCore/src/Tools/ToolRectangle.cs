@@ -19,7 +19,9 @@ namespace Brivelin.CyCore.Tools
          TwoPoints,
          ThreePoints,
          Rectangle = TwoPoints, Normal = TwoPoints, Triangles = ThreePoints, Fixed = ThreePoints, Weak = ThreePoints,
- Corner = TwoPoints, HorizontalRect = TwoPoints
+ Corner = TwoPoints, HorizontalRect = TwoPoints,
+         // Name of the surface tools.
+         Undefined = TwoPoints
       }
 
       #endregion

@@ -101,7 +101,9 @@ namespace Brivelin.CyMath.Collections
 
         public void CopyTo(T[] array, int arrayIndex) { items.CopyTo(array, arrayIndex); }
 
-        public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
+        public List<T>.Enumerator GetEnumerator() { return items.GetEnumerator(); }
+
+        IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
 
         /// <summary>A shallow copy: the new list holds the same items.</summary>
         public virtual object Clone()

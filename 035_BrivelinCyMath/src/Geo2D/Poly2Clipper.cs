@@ -42,6 +42,37 @@ namespace Brivelin.CyMath.Geo2D
 		}
 
 		/// <summary>
+		/// Applies op between two polygons with holes: the clip's outer contours as clip polygons,
+		/// then its holes taken out of what they cover (for a union only where the subject does not
+		/// cover them).
+		/// </summary>
+		public static Poly2Ex Clip(OperationType op, Poly2Ex subject, Poly2Ex clip)
+		{
+			Poly2List outers = new Poly2List();
+			Poly2List holes = new Poly2List();
+			for (int i = 0; i < clip.ContourCount; i++)
+			{
+				if (clip.ContourIsHole(i))
+					holes.Add(clip[i]);
+				else
+					outers.Add(clip[i]);
+			}
+			Poly2List result = Clip(op, subject, outers);
+			if (op == OperationType.Union || op == OperationType.Intersection)
+			{
+				foreach (Poly2 hole in holes)
+				{
+					Poly2List uncovered = op == OperationType.Union ? Clip(OperationType.Difference, hole, subject.Contours) : new Poly2List();
+					if (op == OperationType.Intersection)
+						uncovered.Add(hole);
+					foreach (Poly2 part in uncovered)
+						result = Clip(OperationType.Difference, new Poly2Ex(result), part);
+				}
+			}
+			return new Poly2Ex(result);
+		}
+
+		/// <summary>
 		/// Applies op between the subject (outer contours minus holes) and every clip polygon in
 		/// turn; Xor is (A - B) with (B - A).
 		/// </summary>

@@ -69,6 +69,7 @@ namespace Brivelin.CyMath.Geo3D
         public Poly3 this[int index]
         {
             get { return contours[index]; }
+            set { contours[index] = value; }
         }
 
         public object Tag

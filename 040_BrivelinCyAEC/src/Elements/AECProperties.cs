@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.Serialization;
+using Brivelin.PrilaZo;
 using Brivelin.CyCore;
+using Brivelin.CyGUI.Base;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyAEC.Materials;
 
@@ -57,6 +59,22 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public virtual void CreateDefaultMaterials()
 		{
+		}
+
+		/// <summary>
+		/// Copies the name and copies of the materials to properties of the same kind.
+		/// </summary>
+		public override void CopyValuesTo(CyDialogData destination)
+		{
+			if (ReferenceEquals(destination, null))
+				throw new BaseArgumentNullException("destination");
+			if (ReferenceEquals(destination, this))
+				return;
+			AECProperties props = destination as AECProperties;
+			if (props == null)
+				throw new BaseArgumentException("Parameter 'destination' is not of type 'AECProperties'.");
+			props.objectName = objectName;
+			props.materials = materials.Copy();
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)

@@ -1,17 +1,13 @@
 using System.Collections.Generic;
 using Brivelin.CyCore;
 using Brivelin.CyCore.PlugIn;
-using Brivelin.CyCore.Images;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Visu;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyVisu;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
-using Brivelin.CyMath.Geo2D.Primitives;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Util;
 using Brivelin.PlugIns.SurfaceEditor.Tools;
 using Brivelin.CyMath.Collections;
 
