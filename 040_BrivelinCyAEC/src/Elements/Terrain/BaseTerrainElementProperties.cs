@@ -23,7 +23,6 @@ namespace Brivelin.CyAEC.Elements.Terrain
 		private bool editInDialog;
 		private readonly LineProperties lineProps;
 		private readonly FillProperties fillProps;
-		private AECMaterialList materials = new AECMaterialList();
 
 		protected BaseTerrainElementProperties(Type baseObjectType, double height)
 			: base(baseObjectType, 0)
@@ -51,7 +50,6 @@ namespace Brivelin.CyAEC.Elements.Terrain
 			segments = info.GetInt32("Segments");
 			lineProps = (LineProperties) info.GetValue("LineProps", typeof(LineProperties));
 			fillProps = (FillProperties) info.GetValue("FillProps", typeof(FillProperties));
-			materials = (AECMaterialList) info.GetValue("Materials", typeof(AECMaterialList));
 		}
 
 		#region Properties
@@ -109,17 +107,9 @@ namespace Brivelin.CyAEC.Elements.Terrain
 		}
 
 		/// <summary>
-		/// The materials of the element's surface (garden elements have one).
-		/// </summary>
-		public AECMaterialList Materials
-		{
-			get { return materials; }
-		}
-
-		/// <summary>
 		/// Gives the element its default materials in place of the ones it has.
 		/// </summary>
-		public virtual void CreateDefaultMaterials()
+		public override void CreateDefaultMaterials()
 		{
 			materials.Clear();
 		}
@@ -199,7 +189,6 @@ namespace Brivelin.CyAEC.Elements.Terrain
 			info.AddValue("Segments", segments);
 			info.AddValue("LineProps", lineProps);
 			info.AddValue("FillProps", fillProps);
-			info.AddValue("Materials", materials);
 		}
 	}
 }

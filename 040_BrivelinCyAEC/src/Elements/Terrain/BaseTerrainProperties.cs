@@ -28,7 +28,6 @@ namespace Brivelin.CyAEC.Elements.Terrain
 		private readonly LineProperties lineProps;
 		private Transform3D textureTransformTop = new Transform3D();
 		private Transform3D textureTransformBase = new Transform3D();
-		private AECMaterialList materials = new AECMaterialList();
 
 		/// <summary>
 		/// Properties of a terrain of 50 m by 50 m around the origin.
@@ -69,7 +68,6 @@ namespace Brivelin.CyAEC.Elements.Terrain
 			lineProps = (LineProperties) info.GetValue("LineProps", typeof(LineProperties));
 			textureTransformTop = (Transform3D) info.GetValue("TextureTransformTop", typeof(Transform3D));
 			textureTransformBase = (Transform3D) info.GetValue("TextureTransformBase", typeof(Transform3D));
-			materials = (AECMaterialList) info.GetValue("Materials", typeof(AECMaterialList));
 		}
 
 		#region Properties
@@ -153,14 +151,6 @@ namespace Brivelin.CyAEC.Elements.Terrain
 			get { return textureTransformBase; }
 		}
 
-		/// <summary>
-		/// Material of the base (index 0) and of the top (index 1) of the terrain.
-		/// </summary>
-		public AECMaterialList Materials
-		{
-			get { return materials; }
-		}
-
 		#endregion
 
 		public override void CopyValuesTo(CyDialogData destination)
@@ -236,7 +226,6 @@ namespace Brivelin.CyAEC.Elements.Terrain
 			info.AddValue("LineProps", lineProps);
 			info.AddValue("TextureTransformTop", textureTransformTop);
 			info.AddValue("TextureTransformBase", textureTransformBase);
-			info.AddValue("Materials", materials);
 		}
 	}
 }
