@@ -56,6 +56,20 @@ namespace Tests.CyAEC.Walls
 		}
 
 		[Fact]
+		public void SideFacesOfAWallStandOnItsLongFacesTurnedAwayFromTheAxis()
+		{
+			BaseWall wall = Draw(0, 0, 4, 0);
+
+			Poly3ExList left = wall.GetWallSideFacePolys(0, 0, false);
+			Poly3ExList right = wall.GetWallSideFacePolys(0, 0, true);
+
+			Assert.Equal(1.0, left[0].GetPolygonPlane().Normal.y, 6);
+			Assert.Equal(T / 2, left[0][0].Points[0].y, 6);
+			Assert.Equal(-1.0, right[0].GetPolygonPlane().Normal.y, 6);
+			Assert.Equal(-T / 2, right[0][0].Points[0].y, 6);
+		}
+
+		[Fact]
 		public void TwoWallsDrawnAtACornerMeetInAMitre()
 		{
 			BaseWall first = Draw(0, 0, 4, 0);

@@ -363,5 +363,27 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		#region Contours
+
+		/// <summary>
+		/// The outlines of an opening that other elements take over.
+		/// </summary>
+		public enum OpeningContourType
+		{
+			/// <summary>The clear opening.</summary>
+			Inner
+		}
+
+		/// <summary>
+		/// An outline of the opening in its own coordinates (x along the wall, z up); place it
+		/// with RefNormalRotationXY, RefNormalRotationZ and the opening's translation.
+		/// </summary>
+		public Poly3 GetOpeningPoly3(OpeningContourType type)
+		{
+			return new Poly3(GetOpeningPolys()[0][0]);
+		}
+
+		#endregion
 	}
 }

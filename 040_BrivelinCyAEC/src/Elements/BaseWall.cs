@@ -890,5 +890,45 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		#region Side faces
+
+		/// <summary>
+		/// The face of a side of the wall from its lower to its upper level, turned away from the
+		/// wall's axis. The wall is built as one layer, so every layer gives the whole face.
+		/// </summary>
+		/// <param name="side">Index of the side in WallSides (0 and 2 are the long faces).</param>
+		/// <param name="layer">Index of the layer.</param>
+		/// <param name="opposite">True for the face across the wall from the given side.</param>
+		public Poly3ExList GetWallSideFacePolys(int side, int layer, bool opposite)
+		{
+			Poly3ExList polys = new Poly3ExList();
+			int count = topViewEdges.PointCount;
+			if (count == 0)
+				return polys;
+			Line2 edge = topViewEdges.GetEdge(((opposite ? side + count / 2 : side) % count + count) % count);
+			Vector2 a = edge.p1;
+			Vector2 b = edge.p2;
+			double cx = (centerLine.p1.x + centerLine.p2.x) / 2.0;
+			double cy = (centerLine.p1.y + centerLine.p2.y) / 2.0;
+			double mx = (a.x + b.x) / 2.0;
+			double my = (a.y + b.y) / 2.0;
+			// (b - a) x up points away from the axis when the points run counter-clockwise seen
+			// from outside.
+			if ((b.y - a.y) * (mx - cx) - (b.x - a.x) * (my - cy) < 0.0)
+			{
+				a = edge.p2;
+				b = edge.p1;
+			}
+			Vector3List points = new Vector3List();
+			points.Add(new Vector3(a.x, a.y, LowerLevel));
+			points.Add(new Vector3(b.x, b.y, LowerLevel));
+			points.Add(new Vector3(b.x, b.y, UpperLevel));
+			points.Add(new Vector3(a.x, a.y, UpperLevel));
+			polys.Add(new Poly3Ex(new Poly3(points, true)));
+			return polys;
+		}
+
+		#endregion
 	}
 }
