@@ -8,24 +8,18 @@ using System.Windows.Forms.Design;
 
 using Brivelin.CyAEC;
 using Brivelin.CyGUI;
-using Brivelin.CyGUI.Collections;
 using Brivelin.CyCore;
 using Brivelin.CyCore.PlugIn;
-using Brivelin.CyCore.Images;
 using Brivelin.CyPlugIn;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Visu;
 using Brivelin.CyVisu;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Util;
+using static Brivelin.CyMath.Util;
 using Brivelin.PlugIns.SurfaceEditor.Tools;
-using CyControl = Brivelin.CyGUI.Controls.CyControl;
-using CyContainer = Brivelin.CyGUI.Controls.CyContainer;
-using Brivelin.CyGUI.Serialization;
 using Brivelin.PrilaZo.Serialization;
 using Brivelin.CySolid;
 
@@ -34,24 +28,18 @@ using Brivelin.CySolid;
 using System.Collections.Generic;
 
 using System;
-using Brivelin.CyCore.UnitConverter;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Reflection;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-using Brivelin.CyGUI.Collections;
 using Brivelin.CyGUI;
 using Brivelin.PrilaZo.Serialization;
-using Brivelin.PrilaZo.Serialization.Xml;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyCore;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyGUI.Serialization;
-using IEditableObject = Brivelin.PrilaZo.Serialization.IEditableObject;
-using Brivelin.CyCore.UnitConverter;
 using Brivelin.PrilaZo;
 
 namespace Brivelin.PlugIns.SurfaceEditor

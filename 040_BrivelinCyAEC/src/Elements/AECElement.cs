@@ -10,7 +10,7 @@ namespace Brivelin.CyAEC.Elements
 	/// object on a story foil that builds its geometry from its AECProperties.
 	/// </summary>
 	[Serializable]
-	public abstract class AECElement : BConstructionalElement
+	public abstract class AECElement : BConstructionalElement, IAECElement
 	{
 		#region Constructors
 
@@ -155,6 +155,14 @@ namespace Brivelin.CyAEC.Elements
 		#endregion
 
 		#region Model and visualization
+
+		/// <summary>
+		/// The elements the element holds; none unless the element overrides this.
+		/// </summary>
+		public virtual System.Collections.IList Children
+		{
+			get { return new System.Collections.ArrayList(); }
+		}
 
 		/// <summary>
 		/// Called on each element of a building after a new story was inserted into it.

@@ -894,6 +894,14 @@ namespace Brivelin.CyAEC.Elements
 		#region Side faces
 
 		/// <summary>
+		/// The openings inserted in the wall.
+		/// </summary>
+		public override System.Collections.IList Children
+		{
+			get { return new System.Collections.ArrayList(openings); }
+		}
+
+		/// <summary>
 		/// The face of a side of the wall from its lower to its upper level, turned away from the
 		/// wall's axis. The wall is built as one layer, so every layer gives the whole face.
 		/// </summary>

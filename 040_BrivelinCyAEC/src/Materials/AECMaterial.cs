@@ -20,6 +20,8 @@ namespace Brivelin.CyAEC.Materials
 
 		[NonSerialized]
 		private IMaterial visuMaterial;
+		[NonSerialized]
+		private int visuMaterialIndex;
 
 		public AECMaterial(string name)
 		{
@@ -43,6 +45,7 @@ namespace Brivelin.CyAEC.Materials
 			green = source.green;
 			blue = source.blue;
 			visuMaterial = source.visuMaterial;
+			visuMaterialIndex = source.visuMaterialIndex;
 		}
 
 		protected AECMaterial(SerializationInfo info, StreamingContext context)
@@ -185,8 +188,20 @@ namespace Brivelin.CyAEC.Materials
 			if (visuMaterials == null)
 				throw new BaseArgumentNullException("visuMaterials");
 			LoadVisuMaterial();
-			if (visuMaterial != null && !visuMaterials.Contains(visuMaterial))
+			if (visuMaterial == null)
+				return;
+			if (!visuMaterials.Contains(visuMaterial))
 				visuMaterials.Add(visuMaterial);
+			visuMaterialIndex = visuMaterials.IndexOf(visuMaterial);
+		}
+
+		/// <summary>
+		/// Index of the visualization material in the element's list it was last put into, for
+		/// the material indices of the element's solids.
+		/// </summary>
+		public int VisuMaterialIndex
+		{
+			get { return visuMaterialIndex; }
 		}
 	}
 }

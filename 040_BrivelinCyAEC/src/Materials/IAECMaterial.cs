@@ -36,5 +36,10 @@ namespace Brivelin.CyAEC.Materials
 		/// Puts the visualization material into an element's list of visualization materials.
 		/// </summary>
 		void UpdateVisuMaterials(MaterialList visuMaterials);
+
+		/// <summary>
+		/// Index of the visualization material in the element's list it was last put into.
+		/// </summary>
+		int VisuMaterialIndex { get; }
 	}
 }
