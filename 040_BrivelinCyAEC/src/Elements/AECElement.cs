@@ -19,8 +19,12 @@ namespace Brivelin.CyAEC.Elements
 		{
 		}
 
-		protected AECElement(AECElement source)
-			: base(source)
+		/// <summary>
+		/// Copies an element. The source is taken as an object so that the elements' parameterless
+		/// constructors, which call base(null), reach the document constructor.
+		/// </summary>
+		protected AECElement(object source)
+			: base((AECElement)source)
 		{
 		}
 

@@ -35,5 +35,18 @@ namespace Brivelin.CyAEC.Elements.Wall
 		{
 			get { return segments[0].p1.GetDistanceTo(segments[segments.Count - 1].p2); }
 		}
+
+		/// <summary>
+		/// The horizontal unit normal of the face, turned away from the wall (the plan outline
+		/// runs clockwise, so the outside lies left of the face's direction).
+		/// </summary>
+		public Vector3 GetNormal()
+		{
+			Vector2 direction = Direction;
+			double length = Math.Sqrt(direction.x * direction.x + direction.y * direction.y);
+			if (length == 0.0)
+				return null;
+			return new Vector3(-direction.y / length, direction.x / length, 0.0);
+		}
 	}
 }
