@@ -3,4 +3,6 @@ namespace Brivelin.CyCore{using Brivelin.CyMath;public enum ApplicationToolbars{
 // the object in the data), removed and inserted again by undo.
 Add=ObjectDocInserted,Change=ObjectChanged,ReplaceAll=ObjectUndoChanged,Delete=ObjectUndoRemoved,Undelete=ObjectUndoInserted,
 // Names of the plan sheet: put back by undo, removed, removed by undo.
-Inserted=ObjectUndoInserted,Removed=ObjectDocRemoved,CascadeRemoved=ObjectUndoRemoved}public enum BoundsIntersectionType{None,Intersection,Enclosure}[System.Flags]public enum CustomViewManFlags{None=0x0000,BaseObjectView=0x0001}[System.Flags]public enum BaseObjectFlags:uint{ComplexRepresentation2D=0x00000001}}
+Inserted=ObjectUndoInserted,Removed=ObjectDocRemoved,CascadeRemoved=ObjectUndoRemoved,
+// Names of the surface editor.
+ChildInserted=ObjectReferenceAdded,HierarchyChanged=ObjectChanged,Move=ObjectMoved,Rotate=ObjectRotated}public enum BoundsIntersectionType{None,Intersection,Enclosure}[System.Flags]public enum CustomViewManFlags{None=0x0000,BaseObjectView=0x0001}[System.Flags]public enum BaseObjectFlags:uint{ComplexRepresentation2D=0x00000001}}

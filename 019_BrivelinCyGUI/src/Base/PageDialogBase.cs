@@ -30,7 +30,9 @@ namespace Brivelin.CyGUI.Base
         // The caller builds the data objects for the dialog: every page applies its data once;
         // defaults go to the selected page's data.
         Customized = EachDataObjectOnce, ChildDialog = SelectedPageDataObject,
-        Chained = EachDataObjectOnce }
+        Chained = EachDataObjectOnce,
+        // Names of the surface editor.
+        DataAcceptOrApply = EachDataObjectOnce }
     /// <summary>
     /// Grammatical form in which a type name is shown.
     /// </summary>

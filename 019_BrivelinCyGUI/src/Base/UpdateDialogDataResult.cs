@@ -78,6 +78,8 @@ namespace Brivelin.CyGUI.Base
         New = NoOperation, DataUnchanged = NoOperation,
         // Names of the plan sheet's pages.
         NotPossible = NoOperation, UpdateDialogDataNotAllowed = NoOperation, InitializationMissing = DataTypeInvalid,
-        DialogDataInValid = DataTypeInvalid, DataSet = DialogUpdated
+        DialogDataInValid = DataTypeInvalid, DataSet = DialogUpdated,
+        // Names of the surface pages.
+        FailedObjectNull = NoOperation, Void = NoOperation, UpdatedBaseData = DataValidated
     }
 }

@@ -34,7 +34,9 @@ namespace Brivelin.CyCore.PlugIn {
       StartNewTool = PushButton, Tool = PushButton,
       SubTool = PushButton, CategoryChild = PopupButton,
       // Names the plug-ins use: a folder of tools pops up its tools, a tool is a push button.
-      Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton
+      Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton,
+      // Names of the surface editor.
+      Sub = PushButton
     }
 
     /// <summary>

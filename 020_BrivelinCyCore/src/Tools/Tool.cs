@@ -37,7 +37,9 @@ namespace Brivelin.CyCore.Tools
 			// The plan sheet's tools.
 			DONE = Done,
 			// Names the stair tools use.
-			Active = GoOn, CanceledFinished = Cancelled
+			Active = GoOn, CanceledFinished = Cancelled,
+			// Name of the surface tools: a plane was chosen and handed down.
+        DoneWithData = Object
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -55,7 +57,11 @@ namespace Brivelin.CyCore.Tools
 			/// <summary>The plan sheet's tools: started on their own, as Exclusive.</summary>
 			FREE = Exclusive,
 			// Name the stair tools use.
-			For2Down = Exclusive
+			For2Down = Exclusive,
+			// Name of the surface tools.
+        ExclusiveX1 = Exclusive,
+			// Names of the surface editor.
+        Global = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
@@ -101,7 +107,7 @@ namespace Brivelin.CyCore.Tools
 		private int toggleIndex;
 		private Vector3 currentTransferPoint = new Vector3();
 		private System.Windows.Forms.Cursor formCursor;
-		private readonly ToolConstraintStack toolConstraintStack = new ToolConstraintStack();
+		protected readonly ToolConstraintStack toolConstraintStack = new ToolConstraintStack();
 
 		public Tool(Document doc, BFoil foil, string undoText, Cursors.Cursor cursor, ExclusiveMode exclusiveMode)
 		{

@@ -21,7 +21,9 @@ namespace Brivelin.CyCore.Tools
          Rectangle = TwoPoints, Normal = TwoPoints, Triangles = ThreePoints, Fixed = ThreePoints, Weak = ThreePoints,
          Corner = TwoPoints, HorizontalRect = TwoPoints,
          // The plan sheet's name of the axis-parallel rectangle by two corners.
-         RECT_PARALLEL = TwoPoints
+         RECT_PARALLEL = TwoPoints,
+         // Name of the surface tools.
+        Undefined = TwoPoints
       }
 
       #endregion

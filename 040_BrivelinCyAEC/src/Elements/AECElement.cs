@@ -20,8 +20,12 @@ namespace Brivelin.CyAEC.Elements
 		{
 		}
 
-		protected AECElement(AECElement source)
-			: base(source)
+		/// <summary>
+		/// Copies an element. The source is taken as an object so that the elements' parameterless
+		/// constructors, which call base(null), reach the document constructor.
+		/// </summary>
+		protected AECElement(object source)
+			: base((AECElement)source)
 		{
 		}
 
@@ -194,7 +198,7 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// The elements whose parent this element is.
 		/// </summary>
-		public BaseObjectCollList Children
+		public virtual BaseObjectCollList Children
 		{
 			get
 			{
@@ -503,6 +507,28 @@ namespace Brivelin.CyAEC.Elements
 			AECElement treeParent = objectDocument.FindBaseObjectByGuid(treeParentGuid) as AECElement;
 			if (treeParent != null)
 				Parent = treeParent;
+		}
+
+		#endregion
+
+		#region Model and visualization
+
+		/// <summary>
+		/// Called on each element of a building after a new story was inserted into it.
+		/// Elements that refer to objects of other stories override this.
+		/// </summary>
+		/// <param name="story">The new story.</param>
+		public virtual void AfterNewStoryInserted(BStory story)
+		{
+		}
+
+		/// <summary>
+		/// Builds the visualization object anew from the solid and the current materials, without
+		/// computing the solid again.
+		/// </summary>
+		public void UpdateVisualizationObject()
+		{
+			visualizationObject = CreateVisualizationObject();
 		}
 
 		#endregion

@@ -1,6 +1,10 @@
 using System;
 using System.Runtime.Serialization;
+using Brivelin.PrilaZo;
 using Brivelin.CyCore;
+using Brivelin.CyGUI.Base;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyAEC.Materials;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -10,6 +14,11 @@ namespace Brivelin.CyAEC.Elements
 	[Serializable]
 	public abstract class AECProperties : BaseProperties
 	{
+		/// <summary>
+		/// The materials of the element's parts, indexed by their material indices.
+		/// </summary>
+		protected AECMaterialList materials = new AECMaterialList();
+
 		protected AECProperties(Type baseObjectType, int subType)
 			: base(baseObjectType, subType)
 		{
@@ -18,11 +27,60 @@ namespace Brivelin.CyAEC.Elements
 		protected AECProperties(AECProperties source)
 			: base(source)
 		{
+			if (source != null)
+				materials = source.materials.Copy();
 		}
 
 		protected AECProperties(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
+			materials = (AECMaterialList)info.GetValue("Materials", typeof(AECMaterialList));
+		}
+
+		/// <summary>
+		/// The materials of the element's parts.
+		/// </summary>
+		public AECMaterialList Materials
+		{
+			get { return materials; }
+		}
+
+		/// <summary>
+		/// One texture transformation per material; elements with textured parts override this.
+		/// </summary>
+		public virtual Transform3DList TextureTransformList
+		{
+			get { return new Transform3DList(); }
+		}
+
+		/// <summary>
+		/// Gives the element the default materials of its parts from the material database.
+		/// Elements with materials override this.
+		/// </summary>
+		public virtual void CreateDefaultMaterials()
+		{
+		}
+
+		/// <summary>
+		/// Copies the name and copies of the materials to properties of the same kind.
+		/// </summary>
+		public override void CopyValuesTo(CyDialogData destination)
+		{
+			if (ReferenceEquals(destination, null))
+				throw new BaseArgumentNullException("destination");
+			if (ReferenceEquals(destination, this))
+				return;
+			AECProperties props = destination as AECProperties;
+			if (props == null)
+				throw new BaseArgumentException("Parameter 'destination' is not of type 'AECProperties'.");
+			props.objectName = objectName;
+			props.materials = materials.Copy();
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("Materials", materials);
 		}
 	}
 }

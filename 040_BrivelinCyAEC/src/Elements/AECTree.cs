@@ -1,5 +1,6 @@
 using System;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -62,11 +63,13 @@ namespace Brivelin.CyAEC.Elements
 
 	/// <summary>
 	/// A building element as a node of an element tree (a roof with its sections, creases, surfaces
-	/// and timber parts).
+	/// and timber parts), and as the elements holding others see it (the openings of a wall).
 	/// </summary>
-	public interface IAECElement : IBaseObject
+	public interface IAECElement : IBaseObject, ICloneable
 	{
 		AECElement Parent { get; set; }
+
+		BaseObjectCollList Children { get; }
 	}
 
 	/// <summary>

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
+using Brivelin.CyVisu.Collections;
 
 namespace Brivelin.CyAEC.Materials
 {
@@ -19,6 +20,8 @@ namespace Brivelin.CyAEC.Materials
 
 		[NonSerialized]
 		private IMaterial visuMaterial;
+		[NonSerialized]
+		private int visuMaterialIndex;
 
 		public AECMaterial(string name)
 		{
@@ -42,6 +45,7 @@ namespace Brivelin.CyAEC.Materials
 			green = source.green;
 			blue = source.blue;
 			visuMaterial = source.visuMaterial;
+			visuMaterialIndex = source.visuMaterialIndex;
 		}
 
 		protected AECMaterial(SerializationInfo info, StreamingContext context)
@@ -165,6 +169,39 @@ namespace Brivelin.CyAEC.Materials
 			info.AddValue("Red", red);
 			info.AddValue("Green", green);
 			info.AddValue("Blue", blue);
+		}
+
+		/// <summary>
+		/// Makes the visualization material now, when the scene manager makes materials.
+		/// </summary>
+		public void LoadVisuMaterial()
+		{
+			if (visuMaterial == null)
+				visuMaterial = CreateVisuMaterial();
+		}
+
+		/// <summary>
+		/// Puts the visualization material into an element's list of visualization materials.
+		/// </summary>
+		public void UpdateVisuMaterials(MaterialList visuMaterials)
+		{
+			if (visuMaterials == null)
+				throw new BaseArgumentNullException("visuMaterials");
+			LoadVisuMaterial();
+			if (visuMaterial == null)
+				return;
+			if (!visuMaterials.Contains(visuMaterial))
+				visuMaterials.Add(visuMaterial);
+			visuMaterialIndex = visuMaterials.IndexOf(visuMaterial);
+		}
+
+		/// <summary>
+		/// Index of the visualization material in the element's list it was last put into, for
+		/// the material indices of the element's solids.
+		/// </summary>
+		public int VisuMaterialIndex
+		{
+			get { return visuMaterialIndex; }
 		}
 	}
 }

@@ -38,7 +38,6 @@ namespace Brivelin.CyAEC.Elements.Stair
 		private double minDistanceToNextLanding = 0.9;
 		private bool stairAperture = true;
 		private double headway = 2.0;
-		private AECMaterialList materials = new AECMaterialList();
 		private Transform3D[] textureTransformList = NewTextureTransforms();
 		private HandrailProperties handrailLeft = new HandrailProperties();
 		private HandrailProperties handrailRight = new HandrailProperties();
@@ -87,7 +86,6 @@ namespace Brivelin.CyAEC.Elements.Stair
 			minDistanceToNextLanding = info.GetDouble("MinDistanceToNextLanding");
 			stairAperture = info.GetBoolean("StairAperture");
 			headway = info.GetDouble("Headway");
-			materials = (AECMaterialList)info.GetValue("Materials", typeof(AECMaterialList));
 			textureTransformList = (Transform3D[])info.GetValue("TextureTransformList", typeof(Transform3D[]));
 			handrailLeft = (HandrailProperties)info.GetValue("HandrailLeft", typeof(HandrailProperties));
 			handrailRight = (HandrailProperties)info.GetValue("HandrailRight", typeof(HandrailProperties));
@@ -254,17 +252,11 @@ namespace Brivelin.CyAEC.Elements.Stair
 			set { headway = value; }
 		}
 
-		/// <summary>Number of the stair's material slots.</summary>
-		public const int MaterialSlots = 7;
-
 		/// <summary>
-		/// Materials by slot: 0 handrail, 1 newel, 2 staves, 3 covering, 4 step, 5 stringboard,
-		/// 6 flight panel.
+		/// Number of the stair's material slots; the materials (the base's list) are kept by slot:
+		/// 0 handrail, 1 newel, 2 staves, 3 covering, 4 step, 5 stringboard, 6 flight panel.
 		/// </summary>
-		public AECMaterialList Materials
-		{
-			get { return materials; }
-		}
+		public const int MaterialSlots = 7;
 
 		/// <summary>The texture placement of each material slot.</summary>
 		public Transform3D[] TextureTransformList
@@ -396,7 +388,6 @@ namespace Brivelin.CyAEC.Elements.Stair
 			info.AddValue("MinDistanceToNextLanding", minDistanceToNextLanding);
 			info.AddValue("StairAperture", stairAperture);
 			info.AddValue("Headway", headway);
-			info.AddValue("Materials", materials);
 			info.AddValue("TextureTransformList", textureTransformList);
 			info.AddValue("HandrailLeft", handrailLeft);
 			info.AddValue("HandrailRight", handrailRight);
