@@ -341,7 +341,9 @@ namespace Brivelin.CyCore
         // Names the stair tools use.
         Back3D = WaitCursor, UpdateTool = WaitCursor, SetCrosshair = WaitCursor,
         // Names of the surface editor.
-        RecreateModels = WaitCursor, OnlyBaseObjectsViewMans = WaitCursor
+        RecreateModels = WaitCursor, OnlyBaseObjectsViewMans = WaitCursor,
+        // Name of the diagnostics.
+        AnyVisualisation = WaitCursor
     }
 
     /// <summary>

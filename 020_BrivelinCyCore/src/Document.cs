@@ -47,7 +47,9 @@ namespace Brivelin.CyCore
 			/// <summary>Names of the plan sheet: without and with an undo entry item.</summary>
 			DISABLED = None, ActionNotUndoable = None, WithUndo = CreateItem,
 			/// <summary>The names the element trees of Brivelin.CyAEC use: an undo entry item is created.</summary>
-			AddEntry = CreateItem, AddToTree = CreateItem };
+			AddEntry = CreateItem, AddToTree = CreateItem,
+			/// <summary>Names of the diagnostics: removing with and without an undo entry item.</summary>
+			MUndo = CreateItem, DisableUndo = None };
 		#endregion
 
 		#region fields

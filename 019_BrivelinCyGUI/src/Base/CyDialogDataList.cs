@@ -14,6 +14,7 @@ namespace Brivelin.CyGUI.Base
         private readonly ArrayList list;
         private readonly object owner;
         private readonly bool readOnly;
+        private ArrayList dataBlackBox;
 
         public CyDialogDataList()
             : this(null, 0)
@@ -36,6 +37,15 @@ namespace Brivelin.CyGUI.Base
         public object Owner
         {
             get { return owner; }
+        }
+
+        /// <summary>
+        /// Data the list keeps without knowing it, as the properties' and foils' black boxes do; null while
+        /// there is none.
+        /// </summary>
+        public ArrayList DataBlackBox
+        {
+            get { return dataBlackBox; }
         }
 
         public static CyDialogDataList ReadOnly(CyDialogDataList list)

@@ -40,7 +40,9 @@ namespace Brivelin.CyGUI.Base
         Default = Singular, NominativeSingular = Singular, SingularName = Singular, Singluar = Singular,
         LowerCaseSingularName = Singular, LocalizedMediumCapitalized = Singular,
         NominativePlural = Plural, PluralName = Plural, NounPlural = Plural,
-        Normal = Singular }
+        Normal = Singular,
+        // Name of the diagnostics' element list.
+        Capital = Singular }
 
     #region Event Handler
 

@@ -36,7 +36,9 @@ namespace Brivelin.CyCore.PlugIn {
       // Names the plug-ins use: a folder of tools pops up its tools, a tool is a push button.
       Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton,
       // Names of the surface editor.
-      Sub = PushButton
+      Sub = PushButton,
+      // Name of the diagnostics: a tool shown in menu and toolbar is a push button.
+      MenuAndToolbar = PushButton
     }
 
     /// <summary>

@@ -2,8 +2,10 @@ using System;
 using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.Ceiling;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Quantities;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Geo3D;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -11,7 +13,7 @@ namespace Brivelin.CyAEC.Elements
 	/// A ceiling: the slab over a story. Its top lies at its properties' Level above the story's level, its underside one thickness lower.
 	/// </summary>
 	[Serializable]
-	public class BaseCeiling : BaseSlab
+	public class BaseCeiling : BaseSlab, IAreaProvider
 	{
 		public BaseCeiling(Document doc, BFoil foil, Poly2 contour, Poly2List holes, System.Collections.IEnumerable properties)
 			: base(doc, foil, contour, holes, properties)
@@ -36,6 +38,29 @@ namespace Brivelin.CyAEC.Elements
 		public override double BottomLevel
 		{
 			get { return FoilLevel + CeilingProps.Level - Thickness; }
+		}
+
+		/// <summary>
+		/// Area of the ceiling: its outline less its holes. A ceiling has one area, whatever the options.
+		/// </summary>
+		public double GetArea(params object[] options)
+		{
+			double area = Math.Abs(contour.Area);
+			foreach (Poly2 hole in holes)
+				area -= Math.Abs(hole.Area);
+			return area;
+		}
+
+		/// <summary>
+		/// The area of the ceiling's underside with its formula, or null when the outline has no area.
+		/// </summary>
+		public AreaResult GetAreaResult(params object[] options)
+		{
+			Poly2List contours = new Poly2List();
+			contours.Add(Oriented(contour, true));
+			foreach (Poly2 hole in holes)
+				contours.Add(Oriented(hole, false));
+			return FormulaCreator.CreateAreaResult(new Poly3Ex(new Poly2Ex(contours), BottomLevel));
 		}
 
 		public override object Clone()

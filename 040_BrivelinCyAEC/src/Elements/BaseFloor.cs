@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.Floor;
+using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
@@ -31,6 +32,14 @@ namespace Brivelin.CyAEC.Elements
 		public BaseFloorProperties FloorProps
 		{
 			get { return objectProps.GetTypedObject(typeof(BaseFloorProperties)) as BaseFloorProperties; }
+		}
+
+		/// <summary>
+		/// The room the floor lies in: its parent in the element tree, or null.
+		/// </summary>
+		public BRoom Room
+		{
+			get { return FindParent(typeof(BRoom)) as BRoom; }
 		}
 
 		public override double BottomLevel

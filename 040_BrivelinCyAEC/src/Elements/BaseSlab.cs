@@ -219,7 +219,7 @@ namespace Brivelin.CyAEC.Elements
 			info.AddValue("Automatic", automatic);
 		}
 
-		private static Poly2 Oriented(Poly2 poly, bool clockwise)
+		protected static Poly2 Oriented(Poly2 poly, bool clockwise)
 		{
 			bool isClockwise = poly.Winding == Util.WindingRule.Clockwise;
 			if (isClockwise == clockwise)

@@ -168,6 +168,14 @@ namespace Brivelin.CyAEC.Elements
 			get { return objectProps.GetTypedObject(typeof(BaseWallProperties)) as BaseWallProperties; }
 		}
 
+		/// <summary>
+		/// The wall's properties, under the name the diagnostics use.
+		/// </summary>
+		public BaseWallProperties Props
+		{
+			get { return WallProps; }
+		}
+
 		public BaseLayoutProperties LayoutProps
 		{
 			get { return objectProps.GetTypedObject(typeof(BaseLayoutProperties)) as BaseLayoutProperties; }

@@ -28,6 +28,14 @@ namespace Brivelin.CyAEC.Model
 		{
 		}
 
+		/// <summary>
+		/// The story whose foil holds the room, or null.
+		/// </summary>
+		public BStory Story
+		{
+			get { return ParentStory; }
+		}
+
 		public RoomProperties Props
 		{
 			get { return objectProps.GetTypedObject(typeof(RoomProperties)) as RoomProperties; }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.Serialization;
 using Brivelin.CyCore;
@@ -25,7 +26,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 		private bool autoHeight = true;
 		private double bearingDepth;
 		private bool useLayoutBearing;
-		private double panelingThickness;
+		private List<double> panelingThickness = new List<double>(new double[] { 0.0 });
 		private Vector3 centerLineAdjustment = new Vector3();
 		private IntersectionMode intersectionMode = IntersectionMode.Layout;
 		private LineProperties wallFaceLineProps;
@@ -69,7 +70,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 			autoHeight = info.GetBoolean("AutoHeight");
 			bearingDepth = info.GetDouble("BearingDepth");
 			useLayoutBearing = info.GetBoolean("UseLayoutBearing");
-			panelingThickness = info.GetDouble("PanelingThickness");
+			panelingThickness = (List<double>)info.GetValue("PanelingThickness", typeof(List<double>));
 			centerLineAdjustment = (Vector3)info.GetValue("CenterLineAdjustment", typeof(Vector3));
 			intersectionMode = (IntersectionMode)info.GetInt32("IntersectionMode");
 			wallFaceLineProps = (LineProperties)info.GetValue("WallFaceLineProps", typeof(LineProperties));
@@ -132,10 +133,13 @@ namespace Brivelin.CyAEC.Elements.Wall
 			set { useLayoutBearing = value; }
 		}
 
-		public double PanelingThickness
+		/// <summary>
+		/// Thickness of the paneling, one entry per paneled face; the wall's properties page edits the
+		/// entry of the face whose material it shows, else the first.
+		/// </summary>
+		public List<double> PanelingThickness
 		{
 			get { return panelingThickness; }
-			set { panelingThickness = value; }
 		}
 
 		/// <summary>
@@ -247,7 +251,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 			props.autoHeight = autoHeight;
 			props.bearingDepth = bearingDepth;
 			props.useLayoutBearing = useLayoutBearing;
-			props.panelingThickness = panelingThickness;
+			props.panelingThickness = new List<double>(panelingThickness);
 			props.centerLineAdjustment.CopyValuesFrom(centerLineAdjustment);
 			props.intersectionMode = intersectionMode;
 			props.wallFaceLineProps.CopyValuesFrom(wallFaceLineProps);
