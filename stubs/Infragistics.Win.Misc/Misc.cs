@@ -22,7 +22,6 @@ namespace Infragistics.Win.Misc
         public new UIElementBorderStyle BorderStyle { get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? UIElementBorderStyle.None : UIElementBorderStyle.Solid; set => base.BorderStyle = value == UIElementBorderStyle.None || value == UIElementBorderStyle.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public bool WrapText { get; set; } = true;
         public Size ImageSize { get; set; }
         public Color ImageTransparentColor { get; set; }
@@ -40,7 +39,6 @@ namespace Infragistics.Win.Misc
         public Color ImageTransparentColor { get; set; }
         public DefaultableBoolean UseHotTracking { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public DefaultableBoolean UseFlatMode { get; set; }
         public bool ShowFocusRect { get; set; } = true;
         public bool ShowOutline { get; set; } = true;
@@ -124,7 +122,6 @@ namespace Infragistics.Win.Misc
         public GroupBoxViewStyle ViewStyle { get; set; }
         public bool SupportThemes { get; set; } = true;
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public bool UseMnemonic { get; set; } = true;
         public bool WrapText { get; set; }
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }

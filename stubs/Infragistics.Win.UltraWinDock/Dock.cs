@@ -156,7 +156,6 @@ namespace Infragistics.Win.UltraWinDock
         public Control HostControl { get => host; set { host = value; foreach (var a in DockAreas) a.Refresh(); } }
         public Control DockWithinContainer { get => HostControl; set => HostControl = value; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public bool ShowCloseButton { get; set; } = true;
         public bool AnimationEnabled { get; set; }
         public Appearance DefaultPaneSettings { get; } = new Appearance();

@@ -105,7 +105,6 @@ namespace Infragistics.Win.UltraWinEditors
         public bool ShowOverflowIndicator { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public bool AlwaysInEditMode { get; set; }
         public object Value { get => Text; set => Text = value?.ToString() ?? ""; }
         public event EventHandler ValueChanged;
@@ -158,7 +157,6 @@ namespace Infragistics.Win.UltraWinEditors
         public ValueListSortStyle SortStyle { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public event EventHandler ValueChanged;
         public event EventHandler SelectionChanged;
 
@@ -217,7 +215,6 @@ namespace Infragistics.Win.UltraWinEditors
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }
         public UIElementButtonStyle ButtonStyle { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public bool WrapText { get; set; }
         public void BeginInit() { }
@@ -251,7 +248,6 @@ namespace Infragistics.Win.UltraWinEditors
         public int TextIndentation { get => textIndentation; set { textIndentation = value; Arrange(); } }
         public DefaultableBoolean UseFlatMode { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public bool Horizontal { get; set; }
         public event EventHandler ValueChanged;
 

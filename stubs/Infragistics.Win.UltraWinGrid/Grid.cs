@@ -157,7 +157,6 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridLayout DisplayLayout { get => displayLayout; set { displayLayout = value ?? new UltraGridLayout(); displayLayout.Grid = this; ApplyLayout(); } }
         public LayoutsCollection Layouts { get; } = new LayoutsCollection();
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
 
         protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
         {

@@ -51,7 +51,6 @@ namespace Infragistics.Win.UltraWinStatusBar
         public Appearance Appearance { get; set; } = new Appearance();
         public Appearance PanelAppearance { get; set; } = new Appearance();
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public UIElementBorderStyle BorderStyle { get; set; }
         public UIElementBorderStyle BorderStylePanel { get; set; }
         public bool WrapText { get; set; }

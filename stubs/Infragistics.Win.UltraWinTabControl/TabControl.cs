@@ -72,7 +72,6 @@ namespace Infragistics.Win.UltraWinTabControl
         public Appearance Appearance { get; set; } = new Appearance();
         public Appearance ClientAreaAppearance { get; set; } = new Appearance();
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public event SelectedTabChangedEventHandler SelectedTabChanged;
         public event SelectedTabChangingEventHandler SelectedTabChanging;
 

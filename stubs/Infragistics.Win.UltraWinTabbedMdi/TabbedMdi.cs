@@ -42,7 +42,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         public MdiTabSettings TabSettings { get; } = new MdiTabSettings();
         public ImageList ImageList { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public int SplitterWidth { get; set; }
         public UIElementBorderStyle SplitterBorderStyle { get; set; }
         public event MdiTabEventHandler TabSelected;

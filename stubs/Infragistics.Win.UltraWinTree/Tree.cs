@@ -185,7 +185,6 @@ namespace Infragistics.Win.UltraWinTree
         public Appearance Appearance { get; set; } = new Appearance();
         public new UIElementBorderStyle BorderStyle { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public ImageList ImageListSmall { get => ImageList; set => ImageList = value; }
 
         public UltraTreeNode ActiveNode { get => SelectedNode as UltraTreeNode; set => SelectedNode = value; }

@@ -14,11 +14,9 @@ namespace Infragistics.Win
         public UIElement(UIElement parent, Rectangle rect) { Parent = parent; Rect = rect; }
         public UIElement Parent { get; }
         public Rectangle Rect { get; set; }
-        public List<UIElement> ChildElements { get; } = new List<UIElement>();
         public virtual UIElement ElementFromPoint(Point point)
         {
             if (!Rect.Contains(point)) return null;
-            foreach (var c in ChildElements) { var e = c.ElementFromPoint(point); if (e != null) return e; }
             return this;
         }
         public UIElement GetAncestor(Type type)
@@ -26,7 +24,6 @@ namespace Infragistics.Win
             for (var e = this; e != null; e = e.Parent) if (type.IsInstanceOfType(e)) return e;
             return null;
         }
-        public object GetContext(Type type) => null;
     }
 
     /// <summary>Information about a property of a component (used by designers).</summary>

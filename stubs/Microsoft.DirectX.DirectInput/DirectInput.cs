@@ -19,18 +19,14 @@ namespace Microsoft.DirectX.DirectInput
 	public enum DeviceDataFormat
 	{
 		Keyboard,
-		Mouse,
-		Joystick
+		Mouse
 	}
 
 	[Flags]
 	public enum CooperativeLevelFlags
 	{
-		Exclusive = 1,
 		NonExclusive = 2,
-		Foreground = 4,
-		Background = 8,
-		NoWindowsKey = 16
+		Background = 8
 	}
 
 	/// <summary>Raised by DirectInput when a device cannot be read (e.g. not acquired).</summary>

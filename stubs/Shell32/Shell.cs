@@ -117,16 +117,6 @@ namespace Shell32
 			this.items = items;
 		}
 
-		public int Count
-		{
-			get { return items.Count; }
-		}
-
-		public FolderItem Item(object index)
-		{
-			return items[Convert.ToInt32(index)];
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return items.GetEnumerator();
