@@ -18,7 +18,6 @@ namespace Infragistics.Win.Misc
         private Appearance appearance = new Appearance();
         public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); } }
         public Appearance HotTrackAppearance { get; set; }
-        public UIElementBorderStyle BorderStyleInner { get; set; }
         public new UIElementBorderStyle BorderStyle { get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? UIElementBorderStyle.None : UIElementBorderStyle.Solid; set => base.BorderStyle = value == UIElementBorderStyle.None || value == UIElementBorderStyle.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }
         public DefaultableBoolean UseOsThemes { get; set; }
@@ -40,8 +39,6 @@ namespace Infragistics.Win.Misc
         public DefaultableBoolean UseHotTracking { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
         public DefaultableBoolean UseFlatMode { get; set; }
-        public bool ShowFocusRect { get; set; } = true;
-        public bool ShowOutline { get; set; } = true;
         public bool WrapText { get; set; } = true;
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }
         public void BeginInit() { }

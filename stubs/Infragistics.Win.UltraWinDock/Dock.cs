@@ -157,10 +157,6 @@ namespace Infragistics.Win.UltraWinDock
         public Control DockWithinContainer { get => HostControl; set => HostControl = value; }
         public DefaultableBoolean UseOsThemes { get; set; }
         public bool ShowCloseButton { get; set; } = true;
-        public bool AnimationEnabled { get; set; }
-        public Appearance DefaultPaneSettings { get; } = new Appearance();
-        public event PaneEventHandler PaneActivate;
-        public event PaneEventHandler PaneHidden;
 
         public DockAreaPane DockControls(Control[] controls, DockedLocation location, ChildPaneStyle style)
         {

@@ -105,7 +105,6 @@ namespace Infragistics.Win.UltraWinEditors
         public bool ShowOverflowIndicator { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool AlwaysInEditMode { get; set; }
         public object Value { get => Text; set => Text = value?.ToString() ?? ""; }
         public event EventHandler ValueChanged;
         public event BeforeEditorButtonDropDownEventHandler BeforeEditorButtonDropDown;
@@ -239,7 +238,6 @@ namespace Infragistics.Win.UltraWinEditors
 
         public ValueListItemsCollection Items { get; }
         public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); } }
-        public Appearance ItemAppearance { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }
         public Point ItemOrigin { get => itemOrigin; set { itemOrigin = value; Arrange(); } }
@@ -336,7 +334,6 @@ namespace Infragistics.Win.UltraWinMaskedEdit
     /// <summary>A masked editor, built on the Windows Forms MaskedTextBox.</summary>
     public class UltraMaskedEdit : MaskedTextBox, ISupportInitialize
     {
-        public string InputMask { get => Mask; set => Mask = value; }
         public object Value { get => Text; set => Text = value?.ToString() ?? ""; }
         public event EventHandler ValueChanged;
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); ValueChanged?.Invoke(this, EventArgs.Empty); }
@@ -351,7 +348,6 @@ namespace Infragistics.Win.UltraWinProgressBar
     {
         public UIElementBorderStyle BorderStyle { get; set; }
         public Appearance Appearance { get; set; } = new Appearance();
-        public Appearance FillAppearance { get; set; } = new Appearance();
         public void BeginInit() { }
         public void EndInit() { }
     }

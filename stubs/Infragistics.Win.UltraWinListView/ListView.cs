@@ -107,7 +107,6 @@ namespace Infragistics.Win.UltraWinListView
     }
     public class UltraListViewDetailsSettings : UltraListViewSettingsBase
     {
-        public bool AllowColumnSizing { get; set; } = true;
     }
 
     public class UltraListView : ListView, ISupportInitialize

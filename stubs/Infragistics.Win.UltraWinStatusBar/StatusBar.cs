@@ -49,10 +49,8 @@ namespace Infragistics.Win.UltraWinStatusBar
         public UltraStatusBar() { Panels = new StatusPanelsCollection(this); }
         public StatusPanelsCollection Panels { get; }
         public Appearance Appearance { get; set; } = new Appearance();
-        public Appearance PanelAppearance { get; set; } = new Appearance();
         public DefaultableBoolean UseOsThemes { get; set; }
         public UIElementBorderStyle BorderStyle { get; set; }
-        public UIElementBorderStyle BorderStylePanel { get; set; }
         public bool WrapText { get; set; }
         public void BeginInit() { }
         public void EndInit() { }

@@ -11,12 +11,10 @@ namespace Infragistics.Win.UltraWinTabbedMdi
     public class MdiTabGroupSettings
     {
         public int MaxTabWidth { get; set; }
-        public Appearance TabAreaAppearance { get; set; } = new Appearance();
     }
     public class MdiTabSettings
     {
         public Appearance TabAppearance { get; set; } = new Appearance();
-        public Appearance SelectedTabAppearance { get; set; } = new Appearance();
         public DefaultableBoolean AllowClose { get; set; }
     }
 

@@ -24,7 +24,6 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         public Appearance Appearance { get; set; } = new Appearance();
         public Appearance AppearanceOnToolbar { get; set; }
-        public Appearance AppearanceOnMenu { get; set; }
     }
 
     /// <summary>Properties that all instances of a tool share.</summary>
@@ -89,7 +88,6 @@ namespace Infragistics.Win.UltraWinToolbars
         public bool OwnerIsToolbar => Owner is UltraToolbar;
         public PopupMenuTool OwningMenu => Owner as PopupMenuTool;
         public UltraToolbar OwningToolbar => Owner as UltraToolbar;
-        public bool EnabledResolved => SharedProps.Enabled;
         public bool VisibleResolved => SharedProps.Visible && InstanceProps.Visible != DefaultableBoolean.False;
 
         /// <summary>An instance of this root tool for a toolbar or menu.</summary>
@@ -214,7 +212,6 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>The tools of the menu (shared by all instances of the menu).</summary>
         public ToolsCollection Tools => ((PopupMenuTool)(Root ?? this)).tools;
         public DropDownArrowStyle DropDownArrowStyle { get; set; }
-        public bool IsOpen => Items.Exists(i => i is ToolStripDropDownItem d && d.DropDown.Visible) || contextMenu?.Visible == true;
         private ContextMenuStrip contextMenu;
 
         internal void Fill(ToolStripItemCollection target)
@@ -379,7 +376,6 @@ namespace Infragistics.Win.UltraWinToolbars
         public ListTool(string key) : base(key) { }
         public ListToolItemsCollection ListToolItems => ((ListTool)(Root ?? this)).items;
         public ListToolItem SelectedItem { get; private set; }
-        public int SelectedItemIndex => SelectedItem == null ? -1 : ListToolItems.IndexOf(SelectedItem);
         public bool DisplayCheckmark { get; set; }
         public int MaxItemsToDisplay { get; set; }
         internal override ToolStripItem CreateItem(bool inMenu)
@@ -589,7 +585,6 @@ namespace Infragistics.Win.UltraWinToolbars
         public ToolbarSettings ToolbarSettings { get; } = new ToolbarSettings();
         public Appearance Appearance { get; set; } = new Appearance();
         public ImageList ImageListSmall { get; set; }
-        public ImageList ImageListLarge { get; set; }
         public Size ImageSizeSmall { get; set; } = new Size(16, 16);
         public Size ImageSizeLarge { get; set; } = new Size(32, 32);
         public DefaultableBoolean AlwaysShowMenusExpanded { get; set; }
@@ -631,7 +626,6 @@ namespace Infragistics.Win.UltraWinToolbars
             contextMenus[control] = menuKey;
             control.ContextMenuStrip = menuKey != null && Tools.Exists(menuKey) && Tools[menuKey] is PopupMenuTool p ? p.CreateContextMenu() : null;
         }
-        public string GetContextMenuUltra(Control control) => contextMenus.TryGetValue(control, out var k) ? k : null;
 
         internal void OnToolClick(ToolBase tool)
         {

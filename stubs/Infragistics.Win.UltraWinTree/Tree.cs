@@ -24,10 +24,6 @@ namespace Infragistics.Win.UltraWinTree
         public ShowExpansionIndicator ShowExpansionIndicator { get; set; }
         public Appearance NodeAppearance { get; set; } = new Appearance();
         public Appearance SelectedNodeAppearance { get; set; } = new Appearance();
-        public Appearance ActiveNodeAppearance { get; set; } = new Appearance();
-        public Appearance HotTrackingNodeAppearance { get; set; } = new Appearance();
-        public Appearance ExpandedNodeAppearance { get; set; } = new Appearance();
-        public SelectType SelectionType { get; set; }
     }
     public enum SelectType { Default, None, Single, Extended, SingleAutoDrag, ExtendedAutoDrag }
 
@@ -41,7 +37,6 @@ namespace Infragistics.Win.UltraWinTree
     {
         public AllowCellEdit AllowCellEdit { get; set; }
         public UltraTreeColumnSet RootColumnSet { get; set; }
-        public bool AutoFitColumns { get; set; }
     }
 
     /// <summary>Nodes of a tree or of a node; the Windows Forms nodes of the same level.</summary>
@@ -87,7 +82,6 @@ namespace Infragistics.Win.UltraWinTree
         public Override Override => nodeOverride ?? (nodeOverride = new Override());
         /// <summary>Images shown left of the text; the first one is the node's image.</summary>
         public List<object> LeftImages { get; } = new List<object>();
-        public Appearance LeftImagesAppearance { get; set; }
         public bool Visible { get; set; } = true;
 
         public CheckState CheckedState
@@ -189,7 +183,6 @@ namespace Infragistics.Win.UltraWinTree
 
         public UltraTreeNode ActiveNode { get => SelectedNode as UltraTreeNode; set => SelectedNode = value; }
         public UltraTreeNode GetNodeFromPoint(Point point) => GetNodeAt(point) as UltraTreeNode;
-        public UltraTreeNode GetNodeByKey(string key) { var n = base.Nodes.Find(key, true); return n.Length > 0 ? n[0] as UltraTreeNode : null; }
         public void ExpandAll(ExpandAllType type) => ExpandAll();
 
         public new event AfterNodeSelectEventHandler AfterSelect;

@@ -18,8 +18,6 @@ namespace Infragistics.Win
         public BackHatchStyle BackHatchStyle { get; set; }
         public Alpha BackColorAlpha { get; set; }
         public TextTrimming TextTrimming { get; set; }
-        public HAlign TextHAlign { get; set; }
-        public VAlign TextVAlign { get; set; }
         public HAlign ImageHAlign { get; set; }
         public VAlign ImageVAlign { get; set; }
         public object Image { get; set; }
@@ -39,7 +37,6 @@ namespace Infragistics.Win
         public DefaultableBoolean Italic { get; set; }
         public DefaultableBoolean Underline { get; set; }
         public string BoldAsString { get => Bold.ToString(); set => Bold = ParseBool(value); }
-        public string ItalicAsString { get => Italic.ToString(); set => Italic = ParseBool(value); }
         private static DefaultableBoolean ParseBool(string s) => string.IsNullOrEmpty(s) ? DefaultableBoolean.Default : (DefaultableBoolean)System.Enum.Parse(typeof(DefaultableBoolean), s, true);
 
         /// <summary>The font these settings make from the given one.</summary>

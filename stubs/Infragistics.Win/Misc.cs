@@ -85,7 +85,6 @@ namespace Infragistics.Win.UltraWinToolTip
             if (!infos.TryGetValue(control, out var info)) infos[control] = info = new UltraToolTipInfo();
             return info;
         }
-        public void SetUltraToolTip(Control control, UltraToolTipInfo info) => infos[control] = info;
 
         public void ShowToolTip(Control control)
         {

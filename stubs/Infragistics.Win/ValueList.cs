@@ -57,6 +57,5 @@ namespace Infragistics.Win
         public int DropDownListWidth { get; set; }
         public int MaxDropDownItems { get; set; }
         public string Key { get; set; }
-        public ValueListItem FindByDataValue(object value) { var i = ValueListItems.IndexOfDataValue(value); return i < 0 ? null : ValueListItems[i]; }
     }
 }
