@@ -17,7 +17,6 @@ namespace Infragistics.Win.Misc
     {
         private Appearance appearance = new Appearance();
         public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); } }
-        public Appearance HotTrackAppearance { get; set; }
         public new UIElementBorderStyle BorderStyle { get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? UIElementBorderStyle.None : UIElementBorderStyle.Solid; set => base.BorderStyle = value == UIElementBorderStyle.None || value == UIElementBorderStyle.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }
         public DefaultableBoolean UseOsThemes { get; set; }
@@ -32,7 +31,6 @@ namespace Infragistics.Win.Misc
     {
         private Appearance appearance = new Appearance();
         public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); if (appearance.Image is Image i) Image = i; } }
-        public Appearance HotTrackAppearance { get; set; }
         public UIElementButtonStyle ButtonStyle { get; set; }
         public Size ImageSize { get; set; }
         public Color ImageTransparentColor { get; set; }
@@ -51,9 +49,7 @@ namespace Infragistics.Win.Misc
         public object PopupItem { get; set; }
         public DefaultableBoolean RightAlignPopup { get; set; }
         public SplitButtonDisplayStyle Style { get; set; }
-        public event EventHandler DroppingDown;
         public event EventHandler ClosedUp;
-        public bool IsDroppedDown => (PopupItem as UltraPopupControlContainer)?.IsDisplayed == true;
 
         protected override void OnClick(EventArgs e)
         {
@@ -64,7 +60,6 @@ namespace Infragistics.Win.Misc
         public void DropDown()
         {
             if (!(PopupItem is UltraPopupControlContainer popup)) return;
-            DroppingDown?.Invoke(this, EventArgs.Empty);
             EventHandler closed = null;
             closed = (s, a) => { popup.Closed -= closed; ClosedUp?.Invoke(this, EventArgs.Empty); };
             popup.Closed += closed;
@@ -82,7 +77,6 @@ namespace Infragistics.Win.Misc
         public UltraPopupControlContainer() { }
         public UltraPopupControlContainer(IContainer container) { container?.Add(this); }
         public Control PopupControl { get; set; }
-        public bool IsDisplayed => dropDown?.Visible == true;
         public event CancelEventHandler Opening;
         public event EventHandler Opened;
         public event EventHandler Closed;

@@ -43,7 +43,6 @@ namespace Infragistics.Win.UltraWinDock
     public class PaneSettings
     {
         public Appearance Appearance { get; set; } = new Appearance();
-        public DefaultableBoolean AllowClose { get; set; }
     }
 
     public class DockablePaneBaseEnumerator : Infragistics.Shared.DisposableObjectEnumeratorBase
@@ -129,18 +128,6 @@ namespace Infragistics.Win.UltraWinDock
         public new void AddRange(IEnumerable<DockAreaPane> areas) { foreach (var a in areas) Add(a); }
     }
 
-    public class ControlPanesCollection : IEnumerable
-    {
-        private readonly UltraDockManager manager;
-        internal ControlPanesCollection(UltraDockManager manager) { this.manager = manager; }
-        private IEnumerable<DockableControlPane> All() { foreach (var a in manager.DockAreas) foreach (DockablePaneBase p in a.Panes) if (p is DockableControlPane c) yield return c; }
-        public DockableControlPane this[string key] { get { foreach (var c in All()) if (c.Key == key) return c; return null; } }
-        public DockableControlPane this[Control control] { get { foreach (var c in All()) if (c.Control == control) return c; return null; } }
-        public int Count { get { int n = 0; foreach (var c in All()) n++; return n; } }
-        public bool Exists(string key) => this[key] != null;
-        public IEnumerator GetEnumerator() => All().GetEnumerator();
-    }
-
     public class PaneEventArgs : EventArgs { public PaneEventArgs(DockableControlPane pane) { Pane = pane; } public DockableControlPane Pane { get; } }
     public delegate void PaneEventHandler(object sender, PaneEventArgs e);
 
@@ -148,10 +135,9 @@ namespace Infragistics.Win.UltraWinDock
     public class UltraDockManager : Component, ISupportInitialize
     {
         private Control host;
-        public UltraDockManager() { DockAreas = new DockAreasCollection(this); ControlPanes = new ControlPanesCollection(this); }
+        public UltraDockManager() { DockAreas = new DockAreasCollection(this); }
         public UltraDockManager(IContainer container) : this() { container?.Add(this); }
         public DockAreasCollection DockAreas { get; }
-        public ControlPanesCollection ControlPanes { get; }
         public ImageList ImageList { get; set; } = new ImageList();
         public Control HostControl { get => host; set { host = value; foreach (var a in DockAreas) a.Refresh(); } }
         public Control DockWithinContainer { get => HostControl; set => HostControl = value; }

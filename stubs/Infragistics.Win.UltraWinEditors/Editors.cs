@@ -43,7 +43,6 @@ namespace Infragistics.Win.UltraWinEditors
         public Control Control { get => control; set { if (control != null) byControl.Remove(control); control = value; if (value != null) byControl[value] = this; } }
         public bool IsDroppedDown => dropDown?.Visible == true;
         public event EditorButtonEventHandler AfterCloseUp;
-        public event EditorButtonEventHandler AfterDropDown;
 
         /// <summary>The button whose drop-down shows the given control.</summary>
         public static DropDownEditorButton FromControl(Control control) => control != null && byControl.TryGetValue(control, out var b) ? b : null;
@@ -63,7 +62,6 @@ namespace Infragistics.Win.UltraWinEditors
                 dropDown.Closed += (s, a) => AfterCloseUp?.Invoke(Editor, new EditorButtonEventArgs(this, Editor));
             }
             dropDown.Show(Editor, new Point(0, Editor.Height));
-            AfterDropDown?.Invoke(Editor, new EditorButtonEventArgs(this, Editor));
         }
 
         public void CloseUp() => dropDown?.Close();

@@ -15,7 +15,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
     public class MdiTabSettings
     {
         public Appearance TabAppearance { get; set; } = new Appearance();
-        public DefaultableBoolean AllowClose { get; set; }
     }
 
     public class MdiTab
@@ -42,7 +41,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         public DefaultableBoolean UseOsThemes { get; set; }
         public int SplitterWidth { get; set; }
         public UIElementBorderStyle SplitterBorderStyle { get; set; }
-        public event MdiTabEventHandler TabSelected;
 
         public Form MdiParent
         {
@@ -64,7 +62,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         private void OnChildActivate(object sender, EventArgs e)
         {
             Refresh();
-            if (enabled && mdiParent.ActiveMdiChild != null) TabSelected?.Invoke(this, new MdiTabEventArgs(ActiveTab));
         }
 
         /// <summary>Rebuilds the tab strip: a checked button per MDI child, the active one checked.</summary>

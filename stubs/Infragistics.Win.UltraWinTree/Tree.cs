@@ -193,7 +193,6 @@ namespace Infragistics.Win.UltraWinTree
         public new event AfterNodeChangedEventHandler AfterCheck;
         public new event BeforeNodeChangedEventHandler BeforeExpand;
         public new event BeforeNodeChangedEventHandler BeforeCollapse;
-        public event AfterNodeChangedEventHandler AfterActivate;
 
         /// <summary>Selection: a click selects the node; with Ctrl held it is added to or removed from the selection.</summary>
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
@@ -218,7 +217,6 @@ namespace Infragistics.Win.UltraWinTree
             SelectedNodes.Clear();
             SelectedNodes.AddRange(next);
             foreach (var n in SelectedNodes) if (n != SelectedNode) n.BackColor = SystemColors.Highlight;
-            AfterActivate?.Invoke(this, new NodeEventArgs(e.Node as UltraTreeNode));
             AfterSelect?.Invoke(this, new SelectEventArgs(SelectedNodes));
         }
 

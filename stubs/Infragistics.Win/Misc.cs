@@ -40,7 +40,6 @@ namespace Infragistics.Win
         public TimeZoneInfo(System.TimeZoneInfo zone) { this.zone = zone; }
         public TimeSpan UtcOffset => zone.BaseUtcOffset;
         public string DisplayName => zone.DisplayName;
-        public string StandardName => zone.StandardName;
         public static IEnumerable<TimeZoneInfo> SystemTimeZones { get { foreach (var z in System.TimeZoneInfo.GetSystemTimeZones()) yield return new TimeZoneInfo(z); } }
         public override string ToString() => DisplayName;
     }
