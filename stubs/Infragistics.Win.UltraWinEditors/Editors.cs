@@ -95,10 +95,9 @@ namespace Infragistics.Win.UltraWinEditors
     public class UltraTextEditor : TextBox, ISupportInitialize
     {
         private Appearance appearance = new Appearance();
-        public UltraTextEditor() { ButtonsRight = new EditorButtonsCollection(this); ButtonsLeft = new EditorButtonsCollection(this); }
+        public UltraTextEditor() { ButtonsRight = new EditorButtonsCollection(this); }
         public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); } }
         public EditorButtonsCollection ButtonsRight { get; }
-        public EditorButtonsCollection ButtonsLeft { get; }
         public ScrollBars Scrollbars { get => ScrollBars; set => ScrollBars = value; }
         public bool ShowOverflowIndicator { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
@@ -123,7 +122,6 @@ namespace Infragistics.Win.UltraWinEditors
         public void CloseEditorButtonDropDowns()
         {
             foreach (var b in ButtonsRight) (b as DropDownEditorButton)?.CloseUp();
-            foreach (var b in ButtonsLeft) (b as DropDownEditorButton)?.CloseUp();
         }
 
         public void BeginInit() { }

@@ -99,7 +99,6 @@ namespace Infragistics.Win.UltraWinTree
         }
         public void ExpandAll(ExpandAllType type) => ExpandAll();
         public void CollapseAll() => Collapse(false);
-        public new UltraTreeNode NextVisibleNode => base.NextVisibleNode as UltraTreeNode;
 
         /// <summary>A node with a check box style makes the tree show check boxes.</summary>
         internal void ApplyOverride()

@@ -46,22 +46,16 @@ namespace Microsoft.DirectX.DirectInput
 		public int X { get { return x; } }
 		public int Y { get { return y; } }
 		public int Z { get { return z; } }
-
-		public byte[] GetMouseButtons() { return new byte[8]; }
 	}
 
 	/// <summary>An input device; this stand-in reads no input.</summary>
 	public class Device : IDisposable
 	{
-		private readonly Guid deviceGuid;
 		private bool acquired;
 
 		public Device(Guid deviceGuid)
 		{
-			this.deviceGuid = deviceGuid;
 		}
-
-		public Guid DeviceGuid { get { return deviceGuid; } }
 
 		public void SetDataFormat(DeviceDataFormat format) { }
 
