@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
 {
-    public enum GroupBoxBorderStyle { Default, None, Rectangular3D, RectangularInset, RectangularSolid, RectangularDashed, RectangularDotted, Rounded, RoundedSolid, Etched, HeaderDoubleSolid, HeaderSolid }
+    public enum GroupBoxBorderStyle { Default, None, Rectangular3D, RectangularInset, RectangularSolid, RectangularDashed, RectangularDotted, Rounded, RoundedSolid, Etched }
     public enum GroupBoxExpansionIndicator { Default, None, Near, Far, CheckBox }
     public enum GroupBoxHeaderPosition { Default, TopInsideBorder, TopOnBorder, TopOutsideBorder, TopLeft }
     public enum GroupBoxViewStyle { Default, Standard, XP, Office2003, VisualStudio2005, Office2007 }

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 namespace Infragistics.Win.UltraWinDock
 {
     public enum DockedLocation { DockedLeft, DockedRight, DockedTop, DockedBottom, Floating }
-    public enum ChildPaneStyle { TabGroup, HorizontalSplit, VerticalSplit, SlidingGroup }
+    public enum ChildPaneStyle { TabGroup }
 
     public abstract class DockablePaneBase
     {

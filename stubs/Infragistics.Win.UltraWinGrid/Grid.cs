@@ -8,13 +8,13 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public enum AutoFitStyle { None, ResizeAllColumns, ExtendLastColumn }
-    public enum HeaderPlacement { Default, RepeatOnBreak, FixedOnTop, OncePerGroupedRowIsland, OncePerRowIsland }
-    public enum MultiCellSelectionMode { Default, Standard, Snaking }
+    public enum AutoFitStyle { None, ResizeAllColumns }
+    public enum HeaderPlacement { Default, RepeatOnBreak }
+    public enum MultiCellSelectionMode { Default, Standard }
     public enum RowConnectorStyle { Default, None, Dotted, Dashed, Solid, Inset, Raised }
-    public enum RowLayoutStyle { None, ColumnLayout, GroupLayout }
+    public enum RowLayoutStyle { None, ColumnLayout }
     public enum RowSelectorHeaderStyle { Default, None, ExtendFirstColumn, SeparateElement, ColumnChooserButton }
-    public enum RowSizing { Default, Fixed, Free, Sychronized, AutoFixed, AutoFree }
+    public enum RowSizing { Default, Fixed, Free, Sychronized, AutoFixed }
     public enum ShowExpansionIndicator { Default, Always, Never, CheckOnExpand, CheckOnDisplay }
 
     public class UltraGridOverride

@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinToolbars
 {
     public enum DockedPosition { Top, Bottom, Left, Right, Floating }
     public enum RuntimeCustomizationOptions { None, All }
-    public enum ToolDisplayStyle { Default, TextOnlyAlways, TextOnlyInMenus, ImageOnlyOnToolbars, ImageAndText, DefaultForToolType }
+    public enum ToolDisplayStyle { Default, TextOnlyAlways, TextOnlyInMenus, ImageOnlyOnToolbars, ImageAndText }
     public enum ToolbarEventIds { ToolClick, ToolValueChanged, BeforeToolDropdown, AfterToolCloseup, ToolbarModified }
     public enum ToolbarStyle { Default, Office2000, OfficeXP, Office2003, VisualStudio2005, Office2007 }
     public enum StateButtonMenuDisplayStyle { Default, DisplayCheckmark, DisplayToolImage }

@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinTree
     public enum AllowCellEdit { Default, Disallow, DisallowEditing, Full, ReadOnly }
     public enum NodeDoubleClickAction { Default, None, ToggleExpansion }
     public enum NodeStyle { Default, Standard, CheckBox, CheckBoxTriState, OptionButton, Synchronized }
-    public enum ExpandAllType { Always, OnlyNodesWithChildren }
+    public enum ExpandAllType { Always }
     public enum ShowExpansionIndicator { Default, Always, Never, CheckOnExpand, CheckOnDisplay }
 
     /// <summary>Settings of the whole tree or of one node.</summary>
@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinTree
         public Appearance NodeAppearance { get; set; } = new Appearance();
         public Appearance SelectedNodeAppearance { get; set; } = new Appearance();
     }
-    public enum SelectType { Default, None, Single, Extended, SingleAutoDrag, ExtendedAutoDrag }
+    public enum SelectType { Default, None, Single, Extended }
 
     public class UltraTreeColumnSet
     {

@@ -11,7 +11,7 @@ using System.Text;
 namespace Infragistics.Win
 {
     [Flags]
-    public enum UIElementButtonState { StateButtonUp = 0, StateButtonDown = 1, MouseOver = 2, MouseDown = 4, MouseDownAndOver = MouseDown | MouseOver, Inactive = 8 }
+    public enum UIElementButtonState { MouseOver = 2, MouseDown = 4, MouseDownAndOver = MouseDown | MouseOver, Inactive = 8 }
     public enum ThemeColorProperty { BORDERCOLOR = 3801, FILLCOLOR = 3802, TEXTCOLOR = 3803, GRADIENTCOLOR1 = 3810, GRADIENTCOLOR2 = 3811 }
     public enum AlphaBlendMode { Default, Standard, Optimized, Disabled }
     public enum ImageBackgroundStyle { Default, Centered, Tiled, Stretched }
@@ -103,9 +103,9 @@ namespace Infragistics.Win
         public class NativeWindowMethods : Infragistics.Win.NativeWindowMethods
         {
             public const uint LOAD_LIBRARY_AS_DATAFILE = 0x2;
-            public enum ResourceImageType : uint { IMAGE_BITMAP = 0, IMAGE_ICON = 1, IMAGE_CURSOR = 2 }
-            [Flags] public enum LoadImageOptions : uint { DEFAULTCOLOR = 0, CREATEDIBSECTION = 0x2000 }
-            public enum EXPLORERBAR_PARTS { EBP_HEADERBACKGROUND = 1, EBP_HEADERCLOSE = 2, EBP_HEADERPIN = 3, EBP_IEBARMENU = 4, EBP_NORMALGROUPBACKGROUND = 5, EBP_NORMALGROUPCOLLAPSE = 6, EBP_NORMALGROUPEXPAND = 7, EBP_NORMALGROUPHEAD = 8, EBP_SPECIALGROUPBACKGROUND = 9, EBP_SPECIALGROUPCOLLAPSE = 10, EBP_SPECIALGROUPEXPAND = 11, EBP_SPECIALGROUPHEAD = 12 }
+            public enum ResourceImageType : uint { IMAGE_BITMAP = 0 }
+            [Flags] public enum LoadImageOptions : uint { CREATEDIBSECTION = 0x2000 }
+            public enum EXPLORERBAR_PARTS { EBP_HEADERBACKGROUND = 1, EBP_HEADERCLOSE = 2, EBP_IEBARMENU = 4, EBP_NORMALGROUPBACKGROUND = 5, EBP_NORMALGROUPCOLLAPSE = 6, EBP_NORMALGROUPEXPAND = 7, EBP_NORMALGROUPHEAD = 8, EBP_SPECIALGROUPBACKGROUND = 9, EBP_SPECIALGROUPCOLLAPSE = 10, EBP_SPECIALGROUPEXPAND = 11, EBP_SPECIALGROUPHEAD = 12 }
             public enum EXPLORERBAR_CLASSPARTS { EBP_NORMALGROUPBACKGROUND, EBP_NORMALGROUPHEAD, EBP_NORMALITEM, EBP_SPECIALGROUPBACKGROUND, EBP_SPECIALGROUPHEAD, EBP_SPECIALGROUPITEM }
             public enum EXPLORERBAR_HEADERCLOSE_STATES { EBHC_NORMAL = 1, EBHC_HOT = 2, EBHC_PRESSED = 3 }
 

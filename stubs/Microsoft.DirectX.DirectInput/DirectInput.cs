@@ -89,18 +89,18 @@ namespace Microsoft.DirectX.DirectInput
 	public enum Key
 	{
 		Escape = 1, D1 = 2, D2 = 3, D3 = 4, D4 = 5, D5 = 6, D6 = 7, D7 = 8, D8 = 9, D9 = 10, D0 = 11,
-		Minus = 12, Equals = 13, BackSpace = 14, Tab = 15,
+		Minus = 12, Equals = 13, Tab = 15,
 		Q = 16, W = 17, E = 18, R = 19, T = 20, Y = 21, U = 22, I = 23, O = 24, P = 25,
-		LeftBracket = 26, RightBracket = 27, Return = 28, LeftControl = 29,
+		Return = 28,
 		A = 30, S = 31, D = 32, F = 33, G = 34, H = 35, J = 36, K = 37, L = 38,
-		SemiColon = 39, Apostrophe = 40, Grave = 41, LeftShift = 42, BackSlash = 43,
+		LeftShift = 42,
 		Z = 44, X = 45, C = 46, V = 47, B = 48, N = 49, M = 50,
-		Comma = 51, Period = 52, Slash = 53, RightShift = 54, Multiply = 55, LeftAlt = 56, Space = 57, CapsLock = 58,
-		F1 = 59, F2 = 60, F3 = 61, F4 = 62, F5 = 63, F6 = 64, F7 = 65, F8 = 66, F9 = 67, F10 = 68,
-		NumLock = 69, Scroll = 70, NumPad7 = 71, NumPad8 = 72, NumPad9 = 73, Subtract = 74,
+		Period = 52, Slash = 53, RightShift = 54, Multiply = 55, Space = 57,
+		F1 = 59, F2 = 60, F3 = 61, F4 = 62, F5 = 63, F7 = 65, F8 = 66, F9 = 67,
+		Scroll = 70, NumPad7 = 71, NumPad8 = 72, NumPad9 = 73, Subtract = 74,
 		NumPad4 = 75, NumPad5 = 76, NumPad6 = 77, Add = 78, NumPad1 = 79, NumPad2 = 80, NumPad3 = 81,
-		NumPad0 = 82, Decimal = 83, F11 = 87, F12 = 88, NumPadEnter = 156, RightControl = 157,
-		Divide = 181, RightAlt = 184, Pause = 197, Home = 199, UpArrow = 200, PageUp = 201,
-		LeftArrow = 203, RightArrow = 205, End = 207, DownArrow = 208, PageDown = 209, Insert = 210, Delete = 211
+		NumPad0 = 82, Decimal = 83,
+		Divide = 181, Home = 199, PageUp = 201,
+		End = 207, PageDown = 209, Insert = 210, Delete = 211
 	}
 }

@@ -16,11 +16,11 @@ using System.Text;
 namespace combit.ListLabel14
 {
 	[Flags]
-	public enum LlProject { Label = 1, List = 2, Card = 3, FixedName = 0x4000 }
+	public enum LlProject { Label = 1, List = 2, FixedName = 0x4000 }
 
 	public enum LlPrintMode { Normal, Export, Preview }
 
-	public enum LlBoxType { None, Normal, Emptywait = 2, EmptyWait = 2, EmptyAbort, StandardAbort, StandardWait }
+	public enum LlBoxType { None, Normal, Emptywait = 2, EmptyWait = 2 }
 
 	public enum LlLanguage { Default, German, English, French }
 
