@@ -53,13 +53,7 @@ namespace Infragistics.Win.UltraWinTabControl
         public UltraTab PreviousSelectedTab { get; }
         public UltraTab Tab { get; }
     }
-    public class SelectedTabChangingEventArgs : CancelEventArgs
-    {
-        public SelectedTabChangingEventArgs(UltraTab tab) { Tab = tab; }
-        public UltraTab Tab { get; }
-    }
     public delegate void SelectedTabChangedEventHandler(object sender, SelectedTabChangedEventArgs e);
-    public delegate void SelectedTabChangingEventHandler(object sender, SelectedTabChangingEventArgs e);
 
     public class UltraTabControl : TabControl, ISupportInitialize
     {
@@ -72,7 +66,6 @@ namespace Infragistics.Win.UltraWinTabControl
         public Appearance Appearance { get; set; } = new Appearance();
         public DefaultableBoolean UseOsThemes { get; set; }
         public event SelectedTabChangedEventHandler SelectedTabChanged;
-        public event SelectedTabChangingEventHandler SelectedTabChanging;
 
         public new UltraTab SelectedTab
         {
@@ -101,14 +94,6 @@ namespace Infragistics.Win.UltraWinTabControl
                 if (value is UltraTabSharedControlsPage page) { ((UltraTabControl)Owner).SharedControlsPage = page; return; }
                 base.Add(value);
             }
-        }
-
-        protected override void OnSelecting(TabControlCancelEventArgs e)
-        {
-            base.OnSelecting(e);
-            var a = new SelectedTabChangingEventArgs((e.TabPage as UltraTabPageControl)?.Tab);
-            SelectedTabChanging?.Invoke(this, a);
-            e.Cancel = a.Cancel;
         }
 
         protected override void OnSelectedIndexChanged(EventArgs e)

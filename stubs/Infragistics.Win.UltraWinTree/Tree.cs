@@ -118,11 +118,6 @@ namespace Infragistics.Win.UltraWinTree
         public NodeEventArgs(UltraTreeNode node) { TreeNode = node; }
         public UltraTreeNode TreeNode { get; }
     }
-    public class CancelableNodeEventArgs : CancelEventArgs
-    {
-        public CancelableNodeEventArgs(UltraTreeNode node) { TreeNode = node; }
-        public UltraTreeNode TreeNode { get; }
-    }
     public class SelectEventArgs : EventArgs
     {
         public SelectEventArgs(SelectedNodesCollection newSelections) { NewSelections = newSelections; }
@@ -134,7 +129,6 @@ namespace Infragistics.Win.UltraWinTree
         public SelectedNodesCollection NewSelections { get; }
     }
     public delegate void AfterNodeChangedEventHandler(object sender, NodeEventArgs e);
-    public delegate void BeforeNodeChangedEventHandler(object sender, CancelableNodeEventArgs e);
     public delegate void AfterNodeSelectEventHandler(object sender, SelectEventArgs e);
     public delegate void BeforeNodeSelectEventHandler(object sender, BeforeSelectEventArgs e);
 
@@ -190,8 +184,6 @@ namespace Infragistics.Win.UltraWinTree
         public new event AfterNodeChangedEventHandler AfterExpand;
         public new event AfterNodeChangedEventHandler AfterCollapse;
         public new event AfterNodeChangedEventHandler AfterCheck;
-        public new event BeforeNodeChangedEventHandler BeforeExpand;
-        public new event BeforeNodeChangedEventHandler BeforeCollapse;
 
         /// <summary>Selection: a click selects the node; with Ctrl held it is added to or removed from the selection.</summary>
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
@@ -226,8 +218,6 @@ namespace Infragistics.Win.UltraWinTree
             e.Node.Text = e.Label;
             AfterLabelEdit?.Invoke(this, new NodeEventArgs(e.Node as UltraTreeNode));
         }
-        protected override void OnBeforeExpand(TreeViewCancelEventArgs e) { base.OnBeforeExpand(e); var a = new CancelableNodeEventArgs(e.Node as UltraTreeNode); BeforeExpand?.Invoke(this, a); e.Cancel = a.Cancel; }
-        protected override void OnBeforeCollapse(TreeViewCancelEventArgs e) { base.OnBeforeCollapse(e); var a = new CancelableNodeEventArgs(e.Node as UltraTreeNode); BeforeCollapse?.Invoke(this, a); e.Cancel = a.Cancel; }
         protected override void OnAfterExpand(TreeViewEventArgs e) { base.OnAfterExpand(e); AfterExpand?.Invoke(this, new NodeEventArgs(e.Node as UltraTreeNode)); }
         protected override void OnAfterCollapse(TreeViewEventArgs e) { base.OnAfterCollapse(e); AfterCollapse?.Invoke(this, new NodeEventArgs(e.Node as UltraTreeNode)); }
         protected override void OnAfterCheck(TreeViewEventArgs e)
