@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
 {
-    public enum GroupBoxBorderStyle { Default, None, Rectangular3D, RectangularInset, RectangularSolid, RectangularDashed, RectangularDotted, Rounded, RoundedSolid, Etched, HeaderDoubleSolid, HeaderSolid }
+    public enum GroupBoxBorderStyle { Default, None, Rectangular3D, RectangularInset, RectangularSolid, RectangularDashed, RectangularDotted, Rounded, RoundedSolid, Etched }
     public enum GroupBoxExpansionIndicator { Default, None, Near, Far, CheckBox }
     public enum GroupBoxHeaderPosition { Default, TopInsideBorder, TopOnBorder, TopOutsideBorder, TopLeft }
     public enum GroupBoxViewStyle { Default, Standard, XP, Office2003, VisualStudio2005, Office2007 }
@@ -17,12 +17,9 @@ namespace Infragistics.Win.Misc
     {
         private Appearance appearance = new Appearance();
         public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); } }
-        public Appearance HotTrackAppearance { get; set; }
-        public UIElementBorderStyle BorderStyleInner { get; set; }
         public new UIElementBorderStyle BorderStyle { get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? UIElementBorderStyle.None : UIElementBorderStyle.Solid; set => base.BorderStyle = value == UIElementBorderStyle.None || value == UIElementBorderStyle.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public bool WrapText { get; set; } = true;
         public Size ImageSize { get; set; }
         public Color ImageTransparentColor { get; set; }
@@ -34,16 +31,12 @@ namespace Infragistics.Win.Misc
     {
         private Appearance appearance = new Appearance();
         public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); if (appearance.Image is Image i) Image = i; } }
-        public Appearance HotTrackAppearance { get; set; }
         public UIElementButtonStyle ButtonStyle { get; set; }
         public Size ImageSize { get; set; }
         public Color ImageTransparentColor { get; set; }
         public DefaultableBoolean UseHotTracking { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public DefaultableBoolean UseFlatMode { get; set; }
-        public bool ShowFocusRect { get; set; } = true;
-        public bool ShowOutline { get; set; } = true;
         public bool WrapText { get; set; } = true;
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }
         public void BeginInit() { }
@@ -56,9 +49,7 @@ namespace Infragistics.Win.Misc
         public object PopupItem { get; set; }
         public DefaultableBoolean RightAlignPopup { get; set; }
         public SplitButtonDisplayStyle Style { get; set; }
-        public event EventHandler DroppingDown;
         public event EventHandler ClosedUp;
-        public bool IsDroppedDown => (PopupItem as UltraPopupControlContainer)?.IsDisplayed == true;
 
         protected override void OnClick(EventArgs e)
         {
@@ -69,7 +60,6 @@ namespace Infragistics.Win.Misc
         public void DropDown()
         {
             if (!(PopupItem is UltraPopupControlContainer popup)) return;
-            DroppingDown?.Invoke(this, EventArgs.Empty);
             EventHandler closed = null;
             closed = (s, a) => { popup.Closed -= closed; ClosedUp?.Invoke(this, EventArgs.Empty); };
             popup.Closed += closed;
@@ -87,7 +77,6 @@ namespace Infragistics.Win.Misc
         public UltraPopupControlContainer() { }
         public UltraPopupControlContainer(IContainer container) { container?.Add(this); }
         public Control PopupControl { get; set; }
-        public bool IsDisplayed => dropDown?.Visible == true;
         public event CancelEventHandler Opening;
         public event EventHandler Opened;
         public event EventHandler Closed;
@@ -124,7 +113,6 @@ namespace Infragistics.Win.Misc
         public GroupBoxViewStyle ViewStyle { get; set; }
         public bool SupportThemes { get; set; } = true;
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public bool UseMnemonic { get; set; } = true;
         public bool WrapText { get; set; }
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }

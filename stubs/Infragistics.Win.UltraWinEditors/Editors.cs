@@ -43,7 +43,6 @@ namespace Infragistics.Win.UltraWinEditors
         public Control Control { get => control; set { if (control != null) byControl.Remove(control); control = value; if (value != null) byControl[value] = this; } }
         public bool IsDroppedDown => dropDown?.Visible == true;
         public event EditorButtonEventHandler AfterCloseUp;
-        public event EditorButtonEventHandler AfterDropDown;
 
         /// <summary>The button whose drop-down shows the given control.</summary>
         public static DropDownEditorButton FromControl(Control control) => control != null && byControl.TryGetValue(control, out var b) ? b : null;
@@ -63,7 +62,6 @@ namespace Infragistics.Win.UltraWinEditors
                 dropDown.Closed += (s, a) => AfterCloseUp?.Invoke(Editor, new EditorButtonEventArgs(this, Editor));
             }
             dropDown.Show(Editor, new Point(0, Editor.Height));
-            AfterDropDown?.Invoke(Editor, new EditorButtonEventArgs(this, Editor));
         }
 
         public void CloseUp() => dropDown?.Close();
@@ -97,16 +95,13 @@ namespace Infragistics.Win.UltraWinEditors
     public class UltraTextEditor : TextBox, ISupportInitialize
     {
         private Appearance appearance = new Appearance();
-        public UltraTextEditor() { ButtonsRight = new EditorButtonsCollection(this); ButtonsLeft = new EditorButtonsCollection(this); }
+        public UltraTextEditor() { ButtonsRight = new EditorButtonsCollection(this); }
         public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); } }
         public EditorButtonsCollection ButtonsRight { get; }
-        public EditorButtonsCollection ButtonsLeft { get; }
         public ScrollBars Scrollbars { get => ScrollBars; set => ScrollBars = value; }
         public bool ShowOverflowIndicator { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
-        public bool AlwaysInEditMode { get; set; }
         public object Value { get => Text; set => Text = value?.ToString() ?? ""; }
         public event EventHandler ValueChanged;
         public event BeforeEditorButtonDropDownEventHandler BeforeEditorButtonDropDown;
@@ -127,7 +122,6 @@ namespace Infragistics.Win.UltraWinEditors
         public void CloseEditorButtonDropDowns()
         {
             foreach (var b in ButtonsRight) (b as DropDownEditorButton)?.CloseUp();
-            foreach (var b in ButtonsLeft) (b as DropDownEditorButton)?.CloseUp();
         }
 
         public void BeginInit() { }
@@ -158,7 +152,6 @@ namespace Infragistics.Win.UltraWinEditors
         public ValueListSortStyle SortStyle { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public event EventHandler ValueChanged;
         public event EventHandler SelectionChanged;
 
@@ -217,7 +210,6 @@ namespace Infragistics.Win.UltraWinEditors
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }
         public UIElementButtonStyle ButtonStyle { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public bool WrapText { get; set; }
         public void BeginInit() { }
@@ -242,7 +234,6 @@ namespace Infragistics.Win.UltraWinEditors
 
         public ValueListItemsCollection Items { get; }
         public Appearance Appearance { get => appearance; set { appearance = value ?? new Appearance(); appearance.ApplyTo(this); } }
-        public Appearance ItemAppearance { get; set; }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public Color BackColorInternal { get => BackColor; set => BackColor = value; }
         public Point ItemOrigin { get => itemOrigin; set { itemOrigin = value; Arrange(); } }
@@ -251,7 +242,6 @@ namespace Infragistics.Win.UltraWinEditors
         public int TextIndentation { get => textIndentation; set { textIndentation = value; Arrange(); } }
         public DefaultableBoolean UseFlatMode { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public bool Horizontal { get; set; }
         public event EventHandler ValueChanged;
 
@@ -340,7 +330,6 @@ namespace Infragistics.Win.UltraWinMaskedEdit
     /// <summary>A masked editor, built on the Windows Forms MaskedTextBox.</summary>
     public class UltraMaskedEdit : MaskedTextBox, ISupportInitialize
     {
-        public string InputMask { get => Mask; set => Mask = value; }
         public object Value { get => Text; set => Text = value?.ToString() ?? ""; }
         public event EventHandler ValueChanged;
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); ValueChanged?.Invoke(this, EventArgs.Empty); }
@@ -355,7 +344,6 @@ namespace Infragistics.Win.UltraWinProgressBar
     {
         public UIElementBorderStyle BorderStyle { get; set; }
         public Appearance Appearance { get; set; } = new Appearance();
-        public Appearance FillAppearance { get; set; } = new Appearance();
         public void BeginInit() { }
         public void EndInit() { }
     }

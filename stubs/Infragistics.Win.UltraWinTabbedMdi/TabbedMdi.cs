@@ -11,13 +11,10 @@ namespace Infragistics.Win.UltraWinTabbedMdi
     public class MdiTabGroupSettings
     {
         public int MaxTabWidth { get; set; }
-        public Appearance TabAreaAppearance { get; set; } = new Appearance();
     }
     public class MdiTabSettings
     {
         public Appearance TabAppearance { get; set; } = new Appearance();
-        public Appearance SelectedTabAppearance { get; set; } = new Appearance();
-        public DefaultableBoolean AllowClose { get; set; }
     }
 
     public class MdiTab
@@ -42,10 +39,8 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         public MdiTabSettings TabSettings { get; } = new MdiTabSettings();
         public ImageList ImageList { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public int SplitterWidth { get; set; }
         public UIElementBorderStyle SplitterBorderStyle { get; set; }
-        public event MdiTabEventHandler TabSelected;
 
         public Form MdiParent
         {
@@ -67,7 +62,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         private void OnChildActivate(object sender, EventArgs e)
         {
             Refresh();
-            if (enabled && mdiParent.ActiveMdiChild != null) TabSelected?.Invoke(this, new MdiTabEventArgs(ActiveTab));
         }
 
         /// <summary>Rebuilds the tab strip: a checked button per MDI child, the active one checked.</summary>

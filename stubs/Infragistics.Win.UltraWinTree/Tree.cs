@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinTree
     public enum AllowCellEdit { Default, Disallow, DisallowEditing, Full, ReadOnly }
     public enum NodeDoubleClickAction { Default, None, ToggleExpansion }
     public enum NodeStyle { Default, Standard, CheckBox, CheckBoxTriState, OptionButton, Synchronized }
-    public enum ExpandAllType { Always, OnlyNodesWithChildren }
+    public enum ExpandAllType { Always }
     public enum ShowExpansionIndicator { Default, Always, Never, CheckOnExpand, CheckOnDisplay }
 
     /// <summary>Settings of the whole tree or of one node.</summary>
@@ -24,12 +24,8 @@ namespace Infragistics.Win.UltraWinTree
         public ShowExpansionIndicator ShowExpansionIndicator { get; set; }
         public Appearance NodeAppearance { get; set; } = new Appearance();
         public Appearance SelectedNodeAppearance { get; set; } = new Appearance();
-        public Appearance ActiveNodeAppearance { get; set; } = new Appearance();
-        public Appearance HotTrackingNodeAppearance { get; set; } = new Appearance();
-        public Appearance ExpandedNodeAppearance { get; set; } = new Appearance();
-        public SelectType SelectionType { get; set; }
     }
-    public enum SelectType { Default, None, Single, Extended, SingleAutoDrag, ExtendedAutoDrag }
+    public enum SelectType { Default, None, Single, Extended }
 
     public class UltraTreeColumnSet
     {
@@ -41,7 +37,6 @@ namespace Infragistics.Win.UltraWinTree
     {
         public AllowCellEdit AllowCellEdit { get; set; }
         public UltraTreeColumnSet RootColumnSet { get; set; }
-        public bool AutoFitColumns { get; set; }
     }
 
     /// <summary>Nodes of a tree or of a node; the Windows Forms nodes of the same level.</summary>
@@ -87,7 +82,6 @@ namespace Infragistics.Win.UltraWinTree
         public Override Override => nodeOverride ?? (nodeOverride = new Override());
         /// <summary>Images shown left of the text; the first one is the node's image.</summary>
         public List<object> LeftImages { get; } = new List<object>();
-        public Appearance LeftImagesAppearance { get; set; }
         public bool Visible { get; set; } = true;
 
         public CheckState CheckedState
@@ -105,7 +99,6 @@ namespace Infragistics.Win.UltraWinTree
         }
         public void ExpandAll(ExpandAllType type) => ExpandAll();
         public void CollapseAll() => Collapse(false);
-        public new UltraTreeNode NextVisibleNode => base.NextVisibleNode as UltraTreeNode;
 
         /// <summary>A node with a check box style makes the tree show check boxes.</summary>
         internal void ApplyOverride()
@@ -125,11 +118,6 @@ namespace Infragistics.Win.UltraWinTree
         public NodeEventArgs(UltraTreeNode node) { TreeNode = node; }
         public UltraTreeNode TreeNode { get; }
     }
-    public class CancelableNodeEventArgs : CancelEventArgs
-    {
-        public CancelableNodeEventArgs(UltraTreeNode node) { TreeNode = node; }
-        public UltraTreeNode TreeNode { get; }
-    }
     public class SelectEventArgs : EventArgs
     {
         public SelectEventArgs(SelectedNodesCollection newSelections) { NewSelections = newSelections; }
@@ -141,7 +129,6 @@ namespace Infragistics.Win.UltraWinTree
         public SelectedNodesCollection NewSelections { get; }
     }
     public delegate void AfterNodeChangedEventHandler(object sender, NodeEventArgs e);
-    public delegate void BeforeNodeChangedEventHandler(object sender, CancelableNodeEventArgs e);
     public delegate void AfterNodeSelectEventHandler(object sender, SelectEventArgs e);
     public delegate void BeforeNodeSelectEventHandler(object sender, BeforeSelectEventArgs e);
 
@@ -185,12 +172,10 @@ namespace Infragistics.Win.UltraWinTree
         public Appearance Appearance { get; set; } = new Appearance();
         public new UIElementBorderStyle BorderStyle { get; set; }
         public DefaultableBoolean UseOsThemes { get; set; }
-        public bool UseAppStyling { get; set; }
         public ImageList ImageListSmall { get => ImageList; set => ImageList = value; }
 
         public UltraTreeNode ActiveNode { get => SelectedNode as UltraTreeNode; set => SelectedNode = value; }
         public UltraTreeNode GetNodeFromPoint(Point point) => GetNodeAt(point) as UltraTreeNode;
-        public UltraTreeNode GetNodeByKey(string key) { var n = base.Nodes.Find(key, true); return n.Length > 0 ? n[0] as UltraTreeNode : null; }
         public void ExpandAll(ExpandAllType type) => ExpandAll();
 
         public new event AfterNodeSelectEventHandler AfterSelect;
@@ -199,9 +184,6 @@ namespace Infragistics.Win.UltraWinTree
         public new event AfterNodeChangedEventHandler AfterExpand;
         public new event AfterNodeChangedEventHandler AfterCollapse;
         public new event AfterNodeChangedEventHandler AfterCheck;
-        public new event BeforeNodeChangedEventHandler BeforeExpand;
-        public new event BeforeNodeChangedEventHandler BeforeCollapse;
-        public event AfterNodeChangedEventHandler AfterActivate;
 
         /// <summary>Selection: a click selects the node; with Ctrl held it is added to or removed from the selection.</summary>
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
@@ -226,7 +208,6 @@ namespace Infragistics.Win.UltraWinTree
             SelectedNodes.Clear();
             SelectedNodes.AddRange(next);
             foreach (var n in SelectedNodes) if (n != SelectedNode) n.BackColor = SystemColors.Highlight;
-            AfterActivate?.Invoke(this, new NodeEventArgs(e.Node as UltraTreeNode));
             AfterSelect?.Invoke(this, new SelectEventArgs(SelectedNodes));
         }
 
@@ -237,8 +218,6 @@ namespace Infragistics.Win.UltraWinTree
             e.Node.Text = e.Label;
             AfterLabelEdit?.Invoke(this, new NodeEventArgs(e.Node as UltraTreeNode));
         }
-        protected override void OnBeforeExpand(TreeViewCancelEventArgs e) { base.OnBeforeExpand(e); var a = new CancelableNodeEventArgs(e.Node as UltraTreeNode); BeforeExpand?.Invoke(this, a); e.Cancel = a.Cancel; }
-        protected override void OnBeforeCollapse(TreeViewCancelEventArgs e) { base.OnBeforeCollapse(e); var a = new CancelableNodeEventArgs(e.Node as UltraTreeNode); BeforeCollapse?.Invoke(this, a); e.Cancel = a.Cancel; }
         protected override void OnAfterExpand(TreeViewEventArgs e) { base.OnAfterExpand(e); AfterExpand?.Invoke(this, new NodeEventArgs(e.Node as UltraTreeNode)); }
         protected override void OnAfterCollapse(TreeViewEventArgs e) { base.OnAfterCollapse(e); AfterCollapse?.Invoke(this, new NodeEventArgs(e.Node as UltraTreeNode)); }
         protected override void OnAfterCheck(TreeViewEventArgs e)

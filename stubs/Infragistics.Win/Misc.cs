@@ -14,11 +14,9 @@ namespace Infragistics.Win
         public UIElement(UIElement parent, Rectangle rect) { Parent = parent; Rect = rect; }
         public UIElement Parent { get; }
         public Rectangle Rect { get; set; }
-        public List<UIElement> ChildElements { get; } = new List<UIElement>();
         public virtual UIElement ElementFromPoint(Point point)
         {
             if (!Rect.Contains(point)) return null;
-            foreach (var c in ChildElements) { var e = c.ElementFromPoint(point); if (e != null) return e; }
             return this;
         }
         public UIElement GetAncestor(Type type)
@@ -26,7 +24,6 @@ namespace Infragistics.Win
             for (var e = this; e != null; e = e.Parent) if (type.IsInstanceOfType(e)) return e;
             return null;
         }
-        public object GetContext(Type type) => null;
     }
 
     /// <summary>Information about a property of a component (used by designers).</summary>
@@ -43,7 +40,6 @@ namespace Infragistics.Win
         public TimeZoneInfo(System.TimeZoneInfo zone) { this.zone = zone; }
         public TimeSpan UtcOffset => zone.BaseUtcOffset;
         public string DisplayName => zone.DisplayName;
-        public string StandardName => zone.StandardName;
         public static IEnumerable<TimeZoneInfo> SystemTimeZones { get { foreach (var z in System.TimeZoneInfo.GetSystemTimeZones()) yield return new TimeZoneInfo(z); } }
         public override string ToString() => DisplayName;
     }
@@ -88,7 +84,6 @@ namespace Infragistics.Win.UltraWinToolTip
             if (!infos.TryGetValue(control, out var info)) infos[control] = info = new UltraToolTipInfo();
             return info;
         }
-        public void SetUltraToolTip(Control control, UltraToolTipInfo info) => infos[control] = info;
 
         public void ShowToolTip(Control control)
         {
