@@ -30,6 +30,19 @@ namespace Tests.CyAEC
 			Assert.NotNull(env.Terrain.Foil);
 			Assert.Null(AECManager.GetStoryFromFoil(doc, env.Terrain.Foil));
 		}
+
+		[Fact]
+		public void NewApartmentLeavesTheDocumentToBeSaved()
+		{
+			Document doc = ProgramStart.NewDocument();
+			Assert.False(doc.IsModified);
+
+			BBuilding building = AECManager.GetEnvironment(doc).CurrentBuilding;
+			building.AddApartment(new ApartmentProperties());
+
+			Assert.Single(building.Apartments);
+			Assert.True(doc.IsModified);
+		}
 	
 
 		[Fact]

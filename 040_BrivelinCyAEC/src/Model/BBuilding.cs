@@ -245,6 +245,9 @@ namespace Brivelin.CyAEC.Model
 				throw new BaseArgumentNullException("props");
 			BApartment apartment = new BApartment(objectDocument, this, props);
 			apartments.Add(apartment);
+			// The apartments are written with their building: the document has changed.
+			if (objectDocument != null)
+				objectDocument.IsModified = true;
 			return apartment;
 		}
 
