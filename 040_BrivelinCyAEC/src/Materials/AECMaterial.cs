@@ -122,12 +122,7 @@ namespace Brivelin.CyAEC.Materials
 		{
 			get
 			{
-				if (visuMaterial == null)
-				{
-					visuMaterial = SceneManager.CreateBaseMaterial();
-					visuMaterial.Name = name;
-					visuMaterial.BaseColor = Color;
-				}
+				LoadVisuMaterial();
 				return visuMaterial;
 			}
 		}
