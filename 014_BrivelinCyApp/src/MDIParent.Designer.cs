@@ -69,8 +69,7 @@ namespace Brivelin.CyApp
 				Button("SaveAll", "Save a&ll"), Button("DocumentProperties", "&Document properties..."),
 				Button("Print", "&Print...", Shortcut.CtrlP), Button("PrinterSetup", "Printer set&up..."),
 				new ListTool("MRUFiles"), Button("Licensing", "L&icensing..."), Button("Exit", "E&xit"),
-				Button("Undo", "&Undo", Shortcut.CtrlZ), Button("Redo", "&Redo", Shortcut.CtrlY),
-				Container("undo", "Undo list", this.groupBox1), Container("redo", "Redo list", this.groupBox2),
+				Container("Undo", "&Undo", Shortcut.CtrlZ, this.groupBox1), Container("Redo", "&Redo", Shortcut.CtrlY, this.groupBox2),
 				Button("Cut", "Cu&t", Shortcut.CtrlX), Button("Copy", "&Copy", Shortcut.CtrlC),
 				Button("Paste", "&Paste", Shortcut.CtrlV), Button("Delete", "&Delete", Shortcut.Del),
 				Button("ZoomRect", "Zoom &window"), Button("ZoomIn", "Zoom &in"), Button("ZoomOut", "Zoom &out"),
@@ -148,7 +147,7 @@ namespace Brivelin.CyApp
 				"FileMenu", "EditMenu", "ViewMenu", "Settings", "OutputMenu", "WindowMenu", "HelpMenu");
 			mainMenubar.IsMainMenuBar = true;
 			AddToolbar("Standard", "Standard", DockedPosition.Top, "New", "Open", "Save", "|Print", "|Cut", "Copy", "Paste",
-				"Delete", "|Undo", "undo", "Redo", "redo", "|Grid", "Snap", "ShowLineWidth", "ShowGuides", "|ZoomRect", "ZoomIn",
+				"Delete", "|Undo", "Redo", "|Grid", "Snap", "ShowLineWidth", "ShowGuides", "|ZoomRect", "ZoomIn",
 				"ZoomOut", "ZoomAll", "RefreshView");
 			AddToolbar("Window", "Window", DockedPosition.Top, "New2DView", "New3DView", "NewSectionView", "FullscreenWalkthrough");
 			AddToolbar("View3D", "3D view", DockedPosition.Top, "DisplayMode", "ViewOrtho", "InternalLights", "BackgroundMode",
@@ -248,10 +247,12 @@ namespace Brivelin.CyApp
 			return tool;
 		}
 
-		static ToolBase Container(string key, string caption, Control control)
+		/// <summary>A button whose drop-down shows the control; its key names both (e.g. "Undo" and "undo").</summary>
+		static ToolBase Container(string key, string caption, Shortcut shortcut, Control control)
 		{
 			PopupControlContainerTool tool = new PopupControlContainerTool(key);
 			tool.SharedProps.Caption = caption;
+			tool.SharedProps.Shortcut = shortcut;
 			tool.Control = control;
 			return tool;
 		}

@@ -80,9 +80,12 @@ namespace Infragistics.Win.UltraWinTabbedMdi
             {
                 var form = child;
                 var button = new ToolStripButton(form.Text) { Checked = form == mdiParent.ActiveMdiChild, AutoToolTip = true };
-                if (TabGroupSettings.MaxTabWidth > 0) { button.AutoSize = false; button.Width = Math.Min(TabGroupSettings.MaxTabWidth, button.GetPreferredSize(System.Drawing.Size.Empty).Width); }
                 button.Click += (s, e) => form.Activate();
                 strip.Items.Add(button);
+                // Sized once on the strip; only a caption wider than the limit is cut.
+                if (TabGroupSettings.MaxTabWidth > 0 && button.Width > TabGroupSettings.MaxTabWidth) { button.AutoSize = false; button.Width = TabGroupSettings.MaxTabWidth; }
+                form.TextChanged -= OnChildActivate;
+                form.TextChanged += OnChildActivate;
                 if (form.WindowState != FormWindowState.Maximized) form.WindowState = FormWindowState.Maximized;
             }
         }

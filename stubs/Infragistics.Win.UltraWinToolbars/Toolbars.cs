@@ -83,7 +83,9 @@ namespace Infragistics.Win.UltraWinToolbars
         public InstanceProps InstanceProps => instanceProps ?? (instanceProps = new InstanceProps(this));
         public UltraToolbarsManager ToolbarsManager => Manager;
         public bool IsRootTool => Root == null;
-        public object Owner => ownerCollection?.Owner;
+        /// <summary>The toolbar or menu instance holding this tool; a menu shared by several instances answers with the
+        /// instance it was last shown through, so a tool of a submenu leads up to the menu bar.</summary>
+        public object Owner => ownerCollection?.Owner is PopupMenuTool m && m.IsRootTool && m.shownInstance != null ? m.shownInstance : ownerCollection?.Owner;
         public bool OwnerIsMenu => Owner is PopupMenuTool;
         public bool OwnerIsToolbar => Owner is UltraToolbar;
         public PopupMenuTool OwningMenu => Owner as PopupMenuTool;
@@ -213,9 +215,11 @@ namespace Infragistics.Win.UltraWinToolbars
         public ToolsCollection Tools => ((PopupMenuTool)(Root ?? this)).tools;
         public DropDownArrowStyle DropDownArrowStyle { get; set; }
         private ContextMenuStrip contextMenu;
+        internal PopupMenuTool shownInstance;
 
         internal void Fill(ToolStripItemCollection target)
         {
+            ((PopupMenuTool)(Root ?? this)).shownInstance = this;
             target.Clear();
             foreach (ToolBase t in Tools)
             {
@@ -330,21 +334,25 @@ namespace Infragistics.Win.UltraWinToolbars
         internal override void Sync() { foreach (var i in Items) { i.Enabled = SharedProps.Enabled; i.Visible = VisibleResolved; } }
     }
 
-    /// <summary>A drop-down that shows a control (e.g. an undo list).</summary>
+    /// <summary>A button with a drop-down that shows a control (e.g. an undo list): on a toolbar a split button whose
+    /// button part clicks the tool, in a menu a plain entry that clicks it.</summary>
     public class PopupControlContainerTool : ToolBase
     {
         private Control control;
-        private ToolStripDropDown dropDown;
         public PopupControlContainerTool(string key) : base(key) { }
         public Control Control { get => ((PopupControlContainerTool)(Root ?? this)).control; set => ((PopupControlContainerTool)(Root ?? this)).control = value; }
         internal override ToolStripItem CreateItem(bool inMenu)
         {
-            var item = inMenu ? new ToolStripMenuItem() : (ToolStripDropDownItem)new ToolStripDropDownButton();
-            item.DropDownOpening += (s, e) => { if (Control != null && !(item.DropDown.Items.Count > 0)) item.DropDown.Items.Add(new ToolStripControlHost(Control)); Manager?.OnBeforeToolDropdown(this); };
+            if (inMenu) return base.CreateItem(true);
+            var item = new ToolStripSplitButton();
             item.DropDownItems.Add(new ToolStripSeparator());
-            item.DropDownOpening += (s, e) => { if (item.DropDownItems.Count > 0 && item.DropDownItems[0] is ToolStripSeparator) item.DropDownItems.RemoveAt(0); };
-            dropDown = item.DropDown;
-            item.Click += (s, e) => Manager?.OnToolClick(this);
+            item.DropDownOpening += (s, e) =>
+            {
+                if (item.DropDownItems.Count > 0 && item.DropDownItems[0] is ToolStripSeparator) item.DropDownItems.RemoveAt(0);
+                if (Control != null && item.DropDownItems.Count == 0) item.DropDownItems.Add(new ToolStripControlHost(Control));
+                Manager?.OnBeforeToolDropdown(this);
+            };
+            item.ButtonClick += (s, e) => Manager?.OnToolClick(this);
             return item;
         }
         public void ClosePopup() { foreach (var t in ((ToolBase)(Root ?? this)).AllInstances) foreach (var i in t.Items) (i as ToolStripDropDownItem)?.HideDropDown(); }
@@ -429,9 +437,10 @@ namespace Infragistics.Win.UltraWinToolbars
             Owner as UltraToolbarsManager ?? (Owner as UltraToolbar)?.Manager ?? (Owner as ToolBase)?.Manager ?? ((Owner as ToolBase)?.Root as PopupMenuTool)?.Manager;
         public int Count => list.Count;
         public ToolBase this[int index] => list[index];
-        public ToolBase this[string key] => list.Find(t => t.Key == key) ?? throw new ArgumentException("No tool with the key " + key);
-        public bool Exists(string key) => list.Exists(t => t.Key == key);
-        public int IndexOf(string key) => list.FindIndex(t => t.Key == key);
+        // Keys are matched without regard to case, as by the toolbars manager (the exact key first).
+        public ToolBase this[string key] => list.Find(t => t.Key == key) ?? list.Find(t => string.Equals(t.Key, key, StringComparison.OrdinalIgnoreCase)) ?? throw new ArgumentException("No tool with the key " + key);
+        public bool Exists(string key) => list.Exists(t => string.Equals(t.Key, key, StringComparison.OrdinalIgnoreCase));
+        public int IndexOf(string key) => list.FindIndex(t => t.Key == key) is int i && i >= 0 ? i : list.FindIndex(t => string.Equals(t.Key, key, StringComparison.OrdinalIgnoreCase));
         public int IndexOf(ToolBase tool) => list.IndexOf(tool);
         public bool Contains(ToolBase tool) => list.Contains(tool);
         public ToolBase GetItem(int index) => list[index];

@@ -6,8 +6,8 @@ namespace Brivelin.CyCore.Settings {
   /// <summary>
   /// The application settings shown in the options dialog: grid, units, selection, snapping,
   /// tools, messages, paths, the common settings and, when the program asks for it, the update
-  /// settings. <see cref="ShowCommon"/> chooses whether the dialog shows only the common settings
-  /// or all the others.
+  /// settings. <see cref="ShowCommon"/> chooses whether the dialog shows the common settings
+  /// (tools, grid, units, selection, snapping) or the program's own (messages, paths, updates).
   /// </summary>
   public class AppSettings : CyDialogObject {
     private readonly int commonIndex;
@@ -22,12 +22,14 @@ namespace Brivelin.CyCore.Settings {
     private bool showCommon;
 
     public AppSettings() {
+      // The common part (up to the snap settings) shows its pages in this order: tools, grid
+      // (page 1, as the grid button opens it), selection.
+      toolIndex = dataObjects.Add(new ToolSettings());
       commonIndex = dataObjects.Add(new CommonSettings());
       gridIndex = dataObjects.Add(new GridSettings());
       unitIndex = dataObjects.Add(new UnitSettings());
       selectionIndex = dataObjects.Add(new SelectionSettings());
       snapIndex = dataObjects.Add(new SnapSettings());
-      toolIndex = dataObjects.Add(new ToolSettings());
       messageIndex = dataObjects.Add(new MessageSettings());
       pathIndex = dataObjects.Add(new PathSettings());
     }
@@ -51,7 +53,7 @@ namespace Brivelin.CyCore.Settings {
     /// <summary>The update settings, once <see cref="AppendUpdateSettings"/> added them; otherwise null.</summary>
     public UpdateSettings Update { get { return updateIndex < 0 ? null : dataObjects[updateIndex] as UpdateSettings; } }
 
-    /// <summary>True: the dialog shows only the common settings; false: all the other settings.</summary>
+    /// <summary>True: the dialog shows the common settings; false: the program's own.</summary>
     public bool ShowCommon {
       get { return showCommon; }
       set { showCommon = value; }
@@ -95,7 +97,7 @@ namespace Brivelin.CyCore.Settings {
       IList data = GetDataFromObject(args.DeepCopyDataObjects);
       for (int i = 0; i < data.Count; i++) {
         ICyDialogPageProvider provider = data[i] as ICyDialogPageProvider;
-        if (provider != null && (i == commonIndex) == showCommon) {
+        if (provider != null && (i <= snapIndex) == showCommon) {
           provider.AddDialogPages(args);
         }
       }

@@ -166,7 +166,11 @@ namespace Brivelin.CyAEC.Model
 
 			StoryProperties props = transferProps.StoryProps;
 			BStory story = new BStory(objectDocument, this, props, props.Level, true);
-			objectDocument.Insert(story, this.Foil, Document.UndoMode.CreateItem);
+			// The new story is one undo step of its own unless the caller opened one.
+			if (objectDocument.DocUndoManager.CurrentEntry == null)
+				objectDocument.Insert(story, this.Foil);
+			else
+				objectDocument.Insert(story, this.Foil, Document.UndoMode.CreateItem);
 
 			int index = transferProps.BaseStory != null ? stories.IndexOf(transferProps.BaseStory) : -1;
 			if (index >= 0)
