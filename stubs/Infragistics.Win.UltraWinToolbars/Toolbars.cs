@@ -581,7 +581,7 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         private Control dockWithinContainer;
         private int updating;
-        private bool initializing, pending;
+        private bool initializing, pending, changed;
         private readonly Dictionary<Control, string> contextMenus = new Dictionary<Control, string>();
 
         public UltraToolbarsManager() { Tools = new RootToolsCollection(this); Toolbars = new ToolbarsCollection(this); }
@@ -627,7 +627,8 @@ namespace Infragistics.Win.UltraWinToolbars
         public void BeginInit() => initializing = true;
         public void EndInit() { initializing = false; Invalidate(); }
         public void BeginUpdate() => updating++;
-        public void EndUpdate() { if (updating > 0 && --updating == 0) Invalidate(); }
+        /// <summary>Ends an update; the strips are rebuilt only if their structure changed meanwhile.</summary>
+        public void EndUpdate() { if (updating > 0 && --updating == 0 && changed) Invalidate(); }
 
         /// <summary>Shows the menu with the given key as the control's context menu.</summary>
         public void SetContextMenuUltra(Control control, string menuKey)
@@ -650,7 +651,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>Asks for the strips to be rebuilt (at once if the container has a window, else when it gets one).</summary>
         internal void Invalidate()
         {
-            if (initializing || updating > 0 || dockWithinContainer == null) return;
+            if (initializing || updating > 0 || dockWithinContainer == null) { changed = true; return; }
             if (pending) return;
             pending = true;
             if (dockWithinContainer.IsHandleCreated) dockWithinContainer.BeginInvoke((Action)Rebuild);
@@ -668,7 +669,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private void Rebuild()
         {
             BindAll();
-            pending = false;
+            pending = changed = false;
             var container = dockWithinContainer;
             if (container == null || container.IsDisposed) return;
             container.SuspendLayout();
@@ -688,7 +689,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
                 strip.Visible = tb.Visible;
                 tb.Strip = strip;
-                if (strip is MenuStrip ms && container is Form form && form.MainMenuStrip == null) form.MainMenuStrip = ms;
+                if (strip is MenuStrip ms && container is Form form && (form.MainMenuStrip == null || form.MainMenuStrip.IsDisposed)) form.MainMenuStrip = ms;
                 container.Controls.Add(strip);
             }
             foreach (var kv in contextMenus) SetContextMenuUltra(kv.Key, kv.Value);

@@ -2,10 +2,13 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Model;
 using Brivelin.CyApp;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.PlugIn;
+using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
 using Infragistics.Win.UltraWinToolbars;
@@ -123,6 +126,74 @@ namespace Tests.CyApp
 
 			Assert.Equal(entry.Key, clicked);
 			Assert.Throws<BaseArgumentOutOfRangeException>(() => window.AddPlugInMenuEntry(entry));
+		}
+
+		[Fact]
+		public void NewStoryIsUndoneAndRedoneFromTheEditMenu()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			BBuilding building = AECManager.GetEnvironment(Brivelin.CyCore.Application.ActiveDocument).CurrentBuilding;
+			PopupMenuTool editMenu = (PopupMenuTool)Toolbars.Tools["EditMenu"];
+
+			// As the project tree's "New story above" adds it.
+			BStory story = building.AddStory(new StoryTransferProperties(building.CurrentStory));
+			Assert.True(editMenu.Tools["Undo"].SharedProps.Enabled);
+
+			Click(editMenu.Tools["Undo"]);
+			Assert.DoesNotContain(story, building.Stories);
+			Assert.True(editMenu.Tools["Redo"].SharedProps.Enabled);
+
+			Click(editMenu.Tools["Redo"]);
+			Assert.Contains(story, building.Stories);
+		}
+
+		static ToolStripMenuItem Open(ToolStripItemCollection items, string text)
+		{
+			foreach (ToolStripItem item in items)
+				if (item.Text.Replace("&", "") == text)
+				{
+					((ToolStripMenuItem)item).ShowDropDown();
+					return (ToolStripMenuItem)item;
+				}
+			throw new ArgumentException(text);
+		}
+
+		[Fact]
+		public void PlugInEntryOfANestedMenuReachesItsHandler()
+		{
+			string clicked = null;
+			PlugInMenuEntry entry = new PlugInMenuEntry(null, "List test", MenuCategories.Output, SubMenuCategories.ReportsLists,
+				delegate(IView view, string key) { clicked = key; });
+			window.AddPlugInMenuEntry(entry);
+			System.Windows.Forms.Application.DoEvents();
+
+			// Output, Reports, Lists, the entry: as the user opens the menus.
+			ToolStripMenuItem output = Open(window.MainMenuStrip.Items, "Output");
+			ToolStripMenuItem lists = Open(Open(output.DropDownItems, "Reports").DropDownItems, "Lists");
+			foreach (ToolStripItem item in lists.DropDownItems)
+				if (item.Text == "List test")
+					item.PerformClick();
+			output.HideDropDown();
+
+			Assert.Equal(entry.Key, clicked);
+		}
+
+		[Fact]
+		public void LineToolMakesALineOfTwoClicksAndWaitsForTheNext()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			doc.ToolStack.Push(new Brivelin.PlugIns.Graphics2D.LineTool(doc, view.ActiveFoil), true);
+
+			foreach (int x in new[] { 100, 200 })
+				doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, x, 120, 0), (IViewMapGeo)view.ViewMap);
+
+			bool line = false;
+			foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
+				line |= obj is BaseLine;
+			Assert.True(line);
+			Assert.IsType<Brivelin.PlugIns.Graphics2D.LineTool>(doc.ToolStack.Peek());
 		}
 
 		[Fact]
