@@ -260,7 +260,10 @@ namespace Brivelin.CyCore
         PropertySets = AssignProperties,
         CopiedByUser = Copy,
         // Names of the surface editor.
-        Reshape = Transform, Array = Copy
+        Reshape = Transform, Array = Copy,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        EDITMODS_COORDINATE = Move, Mirror = MirrorByAxis, MirrorCopy = MirrorByAxis | Copy, UpdateRepresentation = AssignProperties,
+        UpdateProperties = AssignProperties, UpdateGeometry = Transform, Local = Move | RotateZ, New = Copy
     }
 
     /// <summary>
@@ -296,7 +299,9 @@ namespace Brivelin.CyCore
         /// <summary>
         /// Compatible plane.
         /// </summary>
-        CompatiblePlane = 0x0040
+        CompatiblePlane = 0x0040,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        MODIFICATION_BY_USER = Resize
     }
 
     /// <summary>
@@ -343,7 +348,13 @@ namespace Brivelin.CyCore
         // Names of the surface editor.
         RecreateModels = WaitCursor, OnlyBaseObjectsViewMans = WaitCursor,
         // Name of the diagnostics.
-        AnyVisualisation = WaitCursor
+        AnyVisualisation = WaitCursor,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        WindowManager = WaitCursor, UIView = WaitCursor, Suppress2DObjectViewMan = WaitCursor, VIEWMAN_ENABLE_PAINT = WaitCursor,
+        NotGeometrical = WaitCursor, TemporaryHideAndShow = WaitCursor, Voluntarily = WaitCursor, AUTO_INVALIDATE = WaitCursor,
+        virtualElements = WaitCursor, Elements3D = WaitCursor, TriggeredDraw = WaitCursor, FoilUpdate = WaitCursor,
+        InvertSeeThrough = WaitCursor, ClearVisibility = WaitCursor, Document = WaitCursor, View2D = WaitCursor, View3D = WaitCursor,
+        ViewMans = WaitCursor
     }
 
     /// <summary>

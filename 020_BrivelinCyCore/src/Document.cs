@@ -49,7 +49,10 @@ namespace Brivelin.CyCore
 			/// <summary>The names the element trees of Brivelin.CyAEC use: an undo entry item is created.</summary>
 			AddEntry = CreateItem, AddToTree = CreateItem,
 			/// <summary>Names of the diagnostics: removing with and without an undo entry item.</summary>
-			MUndo = CreateItem, DisableUndo = None };
+			MUndo = CreateItem, DisableUndo = None,
+			// Names of the constructional parts (walls, openings, ceilings, building tools).
+			WithoutUndo = None, Silent = None, Off = None, DontIncludeInUndo = None
+};
 		#endregion
 
 		#region fields

@@ -480,7 +480,13 @@ namespace Brivelin.CyCore
         Off = ClearCursor, Viewmap = InvalidateView, Offscreen = InvalidateView,
         Display = RedrawAllObjects, Select = DrawCursor,
         // Names the stair tools use: redraw the cursor, redraw the objects.
-        Draw = DrawCursor, Redraw = InvalidateView, Clipboard = InvalidateView, Regenerate = RedrawAllObjects
+        Draw = DrawCursor, Redraw = InvalidateView, Clipboard = InvalidateView, Regenerate = RedrawAllObjects,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        RECALCULATEOBJECT = RedrawAllObjects, AllViews = InvalidateView, SuggestNoRebuild = InvalidateView, Misc = InvalidateView,
+        WantUpdatedHdcRenderContext = InvalidateView, UR_MOVED = DrawCursor, CursorChange = DrawCursor, ANYTHING = InvalidateView,
+        TriggerEvent = InvalidateView, ContentsChanged = RedrawAllObjects, TransferPoint = DrawCursor, Undefined = InvalidateView,
+        ToolInit = DrawCursor, MousePos = DrawCursor, Show = InvalidateView, ANY = InvalidateView, VIEWMAN_ADD_OR_REMOVE = RedrawAllObjects,
+        changeData = RedrawAllObjects
     }
 
     /// <summary>

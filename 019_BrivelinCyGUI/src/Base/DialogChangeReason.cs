@@ -48,7 +48,9 @@ public enum DialogChangeReason : int
 	// Another node or the whole object was chosen on a page: the highlight in the preview changes.
 	NemTreeNodeSelected = VisualHelperChanged, Selection = VisualHelperChanged, ObjectChanged = VisualHelperChanged,
 	// Names of the surface editor.
-	Material = MaterialChanged, Dimensions = VisualParamChanged
+	Material = MaterialChanged, Dimensions = VisualParamChanged,
+	// Names of the constructional parts (walls, openings, ceilings, building tools).
+	Custom = VisualParamChanged
 }
 
 #endregion Enumerations

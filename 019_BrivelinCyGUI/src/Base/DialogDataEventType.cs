@@ -31,7 +31,9 @@ public enum DialogDataEventType
 	/// <summary>
 	/// The data changed outside a dialog: applied to the target object.
 	/// </summary>
-	DataChanged = AppliedToObject
+	DataChanged = AppliedToObject,
+	// Names of the constructional parts (walls, openings, ceilings, building tools).
+	ParametersChanged = AppliedToObject
 }
 
 #endregion Enumerations

@@ -79,7 +79,9 @@ public enum DialogCreateFlags : int
     Offset = PlaceYourSelf, Size = SizableArrow, Resizable = SizableArrow, Modal = CyModal,
     NoDefaultHandling = 0x40000000, Default = None,
     // The plan sheet's view choice: a modal dialog, released when it closes.
-    AutoRelease = None
+    AutoRelease = None,
+    // Names of the constructional parts (walls, openings, ceilings, building tools).
+    MakeResizable = SizableArrow, HavingApplyButton = ApplyButton, HavingCancelButton = None
 }
 
 #endregion Flags

@@ -42,7 +42,10 @@ namespace Brivelin.CyGUI.Base
         NominativePlural = Plural, PluralName = Plural, NounPlural = Plural,
         Normal = Singular,
         // Name of the diagnostics' element list.
-        Capital = Singular }
+        Capital = Singular,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        Lower = Singular
+}
 
     #region Event Handler
 

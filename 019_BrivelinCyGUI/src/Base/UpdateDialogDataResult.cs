@@ -80,6 +80,15 @@ namespace Brivelin.CyGUI.Base
         NotPossible = NoOperation, UpdateDialogDataNotAllowed = NoOperation, InitializationMissing = DataTypeInvalid,
         DialogDataInValid = DataTypeInvalid, DataSet = DialogUpdated,
         // Names of the surface pages.
-        FailedObjectNull = NoOperation, Void = NoOperation, UpdatedBaseData = DataValidated
+        FailedObjectNull = NoOperation, Void = NoOperation, UpdatedBaseData = DataValidated,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        GetData = DialogUpdated, ParameterError = DataTypeInvalid, NonSystemVisualChanged = DataValidated, NothingToUpdate = NoOperation,
+        DataUpdateNeeded = DataValidated, VisualUpdateNeeded = DataValidated, Exception = DataInvalid, DataTransfered = DataValidated,
+        NothingDone = NoOperation, DialogPageUpdated = DialogUpdated, NoSuchData = DataTypeInvalid, Succeeded = DataValidated,
+        ApplyDialogDataToData = DataValidated, Initialize = DialogUpdated, DataRead = DialogUpdated, DataWritten = DataValidated,
+        ConnectionRefused = NoOperation, InvalidProperties = DataTypeInvalid, HasModifiedDialogData = DataValidated,
+        HasUpdatedDialog = DialogUpdated, BUSY = NoOperation, ERROR = DataInvalid, ERROR_NOT_OK = DataInvalid, RedrawPage = DialogUpdated,
+        failed = DataInvalid, preInitialized = NoOperation, updated = DialogUpdated, initialized = DialogUpdated, Unknown = NoOperation,
+        NotTested = NoOperation, CheckPageData = DataValidated, PageDataChanged = DataValidated, DialogDataChanged = DataValidated
     }
 }

@@ -11,7 +11,10 @@ namespace Brivelin.CyGUI.Controls
     /// </summary>
     public enum CatalogCategoryType { Objects, Textures, Materials, Projects, Backgrounds, NormalMaps, Graphics2D, Patterns, AECElements,
         ProductSymbol, ProductTex1d, ProductTex2d, ProductMesh, ProductObjects = Objects, ProductTextures = Textures,
-        ProductMaterials = Materials, Product2D = Graphics2D, ProductAec = AECElements }
+        ProductMaterials = Materials, Product2D = Graphics2D, ProductAec = AECElements,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        FileIO = Objects, BasicObjectElementType2Description = AECElements, Opening = AECElements
+}
     public delegate void CatalogItemEventHandler(object sender, CatalogItemEventArgs e);
     public delegate void CatalogPathEventHandler(object sender, CatalogPathEventArgs e);
     public delegate void FileChangedEventHandler(object sender, FileChangedEventArgs e);

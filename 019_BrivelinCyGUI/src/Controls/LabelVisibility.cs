@@ -8,7 +8,10 @@ namespace Brivelin.CyGUI.Controls
     /// <summary>
     /// Default leaves the label display to the control; Never and Always override it.
     /// </summary>
-    public enum LabelVisibility { Default, Never, Always };
+    public enum LabelVisibility { Default, Never, Always,
+ // Names of the constructional parts (walls, openings, ceilings, building tools).
+ Hidden = Never
+};
 
     #endregion
 }

@@ -23,6 +23,8 @@ namespace Brivelin.CyGUI.Controls
         BaseLength = Length, LengthInputValue = Length,
         LengthLinear = Length, ldDistanceMed = Length,
         // Name of the surface pages.
-        UnitlessPositiveOrZero = Common
+        UnitlessPositiveOrZero = Common,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        CurrentLengthValueType = Length, Absolute = Length, eDistance = Length, General = Common, Angle360 = Angle
     }
 }

@@ -25,6 +25,8 @@ namespace Brivelin.CyGUI.Sketches
         /// Vertical down-wards
         /// </summary>
         VerticalDown = 90,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        BottomLeft = Horizontal
     }
 
     /// <summary>

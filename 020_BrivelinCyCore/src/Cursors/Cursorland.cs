@@ -24,7 +24,11 @@ namespace Brivelin.CyCore.Cursors
 			Rectangle,
 			Crosshair = CrossWire, Unidirectional = RubberLine,
 			// Cursors of the solid tools: one showing an element not yet built, one for loading.
-			_NotConstructedBuilding = None, Load = CrossWire
+			_NotConstructedBuilding = None, Load = CrossWire,
+			// Names of the constructional parts (walls, openings, ceilings, building tools).
+			circle = CrossWire, CURSOR_NONE = None, SnapFeedback = CrossWire, Form3D = CrossWire, prompt = None, Planecursor = CrossWire,
+			TargetCross = CrossWire, SimpleCursor = CrossWire, DotLine3D = RubberLine, MoveBuilding = CrossWire, SquareCursor = CrossWire,
+			Rectangular = Rectangle, MirrorBuilding = RubberLine, Object = CrossWire, Custom = CrossWire, AEC = CrossWire, Windowcursor = CrossWire
 		};
 
 		#region Variables Privees

@@ -38,7 +38,9 @@ namespace Brivelin.CyCore.PlugIn {
       // Names of the surface editor.
       Sub = PushButton,
       // Name of the diagnostics: a tool shown in menu and toolbar is a push button.
-      MenuAndToolbar = PushButton
+      MenuAndToolbar = PushButton,
+      // Names of the constructional parts: a tool with sub tools drops down, a tool attached to an element type is a button.
+      Simple = PopupButton, Attachable = PushButton
     }
 
     /// <summary>

@@ -39,7 +39,13 @@ namespace Brivelin.CyCore.Tools
 			// Names the stair tools use.
 			Active = GoOn, CanceledFinished = Cancelled,
 			// Name of the surface tools: a plane was chosen and handed down.
-        DoneWithData = Object
+        DoneWithData = Object,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        SUCCESSFUL = Done, UNSUCCESSFUL = Failed, Undefined = GoOn, Completed = Done, Ended = Done, RESULT_COMPLETE = Done,
+			RESULT_HALF_COMPLETE = GoOn, RESULT_CONTINUE = GoOn, Succeeded = Done, ok = Done, invalidInsert = GoOn, CanNotEnd = GoOn,
+			ChangeToolToNew = Done,
+			// Name of the wall tools: a wall was chosen.
+			ChooseWallTool__WallChosen = Done
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -61,7 +67,9 @@ namespace Brivelin.CyCore.Tools
 			// Name of the surface tools.
         ExclusiveX1 = Exclusive,
 			// Names of the surface editor.
-        Global = Exclusive
+        Global = Exclusive,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        allowed = Exclusive, Default = Exclusive, OnlyAEC = Exclusive, NotExclusive = NonExclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>

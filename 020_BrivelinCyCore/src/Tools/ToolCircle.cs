@@ -240,6 +240,9 @@ namespace Brivelin.CyCore.Tools
 		// --------------
 		
 		public enum CircleType { TwoPointsRadius, TwoPointsDiameter, ThreePoints, TwoPointsRectangle,
-			Center = TwoPointsRadius, RadMid = TwoPointsRadius, Diameter = TwoPointsDiameter, Rad2p = TwoPointsDiameter, D3p = ThreePoints }
+			Center = TwoPointsRadius, RadMid = TwoPointsRadius, Diameter = TwoPointsDiameter, Rad2p = TwoPointsDiameter, D3p = ThreePoints,
+			// Names of the constructional parts (walls, openings, ceilings, building tools).
+			RadiusDefinition = TwoPointsRadius
+}
 	}
 }

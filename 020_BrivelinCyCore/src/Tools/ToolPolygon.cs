@@ -34,7 +34,9 @@ namespace Brivelin.CyCore.Tools
             LastAutomaticallySetToFirstPoint = Closed, ClosedFixNumSlaves = Closed, Triangle = Closed,
             OpenPolygon = Open, OpenPolyCurve = Open, Poly = Closed, ClosedPolygon = Closed,
             // Names of the surface editor.
-            PolyLine = Open
+            PolyLine = Open,
+            // Names of the constructional parts (walls, openings, ceilings, building tools).
+            Surface = Closed
         }
 
         #endregion

@@ -23,7 +23,9 @@ namespace Brivelin.CyCore.Tools
          // The plan sheet's name of the axis-parallel rectangle by two corners.
          RECT_PARALLEL = TwoPoints,
          // Name of the surface tools.
-        Undefined = TwoPoints
+        Undefined = TwoPoints,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        Building = TwoPoints, Surface = TwoPoints, Rect = TwoPoints
       }
 
       #endregion

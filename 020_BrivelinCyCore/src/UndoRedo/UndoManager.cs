@@ -209,7 +209,10 @@ namespace Brivelin.CyCore.UndoRedo
             Standard = Changed, Group = Replace, Create = Inserted, End = Inserted,
             // Names of the plan sheet: a nested entry of the resize tool, a deletion.
             NESTED = Reshaped,
-            Delete = Deleted
+            Delete = Deleted,
+            // Names of the constructional parts (walls, openings, ceilings, building tools).
+            ElementChange = Changed, Construction = Changed, Sumup = Replace, Add = Inserted, Remove = Deleted, RedoOn = Inserted,
+            UndoRedo = Changed, ExecFunction = Changed
         }
 
         /// <summary>

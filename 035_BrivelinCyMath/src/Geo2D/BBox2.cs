@@ -23,6 +23,8 @@ namespace Brivelin.CyMath.Geo2D {
       None = 0,
       /// <summary>Method should react if bounding box is of zero size.</summary>
       ZeroSize = 1,
+      // Names of the constructional parts (walls, openings, ceilings, building tools).
+      CheckEmptySize = ZeroSize
     }
 
     /// <summary>

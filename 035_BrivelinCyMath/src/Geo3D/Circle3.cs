@@ -26,7 +26,9 @@ namespace Brivelin.CyMath.Geo3D
 			/// <summary>
 			/// Validation for zero size.
 			/// </summary>
-			ZeroSize = 1
+			ZeroSize = 1,
+			// Names of the constructional parts (walls, openings, ceilings, building tools).
+			CheckPlaneValue = ZeroSize
 		}
 
 		/// <summary>

@@ -172,7 +172,9 @@ namespace Brivelin.CyMath.Geo3D
 
 			/// <summary>Other names used by callers: the checks, the tidying, and all of them.</summary>
 			Checks = ZeroSize | Coplanar | SelfIntersecting, ApplyGeoStyle = RemoveDuplicates,
-			All = Checks | RemoveDuplicates
+			All = Checks | RemoveDuplicates,
+			// Names of the constructional parts (walls, openings, ceilings, building tools).
+			CheckCollinearities = RemoveDuplicates, CheckVertices = ZeroSize
 		}
 
 		#endregion UserValidationFlags enum

@@ -18,6 +18,9 @@ namespace Brivelin.CyAEC.Elements
 		TiefeWand = UnderBeam,
 		UpstandBeam = 7,
 		Torso = 8,
-		Shape = 9
+		Shape = 9,
+		// Names of the constructional parts (walls, openings, ceilings, building tools).
+		Bearer = UnderBeam, BearingOuterWall = Outer, OuterBeam = UnderBeam, InnerBeam = UpstandBeam, NonBearingWall = NotCarryingInner,
+		InnerFur = LightWeight
 	}
 }
