@@ -9,8 +9,6 @@ namespace Brivelin.PlugIns.ConstructionalParts
   using Brivelin.CyCore;
   using Brivelin.CyCore.Tools;
   using Brivelin.CyCore.Cursors;
-  using Brivelin.CyCore.Index;
-  using Brivelin.CyCore.Snapping;
 
   using Brivelin.CyAEC;
   using Brivelin.CyAEC.Elements;
@@ -24,21 +22,13 @@ namespace Brivelin.PlugIns.ConstructionalParts
   using Brivelin.CyAEC.Elements.Floor;
 
   using Brivelin.CyMath;
-  using Brivelin.CyMath.BasicDataTypes;
-  using Brivelin.CyMath.BasicGeometry;
-  using Brivelin.CyMath.AnalyticGeometry;
   
   using Brivelin.PrilaZo;
-  using Brivelin.PrilaZo.Notification;
-  using Brivelin.PrilaZo.Styles.Predefined;
-  using Brivelin.PrilaZo.Units;
   using Brivelin.PrilaZo.IO;
 
   using Brivelin.CyGUI.Base;
 
   using Brivelin.CyVisu;
-  using Brivelin.CyVisu.Visualization;
-  using Brivelin.CyVisu.Graph;
   using Brivelin.CyPlugIn;
 
   using Brivelin.PlugIns.ConstructionalParts.Wall;

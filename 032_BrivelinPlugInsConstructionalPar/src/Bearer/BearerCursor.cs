@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyVisu.Definition;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Tools;

@@ -14,8 +14,6 @@ using Brivelin.CyAEC.Elements.Chimney;
 using Brivelin.CyAEC.Materials;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Graphics3D;
-using Brivelin.CyCore.Primitives;
-using Brivelin.CyCore.Primitives.V2D;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;

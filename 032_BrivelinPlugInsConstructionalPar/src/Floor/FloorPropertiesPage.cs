@@ -7,13 +7,10 @@ namespace Brivelin.PlugIns.ConstructionalParts.Floor
 
 	using Brivelin.CyCore.Graphics3D;
 	using Brivelin.CyGUI.Controls;
-	using Brivelin.CyGUI.Requestor;
 	using Brivelin.CyGUI.Drawing;
 	using Brivelin.CyGUI.Base;
-	using Brivelin.CyGUI.Dialogs;
 	using Brivelin.CyAEC.Elements;
 	using Brivelin.CyAEC.Materials;
-	using Brivelin.CyAEC.Requestor;
 	using Brivelin.CyAEC.Elements.Layer;
 
 	using BaseFloorProperties = Brivelin.CyAEC.Elements.Floor.BaseFloorProperties;

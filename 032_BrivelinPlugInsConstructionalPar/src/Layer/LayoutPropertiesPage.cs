@@ -3,19 +3,14 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-using Brivelin.CyCore.Dialogs;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Dialogs;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyAEC.AECFile.Layer;
-using Brivelin.CyAEC.Controls.Layer;
 using Brivelin.CyAEC.Materials;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Layer;
-using Brivelin.CyAEC.Elements.Geometry;
 
 namespace Brivelin.PlugIns.ConstructionalParts.Layer
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Forms;
 using System.ComponentModel;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.NonModalDialogs;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Openings;

@@ -14,7 +14,6 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
   using Brivelin.CyVisu;
   using Brivelin.CyVisu.Collections;
   using Brivelin.CyVisu.Public;
-  using Brivelin.PlugIns.ConstructionalParts.Properties;
 
   /// <summary>
   /// Tool that places doors into walls; the door used for preview lives in cursoringObject until a

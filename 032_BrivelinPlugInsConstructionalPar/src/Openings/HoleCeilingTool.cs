@@ -12,7 +12,6 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
   using Brivelin.CyMath;
   using Brivelin.CyMath.Collections;
   using Brivelin.PrilaZo;
-  using Brivelin.PlugIns.ConstructionalParts.Properties;
 
   public class HoleCeilingTool : CeilingElementTool
   {

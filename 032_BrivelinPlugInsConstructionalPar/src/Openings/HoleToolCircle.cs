@@ -5,7 +5,6 @@ using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
-using Brivelin.CyCore.CommonTypes;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Openings;

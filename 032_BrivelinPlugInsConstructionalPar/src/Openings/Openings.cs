@@ -3,8 +3,6 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Openings;
 using Brivelin.CyAEC.Elements.Wall;
-using Brivelin.CyAEC.UndoRedo.Elements.Openings;
-using Brivelin.CyAEC.UndoRedo.Elements.Wall;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Cursors;
@@ -15,14 +13,12 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.UndoRedo.Collections;
 using Brivelin.CyPlugIn;
 using Brivelin.PrilaZo;
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Collections;
 using Brivelin.CyVisu.Public;
 using Infragistics.Win.UltraWinEditors;
-using Brivelin.CyGUI.Contour;
 using Brivelin.PlugIns.ConstructionalParts.Openings;
 
 namespace Brivelin.PlugIns.ConstructionalParts.Openings

@@ -8,7 +8,7 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Util;
+using static Brivelin.CyMath.Util;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyGUI.Sketches;
 using Infragistics.Win;

@@ -11,7 +11,6 @@ using Brivelin.CyCore;
 using Brivelin.CyMath;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.PrilaZo.Tools;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyAEC;

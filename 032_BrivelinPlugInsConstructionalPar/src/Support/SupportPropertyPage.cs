@@ -9,18 +9,14 @@ using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyGUI.Renderers;
 using Brivelin.CyMath;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Graphics3D;
-using Brivelin.CyCore.MaterialDialog;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.Text;
 using Brivelin.CyCore.UndoRedo;
-using Brivelin.CyCore.Visualization;
 using Brivelin.CyCore.Collections;
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Events;
 using Brivelin.PrilaZo.Windows.Forms;
 
 namespace Brivelin.PlugIns.ConstructionalParts.Support

@@ -2,14 +2,12 @@ using System;
 
 using Brivelin.CyGUI;
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Events;
 using Brivelin.PrilaZo.Windows.Forms;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Base;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Tools;
 using Brivelin.CySolid;

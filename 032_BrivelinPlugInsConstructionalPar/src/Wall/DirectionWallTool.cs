@@ -1,7 +1,6 @@
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Visualization;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyAEC.Elements.Wall;

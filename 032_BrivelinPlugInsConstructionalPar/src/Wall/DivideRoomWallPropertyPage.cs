@@ -2,7 +2,6 @@
 
 using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Base.Controls;
 using Brivelin.CyGUI.Drawing;
 
 

@@ -12,7 +12,6 @@ using Brivelin.CyCore.Tools;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
-using Brivelin.CyPlugIn.Events;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 

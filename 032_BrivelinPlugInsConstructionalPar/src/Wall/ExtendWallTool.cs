@@ -10,7 +10,6 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 	using Brivelin.CyCore.Collections;
 	using Brivelin.CyCore.Cursors;
 	using Brivelin.CyCore.Tools;
-	using Brivelin.CyCore.UI.SnappingProviders;
 	using Brivelin.CyMath;
 	using Brivelin.CyMath.Geo3D;
 	using Brivelin.CyPlugIn;

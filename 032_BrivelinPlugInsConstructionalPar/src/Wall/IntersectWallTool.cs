@@ -7,7 +7,6 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Model;
-using Brivelin.CyAEC.ViewMan;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Tools;

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.Elements;
-using Brivelin.CyCore.Shapes;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyMath;

@@ -3,27 +3,18 @@ using System.Windows.Forms;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Wall;
-using Brivelin.CyAEC.Dialogs.WallRelatedEditing;
-using Brivelin.CyAEC.Dialogs.Wall;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.Gateways.IFoil;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.GraphicalWorkbench;
-using Brivelin.CyCore.Gateways.Application;
 using Brivelin.CyCore.UndoRedo;
-using Brivelin.CyCore.CoordinateSystem;
 using Brivelin.CyCore.Serialization;
-using Brivelin.CyCore.Layouts;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Geo2D;
-using Brivelin.CyMath.Transformation;
 using Brivelin.CyMath.Collections;
 using Brivelin.PrilaZo;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Dialogs;
 
 namespace Brivelin.PlugIns.ConstructionalParts.Wall
 {

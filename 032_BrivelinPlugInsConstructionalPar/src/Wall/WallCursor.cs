@@ -2,22 +2,15 @@ using System;
 using System.Drawing;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Input;
 using Brivelin.CyMath;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyPlugIn;
-using Brivelin.CyMelvaTix;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Figures;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Snap;
-using Brivelin.CyMelvaTix.Roof;
-using Brivelin.CyMelvaTix.Public;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyRoof.Tools;
 
 namespace Brivelin.PlugIns.ConstructionalParts.Wall
 {

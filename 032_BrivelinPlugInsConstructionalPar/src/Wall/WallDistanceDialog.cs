@@ -4,22 +4,14 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Brivelin.CyMath;
 using Brivelin.CyGUI;
-using Brivelin.CyGUI.BIM;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Input;
-using Brivelin.CyGUI.UndoRedo;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyMelvaTix;
-using Brivelin.CyMelvaTix.Public;
-using Brivelin.CyMelvaTix.Public.Command;
-using Brivelin.CyMelvaTix.Parts;
 using Brivelin.CyPlugIn;
 using Brivelin.CyRoof;
-using Brivelin.CyRoof.Public;
 
 namespace Brivelin.PlugIns.ConstructionalParts.Wall
 {

@@ -50,5 +50,13 @@ namespace Brivelin.CyAEC.Elements
 		{
 			return new BaseDoor(this);
 		}
+
+		/// <summary>
+		/// The size of the door's model file, or null.
+		/// </summary>
+		public Vector3 ObjectSize
+		{
+			get { return ModelSize(DoorProps == null ? null : DoorProps.ObjectFile); }
+		}
 	}
 }

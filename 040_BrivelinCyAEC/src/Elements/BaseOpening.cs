@@ -385,5 +385,17 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The extents of the model file an opening shows (x width, y depth, z height), or null
+		/// when it has none or the file cannot be loaded.
+		/// </summary>
+		protected static Vector3 ModelSize(string objectFile)
+		{
+			if (string.IsNullOrEmpty(objectFile))
+				return null;
+			ISceneNode node = SceneManager.LoadSceneNode(objectFile);
+			return node == null ? null : node.GetWorldExtends();
+		}
 	}
 }

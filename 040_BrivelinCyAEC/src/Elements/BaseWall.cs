@@ -344,9 +344,9 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// True for walls inside the building: all but outer walls.
 		/// </summary>
-		public bool IsInnerWall
+		public bool IsInnerWall()
 		{
-			get { return WallProps.WallType != WallType.Outer; }
+			return WallProps.WallType != WallType.Outer;
 		}
 
 		/// <summary>
@@ -466,6 +466,7 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public override void ConstructSolidGeometry()
 		{
+			WallProps.Length = Length;
 			ClearSolidGeometry();
 			solidFacePolys.Clear();
 			DisposeVisualizationObject(false);
@@ -742,7 +743,7 @@ namespace Brivelin.CyAEC.Elements
 			}
 			V2DObjectBehaviorFlags flags = V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable;
 			foreach (Poly2 piece in GetPlanOutlines())
-				viewMan.InsertPoly2(this, piece, WallProps.WallFaceLineProps, FillProperties.DefaultHatch, flags, drawingPriority);
+				viewMan.InsertPoly2(this, piece, WallProps.WallFaceLineProps[0], FillProperties.DefaultHatch, flags, drawingPriority);
 			if (showTopViewEdges)
 				viewMan.InsertPoly2(this, topViewEdges, new LineProperties(LineStyle.Solid, 0.5f, System.Drawing.Color.Red), FillProperties.Empty, V2DObjectBehaviorFlags.Visible, drawingPriority + 1);
 			Line3 reference = null;
@@ -835,6 +836,12 @@ namespace Brivelin.CyAEC.Elements
 		protected override void OnAppliedData(AppliedDataEventArgs eventArgs)
 		{
 			base.OnAppliedData(eventArgs);
+			double length = WallProps.Length;
+			if (length > 0.0 && Math.Abs(length - Length) > Tolerance)
+			{
+				Length = length;
+				AdjustLength();
+			}
 			BFoil foil = Foil;
 			if (foil != null)
 				WallIntersector.AddOneWall(this, foil, IntersectionMode.Layout, false, false, new BaseObjectCollList());

@@ -126,26 +126,31 @@ namespace Brivelin.CyAEC.Elements.Layer
 		}
 
 		/// <summary>
-		/// Inserts a copy of the layer at the index before it, with the same width.
+		/// Inserts a copy of the layer at the index, with the same width, at the target index (the
+		/// index itself puts it before the layer, the next index after it).
 		/// </summary>
-		public void InsertLayerFromIndex(int index)
+		public void InsertLayerFromIndex(int index, int targetIndex)
 		{
 			if (index < 0 || index >= layers.Count)
 				throw new BaseArgumentOutOfRangeException("index", index, "No layer at this index.");
-			layers.Insert(index, new BaseLayer(layers[index]));
+			if (targetIndex < 0 || targetIndex > layers.Count)
+				throw new BaseArgumentOutOfRangeException("targetIndex", targetIndex, "No place for a layer at this index.");
+			layers.Insert(targetIndex, new BaseLayer(layers[index]));
 			UpdateLayoutChanges();
 		}
 
 		/// <summary>
-		/// Swaps the layer at the index with the next one.
+		/// Swaps the layers at the two indices.
 		/// </summary>
-		public void SwapLayer(int index)
+		public void SwapLayer(int index, int otherIndex)
 		{
-			if (index < 0 || index + 1 >= layers.Count)
-				throw new BaseArgumentOutOfRangeException("index", index, "No layer follows this index.");
+			if (index < 0 || index >= layers.Count)
+				throw new BaseArgumentOutOfRangeException("index", index, "No layer at this index.");
+			if (otherIndex < 0 || otherIndex >= layers.Count)
+				throw new BaseArgumentOutOfRangeException("otherIndex", otherIndex, "No layer at this index.");
 			BaseLayer layer = layers[index];
-			layers[index] = layers[index + 1];
-			layers[index + 1] = layer;
+			layers[index] = layers[otherIndex];
+			layers[otherIndex] = layer;
 			UpdateLayoutChanges();
 		}
 

@@ -29,7 +29,8 @@ namespace Brivelin.CyAEC.Elements.Wall
 		private List<double> panelingThickness = new List<double>(new double[] { 0.0 });
 		private Vector3 centerLineAdjustment = new Vector3();
 		private IntersectionMode intersectionMode = IntersectionMode.Layout;
-		private LineProperties wallFaceLineProps;
+		private List<LineProperties> wallFaceLineProps;
+		private double length;
 		private LineProperties revealLineProps;
 		private bool instance;
 
@@ -46,7 +47,9 @@ namespace Brivelin.CyAEC.Elements.Wall
 			this.instance = instance;
 			wallType = (WallType)subType;
 			thickness = DefaultThickness(wallType);
-			wallFaceLineProps = new LineProperties(LineStyle.Solid, 0.35f, Color.Black);
+			wallFaceLineProps = new List<LineProperties>();
+			wallFaceLineProps.Add(new LineProperties(LineStyle.Solid, 0.35f, Color.Black));
+			wallFaceLineProps.Add(new LineProperties(LineStyle.Solid, 0.35f, Color.Black));
 			revealLineProps = new LineProperties(LineStyle.Solid, 0.18f, Color.Black);
 		}
 
@@ -55,7 +58,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 		{
 			if (source == null)
 				throw new BaseArgumentNullException("source");
-			wallFaceLineProps = new LineProperties();
+			wallFaceLineProps = new List<LineProperties>();
 			revealLineProps = new LineProperties();
 			source.CopyValuesTo(this);
 			instance = source.instance;
@@ -73,9 +76,10 @@ namespace Brivelin.CyAEC.Elements.Wall
 			panelingThickness = (List<double>)info.GetValue("PanelingThickness", typeof(List<double>));
 			centerLineAdjustment = (Vector3)info.GetValue("CenterLineAdjustment", typeof(Vector3));
 			intersectionMode = (IntersectionMode)info.GetInt32("IntersectionMode");
-			wallFaceLineProps = (LineProperties)info.GetValue("WallFaceLineProps", typeof(LineProperties));
+			wallFaceLineProps = (List<LineProperties>)info.GetValue("WallFaceLineProps", typeof(List<LineProperties>));
 			revealLineProps = (LineProperties)info.GetValue("RevealLineProps", typeof(LineProperties));
 			instance = info.GetBoolean("Instance");
+			length = info.GetDouble("Length");
 		}
 
 		public WallType WallType
@@ -157,7 +161,10 @@ namespace Brivelin.CyAEC.Elements.Wall
 			set { intersectionMode = value; }
 		}
 
-		public LineProperties WallFaceLineProps
+		/// <summary>
+		/// The lines of the wall's faces in the plan, one per face.
+		/// </summary>
+		public List<LineProperties> WallFaceLineProps
 		{
 			get { return wallFaceLineProps; }
 		}
@@ -254,7 +261,8 @@ namespace Brivelin.CyAEC.Elements.Wall
 			props.panelingThickness = new List<double>(panelingThickness);
 			props.centerLineAdjustment.CopyValuesFrom(centerLineAdjustment);
 			props.intersectionMode = intersectionMode;
-			props.wallFaceLineProps.CopyValuesFrom(wallFaceLineProps);
+			props.length = length;
+			props.wallFaceLineProps = wallFaceLineProps.ConvertAll(l => new LineProperties(l));
 			props.revealLineProps.CopyValuesFrom(revealLineProps);
 		}
 
@@ -276,8 +284,47 @@ namespace Brivelin.CyAEC.Elements.Wall
 			info.AddValue("CenterLineAdjustment", centerLineAdjustment);
 			info.AddValue("IntersectionMode", (int)intersectionMode);
 			info.AddValue("WallFaceLineProps", wallFaceLineProps);
+			info.AddValue("Length", length);
 			info.AddValue("RevealLineProps", revealLineProps);
 			info.AddValue("Instance", instance);
+		}
+
+		/// <summary>
+		/// The wall's length: kept with the wall's axis, and a new value set on the wall's page
+		/// moves the wall's end.
+		/// </summary>
+		public double Length
+		{
+			get { return length; }
+			set { length = value; }
+		}
+
+		/// <summary>
+		/// The name of a wall type, for the list of types.
+		/// </summary>
+		public string GetTypeDescription(int type)
+		{
+			return ResourceHelper.GetString("strWallType" + ((WallType)type).ToString());
+		}
+
+		/// <summary>
+		/// The name of the wall's material at the index: its left face, its right face, its core
+		/// (isCoreMaterial set) or one of its layers.
+		/// </summary>
+		public string GetMatWallFaceDescription(int index, ref bool isCoreMaterial)
+		{
+			isCoreMaterial = index == 2;
+			switch (index)
+			{
+				case 0:
+					return ResourceHelper.GetString("strWallFaceLeft");
+				case 1:
+					return ResourceHelper.GetString("strWallFaceRight");
+				case 2:
+					return ResourceHelper.GetString("strWallCore");
+				default:
+					return String.Format(ResourceHelper.GetString("strWallLayer"), index - 2);
+			}
 		}
 	}
 }

@@ -43,7 +43,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 
 		public override void Insert2DRep(ViewMan2D viewMan)
 		{
-			LineProperties line = new LineProperties(WallProps.WallFaceLineProps);
+			LineProperties line = new LineProperties(WallProps.WallFaceLineProps[0]);
 			line.PenStyle = PenStyle.Dash;
 			viewMan.InsertLineSegment(this, centerLine.p1, centerLine.p2, line,
 				V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable, drawingPriority);

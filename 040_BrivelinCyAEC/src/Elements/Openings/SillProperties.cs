@@ -1,0 +1,102 @@
+using System;
+using System.Runtime.Serialization;
+using Brivelin.CyAEC.Materials;
+using Brivelin.CyGUI.Base;
+
+namespace Brivelin.CyAEC.Elements.Openings
+{
+	/// <summary>
+	/// The sills of a window: one inside and one outside, each with its material.
+	/// </summary>
+	[Serializable]
+	public class SillProperties : AECProperties
+	{
+		private SillData inside = new SillData(SillType.None);
+		private SillData outside = new SillData(SillType.Sill);
+		private int insideMaterial;
+		private int outsideMaterial = 1;
+
+		public SillProperties(Type baseObjectType, int subType)
+			: base(baseObjectType, subType)
+		{
+			CreateDefaultMaterials();
+		}
+
+		public SillProperties(SillProperties source)
+			: base(source)
+		{
+			source.CopyValuesTo(this);
+		}
+
+		protected SillProperties(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			inside = (SillData)info.GetValue("Inside", typeof(SillData));
+			outside = (SillData)info.GetValue("Outside", typeof(SillData));
+			insideMaterial = info.GetInt32("InsideMaterial");
+			outsideMaterial = info.GetInt32("OutsideMaterial");
+		}
+
+		public SillData Inside
+		{
+			get { return inside; }
+		}
+
+		public SillData Outside
+		{
+			get { return outside; }
+		}
+
+		/// <summary>
+		/// Index of the inside sill's material in <see cref="AECProperties.Materials"/>.
+		/// </summary>
+		public int InsideMaterial
+		{
+			get { return insideMaterial; }
+			set { insideMaterial = value; }
+		}
+
+		/// <summary>
+		/// Index of the outside sill's material in <see cref="AECProperties.Materials"/>.
+		/// </summary>
+		public int OutsideMaterial
+		{
+			get { return outsideMaterial; }
+			set { outsideMaterial = value; }
+		}
+
+		/// <summary>
+		/// An inside and an outside sill material.
+		/// </summary>
+		public override void CreateDefaultMaterials()
+		{
+			base.CreateDefaultMaterials();
+			Materials.Add(AECMaterial.Standard[4]);
+			Materials.Add(AECMaterial.Standard[3]);
+		}
+
+		public override void CopyValuesTo(CyDialogData destination)
+		{
+			base.CopyValuesTo(destination);
+			SillProperties props = (SillProperties)destination;
+			props.inside = new SillData(inside);
+			props.outside = new SillData(outside);
+			props.insideMaterial = insideMaterial;
+			props.outsideMaterial = outsideMaterial;
+		}
+
+		public override object Clone()
+		{
+			return new SillProperties(this);
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("Inside", inside);
+			info.AddValue("Outside", outside);
+			info.AddValue("InsideMaterial", insideMaterial);
+			info.AddValue("OutsideMaterial", outsideMaterial);
+		}
+	}
+}
