@@ -3084,5 +3084,13 @@ namespace Brivelin.CyCore
             }
         }
         #endregion
+
+        /// <summary>
+        /// Applies edited properties to the object outside a dialog (a tool's template element).
+        /// </summary>
+        public bool ApplyDataToObject(IList dataObjects)
+        {
+            return ApplyDataToObject(dataObjects, null);
+        }
     }
 }

@@ -66,5 +66,11 @@ namespace Brivelin.CyCore {
 			}
 			return found;
 		}
+
+		/// <summary>The properties registered for a sub type given unsigned (the chimney tools).</summary>
+		public BasePropertiesCollList FindBasePropertiesList(System.Type baseObjectType, uint subType)
+		{
+			return FindBasePropertiesList(baseObjectType, (int)subType);
+		}
 	}
 }

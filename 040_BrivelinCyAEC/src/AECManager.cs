@@ -282,5 +282,40 @@ namespace Brivelin.CyAEC
 		}
 
 		#endregion
+
+		private static bool clippingEnabled = true;
+
+		/// <summary>
+		/// True while the views cut the building at the story's height.
+		/// </summary>
+		public static bool ClippingEnabled
+		{
+			get { return clippingEnabled; }
+		}
+
+		/// <summary>
+		/// Stops cutting the building at the story's height while elements are exchanged; true
+		/// when it was on (the caller turns it on again then).
+		/// </summary>
+		public static bool DisableClipping()
+		{
+			bool wasEnabled = clippingEnabled;
+			clippingEnabled = false;
+			return wasEnabled;
+		}
+
+		public static void EnableClipping()
+		{
+			clippingEnabled = true;
+		}
+
+		/// <summary>
+		/// Draws the document's views anew with the clipping as it is now.
+		/// </summary>
+		public static void UpdateClipping(Document doc)
+		{
+			if (doc != null)
+				doc.UpdateAllViews(ViewUpdateReason.RedrawAllObjects, null);
+		}
 	}
 }

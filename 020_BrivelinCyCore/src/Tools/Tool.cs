@@ -45,7 +45,9 @@ namespace Brivelin.CyCore.Tools
 			RESULT_HALF_COMPLETE = GoOn, RESULT_CONTINUE = GoOn, Succeeded = Done, ok = Done, invalidInsert = GoOn, CanNotEnd = GoOn,
 			ChangeToolToNew = Done,
 			// Name of the wall tools: a wall was chosen.
-			ChooseWallTool__WallChosen = Done
+			ChooseWallTool__WallChosen = Done,
+			// Names of the opening tools: the element could not be made.
+			Error = Failed, Crash = Failed
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -69,7 +71,9 @@ namespace Brivelin.CyCore.Tools
 			// Names of the surface editor.
         Global = Exclusive,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
-        allowed = Exclusive, Default = Exclusive, OnlyAEC = Exclusive, NotExclusive = NonExclusive
+        allowed = Exclusive, Default = Exclusive, OnlyAEC = Exclusive, NotExclusive = NonExclusive,
+        // Name of the split wall tool.
+        ClosesPrevious = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
@@ -389,6 +393,13 @@ namespace Brivelin.CyCore.Tools
 		public void DrawOldCursor(Graphics graphics, IViewMapGeo viewMap)
 		{
 			if (cursor != null && cursor.DrawOldCursor) cursor.Draw(graphics, viewMap, lastCurrentPoint);
+		}
+
+		/// <summary>Drops the toggle offsets, e.g. before the tool's element gives new ones.</summary>
+		protected void ResetToggleOffsets()
+		{
+			toggleOffsets.Clear();
+			toggleIndex = 0;
 		}
 	}
 }

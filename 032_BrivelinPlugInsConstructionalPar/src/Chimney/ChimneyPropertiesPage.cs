@@ -1,3 +1,4 @@
+using CyUtil = Brivelin.PrilaZo;
 using System;
 using System.ComponentModel;
 using System.Drawing;

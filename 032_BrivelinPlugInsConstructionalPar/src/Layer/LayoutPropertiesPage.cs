@@ -6,6 +6,7 @@ using System.Drawing;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyGUI.Drawing;
+using Brivelin.CyAEC.Controls.Layer;
 using Brivelin.CyAEC.Materials;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.Graphics2D;
@@ -64,7 +65,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Layer
 				this.preInitText = resources.GetString("$this.Text");
 			}
 			else
-				InitializeDialog();
+				InitializeComponent();
 		}
 
 		/// <summary>
@@ -247,7 +248,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Layer
 		public override void PostInitialize()
 		{
 			base.PostInitialize();
-			InitializeDialog();
+			InitializeComponent();
 		}
 
 		protected override void OnInitDialogPage(object sender, CyInitDialogEventArgs e)

@@ -14,6 +14,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
   using Brivelin.CyVisu;
   using Brivelin.CyVisu.Collections;
   using Brivelin.CyVisu.Public;
+  using ResourceHelper = Brivelin.PlugIns.ConstructionalParts.ResourceHelper;
 
   /// <summary>
   /// Tool that places doors into walls; the door used for preview lives in cursoringObject until a

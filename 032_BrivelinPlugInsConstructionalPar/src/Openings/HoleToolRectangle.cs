@@ -1,3 +1,4 @@
+using CyUtil = Brivelin.PrilaZo;
 namespace Brivelin.PlugIns.ConstructionalParts.Openings
 {
 	/// <summary>

@@ -14,6 +14,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 	using Brivelin.CyMath.Geo3D;
 	using Brivelin.CyPlugIn;
 	using Brivelin.PrilaZo;
+	using Application = Brivelin.CyCore.Application;
+	using ResourceHelper = Brivelin.PlugIns.ConstructionalParts.ResourceHelper;
 
 	/// <summary>
 	/// Summary description for ExtendWallTool.

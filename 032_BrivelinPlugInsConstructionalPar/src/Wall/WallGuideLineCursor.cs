@@ -44,7 +44,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 
 					// The viewport diagonal gives a length long enough that the guide line reaches
 					// past the screen edges both ways.
-					viewMap2D.ViewPortViewManC(ref leftTopManC, ref rightBottomManC);
+					viewMap2D.ViewPortViewManC(out leftTopManC, out rightBottomManC);
 					double distance = leftTopManC.GetDistanceTo(rightBottomManC);
 
 					// マウスポインタの位置から入力方向と逆方向に画面外に伸びるまでの直線

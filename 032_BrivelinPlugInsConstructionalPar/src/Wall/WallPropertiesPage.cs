@@ -232,7 +232,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 			}
 			else
 			{
-				InitializeControls();
+				InitializeComponent();
 			}
 		}
 
@@ -242,7 +242,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 		public override void PostInitialize()
 		{
 			base.PostInitialize();
-			InitializeControls();
+			InitializeComponent();
 		}
 
 		/// <summary>

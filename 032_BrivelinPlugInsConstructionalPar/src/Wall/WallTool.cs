@@ -28,7 +28,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
         public enum CursorType
         {
             TwoPoints,
-            TwoPointsSequenced
+            TwoPointsSequenced,
+            // Name of the bearer tool: one bearer from a start and an end point, then anew.
+            OneStartOneEndPointSequenced = TwoPoints
         }
 
         public enum InputMode

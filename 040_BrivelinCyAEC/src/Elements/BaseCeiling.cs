@@ -74,5 +74,18 @@ namespace Brivelin.CyAEC.Elements
 		{
 			return new BaseCeiling(this);
 		}
+
+		/// <summary>
+		/// Cuts a hole through the ceiling: its plan outline becomes a hole of the slab.
+		/// </summary>
+		public override int AddChildElement(IAECElement childElement, bool undoRedo)
+		{
+			BaseHole hole = childElement as BaseHole;
+			if (hole == null)
+				return base.AddChildElement(childElement, undoRedo);
+			AddHole(hole.GetPlanContour());
+			hole.Parent = this;
+			return Children.IndexOf(hole);
+		}
 	}
 }

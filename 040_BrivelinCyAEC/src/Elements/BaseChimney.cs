@@ -1,10 +1,13 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.Chimney;
+using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.CySolid;
 using Brivelin.CyVisu.Public;
 using Brivelin.PrilaZo;
@@ -144,6 +147,52 @@ namespace Brivelin.CyAEC.Elements
 		public override void OnDeserializationFinished()
 		{
 			base.OnDeserializationFinished();
+			ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// Takes the chimney's height from the roofs over it when its height is given above the
+		/// ridge: it rises RidgeHeight above their highest point. With a fixed height, or no roof
+		/// over it, the height stays.
+		/// </summary>
+		public void AssignWithRoof()
+		{
+			if (ChimneyProps.FixedHeight || objectDocument == null)
+				return;
+			BEnvironment environment = AECManager.GetEnvironment(objectDocument);
+			if (environment == null)
+				return;
+			Vector3 origin = transformation.Matrix.Origin;
+			Vector2 position = new Vector2(origin);
+			double ridge = double.MinValue;
+			foreach (BBuilding building in environment.Buildings)
+			{
+				foreach (BStory story in building.Stories)
+				{
+					foreach (IBaseObject foil in story.Foils.BaseObjectList)
+					{
+						BGroup group = foil as BGroup;
+						if (group == null)
+							continue;
+						foreach (IBaseObject obj in group.BaseObjectList)
+						{
+							AECRoofElement roof = obj as AECRoofElement;
+							if (roof == null)
+								continue;
+							foreach (Poly3 poly in roof.GetRoofPolygons())
+							{
+								if (!new Poly2(poly).IsPointInside(position))
+									continue;
+								foreach (Vector3 point in poly.Points)
+									ridge = Math.Max(ridge, point.z);
+							}
+						}
+					}
+				}
+			}
+			if (ridge == double.MinValue)
+				return;
+			ChimneyProps.Height = ridge + ChimneyProps.RidgeHeight - origin.z;
 			ConstructSolidGeometry();
 		}
 	}

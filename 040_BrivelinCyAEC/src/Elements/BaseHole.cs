@@ -5,6 +5,8 @@ using Brivelin.CyAEC.Elements.Openings;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo2D;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -14,19 +16,60 @@ namespace Brivelin.CyAEC.Elements
 	[Serializable]
 	public class BaseHole : BaseOpening
 	{
+		/// <summary>
+		/// Segments of a round hole's outline.
+		/// </summary>
+		private const int CircleSegments = 32;
+
+		private HoleType holeType = HoleType.Wall;
+		private BaseOpeningElementContour contour;
+
 		public BaseHole(Document doc, BaseWall wall, BStory story, Vector3 insertionPoint, System.Collections.IEnumerable properties, bool cloneProperties)
 			: base(doc, wall, story, insertionPoint, properties, cloneProperties)
 		{
 		}
 
+		/// <summary>
+		/// A hole for a wall or a ceiling, not yet in its parent: the caller inserts it there.
+		/// </summary>
+		/// <param name="doc">The document.</param>
+		/// <param name="parent">The wall or ceiling the hole is meant for (inserted by the caller), or null.</param>
+		/// <param name="contour">The outline drawn by the user, or null for the outline of the properties.</param>
+		/// <param name="transformation">Placement of the hole, or null.</param>
+		/// <param name="refNormal">The side the hole faces, or null.</param>
+		/// <param name="properties">The hole's properties.</param>
+		/// <param name="holeType">Wall or ceiling hole.</param>
+		/// <param name="cloneProperties">True to keep copies of the properties.</param>
+		public BaseHole(Document doc, AECElement parent, BaseOpeningElementContour contour, Transform3D transformation, Vector3 refNormal, System.Collections.IEnumerable properties, HoleType holeType, bool cloneProperties)
+			: base(doc, null, null, Vector3.zeroVector, properties, cloneProperties)
+		{
+			this.holeType = holeType;
+			this.contour = contour;
+			if (contour != null && contour.Polys.Count > 0)
+			{
+				BBox2 box = contour.GetBBox();
+				Width = box.Width;
+				if (holeType == HoleType.Wall)
+					Height = box.Height;
+			}
+			if (refNormal != null)
+				RefNormalRotationZ = GetNormalRotationZ(refNormal);
+			if (transformation != null)
+				this.transformation.CopyValuesFrom(transformation);
+		}
+
 		public BaseHole(BaseHole source)
 			: base(source)
 		{
+			holeType = source.holeType;
+			contour = source.contour;
 		}
 
 		protected BaseHole(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
+			holeType = (HoleType)info.GetInt32("HoleType");
+			contour = (BaseOpeningElementContour)info.GetValue("Contour", typeof(BaseOpeningElementContour));
 		}
 
 		public BaseHoleProperties HoleProps
@@ -49,6 +92,90 @@ namespace Brivelin.CyAEC.Elements
 		public override object CloneUndo()
 		{
 			return new BaseHole(this);
+		}
+
+		public HoleType HoleType
+		{
+			get { return holeType; }
+		}
+
+		/// <summary>
+		/// The hole's outline in the plan, at its place: the outline drawn by the user, or a
+		/// circle of the hole's width, or a rectangle of its width and height.
+		/// </summary>
+		public Poly2 GetPlanContour()
+		{
+			Poly2 outline;
+			if (contour != null && contour.Polys.Count > 0)
+				outline = new Poly2(contour.Polys[0]);
+			else
+			{
+				Vector2List points = new Vector2List();
+				double w = Width / 2.0;
+				double h = Height / 2.0;
+				if (HoleProps != null && HoleProps.ContourShape == BaseHoleProperties.ContourType.Round)
+				{
+					for (int i = 0; i < CircleSegments; i++)
+					{
+						double angle = 2.0 * Math.PI * i / CircleSegments;
+						points.Add(new Vector2(w * Math.Cos(angle), w * Math.Sin(angle)));
+					}
+				}
+				else
+				{
+					points.Add(new Vector2(-w, -h));
+					points.Add(new Vector2(w, -h));
+					points.Add(new Vector2(w, h));
+					points.Add(new Vector2(-w, h));
+				}
+				outline = new Poly2(points, true);
+			}
+			outline.Rotate(RefNormalRotationZ);
+			Vector3 origin = transformation.Matrix.Origin;
+			outline.Translate(origin.x, origin.y);
+			return outline;
+		}
+
+		/// <summary>
+		/// Cuts the hole through the floors of the story above whose outline holds it, so a
+		/// ceiling hole goes through the floor on top as well.
+		/// </summary>
+		public void AddOpeningToFloorAbove()
+		{
+			if (objectDocument == null || objectFoil == null)
+				return;
+			BStory story = AECManager.GetStoryFromFoil(objectDocument, objectFoil);
+			if (story == null || story.Building == null)
+				return;
+			List<BStory> stories = story.Building.Stories;
+			int index = stories.IndexOf(story);
+			if (index < 0 || index + 1 >= stories.Count)
+				return;
+			Poly2 outline = GetPlanContour();
+			Vector2 middle = new Vector2(transformation.Matrix.Origin);
+			foreach (IBaseObject foil in stories[index + 1].Foils.BaseObjectList)
+			{
+				BGroup group = foil as BGroup;
+				if (group == null)
+					continue;
+				foreach (IBaseObject obj in group.BaseObjectList)
+				{
+					BaseFloor floor = obj as BaseFloor;
+					if (floor != null && floor.Contour != null && floor.Contour.IsPointInside(middle))
+					{
+						objectDocument.ViewManRemove(floor, false);
+						floor.AddHole(outline);
+						objectDocument.ViewManInsert(floor, false);
+					}
+				}
+			}
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("HoleType", (int)holeType);
+			info.AddValue("Contour", contour);
 		}
 	}
 }

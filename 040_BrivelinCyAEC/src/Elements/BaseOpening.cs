@@ -397,5 +397,15 @@ namespace Brivelin.CyAEC.Elements
 			ISceneNode node = SceneManager.LoadSceneNode(objectFile);
 			return node == null ? null : node.GetWorldExtends();
 		}
+
+		/// <summary>
+		/// The rotation about z that turns an opening's front (its -y side) to the normal.
+		/// </summary>
+		public static double GetNormalRotationZ(Vector3 normal)
+		{
+			if (normal == null)
+				return 0.0;
+			return Math.Atan2(normal.x, -normal.y);
+		}
 	}
 }

@@ -35,6 +35,14 @@ namespace Brivelin.CyAEC.Elements
 			ConstructSolidGeometry();
 		}
 
+		/// <summary>
+		/// A support with a copy of the properties.
+		/// </summary>
+		public BaseSupport(Document doc, Vector3 position, BaseSupportProperties properties)
+			: this(doc, position, new BaseProperties[] { properties })
+		{
+		}
+
 		public BaseSupport(BaseSupport source)
 			: base(source)
 		{

@@ -585,7 +585,8 @@ namespace Brivelin.CyAEC.Elements
 		/// <param name="element">The opening.</param>
 		/// <param name="updateViews">True to show the wall anew in the views at once; false when
 		/// the caller takes the wall out of the views and puts it back itself.</param>
-		public void AddChildElement(AECElement element, bool updateViews)
+		/// <returns>The opening's index among the wall's openings.</returns>
+		public int AddChildElement(AECElement element, bool updateViews)
 		{
 			BaseOpening opening = element as BaseOpening;
 			if (opening == null)
@@ -604,6 +605,16 @@ namespace Brivelin.CyAEC.Elements
 			ConstructSolidGeometry();
 			if (inViews)
 				objectDocument.ViewManInsert(this, false);
+			return openings.IndexOf(opening);
+		}
+
+		/// <summary>
+		/// Inserts an opening in the wall (the element tree's way to add a child); the caller
+		/// shows the wall anew.
+		/// </summary>
+		public override int AddChildElement(IAECElement childElement, bool undoRedo)
+		{
+			return AddChildElement((AECElement)childElement, false);
 		}
 
 		/// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using Brivelin.CyCore;
 using Brivelin.CyGUI.Base;
+using Brivelin.CyMath;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.PrilaZo;
 
@@ -14,6 +15,7 @@ namespace Brivelin.CyAEC.Elements
 	[Serializable]
 	public abstract class SlabProperties : AECProperties, ICyDialogDefaultsProvider
 	{
+		private Transform3D textureTransform = new Transform3D();
 		private double thickness;
 		private double level;
 		private bool useMaterialFillProps;
@@ -48,6 +50,7 @@ namespace Brivelin.CyAEC.Elements
 		protected SlabProperties(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
+			textureTransform = (Transform3D)info.GetValue("TextureTransform", typeof(Transform3D));
 			thickness = info.GetDouble("Thickness");
 			level = info.GetDouble("Level");
 			useMaterialFillProps = info.GetBoolean("UseMaterialFillProps");
@@ -121,6 +124,7 @@ namespace Brivelin.CyAEC.Elements
 			if (ReferenceEquals(destination, this))
 				return;
 			SlabProperties props = destination as SlabProperties;
+			props.textureTransform = new Transform3D(textureTransform);
 			if (props == null || props.GetType() != GetType())
 				throw new BaseArgumentException("Parameter 'destination' is not of type '" + GetType().Name + "'.");
 			props.objectName = objectName;
@@ -133,11 +137,20 @@ namespace Brivelin.CyAEC.Elements
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
+			info.AddValue("TextureTransform", textureTransform);
 			info.AddValue("Thickness", thickness);
 			info.AddValue("Level", level);
 			info.AddValue("UseMaterialFillProps", useMaterialFillProps);
 			info.AddValue("LineProps", lineProps);
 			info.AddValue("Instance", instance);
+		}
+
+		/// <summary>
+		/// The placement of the texture on the element's faces.
+		/// </summary>
+		public Transform3D TextureTransform
+		{
+			get { return textureTransform; }
 		}
 	}
 }

@@ -14,6 +14,7 @@ namespace Brivelin.CyAEC.Materials
 	public class AECMaterial : IAECMaterial, ISerializable
 	{
 		private string name;
+		private MaterialFlags materialFlags = MaterialFlags.MaterialFlagVisible;
 		private double red = 0.8;
 		private double green = 0.8;
 		private double blue = 0.8;
@@ -44,6 +45,7 @@ namespace Brivelin.CyAEC.Materials
 			red = source.red;
 			green = source.green;
 			blue = source.blue;
+			materialFlags = source.materialFlags;
 			visuMaterial = source.visuMaterial;
 			visuMaterialIndex = source.visuMaterialIndex;
 		}
@@ -54,6 +56,7 @@ namespace Brivelin.CyAEC.Materials
 			red = info.GetDouble("Red");
 			green = info.GetDouble("Green");
 			blue = info.GetDouble("Blue");
+			materialFlags = (MaterialFlags)info.GetInt32("MaterialFlags");
 		}
 
 		public string Name
@@ -164,6 +167,7 @@ namespace Brivelin.CyAEC.Materials
 			info.AddValue("Red", red);
 			info.AddValue("Green", green);
 			info.AddValue("Blue", blue);
+			info.AddValue("MaterialFlags", (int)materialFlags);
 		}
 
 		/// <summary>
@@ -197,6 +201,15 @@ namespace Brivelin.CyAEC.Materials
 		public int VisuMaterialIndex
 		{
 			get { return visuMaterialIndex; }
+		}
+
+		/// <summary>
+		/// How the material shows: a face of an invisible material is not drawn.
+		/// </summary>
+		public MaterialFlags MaterialFlags
+		{
+			get { return materialFlags; }
+			set { materialFlags = value; }
 		}
 	}
 }

@@ -105,5 +105,13 @@ namespace Brivelin.CyAEC.Materials
 		public void EndInit()
 		{
 		}
+
+		/// <summary>
+		/// The material shown, as a building material, or null.
+		/// </summary>
+		public AECMaterial Material
+		{
+			get { return SelectedMaterial as AECMaterial; }
+		}
 	}
 }

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
+using Brivelin.CyCore.Text;
 using Brivelin.CyGUI.Base;
 
 namespace Brivelin.CyAEC.Model
@@ -345,5 +346,56 @@ namespace Brivelin.CyAEC.Model
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The texts of the building's stories that hang on an element (child texts): they are
+		/// copied with their element, not on their own.
+		/// </summary>
+		/// <param name="foil">The foil the copy starts from.</param>
+		/// <param name="transferProps">How the stories are copied.</param>
+		public BaseObjectCollList CollectOneWayReferences(BFoil foil, StoryTransferProperties transferProps)
+		{
+			BaseObjectCollList references = new BaseObjectCollList();
+			foreach (BStory story in stories)
+			{
+				foreach (BFoil storyFoil in story.Foils.BaseObjectList)
+				{
+					foreach (IBaseObject obj in storyFoil.BaseObjectList)
+					{
+						if (obj is BChildText)
+							references.Add((BaseObject)obj);
+					}
+				}
+			}
+			return references;
+		}
+
+		/// <summary>
+		/// Puts a copy of an object on the new foil, with copies of the child texts that hang on
+		/// it; the old and the new guid of each copy are added to the lists.
+		/// </summary>
+		public void CopyObjectToNewFoil(BaseObject obj, StoryTransferProperties transferProps, BFoil newFoil, BaseObjectCollList oneWayReferences, GuidCollList oldGuids, GuidCollList newGuids)
+		{
+			if (obj == null)
+				throw new BaseArgumentNullException("obj");
+			if (obj is BChildText)
+				return;
+			BaseObject copy = (BaseObject)obj.Clone();
+			oldGuids.Add(obj.ObjectGuid);
+			newGuids.Add(copy.ObjectGuid);
+			newFoil.AddBaseObject(copy);
+			if (oneWayReferences == null)
+				return;
+			foreach (IBaseObject reference in oneWayReferences)
+			{
+				BChildText text = reference as BChildText;
+				if (text == null || !ReferenceEquals(text.Parent, obj))
+					continue;
+				BChildText textCopy = new BChildText(text, copy);
+				oldGuids.Add(text.ObjectGuid);
+				newGuids.Add(textCopy.ObjectGuid);
+				newFoil.AddBaseObject(textCopy);
+			}
+		}
 	}
 }

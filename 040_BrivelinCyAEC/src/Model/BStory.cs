@@ -6,6 +6,8 @@ using Brivelin.CyMath;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyGUI.Base;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyMath.Collections;
 
 namespace Brivelin.CyAEC.Model
 {
@@ -15,7 +17,7 @@ namespace Brivelin.CyAEC.Model
 	/// and stores their guids in the file.
 	/// </summary>
 	[Serializable]
-	public class BStory : BaseObject
+	public class BStory : AECModelNode
 	{
 		#region Attributes
 
@@ -109,7 +111,7 @@ namespace Brivelin.CyAEC.Model
 		/// <summary>
 		/// The level of the story's floor.
 		/// </summary>
-		public double Level
+		public override double Level
 		{
 			get { return Props.Level; }
 			set { Props.Level = value; }
@@ -292,5 +294,55 @@ namespace Brivelin.CyAEC.Model
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The story's top at a point (Global), or the underside of the lowest ceiling of the
+		/// story over the point (Surface; the story's top where none is).
+		/// </summary>
+		/// <param name="position">The point in the plan.</param>
+		/// <param name="levelType">Which level.</param>
+		/// <param name="relative">True to measure from the story's level, false for the height
+		/// above zero.</param>
+		public double LevelAtPos(Vector2 position, StoryLevelType levelType, bool relative)
+		{
+			double level = Level + Height;
+			if (levelType == StoryLevelType.Surface)
+			{
+				foreach (IBaseObject foil in foils.BaseObjectList)
+				{
+					BGroup group = foil as BGroup;
+					if (group == null)
+						continue;
+					foreach (IBaseObject obj in group.BaseObjectList)
+					{
+						BaseCeiling ceiling = obj as BaseCeiling;
+						if (ceiling != null && ceiling.Contour != null && ceiling.Contour.IsPointInside(position) && ceiling.BottomLevel < level)
+							level = ceiling.BottomLevel;
+					}
+				}
+			}
+			return relative ? level - Level : level;
+		}
+
+		/// <summary>
+		/// The plan outlines of the story's walls.
+		/// </summary>
+		public Poly2List GetOutlineContours()
+		{
+			Poly2List outlines = new Poly2List();
+			foreach (IBaseObject foil in foils.BaseObjectList)
+			{
+				BGroup group = foil as BGroup;
+				if (group == null)
+					continue;
+				foreach (IBaseObject obj in group.BaseObjectList)
+				{
+					BaseWall wall = obj as BaseWall;
+					if (wall != null)
+						outlines.AddRange(wall.GetPlanOutlines());
+				}
+			}
+			return outlines;
+		}
 	}
 }

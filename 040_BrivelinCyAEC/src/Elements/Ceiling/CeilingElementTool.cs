@@ -40,6 +40,16 @@ namespace Brivelin.CyAEC.Elements.Ceiling
 			this.planPosition = planPosition;
 		}
 
+		public AECElement CursoringObject
+		{
+			get { return cursoringObject; }
+		}
+
+		public BaseCeiling InsertionCeiling
+		{
+			get { return insertionCeiling; }
+		}
+
 		public PlanPositionType PlanPosition
 		{
 			get { return planPosition; }

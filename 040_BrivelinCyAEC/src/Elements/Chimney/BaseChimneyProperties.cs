@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.PrilaZo;
@@ -13,6 +14,9 @@ namespace Brivelin.CyAEC.Elements.Chimney
 	[Serializable]
 	public class BaseChimneyProperties : AECProperties, ICyDialogDefaultsProvider
 	{
+		private bool useSymbol;
+		private string symbolFile;
+		private int defaultMaterialStoryID = -1;
 		private double width = 0.5;
 		private double depth = 0.5;
 		private double height = 3.0;
@@ -46,6 +50,9 @@ namespace Brivelin.CyAEC.Elements.Chimney
 		protected BaseChimneyProperties(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
+			useSymbol = info.GetBoolean("UseSymbol");
+			symbolFile = info.GetString("SymbolFile");
+			defaultMaterialStoryID = info.GetInt32("DefaultMaterialStoryID");
 			width = info.GetDouble("Width");
 			depth = info.GetDouble("Depth");
 			height = info.GetDouble("Height");
@@ -197,6 +204,9 @@ namespace Brivelin.CyAEC.Elements.Chimney
 			BaseChimneyProperties props = destination as BaseChimneyProperties;
 			if (props == null)
 				throw new BaseArgumentException("Parameter 'destination' is not of type 'BaseChimneyProperties'.");
+			props.useSymbol = useSymbol;
+			props.symbolFile = symbolFile;
+			props.defaultMaterialStoryID = defaultMaterialStoryID;
 			props.objectName = objectName;
 			props.width = width;
 			props.depth = depth;
@@ -219,6 +229,9 @@ namespace Brivelin.CyAEC.Elements.Chimney
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
+			info.AddValue("UseSymbol", useSymbol);
+			info.AddValue("SymbolFile", symbolFile);
+			info.AddValue("DefaultMaterialStoryID", defaultMaterialStoryID);
 			info.AddValue("Width", width);
 			info.AddValue("Depth", depth);
 			info.AddValue("Height", height);
@@ -231,6 +244,54 @@ namespace Brivelin.CyAEC.Elements.Chimney
 			info.AddValue("VentilationWidth", ventilationWidth);
 			info.AddValue("LineProps", lineProps);
 			info.AddValue("Instance", instance);
+		}
+
+		/// <summary>
+		/// True to draw the chimney in the plan by its symbol file instead of its outline.
+		/// </summary>
+		public bool UseSymbol
+		{
+			get { return useSymbol; }
+			set { useSymbol = value; }
+		}
+
+		/// <summary>
+		/// The 2D symbol file of the chimney's plan symbol.
+		/// </summary>
+		public string SymbolFile
+		{
+			get { return symbolFile; }
+			set { symbolFile = value; }
+		}
+
+		/// <summary>
+		/// The story whose material slot the page edits, -1 for all stories.
+		/// </summary>
+		public int DefaultMaterialStoryID
+		{
+			get { return defaultMaterialStoryID; }
+			set { defaultMaterialStoryID = value; }
+		}
+
+		/// <summary>
+		/// The plan symbol read from the symbol file, or null when there is none or it cannot be
+		/// read.
+		/// </summary>
+		public BSymbol Symbol
+		{
+			get
+			{
+				if (String.IsNullOrEmpty(symbolFile))
+					return null;
+				try
+				{
+					return new BSymbol(null, null, symbolFile);
+				}
+				catch (BaseException)
+				{
+					return null;
+				}
+			}
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyGUI.Base;
+using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 
 namespace Brivelin.CyAEC.Elements.Openings
@@ -9,8 +10,10 @@ namespace Brivelin.CyAEC.Elements.Openings
 	/// Size of a door, the object file it is shown with, its hinge side and its frame.
 	/// </summary>
 	[Serializable]
-	public class BaseDoorProperties : OpeningDimensionProperties
+	public class BaseDoorProperties : OpeningObjectProperties
 	{
+		private DoorFrameType frameType = DoorFrameType.Block;
+		private Transform3D frameTexTransform = new Transform3D();
 		private string objectFile = string.Empty;
 		private bool leftHinge = true;
 		private double doorOverlap = 0.01;
@@ -39,6 +42,8 @@ namespace Brivelin.CyAEC.Elements.Openings
 		protected BaseDoorProperties(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
+			frameType = (DoorFrameType)info.GetInt32("FrameType");
+			frameTexTransform = (Transform3D)info.GetValue("FrameTexTransform", typeof(Transform3D));
 			objectFile = info.GetString("ObjectFile");
 			leftHinge = info.GetBoolean("LeftHinge");
 			doorOverlap = info.GetDouble("DoorOverlap");
@@ -110,19 +115,23 @@ namespace Brivelin.CyAEC.Elements.Openings
 		}
 
 		/// <summary>
-		/// The door's size with its frame: the opening's width and height less the frame on both
-		/// sides and on top.
+		/// The door leaf's size: the opening's width and height less the frame on both sides and
+		/// on top, and the height of the leaf's foot above the raw floor (the offset given on the
+		/// object page, or none when it sits on the floor automatically).
 		/// </summary>
-		public void GetFinalObjectDimensions(out double width, out double height)
+		public void GetFinalObjectDimensions(out double width, out double height, out double sillHeight)
 		{
+			sillHeight = AutoElementFloorOffset ? 0.0 : ElementFloorOffset;
 			width = Width - 2.0 * frameWidth;
-			height = Height - frameWidth;
+			height = Height - frameWidth - sillHeight;
 		}
 
 		public override void CopyValuesTo(CyDialogData destination)
 		{
 			base.CopyValuesTo(destination);
 			BaseDoorProperties props = (BaseDoorProperties)destination;
+			props.frameType = frameType;
+			props.frameTexTransform = new Transform3D(frameTexTransform);
 			props.objectFile = objectFile;
 			props.leftHinge = leftHinge;
 			props.doorOverlap = doorOverlap;
@@ -140,6 +149,8 @@ namespace Brivelin.CyAEC.Elements.Openings
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
+			info.AddValue("FrameType", (int)frameType);
+			info.AddValue("FrameTexTransform", frameTexTransform);
 			info.AddValue("ObjectFile", objectFile);
 			info.AddValue("LeftHinge", leftHinge);
 			info.AddValue("DoorOverlap", doorOverlap);
@@ -147,6 +158,23 @@ namespace Brivelin.CyAEC.Elements.Openings
 			info.AddValue("FrameWidth", frameWidth);
 			info.AddValue("FrameDepth", frameDepth);
 			info.AddValue("RevealDepth", revealDepth);
+		}
+
+		/// <summary>
+		/// The kind of the door's frame.
+		/// </summary>
+		public DoorFrameType FrameType
+		{
+			get { return frameType; }
+			set { frameType = value; }
+		}
+
+		/// <summary>
+		/// The placement of the texture on the door's frame.
+		/// </summary>
+		public Transform3D FrameTexTransform
+		{
+			get { return frameTexTransform; }
 		}
 	}
 }

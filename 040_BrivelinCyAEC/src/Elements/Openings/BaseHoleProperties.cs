@@ -11,8 +11,18 @@ namespace Brivelin.CyAEC.Elements.Openings
 	[Serializable]
 	public class BaseHoleProperties : OpeningDimensionProperties
 	{
+		/// <summary>
+		/// The outline of a hole.
+		/// </summary>
+		public enum ContourType
+		{
+			Rectangle,
+			Round,
+			Polygon
+		}
+
 		private HoleType holeType;
-		private HoleType contourShape = HoleType.Wall;
+		private ContourType contourShape = ContourType.Rectangle;
 
 		public BaseHoleProperties(HoleType holeType)
 			: base(typeof(BaseHole), (int)holeType, 0.5, 0.5, 1.0)
@@ -31,7 +41,7 @@ namespace Brivelin.CyAEC.Elements.Openings
 			: base(info, context)
 		{
 			holeType = (HoleType)info.GetInt32("HoleType");
-			contourShape = (HoleType)info.GetInt32("ContourShape");
+			contourShape = (ContourType)info.GetInt32("ContourShape");
 		}
 
 		public HoleType HoleType
@@ -40,9 +50,9 @@ namespace Brivelin.CyAEC.Elements.Openings
 		}
 
 		/// <summary>
-		/// The hole's outline: round, or rectangular for any other value.
+		/// The hole's outline: rectangular, round, or the polygon it was drawn with.
 		/// </summary>
-		public HoleType ContourShape
+		public ContourType ContourShape
 		{
 			get { return contourShape; }
 			set { contourShape = value; }

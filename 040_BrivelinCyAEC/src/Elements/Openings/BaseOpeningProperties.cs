@@ -13,6 +13,10 @@ namespace Brivelin.CyAEC.Elements.Openings
 	[Serializable]
 	public class BaseOpeningProperties : AECProperties, ICyDialogDefaultsProvider
 	{
+		private bool mitreLeftAllowed;
+		private bool mitreRightAllowed;
+		private bool mitreDisabled;
+		private bool rabbetDisabled;
 		private RabbetType rabbetType = RabbetType.None;
 		private double rabbetLeft;
 		private double rabbetRight;
@@ -36,6 +40,10 @@ namespace Brivelin.CyAEC.Elements.Openings
 		protected BaseOpeningProperties(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
+			mitreLeftAllowed = info.GetBoolean("MitreLeftAllowed");
+			mitreRightAllowed = info.GetBoolean("MitreRightAllowed");
+			mitreDisabled = info.GetBoolean("MitreDisabled");
+			rabbetDisabled = info.GetBoolean("RabbetDisabled");
 			rabbetType = (RabbetType)info.GetInt32("RabbetType");
 			rabbetLeft = info.GetDouble("RabbetLeft");
 			rabbetRight = info.GetDouble("RabbetRight");
@@ -109,6 +117,10 @@ namespace Brivelin.CyAEC.Elements.Openings
 			BaseOpeningProperties props = destination as BaseOpeningProperties;
 			if (props == null)
 				throw new BaseArgumentException("Parameter 'destination' is not of type 'BaseOpeningProperties'.");
+			props.mitreLeftAllowed = mitreLeftAllowed;
+			props.mitreRightAllowed = mitreRightAllowed;
+			props.mitreDisabled = mitreDisabled;
+			props.rabbetDisabled = rabbetDisabled;
 			props.objectName = objectName;
 			props.rabbetType = rabbetType;
 			props.rabbetLeft = rabbetLeft;
@@ -126,12 +138,52 @@ namespace Brivelin.CyAEC.Elements.Openings
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
+			info.AddValue("MitreLeftAllowed", mitreLeftAllowed);
+			info.AddValue("MitreRightAllowed", mitreRightAllowed);
+			info.AddValue("MitreDisabled", mitreDisabled);
+			info.AddValue("RabbetDisabled", rabbetDisabled);
 			info.AddValue("RabbetType", (int)rabbetType);
 			info.AddValue("RabbetLeft", rabbetLeft);
 			info.AddValue("RabbetRight", rabbetRight);
 			info.AddValue("RabbetTop", rabbetTop);
 			info.AddValue("RabbetBottom", rabbetBottom);
 			info.AddValue("RabbetDepth", rabbetDepth);
+		}
+
+		/// <summary>
+		/// True when the opening's left reveal may be mitred with a wall corner.
+		/// </summary>
+		public bool MitreLeftAllowed
+		{
+			get { return mitreLeftAllowed; }
+			set { mitreLeftAllowed = value; }
+		}
+
+		/// <summary>
+		/// True when the opening's right reveal may be mitred with a wall corner.
+		/// </summary>
+		public bool MitreRightAllowed
+		{
+			get { return mitreRightAllowed; }
+			set { mitreRightAllowed = value; }
+		}
+
+		/// <summary>
+		/// True when the opening's kind allows no mitred reveals (the page locks both choices).
+		/// </summary>
+		public bool MitreDisabled
+		{
+			get { return mitreDisabled; }
+			set { mitreDisabled = value; }
+		}
+
+		/// <summary>
+		/// True when the opening's kind has no rabbet (the page locks its type).
+		/// </summary>
+		public bool RabbetDisabled
+		{
+			get { return rabbetDisabled; }
+			set { rabbetDisabled = value; }
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace Brivelin.CyAEC.Elements.Openings
 	/// Size and sill height of a window, the object file it is shown with and its hinge side.
 	/// </summary>
 	[Serializable]
-	public class BaseWindowProperties : OpeningDimensionProperties
+	public class BaseWindowProperties : OpeningObjectProperties
 	{
 		private string objectFile = string.Empty;
 		private bool leftHinge = true;

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using Brivelin.CyCore;
 using Brivelin.CyGUI.Base;
+using Brivelin.CyMath;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.PrilaZo;
 
@@ -14,6 +15,7 @@ namespace Brivelin.CyAEC.Elements.Support
 	[Serializable]
 	public class BaseSupportProperties : AECProperties, ICyDialogDefaultsProvider
 	{
+		private Transform3D textureTransform = new Transform3D();
 		private SupportType supportType;
 		private double width = 0.3;
 		private double depth = 0.3;
@@ -48,6 +50,7 @@ namespace Brivelin.CyAEC.Elements.Support
 		protected BaseSupportProperties(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
+			textureTransform = (Transform3D)info.GetValue("TextureTransform", typeof(Transform3D));
 			supportType = (SupportType)info.GetInt32("SupportType");
 			width = info.GetDouble("Width");
 			depth = info.GetDouble("Depth");
@@ -148,6 +151,7 @@ namespace Brivelin.CyAEC.Elements.Support
 			BaseSupportProperties props = destination as BaseSupportProperties;
 			if (props == null)
 				throw new BaseArgumentException("Parameter 'destination' is not of type 'BaseSupportProperties'.");
+			props.textureTransform = new Transform3D(textureTransform);
 			props.objectName = objectName;
 			props.supportType = supportType;
 			props.width = width;
@@ -165,6 +169,7 @@ namespace Brivelin.CyAEC.Elements.Support
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
+			info.AddValue("TextureTransform", textureTransform);
 			info.AddValue("SupportType", (int)supportType);
 			info.AddValue("Width", width);
 			info.AddValue("Depth", depth);
@@ -172,6 +177,14 @@ namespace Brivelin.CyAEC.Elements.Support
 			info.AddValue("AutoHeight", autoHeight);
 			info.AddValue("LineProps", lineProps);
 			info.AddValue("Instance", instance);
+		}
+
+		/// <summary>
+		/// The placement of the texture on the element's faces.
+		/// </summary>
+		public Transform3D TextureTransform
+		{
+			get { return textureTransform; }
 		}
 	}
 }

@@ -42,6 +42,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 					return null;
 				return wall;
 			}
+			set { CurrentObject = value; }
 		}
 
 		/// <summary>

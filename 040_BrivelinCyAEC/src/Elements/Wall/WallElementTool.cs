@@ -48,6 +48,11 @@ namespace Brivelin.CyAEC.Elements.Wall
 		private BaseWall insertionWall;
 		private bool validPosition;
 
+		protected WallElementTool(Document doc, BFoil foil, string undoText, Brivelin.CyCore.Cursors.Cursor cursor, ExclusiveMode exclusiveMode)
+			: this(doc, foil, undoText, cursor, exclusiveMode, PlanPositionType.below)
+		{
+		}
+
 		protected WallElementTool(Document doc, BFoil foil, string undoText, Brivelin.CyCore.Cursors.Cursor cursor, ExclusiveMode exclusiveMode, int planPosition)
 			: this(doc, foil, undoText, cursor, exclusiveMode, (PlanPositionType)planPosition)
 		{
