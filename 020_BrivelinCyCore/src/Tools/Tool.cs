@@ -40,7 +40,15 @@ namespace Brivelin.CyCore.Tools
 			// Names the stair tools use.
 			Active = GoOn, CanceledFinished = Cancelled,
 			// Name of the surface tools: a plane was chosen and handed down.
-        DoneWithData = Object
+        DoneWithData = Object,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        SUCCESSFUL = Done, UNSUCCESSFUL = Failed, Undefined = GoOn, Completed = Done, Ended = Done, RESULT_COMPLETE = Done,
+			RESULT_HALF_COMPLETE = GoOn, RESULT_CONTINUE = GoOn, Succeeded = Done, ok = Done, invalidInsert = GoOn, CanNotEnd = GoOn,
+			ChangeToolToNew = Done,
+			// Name of the wall tools: a wall was chosen.
+			ChooseWallTool__WallChosen = Done,
+			// Names of the opening tools: the element could not be made.
+			Error = Failed, Crash = Failed
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -62,7 +70,11 @@ namespace Brivelin.CyCore.Tools
 			// Name of the surface tools.
         ExclusiveX1 = Exclusive,
 			// Names of the surface editor.
-        Global = Exclusive
+        Global = Exclusive,
+        // Names of the constructional parts (walls, openings, ceilings, building tools).
+        allowed = Exclusive, Default = Exclusive, OnlyAEC = Exclusive, NotExclusive = NonExclusive,
+        // Name of the split wall tool.
+        ClosesPrevious = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
@@ -382,6 +394,13 @@ namespace Brivelin.CyCore.Tools
 		public void DrawOldCursor(Graphics graphics, IViewMapGeo viewMap)
 		{
 			if (cursor != null && cursor.DrawOldCursor) cursor.Draw(graphics, viewMap, lastCurrentPoint);
+		}
+
+		/// <summary>Drops the toggle offsets, e.g. before the tool's element gives new ones.</summary>
+		protected void ResetToggleOffsets()
+		{
+			toggleOffsets.Clear();
+			toggleIndex = 0;
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using CyUtil = Brivelin.PrilaZo;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -14,8 +15,6 @@ using Brivelin.CyAEC.Elements.Chimney;
 using Brivelin.CyAEC.Materials;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Graphics3D;
-using Brivelin.CyCore.Primitives;
-using Brivelin.CyCore.Primitives.V2D;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;

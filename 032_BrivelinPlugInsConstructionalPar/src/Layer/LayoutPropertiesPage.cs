@@ -3,19 +3,15 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-using Brivelin.CyCore.Dialogs;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Dialogs;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyAEC.AECFile.Layer;
 using Brivelin.CyAEC.Controls.Layer;
 using Brivelin.CyAEC.Materials;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Layer;
-using Brivelin.CyAEC.Elements.Geometry;
 
 namespace Brivelin.PlugIns.ConstructionalParts.Layer
 {
@@ -69,7 +65,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Layer
 				this.preInitText = resources.GetString("$this.Text");
 			}
 			else
-				InitializeDialog();
+				InitializeComponent();
 		}
 
 		/// <summary>
@@ -252,7 +248,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Layer
 		public override void PostInitialize()
 		{
 			base.PostInitialize();
-			InitializeDialog();
+			InitializeComponent();
 		}
 
 		protected override void OnInitDialogPage(object sender, CyInitDialogEventArgs e)

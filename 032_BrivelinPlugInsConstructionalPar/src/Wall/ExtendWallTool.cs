@@ -10,11 +10,12 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 	using Brivelin.CyCore.Collections;
 	using Brivelin.CyCore.Cursors;
 	using Brivelin.CyCore.Tools;
-	using Brivelin.CyCore.UI.SnappingProviders;
 	using Brivelin.CyMath;
 	using Brivelin.CyMath.Geo3D;
 	using Brivelin.CyPlugIn;
 	using Brivelin.PrilaZo;
+	using Application = Brivelin.CyCore.Application;
+	using ResourceHelper = Brivelin.PlugIns.ConstructionalParts.ResourceHelper;
 
 	/// <summary>
 	/// Summary description for ExtendWallTool.

@@ -385,5 +385,27 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The extents of the model file an opening shows (x width, y depth, z height), or null
+		/// when it has none or the file cannot be loaded.
+		/// </summary>
+		protected static Vector3 ModelSize(string objectFile)
+		{
+			if (string.IsNullOrEmpty(objectFile))
+				return null;
+			ISceneNode node = SceneManager.LoadSceneNode(objectFile);
+			return node == null ? null : node.GetWorldExtends();
+		}
+
+		/// <summary>
+		/// The rotation about z that turns an opening's front (its -y side) to the normal.
+		/// </summary>
+		public static double GetNormalRotationZ(Vector3 normal)
+		{
+			if (normal == null)
+				return 0.0;
+			return Math.Atan2(normal.x, -normal.y);
+		}
 	}
 }

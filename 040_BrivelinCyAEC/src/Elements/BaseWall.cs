@@ -344,9 +344,9 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// True for walls inside the building: all but outer walls.
 		/// </summary>
-		public bool IsInnerWall
+		public bool IsInnerWall()
 		{
-			get { return WallProps.WallType != WallType.Outer; }
+			return WallProps.WallType != WallType.Outer;
 		}
 
 		/// <summary>
@@ -466,6 +466,7 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public override void ConstructSolidGeometry()
 		{
+			WallProps.Length = Length;
 			ClearSolidGeometry();
 			solidFacePolys.Clear();
 			DisposeVisualizationObject(false);
@@ -584,7 +585,8 @@ namespace Brivelin.CyAEC.Elements
 		/// <param name="element">The opening.</param>
 		/// <param name="updateViews">True to show the wall anew in the views at once; false when
 		/// the caller takes the wall out of the views and puts it back itself.</param>
-		public void AddChildElement(AECElement element, bool updateViews)
+		/// <returns>The opening's index among the wall's openings.</returns>
+		public int AddChildElement(AECElement element, bool updateViews)
 		{
 			BaseOpening opening = element as BaseOpening;
 			if (opening == null)
@@ -603,6 +605,16 @@ namespace Brivelin.CyAEC.Elements
 			ConstructSolidGeometry();
 			if (inViews)
 				objectDocument.ViewManInsert(this, false);
+			return openings.IndexOf(opening);
+		}
+
+		/// <summary>
+		/// Inserts an opening in the wall (the element tree's way to add a child); the caller
+		/// shows the wall anew.
+		/// </summary>
+		public override int AddChildElement(IAECElement childElement, bool undoRedo)
+		{
+			return AddChildElement((AECElement)childElement, false);
 		}
 
 		/// <summary>
@@ -742,7 +754,7 @@ namespace Brivelin.CyAEC.Elements
 			}
 			V2DObjectBehaviorFlags flags = V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable;
 			foreach (Poly2 piece in GetPlanOutlines())
-				viewMan.InsertPoly2(this, piece, WallProps.WallFaceLineProps, FillProperties.DefaultHatch, flags, drawingPriority);
+				viewMan.InsertPoly2(this, piece, WallProps.WallFaceLineProps[0], FillProperties.DefaultHatch, flags, drawingPriority);
 			if (showTopViewEdges)
 				viewMan.InsertPoly2(this, topViewEdges, new LineProperties(LineStyle.Solid, 0.5f, System.Drawing.Color.Red), FillProperties.Empty, V2DObjectBehaviorFlags.Visible, drawingPriority + 1);
 			Line3 reference = null;
@@ -835,6 +847,12 @@ namespace Brivelin.CyAEC.Elements
 		protected override void OnAppliedData(AppliedDataEventArgs eventArgs)
 		{
 			base.OnAppliedData(eventArgs);
+			double length = WallProps.Length;
+			if (length > 0.0 && Math.Abs(length - Length) > Tolerance)
+			{
+				Length = length;
+				AdjustLength();
+			}
 			BFoil foil = Foil;
 			if (foil != null)
 				WallIntersector.AddOneWall(this, foil, IntersectionMode.Layout, false, false, new BaseObjectCollList());
