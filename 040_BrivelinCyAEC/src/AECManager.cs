@@ -44,6 +44,7 @@ namespace Brivelin.CyAEC
 			// File type of the opening constructions (their family adds the loaders and writers);
 			// InitializeSolidConstructions registers the solid constructions' own.
 			customOpeningConstructionFileTypeID = IOManager.IORegistry.Add(new IORegister(ResourceHelper.GetString("strOpeningConstructionFileDescription")));
+			IOManager.IORegistry[customOpeningConstructionFileTypeID].Writers.Add(new Elements.OpeningConstruction.AfmFileWriter());
 			Application.DocManager.DocumentCreated += new DocumentEventHandler(OnDocumentCreated);
 			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
 			InitializeSolidConstructions();

@@ -7,6 +7,16 @@ namespace Brivelin.CyMath.Geo2D
 	{
 		Segmental,
 		ThreeCentered,
-		Pointed
+		Pointed,
+		/// <summary>Round arch, as the opening constructions name it.</summary>
+		Thick = Segmental,
+		/// <summary>Pointed arch, as the opening constructions name it.</summary>
+		Thin = Pointed,
+		/// <summary>Arch with a rise (AFM files).</summary>
+		LowerParabola = Segmental,
+		/// <summary>Basket arch (AFM files).</summary>
+		Corbel = ThreeCentered,
+		/// <summary>Pointed arch (AFM files).</summary>
+		UpperParabola = Pointed
 	}
 }
