@@ -227,5 +227,10 @@ namespace Brivelin.PrilaZo
 		}
 
 		private static LogWriter writer;
+
+		public static void Log(object sender, string method, string message)
+		{
+			Log(sender, method, message, LoggingType.Unspecified);
+		}
 	}
 }

@@ -260,7 +260,10 @@ namespace Brivelin.CyCore
         PropertySets = AssignProperties,
         CopiedByUser = Copy,
         // Names of the surface editor.
-        Reshape = Transform, Array = Copy
+        Reshape = Transform, Array = Copy,
+        // Names of the opening constructions: a part whose look and properties change, one that
+        // may only be deleted.
+        Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete
     }
 
     /// <summary>
@@ -343,7 +346,9 @@ namespace Brivelin.CyCore
         // Names of the surface editor.
         RecreateModels = WaitCursor, OnlyBaseObjectsViewMans = WaitCursor,
         // Name of the diagnostics.
-        AnyVisualisation = WaitCursor
+        AnyVisualisation = WaitCursor,
+        // Names of the opening constructions.
+        Drawing = AccumulateUpdates, DrawingOnly = AccumulateUpdates, AllButFoils = All
     }
 
     /// <summary>

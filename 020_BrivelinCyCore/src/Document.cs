@@ -49,7 +49,9 @@ namespace Brivelin.CyCore
 			/// <summary>The names the element trees of Brivelin.CyAEC use: an undo entry item is created.</summary>
 			AddEntry = CreateItem, AddToTree = CreateItem,
 			/// <summary>Names of the diagnostics: removing with and without an undo entry item.</summary>
-			MUndo = CreateItem, DisableUndo = None };
+			MUndo = CreateItem, DisableUndo = None,
+			/// <summary>Names of the opening constructions: parts built without an undo entry item.</summary>
+			Silent = None, SilentForced = None };
 		#endregion
 
 		#region fields

@@ -652,5 +652,12 @@ namespace Brivelin.CyCore {
         public abstract void Enable(bool immediateUpdate);
 
         public new abstract object Clone();
+
+        /// <summary>
+        /// The view maps this manager draws into (the manager is their list).
+        /// </summary>
+        public ViewMapCollList ViewMaps {
+            get { return this; }
+        }
     }//end class ViewMan
 }

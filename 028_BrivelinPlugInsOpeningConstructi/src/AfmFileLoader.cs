@@ -6,7 +6,6 @@ using System.Drawing;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.PrilaZo.IO;
-using Brivelin.PrilaZo.Serializing;
 using Brivelin.CyAEC.Elements.OpeningConstruction;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;

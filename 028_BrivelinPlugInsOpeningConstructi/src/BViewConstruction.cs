@@ -15,8 +15,6 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
-using Brivelin.CyMath.Base;
-using Brivelin.CyMath.GapKit;
 using Brivelin.CyAEC.Elements.OpeningConstruction;
 using Brivelin.PlugIns.OpeningConstruction;
 using Brivelin.PlugIns.OpeningConstruction.Objects;
@@ -29,7 +27,7 @@ namespace Brivelin.PlugIns.OpeningConstruction
 	/// <c>BaseView</c> of the <c>OpeningConstruction</c> plug-in.
 	/// </summary>
 	[Serializable]
-	public class BViewConstruction : BView2D, ICustomTaskProvider
+	public partial class BViewConstruction : BView2D, ICustomTaskProvider
 	{
 		/// <summary>Drawing priority of <see cref='RasterObject'/>.</summary>
 		public static readonly int rasterDrawingPriority = 5;

@@ -42,7 +42,9 @@ namespace Brivelin.CyGUI.Base
         NominativePlural = Plural, PluralName = Plural, NounPlural = Plural,
         Normal = Singular,
         // Name of the diagnostics' element list.
-        Capital = Singular }
+        Capital = Singular,
+        // Names of the opening constructions.
+        LongName = Singular, Element = Singular, Lower = Singular, Capitalize = Singular }
 
     #region Event Handler
 

@@ -80,6 +80,8 @@ namespace Brivelin.CyGUI.Base
         NotPossible = NoOperation, UpdateDialogDataNotAllowed = NoOperation, InitializationMissing = DataTypeInvalid,
         DialogDataInValid = DataTypeInvalid, DataSet = DialogUpdated,
         // Names of the surface pages.
-        FailedObjectNull = NoOperation, Void = NoOperation, UpdatedBaseData = DataValidated
+        FailedObjectNull = NoOperation, Void = NoOperation, UpdatedBaseData = DataValidated,
+        // Names of the opening constructions' pages.
+        CallerSkipped = NoOperation, ChangesSaved = DataValidated, ChangesApplied = DialogUpdated, OKInvalid = DataInvalid
     }
 }

@@ -23,6 +23,8 @@ namespace Brivelin.CyGUI.Controls
         BaseLength = Length, LengthInputValue = Length,
         LengthLinear = Length, ldDistanceMed = Length,
         // Name of the surface pages.
-        UnitlessPositiveOrZero = Common
+        UnitlessPositiveOrZero = Common,
+        // Name of the opening constructions.
+        LengthUnit = Length
     }
 }

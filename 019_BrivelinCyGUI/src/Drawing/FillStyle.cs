@@ -10,7 +10,9 @@ namespace Brivelin.CyGUI.Drawing
     /// Kind of brush used to fill an area; Empty means no fill is drawn.
     /// </summary>
     public enum FillStyle { Empty, Solid, Texture, Hatch, LinearGradient, PathGradient, CustomHatch,
-        None = Empty, Color_Fill = Solid, Hatched = Hatch, ImageLocal = Texture, SolidVeneer = Solid }
+        None = Empty, Color_Fill = Solid, Hatched = Hatch, ImageLocal = Texture, SolidVeneer = Solid,
+        // Name of the opening constructions.
+        BDiagonal = Hatch }
 
     #endregion
 }

@@ -24,7 +24,9 @@ namespace Brivelin.CyCore.Cursors
 			Rectangle,
 			Crosshair = CrossWire, Unidirectional = RubberLine,
 			// Cursors of the solid tools: one showing an element not yet built, one for loading.
-			_NotConstructedBuilding = None, Load = CrossWire
+			_NotConstructedBuilding = None, Load = CrossWire,
+			// Cursors of the opening construction tools.
+			Foil = CrossWire, Vertical = CrossWire, Pencil = CrossWire
 		};
 
 		#region Variables Privees

@@ -38,7 +38,9 @@ namespace Brivelin.CyCore.PlugIn {
       // Names of the surface editor.
       Sub = PushButton,
       // Name of the diagnostics: a tool shown in menu and toolbar is a push button.
-      MenuAndToolbar = PushButton
+      MenuAndToolbar = PushButton,
+      // Names of the opening constructions: a tool with sub-tools, a tool that acts at once.
+      HasHowTools = PopupButton, ActOnly = PushButton
     }
 
     /// <summary>

@@ -61,7 +61,9 @@ namespace Brivelin.CyCore.Tools
 			// Name of the surface tools.
         ExclusiveX1 = Exclusive,
 			// Names of the surface editor.
-        Global = Exclusive
+        Global = Exclusive,
+			// Names of the opening construction tools.
+			HasToBeFirst = Exclusive, Terminator = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>

@@ -23,7 +23,9 @@ namespace Brivelin.CyCore.Tools
          // The plan sheet's name of the axis-parallel rectangle by two corners.
          RECT_PARALLEL = TwoPoints,
          // Name of the surface tools.
-        Undefined = TwoPoints
+        Undefined = TwoPoints,
+        // Name of the casement tool, which draws one rectangle after another.
+        Repetitions = TwoPoints
       }
 
       #endregion

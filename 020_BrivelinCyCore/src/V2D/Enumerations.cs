@@ -55,7 +55,15 @@ namespace Brivelin.CyCore.V2D
     DrawZoomed          = Snapable,
     Default             = Visible | Selectable | Snapable,
     // Every object is serialized; the flag adds no behaviour.
-    Serializable        = None
+    Serializable        = None,
+    // Names of the opening constructions.
+    Scalable            = MayScale,
+    UseProportionalScaling = MayScale,
+    STANDARD            = Default,
+    SELECT_INDEPENDENT  = Visible | Selectable,
+    NO_SNAP             = None,
+    SelectableByBody    = Selectable,
+    GenericPoly         = Default
   }
 
   /// <summary>

@@ -18,7 +18,6 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Util;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 

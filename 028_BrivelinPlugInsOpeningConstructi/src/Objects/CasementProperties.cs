@@ -254,7 +254,7 @@ namespace Brivelin.PlugIns.OpeningConstruction.Objects
 		public override void GetObjectData (SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData (info, context);
-			info.AddValue ("casementType", Util.GetSmartTypeDescription (casement.GetType ()));
+			info.AddValue ("casementType", Brivelin.PrilaZo.Serialization.Util.GetSmartTypeDescription (casement.GetType ()));
 			info.AddValue ("casement", casement);
 		} // GetObjectData
 		#endregion

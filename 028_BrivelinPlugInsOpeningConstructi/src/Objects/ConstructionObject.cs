@@ -8,12 +8,10 @@ using ContextMenu = System.Windows.Forms.ContextMenu;
 using StringBuilder = System.Text.StringBuilder;
 using Brivelin.PrilaZo;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Renderer;
 using Brivelin.CyCore.Controls;
 using Brivelin.CyAEC.Elements.OpeningConstruction;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyMath;
-using Brivelin.CyMath.Base;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.PlugIns.OpeningConstruction;
 

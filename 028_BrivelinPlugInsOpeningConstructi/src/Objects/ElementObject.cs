@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.OpeningConstruction;
 using Brivelin.CyCore;
 using Brivelin.CyCore.V2D;
-using Brivelin.CyCore.V3D;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath.Geo2D;

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyGUI.Stock;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Text;

@@ -138,7 +138,7 @@ namespace Brivelin.PlugIns.OpeningConstruction.Objects
 
 			// Both axes are always passed, so changing one count re-applies the current value of
 			// the other.
-			rasterProperties.SetRasterFieldCount((int)numFieldCountHori.Value, (int)numFieldCountVert.Value);
+			rasterProperties.SetRasterFieldCounts((int)numFieldCountHori.Value, (int)numFieldCountVert.Value);
 		}
 
 		private void numFieldCountVert_ValueChanged(object sender, EventArgs e)
@@ -150,7 +150,7 @@ namespace Brivelin.PlugIns.OpeningConstruction.Objects
 			if(rasterProperties == null)
 				return;
 
-			rasterProperties.SetRasterFieldCount((int)numFieldCountHori.Value, (int)numFieldCountVert.Value);
+			rasterProperties.SetRasterFieldCounts((int)numFieldCountHori.Value, (int)numFieldCountVert.Value);
 		}
 
 		private void cboFieldHori_SelectedIndexChanged(object sender, EventArgs e)

@@ -10,7 +10,6 @@ using Brivelin.CyAEC.Elements.OpeningConstruction;
 using Brivelin.CyCore;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Dialog;
 using Brivelin.CyPlugIn;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;

@@ -2,6 +2,7 @@ using System.Drawing;
 using Brivelin.CyAEC.Elements.OpeningConstruction;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Cursors;
+using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;

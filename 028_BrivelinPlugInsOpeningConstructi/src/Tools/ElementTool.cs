@@ -12,7 +12,7 @@ namespace Brivelin.PlugIns.OpeningConstruction.Tools {
 /// <summary>
 /// Places a frame element between two grid nodes picked by the user.
 /// </summary>
-public class ElementTool : ToolTwoPoints {
+public partial class ElementTool : ToolTwoPoints {
 
    readonly Objects.ElementProperties _elementProperties;
 

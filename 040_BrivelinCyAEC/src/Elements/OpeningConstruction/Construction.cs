@@ -11,7 +11,7 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 	/// every part from the raster and the profiles.
 	/// </summary>
 	[Serializable]
-	public class Construction : ICloneable
+	public abstract class OpeningConstruction : ICloneable
 	{
 		private string name = string.Empty;
 		private bool isDoor;
@@ -27,16 +27,11 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 		private bool isComputed;
 		private readonly List<string> errors = new List<string>();
 
-		public Construction(bool isDoor)
+		protected OpeningConstruction(bool isDoor)
 		{
 			this.isDoor = isDoor;
 			profiles.Add(new Profile(ResourceHelper.GetString("strFrameProfile"), 0.07, 0.04));
-			frame = new Frame(this);
-		}
-
-		public Construction(Construction source)
-		{
-			CopyValuesFrom(source);
+			frame = new Frame((Construction)this);
 		}
 
 		#region Properties
@@ -209,6 +204,10 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 				{
 					errors.Add(e.Message);
 				}
+				catch (InvalidShapeException e)
+				{
+					errors.Add(string.Format("{0}: {1}", casement.Name, e.Message));
+				}
 			}
 			isComputed = true;
 		}
@@ -268,12 +267,12 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 		/// </summary>
 		public void ReconstructReferences()
 		{
-			frame.ReconstructReferences(this);
+			frame.ReconstructReferences((Construction)this);
 			foreach (Casement casement in casements)
-				casement.ReconstructReferences(this);
+				casement.ReconstructReferences((Construction)this);
 			foreach (Parameter parameter in parameters)
-				parameter.ReconstructReferences(this);
-			raster.ReconstructReferences(this);
+				parameter.ReconstructReferences((Construction)this);
+			raster.ReconstructReferences((Construction)this);
 			isComputed = false;
 		}
 
@@ -295,7 +294,7 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 		/// <summary>
 		/// Takes over a deep copy of source.
 		/// </summary>
-		public void CopyValuesFrom(Construction source)
+		public void CopyValuesFrom(OpeningConstruction source)
 		{
 			if (object.ReferenceEquals(source, this))
 				return;
@@ -321,14 +320,14 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 			ReconstructReferences();
 		}
 
-		private void RemapProfiles(Construction source)
+		private void RemapProfiles(OpeningConstruction source)
 		{
 			RemapProfile(source, frame);
 			foreach (Casement c in casements)
 				RemapProfile(source, c);
 		}
 
-		private void RemapProfile(Construction source, FrameBase part)
+		private void RemapProfile(OpeningConstruction source, FrameBase part)
 		{
 			int index = source.profiles.IndexOfReference(part.Profile);
 			if (index >= 0)
@@ -341,16 +340,34 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 			}
 		}
 
-		public void CopyValuesTo(Construction destination)
+		public void CopyValuesTo(OpeningConstruction destination)
 		{
 			destination.CopyValuesFrom(this);
 		}
 
 		public object Clone()
 		{
-			return new Construction(this);
+			return new Construction((Construction)this);
 		}
 
 		#endregion
+	}
+
+	/// <summary>
+	/// A window or door construction as it is built and edited.
+	/// </summary>
+	[Serializable]
+	public class Construction : OpeningConstruction
+	{
+		public Construction(bool isDoor)
+			: base(isDoor)
+		{
+		}
+
+		public Construction(Construction source)
+			: base(false)
+		{
+			CopyValuesFrom(source);
+		}
 	}
 }
