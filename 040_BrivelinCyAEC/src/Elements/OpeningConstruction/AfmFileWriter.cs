@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.PrilaZo;
@@ -48,7 +50,7 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 				throw new BaseArgumentNullException("construction");
 			try
 			{
-				IniFile ini = new IniFile();
+				AfmSections ini = new AfmSections();
 				string name = writerOptions["Name"] as string;
 				ini.SetValue("Allgemeines", "Name", string.IsNullOrEmpty(name) ? construction.Name : name);
 				ini.SetValue("Allgemeines", "Tuer", construction.IsDoor);
@@ -84,7 +86,7 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 			}
 		}
 
-		private static void WriteSize(IniFile ini, int index, string name, double length, int nodeX, int nodeY)
+		private static void WriteSize(AfmSections ini, int index, string name, double length, int nodeX, int nodeY)
 		{
 			string section = "Masz" + index;
 			ini.SetValue(section, "Name", name);
@@ -93,7 +95,7 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 			ini.SetValues(section, "Knoten2", new double[] { nodeX, nodeY });
 		}
 
-		private static void WriteParameter(IniFile ini, int index, Parameter p)
+		private static void WriteParameter(AfmSections ini, int index, Parameter p)
 		{
 			string section = "Masz" + index;
 			ini.SetValue(section, "Name", p.Name);
@@ -120,7 +122,7 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 			}
 		}
 
-		private static void WriteElements(IniFile ini, string section, FrameBase frame)
+		private static void WriteElements(AfmSections ini, string section, FrameBase frame)
 		{
 			int index = 1;
 			foreach (ElementBase element in frame.Elements)
@@ -140,7 +142,7 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 			}
 		}
 
-		private static void WriteCasement(IniFile ini, string section, Casement casement)
+		private static void WriteCasement(AfmSections ini, string section, Casement casement)
 		{
 			ini.SetValues(section, "Typ", ShapeCode(casement));
 			ini.SetValue(section, "Name", casement.Name);
@@ -207,6 +209,65 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 			if (casement is CasementPolygon)
 				return new double[] { 1, 2 };
 			return new double[] { 1, 1 };
+		}
+	}
+
+	/// <summary>
+	/// The sections of an AFM file as they are filled, written in the INI form IniFile reads
+	/// (IniFile itself only changes sections it has read). The sections format the values.
+	/// </summary>
+	internal class AfmSections
+	{
+		private readonly List<IniFileSection> sections = new List<IniFileSection>();
+		private readonly List<List<string>> keys = new List<List<string>>();
+
+		private IniFileSection Section(string name, string key)
+		{
+			int index = sections.FindIndex(delegate(IniFileSection s) { return s.Name == name; });
+			if (index < 0)
+			{
+				sections.Add(new IniFileSection(name));
+				keys.Add(new List<string>());
+				index = sections.Count - 1;
+			}
+			if (!keys[index].Contains(key))
+				keys[index].Add(key);
+			return sections[index];
+		}
+
+		public void SetValue(string section, string key, string value)
+		{
+			Section(section, key).SetValue(key, value);
+		}
+
+		public void SetValue(string section, string key, bool value)
+		{
+			Section(section, key).SetValue(key, value);
+		}
+
+		public void SetValue(string section, string key, double value)
+		{
+			Section(section, key).SetValue(key, value);
+		}
+
+		public void SetValues(string section, string key, double[] values)
+		{
+			Section(section, key).SetValues(key, values);
+		}
+
+		public void Write(string path)
+		{
+			using (StreamWriter writer = new StreamWriter(path, false, Encoding.Default))
+			{
+				for (int i = 0; i < sections.Count; i++)
+				{
+					if (i > 0)
+						writer.WriteLine(string.Empty);
+					writer.WriteLine("[{0}]", sections[i].Name);
+					foreach (string key in keys[i])
+						writer.WriteLine("{0}={1}", key, sections[i][key]);
+				}
+			}
 		}
 	}
 }
