@@ -263,7 +263,10 @@ namespace Brivelin.CyCore
         Reshape = Transform, Array = Copy,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
         EDITMODS_COORDINATE = Move, Mirror = MirrorByAxis, MirrorCopy = MirrorByAxis | Copy, UpdateRepresentation = AssignProperties,
-        UpdateProperties = AssignProperties, UpdateGeometry = Transform, Local = Move | RotateZ, New = Copy
+        UpdateProperties = AssignProperties, UpdateGeometry = Transform, Local = Move | RotateZ, New = Copy,
+        // Names of the opening constructions: a part whose look and properties change, one that
+        // may only be deleted.
+        Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete
     }
 
     /// <summary>
@@ -354,7 +357,9 @@ namespace Brivelin.CyCore
         NotGeometrical = WaitCursor, TemporaryHideAndShow = WaitCursor, Voluntarily = WaitCursor, AUTO_INVALIDATE = WaitCursor,
         virtualElements = WaitCursor, Elements3D = WaitCursor, TriggeredDraw = WaitCursor, FoilUpdate = WaitCursor,
         InvertSeeThrough = WaitCursor, ClearVisibility = WaitCursor, Document = WaitCursor, View2D = WaitCursor, View3D = WaitCursor,
-        ViewMans = WaitCursor
+        ViewMans = WaitCursor,
+        // Names of the opening constructions.
+        Drawing = AccumulateUpdates, DrawingOnly = AccumulateUpdates, AllButFoils = All
     }
 
     /// <summary>

@@ -51,7 +51,9 @@ namespace Brivelin.CyCore
 			/// <summary>Names of the diagnostics: removing with and without an undo entry item.</summary>
 			MUndo = CreateItem, DisableUndo = None,
 			// Names of the constructional parts (walls, openings, ceilings, building tools).
-			WithoutUndo = None, Silent = None, Off = None, DontIncludeInUndo = None
+			WithoutUndo = None, Silent = None, Off = None, DontIncludeInUndo = None,
+			/// <summary>Names of the opening constructions: parts built without an undo entry item.</summary>
+			SilentForced = None
 };
 		#endregion
 

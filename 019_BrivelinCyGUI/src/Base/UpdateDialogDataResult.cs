@@ -89,6 +89,8 @@ namespace Brivelin.CyGUI.Base
         ConnectionRefused = NoOperation, InvalidProperties = DataTypeInvalid, HasModifiedDialogData = DataValidated,
         HasUpdatedDialog = DialogUpdated, BUSY = NoOperation, ERROR = DataInvalid, ERROR_NOT_OK = DataInvalid, RedrawPage = DialogUpdated,
         failed = DataInvalid, preInitialized = NoOperation, updated = DialogUpdated, initialized = DialogUpdated, Unknown = NoOperation,
-        NotTested = NoOperation, CheckPageData = DataValidated, PageDataChanged = DataValidated, DialogDataChanged = DataValidated
+        NotTested = NoOperation, CheckPageData = DataValidated, PageDataChanged = DataValidated, DialogDataChanged = DataValidated,
+        // Names of the opening constructions' pages.
+        CallerSkipped = NoOperation, ChangesSaved = DataValidated, ChangesApplied = DialogUpdated, OKInvalid = DataInvalid
     }
 }

@@ -25,6 +25,8 @@ namespace Brivelin.CyGUI.Controls
         // Name of the surface pages.
         UnitlessPositiveOrZero = Common,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
-        CurrentLengthValueType = Length, Absolute = Length, eDistance = Length, General = Common, Angle360 = Angle
+        CurrentLengthValueType = Length, Absolute = Length, eDistance = Length, General = Common, Angle360 = Angle,
+        // Name of the opening constructions.
+        LengthUnit = Length
     }
 }

@@ -28,7 +28,9 @@ namespace Brivelin.CyCore.Cursors
 			// Names of the constructional parts (walls, openings, ceilings, building tools).
 			circle = CrossWire, CURSOR_NONE = None, SnapFeedback = CrossWire, Form3D = CrossWire, prompt = None, Planecursor = CrossWire,
 			TargetCross = CrossWire, SimpleCursor = CrossWire, DotLine3D = RubberLine, MoveBuilding = CrossWire, SquareCursor = CrossWire,
-			Rectangular = Rectangle, MirrorBuilding = RubberLine, Object = CrossWire, Custom = CrossWire, AEC = CrossWire, Windowcursor = CrossWire
+			Rectangular = Rectangle, MirrorBuilding = RubberLine, Object = CrossWire, Custom = CrossWire, AEC = CrossWire, Windowcursor = CrossWire,
+			// Cursors of the opening construction tools.
+			Foil = CrossWire, Vertical = CrossWire, Pencil = CrossWire
 		};
 
 		#region Variables Privees

@@ -40,7 +40,9 @@ namespace Brivelin.CyCore.PlugIn {
       // Name of the diagnostics: a tool shown in menu and toolbar is a push button.
       MenuAndToolbar = PushButton,
       // Names of the constructional parts: a tool with sub tools drops down, a tool attached to an element type is a button.
-      Simple = PopupButton, Attachable = PushButton
+      Simple = PopupButton, Attachable = PushButton,
+      // Names of the opening constructions: a tool with sub-tools, a tool that acts at once.
+      HasHowTools = PopupButton, ActOnly = PushButton
     }
 
     /// <summary>

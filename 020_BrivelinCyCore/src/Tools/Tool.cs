@@ -74,7 +74,9 @@ namespace Brivelin.CyCore.Tools
         // Names of the constructional parts (walls, openings, ceilings, building tools).
         allowed = Exclusive, Default = Exclusive, OnlyAEC = Exclusive, NotExclusive = NonExclusive,
         // Name of the split wall tool.
-        ClosesPrevious = Exclusive
+        ClosesPrevious = Exclusive,
+			// Names of the opening construction tools.
+			HasToBeFirst = Exclusive, Terminator = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>

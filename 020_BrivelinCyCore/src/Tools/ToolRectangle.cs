@@ -25,7 +25,9 @@ namespace Brivelin.CyCore.Tools
          // Name of the surface tools.
         Undefined = TwoPoints,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
-        Building = TwoPoints, Surface = TwoPoints, Rect = TwoPoints
+        Building = TwoPoints, Surface = TwoPoints, Rect = TwoPoints,
+        // Name of the casement tool, which draws one rectangle after another.
+        Repetitions = TwoPoints
       }
 
       #endregion
