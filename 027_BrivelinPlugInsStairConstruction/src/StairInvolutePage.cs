@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Stair;
 using Brivelin.CyAEC.Elements.Stair.StairMath;
-using Brivelin.CyCore.Base;
-using Brivelin.CyCore.Base.PlugIn;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyGUI.Sketches;

@@ -6,6 +6,7 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Ceiling;
 using Brivelin.CyAEC.Elements.Stair;
+using Brivelin.CyAEC.Elements.Stair.StairMath;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
@@ -83,6 +84,71 @@ namespace Tests.StairConstruction
 			{
 				File.Delete(fileName);
 			}
+		}
+
+		private static BaseStair Stair(Document doc, eStairType type, params double[] xy)
+		{
+			BStory story = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory;
+			// Along its left border, 1 m wide and 2.75 m high, divided by the step rule.
+			BaseStairProperties props = new BaseStairProperties(typeof(BaseStair), 0);
+			props.StairType = type;
+			for (int i = 0; i < xy.Length; i += 2)
+				props.InputPolygon.Points.Add(new Vector3(xy[i], xy[i + 1], 0));
+			props.StairSteps = 0;
+			return new BaseStair(doc, story, props);
+		}
+
+		[Fact]
+		public void LandingStairTurnsOnALandingBetweenStraightFlights()
+		{
+			SceneManager.StartupInitialize();
+			// The kind the landing tool gives: up 3 m, then 2 m to the right.
+			BaseStair stair = Stair(ProgramStart.NewDocument(), eStairType.WoodOak, 0, 0, 0, 3, 2, 3);
+
+			// Flights of 2 m and 1 m beside the 1 m landing: 14 risers, the landing in place of
+			// one tread, 12 goings of 0.25 m, 8 before the landing and 4 after it.
+			Assert.Equal(14, stair.StairProps.StairSteps);
+			Assert.Equal(0.25, stair.StairProps.Going, 9);
+			Assert.Equal(13, stair.Solids.Count);
+			StairStepBase landing = stair.StairModel.GetSteps(null)[8];
+			Assert.Equal(1.0, Math.Abs(landing.GetPoly2().SignedArea), 9);
+			Assert.Equal(9 * 2.75 / 14, landing.ZLevel, 9);
+			// The risers stand square to their flights.
+			StepPointCollection left = stair.StairModel.CurveBorderLeft.Stairs, right = stair.StairModel.CurveBorderRight.Stairs;
+			Assert.Equal(left[3].mKoord.y, right[3].mKoord.y, 9);
+			Assert.Equal(left[11].mKoord.x, right[11].mKoord.x, 9);
+			Assert.Equal(4.0, stair.GetOutline().Area, 9);
+
+			// Corners too tight for a landing leave no stair.
+			Assert.Null(Stair(ProgramStart.NewDocument(), eStairType.WoodOak, 0, 0, 0, 0.4, 2, 0.4).StairModel);
+		}
+
+		[Fact]
+		public void PolygonalStairWindsRoundItsCornerAndItsBorderUnrolls()
+		{
+			SceneManager.StartupInitialize();
+			BaseStair stair = Stair(ProgramStart.NewDocument(), eStairType.StairType01, 0, 0, 3, 0, 3, 3);
+
+			// The tread at the outside of the turn reaches round the outer corner: the plan is
+			// the whole L of 7 m2.
+			Assert.Equal(7.0, stair.GetOutline().Area, 9);
+			// The outer border is 8 m long; its goings are longer than the walking line's.
+			StairCurve outer = stair.StairModel.CurveBorderRight;
+			double run = 0;
+			foreach (StepPoint sp in outer.Stairs)
+				run += sp.mGoing;
+			Assert.Equal(8.0, run, 9);
+			Assert.True(outer.Stairs[0].mGoing > stair.StairProps.Going);
+
+			// Unrolled, the border rises from its first riser to its last over its 8 m; the line
+			// 0.2 m below it starts 0.2 m from it, under it.
+			Vector2List involute = outer.CreateSpline(0, false);
+			Assert.Equal(outer.Stairs.Count, involute.Count);
+			Assert.Equal(8.0, involute[involute.Count - 1].x, 9);
+			Assert.Equal(2.75 - stair.StairProps.StepHeight, involute[involute.Count - 1].y, 9);
+			Vector2 below = outer.CreateSpline(0.2, true)[0];
+			Assert.Equal(0.2, Math.Sqrt(below.x * below.x + below.y * below.y), 9);
+			Assert.True(below.y < 0);
 		}
 	}
 }

@@ -65,7 +65,7 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// The computed model of the stair, or null when its properties give no stair.
 		/// </summary>
-		public StaircaseBase Model
+		public StaircaseBase StairModel
 		{
 			get { return model; }
 		}
@@ -83,6 +83,9 @@ namespace Brivelin.CyAEC.Elements
 				case eStairType.Landing:
 				case eStairType.LandingStairType01:
 				case eStairType.LandingStairType02:
+				// The kinds the landing tool gives its stairs.
+				case eStairType.WoodOak:
+				case eStairType.ReinforcedConcrete:
 					return new LandingStaircaseBase(props, props.StairType);
 				default:
 					return new StaircaseBase(props);
@@ -139,10 +142,14 @@ namespace Brivelin.CyAEC.Elements
 			StepPointCollection left = model.CurveBorderLeft.Stairs;
 			StepPointCollection right = model.CurveBorderRight.Stairs;
 			Poly2 poly = new Poly2();
-			for (int i = fromRiser; i < left.Count; i++)
-				poly.Points.Add(new Vector2(left[i].mKoord));
-			for (int i = right.Count - 1; i >= fromRiser; i--)
-				poly.Points.Add(new Vector2(right[i].mKoord));
+			if (fromRiser >= left.Count || fromRiser >= right.Count)
+				return null;
+			poly.Points.Add(new Vector2(left[fromRiser].mKoord));
+			poly.Points.AddRange(model.CurveBorderLeft.GetCornersBetween(left[fromRiser].mDistance, left[left.Count - 1].mDistance));
+			poly.Points.Add(new Vector2(left[left.Count - 1].mKoord));
+			poly.Points.Add(new Vector2(right[right.Count - 1].mKoord));
+			poly.Points.AddRange(model.CurveBorderRight.GetCornersBetween(right[right.Count - 1].mDistance, right[fromRiser].mDistance));
+			poly.Points.Add(new Vector2(right[fromRiser].mKoord));
 			poly.Closed = true;
 			return poly.Points.Count > 2 ? poly : null;
 		}

@@ -3,7 +3,7 @@ namespace Brivelin.CyAEC.Elements.Stair
 	/// <summary>
 	/// Kinds of stairs: the shapes of the flight (straight along a polygon, with landings, a
 	/// half or two half turns, spiral, winding, rotated about an axis, ramp) and the kinds of
-	/// construction (wooden, reinforced concrete).
+	/// construction (wooden, reinforced concrete) the landing tool gives its stairs.
 	/// </summary>
 	public enum eStairType
 	{

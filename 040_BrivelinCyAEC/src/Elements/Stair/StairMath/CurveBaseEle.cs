@@ -43,12 +43,12 @@ namespace Brivelin.CyAEC.Elements.Stair.StairMath
 
 		public double EndX
 		{
-			get { return startX + Length; }
+			get { return startX + GetElemLenght(); }
 		}
 
-		public double Length
+		public double GetElemLenght()
 		{
-			get { return Math.Sqrt((end.x - start.x) * (end.x - start.x) + (end.y - start.y) * (end.y - start.y)); }
+			return Math.Sqrt((end.x - start.x) * (end.x - start.x) + (end.y - start.y) * (end.y - start.y));
 		}
 
 		/// <summary>
@@ -56,7 +56,7 @@ namespace Brivelin.CyAEC.Elements.Stair.StairMath
 		/// </summary>
 		public void GetPositionXY(double x, ref Vector2 p)
 		{
-			double len = Length;
+			double len = GetElemLenght();
 			double t = len > 0.0 ? (x - startX) / len : 0.0;
 			t = Math.Max(0.0, Math.Min(1.0, t));
 			p = new Vector2(start.x + (end.x - start.x) * t, start.y + (end.y - start.y) * t);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 
 namespace Brivelin.CyAEC.Elements.Stair.StairMath
@@ -40,7 +41,8 @@ namespace Brivelin.CyAEC.Elements.Stair.StairMath
 
 		/// <summary>
 		/// The tread's outline in plan: left border from this riser to the next, then back along
-		/// the right border.
+		/// the right border, with the corners of the borders the tread reaches round (a landing's,
+		/// or a winding tread's at the outside of a turn).
 		/// </summary>
 		public Poly2 GetPoly2()
 		{
@@ -48,11 +50,21 @@ namespace Brivelin.CyAEC.Elements.Stair.StairMath
 			StepPointCollection right = parent.CurveBorderRight.Stairs;
 			if (index + 1 >= left.Count || index + 1 >= right.Count)
 				return null;
+			Vector2List points = new Vector2List();
+			points.Add(new Vector2(left[index].mKoord));
+			points.AddRange(parent.CurveBorderLeft.GetCornersBetween(left[index].mDistance, left[index + 1].mDistance));
+			points.Add(new Vector2(left[index + 1].mKoord));
+			points.Add(new Vector2(right[index + 1].mKoord));
+			points.AddRange(parent.CurveBorderRight.GetCornersBetween(right[index + 1].mDistance, right[index].mDistance));
+			points.Add(new Vector2(right[index].mKoord));
 			Poly2 poly = new Poly2();
-			poly.Points.Add(new Vector2(left[index].mKoord));
-			poly.Points.Add(new Vector2(left[index + 1].mKoord));
-			poly.Points.Add(new Vector2(right[index + 1].mKoord));
-			poly.Points.Add(new Vector2(right[index].mKoord));
+			// Where two riser lines meet at the inside of a landing, their border points are one.
+			foreach (Vector2 p in points)
+			{
+				Vector2 last = poly.Points.Count > 0 ? poly.Points[poly.Points.Count - 1] : null;
+				if (last == null || Math.Abs(last.x - p.x) + Math.Abs(last.y - p.y) > 1e-9)
+					poly.Points.Add(p);
+			}
 			poly.Closed = true;
 			return poly;
 		}

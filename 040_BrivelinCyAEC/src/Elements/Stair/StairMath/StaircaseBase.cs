@@ -45,17 +45,27 @@ namespace Brivelin.CyAEC.Elements.Stair.StairMath
 		/// <param name="going">The going of a tread.</param>
 		public static bool ComputeOptimumRiseToRunRatio(double height, double length, ref int steps, ref double riser, ref double going)
 		{
+			return ComputeOptimumRiseToRunRatio(height, length, 0, ref steps, ref riser, ref going);
+		}
+
+		/// <summary>
+		/// The step rule for a stair whose flights are broken by landings: each landing takes the
+		/// place of one tread, so the length of the flights is divided into goings one fewer than
+		/// the risers, less one for each landing.
+		/// </summary>
+		public static bool ComputeOptimumRiseToRunRatio(double height, double length, int landings, ref int steps, ref double riser, ref double going)
+		{
 			if (height <= 0.0 || length <= 0.0 || double.IsNaN(height) || double.IsNaN(length))
 				return false;
 			int bestSteps = 0;
 			double bestDeviation = double.MaxValue;
 			// The pace falls as the risers grow in number, so the search ends below MinPace.
-			for (int n = 2; n <= MaxRisers; n++)
+			for (int n = 2 + landings; n <= MaxRisers; n++)
 			{
-				double pace = 2.0 * height / n + length / (n - 1);
+				double pace = 2.0 * height / n + length / (n - 1 - landings);
 				if (pace < MinPace)
 					break;
-				if (pace > MaxPace || height / n > MaxRiser || length / (n - 1) < MinGoing)
+				if (pace > MaxPace || height / n > MaxRiser || length / (n - 1 - landings) < MinGoing)
 					continue;
 				double deviation = Math.Abs(pace - OptimumPace);
 				if (deviation < bestDeviation)
@@ -68,7 +78,7 @@ namespace Brivelin.CyAEC.Elements.Stair.StairMath
 				return false;
 			steps = bestSteps;
 			riser = height / bestSteps;
-			going = length / (bestSteps - 1);
+			going = length / (bestSteps - 1 - landings);
 			return true;
 		}
 
@@ -188,14 +198,23 @@ namespace Brivelin.CyAEC.Elements.Stair.StairMath
 				double x = Math.Min(i * going, length);
 				int k = curveWalkingLine.Elements.IndexOf(curveWalkingLine.GetElement(x));
 				CurveBaseEle ele = curveWalkingLine.Elements[k];
-				double t = ele.Length > 0.0 ? (x - ele.StartX) / ele.Length : 0.0;
+				double t = ele.GetElemLenght() > 0.0 ? (x - ele.StartX) / ele.GetElemLenght() : 0.0;
 				double z = mProps.LevelStart + i * riser;
 				curveWalkingLine.Stairs.Add(PointAt(curveWalkingLine, k, t, z));
 				curveBorderLeft.Stairs.Add(PointAt(curveBorderLeft, k, t, z));
 				curveBorderRight.Stairs.Add(PointAt(curveBorderRight, k, t, z));
 			}
+			NumberSteps(curveWalkingLine);
+			NumberSteps(curveBorderLeft);
+			NumberSteps(curveBorderRight);
 			flights = new List<CurveBaseEle>(curveWalkingLine.Elements);
 			return true;
+		}
+
+		/// <summary>The walking-line elements the steps of a computed stair lie on.</summary>
+		protected void SetFlights(List<CurveBaseEle> elements)
+		{
+			flights = new List<CurveBaseEle>(elements);
 		}
 
 		/// <summary>
@@ -294,12 +313,26 @@ namespace Brivelin.CyAEC.Elements.Stair.StairMath
 			return true;
 		}
 
+		/// <summary>
+		/// Numbers the riser points of the curve and gives each the going along the curve to the
+		/// next one; the goings of a border differ from the walking line's where it winds.
+		/// </summary>
+		protected static void NumberSteps(StairCurve curve)
+		{
+			StepPointCollection points = curve.Stairs;
+			for (int i = 0; i < points.Count; i++)
+			{
+				points[i].mStepNum = i;
+				points[i].mGoing = i + 1 < points.Count ? points[i + 1].mDistance - points[i].mDistance : 0.0;
+			}
+		}
+
 		private static StepPoint PointAt(StairCurve curve, int k, double t, double z)
 		{
 			CurveBaseEle ele = curve.Elements[Math.Min(k, curve.Elements.Count - 1)];
 			Vector2 p = new Vector2();
-			ele.GetPositionXY(ele.StartX + t * ele.Length, ref p);
-			return new StepPoint(new Vector3(p.x, p.y, z), ele.StartX + t * ele.Length);
+			ele.GetPositionXY(ele.StartX + t * ele.GetElemLenght(), ref p);
+			return new StepPoint(new Vector3(p.x, p.y, z), ele.StartX + t * ele.GetElemLenght());
 		}
 
 		private static double Distance(Vector2 a, Vector2 b)
@@ -310,7 +343,7 @@ namespace Brivelin.CyAEC.Elements.Stair.StairMath
 		/// <summary>
 		/// The polyline moved by d to the right of its direction, corners mitred.
 		/// </summary>
-		protected static Vector2List Offset(Vector2List points, double d)
+		internal static Vector2List Offset(Vector2List points, double d)
 		{
 			int n = points.Count;
 			double[] nx = new double[n - 1], ny = new double[n - 1];
