@@ -832,8 +832,9 @@ namespace Brivelin.CyApp
                     Infragistics.Win.Appearance subAppearance = new Infragistics.Win.Appearance();
                     ToolBase subTool;
 
+                    // The state buttons of a popup are one choice: checking one unchecks the others.
                     if (subToolData.ToolType == CyCore.PlugIn.ToolsData.TypeOfTool.StateButton)
-                        subTool = new StateButtonTool(subToolData.ToolID.ToString());
+                        subTool = new StateButtonTool(subToolData.ToolID.ToString(), toolData.ToolID.ToString());
                     else if (subToolData.ToolType == CyCore.PlugIn.ToolsData.TypeOfTool.Button)
                         subTool = new ButtonTool(subToolData.ToolID.ToString());
                     else if (subToolData.ToolType == CyCore.PlugIn.ToolsData.TypeOfTool.PopupMenu)

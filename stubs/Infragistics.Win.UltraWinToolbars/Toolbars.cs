@@ -199,8 +199,9 @@ namespace Infragistics.Win.UltraWinToolbars
         }
         internal override ToolStripItem CreateItem(bool inMenu)
         {
-            var item = base.CreateItem(inMenu);
-            item.Click += (s, e) => { var set = OptionSetKey != null ? Manager?.OptionSets[OptionSetKey] : null; if (!Checked || set == null || set.AllowAllUp) Checked = !Checked; };
+            ToolStripItem item = inMenu ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
+            // The state changes before the click is reported, so the click handlers see the new state.
+            item.Click += (s, e) => { var set = OptionSetKey != null ? Manager?.OptionSets[OptionSetKey] : null; if (!Checked || set == null || set.AllowAllUp) Checked = !Checked; Manager?.OnToolClick(this); };
             return item;
         }
     }

@@ -33,8 +33,10 @@ namespace Brivelin.CyCore.PlugIn {
       ToolWithSubTools = PopupButton, SubMenuTool = PopupButton,
       StartNewTool = PushButton, Tool = PushButton,
       SubTool = PushButton, CategoryChild = PopupButton,
-      // Names the plug-ins use: a folder of tools pops up its tools, a tool is a push button.
-      Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton,
+      // Names the plug-ins use: a folder of tools pops up its tools, an activity is chosen and
+      // stays chosen (the host reads the chosen one of a folder from its checked state), a tool
+      // run at one click is a push button.
+      Folder = PopupButton, Activity = CheckButton, OneSimpleClick = PushButton,
       // Names of the surface editor.
       Sub = PushButton,
       // Name of the diagnostics: a tool shown in menu and toolbar is a push button.
