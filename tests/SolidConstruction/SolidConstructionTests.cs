@@ -13,6 +13,7 @@ using Brivelin.CyVisu.Public;
 using Brivelin.PlugIns.SolidConstruction.Tools;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
+using Tests.CyAEC;
 using Xunit;
 
 namespace Tests.SolidConstruction
@@ -132,7 +133,7 @@ namespace Tests.SolidConstruction
 		}
 
 		[Fact]
-		public void SolidFileIsLoadedBackAndBadInputIsRefused()
+		public void SolidFileIsTakenByThePlaceToolAndBadInputIsRefused()
 		{
 			SolidConstructionProperties props = new SolidConstructionProperties(PrimitiveType.Cylinder);
 			((CsgNodeCylinder)props.SolidTree.Root).Height = 3;
@@ -140,7 +141,12 @@ namespace Tests.SolidConstruction
 			try
 			{
 				Assert.True(SolidConstructionLoader.Write(props, file));
-				SolidConstructionProperties loaded = new SolidConstructionLoader().Load(file) as SolidConstructionProperties;
+				// Placed from the catalog: the place tool of solid constructions takes the file
+				// through the loader the program registers for it.
+				ProgramStart.Run();
+				SolidConstructionTool tool = new SolidConstructionTool(doc, foil);
+				tool.Initialize(file);
+				SolidConstructionProperties loaded = tool.Properties.GetTypedObject(typeof(SolidConstructionProperties)) as SolidConstructionProperties;
 				Assert.NotNull(loaded);
 				Assert.Equal(3.0, ((CsgNodeCylinder)loaded.SolidTree.Root).Height, 9);
 				Assert.Equal((int)PrimitiveType.Cylinder, loaded.BaseObjectSubType);
