@@ -7,7 +7,6 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Dialogs;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;

@@ -23,6 +23,8 @@ namespace Brivelin.CyGUI.Controls
         BaseLength = Length, LengthInputValue = Length,
         LengthLinear = Length, ldDistanceMed = Length,
         // Name of the surface pages.
-        UnitlessPositiveOrZero = Common
+        UnitlessPositiveOrZero = Common,
+        // No unit chosen: shown as a plain number.
+        Nothing = Common
     }
 }

@@ -198,5 +198,16 @@ namespace Brivelin.CyAEC.Materials
 		{
 			get { return visuMaterialIndex; }
 		}
+
+		private static readonly AECMaterial defaultMaterial = new AECMaterial(ResourceHelper.GetString("aecMatDefault"), System.Drawing.Color.LightGray);
+
+		/// <summary>
+		/// The material a part gets while it has none of its own; one shared instance, which callers
+		/// clone before they change it.
+		/// </summary>
+		public static AECMaterial Default
+		{
+			get { return defaultMaterial; }
+		}
 	}
 }

@@ -1,4 +1,3 @@
-using FenviVan.MelvaTix.Base;
 using FenviVan.MelvaTix.Elements;
 using FenviVan.MelvaTix.Tools;
 using FenviVan.MelvaTix.Elements.Roof;
@@ -13,7 +12,6 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Measurement;
-using Brivelin.CyGUI.App;
 using Brivelin.CyCore.Tools;
 
 using Brivelin.PrilaZo;

@@ -20,7 +20,6 @@ using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyRoof;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
-using Brivelin.PrilaZo.Common;
 using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.IxreTia.SectionPair;
 namespace FenviVan.MelvaTix.IxreTia

@@ -6,8 +6,6 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyNcStruct.Tekla.Elements;
-using Brivelin.CyRoof.Shapes;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 using System;

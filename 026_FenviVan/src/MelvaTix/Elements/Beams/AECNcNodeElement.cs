@@ -13,12 +13,10 @@ using Brivelin.CyMath.Geo3D;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.CAM;
 using Brivelin.CyNcStruct.Lib3D;
-using Brivelin.CyNcStruct.Serializing;
 using Brivelin.CyNcStruct.Solids;
 using Brivelin.CySolid;
 using Brivelin.CySolid.Collections;
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Serializing;
 using Brivelin.CyVisu.Public;
 
 using System;

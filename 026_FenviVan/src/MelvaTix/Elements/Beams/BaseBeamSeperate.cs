@@ -1,17 +1,13 @@
-using FenviVan.MelvaTix.Elements.Roofs;
-using FenviVan.MelvaTix.Tool.WallTool;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Base.Dialogs;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.CAM;
 using Brivelin.CyNcStruct.Lib3D;
-using Brivelin.CyNcStruct.Tools;
 using Brivelin.PrilaZo;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyMath;
-using Brivelin.CyCore.Visu;
 using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;

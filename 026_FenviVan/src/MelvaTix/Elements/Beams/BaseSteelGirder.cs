@@ -9,24 +9,18 @@ using Brivelin.CyCore;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.VisuPrimitives;
-using Brivelin.CyVisu.CySolidSGI;
 
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Mesh;
 using Brivelin.PrilaZo;
 using Brivelin.CySolid;
 
 using Brivelin.CyAEC;
-using Brivelin.CyAEC.Serialization;
-using Brivelin.CyAEC.Wizards;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
-using Brivelin.CyAEC.SolidDetection;
 
 
 using Brivelin.CyNcStruct.Solids;

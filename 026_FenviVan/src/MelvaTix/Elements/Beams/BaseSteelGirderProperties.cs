@@ -6,24 +6,17 @@
   using System.Windows.Forms;
 
   using Brivelin.CyAEC;
-  using Brivelin.CyVisu.Visu;
-  using Brivelin.CyVisu.Visu.Controller;
   using Brivelin.CyCore;
-  using Brivelin.CyCore.Src;
   using Brivelin.CyGUI;
   using Brivelin.CyGUI.Base;
-  using Brivelin.CyGUI.Dialogs;
   using Brivelin.CyNcStruct;
   using Brivelin.CyNcStruct.Solids;
   using Brivelin.CyMath;
   using Brivelin.PrilaZo;
   using Brivelin.PrilaZo.Configuration;
-  using Brivelin.PrilaZo.Localization;
 
 
-  using FenviVan.MelvaTix.Dialogs;
   using FenviVan.MelvaTix.Elements.Common;
-  using FenviVan.MelvaTix.Elements.Dialogs;
 
   /// <summary>
   /// Base class to instantiate dialog pages for parameters of steel girder. 

@@ -8,7 +8,6 @@ using Brivelin.CyCore;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyNcStruct;
-using Brivelin.CySolid.Elements;
 using Brivelin.CyNcStruct.CAM;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;

@@ -7,8 +7,6 @@ using Brivelin.CyCore;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.VisuPrimitives;
-using Brivelin.CyVisu.CySolidSGI;
 
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
@@ -17,14 +15,12 @@ using Brivelin.CyMath.Geo3D;
 using Brivelin.CySolid;
 using Brivelin.PrilaZo;
 
-using Brivelin.CyAEC.Serialization;
 using Brivelin.CyRoof;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyNcStruct.Solids;
 
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.SolidDetection;
 using FenviVan.MelvaTix.Tools;
 using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.IxreTia;

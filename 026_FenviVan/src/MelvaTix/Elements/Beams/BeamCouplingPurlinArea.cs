@@ -6,9 +6,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 	using Brivelin.CyMath;
 	using System;
 	using System.Drawing;
-	using Brivelin.Base;
 	using Brivelin.CyNcStruct.Lib3D;
-	using Brivelin.PrilaZo.CyXMLDataExchange;
 	using Brivelin.CyCore.Collections;
 	using Brivelin.CyCore;
 	using Brivelin.CyCore.V2D;
@@ -18,7 +16,6 @@ namespace FenviVan.MelvaTix.Elements.Beams
 	using Brivelin.CyAEC.Elements;
 	using Brivelin.CyAEC.Elements.Roof;
 	using Brivelin.CyMath.Collections;
-	using Brivelin.CyAEC.Elements.NCBeam.Objects;
 	using FenviVan.MelvaTix.IxreTia;
 	using FenviVan.MelvaTix.GeoTools;
 	using System.Runtime.Serialization;

@@ -5,20 +5,14 @@
   using Brivelin.PrilaZo.Configuration;
   using Brivelin.CyGUI;
   using Brivelin.CyGUI.Base;
-  using Brivelin.CyGUI.Dialogs;
   using Brivelin.PrilaZo;
   using Brivelin.CyCore;
-  using Brivelin.CyVisu.Visu;
-  using Brivelin.CyVisu.Visu.Controller;
   using Brivelin.CyMath;
   using Brivelin.CyNcStruct;
   using Brivelin.CyVisu.Renderer;
 
   using FenviVan.MelvaTix.Elements.Common;
-  using FenviVan.MelvaTix.Elements.Housing;
   using FenviVan.MelvaTix.Elements.Roof;
-  using FenviVan.MelvaTix.Dialogs;
-  using FenviVan.MelvaTix.Views;
 
   // the serialization attribute is needed for the undo/redo management
   [Serializable]

@@ -4,21 +4,16 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Materials;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Src;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Solids;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
-using Brivelin.CyVisu.Visu;
-using Brivelin.UI;
 
 namespace FenviVan.MelvaTix.Elements.Beams
 {
-  using Brivelin.CyGUI.Dialogs;
 
-  using FenviVan.MelvaTix.Dialogs;
   using FenviVan.MelvaTix.Elements.Common;
 
   /// <summary>

@@ -13,7 +13,6 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyNcStruct;
-using Brivelin.CyNcStruct.Lib00;
 using Brivelin.CyNcStruct.CAM;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyNcStruct.Solids;

@@ -7,26 +7,15 @@ using Brivelin.PrilaZo;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.EventMouse;
 using Brivelin.CyMath;
-using Brivelin.CyMath.Geometry;
-using Brivelin.CyMath.Beziers;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyNcStruct;
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.Scene;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.Elements.Room;
-using Brivelin.CyAEC.Elements.Collections;
-using Brivelin.CyAEC.Elements.Face;
-using Brivelin.CyAEC.Elements.Geometric;
-using Brivelin.CyAEC.Elements.Handler;
-using Brivelin.CyAEC.View;
 
 using FenviVan.MelvaTix.Elements.Common;
 using FenviVan.MelvaTix.Elements.Roof;
 
-using FenviVan.MelvaTix.Regeln;
 
 namespace FenviVan.MelvaTix.Elements.Beams
 {

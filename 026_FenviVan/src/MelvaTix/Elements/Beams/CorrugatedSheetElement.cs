@@ -5,30 +5,24 @@ using Brivelin.CyCore;
 
 //Metalldach.20110930.versionRC27
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.Entities;
 using Brivelin.CyVisu.Public;
 
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
-using Brivelin.CyMath.Sketching;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Geo2D;
 
 using Brivelin.CyNcStruct;
-using Brivelin.CyNcStruct.Collections;
 using Brivelin.CyNcStruct.Solids;
-using Brivelin.CyNcStruct.Values;
 
 using Brivelin.CySolid;
-using Brivelin.CyNcStruct.View;
 
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyGUI.Drawing;
 
-using Brivelin.CyAEC.Animation;
 
 //Metalldach.20110525.begin
 using FenviVan.MelvaTix.Elements.Roof;

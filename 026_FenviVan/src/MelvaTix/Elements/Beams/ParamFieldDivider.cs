@@ -7,13 +7,9 @@ using System.Windows.Forms;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Adapters;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Serialisation;
-using Brivelin.CyNcStruct.DataStruct;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyRoof;
-using Brivelin.CySolid.Solids;
 using Brivelin.PrilaZo;
 
 using FenviVan.MelvaTix.Elements.Roof;

@@ -10,12 +10,9 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 
 using Brivelin.CyNcStruct;
-using Brivelin.CyNcStruct.Values;
-using Brivelin.CyNcStruct.Scripting;
 
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Controls.Integrated;
 
 using Brivelin.CySolid;
 

@@ -2,11 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Brivelin.CyAEC.Materials;
-using Brivelin.CyAEC.Views;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Windows;
-using Brivelin.CyGUI.Windows.Forms;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 

@@ -18,7 +18,6 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyVisu.Public;
 using Brivelin.PrilaZo;
 
-using FenviVan.MelvaTix.Model;
 
 namespace FenviVan.MelvaTix.Elements.Roof
 {

@@ -3,28 +3,21 @@ using System.Runtime.Serialization;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyRoof;
-using Brivelin.CyRoof.Collections;
 using Brivelin.PrilaZo;
 using Brivelin.CyCore;
 using FenviVan.MelvaTix;
 using Brivelin.CyAEC;
-using Brivelin.CySolid.Geo3D;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath.Collections;
-using FenviVan.MelvaTix.Properties;
-using Brivelin.CyCore.Views.SurfaceViews;
-using Brivelin.CyNcStruct.Base;
 using Brivelin.CyAEC.Elements.Roof;
 using FenviVan.MelvaTix.Elements.Beams;
 using FenviVan.MelvaTix.Elements.Roof;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
-using Brivelin.CyNcStruct.Views.SurfaceViews;
 using FenviVan.MelvaTix.GeoTools;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
 using Infragistics.Win;
-using Brivelin.CyNcStruct.Factories;
 
 namespace FenviVan.MelvaTix.Elements.Roof
 {

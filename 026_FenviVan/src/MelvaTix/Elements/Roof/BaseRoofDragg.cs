@@ -17,7 +17,6 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Surface;
 using Brivelin.CyNcStruct;
 using Brivelin.CyRoof;
 using Brivelin.CySolid;
@@ -28,7 +27,6 @@ using Brivelin.CyVisu.Public;
 using FenviVan.MelvaTix.IxreTia;
 using FenviVan.MelvaTix.Elements.Common;
 using FenviVan.MelvaTix.Elements.Roof.Section;
-using FenviVan.MelvaTix.Properties.Dialogs;
 using FenviVan.MelvaTix.Tools;
 
 namespace FenviVan.MelvaTix.Elements.Roof

@@ -10,7 +10,6 @@ using Brivelin.CySolid;
 using Brivelin.PrilaZo;
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
-using Brivelin.CyMath.Surface;
 using System;
 using FenviVan.MelvaTix.IxreTia;
 using FenviVan.MelvaTix.Elements.Common;

@@ -16,14 +16,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
     using Brivelin.CyVisu;
     using Brivelin.CyVisu.Public;
     using Brivelin.CyAEC.Elements.Roof;
-    using Brivelin.CyAEC.Elements.Opening;
     using Brivelin.CyRoof;
     using FenviVan.MelvaTix.IxreTia;
     using FenviVan.MelvaTix.Elements.Common;
-    using FenviVan.MelvaTix.Elements.Opening;
-    using FenviVan.MelvaTix.RoofApp.App;
-    using FenviVan.MelvaTix.UserInterface;
-    using FenviVan.MelvaTix.Allg;
 
     #endregion
 

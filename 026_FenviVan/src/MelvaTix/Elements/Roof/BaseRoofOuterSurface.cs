@@ -7,16 +7,13 @@ using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTabControl;
 
 using Brivelin.CyAEC;
-using Brivelin.CyAEC.BaseElements;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.Properties;
 
 using Brivelin.CyCore;
 
 using Brivelin.CyGUI;
 
 using Brivelin.CyMath;
-using Brivelin.CyMath.Geom;
 
 using Brivelin.CyNcStruct;
 
@@ -25,8 +22,6 @@ using Brivelin.CyRoof;
 using Brivelin.CySolid;
 
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Common;
-using Brivelin.PrilaZo.Tokenizer;
 
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;

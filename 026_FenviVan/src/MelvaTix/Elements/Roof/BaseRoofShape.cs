@@ -15,13 +15,11 @@ using Brivelin.CyAEC.Materials;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Drawing;
 using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyGUI.Win;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
@@ -40,7 +38,6 @@ using FenviVan.MelvaTix.IxreTia;
 using FenviVan.MelvaTix.Elements.Common;
 using FenviVan.MelvaTix.Elements.Beams;
 using FenviVan.MelvaTix.Elements.Roof.Cladding;
-using FenviVan.MelvaTix.Elements.Infillings;
 
 using Application = Brivelin.CyCore.Application;
 

@@ -19,7 +19,6 @@ namespace FenviVan.MelvaTix.Elements.Roof
     using Brivelin.CyRoof;
     using FenviVan.MelvaTix.IxreTia;
     using FenviVan.MelvaTix.Elements.Common;
-    using FenviVan.MelvaTix.Allg;
     #endregion
 
     /// <summary>

@@ -11,7 +11,6 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyCore.V2D;
-using Brivelin.CyCore.Enumerations;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;
@@ -21,15 +20,12 @@ using Brivelin.PrilaZo;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyAEC;
-using Brivelin.CyAEC.BaseDialogPage;
 
 using MathUtil = Brivelin.CyMath.Tools.Vector;
 using GeoTools = Brivelin.CyMath.Tools.Geo3D;
 
-using FenviVan.MelvaTix.Model;
 using FenviVan.MelvaTix.Tools;
 using FenviVan.MelvaTix.IxreTia;
-using FenviVan.MelvaTix.IxreTia.Tools;
 using FenviVan.MelvaTix.GeoTools;
 
 namespace FenviVan.MelvaTix.Elements.Roof

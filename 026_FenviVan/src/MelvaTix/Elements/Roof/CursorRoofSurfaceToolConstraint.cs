@@ -2,18 +2,11 @@ using System;
 using System.Drawing;
 using Microsoft.Win32;
 
-using Brivelin.CyAEC.Cursors;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
-using Brivelin.CyAEC.Tool;
-using Brivelin.CyAEC.Tools;
 using Brivelin.CyCore;
-using Brivelin.CyCore.AlignPoint;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.Element;
-using Brivelin.CyCore.Environment;
-using Brivelin.CyCore.ProfileValues;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Drawing;

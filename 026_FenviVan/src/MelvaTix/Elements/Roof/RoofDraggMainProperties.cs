@@ -2,14 +2,9 @@ using System;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Brivelin.CyAEC;
-using Brivelin.CyAEC.Elements.AECFactories;
-using Brivelin.CyCAD.Elements;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.DataGridViews;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyAEC.Elements.Structs;
 using Brivelin.PrilaZo.Configuration;
-using FenviVan.MelvaTix.Gui;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.PrilaZo;
 

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements;
 using System.Windows.Forms;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyAEC.Elements.Structs;
 
 
 

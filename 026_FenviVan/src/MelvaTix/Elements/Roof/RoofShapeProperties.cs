@@ -10,11 +10,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
     using Brivelin.CyAEC.Elements.Roof;
     using Brivelin.CyCore;
     using Brivelin.CyCore.Collections;
-    using Brivelin.CyCore.Doc;
-    using Brivelin.CyCore.Objects;
     using Brivelin.CyGUI.Base;
     using Brivelin.CyMath;
-    using Brivelin.CyMath.Doc;
     using Brivelin.PrilaZo;
     using Brivelin.PrilaZo.Configuration;
     using Brivelin.CyVisu.Public;

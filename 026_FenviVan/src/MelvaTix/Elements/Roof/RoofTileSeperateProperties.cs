@@ -4,8 +4,6 @@ namespace FenviVan.MelvaTix.Elements.Roof
     using System.Runtime.Serialization;
 
     using Brivelin.CyAEC.Elements;
-    using Brivelin.CyAEC.General;
-    using Brivelin.CyAEC.Management;
     using Brivelin.CyGUI.Base;
     using Brivelin.CyMath;
     using Brivelin.CyMath.Collections;

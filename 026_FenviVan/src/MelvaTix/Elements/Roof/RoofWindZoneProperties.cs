@@ -9,15 +9,12 @@ using Brivelin.PrilaZo;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Geo2D;
-using Brivelin.CyGUI.Dialogs;
 
 using Brivelin.CyCore;
 using Brivelin.CyCore.Export;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.Lists;
 using Brivelin.CyAEC.Materials;
-using Brivelin.CyGUI.AEC.Dialogs;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
 

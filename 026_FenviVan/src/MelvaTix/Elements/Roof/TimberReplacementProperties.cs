@@ -4,17 +4,13 @@ using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.CyMath;
-using Brivelin.CyGUI.Dialogs;
 
 using Brivelin.CyCore;
 using Brivelin.CyCore.Export;
 
 using Brivelin.CyAEC;
-using Brivelin.CyAEC.Consts;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.Lists;
 using Brivelin.CyAEC.Materials;
-using Brivelin.CyGUI.AEC;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
 

@@ -7,10 +7,7 @@ using Brivelin.PrilaZo;
 using Brivelin.CyMath;
 using Brivelin.CyCore;
 using System.Windows.Forms;
-using Brivelin.PrilaZo.Lists;
-using Brivelin.CyCore.Undo;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyAEC.Plants;
 
 namespace FenviVan.MelvaTix.Elements.Roof.Cladding
 {
