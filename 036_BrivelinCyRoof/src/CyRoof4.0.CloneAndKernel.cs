@@ -41,6 +41,95 @@ namespace Brivelin.CyRoof
     public partial class CyRoofSurface
     {
         /// <summary>
+        /// The first edge of the type (a CyRoofEdgeInfo type id), or null.
+        /// </summary>
+        public CyRoofEdge FindEdge(int type)
+        {
+            foreach (Vector3 p in Points)
+            {
+                CyRoofEdge edge = p as CyRoofEdge;
+                if (edge != null && edge.Info != null && edge.Info.TypeID == type)
+                {
+                    return edge;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The first edge of the type on which the point lies, or null.
+        /// </summary>
+        public CyRoofEdge FindEdge(int type, Vector3 point, double tolerance)
+        {
+            return FindEdge(null, type, true, point, tolerance);
+        }
+
+        /// <summary>
+        /// The edge other than the given one on which the point lies (the edge that meets it
+        /// there), or null.
+        /// </summary>
+        public CyRoofEdge FindEdge(CyRoofEdge other, Vector3 point, double tolerance)
+        {
+            return FindEdge(other, 0, false, point, tolerance);
+        }
+
+        /// <summary>
+        /// The edge of the type, other than the given one, on which the point lies, or null.
+        /// </summary>
+        public CyRoofEdge FindEdge(CyRoofEdge other, int type, Vector3 point, double tolerance)
+        {
+            return FindEdge(other, type, true, point, tolerance);
+        }
+
+        /// <summary>
+        /// The edge on which the point lies and which does not run along the direction (the edge a
+        /// line in that direction ends on), or null.
+        /// </summary>
+        public CyRoofEdge FindEdge(Vector3 point, Vector3 direction, double tolerance)
+        {
+            foreach (Vector3 p in Points)
+            {
+                CyRoofEdge edge = p as CyRoofEdge;
+                if (edge == null || !edge.Contains(point, tolerance))
+                {
+                    continue;
+                }
+                Vector3 p2 = edge.P2;
+                if (p2 != null && direction != null)
+                {
+                    Vector3 cross = Vector3.CrossProduct(p2 - edge, direction);
+                    if (Vector3.DotProduct(cross, cross) <= tolerance * tolerance * Vector3.DotProduct(direction, direction) * Vector3.DotProduct(p2 - edge, p2 - edge))
+                    {
+                        continue;
+                    }
+                }
+                return edge;
+            }
+            return null;
+        }
+
+        private CyRoofEdge FindEdge(CyRoofEdge other, int type, bool checkType, Vector3 point, double tolerance)
+        {
+            foreach (Vector3 p in Points)
+            {
+                CyRoofEdge edge = p as CyRoofEdge;
+                if (edge == null || ReferenceEquals(edge, other))
+                {
+                    continue;
+                }
+                if (checkType && (edge.Info == null || edge.Info.TypeID != type))
+                {
+                    continue;
+                }
+                if (edge.Contains(point, tolerance))
+                {
+                    return edge;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
         /// A copy with its own edges; edge types are kept, links to neighbours and the crease are
         /// not.
         /// </summary>
@@ -66,6 +155,77 @@ namespace Brivelin.CyRoof
             {
                 return Tag as CyRoofEdgeInfo;
             }
+        }
+
+        /// <summary>
+        /// The edge after this one on its surface (the surface is closed, so the last edge is
+        /// followed by the first); null for an edge of no surface.
+        /// </summary>
+        public CyRoofEdge NextEdge
+        {
+            get
+            {
+                return NeighbourOnSurface(1);
+            }
+        }
+
+        /// <summary>
+        /// The edge before this one on its surface.
+        /// </summary>
+        public CyRoofEdge PrevEdge
+        {
+            get
+            {
+                return NeighbourOnSurface(-1);
+            }
+        }
+
+        /// <summary>
+        /// The end point of the edge: the start point (the edge itself) of the next edge.
+        /// </summary>
+        public Vector3 P2
+        {
+            get
+            {
+                CyRoofEdge next = NextEdge;
+                return next != null ? (Vector3)next : null;
+            }
+        }
+
+        private CyRoofEdge NeighbourOnSurface(int step)
+        {
+            CyRoofSurface surface = Info != null ? Info.ParentSurface : null;
+            if (surface == null)
+            {
+                return null;
+            }
+            int count = surface.Points.Count;
+            for (int i = 0; i < count; i++)
+            {
+                if (ReferenceEquals(surface.Points[i], this))
+                {
+                    return surface.Points[(i + step + count) % count] as CyRoofEdge;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Whether the point lies on the edge (between its start and end point) within tolerance.
+        /// </summary>
+        internal bool Contains(Vector3 point, double tolerance)
+        {
+            Vector3 p2 = P2;
+            if (p2 == null)
+            {
+                return this.GetDistanceTo(point) <= tolerance;
+            }
+            Vector3 dir = p2 - this;
+            double lengthSq = Vector3.DotProduct(dir, dir);
+            double t = lengthSq > 0.0 ? Vector3.DotProduct(point - this, dir) / lengthSq : 0.0;
+            t = Math.Max(0.0, Math.Min(1.0, t));
+            Vector3 nearest = (Vector3)this + dir * t;
+            return nearest.GetDistanceTo(point) <= tolerance;
         }
     }
 

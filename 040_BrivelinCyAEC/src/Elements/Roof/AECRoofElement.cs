@@ -1,7 +1,9 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyCore;
+using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.CyRoof;
 using Brivelin.CyAEC.Model;
 
@@ -100,6 +102,21 @@ namespace Brivelin.CyAEC.Elements.Roof
 			if (roof == null)
 				return new Poly3List();
 			return roof.GetRoofPolygons();
+		}
+
+		/// <summary>
+		/// Adds the polygon to the faces a solid is built from, as a plain copy of its points; a
+		/// polygon of fewer than three points makes no face.
+		/// </summary>
+		public static void AddFacePoly(Poly3List faces, Poly3 polygon)
+		{
+			if (polygon == null || polygon.Points.Count < 3)
+				return;
+			Poly3 face = new Poly3();
+			foreach (Vector3 p in polygon.Points)
+				face.Points.Add(new Vector3(p));
+			face.Closed = true;
+			faces.Add(face);
 		}
 	}
 }

@@ -20,6 +20,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		private double overhang;
 		private double projection;
 		private TemplatePurlinCollection purlins = new TemplatePurlinCollection();
+		private RafterProperties rafter = new RafterProperties();
 		[NonSerialized]
 		private RoofSection parentSection;
 
@@ -45,6 +46,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			overhang = info.GetDouble("Overhang");
 			projection = info.GetDouble("Projection");
 			purlins = (TemplatePurlinCollection)info.GetValue("Purlins", typeof(TemplatePurlinCollection));
+			rafter = (RafterProperties)info.GetValue("Rafter", typeof(RafterProperties));
 		}
 
 		#endregion
@@ -123,6 +125,15 @@ namespace Brivelin.CyAEC.Elements.Roof
 			get { return purlins; }
 		}
 
+		/// <summary>
+		/// The rafters of the crease (a copy is made with the crease).
+		/// </summary>
+		public RafterProperties Rafter
+		{
+			get { return rafter; }
+			set { rafter = value; }
+		}
+
 		#endregion
 
 		#region Methods
@@ -147,6 +158,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			height = source.height;
 			overhang = source.overhang;
 			projection = source.projection;
+			rafter = (RafterProperties)source.rafter.Clone();
 			purlins = new TemplatePurlinCollection();
 			foreach (TemplatePurlin purlin in source.purlins)
 			{
@@ -199,6 +211,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("Overhang", overhang);
 			info.AddValue("Projection", projection);
 			info.AddValue("Purlins", purlins);
+			info.AddValue("Rafter", rafter);
 		}
 
 		#endregion

@@ -6,6 +6,8 @@ using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyRoof;
 
 namespace FenviVan.MelvaTix.Elements.Roof
 {
@@ -16,6 +18,18 @@ namespace FenviVan.MelvaTix.Elements.Roof
 	[Serializable]
 	public class BaseRoofSection : AECRoofPartialElement
 	{
+		/// <summary>
+		/// the cut-outs of the section, not stored
+		/// </summary>
+		[NonSerialized]
+		private Poly3List polylines;
+		/// <summary>
+		/// the holes cut for chimneys into the section's surfaces, not stored (made again with the
+		/// roof's solids)
+		/// </summary>
+		[NonSerialized]
+		private Poly3List chimneyHoles;
+
 		/// <summary>
 		/// create new section element with the given section properties
 		/// </summary>
@@ -254,6 +268,81 @@ namespace FenviVan.MelvaTix.Elements.Roof
 				return;
 			}
 			FillSectionData( sectionData );
+		}
+
+		/// <summary>
+		/// the polylines cut out of the section (the purlins are cut around them)
+		/// </summary>
+		public Poly3List Polylines
+		{
+			get {
+				if( polylines == null )
+					polylines = new Poly3List();
+				return polylines;
+			}
+		}
+
+		/// <summary>
+		/// the holes the chimneys cut into the section's roof surfaces
+		/// </summary>
+		public Poly3List ChimneyHoles
+		{
+			get {
+				if( chimneyHoles == null )
+					chimneyHoles = new Poly3List();
+				return chimneyHoles;
+			}
+		}
+
+		/// <summary>
+		/// the chimneys the roof shape has collected from its building (empty before they are
+		/// collected)
+		/// </summary>
+		public BaseObjectCollList Chimneys
+		{
+			get {
+				BaseRoofShape shape = ParentRoofShape;
+				if( shape == null || shape.chimneys == null )
+					return new BaseObjectCollList();
+				return shape.chimneys;
+			}
+		}
+
+		/// <summary>
+		/// the surfaces of the computed roof that belong to the creases of this section
+		/// </summary>
+		public Poly3List Faces
+		{
+			get {
+				Poly3List faces = new Poly3List();
+				BaseRoofShape shape = ParentRoofShape;
+				if( shape == null )
+					return faces;
+				IxreTia.Section data = SectionProperties.Data;
+				foreach( Poly3 polygon in shape.GetRoofPolygons() ) {
+					CyRoofSurface surface = polygon as CyRoofSurface;
+					if( surface == null || surface.Crease == null )
+						continue;
+					RoofCrease crease = surface.Crease.CreaseDataReference as RoofCrease;
+					if( crease != null && data.RoofCreases.Contains( crease ) )
+						faces.Add( surface );
+				}
+				return faces;
+			}
+		}
+
+		/// <summary>
+		/// gives the creases of the section's crease elements to the kernel's section, each
+		/// starting where the run of the one below ends
+		/// </summary>
+		public void CopyValuesTo( CyRoofSection section )
+		{
+			double distance = 0.0;
+			foreach( BaseRoofCrease creaseElement in RoofCreases ) {
+				RoofCrease crease = creaseElement.CreaseProperties.Data;
+				section.AddCrease( crease.CreateCyRoofCrease( distance ) );
+				distance += crease.Projection;
+			}
 		}
 	}
 }
