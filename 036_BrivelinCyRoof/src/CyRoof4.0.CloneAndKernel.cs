@@ -41,6 +41,20 @@ namespace Brivelin.CyRoof
     public partial class CyRoofSurface
     {
         /// <summary>
+        /// Cuts the hole (a chimney, a window) into the surface; the hole knows the surface it lies
+        /// in.
+        /// </summary>
+        public void AddHole(CyRoofSurface hole)
+        {
+            if (holes == null)
+            {
+                holes = new Poly3List();
+            }
+            hole.holeParent = this;
+            holes.Add(hole);
+        }
+
+        /// <summary>
         /// The first edge of the type (a CyRoofEdgeInfo type id), or null.
         /// </summary>
         public CyRoofEdge FindEdge(int type)

@@ -48,7 +48,11 @@ public enum DialogChangeReason : int
 	// Another node or the whole object was chosen on a page: the highlight in the preview changes.
 	NemTreeNodeSelected = VisualHelperChanged, Selection = VisualHelperChanged, ObjectChanged = VisualHelperChanged,
 	// Names of the surface editor.
-	Material = MaterialChanged, Dimensions = VisualParamChanged
+	Material = MaterialChanged, Dimensions = VisualParamChanged,
+	// The names the roof parts give: materials changed, data applied (with the dialog still open
+	// or when it is finished with OK), the style, the geometry or other properties changed.
+	MaterialsChanged = MaterialChanged, Apply = ApplyData, ApplyToFinished = FinishingDialog, OK = FinishingDialog,
+	StyleChanged = VisualParamChanged, GeometryChanged = VisualParamChanged, PropertiesChanged = NonVisualParamChanged
 }
 
 #endregion Enumerations

@@ -47,7 +47,10 @@ namespace Brivelin.CyMath.Geo2D
             /// </summary>
             NoIntersection = None, Intersect = InsideBoth, IntersectInflated = InsideSubject,
             LeftTouchIntersection = InsideSubject, RightTouchIntersection = InsideObject,
-            CollinearIntersection = Outside
+            CollinearIntersection = Outside,
+            // The names the roof parts test for lines that do not meet (parallel or too short).
+            NoIntersect = None, eNotIntersect = None, DontIntersect = None, eNoIntersection = None,
+            NotExist = None, Intersection_NoIntersection = None
         }
 
         #endregion
