@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
+using Brivelin.CyMath;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyRoof;
 
@@ -15,6 +16,10 @@ namespace Brivelin.CyAEC.Elements.Roof
 	{
 		private RoofSectionList roofSections = new RoofSectionList();
 		private RoofCrease defaultCrease;
+		private bool showSchematically;
+		private Vector2 sizeHipValleyRafter = new Vector2(0.1, 0.2);
+		private Vector2 sizeValleyBoard = new Vector2(0.2, 0.03);
+		private int defaultRafterDivideType = (int)RafterDivideType.FixedDist;
 
 		public RoofStyleBaseProperties(Type baseObjectType, int subType)
 			: base(baseObjectType, subType)
@@ -37,6 +42,10 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			roofSections = (RoofSectionList)info.GetValue("RoofSections", typeof(RoofSectionList));
 			defaultCrease = (RoofCrease)info.GetValue("DefaultCrease", typeof(RoofCrease));
+			showSchematically = info.GetBoolean("ShowSchematically");
+			sizeHipValleyRafter = (Vector2)info.GetValue("SizeHipValleyRafter", typeof(Vector2));
+			sizeValleyBoard = (Vector2)info.GetValue("SizeValleyBoard", typeof(Vector2));
+			defaultRafterDivideType = info.GetInt32("DefaultRafterDivideType");
 			foreach (RoofSection section in roofSections)
 				section.ParentObject = this;
 		}
@@ -55,6 +64,55 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public RoofCrease DefaultCrease
 		{
 			get { return defaultCrease; }
+		}
+
+		/// <summary>
+		/// Which surfaces a roof gives: only the visible ones, in world coordinates (not over the
+		/// story level), with the dormers' surfaces, raised by the thickness of the roof's parts.
+		/// </summary>
+		[Flags]
+		public enum RoofSurfaceFlags
+		{
+			None = 0,
+			OnlyVisible = 1,
+			converToGlobal = 2,
+			IncludeDormerSurface = 4,
+			IncludePlaneElementHeight = 8
+		}
+
+		/// <summary>
+		/// True while the roof is drawn as a plain sketch of its surfaces (without its timber and
+		/// cladding).
+		/// </summary>
+		public bool ShowSchematically
+		{
+			get { return showSchematically; }
+			set { showSchematically = value; }
+		}
+
+		/// <summary>
+		/// Cross section of the hip and valley rafters: x the width, y the height.
+		/// </summary>
+		public Vector2 SizeHipValleyRafter
+		{
+			get { return sizeHipValleyRafter; }
+		}
+
+		/// <summary>
+		/// Cross section of the valley boards: x the width, y the thickness.
+		/// </summary>
+		public Vector2 SizeValleyBoard
+		{
+			get { return sizeValleyBoard; }
+		}
+
+		/// <summary>
+		/// How the rafters of a new crease are divided (a RafterDivideType value).
+		/// </summary>
+		public int DefaultRafterDivideType
+		{
+			get { return defaultRafterDivideType; }
+			set { defaultRafterDivideType = value; }
 		}
 
 		/// <summary>
@@ -86,6 +144,10 @@ namespace Brivelin.CyAEC.Elements.Roof
 				throw new BaseArgumentException("Parameter 'destination' is not of type 'RoofStyleBaseProperties'.");
 			props.objectName = objectName;
 			props.defaultCrease = (RoofCrease)defaultCrease.Clone();
+			props.showSchematically = showSchematically;
+			props.sizeHipValleyRafter = new Vector2(sizeHipValleyRafter);
+			props.sizeValleyBoard = new Vector2(sizeValleyBoard);
+			props.defaultRafterDivideType = defaultRafterDivideType;
 			props.roofSections = new RoofSectionList();
 			foreach (RoofSection section in roofSections)
 			{
@@ -111,6 +173,10 @@ namespace Brivelin.CyAEC.Elements.Roof
 			base.GetObjectData(info, context);
 			info.AddValue("RoofSections", roofSections);
 			info.AddValue("DefaultCrease", defaultCrease);
+			info.AddValue("ShowSchematically", showSchematically);
+			info.AddValue("SizeHipValleyRafter", sizeHipValleyRafter);
+			info.AddValue("SizeValleyBoard", sizeValleyBoard);
+			info.AddValue("DefaultRafterDivideType", defaultRafterDivideType);
 		}
 	}
 }

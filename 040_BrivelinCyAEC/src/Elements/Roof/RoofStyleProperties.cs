@@ -15,7 +15,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 	public class RoofStyleProperties : RoofStyleBaseProperties
 	{
 		private RoofSection defaultSection;
-		private bool showSchematically;
 		private bool showCladdingDetails = true;
 		private bool showPrincipalCornice = true;
 		private bool showRoofStructure = true;
@@ -38,7 +37,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 			: base(info, context)
 		{
 			defaultSection = (RoofSection)info.GetValue("DefaultSection", typeof(RoofSection));
-			showSchematically = info.GetBoolean("ShowSchematically");
 			showCladdingDetails = info.GetBoolean("ShowCladdingDetails");
 			showPrincipalCornice = info.GetBoolean("ShowPrincipalCornice");
 			showRoofStructure = info.GetBoolean("ShowRoofStructure");
@@ -50,12 +48,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public RoofSection DefaultSection
 		{
 			get { return defaultSection; }
-		}
-
-		public bool ShowSchematically
-		{
-			get { return showSchematically; }
-			set { showSchematically = value; }
 		}
 
 		public bool ShowCladdingDetails
@@ -107,7 +99,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 			if (props == null || ReferenceEquals(props, this))
 				return;
 			props.defaultSection = (RoofSection)defaultSection.Clone();
-			props.showSchematically = showSchematically;
 			props.showCladdingDetails = showCladdingDetails;
 			props.showPrincipalCornice = showPrincipalCornice;
 			props.showRoofStructure = showRoofStructure;
@@ -122,7 +113,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			base.GetObjectData(info, context);
 			info.AddValue("DefaultSection", defaultSection);
-			info.AddValue("ShowSchematically", showSchematically);
 			info.AddValue("ShowCladdingDetails", showCladdingDetails);
 			info.AddValue("ShowPrincipalCornice", showPrincipalCornice);
 			info.AddValue("ShowRoofStructure", showRoofStructure);
