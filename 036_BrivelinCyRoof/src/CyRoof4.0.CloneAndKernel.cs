@@ -246,6 +246,66 @@ namespace Brivelin.CyRoof
     public partial class CyRoofCreaseBase
     {
         /// <summary>
+        /// The frame of the crease's roof plane: the origin where the crease starts (at its inward
+        /// distance from the section's base line and at its height), x along the base line, y up
+        /// the slope and z the upward normal of the plane. The side the roof rises to is the left
+        /// of the base line unless a surface of the crease rises to the other side.
+        /// </summary>
+        public Matrix34 ComputeMatrix()
+        {
+            double dx = 1.0, dy = 0.0, x0 = 0.0, y0 = 0.0;
+            Line2 line = mParentSection != null ? mParentSection.BaseLine : null;
+            if (line != null)
+            {
+                dx = line.p2.x - line.p1.x;
+                dy = line.p2.y - line.p1.y;
+                double length = Math.Sqrt(dx * dx + dy * dy);
+                if (length > 0.0)
+                {
+                    dx /= length;
+                    dy /= length;
+                }
+                x0 = line.p1.x;
+                y0 = line.p1.y;
+            }
+            double nx = -dy, ny = dx;
+            if (mRoofSurfaces != null)
+            {
+                foreach (object item in mRoofSurfaces)
+                {
+                    Poly3 surface = item as Poly3;
+                    Plane plane = surface != null && surface.Points.Count > 2 ? surface.GetPolygonPlane() : null;
+                    if (plane == null)
+                    {
+                        continue;
+                    }
+                    Vector3 normal = plane.Normal;
+                    double side = normal.z < 0.0 ? -1.0 : 1.0;
+                    // The upward normal of a plane rising inward leans outward.
+                    if (side * (normal.x * nx + normal.y * ny) > 1E-09)
+                    {
+                        nx = -nx;
+                        ny = -ny;
+                    }
+                    break;
+                }
+            }
+            double cos = Math.Cos(mPitch), sin = Math.Sin(mPitch);
+            Vector3 xAxis = new Vector3(dx, dy, 0.0);
+            Vector3 yAxis = new Vector3(nx * cos, ny * cos, sin);
+            Vector3 zAxis = Vector3.CrossProduct(xAxis, yAxis);
+            if (zAxis.z < 0.0)
+            {
+                xAxis = -xAxis;
+                zAxis = -zAxis;
+            }
+            double distance = mPos != null ? mPos.x : 0.0;
+            double height = mPos != null ? mPos.y : 0.0;
+            return new Matrix34(xAxis.x, xAxis.y, xAxis.z, yAxis.x, yAxis.y, yAxis.z, zAxis.x, zAxis.y, zAxis.z,
+                x0 + nx * distance, y0 + ny * distance, height);
+        }
+
+        /// <summary>
         /// A crease of the same kind with the values CopyValues copies and the kind's own fields;
         /// it has no surfaces and no parent section yet.
         /// </summary>

@@ -149,5 +149,37 @@ namespace Tests.CyAEC.Roof
 			// A roof without sections has nothing to compute.
 			Assert.False(new BaseRoof(null, null, null, Props()).RebuildSurfaces(true));
 		}
+
+		// The timber parts place rafters and purlins in the frame of each crease and walk the
+		// edges of its surfaces: every surface of a hip roof lies in the plane of its crease, rising
+		// inward, and its eaves edge ends where the next edge starts.
+		[Fact]
+		public void SurfacesLieInTheFrameOfTheirCreaseAndTheirEdgesFollowEachOther()
+		{
+			BaseRoof roof = new BaseRoof(null, null, Rect(), Props());
+			Assert.True(roof.RebuildSurfaces(true));
+
+			foreach (Poly3 polygon in roof.GetRoofPolygons())
+			{
+				Brivelin.CyRoof.CyRoofSurface surface = (Brivelin.CyRoof.CyRoofSurface)polygon;
+				Matrix34 frame = surface.Crease.ComputeMatrix();
+				Matrix34 toLocal = Matrix34.Invert(frame);
+				Assert.True(frame.MultNormalNotNormalize(new Vector3(0, 0, 1)).z > 0.0);
+				foreach (Vector3 p in surface.Points)
+				{
+					Vector3 local = toLocal.MultPoint(p);
+					Assert.Equal(0.0, local.z, 6);
+					// Up the slope from the wall line, less the 0.5 overhang.
+					Assert.True(local.y > -0.5 / Math.Cos(Math.PI / 4) - 1E-06);
+				}
+
+				Brivelin.CyRoof.CyRoofEdge eaves = surface.FindEdge(Brivelin.CyRoof.CyRoofEdgeInfo.EDGE_Eaves);
+				Assert.NotNull(eaves);
+				Assert.Equal(2.25, eaves.z, 6);
+				Assert.Equal(2.25, eaves.P2.z, 6);
+				Assert.Same(eaves.NextEdge, surface.FindEdge(eaves, eaves.P2, 1E-06));
+				Assert.Same(eaves, eaves.NextEdge.PrevEdge);
+			}
+		}
 	}
 }
