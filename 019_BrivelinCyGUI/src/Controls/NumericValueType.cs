@@ -27,6 +27,8 @@ namespace Brivelin.CyGUI.Controls
         // Names of the constructional parts (walls, openings, ceilings, building tools).
         CurrentLengthValueType = Length, Absolute = Length, eDistance = Length, General = Common, Angle360 = Angle,
         // Name of the opening constructions.
-        LengthUnit = Length
+        LengthUnit = Length,
+        // No unit chosen: shown as a plain number.
+        Nothing = Common
     }
 }
