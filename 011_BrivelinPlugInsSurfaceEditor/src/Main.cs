@@ -542,6 +542,10 @@ namespace Brivelin.PlugIns.SurfaceEditor
             if (contour.Points.Count > 2)
             {
                 output = Poly2Clipper.Clip(Poly2Clipper.OperationType.AndNot, contour, p);
+                // Nothing of the bordered outline lies outside the drawn one (no or inner borders):
+                // the bordered outline is the surface.
+                if (output.Count == 0)
+                    output.Add(contour);
             }
             if (contour.Points.Count > 2)
             {

@@ -524,11 +524,13 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// Builds the visualization object anew from the solid and the current materials, without
-		/// computing the solid again.
+		/// computing the solid again. It goes past the elements' own GetVisualizationObject, which
+		/// may call this after building the node.
 		/// </summary>
 		public void UpdateVisualizationObject()
 		{
-			visualizationObject = CreateVisualizationObject();
+			DisposeVisualizationObject(false);
+			visualizationObject = base.GetVisualizationObject();
 		}
 
 		#endregion

@@ -11,7 +11,7 @@ namespace Brivelin.CyAEC.Materials
 	/// A named material with a colour; its visualization material is made from both.
 	/// </summary>
 	[Serializable]
-	public class AECMaterial : IAECMaterial, ISerializable
+	public class AECMaterial : IAECMaterial, ISerializable, Brivelin.CyCore.IMaterialInfo
 	{
 		private string name;
 		private double red = 0.8;
@@ -197,6 +197,14 @@ namespace Brivelin.CyAEC.Materials
 		public int VisuMaterialIndex
 		{
 			get { return visuMaterialIndex; }
+		}
+
+		/// <summary>
+		/// The fill of the material where a plan or section cuts it: its colour, solid.
+		/// </summary>
+		public Brivelin.CyGUI.Drawing.FillProperties FillStyle
+		{
+			get { return new Brivelin.CyGUI.Drawing.FillProperties(Brivelin.CyGUI.Drawing.FillStyle.Solid, System.Drawing.Color.FromArgb((int)(red * 255), (int)(green * 255), (int)(blue * 255))); }
 		}
 	}
 }
