@@ -18,7 +18,9 @@ namespace Brivelin.CyGUI.Controls
         // Plain numbers without a unit.
         Double = Common, Number = Common, Raw = Common, Static = Common, Float = Common, FloatDec = Common,
         Factor = Common, Constant = Common, DoublePoint = Common,
-        Integer = Common, Real = Common, Positive = Length, Dimension = Length,
+        Integer = Common, Positive = Length, Dimension = Length,
+        // Real numbers the pages edit are lengths: coordinates, heights, widths, distances.
+        Real = Length,
         Decimal = Common, UnitValue = Common,
         BaseLength = Length, LengthInputValue = Length,
         LengthLinear = Length, ldDistanceMed = Length,

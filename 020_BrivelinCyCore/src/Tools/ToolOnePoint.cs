@@ -22,6 +22,15 @@ namespace Brivelin.CyCore.Tools
 		}
 		#endregion
 		
+		/// <summary>
+		/// The one point the tool takes finishes it.
+		/// </summary>
+		protected override Result TransferPoint(Vector3 point)
+		{
+			base.TransferPoint(point);
+			return Result.Done;
+		}
+
 		#region Is IStatusbarTextProvider
 		public override void SetStatusbarText()
 		{
