@@ -6,6 +6,7 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyCore;
+using Brivelin.CyCore.V2D;
 using Brivelin.CyAEC.Model;
 
 namespace Brivelin.CyAEC.Elements.Terrain
@@ -86,6 +87,19 @@ namespace Brivelin.CyAEC.Elements.Terrain
 			foreach (Vector3 p in Props.Points)
 				outline.Points.Add(new Vector3(p.x, p.y, 0.0));
 			return outline;
+		}
+
+		/// <summary>
+		/// A height line is drawn open, segment by segment, as it was drawn.
+		/// </summary>
+		public override void Insert2DRep(ViewMan2D viewMan)
+		{
+			if (!(viewMan is ViewManTopView))
+				return;
+			Poly3 line = GetOutline();
+			for (int i = 1; i < line.Points.Count; i++)
+				viewMan.InsertLineSegment(this, line.Points[i - 1], line.Points[i], ElementProps.LineProps,
+					V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable);
 		}
 
 		protected override void Translate(Vector3 translation)
