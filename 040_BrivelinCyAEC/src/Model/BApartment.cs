@@ -9,7 +9,7 @@ namespace Brivelin.CyAEC.Model
 	/// An apartment of a building: a named set of rooms. It is stored with its building.
 	/// </summary>
 	[Serializable]
-	public class BApartment : BaseObject
+	public class BApartment : AECModelNode
 	{
 		[NonSerialized]
 		private BaseObject parent;

@@ -14,7 +14,7 @@ namespace Brivelin.CyAEC.Model
 	/// stored with the building.
 	/// </summary>
 	[Serializable]
-	public class BBuilding : BaseObject
+	public class BBuilding : AECModelNode
 	{
 		#region Attributes
 

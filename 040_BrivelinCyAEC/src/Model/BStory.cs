@@ -15,7 +15,7 @@ namespace Brivelin.CyAEC.Model
 	/// and stores their guids in the file.
 	/// </summary>
 	[Serializable]
-	public class BStory : BaseObject
+	public class BStory : AECModelNode
 	{
 		#region Attributes
 
