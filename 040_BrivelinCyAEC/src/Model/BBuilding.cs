@@ -345,5 +345,50 @@ namespace Brivelin.CyAEC.Model
 		}
 
 		#endregion
+		#region Quantities
+
+		/// <summary>
+		/// The floor areas of all stories, each at its level. The options are not used.
+		/// </summary>
+		public Brivelin.CyCore.Quantities.AreaResult GetAreaResult(params object[] options)
+		{
+			Brivelin.CyMath.Collections.Poly3ExList polys = new Brivelin.CyMath.Collections.Poly3ExList();
+			foreach (BStory story in Stories)
+			{
+				Brivelin.CyCore.Quantities.AreaResult result = story.GetAreaResult(options);
+				if (result != null)
+					polys.AddRange(result.Polygons);
+			}
+			return Brivelin.CyCore.Quantities.FormulaCreator.CreateAreaResult(polys);
+		}
+
+		/// <summary>
+		/// The sum of the stories' volumes.
+		/// </summary>
+		public double GetVolume(params object[] options)
+		{
+			double volume = 0.0;
+			foreach (BStory story in Stories)
+				volume += story.GetVolume(options);
+			return volume;
+		}
+
+		/// <summary>
+		/// From the level of the lowest story to the top of the highest.
+		/// </summary>
+		public double GetHeight()
+		{
+			if (Stories.Count == 0)
+				return 0.0;
+			double bottom = double.MaxValue, top = double.MinValue;
+			foreach (BStory story in Stories)
+			{
+				bottom = Math.Min(bottom, story.Level);
+				top = Math.Max(top, story.Level + story.Height);
+			}
+			return top - bottom;
+		}
+
+		#endregion
 	}
 }

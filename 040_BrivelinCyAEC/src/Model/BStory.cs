@@ -15,7 +15,7 @@ namespace Brivelin.CyAEC.Model
 	/// and stores their guids in the file.
 	/// </summary>
 	[Serializable]
-	public class BStory : AECModelNode
+	public class BStory : AECModelNode, Brivelin.CyCore.Quantities.IAreaProvider, Brivelin.CyCore.Quantities.IVolumeProvider
 	{
 		#region Attributes
 
@@ -289,6 +289,129 @@ namespace Brivelin.CyAEC.Model
 		public override string ToString()
 		{
 			return Props != null ? Props.ObjectName : base.ToString();
+		}
+
+		#endregion
+
+		#region Quantities
+
+		/// <summary>
+		/// The story's floor area at its level: the plan outlines of the walls on its foils joined,
+		/// with the area they enclose. The options are not used.
+		/// </summary>
+		public Brivelin.CyCore.Quantities.AreaResult GetAreaResult(params object[] options)
+		{
+			Brivelin.CyMath.Collections.Poly3ExList polys = new Brivelin.CyMath.Collections.Poly3ExList();
+			foreach (Brivelin.CyMath.Geo2D.Poly2 outline in GetFloorOutlines())
+				polys.Add(new Brivelin.CyMath.Geo3D.Poly3Ex(new Brivelin.CyMath.Geo3D.Poly3(outline, Level)));
+			return Brivelin.CyCore.Quantities.FormulaCreator.CreateAreaResult(polys);
+		}
+
+		public double GetArea(params object[] options)
+		{
+			double area = 0.0;
+			foreach (Brivelin.CyMath.Geo2D.Poly2 outline in GetFloorOutlines())
+				area += Math.Abs(outline.Area);
+			return area;
+		}
+
+		/// <summary>
+		/// The story's space: its floor area raised by the story height; null for a story without
+		/// walls.
+		/// </summary>
+		public Brivelin.CyCore.Quantities.VolumeResult GetVolumeResult(params object[] options)
+		{
+			Brivelin.CyMath.Collections.Poly2List outlines = GetFloorOutlines();
+			if (outlines.Count == 0)
+				return null;
+			Brivelin.CySolid.Solid solid = new Brivelin.CySolid.Solid();
+			solid.PolyBoxWithHoles(outlines, Level, Height);
+			return Brivelin.CyCore.Quantities.FormulaCreator.CreateVolumeResult(solid);
+		}
+
+		/// <summary>
+		/// Floor area times story height.
+		/// </summary>
+		public double GetVolume(params object[] options)
+		{
+			return GetArea(options) * Height;
+		}
+
+		/// <summary>
+		/// The outer outlines (clockwise) of the walls on the story's foils, with the rooms and
+		/// courtyards they enclose. Walls that meet are cut where they join, so the faces they
+		/// share cancel and the outlines are what remains; when the remaining edges do not close,
+		/// the walls' own outlines are taken.
+		/// </summary>
+		private Brivelin.CyMath.Collections.Poly2List GetFloorOutlines()
+		{
+			Brivelin.CyMath.Collections.Poly2List walls = new Brivelin.CyMath.Collections.Poly2List();
+			List<Vector2[]> edges = new List<Vector2[]>();
+			foreach (BaseObject foilObject in Foils.BaseObjectList)
+			{
+				BFoil foil = foilObject as BFoil;
+				if (foil == null)
+					continue;
+				foreach (IBaseObject obj in foil.BaseObjectList)
+				{
+					Brivelin.CyAEC.Elements.BaseWall wall = obj as Brivelin.CyAEC.Elements.BaseWall;
+					if (wall == null || wall.TopViewEdges == null || wall.TopViewEdges.PointCount < 3 || Util.NearZero(wall.TopViewEdges.Area))
+						continue;
+					Brivelin.CyMath.Geo2D.Poly2 outline = ClockwiseOutline(wall.TopViewEdges);
+					walls.Add(outline);
+					for (int i = 0; i < outline.PointCount; i++)
+					{
+						Vector2 a = outline[i], b = outline[(i + 1) % outline.PointCount];
+						int shared = edges.FindIndex(e => e[0].NearEqual(b) && e[1].NearEqual(a));
+						if (shared >= 0)
+							edges.RemoveAt(shared);
+						else if (!a.NearEqual(b))
+							edges.Add(new Vector2[] { a, b });
+					}
+				}
+			}
+
+			List<Brivelin.CyMath.Geo2D.Poly2> loops = new List<Brivelin.CyMath.Geo2D.Poly2>();
+			while (edges.Count > 0)
+			{
+				Brivelin.CyMath.Collections.Vector2List points = new Brivelin.CyMath.Collections.Vector2List();
+				Vector2[] edge = edges[0];
+				edges.RemoveAt(0);
+				points.Add(edge[0]);
+				while (!edge[1].NearEqual(points[0]))
+				{
+					points.Add(edge[1]);
+					Vector2 end = edge[1];
+					int next = edges.FindIndex(e => e[0].NearEqual(end));
+					if (next < 0)
+						return walls;
+					edge = edges[next];
+					edges.RemoveAt(next);
+				}
+				loops.Add(new Brivelin.CyMath.Geo2D.Poly2(points, true));
+			}
+
+			Brivelin.CyMath.Collections.Poly2List outlines = new Brivelin.CyMath.Collections.Poly2List();
+			foreach (Brivelin.CyMath.Geo2D.Poly2 loop in loops)
+			{
+				bool inner = false;
+				foreach (Brivelin.CyMath.Geo2D.Poly2 other in loops)
+					if (other != loop && Math.Abs(other.Area) > Math.Abs(loop.Area) && other.IsPointInside(loop[0]))
+						inner = true;
+				if (!inner && !Util.NearZero(loop.Area))
+					outlines.Add(ClockwiseOutline(loop));
+			}
+			return outlines;
+		}
+
+		private static Brivelin.CyMath.Geo2D.Poly2 ClockwiseOutline(Brivelin.CyMath.Geo2D.Poly2 poly)
+		{
+			if (poly.Winding == Util.WindingRule.Clockwise)
+				return new Brivelin.CyMath.Geo2D.Poly2(poly);
+			Brivelin.CyMath.Collections.Vector2List reversed = new Brivelin.CyMath.Collections.Vector2List();
+			for (int i = poly.PointCount - 1; i >= 0; i--)
+				reversed.Add(new Vector2(poly[i]));
+			return new Brivelin.CyMath.Geo2D.Poly2(reversed, true);
 		}
 
 		#endregion
