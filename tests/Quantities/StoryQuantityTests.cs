@@ -32,7 +32,7 @@ namespace Tests.Quantities
 			ground = building.Stories[0];
 		}
 
-		private void Draw(BStory story, double x1, double y1, double x2, double y2)
+		private BaseWall Draw(BStory story, double x1, double y1, double x2, double y2)
 		{
 			BasePropertiesCollList props = new BasePropertiesCollList();
 			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.CarryingInner, true);
@@ -41,6 +41,7 @@ namespace Tests.Quantities
 			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.CarryingInner, true));
 			BaseWall wall = new BaseWall(doc, story, new Vector3(x1, y1, story.Level), new Vector3(x2, y2, story.Level), 0.0, 0.0, props);
 			doc.Insert(wall, story.CurrentFoil, Document.UndoMode.None, false);
+			return wall;
 		}
 
 		private void DrawRing(BStory story, double width, double depth)
@@ -77,6 +78,23 @@ namespace Tests.Quantities
 			Assert.Equal(groundArea + upperArea, building.GetAreaResult().Area, 6);
 			Assert.Equal(groundArea * ground.Height + upperArea * upper.Height, building.GetVolume(), 6);
 			Assert.Equal(ground.Height + upper.Height, building.GetHeight(), 6);
+		}
+
+		[Fact]
+		public void AWallOfARingCountsItsFaceToTheRoomInsideAndTheLongerOneOutside()
+		{
+			DrawRing(ground, 10, 8);
+			BaseWall front = null;
+			foreach (IBaseObject obj in ground.CurrentFoil.BaseObjectList)
+				if (obj is BaseWall && front == null)
+					front = (BaseWall)obj;
+			double h = front.Height;
+
+			Assert.Equal((10 - T) * h, front.GetAreaResult(WallAreaType.InsideArea).Area, 6);
+			Assert.Equal((10 + T) * h, front.GetAreaResult(WallAreaType.OutsideArea).Area, 6);
+			Assert.Equal(20 * h, front.GetArea(WallAreaType.SurfaceArea), 6);
+			Assert.Equal(10 * T, front.GetArea(WallAreaType.ContactArea), 6);
+			Assert.Equal(10 * T * h, front.GetVolume(), 3);
 		}
 
 		[Fact]

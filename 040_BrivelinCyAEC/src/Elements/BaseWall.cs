@@ -952,5 +952,53 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+		#region Quantities
+
+		public double GetVolume(params object[] options)
+		{
+			return Volume;
+		}
+
+		/// <summary>
+		/// The wall's solid with its formula, or null while the wall has none.
+		/// </summary>
+		public Brivelin.CyCore.Quantities.VolumeResult GetVolumeResult(params object[] options)
+		{
+			foreach (Solid solid in solids)
+				return Brivelin.CyCore.Quantities.FormulaCreator.CreateVolumeResult(solid);
+			return null;
+		}
+
+		public double GetArea(params object[] options)
+		{
+			Brivelin.CyCore.Quantities.AreaResult result = GetAreaResult(options);
+			return result != null ? result.Area : 0.0;
+		}
+
+		/// <summary>
+		/// The area of the given WallAreaType (both long faces when none is given): the long face
+		/// turned to the inside of the building (GetInnerWallSide), the one across the wall, both,
+		/// or the plan outline at the wall's lower level.
+		/// </summary>
+		public Brivelin.CyCore.Quantities.AreaResult GetAreaResult(params object[] options)
+		{
+			WallAreaType areaType = options != null && options.Length > 0 && options[0] is WallAreaType ? (WallAreaType)options[0] : WallAreaType.SurfaceArea;
+			Poly3ExList polys = new Poly3ExList();
+			if (topViewEdges.PointCount < 4)
+				return null;
+			if (areaType == WallAreaType.ContactArea)
+			{
+				polys.Add(new Poly3Ex(new Poly3(Clockwise(topViewEdges), LowerLevel)));
+				return Brivelin.CyCore.Quantities.FormulaCreator.CreateAreaResult(polys);
+			}
+			int inside = GetInnerWallSide().Segments[0].p1.NearEqual(topViewEdges[0]) ? 0 : 2;
+			if (areaType != WallAreaType.OutsideArea)
+				polys.AddRange(GetWallSideFacePolys(inside, 0, false));
+			if (areaType != WallAreaType.InsideArea)
+				polys.AddRange(GetWallSideFacePolys(inside, 0, true));
+			return Brivelin.CyCore.Quantities.FormulaCreator.CreateAreaResult(polys);
+		}
+
+		#endregion
 	}
 }
