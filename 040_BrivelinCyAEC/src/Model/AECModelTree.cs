@@ -96,7 +96,7 @@ namespace Brivelin.CyAEC.Model
 		protected override void OnAfterCheck(TreeViewEventArgs e)
 		{
 			base.OnAfterCheck(e);
-			if (updating || e.Action == TreeViewAction.Unknown)
+			if (updating)
 				return;
 			// Checking a building checks its stories with it.
 			updating = true;
