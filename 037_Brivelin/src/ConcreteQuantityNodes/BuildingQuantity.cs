@@ -7,6 +7,7 @@ using Brivelin.CyAEC.Elements;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Quantities;
 using Brivelin.PrilaZo;
+using ResourceHelper = Brivelin.PlugIns.QuantitySurvey.ResourceHelper;
 
 namespace ConcreteQuantityNodes
 {

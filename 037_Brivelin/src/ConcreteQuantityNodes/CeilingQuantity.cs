@@ -8,6 +8,7 @@ using Brivelin.CyCore.Quantities;
 using Brivelin.PrilaZo;
 using Brivelin.PlugIns.QuantitySurvey;
 using Brivelin.PlugIns.QuantitySurvey.QuantityElements;
+using ResourceHelper = Brivelin.PlugIns.QuantitySurvey.ResourceHelper;
 
 namespace ConcreteQuantityNodes
 {

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using Brivelin.CyCore.Quantities;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
+using ResourceHelper = Brivelin.PlugIns.QuantitySurvey.ResourceHelper;
 
 namespace ConcreteQuantityNodes
 {

@@ -8,6 +8,7 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Quantities;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
+using ResourceHelper = Brivelin.PlugIns.QuantitySurvey.ResourceHelper;
 
 namespace ConcreteQuantityNodes
 {

@@ -6,7 +6,6 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Materials;
-using Brivelin.CyAEC.UI;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;

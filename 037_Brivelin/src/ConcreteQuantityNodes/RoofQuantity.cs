@@ -9,6 +9,7 @@ using Brivelin.PlugIns.QuantitySurvey.QuantityElements;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Quantities;
 using Brivelin.PrilaZo;
+using ResourceHelper = Brivelin.PlugIns.QuantitySurvey.ResourceHelper;
 
 namespace ConcreteQuantityNodes
 {

@@ -34,6 +34,15 @@ namespace NodeBindings
       : base(info, context)
     {}
     #endregion Constructors
+
+    public override void CopyValuesTo(Brivelin.CyGUI.Base.CyDialogData destination)
+    {
+    }
+
+    public override object Clone()
+    {
+      return new UnimplementedProperties(this);
+    }
   }
   #endregion
 }

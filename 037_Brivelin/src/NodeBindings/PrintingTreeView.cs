@@ -6,15 +6,11 @@ using System.Collections;
 using System.Windows.Forms;
 
 using Brivelin.CyCore;
-using Brivelin.CyCore.ObjectTypes;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Model;
-using Brivelin.CyAEC.Settings;
-using Brivelin.CyAEC.Parameters;
 
 using Brivelin.PlugIns.QuantitySurvey.QuantityElements;
-using Brivelin.PlugIns.QuantitySurvey.Rules;
 using ConcreteQuantityNodes;
 using AEC = Brivelin.CyAEC;
 using Application = Brivelin.CyCore.Application;

@@ -9,6 +9,7 @@ using Brivelin.PrilaZo.Configuration;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyCore.Export;
 using Brivelin.PlugIns.QuantitySurvey;
+using ResourceHelper = Brivelin.PlugIns.QuantitySurvey.ResourceHelper;
 
 namespace QuantitySurveyExport
 {

@@ -6,6 +6,7 @@ using Brivelin.CyCore.Export;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
 using Brivelin.PlugIns.QuantitySurvey;
+using ResourceHelper = Brivelin.PlugIns.QuantitySurvey.ResourceHelper;
 
 namespace QuantitySurveyExport
 {

@@ -2,7 +2,6 @@ using System.Resources;
 using System.Windows.Forms;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
-using MelvaTix;
 
 namespace Brivelin.PlugIns.QuantitySurvey {
 	/// <summary>

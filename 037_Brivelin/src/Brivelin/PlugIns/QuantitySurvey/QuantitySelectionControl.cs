@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Database;
 using Brivelin.PlugIns.QuantitySurvey.QuantityElements;
 using Brivelin.CyAEC.Collections;
 using Brivelin.CyCore.Quantities;

@@ -9,7 +9,6 @@ using Brivelin.CyPlugIn;
 using Brivelin.CyCore.Licensing;
 using Brivelin.PrilaZo.Win32;
 using Brivelin.PlugIns.QuantitySurvey.QuantityElements;
-using Brivelin.CyCore.Database;
 using Brivelin.CyCore.Quantities;
 using FenviVan.MelvaTix.Elements.Roof;
 using Brivelin.CyAEC.Model;
