@@ -17,7 +17,6 @@ using Brivelin.CyCore.Export;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Quantities;
 using Brivelin.PrilaZo;
-using Brivelin.CyMath.Primitives;
 
 namespace Brivelin.PlugIns.Quantities
 {
@@ -275,7 +274,7 @@ namespace Brivelin.PlugIns.Quantities
         /// The export settings are stored as a data object in the document, so a later run reuses
         /// the earlier room selection and options.
         /// </summary>
-        private static void CreateRoomBookWoFlV(IView view, string strMasicFunctionName)
+        private void CreateRoomBookWoFlV(IView view, string strMasicFunctionName)
         {
             RoomBookWoFlVExportData exportData = null;
 
@@ -345,7 +344,7 @@ namespace Brivelin.PlugIns.Quantities
         /// Same flow as the standard room book, but for the second room book type. It is stored
         /// under its own type, so the two room books keep separate room selections.
         /// </summary>
-        private static void CreateRoomBookDIN277(IView view, string strMasicFunctionName)
+        private void CreateRoomBookDIN277(IView view, string strMasicFunctionName)
         {
             RoomBookDIN277ExportData exportData = null;
             bool bNewReport = false;

@@ -8,7 +8,6 @@ using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Quantities;
-using Brivelin.CyMath.Primitives;
 using Brivelin.PrilaZo;
 using Brivelin.PlugIns.Quantities;
 

@@ -3,7 +3,6 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Quantities;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.CyAEC;
-using Brivelin.CyAEC.Visualization;
 
 namespace Brivelin.PlugIns.Quantities.Export
 {

@@ -10,6 +10,7 @@ using Brivelin.CyCore.Graphics3D;
 using FenviVan.MelvaTix;
 using FenviVan.MelvaTix.Elements.Roof;
 using System.Windows.Forms;
+using Application = System.Windows.Forms.Application;
 
 namespace Brivelin.PlugIns.Quantities.Visibilities
 {
