@@ -428,6 +428,57 @@ namespace Brivelin.PlugIns.Quantities {
 			FormulaCreator.Settings.VolumeThreshold				= m_dMinVolume;
 		}
 
+		/// <summary>
+		/// The checked stories' foils, behind the foil that holds the stories (CreateItemList).
+		/// </summary>
+		internal BaseObjectCollList GetBaseObjectsFromSelectedNodes() {
+			return CreateItemList();
+		}
+
+		/// <summary>
+		/// The objects the visualizer draws quantities for: those of the checked nodes.
+		/// </summary>
+		internal BaseObjectCollList GetActiveBaseObjects() {
+			return CreateItemList();
+		}
+
+		/// <summary>
+		/// The element types whose TransparentVisualization the pane switches on: the visible
+		/// visibilities' objects to be transparent (CreateTransparentList).
+		/// </summary>
+		internal TypeList GetTypesToMakeOpaque() {
+			return CreateTransparentList();
+		}
+
+		/// <summary>
+		/// The element types the pane takes out of the views: the visible visibilities' objects to
+		/// be invisible (CreateInvisibleList).
+		/// </summary>
+		internal TypeList GetTypesToMakeTransparent() {
+			return CreateInvisibleList();
+		}
+
+		/// <summary>
+		/// After the properties changed: the formula settings follow the applied values.
+		/// </summary>
+		internal void ResetCachedVisibilites() {
+			UpdateFormulaCreator();
+		}
+
+		/// <summary>
+		/// Thresholds read from the defaults that are not positive fall back to their defaults, and
+		/// the formula settings follow.
+		/// </summary>
+		internal void ValidateProperties() {
+			if(!(m_MinDissectionVolume > 0.0)) {
+				m_MinDissectionVolume = Default_MinDissectionVolume;
+			}
+			if(!(m_dMinVolume > 0.0)) {
+				m_dMinVolume = Default_MinVolume;
+			}
+			UpdateFormulaCreator();
+		}
+
 		private void Fill(QuantitiesVisualizerProperties target) {
 			target.m_bAutoAdjust = this.m_bAutoAdjust;
 			target.m_visibilities.Clear();
