@@ -68,7 +68,7 @@ namespace Brivelin.PlugIns.DxfExport {
             // Menu-Entries for File-Export
             var fileExport = new PlugInMenuEntry(this,
                 ResourceHelper.GetString("mnuFileExport"),
-                MenuCategories.File,
+                MenuCategories.Output,
                 SubMenuCategories.FileExport2D,
                 new MenuEntryEventHandler(CmdExportVWR));
             // Both menu entries are enabled for all view types; the 2D check happens only when the
@@ -79,7 +79,7 @@ namespace Brivelin.PlugIns.DxfExport {
             // Batch output
             var fileBatchExport = new PlugInMenuEntry(this,
                 ResourceHelper.GetString("mnuBatchExport"),
-                MenuCategories.File,
+                MenuCategories.Output,
                 SubMenuCategories.BatchOutput,
                 new MenuEntryEventHandler(CmdBatchOuput));
             fileBatchExport.Activate = MenuEntryActivation.AllViews;

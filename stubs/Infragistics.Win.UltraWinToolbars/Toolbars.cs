@@ -86,7 +86,9 @@ namespace Infragistics.Win.UltraWinToolbars
         public object Owner => ownerCollection?.Owner;
         public bool OwnerIsMenu => Owner is PopupMenuTool;
         public bool OwnerIsToolbar => Owner is UltraToolbar;
-        public PopupMenuTool OwningMenu => Owner as PopupMenuTool;
+        /// <summary>The menu instance this tool was last shown in (a menu's tools are shared by its instances), else its owner.</summary>
+        public PopupMenuTool OwningMenu => shownIn ?? Owner as PopupMenuTool;
+        internal PopupMenuTool shownIn;
         public UltraToolbar OwningToolbar => Owner as UltraToolbar;
         public bool VisibleResolved => SharedProps.Visible && InstanceProps.Visible != DefaultableBoolean.False;
 
@@ -220,6 +222,7 @@ namespace Infragistics.Win.UltraWinToolbars
             foreach (ToolBase t in Tools)
             {
                 if (t.InstanceProps.IsFirstInGroup && target.Count > 0) target.Add(new ToolStripSeparator());
+                t.shownIn = this;
                 target.Add(t.BuildItem(true));
             }
         }

@@ -64,7 +64,7 @@ namespace Brivelin.Plugins.C4DIO
 
 			// Create a menu entry
 			PlugInMenuEntry menuEntry = new PlugInMenuEntry(this, ResourceHelper.GetString("strMenuTitle"),
-				MenuCategories.IO, SubMenuCategories.IOExport, new MenuEntryEventHandler(OnExecute));
+				MenuCategories.Output, SubMenuCategories.IOExport, new MenuEntryEventHandler(OnExecute));
 			// The menu entry is only active when a document is open, which OnExecute relies on via
 			// hostView.Document.
 			menuEntry.Activate = MenuEntryActivation.WithDocument;

@@ -29,7 +29,7 @@ namespace Brivelin.Plugins.Export3D
             // Export and Save.
             var entry = new PlugInMenuEntry(plugIn
                                        , desc.Description
-                                       , MenuCategories.File
+                                       , MenuCategories.Output
                                        , SubMenuCategories.Export | SubMenuCategories.Save
                                        , _MenuEntryClick);
 
