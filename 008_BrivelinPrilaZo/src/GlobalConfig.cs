@@ -540,8 +540,9 @@ namespace Brivelin.PrilaZo
                 case CyConfigCategoryType.PlugIn:
                     return string.Format("PlugIns{0}{1}", CyConfig.DefaultPathSeparator, dataObjectType.Name).ToString();
                 default:
-                    // Any other category type needs a non-null objectType or this throws.
-                    return objectType.FullName;
+                    // Any other category type is named after the object type, or else after the
+                    // data object's type (the overloads that take only a data object).
+                    return (objectType ?? dataObjectType).FullName;
             }
         }
 
