@@ -20,7 +20,8 @@ int32_t RegisterWindowMessage(const uint16_t *s)
 }
 int32_t DestroyIcon(intptr_t hIcon) { return 1; }
 typedef struct { int32_t fIcon, xHotspot, yHotspot; intptr_t hbmMask, hbmColor; } ICONINFO;
-int32_t GetIconInfo(intptr_t hIcon, ICONINFO *info) { memset(info, 0, sizeof *info); return 0; } /* no native icon bitmaps */
+/* An icon handle of Mono's GDI+ is its image, so it serves as its own colour and mask bitmap. */
+int32_t GetIconInfo(intptr_t hIcon, ICONINFO *info) { memset(info, 0, sizeof *info); if (!hIcon) return 0; info->fIcon = 1; info->hbmColor = info->hbmMask = hIcon; return 1; }
 int32_t ShowScrollBar(intptr_t hWnd, int32_t wBar, int32_t bShow) { return 1; }
 intptr_t GetWindowLong(intptr_t hWnd, int32_t nIndex) { return 0; } /* no style bits set */
 intptr_t LoadImage(intptr_t hInst, const uint16_t *name, uint32_t type, int32_t cx, int32_t cy, uint32_t load) { return 0; }
