@@ -88,9 +88,7 @@ namespace Infragistics.Win.UltraWinToolbars
         public object Owner => ownerCollection?.Owner is PopupMenuTool m && m.IsRootTool && m.shownInstance != null ? m.shownInstance : ownerCollection?.Owner;
         public bool OwnerIsMenu => Owner is PopupMenuTool;
         public bool OwnerIsToolbar => Owner is UltraToolbar;
-        /// <summary>The menu instance this tool was last shown in (a menu's tools are shared by its instances), else its owner.</summary>
-        public PopupMenuTool OwningMenu => shownIn ?? Owner as PopupMenuTool;
-        internal PopupMenuTool shownIn;
+        public PopupMenuTool OwningMenu => Owner as PopupMenuTool;
         public UltraToolbar OwningToolbar => Owner as UltraToolbar;
         public bool VisibleResolved => SharedProps.Visible && InstanceProps.Visible != DefaultableBoolean.False;
 
@@ -227,7 +225,6 @@ namespace Infragistics.Win.UltraWinToolbars
             foreach (ToolBase t in Tools)
             {
                 if (t.InstanceProps.IsFirstInGroup && target.Count > 0) target.Add(new ToolStripSeparator());
-                t.shownIn = this;
                 target.Add(t.BuildItem(true));
             }
         }
