@@ -1,4 +1,7 @@
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Stair;
 using Brivelin.CyAEC.Elements.Stair.StairMath;
+using Brivelin.CyMath;
 using Xunit;
 
 namespace Tests.StairConstruction
@@ -32,6 +35,27 @@ namespace Tests.StairConstruction
 			Assert.Equal(7, steps);
 			Assert.Equal(0.2, riser);
 			Assert.Equal(0.25, going);
+		}
+
+		[Fact]
+		public void StepCountChangedInTheDialogKeepsTheLengthAndATooSmallOneIsRefused()
+		{
+			// A straight stair of 3.85 m along its left border, as the stair page's step count
+			// hands it to the model: 15 risers become 16 over the same length.
+			BaseStairProperties props = new BaseStairProperties(typeof(BaseStair), 0);
+			props.InputPolygon.Points.Add(new Vector3(0, 0, 0));
+			props.InputPolygon.Points.Add(new Vector3(0, 3.85, 0));
+			props.StairSteps = 0;
+			StaircaseBase model = new StaircaseBase(props);
+			Assert.True(model.Compute());
+			Assert.Equal(15, props.StairSteps);
+			Assert.True(model.ChangeCntSteps(16 - model.GetCntGoings(), -1));
+			Assert.Equal(16, props.StairSteps);
+			Assert.Equal(3.85 / 15, props.Going, 9);
+			Assert.Equal(3.85, props.StairLength, 9);
+			// One riser makes no stair: refused, the stair stays as it was.
+			Assert.False(model.ChangeCntSteps(1 - model.GetCntGoings(), -1));
+			Assert.Equal(16, props.StairSteps);
 		}
 	}
 }
