@@ -310,7 +310,7 @@ namespace Brivelin.PlugIns.Quantities
 
             					foreach (BRoom room in story.Rooms)
             					{
-            						exportData.Rooms.Add(room.ObjectGuid);
+            						exportData.RoomGuids.Add(room.ObjectGuid);
             					}
             				}
             			}
@@ -374,7 +374,7 @@ namespace Brivelin.PlugIns.Quantities
 
             					foreach (BRoom room in story.Rooms)
             					{
-            						exportData.Rooms.Add(room.ObjectGuid);
+            						exportData.RoomGuids.Add(room.ObjectGuid);
             					}
             				}
             			}

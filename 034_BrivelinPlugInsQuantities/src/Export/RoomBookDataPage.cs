@@ -144,10 +144,10 @@ namespace Brivelin.PlugIns.Quantities.Export
                 // Drops GUIDs of rooms no longer in the active document; the i-- after Remove
                 // keeps the index on the element that moved into the freed slot, so none is
                 // skipped.
-                for (int i = 0; i < rbData.selectedRooms.Count; i++)
+                for (int i = 0; i < rbData.RoomGuids.Count; i++)
                 {
-                    if (Brivelin.CyCore.Application.ActiveDocument.FindBaseObjectByGuid(rbData.selectedRooms[i]) == null)
-                        rbData.selectedRooms.Remove(rbData.selectedRooms[i--]);
+                    if (Brivelin.CyCore.Application.ActiveDocument.FindBaseObjectByGuid(rbData.RoomGuids[i]) == null)
+                        rbData.RoomGuids.Remove(rbData.RoomGuids[i--]);
                 }
                 // The tree is filled only after the stale GUIDs are gone, so check states reflect
                 // rooms that still exist.
@@ -190,7 +190,7 @@ namespace Brivelin.PlugIns.Quantities.Export
 
         /// <summary>
         /// Builds building → apartment → room nodes, then building → storey → room nodes for rooms
-        /// not in any apartment of that building, and checks rooms whose GUID is in selectedRooms.
+        /// not in any apartment of that building, and checks rooms whose GUID is in RoomGuids.
         /// </summary>
         private void FillProjectTree()
 		{
@@ -223,7 +223,7 @@ namespace Brivelin.PlugIns.Quantities.Export
                         // it to tell rooms from grouping nodes.
                         roomNode.Tag = room;
                         // room is selected ?
-                        if (rbData != null && rbData.selectedRooms.Contains(room.ObjectGuid))
+                        if (rbData != null && rbData.RoomGuids.Contains(room.ObjectGuid))
                         {
                             roomNode.CheckedState = CheckState.Checked;
                         }
@@ -250,7 +250,7 @@ namespace Brivelin.PlugIns.Quantities.Export
                             roomNode.Override.NodeStyle = NodeStyle.CheckBox;
                             roomNode.Tag = room;
                             // room is selected ?
-                            if (rbData != null && rbData.selectedRooms.Contains(room.ObjectGuid))
+                            if (rbData != null && rbData.RoomGuids.Contains(room.ObjectGuid))
                             {
                                 roomNode.CheckedState = CheckState.Checked;
                             }                            
@@ -335,7 +335,7 @@ namespace Brivelin.PlugIns.Quantities.Export
         }
 
         /// <summary>
-        /// Applies the state to the node and every descendant, and keeps selectedRooms in step: a
+        /// Applies the state to the node and every descendant, and keeps RoomGuids in step: a
         /// room GUID is added once when checked and removed when unchecked.
         /// </summary>
         private void SetNodeSelectionInPrimaryList(UltraTreeNode node, bool selected)
@@ -346,12 +346,12 @@ namespace Brivelin.PlugIns.Quantities.Export
             if (rbData != null && room != null)
             {
                 if (node.CheckedState != CheckState.Checked)
-                    rbData.selectedRooms.Remove(room.ObjectGuid);
+                    rbData.RoomGuids.Remove(room.ObjectGuid);
                 else
                 {
-                    // The check keeps selectedRooms free of duplicate GUIDs.
-                    if (!rbData.selectedRooms.Contains(room.ObjectGuid))
-                        rbData.selectedRooms.Add(room.ObjectGuid);
+                    // The check keeps RoomGuids free of duplicate GUIDs.
+                    if (!rbData.RoomGuids.Contains(room.ObjectGuid))
+                        rbData.RoomGuids.Add(room.ObjectGuid);
                 }
             }
             for (int i = 0; i < node.Nodes.Count; ++i)

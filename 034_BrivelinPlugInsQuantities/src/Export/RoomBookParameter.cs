@@ -48,7 +48,7 @@ namespace Brivelin.PlugIns.Quantities.Export
         public RoomBookDin277Page(bool preInitialize)
         {
             // In pre-initialize mode only the size and caption are read from resources so the page
-            // can be measured without building its controls; Init runs later from PostInitialize.
+            // can be measured without building its controls; InitializeComponent runs later from PostInitialize.
             if (preInitialize)
             {
                 preInitialized = true;
@@ -60,7 +60,7 @@ namespace Brivelin.PlugIns.Quantities.Export
             }
             else
             {
-                Init();
+                InitializeComponent();
             }
         }
 
@@ -233,7 +233,7 @@ namespace Brivelin.PlugIns.Quantities.Export
         {
             base.PostInitialize ();
             // Full initialization is deferred to here for pages created in pre-initialize mode.
-            Init();
+            InitializeComponent();
         }
 
         private void InitProjectView()
@@ -519,7 +519,7 @@ namespace Brivelin.PlugIns.Quantities.Export
             }
         }
 
-        internal bool ShowDialog
+        internal bool ShowMeasureOptions
         {
             get
             {
