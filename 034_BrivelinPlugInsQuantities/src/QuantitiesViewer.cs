@@ -266,11 +266,11 @@ namespace Brivelin.PlugIns.Quantities
                         } // if (visibility.Visible)
                     } // foreach
 
-                    form.textBox.Text = builder.ToString();
+                    form.DetailsTextBox.Text = builder.ToString();
                 }
             } // if (visualizer != null)
             else
-                form.textBox.Text = "";
+                form.DetailsTextBox.Text = "";
 
             // The dialog is modal to the main window. An empty text is shown when the document has
             // no visualizer.

@@ -18,7 +18,7 @@ namespace Brivelin.CyAEC.Model
 	{
 		#region Attributes
 
-		private List<BStory> stories = new List<BStory>();
+		private Brivelin.CyAEC.Collections.StoryList stories = new Brivelin.CyAEC.Collections.StoryList();
 		private BStory currentStory;
 		private List<BApartment> apartments = new List<BApartment>();
 		private BApartment currentApartment;
@@ -55,7 +55,7 @@ namespace Brivelin.CyAEC.Model
 		public BBuilding(BBuilding source)
 			: base(source)
 		{
-			stories = new List<BStory>(source.stories);
+			stories = new Brivelin.CyAEC.Collections.StoryList(source.stories);
 			currentStory = source.currentStory;
 			apartments = new List<BApartment>(source.apartments);
 			currentApartment = source.currentApartment;
@@ -93,7 +93,7 @@ namespace Brivelin.CyAEC.Model
 		/// <summary>
 		/// The stories, ordered from the lowest to the highest.
 		/// </summary>
-		public List<BStory> Stories
+		public Brivelin.CyAEC.Collections.StoryList Stories
 		{
 			get { return stories; }
 		}
@@ -295,7 +295,7 @@ namespace Brivelin.CyAEC.Model
 		public override void OnReconstructReferences()
 		{
 			base.OnReconstructReferences();
-			stories = new List<BStory>();
+			stories = new Brivelin.CyAEC.Collections.StoryList();
 			if (storyGuids != null)
 			{
 				foreach (Guid guid in storyGuids)

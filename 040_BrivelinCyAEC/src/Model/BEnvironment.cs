@@ -18,7 +18,7 @@ namespace Brivelin.CyAEC.Model
 	{
 		#region Attributes
 
-		private List<BBuilding> buildings = new List<BBuilding>();
+		private Brivelin.CyAEC.Collections.BuildingList buildings = new Brivelin.CyAEC.Collections.BuildingList();
 		private BBuilding currentBuilding;
 		private EnvironmentTerrain terrain;
 
@@ -47,7 +47,7 @@ namespace Brivelin.CyAEC.Model
 		public BEnvironment(BEnvironment source)
 			: base(source)
 		{
-			buildings = new List<BBuilding>(source.buildings);
+			buildings = new Brivelin.CyAEC.Collections.BuildingList(source.buildings);
 			currentBuilding = source.currentBuilding;
 			terrain = source.terrain;
 		}
@@ -70,7 +70,7 @@ namespace Brivelin.CyAEC.Model
 		/// <summary>
 		/// The buildings in the order they were added.
 		/// </summary>
-		public List<BBuilding> Buildings
+		public Brivelin.CyAEC.Collections.BuildingList Buildings
 		{
 			get { return buildings; }
 		}
@@ -268,7 +268,7 @@ namespace Brivelin.CyAEC.Model
 		public override void OnReconstructReferences()
 		{
 			base.OnReconstructReferences();
-			buildings = new List<BBuilding>();
+			buildings = new Brivelin.CyAEC.Collections.BuildingList();
 			if (buildingGuids != null)
 			{
 				foreach (Guid guid in buildingGuids)
