@@ -9,6 +9,10 @@ namespace Brivelin.CyCore
 		public DocumentDataPage()
 		{
 			InitializeComponent();
+			// An edit marks the data changed, so OK takes the page's values (see OnFinishingDialogPage).
+			edtName.TextChanged += OnDialogPageChanging;
+			edtLastEditUser.TextChanged += OnDialogPageChanging;
+			lasteEditDatePicker.ValueChanged += OnDialogPageChanging;
 		}
 
 		protected override Brivelin.CyGUI.Base.UpdateDialogDataResult UpdateDialogData(bool updateDialogData)

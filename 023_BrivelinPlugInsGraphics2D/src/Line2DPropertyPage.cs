@@ -14,6 +14,11 @@ namespace Brivelin.PlugIns.Graphics2D
 	/**StyleGuideCs.Redesigned**/
 	public class Line2DPropertyPage : CyUserDialogPage
 	{
+		public Line2DPropertyPage()
+		{
+			InitializeComponent();
+		}
+
 		private GroupBox grpDimensions;
 		private Brivelin.CyGUI.Controls.NumericEditor numLength;
 		private Label lblLength;

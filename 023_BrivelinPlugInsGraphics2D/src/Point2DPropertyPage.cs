@@ -12,6 +12,11 @@ namespace Brivelin.PlugIns.Graphics2D
 	/**StyleGuideCs.Redesigned**/
 	public class Point2DPropertyPage : CyUserDialogPage
 	{
+		public Point2DPropertyPage()
+		{
+			InitializeComponent();
+		}
+
 		private GroupBox grpLineProps;
 		private Brivelin.CyGUI.Controls.ColorSelection.ColorSelector colColor;
 		private Label lblColor;

@@ -59,9 +59,11 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         public MdiTab TabFromForm(Form form) => form == null ? null : new MdiTab(form);
         public MdiTab ActiveTab => TabFromForm(mdiParent?.ActiveMdiChild);
 
+        /// <summary>A child came, went, was activated or renamed: the tabs are rebuilt once the change is done.</summary>
         private void OnChildActivate(object sender, EventArgs e)
         {
-            Refresh();
+            if (mdiParent != null && mdiParent.IsHandleCreated) mdiParent.BeginInvoke((Action)Refresh);
+            else Refresh();
         }
 
         /// <summary>Rebuilds the tab strip: a checked button per MDI child, the active one checked.</summary>
@@ -79,6 +81,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
             foreach (var child in mdiParent.MdiChildren)
             {
                 var form = child;
+                if (form.IsDisposed || !form.Visible) continue;
                 var button = new ToolStripButton(form.Text) { Checked = form == mdiParent.ActiveMdiChild, AutoToolTip = true };
                 button.Click += (s, e) => form.Activate();
                 strip.Items.Add(button);
@@ -86,6 +89,8 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                 if (TabGroupSettings.MaxTabWidth > 0 && button.Width > TabGroupSettings.MaxTabWidth) { button.AutoSize = false; button.Width = TabGroupSettings.MaxTabWidth; }
                 form.TextChanged -= OnChildActivate;
                 form.TextChanged += OnChildActivate;
+                form.FormClosed -= OnChildActivate;
+                form.FormClosed += OnChildActivate;
                 if (form.WindowState != FormWindowState.Maximized) form.WindowState = FormWindowState.Maximized;
             }
         }

@@ -7,6 +7,11 @@ namespace Brivelin.CyCore.Graphics3D
 {
 	public partial class BaseMaterialDataPage : CyUserDialogPage
 	{
+		public BaseMaterialDataPage()
+		{
+			InitializeComponent();
+		}
+
 		private const string IorsResourceName = "Iors";
 
 		/// <summary>

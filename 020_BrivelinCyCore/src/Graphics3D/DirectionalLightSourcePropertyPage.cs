@@ -20,6 +20,11 @@ namespace Brivelin.CyCore.Graphics3D
 	/// </summary>
 	public class DirectionalLightSourcePropertyPage : CyUserDialogPage
 	{
+		public DirectionalLightSourcePropertyPage()
+		{
+			InitializeComponent();
+		}
+
 		#region Instance fields
 
 		private System.ComponentModel.IContainer components;

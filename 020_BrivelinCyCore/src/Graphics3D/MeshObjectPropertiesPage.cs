@@ -15,6 +15,11 @@ namespace Brivelin.CyCore.Graphics3D
 
     public class MeshObjectPropertiesPage : CyUserDialogPage
     {
+        public MeshObjectPropertiesPage()
+        {
+            InitializeComponent();
+        }
+
         private Label lblWidth;
         private Label lblHeight;
         private Label lblDepth;

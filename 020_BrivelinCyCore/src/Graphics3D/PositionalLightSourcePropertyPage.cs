@@ -13,6 +13,11 @@ namespace Brivelin.CyCore.Graphics3D
 
     public class PositionalLightSourcePropertyPage : CyUserDialogPage
     {
+        public PositionalLightSourcePropertyPage()
+        {
+            InitializeComponent();
+        }
+
         private UltraGroupBox groupCommon;
         private Label lblName;
         private UltraTextEditor edtName;

@@ -15,6 +15,11 @@ namespace Brivelin.CyCore.Graphics3D
 	/// </summary>
 	public class SpotLightSourcePropertyPage : CyUserDialogPage
 	{
+		public SpotLightSourcePropertyPage()
+		{
+			InitializeComponent();
+		}
+
 		#region - Auto-generated Windows Form Designer code -
 
 		private UltraGroupBox groupCommon;

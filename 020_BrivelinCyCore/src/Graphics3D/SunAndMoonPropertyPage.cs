@@ -5,6 +5,11 @@ namespace Brivelin.CyCore.Graphics3D
 {
     public partial class SunAndMoonPropertyPage : CyUserDialogPage
     {
+        public SunAndMoonPropertyPage()
+        {
+            InitializeComponent();
+        }
+
         private void OnTimeNow(object sender, EventArgs e)
         {
             // The flag holds back the change events from the four controls below. The single

@@ -15,6 +15,11 @@ namespace Brivelin.CyCore.Measurement
 	/// </summary>
 	public class MeasureDetailsPage : Brivelin.CyGUI.Base.CyUserDialogPage
 	{
+		public MeasureDetailsPage()
+		{
+			InitializeComponent();
+		}
+
 		private System.Windows.Forms.GroupBox			grpLineRepresentation;
 		private System.Windows.Forms.GroupBox			grpLineProps;
 		private System.Windows.Forms.Label				lblExtension;

@@ -2,6 +2,11 @@ namespace Brivelin.CyCore.Measurement
 {
     public class MeasurePropertyPage : global::Brivelin.CyGUI.Base.CyUserDialogPage
     {
+        public MeasurePropertyPage()
+        {
+            InitializeComponent();
+        }
+
         private System.Windows.Forms.ImageList imageList;
         private System.Windows.Forms.GroupBox grpTextProperties;
         private Infragistics.Win.UltraWinEditors.UltraComboEditor cboMarginStyle;

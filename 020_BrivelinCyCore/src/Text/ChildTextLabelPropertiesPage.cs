@@ -8,6 +8,11 @@ namespace Brivelin.CyCore.Text
 {
 	public class ChildTextLabelPropertiesPage : CyUserDialogPage 
 	{
+		public ChildTextLabelPropertiesPage()
+		{
+			InitializeComponent();
+		}
+
 		protected override void Dispose(bool disposing) 
 		{
 			if (disposing && this.components != null)

@@ -8,6 +8,11 @@ namespace Brivelin.CyCore.Text
 {
     public class ChildTextPropertiesPage : CyUserDialogPage
 	{
+        public ChildTextPropertiesPage()
+        {
+            InitializeComponent();
+        }
+
 		private System.Windows.Forms.CheckBox chkAutoPlace;
 		private System.Windows.Forms.CheckBox chkAutoText;
 		/// <summary> 

@@ -11,6 +11,11 @@ namespace Brivelin.CyCore.Tools
 	/// </summary>
 	public class ToolPOVDataPage : CyUserDialogPage
 	{
+		public ToolPOVDataPage()
+		{
+			InitializeComponent();
+		}
+
 		#region Private Members
 
 		/// <summary>

@@ -12,6 +12,11 @@ namespace Brivelin.CyCore.Views
 {
 	public class View2DPropertiesPage : CyUserDialogPage
 	{
+		public View2DPropertiesPage()
+		{
+			InitializeComponent();
+		}
+
 		private readonly double[] scales;
 
 		private readonly System.ComponentModel.IContainer components;
