@@ -29,5 +29,25 @@ namespace Tests.CyCore
 			Assert.False(read.ShowGuides);
 			Assert.Equal(42, read.MaxCursorLineCount);
 		}
+
+		[Fact]
+		public void CommonSettingsShowTheToolGridAndSelectionPagesAndProgramSettingsTheOthers()
+		{
+			AppSettings settings = new AppSettings();
+			foreach (bool common in new[] { true, false })
+			{
+				CyListDialog dialog = new CyListDialog();
+				settings.ShowCommon = common;
+				settings.AddDialogPages(new CyDialogPageArgs(dialog, null, true));
+
+				Type[] expected = common
+					? new[] { typeof(ToolSettingsPage), typeof(GridSettingsPage), typeof(SelectionSettingsPage) }
+					: new[] { typeof(MessageSettingsPage), typeof(PathSettingsPage) };
+				Assert.Equal(expected.Length, dialog.PageContainer.PageNodes.Count);
+				for (int i = 0; i < expected.Length; i++)
+					Assert.IsType(expected[i], dialog.PageContainer.PageNodes[i].DialogPage);
+				dialog.Dispose();
+			}
+		}
 	}
 }
