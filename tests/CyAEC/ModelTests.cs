@@ -194,6 +194,27 @@ namespace Tests.CyAEC
 	
 
 		[Fact]
+		public void BuildingDeletedFromTheProjectTreeComesBackOnUndo()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			BBuilding building = new BBuilding(doc, env);
+			doc.Insert(building, env.Foil, Document.UndoMode.None);
+			BStory story = new BStory(doc, building, new StoryProperties(), 0.0, true);
+			doc.Insert(story, env.Foil, Document.UndoMode.None);
+			env.AddBuilding(building);
+			building.AddStory(story);
+
+			// As the project tree's "Delete" removes it.
+			env.RemoveBuilding(building, Document.UndoMode.GroupEntry);
+			Assert.DoesNotContain(building, env.Buildings);
+
+			doc.DocUndoManager.Undo();
+			Assert.Contains(building, env.Buildings);
+			Assert.Same(story, Assert.Single(building.Stories));
+		}
+
+		[Fact]
 		public void UndoOfAFoilRenameGivesTheStoryItsFormerFoilBack()
 		{
 			Document doc = ProgramStart.NewDocument();

@@ -138,6 +138,10 @@ namespace Brivelin.CyAEC.Model
 			if (building == null || !buildings.Contains(building) || buildings.Count < 2)
 				return;
 
+			// The removal is one undo step of its own unless the caller opened one.
+			Brivelin.CyCore.UndoRedo.UndoManager undo = objectDocument.DocUndoManager;
+			bool ownEntry = undoMode != Document.UndoMode.None && undo.CurrentEntry == null
+				&& undo.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Deleted, building.GetTypeName(TypeNameCase.NominativeSingular));
 			RemoveBuilding(building);
 			foreach (BStory story in new List<BStory>(building.Stories))
 			{
@@ -145,6 +149,8 @@ namespace Brivelin.CyAEC.Model
 				objectDocument.Remove(story, undoMode);
 			}
 			objectDocument.Remove(building, undoMode);
+			if (ownEntry)
+				undo.CloseEntry();
 		}
 
 		/// <summary>
