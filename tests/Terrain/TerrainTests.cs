@@ -198,6 +198,19 @@ namespace Tests.Terrain
 			Assert.Throws<BaseArgumentNullException>(() => new TerrainFormHeightPointProperties((Vector3) null));
 		}
 
+		[Fact]
+		public void AClickOnAGardenElementPicksItBeforeTheGround()
+		{
+			Document doc;
+			NewTerrain(out doc);
+			TerrainElementBedProperties bed = new TerrainElementBedProperties(false);
+			bed.Poly = Square(0, 0, 10);
+			Place(doc, new TerrainElementBed(doc, bed));
+			SelectionList hits = new SelectionList();
+			Assert.True(((ViewMap2D) ((IView) doc.Views[0]).ViewMap).SelectByPoint(new Vector3(5, 0, 0), hits));
+			Assert.IsType<TerrainElementBed>(hits[0].SelectedObject);
+		}
+
 		private static Poly3 Square(double cx, double cy, double size)
 		{
 			double h = size / 2.0;

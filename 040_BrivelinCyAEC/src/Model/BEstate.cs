@@ -31,6 +31,8 @@ namespace Brivelin.CyAEC.Model
 			this.boundary = new Poly2(boundary);
 			this.boundary.Closed = true;
 			objectProps.Add(new Filled2DProperties(typeof(BEstate), 0));
+			// The estate is drawn on the ground, beneath the elements within it.
+			DrawingPriority = 1;
 		}
 
 		public BEstate(BEstate source)

@@ -60,6 +60,8 @@ namespace Brivelin.CyAEC.Model
 			if (properties == null)
 				throw new BaseArgumentNullException("properties");
 			objectProps.Add((BaseTerrainProperties) properties.Clone());
+			// The ground lies beneath the elements on it: drawn first, picked after them.
+			DrawingPriority = 0;
 		}
 
 		public BTerrain(BTerrain source)
