@@ -1,8 +1,9 @@
 /* Stand-in for shell32.dll (Windows shell) under Mono on Linux, for the program's own P/Invoke
- * wrapper Shell32Api. There are no shell folders, icons in executables or shell file icons here:
- * each call answers that it has none, and the callers fall back (e.g. to Environment.GetFolderPath).
- * Only the shell library itself holds icons, as the system's does: blank ones, made as icon
- * handles of Mono's GDI+ (libgdiplus), where an icon handle is an image. */
+ * wrapper Shell32Api. There are no shell folders or icons in executables here: each call answers
+ * that it has none, and the callers fall back (e.g. to Environment.GetFolderPath). Only the shell
+ * library itself holds icons, as the system's does, and it gives every file and folder its file
+ * icon: blank ones, made as icon handles of Mono's GDI+ (libgdiplus), where an icon handle is an
+ * image. */
 #include <stdint.h>
 #include <dlfcn.h>
 
@@ -49,4 +50,11 @@ int32_t ExtractIconEx(const uint16_t *file, int32_t index, intptr_t *large, intp
 	}
 	return i;
 }
-intptr_t SHGetFileInfo(const uint16_t *path, uint32_t attributes, void *info, int32_t size, uint32_t flags) { return 0; }
+/* A file's or folder's icon (SHGFI_ICON 0x100) is the shell's blank one, small (SHGFI_SMALLICON 0x1) or
+ * large; the handle comes first in SHFILEINFO. Nothing else is known of a file here. */
+intptr_t SHGetFileInfo(const uint16_t *path, uint32_t attributes, void *info, int32_t size, uint32_t flags)
+{
+	if (!(flags & 0x100) || !info || size < (int32_t)sizeof(intptr_t)) return 0;
+	*(intptr_t *)info = blank_icon((flags & 0x1) ? 16 : 32);
+	return *(intptr_t *)info != 0;
+}
