@@ -51,8 +51,8 @@ public partial class ElementTool : ToolTwoPoints {
       startPoint = null;
       count = 0;
     }
-    // Always Continue so the tool keeps placing elements.
-    return Tool.Result.Continue;
+    // Always goes on, so the tool keeps placing elements.
+    return Tool.Result.GoOn;
   } // TransferPoint
 
   private void AddResultElement() {

@@ -47,8 +47,8 @@ internal class Casement : ToolRectangle {
       Points.Clear();
       Count = 0;
     }
-    // Always returns Continue so the tool stays active for repeated placements.
-    return Tool.Result.Continue;
+    // Always goes on, so the tool stays active for repeated placements.
+    return Tool.Result.GoOn;
   } // TransferPoint
 
   private void AddResultCasement() {
