@@ -6,6 +6,7 @@ Add=ObjectDocInserted,Change=ObjectChanged,ReplaceAll=ObjectUndoChanged,Delete=O
 Inserted=ObjectUndoInserted,Removed=ObjectDocRemoved,CascadeRemoved=ObjectUndoRemoved,
 // Names of the surface editor.
 ChildInserted=ObjectReferenceAdded,HierarchyChanged=ObjectChanged,Move=ObjectMoved,Rotate=ObjectRotated,
-// Names of the opening constructions: a casement's bars added or removed, a part moved or scaled.
-InsertedChild=ObjectReferenceAdded,InsertedChildDirectly=ObjectReferenceAdded,RemovedChild=ObjectReferenceRemoved,RemovedChildDirectly=ObjectReferenceRemoved,
-Translated=ObjectMoved,PointedTranslated=ObjectMoved,Scaled=ObjectTransformed,PointedScaled=ObjectTransformed}public enum BoundsIntersectionType{None,Intersection,Enclosure}[System.Flags]public enum CustomViewManFlags{None=0x0000,BaseObjectView=0x0001}[System.Flags]public enum BaseObjectFlags:uint{ComplexRepresentation2D=0x00000001}}
+// Names of the opening constructions: a part put into or taken out of its construction view
+// (by a tool or by undo), a part placed by picked points or moved, a part reshaped or scaled.
+InsertedChild=ObjectDocInserted,InsertedChildDirectly=ObjectUndoInserted,RemovedChild=ObjectDocRemoved,RemovedChildDirectly=ObjectUndoRemoved,
+PointedTranslated=ObjectDocInserted,Translated=ObjectMoved,PointedScaled=ObjectReshaped,Scaled=ObjectTransformed}public enum BoundsIntersectionType{None,Intersection,Enclosure}[System.Flags]public enum CustomViewManFlags{None=0x0000,BaseObjectView=0x0001}[System.Flags]public enum BaseObjectFlags:uint{ComplexRepresentation2D=0x00000001}}

@@ -1,4 +1,5 @@
 using Brivelin.CyCore;
+using Brivelin.PlugIns.OpeningConstruction.Objects;
 
 namespace Brivelin.PlugIns.OpeningConstruction
 {
@@ -14,12 +15,15 @@ namespace Brivelin.PlugIns.OpeningConstruction
 		}
 
 		/// <summary>
-		/// Builds the construction anew from the objects of this view after obj changed, and
-		/// shows every object with the recomputed geometry.
+		/// Shows every object of this view anew after the construction's own part of obj was
+		/// changed (e.g. a casement's glazing bars): the object takes over the part's values and
+		/// the construction is computed again.
 		/// </summary>
 		public void RepInsertAll(BaseObject obj)
 		{
-			CreateConstructionFromViewProps();
+			CasementObject casementObj = obj as CasementObject;
+			if (casementObj != null && casementObj.CasementReference != null && casementObj.Casement != null)
+				casementObj.Casement.CopyValuesFrom(casementObj.CasementReference);
 			UpdateViewPropsFromConstruction(obj);
 		}
 	}

@@ -39,8 +39,9 @@ namespace Brivelin.CyCore.PlugIn {
       Sub = PushButton,
       // Name of the diagnostics: a tool shown in menu and toolbar is a push button.
       MenuAndToolbar = PushButton,
-      // Names of the opening constructions: a tool with sub-tools, a tool that acts at once.
-      HasHowTools = PopupButton, ActOnly = PushButton
+      // Names of the opening constructions: a tool whose how-tools show in the how bar, a tool
+      // that acts at once; both are push buttons.
+      HasHowTools = PushButton, ActOnly = PushButton
     }
 
     /// <summary>
