@@ -45,6 +45,9 @@ namespace Brivelin.CyAEC
 			// InitializeSolidConstructions registers the solid constructions' own.
 			customOpeningConstructionFileTypeID = IOManager.IORegistry.Add(new IORegister(ResourceHelper.GetString("strOpeningConstructionFileDescription")));
 			IOManager.IORegistry[customOpeningConstructionFileTypeID].Writers.Add(new Elements.OpeningConstruction.AfmFileWriter());
+			// Constructions are opened from and saved to the user's data folder unless the user
+			// chose another one.
+			IOManager.IORegistry[customOpeningConstructionFileTypeID].DefaultPaths.AddPath(Brivelin.PrilaZo.GlobalConfig.AppDataPath);
 			Application.DocManager.DocumentCreated += new DocumentEventHandler(OnDocumentCreated);
 			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
 			InitializeSolidConstructions();
