@@ -66,6 +66,47 @@ namespace Tests.CyMath
             Assert.Single(result);
             Assert.Equal(12, result[0].Area, 6);
         }
+
+        [Fact]
+        public void ClipperUnitesMitredWallsToOneOutlineWithTheRoomAsHole()
+        {
+            // A 6 x 4 room walled by four 0.4 thick walls mitred at the corners, given in mixed
+            // windings.
+            Poly2List walls = new Poly2List();
+            walls.Add(Poly(-0.4, -0.4, 6.4, -0.4, 6, 0, 0, 0));
+            walls.Add(Poly(6.4, -0.4, 6.4, 4.4, 6, 4, 6, 0));
+            walls.Add(Poly(6.4, 4.4, -0.4, 4.4, 0, 4, 6, 4));
+            walls.Add(Poly(0, 0, 0, 4, -0.4, 4.4, -0.4, -0.4));
+            Poly2Ex union = new Poly2Ex(Poly2Clipper.UnifyPolygons(walls));
+            Assert.Equal(2, union.ContourCount);
+            Assert.False(union.ContourIsHole(0));
+            Assert.Equal(6.8 * 4.8, union[0].Area, 6);
+            Assert.True(union.ContourIsHole(1));
+            Assert.Equal(24, union[1].Area, 6);
+            Assert.Equal(8.64, union.Area, 6);
+
+            // The bounding box less the walls is the whole room.
+            Poly2List room = Poly2Clipper.Clip(Poly2Clipper.OperationType.Difference, Poly(-0.4, -0.4, 6.4, -0.4, 6.4, 4.4, -0.4, 4.4), walls);
+            Assert.Single(room);
+            Assert.Equal(24, room[0].Area, 6);
+        }
+
+        [Fact]
+        public void ClipperDifferenceInsideLeavesAHoleThatLaterClipsHonour()
+        {
+            Poly2Ex surface = Poly2Clipper.Clip(Poly2Clipper.OperationType.Difference,
+                new Poly2Ex(Poly(0, 0, 10, 0, 10, 8, 0, 8)), new Poly2Ex(Poly(4, 3, 4, 5, 6, 5, 6, 3)));
+            Assert.Equal(2, surface.ContourCount);
+            Assert.False(surface.ContourIsHole(0));
+            Assert.True(surface.ContourIsHole(1));
+            Assert.Equal(76, surface.Area, 6);
+
+            // A strip across the hole keeps the two parts beside it; one inside the hole leaves nothing.
+            Poly2List across = Poly2Clipper.Clip(Poly2Clipper.OperationType.Intersection, surface, Poly(3, 3.5, 7, 3.5, 7, 4.5, 3, 4.5));
+            Assert.Equal(2, across.Count);
+            Assert.Equal(2, across[0].Area + across[1].Area, 6);
+            Assert.Empty(Poly2Clipper.Clip(Poly2Clipper.OperationType.Intersection, surface, Poly(4.5, 3.5, 5.5, 3.5, 5.5, 4.5, 4.5, 4.5)));
+        }
     }
 
     public class IntersectionTests
