@@ -71,19 +71,26 @@ namespace Tests.CyMath
         public void ClipperUnitesMitredWallsToOneOutlineWithTheRoomAsHole()
         {
             // A 6 x 4 room walled by four 0.4 thick walls mitred at the corners, given in mixed
-            // windings.
+            // windings; united at once and one wall after another.
             Poly2List walls = new Poly2List();
             walls.Add(Poly(-0.4, -0.4, 6.4, -0.4, 6, 0, 0, 0));
             walls.Add(Poly(6.4, -0.4, 6.4, 4.4, 6, 4, 6, 0));
             walls.Add(Poly(6.4, 4.4, -0.4, 4.4, 0, 4, 6, 4));
-            walls.Add(Poly(0, 0, 0, 4, -0.4, 4.4, -0.4, -0.4));
-            Poly2Ex union = new Poly2Ex(Poly2Clipper.UnifyPolygons(walls));
-            Assert.Equal(2, union.ContourCount);
-            Assert.False(union.ContourIsHole(0));
-            Assert.Equal(6.8 * 4.8, union[0].Area, 6);
-            Assert.True(union.ContourIsHole(1));
-            Assert.Equal(24, union[1].Area, 6);
-            Assert.Equal(8.64, union.Area, 6);
+            walls.Add(Poly(0, 0, -0.4, -0.4, -0.4, 4.4, 0, 4));
+            Poly2Ex added = new Poly2Ex(walls[3]);
+            for (int i = 2; i >= 0; i--)
+            {
+                added = Poly2Clipper.Clip(Poly2Clipper.OperationType.Union, added, new Poly2Ex(walls[i]));
+            }
+            foreach (Poly2Ex union in new[] { new Poly2Ex(Poly2Clipper.UnifyPolygons(walls)), added })
+            {
+                Assert.Equal(2, union.ContourCount);
+                Assert.False(union.ContourIsHole(0));
+                Assert.Equal(6.8 * 4.8, union[0].Area, 6);
+                Assert.True(union.ContourIsHole(1));
+                Assert.Equal(24, union[1].Area, 6);
+                Assert.Equal(8.64, union.Area, 6);
+            }
 
             // The bounding box less the walls is the whole room.
             Poly2List room = Poly2Clipper.Clip(Poly2Clipper.OperationType.Difference, Poly(-0.4, -0.4, 6.4, -0.4, 6.4, 4.4, -0.4, 4.4), walls);
