@@ -20,6 +20,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		private Vector2 sizeHipValleyRafter = new Vector2(0.1, 0.2);
 		private Vector2 sizeValleyBoard = new Vector2(0.2, 0.03);
 		private int defaultRafterDivideType = (int)RafterDivideType.FixedDist;
+		private RoofCladdingProperties claddingProps = new RoofCladdingProperties();
+		private VergeDetailsProperties defaultVergeProps = new VergeDetailsProperties();
 
 		public RoofStyleBaseProperties(Type baseObjectType, int subType)
 			: base(baseObjectType, subType)
@@ -46,6 +48,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			sizeHipValleyRafter = (Vector2)info.GetValue("SizeHipValleyRafter", typeof(Vector2));
 			sizeValleyBoard = (Vector2)info.GetValue("SizeValleyBoard", typeof(Vector2));
 			defaultRafterDivideType = info.GetInt32("DefaultRafterDivideType");
+			claddingProps = (RoofCladdingProperties)info.GetValue("CladdingProps", typeof(RoofCladdingProperties));
+			defaultVergeProps = (VergeDetailsProperties)info.GetValue("DefaultVergeProps", typeof(VergeDetailsProperties));
 			foreach (RoofSection section in roofSections)
 				section.ParentObject = this;
 		}
@@ -116,6 +120,22 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
+		/// The cladding of the roof.
+		/// </summary>
+		public RoofCladdingProperties CladdingProps
+		{
+			get { return claddingProps; }
+		}
+
+		/// <summary>
+		/// The verges of a new section.
+		/// </summary>
+		public VergeDetailsProperties DefaultVergeProps
+		{
+			get { return defaultVergeProps; }
+		}
+
+		/// <summary>
 		/// The roof as the kernel takes it: a kernel section for each section, in the same order,
 		/// with the opposite sections linked.
 		/// </summary>
@@ -148,6 +168,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			props.sizeHipValleyRafter = new Vector2(sizeHipValleyRafter);
 			props.sizeValleyBoard = new Vector2(sizeValleyBoard);
 			props.defaultRafterDivideType = defaultRafterDivideType;
+			props.claddingProps = (RoofCladdingProperties)claddingProps.Clone();
+			props.defaultVergeProps = (VergeDetailsProperties)defaultVergeProps.Clone();
 			props.roofSections = new RoofSectionList();
 			foreach (RoofSection section in roofSections)
 			{
@@ -177,6 +199,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("SizeHipValleyRafter", sizeHipValleyRafter);
 			info.AddValue("SizeValleyBoard", sizeValleyBoard);
 			info.AddValue("DefaultRafterDivideType", defaultRafterDivideType);
+			info.AddValue("CladdingProps", claddingProps);
+			info.AddValue("DefaultVergeProps", defaultVergeProps);
 		}
 	}
 }
