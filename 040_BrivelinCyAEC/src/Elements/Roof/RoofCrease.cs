@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Runtime.Serialization;
 using Brivelin.CyMath;
 using Brivelin.CyRoof;
@@ -21,6 +22,11 @@ namespace Brivelin.CyAEC.Elements.Roof
 		private double projection;
 		private TemplatePurlinCollection purlins = new TemplatePurlinCollection();
 		private RafterProperties rafter = new RafterProperties();
+		// cross sections (Vector2: x the width, y the height) of the parts other than the rafters,
+		// by RoofComponentType; a part not in it has its default section
+		private Hashtable woodDimensions = new Hashtable();
+		// the parts that are not built, by RoofComponentType
+		private Hashtable unusedComponents = new Hashtable();
 		[NonSerialized]
 		private RoofSection parentSection;
 
@@ -47,6 +53,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			projection = info.GetDouble("Projection");
 			purlins = (TemplatePurlinCollection)info.GetValue("Purlins", typeof(TemplatePurlinCollection));
 			rafter = (RafterProperties)info.GetValue("Rafter", typeof(RafterProperties));
+			woodDimensions = (Hashtable)info.GetValue("WoodDimensions", typeof(Hashtable));
+			unusedComponents = (Hashtable)info.GetValue("UnusedComponents", typeof(Hashtable));
 		}
 
 		#endregion
@@ -152,6 +160,76 @@ namespace Brivelin.CyAEC.Elements.Roof
 			return height - Util.Tan(pitch) * overhang;
 		}
 
+		/// <summary>
+		/// Width (height false) or height of the cross section of a timber part of the crease; the
+		/// rafters' section is that of the rafter properties.
+		/// </summary>
+		public double GetWoodDimension(RoofComponentType component, bool height)
+		{
+			if (component == RoofComponentType.Rafter)
+				return height ? rafter.Height : rafter.Width;
+			Vector2 size = woodDimensions[(int)component] as Vector2;
+			if (size == null)
+				size = DefaultWoodDimension(component);
+			return height ? size.y : size.x;
+		}
+
+		public void SetWoodDimension(RoofComponentType component, bool height, double value)
+		{
+			if (component == RoofComponentType.Rafter)
+			{
+				if (height)
+					rafter.Height = value;
+				else
+					rafter.Width = value;
+				return;
+			}
+			Vector2 size = woodDimensions[(int)component] as Vector2;
+			if (size == null)
+			{
+				size = DefaultWoodDimension(component);
+				woodDimensions[(int)component] = size;
+			}
+			if (height)
+				size.y = value;
+			else
+				size.x = value;
+		}
+
+		/// <summary>
+		/// True when the timber construction builds the part (every part is built until it is
+		/// turned off).
+		/// </summary>
+		public bool IsComponentUsed(RoofComponentType component)
+		{
+			return !unusedComponents.ContainsKey((int)component);
+		}
+
+		public void SetComponentUsed(RoofComponentType component, bool used)
+		{
+			if (used)
+				unusedComponents.Remove((int)component);
+			else
+				unusedComponents[(int)component] = true;
+		}
+
+		private static Vector2 DefaultWoodDimension(RoofComponentType component)
+		{
+			switch (component)
+			{
+				case RoofComponentType.CollarBeam:
+					return new Vector2(0.06, 0.16);
+				case RoofComponentType.Purlin:
+				case RoofComponentType.CommonPurlin:
+				case RoofComponentType.RidgePurlin:
+					return new Vector2(0.12, 0.2);
+				case RoofComponentType.HipValleyBoard:
+					return new Vector2(0.2, 0.03);
+				default:
+					return new Vector2(0.1, 0.1);
+			}
+		}
+
 		public virtual void CopyValuesFrom(RoofCrease source)
 		{
 			pitch = source.pitch;
@@ -159,6 +237,10 @@ namespace Brivelin.CyAEC.Elements.Roof
 			overhang = source.overhang;
 			projection = source.projection;
 			rafter = (RafterProperties)source.rafter.Clone();
+			woodDimensions = new Hashtable();
+			foreach (DictionaryEntry entry in source.woodDimensions)
+				woodDimensions[entry.Key] = new Vector2((Vector2)entry.Value);
+			unusedComponents = (Hashtable)source.unusedComponents.Clone();
 			purlins = new TemplatePurlinCollection();
 			foreach (TemplatePurlin purlin in source.purlins)
 			{
@@ -212,6 +294,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("Projection", projection);
 			info.AddValue("Purlins", purlins);
 			info.AddValue("Rafter", rafter);
+			info.AddValue("WoodDimensions", woodDimensions);
+			info.AddValue("UnusedComponents", unusedComponents);
 		}
 
 		#endregion
