@@ -371,6 +371,14 @@ namespace Brivelin.PlugIns.RoofConstruction
 			base.PostInitialize();
 			InitializePage();
 		}
+
+		/// <summary>
+		/// Builds the controls; the pre-initializing constructor leaves this to PostInitialize.
+		/// </summary>
+		private void InitializePage()
+		{
+			InitializeComponent();
+		}
 		#endregion
 		#region picture click
 		/// <summary>

@@ -80,6 +80,9 @@ namespace Brivelin.CyGUI.Base
         NotPossible = NoOperation, UpdateDialogDataNotAllowed = NoOperation, InitializationMissing = DataTypeInvalid,
         DialogDataInValid = DataTypeInvalid, DataSet = DialogUpdated,
         // Names of the surface pages.
-        FailedObjectNull = NoOperation, Void = NoOperation, UpdatedBaseData = DataValidated
+        FailedObjectNull = NoOperation, Void = NoOperation, UpdatedBaseData = DataValidated,
+        // Names of the roof pages: nothing changed or no data, the controls filled from the data,
+        // the data written from the controls.
+        noChange = NoOperation, nullData = NoOperation, stock = DialogUpdated, updated = DataValidated
     }
 }

@@ -55,5 +55,10 @@ namespace FenviVan.MelvaTix
         eCheckRoofeditorPlugInExist,
 
         eRoofExCreateRoofStructureTimbers,
+
+        // The roof pages tell the roof extension that the verge details or the rafters changed.
+        VergeDetailsChanged,
+
+        RafterChanged,
     }
 }
