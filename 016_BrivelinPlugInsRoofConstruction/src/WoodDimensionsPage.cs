@@ -303,6 +303,14 @@ namespace Brivelin.PlugIns.RoofConstruction
 			this.InitializePage();
 		}
 
+		/// <summary>
+		/// Builds the controls; the pre-initializing constructor leaves this to PostInitialize.
+		/// </summary>
+		private void InitializePage()
+		{
+			InitializeComponent();
+		}
+
 		#endregion Code specific to Brivelin
 
 		#region Windows-generated code

@@ -83,6 +83,7 @@ namespace Brivelin.CyGUI.Base
         FailedObjectNull = NoOperation, Void = NoOperation, UpdatedBaseData = DataValidated,
         // Names of the roof pages: nothing changed or no data, the controls filled from the data,
         // the data written from the controls.
-        noChange = NoOperation, nullData = NoOperation, stock = DialogUpdated, updated = DataValidated
+        noChange = NoOperation, nullData = NoOperation, stock = DialogUpdated, updated = DataValidated,
+        RoofSectionsUpdated = DataValidated
     }
 }

@@ -22,6 +22,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		private double projection;
 		private TemplatePurlinCollection purlins = new TemplatePurlinCollection();
 		private RafterProperties rafter = new RafterProperties();
+		private PrincipalCorniceProperties cornice = new PrincipalCorniceProperties();
 		// cross sections (Vector2: x the width, y the height) of the parts other than the rafters,
 		// by RoofComponentType; a part not in it has its default section
 		private Hashtable woodDimensions = new Hashtable();
@@ -53,6 +54,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			projection = info.GetDouble("Projection");
 			purlins = (TemplatePurlinCollection)info.GetValue("Purlins", typeof(TemplatePurlinCollection));
 			rafter = (RafterProperties)info.GetValue("Rafter", typeof(RafterProperties));
+			cornice = (PrincipalCorniceProperties)info.GetValue("Cornice", typeof(PrincipalCorniceProperties));
 			woodDimensions = (Hashtable)info.GetValue("WoodDimensions", typeof(Hashtable));
 			unusedComponents = (Hashtable)info.GetValue("UnusedComponents", typeof(Hashtable));
 		}
@@ -140,6 +142,14 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			get { return rafter; }
 			set { rafter = value; }
+		}
+
+		/// <summary>
+		/// The cornice at the eaves of the crease.
+		/// </summary>
+		public PrincipalCorniceProperties Cornice
+		{
+			get { return cornice; }
 		}
 
 		#endregion
@@ -237,6 +247,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			overhang = source.overhang;
 			projection = source.projection;
 			rafter = (RafterProperties)source.rafter.Clone();
+			cornice = (PrincipalCorniceProperties)source.cornice.Clone();
 			woodDimensions = new Hashtable();
 			foreach (DictionaryEntry entry in source.woodDimensions)
 				woodDimensions[entry.Key] = new Vector2((Vector2)entry.Value);
@@ -294,6 +305,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("Projection", projection);
 			info.AddValue("Purlins", purlins);
 			info.AddValue("Rafter", rafter);
+			info.AddValue("Cornice", cornice);
 			info.AddValue("WoodDimensions", woodDimensions);
 			info.AddValue("UnusedComponents", unusedComponents);
 		}

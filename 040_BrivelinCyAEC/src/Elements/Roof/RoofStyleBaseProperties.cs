@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyRoof;
 
@@ -16,6 +17,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 	{
 		private RoofSectionList roofSections = new RoofSectionList();
 		private RoofCrease defaultCrease;
+		private RoofSection defaultSection;
+		private double defaultKerfDepth = 0.03;
 		private bool showSchematically;
 		private Vector2 sizeHipValleyRafter = new Vector2(0.1, 0.2);
 		private Vector2 sizeValleyBoard = new Vector2(0.2, 0.03);
@@ -29,6 +32,10 @@ namespace Brivelin.CyAEC.Elements.Roof
 			defaultCrease = new RoofCrease((RoofSection)null);
 			defaultCrease.Height = Model.StoryProperties.DefaultHeight;
 			defaultCrease.Overhang = 0.5;
+			defaultSection = new RoofSection(new Line3());
+			RoofCrease crease = defaultSection.NewCrease();
+			crease.CopyValuesFrom(defaultCrease);
+			defaultSection.RoofCreases.Add(crease);
 		}
 
 		public RoofStyleBaseProperties(RoofStyleBaseProperties source)
@@ -44,6 +51,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			roofSections = (RoofSectionList)info.GetValue("RoofSections", typeof(RoofSectionList));
 			defaultCrease = (RoofCrease)info.GetValue("DefaultCrease", typeof(RoofCrease));
+			defaultSection = (RoofSection)info.GetValue("DefaultSection", typeof(RoofSection));
+			defaultKerfDepth = info.GetDouble("DefaultKerfDepth");
 			showSchematically = info.GetBoolean("ShowSchematically");
 			sizeHipValleyRafter = (Vector2)info.GetValue("SizeHipValleyRafter", typeof(Vector2));
 			sizeValleyBoard = (Vector2)info.GetValue("SizeValleyBoard", typeof(Vector2));
@@ -136,6 +145,61 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
+		/// The section (creases and purlins) that each edge of a new roof gets.
+		/// </summary>
+		public RoofSection DefaultSection
+		{
+			get { return defaultSection; }
+		}
+
+		/// <summary>
+		/// Depth of the notches the rafters get where they sit on the purlins.
+		/// </summary>
+		public double DefaultKerfDepth
+		{
+			get { return defaultKerfDepth; }
+			set { defaultKerfDepth = value; }
+		}
+
+		/// <summary>
+		/// Gives the rafters of every section (and of the default section) the notch depth on
+		/// their purlins.
+		/// </summary>
+		public static void SetRafterKervDepth(RoofStyleBaseProperties props, double depth)
+		{
+			SetRafterKervDepth(props.DefaultSection, depth);
+			foreach (RoofSection section in props.RoofSections)
+				SetRafterKervDepth(section, depth);
+		}
+
+		/// <summary>
+		/// Gives the rafters of the section the notch depth on its purlins: the inferior and the
+		/// ridge purlin and those of its creases.
+		/// </summary>
+		public static void SetRafterKervDepth(RoofSection section, double depth)
+		{
+			if (section == null)
+				return;
+			if (section.InferiorPurlin != null)
+				section.InferiorPurlin.PlumbDis = depth;
+			if (section.RidgePurlin != null)
+				section.RidgePurlin.PlumbDis = depth;
+			foreach (RoofCrease crease in section.RoofCreases)
+			{
+				foreach (TemplatePurlin purlin in crease.Purlins)
+					purlin.PlumbDis = depth;
+			}
+		}
+
+		/// <summary>
+		/// Tells the open pages of the properties to show their values again.
+		/// </summary>
+		public void StartFireUpdateDialog()
+		{
+			FireUpdateDialog(null);
+		}
+
+		/// <summary>
 		/// The roof as the kernel takes it: a kernel section for each section, in the same order,
 		/// with the opposite sections linked.
 		/// </summary>
@@ -164,6 +228,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 				throw new BaseArgumentException("Parameter 'destination' is not of type 'RoofStyleBaseProperties'.");
 			props.objectName = objectName;
 			props.defaultCrease = (RoofCrease)defaultCrease.Clone();
+			props.defaultSection = (RoofSection)defaultSection.Clone();
+			props.defaultKerfDepth = defaultKerfDepth;
 			props.showSchematically = showSchematically;
 			props.sizeHipValleyRafter = new Vector2(sizeHipValleyRafter);
 			props.sizeValleyBoard = new Vector2(sizeValleyBoard);
@@ -195,6 +261,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			base.GetObjectData(info, context);
 			info.AddValue("RoofSections", roofSections);
 			info.AddValue("DefaultCrease", defaultCrease);
+			info.AddValue("DefaultSection", defaultSection);
+			info.AddValue("DefaultKerfDepth", defaultKerfDepth);
 			info.AddValue("ShowSchematically", showSchematically);
 			info.AddValue("SizeHipValleyRafter", sizeHipValleyRafter);
 			info.AddValue("SizeValleyBoard", sizeValleyBoard);

@@ -14,7 +14,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 	[Serializable]
 	public class RoofStyleProperties : RoofStyleBaseProperties
 	{
-		private RoofSection defaultSection;
 		private bool showCladdingDetails = true;
 		private bool showPrincipalCornice = true;
 		private bool showRoofStructure = true;
@@ -22,10 +21,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public RoofStyleProperties(Type baseObjectType, int subType)
 			: base(baseObjectType, subType)
 		{
-			defaultSection = new RoofSection(new Line3());
-			RoofCrease crease = defaultSection.NewCrease();
-			crease.CopyValuesFrom(DefaultCrease);
-			defaultSection.RoofCreases.Add(crease);
 		}
 
 		public RoofStyleProperties(RoofStyleProperties source)
@@ -36,18 +31,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 		protected RoofStyleProperties(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
-			defaultSection = (RoofSection)info.GetValue("DefaultSection", typeof(RoofSection));
 			showCladdingDetails = info.GetBoolean("ShowCladdingDetails");
 			showPrincipalCornice = info.GetBoolean("ShowPrincipalCornice");
 			showRoofStructure = info.GetBoolean("ShowRoofStructure");
-		}
-
-		/// <summary>
-		/// The section (creases and purlins) that each edge of a new roof gets.
-		/// </summary>
-		public RoofSection DefaultSection
-		{
-			get { return defaultSection; }
 		}
 
 		public bool ShowCladdingDetails
@@ -84,7 +70,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 				Line3 edge = ccw.GetEdge(i);
 				if (edge.Length > 0.0001)
 				{
-					RoofSection section = (RoofSection)defaultSection.Clone();
+					RoofSection section = (RoofSection)DefaultSection.Clone();
 					section.ReferenceEdge = edge;
 					section.ParentObject = this;
 					RoofSections.Add(section);
@@ -98,7 +84,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 			RoofStyleProperties props = destination as RoofStyleProperties;
 			if (props == null || ReferenceEquals(props, this))
 				return;
-			props.defaultSection = (RoofSection)defaultSection.Clone();
 			props.showCladdingDetails = showCladdingDetails;
 			props.showPrincipalCornice = showPrincipalCornice;
 			props.showRoofStructure = showRoofStructure;
@@ -112,7 +97,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
-			info.AddValue("DefaultSection", defaultSection);
 			info.AddValue("ShowCladdingDetails", showCladdingDetails);
 			info.AddValue("ShowPrincipalCornice", showPrincipalCornice);
 			info.AddValue("ShowRoofStructure", showRoofStructure);
