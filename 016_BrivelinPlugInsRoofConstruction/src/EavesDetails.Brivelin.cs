@@ -223,6 +223,14 @@ namespace Brivelin.PlugIns.RoofConstruction
 
             InitializeComponents();
         }
+
+        /// <summary>
+        /// Builds the controls; the pre-initializing constructor leaves this to PostInitialize.
+        /// </summary>
+        private void InitializeComponents()
+        {
+            InitializeComponent();
+        }
         #endregion
     }	//end class EavesDetails
 }	//end namespace Brivelin.PlugIns.RoofConstruction

@@ -842,5 +842,13 @@ namespace Brivelin.PlugIns.RoofConstruction
             base.PostInitialize();
             InitializePage();
         }
+
+        /// <summary>
+        /// Builds the controls; the pre-initializing constructor leaves this to PostInitialize.
+        /// </summary>
+        private void InitializePage()
+        {
+            InitializeComponent();
+        }
     }
 }

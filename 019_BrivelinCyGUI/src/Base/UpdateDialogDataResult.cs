@@ -84,6 +84,7 @@ namespace Brivelin.CyGUI.Base
         // Names of the roof pages: nothing changed or no data, the controls filled from the data,
         // the data written from the controls.
         noChange = NoOperation, nullData = NoOperation, stock = DialogUpdated, updated = DataValidated,
-        RoofSectionsUpdated = DataValidated
+        RoofSectionsUpdated = DataValidated, DataAreNull = NoOperation, DataAreUpdated = DataValidated,
+        UIAreUpdated = DialogUpdated
     }
 }

@@ -25,6 +25,8 @@ namespace Brivelin.CyGUI.Controls
         // Name of the surface pages.
         UnitlessPositiveOrZero = Common,
         // No unit chosen: shown as a plain number.
-        Nothing = Common
+        Nothing = Common,
+        // Names of the eaves page.
+        DISTANCE = Length, ANGLE = Angle
     }
 }

@@ -50,7 +50,7 @@ namespace Brivelin.CyMath.Geo2D
             CollinearIntersection = Outside,
             // The names the roof parts test for lines that do not meet (parallel or too short).
             NoIntersect = None, eNotIntersect = None, DontIntersect = None, eNoIntersection = None,
-            NotExist = None, Intersection_NoIntersection = None
+            NotExist = None, Intersection_NoIntersection = None, eLi_no = None
         }
 
         #endregion

@@ -23,6 +23,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		private TemplatePurlinCollection purlins = new TemplatePurlinCollection();
 		private RafterProperties rafter = new RafterProperties();
 		private PrincipalCorniceProperties cornice = new PrincipalCorniceProperties();
+		private eRafterRidgeType rafterRidgeType = eRafterRidgeType.Standard;
+		private double rafterRidgeCutProjection;
 		// cross sections (Vector2: x the width, y the height) of the parts other than the rafters,
 		// by RoofComponentType; a part not in it has its default section
 		private Hashtable woodDimensions = new Hashtable();
@@ -55,6 +57,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			purlins = (TemplatePurlinCollection)info.GetValue("Purlins", typeof(TemplatePurlinCollection));
 			rafter = (RafterProperties)info.GetValue("Rafter", typeof(RafterProperties));
 			cornice = (PrincipalCorniceProperties)info.GetValue("Cornice", typeof(PrincipalCorniceProperties));
+			rafterRidgeType = (eRafterRidgeType)info.GetInt32("RafterRidgeType");
+			rafterRidgeCutProjection = info.GetDouble("RafterRidgeCutProjection");
 			woodDimensions = (Hashtable)info.GetValue("WoodDimensions", typeof(Hashtable));
 			unusedComponents = (Hashtable)info.GetValue("UnusedComponents", typeof(Hashtable));
 		}
@@ -150,6 +154,24 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public PrincipalCorniceProperties Cornice
 		{
 			get { return cornice; }
+		}
+
+		/// <summary>
+		/// How the rafters end at the top.
+		/// </summary>
+		public eRafterRidgeType RafterRidgeType
+		{
+			get { return rafterRidgeType; }
+			set { rafterRidgeType = value; }
+		}
+
+		/// <summary>
+		/// How far back from the ridge a plumb ridge cut is made, in plan.
+		/// </summary>
+		public double RafterRidgeCutProjection
+		{
+			get { return rafterRidgeCutProjection; }
+			set { rafterRidgeCutProjection = value; }
 		}
 
 		#endregion
@@ -248,6 +270,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			projection = source.projection;
 			rafter = (RafterProperties)source.rafter.Clone();
 			cornice = (PrincipalCorniceProperties)source.cornice.Clone();
+			rafterRidgeType = source.rafterRidgeType;
+			rafterRidgeCutProjection = source.rafterRidgeCutProjection;
 			woodDimensions = new Hashtable();
 			foreach (DictionaryEntry entry in source.woodDimensions)
 				woodDimensions[entry.Key] = new Vector2((Vector2)entry.Value);
@@ -306,6 +330,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("Purlins", purlins);
 			info.AddValue("Rafter", rafter);
 			info.AddValue("Cornice", cornice);
+			info.AddValue("RafterRidgeType", (int)rafterRidgeType);
+			info.AddValue("RafterRidgeCutProjection", rafterRidgeCutProjection);
 			info.AddValue("WoodDimensions", woodDimensions);
 			info.AddValue("UnusedComponents", unusedComponents);
 		}

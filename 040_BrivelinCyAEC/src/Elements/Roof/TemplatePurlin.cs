@@ -24,6 +24,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		eTPOrthogonal = 5,
 		/// <summary>The purlin lies level.</summary>
 		eTPHorizontal = 6,
+		/// <summary>Name of the rafter page for the purlin standing plumb under the rafter.</summary>
+		ePurlin_vertRight = ePlumb,
 	}
 
 	/// <summary>

@@ -1,0 +1,19 @@
+namespace Brivelin.CyAEC.Elements.Roof
+{
+	/// <summary>
+	/// How the rafters of a crease end at the top: at the ridge against the opposite rafters, cut
+	/// at the crease above, prolonged to the opposite crease, or cut plumb (back from the ridge by
+	/// the ridge cut projection).
+	/// </summary>
+	public enum eRafterRidgeType
+	{
+		Standard = 0,
+		eCut = 1,
+		eProlong = 2,
+		Plumb = 3,
+
+		Ridge = Standard,
+		Cut = eCut,
+		eRidgeCut_straight = Plumb
+	}
+}
