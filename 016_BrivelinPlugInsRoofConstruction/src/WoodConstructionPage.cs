@@ -10,11 +10,8 @@ using Brivelin.CyGUI.Controls;
 
 using FenviVan.MelvaTix;
 
-using Brivelin.CyAEC.AECCore;
 using Brivelin.CyAEC.Elements.Roof;
-using Brivelin.CyAEC.Elements.Walls;
 
-using Brivelin.CyCore.DActivities;
 
 namespace Brivelin.PlugIns.RoofConstruction
 {

@@ -85,6 +85,7 @@ namespace Brivelin.CyGUI.Base
         // the data written from the controls.
         noChange = NoOperation, nullData = NoOperation, stock = DialogUpdated, updated = DataValidated,
         RoofSectionsUpdated = DataValidated, DataAreNull = NoOperation, DataAreUpdated = DataValidated,
-        UIAreUpdated = DialogUpdated
+        UIAreUpdated = DialogUpdated, NoChanges = NoOperation, NoChangesPossible = NoOperation,
+        ListBoxFill = DialogUpdated
     }
 }

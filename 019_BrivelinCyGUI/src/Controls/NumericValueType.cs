@@ -27,6 +27,8 @@ namespace Brivelin.CyGUI.Controls
         // No unit chosen: shown as a plain number.
         Nothing = Common,
         // Names of the eaves page.
-        DISTANCE = Length, ANGLE = Angle
+        DISTANCE = Length, ANGLE = Angle,
+        // Name of the timber construction page: a plain positive number.
+        PositiveFloat = Common
     }
 }

@@ -60,5 +60,8 @@ namespace FenviVan.MelvaTix
         VergeDetailsChanged,
 
         RafterChanged,
+
+        // The timber construction page asks the roof extension about the roof it edits.
+        eAECEventArgs_MustBeRoof,
     }
 }

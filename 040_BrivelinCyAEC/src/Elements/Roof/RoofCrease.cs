@@ -25,6 +25,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 		private PrincipalCorniceProperties cornice = new PrincipalCorniceProperties();
 		private eRafterRidgeType rafterRidgeType = eRafterRidgeType.Standard;
 		private double rafterRidgeCutProjection;
+		private eCollarBeamPos collarBeamOpt = eCollarBeamPos.overlap;
+		private double collarBeamHeightBE = 2.0;
+		private double centrePurlinHeightBE = 2.0;
 		// cross sections (Vector2: x the width, y the height) of the parts other than the rafters,
 		// by RoofComponentType; a part not in it has its default section
 		private Hashtable woodDimensions = new Hashtable();
@@ -59,6 +62,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 			cornice = (PrincipalCorniceProperties)info.GetValue("Cornice", typeof(PrincipalCorniceProperties));
 			rafterRidgeType = (eRafterRidgeType)info.GetInt32("RafterRidgeType");
 			rafterRidgeCutProjection = info.GetDouble("RafterRidgeCutProjection");
+			collarBeamOpt = (eCollarBeamPos)info.GetInt32("CollarBeamOpt");
+			collarBeamHeightBE = info.GetDouble("CollarBeamHeightBE");
+			centrePurlinHeightBE = info.GetDouble("CentrePurlinHeightBE");
 			woodDimensions = (Hashtable)info.GetValue("WoodDimensions", typeof(Hashtable));
 			unusedComponents = (Hashtable)info.GetValue("UnusedComponents", typeof(Hashtable));
 		}
@@ -174,6 +180,33 @@ namespace Brivelin.CyAEC.Elements.Roof
 			set { rafterRidgeCutProjection = value; }
 		}
 
+		/// <summary>
+		/// Where the collar beams sit at the rafters.
+		/// </summary>
+		public eCollarBeamPos CollarBeamOpt
+		{
+			get { return collarBeamOpt; }
+			set { collarBeamOpt = value; }
+		}
+
+		/// <summary>
+		/// Height of the collar beams' underside above the story level.
+		/// </summary>
+		public double CollarBeamHeightBE
+		{
+			get { return collarBeamHeightBE; }
+			set { collarBeamHeightBE = value; }
+		}
+
+		/// <summary>
+		/// Height of the middle purlins' underside above the story level.
+		/// </summary>
+		public double CentrePurlinHeightBE
+		{
+			get { return centrePurlinHeightBE; }
+			set { centrePurlinHeightBE = value; }
+		}
+
 		#endregion
 
 		#region Methods
@@ -272,6 +305,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 			cornice = (PrincipalCorniceProperties)source.cornice.Clone();
 			rafterRidgeType = source.rafterRidgeType;
 			rafterRidgeCutProjection = source.rafterRidgeCutProjection;
+			collarBeamOpt = source.collarBeamOpt;
+			collarBeamHeightBE = source.collarBeamHeightBE;
+			centrePurlinHeightBE = source.centrePurlinHeightBE;
 			woodDimensions = new Hashtable();
 			foreach (DictionaryEntry entry in source.woodDimensions)
 				woodDimensions[entry.Key] = new Vector2((Vector2)entry.Value);
@@ -332,6 +368,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("Cornice", cornice);
 			info.AddValue("RafterRidgeType", (int)rafterRidgeType);
 			info.AddValue("RafterRidgeCutProjection", rafterRidgeCutProjection);
+			info.AddValue("CollarBeamOpt", (int)collarBeamOpt);
+			info.AddValue("CollarBeamHeightBE", collarBeamHeightBE);
+			info.AddValue("CentrePurlinHeightBE", centrePurlinHeightBE);
 			info.AddValue("WoodDimensions", woodDimensions);
 			info.AddValue("UnusedComponents", unusedComponents);
 		}
