@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Brivelin.CyGUI.Base;
 using Brivelin.CyAEC.Elements.Roof;
-using Brivelin.Math;
 using System.Resources;
 
 namespace Brivelin.PlugIns.RoofConstruction
@@ -217,6 +216,14 @@ namespace Brivelin.PlugIns.RoofConstruction
             base.PostInitialize();
 
             InitializePage();
+        }
+
+        /// <summary>
+        /// Builds the controls; the pre-initializing constructor leaves this to PostInitialize.
+        /// </summary>
+        private void InitializePage()
+        {
+            InitializeComponent();
         }
     }
 }

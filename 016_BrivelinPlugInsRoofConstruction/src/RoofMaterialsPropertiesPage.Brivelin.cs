@@ -5,7 +5,6 @@ using Infragistics.Win.Misc;
 using Brivelin.CyAEC.Materials;
 
 using Brivelin.CyCore.Graphics3D;
-using Brivelin.PlugIns.RoofConstruction.Properties;
 
 namespace Brivelin.PlugIns.RoofConstruction {
 public class RoofMaterialsPropertiesPage : Brivelin.CyGUI.Base.CyUserDialogPage

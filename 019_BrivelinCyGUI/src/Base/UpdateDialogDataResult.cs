@@ -86,6 +86,7 @@ namespace Brivelin.CyGUI.Base
         noChange = NoOperation, nullData = NoOperation, stock = DialogUpdated, updated = DataValidated,
         RoofSectionsUpdated = DataValidated, DataAreNull = NoOperation, DataAreUpdated = DataValidated,
         UIAreUpdated = DialogUpdated, NoChanges = NoOperation, NoChangesPossible = NoOperation,
-        ListBoxFill = DialogUpdated
+        ListBoxFill = DialogUpdated, UnloadMe = DataTypeInvalid, UpdateCommit = DataValidated,
+        Continue = NoOperation
     }
 }

@@ -29,6 +29,6 @@ namespace Brivelin.CyGUI.Controls
         // Names of the eaves page.
         DISTANCE = Length, ANGLE = Angle,
         // Name of the timber construction page: a plain positive number.
-        PositiveFloat = Common
+        PositiveFloat = Common, Meter = Length
     }
 }
