@@ -394,6 +394,48 @@ namespace Brivelin.CyRoof
         }
 
         /// <summary>
+        /// A layer of the roof (its cladding, a second roof below it): a copy of the roof whose
+        /// creases named in the distances (CyRoofLayerDistance) lie that far from the roof's planes,
+        /// measured square to them (below the roof for a negative distance); a crease with
+        /// projectionZero, a verge or a crease not named stays in the roof's plane. The layer is
+        /// computed by the kernel; null when it refuses it.
+        /// </summary>
+        public static CyRoofStyle CreateLayer(CyRoofStyle roof, ArrayList distances, CyRoofLayerProperties layerProperties)
+        {
+            if (roof == null)
+            {
+                return null;
+            }
+            CyRoofStyle layer = roof.Clone();
+            for (int i = 0; i < roof.GetSectionCount(); i++)
+            {
+                CyRoofSection section = roof.GetSection(i);
+                CyRoofSection layerSection = layer.GetSection(i);
+                for (int j = 0; j < section.GetCreaseCount(); j++)
+                {
+                    CyRoofCreaseBase crease = section.GetCrease(j);
+                    CyRoofCreaseBase layerCrease = layerSection.GetCrease(j);
+                    foreach (object item in distances)
+                    {
+                        CyRoofLayerDistance layerDistance = item as CyRoofLayerDistance;
+                        if (layerDistance == null || !ReferenceEquals(layerDistance.creaseReference, crease))
+                        {
+                            continue;
+                        }
+                        if (!layerDistance.projectionZero && !crease.IsVerge)
+                        {
+                            Vector2 pos = layerCrease.Pos;
+                            pos.y += layerDistance.distance / Math.Cos(crease.Pitch);
+                            layerCrease.Pos = pos;
+                        }
+                        break;
+                    }
+                }
+            }
+            return layer.ComputeRoof() ? layer : null;
+        }
+
+        /// <summary>
         /// A new style with copies of the sections and creases (no computed surfaces); dormer
         /// sections and opposite sections point into the copy.
         /// </summary>

@@ -181,5 +181,40 @@ namespace Tests.CyAEC.Roof
 				Assert.Same(eaves, eaves.NextEdge.PrevEdge);
 			}
 		}
+
+		// The cladding is a layer of the roof: every crease moved its thickness square to its plane,
+		// the double roof below; a verge stays in place.
+		[Fact]
+		public void LayerLiesTheGivenDistanceSquareToTheRoofPlanes()
+		{
+			BaseRoof roof = new BaseRoof(null, null, Rect(), Props());
+			roof.RoofProps.RoofSections[1].RoofCreases[0].Pitch = Math.PI / 2;
+			Assert.True(roof.RebuildSurfaces(true));
+
+			System.Collections.ArrayList distances = new System.Collections.ArrayList();
+			for (int i = 0; i < roof.Roof.GetSectionCount(); i++)
+			{
+				Brivelin.CyRoof.CyRoofLayerDistance distance = new Brivelin.CyRoof.CyRoofLayerDistance();
+				distance.creaseReference = roof.Roof.GetSection(i).GetCrease(0);
+				distance.distance = 0.05;
+				distances.Add(distance);
+			}
+			Brivelin.CyRoof.CyRoofStyle layer = Brivelin.CyRoof.CyRoofStyle.CreateLayer(roof.Roof, distances, new Brivelin.CyRoof.CyRoofLayerProperties());
+			Assert.NotNull(layer);
+
+			foreach (Poly3 polygon in layer.GetRoofPolygons())
+			{
+				Brivelin.CyRoof.CyRoofSurface surface = (Brivelin.CyRoof.CyRoofSurface)polygon;
+				if (surface.Crease.IsVerge)
+					continue;
+				// The same crease of the roof itself: its frame gives the distance of the layer.
+				RoofCrease data = (RoofCrease)surface.Crease.CreaseDataReference;
+				int section = roof.RoofProps.RoofSections.IndexOf(data.ParentSection);
+				Matrix34 toRoofPlane = Matrix34.Invert(roof.Roof.GetSection(section).GetCrease(0).ComputeMatrix());
+				foreach (Vector3 p in surface.Points)
+					Assert.Equal(0.05, toRoofPlane.MultPoint(p).z, 6);
+			}
+			Assert.Equal(roof.Roof.Max.z + 0.05 / Math.Cos(Math.PI / 4), layer.Max.z, 6);
+		}
 	}
 }
