@@ -41,6 +41,18 @@ namespace Brivelin.CyRoof
     public partial class CyRoofSurface
     {
         /// <summary>
+        /// True for a surface (or a hole) that a dormer makes: its crease belongs to a dormer
+        /// section.
+        /// </summary>
+        public bool IsFromDormer
+        {
+            get
+            {
+                return crease != null && crease.ParentSection is CyDormerSection;
+            }
+        }
+
+        /// <summary>
         /// Cuts the hole (a chimney, a window) into the surface; the hole knows the surface it lies
         /// in.
         /// </summary>
