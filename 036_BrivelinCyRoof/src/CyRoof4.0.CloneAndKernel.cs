@@ -41,6 +41,18 @@ namespace Brivelin.CyRoof
     public partial class CyRoofSurface
     {
         /// <summary>
+        /// True for a surface (or a hole) that a dormer makes: its crease belongs to a dormer
+        /// section.
+        /// </summary>
+        public bool IsFromDormer
+        {
+            get
+            {
+                return crease != null && crease.ParentSection is CyDormerSection;
+            }
+        }
+
+        /// <summary>
         /// Cuts the hole (a chimney, a window) into the surface; the hole knows the surface it lies
         /// in.
         /// </summary>
@@ -391,6 +403,48 @@ namespace Brivelin.CyRoof
             sections = new ArrayList();
             RoofCalc.CRoofNet* memory = (RoofCalc.CRoofNet*)Module1.Cq(4u);
             roofNet = memory != null ? Module1.dO(memory) : null;
+        }
+
+        /// <summary>
+        /// A layer of the roof (its cladding, a second roof below it): a copy of the roof whose
+        /// creases named in the distances (CyRoofLayerDistance) lie that far from the roof's planes,
+        /// measured square to them (below the roof for a negative distance); a crease with
+        /// projectionZero, a verge or a crease not named stays in the roof's plane. The layer is
+        /// computed by the kernel; null when it refuses it.
+        /// </summary>
+        public static CyRoofStyle CreateLayer(CyRoofStyle roof, ArrayList distances, CyRoofLayerProperties layerProperties)
+        {
+            if (roof == null)
+            {
+                return null;
+            }
+            CyRoofStyle layer = roof.Clone();
+            for (int i = 0; i < roof.GetSectionCount(); i++)
+            {
+                CyRoofSection section = roof.GetSection(i);
+                CyRoofSection layerSection = layer.GetSection(i);
+                for (int j = 0; j < section.GetCreaseCount(); j++)
+                {
+                    CyRoofCreaseBase crease = section.GetCrease(j);
+                    CyRoofCreaseBase layerCrease = layerSection.GetCrease(j);
+                    foreach (object item in distances)
+                    {
+                        CyRoofLayerDistance layerDistance = item as CyRoofLayerDistance;
+                        if (layerDistance == null || !ReferenceEquals(layerDistance.creaseReference, crease))
+                        {
+                            continue;
+                        }
+                        if (!layerDistance.projectionZero && !crease.IsVerge)
+                        {
+                            Vector2 pos = layerCrease.Pos;
+                            pos.y += layerDistance.distance / Math.Cos(crease.Pitch);
+                            layerCrease.Pos = pos;
+                        }
+                        break;
+                    }
+                }
+            }
+            return layer.ComputeRoof() ? layer : null;
         }
 
         /// <summary>

@@ -91,6 +91,13 @@ namespace Brivelin.CyGUI.Base
         failed = DataInvalid, preInitialized = NoOperation, updated = DialogUpdated, initialized = DialogUpdated, Unknown = NoOperation,
         NotTested = NoOperation, CheckPageData = DataValidated, PageDataChanged = DataValidated, DialogDataChanged = DataValidated,
         // Names of the opening constructions' pages.
-        CallerSkipped = NoOperation, ChangesSaved = DataValidated, ChangesApplied = DialogUpdated, OKInvalid = DataInvalid
+        CallerSkipped = NoOperation, ChangesSaved = DataValidated, ChangesApplied = DialogUpdated, OKInvalid = DataInvalid,
+        // Names of the roof pages: nothing changed or no data, the controls filled from the data,
+        // the data written from the controls.
+        noChange = NoOperation, nullData = NoOperation, stock = DialogUpdated,
+        RoofSectionsUpdated = DataValidated, DataAreNull = NoOperation, DataAreUpdated = DataValidated,
+        UIAreUpdated = DialogUpdated, NoChanges = NoOperation, NoChangesPossible = NoOperation,
+        ListBoxFill = DialogUpdated, UnloadMe = DataTypeInvalid, UpdateCommit = DataValidated,
+        Continue = NoOperation
     }
 }
