@@ -7,6 +7,7 @@ using Brivelin.CyCore;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
+using Brivelin.CySolid;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -176,6 +177,42 @@ namespace Brivelin.CyAEC.Elements
 			base.GetObjectData(info, context);
 			info.AddValue("HoleType", (int)holeType);
 			info.AddValue("Contour", contour);
+		}
+
+		/// <summary>
+		/// True for a hole through a ceiling (cut in the plan), false for one through a wall.
+		/// </summary>
+		public bool InCeiling
+		{
+			get { return holeType == HoleType.Floor || holeType == HoleType.HoleCeiling || holeType == HoleType.round; }
+		}
+
+		/// <summary>
+		/// A ceiling hole's body: its plan outline through the ceiling (or the cursor's depth
+		/// when it is in none), its middle at the hole's origin.
+		/// </summary>
+		public override Solid OpeningSolid
+		{
+			get
+			{
+				if (!InCeiling)
+					return base.OpeningSolid;
+				BaseSlab slab = Parent as BaseSlab;
+				double depth = slab != null ? slab.Thickness + 0.02 : CursorDepth;
+				Poly2 plan = GetPlanContour();
+				if (plan.Winding != Util.WindingRule.Clockwise)
+				{
+					Vector2List reversed = new Vector2List();
+					for (int i = plan.Points.Count - 1; i >= 0; i--)
+						reversed.Add(plan.Points[i]);
+					plan = new Poly2(reversed, true);
+				}
+				Poly2List contours = new Poly2List();
+				contours.Add(plan);
+				Solid solid = new Solid();
+				solid.PolyBoxWithHoles(contours, transformation.Matrix.Origin.z - depth / 2.0, depth);
+				return solid;
+			}
 		}
 	}
 }

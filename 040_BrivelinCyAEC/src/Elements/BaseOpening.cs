@@ -158,12 +158,17 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// The body cut out of the wall: the opening's size through the whole wall.
 		/// </summary>
+		/// <summary>
+		/// Depth of the body of an opening not yet in a wall (following the cursor).
+		/// </summary>
+		protected const double CursorDepth = 0.3;
+
 		public virtual Solid OpeningSolid
 		{
 			get
 			{
 				if (insertionWall == null)
-					return null;
+					return CreateBox(CursorDepth, 0.0);
 				return CreateBox(insertionWall.Thickness + 0.02, 0.0);
 			}
 		}
