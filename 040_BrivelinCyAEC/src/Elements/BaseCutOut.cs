@@ -64,9 +64,9 @@ namespace Brivelin.CyAEC.Elements
 		{
 			get
 			{
-				if (InsertionWall == null)
-					return null;
 				double depth = CutOutProps.Depth;
+				if (InsertionWall == null)
+					return CreateBox(depth, 0.0);
 				if (CutOutProps.AutoHeight)
 					Height = InsertionWall.Height - Level;
 				// The box reaches a little out of the face so no skin is left on it.

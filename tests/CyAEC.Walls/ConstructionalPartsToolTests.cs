@@ -1,0 +1,142 @@
+using System;
+using System.Reflection;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Layer;
+using Brivelin.CyAEC.Elements.Openings;
+using Brivelin.CyAEC.Elements.Wall;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyCore.Tools;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.CyVisu.Public;
+using Brivelin.PlugIns.ConstructionalParts.Chimney;
+using Brivelin.PlugIns.ConstructionalParts.Openings;
+using Brivelin.PlugIns.ConstructionalParts.Support;
+using Brivelin.PrilaZo;
+using Brivelin.PrilaZo.IO;
+using Xunit;
+
+namespace Tests.CyAEC.Walls
+{
+	/// <summary>
+	/// The constructional parts' tools as the program runs them: each click is handed to the tool
+	/// as its transfer point.
+	/// </summary>
+	public class ConstructionalPartsToolTests
+	{
+		private readonly Document doc;
+		private readonly BStory story;
+		private readonly BFoil foil;
+
+		public ConstructionalPartsToolTests()
+		{
+			IOManager.Initialize();
+			SceneManager.StartupInitialize();
+			doc = (Document)Activator.CreateInstance(typeof(Document), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { true }, null);
+			BEnvironment env = AECManager.CreateEnvironment(doc);
+			story = env.Buildings[0].Stories[0];
+			foil = story.CurrentFoil;
+		}
+
+		private BaseWall Wall(double x1, double y1, double x2, double y2)
+		{
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.Outer, true);
+			wallProps.AutoHeight = false;
+			props.Add(wallProps);
+			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true));
+			BaseWall wall = new BaseWall(doc, story, new Vector3(x1, y1, 0), new Vector3(x2, y2, 0), 0.0, 0.0, props);
+			doc.Insert(wall, foil, Document.UndoMode.None, false);
+			return wall;
+		}
+
+		private static Tool.Result Click(Tool tool, double x, double y)
+		{
+			// The view puts the current point on the click, then hands it over.
+			Vector3 point = new Vector3(x, y, 0);
+			tool.SetCurrentPoint(point, false);
+			tool.CurrentTransferPoint = point;
+			return tool.TransferPoint();
+		}
+
+		[Fact]
+		public void WindowToolInsertsAWindowIntoTheWallUnderTheClick()
+		{
+			BaseWall wall = Wall(0, 0, 4, 0);
+			WindowTool tool = new WindowTool(doc, foil);
+			tool.Initialize(null);
+
+			Click(tool, 2.0, 0.1);
+
+			BaseWindow window = Assert.IsType<BaseWindow>(Assert.Single(wall.Openings));
+			Assert.Same(wall, window.InsertionWall);
+			Assert.Equal(2.0, window.PositionOnWall, 6);
+			Assert.Contains(window, foil.BaseObjectList);
+		}
+
+		[Fact]
+		public void AClickBesideTheWallOrWhereTheOpeningDoesNotFitInsertsNothing()
+		{
+			BaseWall wall = Wall(0, 0, 4, 0);
+			DoorTool tool = new DoorTool(doc, foil);
+			tool.Initialize(null);
+
+			// Beside the wall: no wall takes the door.
+			Click(tool, 2.0, 1.0);
+			Assert.Null(tool.InsertionWall);
+
+			// On the wall, but the door (0.885 wide) would reach past the wall's start.
+			Click(tool, 0.2, 0.0);
+			Assert.Same(wall, tool.InsertionWall);
+			Assert.False(tool.ValidPosition);
+
+			Assert.Empty(wall.Openings);
+		}
+
+		[Fact]
+		public void HoleAndCutOutToolsCutIntoTheWallTheyAreClickedOn()
+		{
+			BaseWall wall = Wall(0, 0, 6, 0);
+			double full = wall.Volume;
+			HoleWallTool holes = new HoleWallTool(doc, foil, "Hole", null, Tool.ExclusiveMode.Exclusive);
+			CutOutTool cutOuts = new CutOutTool(doc, foil, "Cut-out", null, Tool.ExclusiveMode.Exclusive);
+
+			Click(holes, 1.5, 0.0);
+			Click(cutOuts, 4.5, 0.0);
+
+			Assert.Equal(2, wall.Openings.Count);
+			Assert.IsType<BaseHole>(wall.Openings[0]);
+			Assert.IsType<BaseCutOut>(wall.Openings[1]);
+			Assert.True(wall.Volume < full);
+		}
+
+		[Fact]
+		public void SupportAndChimneyToolsPlaceTheirElementAtTheClick()
+		{
+			SupportRectToolOnePoint supports = new SupportRectToolOnePoint(doc, foil, "Support", null, Tool.ExclusiveMode.Exclusive);
+			ChimneyTool chimneys = new ChimneyTool(doc, foil, "Chimney", null, Tool.ExclusiveMode.Exclusive);
+
+			// The space key's first offset puts the element's corner or middle on the click.
+			Vector3 supportOffset = supports.ToggleOffset;
+			Vector3 chimneyOffset = chimneys.ToggleOffset;
+			Click(supports, 1.0, 1.0);
+			Click(chimneys, 3.0, 1.0);
+
+			BaseSupport support = null;
+			BaseChimney chimney = null;
+			foreach (IBaseObject obj in foil.BaseObjectList)
+			{
+				support = support ?? obj as BaseSupport;
+				chimney = chimney ?? obj as BaseChimney;
+			}
+			Assert.NotNull(support);
+			Assert.NotNull(chimney);
+			Assert.Equal(1.0 + supportOffset.x, support.Transformation.Matrix.Origin.x, 6);
+			Assert.Equal(3.0 + chimneyOffset.x, chimney.Transformation.Matrix.Origin.x, 6);
+		}
+	}
+}
