@@ -21,7 +21,7 @@ namespace Brivelin.CyCore.Tools
 		{
 			GoOn, Done, Abort, Point, Object, Cancel, Cancelled, Confirm, DoneAndRepeat, Exit,
 			Failed, NoData, NoPoint, None,
-			Ready, Rejected, Stop, Unfinished, Wait, NewPoly,
+			Ready, Rejected, Stop, Unfinished, NewPoly,
 			// Names the solid and wall tools use: the tool goes on (a click that does nothing, a
 			// point or object still missing), is done, hands down or has chosen an object (the
 			// choose tool answers Object when something was picked), or cannot run.
@@ -47,7 +47,9 @@ namespace Brivelin.CyCore.Tools
 			// Name of the wall tools: a wall was chosen.
 			ChooseWallTool__WallChosen = Done,
 			// Names of the opening tools: the element could not be made.
-			Error = Failed, Crash = Failed
+			Error = Failed, Crash = Failed,
+			// The wall tool waits for its next point: it stays.
+			Wait = GoOn
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
