@@ -14,15 +14,6 @@ namespace Brivelin.CyAEC.Elements.Ceiling
 	public abstract class CeilingElementTool : Tool
 	{
 		/// <summary>
-		/// Where the element's plan symbol is drawn relative to the plan's cut height.
-		/// </summary>
-		public enum PlanPositionType
-		{
-			below = 0,
-			above = 1
-		}
-
-		/// <summary>
 		/// The element following the cursor; the derived tool inserts clones of it.
 		/// </summary>
 		protected AECElement cursoringObject;

@@ -20,15 +20,6 @@ namespace Brivelin.CyAEC.Elements.Wall
 	public abstract class WallElementTool : Tool
 	{
 		/// <summary>
-		/// Where the element's plan symbol is drawn relative to the plan's cut height.
-		/// </summary>
-		public enum PlanPositionType
-		{
-			below = 0,
-			above = 1
-		}
-
-		/// <summary>
 		/// The element following the cursor; the derived tool inserts clones of it.
 		/// </summary>
 		protected AECElement cursoringObject;
