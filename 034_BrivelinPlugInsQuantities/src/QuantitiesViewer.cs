@@ -8,7 +8,6 @@ using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Quantities;
-using Brivelin.CyMath.Primitives;
 using Brivelin.PrilaZo;
 using Brivelin.PlugIns.Quantities;
 
@@ -267,11 +266,11 @@ namespace Brivelin.PlugIns.Quantities
                         } // if (visibility.Visible)
                     } // foreach
 
-                    form.textBox.Text = builder.ToString();
+                    form.DetailsTextBox.Text = builder.ToString();
                 }
             } // if (visualizer != null)
             else
-                form.textBox.Text = "";
+                form.DetailsTextBox.Text = "";
 
             // The dialog is modal to the main window. An empty text is shown when the document has
             // no visualizer.

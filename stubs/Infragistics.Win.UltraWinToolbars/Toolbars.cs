@@ -83,7 +83,9 @@ namespace Infragistics.Win.UltraWinToolbars
         public InstanceProps InstanceProps => instanceProps ?? (instanceProps = new InstanceProps(this));
         public UltraToolbarsManager ToolbarsManager => Manager;
         public bool IsRootTool => Root == null;
-        public object Owner => ownerCollection?.Owner;
+        /// <summary>The toolbar or menu instance holding this tool; a menu shared by several instances answers with the
+        /// instance it was last shown through, so a tool of a submenu leads up to the menu bar.</summary>
+        public object Owner => ownerCollection?.Owner is PopupMenuTool m && m.IsRootTool && m.shownInstance != null ? m.shownInstance : ownerCollection?.Owner;
         public bool OwnerIsMenu => Owner is PopupMenuTool;
         public bool OwnerIsToolbar => Owner is UltraToolbar;
         public PopupMenuTool OwningMenu => Owner as PopupMenuTool;
@@ -199,8 +201,9 @@ namespace Infragistics.Win.UltraWinToolbars
         }
         internal override ToolStripItem CreateItem(bool inMenu)
         {
-            var item = base.CreateItem(inMenu);
-            item.Click += (s, e) => { var set = OptionSetKey != null ? Manager?.OptionSets[OptionSetKey] : null; if (!Checked || set == null || set.AllowAllUp) Checked = !Checked; };
+            ToolStripItem item = inMenu ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
+            // The state changes before the click is reported, so the click handlers see the new state.
+            item.Click += (s, e) => { var set = OptionSetKey != null ? Manager?.OptionSets[OptionSetKey] : null; if (!Checked || set == null || set.AllowAllUp) Checked = !Checked; Manager?.OnToolClick(this); };
             return item;
         }
     }
@@ -213,9 +216,11 @@ namespace Infragistics.Win.UltraWinToolbars
         public ToolsCollection Tools => ((PopupMenuTool)(Root ?? this)).tools;
         public DropDownArrowStyle DropDownArrowStyle { get; set; }
         private ContextMenuStrip contextMenu;
+        internal PopupMenuTool shownInstance;
 
         internal void Fill(ToolStripItemCollection target)
         {
+            ((PopupMenuTool)(Root ?? this)).shownInstance = this;
             target.Clear();
             foreach (ToolBase t in Tools)
             {
@@ -330,21 +335,25 @@ namespace Infragistics.Win.UltraWinToolbars
         internal override void Sync() { foreach (var i in Items) { i.Enabled = SharedProps.Enabled; i.Visible = VisibleResolved; } }
     }
 
-    /// <summary>A drop-down that shows a control (e.g. an undo list).</summary>
+    /// <summary>A button with a drop-down that shows a control (e.g. an undo list): on a toolbar a split button whose
+    /// button part clicks the tool, in a menu a plain entry that clicks it.</summary>
     public class PopupControlContainerTool : ToolBase
     {
         private Control control;
-        private ToolStripDropDown dropDown;
         public PopupControlContainerTool(string key) : base(key) { }
         public Control Control { get => ((PopupControlContainerTool)(Root ?? this)).control; set => ((PopupControlContainerTool)(Root ?? this)).control = value; }
         internal override ToolStripItem CreateItem(bool inMenu)
         {
-            var item = inMenu ? new ToolStripMenuItem() : (ToolStripDropDownItem)new ToolStripDropDownButton();
-            item.DropDownOpening += (s, e) => { if (Control != null && !(item.DropDown.Items.Count > 0)) item.DropDown.Items.Add(new ToolStripControlHost(Control)); Manager?.OnBeforeToolDropdown(this); };
+            if (inMenu) return base.CreateItem(true);
+            var item = new ToolStripSplitButton();
             item.DropDownItems.Add(new ToolStripSeparator());
-            item.DropDownOpening += (s, e) => { if (item.DropDownItems.Count > 0 && item.DropDownItems[0] is ToolStripSeparator) item.DropDownItems.RemoveAt(0); };
-            dropDown = item.DropDown;
-            item.Click += (s, e) => Manager?.OnToolClick(this);
+            item.DropDownOpening += (s, e) =>
+            {
+                if (item.DropDownItems.Count > 0 && item.DropDownItems[0] is ToolStripSeparator) item.DropDownItems.RemoveAt(0);
+                if (Control != null && item.DropDownItems.Count == 0) item.DropDownItems.Add(new ToolStripControlHost(Control));
+                Manager?.OnBeforeToolDropdown(this);
+            };
+            item.ButtonClick += (s, e) => Manager?.OnToolClick(this);
             return item;
         }
         public void ClosePopup() { foreach (var t in ((ToolBase)(Root ?? this)).AllInstances) foreach (var i in t.Items) (i as ToolStripDropDownItem)?.HideDropDown(); }
@@ -429,9 +438,10 @@ namespace Infragistics.Win.UltraWinToolbars
             Owner as UltraToolbarsManager ?? (Owner as UltraToolbar)?.Manager ?? (Owner as ToolBase)?.Manager ?? ((Owner as ToolBase)?.Root as PopupMenuTool)?.Manager;
         public int Count => list.Count;
         public ToolBase this[int index] => list[index];
-        public ToolBase this[string key] => list.Find(t => t.Key == key) ?? throw new ArgumentException("No tool with the key " + key);
-        public bool Exists(string key) => list.Exists(t => t.Key == key);
-        public int IndexOf(string key) => list.FindIndex(t => t.Key == key);
+        // Keys are matched without regard to case, as by the toolbars manager (the exact key first).
+        public ToolBase this[string key] => list.Find(t => t.Key == key) ?? list.Find(t => string.Equals(t.Key, key, StringComparison.OrdinalIgnoreCase)) ?? throw new ArgumentException("No tool with the key " + key);
+        public bool Exists(string key) => list.Exists(t => string.Equals(t.Key, key, StringComparison.OrdinalIgnoreCase));
+        public int IndexOf(string key) => list.FindIndex(t => t.Key == key) is int i && i >= 0 ? i : list.FindIndex(t => string.Equals(t.Key, key, StringComparison.OrdinalIgnoreCase));
         public int IndexOf(ToolBase tool) => list.IndexOf(tool);
         public bool Contains(ToolBase tool) => list.Contains(tool);
         public ToolBase GetItem(int index) => list[index];
@@ -572,7 +582,7 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         private Control dockWithinContainer;
         private int updating;
-        private bool initializing, pending;
+        private bool initializing, pending, changed;
         private readonly Dictionary<Control, string> contextMenus = new Dictionary<Control, string>();
 
         public UltraToolbarsManager() { Tools = new RootToolsCollection(this); Toolbars = new ToolbarsCollection(this); }
@@ -618,7 +628,8 @@ namespace Infragistics.Win.UltraWinToolbars
         public void BeginInit() => initializing = true;
         public void EndInit() { initializing = false; Invalidate(); }
         public void BeginUpdate() => updating++;
-        public void EndUpdate() { if (updating > 0 && --updating == 0) Invalidate(); }
+        /// <summary>Ends an update; the strips are rebuilt only if their structure changed meanwhile.</summary>
+        public void EndUpdate() { if (updating > 0 && --updating == 0 && changed) Invalidate(); }
 
         /// <summary>Shows the menu with the given key as the control's context menu.</summary>
         public void SetContextMenuUltra(Control control, string menuKey)
@@ -641,7 +652,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>Asks for the strips to be rebuilt (at once if the container has a window, else when it gets one).</summary>
         internal void Invalidate()
         {
-            if (initializing || updating > 0 || dockWithinContainer == null) return;
+            if (initializing || updating > 0 || dockWithinContainer == null) { changed = true; return; }
             if (pending) return;
             pending = true;
             if (dockWithinContainer.IsHandleCreated) dockWithinContainer.BeginInvoke((Action)Rebuild);
@@ -659,7 +670,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private void Rebuild()
         {
             BindAll();
-            pending = false;
+            pending = changed = false;
             var container = dockWithinContainer;
             if (container == null || container.IsDisposed) return;
             container.SuspendLayout();
@@ -679,7 +690,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
                 strip.Visible = tb.Visible;
                 tb.Strip = strip;
-                if (strip is MenuStrip ms && container is Form form && form.MainMenuStrip == null) form.MainMenuStrip = ms;
+                if (strip is MenuStrip ms && container is Form form && (form.MainMenuStrip == null || form.MainMenuStrip.IsDisposed)) form.MainMenuStrip = ms;
                 container.Controls.Add(strip);
             }
             foreach (var kv in contextMenus) SetContextMenuUltra(kv.Key, kv.Value);

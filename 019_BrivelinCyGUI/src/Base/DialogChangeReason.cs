@@ -50,7 +50,11 @@ public enum DialogChangeReason : int
 	// Names of the surface editor.
 	Material = MaterialChanged, Dimensions = VisualParamChanged,
 	// Names of the constructional parts (walls, openings, ceilings, building tools).
-	Custom = VisualParamChanged
+	Custom = VisualParamChanged,
+	// The names the roof parts give: materials changed, data applied (with the dialog still open
+	// or when it is finished with OK), the style, the geometry or other properties changed.
+	MaterialsChanged = MaterialChanged, Apply = ApplyData, ApplyToFinished = FinishingDialog, OK = FinishingDialog,
+	StyleChanged = VisualParamChanged, GeometryChanged = VisualParamChanged, PropertiesChanged = NonVisualParamChanged
 }
 
 #endregion Enumerations

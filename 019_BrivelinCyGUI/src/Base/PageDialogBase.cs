@@ -44,7 +44,9 @@ namespace Brivelin.CyGUI.Base
         // Name of the diagnostics' element list.
         Capital = Singular,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
-        Lower = Singular
+        Lower = Singular,
+        // Names of the opening constructions.
+        LongName = Singular, Element = Singular, Capitalize = Singular
 }
 
     #region Event Handler

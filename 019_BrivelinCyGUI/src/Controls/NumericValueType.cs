@@ -18,13 +18,19 @@ namespace Brivelin.CyGUI.Controls
         // Plain numbers without a unit.
         Double = Common, Number = Common, Raw = Common, Static = Common, Float = Common, FloatDec = Common,
         Factor = Common, Constant = Common, DoublePoint = Common,
-        Integer = Common, Real = Common, Positive = Length, Dimension = Length,
+        Integer = Common, Positive = Length, Dimension = Length,
+        // Real numbers the pages edit are lengths: coordinates, heights, widths, distances.
+        Real = Length,
         Decimal = Common, UnitValue = Common,
         BaseLength = Length, LengthInputValue = Length,
         LengthLinear = Length, ldDistanceMed = Length,
         // Name of the surface pages.
         UnitlessPositiveOrZero = Common,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
-        CurrentLengthValueType = Length, Absolute = Length, eDistance = Length, General = Common, Angle360 = Angle
+        CurrentLengthValueType = Length, Absolute = Length, eDistance = Length, General = Common, Angle360 = Angle,
+        // Name of the opening constructions.
+        LengthUnit = Length,
+        // No unit chosen: shown as a plain number.
+        Nothing = Common
     }
 }

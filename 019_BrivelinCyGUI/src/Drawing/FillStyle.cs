@@ -12,7 +12,9 @@ namespace Brivelin.CyGUI.Drawing
     public enum FillStyle { Empty, Solid, Texture, Hatch, LinearGradient, PathGradient, CustomHatch,
         None = Empty, Color_Fill = Solid, Hatched = Hatch, ImageLocal = Texture, SolidVeneer = Solid,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
-        FillSolid = Solid, FillGradient = LinearGradient, HatchPattern = Hatch
+        FillSolid = Solid, FillGradient = LinearGradient, HatchPattern = Hatch,
+        // Name of the opening constructions.
+        BDiagonal = Hatch
 }
 
     #endregion

@@ -33,14 +33,18 @@ namespace Brivelin.CyCore.PlugIn {
       ToolWithSubTools = PopupButton, SubMenuTool = PopupButton,
       StartNewTool = PushButton, Tool = PushButton,
       SubTool = PushButton, CategoryChild = PopupButton,
-      // Names the plug-ins use: a folder of tools pops up its tools, a tool is a push button.
-      Folder = PopupButton, Activity = PushButton, OneSimpleClick = PushButton,
+      // Names the plug-ins use: a folder of tools pops up its tools, an activity is chosen and
+      // stays chosen (the host reads the chosen one of a folder from its checked state), a tool
+      // run at one click is a push button.
+      Folder = PopupButton, Activity = CheckButton, OneSimpleClick = PushButton,
       // Names of the surface editor.
       Sub = PushButton,
       // Name of the diagnostics: a tool shown in menu and toolbar is a push button.
       MenuAndToolbar = PushButton,
       // Names of the constructional parts: a tool with sub tools drops down, a tool attached to an element type is a button.
-      Simple = PopupButton, Attachable = PushButton
+      Simple = PopupButton, Attachable = PushButton,
+      // Names of the opening constructions: a tool with sub-tools, a tool that acts at once.
+      HasHowTools = PopupButton, ActOnly = PushButton
     }
 
     /// <summary>

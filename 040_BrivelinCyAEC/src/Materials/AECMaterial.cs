@@ -11,7 +11,7 @@ namespace Brivelin.CyAEC.Materials
 	/// A named material with a colour; its visualization material is made from both.
 	/// </summary>
 	[Serializable]
-	public class AECMaterial : IAECMaterial, ISerializable
+	public class AECMaterial : IAECMaterial, ISerializable, Brivelin.CyCore.IMaterialInfo
 	{
 		private string name;
 		private MaterialFlags materialFlags = MaterialFlags.MaterialFlagVisible;
@@ -210,6 +210,25 @@ namespace Brivelin.CyAEC.Materials
 		{
 			get { return materialFlags; }
 			set { materialFlags = value; }
+		}
+
+		private static readonly AECMaterial defaultMaterial = new AECMaterial(ResourceHelper.GetString("aecMatDefault"), System.Drawing.Color.LightGray);
+
+		/// <summary>
+		/// The material a part gets while it has none of its own; one shared instance, which callers
+		/// clone before they change it.
+		/// </summary>
+		public static AECMaterial Default
+		{
+			get { return defaultMaterial; }
+		}
+
+		/// <summary>
+		/// The fill of the material where a plan or section cuts it: its colour, solid.
+		/// </summary>
+		public Brivelin.CyGUI.Drawing.FillProperties FillStyle
+		{
+			get { return new Brivelin.CyGUI.Drawing.FillProperties(Brivelin.CyGUI.Drawing.FillStyle.Solid, System.Drawing.Color.FromArgb((int)(red * 255), (int)(green * 255), (int)(blue * 255))); }
 		}
 	}
 }

@@ -15,11 +15,11 @@ namespace Brivelin.CyAEC.Model
 	/// stored with the building.
 	/// </summary>
 	[Serializable]
-	public class BBuilding : BaseObject
+	public class BBuilding : AECModelNode
 	{
 		#region Attributes
 
-		private List<BStory> stories = new List<BStory>();
+		private Brivelin.CyAEC.Collections.StoryList stories = new Brivelin.CyAEC.Collections.StoryList();
 		private BStory currentStory;
 		private List<BApartment> apartments = new List<BApartment>();
 		private BApartment currentApartment;
@@ -56,7 +56,7 @@ namespace Brivelin.CyAEC.Model
 		public BBuilding(BBuilding source)
 			: base(source)
 		{
-			stories = new List<BStory>(source.stories);
+			stories = new Brivelin.CyAEC.Collections.StoryList(source.stories);
 			currentStory = source.currentStory;
 			apartments = new List<BApartment>(source.apartments);
 			currentApartment = source.currentApartment;
@@ -94,7 +94,7 @@ namespace Brivelin.CyAEC.Model
 		/// <summary>
 		/// The stories, ordered from the lowest to the highest.
 		/// </summary>
-		public List<BStory> Stories
+		public Brivelin.CyAEC.Collections.StoryList Stories
 		{
 			get { return stories; }
 		}
@@ -167,7 +167,11 @@ namespace Brivelin.CyAEC.Model
 
 			StoryProperties props = transferProps.StoryProps;
 			BStory story = new BStory(objectDocument, this, props, props.Level, true);
-			objectDocument.Insert(story, this.Foil, Document.UndoMode.CreateItem);
+			// The new story is one undo step of its own unless the caller opened one.
+			if (objectDocument.DocUndoManager.CurrentEntry == null)
+				objectDocument.Insert(story, this.Foil);
+			else
+				objectDocument.Insert(story, this.Foil, Document.UndoMode.CreateItem);
 
 			int index = transferProps.BaseStory != null ? stories.IndexOf(transferProps.BaseStory) : -1;
 			if (index >= 0)
@@ -296,7 +300,7 @@ namespace Brivelin.CyAEC.Model
 		public override void OnReconstructReferences()
 		{
 			base.OnReconstructReferences();
-			stories = new List<BStory>();
+			stories = new Brivelin.CyAEC.Collections.StoryList();
 			if (storyGuids != null)
 			{
 				foreach (Guid guid in storyGuids)
@@ -397,5 +401,51 @@ namespace Brivelin.CyAEC.Model
 				newFoil.AddBaseObject(textCopy);
 			}
 		}
+
+		#region Quantities
+
+		/// <summary>
+		/// The floor areas of all stories, each at its level. The options are not used.
+		/// </summary>
+		public Brivelin.CyCore.Quantities.AreaResult GetAreaResult(params object[] options)
+		{
+			Brivelin.CyMath.Collections.Poly3ExList polys = new Brivelin.CyMath.Collections.Poly3ExList();
+			foreach (BStory story in Stories)
+			{
+				Brivelin.CyCore.Quantities.AreaResult result = story.GetAreaResult(options);
+				if (result != null)
+					polys.AddRange(result.Polygons);
+			}
+			return Brivelin.CyCore.Quantities.FormulaCreator.CreateAreaResult(polys);
+		}
+
+		/// <summary>
+		/// The sum of the stories' volumes.
+		/// </summary>
+		public double GetVolume(params object[] options)
+		{
+			double volume = 0.0;
+			foreach (BStory story in Stories)
+				volume += story.GetVolume(options);
+			return volume;
+		}
+
+		/// <summary>
+		/// From the level of the lowest story to the top of the highest.
+		/// </summary>
+		public double GetHeight()
+		{
+			if (Stories.Count == 0)
+				return 0.0;
+			double bottom = double.MaxValue, top = double.MinValue;
+			foreach (BStory story in Stories)
+			{
+				bottom = Math.Min(bottom, story.Level);
+				top = Math.Max(top, story.Level + story.Height);
+			}
+			return top - bottom;
+		}
+
+		#endregion
 	}
 }

@@ -18,7 +18,7 @@ namespace Brivelin.CyAEC.Model
 	{
 		#region Attributes
 
-		private List<BBuilding> buildings = new List<BBuilding>();
+		private Brivelin.CyAEC.Collections.BuildingList buildings = new Brivelin.CyAEC.Collections.BuildingList();
 		private BBuilding currentBuilding;
 		private EnvironmentTerrain terrain;
 
@@ -47,7 +47,7 @@ namespace Brivelin.CyAEC.Model
 		public BEnvironment(BEnvironment source)
 			: base(source)
 		{
-			buildings = new List<BBuilding>(source.buildings);
+			buildings = new Brivelin.CyAEC.Collections.BuildingList(source.buildings);
 			currentBuilding = source.currentBuilding;
 			terrain = source.terrain;
 		}
@@ -70,7 +70,7 @@ namespace Brivelin.CyAEC.Model
 		/// <summary>
 		/// The buildings in the order they were added.
 		/// </summary>
-		public List<BBuilding> Buildings
+		public Brivelin.CyAEC.Collections.BuildingList Buildings
 		{
 			get { return buildings; }
 		}
@@ -138,6 +138,10 @@ namespace Brivelin.CyAEC.Model
 			if (building == null || !buildings.Contains(building) || buildings.Count < 2)
 				return;
 
+			// The removal is one undo step of its own unless the caller opened one.
+			Brivelin.CyCore.UndoRedo.UndoManager undo = objectDocument.DocUndoManager;
+			bool ownEntry = undoMode != Document.UndoMode.None && undo.CurrentEntry == null
+				&& undo.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Deleted, building.GetTypeName(TypeNameCase.NominativeSingular));
 			RemoveBuilding(building);
 			foreach (BStory story in new List<BStory>(building.Stories))
 			{
@@ -145,6 +149,8 @@ namespace Brivelin.CyAEC.Model
 				objectDocument.Remove(story, undoMode);
 			}
 			objectDocument.Remove(building, undoMode);
+			if (ownEntry)
+				undo.CloseEntry();
 		}
 
 		/// <summary>
@@ -268,7 +274,7 @@ namespace Brivelin.CyAEC.Model
 		public override void OnReconstructReferences()
 		{
 			base.OnReconstructReferences();
-			buildings = new List<BBuilding>();
+			buildings = new Brivelin.CyAEC.Collections.BuildingList();
 			if (buildingGuids != null)
 			{
 				foreach (Guid guid in buildingGuids)
