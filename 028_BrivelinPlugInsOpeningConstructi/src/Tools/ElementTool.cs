@@ -52,7 +52,7 @@ public partial class ElementTool : ToolTwoPoints {
       count = 0;
     }
     // Always goes on, so the tool keeps placing elements.
-    return Tool.Result.GoOn;
+    return Tool.Result.Continue;
   } // TransferPoint
 
   private void AddResultElement() {

@@ -48,7 +48,7 @@ internal class Casement : ToolRectangle {
       Count = 0;
     }
     // Always goes on, so the tool stays active for repeated placements.
-    return Tool.Result.GoOn;
+    return Tool.Result.Continue;
   } // TransferPoint
 
   private void AddResultCasement() {
