@@ -365,6 +365,8 @@ namespace Brivelin.CyApp
 						SetVisibility(tool, FlagSet.AnyFlagsSet(allSelectedModifications, Modifications.PropertySets) && selectedList != null && selectedList.Count == 1);
 					}
 				}
+				if (updateToolbarsManager)
+					UpdateEditTools();
 			}
 			finally
 			{
@@ -403,6 +405,8 @@ namespace Brivelin.CyApp
 				}
 				
 				this.UpdateModificationHowButtons(false);
+				if (updateToolbarsManager)
+					UpdateEditTools();
 			}
 			finally
 			{

@@ -91,7 +91,10 @@ namespace Infragistics.Win.UltraWinToolTip
             if (info.Enabled == DefaultableBoolean.False) return;
             toolTip.ToolTipTitle = info.ToolTipTitle ?? "";
             shownOn = control;
-            toolTip.Show(info.ToolTipText ?? info.ToolTipTextFormatted ?? "", control, control.PointToClient(Cursor.Position) + new Size(16, 16));
+            // Formatted text is markup: its line breaks are shown, its other tags dropped.
+            string text = info.ToolTipTextFormatted == null ? info.ToolTipText ?? "" :
+                System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(info.ToolTipTextFormatted, @"<br\s*/?>", "\n"), "<[^>]+>", "");
+            toolTip.Show(text, control, control.PointToClient(Cursor.Position) + new Size(16, 16));
         }
         public void HideToolTip() { if (shownOn != null) toolTip.Hide(shownOn); shownOn = null; }
         protected override void Dispose(bool disposing) { if (disposing) toolTip.Dispose(); base.Dispose(disposing); }

@@ -212,5 +212,30 @@ namespace Tests.CyApp
 			Assert.True(File.Exists(file));
 			File.Delete(file);
 		}
+
+		[Fact]
+		public void SelectedObjectIsDeletedFromTheEditMenuWhichFollowsTheSelection()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			BasePoint point = new BasePoint(doc, false, new Vector3(1, 2, 0), new Point2DProperties(typeof(BasePoint), 0), true);
+			doc.Insert(point, view.ActiveFoil, Document.UndoMode.None, false);
+			PopupMenuTool editMenu = (PopupMenuTool)Toolbars.Tools["EditMenu"];
+			Assert.False(editMenu.Tools["Delete"].SharedProps.Enabled);
+
+			// The tool tip names the object's kind.
+			Assert.StartsWith("Point,", point.GetToolTipInfo().ToolTipText);
+
+			doc.SelectObject(point, true);
+			Assert.True(editMenu.Tools["Cut"].SharedProps.Enabled);
+			Assert.True(editMenu.Tools["Delete"].SharedProps.Enabled);
+
+			// The mouse entering the view moves the focus there (Delete is refused while a pane has it).
+			window.ActiveControl = (Form)view;
+			Click(editMenu.Tools["Delete"]);
+			Assert.DoesNotContain(point, view.ActiveFoil.BaseObjectList);
+			Assert.False(editMenu.Tools["Delete"].SharedProps.Enabled);
+		}
 	}
 }
