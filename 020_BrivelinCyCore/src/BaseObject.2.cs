@@ -359,7 +359,9 @@ namespace Brivelin.CyCore
         InvertSeeThrough = WaitCursor, ClearVisibility = WaitCursor, Document = WaitCursor, View2D = WaitCursor, View3D = WaitCursor,
         ViewMans = WaitCursor,
         // Names of the opening constructions.
-        Drawing = AccumulateUpdates, DrawingOnly = AccumulateUpdates, AllButFoils = All
+        Drawing = AccumulateUpdates, DrawingOnly = AccumulateUpdates, AllButFoils = All,
+        // Names of the plan file exchange.
+        Hatch = WaitCursor, Visual = WaitCursor
     }
 
     /// <summary>

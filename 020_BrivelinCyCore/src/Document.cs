@@ -53,7 +53,9 @@ namespace Brivelin.CyCore
 			// Names of the constructional parts (walls, openings, ceilings, building tools).
 			WithoutUndo = None, Silent = None, Off = None, DontIncludeInUndo = None,
 			/// <summary>Names of the opening constructions: parts built without an undo entry item.</summary>
-			SilentForced = None
+			SilentForced = None,
+			/// <summary>Names of the plan file import: an element added, alone or with its parent element.</summary>
+			AddedElement = CreateItem, AddedElementToFather = CreateItem
 };
 		#endregion
 

@@ -109,7 +109,9 @@ namespace Brivelin.PrilaZo.IO
 
 		Mat = Material, CyModel = Object, Models = Object, BrivelinScene = Object, ImageFile = Image, CyGraphics2D = Graphics2D, kGraphics2D = Graphics2D, V2D = Graphics2D, Both = Object, Exporter = Object,
 		// Name of the chimney page: a chimney symbol is a 2D symbol file.
-		ChimneyFileType = Graphics2D
+		ChimneyFileType = Graphics2D,
+		// Name of the plan file export: its plans go with the projects.
+		Dpf = Document
 	}
 
 	/// <summary>

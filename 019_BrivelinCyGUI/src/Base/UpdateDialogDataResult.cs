@@ -91,6 +91,8 @@ namespace Brivelin.CyGUI.Base
         failed = DataInvalid, preInitialized = NoOperation, updated = DialogUpdated, initialized = DialogUpdated, Unknown = NoOperation,
         NotTested = NoOperation, CheckPageData = DataValidated, PageDataChanged = DataValidated, DialogDataChanged = DataValidated,
         // Names of the opening constructions' pages.
-        CallerSkipped = NoOperation, ChangesSaved = DataValidated, ChangesApplied = DialogUpdated, OKInvalid = DataInvalid
+        CallerSkipped = NoOperation, ChangesSaved = DataValidated, ChangesApplied = DialogUpdated, OKInvalid = DataInvalid,
+        // Names of the plan file export's page.
+        SuccessUpdateData = DataValidated, SuccessDisplayData = DialogUpdated
     }
 }

@@ -56,7 +56,9 @@ namespace Brivelin.CyCore.PlugIn
     SingleTargetObjectSelection,
     MultipleTargetObjectSelection,
     // The host enables an entry by document; views are told apart no further.
-    ActiveView2D = ActiveDocument, AllViews = Always, WithDocument = ActiveDocument
+    ActiveView2D = ActiveDocument, AllViews = Always, WithDocument = ActiveDocument,
+    // Names of the plan file exchange: an entry not (yet) active, and always active; an entry for any view.
+    No = -1, Yes = Always, AnyActiveView = ActiveDocument
   }
 
   /// <summary>

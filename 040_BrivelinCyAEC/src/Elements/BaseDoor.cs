@@ -14,8 +14,10 @@ namespace Brivelin.CyAEC.Elements
 	[Serializable]
 	public class BaseDoor : BaseOpening
 	{
-		public BaseDoor(Document doc, BaseWall wall, BStory story, Vector3 insertionPoint, System.Collections.IEnumerable properties, bool cloneProperties)
-			: base(doc, wall, story, insertionPoint, properties, cloneProperties)
+		/// <param name="placement">Places the opening (a plan import): its translation plus the
+		/// insertion point, on the wall's lower level; null to take the insertion point alone.</param>
+		public BaseDoor(Document doc, BaseWall wall, Transform3D placement, Vector3 insertionPoint, System.Collections.IEnumerable properties, bool cloneProperties)
+			: base(doc, wall, null, placement == null ? insertionPoint : PlacedOrigin(placement, insertionPoint, wall), properties, cloneProperties)
 		{
 		}
 

@@ -377,7 +377,9 @@ namespace Brivelin.CyAEC.Elements
 		public enum OpeningContourType
 		{
 			/// <summary>The clear opening.</summary>
-			Inner
+			Inner,
+			// The outlines a plan export takes: the glass, the frame and the hole in the wall.
+			Glass = Inner, Frame = Inner, Hole = Inner
 		}
 
 		/// <summary>
@@ -412,5 +414,62 @@ namespace Brivelin.CyAEC.Elements
 				return 0.0;
 			return Math.Atan2(normal.x, -normal.y);
 		}
+
+		#region Plan file
+
+		[NonSerialized]
+		private Vector3 refNormal;
+
+		/// <summary>
+		/// The horizontal normal of the opening's front (the side it opens to); by default left of
+		/// the wall's direction. Set it (e.g. CopyValuesFrom) to turn the front to a face.
+		/// </summary>
+		public Vector3 RefNormal
+		{
+			get
+			{
+				if (refNormal == null)
+					refNormal = new Vector3(-Math.Sin(refNormalRotationZ), Math.Cos(refNormalRotationZ), 0.0);
+				return refNormal;
+			}
+		}
+
+		/// <summary>
+		/// Clear width of the opening.
+		/// </summary>
+		public double OpeningWidth
+		{
+			get { return Width; }
+		}
+
+		/// <summary>
+		/// Clear height of the opening.
+		/// </summary>
+		public double OpeningHeight
+		{
+			get { return Height; }
+		}
+
+		/// <summary>
+		/// Depth of the opening: the thickness of its wall, or the cursor's depth while it has none.
+		/// </summary>
+		public double Depth
+		{
+			get { return insertionWall != null ? insertionWall.Thickness : CursorDepth; }
+		}
+
+		/// <summary>
+		/// The origin for an opening placed by a transformation: its translation plus the offset,
+		/// on the wall's lower level.
+		/// </summary>
+		protected static Vector3 PlacedOrigin(Transform3D transform, Vector3 offset, BaseWall wall)
+		{
+			Vector3 origin = transform.ExtractTranslate();
+			if (offset != null)
+				origin = origin + offset;
+			return new Vector3(origin.x, origin.y, wall != null ? wall.LowerLevel : origin.z);
+		}
+
+		#endregion
 	}
 }

@@ -208,13 +208,13 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// The four faces of the plan outline: side i runs from corner i to corner i + 1.
 		/// </summary>
-		public List<WallSide> WallSides
+		public WallSideList WallSides
 		{
 			get
 			{
-				List<WallSide> sides = new List<WallSide>();
+				WallSideList sides = new WallSideList(this);
 				for (int i = 0; i < topViewEdges.PointCount; i++)
-					sides.Add(new WallSide(topViewEdges.GetEdge(i)));
+					sides.Add(new WallSide(this, i, topViewEdges.GetEdge(i)));
 				return sides;
 			}
 		}
@@ -1015,6 +1015,45 @@ namespace Brivelin.CyAEC.Elements
 			if (areaType != WallAreaType.InsideArea)
 				polys.AddRange(GetWallSideFacePolys(inside, 0, true));
 			return Brivelin.CyCore.Quantities.FormulaCreator.CreateAreaResult(polys);
+		}
+
+		#endregion
+
+		#region Segments
+
+		/// <summary>
+		/// Takes the openings up again after the wall's outline changed (joined, or its build-up
+		/// changed): each is turned along the wall anew and cut out of the wall's solid.
+		/// </summary>
+		public void UpdateInnerSegmentData()
+		{
+			foreach (BaseOpening opening in openings)
+			{
+				opening.SetInsertionParent(this);
+				opening.ConstructSolidGeometry();
+			}
+			ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// The face of a side (see GetWallSideFacePolys(int, int, bool)); withHoles adds the outline
+		/// of each plain hole (BaseHole) of the wall on that face, one polygon each after the face.
+		/// </summary>
+		public Poly3ExList GetWallSideFacePolys(int side, int layer, bool opposite, bool withHoles)
+		{
+			Poly3ExList polys = GetWallSideFacePolys(side, layer, opposite);
+			if (!withHoles || polys.Count == 0)
+				return polys;
+			foreach (BaseOpening opening in openings)
+			{
+				if (!(opening is BaseHole))
+					continue;
+				Poly3 hole = opening.GetOpeningPoly3(BaseOpening.OpeningContourType.Hole);
+				hole.Rotate(Vector3.zeroVector, Vector3.unitZ, opening.RefNormalRotationZ);
+				hole.Translate(opening.Transformation.ExtractTranslate());
+				polys.Add(new Poly3Ex(hole));
+			}
+			return polys;
 		}
 
 		#endregion

@@ -485,5 +485,25 @@ namespace Brivelin.CyAEC.Model
 			if (changedWalls != null && !changedWalls.Contains(wall))
 				changedWalls.Add(wall);
 		}
+
+		/// <summary>
+		/// Builds the ceilings on the story's foils anew, e.g. after walls were put on the story
+		/// all at once (an import), and shows them anew.
+		/// </summary>
+		public void UpdateCeiling()
+		{
+			foreach (BaseObject foilObject in Foils.BaseObjectList)
+			{
+				BFoil foil = foilObject as BFoil;
+				if (foil == null)
+					continue;
+				foreach (IBaseObject obj in foil.BaseObjectList)
+				{
+					Brivelin.CyAEC.Elements.BaseCeiling ceiling = obj as Brivelin.CyAEC.Elements.BaseCeiling;
+					if (ceiling != null)
+						ceiling.Rebuild(true);
+				}
+			}
+		}
 	}
 }

@@ -8,17 +8,22 @@ namespace Brivelin.CyAEC.Elements.Wall
 	/// <summary>
 	/// One face of a wall's plan outline, as the line segments it is made of.
 	/// </summary>
-	public class WallSide
+	public partial class WallSide
 	{
-		private readonly List<Line2> segments;
+		private readonly WallSegmentList segments;
 
 		public WallSide(Line2 edge)
+			: this(edge, 0)
 		{
-			segments = new List<Line2>();
-			segments.Add(edge);
 		}
 
-		public List<Line2> Segments
+		private WallSide(Line2 edge, int matID)
+		{
+			segments = new WallSegmentList();
+			segments.Add(new WallSegment(edge, matID));
+		}
+
+		public WallSegmentList Segments
 		{
 			get { return segments; }
 		}
