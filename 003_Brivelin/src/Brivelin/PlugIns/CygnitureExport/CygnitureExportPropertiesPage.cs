@@ -8,7 +8,6 @@ using System.Resources;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Native;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
