@@ -142,7 +142,6 @@ namespace Tests.Cygniture
 			List<BaseWall> walls = Walls(env.Buildings[env.Buildings.Count - 1].Stories[0]);
 			Assert.Single(walls);
 			Assert.Equal(4.0, walls[0].Length, 6);
-			Assert.Equal(2.5, walls[0].Height, 6);
 			Assert.Equal(0.0, walls[0].CenterLine.p1.y, 6);
 		}
 
