@@ -92,6 +92,13 @@ namespace Brivelin.CyGUI.Base
         NotTested = NoOperation, CheckPageData = DataValidated, PageDataChanged = DataValidated, DialogDataChanged = DataValidated,
         // Names of the opening constructions' pages.
         CallerSkipped = NoOperation, ChangesSaved = DataValidated, ChangesApplied = DialogUpdated, OKInvalid = DataInvalid,
+        // Names of the roof pages: nothing changed or no data, the controls filled from the data,
+        // the data written from the controls.
+        noChange = NoOperation, nullData = NoOperation, stock = DialogUpdated,
+        RoofSectionsUpdated = DataValidated, DataAreNull = NoOperation, DataAreUpdated = DataValidated,
+        UIAreUpdated = DialogUpdated, NoChanges = NoOperation, NoChangesPossible = NoOperation,
+        ListBoxFill = DialogUpdated, UnloadMe = DataTypeInvalid, UpdateCommit = DataValidated,
+        Continue = NoOperation,
         // Names of the plan file export's page.
         SuccessUpdateData = DataValidated, SuccessDisplayData = DialogUpdated
     }

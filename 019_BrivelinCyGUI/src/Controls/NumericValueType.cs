@@ -31,6 +31,10 @@ namespace Brivelin.CyGUI.Controls
         // Name of the opening constructions.
         LengthUnit = Length,
         // No unit chosen: shown as a plain number.
-        Nothing = Common
+        Nothing = Common,
+        // Names of the eaves page.
+        DISTANCE = Length, ANGLE = Angle,
+        // Name of the timber construction page: a plain positive number.
+        PositiveFloat = Common, Meter = Length
     }
 }

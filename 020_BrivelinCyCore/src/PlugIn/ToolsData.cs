@@ -43,8 +43,9 @@ namespace Brivelin.CyCore.PlugIn {
       MenuAndToolbar = PushButton,
       // Names of the constructional parts: a tool with sub tools drops down, a tool attached to an element type is a button.
       Simple = PopupButton, Attachable = PushButton,
-      // Names of the opening constructions: a tool with sub-tools, a tool that acts at once.
-      HasHowTools = PopupButton, ActOnly = PushButton
+      // Names of the opening constructions: a tool whose how-tools show in the how bar, a tool
+      // that acts at once; both are push buttons.
+      HasHowTools = PushButton, ActOnly = PushButton
     }
 
     /// <summary>

@@ -55,5 +55,13 @@ namespace FenviVan.MelvaTix
         eCheckRoofeditorPlugInExist,
 
         eRoofExCreateRoofStructureTimbers,
+
+        // The roof pages tell the roof extension that the verge details or the rafters changed.
+        VergeDetailsChanged,
+
+        RafterChanged,
+
+        // The timber construction page asks the roof extension about the roof it edits.
+        eAECEventArgs_MustBeRoof,
     }
 }

@@ -325,24 +325,29 @@ namespace Brivelin.CyAEC.Model
 		}
 
 		/// <summary>
-		/// The plan outlines of the story's walls.
+		/// The outlines of the story's walls, as its floor area is measured.
 		/// </summary>
 		public Poly2List GetOutlineContours()
 		{
-			Poly2List outlines = new Poly2List();
-			foreach (IBaseObject foil in foils.BaseObjectList)
-			{
-				BGroup group = foil as BGroup;
-				if (group == null)
-					continue;
-				foreach (IBaseObject obj in group.BaseObjectList)
-				{
-					BaseWall wall = obj as BaseWall;
-					if (wall != null)
-						outlines.AddRange(wall.GetPlanOutlines());
-				}
-			}
-			return outlines;
+			return GetFloorOutlines();
+		}
+
+		/// <summary>
+		/// Takes a wall drawn on one of the story's foils into the story (a document read or
+		/// started by the wizard): with automatic height it gets the story's height and its body
+		/// is built anew, and it joins the walls whose layouts are cut next.
+		/// </summary>
+		/// <param name="wall">The wall, already joined with the walls it meets.</param>
+		/// <param name="changedWalls">The walls whose layouts are cut next, or null.</param>
+		public void AddNewWall(BaseWall wall, BaseObjectCollList changedWalls)
+		{
+			if (wall == null)
+				throw new BaseArgumentNullException("wall");
+			if (wall.WallProps.AutoHeight)
+				wall.WallProps.Height = Height;
+			wall.ConstructSolidGeometry();
+			if (changedWalls != null && !changedWalls.Contains(wall))
+				changedWalls.Add(wall);
 		}
 
 		#region Quantities
@@ -467,24 +472,6 @@ namespace Brivelin.CyAEC.Model
 		}
 
 		#endregion
-
-		/// <summary>
-		/// Takes a wall drawn on one of the story's foils into the story (a document read or
-		/// started by the wizard): with automatic height it gets the story's height and its body
-		/// is built anew, and it joins the walls whose layouts are cut next.
-		/// </summary>
-		/// <param name="wall">The wall, already joined with the walls it meets.</param>
-		/// <param name="changedWalls">The walls whose layouts are cut next, or null.</param>
-		public void AddNewWall(BaseWall wall, BaseObjectCollList changedWalls)
-		{
-			if (wall == null)
-				throw new BaseArgumentNullException("wall");
-			if (wall.WallProps.AutoHeight)
-				wall.WallProps.Height = Height;
-			wall.ConstructSolidGeometry();
-			if (changedWalls != null && !changedWalls.Contains(wall))
-				changedWalls.Add(wall);
-		}
 
 		/// <summary>
 		/// Builds the ceilings on the story's foils anew, e.g. after walls were put on the story
