@@ -98,6 +98,8 @@ namespace Brivelin.CyGUI.Base
         RoofSectionsUpdated = DataValidated, DataAreNull = NoOperation, DataAreUpdated = DataValidated,
         UIAreUpdated = DialogUpdated, NoChanges = NoOperation, NoChangesPossible = NoOperation,
         ListBoxFill = DialogUpdated, UnloadMe = DataTypeInvalid, UpdateCommit = DataValidated,
-        Continue = NoOperation
+        Continue = NoOperation,
+        // Names of the plan file export's page.
+        SuccessUpdateData = DataValidated, SuccessDisplayData = DialogUpdated
     }
 }
