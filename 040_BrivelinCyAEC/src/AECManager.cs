@@ -1,7 +1,6 @@
 using System;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore;
-using Brivelin.PrilaZo.IO;
 using Brivelin.CyCore.Graphics3D;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyAEC.Elements;
@@ -51,6 +50,28 @@ namespace Brivelin.CyAEC
 			Application.DocManager.DocumentCreated += new DocumentEventHandler(OnDocumentCreated);
 			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
 			InitializeSolidConstructions();
+			RegisterElementTypes();
+		}
+
+		/// <summary>
+		/// Registers the building elements and the terrain with the core, as the core registers
+		/// its own graphics: only the registered types are found when objects are selected.
+		/// </summary>
+		private static void RegisterElementTypes()
+		{
+			BaseObjectCategory elements = new BaseObjectCategory(ResourceHelper.GetString("strCatBuildingElements"));
+			Application.RegisterBaseObjectType(elements, typeof(BaseWall), ResourceHelper.GetString("strWallPlural"), true);
+			Application.RegisterBaseObjectType(elements, typeof(BaseCeiling), ResourceHelper.GetString("strCeilingPlural"), true);
+			Application.RegisterBaseObjectType(elements, typeof(BaseFloor), ResourceHelper.GetString("strFloorPlural"), true);
+			Application.RegisterBaseObjectType(elements, typeof(BaseSupport), ResourceHelper.GetString("strSupportPlural"), true);
+			Application.RegisterBaseObjectType(elements, typeof(BaseChimney), ResourceHelper.GetString("strChimneyPlural"), true);
+			Application.RegisterBaseObjectType(elements, typeof(BaseOpening), ResourceHelper.GetString("strOpeningPlural"), true);
+			Application.RegisterBaseObjectType(elements, typeof(BaseSolidConstruction), ResourceHelper.GetString("strSolidConstructions"), true);
+
+			BaseObjectCategory terrain = new BaseObjectCategory(ResourceHelper.GetString("strTerrainName"));
+			Application.RegisterBaseObjectType(terrain, typeof(BaseTerrain), ResourceHelper.GetString("strTerrainName"), true);
+			Application.RegisterBaseObjectType(terrain, typeof(Brivelin.CyAEC.Elements.Terrain.BaseTerrainElement), ResourceHelper.GetString("strTerrainElementPlural"), true);
+			Application.RegisterBaseObjectType(terrain, typeof(BEstate), ResourceHelper.GetString("strEstate"), true);
 		}
 
 		/// <summary>
