@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Brivelin.CyApp;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
+using Brivelin.CyCore.V2D;
 using Brivelin.CyMath;
 using Brivelin.PlugIns.PlanComposition;
 using Brivelin.PlugIns.PlanComposition.Plan;
@@ -77,6 +78,9 @@ namespace Tests.PlanComposition
 			foreach (IBaseObject obj in planMap.ViewFoil.BaseObjectList)
 				child = child ?? obj as BPlanChild2D;
 			Assert.NotNull(child);
+			// The viewport lands where the cursor showed it: the frame's corner at the click.
+			V2DObject frame = (V2DObject)typeof(BPlanChild).GetField("v2dPlanChild", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(child);
+			Assert.Equal(new System.Drawing.Point(60, 60), planMap.ViewManCtoDC(frame.GetBoundingBox(null, null).max));
 		}
 	}
 }

@@ -296,7 +296,9 @@ namespace Brivelin.CyCore.Tools
 			if (!suppressSnapping) viewMap.Snap(p, snapInfo);
 			toolConstraintStack.ConstrainPoint(this, ref p);
 			lastCurrentPoint = currentPoint;
-			currentPoint = p + externalOffset + ToggleOffset;
+			// The toggle offset moves the cursor only: the tools that have offsets add it to the
+			// point they are handed themselves (TransferPoint).
+			currentPoint = p + externalOffset;
 		}
 
 		/// <summary>Snaps the current point again (after snap settings changed).</summary>
@@ -385,7 +387,7 @@ namespace Brivelin.CyCore.Tools
 
 		public void DrawCursor(Graphics graphics, IViewMapGeo viewMap, Vector3 point)
 		{
-			if (cursor != null) cursor.Draw(graphics, viewMap, point ?? currentPoint);
+			if (cursor != null) cursor.Draw(graphics, viewMap, point ?? currentPoint + ToggleOffset);
 		}
 
 		public void ClearCursor(Graphics graphics, IViewMapGeo viewMap)
@@ -395,7 +397,7 @@ namespace Brivelin.CyCore.Tools
 
 		public void DrawOldCursor(Graphics graphics, IViewMapGeo viewMap)
 		{
-			if (cursor != null && cursor.DrawOldCursor) cursor.Draw(graphics, viewMap, lastCurrentPoint);
+			if (cursor != null && cursor.DrawOldCursor) cursor.Draw(graphics, viewMap, lastCurrentPoint + ToggleOffset);
 		}
 
 		/// <summary>Drops the toggle offsets, e.g. before the tool's element gives new ones.</summary>
