@@ -48,7 +48,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.OpeningConstruction
         private Brivelin.CyGUI.Controls.NumericEditor numDepthOffset;
         private System.Windows.Forms.Label lblOverlap;
         private System.Windows.Forms.TabPage tabPageParameters;
-        private System.Windows.Forms.ComboBox cboCasement;
+        internal System.Windows.Forms.ComboBox cboCasement;
         private System.Windows.Forms.Label lblCasement;
         private System.Windows.Forms.Label lblCasementTypeValue;
         private System.Windows.Forms.Label lblCasementType;
@@ -61,7 +61,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.OpeningConstruction
         private System.Windows.Forms.TabPage tabPageMaterials;
         private System.Windows.Forms.Label lblParameterTypeValue;
         private System.Windows.Forms.Label lblParameterType;
-        private System.Windows.Forms.ComboBox cboParameter;
+        internal System.Windows.Forms.ComboBox cboParameter;
         private System.Windows.Forms.Label lblParameter;
         private System.Windows.Forms.Label lblParameterLength;
         private Brivelin.CyGUI.Controls.NumericEditor numParameterDistance;
@@ -74,7 +74,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.OpeningConstruction
         private System.Windows.Forms.ComboBox cboElementProfile;
         private System.Windows.Forms.Label lblElementTypeValue;
         private System.Windows.Forms.Label lblElementType;
-        private System.Windows.Forms.ComboBox cboElements;
+        internal System.Windows.Forms.ComboBox cboElements;
         private System.Windows.Forms.Label lblElement;
         private System.Windows.Forms.TextBox txtParameterName;
         private System.Windows.Forms.Label lblParameterName;

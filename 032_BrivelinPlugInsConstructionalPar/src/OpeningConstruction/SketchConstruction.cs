@@ -5,7 +5,7 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Util;
+using PlaneType = Brivelin.CyAEC.Elements.OpeningConstruction.PlaneType;
 using Brivelin.PrilaZo;
 using System;
 using System.ComponentModel;
@@ -233,7 +233,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.OpeningConstruction
                             frameElementPolygon.LineProps.LineColor = this.colorOutline;
                             // Links each element polygon to its entry in the element combo, so
                             // clicking a polygon can select that element.
-                            this.AddPrimitive(frameElementPolygon, control.cboElement, control.GetElementIndex(frameElement));
+                            this.AddPrimitive(frameElementPolygon, control.cboElements, control.GetElementIndex(frameElement));
                         }
                     }
                 }
@@ -277,7 +277,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.OpeningConstruction
                             casementElementPolygon.Filling.FillStyle = FillStyle.FillSolid;
                             casementElementPolygon.Filling.FillColor = this.colorCasement;
                             casementElementPolygon.LineProps.LineColor = this.colorOutline;
-                            this.AddPrimitive(casementElementPolygon, control.cboElement, control.GetElementIndex(casementElement));
+                            this.AddPrimitive(casementElementPolygon, control.cboElements, control.GetElementIndex(casementElement));
                         }
                         if ((casement.Filling != null))
                         {

@@ -67,5 +67,13 @@ namespace Brivelin.CyAEC.Controls.OpeningConstruction
 			if (FillingChanged != null)
 				FillingChanged(this, EventArgs.Empty);
 		}
+
+		/// <summary>
+		/// Starts editing a construction: no casement is chosen until the caller assigns one.
+		/// </summary>
+		public void InitializeContent(OpeningConstructionProperties constructionProperties)
+		{
+			Casement = null;
+		}
 	}
 }

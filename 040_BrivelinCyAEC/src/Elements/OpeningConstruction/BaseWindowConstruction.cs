@@ -38,7 +38,29 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public virtual double Depth
 		{
-			get { return DefaultDepth; }
+			get
+			{
+				Brivelin.CyAEC.Elements.OpeningConstruction.WindowConstructionProperties props = ConstructionProps;
+				if (props == null || props.Construction.Depth <= 0.0)
+					return DefaultDepth;
+				return props.Construction.Depth;
+			}
+		}
+
+		/// <summary>
+		/// The window's construction and its file, or null.
+		/// </summary>
+		public Brivelin.CyAEC.Elements.OpeningConstruction.WindowConstructionProperties ConstructionProps
+		{
+			get { return objectProps.GetTypedObject(typeof(Brivelin.CyAEC.Elements.OpeningConstruction.WindowConstructionProperties)) as Brivelin.CyAEC.Elements.OpeningConstruction.WindowConstructionProperties; }
+		}
+
+		/// <summary>
+		/// How the window is shown in the plan, or null.
+		/// </summary>
+		public Brivelin.CyAEC.Elements.Openings.WindowRepresentationProperties WindowRepresentationProps
+		{
+			get { return objectProps.GetTypedObject(typeof(Brivelin.CyAEC.Elements.Openings.WindowRepresentationProperties)) as Brivelin.CyAEC.Elements.Openings.WindowRepresentationProperties; }
 		}
 
 		protected override double PaneThickness

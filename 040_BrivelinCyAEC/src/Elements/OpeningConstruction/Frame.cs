@@ -233,6 +233,15 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 		/// <summary>
 		/// The frame or casement the element belongs to.
 		/// </summary>
+		/// <summary>
+		/// The name of the element's kind (mullion, transom, frame extension) as the user reads it.
+		/// </summary>
+		public string GetTypeName()
+		{
+			string name = ResourceHelper.GetString("strElementType" + GetType().Name);
+			return string.IsNullOrEmpty(name) ? GetType().Name : name;
+		}
+
 		public FrameBase Parent
 		{
 			get { return parent; }

@@ -51,6 +51,15 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 		private RasterNode node1;
 		private RasterNode node2;
 
+		/// <summary>
+		/// The name of the parameter's kind (raster or frame dimension) as the user reads it.
+		/// </summary>
+		public string GetTypeName()
+		{
+			string name = ResourceHelper.GetString("strParameterType" + GetType().Name);
+			return string.IsNullOrEmpty(name) ? GetType().Name : name;
+		}
+
 		protected Parameter(Construction construction, string name, int x1, int y1, int x2, int y2, int fixedLength, int fixedWide, double length, double distance)
 		{
 			Raster raster = construction == null ? null : construction.Raster;

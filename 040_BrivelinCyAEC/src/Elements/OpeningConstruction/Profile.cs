@@ -14,6 +14,8 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 		private string name;
 		private double width = 0.07;
 		private double depth = 0.04;
+		private int materialIndexInside;
+		private int materialIndexOutside;
 
 		public Profile(string name)
 		{
@@ -50,11 +52,31 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 			set { depth = value; }
 		}
 
+		/// <summary>
+		/// Index of the profile's inside material in the construction properties' materials.
+		/// </summary>
+		public int MaterialIndexInside
+		{
+			get { return materialIndexInside; }
+			set { materialIndexInside = value; }
+		}
+
+		/// <summary>
+		/// Index of the profile's outside material in the construction properties' materials.
+		/// </summary>
+		public int MaterialIndexOutside
+		{
+			get { return materialIndexOutside; }
+			set { materialIndexOutside = value; }
+		}
+
 		public void CopyValuesFrom(Profile source)
 		{
 			name = source.name;
 			width = source.width;
 			depth = source.depth;
+			materialIndexInside = source.materialIndexInside;
+			materialIndexOutside = source.materialIndexOutside;
 		}
 
 		public object Clone()
