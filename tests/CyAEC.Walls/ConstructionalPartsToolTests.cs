@@ -13,7 +13,9 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyVisu.Public;
+using Brivelin.CyAEC.Elements.OpeningConstruction;
 using Brivelin.PlugIns.ConstructionalParts.Chimney;
+using Brivelin.PlugIns.ConstructionalParts.OpeningConstruction;
 using Brivelin.PlugIns.ConstructionalParts.Openings;
 using Brivelin.PlugIns.ConstructionalParts.Support;
 using Brivelin.PrilaZo;
@@ -137,6 +139,47 @@ namespace Tests.CyAEC.Walls
 			Assert.NotNull(chimney);
 			Assert.Equal(1.0 + supportOffset.x, support.Transformation.Matrix.Origin.x, 6);
 			Assert.Equal(3.0 + chimneyOffset.x, chimney.Transformation.Matrix.Origin.x, 6);
+		}
+
+		[Fact]
+		public void ConstructionWindowToolBuildsTheWindowFromItsFileInTheWallClicked()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			// The opening construction plug-in adds its loader to the construction file type.
+			IORegister constructions = IOManager.IORegistry[AECManager.CustomOpeningConstructionFileTypeID];
+			if (constructions.FindLoaderByExtension("x.afm") == null)
+				constructions.Loaders.Add(new Brivelin.PlugIns.OpeningConstruction.AfmFileLoader());
+			// As the plug-in class registers them for the window constructions (the plan
+			// representation's sill text needs a view, which this test has not).
+			Brivelin.CyCore.Application.RegisterBasePropertiesObject(new WindowConstructionProperties());
+			Brivelin.CyCore.Application.RegisterBasePropertiesObject(new BaseOpeningProperties(typeof(BaseWindowConstruction), (int)ConstructionType.Normal));
+
+			Construction c = new Construction(false);
+			c.Raster.FieldsX.AddRange(new double[] { 0.6, 0.6 });
+			c.Raster.FieldsY.AddRange(new double[] { 1.4 });
+			c.Width = c.Raster.Width;
+			c.Height = c.Raster.Height;
+			c.Profiles[0].Depth = 0.09;
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "window" + Guid.NewGuid().ToString("N") + ".afm");
+			try
+			{
+				Assert.True(((IConstructionWriter)constructions.Writers[0]).Write(c, file));
+				BaseWall wall = Wall(0, 0, 4, 0);
+				WindowConstructionTool tool = new WindowConstructionTool(doc, foil);
+				tool.Initialize(file);
+
+				Click(tool, 2.0, 0.1);
+
+				BaseWindowConstruction window = Assert.IsType<BaseWindowConstruction>(Assert.Single(wall.Openings));
+				Assert.Equal(1.2, window.Width, 6);
+				Assert.Equal(1.4, window.Height, 6);
+				Assert.Equal(0.09, window.Depth, 6);
+				Assert.Equal(file, window.ConstructionProps.ConstructionFile);
+			}
+			finally
+			{
+				System.IO.File.Delete(file);
+			}
 		}
 	}
 }
