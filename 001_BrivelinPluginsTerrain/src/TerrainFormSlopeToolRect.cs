@@ -77,10 +77,10 @@ namespace Brivelin.Plugins.Terrain
 				}
 			}
 
-			// The slope is built only when the base tool reports Continue.
+			// The slope is built only when the base tool reports that all three points are in.
 			Result r = base.TransferPoint(point);
 
-			if (r == Result.Continue)
+			if (r == Result.Done)
 			{
 				// Create TerrainFormSlope:
 				double x = Math.Min(Points[0].x, Points[1].x);

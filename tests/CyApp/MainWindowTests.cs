@@ -197,6 +197,63 @@ namespace Tests.CyApp
 		}
 
 		[Fact]
+		public void CircleToolMakesACircleOfCentreAndRadiusAndWaitsForTheNext()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			doc.ToolStack.Push(new Brivelin.PlugIns.Graphics2D.CircleTool(doc, view.ActiveFoil, "Circle", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.None, 2,
+				Brivelin.CyCore.Tools.ToolCircle.CircleType.RadMid, false), true);
+
+			// The centre, then a point on the rim.
+			foreach (int x in new[] { 100, 140 })
+				doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, x, 120, 0), (IViewMapGeo)view.ViewMap);
+
+			bool circle = false;
+			foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
+				circle |= obj is BaseCircle;
+			Assert.True(circle);
+			Assert.IsType<Brivelin.PlugIns.Graphics2D.CircleTool>(doc.ToolStack.Peek());
+		}
+
+		[Fact]
+		public void PointAndTerrainOfANewDocumentAreDrawnInThePlan()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			doc.ToolStack.Push(new Brivelin.PlugIns.Graphics2D.PointTool(doc, view.ActiveFoil, "Point"), true);
+			doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, 100, 120, 0), (IViewMapGeo)view.ViewMap);
+			BasePoint point = null;
+			foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
+				point = (obj as BasePoint) ?? point;
+			Assert.NotNull(point);
+
+			// The view paints as on the screen: the render thread draws into the back buffer.
+			System.Drawing.Rectangle client = map.ViewForm.ClientRectangle;
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(client.Width, client.Height))
+			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+			{
+				map.OnPaint(view, new PaintEventArgs(graphics, client));
+				System.Drawing.Point at = map.WCtoDC(point.Point);
+				Assert.True(Drawn(bitmap, at.X - 3, at.Y - 3, 7, 7), "point");
+				// The terrain's outline, on its left side.
+				System.Drawing.Point side = map.WCtoDC(new Vector3(-25, 0, 0));
+				Assert.True(Drawn(bitmap, side.X - 2, side.Y - 2, 5, 5), "terrain");
+			}
+		}
+
+		static bool Drawn(System.Drawing.Bitmap bitmap, int x, int y, int width, int height)
+		{
+			for (int i = Math.Max(x, 0); i < Math.Min(x + width, bitmap.Width); i++)
+				for (int j = Math.Max(y, 0); j < Math.Min(y + height, bitmap.Height); j++)
+					if (bitmap.GetPixel(i, j).GetBrightness() < 0.9f)
+						return true;
+			return false;
+		}
+
+		[Fact]
 		public void EmergencySaveWritesModifiedDocumentsAsProjectFiles()
 		{
 			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);

@@ -30,10 +30,10 @@ namespace Brivelin.CyCore.Tools
 			InvalidObject = Object, ElementsChosen = Object, InvalidToolType = Abort,
 			Go = GoOn, ResultCreate = Done,
 			// Names callers use for a tool that has all its points (the base tools return Done)
-			// and for one that goes on (the 2D tools answer Ok after each shape made, ready for the
-			// next).
+			// and for one that goes on (the 2D tools answer Ok or Continue after each shape made,
+			// ready for the next; the roof, wall and beam tools answer Continue to mouse moves).
 			End = Done, EndTool = Done, Finish = Done, Finished = Done, Success = Done, Successful = Done,
-			Insert = Done, OK = Done, Ok = GoOn, Continue = Done,
+			Insert = Done, OK = Done, Ok = GoOn, Continue = GoOn,
 			Nothing = GoOn, Erase = GoOn, Ignore = GoOn,
 			// The plan sheet's tools.
 			DONE = Done,

@@ -70,8 +70,10 @@ namespace Brivelin.CyCore.V2D {
 
 		public override V2DBoundingBox GetDrawingRect(ViewMan2D viewMan, ViewMap2D viewMap) {
             if (this.lastDrawingRect == null) {
-                // No inflating is done for the marker size, unlike the line set.
+                // Inflated by the half size of the marker cross (see GetLines), so that the box of a
+                // point is not empty and the point is not culled when drawn.
                 this.lastDrawingRect = this.GetBoundingBox(viewMan, viewMap);
+                this.lastDrawingRect.Inflate(0.04);
             }
             return this.lastDrawingRect;
 		}

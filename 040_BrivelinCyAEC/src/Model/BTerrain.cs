@@ -341,7 +341,7 @@ namespace Brivelin.CyAEC.Model
 			outline.Points.Add(new Vector3(props.TranslationX + props.Width, props.TranslationY, 0.0));
 			outline.Points.Add(new Vector3(props.TranslationX + props.Width, props.TranslationY + props.Depth, 0.0));
 			outline.Points.Add(new Vector3(props.TranslationX, props.TranslationY + props.Depth, 0.0));
-			viewMan.InsertPoly3Ex(this, new Poly3Ex(outline), props.LineProps, null,
+			viewMan.InsertPoly3Ex(this, new Poly3Ex(outline), props.LineProps, Brivelin.CyGUI.Drawing.FillProperties.Empty,
 				V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable);
 		}
 
