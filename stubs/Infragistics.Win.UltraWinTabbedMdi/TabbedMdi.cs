@@ -92,6 +92,11 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                 form.FormClosed -= OnChildActivate;
                 form.FormClosed += OnChildActivate;
                 if (form.WindowState != FormWindowState.Maximized) form.WindowState = FormWindowState.Maximized;
+                // Mono puts a maximized child back to its normal bounds when another child comes, its state
+                // still saying Maximized: such a child is given the whole client area again.
+                MdiClient client = null;
+                foreach (Control control in mdiParent.Controls) client = (control as MdiClient) ?? client;
+                if (client != null && form.Width < client.ClientSize.Width) form.Bounds = new System.Drawing.Rectangle(System.Drawing.Point.Empty, client.ClientSize);
             }
         }
 
