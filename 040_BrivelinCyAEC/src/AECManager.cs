@@ -15,11 +15,6 @@ namespace Brivelin.CyAEC
 	public sealed class AECManager
 	{
 		/// <summary>
-		/// Name of the internal foil holding the environment, its buildings and stories.
-		/// </summary>
-		public const string AECFoilName = "AEC";
-
-		/// <summary>
 		/// Drawing priority of walls (of 0 to 20, objects default to 10); roofs and dormers are
 		/// drawn above them.
 		/// </summary>
@@ -98,23 +93,21 @@ namespace Brivelin.CyAEC
 		}
 
 		/// <summary>
-		/// Gives the document the internal AEC foil with an environment, one building and its
-		/// first story, the terrain foil and the story's plan foil. The plan foil is added last,
-		/// so that a new document opens its top view on it. Nothing of it can be undone.
+		/// Gives the document the terrain foil holding the terrain surface, the environment, one
+		/// building and its first story (the four objects an untouched document has there, as
+		/// the plan import checks), and the story's plan foil. The plan foil is added last, so
+		/// that a new document opens its top view on it. Nothing of it can be undone.
 		/// </summary>
 		public static BEnvironment CreateEnvironment(Document doc)
 		{
 			if (doc == null)
 				throw new Brivelin.PrilaZo.BaseArgumentNullException("doc");
 
-			BFoilInternal aecFoil = new BFoilInternal(doc, AECFoilName, new WorkingPlane(AECFoilName));
-			doc.AddFoil(aecFoil, true);
-
 			BFoil terrainFoil = new BFoil(doc, ResourceHelper.GetString("strTerrainFoil"), new WorkingPlane(""), true, true);
 			doc.AddFoil(terrainFoil, true);
 
 			BEnvironment env = new BEnvironment(doc, terrainFoil);
-			doc.Insert(env, aecFoil, Document.UndoMode.None);
+			doc.Insert(env, terrainFoil, Document.UndoMode.None);
 
 			// The terrain surface lies on the terrain foil with the terrain elements it combines.
 			BTerrain terrain = new BTerrain(doc, new Brivelin.CyAEC.Elements.Terrain.BaseTerrainProperties(true));
@@ -122,12 +115,12 @@ namespace Brivelin.CyAEC
 			env.Terrain.TerrainObject = terrain;
 
 			BBuilding building = new BBuilding(doc, env);
-			doc.Insert(building, aecFoil, Document.UndoMode.None);
+			doc.Insert(building, terrainFoil, Document.UndoMode.None);
 			env.AddBuilding(building);
 
 			StoryProperties storyProps = new StoryProperties();
 			BStory story = new BStory(doc, building, storyProps, building.Props.BaseLevel, true);
-			doc.Insert(story, aecFoil, Document.UndoMode.None);
+			doc.Insert(story, terrainFoil, Document.UndoMode.None);
 			building.AddStory(story);
 
 			return env;
@@ -142,7 +135,7 @@ namespace Brivelin.CyAEC
 				return null;
 			foreach (IBaseObject item in doc.DocumentGroup.BaseObjectList)
 			{
-				BFoilInternal foil = item as BFoilInternal;
+				BFoil foil = item as BFoil;
 				if (foil == null)
 					continue;
 				foreach (IBaseObject obj in foil.BaseObjectList)

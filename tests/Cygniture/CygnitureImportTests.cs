@@ -138,11 +138,16 @@ namespace Tests.Cygniture
 				File.Delete(file);
 			}
 
+			// A new document is untouched: its own building takes the walls, as thick and as high
+			// as written.
 			BEnvironment env = AECManager.GetEnvironment(doc);
-			List<BaseWall> walls = Walls(env.Buildings[env.Buildings.Count - 1].Stories[0]);
+			Assert.Single(env.Buildings);
+			List<BaseWall> walls = Walls(env.Buildings[0].Stories[0]);
 			Assert.Single(walls);
 			Assert.Equal(4.0, walls[0].Length, 6);
 			Assert.Equal(0.0, walls[0].CenterLine.p1.y, 6);
+			Assert.Equal(0.24, walls[0].Thickness, 6);
+			Assert.Equal(2.5, walls[0].Height, 6);
 		}
 
 		[Fact]

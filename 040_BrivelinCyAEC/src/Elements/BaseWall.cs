@@ -83,8 +83,8 @@ namespace Brivelin.CyAEC.Elements
 		/// A wall from start to end on the story.
 		/// </summary>
 		/// <param name="doc">The document.</param>
-		/// <param name="story">The story the wall stands on; a wall that takes the story's height
-		/// (AutoHeight) gets it from here.</param>
+		/// <param name="story">The story the wall stands on; the caller gives a wall that takes the
+		/// story's height (AutoHeight) that height in the properties.</param>
 		/// <param name="start">Start of the axis; its z is the wall's lower level.</param>
 		/// <param name="end">End of the axis.</param>
 		/// <param name="startAngle">Angle of the start face against the square end (radians).</param>
@@ -112,10 +112,13 @@ namespace Brivelin.CyAEC.Elements
 			}
 			if (WallProps == null)
 				throw new BaseArgumentException("The properties hold no BaseWallProperties.");
+			// The wall is as thick as the build-up it is given (the properties page keeps the two
+			// alike the same way). The height is the one given: a caller of a wall with automatic
+			// height gives it the story's height itself.
 			if (LayoutProps == null)
 				objectProps.Add(new BaseLayoutProperties(GetType(), WallProps.BaseObjectSubType, true));
-			if (story != null && WallProps.AutoHeight)
-				WallProps.Height = story.Height;
+			else
+				WallProps.OnThicknessChanged(LayoutProps.Thickness);
 
 			this.centerLine = new Line3(new Vector3(start), new Vector3(end.x, end.y, start.z));
 			this.startAngle = startAngle;

@@ -334,8 +334,8 @@ namespace Brivelin.CyAEC.Model
 
 		/// <summary>
 		/// Takes a wall drawn on one of the story's foils into the story (a document read or
-		/// started by the wizard): with automatic height it gets the story's height and its body
-		/// is built anew, and it joins the walls whose layouts are cut next.
+		/// started by the wizard): its body is built anew with the height its caller gave it, and
+		/// it joins the walls whose layouts are cut next.
 		/// </summary>
 		/// <param name="wall">The wall, already joined with the walls it meets.</param>
 		/// <param name="changedWalls">The walls whose layouts are cut next, or null.</param>
@@ -343,8 +343,6 @@ namespace Brivelin.CyAEC.Model
 		{
 			if (wall == null)
 				throw new BaseArgumentNullException("wall");
-			if (wall.WallProps.AutoHeight)
-				wall.WallProps.Height = Height;
 			wall.ConstructSolidGeometry();
 			if (changedWalls != null && !changedWalls.Contains(wall))
 				changedWalls.Add(wall);
