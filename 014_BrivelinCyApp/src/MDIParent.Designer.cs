@@ -88,7 +88,7 @@ namespace Brivelin.CyApp
 				Button("HelpContent", "&Contents"), Button("HelpIndex", "&Index"), Button("HelpFind", "&Search"),
 				Button("TrainingVideos", "Training &videos"), Button("HelpInfo", "&About..."),
 				State("Select", "Select", true), Popup("Tools", "Tools"), State("Measuring", "Measuring", false),
-				State("Guides", "Guides", false), State("Measurement", "Dimensions", false), State("Text", "Text", false),
+				State("Guides", "Guides", false), State("Measurement", "Dimensions", false), Popup("Text", "Text"),
 				State("SelectHow1", "Select objects", false), State("SectionViewHow1", "Straight section", false),
 				State("MeasuringDistance", "Distance", false), State("MeasuringLinePoint", "Line to point", false),
 				State("MeasuringDistancePolygon", "Polygon length", false), State("MeasuringAngle", "Angle", false),
@@ -103,7 +103,7 @@ namespace Brivelin.CyApp
 				State("CumulativeMeasurement", "Cumulative dimension", false), State("AngleMeasurement", "Angle dimension", false),
 				State("AngleMeasurementHow1", "Angle from three points", false),
 				State("MeasurementHeight1", "Height dimension", false), State("MeasurementHeight2", "Level mark", false),
-				State("TextTool", "Text", false), State("TextLabelTool", "Label", false),
+				State("TextTool", "Text", true), State("TextLabelTool", "Label", false),
 				State("TextHow1", "Text at point", false), State("TextLabelHowLine", "Label with line", false),
 				Popup("ModificationCategories", "Modifications"),
 				Popup("DisplayMode", "Display mode"), State("DispWire", "Wire frame", false),
@@ -141,6 +141,9 @@ namespace Brivelin.CyApp
 			AddTools("HelpMenu", "HelpContent", "HelpIndex", "HelpFind", "TrainingVideos", "|PlugInHelp", "|HelpInfo");
 			AddTools("DisplayMode", "DispWire", "DispHiddenLine", "DispInklined", "DispGTex", "DispFullFeatured");
 			AddTools("BackgroundMode", "BackColor", "BackGradient", "BackPic", "BackPicTile", "BackPicCenter", "BackPicEnvironment");
+			// "Text" starts its ticked entry when its button is pressed; its arrow picks the entry.
+			AddTools("Text", "TextTool", "TextLabelTool");
+			((PopupMenuTool)this.MainToolbarsManager.Tools["Text"]).DropDownArrowStyle = DropDownArrowStyle.Segmented;
 
 			// Toolbars: the keys are the ones the constructor and the click handlers look for.
 			UltraToolbar mainMenubar = AddToolbar("MainMenubar", "Menu", DockedPosition.Top,

@@ -231,7 +231,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal override ToolStripItem CreateItem(bool inMenu)
         {
-            ToolStripDropDownItem item = inMenu ? new ToolStripMenuItem() : (ToolStripDropDownItem)new ToolStripDropDownButton();
+            ToolStripDropDownItem item = inMenu ? new ToolStripMenuItem() : DropDownArrowStyle == DropDownArrowStyle.Segmented ? new ToolStripSplitButton() : (ToolStripDropDownItem)new ToolStripDropDownButton();
+            // A segmented button reports a press on its button part as a click of the menu tool.
+            if (item is ToolStripSplitButton split) split.ButtonClick += (s, e) => Manager?.OnToolClick(this);
             item.DropDownItems.Add(new ToolStripMenuItem());
             item.DropDownOpening += (s, e) => { Manager?.OnBeforeToolDropdown(this); Fill(item.DropDownItems); };
             item.DropDownClosed += (s, e) => Manager?.OnAfterToolCloseup(this);
