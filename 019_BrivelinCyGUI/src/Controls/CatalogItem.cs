@@ -262,7 +262,11 @@ namespace Brivelin.CyGUI.Controls
         /// </summary>
         public override object Clone()
         {
-            CatalogListViewItem item = (CatalogListViewItem)base.Clone();
+            // Mono's ListViewItem.Clone makes a plain ListViewItem, so the copy starts as one of
+            // this class and takes the text (which IsDirUp reads) and the image.
+            CatalogListViewItem item = new CatalogListViewItem();
+            item.Text = this.Text;
+            item.ImageIndex = this.ImageIndex;
 
             item.folderItem = this.folderItem;
             item.type = this.type;
