@@ -294,5 +294,17 @@ namespace Tests.CyApp
 			Assert.DoesNotContain(point, view.ActiveFoil.BaseObjectList);
 			Assert.False(editMenu.Tools["Delete"].SharedProps.Enabled);
 		}
+
+		[Fact]
+		public void TextOfTheWhatToolbarStartsItsTickedEntry()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			Document doc = ((IView)window.ActiveMdiChild).Document;
+
+			Click(Toolbars.Toolbars["What"].Tools["Text"]);
+
+			Assert.IsType<Brivelin.CyCore.Text.TextTool>(doc.ToolStack.Peek());
+			Assert.Equal(Infragistics.Win.DefaultableBoolean.True, Toolbars.Toolbars["How"].Tools["TextHow1"].InstanceProps.Visible);
+		}
 	}
 }

@@ -116,5 +116,15 @@ namespace Tests.CyGUI
 				Assert.True(dialog.IsDisposed);
 			}
 		}
+
+		[Fact]
+		public void DoubleClickedItemIsCopiedAsACatalogItem()
+		{
+			// The catalog list copies the double-clicked item before it lists the folder again;
+			// the copy must still tell a folder and the up entry.
+			CatalogListViewItem up = new CatalogListViewItem();
+			CatalogListViewItem copy = Assert.IsType<CatalogListViewItem>(up.Clone());
+			Assert.True(copy.IsDir && copy.IsDirUp);
+		}
 	}
 }
