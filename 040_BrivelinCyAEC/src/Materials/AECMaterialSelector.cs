@@ -29,7 +29,8 @@ namespace Brivelin.CyAEC.Materials
 			lblName.Dock = DockStyle.Fill;
 			lblName.TextAlign = ContentAlignment.MiddleLeft;
 			btnColor = new Button();
-			btnColor.Dock = DockStyle.Right;
+			// The button stands left of the name, so a page narrower than the selector still shows it.
+			btnColor.Dock = DockStyle.Left;
 			btnColor.Width = 32;
 			btnColor.Text = "...";
 			btnColor.Click += new EventHandler(OnColorClick);
