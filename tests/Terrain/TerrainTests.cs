@@ -211,6 +211,27 @@ namespace Tests.Terrain
 			Assert.IsType<TerrainElementBed>(hits[0].SelectedObject);
 		}
 
+		[Fact]
+		public void MaterialOfAPlacedBedChangedInItsPropertiesIsKeptAndShown()
+		{
+			Document doc;
+			NewTerrain(out doc);
+			TerrainElementBedProperties props = new TerrainElementBedProperties();
+			props.Poly = Square(0, 0, 10);
+			TerrainElementBed bed = new TerrainElementBed(doc, props);
+			Place(doc, bed);
+
+			// As the properties dialog: its page edits a copy, which OK applies to the bed.
+			TerrainElementBedProperties edited = (TerrainElementBedProperties) bed.ElementProps.Clone();
+			((AECMaterial) edited.Materials[0]).Color = new Brivelin.CyVisu.Color4(System.Drawing.Color.Red);
+			Assert.True(bed.ApplyDataToObject(edited, null));
+
+			Assert.Equal(1.0, ((AECMaterial) bed.ElementProps.Materials[0]).Color.r, 6);
+			Assert.Equal(1.0, bed.VisualizationMaterials[0].BaseColor.r, 6);
+			// The standard soil the bed started from stays as it was.
+			Assert.NotEqual(1.0, AECMaterial.Standard[1].Color.r, 6);
+		}
+
 		private static Poly3 Square(double cx, double cy, double size)
 		{
 			double h = size / 2.0;
