@@ -88,21 +88,26 @@ namespace Brivelin.CyApp
 				Button("HelpContent", "&Contents"), Button("HelpIndex", "&Index"), Button("HelpFind", "&Search"),
 				Button("TrainingVideos", "Training &videos"), Button("HelpInfo", "&About..."),
 				State("Select", "Select", true), Popup("Tools", "Tools"), State("Measuring", "Measuring", false),
-				State("Guides", "Guides", false), State("Measurement", "Dimensions", false), Popup("Text", "Text"),
+				Popup("Guides", "Guides"), Popup("Measurement", "Dimensions"), Popup("Text", "Text"),
 				State("SelectHow1", "Select objects", false), State("SectionViewHow1", "Straight section", false),
 				State("MeasuringDistance", "Distance", false), State("MeasuringLinePoint", "Line to point", false),
 				State("MeasuringDistancePolygon", "Polygon length", false), State("MeasuringAngle", "Angle", false),
-				State("GuideLine", "Guide line", false), State("GuideRect", "Guide rectangle", false),
+				State("GuideLine", "Guide line", true), State("GuideRect", "Guide rectangle", false),
 				State("GuideCircle", "Guide circle", false), State("GuideEllipse", "Guide ellipse", false),
 				State("GuideLine3D", "3D guide line", false), State("GuideRange", "Guide range", false),
-				State("GuideHow1", "Two points", false), State("GuideHow2", "Horizontal", false),
-				State("GuideHow3", "Vertical", false), State("GuideHow4", "Parallel", false),
-				State("GuideHow5", "Perpendicular", false), State("GuideHow6", "Angle", false),
-				State("GuideHow7", "Tangent", false), State("GuideHow8", "Bisector", false),
-				State("SingleMeasurement", "Single dimension", false), State("MultiMeasurement", "Chained dimension", false),
+				State("GuideHow1", "Vertical", true), State("GuideHow2", "Horizontal", false),
+				State("GuideHow3", "Two points", false), State("GuideHow4", "Perpendicular", false),
+				State("GuideHow5", "Angle", false), State("GuideHow6", "Parallel", false),
+				State("GuideHow7", "Centre line", false), State("GuideHow8", "Parallel at distance", false),
+				State("SingleMeasurement", "Single dimension", true), State("MultiMeasurement", "Chained dimension", false),
 				State("CumulativeMeasurement", "Cumulative dimension", false), State("AngleMeasurement", "Angle dimension", false),
 				State("AngleMeasurementHow1", "Angle from three points", false),
 				State("MeasurementHeight1", "Height dimension", false), State("MeasurementHeight2", "Level mark", false),
+				State("SingleMeasurementHow1", "In the plan", true), State("SingleMeasurementHow2", "In space", false),
+				State("SingleMeasurementHow3", "Along edges", false), State("MultiMeasurementHow1", "In the plan", true),
+				State("MultiMeasurementHow2", "In space", false), State("MultiMeasurementHow3", "Chained in space", false),
+				State("CumulativeMeasurementHow1", "In the plan", true), State("CumulativeMeasurementHow2", "In space", false),
+				State("MeasurementHeight1How1", "Height dimension", false), State("MeasurementHeight2How1", "Level mark", false),
 				State("TextTool", "Text", true), State("TextLabelTool", "Label", false),
 				State("TextHow1", "Text at point", false), State("TextLabelHowLine", "Label with line", false),
 				Popup("ModificationCategories", "Modifications"),
@@ -144,6 +149,20 @@ namespace Brivelin.CyApp
 			// "Text" starts its ticked entry when its button is pressed; its arrow picks the entry.
 			AddTools("Text", "TextTool", "TextLabelTool");
 			((PopupMenuTool)this.MainToolbarsManager.Tools["Text"]).DropDownArrowStyle = DropDownArrowStyle.Segmented;
+			// "Guides" and "Measurement" the same way; the How tools of each entry are picked one at a time.
+			AddTools("Guides", "GuideLine", "GuideRange", "GuideRect", "GuideCircle", "GuideEllipse", "GuideLine3D");
+			((PopupMenuTool)this.MainToolbarsManager.Tools["Guides"]).DropDownArrowStyle = DropDownArrowStyle.Segmented;
+			AddTools("Measurement", "SingleMeasurement", "MultiMeasurement", "CumulativeMeasurement", "AngleMeasurement",
+				"MeasurementHeight1", "MeasurementHeight2");
+			((PopupMenuTool)this.MainToolbarsManager.Tools["Measurement"]).DropDownArrowStyle = DropDownArrowStyle.Segmented;
+			OptionSet("Text", "TextTool", "TextLabelTool");
+			OptionSet("Guides", "GuideLine", "GuideRange", "GuideRect", "GuideCircle", "GuideEllipse", "GuideLine3D");
+			OptionSet("GuideHow", "GuideHow1", "GuideHow2", "GuideHow3", "GuideHow4", "GuideHow5", "GuideHow6", "GuideHow7", "GuideHow8");
+			OptionSet("Measurement", "SingleMeasurement", "MultiMeasurement", "CumulativeMeasurement", "AngleMeasurement",
+				"MeasurementHeight1", "MeasurementHeight2");
+			OptionSet("SingleMeasurementHow", "SingleMeasurementHow1", "SingleMeasurementHow2", "SingleMeasurementHow3");
+			OptionSet("MultiMeasurementHow", "MultiMeasurementHow1", "MultiMeasurementHow2", "MultiMeasurementHow3");
+			OptionSet("CumulativeMeasurementHow", "CumulativeMeasurementHow1", "CumulativeMeasurementHow2");
 
 			// Toolbars: the keys are the ones the constructor and the click handlers look for.
 			UltraToolbar mainMenubar = AddToolbar("MainMenubar", "Menu", DockedPosition.Top,
@@ -163,6 +182,9 @@ namespace Brivelin.CyApp
 				"GuideRect", "GuideCircle", "GuideEllipse", "GuideLine3D", "GuideRange", "GuideHow1", "GuideHow2", "GuideHow3",
 				"GuideHow4", "GuideHow5", "GuideHow6", "GuideHow7", "GuideHow8", "|SingleMeasurement", "MultiMeasurement",
 				"CumulativeMeasurement", "AngleMeasurement", "AngleMeasurementHow1", "MeasurementHeight1", "MeasurementHeight2",
+				"SingleMeasurementHow1", "SingleMeasurementHow2", "SingleMeasurementHow3", "MultiMeasurementHow1",
+				"MultiMeasurementHow2", "MultiMeasurementHow3", "CumulativeMeasurementHow1", "CumulativeMeasurementHow2",
+				"MeasurementHeight1How1", "MeasurementHeight2How1",
 				"|TextTool", "TextLabelTool", "TextHow1", "TextLabelHowLine");
 			// The How toolbar shows only the tools of the chosen What tool.
 			foreach (ToolBase howTool in how.Tools)
@@ -267,6 +289,14 @@ namespace Brivelin.CyApp
 		{
 			PopupMenuTool menu = (PopupMenuTool)this.MainToolbarsManager.Tools[menuKey];
 			AddToolInstances(menu.Tools, keys);
+		}
+
+		/// <summary>Puts the state buttons in one option set: one of them stays ticked.</summary>
+		void OptionSet(string setKey, params string[] keys)
+		{
+			this.MainToolbarsManager.OptionSets.Add(setKey).AllowAllUp = false;
+			foreach (string key in keys)
+				((StateButtonTool)this.MainToolbarsManager.Tools[key]).OptionSetKey = setKey;
 		}
 
 		UltraToolbar AddToolbar(string key, string text, DockedPosition position, params string[] keys)
