@@ -306,5 +306,101 @@ namespace Tests.CyApp
 			Assert.IsType<Brivelin.CyCore.Text.TextTool>(doc.ToolStack.Peek());
 			Assert.Equal(Infragistics.Win.DefaultableBoolean.True, Toolbars.Toolbars["How"].Tools["TextHow1"].InstanceProps.Visible);
 		}
+
+		[Fact]
+		public void TextPlacedFromTheWhatToolbarIsTakenFromItsDialogAndDrawn()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			Click(Toolbars.Toolbars["What"].Tools["Text"]);
+
+			// The click opens the text's dialog (its page sized from its resources): a text is typed and OK pressed.
+			bool shown = false;
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					Form dialog = System.Windows.Forms.Application.OpenForms[System.Windows.Forms.Application.OpenForms.Count - 1];
+					if (!dialog.Modal)
+						return;
+					timer.Stop();
+					shown = true;
+					Find<RichTextBox>(dialog).Text = "Hello";
+					((IButtonControl)dialog.AcceptButton).PerformClick();
+				};
+				timer.Start();
+				Press(view, 100, 120);
+			}
+
+			Assert.True(shown, "dialog");
+			Brivelin.CyCore.Text.BText text = null;
+			foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
+				text = (obj as Brivelin.CyCore.Text.BText) ?? text;
+			Assert.NotNull(text);
+			Assert.Equal("Hello", text.TextProps.Text);
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			System.Drawing.Rectangle client = map.ViewForm.ClientRectangle;
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(client.Width, client.Height))
+			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+			{
+				map.OnPaint(view, new PaintEventArgs(graphics, client));
+				Assert.True(Drawn(bitmap, 100, 110, 30, 20), "drawn");
+			}
+		}
+
+		[Fact]
+		public void GuidesAndDimensionsOfTheWhatToolbarPlaceTheirTickedEntries()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			UltraToolbar what = Toolbars.Toolbars["What"];
+
+			// A vertical guide line through one point.
+			Click(what.Tools["Guides"]);
+			Assert.IsType<Brivelin.CyCore.Guides.GuideLineTool>(doc.ToolStack.Peek());
+			Press(view, 100, 120);
+			// A single dimension: two points and the place of its line.
+			Click(what.Tools["Measurement"]);
+			Assert.IsType<Brivelin.CyCore.Measurement.MeasureTool>(doc.ToolStack.Peek());
+			Press(view, 100, 120);
+			Press(view, 200, 120);
+			Press(view, 150, 160);
+
+			bool guide = false, dimension = false;
+			foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
+			{
+				guide |= obj is Brivelin.CyCore.Guides.BGuide;
+				dimension |= obj is Brivelin.CyCore.Measurement.BMeasure;
+			}
+			Assert.True(guide, "guide");
+			Assert.True(dimension, "dimension");
+		}
+
+		/// <summary>
+		/// The mouse moved to the point, the view painted (with the tool's cursor) and the mouse pressed there.
+		/// </summary>
+		static void Press(IView view, int x, int y)
+		{
+			view.Document.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, x, y, 0), (IViewMapGeo)view.ViewMap);
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			System.Drawing.Rectangle client = map.ViewForm.ClientRectangle;
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(client.Width, client.Height))
+			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+				map.OnPaint(view, new PaintEventArgs(graphics, client));
+			view.Document.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0), (IViewMapGeo)view.ViewMap);
+		}
+
+		static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control child in parent.Controls)
+			{
+				T found = (child as T) ?? Find<T>(child);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
 	}
 }

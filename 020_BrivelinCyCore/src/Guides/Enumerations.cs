@@ -17,7 +17,8 @@ namespace Brivelin.CyCore.Guides
 	{
 	  Infinite,
 	  Range,
-	  Dot
+	  // The guide cursor's name for an endless line (its preview through the mouse point).
+	  Dot = Infinite
 	}
 
   /// <summary>
