@@ -134,6 +134,9 @@ namespace Brivelin.CyCore.Tools
 			// Without a cursor of its own the tool shows the cross wire until the derived tool
 			// sets one (the point tools bind it to themselves in their constructors).
 			this.cursor = cursor ?? new Cursors.CursorStandard(this, Cursors.CursorStandard.CursorType.CrossWire);
+			// A cursor made for the tool before it existed (the print area's) is bound to it here.
+			if (this.cursor.Tool == null)
+				this.cursor.Tool = this;
 			this.exclusivityMode = exclusiveMode;
 			// A tool starts in the view active when it is made (tools check it in their
 			// constructors); the first press sets it when no view is active.
