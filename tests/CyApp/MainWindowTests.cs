@@ -378,6 +378,23 @@ namespace Tests.CyApp
 			Assert.True(dimension, "dimension");
 		}
 
+		[Fact]
+		public void PrintAreaFrameFollowsTheMouseInTheView()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			doc.ToolStack.Push(new Brivelin.CyCore.Printing.ToolPrintArea(doc, view.ActiveFoil, new Vector2(0, 0), new Vector2(10, 5)), true);
+
+			// Each move draws the frame as the tool's cursor (it threw before, so no click reached the print).
+			doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, 100, 120, 0), (IViewMapGeo)view.ViewMap);
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(200, 200))
+			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+				doc.ToolStack.DrawCursor(graphics, (IViewMapGeo)view.ViewMap);
+
+			Assert.Same(doc.ToolStack.Peek(), doc.ToolStack.Peek().Cursor.Tool);
+		}
+
 		/// <summary>
 		/// The mouse moved to the point, the view painted (with the tool's cursor) and the mouse pressed there.
 		/// </summary>
