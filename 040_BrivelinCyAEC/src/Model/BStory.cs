@@ -394,14 +394,12 @@ namespace Brivelin.CyAEC.Model
 
 		/// <summary>
 		/// The outer outlines (clockwise) of the walls on the story's foils, with the rooms and
-		/// courtyards they enclose. Walls that meet are cut where they join, so the faces they
-		/// share cancel and the outlines are what remains; when the remaining edges do not close,
-		/// the walls' own outlines are taken.
+		/// courtyards they enclose: the walls united, their holes (the rooms) and the outlines
+		/// standing inside another one left out.
 		/// </summary>
 		private Brivelin.CyMath.Collections.Poly2List GetFloorOutlines()
 		{
 			Brivelin.CyMath.Collections.Poly2List walls = new Brivelin.CyMath.Collections.Poly2List();
-			List<Vector2[]> edges = new List<Vector2[]>();
 			foreach (BaseObject foilObject in Foils.BaseObjectList)
 			{
 				BFoil foil = foilObject as BFoil;
@@ -412,46 +410,19 @@ namespace Brivelin.CyAEC.Model
 					Brivelin.CyAEC.Elements.BaseWall wall = obj as Brivelin.CyAEC.Elements.BaseWall;
 					if (wall == null || wall.TopViewEdges == null || wall.TopViewEdges.PointCount < 3 || Util.NearZero(wall.TopViewEdges.Area))
 						continue;
-					Brivelin.CyMath.Geo2D.Poly2 outline = ClockwiseOutline(wall.TopViewEdges);
-					walls.Add(outline);
-					for (int i = 0; i < outline.PointCount; i++)
-					{
-						Vector2 a = outline[i], b = outline[(i + 1) % outline.PointCount];
-						int shared = edges.FindIndex(e => e[0].NearEqual(b) && e[1].NearEqual(a));
-						if (shared >= 0)
-							edges.RemoveAt(shared);
-						else if (!a.NearEqual(b))
-							edges.Add(new Vector2[] { a, b });
-					}
+					walls.Add(wall.TopViewEdges);
 				}
 			}
 
-			List<Brivelin.CyMath.Geo2D.Poly2> loops = new List<Brivelin.CyMath.Geo2D.Poly2>();
-			while (edges.Count > 0)
-			{
-				Brivelin.CyMath.Collections.Vector2List points = new Brivelin.CyMath.Collections.Vector2List();
-				Vector2[] edge = edges[0];
-				edges.RemoveAt(0);
-				points.Add(edge[0]);
-				while (!edge[1].NearEqual(points[0]))
-				{
-					points.Add(edge[1]);
-					Vector2 end = edge[1];
-					int next = edges.FindIndex(e => e[0].NearEqual(end));
-					if (next < 0)
-						return walls;
-					edge = edges[next];
-					edges.RemoveAt(next);
-				}
-				loops.Add(new Brivelin.CyMath.Geo2D.Poly2(points, true));
-			}
-
+			Brivelin.CyMath.Collections.Poly2List united = Brivelin.CyMath.Geo2D.Poly2Clipper.UnifyPolygons(walls);
 			Brivelin.CyMath.Collections.Poly2List outlines = new Brivelin.CyMath.Collections.Poly2List();
-			foreach (Brivelin.CyMath.Geo2D.Poly2 loop in loops)
+			foreach (Brivelin.CyMath.Geo2D.Poly2 loop in united)
 			{
+				if (loop.Winding == Util.WindingRule.Clockwise)
+					continue;
 				bool inner = false;
-				foreach (Brivelin.CyMath.Geo2D.Poly2 other in loops)
-					if (other != loop && Math.Abs(other.Area) > Math.Abs(loop.Area) && other.IsPointInside(loop[0]))
+				foreach (Brivelin.CyMath.Geo2D.Poly2 other in united)
+					if (other != loop && other.Winding != Util.WindingRule.Clockwise && Math.Abs(other.Area) > Math.Abs(loop.Area) && other.IsPointInside(loop[0]))
 						inner = true;
 				if (!inner && !Util.NearZero(loop.Area))
 					outlines.Add(ClockwiseOutline(loop));
