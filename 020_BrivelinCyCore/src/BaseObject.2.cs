@@ -187,6 +187,11 @@ namespace Brivelin.CyCore
         void Transform(Matrix4 matrix, Boolean createUndoEntry);
 
         #endregion // Undo/Redo
+
+        /// <summary>
+        /// Gets the title of the object's options dialog (its type name).
+        /// </summary>
+        string DialogTitle { get; }
     }
 
     /// <summary>
@@ -266,7 +271,9 @@ namespace Brivelin.CyCore
         UpdateProperties = AssignProperties, UpdateGeometry = Transform, Local = Move | RotateZ, New = Copy,
         // Names of the opening constructions: a part whose look and properties change, one that
         // may only be deleted.
-        Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete
+        Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete,
+        // Names of the start wizard's outline tool: its look and its turn in the plan.
+        Appearance = AssignProperties, Rotate = RotateZ
     }
 
     /// <summary>
@@ -361,7 +368,9 @@ namespace Brivelin.CyCore
         // Names of the opening constructions.
         Drawing = AccumulateUpdates, DrawingOnly = AccumulateUpdates, AllButFoils = All,
         // Names of the plan file exchange.
-        Hatch = WaitCursor, Visual = WaitCursor
+        Hatch = WaitCursor, Visual = WaitCursor,
+        // Names of the quantities and the start wizard.
+        EnableToggleViewsIfPossible = WaitCursor, DisableForAllStories = WaitCursor, Calibrate = WaitCursor
     }
 
     /// <summary>

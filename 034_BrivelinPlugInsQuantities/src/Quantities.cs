@@ -320,7 +320,7 @@ namespace Brivelin.PlugIns.Quantities
                 Application.ActiveDocument.DataObjects.Add(exportData);
             }
             {
-                PaperVersionWriter paperWriter = new PaperVersionWriter(exportData);
+                Writers.RoomBookReportWriter paperWriter = new Writers.RoomBookReportWriter(exportData);
                 // Measure options are only shown while the dialog is open from this menu entry,
                 // and are switched off again afterwards.
                 exportData.ShowMeasureOptions = true;
@@ -389,7 +389,7 @@ namespace Brivelin.PlugIns.Quantities
 
             exportData.ShowMeasureOptions = true;
             {
-                PaperVersionWriter paperWriter = new PaperVersionWriter(exportData);
+                Writers.RoomBookReportWriter paperWriter = new Writers.RoomBookReportWriter(exportData);
 
                 if (exportData.ShowDialog() == DialogResult.OK)
                     paperWriter.Write();

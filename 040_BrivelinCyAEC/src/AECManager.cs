@@ -335,5 +335,43 @@ namespace Brivelin.CyAEC
 			if (doc != null)
 				doc.UpdateAllViews(ViewUpdateReason.RedrawAllObjects, null);
 		}
+
+		#region Quantities and the start wizard
+
+		private static Brivelin.PrilaZo.Configuration.CyConfigCategory aecTables;
+
+		/// <summary>
+		/// The building model's tables in the user's configuration: a category per room usage
+		/// (RoomAreaProperties.AreaTypeEntry) with its LocalizedName, as the room books print it.
+		/// Usages missing there are added with their default names when first asked for.
+		/// </summary>
+		public static Brivelin.PrilaZo.Configuration.CyConfigCategory AecTables
+		{
+			get
+			{
+				if (aecTables == null)
+				{
+					aecTables = Brivelin.PrilaZo.GlobalConfig.Categories["AECTables", true];
+					foreach (string entry in RoomAreaProperties.AreaTypeEntries)
+					{
+						Brivelin.PrilaZo.Configuration.CyConfigCategory usage = aecTables.Categories[entry, true];
+						if (usage.Options["LocalizedName"] == null)
+							usage.SetValue("LocalizedName", ResourceHelper.GetString("strRoomAreaType" + entry));
+					}
+				}
+				return aecTables;
+			}
+		}
+
+		/// <summary>
+		/// Builds a wall anew after its properties changed (e.g. its bearing depth) and joins it
+		/// with the walls it meets, as <see cref="ChangeElement"/> does.
+		/// </summary>
+		public static void UpdateOneWall(Brivelin.CyAEC.Elements.BaseWall wall, bool onlyThis)
+		{
+			ChangeElement(wall, onlyThis);
+		}
+
+		#endregion
 	}
 }

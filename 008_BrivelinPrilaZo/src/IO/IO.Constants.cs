@@ -111,7 +111,10 @@ namespace Brivelin.PrilaZo.IO
 		// Name of the chimney page: a chimney symbol is a 2D symbol file.
 		ChimneyFileType = Graphics2D,
 		// Name of the plan file export: its plans go with the projects.
-		Dpf = Document
+		Dpf = Document,
+		// Names of the quantity survey (its report template beside the documents) and of the start
+		// wizard (the sample projects of the landing page).
+		AppDoc = Document, Start = Document
 	}
 
 	/// <summary>

@@ -22,7 +22,11 @@ public enum DialogHelpType
     /// <summary>
     /// Shows the help topics for the word, specified in the property <see cref="ICyDialogHelpProvider.HelpPage"/>.
     /// </summary>
-    Index
+    Index,
+    /// <summary>
+    /// The help content at the top of the user guide (name of the quantities' pages).
+    /// </summary>
+    Default = Content
 }
 
 #endregion

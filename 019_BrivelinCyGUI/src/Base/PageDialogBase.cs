@@ -46,7 +46,9 @@ namespace Brivelin.CyGUI.Base
         // Names of the constructional parts (walls, openings, ceilings, building tools).
         Lower = Singular,
         // Names of the opening constructions.
-        LongName = Singular, Element = Singular, Capitalize = Singular
+        LongName = Singular, Element = Singular, Capitalize = Singular,
+        // Name of the quantities.
+        SingularUpper = Singular
 }
 
     #region Event Handler

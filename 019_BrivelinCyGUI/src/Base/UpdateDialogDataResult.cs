@@ -100,6 +100,8 @@ namespace Brivelin.CyGUI.Base
         ListBoxFill = DialogUpdated, UnloadMe = DataTypeInvalid, UpdateCommit = DataValidated,
         Continue = NoOperation,
         // Names of the plan file export's page.
-        SuccessUpdateData = DataValidated, SuccessDisplayData = DialogUpdated
+        SuccessUpdateData = DataValidated, SuccessDisplayData = DialogUpdated,
+        // Names of the room book page and the start wizard's roof page.
+        All = DialogUpdated, FromPageToDialogData = DataValidated, FromDialogDataToPage = DialogUpdated
     }
 }

@@ -35,6 +35,8 @@ namespace Brivelin.CyGUI.Controls
         // Names of the eaves page.
         DISTANCE = Length, ANGLE = Angle,
         // Name of the timber construction page: a plain positive number.
-        PositiveFloat = Common, Meter = Length
+        PositiveFloat = Common, Meter = Length,
+        // Name of the quantities' settings page.
+        UNITLength = Length
     }
 }

@@ -21,6 +21,9 @@ namespace Brivelin.CyCore.Export
     // Names of the item list: the data or export file could not be opened, the user cancelled.
     FileOpenError = PrintErrorExportFile,
     UserAbort = UserAborted,
+    // Names of the room books and the quantity survey: no building model or no report data to
+    // export; the user declined the export file.
+    ConnectionFailed = NoData, Failed = NoData, UserCancel = UserAborted,
   }
 
   public enum ExportMode
@@ -28,7 +31,9 @@ namespace Brivelin.CyCore.Export
     Printer, 
     Designer,
     // The item list's name of the mode that writes (overwrites) the export file.
-    Overwrite = Printer
+    Overwrite = Printer,
+    // Names of the room books and the quantity survey for the same mode.
+    File = Printer, FileAndView = Printer, Export = Printer
   }
 
   /// <summary>

@@ -33,7 +33,10 @@ namespace Brivelin.CyCore.PlugIn
     Window = 50,
     Output = 60,
     Help = 70,
-    v2dFile = File, v2dHelp = Help, HELP = Help, TOOLS = Settings, IO = File, Export = Output
+    v2dFile = File, v2dHelp = Help, HELP = Help, TOOLS = Settings, IO = File, Export = Output,
+    // Names of the quantities (room books under the reports, help under the help menu) and of the
+    // start wizard (an entry of the file menu).
+    CalcTools = Output, QuantityManagement = Help, Extras = Help, General_Wizards = File
   }
 
   /// <summary>
@@ -58,7 +61,9 @@ namespace Brivelin.CyCore.PlugIn
     // The host enables an entry by document; views are told apart no further.
     ActiveView2D = ActiveDocument, AllViews = Always, WithDocument = ActiveDocument,
     // Names of the plan file exchange: an entry not (yet) active, and always active; an entry for any view.
-    No = -1, Yes = Always, AnyActiveView = ActiveDocument
+    No = -1, Yes = Always, AnyActiveView = ActiveDocument,
+    // Name of the start wizard.
+    AlwaysActivate = Always
   }
 
   /// <summary>
@@ -82,7 +87,10 @@ namespace Brivelin.CyCore.PlugIn
     PlugInHelp = 710,
     Help_About = PlugInHelp, HelpPlugIns = PlugInHelp, v2dHelp7 = PlugInHelp, v2dFile5 = FileImport,
     FileExport2D = Exports2D, OPEN_WEB_DOCUMENTS = HelpTopLevel, PLUG_INS = SettingsTopLevel, IOExport = Exports3D,
-    Export = Exports3D, Save = Exports3D, ReportExport = ReportsLists
+    Export = Exports3D, Save = Exports3D, ReportExport = ReportsLists,
+    // Names of the quantities and the quantity survey (room books; plug-in help) and of the start
+    // wizard (the file menu itself).
+    QuantityManager = ReportsRoombook, OnlineHelp = PlugInHelp, QuantitySurvey = PlugInHelp, Wizard_Wizards = FileTopLevel
   }
 
 }

@@ -24,5 +24,10 @@ namespace Brivelin.CyCore.Settings {
     public Unit this[UnitKind kind] {
       get { return units[(int)kind]; }
     }
+
+    public Unit this[UnitType type] {
+      get { return units[(int)type]; }
+      set { units[(int)type] = value; }
+    }
   }
 }

@@ -212,7 +212,9 @@ namespace Brivelin.CyCore.UndoRedo
             Delete = Deleted,
             // Names of the constructional parts (walls, openings, ceilings, building tools).
             ElementChange = Changed, Construction = Changed, Sumup = Replace, Add = Inserted, Remove = Deleted, RedoOn = Inserted,
-            UndoRedo = Changed, ExecFunction = Changed
+            UndoRedo = Changed, ExecFunction = Changed,
+            // Name of the start wizard: the entry of the inserted plan.
+            TaggedDoUndo = Inserted
         }
 
         /// <summary>

@@ -63,7 +63,9 @@ namespace Brivelin.CyCore.V2D
     SELECT_INDEPENDENT  = Visible | Selectable,
     NO_SNAP             = None,
     SelectableByBody    = Selectable,
-    GenericPoly         = Default
+    GenericPoly         = Default,
+    // Name of the quantities' overlays.
+    Snappable           = Snapable
   }
 
   /// <summary>

@@ -5,6 +5,7 @@ using System.Text;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyAEC.Elements;
+using Wall = Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Materials;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;

@@ -20,7 +20,7 @@ namespace Brivelin.CyAEC.Elements
 	/// optional ventilation shaft running through it.
 	/// </summary>
 	[Serializable]
-	public class BaseChimney : AECElement
+	public partial class BaseChimney : AECElement
 	{
 		public BaseChimney(Document doc, Vector3 position, System.Collections.IEnumerable properties)
 			: base(doc)

@@ -16,6 +16,8 @@ namespace Brivelin.CyAEC.Elements
 		private double width;
 		private bool loadBearing;
 		private LineProperties separator;
+		[System.Runtime.Serialization.OptionalField]
+		private Materials.IAECMaterial material;
 
 		public BaseLayer(string name, double width, bool loadBearing)
 		{
@@ -35,6 +37,7 @@ namespace Brivelin.CyAEC.Elements
 			width = source.width;
 			loadBearing = source.loadBearing;
 			separator = new LineProperties(source.separator);
+			material = source.material;
 		}
 
 		public string Name
@@ -74,6 +77,20 @@ namespace Brivelin.CyAEC.Elements
 		public object Clone()
 		{
 			return new BaseLayer(this);
+		}
+
+		/// <summary>
+		/// The layer's material; a layer given none is of the common surface material.
+		/// </summary>
+		public Materials.IAECMaterial Material
+		{
+			get
+			{
+				if (material == null)
+					material = AECManager.MaterialDatabase.FindMaterial(AECManager.MaterialDatabase.GetDefaultMaterialName("aecMatSurface"));
+				return material;
+			}
+			set { material = value; }
 		}
 	}
 }

@@ -471,5 +471,21 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The opening's area in the wall: clear width times clear height.
+		/// </summary>
+		public double GetArea(params object[] options)
+		{
+			return OpeningWidth * OpeningHeight;
+		}
+
+		/// <summary>
+		/// The space the opening takes out of its wall: its area times its depth.
+		/// </summary>
+		public double GetVolume(params object[] options)
+		{
+			return GetArea(options) * Depth;
+		}
 	}
 }

@@ -229,5 +229,24 @@ namespace Brivelin.CyAEC.Elements
 				reversed.Add(new Vector2(poly[i]));
 			return new Poly2(reversed, true);
 		}
+
+		/// <summary>
+		/// The slab's build-up; a slab without one gets a single layer of its thickness.
+		/// </summary>
+		public Layer.BaseLayoutProperties Layout
+		{
+			get
+			{
+				Layer.BaseLayoutProperties layout = objectProps.GetTypedObject(typeof(Layer.BaseLayoutProperties)) as Layer.BaseLayoutProperties;
+				if (layout == null)
+				{
+					layout = new Layer.BaseLayoutProperties(GetType(), SlabProps.BaseObjectSubType, true);
+					if (Thickness > 0.0)
+						layout.AdjustLayout(Thickness);
+					objectProps.Add(layout);
+				}
+				return layout;
+			}
+		}
 	}
 }

@@ -16,7 +16,7 @@ namespace Brivelin.CyAEC.Elements
 	/// its properties' width and depth, raised by its height.
 	/// </summary>
 	[Serializable]
-	public class BaseSupport : AECElement
+	public partial class BaseSupport : AECElement
 	{
 		/// <summary>Segments of an elliptical section.</summary>
 		public const int EllipseSegments = 32;

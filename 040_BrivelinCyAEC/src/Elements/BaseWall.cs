@@ -27,7 +27,7 @@ namespace Brivelin.CyAEC.Elements
 	/// the wall's openings cut out.
 	/// </summary>
 	[Serializable]
-	public class BaseWall : AECElement
+	public partial class BaseWall : AECElement
 	{
 		#region Fields
 

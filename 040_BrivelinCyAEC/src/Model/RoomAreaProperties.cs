@@ -27,8 +27,13 @@ namespace Brivelin.CyAEC.Model
 			Space
 		}
 
+		/// <summary>
+		/// The room usages of the AEC tables (AECManager.AecTables); a new room is a usable area.
+		/// </summary>
+		public static readonly string[] AreaTypeEntries = { "Usable", "Support", "Traffic" };
+
 		private BoundaryType bounds = BoundaryType.Bottom;
-		private string areaTypeEntry = string.Empty;
+		private string areaTypeEntry = AreaTypeEntries[0];
 		private double contributionFactor = 1.0;
 
 		public RoomAreaProperties(Type baseObjectType, int subType)

@@ -26,6 +26,44 @@ namespace Brivelin.CyAEC.Elements.Wall
 		{
 			get { return matID; }
 		}
+
+		[NonSerialized]
+		private Model.BRoom reference;
+		private double height;
+		private double storyHeight;
+		private double openingArea;
+
+		/// <summary>
+		/// The room the segment faces (<see cref="BaseWall.GetRoomSegments"/>), or null.
+		/// </summary>
+		public Model.BRoom Reference
+		{
+			get { return reference; }
+			set { reference = value; }
+		}
+
+		/// <summary>
+		/// Sets what the segment's area is counted from: the wall's height, the height of its
+		/// story and the area of the wall's openings lying on the segment.
+		/// </summary>
+		public void SetFace(double height, double storyHeight, double openingArea)
+		{
+			this.height = height;
+			this.storyHeight = storyHeight;
+			this.openingArea = openingArea;
+		}
+
+		/// <summary>
+		/// The segment's face area: its length times the wall's height (wallHeight) or the
+		/// story's height, less the openings on it unless withOpenings.
+		/// </summary>
+		public double GetArea(bool withOpenings, bool wallHeight)
+		{
+			double area = Length * (wallHeight ? height : storyHeight);
+			if (!withOpenings)
+				area -= openingArea;
+			return Math.Max(area, 0.0);
+		}
 	}
 
 	/// <summary>

@@ -30,5 +30,7 @@ public enum BackgroundMode
 	Color = SingleColor,
 	BackgroundColor = SingleColor,
 	Repeat = ImageTile,
-	ColorSolid = SingleColor
+	ColorSolid = SingleColor,
+	// Name of the start wizard's roof preview: no picture, the plain color.
+	None = SingleColor
 }

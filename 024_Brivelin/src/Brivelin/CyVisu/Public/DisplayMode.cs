@@ -33,5 +33,7 @@ public enum DisplayMode
 	Sketch = Inklined,
 	Presentation = FullFeatured,
 	Textured = GouraudTextured,
-	FlatShaded = Flat, HiddenWire = HiddenLine
+	FlatShaded = Flat, HiddenWire = HiddenLine,
+	// Name of the start wizard's roof preview.
+	ComparingTexture = GouraudTextured
 }

@@ -31,7 +31,9 @@ namespace Brivelin.CyVisu.Public
 		NormalToSegmentSnap = SnapOnEdges,
 		SnapVertices = SnapOnPoints, Order = SnapOnPoints, SnapEdges = SnapOnEdges, Edges = SnapOnEdges, Faces = SnapOnFaces,
 		IsoGlobal = SnapOnAll,
-		AxisEndPoints = SnapOnLines, VertexSnap = SnapOnPoints, PointSnap = SnapOnPoints, FaceMidPoints = SnapOnFaces
+		AxisEndPoints = SnapOnLines, VertexSnap = SnapOnPoints, PointSnap = SnapOnPoints, FaceMidPoints = SnapOnFaces,
+		// Names of the start wizard's roof preview.
+		EndPoint = SnapOnPoints, MidPoint = SnapOnEdges, CrossPoint = SnapOnLines
 	}
 	
 	/// <summary>

@@ -8,6 +8,7 @@ using Brivelin.CyAEC.Materials;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyCore;
 using C = Brivelin.CyCore;
+using CyUtil = Brivelin.PrilaZo;
 using AEC = Brivelin.CyAEC;
 using IxreTia = FenviVan.MelvaTix.IxreTia;
 using Application = Brivelin.CyCore.Application;
@@ -212,7 +213,7 @@ namespace Brivelin.PlugIns.StartWizard
             {
                OpenINWizard();
             }
-            else if (_wizardDialog.ClosingReason == StartWizardClosingReason.VideoClicked)
+            else if (_wizardDialog.ClosingReason == StartWizardClosingReason.RunVideos)
             {
                TrainingVideoAccess();
             }
