@@ -329,6 +329,10 @@ namespace Brivelin.CyGUI.Base
 			{
 				this.FinishingDialog (this, this.FinishDialogEventArgs);
 			}
+			foreach (CyWizardPage page in this.wizardPages)
+			{
+				page.OnFinishingWizardPage(this.FinishDialogEventArgs);
+			}
 		}
 
 		internal virtual void OnFinishedDialog()

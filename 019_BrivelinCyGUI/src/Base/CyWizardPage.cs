@@ -80,6 +80,16 @@ namespace Brivelin.CyGUI.Base
         public virtual void OnPageDeactivated(CyWizard sender, CyWizardPageSelectionCancelEventArgs cea)
         {
         }
+
+        /// <summary>
+        /// Raised while the wizard finishes, before it closes: each page completes its data.
+        /// </summary>
+        public event CyFinishDialogEventHandler FinishingWizardPage;
+
+        internal void OnFinishingWizardPage(CyFinishDialogEventArgs e)
+        {
+            if (FinishingWizardPage != null) FinishingWizardPage(this, e);
+        }
     }
 
     /// <summary>

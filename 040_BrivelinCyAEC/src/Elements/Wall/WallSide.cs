@@ -29,6 +29,22 @@ namespace Brivelin.CyAEC.Elements.Wall
 		}
 
 		/// <summary>
+		/// The face's first segment, or null for a face without segments.
+		/// </summary>
+		public WallSegment FirstSegment
+		{
+			get { return segments.Count > 0 ? segments[0] : null; }
+		}
+
+		/// <summary>
+		/// The face's last segment, or null for a face without segments.
+		/// </summary>
+		public WallSegment LastSegment
+		{
+			get { return segments.Count > 0 ? segments[segments.Count - 1] : null; }
+		}
+
+		/// <summary>
 		/// Direction from the face's first point to its last.
 		/// </summary>
 		public Vector2 Direction
