@@ -9,5 +9,13 @@ namespace Brivelin.CyAEC.Elements.Roof
 	[Serializable]
 	public class RoofSectionList : List<RoofSection>
 	{
+		public RoofSectionList()
+		{
+		}
+
+		public RoofSectionList(int capacity)
+			: base(capacity)
+		{
+		}
 	}
 }

@@ -66,7 +66,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// <summary>
 		/// The sections in outline order.
 		/// </summary>
-		public RoofSectionList RoofSections
+		public virtual RoofSectionList RoofSections
 		{
 			get { return roofSections; }
 		}
@@ -269,6 +269,29 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("DefaultRafterDivideType", defaultRafterDivideType);
 			info.AddValue("CladdingProps", claddingProps);
 			info.AddValue("DefaultVergeProps", defaultVergeProps);
+		}
+
+		[NonSerialized]
+		private Brivelin.Preview.BrivelinPreview preview3D;
+		[NonSerialized]
+		private object previewObject;
+
+		/// <summary>
+		/// The 3D preview of the dialog that shows the properties, or null.
+		/// </summary>
+		public Brivelin.Preview.BrivelinPreview Preview3D
+		{
+			get { return preview3D; }
+			set { preview3D = value; }
+		}
+
+		/// <summary>
+		/// The element the preview shows.
+		/// </summary>
+		public object PreviewObject
+		{
+			get { return previewObject; }
+			set { previewObject = value; }
 		}
 	}
 }

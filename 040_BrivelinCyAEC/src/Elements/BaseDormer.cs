@@ -1,0 +1,214 @@
+using System;
+using System.Collections;
+using System.Runtime.Serialization;
+using Brivelin.CyAEC.Elements.Layer;
+using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyCore;
+using Brivelin.CyRoof;
+
+namespace Brivelin.CyAEC.Elements
+{
+	/// <summary>
+	/// A dormer: a small roof (front, left and right section) standing on a section of a roof,
+	/// with a wall under each of its sections. The roof kernel computes it together with its
+	/// roof (<see cref="CopyValuesToCyRoof"/>).
+	/// </summary>
+	[Serializable]
+	public abstract class BaseDormer : AECRoofElement
+	{
+		[NonSerialized]
+		private RoofSection parentSection;
+		private BaseLayoutProperties frontWallLayoutProps;
+		private BaseLayoutProperties leftWallLayoutProps;
+		private BaseLayoutProperties rightWallLayoutProps;
+
+		/// <param name="parent">The roof section the dormer stands on.</param>
+		/// <param name="cursoring">True for a dormer that follows the cursor: it keeps the
+		/// tool's properties instead of copies.</param>
+		protected BaseDormer(Document doc, RoofSection parent, bool cursoring, IList propsList)
+			: base(doc)
+		{
+			parentSection = parent;
+			if (propsList != null)
+			{
+				foreach (BaseProperties props in propsList)
+					objectProps.Add(cursoring ? props : (BaseProperties)props.Clone());
+			}
+		}
+
+		/// <summary>
+		/// A dormer made from its properties alone (the dormer of a library or a preview).
+		/// </summary>
+		protected BaseDormer(DormerBaseProperties dormerProps)
+			: base((Document)null)
+		{
+			if (dormerProps != null)
+			{
+				objectProps.Add(dormerProps);
+				parentSection = dormerProps.ParentSection;
+			}
+		}
+
+		protected BaseDormer(BaseDormer source)
+			: base(source)
+		{
+			parentSection = source.parentSection;
+			frontWallLayoutProps = source.frontWallLayoutProps;
+			leftWallLayoutProps = source.leftWallLayoutProps;
+			rightWallLayoutProps = source.rightWallLayoutProps;
+		}
+
+		protected BaseDormer(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			frontWallLayoutProps = (BaseLayoutProperties)info.GetValue("FrontWallLayoutProps", typeof(BaseLayoutProperties));
+			leftWallLayoutProps = (BaseLayoutProperties)info.GetValue("LeftWallLayoutProps", typeof(BaseLayoutProperties));
+			rightWallLayoutProps = (BaseLayoutProperties)info.GetValue("RightWallLayoutProps", typeof(BaseLayoutProperties));
+		}
+
+		/// <summary>
+		/// The sub type of the properties of the dormer's wall on the given side.
+		/// </summary>
+		public static int WallSubType(WallLocation location)
+		{
+			switch (location)
+			{
+				case WallLocation.eLeft:
+					return (int)AECObjectSubType.Wall_Left;
+				case WallLocation.eRight:
+					return (int)AECObjectSubType.Wall_Right;
+				default:
+					return (int)AECObjectSubType.Wall_Front;
+			}
+		}
+
+		public abstract DormerBaseProperties DormerProperties { get; }
+
+		public override RoofStyleBaseProperties RoofProps
+		{
+			get { return DormerProperties; }
+		}
+
+		/// <summary>
+		/// The roof section the dormer stands on.
+		/// </summary>
+		public RoofSection ParentSection
+		{
+			get { return parentSection; }
+			set
+			{
+				parentSection = value;
+				DormerBaseProperties props = DormerProperties;
+				if (props != null)
+					props.ParentSection = value;
+			}
+		}
+
+		public virtual BaseLayoutProperties FrontWallLayoutProps
+		{
+			get { return frontWallLayoutProps; }
+			set { frontWallLayoutProps = value; }
+		}
+
+		public virtual BaseLayoutProperties LeftWallLayoutProps
+		{
+			get { return leftWallLayoutProps; }
+			set { leftWallLayoutProps = value; }
+		}
+
+		public virtual BaseLayoutProperties RightWallLayoutProps
+		{
+			get { return rightWallLayoutProps; }
+			set { rightWallLayoutProps = value; }
+		}
+
+		/// <summary>
+		/// Hands the dormer to the roof kernel: each of its sections becomes a dormer section of
+		/// the kernel's roof, on the parent section, with the dormer's index there.
+		/// </summary>
+		public virtual void CopyValuesToCyRoof(CyRoofSection parentSection, CyRoofStyle destination, int dormerIndex)
+		{
+			DormerBaseProperties props = DormerProperties;
+			if (props == null || destination == null)
+				return;
+			foreach (RoofSection section in props.RoofSections)
+			{
+				CyDormerSection dormerSection = new CyDormerSection(section.ReferenceEdge, parentSection, dormerIndex);
+				CyRoofSection source = section.CreateCyRoofSection();
+				for (int i = 0; i < source.GetCreaseCount(); i++)
+					dormerSection.AddCrease(source.GetCrease(i));
+				destination.AddSection(dormerSection);
+			}
+		}
+
+		/// <summary>
+		/// The crease of the dormer under the given point, or null.
+		/// </summary>
+		public virtual RoofCrease GetRoofCreaseAtPos(CyMath.Vector3 pos)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// The element of the roof that holds the given section, or null.
+		/// </summary>
+		public virtual AECElement GetSectionElement(RoofSection parentSection)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Sets the dormer's sections' parent (the dormer's properties).
+		/// </summary>
+		public virtual void RoofsectionsSetParent()
+		{
+			DormerBaseProperties props = DormerProperties;
+			if (props == null)
+				return;
+			foreach (RoofSection section in props.RoofSections)
+				section.ParentObject = props;
+		}
+
+		/// <summary>
+		/// Inserts the dormer into the element of a roof section; false when it cannot stand
+		/// there.
+		/// </summary>
+		public virtual bool InsertIntoRoof(AECElement roofSection)
+		{
+			if (roofSection == null)
+				return false;
+			roofSection.AddChildElement(this, false);
+			return true;
+		}
+
+		/// <summary>
+		/// Inserts the dormer into the roof that holds the given section.
+		/// </summary>
+		public virtual bool InsertIntoRoof(RoofSection parentSection, bool addChild)
+		{
+			AECElement sectionElement = GetSectionElement(parentSection);
+			ParentSection = parentSection;
+			if (sectionElement == null)
+				return false;
+			if (addChild)
+				sectionElement.AddChildElement(this, false);
+			return true;
+		}
+
+		/// <summary>
+		/// The dormer's solids; false when none could be made.
+		/// </summary>
+		protected virtual bool CreateSolids()
+		{
+			return RebuildSurfaces(true);
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("FrontWallLayoutProps", frontWallLayoutProps);
+			info.AddValue("LeftWallLayoutProps", leftWallLayoutProps);
+			info.AddValue("RightWallLayoutProps", rightWallLayoutProps);
+		}
+	}
+}

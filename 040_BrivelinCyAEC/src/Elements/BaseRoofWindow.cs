@@ -1,0 +1,82 @@
+using System;
+using System.Runtime.Serialization;
+using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyCore;
+using Brivelin.CyMath;
+
+namespace Brivelin.CyAEC.Elements
+{
+	/// <summary>
+	/// A window set into a roof surface: it stands on a roof crease (the crease's rafters are
+	/// trimmed around it) instead of in a wall.
+	/// </summary>
+	[Serializable]
+	public class BaseRoofWindow : BaseWindow
+	{
+		[NonSerialized]
+		private RoofCrease parentRoofCrease;
+		[NonSerialized]
+		private bool autoValidateRoofCrease = true;
+
+		public BaseRoofWindow(Document doc, BaseWall wall, Transform3D placement, Vector3 insertionPoint, System.Collections.IEnumerable properties, bool cloneProperties)
+			: base(doc, wall, placement, insertionPoint, properties, cloneProperties)
+		{
+		}
+
+		public BaseRoofWindow(BaseRoofWindow source)
+			: base(source)
+		{
+			parentRoofCrease = source.parentRoofCrease;
+			autoValidateRoofCrease = source.autoValidateRoofCrease;
+		}
+
+		protected BaseRoofWindow(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			autoValidateRoofCrease = true;
+		}
+
+		/// <summary>
+		/// The roof crease the window stands on, or null while it follows the cursor.
+		/// </summary>
+		public RoofCrease ParentRoofCrease
+		{
+			get { return parentRoofCrease; }
+		}
+
+		public void SetParentRoofCrease(RoofCrease crease)
+		{
+			parentRoofCrease = crease;
+		}
+
+		/// <summary>
+		/// False for a window that follows the cursor: it is not checked against a roof, having
+		/// none yet.
+		/// </summary>
+		public bool AutoValidateRoofCrease
+		{
+			get { return autoValidateRoofCrease; }
+			set { autoValidateRoofCrease = value; }
+		}
+
+		/// <summary>
+		/// The window was hung under another parent (its roof was rebuilt): its solid follows.
+		/// </summary>
+		public virtual void OnParentChanged()
+		{
+			ConstructSolidGeometry();
+		}
+
+		public override object Clone()
+		{
+			BaseRoofWindow clone = new BaseRoofWindow(this);
+			clone.objectGuid = Guid.NewGuid();
+			return clone;
+		}
+
+		public override object CloneUndo()
+		{
+			return new BaseRoofWindow(this);
+		}
+	}
+}

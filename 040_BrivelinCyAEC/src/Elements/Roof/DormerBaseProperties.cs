@@ -1,0 +1,184 @@
+using System;
+using System.Runtime.Serialization;
+using Brivelin.CyGUI.Base;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Geo3D;
+
+namespace Brivelin.CyAEC.Elements.Roof
+{
+	/// <summary>
+	/// The properties of a dormer: its shape (<see cref="eDormerTypes"/>, the sub type), the roof
+	/// section it stands on and its place there, and the template sections (front, left, right)
+	/// the dormer's own sections are built from.
+	/// </summary>
+	[Serializable]
+	public class DormerBaseProperties : RoofStyleBaseProperties
+	{
+		private eDormerTypes dormerType;
+		private Vector2 localPosition = new Vector2();
+		[NonSerialized]
+		private RoofSection parentSection;
+
+		public DormerBaseProperties(eDormerTypes typ, Type baseObjectType)
+			: base(baseObjectType, (int)typ)
+		{
+			dormerType = typ;
+		}
+
+		public DormerBaseProperties(eDormerTypes typ, RoofSection parentSection, Vector2 localPosition)
+			: this(typ, typeof(BaseDormer))
+		{
+			this.parentSection = parentSection;
+			if (localPosition != null)
+				this.localPosition = new Vector2(localPosition);
+		}
+
+		public DormerBaseProperties(DormerBaseProperties source)
+			: base(source)
+		{
+			dormerType = source.dormerType;
+			localPosition = new Vector2(source.localPosition);
+			parentSection = source.parentSection;
+		}
+
+		public DormerBaseProperties(DormerBaseProperties source, eDormerTypes typ, RoofSection parentSection, Vector2 localPosition)
+			: base(source.BaseObjectType, (int)typ)
+		{
+			source.CopyValuesTo(this);
+			dormerType = typ;
+			this.parentSection = parentSection;
+			if (localPosition != null)
+				this.localPosition = new Vector2(localPosition);
+		}
+
+		protected DormerBaseProperties(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			dormerType = (eDormerTypes)info.GetInt32("DormerType");
+			localPosition = (Vector2)info.GetValue("LocalPosition", typeof(Vector2));
+		}
+
+		public eDormerTypes DormerType
+		{
+			get { return dormerType; }
+		}
+
+		/// <summary>
+		/// The roof section the dormer stands on.
+		/// </summary>
+		public RoofSection ParentSection
+		{
+			get { return parentSection; }
+			set { parentSection = value; }
+		}
+
+		/// <summary>
+		/// The dormer's place in the frame of its parent section's reference edge.
+		/// </summary>
+		public Vector2 LocalPosition
+		{
+			get { return localPosition; }
+			set { localPosition = value; }
+		}
+
+		/// <summary>
+		/// The sections the dormer is built from (front, left, right), as the properties hold
+		/// them; emptied once the dormer has made its own section elements from them.
+		/// </summary>
+		public RoofSectionList TemplateRoofSections
+		{
+			get { return base.RoofSections; }
+		}
+
+		public RoofSection SecFront
+		{
+			get { return SectionAt(0); }
+		}
+
+		public RoofSection SecLeft
+		{
+			get { return SectionAt(1); }
+		}
+
+		public RoofSection SecRight
+		{
+			get { return SectionAt(2); }
+		}
+
+		private RoofSection SectionAt(int index)
+		{
+			RoofSectionList sections = RoofSections;
+			return (sections != null && index < sections.Count) ? sections[index] : null;
+		}
+
+		/// <summary>
+		/// Empties the template sections.
+		/// </summary>
+		public void Clear()
+		{
+			TemplateRoofSections.Clear();
+		}
+
+		/// <summary>
+		/// The roof the dormer stands on was raised or lowered by offset: the dormer's sections
+		/// follow.
+		/// </summary>
+		public virtual void OnDisplaceRoof(double offset)
+		{
+			foreach (RoofSection section in RoofSections)
+			{
+				section.InferiorPurlin.SuppHeight += offset;
+				foreach (RoofCrease crease in section.RoofCreases)
+					crease.Height += offset;
+			}
+		}
+
+		/// <summary>
+		/// Links the left and right section as each other's opposite.
+		/// </summary>
+		protected virtual void SetOpposides()
+		{
+			if (RoofSections.Count == 3)
+			{
+				SecLeft.OppositeSection = SecRight;
+				SecRight.OppositeSection = SecLeft;
+			}
+		}
+
+		/// <summary>
+		/// The dormer shown in the dialog's 3D preview; the properties of a dormer alone have no
+		/// shape to show, the shapes' properties make one.
+		/// </summary>
+		public virtual void CreatePreviewObject()
+		{
+		}
+
+		public virtual void UpdatePreviewObject(CyDialogChangeEventArgs eventArgs)
+		{
+		}
+
+		public override void CopyValuesTo(CyDialogData destination)
+		{
+			base.CopyValuesTo(destination);
+			DormerBaseProperties dest = destination as DormerBaseProperties;
+			if (dest != null)
+			{
+				dest.dormerType = dormerType;
+				dest.localPosition = new Vector2(localPosition);
+				dest.parentSection = parentSection;
+			}
+		}
+
+		public override object Clone()
+		{
+			return new DormerBaseProperties(this);
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("DormerType", (int)dormerType);
+			info.AddValue("LocalPosition", localPosition);
+		}
+	}
+}
