@@ -753,7 +753,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		internal void BuildRafters()
 		{
 			rafterRays = new RayXYZArray();
-			var myChilds = this.FindRafters(true, typeof(BaseDoubleRoofCrease));
+			var myChilds = this.FindRafters(true, typeof(BaseRoofDoubleCrease));
 			var autoRafters = new BaseObjectCollList();
 			var manualRafters = new BaseObjectCollList();
 			foreach( BaseObject obj in myChilds ) {
@@ -1213,13 +1213,13 @@ namespace FenviVan.MelvaTix.Elements.Roof
 				creaseProps.Data.CopyValuesFrom( creaseData );
 				
 				// check double layer class
-				var childs = FindChildren( typeof( BaseDoubleRoofCrease ), false );
+				var childs = FindChildren( typeof( BaseRoofDoubleCrease ), false );
 				if( creaseData.WithDoubleRoof ) {
 					if( childs.Count == 0 ) {
-						var rdblCrease = new BaseDoubleRoofCrease( Document, creaseProps );
+						var rdblCrease = new BaseRoofDoubleCrease( Document, creaseProps );
 						AddChildElement( rdblCrease, false );
 					} else {
-						var rdblCrease = childs[ 0 ] as BaseDoubleRoofCrease;
+						var rdblCrease = childs[ 0 ] as BaseRoofDoubleCrease;
 						if( !creaseProps.Data.Equals( rdblCrease.CreaseProperties.Data ) ) {
 							rdblCrease.CreaseProperties.Data.CopyValuesFrom( creaseData );
 						}
@@ -1268,12 +1268,12 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			}
 		}
 
-		internal BaseDoubleRoofCrease DoubleRoofCrease
+		internal BaseRoofDoubleCrease DoubleRoofCrease
 		{
 		get {
-			var t = FindChildren( typeof( BaseDoubleRoofCrease ), false );
+			var t = FindChildren( typeof( BaseRoofDoubleCrease ), false );
 			if( t.Count > 0 ) {
-				return t[ 0 ] as BaseDoubleRoofCrease;
+				return t[ 0 ] as BaseRoofDoubleCrease;
 			}
 			return null;
         }

@@ -2600,8 +2600,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
             // Double creases take their reference from their parent crease. They must be updated
             // after that reference has been set in the loop above.
-            BaseObjectCollList doubleCreases = FindChildren(typeof(BaseDoubleRoofCrease), true);
-            foreach (BaseDoubleRoofCrease doubleCrease in doubleCreases)
+            BaseObjectCollList doubleCreases = FindChildren(typeof(BaseRoofDoubleCrease), true);
+            foreach (BaseRoofDoubleCrease doubleCrease in doubleCreases)
             {
                 BaseRoofCrease parentCrease = doubleCrease.Parent as BaseRoofCrease;
                 if (parentCrease != null)
@@ -3059,7 +3059,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 {
                     roofStaticalStructure.CutRafters(crease);
 
-                    BaseDoubleRoofCrease doubleRoofCrease = crease.DoubleRoofCrease;
+                    BaseRoofDoubleCrease doubleRoofCrease = crease.DoubleRoofCrease;
                     if (doubleRoofCrease != null)
                     {
                         roofStaticalStructure.CutRafters(doubleRoofCrease);
@@ -3323,10 +3323,10 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     crease.InitInfillings();
                     crease.ParentSectionElement.ChimneyHoles.Clear();        // remove roof holes for chimneys
                     crease.UpdateCrossingCreases();
-                    BaseObjectCollList knownCreases = crease.FindChildren(typeof(BaseDoubleRoofCrease), false);
+                    BaseObjectCollList knownCreases = crease.FindChildren(typeof(BaseRoofDoubleCrease), false);
                     if (knownCreases.Count > 0)
                     {
-                        BaseDoubleRoofCrease houzCrease = knownCreases[0] as BaseDoubleRoofCrease;
+                        BaseRoofDoubleCrease houzCrease = knownCreases[0] as BaseRoofDoubleCrease;
                         if (houzCrease != null)
                         {
                             houzCrease.UpdateCrossingCreases();

@@ -31,6 +31,7 @@ using FenviVan.MelvaTix;
 
 namespace FenviVan.MelvaTix.Elements.Roof
 {
+#if DORMERSHAPE_REPEAT // a shorter repeat of BaseDormerShape: BaseDormerShape.cs builds the fuller copy
     /// <summary>
     /// Summary description for DormerShape.
     /// </summary>
@@ -84,6 +85,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
     }
 
+#endif
     /// <summary>
     /// the shape properties
     /// </summary>
