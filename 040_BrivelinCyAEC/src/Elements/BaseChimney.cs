@@ -195,5 +195,30 @@ namespace Brivelin.CyAEC.Elements
 			ChimneyProps.Height = ridge + ChimneyProps.RidgeHeight - origin.z;
 			ConstructSolidGeometry();
 		}
+
+		public double Width
+		{
+			get { return ChimneyProps.Width; }
+		}
+
+		public double Depth
+		{
+			get { return ChimneyProps.Depth; }
+		}
+
+		/// <summary>
+		/// The chimney's block without its shafts: the solid the roof parts it pierces are cut by.
+		/// </summary>
+		public Solid ClippingSolid
+		{
+			get
+			{
+				Poly2List block = new Poly2List();
+				block.Add(Sections[0]);
+				Solid solid = new Solid();
+				solid.PolyBoxWithHoles(block, transformation.Matrix.Origin.z, ChimneyProps.Height);
+				return solid;
+			}
+		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Brivelin.CyAEC.Elements
 	/// on its surface.
 	/// </summary>
 	[Serializable]
-	public abstract class BaseRoofPanel : AECElement
+	public abstract class BaseRoofPanel : AECElement, IRoofElement
 	{
 		[NonSerialized]
 		private RoofCrease parentRoofCrease;
@@ -48,6 +48,14 @@ namespace Brivelin.CyAEC.Elements
 		/// The panel was hung under another parent (its roof was rebuilt): its solid follows.
 		/// </summary>
 		public virtual void OnParentChanged()
+		{
+			ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// The roof was computed again: the solid follows its surfaces.
+		/// </summary>
+		public virtual void OnParentRebuilt()
 		{
 			ConstructSolidGeometry();
 		}

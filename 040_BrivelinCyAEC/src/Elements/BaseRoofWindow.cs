@@ -11,7 +11,7 @@ namespace Brivelin.CyAEC.Elements
 	/// trimmed around it) instead of in a wall.
 	/// </summary>
 	[Serializable]
-	public class BaseRoofWindow : BaseWindow
+	public class BaseRoofWindow : BaseWindow, IRoofElement
 	{
 		[NonSerialized]
 		private RoofCrease parentRoofCrease;
@@ -63,6 +63,14 @@ namespace Brivelin.CyAEC.Elements
 		/// The window was hung under another parent (its roof was rebuilt): its solid follows.
 		/// </summary>
 		public virtual void OnParentChanged()
+		{
+			ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// The roof was computed again: the solid follows its surfaces.
+		/// </summary>
+		public virtual void OnParentRebuilt()
 		{
 			ConstructSolidGeometry();
 		}
