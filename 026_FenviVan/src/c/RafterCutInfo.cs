@@ -27,7 +27,7 @@ namespace c
         public Matrix34 beamMatInv;
         public Matrix34 beamMat;
 
-        public AxisEdgeRefs axisEdgeRefs;
+        public FenviVan.MelvaTix.IxreTia.NcNodeEdgeRefs axisEdgeRefs;
         public CyRoofSurface parentSurface;
         public BaseRoofCrease parentCrease;
         /// <summary>

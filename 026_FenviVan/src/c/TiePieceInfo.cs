@@ -28,7 +28,7 @@ namespace c
         public TiePiece tiePieceTemplate;
         public int TemplateIndex = -1;
         // entscheidende und vorberechnete Schnittstelle relativ zum StorageSparren (axisEdgeRefs).
-        public TiePieceCut cutInfo;
+        public NcTempClippInfo cutInfo;
         // Nachbarteil (der selben Art).
         public TiePieceInfo neighBour;
         public BeamTiePiece parentTiePice;
@@ -39,7 +39,7 @@ namespace c
         public TiePieceInfo(TiePiece template, PlanePN plane1, PlanePN plane2)
         {
             this.tiePieceTemplate = template;
-            cutInfo = new TiePieceCut(plane1, plane2);
+            cutInfo = new NcTempClippInfo(plane1, plane2);
         }
 
         // logische Funktionsfeststellung der Dachabschnittsinformation & Nachbarn.
@@ -48,7 +48,7 @@ namespace c
         {
             this.tiePieceTemplate = template;
             this.neighBour = neighBour;
-            cutInfo = new TiePieceCut(plane1, plane2);
+            cutInfo = new NcTempClippInfo(plane1, plane2);
         }
 
         // Clone einen Nachbarn.

@@ -49,8 +49,8 @@ namespace c
 
             // The hole must be a Poly3W, otherwise the cast throws. For a layered cutout its
             // chimney becomes the parent; otherwise the tag is taken as an AECElement, or null.
-            if (((Poly3W)hole).Tag is layeredCutoutParams)
-                parentReplacementElement = (((layeredCutoutParams)((Poly3W)hole).Tag).chimney);
+            if (((Poly3W)hole).Tag is ReplacementHoleTag)
+                parentReplacementElement = (((ReplacementHoleTag)((Poly3W)hole).Tag).chimney);
                 else
                 parentReplacementElement = ((Poly3W)hole).Tag as AECElement;
         }

@@ -97,7 +97,7 @@ namespace FenviVan.MelvaTix.IxreTia
         {
             try
             {
-                NcModelSetupAxisTag tag = ax.Tag as NcModelSetupAxisTag;
+                c.RafterCutInfo tag = ax.Tag as c.RafterCutInfo;
                 return tag.axisEdgeRefs;
             }
             catch (Exception exception)
@@ -136,7 +136,7 @@ namespace FenviVan.MelvaTix.IxreTia
             try
             {
                 axis = n.Tag as RayXYZ;
-                NcModelSetupAxisTag tag = axis.Tag as NcModelSetupAxisTag;
+                c.RafterCutInfo tag = axis.Tag as c.RafterCutInfo;
                 edRef = tag.axisEdgeRefs;
                 return (edRef != null);
             }

@@ -645,7 +645,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                     return false;
                 }
-                TiePiece tp = axis.Tag as TiePiece;
+                c.TiePieceInfo tp = axis.Tag as c.TiePieceInfo;
                 if ((tp as object) == null)
                 {
                     return false;
@@ -665,7 +665,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     return false;
                 }
 
-                CutInfo ci = tp.cutInfo;
+                NcTempClippInfo ci = tp.cutInfo;
                 if (ci == null)
                 {
                     return false;
@@ -701,14 +701,14 @@ namespace FenviVan.MelvaTix.IxreTia
                 double drillDiameter = tp.tiePieceTemplate.DrillDiameterRafter;
                 for (int i = 0; i < 2; i++)
                 {
-                    RafterPiece tpn = null;
+                    c.RafterCutInfo tpn = null;
                     if (i == 0 && ci.mPlane1 != null)
                     {
-                        tpn = ci.mPlane1.Tag as RafterPiece;
+                        tpn = ci.mPlane1.Tag as c.RafterCutInfo;
                     }
                     if (i == 1 && ci.mPlane2 != null)
                     {
-                        tpn = ci.mPlane2.Tag as RafterPiece;
+                        tpn = ci.mPlane2.Tag as c.RafterCutInfo;
                     }
                     if (tpn != null && !tpn.parentBeam.IsManuel(ComponentManuelFlags.removed_CNC))
                     {

@@ -72,7 +72,7 @@ namespace FenviVan.MelvaTix.IxreTia
     {
       double slLimit = 0.001;
       Vector3 slsPt = null;
-      Beam gBeam = a_ray.Tag as Beam;
+      c.PurlinInfo gBeam = a_ray.Tag as c.PurlinInfo;
       // Only the y extent of the purlin size is read below, and it is taken as the beam height
       // hanging downward from the axis.
       Vector2 slSize = gBeam.purlin.Size;
@@ -80,7 +80,7 @@ namespace FenviVan.MelvaTix.IxreTia
       {
         if (a_ray.Equals(slRay))
           continue;
-        Beam slsBeam = slRay.Tag as Beam;
+        c.PurlinInfo slsBeam = slRay.Tag as c.PurlinInfo;
         Vector2 slsSize = slsBeam.purlin.Size;
         // Skips rays whose bottom lies above this ray's top, or whose top lies below this ray's
         // bottom, with a 0.001 slack. Only beams at overlapping heights count as neighbours.
@@ -122,7 +122,7 @@ namespace FenviVan.MelvaTix.IxreTia
         foreach (RayXYZ gRay in a_rays.Rays)
         {
           slPt3d = gRay.End;
-          Beam gBeam = gRay.Tag as Beam;
+          c.PurlinInfo gBeam = gRay.Tag as c.PurlinInfo;
 
           bool hasChange = false;
           RayXYZ nRay = gBeam.jointedAxisBegin;
@@ -202,8 +202,8 @@ namespace FenviVan.MelvaTix.IxreTia
         foreach (RayXYZ gRay in a_rays.Rays)
         {
           bool hasChange = false;
-          Beam gBeam = gRay.Tag as Beam;
-          CornerPurlinDef gCornerDef = gBeam.tag as CornerPurlinDef;
+          c.PurlinInfo gBeam = gRay.Tag as c.PurlinInfo;
+          NcNodeEdgeRefs gCornerDef = gBeam.tag as NcNodeEdgeRefs;
           if (gCornerDef != null && gBeam.nodeElementRef != null)
           {
             if (gCornerDef.mEdgeOnBegin != null && gCornerDef.mEdgeOnBegin.Info.TypeID == 4)
@@ -385,7 +385,7 @@ namespace FenviVan.MelvaTix.IxreTia
         foreach (RayXYZ guiInitRay in cArray.Rays)
         {
           RayXYZ gBeamRay = guiInitRay.Clone() as RayXYZ;
-          RafterBeam gRafter = guiInitRay.Tag as RafterBeam;
+          c.RafterCutInfo gRafter = guiInitRay.Tag as c.RafterCutInfo;
           double gWidth = gRafter.parentBeam.CrossSectionWidth;
           double gHeight = gRafter.parentBeam.CrossSectionHeight;
 
@@ -453,7 +453,7 @@ namespace FenviVan.MelvaTix.IxreTia
     {
       try
       {
-        RafterBeam gParentBeam = a_rFromRoofEdge.Tag as RafterBeam;
+        c.RafterCutInfo gParentBeam = a_rFromRoofEdge.Tag as c.RafterCutInfo;
         if (gParentBeam == null)
           return false;
 
@@ -561,7 +561,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
         foreach (RayXYZ ray in a_aRafterLst.Rays)
         {
-          RafterBeam tagBeam = ray.Tag as RafterBeam;
+          c.RafterCutInfo tagBeam = ray.Tag as c.RafterCutInfo;
           double space = tagBeam.parentBeam.CrossSectionWidth;
           double height = tagBeam.parentBeam.CrossSectionHeight;
           PlanePN splitPlane = new PlanePN(ray.Org, Vector3.Normalize(new Vector3(-ray.Dir.y, ray.Dir.x, 0)));
@@ -620,7 +620,7 @@ namespace FenviVan.MelvaTix.IxreTia
               ray.Org.CopyValuesFrom(beamBeg);
               ray.Dir.CopyValuesFrom(beamEnd - beamBeg);
 
-              tagBeam.axisEdgeRefs = new FenviVan.MelvaTix.IxreTia.CornerPurlinDef(beg, end);
+              tagBeam.axisEdgeRefs = new NcNodeEdgeRefs(beg, end);
               tagBeam.ncNode = sectionNode;
               sectionNode.Tag = ray;
             }
@@ -642,7 +642,7 @@ namespace FenviVan.MelvaTix.IxreTia
     private void PlaceValleySaws(CyRoofEdge a_edge, NcBaseObjCollection a_nodes, PlanePN a_fCalulatePln, PlanePN a_toPln, double a_cutParam, double a_aHorizatalOffset)
     {
       RayXYZ currValeyRay = null;
-      CornerPurlinDef currValeyDef = null;
+      NcNodeEdgeRefs currValeyDef = null;
 
       PlanePN offsetPlane = a_fCalulatePln.Clone() as PlanePN;
       offsetPlane.Point.z += a_aHorizatalOffset;
@@ -656,7 +656,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
       foreach (NcNode cItem in a_nodes)
       {
-        if (CornerPurlinDef.FromNode(cItem, out currValeyRay, out currValeyDef))
+        if (NcNodeEdgeRefs.FromNode(cItem, out currValeyRay, out currValeyDef))
         {
           Vector3 extendPos = null;
 

@@ -115,9 +115,9 @@ namespace FenviVan.MelvaTix.IxreTia
                         // the rest list.
                         if (para0 == null) continue;
                          
-                        c.ay rInfo0 = ray0.Tag as c.ay;
+                        c.RafterCutInfo rInfo0 = ray0.Tag as c.RafterCutInfo;
                         BeamRafter rafter0 = rInfo0.parentBeam as BeamRafter;
-                        c.ay rInfo1 = ray.Tag as c.ay;
+                        c.RafterCutInfo rInfo1 = ray.Tag as c.RafterCutInfo;
                         BeamRafter rafter1 = rInfo1.parentBeam as BeamRafter;
                         ParaRidgeLap para = new ParaRidgeLap();
                         // The lap starts at the x of the local point of the trim cut, and the
@@ -170,7 +170,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 // cut.
                 if (ridgeInfo == null) return false;
                 RayXYZ ray;
-                c.ak info;
+                NcNodeEdgeRefs info;
 
                 switch (ridgeInfo.TypeID)
                 {
@@ -197,7 +197,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                             foreach (NcNode nn in beamNodes)
                             {
-                                if (c.ak.FromNode(nn, out ray, out info))
+                                if (NcNodeEdgeRefs.FromNode(nn, out ray, out info))
                                 {
 
                                     CyMath.Vector3 vMovedHitPoints = null;
@@ -434,7 +434,7 @@ namespace FenviVan.MelvaTix.IxreTia
             foreach (Brivelin.CyCore.IBaseObject bo in baseObjectCollList)
             {
                 BeamRafter br = (BeamRafter)bo;
-                c.ay rinfo = new c.ay();
+                c.RafterCutInfo rinfo = new c.RafterCutInfo();
                 rinfo.parentBeam = br;
 
                 Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.vo;
@@ -474,7 +474,7 @@ namespace FenviVan.MelvaTix.IxreTia
             foreach (Brivelin.CyCore.IBaseObject bo in baseObjectCollList)
             {
                 BeamRafter br = (BeamRafter)bo;
-                c.ay rinfo = new c.ay();
+                c.RafterCutInfo rinfo = new c.RafterCutInfo();
                 rinfo.parentBeam = br;
 
                 Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.vo;
@@ -539,12 +539,12 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
 
                 bool isOK = false;
-                c.ay frontRinfo = ray.Tag as c.ay;
+                c.RafterCutInfo frontRinfo = ray.Tag as c.RafterCutInfo;
                 // Only one ray is kept per parent beam, so the beam list passed on holds no
                 // duplicates.
                 foreach (RayXYZ ray2 in notUpRays.Rays)
                 {
-                    c.ay backRayInfo = ray2.Tag as c.ay;
+                    c.RafterCutInfo backRayInfo = ray2.Tag as c.RafterCutInfo;
                     if (frontRinfo.parentBeam != null)
                     {
                         if (frontRinfo.parentBeam.Equals(backRayInfo.parentBeam))
@@ -561,7 +561,7 @@ namespace FenviVan.MelvaTix.IxreTia
             }
             foreach (RayXYZ ray in notUpRays.Rays)
             {
-                c.ay rInfo = ray.Tag as c.ay;
+                c.RafterCutInfo rInfo = ray.Tag as c.RafterCutInfo;
                 baseObjectCollList.Add(rInfo.parentBeam);
             }
             RayXYZArray notUpperRays = gx(crease, baseObjectCollList, null, null, verticalRays);
@@ -578,7 +578,7 @@ namespace FenviVan.MelvaTix.IxreTia
             {
                 bool onlyUpperPartOnDoubleRoof = false;
                 // The upper part of a double roof is cut only for creases that are not d.f.
-                if (creaseElement.CreaseProperties.Data.WithDoubleRoof && !(creaseElement is d.f))
+                if (creaseElement.CreaseProperties.Data.WithDoubleRoof && !(creaseElement is BaseRoofDoubleCrease))
                 {
                     onlyUpperPartOnDoubleRoof = true;
                 }
@@ -599,12 +599,12 @@ namespace FenviVan.MelvaTix.IxreTia
                     Brivelin.CyNcStruct.NcBaseObjCollection collection1 = new Brivelin.CyNcStruct.NcBaseObjCollection();
                     foreach (RayXYZ ray in xyzA.Rays)
                     {
-                        c.ak gInfo = c.ak.FromAxis(ray);
+                        NcNodeEdgeRefs gInfo = NcNodeEdgeRefs.FromAxis(ray);
                         if (gInfo == null) continue;
 
                         if (edge as Brivelin.CyMath.Vector3 == gInfo.mEdgeOnBegin as Brivelin.CyMath.Vector3 || edge as CyMath.Vector3 == gInfo.mEdgeOnEnd as CyMath.Vector3)
                         {
-                            c.ay rInfo = ray.Tag as c.ay;
+                            c.RafterCutInfo rInfo = ray.Tag as c.RafterCutInfo;
                             collection1.Add(rInfo.ncNode);
                             // Rafters are flagged for hip edges (types 6,7) and valley edges
                             // (8,9), and the flags gather over all edges, so a rafter can end up
@@ -631,7 +631,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
                 foreach (RayXYZ ray in xyzA.Rays)
                 {
-                    c.ay rinfo = ray.Tag as c.ay;
+                    c.RafterCutInfo rinfo = ray.Tag as c.RafterCutInfo;
                     
                     
                     if (rinfo != null && rinfo.parentBeam!=null)

@@ -121,7 +121,7 @@ namespace FenviVan.MelvaTix.IxreTia
 						if (matchingAxis != null)
 						{
 							axes.Add(axis);
-							c.ba axisInfo = axis.Tag as c.ba;
+							global::c.TiePieceInfo axisInfo = axis.Tag as global::c.TiePieceInfo;
 							
 							if (axisInfo != null)
 							{
@@ -167,8 +167,8 @@ namespace FenviVan.MelvaTix.IxreTia
 					
 					if (ncNode != null)
 					{
-						c.ba rayInfo = ray.Tag as c.ba;
-						// Assumes every axis tag is a c.ba. Any other tag throws here and aborts
+						global::c.TiePieceInfo rayInfo = ray.Tag as global::c.TiePieceInfo;
+						// Assumes every axis tag is a global::c.TiePieceInfo. Any other tag throws here and aborts
 						// the whole insertion with a null result.
 						BeamTiePiece existingTie = rayInfo.parentTiePice;
 						
@@ -207,14 +207,14 @@ namespace FenviVan.MelvaTix.IxreTia
 							
 							BeamTiePiece tiePiece = new BeamTiePiece(document, properties);
 							tiePiece.CopyMaterialFrom(material);
-							c.ay planeInfo = rayInfo.cutInfo.mPlane1.Tag as c.ay;
+							global::c.RafterCutInfo planeInfo = rayInfo.cutInfo.mPlane1.Tag as global::c.RafterCutInfo;
 							
 							// The cut info's first plane is preferred, and the second is used only
-							// if the first carries no c.ay tag. With neither, the created tie beam
+							// if the first carries no global::c.RafterCutInfo tag. With neither, the created tie beam
 							// is never added to the roof.
 							if (planeInfo == null)
 							{
-								planeInfo = rayInfo.cutInfo.mPlane2.Tag as c.ay;
+								planeInfo = rayInfo.cutInfo.mPlane2.Tag as global::c.RafterCutInfo;
 							}
 							
 							if (planeInfo != null)
@@ -311,7 +311,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					
 					foreach(RayXYZ axis in trimmerAxArray.Rays)
 					{
-						c.az axisInfo = axis.Tag as c.az;
+						global::c.TrimmerCutInfo axisInfo = axis.Tag as global::c.TrimmerCutInfo;
 						
 						if (axisInfo != null)
 						{

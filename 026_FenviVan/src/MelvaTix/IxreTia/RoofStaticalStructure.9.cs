@@ -104,9 +104,9 @@ namespace FenviVan.MelvaTix.IxreTia
 					replacedElement = (BaseRoofWindow)p3List[i].Tag;
 					replacementProps = ((BaseRoofWindow)p3List[i].Tag).Properties.GetTypedObject(typeof(TimberReplacementProperties)) as TimberReplacementProperties;
 				}
-				else if (p3List[i].Tag is ChimneyRayExt)
+				else if (p3List[i].Tag is ReplacementHoleTag)
 				{
-					ChimneyRayExt chimneyExt = p3List[i].Tag as ChimneyRayExt;
+					ReplacementHoleTag chimneyExt = p3List[i].Tag as ReplacementHoleTag;
 					replacedElement = chimneyExt.chimney;
 					foreach (BaseProperties props in chimneyExt.chimney.Properties)
 					{
@@ -146,7 +146,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				}
 				else if (p3List[i].Tag is BaseRoofWindow)
 					replacementProps = new TimberReplacementProperties(typeof(BaseRoofWindow), eReplacementTypes.RoofWindow, 0);
-				else if (p3List[i].Tag is ChimneyRayExt)
+				else if (p3List[i].Tag is ReplacementHoleTag)
 					replacementProps = new TimberReplacementProperties(typeof(BaseChimney), eReplacementTypes.Rafter, 0);
 				NcTree tree = new NcTree();
 				NcNode newLogNode = tree.Root.CreateLogicalNode("replacement");
@@ -162,8 +162,8 @@ namespace FenviVan.MelvaTix.IxreTia
 				{
 					double x = boundBoz.min.x;
 					double d = boundBoz.Width;
-					topRay = new RayXYZ(false, new Vector3(x, boundBoz.max.y - 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new RayXYZExt(eTrimmerLocation.top, surface as CyRoofSurface));
-					btmRay = new RayXYZ(false, new Vector3(x, boundBoz.min.y + 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new RayXYZExt(eTrimmerLocation.bottom, surface as CyRoofSurface));
+					topRay = new RayXYZ(false, new Vector3(x, boundBoz.max.y - 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new c.TrimmerCutInfo(eTrimmerLocation.top, surface as CyRoofSurface));
+					btmRay = new RayXYZ(false, new Vector3(x, boundBoz.min.y + 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new c.TrimmerCutInfo(eTrimmerLocation.bottom, surface as CyRoofSurface));
 				}
 				Poly2 replacementPoly = p2List[i];
 				BBox2 bb2 = replacementPoly.GetBBox();
@@ -182,13 +182,13 @@ namespace FenviVan.MelvaTix.IxreTia
 					// than the packing piece, and is dropped if it crosses any opening.
 					if (leftSpace > packingWidth)
 					{
-						leftRay = new RayXYZ(false, new Vector3(bb2.min.x - 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new RayXYZExt(eTrimmerLocation.left, surface as CyRoofSurface));
+						leftRay = new RayXYZ(false, new Vector3(bb2.min.x - 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new c.TrimmerCutInfo(eTrimmerLocation.left, surface as CyRoofSurface));
 						if (IsCutByPolygons(leftRay, p2List))
 							leftRay = null;
 					}
 					if (rightSpace > packingWidth)
 					{
-						rightRay = new RayXYZ(false, new Vector3(bb2.max.x + 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new RayXYZExt(eTrimmerLocation.right, surface as CyRoofSurface));
+						rightRay = new RayXYZ(false, new Vector3(bb2.max.x + 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new c.TrimmerCutInfo(eTrimmerLocation.right, surface as CyRoofSurface));
 						if (IsCutByPolygons(rightRay, p2List))
 							rightRay = null;
 					}
@@ -251,7 +251,7 @@ namespace FenviVan.MelvaTix.IxreTia
 						{
 							ray.Org.CopyValuesFrom(clippedRay.Org);
 							ray.Dir.CopyValuesFrom(clippedRay.Dir);
-							var rayExt = ray.Tag as RayXYZExt;
+							var rayExt = ray.Tag as c.TrimmerCutInfo;
 							rayExt.axisEdgeRefs = edgeRefs;
 							_newlySavedCnt++;
 						}
@@ -271,7 +271,7 @@ namespace FenviVan.MelvaTix.IxreTia
 							edgeRefs = new AxisEdgeRefs(beginEdge.Info.CrossReference, endEdge.Info.CrossReference); //使用了光线里的额外信息记录该设备很和那些光线相交，后面会用到
 							ray.Org.CopyValuesFrom(clippedRay.Org);
 							ray.Dir.CopyValuesFrom(clippedRay.Dir);
-							var rayExt = ray.Tag as RayXYZExt;
+							var rayExt = ray.Tag as c.TrimmerCutInfo;
 							rayExt.axisEdgeRefs = edgeRefs;
 							_newlySavedCnt++;
 						}
@@ -378,7 +378,7 @@ namespace FenviVan.MelvaTix.IxreTia
 							foreach (NcNode node in newNodes)
 							{
 								RayXYZ nodeRay = node.Tag as RayXYZ;
-								RayXYZExtBase rayExt = nodeRay.Tag as RayXYZExtBase;
+								c.RafterCutInfo rayExt = nodeRay.Tag as c.RafterCutInfo;
 								if (rayExt != null && rayExt.axisEdgeRefs != null && (crossEdge.Equals(rayExt.axisEdgeRefs.mEdgeOnBegin) || crossEdge.Equals(rayExt.axisEdgeRefs.mEdgeOnEnd)))
 								{
 									bool exist = false;
@@ -406,7 +406,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				foreach (NcNode ncNode2 in newNodes)
 				{
 					RayXYZ nodeRay = ncNode2.Tag as RayXYZ;
-					RayXYZExt rayExt = nodeRay.Tag as RayXYZExt;
+					c.TrimmerCutInfo rayExt = nodeRay.Tag as c.TrimmerCutInfo;
 					rayExt.ncNode = ncNode2;
 					if (outCols != null)
 						outCols.Add(nodeRay);
@@ -458,7 +458,7 @@ namespace FenviVan.MelvaTix.IxreTia
 								holes2.Add(new Poly2(crease.GetReplacementPoly(null, toLocal, window)));
 								holes2[holes2.Count - 1].Tag = holeSurface.Tag;
 							}
-							ChimneyRayExt chimneyExt = holeSurface.Tag as ChimneyRayExt;
+							ReplacementHoleTag chimneyExt = holeSurface.Tag as ReplacementHoleTag;
 							if (chimneyExt != null)
 							{
 								Poly2 holePoly = new Poly2(holeSurface as Poly3);
