@@ -1,21 +1,21 @@
-using System;
 using Brivelin.CyAEC.Elements;
 
 namespace FenviVan.MelvaTix.Elements.Roof
 {
 	/// <summary>
-	/// Marks a hole of a roof surface as the replacement of an element that pierces the roof
-	/// (a chimney): the element and the crease whose surface holds the hole.
+	/// Tag of a hole that a chimney cuts into a roof surface: the chimney and the crease of the
+	/// surface. It marks the hole as a replacement hole, so the trimmers and tie pieces around it
+	/// find the chimney and its timber replacement settings.
 	/// </summary>
 	public class ReplacementHoleTag
 	{
 		public BaseChimney chimney;
-		public AECElement creaseElement;
+		public BaseRoofCrease crease;
 
-		public ReplacementHoleTag(BaseChimney chimney, AECElement creaseElement)
+		public ReplacementHoleTag( BaseChimney chimney, BaseRoofCrease crease )
 		{
 			this.chimney = chimney;
-			this.creaseElement = creaseElement;
+			this.crease = crease;
 		}
 	}
 }
