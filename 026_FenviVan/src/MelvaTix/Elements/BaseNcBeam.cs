@@ -11,14 +11,12 @@ using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyNcStruct.CAM;
 using Brivelin.CySolid;
 using Brivelin.CySolid.Collections;
-using Brivelin.CySolid.CreationTools;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Attributes;
-using Brivelin.CyCore.ColorMaterials;
 using Brivelin.CyVisu;
 using Brivelin.CyAEC.Elements;
 

@@ -11,7 +11,6 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using FenviVan.MelvaTix.DortaRo.V2D;
-using Brivelin.CyCore.Event;
 
 namespace FenviVan.MelvaTix.Stuff
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Brivelin.CyCore;
 
-using FenviVan.MelvaTix.DortaRo.V3D;
 using System.Drawing;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyCore.Graphics2D;

@@ -13,7 +13,6 @@ using Brivelin.CyMath.Collections;
 using Drawing = System.Drawing;
 using Brivelin.PrilaZo;
 using Brivelin.CySolid;
-using Brivelin.CyMath.MeshTools;
 using Brivelin.CyVisu;
 
 using Visu = Brivelin.CyVisu;
@@ -22,7 +21,6 @@ using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyAEC;
 using FenviVan.MelvaTix.Tools;
-using Brivelin.CyCore.DockingWindows;
 using FenviVan.MelvaTix.Elements.Beams;
 
 namespace FenviVan.MelvaTix.Elements.BeamTools
@@ -561,7 +559,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 								beamTriangles = new Triangle3List();
 								foreach (Poly3Ex fPoly in unitBoxPolyList)
 								{
-									Triangle3List fTmp = Visu.Tesselator.Tesselate(fPoly);
+									Triangle3List fTmp = Tesselator.Tesselate(fPoly);
 									if (fTmp != null)
 										beamTriangles.AddRange(fTmp);
 								}
@@ -805,7 +803,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 				Brivelin.CyMath.Collections.Triangle3List beamTriangles = new Triangle3List();
 				foreach (Poly3Ex fPoly in unitBoxPolyList)
 				{
-					Triangle3List fTmp = Visu.Tesselator.Tesselate(fPoly);
+					Triangle3List fTmp = Tesselator.Tesselate(fPoly);
 					if (fTmp != null)
 						beamTriangles.AddRange(fTmp);
 				}

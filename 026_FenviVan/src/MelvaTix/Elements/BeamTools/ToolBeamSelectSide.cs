@@ -4,7 +4,6 @@ using System.Text;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.Sheets;
 using Brivelin.CyCore.Collections;
 
 using Brivelin.CyMath;
@@ -18,7 +17,6 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 
 using FenviVan.MelvaTix.Elements.Beams;
-using FenviVan.MelvaTix.Guides;
 using FenviVan.MelvaTix.Tools;
 
 namespace FenviVan.MelvaTix.Elements.BeamTools

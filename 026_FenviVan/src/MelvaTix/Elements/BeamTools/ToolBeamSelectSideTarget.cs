@@ -4,7 +4,6 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Sheets;
 
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
@@ -14,8 +13,6 @@ using Brivelin.CyNcStruct;
 using Brivelin.CyAEC.Elements;
 
 using FenviVan.MelvaTix.Elements.Beams;
-using FenviVan.MelvaTix.Components;
-using FenviVan.MelvaTix.Guides;
 using FenviVan.MelvaTix.Tools;
 
 namespace FenviVan.MelvaTix.Elements.BeamTools

@@ -6,7 +6,6 @@ using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Interfaces;
 using Brivelin.CyNcStruct;
 using System.Windows.Forms;
 using FenviVan.MelvaTix.Elements.Beams;

@@ -6,7 +6,6 @@ using Brivelin.CyCore.Guides;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Sheets;
 
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
@@ -17,8 +16,6 @@ using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyAEC.Elements;
 
 using FenviVan.MelvaTix.Elements.Beams;
-using FenviVan.MelvaTix.Components;
-using FenviVan.MelvaTix.Guides;
 using FenviVan.MelvaTix.Tools;
 using System.Drawing;
 

@@ -8,8 +8,6 @@ using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
 
 using FenviVan.MelvaTix.Elements.Beams;
-using FenviVan.MelvaTix.Guides;
-using FenviVan.MelvaTix.Components;
 
 namespace FenviVan.MelvaTix.Elements.BeamTools
 {

@@ -10,15 +10,11 @@ using Brivelin.CyGUI;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Interfaces;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
-using Brivelin.CyNcStruct.Extract;
 using Brivelin.PrilaZo;
 using FenviVan.MelvaTix.Tools;
 using FenviVan.MelvaTix.Elements.Beams;
-using Brivelin.CyNcStruct.Extract.Models;
-using Brivelin.CyNcStruct.Extract.Elements;
 using Cursor = Brivelin.CyCore.Cursors.Cursor;
 using Application = Brivelin.CyCore.Application;
 

@@ -9,7 +9,6 @@ using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
-using Brivelin.CyMath.Interfaces;
 using Brivelin.CyNcStruct.Lib3D;
 using FenviVan.MelvaTix.Tools;
 using Cursor = Brivelin.CyCore.Cursors.Cursor;

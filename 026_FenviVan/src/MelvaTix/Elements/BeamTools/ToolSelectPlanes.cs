@@ -7,7 +7,6 @@ using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyNcStruct.Extract.Elements;
 using Brivelin.PrilaZo;
 using System;
 using System.Collections.Generic;

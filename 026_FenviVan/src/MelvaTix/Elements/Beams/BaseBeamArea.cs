@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using CyBase = Brivelin.CyCore.Base;
 using Brivelin.CyRoof;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Collections;

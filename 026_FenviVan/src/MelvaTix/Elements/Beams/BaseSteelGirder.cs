@@ -25,7 +25,6 @@ using Brivelin.CyNcStruct.Lib3D;
 
 using Brivelin.CyNcStruct.Solids;
 using FenviVan.MelvaTix.SteelWork;
-using FenviVan.MelvaTix.Globals;
 
 namespace FenviVan.MelvaTix.Elements.Beams
 {

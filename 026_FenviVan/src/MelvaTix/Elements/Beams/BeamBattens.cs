@@ -25,7 +25,6 @@ using FenviVan.MelvaTix.Tools;
 using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.IxreTia;
 using FenviVan.MelvaTix.GeoTools;
-using FenviVan.MelvaTix.Globals;
 
 namespace FenviVan.MelvaTix.Elements.Beams
 {

@@ -3,10 +3,7 @@ using System.Windows.Forms;
 using Brivelin.CyCore;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
-using Brivelin.CyNcStruct.SpecialPurposes;
-using Brivelin.CyNcStruct.Constructions.Rafter.Segments.Stars;
 
-using Brivelin.CyNcStruct.CAM.Drilling;
 using FenviVan.MelvaTix;
 using FenviVan.MelvaTix.Elements.Beams;
 
