@@ -48,6 +48,12 @@ namespace Brivelin.CyNcStruct
         mCySolid = null;
       }
     }
+
+    /// <summary>The tree object the solid was made for (the name the roof's callers read).</summary>
+    public NcBaseObj mNcRef
+    {
+      get { return owner; }
+    }
   }
 
   /// <summary>The solids of a tree (see NcTree.CreateSolids).</summary>

@@ -5,7 +5,6 @@ using Brivelin.CyCore.Cursors;
 using Brivelin.CyMath;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyGUI.Sketches;
-using Brivelin.CyCore.Localization;
 
 namespace FenviVan.MelvaTix.Tools
 {

@@ -66,7 +66,7 @@ namespace FenviVan.MelvaTix.Elements.Common
                  if(properties==null)
                     return null;
 
-                 FenviVan.MelvaTix.Elements.Beams.BaseNcBeam bBeam=properties.Parent as FenviVan.MelvaTix.Elements.Beams.BaseNcBeam;
+                 FenviVan.MelvaTix.Elements.BaseNcBeam bBeam=properties.Parent as FenviVan.MelvaTix.Elements.BaseNcBeam;
                  if(bBeam==null)
                     return null;
                  return bBeam.multiTool3D as FenviVan.MelvaTix.Elements.BeamTools.ToolBeamBase;

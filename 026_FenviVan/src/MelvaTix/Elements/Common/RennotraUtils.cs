@@ -14,7 +14,6 @@ using Brivelin.CyGUI.Base;
 using FenviVan.MelvaTix.Elements.Beams;
 using Brivelin.CyMath.Collections;
 using Brivelin.PrilaZo.Configuration;
-using Brivelin.CyCore.ViewMap;
 using FenviVan.MelvaTix.Elements.Roof;
 using System.Windows.Forms;
 

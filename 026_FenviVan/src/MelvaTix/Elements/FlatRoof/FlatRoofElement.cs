@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Runtime.Serialization;
 
-using Brivelin.CyAEC.Common;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
@@ -17,8 +16,6 @@ using Brivelin.PrilaZo;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyRoof;
 using Brivelin.CyAEC.Elements.Roof;
-using Brivelin.CyRoof.Elements.CyRoofElement;
-using Brivelin.CyRoof.Common;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.CyGUI.Base;
 

@@ -10,13 +10,10 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Materials;
 
-using FenviVan.MelvaTix.Properties;
-using FenviVan.MelvaTix.BaseElements;
 using FenviVan.MelvaTix.Elements.Common;
 using FenviVan.MelvaTix.Elements.Roof;
 
 
-using Res_MelvaTix = FenviVan.MelvaTix.Properties.Resources;
 
 namespace FenviVan.MelvaTix.Elements.FlatRoof
 {

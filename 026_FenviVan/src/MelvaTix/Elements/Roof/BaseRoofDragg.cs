@@ -308,7 +308,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
             try
             {
                 BFoil foil = theTool.FoilRef;
-                cUndoText undoText = theTool.UndoTextRef;
+                string undoText = theTool.UndoTextRef;
 
                 RoofDraggMainProperties newProps = properties.Clone() as RoofDraggMainProperties;
                 BaseRoofCrease parentCrease = surface.FindParent(typeof(BaseRoofCrease)) as BaseRoofCrease;

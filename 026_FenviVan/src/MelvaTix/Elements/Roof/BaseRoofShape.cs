@@ -3083,7 +3083,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 if (beamEle == null)
                     return;
 
-                NcBough beamBough = beamEle.Bough;
+                NcNode beamBough = beamEle.Bough;
 
                 NcAttribute attr = null;
 

@@ -26,7 +26,6 @@ using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.Elements.Roof.Cladding;
 using FenviVan.MelvaTix.IxreTia;
 using Polygon3 = Brivelin.CyMath.Geo3D.Poly3;
-using Surface = Brivelin.CySolid.Face;
 
 
 

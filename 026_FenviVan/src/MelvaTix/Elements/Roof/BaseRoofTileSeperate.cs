@@ -21,8 +21,6 @@ using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyAEC;
 
-using MathUtil = Brivelin.CyMath.Tools.Vector;
-using GeoTools = Brivelin.CyMath.Tools.Geo3D;
 
 using FenviVan.MelvaTix.Tools;
 using FenviVan.MelvaTix.IxreTia;

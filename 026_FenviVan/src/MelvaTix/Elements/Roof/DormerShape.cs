@@ -24,8 +24,6 @@ using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 using Brivelin.PrilaZo;
 
-using MathUtil = Brivelin.CyMath.Tools.Vector;
-using GeoTools = Brivelin.CyMath.Tools.Geo3D;
 
 using FenviVan.MelvaTix;
 

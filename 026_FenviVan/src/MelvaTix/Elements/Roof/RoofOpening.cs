@@ -10,6 +10,7 @@ using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
+using Brivelin.CyMath.Geo2D;
 using Brivelin.CySolid;
 using Brivelin.PrilaZo;
 using Brivelin.CyVisu.Public;

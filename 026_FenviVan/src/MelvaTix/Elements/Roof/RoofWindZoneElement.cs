@@ -25,7 +25,6 @@ using Brivelin.PrilaZo;
 using System.Windows.Forms;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CySolid;
-using RoofHelper = FenviVan.MelvaTix.Elements.FlatRoof.RoofHelper;
 
 namespace FenviVan.MelvaTix.Elements.Roof
 {

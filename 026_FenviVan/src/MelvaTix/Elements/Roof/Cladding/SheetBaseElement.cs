@@ -267,7 +267,7 @@ namespace FenviVan.MelvaTix.Elements.Roof.Cladding
             BaseRoofSection roofSection = FindParent(typeof(BaseRoofSection)) as BaseRoofSection;
             if (roofSection != null && solids.Count > 0)
             {
-                visu.Tag = new Brivelin.CyNcStruct.Solids.SolidObj(null, null, null, roofSection.SectionProperties.Data);
+                visu.Tag = new Brivelin.CyNcStruct.SolidObj(null, null, null, roofSection.SectionProperties.Data);
             }
             //Metalldach.20110508.end
             return visu;
