@@ -266,7 +266,9 @@ namespace Brivelin.CyCore
         UpdateProperties = AssignProperties, UpdateGeometry = Transform, Local = Move | RotateZ, New = Copy,
         // Names of the opening constructions: a part whose look and properties change, one that
         // may only be deleted.
-        Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete
+        Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete,
+        // Names of the roof elements (026 MelvaTix)
+        ChangeParameters = AssignProperties, CreatedCopy = Copy, Erecting = RotateX, Erecting2 = RotateY, GlobalMaterialIDChanged = AssignProperties, Movability = Move, PositionX = MoveX, PositionY = MoveY, Rotate = RotateZ, Rotate3D = RotateX | RotateY | RotateZ, TransformObj = Transform
     }
 
     /// <summary>
@@ -304,7 +306,9 @@ namespace Brivelin.CyCore
         /// </summary>
         CompatiblePlane = 0x0040,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
-        MODIFICATION_BY_USER = Resize
+        MODIFICATION_BY_USER = Resize,
+        // Names of the roof elements (026 MelvaTix)
+        PositionX = PointTranslation, PositionY = PointTranslation
     }
 
     /// <summary>
@@ -361,7 +365,9 @@ namespace Brivelin.CyCore
         // Names of the opening constructions.
         Drawing = AccumulateUpdates, DrawingOnly = AccumulateUpdates, AllButFoils = All,
         // Names of the plan file exchange.
-        Hatch = WaitCursor, Visual = WaitCursor
+        Hatch = WaitCursor, Visual = WaitCursor,
+        // Names of the roof elements (026 MelvaTix)
+        AsIs = PreserveStatus, EnableCollect = AccumulateUpdates, Refresh = WaitCursor, ViewMan3D = WaitCursor, ViewManPersp = WaitCursor, VisibleOnly = Visible, eDisableOnlyCurrent = WaitCursor
     }
 
     /// <summary>

@@ -17,7 +17,9 @@ namespace Brivelin.CyCore
         /// The snap kind decides which of the point, line and plane members a consumer should read;
         /// the constructor fills only the 2D point.
         /// </summary>
-        public enum SnapType    { Point, Line, Intersection, Plane, ExPoint = Intersection }
+        public enum SnapType    { Point, Line, Intersection, Plane, ExPoint = Intersection,
+ // Names of the roof elements (026 MelvaTix)
+ Edge = Line }
 
         private double
             distance;

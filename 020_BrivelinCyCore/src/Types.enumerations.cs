@@ -9,4 +9,6 @@ ChildInserted=ObjectReferenceAdded,HierarchyChanged=ObjectChanged,Move=ObjectMov
 // Names of the opening constructions: a part put into or taken out of its construction view
 // (by a tool or by undo), a part placed by picked points or moved, a part reshaped or scaled.
 InsertedChild=ObjectDocInserted,InsertedChildDirectly=ObjectUndoInserted,RemovedChild=ObjectDocRemoved,RemovedChildDirectly=ObjectUndoRemoved,
-PointedTranslated=ObjectDocInserted,Translated=ObjectMoved,PointedScaled=ObjectReshaped,Scaled=ObjectTransformed}public enum BoundsIntersectionType{None,Intersection,Enclosure}[System.Flags]public enum CustomViewManFlags{None=0x0000,BaseObjectView=0x0001}[System.Flags]public enum BaseObjectFlags:uint{ComplexRepresentation2D=0x00000001}}
+PointedTranslated=ObjectDocInserted,Translated=ObjectMoved,PointedScaled=ObjectReshaped,Scaled=ObjectTransformed,
+		// Names of the roof elements (026 MelvaTix)
+		ChangeCoordinates = ObjectTransformed, ChangeCoordinatesAdd = ObjectTransformed, ChangeGeometry = ObjectReshaped, Changed = ObjectChanged, ChildUpdate = ObjectChanged, Deleted = ObjectDeleted, Detach = ObjectReferenceDetached, Modify = ObjectChanged, Moved = ObjectMoved, RemoveReference = ObjectReferenceRemoved, Reshaped = ObjectReshaped, Update = ObjectAutoUpdated}public enum BoundsIntersectionType{None,Intersection,Enclosure}[System.Flags]public enum CustomViewManFlags{None=0x0000,BaseObjectView=0x0001}[System.Flags]public enum BaseObjectFlags:uint{ComplexRepresentation2D=0x00000001}}

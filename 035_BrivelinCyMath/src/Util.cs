@@ -42,6 +42,9 @@ namespace Brivelin.CyMath {
         /// <summary>Default 3d geometric epsilon value.</summary>
         public const double GeoEps3D = 0.00001;
 
+        /// <summary>Default epsilon value (the name the roof tools use).</summary>
+        public const double const_epsilon = EpsDefault;
+
         /// <summary>Error value for failed parsing numeric strings.</summary>
         public const double ParseError = 47114711.4711471;
 
@@ -1212,7 +1215,9 @@ namespace Brivelin.CyMath {
             /// </summary>
             EvenOdd = Undefined,
             // Names of the surface editor.
-            clockwise = Clockwise, ClockWise = Clockwise, counterClockwise = CounterClockwise, Unknown = Undefined
+            clockwise = Clockwise, ClockWise = Clockwise, counterClockwise = CounterClockwise, Unknown = Undefined,
+            // Names of the roof elements (026 MelvaTix)
+            FILL_NONZERO = CounterClockwise, FILL_POSITIVE = Clockwise
         }
 
         /// <summary>

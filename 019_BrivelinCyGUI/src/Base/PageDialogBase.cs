@@ -14,7 +14,9 @@ namespace Brivelin.CyGUI.Base
     /// Chooses whether a page dialog shows its pages as a list or as a tree.
     /// </summary>
     public enum PageDialogType { ListDialog, TreeDialog,
-        ListLayout = ListDialog, FramedData = ListDialog, Property = ListDialog, TreeLayout = TreeDialog, TreeView = TreeDialog }
+        ListLayout = ListDialog, FramedData = ListDialog, Property = ListDialog, TreeLayout = TreeDialog, TreeView = TreeDialog,
+        // Names of the roof elements (026 MelvaTix)
+        PageNormal = ListDialog }
     /// <summary>
     /// Chooses which pages or data objects receive a page event; EachDataObjectOnce gives each data
     /// object the event only once.
@@ -32,7 +34,9 @@ namespace Brivelin.CyGUI.Base
         Customized = EachDataObjectOnce, ChildDialog = SelectedPageDataObject,
         Chained = EachDataObjectOnce,
         // Names of the surface editor.
-        DataAcceptOrApply = EachDataObjectOnce }
+        DataAcceptOrApply = EachDataObjectOnce,
+        // Names of the roof elements (026 MelvaTix)
+        Always = EachDataObjectOnce, AlwaysChangeable = EachDataObjectOnce, Never = None, RebuildSelf = EachDataObjectOnce }
     /// <summary>
     /// Grammatical form in which a type name is shown.
     /// </summary>
@@ -46,7 +50,9 @@ namespace Brivelin.CyGUI.Base
         // Names of the constructional parts (walls, openings, ceilings, building tools).
         Lower = Singular,
         // Names of the opening constructions.
-        LongName = Singular, Element = Singular, Capitalize = Singular
+        LongName = Singular, Element = Singular, Capitalize = Singular,
+        // Names of the roof elements (026 MelvaTix)
+        LowerCase = Singular, Neutral = Singular, Proper = Singular, UpperCase = Singular
 }
 
     #region Event Handler

@@ -100,6 +100,8 @@ namespace Brivelin.CyGUI.Base
         ListBoxFill = DialogUpdated, UnloadMe = DataTypeInvalid, UpdateCommit = DataValidated,
         Continue = NoOperation,
         // Names of the plan file export's page.
-        SuccessUpdateData = DataValidated, SuccessDisplayData = DialogUpdated
+        SuccessUpdateData = DataValidated, SuccessDisplayData = DialogUpdated,
+        // Names of the roof elements (026 MelvaTix)
+        DataToForm = DataValidated, NotChanged = NoOperation, NullData = DataTypeInvalid, PageActive = DialogUpdated, PageFinished = DataTypeInvalid, PageSuspend = DataValidated, Refreshed = DialogUpdated, ReturnWithError = NoOperation, Unsuccessful = DataTypeInvalid, eUpdateElements = DataValidated, eUpdateNone = NoOperation, eUpdateWarnings = DialogUpdated
     }
 }

@@ -14,7 +14,9 @@ namespace Brivelin.CyGUI.Drawing
         // Names of the constructional parts (walls, openings, ceilings, building tools).
         FillSolid = Solid, FillGradient = LinearGradient, HatchPattern = Hatch,
         // Name of the opening constructions.
-        BDiagonal = Hatch
+        BDiagonal = Hatch,
+        // Names of the roof elements (026 MelvaTix)
+        Hollow = Empty, NoFill = Empty, eNone = Empty
 }
 
     #endregion

@@ -17,7 +17,9 @@ namespace Brivelin.CyCore.Graphics2D
     // Names the 2D tools and property pages use for the shapes.
     Rectangle = Rect, Polygon = Poly, Concave = Poly, RectangleWithTriangleWall = Poly, Enclosed = Poly,
     PointsClosed = Poly, Circular = Circle, CircleFilledBorder = Circle, Ellipsoidal = Ellipse, Filled = Ellipse,
-    Pie = Arc, PolyLine = Arc
+    Pie = Arc, PolyLine = Arc,
+    // Names of the roof elements (026 MelvaTix)
+    Solid = Poly
   }
 
   public enum PointDrawingType

@@ -50,7 +50,9 @@ namespace Brivelin.CyCore.Tools
 			// Names of the opening tools: the element could not be made.
 			Error = Failed, Crash = Failed,
 			// The wall tool waits for its next point: it stays.
-			Wait = GoOn
+			Wait = GoOn,
+			// Names of the roof elements (026 MelvaTix)
+			Return = Done, running = GoOn
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -78,7 +80,9 @@ namespace Brivelin.CyCore.Tools
         // Name of the split wall tool.
         ClosesPrevious = Exclusive,
 			// Names of the opening construction tools.
-			HasToBeFirst = Exclusive, Terminator = Exclusive
+			HasToBeFirst = Exclusive, Terminator = Exclusive,
+			// Names of the roof elements (026 MelvaTix)
+			Single = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
@@ -97,7 +101,9 @@ namespace Brivelin.CyCore.Tools
 			CanBeFinishedByKey = 16,
 			Sequenced = 32,
 			/// <summary>The tool may show a quick access toolbar.</summary>
-			MayCreateQuickAccessToolbar = 64
+			MayCreateQuickAccessToolbar = 64,
+			// Names of the roof elements (026 MelvaTix)
+			inputMask = None, selectable = None
 		}
 
 		protected Document document;

@@ -212,7 +212,9 @@ namespace Brivelin.CyCore.UndoRedo
             Delete = Deleted,
             // Names of the constructional parts (walls, openings, ceilings, building tools).
             ElementChange = Changed, Construction = Changed, Sumup = Replace, Add = Inserted, Remove = Deleted, RedoOn = Inserted,
-            UndoRedo = Changed, ExecFunction = Changed
+            UndoRedo = Changed, ExecFunction = Changed,
+            // Names of the roof elements (026 MelvaTix)
+            AddObject = Inserted, CreateRepeated = Inserted, Update = Changed
         }
 
         /// <summary>

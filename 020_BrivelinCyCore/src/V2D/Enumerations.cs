@@ -63,7 +63,9 @@ namespace Brivelin.CyCore.V2D
     SELECT_INDEPENDENT  = Visible | Selectable,
     NO_SNAP             = None,
     SelectableByBody    = Selectable,
-    GenericPoly         = Default
+    GenericPoly         = Default,
+    // Names of the roof elements (026 MelvaTix)
+    AllFlags = Default, all = Default, Cut = Visible, DeleteSource = None, Groupable = Selectable, Hatch = Visible, Highlightable = Selectable, Hoverable = Selectable, Ignore = None, LayeredOutline = Visible, Modifiable = Selectable, Mutable = Default, OnLayer = Visible, SmoothJunction = None, Solid = Visible
   }
 
   /// <summary>

@@ -15,7 +15,9 @@ namespace Brivelin.CyMath.Geo2D
 			Intersection, Union, Difference, Xor,
 			And = Intersection, ctUnion = Union, AndNot = Difference,
 			eIntersection = Intersection, eUnion = Union, eDifference = Difference,
-			Insection = Intersection
+			Insection = Intersection,
+			// Names of the roof elements (026 MelvaTix)
+			ctDifference = Difference, ctIntersection = Intersection
 		}
 
 		/// <summary>Decimal places the coordinates are rounded to while clipping.</summary>

@@ -379,7 +379,9 @@ namespace Brivelin.CyAEC.Elements
 			/// <summary>The clear opening.</summary>
 			Inner,
 			// The outlines a plan export takes: the glass, the frame and the hole in the wall.
-			Glass = Inner, Frame = Inner, Hole = Inner
+			Glass = Inner, Frame = Inner, Hole = Inner,
+			// Names of the roof elements (026 MelvaTix)
+			BaseRoofWindowShapePoly3 = Inner
 		}
 
 		/// <summary>

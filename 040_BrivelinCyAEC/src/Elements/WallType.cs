@@ -21,6 +21,8 @@ namespace Brivelin.CyAEC.Elements
 		Shape = 9,
 		// Names of the constructional parts (walls, openings, ceilings, building tools).
 		Bearer = UnderBeam, BearingOuterWall = Outer, OuterBeam = UnderBeam, InnerBeam = UpstandBeam, NonBearingWall = NotCarryingInner,
-		InnerFur = LightWeight
+		InnerFur = LightWeight,
+		// Names of the roof elements (026 MelvaTix)
+		Standard = Outer
 	}
 }

@@ -31,7 +31,9 @@ namespace FenviVan.MelvaTix.Tools
         beamTwoPoints = 1024,
         noRubberBand = 2048,
         roofUnderCursor = 4096,
-        crossWireBox = 8192
+        crossWireBox = 8192,
+        // Names of the roof elements (026 MelvaTix)
+        none = 0, guideLine = 16384
     }
     #endregion
 

@@ -56,6 +56,8 @@ namespace Brivelin.CyNcStruct
 		INTERSECT = eIntersection,
 		SCHNITT = eIntersection,
 		ePart = eIntersection,
+		// Names of the roof elements (026 MelvaTix)
+		eSub = eDifference
 	}
 
 	public enum eNcGenLevelType
@@ -94,5 +96,7 @@ namespace Brivelin.CyNcStruct
 		// No fixed page: the feature takes the page of the edge or outer face it is put on.
 		eEdge = eNULL,
 		eExternal6Sides = eNULL,
+		// Names of the roof elements (026 MelvaTix)
+		CrossSectionRef = eFront, ePlatte = eTop, eUnterEndeEnum = eBottom
 	}
 }

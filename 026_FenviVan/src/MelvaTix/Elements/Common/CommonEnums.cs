@@ -17,7 +17,9 @@ namespace FenviVan.MelvaTix.Elements.Common
         transformed = 8,
         copied = 16,
         removed_CNC = 32,
-        roofAutoPlaced = 64
+        roofAutoPlaced = 64,
+        // Names of the roof elements (026 MelvaTix)
+        none = 0
     }
 
     public enum eWallOrientation
