@@ -142,14 +142,6 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// The crease of the dormer under the given point, or null.
-		/// </summary>
-		public virtual RoofCrease GetRoofCreaseAtPos(CyMath.Vector3 pos)
-		{
-			return null;
-		}
-
-		/// <summary>
 		/// The element of the roof that holds the given section, or null.
 		/// </summary>
 		public virtual AECElement GetSectionElement(RoofSection parentSection)
@@ -160,7 +152,7 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// Sets the dormer's sections' parent (the dormer's properties).
 		/// </summary>
-		public virtual void RoofsectionsSetParent()
+		public override void RoofsectionsSetParent()
 		{
 			DormerBaseProperties props = DormerProperties;
 			if (props == null)
@@ -193,14 +185,6 @@ namespace Brivelin.CyAEC.Elements
 			if (addChild)
 				sectionElement.AddChildElement(this, false);
 			return true;
-		}
-
-		/// <summary>
-		/// The dormer's solids; false when none could be made.
-		/// </summary>
-		protected virtual bool CreateSolids()
-		{
-			return RebuildSurfaces(true);
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)

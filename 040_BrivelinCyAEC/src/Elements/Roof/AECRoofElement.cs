@@ -14,7 +14,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 	/// their roof properties and give its surfaces to the views and the timber parts.
 	/// </summary>
 	[Serializable]
-	public abstract class AECRoofElement : AECElement
+	public abstract partial class AECRoofElement : AECElement
 	{
 		/// <summary>
 		/// The computed roof; null until the surfaces are built, and not stored (it is computed

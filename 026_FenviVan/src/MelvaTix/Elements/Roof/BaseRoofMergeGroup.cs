@@ -23,6 +23,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
   using Brivelin.CySolid;
   using Brivelin.CySolid.Collections;
   using Brivelin.PrilaZo;
+  using ResourceHelper = FenviVan.MelvaTix.ResourceHelper;
 
   /// <summary>
   /// Base class for roof definitions
