@@ -100,6 +100,10 @@ namespace Brivelin.CyGUI.Base
         ListBoxFill = DialogUpdated, UnloadMe = DataTypeInvalid, UpdateCommit = DataValidated,
         Continue = NoOperation,
         // Names of the plan file export's page.
-        SuccessUpdateData = DataValidated, SuccessDisplayData = DialogUpdated
+        SuccessUpdateData = DataValidated, SuccessDisplayData = DialogUpdated,
+        // Names of the roof list pages and the roof side copy dialog.
+        NoValidationNeeded = NoOperation, NoValidationPossible = NoOperation, UpdateOK = DialogUpdated,
+        ValidationOK = DataValidated, RequestAccepted = DataValidated, ThisDialogIsShown = DataValidated,
+        WasCanceled = NoOperation
     }
 }

@@ -5,7 +5,7 @@ namespace Brivelin.CyGUI.Drawing
     /// <summary>
     /// Empty means no line is drawn; PenStyle sets the dash pattern.
     /// </summary>
-    public enum LineStyle { Empty, Solid, Filled, None = Empty, Thin = Solid }
+    public enum LineStyle { Empty, Solid, Filled, None = Empty, Thin = Solid, NormalLine = Solid }
 
     public enum PenStyle { Solid, Dash, Dot, DashDot, DashDotDot }
 

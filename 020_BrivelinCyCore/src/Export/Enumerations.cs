@@ -21,6 +21,9 @@ namespace Brivelin.CyCore.Export
     // Names of the item list: the data or export file could not be opened, the user cancelled.
     FileOpenError = PrintErrorExportFile,
     UserAbort = UserAborted,
+    // names of the roof lists' exports
+    Cancelled = UserAborted, UserDialogCancel = UserAborted, CancelledMakingReport = UserAborted,
+    InvalidArg = AppError, WrongDataType = AppError, UnknownError = PrintErrorUnKnown,
   }
 
   public enum ExportMode

@@ -77,6 +77,7 @@ namespace Brivelin.CyNcStruct.CAM
             automatic   = 0,        // under 90 Degree is concave, over, it is convex
             concave     = 1,        // from side you can see a "v"
             convex      = 2,        // from from side you can see a "^"
+            eV_Auto     = automatic,
         }
 
         /// <summary>

@@ -50,7 +50,9 @@ namespace Brivelin.CyMath.Geo2D
             CollinearIntersection = Outside,
             // The names the roof parts test for lines that do not meet (parallel or too short).
             NoIntersect = None, eNotIntersect = None, DontIntersect = None, eNoIntersection = None,
-            NotExist = None, Intersection_NoIntersection = None, eLi_no = None
+            NotExist = None, Intersection_NoIntersection = None, eLi_no = None,
+            // The roof section's names: the crease line meets the line on both segments, or beyond them.
+            eCoincident = InsideBoth, eCollinear = Outside
         }
 
         #endregion

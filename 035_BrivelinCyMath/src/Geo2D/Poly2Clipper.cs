@@ -15,7 +15,9 @@ namespace Brivelin.CyMath.Geo2D
 			Intersection, Union, Difference, Xor,
 			And = Intersection, ctUnion = Union, AndNot = Difference,
 			eIntersection = Intersection, eUnion = Union, eDifference = Difference,
-			Insection = Intersection
+			Insection = Intersection,
+			// names of the roof's timber parts
+			Intersect = Intersection, ctIntersection = Intersection, Diffrence = Difference, Minus = Difference
 		}
 
 		/// <summary>Decimal places the coordinates are rounded to while clipping.</summary>

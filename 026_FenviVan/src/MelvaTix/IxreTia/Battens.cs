@@ -6,7 +6,6 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.MatlScrt;
 
 namespace FenviVan.MelvaTix.IxreTia
 {

@@ -5,16 +5,12 @@ using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
-using Brivelin.CyMath.Units;
 using Brivelin.CyNcStruct;
-using Brivelin.CyNcStruct.Lib2D;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyRoof;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.CyGUI.Base;
-using Brivelin.PrilaZo.Plugin;
-using Brivelin.CyMath.Interfaces;
 
 namespace FenviVan.MelvaTix.IxreTia
 {

@@ -14,6 +14,7 @@ namespace FenviVan.MelvaTix.IxreTia
     using System.Collections.Generic;
     using System.Drawing;
     using System.Windows.Forms;
+    using ResourceHelper = FenviVan.MelvaTix.ResourceHelper;
 
     /// <summary>
     /// Collects timber parts per storey: each roof becomes its own part, and all other members are

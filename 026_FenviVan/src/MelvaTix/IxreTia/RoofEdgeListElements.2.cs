@@ -9,9 +9,7 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyCore.Collections;
-using FenviVan.MelvaTix.Elements.AECRoot;
 using FenviVan.MelvaTix.Elements.Roof;
-using FenviVan.MelvaTix.Elements.Stories;
 using Brivelin.CyNcStruct.PartsList;
 
 namespace FenviVan.MelvaTix.IxreTia

@@ -8,8 +8,6 @@ using Brivelin.CyCore.Export;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements.Roof;
 using FenviVan.MelvaTix.Elements.Roof;
-using Brivelin.CyGUI.Dialogs;
-using Brivelin.CyGUI.UserControls;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyRoof;
 using Brivelin.CyMath;

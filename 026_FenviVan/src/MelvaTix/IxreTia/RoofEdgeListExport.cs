@@ -5,15 +5,11 @@ using Brivelin.PrilaZo;
 using Brivelin.CyMath;
 
 using Brivelin.CyCore;
-using Brivelin.CyCore.Objects;
 using Brivelin.CyCore.Export;
 
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.Lists;
 using Brivelin.CyAEC.Materials;
-using Brivelin.CyAEC.Export.Net.Exportdefinition;
-using Brivelin.CyAEC.Export.Net.Documents;
 
 namespace FenviVan.MelvaTix.IxreTia
 {

@@ -8,7 +8,6 @@ using Brivelin.PrilaZo;
 using Brivelin.CyAEC;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyGUI.Layout;
 
 namespace FenviVan.MelvaTix.IxreTia
 {

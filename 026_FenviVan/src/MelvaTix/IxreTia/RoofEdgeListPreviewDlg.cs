@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 using Brivelin.CyVisu;
-using Brivelin.CyVisu.Rend;
 
 namespace FenviVan.MelvaTix.IxreTia
 {

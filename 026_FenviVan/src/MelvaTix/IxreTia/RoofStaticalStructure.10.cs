@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Model;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
 using Brivelin.CyNcStruct;

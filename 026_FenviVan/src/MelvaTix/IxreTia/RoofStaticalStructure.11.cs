@@ -6,40 +6,25 @@ using System.Xml.Serialization;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyAEC;
-using Brivelin.CyCore.Data;
 using FenviVan.MiviLio.NcStruct.CAM.Drilling;
 using FenviVan.MiviLio.NcStruct.CAM.Birdmouths;
-using Brivelin.CyCore.Adm;
-using Brivelin.CyCore.Adm.Device;
-using Brivelin.CyAEC.Adm;
-using FenviVan.Nc.NC;
 using Brivelin.CyNcStruct;
-using FenviVan.MiviLio.NcStruct.CAM.Bolting;
 using Brivelin.CyNcStruct.Lib3D;
-using FenviVan.Nc;
 using FenviVan.MelvaTix.Elements.Beams;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MiviLio.NcStruct.CAM.Marking;
-using FenviVan.MiviLio.Database;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using FenviVan.MiviLio.Construction.Rules.Common.Bolting;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyCore.Licensing;
 using Brivelin.PrilaZo;
 
-using Brivelin.IO;
-using FenviVan.NcGCode.Operations;
-using Brivelin.CyNcStruct.IO.FileFormats.CAD;
-using FenviVan.MiviLio.NcStruct.CAM.Milling;
-using FenviVan.MiviLio.NcStruct.CAM.Nomarking;
 using FenviVan.MelvaTix.Elements.Common;
 using Infragistics.Win.UltraWinEditors;
 using Brivelin.CyVisu;
-using Brivelin.CyMath.DataTypes;
 
 namespace FenviVan.MelvaTix.IxreTia
 {

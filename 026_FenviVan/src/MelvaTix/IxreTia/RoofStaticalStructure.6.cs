@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
-using Brivelin.CyCore.Elements;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyMath;

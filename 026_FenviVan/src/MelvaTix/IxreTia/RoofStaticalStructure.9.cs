@@ -13,8 +13,6 @@ using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
-using FenviVan.MelvaTix.Elements.Ceilings;
-using FenviVan.MelvaTix.Elements.Windows;
 using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.Elements.Beams;
 using Brivelin.CySolid;
@@ -211,7 +209,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				foreach (RayXYZ ray in linesList.Rays)
 				{
 					Vector3List intersections = new Vector3List();
-					AxisEdgeRefs edgeRefs = null;
+					NcNodeEdgeRefs edgeRefs = null;
 					foreach (RayXYZ edgeRay in lineAry.Rays)
 					{
 						Vector3 point = RayXYZ.InterSectionTwoLines(ray, edgeRay, 1e-08);
@@ -234,14 +232,14 @@ namespace FenviVan.MelvaTix.IxreTia
 						{
 							RayXYZ endRay = intersections[0].Tag as RayXYZ;
 							CyRoofEdge endEdge = endRay.Tag as CyRoofEdge;
-							edgeRefs = new AxisEdgeRefs(null, endEdge.Info.CrossReference);
+							edgeRefs = new NcNodeEdgeRefs(null, endEdge.Info.CrossReference);
 							clippedRay = new RayXYZ(ray.Org, intersections[0]);
 						}
 						else
 						{
 							RayXYZ beginRay = intersections[0].Tag as RayXYZ;
 							CyRoofEdge beginEdge = beginRay.Tag as CyRoofEdge;
-							edgeRefs = new AxisEdgeRefs(beginEdge.Info.CrossReference, null);
+							edgeRefs = new NcNodeEdgeRefs(beginEdge.Info.CrossReference, null);
 							clippedRay = new RayXYZ(intersections[0], ray.End);
 						}
 						// A clipped piece of 0.3 or less is dropped and the ray keeps its
@@ -268,7 +266,7 @@ namespace FenviVan.MelvaTix.IxreTia
 							// The edge references stored on the ray extension are read again after
 							// the transform to world coordinates, to find which crossing edges the
 							// new trimmers touch and add trimmings there.
-							edgeRefs = new AxisEdgeRefs(beginEdge.Info.CrossReference, endEdge.Info.CrossReference); //使用了光线里的额外信息记录该设备很和那些光线相交，后面会用到
+							edgeRefs = new NcNodeEdgeRefs(beginEdge.Info.CrossReference, endEdge.Info.CrossReference); //使用了光线里的额外信息记录该设备很和那些光线相交，后面会用到
 							ray.Org.CopyValuesFrom(clippedRay.Org);
 							ray.Dir.CopyValuesFrom(clippedRay.Dir);
 							var rayExt = ray.Tag as c.TrimmerCutInfo;

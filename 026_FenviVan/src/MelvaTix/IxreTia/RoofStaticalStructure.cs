@@ -16,7 +16,6 @@ using Brivelin.CyMath.Geo3D;
 using Brivelin.PrilaZo;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Kernel;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyAEC.Elements;
@@ -24,19 +23,13 @@ using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.CAM;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyRoof;
-using Common.Core;
-using FenviVan.MelvaTix.Elements.Shapes;
 using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.Elements;
-using FenviVan.MelvaTix.StructuralElements;
 using FenviVan.MelvaTix.GeoTools;
-using FenviVan.MelvaTix.Elements.BIMFinishings;
-using Com.Brivelin.Cyrise;
-using FenviVan.MelvaTix.GUITools.Controls;
 
 namespace FenviVan.MelvaTix.IxreTia
 {
-    public class RoofStaticalStructure
+    public partial class RoofStaticalStructure
     {
         protected AECRoofElement roof = null;
 
@@ -65,7 +58,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     return null;
 
                 Matrix34 mPurAxis = Crease.GetPurAxisMatrix( purlin, crease.CreaseProperties.Data ) * mWorld;
-                StructVrfStaticalPurlinType type = new StructVrfStaticalPurlinType( typ, mPurAxis, purlin, crease, index );
+                c.PurlinInfo type = new c.PurlinInfo( typ, mPurAxis, purlin, crease, index );
                 RayXYZ ray = new RayXYZ( false, mPurAxis.Origin, mPurAxis.MultNormalNotNormalize( new Vector3( length, 0, 0 ) ), type );
                 return ray;
         }
@@ -172,7 +165,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     mAxisPurlinLoc = Matrix34.Translation( 0, -purlin.Size.x, 0 ) *
                         Matrix34.FromTwoPoints( rayCenterLocal.Org, rayCenterLocal.End ) *
                         Matrix34.Translation(0,0, mWorld.Origin.z);
-                StructVrfStaticalPurlinType type = new StructVrfStaticalPurlinType(
+                c.PurlinInfo type = new c.PurlinInfo(
                     3, mAxisPurlinLoc, purlin, baseCrease );
                 purlin.ParentCrease = (RoofCrease)crease;
                 type.IsInsideSurface = true;
@@ -193,7 +186,7 @@ namespace FenviVan.MelvaTix.IxreTia
             // Compruebo primero que interseca con la cresta
             try
             {
-                StructVrfStaticalPurlinType typePurlin = ray.Tag as StructVrfStaticalPurlinType;
+                c.PurlinInfo typePurlin = ray.Tag as c.PurlinInfo;
                 bool lsIntCumbreras = FindCompleteIntersections( ray, listBaseSurface, ref pointsList, typePurlin.crease );
                 if ( lsIntCumbreras )
                     return true;
@@ -377,7 +370,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 foreach ( RayXYZ ray in purlinRaysArray.Rays )
                 {
-                    StructVrfStaticalPurlinType typePurlinRay = ray.Tag as StructVrfStaticalPurlinType;
+                    c.PurlinInfo typePurlinRay = ray.Tag as c.PurlinInfo;
                     typePurlinRay.jointedAxisBegin = (typePurlinRay.jointedAxisEnd = null );
                     Vector2 localSizePurlin = typePurlinRay.purlin.Size;
                     double lastLambda = ray.Dir.Length;
@@ -385,7 +378,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     {
                         if ( ray.Equals( purlinRay ) )
                             continue;
-                        StructVrfStaticalPurlinType  purlinType = purlinRay.Tag as StructVrfStaticalPurlinType;
+                        c.PurlinInfo  purlinType = purlinRay.Tag as c.PurlinInfo;
                         Vector2 auxLocalSizePurlin = purlinType.purlin.Size;
                         if ( purlinRay.Org.z - auxLocalSizePurlin.y > ray.Org.z - tolrRaysParalelDist ||
                              purlinRay.Org.z + tolrRaysParalelDist < ray.Org.z- localSizePurlin.y)
@@ -410,7 +403,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         double latLength2Loc = lastLambda- distRayIntPoint;
                         Vector3 vectorLong = null;
                         CyRoofEdge crease = null;
-                        StructVrfStructExtremeType extremeType = typePurlinRay.tag as StructVrfStructExtremeType;
+                        NcNodeEdgeRefs extremeType = typePurlinRay.tag as NcNodeEdgeRefs;
                         if ( extremeType != null )
                         {
                             if ( latLength2Loc > latLength1Loc )
@@ -591,7 +584,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 RayXYZArray rayList = new RayXYZArray();
                 foreach ( RayXYZ ray in purlinRaysArray.Rays )
                 {
-                    StructVrfStaticalPurlinType type = ray.Tag as StructVrfStaticalPurlinType;
+                    c.PurlinInfo type = ray.Tag as c.PurlinInfo;
                     if ( type.typ == 3 )
                         continue;
                     Vector3 dirNorm = Vector3.Normalize( ray.Dir ) * 10.0;
@@ -623,7 +616,7 @@ namespace FenviVan.MelvaTix.IxreTia
                             purlinRay.Org.z  ) );
                         ray.Org = vi1;
                         ray.Dir = vi2 - vi1;
-                        type.tag = new StructVrfStructExtremeType( edge1, edge2 );
+                        type.tag = new NcNodeEdgeRefs( edge1, edge2 );
 
                         SetLengthLinesInvolved( true, edge1, ray );
                         SetLengthLinesInvolved( false, edge2, ray );
@@ -640,8 +633,8 @@ namespace FenviVan.MelvaTix.IxreTia
                         edge1 = auxPoints[k].Tag as CyRoofEdge;
                         edge2 = auxPoints[k+1].Tag as CyRoofEdge;
 
-                        StructVrfStaticalPurlinType type2 = new StructVrfStaticalPurlinType( type );
-                        type2.tag = new StructVrfStructExtremeType( edge1, edge2 );
+                        c.PurlinInfo type2 = new c.PurlinInfo( type );
+                        type2.tag = new NcNodeEdgeRefs( edge1, edge2 );
 
                         RayXYZ ray2 = new RayXYZ( true, vi1, vi2, type2 );
 

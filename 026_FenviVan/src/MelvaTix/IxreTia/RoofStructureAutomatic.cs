@@ -8,7 +8,6 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyAEC.Collections;
-using Brivelin.CyAEC.Properties;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.PrilaZo;

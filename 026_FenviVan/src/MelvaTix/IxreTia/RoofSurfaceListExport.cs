@@ -3,7 +3,6 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Export;
 using Brivelin.CyGUI;
-using Brivelin.CyGUI.Dialogs;
 using Brivelin.CyMath;
 using Brivelin.CyVisu;
 

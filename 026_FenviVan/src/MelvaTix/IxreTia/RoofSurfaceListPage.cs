@@ -4,14 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Brivelin.CyCore;
-using Brivelin.CyGeoBase;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyCore.CyDialogEditors;
-using Brivelin.CyGUI.CySelection;
-using Brivelin.CyGeoBase.Geometries;
-using Brivelin.MelvaTix.IxreTia;
-using Brivelin.MelvaTix.IxreTia.Geo3D;
 using Brivelin.CyRoof;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyGUI.Base;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Collections;
 using Infragistics.Win.UltraWinListView;
 
-using Brivelin.CyGUI.CySelection;
 using Brivelin.CyCore;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
@@ -13,7 +12,6 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyRoof;
-using Brivelin.MelvaTix.IxreTia;
 using CyMath = Brivelin.CyMath;
 
 

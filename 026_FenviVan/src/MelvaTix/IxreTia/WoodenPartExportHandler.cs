@@ -15,7 +15,6 @@ using Brivelin.CyNcStruct.PartsList;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Export;
 using Brivelin.CyNcStruct.Solids;
-using FenviVan.MelvaTix.Stories;
 using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.Elements.Beams;
 

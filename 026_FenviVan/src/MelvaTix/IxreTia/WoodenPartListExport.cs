@@ -7,13 +7,11 @@ using Brivelin.PrilaZo;
 using Brivelin.CyCore;
 using Brivelin.CyAEC;
 using Brivelin.CyGUI.Base;
-using Brivelin.CyVisu.Rend;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.PartsList;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Export;
 using FenviVan.MelvaTix.Elements.Beams;
-using FenviVan.MelvaTix.Stories;
 
 namespace FenviVan.MelvaTix.IxreTia
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Brivelin.CyRoof.Convert;
 using Brivelin.CyRoof;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyMath;

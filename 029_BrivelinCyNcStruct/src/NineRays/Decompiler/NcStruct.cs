@@ -28,6 +28,8 @@ namespace Brivelin.CyNcStruct
 		eLeftMiddle = 7,
 		eRightMiddle = 8,
 		eCenterBottom = eBottomMiddle,
+		// the roof's timber parts: Mitte the centre, O1 and ePostureOfCutTopFace the middle of the top face
+		Mitte = eCenter, O1 = eTopMiddle, ePostureOfCutTopFace = eTopMiddle,
 	}
 
 	/// <summary>
@@ -94,5 +96,7 @@ namespace Brivelin.CyNcStruct
 		// No fixed page: the feature takes the page of the edge or outer face it is put on.
 		eEdge = eNULL,
 		eExternal6Sides = eNULL,
+		// the roof's timber parts: the page of the axis, the top face of the piece
+		Axe = eCenter, PIECE_TOP = eTop,
 	}
 }

@@ -8,8 +8,6 @@ using Brivelin.CyGUI.Drawing;
 using FenviVan.MelvaTix;
 using FenviVan.MelvaTix.Tools;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyAEC.SectionPair;
-using Brivelin.CyAEC.Roof;
 using Brivelin.PrilaZo;
 using Brivelin.CyAEC.Elements.Roof;
 

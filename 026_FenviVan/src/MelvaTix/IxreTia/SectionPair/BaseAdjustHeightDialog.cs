@@ -5,7 +5,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Brivelin.CyGUI.Drawing;
-using Brivelin.CyAEC.SectionPair;
 
 
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using FenviVan.MelvaTix.Elements.Roof;
-using FenviVan.MelvaTix.UI.Dialogs.RoofInteraction;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyCore;
