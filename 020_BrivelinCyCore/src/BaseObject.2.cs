@@ -266,7 +266,12 @@ namespace Brivelin.CyCore
         UpdateProperties = AssignProperties, UpdateGeometry = Transform, Local = Move | RotateZ, New = Copy,
         // Names of the opening constructions: a part whose look and properties change, one that
         // may only be deleted.
-        Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete
+        Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete,
+        // Names of the beams and beam tools (FenviVan).
+        MOVE = Move, DELETE = Delete, COPY = Copy, PASTE = Copy, MODIFY_GEOM = Transform, MODIFY_COMPONENT_PROPERTIES = AssignProperties,
+        MODIFY_TEXTURE = AssignProperties, Rotate = RotateX | RotateY | RotateZ, DragNDrop = Move, Select = selection, Scale = Transform, POINT = Transform,
+        Translations = Move, Resize = Transform, AppliedData = AssignProperties, DataModified = AssignProperties, VisuMaterials = AssignProperties,
+        PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform
     }
 
     /// <summary>
@@ -361,7 +366,9 @@ namespace Brivelin.CyCore
         // Names of the opening constructions.
         Drawing = AccumulateUpdates, DrawingOnly = AccumulateUpdates, AllButFoils = All,
         // Names of the plan file exchange.
-        Hatch = WaitCursor, Visual = WaitCursor
+        Hatch = WaitCursor, Visual = WaitCursor,
+        // Names of the beams and beam tools (FenviVan).
+        selectionCounter = WaitCursor, Insert = WaitCursor, SetCursorStyle0 = WaitCursor
     }
 
     /// <summary>

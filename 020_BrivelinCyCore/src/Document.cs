@@ -55,7 +55,9 @@ namespace Brivelin.CyCore
 			/// <summary>Names of the opening constructions: parts built without an undo entry item.</summary>
 			SilentForced = None,
 			/// <summary>Names of the plan file import: an element added, alone or with its parent element.</summary>
-			AddedElement = CreateItem, AddedElementToFather = CreateItem
+			AddedElement = CreateItem, AddedElementToFather = CreateItem,
+			// Names of the beams and beam tools (FenviVan).
+			Enable = CreateItem, Create = CreateItem, eAdd = CreateItem
 };
 		#endregion
 

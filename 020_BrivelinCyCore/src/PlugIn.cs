@@ -486,7 +486,9 @@ namespace Brivelin.CyCore
         WantUpdatedHdcRenderContext = InvalidateView, UR_MOVED = DrawCursor, CursorChange = DrawCursor, ANYTHING = InvalidateView,
         TriggerEvent = InvalidateView, ContentsChanged = RedrawAllObjects, TransferPoint = DrawCursor, Undefined = InvalidateView,
         ToolInit = DrawCursor, MousePos = DrawCursor, Show = InvalidateView, ANY = InvalidateView, VIEWMAN_ADD_OR_REMOVE = RedrawAllObjects,
-        changeData = RedrawAllObjects
+        changeData = RedrawAllObjects,
+        // Names of the beams and beam tools (FenviVan).
+        None = DrawCursor, InteractiveDrawing = DrawCursor
     }
 
     /// <summary>

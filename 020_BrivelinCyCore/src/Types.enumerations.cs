@@ -9,4 +9,13 @@ ChildInserted=ObjectReferenceAdded,HierarchyChanged=ObjectChanged,Move=ObjectMov
 // Names of the opening constructions: a part put into or taken out of its construction view
 // (by a tool or by undo), a part placed by picked points or moved, a part reshaped or scaled.
 InsertedChild=ObjectDocInserted,InsertedChildDirectly=ObjectUndoInserted,RemovedChild=ObjectDocRemoved,RemovedChildDirectly=ObjectUndoRemoved,
-PointedTranslated=ObjectDocInserted,Translated=ObjectMoved,PointedScaled=ObjectReshaped,Scaled=ObjectTransformed}public enum BoundsIntersectionType{None,Intersection,Enclosure}[System.Flags]public enum CustomViewManFlags{None=0x0000,BaseObjectView=0x0001}[System.Flags]public enum BaseObjectFlags:uint{ComplexRepresentation2D=0x00000001}}
+PointedTranslated=ObjectDocInserted,Translated=ObjectMoved,PointedScaled=ObjectReshaped,Scaled=ObjectTransformed,
+// Names of the beams and beam tools (FenviVan): changes the document hands on, and some the beams only
+// tell each other (a name, a group, a line style, the properties not yet taken over, before a move).
+PropertiesChanged=ObjectChanged,ObjectModified=ObjectChanged,Modify=ObjectChanged,eModify=ObjectChanged,Aggregation=ObjectChanged,
+InActiveDocument=ObjectDocRemoved,GeometryChanged=ObjectTransformed,Geometric=ObjectTransformed,ReferenceMoved=ObjectMoved,Dropped=ObjectMoved,ePostMove=ObjectMoved,
+TransformChanged=ObjectFinalizedTransform,RowAdded=ObjectReferenceAdded,ParentSet=ObjectReferenceAdded,RowDeleted=ObjectReferenceRemoved,Segregation=ObjectReferenceRemoved,
+ObjectCreationFinished=ObjectDocInserted,Added=ObjectDocInserted,AggregationCompleted=ObjectFinalizedUpdate,ChildDataModified=ObjectAutoUpdated,CreationCanceled=ObjectUndoRemoved,
+eMutation=ObjectReshaped,
+NameChanged=200,UncommittedProps=201,InGroupAdded=202,InGroupRemoved=203,LineTypeChanged=204,LineWidthChanged=205,ePreMove=206
+}public enum BoundsIntersectionType{None,Intersection,Enclosure}[System.Flags]public enum CustomViewManFlags{None=0x0000,BaseObjectView=0x0001}[System.Flags]public enum BaseObjectFlags:uint{ComplexRepresentation2D=0x00000001}}

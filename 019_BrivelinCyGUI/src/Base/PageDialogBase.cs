@@ -46,7 +46,12 @@ namespace Brivelin.CyGUI.Base
         // Names of the constructional parts (walls, openings, ceilings, building tools).
         Lower = Singular,
         // Names of the opening constructions.
-        LongName = Singular, Element = Singular, Capitalize = Singular
+        LongName = Singular, Element = Singular, Capitalize = Singular,
+        // Names of the beams and beam tools (FenviVan).
+        eStandard = Singular, ePlural = Plural, eLowcase = Genitive, SINGULAR = Singular, PLURAL = Plural, SingularLower = Genitive, PluralLower = Plural,
+        InsensativeProperName = Singular, SensativeProperName = Plural, LowerCase = Genitive, FirstLetterUpper = Singular, AllLetterLower = Plural, AllLetterUpper = Genitive,
+        German = Genitive, Dative = Genitive, DescriptionSingular = Singular, TypePlural = Plural,
+        SingularIntiallyCapitalized = Singular, PluralIntiallyCapitalized = Plural, SingularNotCaptialized = Genitive
 }
 
     #region Event Handler

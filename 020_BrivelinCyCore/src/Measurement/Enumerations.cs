@@ -56,7 +56,9 @@ namespace Brivelin.CyCore.Measurement
     Height2               = 0x004,
     CumulativeAuto        = 0x005,
     CumulativeNPoints     = 0x006,
-    Angle                 = 0x007
+    Angle                 = 0x007,
+    // Names of the beams and beam tools (FenviVan).
+    Length = Single, Elevation = Height1
   }
 
   /// <summary>

@@ -50,7 +50,9 @@ namespace Brivelin.CyCore.Tools
 			// Names of the opening tools: the element could not be made.
 			Error = Failed, Crash = Failed,
 			// The wall tool waits for its next point: it stays.
-			Wait = GoOn
+			Wait = GoOn,
+			// Names of the beams and beam tools (FenviVan).
+			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -97,7 +99,9 @@ namespace Brivelin.CyCore.Tools
 			CanBeFinishedByKey = 16,
 			Sequenced = 32,
 			/// <summary>The tool may show a quick access toolbar.</summary>
-			MayCreateQuickAccessToolbar = 64
+			MayCreateQuickAccessToolbar = 64,
+			// Names of the beam tools (FenviVan): flags of no further behaviour here.
+			autoOpaque = None, inputMask = None, selectable = None, sameViewMap = None
 		}
 
 		protected Document document;

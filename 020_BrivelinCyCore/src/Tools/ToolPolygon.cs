@@ -36,7 +36,9 @@ namespace Brivelin.CyCore.Tools
             // Names of the surface editor.
             PolyLine = Open,
             // Names of the constructional parts (walls, openings, ceilings, building tools).
-            Surface = Closed
+            Surface = Closed,
+            // Names of the beams and beam tools (FenviVan).
+            normal = Open
         }
 
         #endregion

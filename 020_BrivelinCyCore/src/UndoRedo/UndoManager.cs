@@ -212,7 +212,9 @@ namespace Brivelin.CyCore.UndoRedo
             Delete = Deleted,
             // Names of the constructional parts (walls, openings, ceilings, building tools).
             ElementChange = Changed, Construction = Changed, Sumup = Replace, Add = Inserted, Remove = Deleted, RedoOn = Inserted,
-            UndoRedo = Changed, ExecFunction = Changed
+            UndoRedo = Changed, ExecFunction = Changed,
+            // Names of the beams and beam tools (FenviVan).
+            COMMON = Changed, CREATE = Inserted, ObjectChanged = Changed, Modified = Changed, Edit = Changed, Change = Changed, New = Inserted, Row = Inserted, eFinish = Changed
         }
 
         /// <summary>

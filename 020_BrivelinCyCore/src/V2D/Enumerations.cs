@@ -63,7 +63,9 @@ namespace Brivelin.CyCore.V2D
     SELECT_INDEPENDENT  = Visible | Selectable,
     NO_SNAP             = None,
     SelectableByBody    = Selectable,
-    GenericPoly         = Default
+    GenericPoly         = Default,
+    // Names of the beams and beam tools (FenviVan).
+    DontTransformStyle = None, DontUseTransformAlgorithms = None, CanBreakLines = None, CanJoinLines = None, CanSnapLine = Snapable, DEFAULT = Default
   }
 
   /// <summary>

@@ -31,7 +31,9 @@ namespace FenviVan.MelvaTix.Tools
         beamTwoPoints = 1024,
         noRubberBand = 2048,
         roofUnderCursor = 4096,
-        crossWireBox = 8192
+        crossWireBox = 8192,
+        // No part of the cursor drawn (the beam tools' reset).
+        None = 0
     }
     #endregion
 

@@ -29,7 +29,7 @@ namespace FenviVan.MelvaTix.Tools {
 	/// (finish, activate, deactivate, data received) is passed on to a plugin event, and an error
 	/// is logged when no handler is attached.
 	/// </summary>
-	public class ToolNestable : Tool {
+	public partial class ToolNestable : Tool {
 
 		public event OnFinishEventHandler      onFinish;
 		public event OnActivateEventHandler    onActivate;
@@ -358,7 +358,7 @@ namespace FenviVan.MelvaTix.Tools {
 		/// </summary>
 		/// <param name="a"></param>
 		/// <returns></returns>
-		internal Vector3 GetRealCurrentPoint(double a) {
+		internal Vector3 SnapOnCurrentView(double a) {
 
 			SnapInfo mySnapInfo=snapInfo;
 

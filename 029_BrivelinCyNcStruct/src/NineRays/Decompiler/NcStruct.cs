@@ -28,6 +28,9 @@ namespace Brivelin.CyNcStruct
 		eLeftMiddle = 7,
 		eRightMiddle = 8,
 		eCenterBottom = eBottomMiddle,
+		// The names the beams of FenviVan use: the centre of the section (its axis), the middle of its top (a hip or valley on its roof edge), the middle of its base.
+		centralAxis = eCenter, Horizontal = eCenter, eHorizontal = eCenter, aisYPosM = eCenter, Undefined = eCenter, FromDir = eCenter,
+		AP_XLZ = eTopMiddle, MidOfBase = eBottomMiddle, Bottom = eBottomMiddle,
 	}
 
 	/// <summary>
@@ -94,5 +97,8 @@ namespace Brivelin.CyNcStruct
 		// No fixed page: the feature takes the page of the edge or outer face it is put on.
 		eEdge = eNULL,
 		eExternal6Sides = eNULL,
+		// The names the beams of FenviVan use: the four long sides (the table side the top), the beam's own frame.
+		LeftSide = eLeft, Rightside = eRight, BottomSide = eBottom, TableSide = eTop, TOP = eTop, NONE = eNULL,
+		Orig = eCenter, ePos = eCenter, eMax = eCenter, eRefPageTypx = eCenter,
 	}
 }

@@ -42,7 +42,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
     }
 
     //---------------------------------------------------------------------------
-    internal override void M()
+    internal override void UpdateCursorFromSelection()
     {CursorBeamSelect curBSel = Cursor as CursorBeamSelect;
 
       if (curBSel == null)

@@ -37,7 +37,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
         /// Rebuilds the cursor's target list from the current selection so the preview matches it;
         /// does nothing when the cursor is not a CursorBeamSelect.
         /// </summary>
-        internal override void RenewCursorBeamSelect()
+        internal override void UpdateCursorFromSelection()
         {
             CursorBeamSelect cursorBeamSelect = Cursor as CursorBeamSelect;
             if (cursorBeamSelect == null) return;

@@ -48,7 +48,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
     }
 
     //---------------------------------------------------------------------------
-    internal override void M()
+    internal override void UpdateCursorFromSelection()
     {CursorBeamSelect curBSel = Cursor as CursorBeamSelect;
 
       if (curBSel == null)
@@ -249,7 +249,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
       FireOnSelectedObject(this, new ToolEventSenderArgs(pln));
 
       // The cursor display is refreshed only after the selected-object event has fired.
-      M();
+      UpdateCursorFromSelection();
 
       return Result.eaten;
     }

@@ -53,7 +53,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
     }
 
     //---------------------------------------------------------------------------
-    internal override void M()
+    internal override void UpdateCursorFromSelection()
     {
       CursorBeamSelect curBSel = Cursor as CursorBeamSelect;
 

@@ -24,7 +24,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
     /// Nested tool that collects every beam crossed by a two-point line, plus any beam directly
     /// under either click.
     /// </summary>
-    class ToolBeamsOnLine : ToolNestable
+    class ToolBeamSelectLine : ToolNestable
     {
         public bool isDone;
 
@@ -32,7 +32,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
         public BaseObjectCollList selectedObj = new BaseObjectCollList();
         public string statusText = "No ToolBeamsOnLine-Status!";
 
-        public ToolBeamsOnLine(Document doc, BFoil foil, string undoText, Cursor cursor)
+        public ToolBeamSelectLine(Document doc, BFoil foil, string undoText, Cursor cursor)
             : base(doc, foil, undoText, cursor, null)
         {
             try

@@ -47,7 +47,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
     public enum eBeamCutType
     {
         CutBeam = 0,
-        CutAlongBeam
+        CutAlongBeam,
+        // The trim cut is the cut across the beam.
+        TrimCut = CutBeam
     }
 
     #endregion

@@ -17,7 +17,9 @@ namespace FenviVan.MelvaTix.Elements.Common
         transformed = 8,
         copied = 16,
         removed_CNC = 32,
-        roofAutoPlaced = 64
+        roofAutoPlaced = 64,
+        // A beam of an area placed or changed by hand.
+        MANUEL_BEAM = geometrical
     }
 
     public enum eWallOrientation

@@ -35,7 +35,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
     {
         RoofWindow = 0,
         Rafter,
-        TiePiece
+        TiePiece,
+        // No replacement (the beams' check for a replacement of no kind).
+        None = -1
     }
 
     #endregion
