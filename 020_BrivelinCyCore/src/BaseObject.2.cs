@@ -268,7 +268,12 @@ namespace Brivelin.CyCore
         // may only be deleted.
         Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete,
         // Names of the roof elements (026 MelvaTix)
-        ChangeParameters = AssignProperties, CreatedCopy = Copy, Erecting = RotateX, Erecting2 = RotateY, GlobalMaterialIDChanged = AssignProperties, Movability = Move, PositionX = MoveX, PositionY = MoveY, Rotate = RotateZ, Rotate3D = RotateX | RotateY | RotateZ, TransformObj = Transform
+        ChangeParameters = AssignProperties, CreatedCopy = Copy, Erecting = RotateX, Erecting2 = RotateY, GlobalMaterialIDChanged = AssignProperties, Movability = Move, PositionX = MoveX, PositionY = MoveY, Rotate = RotateZ, Rotate3D = RotateX | RotateY | RotateZ, TransformObj = Transform,
+        // Names of the beams and beam tools (FenviVan).
+        MOVE = Move, DELETE = Delete, COPY = Copy, PASTE = Copy, MODIFY_GEOM = Transform, MODIFY_COMPONENT_PROPERTIES = AssignProperties,
+        MODIFY_TEXTURE = AssignProperties, DragNDrop = Move, Select = selection, Scale = Transform, POINT = Transform,
+        Translations = Move, Resize = Transform, AppliedData = AssignProperties, DataModified = AssignProperties, VisuMaterials = AssignProperties,
+        PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform
     }
 
     /// <summary>
@@ -367,7 +372,9 @@ namespace Brivelin.CyCore
         // Names of the plan file exchange.
         Hatch = WaitCursor, Visual = WaitCursor,
         // Names of the roof elements (026 MelvaTix)
-        AsIs = PreserveStatus, EnableCollect = AccumulateUpdates, Refresh = WaitCursor, ViewMan3D = WaitCursor, ViewManPersp = WaitCursor, VisibleOnly = Visible, eDisableOnlyCurrent = WaitCursor
+        AsIs = PreserveStatus, EnableCollect = AccumulateUpdates, Refresh = WaitCursor, ViewMan3D = WaitCursor, ViewManPersp = WaitCursor, VisibleOnly = Visible, eDisableOnlyCurrent = WaitCursor,
+        // Names of the beams and beam tools (FenviVan).
+        selectionCounter = WaitCursor, Insert = WaitCursor, SetCursorStyle0 = WaitCursor
     }
 
     /// <summary>

@@ -488,7 +488,9 @@ namespace Brivelin.CyCore
         ToolInit = DrawCursor, MousePos = DrawCursor, Show = InvalidateView, ANY = InvalidateView, VIEWMAN_ADD_OR_REMOVE = RedrawAllObjects,
         changeData = RedrawAllObjects,
         // Names of the roof elements (026 MelvaTix)
-        MouseMove = DrawCursor, Other = InvalidateView, ToolAction = DrawCursor
+        MouseMove = DrawCursor, Other = InvalidateView, ToolAction = DrawCursor,
+        // Names of the beams and beam tools (FenviVan).
+        None = DrawCursor, InteractiveDrawing = DrawCursor
     }
 
     /// <summary>

@@ -102,6 +102,10 @@ namespace Brivelin.CyGUI.Base
         // Names of the plan file export's page.
         SuccessUpdateData = DataValidated, SuccessDisplayData = DialogUpdated,
         // Names of the roof elements (026 MelvaTix)
-        DataToForm = DataValidated, NotChanged = NoOperation, NullData = DataTypeInvalid, PageActive = DialogUpdated, PageFinished = DataTypeInvalid, PageSuspend = DataValidated, Refreshed = DialogUpdated, ReturnWithError = NoOperation, Unsuccessful = DataTypeInvalid, eUpdateElements = DataValidated, eUpdateNone = NoOperation, eUpdateWarnings = DialogUpdated
+        DataToForm = DataValidated, NotChanged = NoOperation, NullData = DataTypeInvalid, PageActive = DialogUpdated, PageFinished = DataTypeInvalid, PageSuspend = DataValidated, Refreshed = DialogUpdated, ReturnWithError = NoOperation, Unsuccessful = DataTypeInvalid, eUpdateElements = DataValidated, eUpdateNone = NoOperation, eUpdateWarnings = DialogUpdated,
+        // Names of the roof list pages and the roof side copy dialog.
+        NoValidationNeeded = NoOperation, NoValidationPossible = NoOperation, UpdateOK = DialogUpdated,
+        ValidationOK = DataValidated, RequestAccepted = DataValidated, ThisDialogIsShown = DataValidated,
+        WasCanceled = NoOperation
     }
 }

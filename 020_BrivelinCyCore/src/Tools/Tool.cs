@@ -52,7 +52,9 @@ namespace Brivelin.CyCore.Tools
 			// The wall tool waits for its next point: it stays.
 			Wait = GoOn,
 			// Names of the roof elements (026 MelvaTix)
-			Return = Done, running = GoOn
+			Return = Done, running = GoOn,
+			// Names of the beams and beam tools (FenviVan).
+			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -103,7 +105,9 @@ namespace Brivelin.CyCore.Tools
 			/// <summary>The tool may show a quick access toolbar.</summary>
 			MayCreateQuickAccessToolbar = 64,
 			// Names of the roof elements (026 MelvaTix)
-			inputMask = None, selectable = None
+			inputMask = None, selectable = None,
+			// Names of the beam tools (FenviVan): flags of no further behaviour here.
+			autoOpaque = None, sameViewMap = None
 		}
 
 		protected Document document;

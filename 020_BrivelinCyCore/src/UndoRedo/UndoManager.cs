@@ -214,7 +214,9 @@ namespace Brivelin.CyCore.UndoRedo
             ElementChange = Changed, Construction = Changed, Sumup = Replace, Add = Inserted, Remove = Deleted, RedoOn = Inserted,
             UndoRedo = Changed, ExecFunction = Changed,
             // Names of the roof elements (026 MelvaTix)
-            AddObject = Inserted, CreateRepeated = Inserted, Update = Changed
+            AddObject = Inserted, CreateRepeated = Inserted, Update = Changed,
+            // Names of the beams and beam tools (FenviVan).
+            COMMON = Changed, CREATE = Inserted, ObjectChanged = Changed, Modified = Changed, Edit = Changed, Change = Changed, New = Inserted, Row = Inserted, eFinish = Changed
         }
 
         /// <summary>

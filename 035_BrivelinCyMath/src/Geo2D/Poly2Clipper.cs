@@ -17,7 +17,9 @@ namespace Brivelin.CyMath.Geo2D
 			eIntersection = Intersection, eUnion = Union, eDifference = Difference,
 			Insection = Intersection,
 			// Names of the roof elements (026 MelvaTix)
-			ctDifference = Difference, ctIntersection = Intersection
+			ctDifference = Difference, ctIntersection = Intersection,
+			// names of the roof's timber parts
+			Intersect = Intersection, Diffrence = Difference, Minus = Difference
 		}
 
 		/// <summary>Decimal places the coordinates are rounded to while clipping.</summary>

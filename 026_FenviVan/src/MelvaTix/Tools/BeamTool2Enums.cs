@@ -33,7 +33,9 @@ namespace FenviVan.MelvaTix.Tools
         roofUnderCursor = 4096,
         crossWireBox = 8192,
         // Names of the roof elements (026 MelvaTix)
-        none = 0, guideLine = 16384
+        none = 0, guideLine = 16384,
+        // No part of the cursor drawn (the beam tools' reset).
+        None = 0
     }
     #endregion
 
