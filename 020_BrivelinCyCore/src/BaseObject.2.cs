@@ -272,8 +272,15 @@ namespace Brivelin.CyCore
         // Names of the opening constructions: a part whose look and properties change, one that
         // may only be deleted.
         Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete,
-        // Names of the start wizard's outline tool: its look and its turn in the plan.
-        Appearance = AssignProperties, Rotate = RotateZ
+        // Name of the start wizard's outline tool: its look.
+        Appearance = AssignProperties,
+        // Names of the roof elements (026 MelvaTix)
+        ChangeParameters = AssignProperties, CreatedCopy = Copy, Erecting = RotateX, Erecting2 = RotateY, GlobalMaterialIDChanged = AssignProperties, Movability = Move, PositionX = MoveX, PositionY = MoveY, Rotate = RotateZ, Rotate3D = RotateX | RotateY | RotateZ, TransformObj = Transform,
+        // Names of the beams and beam tools (FenviVan).
+        MOVE = Move, DELETE = Delete, COPY = Copy, PASTE = Copy, MODIFY_GEOM = Transform, MODIFY_COMPONENT_PROPERTIES = AssignProperties,
+        MODIFY_TEXTURE = AssignProperties, DragNDrop = Move, Select = selection, Scale = Transform, POINT = Transform,
+        Translations = Move, Resize = Transform, AppliedData = AssignProperties, DataModified = AssignProperties, VisuMaterials = AssignProperties,
+        PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform
     }
 
     /// <summary>
@@ -311,7 +318,9 @@ namespace Brivelin.CyCore
         /// </summary>
         CompatiblePlane = 0x0040,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
-        MODIFICATION_BY_USER = Resize
+        MODIFICATION_BY_USER = Resize,
+        // Names of the roof elements (026 MelvaTix)
+        PositionX = PointTranslation, PositionY = PointTranslation
     }
 
     /// <summary>
@@ -370,7 +379,11 @@ namespace Brivelin.CyCore
         // Names of the plan file exchange.
         Hatch = WaitCursor, Visual = WaitCursor,
         // Names of the quantities and the start wizard.
-        EnableToggleViewsIfPossible = WaitCursor, DisableForAllStories = WaitCursor, Calibrate = WaitCursor
+        EnableToggleViewsIfPossible = WaitCursor, DisableForAllStories = WaitCursor, Calibrate = WaitCursor,
+        // Names of the roof elements (026 MelvaTix)
+        AsIs = PreserveStatus, EnableCollect = AccumulateUpdates, Refresh = WaitCursor, ViewMan3D = WaitCursor, ViewManPersp = WaitCursor, VisibleOnly = Visible, eDisableOnlyCurrent = WaitCursor,
+        // Names of the beams and beam tools (FenviVan).
+        selectionCounter = WaitCursor, Insert = WaitCursor, SetCursorStyle0 = WaitCursor
     }
 
     /// <summary>

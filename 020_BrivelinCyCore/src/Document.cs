@@ -57,7 +57,9 @@ namespace Brivelin.CyCore
 			/// <summary>Names of the plan file import: an element added, alone or with its parent element.</summary>
 			AddedElement = CreateItem, AddedElementToFather = CreateItem,
 			/// <summary>Name of the start wizard: the item joins the entry the wizard opened.</summary>
-			Calibrate = CreateItem
+			Calibrate = CreateItem,
+			// Names of the beams and beam tools (FenviVan).
+			Enable = CreateItem, Create = CreateItem, eAdd = CreateItem
 };
 		#endregion
 

@@ -102,6 +102,12 @@ namespace Brivelin.CyGUI.Base
         // Names of the plan file export's page.
         SuccessUpdateData = DataValidated, SuccessDisplayData = DialogUpdated,
         // Names of the room book page and the start wizard's roof page.
-        All = DialogUpdated, FromPageToDialogData = DataValidated, FromDialogDataToPage = DialogUpdated
+        All = DialogUpdated, FromPageToDialogData = DataValidated, FromDialogDataToPage = DialogUpdated,
+        // Names of the roof elements (026 MelvaTix)
+        DataToForm = DataValidated, NotChanged = NoOperation, NullData = DataTypeInvalid, PageActive = DialogUpdated, PageFinished = DataTypeInvalid, PageSuspend = DataValidated, Refreshed = DialogUpdated, ReturnWithError = NoOperation, Unsuccessful = DataTypeInvalid, eUpdateElements = DataValidated, eUpdateNone = NoOperation, eUpdateWarnings = DialogUpdated,
+        // Names of the roof list pages and the roof side copy dialog.
+        NoValidationNeeded = NoOperation, NoValidationPossible = NoOperation, UpdateOK = DialogUpdated,
+        ValidationOK = DataValidated, RequestAccepted = DataValidated, ThisDialogIsShown = DataValidated,
+        WasCanceled = NoOperation
     }
 }

@@ -24,6 +24,9 @@ namespace Brivelin.CyCore.Export
     // Names of the room books and the quantity survey: no building model or no report data to
     // export; the user declined the export file.
     ConnectionFailed = NoData, Failed = NoData, UserCancel = UserAborted,
+    // names of the roof lists' exports
+    Cancelled = UserAborted, UserDialogCancel = UserAborted, CancelledMakingReport = UserAborted,
+    InvalidArg = AppError, WrongDataType = AppError, UnknownError = PrintErrorUnKnown,
   }
 
   public enum ExportMode

@@ -36,7 +36,11 @@ namespace Brivelin.CyCore.Tools
             // Names of the surface editor.
             PolyLine = Open,
             // Names of the constructional parts (walls, openings, ceilings, building tools).
-            Surface = Closed
+            Surface = Closed,
+            // Names of the roof elements (026 MelvaTix)
+            Rect = Closed,
+            // Names of the beams and beam tools (FenviVan).
+            normal = Open
         }
 
         #endregion

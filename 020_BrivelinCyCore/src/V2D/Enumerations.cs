@@ -65,7 +65,11 @@ namespace Brivelin.CyCore.V2D
     SelectableByBody    = Selectable,
     GenericPoly         = Default,
     // Name of the quantities' overlays.
-    Snappable           = Snapable
+    Snappable           = Snapable,
+    // Names of the roof elements (026 MelvaTix)
+    AllFlags = Default, all = Default, Cut = Visible, DeleteSource = None, Groupable = Selectable, Hatch = Visible, Highlightable = Selectable, Hoverable = Selectable, Ignore = None, LayeredOutline = Visible, Modifiable = Selectable, Mutable = Default, OnLayer = Visible, SmoothJunction = None, Solid = Visible,
+    // Names of the beams and beam tools (FenviVan).
+    DontTransformStyle = None, DontUseTransformAlgorithms = None, CanBreakLines = None, CanJoinLines = None, CanSnapLine = Snapable, DEFAULT = Default
   }
 
   /// <summary>

@@ -22,16 +22,6 @@ namespace Brivelin.CyAEC.Elements
 			Lateral = Surface
 		}
 
-		public double Width
-		{
-			get { return ChimneyProps.Width; }
-		}
-
-		public double Depth
-		{
-			get { return ChimneyProps.Depth; }
-		}
-
 		public double Height
 		{
 			get { return ChimneyProps.Height; }

@@ -13,8 +13,6 @@ using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
-using FenviVan.MelvaTix.Elements.Ceilings;
-using FenviVan.MelvaTix.Elements.Windows;
 using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.Elements.Beams;
 using Brivelin.CySolid;
@@ -104,9 +102,9 @@ namespace FenviVan.MelvaTix.IxreTia
 					replacedElement = (BaseRoofWindow)p3List[i].Tag;
 					replacementProps = ((BaseRoofWindow)p3List[i].Tag).Properties.GetTypedObject(typeof(TimberReplacementProperties)) as TimberReplacementProperties;
 				}
-				else if (p3List[i].Tag is ChimneyRayExt)
+				else if (p3List[i].Tag is ReplacementHoleTag)
 				{
-					ChimneyRayExt chimneyExt = p3List[i].Tag as ChimneyRayExt;
+					ReplacementHoleTag chimneyExt = p3List[i].Tag as ReplacementHoleTag;
 					replacedElement = chimneyExt.chimney;
 					foreach (BaseProperties props in chimneyExt.chimney.Properties)
 					{
@@ -146,7 +144,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				}
 				else if (p3List[i].Tag is BaseRoofWindow)
 					replacementProps = new TimberReplacementProperties(typeof(BaseRoofWindow), eReplacementTypes.RoofWindow, 0);
-				else if (p3List[i].Tag is ChimneyRayExt)
+				else if (p3List[i].Tag is ReplacementHoleTag)
 					replacementProps = new TimberReplacementProperties(typeof(BaseChimney), eReplacementTypes.Rafter, 0);
 				NcTree tree = new NcTree();
 				NcNode newLogNode = tree.Root.CreateLogicalNode("replacement");
@@ -162,8 +160,8 @@ namespace FenviVan.MelvaTix.IxreTia
 				{
 					double x = boundBoz.min.x;
 					double d = boundBoz.Width;
-					topRay = new RayXYZ(false, new Vector3(x, boundBoz.max.y - 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new RayXYZExt(eTrimmerLocation.top, surface as CyRoofSurface));
-					btmRay = new RayXYZ(false, new Vector3(x, boundBoz.min.y + 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new RayXYZExt(eTrimmerLocation.bottom, surface as CyRoofSurface));
+					topRay = new RayXYZ(false, new Vector3(x, boundBoz.max.y - 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new c.TrimmerCutInfo(eTrimmerLocation.top, surface as CyRoofSurface));
+					btmRay = new RayXYZ(false, new Vector3(x, boundBoz.min.y + 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new c.TrimmerCutInfo(eTrimmerLocation.bottom, surface as CyRoofSurface));
 				}
 				Poly2 replacementPoly = p2List[i];
 				BBox2 bb2 = replacementPoly.GetBBox();
@@ -182,13 +180,13 @@ namespace FenviVan.MelvaTix.IxreTia
 					// than the packing piece, and is dropped if it crosses any opening.
 					if (leftSpace > packingWidth)
 					{
-						leftRay = new RayXYZ(false, new Vector3(bb2.min.x - 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new RayXYZExt(eTrimmerLocation.left, surface as CyRoofSurface));
+						leftRay = new RayXYZ(false, new Vector3(bb2.min.x - 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new c.TrimmerCutInfo(eTrimmerLocation.left, surface as CyRoofSurface));
 						if (IsCutByPolygons(leftRay, p2List))
 							leftRay = null;
 					}
 					if (rightSpace > packingWidth)
 					{
-						rightRay = new RayXYZ(false, new Vector3(bb2.max.x + 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new RayXYZExt(eTrimmerLocation.right, surface as CyRoofSurface));
+						rightRay = new RayXYZ(false, new Vector3(bb2.max.x + 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new c.TrimmerCutInfo(eTrimmerLocation.right, surface as CyRoofSurface));
 						if (IsCutByPolygons(rightRay, p2List))
 							rightRay = null;
 					}
@@ -211,7 +209,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				foreach (RayXYZ ray in linesList.Rays)
 				{
 					Vector3List intersections = new Vector3List();
-					AxisEdgeRefs edgeRefs = null;
+					NcNodeEdgeRefs edgeRefs = null;
 					foreach (RayXYZ edgeRay in lineAry.Rays)
 					{
 						Vector3 point = RayXYZ.InterSectionTwoLines(ray, edgeRay, 1e-08);
@@ -234,14 +232,14 @@ namespace FenviVan.MelvaTix.IxreTia
 						{
 							RayXYZ endRay = intersections[0].Tag as RayXYZ;
 							CyRoofEdge endEdge = endRay.Tag as CyRoofEdge;
-							edgeRefs = new AxisEdgeRefs(null, endEdge.Info.CrossReference);
+							edgeRefs = new NcNodeEdgeRefs(null, endEdge.Info.CrossReference);
 							clippedRay = new RayXYZ(ray.Org, intersections[0]);
 						}
 						else
 						{
 							RayXYZ beginRay = intersections[0].Tag as RayXYZ;
 							CyRoofEdge beginEdge = beginRay.Tag as CyRoofEdge;
-							edgeRefs = new AxisEdgeRefs(beginEdge.Info.CrossReference, null);
+							edgeRefs = new NcNodeEdgeRefs(beginEdge.Info.CrossReference, null);
 							clippedRay = new RayXYZ(intersections[0], ray.End);
 						}
 						// A clipped piece of 0.3 or less is dropped and the ray keeps its
@@ -251,7 +249,7 @@ namespace FenviVan.MelvaTix.IxreTia
 						{
 							ray.Org.CopyValuesFrom(clippedRay.Org);
 							ray.Dir.CopyValuesFrom(clippedRay.Dir);
-							var rayExt = ray.Tag as RayXYZExt;
+							var rayExt = ray.Tag as c.TrimmerCutInfo;
 							rayExt.axisEdgeRefs = edgeRefs;
 							_newlySavedCnt++;
 						}
@@ -268,10 +266,10 @@ namespace FenviVan.MelvaTix.IxreTia
 							// The edge references stored on the ray extension are read again after
 							// the transform to world coordinates, to find which crossing edges the
 							// new trimmers touch and add trimmings there.
-							edgeRefs = new AxisEdgeRefs(beginEdge.Info.CrossReference, endEdge.Info.CrossReference); //使用了光线里的额外信息记录该设备很和那些光线相交，后面会用到
+							edgeRefs = new NcNodeEdgeRefs(beginEdge.Info.CrossReference, endEdge.Info.CrossReference); //使用了光线里的额外信息记录该设备很和那些光线相交，后面会用到
 							ray.Org.CopyValuesFrom(clippedRay.Org);
 							ray.Dir.CopyValuesFrom(clippedRay.Dir);
-							var rayExt = ray.Tag as RayXYZExt;
+							var rayExt = ray.Tag as c.TrimmerCutInfo;
 							rayExt.axisEdgeRefs = edgeRefs;
 							_newlySavedCnt++;
 						}
@@ -378,7 +376,7 @@ namespace FenviVan.MelvaTix.IxreTia
 							foreach (NcNode node in newNodes)
 							{
 								RayXYZ nodeRay = node.Tag as RayXYZ;
-								RayXYZExtBase rayExt = nodeRay.Tag as RayXYZExtBase;
+								c.RafterCutInfo rayExt = nodeRay.Tag as c.RafterCutInfo;
 								if (rayExt != null && rayExt.axisEdgeRefs != null && (crossEdge.Equals(rayExt.axisEdgeRefs.mEdgeOnBegin) || crossEdge.Equals(rayExt.axisEdgeRefs.mEdgeOnEnd)))
 								{
 									bool exist = false;
@@ -406,7 +404,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				foreach (NcNode ncNode2 in newNodes)
 				{
 					RayXYZ nodeRay = ncNode2.Tag as RayXYZ;
-					RayXYZExt rayExt = nodeRay.Tag as RayXYZExt;
+					c.TrimmerCutInfo rayExt = nodeRay.Tag as c.TrimmerCutInfo;
 					rayExt.ncNode = ncNode2;
 					if (outCols != null)
 						outCols.Add(nodeRay);
@@ -458,7 +456,7 @@ namespace FenviVan.MelvaTix.IxreTia
 								holes2.Add(new Poly2(crease.GetReplacementPoly(null, toLocal, window)));
 								holes2[holes2.Count - 1].Tag = holeSurface.Tag;
 							}
-							ChimneyRayExt chimneyExt = holeSurface.Tag as ChimneyRayExt;
+							ReplacementHoleTag chimneyExt = holeSurface.Tag as ReplacementHoleTag;
 							if (chimneyExt != null)
 							{
 								Poly2 holePoly = new Poly2(holeSurface as Poly3);

@@ -28,6 +28,11 @@ namespace Brivelin.CyNcStruct
 		eLeftMiddle = 7,
 		eRightMiddle = 8,
 		eCenterBottom = eBottomMiddle,
+		// the roof's timber parts: Mitte the centre, O1 and ePostureOfCutTopFace the middle of the top face
+		Mitte = eCenter, O1 = eTopMiddle, ePostureOfCutTopFace = eTopMiddle,
+		// The names the beams of FenviVan use: the centre of the section (its axis), the middle of its top (a hip or valley on its roof edge), the middle of its base.
+		centralAxis = eCenter, Horizontal = eCenter, eHorizontal = eCenter, aisYPosM = eCenter, Undefined = eCenter, FromDir = eCenter,
+		AP_XLZ = eTopMiddle, MidOfBase = eBottomMiddle, Bottom = eBottomMiddle,
 	}
 
 	/// <summary>
@@ -56,6 +61,8 @@ namespace Brivelin.CyNcStruct
 		INTERSECT = eIntersection,
 		SCHNITT = eIntersection,
 		ePart = eIntersection,
+		// Names of the roof elements (026 MelvaTix)
+		eSub = eDifference
 	}
 
 	public enum eNcGenLevelType
@@ -94,5 +101,12 @@ namespace Brivelin.CyNcStruct
 		// No fixed page: the feature takes the page of the edge or outer face it is put on.
 		eEdge = eNULL,
 		eExternal6Sides = eNULL,
+		// Names of the roof elements (026 MelvaTix)
+		CrossSectionRef = eFront, ePlatte = eTop, eUnterEndeEnum = eBottom,
+		// the roof's timber parts: the page of the axis, the top face of the piece
+		Axe = eCenter, PIECE_TOP = eTop,
+		// The names the beams of FenviVan use: the four long sides (the table side the top), the beam's own frame.
+		LeftSide = eLeft, Rightside = eRight, BottomSide = eBottom, TableSide = eTop, TOP = eTop, NONE = eNULL,
+		Orig = eCenter, ePos = eCenter, eMax = eCenter, eRefPageTypx = eCenter
 	}
 }

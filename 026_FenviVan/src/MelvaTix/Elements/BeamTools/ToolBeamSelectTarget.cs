@@ -6,7 +6,6 @@ using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Interfaces;
 using Brivelin.CyNcStruct;
 using System.Windows.Forms;
 using FenviVan.MelvaTix.Elements.Beams;
@@ -38,7 +37,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
         /// Rebuilds the cursor's target list from the current selection so the preview matches it;
         /// does nothing when the cursor is not a CursorBeamSelect.
         /// </summary>
-        internal override void RenewCursorBeamSelect()
+        internal override void UpdateCursorFromSelection()
         {
             CursorBeamSelect cursorBeamSelect = Cursor as CursorBeamSelect;
             if (cursorBeamSelect == null) return;

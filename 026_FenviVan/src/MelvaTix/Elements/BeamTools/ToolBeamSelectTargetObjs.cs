@@ -6,7 +6,6 @@ using Brivelin.CyCore.Guides;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Sheets;
 
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
@@ -17,8 +16,6 @@ using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyAEC.Elements;
 
 using FenviVan.MelvaTix.Elements.Beams;
-using FenviVan.MelvaTix.Components;
-using FenviVan.MelvaTix.Guides;
 using FenviVan.MelvaTix.Tools;
 using System.Drawing;
 
@@ -51,7 +48,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
     }
 
     //---------------------------------------------------------------------------
-    internal override void M()
+    internal override void UpdateCursorFromSelection()
     {CursorBeamSelect curBSel = Cursor as CursorBeamSelect;
 
       if (curBSel == null)
@@ -252,7 +249,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
       FireOnSelectedObject(this, new ToolEventSenderArgs(pln));
 
       // The cursor display is refreshed only after the selected-object event has fired.
-      M();
+      UpdateCursorFromSelection();
 
       return Result.eaten;
     }

@@ -10,15 +10,11 @@ using Brivelin.CyGUI;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Interfaces;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.Lib3D;
-using Brivelin.CyNcStruct.Extract;
 using Brivelin.PrilaZo;
 using FenviVan.MelvaTix.Tools;
 using FenviVan.MelvaTix.Elements.Beams;
-using Brivelin.CyNcStruct.Extract.Models;
-using Brivelin.CyNcStruct.Extract.Elements;
 using Cursor = Brivelin.CyCore.Cursors.Cursor;
 using Application = Brivelin.CyCore.Application;
 
@@ -28,7 +24,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
     /// Nested tool that collects every beam crossed by a two-point line, plus any beam directly
     /// under either click.
     /// </summary>
-    class ToolBeamsOnLine : ToolNestable
+    class ToolBeamSelectLine : ToolNestable
     {
         public bool isDone;
 
@@ -36,7 +32,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
         public BaseObjectCollList selectedObj = new BaseObjectCollList();
         public string statusText = "No ToolBeamsOnLine-Status!";
 
-        public ToolBeamsOnLine(Document doc, BFoil foil, string undoText, Cursor cursor)
+        public ToolBeamSelectLine(Document doc, BFoil foil, string undoText, Cursor cursor)
             : base(doc, foil, undoText, cursor, null)
         {
             try

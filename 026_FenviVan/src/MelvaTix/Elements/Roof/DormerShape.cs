@@ -24,13 +24,12 @@ using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 using Brivelin.PrilaZo;
 
-using MathUtil = Brivelin.CyMath.Tools.Vector;
-using GeoTools = Brivelin.CyMath.Tools.Geo3D;
 
 using FenviVan.MelvaTix;
 
 namespace FenviVan.MelvaTix.Elements.Roof
 {
+#if DORMERSHAPE_REPEAT // a shorter repeat of BaseDormerShape: BaseDormerShape.cs builds the fuller copy
     /// <summary>
     /// Summary description for DormerShape.
     /// </summary>
@@ -84,6 +83,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
     }
 
+#endif
     /// <summary>
     /// the shape properties
     /// </summary>
