@@ -63,5 +63,8 @@ namespace FenviVan.MelvaTix
 
         // The timber construction page asks the roof extension about the roof it edits.
         eAECEventArgs_MustBeRoof,
+
+        // The start wizard tells the roof's listeners that it inserted the roof it built.
+        typeBaseCommand_Element_Insert,
     }
 }

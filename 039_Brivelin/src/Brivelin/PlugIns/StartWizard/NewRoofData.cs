@@ -2,6 +2,7 @@ namespace Brivelin.PlugIns.StartWizard {
     using System.Collections.Generic;
 
     using App.Planning;
+    using ProjectModel = App.Planning;
 
     using Brivelin.CyGUI.Base;
     using Brivelin.CyMath;
