@@ -12,6 +12,7 @@ using Brivelin.CyAEC.Collections;
 using Brivelin.PlugIns.Quantities.Visibilities;
 
 using Brivelin.CyAEC.Elements;
+using Roof = Brivelin.CyAEC.Elements.Roof;
 
 namespace Brivelin.PlugIns.Quantities {
 	/// <summary>
