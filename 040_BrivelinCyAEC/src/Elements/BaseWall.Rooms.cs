@@ -8,9 +8,10 @@ using Brivelin.CyMath.Geo3D;
 namespace Brivelin.CyAEC.Elements
 {
 	/// <summary>
-	/// The wall's faces as the rooms see them.
+	/// The wall's faces as the rooms see them; its areas and volume (GetAreaResult, GetVolume)
+	/// given as the quantity lists ask any element for them.
 	/// </summary>
-	public partial class BaseWall
+	public partial class BaseWall : Brivelin.CyCore.Quantities.IAreaProvider, Brivelin.CyCore.Quantities.IVolumeProvider
 	{
 		/// <summary>
 		/// How far from a face a point is taken to find the room in front of it.
