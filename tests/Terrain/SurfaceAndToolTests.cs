@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Resources;
 using Brivelin.CyAEC;
+using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
@@ -40,6 +41,15 @@ namespace Tests.Terrain
 			// As the surface's dialog does on OK.
 			surface.ConstructSolidGeometry();
 			Assert.NotEmpty(surface.Solids);
+		}
+
+		[Fact]
+		public void NewDocumentsTerrainHasTheFacesSurfaceOnAPlanePicksInA3DView()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BTerrain terrain = (BTerrain) AECManager.GetEnvironment(doc).Terrain.TerrainObject;
+			// The 3D view's snap (ToolSurfacePlane) hits only the faces of the terrain's scene node.
+			Assert.NotEmpty(terrain.Solids);
 		}
 
 		[Fact]

@@ -62,6 +62,7 @@ namespace Brivelin.CyAEC.Model
 			objectProps.Add((BaseTerrainProperties) properties.Clone());
 			// The ground lies beneath the elements on it: drawn first, picked after them.
 			DrawingPriority = 0;
+			ConstructSolidGeometry();
 		}
 
 		public BTerrain(BTerrain source)
