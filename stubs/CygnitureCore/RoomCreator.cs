@@ -8,8 +8,9 @@ namespace CygnitureCore
 	public static class RoomCreator
 	{
 		/// <summary>
-		/// Loads the material file, or else makes a base material with the texture; each path is
-		/// tried below the catalog ([0]) and as stored ([1]). Null when neither file exists.
+		/// Loads the material file, or else makes a base material, with the texture when its file
+		/// exists; each path is tried below the catalog ([0]) and as stored ([1]). Null only while
+		/// the scene makes no materials.
 		/// </summary>
 		public static IMaterial SetSingleMaterial(string[] materialPath, string[] texturePath, string name, string catalogPath)
 		{
@@ -19,15 +20,14 @@ namespace CygnitureCore
 				material = SceneManager.LoadMaterial(materialFile);
 			}
 			if (material == null) {
-				string textureFile = FindFile(texturePath, catalogPath);
-				if (textureFile == null) {
-					return null;
-				}
 				material = SceneManager.CreateBaseMaterial();
 				if (material == null) {
 					return null;
 				}
-				material.BaseTexture = SceneManager.LoadTexture(textureFile);
+				string textureFile = FindFile(texturePath, catalogPath);
+				if (textureFile != null) {
+					material.BaseTexture = SceneManager.LoadTexture(textureFile);
+				}
 			}
 			if (!string.IsNullOrEmpty(name)) {
 				material.Name = name;

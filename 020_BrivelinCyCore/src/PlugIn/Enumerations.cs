@@ -82,7 +82,7 @@ namespace Brivelin.CyCore.PlugIn
     PlugInHelp = 710,
     Help_About = PlugInHelp, HelpPlugIns = PlugInHelp, v2dHelp7 = PlugInHelp, v2dFile5 = FileImport,
     FileExport2D = Exports2D, OPEN_WEB_DOCUMENTS = HelpTopLevel, PLUG_INS = SettingsTopLevel, IOExport = Exports3D,
-    Export = Exports3D, Save = Exports3D, ReportExport = ReportsLists
+    Export = FileTopLevel, Save = Exports3D, ReportExport = ReportsLists
   }
 
 }

@@ -126,6 +126,7 @@ namespace Brivelin.CyAEC.Elements
 			this.childGuids = new GuidCollList();
 			this.transformation.MoveTo(centerLine.p1);
 			AddBaseMaterial();
+			WallProps.Materials.UpdateVisuMaterials(visualizationMaterials);
 			Reset();
 			ConstructSolidGeometry();
 		}

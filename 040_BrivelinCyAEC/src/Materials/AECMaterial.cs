@@ -48,6 +48,7 @@ namespace Brivelin.CyAEC.Materials
 			materialFlags = source.materialFlags;
 			visuMaterial = source.visuMaterial;
 			visuMaterialIndex = source.visuMaterialIndex;
+			visuMaterialFile = source.visuMaterialFile;
 		}
 
 		protected AECMaterial(SerializationInfo info, StreamingContext context)
@@ -57,6 +58,10 @@ namespace Brivelin.CyAEC.Materials
 			green = info.GetDouble("Green");
 			blue = info.GetDouble("Blue");
 			materialFlags = (MaterialFlags)info.GetInt32("MaterialFlags");
+			// Documents written before materials kept their file hold no entry for it.
+			foreach (SerializationEntry entry in info)
+				if (entry.Name == "VisuMaterialFile")
+					visuMaterialFile = (string)entry.Value;
 		}
 
 		public string Name
@@ -168,6 +173,7 @@ namespace Brivelin.CyAEC.Materials
 			info.AddValue("Green", green);
 			info.AddValue("Blue", blue);
 			info.AddValue("MaterialFlags", (int)materialFlags);
+			info.AddValue("VisuMaterialFile", visuMaterialFile);
 		}
 
 		/// <summary>
@@ -182,7 +188,7 @@ namespace Brivelin.CyAEC.Materials
 		/// <summary>
 		/// Puts the visualization material into an element's list of visualization materials.
 		/// </summary>
-		public void UpdateVisuMaterials(MaterialList visuMaterials)
+		public void UpdateVisuMaterials(IMaterialList visuMaterials)
 		{
 			if (visuMaterials == null)
 				throw new BaseArgumentNullException("visuMaterials");
@@ -229,6 +235,18 @@ namespace Brivelin.CyAEC.Materials
 		public Brivelin.CyGUI.Drawing.FillProperties FillStyle
 		{
 			get { return new Brivelin.CyGUI.Drawing.FillProperties(Brivelin.CyGUI.Drawing.FillStyle.Solid, System.Drawing.Color.FromArgb((int)(red * 255), (int)(green * 255), (int)(blue * 255))); }
+		}
+
+		private string visuMaterialFile = string.Empty;
+
+		/// <summary>
+		/// The catalog material file (.mat) the material was taken from; a leading "*\" stands for
+		/// the catalog's materials folder. Empty for a material of name and colour only.
+		/// </summary>
+		public string VisuMaterialFile
+		{
+			get { return visuMaterialFile; }
+			set { visuMaterialFile = value ?? string.Empty; }
 		}
 	}
 }

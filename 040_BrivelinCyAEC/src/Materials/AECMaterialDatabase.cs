@@ -24,6 +24,8 @@ namespace Brivelin.CyAEC.Materials
 			Add(new AECMaterial(GetDefaultMaterialName("aecMatBeam"), Color.FromArgb(200, 160, 100)));
 			Add(new AECMaterial(GetDefaultMaterialName("aecMatCeilingCommon"), Color.FromArgb(235, 235, 230)));
 			Add(new AECMaterial(GetDefaultMaterialName("aecMatRoofCladding"), Color.FromArgb(170, 60, 40)));
+			Add(new AECMaterial(GetDefaultMaterialName("aecMatWallFace"), Color.FromArgb(240, 236, 226)));
+			Add(new AECMaterial(GetDefaultMaterialName("aecMatWallCore"), Color.FromArgb(186, 96, 70)));
 		}
 
 		/// <summary>

@@ -55,7 +55,7 @@ namespace Brivelin.CyAEC.Materials
 		/// <summary>
 		/// Puts the materials' visualization materials into an element's list.
 		/// </summary>
-		public void UpdateVisuMaterials(MaterialList visuMaterials)
+		public void UpdateVisuMaterials(IMaterialList visuMaterials)
 		{
 			foreach (IAECMaterial material in this)
 				material.UpdateVisuMaterials(visuMaterials);
@@ -68,6 +68,15 @@ namespace Brivelin.CyAEC.Materials
 		{
 			foreach (IAECMaterial material in this)
 				material.DisposeVisuMaterial();
+		}
+
+		/// <summary>
+		/// The material at the index; every material of an element is a building material.
+		/// </summary>
+		public new AECMaterial this[int index]
+		{
+			get { return (AECMaterial)base[index]; }
+			set { base[index] = value; }
 		}
 	}
 }

@@ -114,5 +114,13 @@ namespace Brivelin.CyAEC.Materials
 		{
 			get { return SelectedMaterial as AECMaterial; }
 		}
+
+		/// <summary>
+		/// Shows the material of the list; one the list does not hold shows nothing.
+		/// </summary>
+		public void InitializeSelection(IList materialList, IAECMaterial selectedMaterial)
+		{
+			InitializeSelection(materialList, materialList.IndexOf(selectedMaterial));
+		}
 	}
 }

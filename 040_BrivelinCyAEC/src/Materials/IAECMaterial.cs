@@ -35,7 +35,7 @@ namespace Brivelin.CyAEC.Materials
 		/// <summary>
 		/// Puts the visualization material into an element's list of visualization materials.
 		/// </summary>
-		void UpdateVisuMaterials(MaterialList visuMaterials);
+		void UpdateVisuMaterials(IMaterialList visuMaterials);
 
 		/// <summary>
 		/// Index of the visualization material in the element's list it was last put into.

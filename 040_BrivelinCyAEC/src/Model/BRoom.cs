@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
 using Brivelin.CyAEC.Elements;
 
 namespace Brivelin.CyAEC.Model
@@ -39,6 +40,18 @@ namespace Brivelin.CyAEC.Model
 		public RoomProperties Props
 		{
 			get { return objectProps.GetTypedObject(typeof(RoomProperties)) as RoomProperties; }
+		}
+
+		/// <summary>
+		/// The floor lying in the room: its floor child in the element tree, or null.
+		/// </summary>
+		public BaseFloor Floor
+		{
+			get
+			{
+				BaseObjectCollList floors = FindChildren(typeof(BaseFloor), false);
+				return floors.Count > 0 ? floors[0] as BaseFloor : null;
+			}
 		}
 	}
 

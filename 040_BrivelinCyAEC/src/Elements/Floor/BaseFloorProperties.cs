@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using Brivelin.CyAEC.Materials;
 
 namespace Brivelin.CyAEC.Elements.Floor
 {
@@ -27,6 +28,15 @@ namespace Brivelin.CyAEC.Elements.Floor
 		public override object Clone()
 		{
 			return new BaseFloorProperties(this);
+		}
+
+		/// <summary>
+		/// The material of the floor's surface: its first material, or the default material while
+		/// it has none.
+		/// </summary>
+		public AECMaterial Material
+		{
+			get { return Materials.Count > 0 ? Materials[0] : AECMaterial.Default; }
 		}
 	}
 }

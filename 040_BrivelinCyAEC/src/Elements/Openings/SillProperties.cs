@@ -48,21 +48,19 @@ namespace Brivelin.CyAEC.Elements.Openings
 		}
 
 		/// <summary>
-		/// Index of the inside sill's material in <see cref="AECProperties.Materials"/>.
+		/// The inside sill's material, kept by its index in <see cref="AECProperties.Materials"/>.
 		/// </summary>
-		public int InsideMaterial
+		public AECMaterial InsideMaterial
 		{
-			get { return insideMaterial; }
-			set { insideMaterial = value; }
+			get { return Materials[insideMaterial]; }
 		}
 
 		/// <summary>
-		/// Index of the outside sill's material in <see cref="AECProperties.Materials"/>.
+		/// The outside sill's material, kept by its index in <see cref="AECProperties.Materials"/>.
 		/// </summary>
-		public int OutsideMaterial
+		public AECMaterial OutsideMaterial
 		{
-			get { return outsideMaterial; }
-			set { outsideMaterial = value; }
+			get { return Materials[outsideMaterial]; }
 		}
 
 		/// <summary>

@@ -51,6 +51,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 			wallFaceLineProps.Add(new LineProperties(LineStyle.Solid, 0.35f, Color.Black));
 			wallFaceLineProps.Add(new LineProperties(LineStyle.Solid, 0.35f, Color.Black));
 			revealLineProps = new LineProperties(LineStyle.Solid, 0.18f, Color.Black);
+			CreateDefaultMaterials();
 		}
 
 		public BaseWallProperties(BaseWallProperties source)
@@ -325,6 +326,20 @@ namespace Brivelin.CyAEC.Elements.Wall
 				default:
 					return String.Format(ResourceHelper.GetString("strWallLayer"), index - 2);
 			}
+		}
+
+		/// <summary>
+		/// The materials of the wall's left face, right face and core (see
+		/// <see cref="GetMatWallFaceDescription"/>), copies of the database's defaults.
+		/// </summary>
+		public override void CreateDefaultMaterials()
+		{
+			Materials.Clear();
+			Brivelin.CyAEC.Materials.AECMaterialDatabase database = AECManager.MaterialDatabase;
+			string face = database.GetDefaultMaterialName("aecMatWallFace");
+			Materials.Add(database.CreateMaterial(face, false, true));
+			Materials.Add(database.CreateMaterial(face, false, true));
+			Materials.Add(database.CreateMaterial(database.GetDefaultMaterialName("aecMatWallCore"), false, true));
 		}
 	}
 }

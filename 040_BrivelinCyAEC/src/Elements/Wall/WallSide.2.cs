@@ -55,16 +55,17 @@ namespace Brivelin.CyAEC.Elements.Wall
 		{
 			get
 			{
+				// base[]: a literal 0 given to this[] would name WallSideType.Lower.
 				switch (type)
 				{
 					case WallSideType.Upper:
-						return this[0];
+						return base[0];
 					case WallSideType.Lower:
-						return this[2];
+						return base[2];
 					case WallSideType.Inside:
-						return this[0].IsOutside() ? this[2] : this[0];
+						return base[0].IsOutside() ? base[2] : base[0];
 					default:
-						return this[0].IsOutside() ? this[0] : this[2];
+						return base[0].IsOutside() ? base[0] : base[2];
 				}
 			}
 		}

@@ -156,7 +156,7 @@ namespace FenviVan.MelvaTix.Elements.Common
 				// A value is stored only when the list already has an entry. With an empty list, a
 				// clone of the default material becomes the first entry instead.
 				if (Materials.Count>0)
-					Materials[0] = value;
+					Materials[0] = (AECMaterial)value;
 				else
 					Materials.Add(AECMaterial.Default.Clone() as AECMaterial);
 			}

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Geo3D;
+using CygnitureCore.Geo;
+using CygnitureCore.Project;
+using CygnitureCore.SceneObjects;
+using Xunit;
+
+namespace Tests.Cygniture
+{
+	/// <summary>
+	/// "mnuFileExport" writes the chosen stories of the active document as plan files through the
+	/// plug-in's writer; the import (013) reads them back.
+	/// </summary>
+	public class CygnitureExportTests : IDisposable
+	{
+		static readonly FieldInfo mainWindowField = typeof(Brivelin.CyCore.Application).GetField("mdiParent", BindingFlags.NonPublic | BindingFlags.Static);
+		static readonly Assembly export = typeof(Brivelin.PlugIns.CygnitureExport.CygnitureImport).Assembly;
+		static Brivelin.CyApp.MDIParent window;
+		readonly object previousMainWindow;
+		readonly string folder = Path.Combine(Path.GetTempPath(), "plans-" + Guid.NewGuid().ToString("N"));
+
+		public CygnitureExportTests()
+		{
+			previousMainWindow = mainWindowField.GetValue(null);
+			mainWindowField.SetValue(null, window);
+			if (window != null)
+				return;
+			if (Brivelin.CyCore.Application.Settings == null)
+			{
+				Brivelin.PrilaZo.GlobalConfig.Initialize();
+				Brivelin.PrilaZo.IO.IOManager.Initialize();
+				Brivelin.PrilaZo.GlobalConfig.ReadExeConfigFile();
+				Brivelin.CyCore.Application.Initialize();
+			}
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			AECManager.Initialize();
+			window = new Brivelin.CyApp.MDIParent();
+			typeof(Brivelin.CyApp.MDIParent).InvokeMember("InitializeFormComponent", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window, null);
+			window.Show();
+			System.Windows.Forms.Application.DoEvents();
+			mainWindowField.SetValue(null, window);
+		}
+
+		public void Dispose()
+		{
+			foreach (Document doc in Brivelin.CyCore.Application.DocList.ToArray())
+				doc.IsModified = false;
+			mainWindowField.SetValue(null, previousMainWindow);
+			if (Directory.Exists(folder))
+				Directory.Delete(folder, true);
+		}
+
+		private static Document NewDocument()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			return Brivelin.CyCore.Application.ActiveDocument;
+		}
+
+		private static Poly3 Face(double x1, double y1, double x2, double y2)
+		{
+			Poly3 face = new Poly3();
+			face.Points.Add(new Vector3(x1, y1, 0));
+			face.Points.Add(new Vector3(x2, y2, 0));
+			face.Points.Add(new Vector3(x2, y2, 2.5));
+			face.Points.Add(new Vector3(x1, y1, 2.5));
+			face.Closed = true;
+			return face;
+		}
+
+		/// <summary>
+		/// A plan of two walls, 0.24 thick and 2.5 high: (0, 0)-(6, 0) and (6, 0)-(6, 4).
+		/// </summary>
+		private string WritePlan()
+		{
+			ProjectData data = new ProjectData();
+			data.AddData("BrivelinImport");
+			data.FinishDataSection("PLAN");
+			data.FinishDataSection("FITMENTS");
+			AddWall(data, Face(0, 0.12, 6, 0.12), Face(0, -0.12, 6, -0.12), 0.0);
+			AddWall(data, Face(5.88, 0, 5.88, 4), Face(6.12, 0, 6.12, 4), Math.PI / 2);
+			data.FinishDataSection("WALLS");
+			data.FinishDataSection("PROJECT");
+			Directory.CreateDirectory(folder);
+			string file = Path.Combine(folder, "seed.dpf");
+			data.WriteData(file);
+			return file;
+		}
+
+		private static void AddWall(ProjectData data, Poly3 inside, Poly3 outside, double angle)
+		{
+			SceneWall wall = new SceneWall();
+			for (int side = 0; side < 2; side++)
+			{
+				wall.MaterialPaths[side] = new string[2] { string.Empty, string.Empty };
+				wall.TexturePaths[side] = new string[2] { string.Empty, string.Empty };
+			}
+			wall.SetPolys(new WallPoly(inside, outside, 0.24, angle));
+			wall.WriteData(data);
+		}
+
+		private static void Import(string file, Document doc)
+		{
+			Type loader = typeof(Brivelin.PlugIns.CygnitureImport.CygnitureImport).Assembly.GetType("CygnitureLoading.CygnitureLoader");
+			object instance = Activator.CreateInstance(loader, true);
+			loader.GetMethod("Load").Invoke(instance, new object[] { file, doc, string.Empty });
+		}
+
+		/// <summary>
+		/// The export's settings as the menu command fills them: the stories, folder and file name.
+		/// </summary>
+		private object Settings(string fileName, params Guid[] stories)
+		{
+			object settings = Activator.CreateInstance(export.GetType("ExportSettings.ExportData"), true);
+			Set(settings, "TargetPath", folder);
+			Set(settings, "FileName", fileName);
+			((List<Guid>)settings.GetType().GetProperty("StoryGuids").GetValue(settings)).AddRange(stories);
+			return settings;
+		}
+
+		private static void Set(object target, string name, object value)
+		{
+			target.GetType().GetProperty(name).SetValue(target, value);
+		}
+
+		/// <summary>
+		/// The writer the plug-in registers for its menu command.
+		/// </summary>
+		private static void Export(object settings)
+		{
+			Type writer = export.GetType("ExportSettings.PlanFileWriter");
+			writer.GetMethod("Write").Invoke(Activator.CreateInstance(writer, true), new object[] { settings, string.Empty });
+		}
+
+		private static string OutputFile(object settings, string story)
+		{
+			return (string)settings.GetType().GetMethod("CreateOutputFile").Invoke(settings, new object[] { story });
+		}
+
+		private static List<BaseWall> Walls(BStory story)
+		{
+			List<BaseWall> walls = new List<BaseWall>();
+			foreach (BaseObject foilObject in story.Foils.BaseObjectList)
+			{
+				BFoil foil = foilObject as BFoil;
+				if (foil == null)
+					continue;
+				foreach (IBaseObject obj in foil.BaseObjectList)
+				{
+					if (obj is BaseWall)
+						walls.Add((BaseWall)obj);
+				}
+			}
+			return walls;
+		}
+
+		[Fact]
+		public void AStoryExportedIsImportedWithItsWallsAsWritten()
+		{
+			Document doc = NewDocument();
+			Import(WritePlan(), doc);
+			BStory story = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory;
+			object settings = Settings("House", story.ObjectGuid);
+
+			Export(settings);
+
+			string file = Path.Combine(folder, "House.dpf");
+			Assert.Equal(file, OutputFile(settings, story.Props.ObjectName));
+			ProjectData plan = new ProjectData();
+			plan.LoadData(file);
+			Assert.Equal(2, plan.WallData.Count);
+
+			Document other = NewDocument();
+			Import(file, other);
+			List<BaseWall> walls = Walls(AECManager.GetEnvironment(other).Buildings[0].Stories[0]);
+			Assert.Equal(2, walls.Count);
+			walls.Sort((a, b) => a.CenterLine.p1.x.CompareTo(b.CenterLine.p1.x));
+			Assert.Equal(6.0, walls[0].Length, 6);
+			Assert.Equal(4.0, walls[1].Length, 6);
+			foreach (BaseWall wall in walls)
+			{
+				Assert.Equal(0.24, wall.Thickness, 6);
+				Assert.Equal(2.5, wall.Height, 6);
+			}
+			Assert.Equal(0.0, walls[0].CenterLine.p1.y, 6);
+			Assert.Equal(6.0, walls[1].CenterLine.p1.x, 6);
+		}
+	}
+}
