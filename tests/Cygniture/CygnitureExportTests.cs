@@ -192,5 +192,52 @@ namespace Tests.Cygniture
 			Assert.Equal(0.0, walls[0].CenterLine.p1.y, 6);
 			Assert.Equal(6.0, walls[1].CenterLine.p1.x, 6);
 		}
+
+		[Fact]
+		public void TheOutputFileIsNamedByTheFileNameTheStoryWhenSeveralAndTheSubfolderWhenAsked()
+		{
+			object one = Settings("House", Guid.NewGuid());
+			Assert.Equal(Path.Combine(folder, "House.dpf"), OutputFile(one, "Ground floor"));
+			// The extension is only left off a name that already ends in it, case and all.
+			Set(one, "FileName", "House.dpf");
+			Assert.Equal(Path.Combine(folder, "House.dpf"), OutputFile(one, "Ground floor"));
+			Set(one, "FileName", "House.DPF");
+			Assert.Equal(Path.Combine(folder, "House.DPF.dpf"), OutputFile(one, "Ground floor"));
+
+			object two = Settings("House", Guid.NewGuid(), Guid.NewGuid());
+			Set(two, "SubDirectory", "Plans");
+			Assert.Equal(Path.Combine(folder, "House - Upper floor.dpf"), OutputFile(two, "Upper floor"));
+			Set(two, "CreateSubDir", true);
+			Assert.Equal(Path.Combine(folder, "Plans", "House - Upper floor.dpf"), OutputFile(two, "Upper floor"));
+		}
+
+		[Fact]
+		public void AWallIsWrittenWithItsFaceAndCoreMaterialFilesBelowTheCatalogAndOnlyTheChosenStories()
+		{
+			Document doc = NewDocument();
+			Import(WritePlan(), doc);
+			BStory story = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory;
+			foreach (BaseWall wall in Walls(story))
+			{
+				wall.Props.Materials[0].VisuMaterialFile = @"*\Walls\Plaster.mat";
+				wall.Props.Materials[2].VisuMaterialFile = @"Walls\Brick.mat";
+			}
+
+			// A story that is not chosen writes nothing.
+			Export(Settings("Other", Guid.NewGuid()));
+			Assert.False(File.Exists(Path.Combine(folder, "Other.dpf")));
+
+			Export(Settings("House", story.ObjectGuid));
+			ProjectData plan = new ProjectData();
+			plan.LoadData(Path.Combine(folder, "House.dpf"));
+			DataRecord wallRecord = DataRecord.Parse(plan.WallData[0]);
+			// The catalog's materials folder stands for "*\"; the second side takes the core's material.
+			string plaster = Path.Combine("Materials", @"Walls\Plaster.mat");
+			Assert.Equal(plaster, wallRecord.GetString("Mat00"));
+			Assert.Equal(Path.Combine(Brivelin.PrilaZo.GlobalConfig.CatalogPath, plaster), wallRecord.GetString("Mat01"));
+			Assert.Equal(@"Walls\Brick.mat", wallRecord.GetString("Mat10"));
+			// A material without a texture still names the textures folder.
+			Assert.Equal("Textures", wallRecord.GetString("Tex00"));
+		}
 	}
 }

@@ -323,7 +323,8 @@ namespace Brivelin.CyGUI.Base
 
             // The clone is disposed last, after the pages and handlers are done with it.
             dataObjectClone.Dispose();
-            return result;
+            // A page that finds the finished data unusable answers with another result (Abort).
+            return finishEventArgs.Result;
         }
 
         /// <summary>
