@@ -5,11 +5,17 @@ namespace Brivelin.PlugIns.CygnitureExport
 	public partial class CygnitureExportPropertiesPage
 	{
 		/// <summary>
-		/// Builds the controls; the pre-initializing constructor leaves this to PostInitialize.
+		/// Builds the controls and hooks their edits; the pre-initializing constructor leaves this
+		/// to PostInitialize.
 		/// </summary>
 		private void InitializePage()
 		{
 			InitializeComponent();
+			// An edit marks the data changed, so OK takes the page's values (see OnFinishingDialogPage).
+			edtFileName.TextChanged += OnDialogPageChanging;
+			edtsubDirectoryName.TextChanged += OnDialogPageChanging;
+			chkCreateOwnDirectory.CheckedChanged += OnDialogPageChanging;
+			listViewStories.ItemChecked += OnDialogPageChanging;
 		}
 
 		/// <summary>
