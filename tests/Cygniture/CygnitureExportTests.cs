@@ -76,16 +76,26 @@ namespace Tests.Cygniture
 		}
 
 		/// <summary>
-		/// A plan of two walls, 0.24 thick and 2.5 high: (0, 0)-(6, 0) and (6, 0)-(6, 4).
+		/// A plan of two walls, 0.24 thick and 2.5 high: (0, 0)-(6, 0) and (6, 0)-(6, 4); with
+		/// window, the first has a window 1 wide and 1.2 high, 0.9 above the floor, in its middle.
 		/// </summary>
-		private string WritePlan()
+		private string WritePlan(bool window = false)
 		{
 			ProjectData data = new ProjectData();
 			data.AddData("BrivelinImport");
 			data.FinishDataSection("PLAN");
 			data.FinishDataSection("FITMENTS");
-			AddWall(data, Face(0, 0.12, 6, 0.12), Face(0, -0.12, 6, -0.12), 0.0);
-			AddWall(data, Face(5.88, 0, 5.88, 4), Face(6.12, 0, 6.12, 4), Math.PI / 2);
+			SceneWindow opening = null;
+			if (window)
+			{
+				opening = new SceneWindow();
+				// The catalog's box stands for the window's object file.
+				opening.Url = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg"));
+				opening.Size = new Vector3(1.0, 0, 1.2);
+				opening.SetPosition(new Vector3(3, 0, 1.5));
+			}
+			AddWall(data, Face(0, 0.12, 6, 0.12), Face(0, -0.12, 6, -0.12), 0.0, opening);
+			AddWall(data, Face(5.88, 0, 5.88, 4), Face(6.12, 0, 6.12, 4), Math.PI / 2, null);
 			data.FinishDataSection("WALLS");
 			data.FinishDataSection("PROJECT");
 			Directory.CreateDirectory(folder);
@@ -94,9 +104,11 @@ namespace Tests.Cygniture
 			return file;
 		}
 
-		private static void AddWall(ProjectData data, Poly3 inside, Poly3 outside, double angle)
+		private static void AddWall(ProjectData data, Poly3 inside, Poly3 outside, double angle, SceneWindow window)
 		{
 			SceneWall wall = new SceneWall();
+			if (window != null)
+				wall.Windows.Add(window);
 			for (int side = 0; side < 2; side++)
 			{
 				wall.MaterialPaths[side] = new string[2] { string.Empty, string.Empty };
@@ -162,10 +174,10 @@ namespace Tests.Cygniture
 		}
 
 		[Fact]
-		public void AStoryExportedIsImportedWithItsWallsAsWritten()
+		public void AStoryExportedIsImportedWithItsWallsAndWindowsAsWritten()
 		{
 			Document doc = NewDocument();
-			Import(WritePlan(), doc);
+			Import(WritePlan(true), doc);
 			BStory story = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory;
 			object settings = Settings("House", story.ObjectGuid);
 
@@ -191,6 +203,11 @@ namespace Tests.Cygniture
 			}
 			Assert.Equal(0.0, walls[0].CenterLine.p1.y, 6);
 			Assert.Equal(6.0, walls[1].CenterLine.p1.x, 6);
+			BaseWindow window = Assert.IsType<BaseWindow>(Assert.Single(walls[0].Openings));
+			Assert.Equal(1.0, window.Width, 6);
+			Assert.Equal(1.2, window.Height, 6);
+			Assert.Equal(0.9, window.WindowProps.ParapetHeight, 6);
+			Assert.Empty(walls[1].Openings);
 		}
 
 		[Fact]
