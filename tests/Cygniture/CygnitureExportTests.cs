@@ -256,5 +256,58 @@ namespace Tests.Cygniture
 			// A material without a texture still names the textures folder.
 			Assert.Equal("Textures", wallRecord.GetString("Tex00"));
 		}
+
+		private static System.Windows.Forms.Control Find(System.Windows.Forms.Control parent, string name)
+		{
+			foreach (System.Windows.Forms.Control child in parent.Controls)
+			{
+				System.Windows.Forms.Control found = child.Name == name ? child : Find(child, name);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The export's dialog as the menu command shows it: the file name typed, OK pressed and
+		/// the page's message, if any, closed.
+		/// </summary>
+		private static System.Windows.Forms.DialogResult ShowTyping(object settings, string fileName)
+		{
+			bool typed = false;
+			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					System.Windows.Forms.Form top = System.Windows.Forms.Application.OpenForms[System.Windows.Forms.Application.OpenForms.Count - 1];
+					if (!top.Modal)
+						return;
+					if (typed)
+					{
+						top.Close();
+						return;
+					}
+					typed = true;
+					Find(top, "edtFileName").Text = fileName;
+					((System.Windows.Forms.IButtonControl)top.AcceptButton).PerformClick();
+				};
+				timer.Start();
+				return (System.Windows.Forms.DialogResult)settings.GetType().GetMethod("ShowDialog", Type.EmptyTypes).Invoke(settings, null);
+			}
+		}
+
+		[Fact]
+		public void TheExportDialogTakesTheFileNameTypedAndAnswersAbortToAnEmptyOne()
+		{
+			Document doc = NewDocument();
+			Import(WritePlan(), doc);
+			object settings = Settings("House", AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory.ObjectGuid);
+
+			Assert.Equal(System.Windows.Forms.DialogResult.OK, ShowTyping(settings, "Typed"));
+			Assert.Equal("Typed", settings.GetType().GetProperty("FileName").GetValue(settings));
+
+			// The menu command exports only on OK.
+			Assert.Equal(System.Windows.Forms.DialogResult.Abort, ShowTyping(settings, string.Empty));
+		}
 	}
 }
