@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Collections;
 using Brivelin.CyAEC.Elements;
 
 namespace Brivelin.CyAEC.Model
@@ -40,18 +39,6 @@ namespace Brivelin.CyAEC.Model
 		public RoomProperties Props
 		{
 			get { return objectProps.GetTypedObject(typeof(RoomProperties)) as RoomProperties; }
-		}
-
-		/// <summary>
-		/// The floor lying in the room: its floor child in the element tree, or null.
-		/// </summary>
-		public BaseFloor Floor
-		{
-			get
-			{
-				BaseObjectCollList floors = FindChildren(typeof(BaseFloor), false);
-				return floors.Count > 0 ? floors[0] as BaseFloor : null;
-			}
 		}
 	}
 
