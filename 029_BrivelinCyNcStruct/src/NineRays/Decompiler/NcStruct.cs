@@ -31,6 +31,8 @@ namespace Brivelin.CyNcStruct
 		// The names the beams of FenviVan use: the centre of the section (its axis), the middle of its top (a hip or valley on its roof edge), the middle of its base.
 		centralAxis = eCenter, Horizontal = eCenter, eHorizontal = eCenter, aisYPosM = eCenter, Undefined = eCenter, FromDir = eCenter,
 		AP_XLZ = eTopMiddle, MidOfBase = eBottomMiddle, Bottom = eBottomMiddle,
+		// the roof's timber parts: Mitte the centre, O1 and ePostureOfCutTopFace the middle of the top face
+		Mitte = eCenter, O1 = eTopMiddle, ePostureOfCutTopFace = eTopMiddle,
 	}
 
 	/// <summary>
@@ -100,5 +102,7 @@ namespace Brivelin.CyNcStruct
 		// The names the beams of FenviVan use: the four long sides (the table side the top), the beam's own frame.
 		LeftSide = eLeft, Rightside = eRight, BottomSide = eBottom, TableSide = eTop, TOP = eTop, NONE = eNULL,
 		Orig = eCenter, ePos = eCenter, eMax = eCenter, eRefPageTypx = eCenter,
+		// the roof's timber parts: the page of the axis, the top face of the piece
+		Axe = eCenter, PIECE_TOP = eTop,
 	}
 }
