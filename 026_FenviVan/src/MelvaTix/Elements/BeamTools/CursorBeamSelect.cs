@@ -1277,7 +1277,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 		public AECNcNodeElement beamOfTBeam;
 	}
 
-	public class TransparentBeam
+	public partial class TransparentBeam
 	{
 		public TransparentBeam(Brivelin.CyCore.Document doc, AECNcNodeElement beamOfTranspBeam)
 		{

@@ -448,8 +448,8 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 
 							foreach(RayXYZ ray in beamRays.Rays)
 							{
-								StaticRoofOutput.StaticOutPut s = 
-									ray.Tag as StaticRoofOutput.StaticOutPut;
+								c.RafterCutInfo s = 
+									ray.Tag as c.RafterCutInfo;
 								BaseNcBeamProperties props = 
 									new BaseNcBeamProperties(
 									s.parentBeam.BeamProperties, s.ncNode);
@@ -464,10 +464,10 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 							{
 								foreach(RayXYZ ray in intersections.Rays)
 								{
-									StaticRoofOutput.Intersection i = 
-										ray.Tag as StaticRoofOutput.Intersection;
+									c.TrimmerCutInfo i = 
+										ray.Tag as c.TrimmerCutInfo;
 										BaseNcBeamProperties props =
-											BeamTrimmerJoint.CreateBaseNcBeamPropsTrimmer(
+											BeamTrimmerJoint.getProp(
 										i.ParentAECElement, i.location);
 										BaseNcBeamProperties trimmerProps =
 											new BaseNcBeamProperties(props, i.ncNode);

@@ -10,6 +10,9 @@ using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore;
 
 using Brivelin.CyMath;
+using Brivelin.CyNcStruct;
+using Brivelin.CyNcStruct.CAM;
+using Brivelin.CyNcStruct.Lib3D;
 
 namespace FenviVan.MelvaTix.Elements.BeamTools {
 	/// <summary>

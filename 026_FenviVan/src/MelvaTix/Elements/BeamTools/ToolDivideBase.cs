@@ -23,6 +23,7 @@ using Brivelin.CyCore.Tools;
 using FenviVan.MelvaTix.Elements.Common;
 using Brivelin.CyAEC.Materials;
 using FenviVan.MelvaTix.Elements.Beams;
+using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.IxreTia;
 
 
@@ -437,7 +438,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
                         {
                             // Each ray carries the NcNode it was computed from, and its parent
                             // beam supplies the rafter properties.
-                            NcNode thisNode = ray.Tag as NcNode;
+                            c.RafterCutInfo thisNode = ray.Tag as c.RafterCutInfo;
                             BaseNcBeamProperties props = new BaseNcBeamProperties(thisNode.parentBeam.BeamProperties, thisNode.ncNode);
                             BeamRafter rafter = mRoofCrease.CreateRafter(document, props);
                             rafter.Document = document;
@@ -451,9 +452,9 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
                             {
                                 // Each trimmer position carries its parent element, its location
                                 // and its NC node.
-                                BeamDividerJoint.DividerPosition divPos = node.Tag as BeamDividerJoint.DividerPosition;
+                                c.TrimmerCutInfo divPos = node.Tag as c.TrimmerCutInfo;
 
-                                BaseBeamProperties hangerProps = FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint.CreateTrimmerJoint(divPos.ParentAECElement, divPos.location);
+                                BaseNcBeamProperties hangerProps = FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint.getProp(divPos.ParentAECElement, divPos.location);
                                 BaseNcBeamProperties ncProps = new BaseNcBeamProperties(hangerProps, divPos.ncNode);
                                 BeamTrimmerJoint trimmerColl = new BeamTrimmerJoint(document, ncProps);
                                 trimmerColl.Document = document;

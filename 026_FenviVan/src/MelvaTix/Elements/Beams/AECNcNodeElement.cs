@@ -717,7 +717,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 							Line3 line = element.GetLine();
 							if (line != null)
 							{
-								SceneLine3 visuSolidLine = new SceneLine3();
+								ColoredLine3 visuSolidLine = new ColoredLine3();
 								visuSolidLine.Color = new Brivelin.CyVisu.Color4(System.Drawing.Color.Black);
 								visuSolidLine.Line.p1.CopyValuesFrom(line.p1);
 								visuSolidLine.Line.p2.CopyValuesFrom(line.p2);

@@ -84,7 +84,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
             // Builds a beam node in a fresh tree with default size LX 1.00, WY 0.100 and HZ 0.200,
             // positioned on the central axis. Those three values are the same fallbacks
             // ReadDefaults uses when an option is missing.
-            Bough = tree.Root.CreateBeamNode(true, AECMain.GetString("strDefaultProductTypeName"),
+            Bough = tree.Root.CreateBeamNode(true, ResourceHelper.GetString("strDefaultProductTypeName"),
                 new Matrix34(),
                 eAxisPosture.centralAxis,
                 1.00,   //  LX

@@ -104,7 +104,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
             try
             {
                 Document doc = theTool.Document;
-                FoilReference foilRef = theTool.FoilRef;
+                BFoil foilRef = theTool.FoilRef;
                 string undoText = theTool.UndoTextRef;
             }
             catch (Exception exc)

@@ -89,8 +89,8 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			try
 			{
 				Document doc = theTool.Document;
-				Foil foil = theTool.FoilRef;
-				UndoText txt = theTool.UndoTextRef;
+				BFoil foil = theTool.FoilRef;
+				string txt = theTool.UndoTextRef;
 				BaseNcBeamProperties tempProperties = properties.Clone() as BaseNcBeamProperties;
 				if(tempProperties == null) return;
 				BeamRafter theElement = new BeamRafter(doc,tempProperties,true);
@@ -364,7 +364,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 					if(rayArr != null && rayArr.Rays.Count > 0)
 					{
 						RayXYZ ray = rayArr.Item(0);
-						XmlData xmlData = ray.Tag as XmlData;
+						c.RafterCutInfo xmlData = ray.Tag as c.RafterCutInfo;
 						NcTree tree1 = new NcTree();
 						this.Bough = tree1.Root.AddClient (xmlData.ncNode);
 					}
