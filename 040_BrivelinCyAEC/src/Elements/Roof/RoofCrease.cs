@@ -12,7 +12,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 	/// to the ridge). Pitch is in radians, as in CyRoof.
 	/// </summary>
 	[Serializable]
-	public class RoofCrease : ICloneable, ISerializable
+	public partial class RoofCrease : ICloneable, ISerializable
 	{
 		#region Members
 
@@ -67,6 +67,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			centrePurlinHeightBE = info.GetDouble("CentrePurlinHeightBE");
 			woodDimensions = (Hashtable)info.GetValue("WoodDimensions", typeof(Hashtable));
 			unusedComponents = (Hashtable)info.GetValue("UnusedComponents", typeof(Hashtable));
+			typ = (eCreaseTyp)info.GetInt32("Typ");
+			fixWidth = info.GetDouble("FixWidth");
 		}
 
 		#endregion
@@ -312,6 +314,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			foreach (DictionaryEntry entry in source.woodDimensions)
 				woodDimensions[entry.Key] = new Vector2((Vector2)entry.Value);
 			unusedComponents = (Hashtable)source.unusedComponents.Clone();
+			typ = source.typ;
+			fixWidth = source.fixWidth;
 			purlins = new TemplatePurlinCollection();
 			foreach (TemplatePurlin purlin in source.purlins)
 			{
@@ -354,6 +358,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			crease.Overhang = overhang;
 			crease.Width = projection;
 			crease.CreaseDataReference = this;
+			creaseReference = crease;
 			return crease;
 		}
 
@@ -373,6 +378,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("CentrePurlinHeightBE", centrePurlinHeightBE);
 			info.AddValue("WoodDimensions", woodDimensions);
 			info.AddValue("UnusedComponents", unusedComponents);
+			info.AddValue("Typ", (int)typ);
+			info.AddValue("FixWidth", fixWidth);
 		}
 
 		#endregion
