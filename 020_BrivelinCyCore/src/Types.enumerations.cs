@@ -19,5 +19,5 @@ ObjectCreationFinished=ObjectDocInserted,Added=ObjectDocInserted,AggregationComp
 eMutation=ObjectReshaped,
 NameChanged=200,UncommittedProps=201,InGroupAdded=202,InGroupRemoved=203,LineTypeChanged=204,LineWidthChanged=205,ePreMove=206,
 		// Names of the roof elements (026 MelvaTix)
-		ChangeCoordinates = ObjectTransformed, ChangeCoordinatesAdd = ObjectTransformed, ChangeGeometry = ObjectReshaped, Changed = ObjectChanged, ChildUpdate = ObjectChanged, Deleted = ObjectDeleted, Detach = ObjectReferenceDetached, Moved = ObjectMoved, RemoveReference = ObjectReferenceRemoved, Reshaped = ObjectReshaped, Update = ObjectAutoUpdated
+		ChangeCoordinates = ObjectTransformed, ChangeCoordinatesAdd = ObjectFinalizedTransform, ChangeGeometry = ObjectReshaped, Changed = ObjectChanged, ChildUpdate = ObjectChanged, Deleted = ObjectDeleted, Detach = ObjectReferenceDetached, Moved = ObjectMoved, RemoveReference = ObjectReferenceRemoved, Reshaped = ObjectReshaped, Update = ObjectAutoUpdated
 }public enum BoundsIntersectionType{None,Intersection,Enclosure}[System.Flags]public enum CustomViewManFlags{None=0x0000,BaseObjectView=0x0001}[System.Flags]public enum BaseObjectFlags:uint{ComplexRepresentation2D=0x00000001}}

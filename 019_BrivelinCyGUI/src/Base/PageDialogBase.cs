@@ -52,7 +52,7 @@ namespace Brivelin.CyGUI.Base
         // Names of the opening constructions.
         LongName = Singular, Element = Singular, Capitalize = Singular,
         // Names of the roof elements (026 MelvaTix)
-        LowerCase = Singular, Neutral = Singular, Proper = Singular, UpperCase = Singular,
+        LowerCase = Genitive, Neutral = Singular, Proper = Genitive, UpperCase = Plural,
         // Names of the beams and beam tools (FenviVan).
         eStandard = Singular, ePlural = Plural, eLowcase = Genitive, SINGULAR = Singular, PLURAL = Plural, SingularLower = Genitive, PluralLower = Plural,
         InsensativeProperName = Singular, SensativeProperName = Plural, FirstLetterUpper = Singular, AllLetterLower = Plural, AllLetterUpper = Genitive,

@@ -75,5 +75,21 @@ namespace Brivelin.CyCore.Collections
 			}
 			Clear();
 		}
+	
+		/// <summary>The object with the given identifier, or null.</summary>
+		public IBaseObject GetByKey(Guid objectGuid)
+		{
+			return this[objectGuid];
+		}
+
+		/// <summary>The index of the object with the given identifier, or -1.</summary>
+		public int IndexOfKey(Guid objectGuid)
+		{
+			for (int i = 0; i < Count; i++)
+			{
+				if (items[i] != null && items[i].ObjectGuid == objectGuid) return i;
+			}
+			return -1;
+		}
 	}
 }

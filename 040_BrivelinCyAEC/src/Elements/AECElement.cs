@@ -534,5 +534,34 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+	
+		/// <summary>
+		/// The children of the given type (all with null), recursively with recursive, leaving
+		/// out the children of excludedType and all below them (a roof's own parts without those
+		/// of its dormers).
+		/// </summary>
+		public BaseObjectCollList FindChildren(Type type, bool recursive, Type excludedType)
+		{
+			if (excludedType == null)
+				return FindChildren(type, recursive);
+			BaseObjectCollList result = new BaseObjectCollList();
+			CollectChildren(type, recursive, excludedType, result);
+			return result;
+		}
+
+		private void CollectChildren(Type type, bool recursive, Type excludedType, BaseObjectCollList result)
+		{
+			if (children == null)
+				return;
+			foreach (AECElement child in children)
+			{
+				if (excludedType.IsInstanceOfType(child))
+					continue;
+				if (type == null || type.IsInstanceOfType(child))
+					result.Add(child);
+				if (recursive)
+					child.CollectChildren(type, true, excludedType, result);
+			}
+		}
 	}
 }

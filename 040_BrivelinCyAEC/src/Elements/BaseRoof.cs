@@ -42,6 +42,19 @@ namespace Brivelin.CyAEC.Elements
 		{
 		}
 
+		/// <summary>
+		/// A roof made from its properties alone (a copy, a preview), not yet in a document;
+		/// with createVisuMats it gets visualization materials of its own.
+		/// </summary>
+		public BaseRoof(RoofStyleBaseProperties props, bool createVisuMats)
+			: base((Document)null)
+		{
+			if (props != null)
+				objectProps.Add(props);
+			if (createVisuMats)
+				CloneAndUpdateVisuMaterials();
+		}
+
 		protected BaseRoof(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
