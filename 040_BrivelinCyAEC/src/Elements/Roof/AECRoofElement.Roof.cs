@@ -79,6 +79,22 @@ namespace Brivelin.CyAEC.Elements.Roof
 			}
 		}
 
+		/// <summary>
+		/// The material of the rafters (its place in the roof's material list).
+		/// </summary>
+		public int MatRafter
+		{
+			get { return (int)VisualMaterialIndex.Rafter; }
+		}
+
+		/// <summary>
+		/// The material of the ridge purlin.
+		/// </summary>
+		public int MatRidgePurlin
+		{
+			get { return (int)VisualMaterialIndex.RidgePurlin; }
+		}
+
 		#region Kernel roof and layers
 
 		/// <summary>

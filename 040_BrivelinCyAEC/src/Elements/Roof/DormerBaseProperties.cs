@@ -15,6 +15,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 	public class DormerBaseProperties : RoofStyleBaseProperties
 	{
 		private eDormerTypes dormerType;
+		private double width = 1.5;
 		private Vector2 localPosition = new Vector2();
 		[NonSerialized]
 		private RoofSection parentSection;
@@ -37,6 +38,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			: base(source)
 		{
 			dormerType = source.dormerType;
+			width = source.width;
 			localPosition = new Vector2(source.localPosition);
 			parentSection = source.parentSection;
 		}
@@ -56,11 +58,21 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			dormerType = (eDormerTypes)info.GetInt32("DormerType");
 			localPosition = (Vector2)info.GetValue("LocalPosition", typeof(Vector2));
+			width = info.GetDouble("Width");
 		}
 
 		public eDormerTypes DormerType
 		{
 			get { return dormerType; }
+		}
+
+		/// <summary>
+		/// The width of the dormer's front.
+		/// </summary>
+		public double Width
+		{
+			get { return width; }
+			set { width = value; }
 		}
 
 		/// <summary>
@@ -164,6 +176,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			if (dest != null)
 			{
 				dest.dormerType = dormerType;
+				dest.width = width;
 				dest.localPosition = new Vector2(localPosition);
 				dest.parentSection = parentSection;
 			}
@@ -179,6 +192,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			base.GetObjectData(info, context);
 			info.AddValue("DormerType", (int)dormerType);
 			info.AddValue("LocalPosition", localPosition);
+			info.AddValue("Width", width);
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 	/// at the ridge.
 	/// </summary>
 	[Serializable]
-	public class RoofSection : ICloneable, ISerializable
+	public partial class RoofSection : ICloneable, ISerializable
 	{
 		#region Members
 
@@ -48,6 +48,15 @@ namespace Brivelin.CyAEC.Elements.Roof
 			roofCreases = (RoofCreaseList)info.GetValue("RoofCreases", typeof(RoofCreaseList));
 			inferiorPurlin = (TemplatePurlin)info.GetValue("InferiorPurlin", typeof(TemplatePurlin));
 			ridgePurlin = (TemplatePurlin)info.GetValue("RidgePurlin", typeof(TemplatePurlin));
+			foreach (SerializationEntry entry in info)
+			{
+				if (entry.Name == "JampSillProps")
+					jampSillProps = (JampSillProperties)entry.Value;
+				else if (entry.Name == "JampPurlProps")
+					jampPurlProps = (JampSillInfPurlinProperties)entry.Value;
+				else if (entry.Name == "WallInfo")
+					wallInfo = (SectionWallInfo)entry.Value;
+			}
 			SetParents();
 		}
 
@@ -120,7 +129,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// <summary>
 		/// Points the creases (and their purlins) back at this section.
 		/// </summary>
-		public void SetParents()
+		public virtual void SetParents()
 		{
 			foreach (RoofCrease crease in roofCreases)
 			{
@@ -134,6 +143,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 			referenceEdge = source.referenceEdge == null ? null : new Line3(source.referenceEdge);
 			inferiorPurlin = new TemplatePurlin(source.inferiorPurlin);
 			ridgePurlin = new TemplatePurlin(source.ridgePurlin);
+			jampSillProps = new JampSillProperties(source.JampSillProps);
+			jampPurlProps = new JampSillInfPurlinProperties(source.JampPurlProps);
+			wallInfo = new SectionWallInfo(source.WallInfo);
 			roofCreases = new RoofCreaseList();
 			foreach (RoofCrease crease in source.roofCreases)
 			{
@@ -175,6 +187,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("RoofCreases", roofCreases);
 			info.AddValue("InferiorPurlin", inferiorPurlin);
 			info.AddValue("RidgePurlin", ridgePurlin);
+			info.AddValue("JampSillProps", JampSillProps);
+			info.AddValue("JampPurlProps", JampPurlProps);
+			info.AddValue("WallInfo", WallInfo);
 		}
 
 		#endregion

@@ -101,5 +101,55 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("ShowPrincipalCornice", showPrincipalCornice);
 			info.AddValue("ShowRoofStructure", showRoofStructure);
 		}
+	
+		/// <summary>
+		/// Joins the sections into a closed outline: each section's reference edge starts where
+		/// the one before it ends.
+		/// </summary>
+		protected virtual void JustifyRoofSections()
+		{
+			RoofSectionList sections = RoofSections;
+			for (int i = 0; i < sections.Count; i++)
+			{
+				RoofSection previous = sections[(i + sections.Count - 1) % sections.Count];
+				RoofSection section = sections[i];
+				if (previous == section || previous.ReferenceEdge == null || section.ReferenceEdge == null)
+					continue;
+				section.ReferenceEdge.p1 = new Vector3(previous.ReferenceEdge.p2);
+			}
+		}
+
+		/// <summary>
+		/// Shows the section clicked in the dialog's preview: the preview's nodes of that section
+		/// turn transparent, the others not.
+		/// </summary>
+		public virtual void SetRoofSectionTransparent(Brivelin.CyVisu.Public.ISceneNode parentNode, RoofSection clickedSection)
+		{
+			if (parentNode == null)
+				return;
+			for (int i = 0; i < parentNode.ChildCount; i++)
+			{
+				Brivelin.CyVisu.Public.ISceneNode child = parentNode.GetChild(i);
+				if (child != null)
+					child.Transparent = clickedSection != null && ReferenceEquals(child.Tag, clickedSection);
+			}
+		}
+
+		/// <summary>
+		/// Reads the defaults of a new roof: those of its default section.
+		/// </summary>
+		public virtual bool ReadDefaults(CyDialogDefaultsEventArgs eventArgs)
+		{
+			if (eventArgs == null || eventArgs.ConfigCategory == null)
+				return false;
+			return DefaultSection.ReadDefaults(eventArgs);
+		}
+
+		public virtual bool WriteDefaults(CyDialogDefaultsEventArgs eventArgs)
+		{
+			if (eventArgs == null || eventArgs.ConfigCategory == null)
+				return false;
+			return DefaultSection.WriteDefaults(eventArgs);
+		}
 	}
 }
