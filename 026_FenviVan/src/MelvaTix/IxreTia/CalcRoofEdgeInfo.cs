@@ -312,7 +312,7 @@ namespace FenviVan.MelvaTix.IxreTia
         {
             double lambda = 0.0;
             // The rays must be collinear within lineTolerance before overlap is checked.
-            if (RayXYZ.LineAboutLine(attic.ray, layer.ray, lineTolerance, out lambda))
+            if (RayXYZ.LineAboutLine(attic.ray, layer.ray, lineTolerance, ref lambda))
             {
                 double projektion0 = RayXYZ.GetLambdaPlumb(attic.ray, layer.ray.Org);
                 double projektion1 = RayXYZ.GetLambdaPlumb(attic.ray, layer.ray.End);

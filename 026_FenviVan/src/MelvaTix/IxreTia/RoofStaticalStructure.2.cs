@@ -245,7 +245,7 @@ namespace FenviVan.MelvaTix.IxreTia
         foreach (IBaseObject slgCr in gsCrs)
         {
           BaseRoofCrease slgsCr = (BaseRoofCrease)slgCr;
-          slgsCr.vt();
+          slgsCr.BuildPurlins();
         }
 
         roof.ClippPurlins(rliJoints);
@@ -372,13 +372,13 @@ namespace FenviVan.MelvaTix.IxreTia
     {
       try
       {
-        if (bRoofCrease.vn == null)
-          bRoofCrease.wi();
+        if (bRoofCrease.globalMatrix == null)
+          bRoofCrease.UpdateMatrices();
 
         Crease gCrease = bRoofCrease.CreaseProperties.Data;
 
-        Vector3 gDirY = bRoofCrease.vn.MultNormalNotNormalize(Vector3.unitY);
-        Vector3 gDirX = bRoofCrease.vn.MultNormalNotNormalize(Vector3.unitX);
+        Vector3 gDirY = bRoofCrease.globalMatrix.MultNormalNotNormalize(Vector3.unitY);
+        Vector3 gDirX = bRoofCrease.globalMatrix.MultNormalNotNormalize(Vector3.unitX);
         Vector3 gUpVector = new Vector3(0, 0, 1);
 
   

@@ -58,7 +58,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 Brivelin.CyNcStruct.Lib3D.RayXYZArray rays = new RayXYZArray();
                 // The neighbour crease's rays are copied into a fresh array so matches can be
                 // removed here without changing bCrease1.vh itself.
-                rays.Rays.AddRange(bCrease1.vh.Rays);
+                rays.Rays.AddRange(bCrease1.rafterRays.Rays);
                 
 
                 
@@ -424,9 +424,9 @@ namespace FenviVan.MelvaTix.IxreTia
             if (baseObjectCollList.Count < 1) return foundBeamRays;
 
             // The crease data is built on demand, since vo is used below.
-            if (bCrease.vn == null)
+            if (bCrease.globalMatrix == null)
             {
-                bCrease.wi();
+                bCrease.UpdateMatrices();
             }
            
             PlanePN xyPlane = new PlanePN(new Vector3(), new Vector3(0, 0, 1));
@@ -437,7 +437,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 c.RafterCutInfo rinfo = new c.RafterCutInfo();
                 rinfo.parentBeam = br;
 
-                Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.vo;
+                Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.inverseGlobalMatrix;
                 RayXYZ ray = new RayXYZ(false, matGolabal.Origin, matGolabal.MultNormalNotNormalize(axis), rinfo);
                 // The direction is flattened to plan and normalised, so these rays give the axis
                 // direction only, not the length.
@@ -466,9 +466,9 @@ namespace FenviVan.MelvaTix.IxreTia
             if (baseObjectCollList == null) return foundBeamRays;
             if (baseObjectCollList.Count < 1) return foundBeamRays;
 
-            if (bCrease.vn == null)
+            if (bCrease.globalMatrix == null)
             {
-                bCrease.wi();
+                bCrease.UpdateMatrices();
             }
             PlanePN xyPlane = new PlanePN(new Vector3(), new Vector3(0, 0, 1));
             foreach (Brivelin.CyCore.IBaseObject bo in baseObjectCollList)
@@ -477,7 +477,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 c.RafterCutInfo rinfo = new c.RafterCutInfo();
                 rinfo.parentBeam = br;
 
-                Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.vo;
+                Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.inverseGlobalMatrix;
                 // The length comes from the first parameter of the bough, clamped to at least
                 // 0.001 so the ray never has zero length.
                 double lenght = Brivelin.CyMath.Util.Max((br.Bough as NcBaseObj).Parameter[0].mVal.dVal, 0.001);
@@ -518,8 +518,8 @@ namespace FenviVan.MelvaTix.IxreTia
         {
             // Both crease builds run before the rays are taken, because GetRafterRays reads the
             // crease data.
-            crease.wi();
-            crease.wh();
+            crease.UpdateMatrices();
+            crease.CollectSurfaces();
 
             Brivelin.CyCore.Collections.BaseObjectCollList baseObjectCollList = new BaseObjectCollList();
             RayXYZArray upperRays = GetRafterRays(crease, verticalList);
@@ -587,11 +587,11 @@ namespace FenviVan.MelvaTix.IxreTia
                 if (creaseElement.CreaseProperties.Data.IsVerge) return;
 
                 double dLevelZ = roof.GetLevelZ();
-                RayXYZArray xyzA = creaseElement.vh;
+                RayXYZArray xyzA = creaseElement.rafterRays;
                 if (xyzA == null || xyzA.Count < 1) return;
                 // Each ray of this array carries, as its Tag, the roof edge against which the
                 // rafters ending on it are cut.
-                RayXYZArray completeCut = creaseElement.wj(true);
+                RayXYZArray completeCut = creaseElement.GetEdges(true);
 
                 foreach (RayXYZ ray1 in completeCut.Rays)
                 {
@@ -640,15 +640,15 @@ namespace FenviVan.MelvaTix.IxreTia
                         // keeps its name, and its solid is still rebuilt after the cuts.
                         if (rinfo.isCutedOnHipEdge && rinfo.isCutedOnValleyEdge)
                         {
-                            (rinfo.parentBeam.Bough as NcBaseObj).Name = fz;
+                            (rinfo.parentBeam.Bough as NcBaseObj).Name = purlinDoubleStr;
                         }
                         else if (rinfo.isCutedOnHipEdge && !rinfo.isCutedOnValleyEdge)
                         {
-                            (rinfo.parentBeam.Bough as NcBaseObj).Name = fy;
+                            (rinfo.parentBeam.Bough as NcBaseObj).Name = purlinStr;
                         }
                         else if (!rinfo.isCutedOnHipEdge && rinfo.isCutedOnValleyEdge)
                         {
-                            (rinfo.parentBeam.Bough as NcBaseObj).Name = ga;
+                            (rinfo.parentBeam.Bough as NcBaseObj).Name = jackrafterStr;
                         }
                         rinfo.parentBeam.ConstructSolidGeometry();
                     }

@@ -124,7 +124,7 @@ namespace FenviVan.MelvaTix.IxreTia
 							
 							if (axisInfo != null)
 							{
-								axisInfo.parentTiePice = matchingAxis.Tag as c.Beams.BeamTiePiece;
+								axisInfo.parentTiePice = matchingAxis.Tag as BeamTiePiece;
 								
 								// A matched existing axis is removed so it cannot be claimed by a
 								// later axis, unless the new axis is clipped. A clipped axis

@@ -497,7 +497,7 @@ namespace FenviVan.MelvaTix.IxreTia
             for ( int index = 0; index < ridges.Count; index++ )
             {
                 BaseRoofCrease ridge = (BaseRoofCrease)ridges[index];
-                ridge.vi = new RayXYZArray();
+                ridge.purlinRays = new RayXYZArray();
                 Crease creaseData = ridge.CreaseProperties.Data;
                 if (!creaseData.IsVerge)
                 {
@@ -513,7 +513,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                 RayXYZ ray = ConstructStandardPurlin( mWorld, sectionLine.Length, 1, 0, purlin, ridge );
                                 if ( ray != null )
                                 {
-                                    ridge.vi.Add( ray );
+                                    ridge.purlinRays.Add( ray );
                                 }
                             }
                         }
@@ -529,7 +529,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                     RayXYZ ray = ConstructStandardPurlin( mWorld, sectionLine.Length, 2, i, purlin, ridge );
                                     if ( ray != null )
                                     {
-                                        ridge.vi.Add( ray );
+                                        ridge.purlinRays.Add( ray );
                                     }
                                 }
                             }
@@ -564,7 +564,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                                         roofSurface.GetEdge(i), sectionData.RidgePurlin, ridge);
                                                     if ( ray != null )
                                                     {    
-                                                        ridge.vi.Add( ray );
+                                                        ridge.purlinRays.Add( ray );
                                                     }
                                             }
                                         }
@@ -572,7 +572,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                 }
                             }
                         }
-                        purlinRaysArray.AddRange( ridge.vi );
+                        purlinRaysArray.AddRange( ridge.purlinRays );
                     }
                 }
             }
@@ -643,7 +643,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                         rayList.Add( ray2 );
                         if ( type.crease != null)
-                            type.crease.vi.Add( ray2 );
+                            type.crease.purlinRays.Add( ray2 );
                     }
                     
                 }
