@@ -54,7 +54,7 @@ namespace FenviVan.MelvaTix.IxreTia
           if (cNode.CNC_IsCutNode(slpInd))
             return;
         }
-        NcSawNode rlpSaw = CncSaws.CNC_PlaceSaw(rlpNode, pntInRlp, rlpPln, null, 0.0, false);
+        NcNode rlpSaw = CncSaws.CNC_PlaceSaw(rlpNode, pntInRlp, rlpPln, null, 0.0, false);
         if (rlpSaw != null)
           a_changed = true;
       }

@@ -145,7 +145,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
 
                 // cut on valleys and hips , and rest components will be cut normally 
-                Nb(edge, restBeamNodes, plane, null, dLength, 0.0);
+                PlaceValleySaws(edge, restBeamNodes, plane, null, dLength, 0.0);
                 
             }
             catch (Exception e)
@@ -286,7 +286,7 @@ namespace FenviVan.MelvaTix.IxreTia
                             }
                         }
                         PlanePN newPlane = new PlanePN(adjacentSurface.Points[0].Clone() as CyMath.Vector3, adjacentSurface.GetPolygonPlane().Normal, null);
-                        Nb(edge, beamNodes, newPlane, null, roofHeight, offset);
+                        PlaceValleySaws(edge, beamNodes, newPlane, null, roofHeight, offset);
                         break;
 
                     case 2:
@@ -301,7 +301,7 @@ namespace FenviVan.MelvaTix.IxreTia
                             // turned 90 degrees in plan, e.g. edge direction (1,0,z) gives normal
                             // (0,1,0).
                             basePlane2 = new PlanePN(new Vector3(edge), Vector3.Normalize(new Vector3(-edgeDir2.y, edgeDir2.x, 0)));
-                            Nb(edge, beamNodes, basePlane2, null, bOffset, offset);
+                            PlaceValleySaws(edge, beamNodes, basePlane2, null, bOffset, offset);
                         }
                         else if (crease.RafterRidgeType == eRafterRidgeType.eDouble)
                         {
@@ -312,7 +312,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         CyMath.Vector3 edgeDir = new CyMath.Vector3(edge.P2 - edge);
                         PlanePN basePlane = new PlanePN(new Vector3(edge), Vector3.Normalize(new Vector3(-edgeDir.y, edgeDir.x, 0)));
 
-                        Nb(edge, beamNodes, basePlane, null, 0, offset);
+                        PlaceValleySaws(edge, beamNodes, basePlane, null, 0, offset);
                         break;
                     case 6:
                     case 7:
@@ -322,7 +322,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         // When a beam lies on the hip or valley edge, the rafters are cut against
                         // a face of that beam; with no beam they are cut on a vertical plane
                         // through the edge.
-                        Brivelin.CyNcStruct.NcNode beam = ny(edge);
+                        Brivelin.CyNcStruct.NcNode beam = GetEdgeNcNode(edge);
 
                         if (beam != null)
                         {
@@ -374,14 +374,14 @@ namespace FenviVan.MelvaTix.IxreTia
                                 // The beam plane is in absolute height, while the rafters are
                                 // handled relative to the roof level, so the level is subtracted.
                                 p1.Point.z -= roof.GetLevelZ();
-                                Nb(edge, beamNodes, p1, null, 0.0, offset);
+                                PlaceValleySaws(edge, beamNodes, p1, null, 0.0, offset);
                             }
                         }
                         else
                         {
                             CyMath.Vector3 edgeDir3 = new CyMath.Vector3(edge.P2 - edge);
                             PlanePN basePlane3 = new PlanePN(new Vector3(edge), Vector3.Normalize(new Vector3(-edgeDir3.y, edgeDir3.x, 0)));
-                            Nb(edge, beamNodes, basePlane3, null, 0.0, offset);
+                            PlaceValleySaws(edge, beamNodes, basePlane3, null, 0.0, offset);
                         }
                         break;
                     case 12:
@@ -394,13 +394,13 @@ namespace FenviVan.MelvaTix.IxreTia
                         if (cuttingPlaneNorm.Length > 0.00001)
                         {
                             PlanePN basePlane4 = new PlanePN(new Vector3(edge), cuttingPlaneNorm);
-                            Nb(edge, beamNodes, basePlane4, null, 0.0, offset);
+                            PlaceValleySaws(edge, beamNodes, basePlane4, null, 0.0, offset);
                         }
                         break;
                     default:
                         CyMath.Vector3 eDir = new CyMath.Vector3(edge.P2 - edge);
                         PlanePN basePlane1 = new PlanePN(new Vector3(edge), Vector3.Normalize(new Vector3(-eDir.y, eDir.x, 0)));
-                        Nb(edge, beamNodes, basePlane1, null, 0.0, offset);
+                        PlaceValleySaws(edge, beamNodes, basePlane1, null, 0.0, offset);
                         break;
                 }
                 return true;
@@ -533,7 +533,7 @@ namespace FenviVan.MelvaTix.IxreTia
             foreach (RayXYZ ray in lowerRays.Rays)
             {
                 // A lower ray that matches an upper ray, or one already gathered, is left out.
-                if (null != gl(ray as RayXYZ, upperRays) || (null != gl(ray as RayXYZ, notUpRays)))
+                if (null != FindRay(ray as RayXYZ, upperRays) || (null != FindRay(ray as RayXYZ, notUpRays)))
                 {
                     continue;
                 }

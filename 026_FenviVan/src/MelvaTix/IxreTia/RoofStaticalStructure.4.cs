@@ -40,7 +40,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     for (IPoly3Enumerator enu_surface = crossList.GetEnumerator(); enu_surface.MoveNext(); )
                     {
                         CyRoofSurface surface = enu_surface.Current as CyRoofSurface;
-                        RayXYZArray axis2 = crease.ClipAxis(axis, surface);
+                        RayXYZArray axis2 = crease.ClipAxes(axis, surface);
                         if (axis2 == null)
                             continue;
                         foreach (RayXYZ item in axis2.Rays)

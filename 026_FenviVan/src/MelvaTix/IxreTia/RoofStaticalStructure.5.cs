@@ -153,7 +153,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 double minReW;
                 double maxReW;
 
-                IntersectPoly(trimmerWidth, tpAxisList, poly2DBx.min.x, poly2DBx.max.x, out minRe, out maxRe, out minReW, out maxReW);
+                FindBorderRafters(trimmerWidth, tpAxisList, poly2DBx.min.x, poly2DBx.max.x, out minRe, out maxRe, out minReW, out maxReW);
 
                 Brivelin.CyNcStruct.Lib3D.RayXYZ ray2DTop = null;
                 Brivelin.CyNcStruct.Lib3D.RayXYZ ray2DBtm = null;
@@ -211,9 +211,9 @@ namespace FenviVan.MelvaTix.IxreTia
                 // An automatic trimmer is built from the computed ray. A manually placed trimmer
                 // keeps its existing bough, which is only moved into the static system. A manual
                 // flag with no existing trimmer yields nothing for that side.
-                if (replParam.GeometricManuelTop == false && shouldCreateTrimmer(trimmerTop))
+                if (replParam.GeometricManuelTop == false && IsAutomaticJoint(trimmerTop))
                 {
-                    tpTrimmerTop = CreateTrimmerNode(trimmerJoistString, replNcNode, ray2DTop, trJoProf, 10023);
+                    tpTrimmerTop = Nc(trimmerJoistString, replNcNode, ray2DTop, trJoProf, 10023);
                     if (tpTrimmerTop != null)
                     {
                         supplementAttributes(tpTrimmerTop, tpNo, "Top");
@@ -224,9 +224,9 @@ namespace FenviVan.MelvaTix.IxreTia
                     tpTrimmerTop = trans2abbund(stat2world, ray2DTop, trimmerTop.Bough);
                 }
 
-                if (replParam.GeometricManuelBtm == false && shouldCreateTrimmer(trimmerBtm))
+                if (replParam.GeometricManuelBtm == false && IsAutomaticJoint(trimmerBtm))
                 {
-                    tpTrimmerBtm = CreateTrimmerNode(trimmerJoistString, replNcNode, ray2DBtm, trJoProf, 10023);
+                    tpTrimmerBtm = Nc(trimmerJoistString, replNcNode, ray2DBtm, trJoProf, 10023);
                     if (tpTrimmerBtm != null)
                     {
                         supplementAttributes(tpTrimmerBtm, tpNo, "Btm");
@@ -237,12 +237,12 @@ namespace FenviVan.MelvaTix.IxreTia
                     tpTrimmerBtm = trans2abbund(stat2world, ray2DBtm, trimmerBtm.Bough);
                 }
 
-                if (replParam.GeometricManuelLft == false && shouldCreateTrimmer(trimmerLeft))
+                if (replParam.GeometricManuelLft == false && IsAutomaticJoint(trimmerLeft))
                 {
                     // Left and right pieces use the packing-piece section and type 10022; the top
                     // and bottom trimmers use 10023. The ray may be null here when the reveal was
                     // too narrow.
-                    tpTrimmerLeft = CreateTrimmerNode(packingPieceString, replNcNode, ray2DLft, ppProf, 10022);
+                    tpTrimmerLeft = Nc(packingPieceString, replNcNode, ray2DLft, ppProf, 10022);
                     if (tpTrimmerLeft != null)
                     {
                         supplementAttributes(tpTrimmerLeft, tpNo, "Lft");
@@ -253,9 +253,9 @@ namespace FenviVan.MelvaTix.IxreTia
                     tpTrimmerLeft = trans2abbund(stat2world, ray2DLft, trimmerLeft.Bough);
                 }
 
-                if (replParam.GeometricManuelRgt == false && shouldCreateTrimmer(trimmerRight))
+                if (replParam.GeometricManuelRgt == false && IsAutomaticJoint(trimmerRight))
                 {
-                    tpTrimmerRight = CreateTrimmerNode(packingPieceString, replNcNode, ray2DRgt, ppProf, 10022);
+                    tpTrimmerRight = Nc(packingPieceString, replNcNode, ray2DRgt, ppProf, 10022);
                     if (tpTrimmerRight != null)
                     {
                         supplementAttributes(tpTrimmerRight, tpNo, "Rgt");

@@ -168,7 +168,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				RayXYZ leftRafter = null;
 				RayXYZ rightRafter = null;
 				double leftSpace = 0, rightSpace = 0;
-				FindNeighbourRafters(trimmerWidth, creasSegCache, bb2.min.x, bb2.max.x, out leftRafter, out rightRafter, out leftSpace, out rightSpace);
+				FindBorderRafters(trimmerWidth, creasSegCache, bb2.min.x, bb2.max.x, out leftRafter, out rightRafter, out leftSpace, out rightSpace);
 				RayXYZ leftRay = null, rightRay = null;
 				// Example: a depth of 1.2 with packing width 0.08 leaves 1.04 for the side pieces,
 				// starting 0.08 above the box bottom; at 0.1 or less no side piece is made.
@@ -302,42 +302,42 @@ namespace FenviVan.MelvaTix.IxreTia
 				NcNode newNode2 = null;
 				NcNode newNode3 = null;
 				NcNode newNode4 = null;
-				Matrix34 toLocal = Matrix34.Invert(creas.ToWorldMatrix);
+				Matrix34 toLocal = Matrix34.Invert(creas.globalMatrix);
 				// Automatic placement builds a fresh node; with manual geometry the existing
 				// trimmer at that position is reused instead, and nothing is made if there is
 				// none.
-				if (!replacementProps.GeometricManuelTop && IsBeamTrimUseable(topTrimmer))
+				if (!replacementProps.GeometricManuelTop && IsAutomaticJoint(topTrimmer))
 				{
-					newNode1 = NewTrimmer(coding, newLogNode, topRay, feature1, 10023);
+					newNode1 = Nc(coding, newLogNode, topRay, feature1, 10023);
 					if (newNode1 != null)
 						newNode1.Attributes.Add(new NcAttribute("Position", "Top", false));
 				}
 				else if (replacementProps.GeometricManuelTop && topTrimmer != null)
-					newNode1 = CreateNewNodeFromTrimmer(toLocal, topRay, topTrimmer.Bough);
-				if (!replacementProps.GeometricManuelBtm && IsBeamTrimUseable(btmTrimmer))
+					newNode1 = trans2abbund(toLocal, topRay, topTrimmer.Bough);
+				if (!replacementProps.GeometricManuelBtm && IsAutomaticJoint(btmTrimmer))
 				{
-					newNode2 = NewTrimmer(coding, newLogNode, btmRay, feature1, 10023);
+					newNode2 = Nc(coding, newLogNode, btmRay, feature1, 10023);
 					if (newNode2 != null)
 						newNode2.Attributes.Add(new NcAttribute("Position", "Btm", false));
 				}
 				else if (replacementProps.GeometricManuelBtm && btmTrimmer != null)
-					newNode2 = CreateNewNodeFromTrimmer(toLocal, btmRay, btmTrimmer.Bough);
-				if (!replacementProps.GeometricManuelLft && IsBeamTrimUseable(lftTrimmer))
+					newNode2 = trans2abbund(toLocal, btmRay, btmTrimmer.Bough);
+				if (!replacementProps.GeometricManuelLft && IsAutomaticJoint(lftTrimmer))
 				{
-					newNode3 = NewTrimmer(packingCoding, newLogNode, leftRay, feature2, 10022);
+					newNode3 = Nc(packingCoding, newLogNode, leftRay, feature2, 10022);
 					if (newNode3 != null)
 						newNode3.Attributes.Add(new NcAttribute("Position", "Lft", false));
 				}
 				else if (replacementProps.GeometricManuelLft && lftTrimmer != null)
-					newNode3 = CreateNewNodeFromTrimmer(toLocal, leftRay, lftTrimmer.Bough);
-				if (!replacementProps.GeometricManuelRgt && IsBeamTrimUseable(rgtTrimmer))
+					newNode3 = trans2abbund(toLocal, leftRay, lftTrimmer.Bough);
+				if (!replacementProps.GeometricManuelRgt && IsAutomaticJoint(rgtTrimmer))
 				{
-					newNode4 = NewTrimmer(packingCoding, newLogNode, rightRay, feature2, 10022);
+					newNode4 = Nc(packingCoding, newLogNode, rightRay, feature2, 10022);
 					if (newNode4 != null)
 						newNode4.Attributes.Add(new NcAttribute("Position", "Rgt", false));
 				}
 				else if (replacementProps.GeometricManuelRgt && rgtTrimmer != null)
-					newNode4 = CreateNewNodeFromTrimmer(toLocal, rightRay, rgtTrimmer.Bough);
+					newNode4 = trans2abbund(toLocal, rightRay, rgtTrimmer.Bough);
 				NcBaseObjCollection newNodes = new NcBaseObjCollection();
 				if (newNode1 != null)
 					newNodes.Add(newNode1);
@@ -351,13 +351,13 @@ namespace FenviVan.MelvaTix.IxreTia
 				{
 					// Nodes are built in crease-local coordinates and moved to world here; the tag
 					// ray is transformed too and keeps its extension tag.
-					Matrix34 matrix = ncNode.Matrix * creas.ToWorldMatrix;
+					Matrix34 matrix = ncNode.Matrix * creas.globalMatrix;
 					ncNode.TransformCoordinates(true, matrix);
 					RayXYZ nodeRay = ncNode.Tag as RayXYZ;
 					if (nodeRay != null)
 					{
 						object tag = nodeRay.Tag;
-						RayXYZ transRay = RayXYZ.TransCoordinates(nodeRay, creas.ToWorldMatrix);
+						RayXYZ transRay = RayXYZ.TransCoordinates(nodeRay, creas.globalMatrix);
 						transRay.Tag = tag;
 						ncNode.Tag = transRay;
 					}
@@ -429,8 +429,8 @@ namespace FenviVan.MelvaTix.IxreTia
 				if (crease.RoofWindowList == null || crease.RoofWindowList.Count < 1)
 					if (creas.ParentSectionElement.Chimneys.Count < 1)
 						return true;
-				Matrix34 toLocal = creas.ToLocalMatrix;
-				Poly3List surfaces = creas.LocalSurfaces;
+				Matrix34 toLocal = creas.inverseGlobalMatrix;
+				Poly3List surfaces = creas.localSurfaces;
 
 
 				//// positionieren alle Koordinaten von Dachfenstern und Schornsteinen

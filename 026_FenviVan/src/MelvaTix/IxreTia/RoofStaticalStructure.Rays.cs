@@ -1,0 +1,75 @@
+using Brivelin.CyMath;
+using Brivelin.CyNcStruct.Lib3D;
+
+namespace FenviVan.MelvaTix.IxreTia
+{
+    public partial class RoofStaticalStructure
+    {
+        /// <summary>
+        /// The first ray of rays that is the same axis as ray: both ends within 0.001 (in either
+        /// direction); null when there is none.
+        /// </summary>
+        internal RayXYZ FindRay(RayXYZ ray, RayXYZArray rays)
+        {
+            return FindRay(ray, rays, false, 0.001);
+        }
+
+        /// <summary>
+        /// The first ray of rays that matches ray within tolerance: with onLine any ray on the
+        /// same line, otherwise only a ray with the same ends (in either direction); null when
+        /// there is none or rays is null.
+        /// </summary>
+        internal RayXYZ FindRay(RayXYZ ray, RayXYZArray rays, bool onLine, double tolerance)
+        {
+            if (ray == null || rays == null)
+                return null;
+            foreach (RayXYZ item in rays.Rays)
+            {
+                if (onLine)
+                {
+                    if (RayXYZ.LineAboutLine(ray, item, tolerance))
+                        return item;
+                    continue;
+                }
+                Vector3 end = ray.End;
+                Vector3 itemEnd = item.End;
+                if ((ray.Org.GetDistanceTo(item.Org) < tolerance && end.GetDistanceTo(itemEnd) < tolerance) ||
+                    (ray.Org.GetDistanceTo(itemEnd) < tolerance && end.GetDistanceTo(item.Org) < tolerance))
+                    return item;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The other ray of rays that runs nearest to ray: of the rays parallel to it (within
+        /// tolerance), the one whose line passes closest to the middle of ray; null when there
+        /// is none.
+        /// </summary>
+        internal RayXYZ FindNearestRay(RayXYZ ray, RayXYZArray rays, double tolerance)
+        {
+            if (ray == null || rays == null)
+                return null;
+            RayXYZ nearest = null;
+            double nearestDistance = double.MaxValue;
+            Vector3 dir = Vector3.Normalize(ray.Dir);
+            Vector3 middle = ray.Org + ray.Dir * 0.5;
+            foreach (RayXYZ item in rays.Rays)
+            {
+                if (ReferenceEquals(item, ray) || item.Dir.Length < Util.EpsDefault)
+                    continue;
+                if (Vector3.CrossProduct(dir, Vector3.Normalize(item.Dir)).Length > tolerance)
+                    continue;
+                Vector3 foot = item.GetPlumbPoint(middle);
+                if (foot == null)
+                    continue;
+                double distance = foot.GetDistanceTo(middle);
+                if (distance < nearestDistance)
+                {
+                    nearestDistance = distance;
+                    nearest = item;
+                }
+            }
+            return nearest;
+        }
+    }
+}
