@@ -8,10 +8,8 @@ namespace Brivelin.CyNcStruct.PartsList
 	/// One line of a timber parts list: a member (beam, board, ...) and how many equal members
 	/// the tree holds. Size is length (x), width (y) and height (z) of one member.
 	/// </summary>
-	public class TimberPart
+	public class TimberPart : PartBaseObj
 	{
-		public NcNode NodeRef;
-		public int Cnt = 1;
 		public Vector3 Size = new Vector3();
 		/// <summary>The surface of one member.</summary>
 		public double SurfaceValue;
@@ -87,6 +85,7 @@ namespace Brivelin.CyNcStruct.PartsList
 				if (same != null)
 				{
 					same.Cnt++;
+					same.NodeRefList.Add(node);
 					continue;
 				}
 				parts.Add(MakePart(node));
@@ -98,6 +97,7 @@ namespace Brivelin.CyNcStruct.PartsList
 		{
 			TimberPart part = new TimberPart();
 			part.NodeRef = node;
+			part.NodeRefList.Add(node);
 			part.MatID = node.MaterialID;
 			part.Size = new Vector3(Size(node, "LX", 0), Size(node, "WY", 1), Size(node, "HZ", 2));
 			if (node.SolidObject != null && node.SolidObject.mCySolid != null)

@@ -534,5 +534,32 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The children of the given type as FindChildren(type, recursive) finds them, leaving out
+		/// the children of type excludedType and all below them (e.g. a section's surfaces without
+		/// those of its dormers); a null excludedType leaves out nothing.
+		/// </summary>
+		public BaseObjectCollList FindChildren(Type type, bool recursive, Type excludedType)
+		{
+			BaseObjectCollList result = new BaseObjectCollList();
+			CollectChildren(type, recursive, excludedType, result);
+			return result;
+		}
+
+		private void CollectChildren(Type type, bool recursive, Type excludedType, BaseObjectCollList result)
+		{
+			if (children == null)
+				return;
+			foreach (AECElement child in children)
+			{
+				if (excludedType != null && excludedType.IsInstanceOfType(child))
+					continue;
+				if (type == null || type.IsInstanceOfType(child))
+					result.Add(child);
+				if (recursive)
+					child.CollectChildren(type, true, excludedType, result);
+			}
+		}
 	}
 }

@@ -140,7 +140,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     foreach (TimberPart part2 in coll)
                     {
                         WoodenListBeam beam = new WoodenListBeam(((NcBaseObj) ((PartBaseObj) part2).NodeRef).Name) {
-                            o_timberPart = part2
+                            part = part2
                         };
                         // Adds 0.005 to every cut length, which also feeds the total length and
                         // the volume; a 3.000 piece counted 4 times gives 3.005 and 12.02.
@@ -185,7 +185,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         foreach (WoodenListBeam beam2 in material.beams)
                         {
                             beam2.position = num5;
-                            foreach (NcNode node in ((PartBaseObj) beam2.o_timberPart).NodeRefList)
+                            foreach (NcNode node in ((PartBaseObj) beam2.part).NodeRefList)
                             {
                                 AECNcNodeElement element = ((NcBaseNode) node).Tag as AECNcNodeElement;
                                 if (element != null)
