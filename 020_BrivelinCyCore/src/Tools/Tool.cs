@@ -51,6 +51,8 @@ namespace Brivelin.CyCore.Tools
 			Error = Failed, Crash = Failed,
 			// The wall tool waits for its next point: it stays.
 			Wait = GoOn,
+			// Names of the roof elements (026 MelvaTix)
+			Return = Done, running = GoOn,
 			// Names of the beams and beam tools (FenviVan).
 			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort
 		}
@@ -80,7 +82,9 @@ namespace Brivelin.CyCore.Tools
         // Name of the split wall tool.
         ClosesPrevious = Exclusive,
 			// Names of the opening construction tools.
-			HasToBeFirst = Exclusive, Terminator = Exclusive
+			HasToBeFirst = Exclusive, Terminator = Exclusive,
+			// Names of the roof elements (026 MelvaTix)
+			Single = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
@@ -100,8 +104,10 @@ namespace Brivelin.CyCore.Tools
 			Sequenced = 32,
 			/// <summary>The tool may show a quick access toolbar.</summary>
 			MayCreateQuickAccessToolbar = 64,
+			// Names of the roof elements (026 MelvaTix)
+			inputMask = None, selectable = None,
 			// Names of the beam tools (FenviVan): flags of no further behaviour here.
-			autoOpaque = None, inputMask = None, selectable = None, sameViewMap = None
+			autoOpaque = None, sameViewMap = None
 		}
 
 		protected Document document;

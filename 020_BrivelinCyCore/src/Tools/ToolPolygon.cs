@@ -37,6 +37,8 @@ namespace Brivelin.CyCore.Tools
             PolyLine = Open,
             // Names of the constructional parts (walls, openings, ceilings, building tools).
             Surface = Closed,
+            // Names of the roof elements (026 MelvaTix)
+            Rect = Closed,
             // Names of the beams and beam tools (FenviVan).
             normal = Open
         }

@@ -213,6 +213,8 @@ namespace Brivelin.CyCore.UndoRedo
             // Names of the constructional parts (walls, openings, ceilings, building tools).
             ElementChange = Changed, Construction = Changed, Sumup = Replace, Add = Inserted, Remove = Deleted, RedoOn = Inserted,
             UndoRedo = Changed, ExecFunction = Changed,
+            // Names of the roof elements (026 MelvaTix)
+            AddObject = Inserted, CreateRepeated = Inserted, Update = Changed,
             // Names of the beams and beam tools (FenviVan).
             COMMON = Changed, CREATE = Inserted, ObjectChanged = Changed, Modified = Changed, Edit = Changed, Change = Changed, New = Inserted, Row = Inserted, eFinish = Changed
         }

@@ -16,8 +16,10 @@ namespace Brivelin.CyMath.Geo2D
 			And = Intersection, ctUnion = Union, AndNot = Difference,
 			eIntersection = Intersection, eUnion = Union, eDifference = Difference,
 			Insection = Intersection,
+			// Names of the roof elements (026 MelvaTix)
+			ctDifference = Difference, ctIntersection = Intersection,
 			// names of the roof's timber parts
-			Intersect = Intersection, ctIntersection = Intersection, Diffrence = Difference, Minus = Difference
+			Intersect = Intersection, Diffrence = Difference, Minus = Difference
 		}
 
 		/// <summary>Decimal places the coordinates are rounded to while clipping.</summary>

@@ -61,6 +61,8 @@ namespace Brivelin.CyNcStruct
 		INTERSECT = eIntersection,
 		SCHNITT = eIntersection,
 		ePart = eIntersection,
+		// Names of the roof elements (026 MelvaTix)
+		eSub = eDifference
 	}
 
 	public enum eNcGenLevelType
@@ -99,10 +101,12 @@ namespace Brivelin.CyNcStruct
 		// No fixed page: the feature takes the page of the edge or outer face it is put on.
 		eEdge = eNULL,
 		eExternal6Sides = eNULL,
+		// Names of the roof elements (026 MelvaTix)
+		CrossSectionRef = eFront, ePlatte = eTop, eUnterEndeEnum = eBottom,
 		// the roof's timber parts: the page of the axis, the top face of the piece
 		Axe = eCenter, PIECE_TOP = eTop,
 		// The names the beams of FenviVan use: the four long sides (the table side the top), the beam's own frame.
 		LeftSide = eLeft, Rightside = eRight, BottomSide = eBottom, TableSide = eTop, TOP = eTop, NONE = eNULL,
-		Orig = eCenter, ePos = eCenter, eMax = eCenter, eRefPageTypx = eCenter,
+		Orig = eCenter, ePos = eCenter, eMax = eCenter, eRefPageTypx = eCenter
 	}
 }
