@@ -271,7 +271,9 @@ namespace Brivelin.CyCore
         MOVE = Move, DELETE = Delete, COPY = Copy, PASTE = Copy, MODIFY_GEOM = Transform, MODIFY_COMPONENT_PROPERTIES = AssignProperties,
         MODIFY_TEXTURE = AssignProperties, Rotate = RotateX | RotateY | RotateZ, DragNDrop = Move, Select = selection, Scale = Transform, POINT = Transform,
         Translations = Move, Resize = Transform, AppliedData = AssignProperties, DataModified = AssignProperties, VisuMaterials = AssignProperties,
-        PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform
+        PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform,
+        // Names of the roof elements (026 MelvaTix)
+        ChangeParameters = AssignProperties, CreatedCopy = Copy, Erecting = RotateX, Erecting2 = RotateY, GlobalMaterialIDChanged = AssignProperties, Movability = Move, PositionX = MoveX, PositionY = MoveY, Rotate3D = RotateX | RotateY | RotateZ, TransformObj = Transform
     }
 
     /// <summary>
@@ -309,7 +311,9 @@ namespace Brivelin.CyCore
         /// </summary>
         CompatiblePlane = 0x0040,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
-        MODIFICATION_BY_USER = Resize
+        MODIFICATION_BY_USER = Resize,
+        // Names of the roof elements (026 MelvaTix)
+        PositionX = PointTranslation, PositionY = PointTranslation
     }
 
     /// <summary>
@@ -368,7 +372,9 @@ namespace Brivelin.CyCore
         // Names of the plan file exchange.
         Hatch = WaitCursor, Visual = WaitCursor,
         // Names of the beams and beam tools (FenviVan).
-        selectionCounter = WaitCursor, Insert = WaitCursor, SetCursorStyle0 = WaitCursor
+        selectionCounter = WaitCursor, Insert = WaitCursor, SetCursorStyle0 = WaitCursor,
+        // Names of the roof elements (026 MelvaTix)
+        AsIs = PreserveStatus, EnableCollect = AccumulateUpdates, Refresh = WaitCursor, ViewMan3D = WaitCursor, ViewManPersp = WaitCursor, VisibleOnly = Visible, eDisableOnlyCurrent = WaitCursor
     }
 
     /// <summary>

@@ -104,6 +104,8 @@ namespace Brivelin.CyGUI.Base
         // Names of the roof list pages and the roof side copy dialog.
         NoValidationNeeded = NoOperation, NoValidationPossible = NoOperation, UpdateOK = DialogUpdated,
         ValidationOK = DataValidated, RequestAccepted = DataValidated, ThisDialogIsShown = DataValidated,
-        WasCanceled = NoOperation
+        WasCanceled = NoOperation,
+        // Names of the roof elements (026 MelvaTix)
+        DataToForm = DataValidated, NotChanged = NoOperation, NullData = DataTypeInvalid, PageActive = DialogUpdated, PageFinished = DataTypeInvalid, PageSuspend = DataValidated, Refreshed = DialogUpdated, ReturnWithError = NoOperation, Unsuccessful = DataTypeInvalid, eUpdateElements = DataValidated, eUpdateNone = NoOperation, eUpdateWarnings = DialogUpdated
     }
 }

@@ -52,7 +52,9 @@ namespace Brivelin.CyCore.Tools
 			// The wall tool waits for its next point: it stays.
 			Wait = GoOn,
 			// Names of the beams and beam tools (FenviVan).
-			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort
+			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort,
+			// Names of the roof elements (026 MelvaTix)
+			Return = Done, running = GoOn
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -80,7 +82,9 @@ namespace Brivelin.CyCore.Tools
         // Name of the split wall tool.
         ClosesPrevious = Exclusive,
 			// Names of the opening construction tools.
-			HasToBeFirst = Exclusive, Terminator = Exclusive
+			HasToBeFirst = Exclusive, Terminator = Exclusive,
+			// Names of the roof elements (026 MelvaTix)
+			Single = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
@@ -101,7 +105,9 @@ namespace Brivelin.CyCore.Tools
 			/// <summary>The tool may show a quick access toolbar.</summary>
 			MayCreateQuickAccessToolbar = 64,
 			// Names of the beam tools (FenviVan): flags of no further behaviour here.
-			autoOpaque = None, inputMask = None, selectable = None, sameViewMap = None
+			autoOpaque = None, inputMask = None, selectable = None, sameViewMap = None,
+			// Names of the roof elements (026 MelvaTix)
+
 		}
 
 		protected Document document;

@@ -17,7 +17,9 @@ namespace Brivelin.CyMath.Geo2D
 			eIntersection = Intersection, eUnion = Union, eDifference = Difference,
 			Insection = Intersection,
 			// names of the roof's timber parts
-			Intersect = Intersection, ctIntersection = Intersection, Diffrence = Difference, Minus = Difference
+			Intersect = Intersection, ctIntersection = Intersection, Diffrence = Difference, Minus = Difference,
+			// Names of the roof elements (026 MelvaTix)
+			ctDifference = Difference
 		}
 
 		/// <summary>Decimal places the coordinates are rounded to while clipping.</summary>

@@ -61,6 +61,8 @@ namespace Brivelin.CyNcStruct
 		INTERSECT = eIntersection,
 		SCHNITT = eIntersection,
 		ePart = eIntersection,
+		// Names of the roof elements (026 MelvaTix)
+		eSub = eDifference
 	}
 
 	public enum eNcGenLevelType
@@ -104,5 +106,7 @@ namespace Brivelin.CyNcStruct
 		Orig = eCenter, ePos = eCenter, eMax = eCenter, eRefPageTypx = eCenter,
 		// the roof's timber parts: the page of the axis, the top face of the piece
 		Axe = eCenter, PIECE_TOP = eTop,
+		// Names of the roof elements (026 MelvaTix)
+		CrossSectionRef = eFront, ePlatte = eTop, eUnterEndeEnum = eBottom
 	}
 }

@@ -508,7 +508,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				CyRoofEdge firstEdge = edge;
 				// Only one board is allowed per edge. If the edge already has one, a warning is
 				// shown and nothing is inserted.
-				if (FenviVan.MelvaTix.IxreTia.RoofStaticalStructure.ny(firstEdge) != null)
+				if (FenviVan.MelvaTix.IxreTia.RoofStaticalStructure.GetEdgeNcNode(firstEdge) != null)
 				{
 					MessageBox.Show(ResourceHelper.GetString("strAlreadyBeamUnderEdge"), ResourceHelper.GetString("strInsertAngleValley"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					return;
