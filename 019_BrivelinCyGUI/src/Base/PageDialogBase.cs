@@ -57,9 +57,7 @@ namespace Brivelin.CyGUI.Base
         eStandard = Singular, ePlural = Plural, eLowcase = Genitive, SINGULAR = Singular, PLURAL = Plural, SingularLower = Genitive, PluralLower = Plural,
         InsensativeProperName = Singular, SensativeProperName = Plural, FirstLetterUpper = Singular, AllLetterLower = Plural, AllLetterUpper = Genitive,
         German = Genitive, Dative = Genitive, DescriptionSingular = Singular, TypePlural = Plural,
-        SingularIntiallyCapitalized = Singular, PluralIntiallyCapitalized = Plural, SingularNotCaptialized = Genitive,
-        // Names of the roof elements (026 MelvaTix)
- Neutral = Singular, Proper = Singular, UpperCase = Singular
+        SingularIntiallyCapitalized = Singular, PluralIntiallyCapitalized = Plural, SingularNotCaptialized = Genitive
 }
 
     #region Event Handler
