@@ -354,6 +354,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			crease.Overhang = overhang;
 			crease.Width = projection;
 			crease.CreaseDataReference = this;
+			creaseReference = crease;
 			return crease;
 		}
 
@@ -376,5 +377,28 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The crease as the roof kernel last computed it (made by CreateCyRoofCrease); not stored.
+		/// </summary>
+		[NonSerialized]
+		private CyRoofCreaseBase creaseReference;
+
+		public CyRoofCreaseBase CreaseReference
+		{
+			get { return creaseReference; }
+			set { creaseReference = value; }
+		}
+
+		/// <summary>
+		/// The frame of the crease's roof plane as the kernel computed it (origin and x axis on the
+		/// crease's lower edge, z the plane's normal); null while the roof is not computed.
+		/// </summary>
+		public Matrix34 GetMatrix()
+		{
+			if (creaseReference == null)
+				return null;
+			return creaseReference.ComputeMatrix();
+		}
 	}
 }
