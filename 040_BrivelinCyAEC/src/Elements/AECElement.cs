@@ -534,16 +534,14 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
-	
+
 		/// <summary>
-		/// The children of the given type (all with null), recursively with recursive, leaving
-		/// out the children of excludedType and all below them (a roof's own parts without those
-		/// of its dormers).
+		/// The children of the given type as FindChildren(type, recursive) finds them, leaving out
+		/// the children of type excludedType and all below them (e.g. a section's surfaces without
+		/// those of its dormers); a null excludedType leaves out nothing.
 		/// </summary>
 		public BaseObjectCollList FindChildren(Type type, bool recursive, Type excludedType)
 		{
-			if (excludedType == null)
-				return FindChildren(type, recursive);
 			BaseObjectCollList result = new BaseObjectCollList();
 			CollectChildren(type, recursive, excludedType, result);
 			return result;
@@ -555,7 +553,7 @@ namespace Brivelin.CyAEC.Elements
 				return;
 			foreach (AECElement child in children)
 			{
-				if (excludedType.IsInstanceOfType(child))
+				if (excludedType != null && excludedType.IsInstanceOfType(child))
 					continue;
 				if (type == null || type.IsInstanceOfType(child))
 					result.Add(child);
