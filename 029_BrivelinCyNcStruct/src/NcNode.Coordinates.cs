@@ -35,6 +35,16 @@ namespace Brivelin.CyNcStruct
       return true;
     }
 
+    /// <summary>
+    /// Adds a beam along <paramref name="axis"/> (from its origin to its end); see the two-point
+    /// overload.
+    /// </summary>
+    public NcNode CreateBeamNode(bool withSolid, string name, Lib3D.RayXYZ axis, eAxisPosture posture,
+      double width, double height, double rotX, int materialID)
+    {
+      return CreateBeamNode(withSolid, name, axis.Org, axis.End, posture, width, height, rotX, materialID);
+    }
+
     /// <summary>A deep copy of the node as the root of a tree of its own.</summary>
     public NcBaseObj Clone()
     {

@@ -7,7 +7,7 @@ namespace Brivelin.CyNcStruct.Lib3D
     /// <summary>
     /// extends Ray3D
     /// </summary>
-    public class RayXYZ
+    public partial class RayXYZ
     {
 
 		#region Attributes

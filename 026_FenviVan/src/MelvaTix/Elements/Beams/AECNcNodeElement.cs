@@ -561,7 +561,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 					Vector2 uv = new Vector2();
 					int triangleIndex = -1;
 					Vector3 rVc = Vector3.Normalize(ray.direction);
-					if (sceneNode.GetRayIntersection(ray, out pierceNode, pt, pn, uv, out triangleIndex))
+					if (sceneNode.GetRayIntersection(ray, ref pierceNode, pt, pn, uv, out triangleIndex))
 					{
 						// rVc is normalized, so this dot product is its squared length, about 1.
 						// It falls below the threshold only if the direction was zero length.

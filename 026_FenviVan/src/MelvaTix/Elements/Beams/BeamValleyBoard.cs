@@ -195,14 +195,14 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				{
 					editionHeight += width;
 				}
-				RayXYZ heightRay = new RayXYZ(lastXIsHeight: false, new Vector3(localStart.x, localStart.y, editionHeight), new Vector3(1.0, 0.0, 0.0));
+				RayXYZ heightRay = new RayXYZ(false, new Vector3(localStart.x, localStart.y, editionHeight), new Vector3(1.0, 0.0, 0.0));
 				Vector3 planeHit = heightRay.InterSection(localCuttingPlane);
 				Vector3 horizontalDirection = Vector3.Normalize(new Vector3(localDirection.x, localDirection.y, 0.0));
 				PlanePN endPlane = new PlanePN(new Vector3(heightRay.Org), horizontalDirection);
 				// The origin is where a line along the edge, through the hit on the parent plane,
 				// meets the vertical plane through the ray start that faces along the edge in
 				// plan.
-				Vector3 origin = new RayXYZ(lastXIsHeight: false, planeHit, Vector3.Normalize(localDirection)).InterSection(endPlane);
+				Vector3 origin = new RayXYZ(false, planeHit, Vector3.Normalize(localDirection)).InterSection(endPlane);
 				// Built right to left: rotate the section upright, shift in Y, turn to the edge's
 				// plan angle, move to the origin at EditionHeight + width + offsetZ, then map into
 				// the neighbour crease frame. Changing the order moves the board off the valley.
@@ -231,7 +231,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 					BeamValleyBoardProperties bough = BeamProperties;
 					NcTree ncTree = new NcTree();
 					double length = EdgeCoords.Length;
-					NcNode result = ncTree.Root.CreateBeamNode(bold: true, bough.Name, matrix, eAxisPosture.Undefined, length, bough.Width, bough.Height, 0);
+					NcNode result = ncTree.Root.CreateBeamNode(true, bough.Name, matrix, eAxisPosture.Undefined, length, bough.Width, bough.Height, 0);
 					if (result != null)
 					{
 						result.Attributes.CopyValuesFrom(bough.Bough.Attributes);
@@ -362,7 +362,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				RayXYZArray rays = new RayXYZArray();
 				foreach (Vector3 point in edgeList)
 				{
-					rays.Add(new RayXYZ(lastXIsHeight: false, point, sweepVector));
+					rays.Add(new RayXYZ(false, point, sweepVector));
 				}
 				// The cross-section is taken on the neighbour plane at EditionHeight, shifted by
 				// one board width. Each collected point is projected onto it along the crease
@@ -387,8 +387,8 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				}
 				start = rays.Item(0).Org;
 				end = rays.Item(rays.Count - 1).Org;
-				NcNode ncNode = new NcTree().Root.CreateBeamNode(bold: true, ResourceHelper.GetString("strCurvedValleyBoard"), matrix, direction.Length, edgeList, eAxisPosture.FromDir, beamValleyBoardProperties.Width, beamValleyBoardProperties.Height, 0, true);
-				RayXYZ rayXYZ = new RayXYZ(lastXIsHeight: true, start, end)
+				NcNode ncNode = new NcTree().Root.CreateBeamNode(true, ResourceHelper.GetString("strCurvedValleyBoard"), matrix, direction.Length, edgeList, eAxisPosture.FromDir, beamValleyBoardProperties.Width, beamValleyBoardProperties.Height, 0, true);
+				RayXYZ rayXYZ = new RayXYZ(true, start, end)
 				{
 					Tag = firstCurvedEdge
 				};
@@ -447,7 +447,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				((AECElement)baseRoofShape).InsertTreeToDocument(TreeArgs.defaultTreeArgs, foil, redraw: true);
 				if (disableAllViewMans)
 				{
-					doc.EnableAllViewMans(Redraw: true);
+					doc.EnableAllViewMans(true);
 				}
 			}
 		}
@@ -458,7 +458,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			{
 				Vector3 vector = new Vector3((Vector3)edge);
 				Vector3 vector2 = new Vector3(edge.P2);
-				RayXYZ rayXYZ = new RayXYZ(lastXIsHeight: true, vector, vector2);
+				RayXYZ rayXYZ = new RayXYZ(true, vector, vector2);
 				// The stored edge always points upward: the ray's ends are swapped when its
 				// direction has no positive Z.
 				EdgeCoords = ((!(rayXYZ.Dir.z > 0.0)) ? new Line3(rayXYZ.End, rayXYZ.Org) : new Line3(rayXYZ.Org, rayXYZ.End));
@@ -547,9 +547,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				// as a Z translation.
 				beamValleyBoard.Bough.Movements.Add(new NcMovementTranslation(new Vector3(0.0, 0.0, baseRoofShape.GetLevelZ())));
 				BaseRoofSection baseRoofSection = baseRoofCrease.FindParent(typeof(BaseRoofSection)) as BaseRoofSection;
-				baseRoofSection.AddChildElement(beamValleyBoard, isOwnedByClipboard: false);
+				baseRoofSection.AddChildElement(beamValleyBoard, false);
 				bool disableTimberDetailMarks = RoofUtils.AskTimberDetailsRestrict(baseRoofShape);
-				baseRoofShape.ConstructSolidGeometryEx(rebuiltTree: true, disableTimberDetailMarks, redraw: true);
+				baseRoofShape.ConstructSolidGeometryEx(true, disableTimberDetailMarks, redraw: true);
 				((AECElement)baseRoofShape).InsertTreeToDocument(TreeArgs.defaultTreeArgs, theTool.FoilRef, redraw: true);
 				// The chosen settings are written back into the caller's properties, so the next
 				// insert starts from them.
@@ -563,7 +563,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			{
 				if (flag)
 				{
-					document.EnableAllViewMans(Redraw: true);
+					document.EnableAllViewMans(true);
 				}
 			}
 		}

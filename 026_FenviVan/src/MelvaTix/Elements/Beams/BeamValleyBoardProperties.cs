@@ -223,8 +223,8 @@ namespace FenviVan.MelvaTix.Elements.Beams
             {
                 try
                 {
-                    bool cutAlong;
-                    if (base.mNode.Attributes.GetValue("CutAlong", out cutAlong))
+                    bool cutAlong = false;
+                    if (base.mNode.Attributes.GetValue("CutAlong", ref cutAlong))
                     {
                         return cutAlong;
                     }
@@ -261,8 +261,8 @@ namespace FenviVan.MelvaTix.Elements.Beams
             {
                 try
                 {
-                    double height;
-                    if (base.mNode.Attributes.GetValue("EditionHeight", out height))
+                    double height = 0.0;
+                    if (base.mNode.Attributes.GetValue("EditionHeight", ref height))
                     {
                         return height;
                     }
