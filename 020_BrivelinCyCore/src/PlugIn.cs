@@ -487,10 +487,10 @@ namespace Brivelin.CyCore
         TriggerEvent = InvalidateView, ContentsChanged = RedrawAllObjects, TransferPoint = DrawCursor, Undefined = InvalidateView,
         ToolInit = DrawCursor, MousePos = DrawCursor, Show = InvalidateView, ANY = InvalidateView, VIEWMAN_ADD_OR_REMOVE = RedrawAllObjects,
         changeData = RedrawAllObjects,
-        // Names of the beams and beam tools (FenviVan).
-        None = DrawCursor, InteractiveDrawing = DrawCursor,
         // Names of the roof elements (026 MelvaTix)
-        MouseMove = DrawCursor, Other = InvalidateView, ToolAction = DrawCursor
+        MouseMove = DrawCursor, Other = InvalidateView, ToolAction = DrawCursor,
+        // Names of the beams and beam tools (FenviVan).
+        None = DrawCursor, InteractiveDrawing = DrawCursor
     }
 
     /// <summary>

@@ -51,9 +51,11 @@ namespace Brivelin.CyGUI.Base
         Lower = Singular,
         // Names of the opening constructions.
         LongName = Singular, Element = Singular, Capitalize = Singular,
+        // Names of the roof elements (026 MelvaTix)
+        LowerCase = Singular, Neutral = Singular, Proper = Singular, UpperCase = Singular,
         // Names of the beams and beam tools (FenviVan).
         eStandard = Singular, ePlural = Plural, eLowcase = Genitive, SINGULAR = Singular, PLURAL = Plural, SingularLower = Genitive, PluralLower = Plural,
-        InsensativeProperName = Singular, SensativeProperName = Plural, LowerCase = Genitive, FirstLetterUpper = Singular, AllLetterLower = Plural, AllLetterUpper = Genitive,
+        InsensativeProperName = Singular, SensativeProperName = Plural, FirstLetterUpper = Singular, AllLetterLower = Plural, AllLetterUpper = Genitive,
         German = Genitive, Dative = Genitive, DescriptionSingular = Singular, TypePlural = Plural,
         SingularIntiallyCapitalized = Singular, PluralIntiallyCapitalized = Plural, SingularNotCaptialized = Genitive,
         // Names of the roof elements (026 MelvaTix)

@@ -51,10 +51,10 @@ namespace Brivelin.CyCore.Tools
 			Error = Failed, Crash = Failed,
 			// The wall tool waits for its next point: it stays.
 			Wait = GoOn,
-			// Names of the beams and beam tools (FenviVan).
-			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort,
 			// Names of the roof elements (026 MelvaTix)
-			Return = Done, running = GoOn
+			Return = Done, running = GoOn,
+			// Names of the beams and beam tools (FenviVan).
+			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -104,10 +104,10 @@ namespace Brivelin.CyCore.Tools
 			Sequenced = 32,
 			/// <summary>The tool may show a quick access toolbar.</summary>
 			MayCreateQuickAccessToolbar = 64,
-			// Names of the beam tools (FenviVan): flags of no further behaviour here.
-			autoOpaque = None, inputMask = None, selectable = None, sameViewMap = None,
 			// Names of the roof elements (026 MelvaTix)
-
+			inputMask = None, selectable = None,
+			// Names of the beam tools (FenviVan): flags of no further behaviour here.
+			autoOpaque = None, sameViewMap = None
 		}
 
 		protected Document document;

@@ -37,10 +37,10 @@ namespace Brivelin.CyCore.Tools
             PolyLine = Open,
             // Names of the constructional parts (walls, openings, ceilings, building tools).
             Surface = Closed,
-            // Names of the beams and beam tools (FenviVan).
-            normal = Open,
             // Names of the roof elements (026 MelvaTix)
-            Rect = Closed
+            Rect = Closed,
+            // Names of the beams and beam tools (FenviVan).
+            normal = Open
         }
 
         #endregion

@@ -32,10 +32,10 @@ namespace FenviVan.MelvaTix.Tools
         noRubberBand = 2048,
         roofUnderCursor = 4096,
         crossWireBox = 8192,
-        // No part of the cursor drawn (the beam tools' reset).
-        None = 0,
         // Names of the roof elements (026 MelvaTix)
-        none = 0, guideLine = 16384
+        none = 0, guideLine = 16384,
+        // No part of the cursor drawn (the beam tools' reset).
+        None = 0
     }
     #endregion
 
