@@ -273,9 +273,7 @@ namespace Brivelin.CyCore
         MOVE = Move, DELETE = Delete, COPY = Copy, PASTE = Copy, MODIFY_GEOM = Transform, MODIFY_COMPONENT_PROPERTIES = AssignProperties,
         MODIFY_TEXTURE = AssignProperties, DragNDrop = Move, Select = selection, Scale = Transform, POINT = Transform,
         Translations = Move, Resize = Transform, AppliedData = AssignProperties, DataModified = AssignProperties, VisuMaterials = AssignProperties,
-        PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform,
-        // Names of the roof elements (026 MelvaTix)
-        ChangeParameters = AssignProperties, CreatedCopy = Copy, Erecting = RotateX, Erecting2 = RotateY, GlobalMaterialIDChanged = AssignProperties, Movability = Move, PositionX = MoveX, PositionY = MoveY, Rotate3D = RotateX | RotateY | RotateZ, TransformObj = Transform
+        PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform
     }
 
     /// <summary>

@@ -52,14 +52,13 @@ namespace Brivelin.CyGUI.Base
         // Names of the opening constructions.
         LongName = Singular, Element = Singular, Capitalize = Singular,
         // Names of the roof elements (026 MelvaTix)
-        LowerCase = Singular, Neutral = Singular, Proper = Singular, UpperCase = Singular,
+        // (the roof shape tells its upper and lower case apart: two forms of their own)
+        LowerCase = Genitive, Neutral = Singular, Proper = Singular, UpperCase = Plural,
         // Names of the beams and beam tools (FenviVan).
         eStandard = Singular, ePlural = Plural, eLowcase = Genitive, SINGULAR = Singular, PLURAL = Plural, SingularLower = Genitive, PluralLower = Plural,
         InsensativeProperName = Singular, SensativeProperName = Plural, FirstLetterUpper = Singular, AllLetterLower = Plural, AllLetterUpper = Genitive,
         German = Genitive, Dative = Genitive, DescriptionSingular = Singular, TypePlural = Plural,
-        SingularIntiallyCapitalized = Singular, PluralIntiallyCapitalized = Plural, SingularNotCaptialized = Genitive,
-        // Names of the roof elements (026 MelvaTix)
- Neutral = Singular, Proper = Singular, UpperCase = Singular
+        SingularIntiallyCapitalized = Singular, PluralIntiallyCapitalized = Plural, SingularNotCaptialized = Genitive
 }
 
     #region Event Handler

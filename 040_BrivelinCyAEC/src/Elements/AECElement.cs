@@ -561,5 +561,25 @@ namespace Brivelin.CyAEC.Elements
 					child.CollectChildren(type, true, excludedType, result);
 			}
 		}
+
+		/// <summary>
+		/// Takes all child elements from this one without undo entries (the beam areas before they
+		/// place their beams anew).
+		/// </summary>
+		protected void RemoveChildren()
+		{
+			if (children == null)
+				return;
+			IAECElement[] all = new IAECElement[children.Count];
+			int n = 0;
+			foreach (IBaseObject obj in children)
+			{
+				IAECElement child = obj as IAECElement;
+				if (child != null)
+					all[n++] = child;
+			}
+			for (int k = 0; k < n; k++)
+				RemoveChildElement(all[k], false);
+		}
 	}
 }

@@ -439,11 +439,11 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 								new BaseObjectCollList();
 							newBeams.Add(beamNew);
 							RayXYZArray intersections = new RayXYZArray();
-							// rs.Ne receives the existing rafters of the crease and the new one.
+							// ComputeRafterRays receives the existing rafters of the crease and the new one.
 							// Every returned ray carries a rafter to create, and every
 							// intersection carries a trimmer joint.
 							RayXYZArray beamRays = 
-								rs.Ne(rafterCrease, oldBeams, newBeams, 
+								rs.ComputeRafterRays(rafterCrease, oldBeams, newBeams, 
 								intersections);
 
 							foreach(RayXYZ ray in beamRays.Rays)

@@ -27,7 +27,7 @@ using FenviVan.MelvaTix.GeoTools;
 namespace FenviVan.MelvaTix.Elements.Beams
 {
     [Serializable]
-    public partial class BaseBeamArea : AECElement, ISerializable, IAECTreeElement
+    public class BaseBeamArea : AECElement, ISerializable, IAECTreeElement
     {
         public ToolMulti3D multiTool3D = null;
         public Poly3List borderPolyList = new Poly3List();

@@ -1078,7 +1078,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				}
 			}
 			clippedVerticalAxis.Add( new Vector3( axis.p2.x, axis.p2.y, axis.Length ) );
-			AxisClipping.SortIList( ref clippedVerticalAxis );
+			AxisClipping.sortVector3DList( ref clippedVerticalAxis );
 		}
 
 		private bool CutRect( Line3 line, double left, double right )
