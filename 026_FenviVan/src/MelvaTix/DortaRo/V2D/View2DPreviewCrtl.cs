@@ -20,7 +20,7 @@ namespace FenviVan.MelvaTix.DortaRo.V2D
         public delegate void OnInitDrawingEventHandler(Visibility visi , object sender);
         public event OnInitDrawingEventHandler OnInitDrawing;
 
-        BincludePre m_eView = null;
+        FenviVan.MelvaTix.Stuff.V2DPreview m_eView = null;
         bool blnMouseEnter = false;
         bool blnMouseDown = false;
         BBox2 rect;
@@ -151,7 +151,7 @@ namespace FenviVan.MelvaTix.DortaRo.V2D
                 {
                     return false;
                 }
-                this.m_eView = new BincludePre(this,
+                this.m_eView = new FenviVan.MelvaTix.Stuff.V2DPreview(this,
                     new Brivelin.CyMath.Geo3D.BBox3(0, 1),
                     new Rectangle(0, 0, width, height));
                 if (this.m_eView.ViewMan == null)
