@@ -105,6 +105,22 @@ namespace Brivelin.CyMath
 			Array.Copy(source.m, m, 16);
 		}
 
+		/// <summary>Takes over the affine matrix (the w column of a plain affine matrix).</summary>
+		public void CopyValuesFrom(Matrix34 source)
+		{
+			if (source == null)
+			{
+				throw new BaseArgumentNullException("source");
+			}
+			CopyValuesFrom(new Matrix4(source));
+		}
+
+		/// <summary>The point transformed by the matrix (see MultPoint).</summary>
+		public static Vector3 operator *(Matrix4 a, Vector3 v)
+		{
+			return a.MultPoint(v);
+		}
+
 		public void InitIdentity()
 		{
 			Array.Clear(m, 0, 16);

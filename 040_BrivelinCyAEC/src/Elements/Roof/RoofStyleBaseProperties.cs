@@ -150,6 +150,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public RoofSection DefaultSection
 		{
 			get { return defaultSection; }
+			set { defaultSection = value; }
 		}
 
 		/// <summary>

@@ -23,6 +23,11 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 		}
 
+		public RoofStyleProperties(Type baseObjectType)
+			: this(baseObjectType, 0)
+		{
+		}
+
 		public RoofStyleProperties(RoofStyleProperties source)
 			: base(source)
 		{

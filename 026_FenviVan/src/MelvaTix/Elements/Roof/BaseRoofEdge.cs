@@ -23,7 +23,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
     /// </summary>
     public class BaseRoofEdge : AECRoofPartialElement
     {
-        public BaseRoofEdge() : base(null) { }
+        public BaseRoofEdge() : base((Document)null) { }
 
         public BaseRoofEdge(BaseRoofEdge src) : base(src) { }
 

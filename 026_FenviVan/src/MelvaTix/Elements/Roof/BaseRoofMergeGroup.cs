@@ -772,25 +772,25 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
         if (snapLineEle != null)
         {
-          LayerMergeData md = snapLineEle.Tag as LayerMergeData;
-          if (md.rstyles != null)
+          Section.RoofStyleListHolder md = snapLineEle.Tag as Section.RoofStyleListHolder;
+          if (md.styles != null)
           {
-            if (md.rstyles != null)
+            if (md.styles != null)
             {
               // Result lists are in GetBaseRoofs order, so idx picks this roof's layer.
-              createdRoofstyle = md.rstyles[idx];
+              createdRoofstyle = md.styles[idx];
             }
           }
         }
         else
         {
           // Neu berechnen
-          LayerMergeData md = new LayerMergeData(this.Compute(helpEle));
-          if (md != null && md.rstyles != null)
+          Section.RoofStyleListHolder md = new Section.RoofStyleListHolder(this.Compute(helpEle));
+          if (md != null && md.styles != null)
           {
             helpEle.Tag = md;
             this.ShowSnapLines.Add(helpEle);
-            createdRoofstyle = md.rstyles[idx];
+            createdRoofstyle = md.styles[idx];
           }
         }
 
@@ -1014,7 +1014,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
             Poly3List polys = this.GetRoofPolygons0(rcrease);
             if (polys.Count > 0)
             {
-              MergeData md0 = new MergeData(rsec, rcrease, null);
+              Section.SectionCreaseInfo md0 = new Section.SectionCreaseInfo(rsec, rcrease, null);
               this.diffCreaseList.Add(md0);
               Int32 createindex = this.diffCreaseList.Count;
 
@@ -1196,7 +1196,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
             Poly3List polys = this.GetRoofPolygons0(rcrease);
             if (polys.Count > 0)
             {
-              MergeData md0 = new MergeData(rsec, rcrease, null);
+              Section.SectionCreaseInfo md0 = new Section.SectionCreaseInfo(rsec, rcrease, null);
               md0.holes = new Poly3List();
               this.diffCreaseList.Add(md0);
               // The index is recorded after the add, so it equals position + 1. MergeSurface
@@ -1324,7 +1324,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
     {
       try
       {
-        MergeData md = this.diffCreaseList[idx] as MergeData;
+        Section.SectionCreaseInfo md = this.diffCreaseList[idx] as Section.SectionCreaseInfo;
         CyRoofCreaseBase orgCrease = md.crease;
 
         Poly3ExList devPolyList = new Poly3ExList();
@@ -1435,7 +1435,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
     private void InnerMergeStyles(List<CyRoofStyle> rroofs)
     {
       // Bei Rotation -> alle z-Werte auf die gleiche Höhe zurechnen!
-      this.diffCreaseList = new List<MergeData>();
+      this.diffCreaseList = new List<Section.SectionCreaseInfo>();
 
       // All styles share the lowest minimum z, so the invert solids built next reach down to a
       // common floor. Example: minima of 0 and 150 both become 0.
@@ -1493,13 +1493,13 @@ namespace FenviVan.MelvaTix.Elements.Roof
     {
       try
       {
-        this.compute_diff_info = new List<MergeData>();
+        this.compute_diff_info = new List<Section.SectionCreaseInfo>();
 
         List<ForMergeLine> forMergeLines = new List<ForMergeLine>();
 
         for (Int32 i = 0; i < this.diffCreaseList.Count; i++)
         {
-          MergeData h = this.diffCreaseList[i] as MergeData;
+          Section.SectionCreaseInfo h = this.diffCreaseList[i] as Section.SectionCreaseInfo;
           CyRoofCreaseBase crease1 = h.crease;
 
           CyRoofEdgeInfo roofEdgeInfo = null;
@@ -1548,7 +1548,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
             ml.isTested = true;
 
             // Neighbour uss ml abgehandelt sein, weil die Info aus CalcRoofEdgeInfo den leftIs holt und im Aufruf dann
-            // der einz MergeData übergabe wird bei der Abarbeitung in der MergeGroup.
+            // der einz Section.SectionCreaseInfo übergabe wird bei der Abarbeitung in der MergeGroup.
             // Wichtig ist nur der Bule, die Liste wird nicht weiter benutzt.
             CyRoofEdge neighbour = ml.edge.Info.NeighbourEdge;
             if (neighbour != null)
@@ -1564,7 +1564,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
           }
         }
 
-        foreach (MergeData g_d in this.compute_diff_info)
+        foreach (Section.SectionCreaseInfo g_d in this.compute_diff_info)
         {
           try
           {
@@ -1623,10 +1623,10 @@ namespace FenviVan.MelvaTix.Elements.Roof
       try
       {
         CyRoofStyle roofstyle = diffSurface.Crease.ParentSection.ParentRoof;
-        MergeData d_info = null;
+        Section.SectionCreaseInfo d_info = null;
         // Cut solids are collected per surface, so one surface hit by several neighbours is
         // trimmed by all of them in a single pass.
-        foreach (MergeData i_info in this.compute_diff_info)
+        foreach (Section.SectionCreaseInfo i_info in this.compute_diff_info)
         {
           if (i_info.surface.Equals(surface))
           {
@@ -1637,7 +1637,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
         if (d_info == null)
         {
-          d_info = new MergeData(null, null, surface);
+          d_info = new Section.SectionCreaseInfo(null, null, surface);
           d_info.diffSolids = new SolidCollList();
           this.compute_diff_info.Add(d_info);
         }
@@ -1769,9 +1769,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
     #region private memebers
 
-    private List<MergeData> diffCreaseList;
+    private List<Section.SectionCreaseInfo> diffCreaseList;
 
-    private List<MergeData> compute_diff_info;
+    private List<Section.SectionCreaseInfo> compute_diff_info;
 
     private List<RoofSolidHelpElement> ShowSnapLines;
 

@@ -361,7 +361,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
     public override bool SetTransparent(RoofSection section)
     {
-      Section section2 = section as Section;
+      IxreTia.Section section2 = section as IxreTia.Section;
       BaseObjectCollList baseObjectCollList = FindChildren(typeof(SheetCladdingAreaElement), true);
       foreach (IBaseObject baseObject in baseObjectCollList)
       {

@@ -22,6 +22,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
     using Brivelin.PrilaZo;
     using Brivelin.CyVisu;
     using Brivelin.CyVisu.Public;
+    using ResourceHelper = FenviVan.MelvaTix.ResourceHelper;
 
     #region BaseRoofSurface
     [Serializable]

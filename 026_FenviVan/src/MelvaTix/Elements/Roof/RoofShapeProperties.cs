@@ -103,7 +103,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
         public RoofShapeProperties()
             : base(typeof(BaseRoofShape))
         {
-            DefaultSection = new Section(base.DefaultSection, Guid.Empty);
+            DefaultSection = new IxreTia.Section(base.DefaultSection, Guid.Empty);
             DefaultSection.Init();
             if (materials != null && materials.Count < 1)
             {
@@ -111,7 +111,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
             }
         }
 
-        public RoofShapeProperties(Section defaultSection)
+        public RoofShapeProperties(IxreTia.Section defaultSection)
             : base(typeof(BaseRoofShape))
         {
             DefaultSection = defaultSection;
@@ -461,11 +461,11 @@ namespace FenviVan.MelvaTix.Elements.Roof
         /// Gets or Sets the DefaultSection object.
         /// </summary>
         /// <remarks>Documented by Dev03, 2007-02-26</remarks>
-        public Section DefaultSection
+        public IxreTia.Section DefaultSection
         {
             get 
             {
-                return base.DefaultSection as Section;
+                return base.DefaultSection as IxreTia.Section;
             }
             set 
             {
@@ -555,7 +555,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                         BaseObjectCollList sections = roof.FindChildren(typeof(BaseRoofSection), false);
                         foreach (BaseRoofSection section in sections)
                         {
-                            Section sectionData = section.SectionProperties.Data;
+                            IxreTia.Section sectionData = section.SectionProperties.Data;
                             // FillSectionData may replace the parent object, so it is saved first
                             // and restored afterwards to keep the section tied to its owner.
                             BaseObject bo = sectionData.ParentObject;
@@ -672,7 +672,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                             }
                         }
                     }
-                    BaseRoofSection roofSec = roof.FindRoofSection(((Section)clickedSection).BaseObjectReference);
+                    BaseRoofSection roofSec = roof.FindRoofSection(((IxreTia.Section)clickedSection).BaseObjectReference);
                     if (roofSec != null)
                     {
                         for (int i = 0; i < parentNode.ChildCount; i++)
