@@ -1132,7 +1132,9 @@ namespace Brivelin.CyMath {
             /// <summary>Short names used by callers.</summary>
             X = XAxis, Y = YAxis, Z = ZAxis,
             // Names of the surface editor.
-            AX_X = XAxis, AX_Y = YAxis, AX_Z = ZAxis
+            AX_X = XAxis, AX_Y = YAxis, AX_Z = ZAxis,
+            // Names of the roof elements (026 MelvaTix)
+            XY = ZAxis
         }
 
         /// <summary>
@@ -1217,7 +1219,9 @@ namespace Brivelin.CyMath {
             // Names of the surface editor.
             clockwise = Clockwise, ClockWise = Clockwise, counterClockwise = CounterClockwise, Unknown = Undefined,
             // Names of the roof elements (026 MelvaTix)
-            FILL_NONZERO = CounterClockwise, FILL_POSITIVE = Clockwise
+            FILL_NONZERO = CounterClockwise, FILL_POSITIVE = Clockwise,
+            // Names of the roof elements (026 MelvaTix)
+            CW = Clockwise, CCW = CounterClockwise
         }
 
         /// <summary>

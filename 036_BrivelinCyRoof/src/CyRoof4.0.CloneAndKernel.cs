@@ -41,6 +41,22 @@ namespace Brivelin.CyRoof
     public partial class CyRoofSurface
     {
         /// <summary>
+        /// Gives the surface the polygon's points as its edges (its former edges are dropped).
+        /// </summary>
+        public void SetCoordinates(Poly3 polygon)
+        {
+            Points.Clear();
+            if (polygon == null)
+            {
+                return;
+            }
+            foreach (Vector3 p in polygon.Points)
+            {
+                Points.Add(new CyRoofEdge(p.x, p.y, p.z, new CyRoofEdgeInfo(this)));
+            }
+        }
+
+        /// <summary>
         /// True for a surface (or a hole) that a dormer makes: its crease belongs to a dormer
         /// section.
         /// </summary>
@@ -257,6 +273,25 @@ namespace Brivelin.CyRoof
 
     public partial class CyRoofCreaseBase
     {
+        /// <summary>
+        /// The crease's rafter line in the section's profile (x inward from the base line, y the
+        /// height): from where the crease starts, up at its pitch.
+        /// </summary>
+        public Line2 GetRafterLine()
+        {
+            Vector2 start = Pos;
+            return new Line2(start, new Vector2(start.x + Math.Cos(Pitch), start.y + Math.Sin(Pitch)));
+        }
+
+        /// <summary>Takes the surface off the crease.</summary>
+        public void RemoveSurface(CyRoofSurface surface)
+        {
+            if (mRoofSurfaces != null)
+            {
+                mRoofSurfaces.Remove(surface);
+            }
+        }
+
         /// <summary>
         /// The frame of the crease's roof plane: the origin where the crease starts (at its inward
         /// distance from the section's base line and at its height), x along the base line, y up

@@ -335,5 +335,14 @@ namespace Brivelin.CyAEC
 			if (doc != null)
 				doc.UpdateAllViews(ViewUpdateReason.RedrawAllObjects, null);
 		}
+	
+		/// <summary>
+		/// Builds one wall anew (a dormer's wall after its roof changed): it is joined anew with
+		/// the walls it meets and shown again, they too unless onlyThis is set.
+		/// </summary>
+		public static void UpdateOneWall(Brivelin.CyAEC.Elements.BaseWall wall, bool onlyThis)
+		{
+			ChangeElement(wall, onlyThis);
+		}
 	}
 }

@@ -15,5 +15,17 @@ namespace Brivelin.CyMath.Collections
         public Transform3DList(int capacity) : base(capacity)
         {
         }
+    
+        /// <summary>
+        /// Makes the list hold copies of the source's transformations.
+        /// </summary>
+        public void CopyValuesFrom(Transform3DList source)
+        {
+            if (source == null || ReferenceEquals(source, this))
+                return;
+            Clear();
+            foreach (Transform3D transform in source)
+                Add(new Transform3D(transform));
+        }
     }
 }

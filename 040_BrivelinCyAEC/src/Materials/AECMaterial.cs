@@ -230,5 +230,19 @@ namespace Brivelin.CyAEC.Materials
 		{
 			get { return new Brivelin.CyGUI.Drawing.FillProperties(Brivelin.CyGUI.Drawing.FillStyle.Solid, System.Drawing.Color.FromArgb((int)(red * 255), (int)(green * 255), (int)(blue * 255))); }
 		}
+	
+		/// <summary>
+		/// Takes over the name, colour and flags of the source (the scene material stays).
+		/// </summary>
+		public void CopyValuesFrom(AECMaterial source)
+		{
+			if (source == null)
+				throw new BaseArgumentNullException("source");
+			name = source.name;
+			red = source.red;
+			green = source.green;
+			blue = source.blue;
+			materialFlags = source.materialFlags;
+		}
 	}
 }

@@ -69,5 +69,26 @@ namespace Brivelin.CyAEC.Materials
 			foreach (IAECMaterial material in this)
 				material.DisposeVisuMaterial();
 		}
+	
+		/// <summary>
+		/// Makes the list hold copies of the source's materials.
+		/// </summary>
+		public void CopyValuesFrom(AECMaterialList source)
+		{
+			if (source == null || ReferenceEquals(source, this))
+				return;
+			Clear();
+			foreach (IAECMaterial material in source)
+				Add((IAECMaterial)material.Clone());
+		}
+
+		/// <summary>
+		/// Gives each material's scene material an identity of its own.
+		/// </summary>
+		public void ResetVisuMaterialIndices()
+		{
+			foreach (IAECMaterial material in this)
+				material.ResetVisuMaterialIndex();
+		}
 	}
 }

@@ -69,6 +69,8 @@ namespace Brivelin.CyNcStruct
 	{
 		eSolidsNoGenerate = 0,
 		eChangeParameter = 1,
+		// Names of the roof elements (026 MelvaTix): the roof restricts the parts whose solids are not generated
+		SetUserString = eSolidsNoGenerate
 	}
 
 	internal enum eNcGenlevelResult
