@@ -267,7 +267,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		{
 			int index = base.AddChildElement(childElement, undoRedo);
 
-			BaseRoofShape.LinkChildElement(childElement, this);
+			BaseRoofShape.RoofSectionSetValues(childElement, this);
 
 			return index;
 		} // BaseDormerShape.AddChildElement (...)
@@ -563,7 +563,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			// section-to-wall links, so RelinkSectionWalls restores them from this original.
 			BaseDormerShape result = base.CloneWithChildren(null, true, recursiveStop, guidsBeOver) as BaseDormerShape;
 
-			BaseRoofShape.CopyCloneReferences(result, this);
+			BaseRoofShape.ReconnectClonedSections(result, this);
 
 			// Correct layout problems, etc ...
 			if (result != null)
@@ -666,7 +666,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 					bdp.ClearBuffer();
 				} // if
 
-				BaseRoofShape.SetRoofSectionParents(this);
+				BaseRoofShape.SetSectionParents(this);
 			}
 			catch (System.Exception e)
 			{

@@ -44,7 +44,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
             BaseRoofDoubleCrease newObj = CloneWithChildren(null, true, null, true) as BaseRoofDoubleCrease;
             return newObj;
         }
-        internal override RayXYZArray ConcreteClippAxisList(RayXYZArray axisList, CyRoofSurface roofSurface) {
+        internal override RayXYZArray ClipAxes(RayXYZArray axisList, CyRoofSurface roofSurface) {
             Poly3List holePolyList;
             RayXYZArray rayXYZArray;
             try {
@@ -87,34 +87,34 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
             return rayXYZArray;
         }
-        internal override void UpdateSwitchPoints() {
+        internal override void BuildRoofSurfaces() {
             // Switch points are worked out only against double surfaces.
-            UpdateSwitchPoints(typeof(BaseRoofDoubleSurface));
+            BuildRoofSurfaces(typeof(BaseRoofDoubleSurface));
         }
-        internal override BaseRoofSurface CreateNewRoofSurface(
+        internal override BaseRoofSurface CreateRoofSurfaceElement(
             CyRoofSurface roofSurface) {
             return new BaseRoofDoubleSurface(Document, new RoofSurfaceProperties(
                 typeof(BaseRoofDoubleSurface), 0), roofSurface);
         }
-        internal override BeamRafter CreateNewRafter(Document doc, Matrix34 axisMat,
+        internal override BeamRafter CreateRafter(Document doc, Matrix34 axisMat,
             double size, BaseNcBeamProperties axisProps) {
             return new BeamDoubleRafter(doc, axisMat, size, axisProps);
         }
-        internal override BeamRafter CreateNewRafter(
+        internal override BeamRafter CreateRafter(
             Document doc, BaseNcBeamProperties beamProps) {
             return new BeamDoubleRafter(doc, beamProps);
         }
-        internal override Poly3List GetPoly3SurfaceList() {
+        internal override Poly3List GetCreaseSurfaces() {
             // The surfaces come from the parent crease's properties, not this one's, so the parent
             // must be a BaseRoofCrease.
             BaseRoofCrease roofCrease = Parent as BaseRoofCrease;
             return roofCrease.CreaseProperties.Data.GetDoubleSurfaces();
         }
-        internal override BaseObjectCollList GetRoofSurfaces(bool deep) {
+        internal override BaseObjectCollList FindRoofSurfaces(bool deep) {
             // Only double surfaces count, so plain surface children are left out.
             return FindChildren(typeof(BaseRoofDoubleSurface), deep);
         }
-        internal override BaseObjectCollList GetRafters(bool deep, Type type) {
+        internal override BaseObjectCollList FindRafters(bool deep, Type type) {
             return FindChildren(typeof(BeamDoubleRafter), deep, type);
         }
     }

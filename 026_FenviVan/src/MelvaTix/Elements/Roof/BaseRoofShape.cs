@@ -43,7 +43,7 @@ using Application = Brivelin.CyCore.Application;
 
 namespace FenviVan.MelvaTix.Elements.Roof
 {
-    [Serializable] public class BaseRoofShape : BaseRoof, IAECTreeElement, IReshapeable
+    [Serializable] public partial class BaseRoofShape : BaseRoof, IAECTreeElement, IReshapeable
     {
         /// <summary>
         /// Chimneys from every story and foil of the current building, with duplicates at the same

@@ -538,7 +538,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     baseRoofShape = parentSurface.FindParent(typeof(BaseRoofShape)) as BaseRoofShape;
                     // Throws if there is no roof shape parent. The exception is caught and logged
                     // below.
-                    subtrahendList = baseRoofShape.CutPolygons;
+                    subtrahendList = baseRoofShape.OutlineContours;
                     parentInstance = baseRoofShape as AECRoofElement;
                 }
 

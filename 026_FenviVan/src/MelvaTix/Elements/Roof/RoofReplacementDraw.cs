@@ -61,14 +61,14 @@ namespace FenviVan.MelvaTix.Elements.Roof
             {
                 if (crease.CreaseProperties.Data.WithDoubleRoof)
                 {
-                    BaseRoofCrease creaseOn = crease.mOutSideCrease;
+                    BaseRoofCrease creaseOn = crease.DoubleRoofCrease;
                     if (creaseOn != null)
                     {
-                        resultSurfaces.AddRange(creaseOn.GetRoofSurfaces(true));
+                        resultSurfaces.AddRange(creaseOn.FindRoofSurfaces(true));
                         continue;
                     }
                 }
-                resultSurfaces.AddRange(crease.GetRoofSurfaces(true));
+                resultSurfaces.AddRange(crease.FindRoofSurfaces(true));
             }
             return resultSurfaces;
         }
@@ -314,7 +314,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     CyRoofStyle style = null;
                     BaseRoofShape roofShape = mElement as BaseRoofShape;
                     
-                    if (roofShape!=null && roofShape.mRoofStyleHelperLayer ==null)
+                    if (roofShape!=null && roofShape.cachedRoofLayer ==null)
                     {
                         // create layer
                         double thickness = mElement.RoofProps.DefaultCrease.ConstructionThickness;
@@ -324,9 +324,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
                         layerProps.withWallDistances = true;
                         RoofSolidHelpElement helpElement = new RoofSolidHelpElement(eRoofSolidTyp.SOLID_TYP_BOX, null, layerProps, thickness, true);
                         style = roofShape.CreateLayer(helpElement);
-                        roofShape.mRoofStyleHelperLayer = style;
+                        roofShape.cachedRoofLayer = style;
                     }
-                    else if (roofShape != null) style = roofShape.mRoofStyleHelperLayer;
+                    else if (roofShape != null) style = roofShape.cachedRoofLayer;
                 
                     // get roof polygons                    
                     if (style != null)

@@ -21,7 +21,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
     /// </summary>
     /// <remarks>Documented by Dev03, 2007-06-04</remarks>
     [Serializable]
-    public class RoofShapeProperties : RoofStyleProperties, ICyDialogPreviewProvider
+    public partial class RoofShapeProperties : RoofStyleProperties, ICyDialogPreviewProvider
     {
         #region fields
 
@@ -297,7 +297,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 if (roofShape != null)
                 {
                     // take the data
-                    roofShape.ApplyShapeData(this);
+                    roofShape.ApplyDataToRoofShape(this);
 
                     // create a copy of these settings
                     RoofStyleProperties roofShapeProps = new RoofStyleProperties(this);
@@ -344,7 +344,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     if (roofShape != null)
                     {
                         // take the data
-                        roofShape.ApplyShapeData(this);
+                        roofShape.ApplyDataToRoofShape(this);
 
                         // The existing preview roof is updated in place instead of being
                         // recreated, which keeps the scene object the same.
@@ -748,7 +748,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     if (roof != null)
                     {
                         roof.SetAsPreview(true);
-                        roof.ApplyShapeData(this);
+                        roof.ApplyDataToRoofShape(this);
 
                         RoofStyleProperties roofShapeProps = priv.RoofProps as RoofStyleProperties;
                         // Clearing the section list makes it refill from the rebuilt roof the next

@@ -250,8 +250,8 @@ namespace FenviVan.MelvaTix.Elements.Roof.Cladding
 		public BaseObjectCollList CreateSheetProfileElements ( BaseRoofCrease creaseEle )
 		{
 			try {
-				Matrix34 creaseToGlobal = creaseEle . creaseToGlobalMatrix ;
-				Matrix34 globalToCrease = creaseEle . globalToCreaseMatrix ;
+				Matrix34 creaseToGlobal = creaseEle . globalMatrix ;
+				Matrix34 globalToCrease = creaseEle . inverseGlobalMatrix ;
 
 				BaseObjectCollList result = new BaseObjectCollList () ;
 				BaseRoofShape roofShape = creaseEle . FindParent ( typeof ( BaseRoofShape ) ) as BaseRoofShape ;
