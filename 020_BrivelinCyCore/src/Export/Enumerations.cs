@@ -31,7 +31,9 @@ namespace Brivelin.CyCore.Export
     Printer, 
     Designer,
     // The item list's name of the mode that writes (overwrites) the export file.
-    Overwrite = Printer
+    Overwrite = Printer,
+    // The roof lists' names of that mode.
+    SaveToFile = Printer, ExportToFile = Printer
   }
 
   /// <summary>

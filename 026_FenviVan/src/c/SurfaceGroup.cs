@@ -54,6 +54,26 @@ namespace c
         }
 
         /// <summary>
+        /// Die Aussparungen, die Schornsteine in die Dachflaechen der Gruppe schneiden
+        /// (mit ReplacementHoleTag: Schornstein und Falz), in Dachkoordinaten.
+        /// </summary>
+        public Poly3List GetChimneyReplacementHoles()
+        {
+            Poly3List result = new Poly3List();
+            foreach (BaseRoofSection sec in new BaseRoofSection[] { mSec1, mSec2 })
+            {
+                if (sec == null)
+                    continue;
+                foreach (Poly3 hole in sec.ChimneyHoles)
+                {
+                    if (hole.Tag is ReplacementHoleTag)
+                        result.Add(hole);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Sparrenpaare aus einer fuer alle Seiten gemeinsamen Sparrenteilung.
         /// </summary>
         public abstract SparrenPairArray RafterComputeAxisArray();

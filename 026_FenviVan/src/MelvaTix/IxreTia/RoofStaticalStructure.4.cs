@@ -197,8 +197,8 @@ namespace FenviVan.MelvaTix.IxreTia
             {
                 if (axisList.Count < 1)
                     return null;
-                RayXYZArray newAxis = this.CreateAxisFromBeams(crease, axisList);
-                RayXYZArray newInterRafters = this.CreateAxisFromBeams(crease, interRafterList);
+                RayXYZArray newAxis = this.GetRafterAxisRays(crease, axisList);
+                RayXYZArray newInterRafters = this.GetRafterAxisRays(crease, interRafterList);
                 RayXYZArray newAxisPre = new RayXYZArray();
                 foreach (RayXYZ item in newAxis.Rays)
                 {

@@ -1,10 +1,21 @@
+using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
 using Brivelin.CyNcStruct.Lib3D;
+using FenviVan.MelvaTix.Elements.Roof;
 
 namespace FenviVan.MelvaTix.IxreTia
 {
     public partial class RoofStaticalStructure
     {
+        /// <summary>
+        /// The rafter axes of the given beams as CreateRafterAxis makes them, without double
+        /// rafters.
+        /// </summary>
+        internal RayXYZArray CreateAxis(BaseRoofCrease crease, BaseObjectCollList axisList, BaseObjectCollList interRafterList, RayXYZArray axis)
+        {
+            return this.CreateRafterAxis(crease, axisList, interRafterList, null, axis);
+        }
+
         /// <summary>
         /// The first ray of rays that is the same axis as ray: both ends within 0.001 (in either
         /// direction); null when there is none.
