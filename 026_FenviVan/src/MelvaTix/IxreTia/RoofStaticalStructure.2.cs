@@ -146,11 +146,11 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                   if (vproduct.z > 0.001)
                   {
-                    PlaceJointSaw(eRefPageTyp.ONEPAGE, gRay, 0, nRay, ref hasChange);
+                    Execute894_PurlinClosestIntersectionOf(eRefPageTyp.ONEPAGE, gRay, 0, nRay, ref hasChange);
                   }
                   else
                   {
-                    PlaceJointSaw(eRefPageTyp.TWOPAGE, gRay, 0, nRay, ref hasChange);
+                    Execute894_PurlinClosestIntersectionOf(eRefPageTyp.TWOPAGE, gRay, 0, nRay, ref hasChange);
                   }
                 }
               }
@@ -170,11 +170,11 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                   if (vproduct.z > 0.001)
                   {
-                    PlaceJointSaw(eRefPageTyp.TWOPAGE, gRay, 1, nRay, ref hasChange);
+                    Execute894_PurlinClosestIntersectionOf(eRefPageTyp.TWOPAGE, gRay, 1, nRay, ref hasChange);
                   }
                   else
                   {
-                    PlaceJointSaw(eRefPageTyp.ONEPAGE, gRay, 1, nRay, ref hasChange);
+                    Execute894_PurlinClosestIntersectionOf(eRefPageTyp.ONEPAGE, gRay, 1, nRay, ref hasChange);
                   }
                 }
               }
@@ -237,10 +237,10 @@ namespace FenviVan.MelvaTix.IxreTia
         foreach (IBaseObject gIObj in glsCol)
         {
           BaseRoofSection slsSection = (BaseRoofSection)gIObj;
-          gPrimitiveSection(slsSection, ref rliJoints);
+          FillPurlinRaysArray(slsSection, ref rliJoints);
         }
 
-        ConvertEndPointsToBegin(rliJoints);
+        JointPurlinIntersections(rliJoints);
         BaseObjectCollList gsCrs = roof.FindChildren(typeof(BaseRoofCrease), true);
         foreach (IBaseObject slgCr in gsCrs)
         {

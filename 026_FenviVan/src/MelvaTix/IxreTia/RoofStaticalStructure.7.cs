@@ -301,7 +301,7 @@ namespace FenviVan.MelvaTix.IxreTia
 							{
 								// nZ computes the two planes from the edge pair at the lower end
 								// (false); the upper end passes true.
-								nZ(false, bough, start, end, ref sawEdge, ref neighbourSawEdge, ref sawRay, ref neighbourSawRay, ref plane, ref neighbourPlane);
+								ComputeEndPlanes(false, bough, start, end, ref sawEdge, ref neighbourSawEdge, ref sawRay, ref neighbourSawRay, ref plane, ref neighbourPlane);
 								CncSaws.CNC_PlaceSaw(bough, start, plane, neighbourPlane, 0.0, true);
 							}
 						}
@@ -352,7 +352,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					PlanePN neighbourEndPlane  = null;
 					if (endSawEdge != null && neighbourEndSawEdge != null)
 					{
-						nZ(true, bough, start, end, ref endSawEdge, ref neighbourEndSawEdge, ref endSawRay, ref neighbourEndSawRay, ref endPlane, ref neighbourEndPlane);
+						ComputeEndPlanes(true, bough, start, end, ref endSawEdge, ref neighbourEndSawEdge, ref endSawRay, ref neighbourEndSawRay, ref endPlane, ref neighbourEndPlane);
 						CncSaws.CNC_PlaceSaw(bough, end, endPlane, neighbourEndPlane, 0.0, true);
 					}
 					else if (endSawEdge != null || neighbourEndSawEdge != null)

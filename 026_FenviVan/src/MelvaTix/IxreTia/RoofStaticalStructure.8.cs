@@ -39,7 +39,7 @@ namespace FenviVan.MelvaTix.IxreTia
 			RayXYZArray valleyOnlyBeams;
 			// When no root lines are found, nothing is fitted and the beams in the list are left
 			// untouched.
-			if (!FindRootLines(out anglesValley, out valleyOnlyBeams))
+			if (!CollectAngleAndValleyEdges(out anglesValley, out valleyOnlyBeams))
 			{
 				return;
 			}
@@ -80,7 +80,7 @@ namespace FenviVan.MelvaTix.IxreTia
 			try
 			{
 				RayXYZArray angleValley, valleyOnlyBeam;
-				if (!FindRootLines(out angleValley, out valleyOnlyBeam))
+				if (!CollectAngleAndValleyEdges(out angleValley, out valleyOnlyBeam))
 				{
 					return;
 				}
@@ -139,7 +139,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				airoot = ib as BeamValleyBoard;
 				// lastSearch is passed by ref and returns the ray that was matched. That ray is
 				// removed from the caller's remaining list right after.
-				redge = this.FindFitRoofEdge(airoot, airoot.EdgeCoords, valleyOnlyBeam, ref lastSearch);
+				redge = this.FindValleyBoardEdge(airoot, airoot.EdgeCoords, valleyOnlyBeam, ref lastSearch);
 				if (redge != null)
 				{
 					// The matched edge is parked in the tag of the first edge point so the next
@@ -209,7 +209,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				redge = airoot.Tag as CyRoofEdge;
 				if (redge != null && !airoot.IsManuel(ComponentManuelFlags.geometrical))
 				{
-					AdjustNeighboursBeams(redge, airoot);
+					PlaceBeamEndSaws(redge, airoot);
 				}
 
 				if (pd != null)
@@ -249,7 +249,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				airoot = ib as BeamAngleValley;
 				// Unlike the valley board search, no beam is passed and the candidate list comes
 				// first in the argument order.
-				redge = this.FindFitRoofEdge(airoot.EdgeCoords, angleValley, null, ref lastSearch);
+				redge = this.FindRoofEdge(airoot.EdgeCoords, angleValley, null, ref lastSearch);
 				if (redge != null)
 				{
 					airoot.EdgeCoords.p1.Tag = redge;
@@ -299,7 +299,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				redge = airoot.Tag as CyRoofEdge;
 				if (redge != null && !airoot.IsManuel(ComponentManuelFlags.geometrical))
 				{
-					AdjustNeighboursBeams(redge, airoot);
+					PlaceBeamEndSaws(redge, airoot);
 				}
 				if (pd != null)
 				{
@@ -360,7 +360,7 @@ namespace FenviVan.MelvaTix.IxreTia
 		internal void ConstructStaticConstruction(CyProgressDialog pd)
 		{
 			// Root lines are rebuilt first, and then the full overload runs with no output lists.
-			FindRootLines();
+			ResetEdgeComponents();
 			ConstructStaticConstruction(pd, null, null, null);
 		}
 

@@ -105,6 +105,9 @@ namespace Brivelin.CyNcStruct
 		CrossSectionRef = eFront, ePlatte = eTop, eUnterEndeEnum = eBottom,
 		// the roof's timber parts: the page of the axis, the top face of the piece
 		Axe = eCenter, PIECE_TOP = eTop,
+		// the face of the neighbour purlin that a purlin is cut against: the right one (ONEPAGE) when the
+		// purlin lies right of it, the left one (TWOPAGE) when it lies left
+		ONEPAGE = eRight, TWOPAGE = eLeft,
 		// The names the beams of FenviVan use: the four long sides (the table side the top), the beam's own frame.
 		LeftSide = eLeft, Rightside = eRight, BottomSide = eBottom, TableSide = eTop, TOP = eTop, NONE = eNULL,
 		Orig = eCenter, ePos = eCenter, eMax = eCenter, eRefPageTypx = eCenter
