@@ -564,7 +564,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 c.RafterCutInfo rInfo = ray.Tag as c.RafterCutInfo;
                 baseObjectCollList.Add(rInfo.parentBeam);
             }
-            RayXYZArray notUpperRays = gx(crease, baseObjectCollList, null, null, verticalRays);
+            RayXYZArray notUpperRays = CreateRafterAxis(crease, baseObjectCollList, null, null, verticalRays);
             return notUpperRays;
         }
 

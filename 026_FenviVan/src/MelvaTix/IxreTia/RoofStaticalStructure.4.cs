@@ -93,9 +93,9 @@ namespace FenviVan.MelvaTix.IxreTia
                 // Curve points on the crease reference decide the beam builder: null means a
                 // straight crease, otherwise the beams follow the curve.
                 if (data.CreaseReference.CurvePoints == null)
-                    CreateStraightBeams(crease, axis);
+                    CreateRafterNodes(crease, axis);
                 else
-                    CreateCurvedBeams(crease, axis);
+                    CreateCreaseRafters(crease, axis);
                 // Only rays whose tag received an ncNode from the beam builder are kept, so the
                 // caller never gets an axis without a beam to move or level.
                 RayXYZArray newAxis2 = new RayXYZArray();

@@ -532,7 +532,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     raysList2.Add(Brivelin.CyNcStruct.Lib3D.RayXYZ.TransCoordinates(varRayXYZ, appMatrixInvert));
                 }
 
-                FitRaysToRafters(raysList2);
+                SortAxisByX(raysList2);
                 var chimReplHolesRef = new Brivelin.CyMath.Collections.Poly3List();
                 foreach (Brivelin.CyMath.Geo3D.Poly3 poly in chimReplHoles)
                 {

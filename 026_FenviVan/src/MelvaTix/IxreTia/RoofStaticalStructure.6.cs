@@ -325,7 +325,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					// tie-piece trimmers of that crease are removed.
 					if (creaseAxes.Count > 0)
 					{
-						ib(crease, creaseAxes, ref tieTrimmers);
+						AddTrimmJoiners(crease, creaseAxes, ref tieTrimmers);
 					}
 					
 					foreach(IBaseObject obsoleteObj in tieTrimmers)

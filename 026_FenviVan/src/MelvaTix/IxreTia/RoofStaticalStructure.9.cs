@@ -393,7 +393,7 @@ namespace FenviVan.MelvaTix.IxreTia
 							}
 							if (touchingNodes.Count > 0)
 							{
-								NewTrimmings(crease, crossEdge, touchingNodes, 0, false);
+								CutRafterEnds(crease, crossEdge, touchingNodes, 0, false);
 							}
 						}
 						catch (Exception e) { Logging.Log(this, e); }
