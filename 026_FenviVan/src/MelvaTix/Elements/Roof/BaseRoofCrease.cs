@@ -703,7 +703,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
 		private void UpdateTrimmers( RayXYZArray trimmerAxes, BaseObjectCollList trimmers )
 		{
-			RoofStaticalStructure.BuildTrimmers( this, trimmerAxes, trimmers );
+			RoofStaticalStructure.AddTrimmJoiners( this, trimmerAxes, trimmers );
 		}
 		
 		public BaseRoofShape ParentRoofShape

@@ -68,7 +68,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
         /// Looks up the statical node that belongs to a roof edge.
         /// </summary>
         public static NcNode GetNodeUnderEdge(CyRoofEdge edge) {
-            return RoofStaticalStructure.ny(edge);
+            return RoofStaticalStructure.GetEdgeNcNode(edge);
         }
     }
 }
