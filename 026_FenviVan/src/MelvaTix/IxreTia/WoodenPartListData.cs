@@ -78,7 +78,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				if (NCElem != null)
 				{
 					NcNode newNode = rTree.Root.InsertBough(NCElem.Bough);
-					newNode.Attributes.SetValue("Material", NCElem.Material.Name);
+					newNode.Attributes.SetValue("Material", NCElem.Material.Name, false);
 				}
 			}
 
@@ -106,7 +106,7 @@ namespace FenviVan.MelvaTix.IxreTia
 						if (dummy == null)
 						{
 							NcNode newNode = rTree.Root.InsertBough(NCElem.Bough);
-							newNode.Attributes.SetValue("Material", NCElem.Material.Name);
+							newNode.Attributes.SetValue("Material", NCElem.Material.Name, false);
 						}
 					}
 				}
@@ -130,7 +130,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				return null;
 
 			NcNode newNode = AECNCElem.Bough.Clone() as NcNode;
-			newNode.Attributes.SetValue("Material", AECNCElem.Material.Name);
+			newNode.Attributes.SetValue("Material", AECNCElem.Material.Name, false);
 
 			return newNode;
 		}

@@ -250,12 +250,12 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
 		protected virtual void ShowControls() {}
 
 		#region public properties
-		protected Brivelin.CyAEC.SectionPair.SectionPairCalculator PairCalc
+		protected SectionPairCalculator PairCalc
 		{
 			get{ return mPairCalc; }
 		}
 
-		protected Brivelin.CyAEC.SectionPair.Section CurrSection
+		protected Section CurrSection
 		{
 			get{ return PairCalc.GetSection(mSectionType); }
 		}
