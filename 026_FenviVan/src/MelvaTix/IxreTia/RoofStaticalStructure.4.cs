@@ -329,7 +329,7 @@ namespace FenviVan.MelvaTix.IxreTia
             double levelZ = (crease.ParentRoofShape as AECRoofElement).GetLevelZ();
             // The inverse of the crease matrix, shifted down by the roof level, brings bud axes
             // into the crease's local frame. There z is height above the crease plane.
-            Matrix34 VMat = BaseBeamArea.aig(crease) * Matrix34.Translation(0, 0, -levelZ);
+            Matrix34 VMat = BaseBeamArea.GetCreaseMatrix(crease) * Matrix34.Translation(0, 0, -levelZ);
 
             // create projectionMatrix
             Matrix34 invMat = Matrix34.Invert(VMat);

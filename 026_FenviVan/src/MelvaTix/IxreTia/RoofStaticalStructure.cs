@@ -256,7 +256,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         }
                     }
                 }
-                AxisClipping .ari( ref listInter );
+                AxisClipping .sortVector3DList( ref listInter );
                 foreach (Vector3 vector in listInter)
                 {
                     pointsList.Add(new Vector2(vector.x, vector.y, vector.Tag));

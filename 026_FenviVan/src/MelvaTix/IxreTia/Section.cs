@@ -1056,7 +1056,7 @@ namespace FenviVan.MelvaTix.IxreTia
             get
             {
                 if (this.edge == null)
-                    this.edge = new ProjectionEdge(null);
+                    this.edge = new ProjectionEdge((Crease)null);
 
                 return this.edge;
             }
