@@ -563,6 +563,15 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// Makes the element a child of this one without an undo entry of its own (the tools that
+		/// call it record the tree they change themselves).
+		/// </summary>
+		public int AddChildElement(IAECElement childElement)
+		{
+			return AddChildElement(childElement, false);
+		}
+
+		/// <summary>
 		/// Takes all child elements from this one without undo entries (the beam areas before they
 		/// place their beams anew).
 		/// </summary>

@@ -294,7 +294,7 @@
             ParamDivideVariable div = new ParamDivideVariable();
             // The shared values are copied from the old divider into the new one so the switch
             // keeps them.
-            this.paramDivider.CopyTo(div, this.paramDivider);
+            this.paramDivider.CopyParams(div, this.paramDivider);
             this.paramDivider = div;
             b = true;
           }
@@ -303,7 +303,7 @@
           if (!(this.paramDivider is ParamDivideInvariable))
           {
             ParamDivideInvariable div = new ParamDivideInvariable();
-            this.paramDivider.CopyTo(div, this.paramDivider);
+            this.paramDivider.CopyParams(div, this.paramDivider);
             this.paramDivider = div;
             b = true;
           }

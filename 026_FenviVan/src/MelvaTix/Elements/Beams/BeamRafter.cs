@@ -29,7 +29,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 	/// crease, and carries its surface link through copy and paste.
 	/// </summary>
 	[Serializable()]
-	public class BeamRafter : BaseNcBeam, IItemTextProvider
+	public partial class BeamRafter : BaseNcBeam, IItemTextProvider
 	{
 		public BeamRafter(Document doc,BaseNcBeamProperties properties) : base(doc,properties)
 		{
