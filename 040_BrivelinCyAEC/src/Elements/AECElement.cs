@@ -572,6 +572,18 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// Records the element in the document's undo list as one entry of the given kind (before
+		/// a tool puts it into the document or changes it); nothing for UndoMode.None or an element
+		/// without document.
+		/// </summary>
+		public void AddUndoEntry(Document.UndoMode mode, Brivelin.CyCore.UndoRedo.UndoManager.UndoType type)
+		{
+			if (mode == Document.UndoMode.None || objectDocument == null || objectDocument.DocUndoManager == null)
+				return;
+			objectDocument.DocUndoManager.AddOneEntry(type, this);
+		}
+
+		/// <summary>
 		/// Takes all child elements from this one without undo entries (the beam areas before they
 		/// place their beams anew).
 		/// </summary>

@@ -230,5 +230,20 @@ namespace Brivelin.CyAEC.Materials
 		{
 			get { return new Brivelin.CyGUI.Drawing.FillProperties(Brivelin.CyGUI.Drawing.FillStyle.Solid, System.Drawing.Color.FromArgb((int)(red * 255), (int)(green * 255), (int)(blue * 255))); }
 		}
+
+		/// <summary>
+		/// Takes over the name, colour and flags of <paramref name="source"/>; the material keeps
+		/// its own visual material.
+		/// </summary>
+		public void CopyValuesFrom(AECMaterial source)
+		{
+			if (source == null)
+				throw new BaseArgumentNullException("source");
+			Name = source.name;
+			red = source.red;
+			green = source.green;
+			blue = source.blue;
+			materialFlags = source.materialFlags;
+		}
 	}
 }
