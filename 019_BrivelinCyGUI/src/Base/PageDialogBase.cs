@@ -52,8 +52,8 @@ namespace Brivelin.CyGUI.Base
         // Names of the opening constructions.
         LongName = Singular, Element = Singular, Capitalize = Singular,
         // Names of the roof elements (026 MelvaTix)
-        // (the roof shape tells its upper and lower case apart: two forms of their own)
-        LowerCase = Genitive, Neutral = Singular, Proper = Singular, UpperCase = Plural,
+        // (the roof shape tells its upper and lower case apart, the merge group its proper name: forms of their own)
+        LowerCase = Genitive, Neutral = Singular, Proper = Genitive, UpperCase = Plural,
         // Names of the beams and beam tools (FenviVan).
         eStandard = Singular, ePlural = Plural, eLowcase = Genitive, SINGULAR = Singular, PLURAL = Plural, SingularLower = Genitive, PluralLower = Plural,
         InsensativeProperName = Singular, SensativeProperName = Plural, FirstLetterUpper = Singular, AllLetterLower = Plural, AllLetterUpper = Genitive,
