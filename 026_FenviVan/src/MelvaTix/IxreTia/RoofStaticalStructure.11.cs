@@ -54,7 +54,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 if ( (object)joint == null )
                     return false;
 
-                RennotraProject proj = joint.Tag as RennotraProject;
+                c.TiePieceInfo proj = joint.Tag as c.TiePieceInfo;
           
                 if ( proj == null )
                     return false;

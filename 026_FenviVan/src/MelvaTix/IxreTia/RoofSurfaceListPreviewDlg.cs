@@ -28,7 +28,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
         #region Constructor
         /// <summary>
-        /// Every entry of roofSurValColl must be a RoofSurfaceValue, or the cast in the Load loop
+        /// Every entry of roofSurValColl must be a RoofInfo, or the cast in the Load loop
         /// throws. The list is only stored here and is read when the form loads.
         /// </summary>
         public RoofSurfaceListPreviewDlg(ArrayList roofSurValColl)
@@ -172,7 +172,7 @@ namespace FenviVan.MelvaTix.IxreTia
             {
                 this.Text = Brivelin.PrilaZo.ResourceHelper.GetString("strRoofSurfaceList");
 
-                foreach (RoofSurfaceValue roofSurfaceValue in roofSurValColl)
+                foreach (RoofInfo roofSurfaceValue in roofSurValColl)
                 {
                     UltraListViewGroup listViewGroup = new UltraListViewGroup();
                     // The key is storey name plus roof name, so two roofs with the same storey and
