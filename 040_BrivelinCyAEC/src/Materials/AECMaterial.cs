@@ -230,15 +230,16 @@ namespace Brivelin.CyAEC.Materials
 		{
 			get { return new Brivelin.CyGUI.Drawing.FillProperties(Brivelin.CyGUI.Drawing.FillStyle.Solid, System.Drawing.Color.FromArgb((int)(red * 255), (int)(green * 255), (int)(blue * 255))); }
 		}
-	
+
 		/// <summary>
-		/// Takes over the name, colour and flags of the source (the scene material stays).
+		/// Takes over the name, colour and flags of <paramref name="source"/>; the material keeps
+		/// its own visual material.
 		/// </summary>
 		public void CopyValuesFrom(AECMaterial source)
 		{
 			if (source == null)
 				throw new BaseArgumentNullException("source");
-			name = source.name;
+			Name = source.name;
 			red = source.red;
 			green = source.green;
 			blue = source.blue;
