@@ -527,8 +527,8 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
             mTheRoofSurface = curSurface;
             mAecParent = dummy;
 
-            referencePlaneMatrix = mBaseRoofCrease.CreaseMatrix;
-            referencePlaneMatrixInvers = mBaseRoofCrease.CreaseMatrixInvers;
+            referencePlaneMatrix = mBaseRoofCrease.GetGlobalMatrix();
+            referencePlaneMatrixInvers = Matrix34.Invert(referencePlaneMatrix);
 
             // The stored start and end are x values on the crease frame's x axis, and are turned
             // back into world points here.

@@ -295,7 +295,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
                     // Roof surfaces are fetched in area-local coordinates, so the beam axes from
                     // the divider are local and are taken to world space later through areaMat.
                     Matrix34 inverted = Matrix34.Invert(areaMat);
-                    BaseObjectCollList surfaces = crease.GetSurfaces(false);
+                    BaseObjectCollList surfaces = crease.FindRoofSurfaces(false);
                     foreach (IBaseObject obj in surfaces)
                     {
                         BaseRoofSurface roofSurface = obj as BaseRoofSurface;
@@ -308,15 +308,15 @@ namespace FenviVan.MelvaTix.Elements.Beams
                     // isRoof depends on the count of surfaces found, not on how many were added to
                     // usePolyList, so it can be true while usePolyList is empty.
                     isRoof = surfaces.Count > 0;
-                    // vn is generated on demand, because the axis test below reads it.
-                    if (crease.vn == null)
+                    // The crease matrix is generated on demand, because the axis test below reads it.
+                    if (crease.globalMatrix == null)
                     {
-                        crease.GenerateTransTriang();
+                        crease.UpdateMatrices();
                     }
-                    Vector3 YAchse = crease.vn.MultNormalNotNormalize(new Vector3(0.0, 1.0, 0.0));
+                    Vector3 YAchse = crease.globalMatrix.MultNormalNotNormalize(new Vector3(0.0, 1.0, 0.0));
                     // The result of this call is discarded; only the Y axis of the crease is used
                     // further on.
-                    crease.vn.MultNormalNotNormalize(new Vector3(1.0, 0.0, 0.0));
+                    crease.globalMatrix.MultNormalNotNormalize(new Vector3(1.0, 0.0, 0.0));
                     Vector3 longDir = new Vector3(Math.Sin(div.mAngleZ), Math.Cos(div.mAngleZ), 0.0);
                     Vector3 longDirWorld = areaMat.MultNormalNotNormalize(longDir);
                     double d1 = Vector3.DotProduct(Vector3.Normalize(longDirWorld), YAchse);
@@ -373,7 +373,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
                         }
                         else
                         {
-                            beam = crease.CreateBeam(Document, lineMat, line.Length, prop);
+                            beam = crease.CreateRafter(Document, lineMat, line.Length, prop);
                         }
                     }
                     else
@@ -579,7 +579,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
                     suppHeight = 0.0;
                     // get world matrix of BaseRoofCrease
                     Matrix34 creaseMat = crease.GetGlobalMatrix();
-                    BaseObjectCollList surfaces = crease.GetSurfaces(false);
+                    BaseObjectCollList surfaces = crease.FindRoofSurfaces(false);
                     if (surfaces != null)
                     {
                         Matrix34 inverted = Matrix34.Invert(creaseMat);

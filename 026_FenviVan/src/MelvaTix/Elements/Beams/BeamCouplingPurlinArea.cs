@@ -776,7 +776,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				//und Dachfl√§chen werden ausgeschnitten
 
 				invGlobalAxMatrix = Matrix34.Invert( localAxMatrix );
-				BaseObjectCollList lst = crease.FindChildrenRecursive( typeof( BaseRoofSurface ), false );
+				BaseObjectCollList lst = crease.FindChildren( typeof( BaseRoofSurface ), false );
 				foreach( BaseRoofSurface surface in lst )
 				{
 					CyRoofSurface localSurface = surface.GetRoofSurface( invGlobalAxMatrix );
@@ -1281,7 +1281,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 					// area on the roof.
 					height = 0;
 					Matrix34 globalMatrix = Matrix34.RotationZ( 0.0, -1.0 ) * crease.GetGlobalMatrix();
-					BaseObjectCollList lstChildren = crease.FindChildrenRecursive( typeof( BaseRoofSurface ), false );
+					BaseObjectCollList lstChildren = crease.FindChildren( typeof( BaseRoofSurface ), false );
 					if( lstChildren != null )
 					{
 						Matrix34 invCreaseMatrix = Matrix34.Invert( globalMatrix );
