@@ -602,5 +602,22 @@ namespace Brivelin.CyAEC.Elements
 			for (int k = 0; k < n; k++)
 				RemoveChildElement(all[k], false);
 		}
+	
+		/// <summary>
+		/// The openings among the element's children (the windows of a roof).
+		/// </summary>
+		public BaseObjectCollList Openings
+		{
+			get { return FindChildren(typeof(BaseOpening), false); }
+		}
+
+		/// <summary>
+		/// True for an element whose intersections with the others the AECManager works out (a
+		/// roof merge group); the plain elements work out their own.
+		/// </summary>
+		public virtual bool IsHandledByAECManagerIntersection()
+		{
+			return false;
+		}
 	}
 }

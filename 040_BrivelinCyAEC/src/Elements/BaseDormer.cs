@@ -187,6 +187,14 @@ namespace Brivelin.CyAEC.Elements
 			return true;
 		}
 
+		/// <summary>
+		/// The dormer was inserted into the document on the foil: it is there through its roof,
+		/// the dormer shapes place the walls they add.
+		/// </summary>
+		public virtual void DocumentInsert(Document doc, BFoil foil)
+		{
+		}
+
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);

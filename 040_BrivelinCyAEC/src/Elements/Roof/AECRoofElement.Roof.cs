@@ -80,6 +80,23 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
+		/// The roof the element stands on (that of a dormer), or null for a roof itself.
+		/// </summary>
+		public AECRoofElement ParentRoof
+		{
+			get
+			{
+				for (AECElement parent = Parent; parent != null; parent = parent.Parent)
+				{
+					AECRoofElement roofElement = parent as AECRoofElement;
+					if (roofElement != null)
+						return roofElement;
+				}
+				return null;
+			}
+		}
+
+		/// <summary>
 		/// The material of the rafters (its place in the roof's material list).
 		/// </summary>
 		public int MatRafter

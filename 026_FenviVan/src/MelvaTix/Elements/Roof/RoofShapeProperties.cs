@@ -558,7 +558,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                             IxreTia.Section sectionData = section.SectionProperties.Data;
                             // FillSectionData may replace the parent object, so it is saved first
                             // and restored afterwards to keep the section tied to its owner.
-                            BaseObject bo = sectionData.ParentObject;
+                            object bo = sectionData.ParentObject;
                             section.FillSectionData(sectionData);
                             sectionData.ParentObject = bo;
                             // The reference lets a clicked section be mapped back to its roof
