@@ -1437,6 +1437,12 @@ namespace Brivelin.CyCore
 		/// <param name="lineProps">The line properties.</param>
 		/// <param name="fillProps">The fill properties.</param>
 		/// <param name="objectBehaviorFlags">The <see cref="V2DObjectBehaviorFlags"/> of this object.</param>
+		/// <summary>The polygon with the default behaviour (visible, selectable, snappable).</summary>
+		public void InsertPoly3Ex(BaseObject baseObject, Poly3Ex poly, LineProperties lineProps, FillProperties fillProps)
+		{
+			InsertPoly3Ex(baseObject, poly, lineProps, fillProps, V2DObjectBehaviorFlags.Default);
+		}
+
 		public virtual void InsertPoly3Ex(BaseObject baseObject, Poly3Ex poly, LineProperties lineProps, FillProperties fillProps, V2DObjectBehaviorFlags objectBehaviorFlags)
 		{
 			InsertPoly3Ex(baseObject, poly, lineProps, fillProps, objectBehaviorFlags, baseObject.DrawingPriority);

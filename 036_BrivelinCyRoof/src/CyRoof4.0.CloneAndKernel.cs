@@ -43,6 +43,15 @@ namespace Brivelin.CyRoof
         /// <summary>
         /// Gives the surface the polygon's points as its edges (its former edges are dropped).
         /// </summary>
+        /// <summary>Appends the edge (its point and edge info) to the surface.</summary>
+        public void Add(CyRoofEdge edge)
+        {
+            if (edge != null)
+            {
+                Points.Add(edge);
+            }
+        }
+
         public void SetCoordinates(Poly3 polygon)
         {
             Points.Clear();

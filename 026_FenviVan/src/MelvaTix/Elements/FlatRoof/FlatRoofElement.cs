@@ -684,7 +684,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
 			        // resized before the values are copied to the child.
 			        if (windZoneElement.RoofSurface != null && windZoneElement.RoofSurface.Points.Count != FlatRoofProps.OutsidePoly.Points.Count)
 				        {
-				        this.WindZoneProps.SetCountOfSumList(FlatRoofProps.OutsidePoly.Points.Count);
+				        this.WindZoneProps.SetWindZoneCount(FlatRoofProps.OutsidePoly.Points.Count);
 				        }
 
 

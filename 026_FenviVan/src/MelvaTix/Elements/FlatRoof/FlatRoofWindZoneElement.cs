@@ -83,7 +83,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
             CreateVisuMaterials();
 
             // One wind item per surface point, so each edge has an item at the same index.
-            WindProperties.CreateItems( surPoly.Points.Count );
+            WindProperties.SetWindZoneCount( surPoly.Points.Count );
         }
         public FlatRoofWindZoneElement( FlatRoofWindZoneElement src ) : base( src )
         { 
@@ -530,12 +530,12 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
                             Line2 L0 = new Line2(firstEdge, org_rayXY);
                             int first_edge_idx = ctr_boundary.Points.IndexOf(sourceEdge);
 
-                            double firstEdgeOffset = windProperties.GetOffsetByEdgeType(sourceEdge.Info.TypeID, first_edge_idx);
+                            double firstEdgeOffset = windProperties.GetHewoSection(sourceEdge.Info.TypeID, first_edge_idx);
 
                             CyRoofEdge edgeToFlatRoofWindZonePoly =
                                   ray.Tag as CyRoofEdge;
                             int secondEdge_idx = ctr_boundary.Points.IndexOf(edgeToFlatRoofWindZonePoly);
-                            double secondEdgeOffset = windProperties.GetOffsetByEdgeType(edgeToFlatRoofWindZonePoly.Info.TypeID, secondEdge_idx);
+                            double secondEdgeOffset = windProperties.GetHewoSection(edgeToFlatRoofWindZonePoly.Info.TypeID, secondEdge_idx);
                             // eps_precision gets max_half_diagonal_length, and the inner overload
                             // uses it as the overhang along the edge.
                             Poly2 newFlatRoofWindZonePoly = CreateOffsetePoly2(L0, firstEdgeOffset, L1, secondEdgeOffset, max_half_diagonal_length, false);
@@ -572,10 +572,10 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
 
                             CyRoofEdge currentEdge = ray.Tag as CyRoofEdge;
                             int baseEdgeIdx = ctr_boundary.Points.IndexOf(currentEdge);
-                            double baseEdgeOffset = windProperties.GetOffsetByEdgeType(currentEdge.Info.TypeID, baseEdgeIdx);
+                            double baseEdgeOffset = windProperties.GetHewoSection(currentEdge.Info.TypeID, baseEdgeIdx);
                             Line2 L1 = new Line2(end_rayXY, interPoint);
                             int interPoint_EdgeIdx = ctr_boundary.Points.IndexOf(sourceNextEdge);
-                            double nextEdgeOffset = windProperties.GetOffsetByEdgeType(sourceNextEdge.Info.TypeID, interPoint_EdgeIdx);
+                            double nextEdgeOffset = windProperties.GetHewoSection(sourceNextEdge.Info.TypeID, interPoint_EdgeIdx);
 
                             // The last argument is true, so the square sits at the shared corner
                             // at the end of this edge.

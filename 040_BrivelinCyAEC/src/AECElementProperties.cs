@@ -1,0 +1,10 @@
+namespace Brivelin.CyAEC
+{
+	/// <summary>
+	/// Sub types of the properties of elements that have only one kind (a flat roof).
+	/// </summary>
+	public enum AECElementProperties
+	{
+		None = 0
+	}
+}
