@@ -189,7 +189,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 						if (viewProperties != null)
 						{
 							RoofReplacementDraw roofReplacementDrawObj = new RoofReplacementDraw(this);
-							roofReplacementDrawObj.drawRoof(viewMan, viewProperties);
+							roofReplacementDrawObj.ReplaceElement(viewMan, viewProperties);
 						}
 						else
 						{

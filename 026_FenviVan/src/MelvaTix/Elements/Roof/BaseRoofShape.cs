@@ -1909,8 +1909,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
                             if (viewMan.ViewVisibilities.IsObjectSubTypeVisible(this, typeVisi.BaseObjectVisibility) && vaec.RoofUseReplacementDraw)
                             {
                                 RoofReplacementDraw replacementDraw = new RoofReplacementDraw(this);
-                                replacementDraw.AddSolids(viewMan, vaec);
-                                replacementDraw.AddRoofReferences(viewMan, vaec);
+                                replacementDraw.ReplaceElement(viewMan, vaec);
+                                replacementDraw.DrawCrossIsobaricsLayer(viewMan, vaec);
                             }
                             else
                             {
@@ -2923,7 +2923,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
         {
             try
             {
-                Poly2 parentPoly = BaseRoofSurface.GetChimneyOutline(chim);
+                Poly2 parentPoly = BaseRoofSurface.ConvertRoofChimney2Poly2(chim);
 
                 foreach (BaseRoofSurface surface in surfaceList)
                 {
@@ -2936,7 +2936,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     Poly2 surfaceOutlinePoly = new Poly2(surface.RoofSurface);
                     if (surfaceOutlinePoly.IsAnyPointInside(parentPoly))
                     {
-                        CyRoofSurface roofHole = surface.CreateChimneyHole(parentPoly, chim);
+                        CyRoofSurface roofHole = surface.ConstructReplacementHole(parentPoly, chim);
                         if (roofHole != null)
                         {
                             surface.RoofSurface.AddHole(roofHole);
@@ -3547,7 +3547,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
                 foreach (BaseChimney chim in chimneys)
                 {
-                    Poly2 chimArea = BaseRoofSurface.GetChimneyOutline(chim);
+                    Poly2 chimArea = BaseRoofSurface.ConvertRoofChimney2Poly2(chim);
 
                     foreach (BaseRoofSurface surface in roofsurfaceColection)
                     {

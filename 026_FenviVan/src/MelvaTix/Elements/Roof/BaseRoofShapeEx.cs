@@ -568,7 +568,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
         BaseObjectCollList baseObjectCollList = FindChildren(typeof(BaseRoofSurface), true);
         foreach (BaseChimney baseChimney in m_RefChimneyList)
         {
-          Poly2 chimneyProfile = BaseRoofSurface.GetChimneyProfile(baseChimney);
+          Poly2 chimneyProfile = BaseRoofSurface.ConvertRoofChimney2Poly2(baseChimney);
           foreach (IBaseObject baseObject in baseObjectCollList)
           {
             BaseRoofSurface baseRoofSurface = (BaseRoofSurface)baseObject;

@@ -116,7 +116,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                                 Poly3ExList newList = null;
                                 Poly3ExList tmpList = null;
                                 //Cut and create temporaly surface for ViewLayer ... newpart - 
-                                if (roofSurface.InclineCutNew(vProp.RoofsCutHeight, out newList, out tmpList))
+                                if (roofSurface.ClipPolyBelowZMethode(vProp.RoofsCutHeight, out newList, out tmpList))
                                 {
                                     newParts.AddRange(newList);                                   
                                     tempSurfaces.AddRange(tmpList);
@@ -163,7 +163,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                             foreach (IBaseObject roofSurface in geoRoofSurfaces)
                             {
                                 BaseRoofSurface baseRoofSurface = (BaseRoofSurface)roofSurface;
-                                Poly3Ex poly3Ex = BaseRoofSurface.PolySurfaceRS(baseRoofSurface.RoofSurface);
+                                Poly3Ex poly3Ex = BaseRoofSurface.ConstructPolyFromCyRoofSurface(baseRoofSurface.RoofSurface);
 
                                 if (poly3Ex != null)
                                 {
