@@ -549,7 +549,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				BaseRoofSection baseRoofSection = baseRoofCrease.FindParent(typeof(BaseRoofSection)) as BaseRoofSection;
 				baseRoofSection.AddChildElement(beamValleyBoard, false);
 				bool disableTimberDetailMarks = RoofUtils.AskTimberDetailsRestrict(baseRoofShape);
-				baseRoofShape.ConstructSolidGeometryEx(true, disableTimberDetailMarks, redraw: true);
+				baseRoofShape.ConstructSolidGeometryEx(true, disableTimberDetailMarks, true);
 				((AECElement)baseRoofShape).InsertTreeToDocument(TreeArgs.defaultTreeArgs, theTool.FoilRef, redraw: true);
 				// The chosen settings are written back into the caller's properties, so the next
 				// insert starts from them.
