@@ -1,6 +1,7 @@
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
+using Brivelin.CyNcStruct.Lib3D;
 
 namespace Brivelin.CyRoof
 {
@@ -30,6 +31,22 @@ namespace Brivelin.CyRoof
                 }
             }
             return edges;
+        }
+    }
+
+    public partial class CyRoofCreaseBase
+    {
+        /// <summary>
+        /// The reference line of the crease: from where the crease starts along the base line of
+        /// its section (the x axis of its frame, see ComputeMatrix), a unit direction; null while
+        /// the crease has no frame.
+        /// </summary>
+        public RayXYZ GetRefline()
+        {
+            Matrix34 frame = ComputeMatrix();
+            if (frame == null)
+                return null;
+            return new RayXYZ(false, frame.Origin, Vector3.Normalize(frame.MultNormalNotNormalize(new Vector3(1.0, 0.0, 0.0))));
         }
     }
 }
