@@ -280,7 +280,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                     c.RafterCutInfo tag = item.Tag as c.RafterCutInfo;
                     BaseNcBeamProperties newPrp = new BaseNcBeamProperties(tag.parentBeam.BeamProperties, tag.ncNode);
-                    BeamRafter newBeam = crease.CreateBeamRafter(this.roof.Document, newPrp);
+                    BeamRafter newBeam = crease.CreateRafter(this.roof.Document, newPrp);
                     rafterArea.AddChildElement(newBeam, false);
                 }
                 return rafterArea;
