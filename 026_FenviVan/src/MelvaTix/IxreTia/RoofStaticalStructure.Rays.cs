@@ -8,6 +8,54 @@ namespace FenviVan.MelvaTix.IxreTia
     public partial class RoofStaticalStructure
     {
         /// <summary>
+        /// The rafters of the crease laid anew: the axes of its automatic rafters clipped to the
+        /// crease's surfaces and cut at their edges, leaving out those on the given beams (manual
+        /// rafters, hangers), each with its NC node; the trimmers that roof windows and chimneys
+        /// need between them are added to trimmerRays, reusing the given trimmer joints. Null when
+        /// the crease has no rafters to lay.
+        /// </summary>
+        internal RayXYZArray ComputeRafterRays(BaseRoofCrease crease, BaseObjectCollList autoRafters,
+                                               BaseObjectCollList manualBeams, BaseObjectCollList trimmers, RayXYZArray trimmerRays)
+        {
+            RayXYZArray rays = this.CreateRafterAxis(crease, autoRafters, manualBeams, null, null);
+            if (rays == null || trimmerRays == null)
+                return rays;
+            // the trimmers are laid in the crease's plane, where the rafter axes lie before the
+            // beams were moved onto the roof
+            Matrix34 toLocal = Matrix34.Invert(crease.CreaseProperties.Data.GetMatrix());
+            RayXYZArray localRays = new RayXYZArray();
+            foreach (RayXYZ ray in rays.Rays)
+            {
+                RayXYZ local = RayXYZ.TransCoordinates(ray, toLocal);
+                local.Tag = ray.Tag;
+                localRays.Add(local);
+            }
+            SortAxisByX(localRays);
+            this.CreateReplacementTrimmers(crease, localRays, trimmers, trimmerRays);
+            return rays;
+        }
+
+        /// <summary>
+        /// The axes of the double rafters (rafters laid beside another one) added to the axes to
+        /// be built, each once and in order of x; with axis given they are collected there too.
+        /// </summary>
+        internal void AddDoubleRafters(BaseRoofCrease crease, RayXYZArray axes, BaseObjectCollList doubleRafterList, RayXYZArray axis)
+        {
+            if (doubleRafterList == null || doubleRafterList.Count < 1)
+                return;
+            RayXYZArray doubleAxes = this.GetRafterAxisRays(crease, doubleRafterList);
+            foreach (RayXYZ item in doubleAxes.Rays)
+            {
+                if (FindRay(item, axes) != null)
+                    continue;
+                axes.Add(item);
+                if (axis != null)
+                    axis.Add(item);
+            }
+            SortAxisByX(axes);
+        }
+
+        /// <summary>
         /// The rafter axes of the given beams as CreateRafterAxis makes them, without double
         /// rafters.
         /// </summary>
