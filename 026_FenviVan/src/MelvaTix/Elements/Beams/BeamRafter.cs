@@ -358,7 +358,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 					creaseParent.CalculateMutations();	
 			
 					//calculate all derived beam AEC Elements 
-					RayXYZArray rayArr = roofStaticalStructure.CalculateDerivedBeams(creaseParent,dummycol);
+					RayXYZArray rayArr = roofStaticalStructure.CreateAxis(creaseParent,dummycol);
 
 					// With no derived rays the bough stays unchanged.
 					if(rayArr != null && rayArr.Rays.Count > 0)
