@@ -36,7 +36,9 @@ namespace Brivelin.CyCore.Export
     // The item list's name of the mode that writes (overwrites) the export file.
     Overwrite = Printer,
     // Names of the room books and the quantity survey for the same mode.
-    File = Printer, FileAndView = Printer, Export = Printer
+    File = Printer, FileAndView = Printer, Export = Printer,
+    // The roof lists' names of that mode.
+    SaveToFile = Printer, ExportToFile = Printer
   }
 
   /// <summary>

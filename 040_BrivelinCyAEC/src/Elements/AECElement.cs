@@ -534,5 +534,90 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The children of the given type as FindChildren(type, recursive) finds them, leaving out
+		/// the children of type excludedType and all below them (e.g. a section's surfaces without
+		/// those of its dormers); a null excludedType leaves out nothing.
+		/// </summary>
+		public BaseObjectCollList FindChildren(Type type, bool recursive, Type excludedType)
+		{
+			BaseObjectCollList result = new BaseObjectCollList();
+			CollectChildren(type, recursive, excludedType, result);
+			return result;
+		}
+
+		private void CollectChildren(Type type, bool recursive, Type excludedType, BaseObjectCollList result)
+		{
+			if (children == null)
+				return;
+			foreach (AECElement child in children)
+			{
+				if (excludedType != null && excludedType.IsInstanceOfType(child))
+					continue;
+				if (type == null || type.IsInstanceOfType(child))
+					result.Add(child);
+				if (recursive)
+					child.CollectChildren(type, true, excludedType, result);
+			}
+		}
+
+		/// <summary>
+		/// Makes the element a child of this one without an undo entry of its own (the tools that
+		/// call it record the tree they change themselves).
+		/// </summary>
+		public int AddChildElement(IAECElement childElement)
+		{
+			return AddChildElement(childElement, false);
+		}
+
+		/// <summary>
+		/// Records the element in the document's undo list as one entry of the given kind (before
+		/// a tool puts it into the document or changes it); nothing for UndoMode.None or an element
+		/// without document.
+		/// </summary>
+		public void AddUndoEntry(Document.UndoMode mode, Brivelin.CyCore.UndoRedo.UndoManager.UndoType type)
+		{
+			if (mode == Document.UndoMode.None || objectDocument == null || objectDocument.DocUndoManager == null)
+				return;
+			objectDocument.DocUndoManager.AddOneEntry(type, this);
+		}
+
+		/// <summary>
+		/// Takes all child elements from this one without undo entries (the beam areas before they
+		/// place their beams anew).
+		/// </summary>
+		protected void RemoveChildren()
+		{
+			if (children == null)
+				return;
+			IAECElement[] all = new IAECElement[children.Count];
+			int n = 0;
+			foreach (IBaseObject obj in children)
+			{
+				IAECElement child = obj as IAECElement;
+				if (child != null)
+					all[n++] = child;
+			}
+			for (int k = 0; k < n; k++)
+				RemoveChildElement(all[k], false);
+		}
+	
+		/// <summary>
+		/// The openings among the element's children (the windows of a roof).
+		/// </summary>
+		public BaseObjectCollList Openings
+		{
+			get { return FindChildren(typeof(BaseOpening), false); }
+		}
+
+		/// <summary>
+		/// True for an element whose intersections with the others the AECManager works out (a
+		/// roof merge group); the plain elements work out their own.
+		/// </summary>
+		public virtual bool IsHandledByAECManagerIntersection()
+		{
+			return false;
+		}
 	}
 }

@@ -248,5 +248,20 @@ namespace Brivelin.CyAEC.Materials
 			get { return visuMaterialFile; }
 			set { visuMaterialFile = value ?? string.Empty; }
 		}
+
+		/// <summary>
+		/// Takes over the name, colour and flags of <paramref name="source"/>; the material keeps
+		/// its own visual material.
+		/// </summary>
+		public void CopyValuesFrom(AECMaterial source)
+		{
+			if (source == null)
+				throw new BaseArgumentNullException("source");
+			Name = source.name;
+			red = source.red;
+			green = source.green;
+			blue = source.blue;
+			materialFlags = source.materialFlags;
+		}
 	}
 }

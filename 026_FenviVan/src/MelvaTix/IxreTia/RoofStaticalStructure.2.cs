@@ -54,7 +54,7 @@ namespace FenviVan.MelvaTix.IxreTia
           if (cNode.CNC_IsCutNode(slpInd))
             return;
         }
-        NcSawNode rlpSaw = CncSaws.CNC_PlaceSaw(rlpNode, pntInRlp, rlpPln, null, 0.0, false);
+        NcNode rlpSaw = CncSaws.CNC_PlaceSaw(rlpNode, pntInRlp, rlpPln, null, 0.0, false);
         if (rlpSaw != null)
           a_changed = true;
       }
@@ -146,11 +146,11 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                   if (vproduct.z > 0.001)
                   {
-                    PlaceJointSaw(eRefPageTyp.ONEPAGE, gRay, 0, nRay, ref hasChange);
+                    Execute894_PurlinClosestIntersectionOf(eRefPageTyp.ONEPAGE, gRay, 0, nRay, ref hasChange);
                   }
                   else
                   {
-                    PlaceJointSaw(eRefPageTyp.TWOPAGE, gRay, 0, nRay, ref hasChange);
+                    Execute894_PurlinClosestIntersectionOf(eRefPageTyp.TWOPAGE, gRay, 0, nRay, ref hasChange);
                   }
                 }
               }
@@ -170,11 +170,11 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                   if (vproduct.z > 0.001)
                   {
-                    PlaceJointSaw(eRefPageTyp.TWOPAGE, gRay, 1, nRay, ref hasChange);
+                    Execute894_PurlinClosestIntersectionOf(eRefPageTyp.TWOPAGE, gRay, 1, nRay, ref hasChange);
                   }
                   else
                   {
-                    PlaceJointSaw(eRefPageTyp.ONEPAGE, gRay, 1, nRay, ref hasChange);
+                    Execute894_PurlinClosestIntersectionOf(eRefPageTyp.ONEPAGE, gRay, 1, nRay, ref hasChange);
                   }
                 }
               }
@@ -237,15 +237,15 @@ namespace FenviVan.MelvaTix.IxreTia
         foreach (IBaseObject gIObj in glsCol)
         {
           BaseRoofSection slsSection = (BaseRoofSection)gIObj;
-          gPrimitiveSection(slsSection, ref rliJoints);
+          FillPurlinRaysArray(slsSection, ref rliJoints);
         }
 
-        ConvertEndPointsToBegin(rliJoints);
+        JointPurlinIntersections(rliJoints);
         BaseObjectCollList gsCrs = roof.FindChildren(typeof(BaseRoofCrease), true);
         foreach (IBaseObject slgCr in gsCrs)
         {
           BaseRoofCrease slgsCr = (BaseRoofCrease)slgCr;
-          slgsCr.vt();
+          slgsCr.BuildPurlins();
         }
 
         roof.ClippPurlins(rliJoints);
@@ -372,13 +372,13 @@ namespace FenviVan.MelvaTix.IxreTia
     {
       try
       {
-        if (bRoofCrease.vn == null)
-          bRoofCrease.wi();
+        if (bRoofCrease.globalMatrix == null)
+          bRoofCrease.UpdateMatrices();
 
         Crease gCrease = bRoofCrease.CreaseProperties.Data;
 
-        Vector3 gDirY = bRoofCrease.vn.MultNormalNotNormalize(Vector3.unitY);
-        Vector3 gDirX = bRoofCrease.vn.MultNormalNotNormalize(Vector3.unitX);
+        Vector3 gDirY = bRoofCrease.globalMatrix.MultNormalNotNormalize(Vector3.unitY);
+        Vector3 gDirX = bRoofCrease.globalMatrix.MultNormalNotNormalize(Vector3.unitX);
         Vector3 gUpVector = new Vector3(0, 0, 1);
 
   

@@ -58,7 +58,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 Brivelin.CyNcStruct.Lib3D.RayXYZArray rays = new RayXYZArray();
                 // The neighbour crease's rays are copied into a fresh array so matches can be
                 // removed here without changing bCrease1.vh itself.
-                rays.Rays.AddRange(bCrease1.vh.Rays);
+                rays.Rays.AddRange(bCrease1.rafterRays.Rays);
                 
 
                 
@@ -145,7 +145,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
 
                 // cut on valleys and hips , and rest components will be cut normally 
-                Nb(edge, restBeamNodes, plane, null, dLength, 0.0);
+                PlaceValleySaws(edge, restBeamNodes, plane, null, dLength, 0.0);
                 
             }
             catch (Exception e)
@@ -286,7 +286,7 @@ namespace FenviVan.MelvaTix.IxreTia
                             }
                         }
                         PlanePN newPlane = new PlanePN(adjacentSurface.Points[0].Clone() as CyMath.Vector3, adjacentSurface.GetPolygonPlane().Normal, null);
-                        Nb(edge, beamNodes, newPlane, null, roofHeight, offset);
+                        PlaceValleySaws(edge, beamNodes, newPlane, null, roofHeight, offset);
                         break;
 
                     case 2:
@@ -301,7 +301,7 @@ namespace FenviVan.MelvaTix.IxreTia
                             // turned 90 degrees in plan, e.g. edge direction (1,0,z) gives normal
                             // (0,1,0).
                             basePlane2 = new PlanePN(new Vector3(edge), Vector3.Normalize(new Vector3(-edgeDir2.y, edgeDir2.x, 0)));
-                            Nb(edge, beamNodes, basePlane2, null, bOffset, offset);
+                            PlaceValleySaws(edge, beamNodes, basePlane2, null, bOffset, offset);
                         }
                         else if (crease.RafterRidgeType == eRafterRidgeType.eDouble)
                         {
@@ -312,7 +312,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         CyMath.Vector3 edgeDir = new CyMath.Vector3(edge.P2 - edge);
                         PlanePN basePlane = new PlanePN(new Vector3(edge), Vector3.Normalize(new Vector3(-edgeDir.y, edgeDir.x, 0)));
 
-                        Nb(edge, beamNodes, basePlane, null, 0, offset);
+                        PlaceValleySaws(edge, beamNodes, basePlane, null, 0, offset);
                         break;
                     case 6:
                     case 7:
@@ -322,7 +322,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         // When a beam lies on the hip or valley edge, the rafters are cut against
                         // a face of that beam; with no beam they are cut on a vertical plane
                         // through the edge.
-                        Brivelin.CyNcStruct.NcNode beam = ny(edge);
+                        Brivelin.CyNcStruct.NcNode beam = GetEdgeNcNode(edge);
 
                         if (beam != null)
                         {
@@ -374,14 +374,14 @@ namespace FenviVan.MelvaTix.IxreTia
                                 // The beam plane is in absolute height, while the rafters are
                                 // handled relative to the roof level, so the level is subtracted.
                                 p1.Point.z -= roof.GetLevelZ();
-                                Nb(edge, beamNodes, p1, null, 0.0, offset);
+                                PlaceValleySaws(edge, beamNodes, p1, null, 0.0, offset);
                             }
                         }
                         else
                         {
                             CyMath.Vector3 edgeDir3 = new CyMath.Vector3(edge.P2 - edge);
                             PlanePN basePlane3 = new PlanePN(new Vector3(edge), Vector3.Normalize(new Vector3(-edgeDir3.y, edgeDir3.x, 0)));
-                            Nb(edge, beamNodes, basePlane3, null, 0.0, offset);
+                            PlaceValleySaws(edge, beamNodes, basePlane3, null, 0.0, offset);
                         }
                         break;
                     case 12:
@@ -394,13 +394,13 @@ namespace FenviVan.MelvaTix.IxreTia
                         if (cuttingPlaneNorm.Length > 0.00001)
                         {
                             PlanePN basePlane4 = new PlanePN(new Vector3(edge), cuttingPlaneNorm);
-                            Nb(edge, beamNodes, basePlane4, null, 0.0, offset);
+                            PlaceValleySaws(edge, beamNodes, basePlane4, null, 0.0, offset);
                         }
                         break;
                     default:
                         CyMath.Vector3 eDir = new CyMath.Vector3(edge.P2 - edge);
                         PlanePN basePlane1 = new PlanePN(new Vector3(edge), Vector3.Normalize(new Vector3(-eDir.y, eDir.x, 0)));
-                        Nb(edge, beamNodes, basePlane1, null, 0.0, offset);
+                        PlaceValleySaws(edge, beamNodes, basePlane1, null, 0.0, offset);
                         break;
                 }
                 return true;
@@ -424,9 +424,9 @@ namespace FenviVan.MelvaTix.IxreTia
             if (baseObjectCollList.Count < 1) return foundBeamRays;
 
             // The crease data is built on demand, since vo is used below.
-            if (bCrease.vn == null)
+            if (bCrease.globalMatrix == null)
             {
-                bCrease.wi();
+                bCrease.UpdateMatrices();
             }
            
             PlanePN xyPlane = new PlanePN(new Vector3(), new Vector3(0, 0, 1));
@@ -437,7 +437,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 c.RafterCutInfo rinfo = new c.RafterCutInfo();
                 rinfo.parentBeam = br;
 
-                Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.vo;
+                Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.inverseGlobalMatrix;
                 RayXYZ ray = new RayXYZ(false, matGolabal.Origin, matGolabal.MultNormalNotNormalize(axis), rinfo);
                 // The direction is flattened to plan and normalised, so these rays give the axis
                 // direction only, not the length.
@@ -466,9 +466,9 @@ namespace FenviVan.MelvaTix.IxreTia
             if (baseObjectCollList == null) return foundBeamRays;
             if (baseObjectCollList.Count < 1) return foundBeamRays;
 
-            if (bCrease.vn == null)
+            if (bCrease.globalMatrix == null)
             {
-                bCrease.wi();
+                bCrease.UpdateMatrices();
             }
             PlanePN xyPlane = new PlanePN(new Vector3(), new Vector3(0, 0, 1));
             foreach (Brivelin.CyCore.IBaseObject bo in baseObjectCollList)
@@ -477,7 +477,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 c.RafterCutInfo rinfo = new c.RafterCutInfo();
                 rinfo.parentBeam = br;
 
-                Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.vo;
+                Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.inverseGlobalMatrix;
                 // The length comes from the first parameter of the bough, clamped to at least
                 // 0.001 so the ray never has zero length.
                 double lenght = Brivelin.CyMath.Util.Max((br.Bough as NcBaseObj).Parameter[0].mVal.dVal, 0.001);
@@ -518,8 +518,8 @@ namespace FenviVan.MelvaTix.IxreTia
         {
             // Both crease builds run before the rays are taken, because GetRafterRays reads the
             // crease data.
-            crease.wi();
-            crease.wh();
+            crease.UpdateMatrices();
+            crease.CollectSurfaces();
 
             Brivelin.CyCore.Collections.BaseObjectCollList baseObjectCollList = new BaseObjectCollList();
             RayXYZArray upperRays = GetRafterRays(crease, verticalList);
@@ -533,7 +533,7 @@ namespace FenviVan.MelvaTix.IxreTia
             foreach (RayXYZ ray in lowerRays.Rays)
             {
                 // A lower ray that matches an upper ray, or one already gathered, is left out.
-                if (null != gl(ray as RayXYZ, upperRays) || (null != gl(ray as RayXYZ, notUpRays)))
+                if (null != FindRay(ray as RayXYZ, upperRays) || (null != FindRay(ray as RayXYZ, notUpRays)))
                 {
                     continue;
                 }
@@ -564,7 +564,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 c.RafterCutInfo rInfo = ray.Tag as c.RafterCutInfo;
                 baseObjectCollList.Add(rInfo.parentBeam);
             }
-            RayXYZArray notUpperRays = gx(crease, baseObjectCollList, null, null, verticalRays);
+            RayXYZArray notUpperRays = CreateRafterAxis(crease, baseObjectCollList, null, null, verticalRays);
             return notUpperRays;
         }
 
@@ -587,11 +587,11 @@ namespace FenviVan.MelvaTix.IxreTia
                 if (creaseElement.CreaseProperties.Data.IsVerge) return;
 
                 double dLevelZ = roof.GetLevelZ();
-                RayXYZArray xyzA = creaseElement.vh;
+                RayXYZArray xyzA = creaseElement.rafterRays;
                 if (xyzA == null || xyzA.Count < 1) return;
                 // Each ray of this array carries, as its Tag, the roof edge against which the
                 // rafters ending on it are cut.
-                RayXYZArray completeCut = creaseElement.wj(true);
+                RayXYZArray completeCut = creaseElement.GetEdges(true);
 
                 foreach (RayXYZ ray1 in completeCut.Rays)
                 {
@@ -640,15 +640,15 @@ namespace FenviVan.MelvaTix.IxreTia
                         // keeps its name, and its solid is still rebuilt after the cuts.
                         if (rinfo.isCutedOnHipEdge && rinfo.isCutedOnValleyEdge)
                         {
-                            (rinfo.parentBeam.Bough as NcBaseObj).Name = fz;
+                            (rinfo.parentBeam.Bough as NcBaseObj).Name = purlinDoubleStr;
                         }
                         else if (rinfo.isCutedOnHipEdge && !rinfo.isCutedOnValleyEdge)
                         {
-                            (rinfo.parentBeam.Bough as NcBaseObj).Name = fy;
+                            (rinfo.parentBeam.Bough as NcBaseObj).Name = purlinStr;
                         }
                         else if (!rinfo.isCutedOnHipEdge && rinfo.isCutedOnValleyEdge)
                         {
-                            (rinfo.parentBeam.Bough as NcBaseObj).Name = ga;
+                            (rinfo.parentBeam.Bough as NcBaseObj).Name = jackrafterStr;
                         }
                         rinfo.parentBeam.ConstructSolidGeometry();
                     }

@@ -40,7 +40,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     for (IPoly3Enumerator enu_surface = crossList.GetEnumerator(); enu_surface.MoveNext(); )
                     {
                         CyRoofSurface surface = enu_surface.Current as CyRoofSurface;
-                        RayXYZArray axis2 = crease.ClipAxis(axis, surface);
+                        RayXYZArray axis2 = crease.ClipAxes(axis, surface);
                         if (axis2 == null)
                             continue;
                         foreach (RayXYZ item in axis2.Rays)
@@ -93,9 +93,9 @@ namespace FenviVan.MelvaTix.IxreTia
                 // Curve points on the crease reference decide the beam builder: null means a
                 // straight crease, otherwise the beams follow the curve.
                 if (data.CreaseReference.CurvePoints == null)
-                    CreateStraightBeams(crease, axis);
+                    CreateRafterNodes(crease, axis);
                 else
-                    CreateCurvedBeams(crease, axis);
+                    CreateCreaseRafters(crease, axis);
                 // Only rays whose tag received an ncNode from the beam builder are kept, so the
                 // caller never gets an axis without a beam to move or level.
                 RayXYZArray newAxis2 = new RayXYZArray();
@@ -197,8 +197,8 @@ namespace FenviVan.MelvaTix.IxreTia
             {
                 if (axisList.Count < 1)
                     return null;
-                RayXYZArray newAxis = this.CreateAxisFromBeams(crease, axisList);
-                RayXYZArray newInterRafters = this.CreateAxisFromBeams(crease, interRafterList);
+                RayXYZArray newAxis = this.GetRafterAxisRays(crease, axisList);
+                RayXYZArray newInterRafters = this.GetRafterAxisRays(crease, interRafterList);
                 RayXYZArray newAxisPre = new RayXYZArray();
                 foreach (RayXYZ item in newAxis.Rays)
                 {
@@ -280,7 +280,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                     c.RafterCutInfo tag = item.Tag as c.RafterCutInfo;
                     BaseNcBeamProperties newPrp = new BaseNcBeamProperties(tag.parentBeam.BeamProperties, tag.ncNode);
-                    BeamRafter newBeam = crease.CreateBeamRafter(this.roof.Document, newPrp);
+                    BeamRafter newBeam = crease.CreateRafter(this.roof.Document, newPrp);
                     rafterArea.AddChildElement(newBeam, false);
                 }
                 return rafterArea;
@@ -329,7 +329,7 @@ namespace FenviVan.MelvaTix.IxreTia
             double levelZ = (crease.ParentRoofShape as AECRoofElement).GetLevelZ();
             // The inverse of the crease matrix, shifted down by the roof level, brings bud axes
             // into the crease's local frame. There z is height above the crease plane.
-            Matrix34 VMat = BaseBeamArea.aig(crease) * Matrix34.Translation(0, 0, -levelZ);
+            Matrix34 VMat = BaseBeamArea.GetCreaseMatrix(crease) * Matrix34.Translation(0, 0, -levelZ);
 
             // create projectionMatrix
             Matrix34 invMat = Matrix34.Invert(VMat);

@@ -776,7 +776,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				//und Dachfl√§chen werden ausgeschnitten
 
 				invGlobalAxMatrix = Matrix34.Invert( localAxMatrix );
-				BaseObjectCollList lst = crease.FindChildrenRecursive( typeof( BaseRoofSurface ), false );
+				BaseObjectCollList lst = crease.FindChildren( typeof( BaseRoofSurface ), false );
 				foreach( BaseRoofSurface surface in lst )
 				{
 					CyRoofSurface localSurface = surface.GetRoofSurface( invGlobalAxMatrix );
@@ -845,13 +845,13 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				RayXYZ ray2 = clippAxLine.p2.Tag as RayXYZ;
 				if( ray1 != null )
 				{
-					AxisInfo info = ray1.Tag as AxisInfo;
+					c.RafterCutInfo info = ray1.Tag as c.RafterCutInfo;
 					if( info != null )
 						hallLength1 = info.parentBeam.BeamProperties.Width * 0.5;
 				}
 				if( ray2 != null )
 				{
-					AxisInfo info = ray2.Tag as AxisInfo;
+					c.RafterCutInfo info = ray2.Tag as c.RafterCutInfo;
 					if( info != null )
 						hallLength2 = info.parentBeam.BeamProperties.Width * 0.5;
 				}
@@ -1078,7 +1078,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				}
 			}
 			clippedVerticalAxis.Add( new Vector3( axis.p2.x, axis.p2.y, axis.Length ) );
-			AxisClipping.SortIList( ref clippedVerticalAxis );
+			AxisClipping.sortVector3DList( ref clippedVerticalAxis );
 		}
 
 		private bool CutRect( Line3 line, double left, double right )
@@ -1281,7 +1281,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 					// area on the roof.
 					height = 0;
 					Matrix34 globalMatrix = Matrix34.RotationZ( 0.0, -1.0 ) * crease.GetGlobalMatrix();
-					BaseObjectCollList lstChildren = crease.FindChildrenRecursive( typeof( BaseRoofSurface ), false );
+					BaseObjectCollList lstChildren = crease.FindChildren( typeof( BaseRoofSurface ), false );
 					if( lstChildren != null )
 					{
 						Matrix34 invCreaseMatrix = Matrix34.Invert( globalMatrix );

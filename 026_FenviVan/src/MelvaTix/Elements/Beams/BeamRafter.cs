@@ -29,7 +29,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 	/// crease, and carries its surface link through copy and paste.
 	/// </summary>
 	[Serializable()]
-	public class BeamRafter : BaseNcBeam, IItemTextProvider
+	public partial class BeamRafter : BaseNcBeam, IItemTextProvider
 	{
 		public BeamRafter(Document doc,BaseNcBeamProperties properties) : base(doc,properties)
 		{
@@ -89,8 +89,8 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			try
 			{
 				Document doc = theTool.Document;
-				Foil foil = theTool.FoilRef;
-				UndoText txt = theTool.UndoTextRef;
+				BFoil foil = theTool.FoilRef;
+				string txt = theTool.UndoTextRef;
 				BaseNcBeamProperties tempProperties = properties.Clone() as BaseNcBeamProperties;
 				if(tempProperties == null) return;
 				BeamRafter theElement = new BeamRafter(doc,tempProperties,true);
@@ -358,13 +358,13 @@ namespace FenviVan.MelvaTix.Elements.Beams
 					creaseParent.CalculateMutations();	
 			
 					//calculate all derived beam AEC Elements 
-					RayXYZArray rayArr = roofStaticalStructure.CalculateDerivedBeams(creaseParent,dummycol);
+					RayXYZArray rayArr = roofStaticalStructure.CreateAxis(creaseParent,dummycol);
 
 					// With no derived rays the bough stays unchanged.
 					if(rayArr != null && rayArr.Rays.Count > 0)
 					{
 						RayXYZ ray = rayArr.Item(0);
-						XmlData xmlData = ray.Tag as XmlData;
+						c.RafterCutInfo xmlData = ray.Tag as c.RafterCutInfo;
 						NcTree tree1 = new NcTree();
 						this.Bough = tree1.Root.AddClient (xmlData.ncNode);
 					}
