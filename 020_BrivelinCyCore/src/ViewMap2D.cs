@@ -785,6 +785,9 @@ namespace Brivelin.CyCore
 			}
 				 
 			RectangleF printRect = pageSettings.PrintableArea;
+			// Mono reports no printable area: the whole paper is printable then (no hard margins).
+			if(printRect.IsEmpty)
+				printRect = new RectangleF(0, 0, pageSettings.PaperSize.Width, pageSettings.PaperSize.Height);
 
 			// In landscape, an area that is still taller than wide has its width and height
 			// swapped.
@@ -1442,6 +1445,9 @@ namespace Brivelin.CyCore
 				int dpiY = (int)e.Graphics.DpiY;
 
 				RectangleF printRect = e.PageSettings.PrintableArea; 
+				// Mono reports no printable area: the whole paper is printable then (no hard margins).
+				if(printRect.IsEmpty)
+					printRect = new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
   
 				if(e.PageSettings.Landscape == true && printRect.Width < printRect.Height)
 				{ 
@@ -1585,6 +1591,9 @@ namespace Brivelin.CyCore
 				// show print preview
 
 				bool abortPrinting = false;
+				// The preview prints the same document through its own controller and (under Mono)
+				// leaves it there; this page and the end of the job go back to the printer's.
+				PrintController printController = Application.MDIParent.PrintDocument.PrintController;
 
 				try 
 				{
@@ -1608,6 +1617,7 @@ namespace Brivelin.CyCore
 				finally
 				{
 					this.isRenderingPrintPreview = false;
+					Application.MDIParent.PrintDocument.PrintController = printController;
 				}
  
 				if(abortPrinting == false)

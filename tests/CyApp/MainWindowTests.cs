@@ -396,6 +396,68 @@ namespace Tests.CyApp
 		}
 
 		/// <summary>
+		/// The printer's side of a job: each page drawn on a bitmap, and whether the job was ended (sent).
+		/// </summary>
+		class PagePrinter : System.Drawing.Printing.PrintController
+		{
+			public readonly System.Drawing.Bitmap Page = new System.Drawing.Bitmap(827, 1169);
+			public int Pages;
+			public bool Ended;
+
+			public override System.Drawing.Graphics OnStartPage(System.Drawing.Printing.PrintDocument document, System.Drawing.Printing.PrintPageEventArgs e)
+			{
+				System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(Page);
+				graphics.Clear(System.Drawing.Color.White);
+				return graphics;
+			}
+
+			public override void OnEndPage(System.Drawing.Printing.PrintDocument document, System.Drawing.Printing.PrintPageEventArgs e)
+			{
+				Pages++;
+			}
+
+			public override void OnEndPrint(System.Drawing.Printing.PrintDocument document, System.Drawing.Printing.PrintEventArgs e)
+			{
+				Ended = true;
+			}
+		}
+
+		[Fact]
+		public void PrintOfThePlanGoesToThePrinterAfterItsPreview()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Brivelin.CyCore.Printing.PrintDocument printDocument = Brivelin.CyCore.Application.PrintDocument;
+			System.Drawing.Printing.PrintController printerBefore = printDocument.PrintController;
+			PagePrinter printer = new PagePrinter();
+			printDocument.PrintController = printer;
+			// The user closes the preview with OK.
+			Timer ok = new Timer { Interval = 200 };
+			ok.Tick += delegate
+			{
+				foreach (Form form in new System.Collections.ArrayList(System.Windows.Forms.Application.OpenForms))
+					if (form is Brivelin.CyCore.Printing.CustomPrintPreviewDialog)
+						form.DialogResult = DialogResult.OK;
+			};
+			ok.Start();
+			try
+			{
+				printDocument.PrintView(view.ViewMap);
+			}
+			finally
+			{
+				ok.Stop();
+				printDocument.PrintController = printerBefore;
+			}
+
+			// The page and the end of the job reached the printer (the preview had kept the job), and the
+			// new document's terrain is on the page (the page had no size where no printable area is told).
+			Assert.Equal(1, printer.Pages);
+			Assert.True(printer.Ended);
+			Assert.True(Drawn(printer.Page, 0, 0, printer.Page.Width, printer.Page.Height));
+		}
+
+		/// <summary>
 		/// The mouse moved to the point, the view painted (with the tool's cursor) and the mouse pressed there.
 		/// </summary>
 		static void Press(IView view, int x, int y)
