@@ -11,6 +11,7 @@ using Brivelin.CyCore.PlugIn;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
+using Brivelin.PrilaZo.Win32;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
@@ -455,6 +456,50 @@ namespace Tests.CyApp
 			Assert.Equal(1, printer.Pages);
 			Assert.True(printer.Ended);
 			Assert.True(Drawn(printer.Page, 0, 0, printer.Page.Width, printer.Page.Height));
+		}
+
+		[Fact]
+		public void OnlineMenuHoldsTheRegistrationLibrarysEntriesAndRegisterLeavesTheProgramOpen()
+		{
+			// The plug-in reads the program's version resources from its data folder (beside the program,
+			// not the test runner): an empty set of them here.
+			FieldInfo dataPath = typeof(GlobalConfig).GetField("appDataPath", BindingFlags.NonPublic | BindingFlags.Static);
+			object programDataPath = dataPath.GetValue(null);
+			string data = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "online-menu-data")).FullName;
+			using (System.Resources.ResourceWriter writer = new System.Resources.ResourceWriter(Path.Combine(data, "version.resources")))
+				writer.Generate();
+			dataPath.SetValue(null, data);
+			try
+			{
+				new Brivelin.PlugIns.AshWeb.AshWeb().Initialize(Brivelin.CyCore.Application.PlugInHost);
+			}
+			finally
+			{
+				dataPath.SetValue(null, programDataPath);
+			}
+			PopupMenuTool online = null;
+			foreach (ToolBase tool in Toolbars.Tools)
+				if (tool is PopupMenuTool && tool.SharedProps.Caption == "Online")
+					online = (PopupMenuTool)tool;
+
+			// One entry per command of the library's online menu; its separators only start groups.
+			int commands = 0;
+			ToolBase register = null;
+			for (int i = 0; i < AshInet2Api.ainet_GetMenuItemsCount(AshInet2Api.AinetMenuType.Cyberd); i++)
+			{
+				AshInet2Api.AinetMenuID id = AshInet2Api.ainet_GetMenuItemsID(AshInet2Api.AinetMenuType.Cyberd, i);
+				if (id == AshInet2Api.AinetMenuID.InetRegister)
+					register = online.Tools[commands];
+				if (id != AshInet2Api.AinetMenuID.NULL_MENU_ID)
+					commands++;
+			}
+			Assert.NotEqual(0, commands);
+			Assert.Equal(commands, online.Tools.Count);
+
+			// The library answers "not registered", which closes nothing.
+			Click(register);
+			Assert.False(window.IsDisposed);
+			Assert.True(window.Visible);
 		}
 
 		/// <summary>
