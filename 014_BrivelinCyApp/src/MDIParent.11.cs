@@ -65,6 +65,8 @@ namespace Brivelin.CyApp
 			InitializeContainer();
 
 			this.Load += new EventHandler(this.OnMdiParentLoaded);
+			// The catalog lists only the file types known once the plug-ins are in (OnMdiParentLoaded).
+			this.Load += delegate { InitCatalogDirectories(); };
 			this.MdiChildActivate += new EventHandler(this.OnMdiParentActivated);
 			this.Layout += new LayoutEventHandler(this.OnMdiParentLayout);
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.OnMdiParentClosing);
@@ -83,15 +85,14 @@ namespace Brivelin.CyApp
 		}
 
 		/// <summary>
-		/// Sets up what the designer can't: icon and caption, status panels, tabbed MDI and the
-		/// catalog folders.
+		/// Sets up what the designer can't: icon and caption, status panels and tabbed MDI (the
+		/// catalog folders follow the load, see InitializeFormComponent).
 		/// </summary>
 		void InitializeExtComponent()
 		{
 			InitializeResources();
 			InitStatusPanels();
 			InitTabbedMdi();
-			InitCatalogDirectories();
 		}
 
 		void InitializeMenuItems()

@@ -502,6 +502,26 @@ namespace Tests.CyApp
 			Assert.True(window.Visible);
 		}
 
+		[Fact]
+		public void CatalogObjectDroppedOnThePlanIsPlacedAtTheClick()
+		{
+			// Object files are known once the scene types are in (Main) and the window has loaded.
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			IOManager.UpdateSupportedFileTypes();
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			int before = view.ActiveFoil.BaseObjectList.Count;
+			string box = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg"));
+
+			// The catalog drags its item's path as text; the drop starts the placing tool, a click places.
+			DataObject data = new DataObject(box);
+			view.ViewMap.OnDragEnter(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.None));
+			view.ViewMap.OnDragDrop(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.Copy));
+			Press(view, 100, 120);
+
+			Assert.Equal(before + 1, view.ActiveFoil.BaseObjectList.Count);
+		}
+
 		/// <summary>
 		/// The mouse moved to the point, the view painted (with the tool's cursor) and the mouse pressed there.
 		/// </summary>

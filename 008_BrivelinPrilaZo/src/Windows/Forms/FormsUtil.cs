@@ -24,12 +24,15 @@ namespace Brivelin.PrilaZo.Windows.Forms
 		}
 
 		/// <summary>
-		/// The first file name of a file drop, or null when the data holds no files.
+		/// The first file name of a file drop, else a file path dragged as text (the catalog drags its item's
+		/// path so); null when the data holds neither.
 		/// </summary>
 		public static string GetDragDropFileName(IDataObject data)
 		{
 			string[] files = data != null ? data.GetData(DataFormats.FileDrop) as string[] : null;
-			return files != null && files.Length > 0 ? files[0] : null;
+			if (files != null && files.Length > 0)
+				return files[0];
+			return data != null ? data.GetData(DataFormats.StringFormat) as string : null;
 		}
 	}
 }
