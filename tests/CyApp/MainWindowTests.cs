@@ -426,6 +426,9 @@ namespace Tests.CyApp
 		[Fact]
 		public void PrintOfThePlanGoesToThePrinterAfterItsPreview()
 		{
+			// Mono's page settings need an installed printer (CUPS); a machine without one can't print at all.
+			if (System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count == 0)
+				return;
 			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
 			IView view = (IView)window.ActiveMdiChild;
 			Brivelin.CyCore.Printing.PrintDocument printDocument = Brivelin.CyCore.Application.PrintDocument;
