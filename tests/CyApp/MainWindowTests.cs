@@ -11,6 +11,7 @@ using Brivelin.CyCore.PlugIn;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
+using Brivelin.PrilaZo.Win32;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
@@ -393,6 +394,135 @@ namespace Tests.CyApp
 				doc.ToolStack.DrawCursor(graphics, (IViewMapGeo)view.ViewMap);
 
 			Assert.Same(doc.ToolStack.Peek(), doc.ToolStack.Peek().Cursor.Tool);
+		}
+
+		/// <summary>
+		/// The printer's side of a job: each page drawn on a bitmap, and whether the job was ended (sent).
+		/// </summary>
+		class PagePrinter : System.Drawing.Printing.PrintController
+		{
+			public readonly System.Drawing.Bitmap Page = new System.Drawing.Bitmap(827, 1169);
+			public int Pages;
+			public bool Ended;
+
+			public override System.Drawing.Graphics OnStartPage(System.Drawing.Printing.PrintDocument document, System.Drawing.Printing.PrintPageEventArgs e)
+			{
+				System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(Page);
+				graphics.Clear(System.Drawing.Color.White);
+				return graphics;
+			}
+
+			public override void OnEndPage(System.Drawing.Printing.PrintDocument document, System.Drawing.Printing.PrintPageEventArgs e)
+			{
+				Pages++;
+			}
+
+			public override void OnEndPrint(System.Drawing.Printing.PrintDocument document, System.Drawing.Printing.PrintEventArgs e)
+			{
+				Ended = true;
+			}
+		}
+
+		[Fact]
+		public void PrintOfThePlanGoesToThePrinterAfterItsPreview()
+		{
+			// Mono's page settings need an installed printer (CUPS); a machine without one can't print at all.
+			if (System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count == 0)
+				return;
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Brivelin.CyCore.Printing.PrintDocument printDocument = Brivelin.CyCore.Application.PrintDocument;
+			System.Drawing.Printing.PrintController printerBefore = printDocument.PrintController;
+			PagePrinter printer = new PagePrinter();
+			printDocument.PrintController = printer;
+			// The user closes the preview with OK.
+			Timer ok = new Timer { Interval = 200 };
+			ok.Tick += delegate
+			{
+				foreach (Form form in new System.Collections.ArrayList(System.Windows.Forms.Application.OpenForms))
+					if (form is Brivelin.CyCore.Printing.CustomPrintPreviewDialog)
+						form.DialogResult = DialogResult.OK;
+			};
+			ok.Start();
+			try
+			{
+				printDocument.PrintView(view.ViewMap);
+			}
+			finally
+			{
+				ok.Stop();
+				printDocument.PrintController = printerBefore;
+			}
+
+			// The page and the end of the job reached the printer (the preview had kept the job), and the
+			// new document's terrain is on the page (the page had no size where no printable area is told).
+			Assert.Equal(1, printer.Pages);
+			Assert.True(printer.Ended);
+			Assert.True(Drawn(printer.Page, 0, 0, printer.Page.Width, printer.Page.Height));
+		}
+
+		[Fact]
+		public void OnlineMenuHoldsTheRegistrationLibrarysEntriesAndRegisterLeavesTheProgramOpen()
+		{
+			// The plug-in reads the program's version resources from its data folder (beside the program,
+			// not the test runner): an empty set of them here.
+			FieldInfo dataPath = typeof(GlobalConfig).GetField("appDataPath", BindingFlags.NonPublic | BindingFlags.Static);
+			object programDataPath = dataPath.GetValue(null);
+			string data = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "online-menu-data")).FullName;
+			using (System.Resources.ResourceWriter writer = new System.Resources.ResourceWriter(Path.Combine(data, "version.resources")))
+				writer.Generate();
+			dataPath.SetValue(null, data);
+			try
+			{
+				new Brivelin.PlugIns.AshWeb.AshWeb().Initialize(Brivelin.CyCore.Application.PlugInHost);
+			}
+			finally
+			{
+				dataPath.SetValue(null, programDataPath);
+			}
+			PopupMenuTool online = null;
+			foreach (ToolBase tool in Toolbars.Tools)
+				if (tool is PopupMenuTool && tool.SharedProps.Caption == "Online")
+					online = (PopupMenuTool)tool;
+
+			// One entry per command of the library's online menu; its separators only start groups.
+			int commands = 0;
+			ToolBase register = null;
+			for (int i = 0; i < AshInet2Api.ainet_GetMenuItemsCount(AshInet2Api.AinetMenuType.Cyberd); i++)
+			{
+				AshInet2Api.AinetMenuID id = AshInet2Api.ainet_GetMenuItemsID(AshInet2Api.AinetMenuType.Cyberd, i);
+				if (id == AshInet2Api.AinetMenuID.InetRegister)
+					register = online.Tools[commands];
+				if (id != AshInet2Api.AinetMenuID.NULL_MENU_ID)
+					commands++;
+			}
+			Assert.NotEqual(0, commands);
+			Assert.Equal(commands, online.Tools.Count);
+
+			// The library answers "not registered", which closes nothing.
+			Click(register);
+			Assert.False(window.IsDisposed);
+			Assert.True(window.Visible);
+		}
+
+		[Fact]
+		public void CatalogObjectDroppedOnThePlanIsPlacedAtTheClick()
+		{
+			// Object files are known once the scene types are in (Main) and the window has loaded.
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			IOManager.UpdateSupportedFileTypes();
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			int before = view.ActiveFoil.BaseObjectList.Count;
+			string box = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg"));
+
+			// The catalog drags its item's path as text; the drop starts the placing tool, a click places.
+			DataObject data = new DataObject(box);
+			view.ViewMap.OnDragEnter(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.None));
+			view.ViewMap.OnDragDrop(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.Copy));
+			Press(view, 100, 120);
+
+			Assert.Equal(before + 1, view.ActiveFoil.BaseObjectList.Count);
 		}
 
 		/// <summary>
