@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Runtime.Serialization;
 
+using Brivelin.CyAEC.Common;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;

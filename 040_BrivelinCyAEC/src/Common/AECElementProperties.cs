@@ -1,4 +1,4 @@
-namespace Brivelin.CyAEC
+namespace Brivelin.CyAEC.Common
 {
 	/// <summary>
 	/// Sub types of the properties of elements that have only one kind (a flat roof).
