@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 
 namespace Brivelin.CyCore.Collections
 {
@@ -90,6 +91,31 @@ namespace Brivelin.CyCore.Collections
 				if (items[i] != null && items[i].ObjectGuid == objectGuid) return i;
 			}
 			return -1;
+		}
+	
+		/// <summary>
+		/// Enumerates the objects as the base object collections do (IIBaseObjectEnumerator), so
+		/// callers can walk the list by hand as well as with foreach.
+		/// </summary>
+		public new IIBaseObjectEnumerator GetEnumerator()
+		{
+			return new Enumerator(items.GetEnumerator());
+		}
+
+		private sealed class Enumerator : IIBaseObjectEnumerator, IEnumerator<IBaseObject>
+		{
+			private readonly IEnumerator<IBaseObject> inner;
+
+			public Enumerator(IEnumerator<IBaseObject> inner)
+			{
+				this.inner = inner;
+			}
+
+			public IBaseObject Current { get { return inner.Current; } }
+			object IEnumerator.Current { get { return inner.Current; } }
+			public bool MoveNext() { return inner.MoveNext(); }
+			public void Reset() { inner.Reset(); }
+			public void Dispose() { inner.Dispose(); }
 		}
 	}
 }
