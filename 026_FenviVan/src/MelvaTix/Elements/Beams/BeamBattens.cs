@@ -178,14 +178,14 @@ namespace FenviVan.MelvaTix.Elements.Beams
                     axisList.Add(new RayXYZ(0, p.x + roofX, p.y + roofZ, 1, 0, 0));
                 }
                 //clipp to roof clips
-                Poly3List surfaceList = creaseBase.RoofSurfaces;
+                Poly3List surfaceList = creaseBase.GetCreaseSurfaces();
                 // With a double roof the upper sub-part's surfaces are used for clipping when that
                 // sub-part exists. Otherwise the crease surfaces are used.
                 if (crease.WithDoubleRoof)
                 {
-                    Elements.Roof.BaseRoofCrease.Sub sub = creaseBase.DoubleRoofPart;
+                    Elements.Roof.BaseRoofDoubleCrease sub = creaseBase.DoubleRoofCrease;
                     if (sub != null)
-                        surfaceList = sub.RoofSurfaces;
+                        surfaceList = sub.GetCreaseSurfaces();
                 }
                 // With no surfaces the rows stay unclipped. With surfaces, each row keeps only the
                 // pieces inside some face, and a row can split into several pieces across faces.

@@ -617,7 +617,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 						if( hallPurlin != null )
 						{
 							RayXYZArray purlinRays = new RayXYZArray();
-							foreach( RayXYZ ray in crease.PurlinAxes.Rays )
+							foreach( RayXYZ ray in crease.purlinRays.Rays )
 							{
 								Vector3 org = invGlobalMatrix.MultPoint( ray.Org );
 								Vector3 end = invGlobalMatrix.MultPoint( ray.End );
