@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Runtime.Serialization;
 
+using Brivelin.CyAEC.Common;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
@@ -684,7 +685,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
 			        // resized before the values are copied to the child.
 			        if (windZoneElement.RoofSurface != null && windZoneElement.RoofSurface.Points.Count != FlatRoofProps.OutsidePoly.Points.Count)
 				        {
-				        this.WindZoneProps.SetCountOfSumList(FlatRoofProps.OutsidePoly.Points.Count);
+				        this.WindZoneProps.SetWindZoneCount(FlatRoofProps.OutsidePoly.Points.Count);
 				        }
 
 
