@@ -1,4 +1,5 @@
 using Brivelin.CyCore.Collections;
+using Brivelin.CyGUI;
 using Brivelin.CyMath;
 using Brivelin.CyNcStruct.Lib3D;
 using FenviVan.MelvaTix.Elements.Roof;
@@ -7,6 +8,17 @@ namespace FenviVan.MelvaTix.IxreTia
 {
     public partial class RoofStaticalStructure
     {
+        /// <summary>
+        /// The free timber work of the roof laid out before its sections are built: the purlins
+        /// of all sections with their joints, then the hip and valley rafters with the valley
+        /// boards, so that the creases' rafters built afterwards are cut against them.
+        /// </summary>
+        internal void InitRoofStaticalStructure(CyProgressDialog progressDialog)
+        {
+            CreatePurlinStructure();
+            ConstructStaticConstruction(progressDialog);
+        }
+
         /// <summary>
         /// The rafters of the crease laid anew: the axes of its automatic rafters clipped to the
         /// crease's surfaces and cut at their edges, leaving out those on the given beams (manual
