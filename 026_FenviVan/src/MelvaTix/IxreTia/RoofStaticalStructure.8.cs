@@ -434,7 +434,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				if (reret.existTrimmerEle != null)
 				{ //re-construct
 					BeamTrimmerJoint btj = reret.existTrimmerEle;
-					btj.AddLinkControlBeams(reret.ParentAECElement);
+					btj.LinkWith(reret.ParentAECElement);
 					NcTree cnt = new NcTree();
 					btj.Bough = cnt.Root.AddClient(reret.ncNode);
 					btj.ConstructSolidGeometry();
@@ -442,11 +442,11 @@ namespace FenviVan.MelvaTix.IxreTia
 				}
 				else
 				{ //create new
-					BaseNcBeamProperties ppp = new BaseNcBeamProperties(BeamTrimmerJoint.CreateBough(par, reret.location), reret.ncNode);
+					BaseNcBeamProperties ppp = new BaseNcBeamProperties(BeamTrimmerJoint.getProp(par, reret.location), reret.ncNode);
 					BeamTrimmerJoint btj = new BeamTrimmerJoint(par.Document, ppp);
 					btj.Document = par.Document;
 					btj.ConstructSolidGeometry();
-					btj.AddLinkControlBeams(reret.ParentAECElement);
+					btj.LinkWith(reret.ParentAECElement);
 					par.AddChildElement(btj, false);
 				}
 			}
@@ -466,18 +466,18 @@ namespace FenviVan.MelvaTix.IxreTia
 				if (iii < quoll.Count)
 				{ //re-construct
 					BeamTrimmerJoint btj = quoll[iii] as BeamTrimmerJoint;
-					btj.AddLinkControlBeams(reret.ParentAECElement);
+					btj.LinkWith(reret.ParentAECElement);
 					NcTree cnt = new NcTree();
 					btj.Bough = cnt.Root.AddClient(reret.ncNode);
 					btj.ConstructSolidGeometry();
 				}
 				else
 				{ //create new
-					BaseNcBeamProperties ppp = new BaseNcBeamProperties(BeamTrimmerJoint.CreateBough(par, reret.location), reret.ncNode);
+					BaseNcBeamProperties ppp = new BaseNcBeamProperties(BeamTrimmerJoint.getProp(par, reret.location), reret.ncNode);
 					BeamTrimmerJoint btj = new BeamTrimmerJoint(par.Document, ppp);
 					btj.Document = par.Document;
 					btj.ConstructSolidGeometry();
-					btj.AddLinkControlBeams(reret.ParentAECElement);
+					btj.LinkWith(reret.ParentAECElement);
 					par.AddChildElement(btj, false);
 				}
 			}
