@@ -124,11 +124,25 @@ namespace c
         }
 
         /// <summary>
-        /// Achserung einer Dachseite nach der eigenen Sparrenteilung ihrer Falze.
-        /// Die Achsen laufen in der Dachflaeche von der Traufe zum First (Weltkoordinaten).
+        /// Achserung einer Dachseite: die von ihren Falzen gelegten Sparren, sonst die eigene
+        /// Sparrenteilung ihrer Falze. Die Achsen laufen in der Dachflaeche von der Traufe zum First.
         /// </summary>
         protected void RafterComputeAxisArrayOneSection(BaseRoofSection sec, ref RayXYZArray rafterRays)
         {
+            // the rafters the creases have laid (with their beams) where there are any, the
+            // division of the section's surfaces otherwise
+            bool laid = false;
+            foreach (IBaseObject obj in sec.RoofCreases)
+            {
+                BaseRoofCrease crease = obj as BaseRoofCrease;
+                if (crease.rafterRays != null && crease.rafterRays.Count > 0)
+                {
+                    rafterRays.AddRange(crease.rafterRays);
+                    laid = true;
+                }
+            }
+            if (laid)
+                return;
             Line3 refEdge = sec.SectionProperties.Data.ReferenceEdge;
             Matrix34 secMat = Matrix34.FromTwoPoints(new Vector3(refEdge.p1), new Vector3(refEdge.p2));
             Matrix34 secMatInv = Matrix34.Invert(secMat);
