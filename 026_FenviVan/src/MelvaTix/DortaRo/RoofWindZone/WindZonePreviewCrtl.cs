@@ -262,7 +262,7 @@ namespace FenviVan.MelvaTix.DortaRo.RoofWindZone
 					// itself is measured.
 					if(Math.Abs(deltaX_1) > 0.001)
 					{
-						Line2	testLine  = ridge.GetCenterLine( ridge.AreaF, measureLine_1);
+						Line2	testLine  = ridge.GetContactLine2D( ridge.AreaF, measureLine_1);
 						Vector2 middle    = (testLine.p1 + testLine.p2) * 0.5;
 
 						unit        = testLine.GetDirection(true);

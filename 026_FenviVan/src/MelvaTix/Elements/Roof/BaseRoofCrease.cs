@@ -1412,7 +1412,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			var coll2 = FindChildren( typeof( RoofWindZoneElement ), false );
 			foreach( BaseObject obj in coll2 ) {
 				var bop = (RoofWindZoneElement)obj;
-				string res = bop.GetZoneName( pos );
+				string res = bop.CheckZoneFGLKH( pos );
 				if( res != null ) {
 					return res;
 				}
