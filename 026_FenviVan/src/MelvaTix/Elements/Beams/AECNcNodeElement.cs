@@ -33,7 +33,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 	/// Base class of the AEC elements which are described by a NcNode.
 	/// </summary>
 	[Serializable]
-	public abstract class AECNcNodeElement : AECElement, IAECTreeElement, ISerializable, ICustomTaskProvider, IToggleOffsetProvider
+	public abstract partial class AECNcNodeElement : AECElement, IAECTreeElement, ISerializable, ICustomTaskProvider, IToggleOffsetProvider
 	{
 		public abstract override object Clone();
 		public abstract override object CloneUndo();

@@ -118,7 +118,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 
         #endregion Abstract
 
-        internal override void ConstructHiddenLineList(Line3List hiddenLineList)
+        internal override void DimClippingPolys(Line3List hiddenLineList)
         {
             #region TrapezoidaleProperties
 
