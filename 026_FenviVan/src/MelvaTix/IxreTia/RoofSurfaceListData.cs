@@ -353,7 +353,7 @@ namespace FenviVan.MelvaTix.IxreTia
             {
                 // 三次元の屋根断面座標を取る
                 ArrayList ar = new ArrayList();
-                Poly3List surfacePolys = roof.GetRoofPolygons(roof.Roof);
+                Poly3List surfacePolys = roof.GetRoofPolygons();
                 switch (areaType)
                 {
                     case eFinishRoofSurfaceTyp.claddingArea:

@@ -342,7 +342,7 @@ namespace FenviVan.MelvaTix.IxreTia {
         private ArrayList ReplacedSurfaceList( AECRoofElement roof, CyMath.Collections.Poly2List parentoutline, eFinishRoofSurfaceTyp varRoofTyp ) {
             try {
                 ArrayList infolist = new ArrayList();
-                Poly3List allRoofSurfaces = roof.GetRoofPolygons( roof.Roof );
+                Poly3List allRoofSurfaces = roof.GetRoofPolygons();
                 switch( varRoofTyp ) {
                     case eFinishRoofSurfaceTyp.claddingArea:
                         infolist.Add( allRoofSurfaces );
