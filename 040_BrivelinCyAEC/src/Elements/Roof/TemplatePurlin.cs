@@ -26,6 +26,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		eTPHorizontal = 6,
 		/// <summary>Name of the rafter page for the purlin standing plumb under the rafter.</summary>
 		ePurlin_vertRight = ePlumb,
+		/// <summary>Name of the projection edge for the lower purlin sitting directly on the rafter.</summary>
+		DirectRafter = eFace,
 	}
 
 	/// <summary>
