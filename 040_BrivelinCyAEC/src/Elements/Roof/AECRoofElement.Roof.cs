@@ -397,12 +397,40 @@ namespace Brivelin.CyAEC.Elements.Roof
 		#region Solids
 
 		/// <summary>
-		/// Makes the roof's solids; false when none could be made. The plain roof has none beyond
-		/// its surfaces.
+		/// Makes the roof's solids (see AECRoofElementCreateSolids); false when none could be made.
 		/// </summary>
 		protected virtual bool CreateSolids()
 		{
-			return RebuildSurfaces(false);
+			return AECRoofElementCreateSolids();
+		}
+
+		/// <summary>
+		/// The roof's own solids, whatever a derived roof makes besides: the slab between the
+		/// bottom and the top cladding layer under each surface, over the story's level. False
+		/// while the layers are not computed.
+		/// </summary>
+		protected bool AECRoofElementCreateSolids()
+		{
+			if (roofCladdingBottom == null || roofCladdingTop == null)
+				return false;
+			Poly3List bottom = roofCladdingBottom.GetRoofPolygons();
+			Poly3List top = roofCladdingTop.GetRoofPolygons();
+			Vector3 level = new Vector3(0.0, 0.0, GetLevelZ());
+			ClearSolidGeometry();
+			for (int i = 0; i < bottom.Count && i < top.Count; i++)
+			{
+				Poly3 lower = new Poly3((Poly3)bottom[i]);
+				Poly3 upper = new Poly3((Poly3)top[i]);
+				if (lower.Points.Count < 3 || lower.Points.Count != upper.Points.Count)
+					continue;
+				lower.Translate(level);
+				upper.Translate(level);
+				Solid slab = new Solid();
+				slab.PolyBox(lower, upper);
+				solids.Add(slab);
+			}
+			DisposeVisualizationObject(false);
+			return solids.Count > 0;
 		}
 
 		/// <summary>

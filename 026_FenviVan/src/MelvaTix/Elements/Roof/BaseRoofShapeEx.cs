@@ -691,7 +691,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
           AssignCladdingSurfacesToCreases(creases);
           int num;
           BaseObjectCollList baseObjectCollList;
-          PrepareSectionConstruction(calcTimberDetails, showProgress, out num, out baseObjectCollList);
+          PrepareSolidGeometry(calcTimberDetails, showProgress, out num, out baseObjectCollList);
           WithRoofStructure = false;
           RoofStructureAutomatic roofStructureAutomatic = new RoofStructureAutomatic(this);
           if (calcStaticalStructure)
@@ -742,7 +742,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
           // Wind zones come last, because they need the assigned surfaces and the final bottom
           // cladding.
           CreateWindZoneElements();
-          CompleteSolidConstruction();
+          UpdateChildrenAfterRebuild();
         }
         catch (Exception ex)
         {
