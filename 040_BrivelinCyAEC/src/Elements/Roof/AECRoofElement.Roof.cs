@@ -611,33 +611,22 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			if (m_RefChimneyList == null || newAssign)
 			{
+				List<BaseChimney> storyChimneys = null;
+				ReadTGChimneysFromFoil(ref storyChimneys);
 				m_RefChimneyList = new List<BaseChimney>();
 				TempChimneyClippSolidList.Clear();
-				BStory story = ParentStory;
-				if (story != null)
+				Poly3List surfaces = GetRoofPolygons();
+				foreach (BaseChimney chimney in storyChimneys)
 				{
-					Poly3List surfaces = GetRoofPolygons();
-					foreach (IBaseObject foil in story.Foils.BaseObjectList)
+					Vector3 origin = chimney.Transformation.Matrix.Origin;
+					Vector2 position = new Vector2(origin.x, origin.y);
+					foreach (Poly3 surface in surfaces)
 					{
-						BGroup group = foil as BGroup;
-						if (group == null)
-							continue;
-						foreach (IBaseObject child in group.BaseObjectList)
+						if (surface.Points.Count > 2 && new Poly2(surface).IsPointInside(position))
 						{
-							BaseChimney chimney = child as BaseChimney;
-							if (chimney == null)
-								continue;
-							Vector3 origin = chimney.Transformation.Matrix.Origin;
-							Vector2 position = new Vector2(origin.x, origin.y);
-							foreach (Poly3 surface in surfaces)
-							{
-								if (surface.Points.Count > 2 && new Poly2(surface).IsPointInside(position))
-								{
-									m_RefChimneyList.Add(chimney);
-									TempChimneyClippSolidList.Add(chimney.ClippingSolid);
-									break;
-								}
-							}
+							m_RefChimneyList.Add(chimney);
+							TempChimneyClippSolidList.Add(chimney.ClippingSolid);
+							break;
 						}
 					}
 				}
@@ -645,6 +634,29 @@ namespace Brivelin.CyAEC.Elements.Roof
 			chimList = m_RefChimneyList;
 			solidsToClipp = TempChimneyClippSolidList;
 			return m_RefChimneyList.Count > 0;
+		}
+
+		/// <summary>
+		/// The chimneys standing on the foils of the roof's story.
+		/// </summary>
+		protected void ReadTGChimneysFromFoil(ref List<BaseChimney> chimneys)
+		{
+			chimneys = new List<BaseChimney>();
+			BStory story = ParentStory;
+			if (story == null)
+				return;
+			foreach (IBaseObject foil in story.Foils.BaseObjectList)
+			{
+				BGroup group = foil as BGroup;
+				if (group == null)
+					continue;
+				foreach (IBaseObject child in group.BaseObjectList)
+				{
+					BaseChimney chimney = child as BaseChimney;
+					if (chimney != null)
+						chimneys.Add(chimney);
+				}
+			}
 		}
 
 		/// <summary>
