@@ -397,12 +397,40 @@ namespace Brivelin.CyAEC.Elements.Roof
 		#region Solids
 
 		/// <summary>
-		/// Makes the roof's solids; false when none could be made. The plain roof has none beyond
-		/// its surfaces.
+		/// Makes the roof's solids (see AECRoofElementCreateSolids); false when none could be made.
 		/// </summary>
 		protected virtual bool CreateSolids()
 		{
-			return RebuildSurfaces(false);
+			return AECRoofElementCreateSolids();
+		}
+
+		/// <summary>
+		/// The roof's own solids, whatever a derived roof makes besides: the slab between the
+		/// bottom and the top cladding layer under each surface, over the story's level. False
+		/// while the layers are not computed.
+		/// </summary>
+		protected bool AECRoofElementCreateSolids()
+		{
+			if (roofCladdingBottom == null || roofCladdingTop == null)
+				return false;
+			Poly3List bottom = roofCladdingBottom.GetRoofPolygons();
+			Poly3List top = roofCladdingTop.GetRoofPolygons();
+			Vector3 level = new Vector3(0.0, 0.0, GetLevelZ());
+			ClearSolidGeometry();
+			for (int i = 0; i < bottom.Count && i < top.Count; i++)
+			{
+				Poly3 lower = new Poly3((Poly3)bottom[i]);
+				Poly3 upper = new Poly3((Poly3)top[i]);
+				if (lower.Points.Count < 3 || lower.Points.Count != upper.Points.Count)
+					continue;
+				lower.Translate(level);
+				upper.Translate(level);
+				Solid slab = new Solid();
+				slab.PolyBox(lower, upper);
+				solids.Add(slab);
+			}
+			DisposeVisualizationObject(false);
+			return solids.Count > 0;
 		}
 
 		/// <summary>
@@ -583,33 +611,22 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			if (m_RefChimneyList == null || newAssign)
 			{
+				List<BaseChimney> storyChimneys = null;
+				ReadTGChimneysFromFoil(ref storyChimneys);
 				m_RefChimneyList = new List<BaseChimney>();
 				TempChimneyClippSolidList.Clear();
-				BStory story = ParentStory;
-				if (story != null)
+				Poly3List surfaces = GetRoofPolygons();
+				foreach (BaseChimney chimney in storyChimneys)
 				{
-					Poly3List surfaces = GetRoofPolygons();
-					foreach (IBaseObject foil in story.Foils.BaseObjectList)
+					Vector3 origin = chimney.Transformation.Matrix.Origin;
+					Vector2 position = new Vector2(origin.x, origin.y);
+					foreach (Poly3 surface in surfaces)
 					{
-						BGroup group = foil as BGroup;
-						if (group == null)
-							continue;
-						foreach (IBaseObject child in group.BaseObjectList)
+						if (surface.Points.Count > 2 && new Poly2(surface).IsPointInside(position))
 						{
-							BaseChimney chimney = child as BaseChimney;
-							if (chimney == null)
-								continue;
-							Vector3 origin = chimney.Transformation.Matrix.Origin;
-							Vector2 position = new Vector2(origin.x, origin.y);
-							foreach (Poly3 surface in surfaces)
-							{
-								if (surface.Points.Count > 2 && new Poly2(surface).IsPointInside(position))
-								{
-									m_RefChimneyList.Add(chimney);
-									TempChimneyClippSolidList.Add(chimney.ClippingSolid);
-									break;
-								}
-							}
+							m_RefChimneyList.Add(chimney);
+							TempChimneyClippSolidList.Add(chimney.ClippingSolid);
+							break;
 						}
 					}
 				}
@@ -617,6 +634,29 @@ namespace Brivelin.CyAEC.Elements.Roof
 			chimList = m_RefChimneyList;
 			solidsToClipp = TempChimneyClippSolidList;
 			return m_RefChimneyList.Count > 0;
+		}
+
+		/// <summary>
+		/// The chimneys standing on the foils of the roof's story.
+		/// </summary>
+		protected void ReadTGChimneysFromFoil(ref List<BaseChimney> chimneys)
+		{
+			chimneys = new List<BaseChimney>();
+			BStory story = ParentStory;
+			if (story == null)
+				return;
+			foreach (IBaseObject foil in story.Foils.BaseObjectList)
+			{
+				BGroup group = foil as BGroup;
+				if (group == null)
+					continue;
+				foreach (IBaseObject child in group.BaseObjectList)
+				{
+					BaseChimney chimney = child as BaseChimney;
+					if (chimney != null)
+						chimneys.Add(chimney);
+				}
+			}
 		}
 
 		/// <summary>
