@@ -660,6 +660,17 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
+		/// Reads anew the solids the roof's surfaces are cut by (the chimneys under it), before
+		/// the surfaces are made.
+		/// </summary>
+		protected void InitRoofSolids()
+		{
+			List<BaseChimney> chimneys;
+			List<Solid> solids;
+			GetAssignedChimneys(true, out chimneys, out solids);
+		}
+
+		/// <summary>
 		/// Adds the chimney to the roof's chimneys, or removes it.
 		/// </summary>
 		public virtual void SetReferenceToChimney(BaseChimney chimney, bool remove)

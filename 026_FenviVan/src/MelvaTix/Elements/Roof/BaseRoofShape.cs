@@ -1481,7 +1481,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     BaseDormerShape dormer = dormList[i] as BaseDormerShape;
                     BaseDormerShape dormerClone = dormCloneList[i] as BaseDormerShape;
 
-                    dormerClone.CopyDormerDataFrom(dormer);
+                    dormerClone.RelinkSectionWalls(dormer);
                 }
                 catch (Exception e)
                 {
@@ -3655,7 +3655,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
                 // Update the dormer windows
                 coll = ret.FindChildren(typeof(BaseWall), false);
-                ret.UpdateParentDormerToDormerWalls(coll);
+                ret.AssignWallLayouts(coll);
 
                 // All done!
                 return ret;
