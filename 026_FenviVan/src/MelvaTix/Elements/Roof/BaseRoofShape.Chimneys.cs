@@ -22,5 +22,14 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			foreach (BaseChimney chimney in chimneys)
 				elements.Add(chimney);
 		}
+
+		/// <summary>
+		/// The roof windows of the roof (its own children), in which the trimmer joints look up the
+		/// window they frame by its Guid.
+		/// </summary>
+		internal BaseObjectCollList nearByRW
+		{
+			get { return FindChildren(typeof(BaseRoofWindow), false); }
+		}
 	}
 }
