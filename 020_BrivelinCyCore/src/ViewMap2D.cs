@@ -761,6 +761,18 @@ namespace Brivelin.CyCore
 		}
 
 		/// <summary>
+		/// The page's printable area; Mono reports none, and the whole paper is printable then (no
+		/// hard margins).
+		/// </summary>
+		private static RectangleF GetPrintableArea(PageSettings pageSettings)
+		{
+			RectangleF printRect = pageSettings.PrintableArea;
+			if(printRect.IsEmpty)
+				printRect = new RectangleF(0, 0, pageSettings.PaperSize.Width, pageSettings.PaperSize.Height);
+			return printRect;
+		}
+
+		/// <summary>
 		///	<para>Prepares printing of the 2D view and tells the printer to print the 2D view.</para>
 		/// </summary>
 		public override void Print()
@@ -784,10 +796,7 @@ namespace Brivelin.CyCore
 				return; 
 			}
 				 
-			RectangleF printRect = pageSettings.PrintableArea;
-			// Mono reports no printable area: the whole paper is printable then (no hard margins).
-			if(printRect.IsEmpty)
-				printRect = new RectangleF(0, 0, pageSettings.PaperSize.Width, pageSettings.PaperSize.Height);
+			RectangleF printRect = GetPrintableArea(pageSettings);
 
 			// In landscape, an area that is still taller than wide has its width and height
 			// swapped.
@@ -1444,10 +1453,7 @@ namespace Brivelin.CyCore
 				int dpiX = (int)e.Graphics.DpiX;
 				int dpiY = (int)e.Graphics.DpiY;
 
-				RectangleF printRect = e.PageSettings.PrintableArea; 
-				// Mono reports no printable area: the whole paper is printable then (no hard margins).
-				if(printRect.IsEmpty)
-					printRect = new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
+				RectangleF printRect = GetPrintableArea(e.PageSettings); 
   
 				if(e.PageSettings.Landscape == true && printRect.Width < printRect.Height)
 				{ 
