@@ -17,11 +17,8 @@ namespace Brivelin.CyCore.Collections
 		{
 			get
 			{
-				foreach (IBaseObject baseObject in items)
-				{
-					if (baseObject != null && baseObject.ObjectGuid == objectGuid) return baseObject;
-				}
-				return null;
+				int index = IndexOfKey(objectGuid);
+				return index < 0 ? null : items[index];
 			}
 		}
 

@@ -252,22 +252,7 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public BaseObjectCollList FindChildren(Type type, bool recursive)
 		{
-			BaseObjectCollList result = new BaseObjectCollList();
-			CollectChildren(type, recursive, result);
-			return result;
-		}
-
-		private void CollectChildren(Type type, bool recursive, BaseObjectCollList result)
-		{
-			if (children == null)
-				return;
-			foreach (AECElement child in children)
-			{
-				if (type == null || type.IsInstanceOfType(child))
-					result.Add(child);
-				if (recursive)
-					child.CollectChildren(type, true, result);
-			}
+			return FindChildren(type, recursive, null);
 		}
 
 		/// <summary>
