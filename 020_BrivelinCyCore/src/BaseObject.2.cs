@@ -280,7 +280,9 @@ namespace Brivelin.CyCore
         MOVE = Move, DELETE = Delete, COPY = Copy, PASTE = Copy, MODIFY_GEOM = Transform, MODIFY_COMPONENT_PROPERTIES = AssignProperties,
         MODIFY_TEXTURE = AssignProperties, DragNDrop = Move, Select = selection, Scale = Transform, POINT = Transform,
         Translations = Move, Resize = Transform, AppliedData = AssignProperties, DataModified = AssignProperties, VisuMaterials = AssignProperties,
-        PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform
+        PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform,
+        // Names of the RoofConsEx plug-in (007 DortaRo)
+        MoveObject = Move, RotateXObject = RotateX, RotateYObject = RotateY, RotateZObject = RotateZ, ScaleXObject = Transform, ScaleYObject = Transform, ScaleZObject = Transform, ChangeGeometry = Transform, SCALE = Transform, MIRROR = MirrorByAxis | MirrorByPlane, ROTATE = RotateX | RotateY | RotateZ, PLACE = Move, ATTACH = Move
     }
 
     /// <summary>
@@ -383,7 +385,9 @@ namespace Brivelin.CyCore
         // Names of the roof elements (026 MelvaTix)
         AsIs = PreserveStatus, EnableCollect = AccumulateUpdates, Refresh = WaitCursor, ViewMan3D = WaitCursor, ViewManPersp = WaitCursor, VisibleOnly = Visible, eDisableOnlyCurrent = WaitCursor,
         // Names of the beams and beam tools (FenviVan).
-        selectionCounter = WaitCursor, Insert = WaitCursor, SetCursorStyle0 = WaitCursor
+        selectionCounter = WaitCursor, Insert = WaitCursor, SetCursorStyle0 = WaitCursor,
+        // Names of the RoofConsEx plug-in (007 DortaRo)
+        DisableButNotRedraw = WaitCursor, UpDateScreen = WaitCursor, DrawBackGround = WaitCursor, DrawGeometry = WaitCursor, Flush = WaitCursor, SDL_2 = WaitCursor, TManPerspective = WaitCursor, overView = WaitCursor
     }
 
     /// <summary>

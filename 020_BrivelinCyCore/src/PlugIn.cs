@@ -490,7 +490,9 @@ namespace Brivelin.CyCore
         // Names of the roof elements (026 MelvaTix)
         MouseMove = DrawCursor, Other = InvalidateView, ToolAction = DrawCursor,
         // Names of the beams and beam tools (FenviVan).
-        None = DrawCursor, InteractiveDrawing = DrawCursor
+        None = DrawCursor, InteractiveDrawing = DrawCursor,
+        // Names of the RoofConsEx plug-in (007 DortaRo)
+        Replace = ReplaceCursor, cursorMoved = ReplaceCursor, EntireDocument = RedrawAllObjects, normalUpdate = InvalidateView
     }
 
     /// <summary>

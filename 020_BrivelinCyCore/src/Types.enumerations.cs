@@ -1,4 +1,6 @@
-namespace Brivelin.CyCore{using Brivelin.CyMath;public enum ApplicationToolbars{MainMenubar,Standard,What,How,Window,PlugIn,View3D,Modification,PlugInMenubar,Taskbar,SimplePlugIn}public enum BaseObjectEventDescription{ObjectChanged,ObjectDeleted,ObjectDocInserted,ObjectDocRemoved,ObjectReferenceAdded,ObjectReferenceRemoved,ObjectMoved,ObjectRotated,ObjectMirrored,ObjectTransformed,ObjectReshaped,ObjectMaterialDropped,ObjectUndoInserted,ObjectUndoRemoved,ObjectUndoChanged,ObjectUndoMaterialDropped,ObjectReferenceDetached,ObjectReferenceReAttached,ObjectAutoUpdated,ObjectFinalizedUpdate,ObjectFinalizedTransform,ObjectFinalizedReshape,
+namespace Brivelin.CyCore{using Brivelin.CyMath;public enum ApplicationToolbars{MainMenubar,Standard,What,How,Window,PlugIn,View3D,Modification,PlugInMenubar,Taskbar,SimplePlugIn,
+// Name of the RoofConsEx plug-in (007): the main window's toolbar.
+WindoesMainToolbar=Standard}public enum BaseObjectEventDescription{ObjectChanged,ObjectDeleted,ObjectDocInserted,ObjectDocRemoved,ObjectReferenceAdded,ObjectReferenceRemoved,ObjectMoved,ObjectRotated,ObjectMirrored,ObjectTransformed,ObjectReshaped,ObjectMaterialDropped,ObjectUndoInserted,ObjectUndoRemoved,ObjectUndoChanged,ObjectUndoMaterialDropped,ObjectReferenceDetached,ObjectReferenceReAttached,ObjectAutoUpdated,ObjectFinalizedUpdate,ObjectFinalizedTransform,ObjectFinalizedReshape,
 // Names the project tree uses: inserted, changed, swapped back by undo (the sender replaced by
 // the object in the data), removed and inserted again by undo.
 Add=ObjectDocInserted,Change=ObjectChanged,ReplaceAll=ObjectUndoChanged,Delete=ObjectUndoRemoved,Undelete=ObjectUndoInserted,
@@ -19,5 +21,7 @@ ObjectCreationFinished=ObjectDocInserted,Added=ObjectDocInserted,AggregationComp
 eMutation=ObjectReshaped,
 NameChanged=200,UncommittedProps=201,InGroupAdded=202,InGroupRemoved=203,LineTypeChanged=204,LineWidthChanged=205,ePreMove=206,
 		// Names of the roof elements (026 MelvaTix)
-		ChangeCoordinates = ObjectTransformed, ChangeCoordinatesAdd = ObjectFinalizedTransform, ChangeGeometry = ObjectReshaped, Changed = ObjectChanged, ChildUpdate = ObjectChanged, Deleted = ObjectDeleted, Detach = ObjectReferenceDetached, Moved = ObjectMoved, RemoveReference = ObjectReferenceRemoved, Reshaped = ObjectReshaped, Update = ObjectAutoUpdated
+		ChangeCoordinates = ObjectTransformed, ChangeCoordinatesAdd = ObjectFinalizedTransform, ChangeGeometry = ObjectReshaped, Changed = ObjectChanged, ChildUpdate = ObjectChanged, Deleted = ObjectDeleted, Detach = ObjectReferenceDetached, Moved = ObjectMoved, RemoveReference = ObjectReferenceRemoved, Reshaped = ObjectReshaped, Update = ObjectAutoUpdated,
+		// Names of the RoofConsEx NC elements (007): a partner element added, changed, removed or being removed, an association changed.
+		PartnerAdded = ObjectReferenceAdded, PartnerChanged = ObjectAutoUpdated, PartnerRemoved = ObjectReferenceRemoved, PartnerRemoving = ObjectReferenceDetached, AssociationChanged = ObjectReferenceReAttached
 }public enum BoundsIntersectionType{None,Intersection,Enclosure}[System.Flags]public enum CustomViewManFlags{None=0x0000,BaseObjectView=0x0001}[System.Flags]public enum BaseObjectFlags:uint{ComplexRepresentation2D=0x00000001}}

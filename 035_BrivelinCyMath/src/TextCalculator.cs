@@ -13,7 +13,9 @@ namespace Brivelin.CyMath
 		DegreeMismatch,
 		SingularMatrix,
 		UnknownError,
-		TC_OK = Ok
+		TC_OK = Ok,
+		// Name of the RoofConsEx coordinate table (007): no result yet.
+		Undefined = UnknownError
 	}
 
 	/// <summary>

@@ -1221,7 +1221,9 @@ namespace Brivelin.CyMath {
             // Names of the roof elements (026 MelvaTix)
             FILL_NONZERO = CounterClockwise, FILL_POSITIVE = Clockwise,
             // Names of the roof elements (026 MelvaTix)
-            CW = Clockwise, CCW = CounterClockwise
+            CW = Clockwise, CCW = CounterClockwise,
+            // Names of the RoofConsEx plug-in (007 DortaRo)
+            NonZero = FILL_NONZERO, ccw = CounterClockwise
         }
 
         /// <summary>

@@ -17,6 +17,7 @@ using Brivelin.CyAEC.Elements;
 
 using Cursor = Brivelin.CyCore.Cursors.Cursor;
 using Application = Brivelin.CyCore.Application;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 
 

@@ -8,8 +8,6 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyRoof;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyCore.Shapes;
-using Brivelin.CyMath.GeoObjects;
 
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Collections;
@@ -31,6 +29,7 @@ using FenviVan.MelvaTix.GeoTools;
 
 using Cursor = Brivelin.CyCore.Cursors.Cursor;
 using Application = Brivelin.CyCore.Application;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 
 

@@ -54,7 +54,9 @@ public enum DialogChangeReason : int
 	// The names the roof parts give: materials changed, data applied (with the dialog still open
 	// or when it is finished with OK), the style, the geometry or other properties changed.
 	MaterialsChanged = MaterialChanged, Apply = ApplyData, ApplyToFinished = FinishingDialog, OK = FinishingDialog,
-	StyleChanged = VisualParamChanged, GeometryChanged = VisualParamChanged, PropertiesChanged = NonVisualParamChanged
+	StyleChanged = VisualParamChanged, GeometryChanged = VisualParamChanged, PropertiesChanged = NonVisualParamChanged,
+	// Names of the RoofConsEx bars (007): materials only, no change of the solids, a rebuild.
+	Checked = MaterialChanged, UpdatedDisplayMaterial = MaterialChanged, Reconstruction = NonVisualParamChanged, Modified = VisualParamChanged, UpdatedParameters = VisualParamChanged
 }
 
 #endregion Enumerations

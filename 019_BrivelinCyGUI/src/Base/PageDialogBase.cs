@@ -60,7 +60,9 @@ namespace Brivelin.CyGUI.Base
         eStandard = Singular, ePlural = Plural, eLowcase = Genitive, SINGULAR = Singular, PLURAL = Plural, SingularLower = Genitive, PluralLower = Plural,
         InsensativeProperName = Singular, SensativeProperName = Plural, FirstLetterUpper = Singular, AllLetterLower = Plural, AllLetterUpper = Genitive,
         German = Genitive, Dative = Genitive, DescriptionSingular = Singular, TypePlural = Plural,
-        SingularIntiallyCapitalized = Singular, PluralIntiallyCapitalized = Plural, SingularNotCaptialized = Genitive
+        SingularIntiallyCapitalized = Singular, PluralIntiallyCapitalized = Plural, SingularNotCaptialized = Genitive,
+        // Names of the RoofConsEx bars and trim cuts (007): forms of their own in their switches.
+        toLower = Plural, toUpper = Singular, FirstUpper = Plural, Upper = Genitive
 }
 
     #region Event Handler

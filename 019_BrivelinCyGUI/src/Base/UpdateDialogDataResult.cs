@@ -108,6 +108,14 @@ namespace Brivelin.CyGUI.Base
         // Names of the roof list pages and the roof side copy dialog.
         NoValidationNeeded = NoOperation, NoValidationPossible = NoOperation, UpdateOK = DialogUpdated,
         ValidationOK = DataValidated, RequestAccepted = DataValidated, ThisDialogIsShown = DataValidated,
-        WasCanceled = NoOperation
+        WasCanceled = NoOperation,
+        // Names of the RoofConsEx pages (007): nothing to do or no data, the controls filled from the data,
+        // the data written from the controls (the model and its preview rebuilt from it).
+        NoAction = NoOperation, NoEntity = NoOperation, NoProperties = NoOperation, NotInitialized = NoOperation,
+        DeviceIndependentError = NoOperation, NO_ERROR = NoOperation,
+        DataLoaded = DialogUpdated, FromPage = DialogUpdated, RefreshDialogData = DialogUpdated, PartialChange = DialogUpdated,
+        DATA_CHANGED = DialogUpdated,
+        DataSaved = DataValidated, FormToSet = DataValidated, UpdatePage = DataValidated, INPUTDATA_UPDATED = DataValidated,
+        Data3D = DataValidated, RefreshVisu = DataValidated
     }
 }

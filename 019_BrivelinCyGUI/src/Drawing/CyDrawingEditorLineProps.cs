@@ -11,7 +11,9 @@ namespace Brivelin.CyGUI.Drawing
 
     public enum PenStyle { Solid, Dash, Dot, DashDot, DashDotDot,
         // Names of the roof elements (026 MelvaTix)
-        Dashed = Dash, None = Solid, eDash = Dash, eSolid = Solid }
+        Dashed = Dash, None = Solid, eDash = Dash, eSolid = Solid,
+        // Names of the RoofConsEx plug-in (007 DortaRo)
+        DotLine = Dot }
 
     #endregion
 }

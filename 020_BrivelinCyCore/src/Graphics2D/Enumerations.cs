@@ -19,7 +19,9 @@ namespace Brivelin.CyCore.Graphics2D
     PointsClosed = Poly, Circular = Circle, CircleFilledBorder = Circle, Ellipsoidal = Ellipse, Filled = Ellipse,
     Pie = Arc, PolyLine = Arc,
     // Names of the roof elements (026 MelvaTix)
-    Solid = Poly
+    Solid = Poly,
+    // Names of the RoofConsEx plug-in (007 DortaRo)
+    SolidFill2D = Poly
   }
 
   public enum PointDrawingType

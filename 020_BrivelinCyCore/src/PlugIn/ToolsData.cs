@@ -45,7 +45,9 @@ namespace Brivelin.CyCore.PlugIn {
       Simple = PopupButton, Attachable = PushButton,
       // Names of the opening constructions: a tool whose how-tools show in the how bar, a tool
       // that acts at once; both are push buttons.
-      HasHowTools = PushButton, ActOnly = PushButton
+      HasHowTools = PushButton, ActOnly = PushButton,
+      // Name of the RoofConsEx plug-in (007): a tool switched on and off.
+      Option = CheckButton
     }
 
     /// <summary>
@@ -61,7 +63,9 @@ namespace Brivelin.CyCore.PlugIn {
     public enum ToolStyle {
       Image,
       ImageAndText,
-      Text = ImageAndText
+      Text = ImageAndText,
+      // Names of the RoofConsEx plug-in (007 DortaRo)
+      Default = Image
     }
 
     /// <summary>

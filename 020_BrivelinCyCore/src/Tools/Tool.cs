@@ -54,7 +54,9 @@ namespace Brivelin.CyCore.Tools
 			// Names of the roof elements (026 MelvaTix)
 			Return = Done, running = GoOn,
 			// Names of the beams and beam tools (FenviVan).
-			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort
+			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort,
+			// Names of the RoofConsEx tools (007): a step that changes nothing goes on, a tool that hands itself or its choice down answers Object, one whose work is done ends.
+			unknown = GoOn, inProgress = GoOn, noResult = GoOn, notFinished = GoOn, toolChanged = Object, leaveObject = Object, chooseFree = Object, chooseSingle = Done, finished = Done, ExitTool = Done, notFound = Failed, USER_TERMINATED = Abort, CancelDispose = Cancel
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -84,7 +86,9 @@ namespace Brivelin.CyCore.Tools
 			// Names of the opening construction tools.
 			HasToBeFirst = Exclusive, Terminator = Exclusive,
 			// Names of the roof elements (026 MelvaTix)
-			Single = Exclusive
+			Single = Exclusive,
+			// Names of the RoofConsEx plug-in (007 DortaRo)
+			exclusive = Exclusive, first = Exclusive, oneToolTransaction = Exclusive, none = None, NONE = None
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>
@@ -107,7 +111,9 @@ namespace Brivelin.CyCore.Tools
 			// Names of the roof elements (026 MelvaTix)
 			inputMask = None, selectable = None,
 			// Names of the beam tools (FenviVan): flags of no further behaviour here.
-			autoOpaque = None, sameViewMap = None
+			autoOpaque = None, sameViewMap = None,
+			// Names of the RoofConsEx tools (007): flags of no further behaviour here.
+			noAdditionalData = None, Action = None, noAutoStart = None, disableStipple = None, allowKWindow = None
 		}
 
 		protected Document document;

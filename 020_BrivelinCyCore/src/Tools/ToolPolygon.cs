@@ -40,7 +40,9 @@ namespace Brivelin.CyCore.Tools
             // Names of the roof elements (026 MelvaTix)
             Rect = Closed,
             // Names of the beams and beam tools (FenviVan).
-            normal = Open
+            normal = Open,
+            // Names of the RoofConsEx plug-in (007 DortaRo)
+            type3d = Open, Orthogonal = Closed
         }
 
         #endregion

@@ -66,5 +66,7 @@ namespace FenviVan.MelvaTix
 
         // The start wizard tells the roof's listeners that it inserted the roof it built.
         typeBaseCommand_Element_Insert,
+        // The RoofConsEx plug-in (007) takes the string-named commands of the roof pages and tools; a bar asks for its line style in a section.
+        CommandAEC, SideDrivenMember = CommandAEC, AECEvents_OnCheckRoofConsExPluginInstalled = CommandAEC, LineStyleRequest
     }
 }

@@ -82,5 +82,14 @@ namespace Brivelin.CyAEC.Elements
 			base.GetObjectData(info, context);
 			info.AddValue("Materials", materials);
 		}
+
+		/// <summary>
+		/// Properties of an element that carries no behaviour flags of its own (the trim cuts of
+		/// RoofConsEx): the plain element type, subtype 0.
+		/// </summary>
+		protected AECProperties(Type baseObjectType, ObjectBehaviorFlags flags)
+			: this(baseObjectType, (int)flags)
+		{
+		}
 	}
 }

@@ -3,11 +3,7 @@ using DortaRo.Elements.BarElements;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyCore;
 
-using Brivelin.CyAEC.Databinder;
-using Brivelin.CyCore.Databinding;
-using Brivelin.CyCore.Generation;
 using FenviVan.MelvaTix.Elements.Common;
-using DortaRo.Data;
 
 namespace DortaRo.Elements
 {

@@ -10,12 +10,10 @@ using Brivelin.CyVisu.Public;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Materials;
-using Brivelin.CySolid.Geometry;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyNcStruct;
 using Brivelin.PrilaZo;
-using Brivelin.CyAEC.Properties;
 using FenviVan.MelvaTix;
 using FenviVan.MelvaTix.Elements.Common;
 

@@ -33,6 +33,8 @@ namespace Brivelin.CyNcStruct
 		// The names the beams of FenviVan use: the centre of the section (its axis), the middle of its top (a hip or valley on its roof edge), the middle of its base.
 		centralAxis = eCenter, Horizontal = eCenter, eHorizontal = eCenter, aisYPosM = eCenter, Undefined = eCenter, FromDir = eCenter,
 		AP_XLZ = eTopMiddle, MidOfBase = eBottomMiddle, Bottom = eBottomMiddle,
+		// Names of the RoofConsEx bars (007): the centre, the middle of the top, a bar laid on the picked plane (middle of its base).
+		apCenter = eCenter, apTopbottom = eTopMiddle, alignment = eBottomMiddle
 	}
 
 	/// <summary>

@@ -17,7 +17,7 @@ using DortaRo.Elements;
 
 namespace DortaRo.Common.Tools
 {
-	public class CadTool3dUniversal : Brivelin.CyCore.Tools.ToolPolygon
+	public partial class CadTool3dUniversal : Brivelin.CyCore.Tools.ToolPolygon
 	{
 		public event OnAddGuidesEventHandler OnAddGuides;
 		public event OnAddElementEdgesEventHandler OnAddElementEdges;

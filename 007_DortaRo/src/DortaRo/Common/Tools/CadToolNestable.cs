@@ -4,10 +4,8 @@ using System.Text;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.UserInterface;
 using Brivelin.CyCore.Guides;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyCore.Menu;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
@@ -18,6 +16,7 @@ using Brivelin.PlugIns.RoofConsEx;
 using DortaRo.Elements;
 using DortaRo.Elements.BarElements;
 using FenviVan.MelvaTix.Elements;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 namespace DortaRo.Common.Tools
 {
@@ -26,7 +25,7 @@ namespace DortaRo.Common.Tools
   /// onFinish, snaps to elements, planes and guide lines, and keeps the tool that was active before
   /// it.
   /// </summary>
-  public class CadToolNestable : Brivelin.CyCore.Tools.Tool
+  public partial class CadToolNestable : Brivelin.CyCore.Tools.Tool
   {
     #region Variables+Definations
 

@@ -3,21 +3,17 @@ using System.Text;
 
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.Enums;
 using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyVisu.DrawTools;
-using Brivelin.CyVisu.Extensions;
-using Brivelin.CyVisu.Cursors;
 
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Geo2D;
 
-using DortaRo.Common.Cursors;
 using DortaRo.Elements;
 
 using Brivelin.PlugIns.RoofConsEx;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 #endregion
 
 namespace DortaRo.Common.Tools

@@ -10,7 +10,6 @@ using Brivelin.CyMath.Geo3D;
 using Brivelin.PrilaZo;
 using DortaRo.Elements;
 using FenviVan.MelvaTix;
-using FenviVan.MelvaTix.Elements.Walls;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.CAM;
@@ -20,6 +19,7 @@ using System.Drawing;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyCore.Collections;
 using Brivelin.PlugIns.RoofConsEx;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 namespace DortaRo.Common.Tools
 {

@@ -14,6 +14,7 @@ using Brivelin.CyMath.Geo3D;
 using FenviVan.MelvaTix;
 using Brivelin.CyCore.Guides;
 using Brivelin.PlugIns.RoofConsEx;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 namespace DortaRo.Common.Tools
 {

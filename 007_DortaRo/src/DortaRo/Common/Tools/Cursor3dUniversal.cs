@@ -12,7 +12,6 @@ using Brivelin.CyCore.Collections;
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 
-using DortaRo.RennotraTools;
 
 using FenviVan.MelvaTix.Elements.Roof;
 using Brivelin.CySolid;

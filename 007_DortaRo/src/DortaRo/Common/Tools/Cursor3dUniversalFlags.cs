@@ -30,6 +30,8 @@ namespace DortaRo.Common.Tools
         barEleTwoPoints = 0x400,
         noRubberBand = 0x800,
         roofUnderCursor = 0x1000,
-        crossWireBox = 0x2000
+        crossWireBox = 0x2000,
+        // No flag: the cursor draws nothing.
+        none = 0
     }
 }

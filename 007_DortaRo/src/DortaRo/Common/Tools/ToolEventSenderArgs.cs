@@ -1,4 +1,3 @@
-using FenviVan.MelvaTix.Elements.Plan;
 using System.Windows.Forms;
 using Brivelin.CyCore;
 

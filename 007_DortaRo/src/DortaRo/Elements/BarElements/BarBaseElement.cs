@@ -10,10 +10,8 @@ using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyNc;
 using Brivelin.CyNcStruct.Solids;
 using Brivelin.CyNcStruct;
-using Brivelin.CyNcStruct.Collections;
 using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Attributes;
@@ -22,6 +20,7 @@ using Brivelin.CySolid.Collections;
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 using FenviVan.MelvaTix.Elements;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 namespace DortaRo.Elements.BarElements {
   /// <summary>

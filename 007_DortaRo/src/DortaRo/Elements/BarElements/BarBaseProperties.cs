@@ -7,14 +7,11 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyNc;
 using Brivelin.CyNcStruct;
-using Brivelin.CyNcStruct.Collections;
 using Brivelin.CyNcStruct.Solids;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Visu;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.CyVisu.Public;
@@ -24,18 +21,8 @@ using Infragistics.Win.UltraWinTabControl;
 using FenviVan.MelvaTix;
 using FenviVan.MelvaTix.Elements;
 using FenviVan.MelvaTix.Elements.Common;
-using FenviVan.MelvaTix.Elements.Properties;
-using FenviVan.MelvaTix.Elements.Geom3D;
 
-using DortaRo.Containers;
-using DortaRo.Elements.Common.WindowsForms;
 using Brivelin.PlugIns.RoofConsEx;
-using Brivelin.PlugIns.RoofConsEx.Collections;
-using Brivelin.PlugIns.RoofConsEx.BaseObjects;
-using Brivelin.PlugIns.RoofConsEx.Elements.CompoundElements;
-using Brivelin.PlugIns.RoofConsEx.Elements.CompoundPropertiesCollections;
-using Brivelin.PlugIns.RoofConsEx.Elements.CompoundProperties;
-using Brivelin.PlugIns.RoofConsEx.Properties;
 
 namespace DortaRo.Elements.BarElements {
   /// <summary>

@@ -1,17 +1,13 @@
 namespace DortaRo.Elements.BarElements
 {
     using FenviVan.MelvaTix;
-    using FenviVan.MelvaTix.Common;
     using FenviVan.MelvaTix.Elements;
     using FenviVan.MelvaTix.Elements.Common;
-    using FenviVan.MelvaTix.Materials;
     using Brivelin.CyAEC;
-    using Brivelin.CyAEC.Drawing;
     using Brivelin.CyAEC.Elements;
     using Brivelin.CyAEC.Materials;
     using Brivelin.CyCore;
     using Brivelin.CyCore.Collections;
-    using Brivelin.CyCore.Components;
     using Brivelin.CyCore.Tools;
     using Brivelin.CyCore.V2D;
     using Brivelin.CyGUI;
@@ -27,7 +23,7 @@ namespace DortaRo.Elements.BarElements
     using Brivelin.CySolid.Collections;
     using Brivelin.PrilaZo;
     using Brivelin.CyVisu.Public;
-    using DortaRo.Common.Tools;
+    using global::DortaRo.Common.Tools;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -9,33 +9,20 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyNc;
 using Brivelin.CyNcStruct;
-using Brivelin.CyNcStruct.Collections;
 using Brivelin.CyNcStruct.Solids;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Visu;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;
 
 using Brivelin.PlugIns.RoofConsEx;
-using DortaRo.Containers;
-using DortaRo.Elements.Common.WindowsForms;
-using Brivelin.PlugIns.RoofConsEx.Collections;
-using Brivelin.PlugIns.RoofConsEx.BaseObjects;
-using Brivelin.PlugIns.RoofConsEx.Elements.CompoundElements;
-using Brivelin.PlugIns.RoofConsEx.Elements.CompoundPropertiesCollections;
-using Brivelin.PlugIns.RoofConsEx.Elements.CompoundProperties;
-using Brivelin.PlugIns.RoofConsEx.Properties;
 using FenviVan.MelvaTix;
 using FenviVan.MelvaTix.Elements;
 using FenviVan.MelvaTix.Elements.Common;
-using FenviVan.MelvaTix.Elements.Properties;
-using FenviVan.MelvaTix.Elements.Geom3D;
 
 
 namespace DortaRo.Elements.BarElements {

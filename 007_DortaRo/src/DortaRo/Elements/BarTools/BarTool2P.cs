@@ -8,6 +8,7 @@ using Brivelin.CyMath;
 using Brivelin.PlugIns.RoofConsEx;
 using DortaRo.Common.Tools;
 using DortaRo.Elements.BarElements;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 namespace DortaRo.Elements.BarTools
 {

@@ -19,8 +19,8 @@ using Brivelin.CyRoof;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyNcStruct.CAM;
 using Brivelin.CyNcStruct;
-using Brivelin.CyNcStruct.GUI.Controls;
 using DortaRo.Common.Tools;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 namespace DortaRo.Elements.BarTools
 {

@@ -241,7 +241,7 @@ namespace DortaRo.Elements.BarTools
 
                         // A bar whose box parameters cannot be obtained ends the whole method, so
                         // the rays behind it in the list are not drawn either.
-                        if (!_iBar.GetBoxParameter(ref _boxMatrix, ref _boxParameters, _iBar.Bough.Tag as Vector3, ref _iFlag))
+                        if (!_iBar.GetBoxParameter(out _boxMatrix, out _boxParameters, _iBar.Bough.Tag as Vector3, ref _iFlag))
                             return;
 
                         // lambda is the ray parameter at the foot of the perpendicular from the
@@ -326,7 +326,7 @@ namespace DortaRo.Elements.BarTools
             Matrix34 _boxMatrix = null;
             Vector3 _boxParameters = null;
 
-            if (!iBar.GetBoxParameter(ref _boxMatrix, ref _boxParameters, iBar.Bough.Tag as Vector3, ref _iFlag))
+            if (!iBar.GetBoxParameter(out _boxMatrix, out _boxParameters, iBar.Bough.Tag as Vector3, ref _iFlag))
                 return;
 
             // The box is centred on the bar axis in y and z by shifting half its section, while x
@@ -567,7 +567,7 @@ namespace DortaRo.Elements.BarTools
                             Matrix34 _boxMatrix = null;
                             Vector3 _boxParameters = null;
 
-                            if (!_iBar.GetBoxParameter(ref _boxMatrix, ref _boxParameters, _iBar.Bough.Tag as Vector3, ref _iFlag))
+                            if (!_iBar.GetBoxParameter(out _boxMatrix, out _boxParameters, _iBar.Bough.Tag as Vector3, ref _iFlag))
                                 return;
 
 
@@ -736,7 +736,7 @@ namespace DortaRo.Elements.BarTools
                         continue;
                     }
 
-                    if (_iBar == null || !_iBar.GetBoxParameter(ref _boxMatrix, ref _boxParameters, _iBar.Bough.Tag as Vector3, ref _iflag))
+                    if (_iBar == null || !_iBar.GetBoxParameter(out _boxMatrix, out _boxParameters, _iBar.Bough.Tag as Vector3, ref _iflag))
                         continue;
 
                     // Adding the padding to x and then shifting by -0.5 * padding centres the

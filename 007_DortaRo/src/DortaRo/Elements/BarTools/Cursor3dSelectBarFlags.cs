@@ -17,6 +17,8 @@ namespace DortaRo.Elements.BarTools
         cross = 0x20,
         systemAxis = 0x40,
         systemNodes = 0x80,
-        surfaceUnderCursor = 0x100
+        surfaceUnderCursor = 0x100,
+        // No flag: the cursor draws nothing.
+        none = 0
     }
 }

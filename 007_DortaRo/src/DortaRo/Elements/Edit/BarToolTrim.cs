@@ -12,17 +12,14 @@ using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Splines;
 using Brivelin.CyPlugIn;
 using Brivelin.PrilaZo;
-using Brivelin.CyVisu.Base;
 using FenviVan.MelvaTix.Elements;
 using FenviVan.MelvaTix.Elements.Common;
 using DortaRo.Common.Tools; // for CadToolSelectPlanes
 
 using DortaRo.Elements.BarTools; // for BarToolSelect
 using Brivelin.CyNcStruct;
-using Brivelin.CySolid.Elements;
 
 namespace DortaRo.Elements.Edit
 {

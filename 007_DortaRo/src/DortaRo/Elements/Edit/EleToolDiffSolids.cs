@@ -14,14 +14,13 @@ using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Splines;
 using Brivelin.CyPlugIn;
 using Brivelin.PrilaZo;
-using Brivelin.CyVisu.Base;
 using Brivelin.CyAEC.Elements;
 using FenviVan.MelvaTix.Elements;
 using FenviVan.MelvaTix.Elements.Common;
 using DortaRo.Common.Tools; // for DeSelectObjects, SelectCursor
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 namespace DortaRo.Elements.Edit
 {

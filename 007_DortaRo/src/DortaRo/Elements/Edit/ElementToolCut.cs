@@ -12,16 +12,13 @@ using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Splines;
 using Brivelin.CyPlugIn;
 using Brivelin.PrilaZo;
-using Brivelin.CyVisu.Base;
 using FenviVan.MelvaTix.Elements;
 using FenviVan.MelvaTix.Elements.Common;
 using DortaRo.Common.Tools; // for CadToolSelectPlanes
 
 using Brivelin.CyNcStruct;
-using Brivelin.CySolid.Elements;
 using DortaRo.Elements.BarTools; // for Cursor3dSelectBar
 
 namespace DortaRo.Elements.Edit

@@ -14,10 +14,8 @@ using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Splines;
 using Brivelin.CyPlugIn;
 using Brivelin.PrilaZo;
-using Brivelin.CyVisu.Base;
 
 using FenviVan.MelvaTix.Elements;
 using FenviVan.MelvaTix.Elements.Common;
@@ -27,6 +25,7 @@ using Brivelin.PlugIns.RoofConsEx;			// ResourceHelper
 using Brivelin.CyNcStruct;					// NcTree
 
 using Brivelin.CyAEC.Elements;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 
 

@@ -35,7 +35,7 @@ namespace DortaRo.Elements.Pages
 				preInitSize = ((System.Drawing.Size)(resources.GetObject("$this.Size")));
 				preInitText = resources.GetString("$this.Text");
 			}
-			else InitializePage();
+			else InitializeComponent();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -388,7 +388,7 @@ namespace DortaRo.Elements.Pages
 			{
 				int anOffsetIndex = -1;
 				Matrix34 mat0 = null;
-				if(barProps.GetCrosssectionInfo(ref anOffsetIndex, ref mat0))
+				if(barProps.GetCrosssectionInfo(out anOffsetIndex, out mat0))
 				{
 					// The offset index returned here is stored as crossSectionIndex, which SetSB
 					// requires to be 0 or more.

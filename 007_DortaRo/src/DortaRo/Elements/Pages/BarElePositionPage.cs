@@ -9,43 +9,18 @@ using System.Resources;
 using System.Diagnostics;
 using ResourceHelpers;
 
-using FenviVan.RennotraAC.GeometryElements;
-using FenviVan.RennotraAC;
-using FenviVan.RennotraAC.Mathematics;
-using FenviVan.RennotraAC.Roof;
-using FenviVan.RennotraAC.Roof.Tools;
 using FenviVan.MelvaTix.Elements;
 using FenviVan.MelvaTix.Elements.Common;
-using FenviVan.MelvaTix.Elements.Structures;
-using FenviVan.MelvaTix.Elements.Structures.Common;
-using FenviVan.MelvaTix.Elements.Structures.Wood;
-using FenviVan.MelvaTix.Materials;
-using FenviVan.MelvaTix.Roof.Elements;
-using FenviVan.MelvaTix.Services;
 using FenviVan.MelvaTix.Tools;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.General;
 using Brivelin.CyAEC.Materials;
 using Brivelin.CyCore;
-using Brivelin.CyCore.DataBinding;
-using Brivelin.CyCore.Events;
 using Brivelin.CyCore.Graphics3D;
-using Brivelin.CyCore.Widgets.Tools;
-using Brivelin.CyCore.Widgets.Views;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Helpers;
 using Brivelin.CyMath;
 using Brivelin.CyNcStruct;
-using Brivelin.CyRoof.Structures;
-using Brivelin.CySolid.Elements;
-using Brivelin.CySolid.Faces;
-using Brivelin.CySolid.Shapes;
 using Brivelin.PrilaZo;
-using Brivelin.Maths;
-using Brivelin.PlugIns.AttributeForm;
-using Brivelin.PlugIns.GeneralMenu;
-using Brivelin.PlugIns.Projects;
 using Brivelin.PlugIns.RoofConsEx;
 using Infragistics.Win.Misc;
 using DortaRo.Elements.BarElements;
@@ -102,7 +77,7 @@ namespace DortaRo.Elements.Pages
 
         /// <summary>
         /// With preInitialize set, only the size and title are read from resources and
-        /// InitializePage is skipped. The controls are only built in PostInitialize.
+        /// InitializeComponent is skipped. The controls are only built in PostInitialize.
         /// </summary>
         public BarElePositionPage(bool preInitialize)
         {
@@ -114,7 +89,7 @@ namespace DortaRo.Elements.Pages
                 preInitText = resources.GetString("$this.Text");
                 return;
             }
-            this.InitializePage();
+            this.InitializeComponent();
         }
 
         public override void PostInitialize()

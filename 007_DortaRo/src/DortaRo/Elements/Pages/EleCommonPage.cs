@@ -6,44 +6,20 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Resources;
 
-using FenviVan.RennotraAC.GeometryElements;
-using FenviVan.RennotraAC;
-using FenviVan.RennotraAC.Mathematics;
-using FenviVan.RennotraAC.Roof;
-using FenviVan.RennotraAC.Roof.Tools;
 using FenviVan.MelvaTix.Elements;
 using FenviVan.MelvaTix.Elements.Common;
-using FenviVan.MelvaTix.Elements.Structures;
-using FenviVan.MelvaTix.Elements.Structures.Common;
-using FenviVan.MelvaTix.Elements.Structures.Wood;
-using FenviVan.MelvaTix.Materials;
-using FenviVan.MelvaTix.Roof.Elements;
-using FenviVan.MelvaTix.Services;
 using FenviVan.MelvaTix.Tools;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.General;
 using Brivelin.CyAEC.Materials;
 using Brivelin.CyCore;
-using Brivelin.CyCore.DataBinding;
-using Brivelin.CyCore.Events;
 using Brivelin.CyCore.Graphics3D;
-using Brivelin.CyCore.Widgets.Tools;
-using Brivelin.CyCore.Widgets.Views;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.Helpers;
 using Brivelin.CyMath;
 using Brivelin.CyNcStruct;
-using Brivelin.CyRoof.Structures;
-using Brivelin.CySolid.Elements;
-using Brivelin.CySolid.Faces;
-using Brivelin.CySolid.Shapes;
 using Brivelin.PrilaZo;
-using Brivelin.Maths;
-using Brivelin.PlugIns.AttributeForm;
-using Brivelin.PlugIns.GeneralMenu;
-using Brivelin.PlugIns.Projects;
 using Brivelin.PlugIns.RoofConsEx;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 namespace DortaRo.Elements.Pages
 {    

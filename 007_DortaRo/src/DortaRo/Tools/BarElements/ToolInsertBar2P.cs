@@ -6,8 +6,6 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyRoof;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyCore.Shapes;
-using Brivelin.CyMath.GeoObjects;
 
 using Brivelin.CyCore.Tools;
 using System.Windows.Forms;
@@ -31,10 +29,13 @@ using FenviVan.MelvaTix.GeoTools;
 
 using Cursor = Brivelin.CyCore.Cursors.Cursor;
 using Application = Brivelin.CyCore.Application;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 
 namespace DortaRo.Tools.BarElements
 {
+	// The class DortaRo.DortaRo hides its namespace here; the qualified names below mean the namespace.
+	using DortaRo = global::DortaRo;
 	/// <summary>
 	/// Places a bar between two picked points. After each pair of points the tool stays active for
 	/// the next bar.

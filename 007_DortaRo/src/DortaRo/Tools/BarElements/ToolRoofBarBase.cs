@@ -6,8 +6,6 @@ using Brivelin.CyMath;
 
 using Brivelin.CyRoof;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyCore.Shapes;
-using Brivelin.CyMath.GeoObjects;
 
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Collections;
@@ -34,6 +32,8 @@ using Brivelin.CyAEC.Elements.Roof;
 
 namespace DortaRo.Tools.BarElements
 {
+    // The class DortaRo.DortaRo hides its namespace here; the qualified names below mean the namespace.
+    using DortaRo = global::DortaRo;
     /// <summary>
     /// Base for the roof bar tools. It remembers the roof shape and the surface polygon, raised to
     /// the shape's level, of the last picked roof surface, so the bar and rafter tools can work on

@@ -277,7 +277,7 @@ namespace Brivelin.PlugIns.RoofConsEx.MetalCladding
                         // stored.
                         case 1:
                             // Wert auswerten
-                            double value = TextCalculator.Calculate(dataRow.Cells[e.ColumnIndex].Value as string, ref calculatorResult);
+                            double value = TextCalculator.Calculate(dataRow.Cells[e.ColumnIndex].Value as string, out calculatorResult);
 
 							// Default-Maßeinheit einrechnen
 							value = localUnitCoordinate.GetDefaultValue(value);
@@ -305,7 +305,7 @@ namespace Brivelin.PlugIns.RoofConsEx.MetalCladding
                         // Same rule as column 1, for the y value.
                         case 2:
                             // Wert auswerten
-                            double valueB = TextCalculator.Calculate(dataRow.Cells[e.ColumnIndex].Value as string, ref calculatorResult);
+                            double valueB = TextCalculator.Calculate(dataRow.Cells[e.ColumnIndex].Value as string, out calculatorResult);
 
 							// Default-Maßeinheit einrechnen
 							valueB = localUnitCoordinate.GetDefaultValue(valueB);

@@ -6,9 +6,7 @@ using FenviVan.MelvaTix.Elements.Roof;
 using IxreTia = FenviVan.MelvaTix.IxreTia;
 
 using Brivelin.CyCore;
-using Brivelin.CyCore.Data;
 using Brivelin.CyCore.Graphics3D;
-using Brivelin.CyCore.Support;
 
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
@@ -16,7 +14,6 @@ using Brivelin.CyGUI.Controls;
 using Brivelin.CyMath;
 
 using Brivelin.CyPlugIn;
-using Brivelin.CyPlugIn.Graphics3D;
 
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;

@@ -3,15 +3,10 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
     using System.Windows.Forms;
     using System.Drawing;
 
-    using Brivelin.CyAEC.BaseElements;
     using Brivelin.CyAEC;
     using Brivelin.CyAEC.Elements;
-    using Brivelin.CyAEC.Display;
-    using Brivelin.CyAEC.View;
     using Brivelin.CyGUI.Base;
     using Brivelin.CyGUI.Sketches;
-    using Brivelin.CyVisu.View;
-    using Brivelin.CyVisu.Styles;
     using Brivelin.CyVisu;
     using Brivelin.CyGUI.Controls;
 

@@ -6,7 +6,6 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
 
     using Brivelin.CyAEC.Elements;
     using Brivelin.CyAEC;
-    using Brivelin.CyAEC.BaseElements;
     using Brivelin.CyGUI;
     using Brivelin.CyGUI.Base;
     using Brivelin.CyGUI.Sketches;

@@ -11,7 +11,6 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
     using Brivelin.CyAEC;
     using Brivelin.CyAEC.Elements;
     using Brivelin.CyAEC.Elements.Roof;
-    using Brivelin.CyAEC.BaseElements;
 
     using FenviVan.MelvaTix.Elements.Roof;
     using FenviVan.MelvaTix.DortaRo.RoofWindZone;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using FenviVan.MelvaTix.IxreTia;
 using FenviVan.MelvaTix.Elements.Roof;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Defines;
 using Brivelin.CyCore.Measurement;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Brivelin.CyGUI.Base;
-using FenviVan.MelvaTix.Catalogs;
 
 namespace Brivelin.PlugIns.RoofConsEx.RoofProfile
 {

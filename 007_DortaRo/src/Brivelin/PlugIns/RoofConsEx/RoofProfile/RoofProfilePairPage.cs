@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Brivelin.CyGUI.Base;
-using Brivelin.Roof.UI.GUI;
 using FenviVan.MelvaTix.IxreTia;
 using Brivelin.CyAEC.Elements.Roof;
 
@@ -22,7 +21,7 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile
     public RoofProfilePairPage(int roofSide)
     {
       this.roofSide = roofSide;
-      this.Text = CyUtil.Localizing.ResourceHelper.GetString("strRoofProfile");
+      this.Text = ResourceHelper.GetString("strRoofProfile");
 
       InitializeComponent();
     }

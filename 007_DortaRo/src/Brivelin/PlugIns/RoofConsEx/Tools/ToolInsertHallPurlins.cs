@@ -6,9 +6,7 @@ using FenviVan.MelvaTix.IxreTia;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyCore;
 using Brivelin.CyAEC.Elements.Roof;
-using FenviVan.MelvaTix.IxreTia.Properties.SideDimsProps;
 using Brivelin.CyCore.Collections;
-using FenviVan.MelvaTix.IxreTia.Properties.RoofSurfaceProps;
 using Brivelin.CyRoof;
 
 namespace Brivelin.PlugIns.RoofConsEx.Tools

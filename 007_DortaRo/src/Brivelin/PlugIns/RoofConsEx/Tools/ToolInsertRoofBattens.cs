@@ -4,14 +4,9 @@ using FenviVan.MelvaTix.Elements.Roof;
 using Brivelin.CyCore;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.Elements.BuiltIn;
 using FenviVan.MelvaTix.IxreTia;
-using FenviVan.MelvaTix.IxreTia.Properties.SideDimsProps;
-using FenviVan.MelvaTix.IxreTia.Properties.EavesBoardProps;
 using Brivelin.CyCore.Collections;
-using FenviVan.MelvaTix.IxreTia.Properties.RoofSurfaceProps;
 using DortaRo.Common.Tools.Roof;
-using FenviVan.MelvaTix.IxreTia.Properties.Common;
 using Brivelin.CyRoof;
 
 namespace Brivelin.PlugIns.RoofConsEx.Tools

@@ -10,10 +10,8 @@ using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.GeoIntersect;
 using Brivelin.CyRoof;
 using FenviVan.MelvaTix.Elements.Roof;
-using Brivelin.Interface;
 using Brivelin.PrilaZo;
 
 namespace DortaRo.Common.Tools.Roof

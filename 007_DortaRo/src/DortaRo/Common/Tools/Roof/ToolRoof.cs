@@ -6,16 +6,12 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath;
 using Brivelin.CyGUI;
 using FenviVan.MelvaTix.Elements.Roof;
-using Brivelin.CyVisu.Draw;
 using FenviVan.MelvaTix.Elements.Common;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyAEC.Elements.Doors;
-using Brivelin.CyCore.Maps;
-using FenviVan.MelvaTix.Errors;
-using FenviVan.MelvaTix.Snap;
 using Brivelin.CyCore.Cursors;
+using Winding = Brivelin.CyMath.Util.WindingRule;
 
 namespace DortaRo.Common.Tools.Roof
 {

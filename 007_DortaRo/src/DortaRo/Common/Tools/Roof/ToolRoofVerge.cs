@@ -12,6 +12,7 @@ using Brivelin.CyNcStruct;
 using Brivelin.CyRoof;
 using Brivelin.PrilaZo;
 using Brivelin.PlugIns.RoofConsEx;
+using ResourceHelper = Brivelin.PlugIns.RoofConsEx.ResourceHelper;
 
 
 namespace DortaRo.Common.Tools.Roof

@@ -5,23 +5,15 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.PrilaZo;
-using Brivelin.CyCore.Base;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyMath.Geo2D.Primitive;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyAEC;
-using Brivelin.CyAEC.Application;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyRoof;
-using Brivelin.FenviVan.MelvaTix;
-using Brivelin.FenviVan.MelvaTix.IxreTia;
-using Brivelin.FenviVan.MelvaTix.IxreTia.RoofConst;
-using Brivelin.FenviVan.MelvaTix.Elements.Roof;
-using Brivelin.FenviVan.MelvaTix.Application;
 
 using FenviVan.MelvaTix.DortaRo.V2D;
 
