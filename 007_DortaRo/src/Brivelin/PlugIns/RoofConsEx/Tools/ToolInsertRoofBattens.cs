@@ -56,7 +56,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
 
                                 // The picked surface is passed as well so the dialog can work on
                                 // that area.
-                                bool isOk = RoofProfile.RoofBattensForm.CallRoofBattensDialog(IroofSurface, roofShape.ShapeProps, seInde, crInde);
+                                bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(IroofSurface, roofShape.ShapeProps, seInde, crInde);
                                 if (isOk)
                                 {
                                     Crease creaseProps = (roofShape.ShapeProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
@@ -80,7 +80,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                     roofShape.ShapeProps.TheRoofBuffer = roofShape.CloneWithChildren(null, true, null, true) as BaseRoofShape;
 
                                 DormerShapeProperties dorProps = dormerShape.DormerProperties as DormerShapeProperties;
-                                bool isOk = RoofProfile.RoofBattensForm.CallRoofBattensDialog(IroofSurface, dorProps, seInde, crInde);
+                                bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(IroofSurface, dorProps, seInde, crInde);
                                 if (isOk)
                                 {
                                     Crease creaseProps = (dorProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
@@ -105,7 +105,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                             if (shape != null)
                             {
                                 shape.ShapeProps.TheRoofBuffer = null;
-                                bool isOk = RoofProfile.RoofBattensForm.CallRoofBattensDialog(roofSurface, shape.ShapeProps, -1, 0);
+                                bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(roofSurface, shape.ShapeProps, -1, 0);
                                 if (isOk)
                                 {
                                     Crease creaseProps = (((RoofSection)shape.ShapeProps.DefaultSection)).RoofCreases[0] as Crease;

@@ -14,6 +14,9 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyRoof;
+using FenviVan.MelvaTix;
+using FenviVan.MelvaTix.IxreTia;
+using FenviVan.MelvaTix.Elements.Roof;
 
 using FenviVan.MelvaTix.DortaRo.V2D;
 
