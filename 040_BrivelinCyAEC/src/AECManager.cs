@@ -372,6 +372,15 @@ namespace Brivelin.CyAEC
 			ChangeElement(wall, onlyThis);
 		}
 
+		/// <summary>
+		/// Builds an element anew after a tool changed it, with the elements it meets (the
+		/// RoofConsEx tools after merging roofs).
+		/// </summary>
+		public static void ChangeElement(Brivelin.CyAEC.Elements.AECElement element)
+		{
+			ChangeElement(element, false);
+		}
+
 		#endregion
 	}
 }

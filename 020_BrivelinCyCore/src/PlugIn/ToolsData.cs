@@ -318,6 +318,14 @@ namespace Brivelin.CyCore.PlugIn {
     }
 
     /// <summary>
+    /// Attaches the tool to the element type with its first sub type (0), whose default
+    /// properties its right click shows (the RoofConsEx tools).
+    /// </summary>
+    public void AttachToBaseObjectType(Type objectType) {
+      AttachToBaseObjectType(objectType, 0);
+    }
+
+    /// <summary>
     /// Shows the tools default property dialog.
     /// </summary>
     /// <seealso cref="CyCore.Application.BaseProps"/>

@@ -33,7 +33,7 @@ namespace DortaRo.Elements.BarElements
     
 
     [Serializable]
-    public abstract class BarNcBaseElement : NcElement, IAECTreeElement, ISerializable, IToggleOffsetProvider, INcElement
+    public abstract partial class BarNcBaseElement : NcElement, IAECTreeElement, ISerializable, IToggleOffsetProvider, INcElement
     {
         public CadTool3dUniversal universalTool3D;
         public int viewTypeFlags = 0;

@@ -28,6 +28,11 @@ namespace DortaRo.Elements.Pages
     /// </summary>
     public class EleCommonPage : CyUserDialogPage
     {
+        public EleCommonPage()
+        {
+            InitializeComponent();
+        }
+
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label lbTerm;
         private System.Windows.Forms.ComboBox cbTerm;

@@ -14,6 +14,11 @@ namespace DortaRo.Elements.Pages
     /// </summary>
     public class TrimCutPage : CyUserDialogPage
     {
+        public TrimCutPage()
+        {
+            InitializeComponent();
+        }
+
         private bool firstTime = false;
         private System.ComponentModel.IContainer components;
         private Label label1;

@@ -19,7 +19,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
     public enum eDivideType
     {
         between_variable = 0,
-        between_invariable
+        between_invariable,
+        // Names of the RoofConsEx divide page (007).
+        VariableType = between_variable, InvariableType = between_invariable
     }
 
     public enum eBeamOrientation
@@ -59,7 +61,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
     {
         Start = 0,
         Middle,
-        End
+        End,
+        // Names of the RoofConsEx divide page (007): its three choices in their order (beams from the start, centred, from the end).
+        Parts_Count = Start, Part_Count_fix = Middle, Parts_Axis_Measure = End
     }
     #endregion
 
@@ -97,7 +101,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
     public enum eNcBeamTypes
     {
         FreeTimber = 0,
-        RoofBattens
+        RoofBattens,
+        // Names of the RoofConsEx plug-in (007): a plain rafter and a coupling purlin are free timber (subtype 0).
+        BeamSimple = FreeTimber, BeamCouplingPurlin = FreeTimber
     }
     #endregion
     #endregion

@@ -139,7 +139,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
 					// Clearing the checkbox removes all geometrical flags, not only
 					// MANUAL_ELEMENT_OVERRIDE.
 					if (chkManuelEleOverride.Checked)
-                        dataConnectPoint.ManuelStatus |= (uint)ComponentManuelFlags.MANUAL_ELEMENT_OVERRIDE;
+                        dataConnectPoint.ManuelStatus |= (int)ComponentManuelFlags.MANUAL_ELEMENT_OVERRIDE;
 					else
                         dataConnectPoint.RemoveAllGeometricalFlags();
 

@@ -23,6 +23,11 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
 {
   public partial class CorrugatedSheetCladdingPage : CyUserDialogPage
    {
+    public CorrugatedSheetCladdingPage()
+    {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// Slot in the roof style's material and texture-transform lists that holds this cladding's
     /// material; the standing-seam page uses the next slot.

@@ -17,6 +17,11 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
 
     public partial class RoofWindZonePage : CyUserDialogPage
     {
+        public RoofWindZonePage()
+        {
+            InitializeComponent();
+        }
+
         #region CyUserDialogBase Member
 
         /// <summary>

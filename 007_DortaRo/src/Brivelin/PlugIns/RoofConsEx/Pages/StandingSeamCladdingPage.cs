@@ -23,6 +23,11 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
 {
   public partial class StandingSeamCladdingPage : CyUserDialogPage
     {
+    public StandingSeamCladdingPage()
+    {
+        InitializeComponent();
+    }
+
     /// <summary>
     /// Slot in the roof style's material and texture-transform lists that holds this cladding's
     /// material; the corrugated page uses the slot before it.
