@@ -56,17 +56,19 @@ namespace FenviVan.MelvaTix
 
         eRoofExCreateRoofStructureTimbers,
 
-        // The roof pages tell the roof extension that the verge details or the rafters changed.
-        VergeDetailsChanged,
-
-        RafterChanged,
-
-        // The timber construction page asks the roof extension about the roof it edits.
-        eAECEventArgs_MustBeRoof,
-
         // The start wizard tells the roof's listeners that it inserted the roof it built.
         typeBaseCommand_Element_Insert,
-        // The RoofConsEx plug-in (007) takes the string-named commands of the roof pages and tools; a bar asks for its line style in a section.
-        CommandAEC, SideDrivenMember = CommandAEC, AECEvents_OnCheckRoofConsExPluginInstalled = CommandAEC, LineStyleRequest
+
+        // A bar of RoofConsEx asks for its line style in a section.
+        LineStyleRequest,
+
+        // The roof extension (RoofConsEx, 007) takes the commands the roof pages, tools and timber
+        // parts send it, named by the sender string, under the one description the timber parts
+        // send (AECNcNodeElement): the roof pages tell it that the verge details or the rafters
+        // changed, the timber construction page asks it about the roof it edits, its own tools ask
+        // whether it is there.
+        CommandAEC = eRoofExCreateRoofStructureTimbers,
+        VergeDetailsChanged = CommandAEC, RafterChanged = CommandAEC, eAECEventArgs_MustBeRoof = CommandAEC,
+        SideDrivenMember = CommandAEC, AECEvents_OnCheckRoofConsExPluginInstalled = CommandAEC
     }
 }
