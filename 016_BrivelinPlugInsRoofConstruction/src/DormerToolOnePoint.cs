@@ -7,28 +7,20 @@ using System.Windows.Forms;
  
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
-using Brivelin.CyGUI.VisuElements;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.GObject;
-using Brivelin.CyCore.Properties;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyCore.View;
-using Brivelin.CyCore.Actions;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.Configuration;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
-using Brivelin.CyMath.Maths;
 using Brivelin.CyNcStruct;
-using Brivelin.CyVisu.Shader;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using FenviVan.MelvaTix.Elements.Roof;
-using FenviVan.MelvaTix.Elements.Foundation;
 
 #pragma warning disable 1591
 namespace Brivelin.PlugIns.RoofConstruction

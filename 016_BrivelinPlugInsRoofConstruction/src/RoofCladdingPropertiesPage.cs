@@ -7,10 +7,7 @@ using System.Windows.Forms;
 using Infragistics.Win.Misc;
 
 using Brivelin.CyGUI.Base;
-using Brivelin.CyCore.Types;
-using Brivelin.CyCore.Utilities;
 using Brivelin.CyVisu;
-using Brivelin.MelvaTix.Services;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyGUI.Controls;
@@ -568,6 +565,14 @@ namespace Brivelin.PlugIns.RoofConstruction
 			base.PostInitialize();
 
 			InitializeControls();
+		}
+
+		/// <summary>
+		/// Builds the controls; the pre-initializing constructor leaves this to PostInitialize.
+		/// </summary>
+		private void InitializeControls()
+		{
+			InitializeComponent();
 		}
 		#endregion
 

@@ -15,11 +15,8 @@ using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 
 using Brivelin.PrilaZo;
-using Brivelin.PrilaZo.Scripting;
-using Brivelin.PrilaZo.Export;
 using Brivelin.PrilaZo.IO;
 
-using Brivelin.CyVisu.Objects;
 
 using Brivelin.CyMath;
 using Brivelin.CyAEC.Elements.Roof;
@@ -35,28 +32,18 @@ using Brivelin.CyCore.Cursors;
 using Brivelin.CyCore.Export;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.PlugIn;
-using Brivelin.CyCore.Geometry;
 using Brivelin.CyCore.UndoRedo;
 using Brivelin.CyCore.Collections;
 
-using Brivelin.CyAEC.Elements.WallPanels;
 using Brivelin.CyAEC.Elements.RoofPanels;
 
 // wg Materials
-using Brivelin.CyAEC.Elements.Beams;
-using Brivelin.CyAEC.Elements.Beams.Element;
-using Brivelin.CyAEC.Elements.Beams.Fastener;
-using Brivelin.CyAEC.Elements.Roof.Cladding;
-using Brivelin.CyAEC.Elements.Roof.Unterdach;
 
 using FenviVan.MelvaTix;
 using FenviVan.MelvaTix.Elements.Common;
 using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.Elements.Beams;
-using FenviVan.MelvaTix.Elements.Beams.Element;
-using FenviVan.MelvaTix.Elements.Beams.Fastener;
 using FenviVan.MelvaTix.Elements.Roof.Cladding;
-using FenviVan.MelvaTix.Elements.RoofPanels;
 
 using Brivelin.PlugIns.RoofConstruction.Dormers;
 

@@ -5,7 +5,6 @@ namespace Brivelin.PlugIns.RoofConstruction
     using Brivelin.CyAEC.Model;
     using Brivelin.CyCore;
     using Brivelin.CyCore.Collections;
-    using Brivelin.CyCore.GL;
     using Brivelin.CyCore.Tools;
     using Brivelin.CyMath;
     using Brivelin.CyMath.Geo3D;

@@ -4,7 +4,6 @@ namespace Brivelin.PlugIns.RoofConstruction
     using System.Windows.Forms;
     using Brivelin.CyCore;
     using Brivelin.CyCore.Collections;
-    using Brivelin.CyCore.Commands.UndoRedo;
     using Brivelin.CyCore.Cursors;
     using Brivelin.CyCore.Tools;
     using Brivelin.CyMath;

@@ -11,7 +11,6 @@ using Brivelin.CyMath.Geo3D;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.PartsList;
 using Brivelin.CyNcStruct.Solids;
-using Brivelin.CyAEC.Elements.Slab;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyAEC;

@@ -280,7 +280,9 @@ namespace Brivelin.CyCore
         MOVE = Move, DELETE = Delete, COPY = Copy, PASTE = Copy, MODIFY_GEOM = Transform, MODIFY_COMPONENT_PROPERTIES = AssignProperties,
         MODIFY_TEXTURE = AssignProperties, DragNDrop = Move, Select = selection, Scale = Transform, POINT = Transform,
         Translations = Move, Resize = Transform, AppliedData = AssignProperties, DataModified = AssignProperties, VisuMaterials = AssignProperties,
-        PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform
+        PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform,
+        // Name of the roof window tool.
+        Position = Move
     }
 
     /// <summary>
@@ -383,7 +385,10 @@ namespace Brivelin.CyCore
         // Names of the roof elements (026 MelvaTix)
         AsIs = PreserveStatus, EnableCollect = AccumulateUpdates, Refresh = WaitCursor, ViewMan3D = WaitCursor, ViewManPersp = WaitCursor, VisibleOnly = Visible, eDisableOnlyCurrent = WaitCursor,
         // Names of the beams and beam tools (FenviVan).
-        selectionCounter = WaitCursor, Insert = WaitCursor, SetCursorStyle0 = WaitCursor
+        selectionCounter = WaitCursor, Insert = WaitCursor, SetCursorStyle0 = WaitCursor,
+        // Names of the roof construction's tools.
+        Cursor = WaitCursor, DetectorState = WaitCursor, HandleWindows = WaitCursor, BaseCommands = WaitCursor, Roof = WaitCursor,
+        FinalResize = WaitCursor
     }
 
     /// <summary>

@@ -72,5 +72,27 @@ namespace Brivelin.CyCore {
 		{
 			return FindBasePropertiesList(baseObjectType, (int)subType);
 		}
+
+		/// <summary>
+		/// The properties registered for an object type, searched as the search type says:
+		/// InfoFoilOnlyFirst takes those of the first sub type registered for it.
+		/// </summary>
+		public BasePropertiesCollList FindBasePropertiesList(System.Type baseObjectType, FindSearchType searchType)
+		{
+			foreach (BaseProperties baseProps in this)
+			{
+				if (baseProps.BaseObjectType == baseObjectType)
+					return FindBasePropertiesList(baseObjectType, baseProps.BaseObjectSubType);
+			}
+			return new BasePropertiesCollList();
+		}
+	}
+
+	/// <summary>
+	/// How registered properties are searched for an object type.
+	/// </summary>
+	public enum FindSearchType
+	{
+		InfoFoilOnlyFirst
 	}
 }

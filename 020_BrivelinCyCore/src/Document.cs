@@ -59,7 +59,9 @@ namespace Brivelin.CyCore
 			/// <summary>Name of the start wizard: the item joins the entry the wizard opened.</summary>
 			Calibrate = CreateItem,
 			// Names of the beams and beam tools (FenviVan).
-			Enable = CreateItem, Create = CreateItem, eAdd = CreateItem
+			Enable = CreateItem, Create = CreateItem, eAdd = CreateItem,
+			// Name of the roof construction's panel matrix: the items join the entry the tool opened.
+			UndoIgnoreAdd = CreateItem
 };
 		#endregion
 

@@ -490,7 +490,10 @@ namespace Brivelin.CyCore
         // Names of the roof elements (026 MelvaTix)
         MouseMove = DrawCursor, Other = InvalidateView, ToolAction = DrawCursor,
         // Names of the beams and beam tools (FenviVan).
-        None = DrawCursor, InteractiveDrawing = DrawCursor
+        None = DrawCursor, InteractiveDrawing = DrawCursor,
+        // Names of the roof construction's tools: the cursor cleared, the view drawn anew, all objects drawn.
+        Clear = ClearCursor, Damage = InvalidateView, eAllRedrawn = RedrawAllObjects, eNone = DrawCursor,
+        LowPriority = ClearCursor, normalPriority = DrawCursor
     }
 
     /// <summary>

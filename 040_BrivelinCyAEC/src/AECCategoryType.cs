@@ -19,6 +19,8 @@ namespace Brivelin.CyAEC
 		Helpers,
 		KindOfProfile,
 		BasicObjectFileDescriptionElement,
-		Construction3D
+		Construction3D,
+		// Name of the roof window page.
+		ROOF_WINDOW = RoofWindow
 	}
 }

@@ -4,18 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Brivelin.PrilaZo;
-using Brivelin.CyCore.Gui.PlugIn;
-using Brivelin.CyCore.Adapter.Graphics;
-using Brivelin.CyCore.Adapter.Application;
-using Brivelin.CyCore.Adapter.GroupWare;
-using Brivelin.CyCore.Adapter.Database;
-using Brivelin.CyCore.Gui.Base;
-using Brivelin.CyAEC.Drawing;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.Applications;
-using Brivelin.CyCore.Model.Document;
-using Brivelin.CyCore.Model.Settings;
-using Brivelin.CyCore.Base.Types;
 
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
@@ -23,18 +12,7 @@ using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
 
 using Brivelin.CyMath;
-using Brivelin.CyCore.Gui.Misc;
 using Brivelin.CyAEC.Controls;
-using Brivelin.CyMath.LA;
-using Brivelin.CyAEC.Base.Event;
-using Brivelin.CyMath.MO;
-using Brivelin.CyCore.Model.Base;
-using Brivelin.CyCore.Model.Application;
-using Brivelin.CyCore.Model.GroupWare;
-using Brivelin.CyCore.Model.Appliance;
-using Brivelin.CyCore.Base.Settings;
-using Brivelin.CyCore.Container.Actions;
-using Brivelin.CyAEC.Elements.NonConAbs;
 using Brivelin.CyAEC.Elements.Roof;
 
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Brivelin.PrilaZo;
-using Brivelin.CyCore.Application;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyGUI.Base;
 

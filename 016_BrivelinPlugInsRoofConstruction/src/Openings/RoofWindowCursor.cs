@@ -9,9 +9,7 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings {
 	using Brivelin.CyMath;
 	using Brivelin.CyGUI.Base;
 	using Brivelin.CyGUI.Controls;
-	using Brivelin.CyGUI.Styles;
 	using Brivelin.CyVisu.Public;
-	using Brivelin.CyVisu.Helpers;
 	using Brivelin.PrilaZo;
 	using Brivelin.CyCore;
 

@@ -6,18 +6,12 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 	using System.Text;
 	using System.Windows.Forms;
 
-	using Brivelin.CyCore.Elements;
 	using Brivelin.CyGUI.Controls;
 	using Brivelin.PrilaZo.IO;
-	using Brivelin.CyCore.Elements.Styles.Fill;
-	using Brivelin.CyCore.Elements.Styles.Line;
 	using Brivelin.CyGUI.Base;
 	using Brivelin.CyAEC;
 	using Brivelin.CyAEC.Elements;
 	using Brivelin.CyAEC.Elements.Openings;
-	using Brivelin.CyGUI.Styles;
-	using Brivelin.CyGUI.Styles.Fill;
-	using Brivelin.CyGUI.Styles.Line;
 	using Brivelin.PrilaZo;
 	using Brivelin.CyCore;
 	using Brivelin.CyMath;

@@ -4,8 +4,6 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 	using Brivelin.CyAEC.Elements.Openings;
 	using Brivelin.CyGUI.Base;
 	using Brivelin.CyGUI.Drawing;
-	using Brivelin.CyCore.Elements.Styles.Fill;
-	using Brivelin.CyCore.Elements.Styles.Line;
 
 
 	#region RoofWindowRepTopViewPage

@@ -10,7 +10,6 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyVisu.Public;
-using Brivelin.PlugIns.Resources;
 using Brivelin.PrilaZo;
 
 namespace Brivelin.PlugIns.RoofConstruction.Openings

@@ -1,22 +1,13 @@
 using System;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.Input;
-using Brivelin.CyCore.Properties.Geometry3D;
-using Brivelin.CyGUI.UndoUtil;
-using Brivelin.CyGUI.Cursors;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
-using Brivelin.CyVisu.Attributes;
-using Brivelin.PlugIns.RoofConstruction.Localization;
 using Brivelin.CyVisu.Public;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyCore.Tools;
-using Brivelin.CyAEC.Attributes;
 using Brivelin.CyAEC.Elements.Roof;
-using Brivelin.CyCore.Elements;
 using Brivelin.CyAEC.Elements.RoofPanels;
-using Brivelin.CyAEC.Tools.Roof.RoofPanels;
 
 namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 {
@@ -133,14 +124,14 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 
             // Total size is the cells plus the gaps between them. For example, a cell width of
             // 1.0, 3 columns and a spacing of 0.2 give 3×1.0 + 0.2×2 = 3.4.
-            double totalWidth = panelNode.WorldBounds.BoxWidth * matrixTool.ColumnCount + matrixTool.ColumnSpacing * (matrixTool.ColumnCount - 1);
-            double totalDepth = panelNode.WorldBounds.BoxDepth * matrixTool.RowCount + matrixTool.RowSpacing * (matrixTool.RowCount - 1);
+            double totalWidth = panelNode.WorldBounds.BoxWidth * matrixTool.CountX + matrixTool.DistanceX * (matrixTool.CountX - 1);
+            double totalDepth = panelNode.WorldBounds.BoxDepth * matrixTool.CountY + matrixTool.DistanceY * (matrixTool.CountY - 1);
 
             ISceneNode matrixNode = SceneManager.CreateGroupNode();
 
-            for (int col = 0; col < matrixTool.ColumnCount; ++col)
+            for (int col = 0; col < matrixTool.CountX; ++col)
             {
-                for (int row = 0; row < matrixTool.RowCount; ++row)
+                for (int row = 0; row < matrixTool.CountY; ++row)
                 {
                     // Cell centres are placed around the middle of the grid. Using the numbers
                     // above, column 0 sits at 0.5 − 1.7 = −1.2 and column 2 at 2.5 + 0.4 − 1.7 =
@@ -149,7 +140,7 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 
                     if (col >= 1)
                     {
-                        posX += matrixTool.ColumnSpacing * col;
+                        posX += matrixTool.DistanceX * col;
                     }
 
                     posX -= 0.5 * totalWidth;
@@ -158,7 +149,7 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 
                     if (row >= 1)
                     {
-                        posY += matrixTool.RowSpacing * row;
+                        posY += matrixTool.DistanceY * row;
                     }
 
                     posY -= 0.5 * totalDepth;

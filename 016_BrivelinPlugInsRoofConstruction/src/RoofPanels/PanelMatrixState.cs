@@ -1,21 +1,13 @@
 using System;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Elements;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
-using Brivelin.PlugIns.RoofConstruction.Localization;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.RoofPanels;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Cursors;
-using Brivelin.CyCore.Properties.Geometry3D;
-using Brivelin.CyCore.CoordinateInput;
-using Brivelin.CyCore.Input;
-using Brivelin.CyGUI.UndoUtil;
-using Brivelin.CyGUI.Cursors;
-using Brivelin.CyVisu.Attributes;
 using Brivelin.CyVisu.Public;
 
 namespace Brivelin.PlugIns.RoofConstruction.RoofPanels

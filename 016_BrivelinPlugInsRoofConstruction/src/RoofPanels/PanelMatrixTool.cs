@@ -185,7 +185,7 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 						// match the drawn modules.
 						bbox.Rotate(Vector3.zeroVector, Vector3.unitX, dNormAlphaXY);
 						bbox.Rotate(Vector3.zeroVector, Vector3.unitZ, dNormRotZ);
-						m_State.Yf(l, i, bbox);
+						m_State.SetBounds(l, i, bbox);
 					}
 				}
 			}
@@ -292,7 +292,7 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 				Matrix4 matNormRot = bsp.RefNormalRotationMatrix;
 				BaseObjectCollList objList = new BaseObjectCollList( CountX * CountY );
 				if (ClipAtCrease && m_State != null)
-					m_State.YF( point, this.InsertionRoofCrease.GetSurfaces() );
+					m_State.Translate( point, this.InsertionRoofCrease.GetSurfaces() );
 				Vector3 translatePos = new Vector3();
 				for (int l = 0; l < CountX; ++l)
 				{

@@ -15,6 +15,7 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 	using Brivelin.CyAEC.Elements;
 	using Brivelin.CyAEC.Elements.Roof;
 	using Brivelin.CyAEC.Elements.RoofPanels;
+	using ResourceHelper = Brivelin.PlugIns.RoofConstruction.ResourceHelper;
 
 	/// <summary>
 	/// <para>Tool used to create a new solar panel. Inherits from a standard tool.</para>

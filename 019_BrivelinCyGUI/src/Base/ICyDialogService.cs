@@ -81,7 +81,10 @@ public enum DialogCreateFlags : int
     // The plan sheet's view choice: a modal dialog, released when it closes.
     AutoRelease = None,
     // Names of the constructional parts (walls, openings, ceilings, building tools).
-    MakeResizable = SizableArrow, HavingApplyButton = ApplyButton, HavingCancelButton = None
+    MakeResizable = SizableArrow, HavingApplyButton = ApplyButton, HavingCancelButton = None,
+    // Names of the roof construction (dormer tools and pages).
+    OKButton = None, CancelButton = None, CanClose = CloseButton, EditProperties = None, ShowAsDockedSinglePage = None,
+    eSizable = SizableArrow, eUseStoredSize = None
 }
 
 #endregion Flags

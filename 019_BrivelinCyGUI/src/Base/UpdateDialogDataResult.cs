@@ -108,6 +108,12 @@ namespace Brivelin.CyGUI.Base
         // Names of the roof list pages and the roof side copy dialog.
         NoValidationNeeded = NoOperation, NoValidationPossible = NoOperation, UpdateOK = DialogUpdated,
         ValidationOK = DataValidated, RequestAccepted = DataValidated, ThisDialogIsShown = DataValidated,
-        WasCanceled = NoOperation
+        WasCanceled = NoOperation,
+        // Names of the dormer, roof window, solar panel and roof pages (016 RoofConstruction).
+        FromBase = DialogUpdated, ToBase = DataValidated, GuiUpdated = DialogUpdated, DataInController = DialogUpdated,
+        eUsingDialogDataUpdated = DialogUpdated, eDataUpdated = DataValidated, GetFormData = DataValidated,
+        ValidUpdate = DataValidated, RefreshGuiData = DataValidated, eStay = NoOperation, OtherUpdatingThreadExists = NoOperation,
+        ePageChangeFailed = DataTypeInvalid, ParameterIsNull = DataTypeInvalid, NoDataOrInvalidType = DataTypeInvalid,
+        Reject = DataTypeInvalid
     }
 }

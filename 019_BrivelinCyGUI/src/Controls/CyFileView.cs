@@ -13,7 +13,9 @@ namespace Brivelin.CyGUI.Controls
         ProductSymbol, ProductTex1d, ProductTex2d, ProductMesh, ProductObjects = Objects, ProductTextures = Textures,
         ProductMaterials = Materials, Product2D = Graphics2D, ProductAec = AECElements,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
-        FileIO = Objects, BasicObjectElementType2Description = AECElements, Opening = AECElements
+        FileIO = Objects, BasicObjectElementType2Description = AECElements, Opening = AECElements,
+        // Names of the roof window and solar panel pages: their 3D objects.
+        eRoofWindow = Objects, RoofPanel = Objects
 }
     public delegate void CatalogItemEventHandler(object sender, CatalogItemEventArgs e);
     public delegate void CatalogPathEventHandler(object sender, CatalogPathEventArgs e);

@@ -37,6 +37,8 @@ namespace Brivelin.CyGUI.Controls
         // Name of the timber construction page: a plain positive number.
         PositiveFloat = Common, Meter = Length,
         // Name of the quantities' settings page.
-        UNITLength = Length
+        UNITLength = Length,
+        // Names of the roof window and solar panel pages.
+        eLength = Length, eAngle = Angle, Size = Length
     }
 }

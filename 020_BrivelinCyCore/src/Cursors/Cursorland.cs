@@ -30,7 +30,10 @@ namespace Brivelin.CyCore.Cursors
 			TargetCross = CrossWire, SimpleCursor = CrossWire, DotLine3D = RubberLine, MoveBuilding = CrossWire, SquareCursor = CrossWire,
 			Rectangular = Rectangle, MirrorBuilding = RubberLine, Object = CrossWire, Custom = CrossWire, AEC = CrossWire, Windowcursor = CrossWire,
 			// Cursors of the opening construction tools.
-			Foil = CrossWire, Vertical = CrossWire, Pencil = CrossWire
+			Foil = CrossWire, Vertical = CrossWire, Pencil = CrossWire,
+			// Cursors of the roof window and solar panel tools: a place the element fits on, one it does not.
+			eCylinder = CrossWire, Constructive = CrossWire, Normal = CrossWire, Colored = CrossWire, Std = CrossWire, Arrow = CrossWire,
+			Prohibited = None, Disabled = None
 		};
 
 		#region Variables Privees

@@ -36,7 +36,9 @@ namespace Brivelin.CyCore.PlugIn
     v2dFile = File, v2dHelp = Help, HELP = Help, TOOLS = Settings, IO = File, Export = Output,
     // Names of the quantities (room books under the reports, help under the help menu) and of the
     // start wizard (an entry of the file menu).
-    CalcTools = Output, QuantityManagement = Help, Extras = Help, General_Wizards = File
+    CalcTools = Output, QuantityManagement = Help, Extras = Help, General_Wizards = File,
+    // Name of the roof construction's timber list.
+    MainToolsExport = Output
   }
 
   /// <summary>
@@ -63,7 +65,9 @@ namespace Brivelin.CyCore.PlugIn
     // Names of the plan file exchange: an entry not (yet) active, and always active; an entry for any view.
     No = -1, Yes = Always, AnyActiveView = ActiveDocument,
     // Name of the start wizard.
-    AlwaysActivate = Always
+    AlwaysActivate = Always,
+    // Name of the roof construction's timber list.
+    anyView = ActiveDocument
   }
 
   /// <summary>
@@ -90,7 +94,9 @@ namespace Brivelin.CyCore.PlugIn
     Export = FileTopLevel, Save = Exports3D, ReportExport = ReportsLists,
     // Names of the quantities and the quantity survey (room books; plug-in help) and of the start
     // wizard (the file menu itself).
-    QuantityManager = ReportsRoombook, OnlineHelp = PlugInHelp, QuantitySurvey = PlugInHelp, Wizard_Wizards = FileTopLevel
+    QuantityManager = ReportsRoombook, OnlineHelp = PlugInHelp, QuantitySurvey = PlugInHelp, Wizard_Wizards = FileTopLevel,
+    // Name of the roof construction's timber list.
+    ToolsExportDataExports = ReportsLists
   }
 
 }

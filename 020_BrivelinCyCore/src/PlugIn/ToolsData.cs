@@ -45,7 +45,9 @@ namespace Brivelin.CyCore.PlugIn {
       Simple = PopupButton, Attachable = PushButton,
       // Names of the opening constructions: a tool whose how-tools show in the how bar, a tool
       // that acts at once; both are push buttons.
-      HasHowTools = PushButton, ActOnly = PushButton
+      HasHowTools = PushButton, ActOnly = PushButton,
+      // Names of the roof construction: a folder of tools, a tool started with its how-tools, a toggle.
+      empty = PopupButton, startHowTool = PushButton, toggleTool = CheckButton
     }
 
     /// <summary>
@@ -61,7 +63,9 @@ namespace Brivelin.CyCore.PlugIn {
     public enum ToolStyle {
       Image,
       ImageAndText,
-      Text = ImageAndText
+      Text = ImageAndText,
+      // Name of the roof construction's toolbar button.
+      button = Image
     }
 
     /// <summary>

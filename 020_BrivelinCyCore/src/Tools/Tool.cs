@@ -54,7 +54,9 @@ namespace Brivelin.CyCore.Tools
 			// Names of the roof elements (026 MelvaTix)
 			Return = Done, running = GoOn,
 			// Names of the beams and beam tools (FenviVan).
-			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort
+			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort,
+			// Names of the roof construction's tools.
+			Handled = GoOn, eOk = Done, eNone = GoOn, eCancel = Cancel, eESC = Abort, ERROR = Failed
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -84,7 +86,9 @@ namespace Brivelin.CyCore.Tools
 			// Names of the opening construction tools.
 			HasToBeFirst = Exclusive, Terminator = Exclusive,
 			// Names of the roof elements (026 MelvaTix)
-			Single = Exclusive
+			Single = Exclusive,
+			// Names of the roof construction's tools.
+			Yes = Exclusive, Standard = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>

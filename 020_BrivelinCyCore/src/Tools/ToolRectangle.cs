@@ -27,7 +27,9 @@ namespace Brivelin.CyCore.Tools
         // Names of the constructional parts (walls, openings, ceilings, building tools).
         Building = TwoPoints, Surface = TwoPoints, Rect = TwoPoints,
         // Name of the casement tool, which draws one rectangle after another.
-        Repetitions = TwoPoints
+        Repetitions = TwoPoints,
+        // Name of the roof construction's rectangle tool.
+        TwoPointMode = TwoPoints
       }
 
       #endregion

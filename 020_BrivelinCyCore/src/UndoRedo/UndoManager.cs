@@ -218,7 +218,9 @@ namespace Brivelin.CyCore.UndoRedo
             // Names of the roof elements (026 MelvaTix)
             AddObject = Inserted, CreateRepeated = Inserted, Update = Changed,
             // Names of the beams and beam tools (FenviVan).
-            COMMON = Changed, CREATE = Inserted, ObjectChanged = Changed, Modified = Changed, Edit = Changed, Change = Changed, New = Inserted, Row = Inserted, eFinish = Changed
+            COMMON = Changed, CREATE = Inserted, ObjectChanged = Changed, Modified = Changed, Edit = Changed, Change = Changed, New = Inserted, Row = Inserted, eFinish = Changed,
+            // Names of the roof construction: panels and an imported roof inserted.
+            Undo = Inserted, AddOperation = Inserted
         }
 
         /// <summary>

@@ -56,6 +56,9 @@ namespace Brivelin.CyAEC.Elements
 			frontWallLayoutProps = source.frontWallLayoutProps;
 			leftWallLayoutProps = source.leftWallLayoutProps;
 			rightWallLayoutProps = source.rightWallLayoutProps;
+			FrontWallProps = source.FrontWallProps;
+			LeftWallProps = source.LeftWallProps;
+			RightWallProps = source.RightWallProps;
 		}
 
 		protected BaseDormer(SerializationInfo info, StreamingContext context)
@@ -64,6 +67,9 @@ namespace Brivelin.CyAEC.Elements
 			frontWallLayoutProps = (BaseLayoutProperties)info.GetValue("FrontWallLayoutProps", typeof(BaseLayoutProperties));
 			leftWallLayoutProps = (BaseLayoutProperties)info.GetValue("LeftWallLayoutProps", typeof(BaseLayoutProperties));
 			rightWallLayoutProps = (BaseLayoutProperties)info.GetValue("RightWallLayoutProps", typeof(BaseLayoutProperties));
+			FrontWallProps = (Brivelin.CyAEC.Elements.Wall.BaseWallProperties)info.GetValue("FrontWallProps", typeof(Brivelin.CyAEC.Elements.Wall.BaseWallProperties));
+			LeftWallProps = (Brivelin.CyAEC.Elements.Wall.BaseWallProperties)info.GetValue("LeftWallProps", typeof(Brivelin.CyAEC.Elements.Wall.BaseWallProperties));
+			RightWallProps = (Brivelin.CyAEC.Elements.Wall.BaseWallProperties)info.GetValue("RightWallProps", typeof(Brivelin.CyAEC.Elements.Wall.BaseWallProperties));
 		}
 
 		/// <summary>
@@ -201,6 +207,23 @@ namespace Brivelin.CyAEC.Elements
 			info.AddValue("FrontWallLayoutProps", frontWallLayoutProps);
 			info.AddValue("LeftWallLayoutProps", leftWallLayoutProps);
 			info.AddValue("RightWallLayoutProps", rightWallLayoutProps);
+			info.AddValue("FrontWallProps", FrontWallProps);
+			info.AddValue("LeftWallProps", LeftWallProps);
+			info.AddValue("RightWallProps", RightWallProps);
 		}
+
+		#region The properties of the dormer's walls (the dormer wall page)
+
+		/// <summary>
+		/// The properties of the wall under the dormer's front, left and right section (null
+		/// before the dormer made its walls: the page then takes the defaults).
+		/// </summary>
+		public Brivelin.CyAEC.Elements.Wall.BaseWallProperties FrontWallProps { get; set; }
+
+		public Brivelin.CyAEC.Elements.Wall.BaseWallProperties LeftWallProps { get; set; }
+
+		public Brivelin.CyAEC.Elements.Wall.BaseWallProperties RightWallProps { get; set; }
+
+		#endregion
 	}
 }

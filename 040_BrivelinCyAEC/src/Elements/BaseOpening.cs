@@ -131,8 +131,15 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public double RefNormalRotationXY
 		{
-			get { return 0.0; }
+			get { return refNormalRotationXY; }
+			set { refNormalRotationXY = value; }
 		}
+
+		/// <summary>
+		/// Tilt about x of an opening laid on a sloped face (a roof window, a roof panel), set by
+		/// its tool from the face; zero (upright) for openings in walls.
+		/// </summary>
+		private double refNormalRotationXY;
 
 		/// <summary>
 		/// Distance of the opening's middle from the wall's start, along the axis.

@@ -139,5 +139,19 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The dialog's preview shows the section being edited with the materials as they now
+		/// stand: the roof's visualization materials are taken anew and its 3D shape is built
+		/// again on the next draw.
+		/// </summary>
+		public void PreviewSetCurrentMaterial(int sectionIndex)
+		{
+			RoofSectionList sections = RoofProps == null ? null : RoofProps.RoofSections;
+			if (sections == null || sectionIndex < 0 || sectionIndex >= sections.Count)
+				return;
+			CloneAndUpdateVisuMaterials();
+			DisposeVisualizationObject(false);
+		}
 	}
 }

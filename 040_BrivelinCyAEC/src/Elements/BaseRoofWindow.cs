@@ -86,5 +86,13 @@ namespace Brivelin.CyAEC.Elements
 		{
 			return new BaseRoofWindow(this);
 		}
+
+		/// <summary>
+		/// The roof window's size, object file, height and reveals.
+		/// </summary>
+		public Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties RoofWindowProps
+		{
+			get { return objectProps.GetTypedObject(typeof(Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties)) as Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties; }
+		}
 	}
 }

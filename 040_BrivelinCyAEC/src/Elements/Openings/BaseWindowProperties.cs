@@ -19,6 +19,14 @@ namespace Brivelin.CyAEC.Elements.Openings
 		{
 		}
 
+		/// <summary>
+		/// The window properties of another element type (a roof window).
+		/// </summary>
+		protected BaseWindowProperties(Type baseObjectType, int subType, double width, double height, double parapetHeight)
+			: base(baseObjectType, subType, width, height, parapetHeight)
+		{
+		}
+
 		public BaseWindowProperties(BaseWindowProperties source)
 			: base(source)
 		{

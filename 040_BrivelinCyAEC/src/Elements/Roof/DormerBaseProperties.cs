@@ -19,6 +19,12 @@ namespace Brivelin.CyAEC.Elements.Roof
 		private Vector2 localPosition = new Vector2();
 		[NonSerialized]
 		private RoofSection parentSection;
+		private bool withWidthTop;
+		private double widthTop = 1.0;
+		private bool cappedWing;
+		private bool eavesBreak;
+		private double sideOverhang;
+		private double prick = 0.5;
 
 		public DormerBaseProperties(eDormerTypes typ, Type baseObjectType)
 			: base(baseObjectType, (int)typ)
@@ -41,6 +47,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			width = source.width;
 			localPosition = new Vector2(source.localPosition);
 			parentSection = source.parentSection;
+			CopyShapeValues(source, this);
 		}
 
 		public DormerBaseProperties(DormerBaseProperties source, eDormerTypes typ, RoofSection parentSection, Vector2 localPosition)
@@ -59,9 +66,15 @@ namespace Brivelin.CyAEC.Elements.Roof
 			dormerType = (eDormerTypes)info.GetInt32("DormerType");
 			localPosition = (Vector2)info.GetValue("LocalPosition", typeof(Vector2));
 			width = info.GetDouble("Width");
+			withWidthTop = info.GetBoolean("WithWidthTop");
+			widthTop = info.GetDouble("WidthTop");
+			cappedWing = info.GetBoolean("CappedWing");
+			eavesBreak = info.GetBoolean("EavesBreak");
+			sideOverhang = info.GetDouble("SideOverhang");
+			prick = info.GetDouble("Prick");
 		}
 
-		public eDormerTypes DormerType
+		public eDormerTypes Typ
 		{
 			get { return dormerType; }
 		}
@@ -179,6 +192,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 				dest.width = width;
 				dest.localPosition = new Vector2(localPosition);
 				dest.parentSection = parentSection;
+				CopyShapeValues(this, dest);
 			}
 		}
 
@@ -193,6 +207,95 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("DormerType", (int)dormerType);
 			info.AddValue("LocalPosition", localPosition);
 			info.AddValue("Width", width);
+			info.AddValue("WithWidthTop", withWidthTop);
+			info.AddValue("WidthTop", widthTop);
+			info.AddValue("CappedWing", cappedWing);
+			info.AddValue("EavesBreak", eavesBreak);
+			info.AddValue("SideOverhang", sideOverhang);
+			info.AddValue("Prick", prick);
 		}
+
+		#region Shape values the dormer pages edit
+
+		private static void CopyShapeValues(DormerBaseProperties source, DormerBaseProperties dest)
+		{
+			dest.withWidthTop = source.withWidthTop;
+			dest.widthTop = source.widthTop;
+			dest.cappedWing = source.cappedWing;
+			dest.eavesBreak = source.eavesBreak;
+			dest.sideOverhang = source.sideOverhang;
+			dest.prick = source.prick;
+		}
+
+		/// <summary>
+		/// True when the dormer's front is narrower at the top than at its eaves (WidthTop).
+		/// </summary>
+		public bool WithWidthTop
+		{
+			get { return withWidthTop; }
+			set { withWidthTop = value; }
+		}
+
+		/// <summary>
+		/// The width of the front at the top, at most Width.
+		/// </summary>
+		public double WidthTop
+		{
+			get { return widthTop; }
+			set { widthTop = value; }
+		}
+
+		/// <summary>
+		/// True when the dormer's wings (its side roofs) are capped at the front.
+		/// </summary>
+		public bool CappedWing
+		{
+			get { return cappedWing; }
+			set { cappedWing = value; }
+		}
+
+		/// <summary>
+		/// True when the parent roof's eaves are broken under the dormer; SideOverhang is then the
+		/// overhang of the broken eaves beside the dormer.
+		/// </summary>
+		public bool EavesBreak
+		{
+			get { return eavesBreak; }
+			set { eavesBreak = value; }
+		}
+
+		public double SideOverhang
+		{
+			get { return sideOverhang; }
+			set { sideOverhang = value; }
+		}
+
+		/// <summary>
+		/// The rise of an arched or eyebrow dormer's arc above its eaves.
+		/// </summary>
+		public double Prick
+		{
+			get { return prick; }
+			set { prick = value; }
+		}
+
+		/// <summary>
+		/// The properties of the roof the dormer stands on (through its parent section), or null
+		/// while the dormer stands on none.
+		/// </summary>
+		public RoofStyleProperties ParentRoofProperties
+		{
+			get
+			{
+				if (parentSection == null)
+					return null;
+				AECRoofElement roof = parentSection.ParentObject as AECRoofElement;
+				if (roof != null)
+					return roof.RoofProps as RoofStyleProperties;
+				return parentSection.ParentObject as RoofStyleProperties;
+			}
+		}
+
+		#endregion
 	}
 }

@@ -294,5 +294,21 @@ namespace Brivelin.CyAEC.Elements.Roof
 			get { return previewObject; }
 			set { previewObject = value; }
 		}
+
+		/// <summary>
+		/// Shows the section clicked in the dialog's preview: the preview's nodes of that section
+		/// turn transparent, the others not.
+		/// </summary>
+		public virtual void SetRoofSectionTransparent(Brivelin.CyVisu.Public.ISceneNode parentNode, RoofSection clickedSection)
+		{
+			if (parentNode == null)
+				return;
+			for (int i = 0; i < parentNode.ChildCount; i++)
+			{
+				Brivelin.CyVisu.Public.ISceneNode child = parentNode.GetChild(i);
+				if (child != null)
+					child.Transparent = clickedSection != null && ReferenceEquals(child.Tag, clickedSection);
+			}
+		}
 	}
 }

@@ -125,22 +125,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
-		/// Shows the section clicked in the dialog's preview: the preview's nodes of that section
-		/// turn transparent, the others not.
-		/// </summary>
-		public virtual void SetRoofSectionTransparent(Brivelin.CyVisu.Public.ISceneNode parentNode, RoofSection clickedSection)
-		{
-			if (parentNode == null)
-				return;
-			for (int i = 0; i < parentNode.ChildCount; i++)
-			{
-				Brivelin.CyVisu.Public.ISceneNode child = parentNode.GetChild(i);
-				if (child != null)
-					child.Transparent = clickedSection != null && ReferenceEquals(child.Tag, clickedSection);
-			}
-		}
-
-		/// <summary>
 		/// Reads the defaults of a new roof: those of its default section.
 		/// </summary>
 		public virtual bool ReadDefaults(CyDialogDefaultsEventArgs eventArgs)

@@ -11,6 +11,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 	{
 		private Guid wallGuid = Guid.Empty;
 		private bool create = true;
+		private eSupportingPoint supportingPointType = eSupportingPoint.Top;
 
 		public SectionWallInfo()
 		{
@@ -22,6 +23,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			{
 				wallGuid = source.wallGuid;
 				create = source.create;
+				supportingPointType = source.supportingPointType;
 			}
 		}
 
@@ -42,5 +44,24 @@ namespace Brivelin.CyAEC.Elements.Roof
 			get { return create; }
 			set { create = value; }
 		}
+
+		/// <summary>
+		/// Where the wall under the section carries it: at the section's eaves on top of the wall
+		/// or at the wall's bottom (the dormer wall page's choice for the front wall).
+		/// </summary>
+		public eSupportingPoint SupportingPointType
+		{
+			get { return supportingPointType; }
+			set { supportingPointType = value; }
+		}
+	}
+
+	/// <summary>
+	/// Where a wall carries the roof section above it.
+	/// </summary>
+	public enum eSupportingPoint
+	{
+		Top,
+		Bottom
 	}
 }

@@ -12,6 +12,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 		eTriangle = 3,
 		eTrapezoidal = 4,
 		eArc = 5,
-		eEyebrow = 6
+		eEyebrow = 6,
+		// Names of the dormer page for the trapezoidal dormers whose front is narrower at the top.
+		TrapezUp = eTrapezoidal,
+		TrapezUp2 = eTrapezoidal
 	}
 }
