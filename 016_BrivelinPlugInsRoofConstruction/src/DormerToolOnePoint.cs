@@ -29,7 +29,7 @@ namespace Brivelin.PlugIns.RoofConstruction
 	/// Two-click tool: the first click picks a roof section and start point, the second sets the
 	/// dormer width along the section's reference edge.
 	/// </summary>
-	internal class DormerToolOnePoint : Brivelin.CyAEC.Elements.Roof.DormerToolBase
+	public class DormerToolOnePoint : Brivelin.CyAEC.Elements.Roof.DormerToolBase
 	{
 		#region Fields
 		private Vector3 point1 = new Vector3();

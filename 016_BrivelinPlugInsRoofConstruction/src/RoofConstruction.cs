@@ -16,6 +16,7 @@ using Brivelin.CyGUI.Base;
 
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
+using CyUtil = Brivelin.PrilaZo;
 
 
 using Brivelin.CyMath;
@@ -1383,7 +1384,7 @@ namespace Brivelin.PlugIns.RoofConstruction
 
 					lTimberListData.RoofCollection.AddRange(lAEC_BaseRoofCollection);
 
-					TimberListWriter lReportWriter = new TimberListWriter(lTimberListData);
+					TimberListReportWriter lReportWriter = new TimberListReportWriter(lTimberListData);
 
 					// The file is written only when the dialog is confirmed.
 					if (lTimberListData.ShowDialog() == DialogResult.OK)

@@ -6,6 +6,7 @@ using Brivelin.CyCore.Tools;
 using FenviVan.MelvaTix.Elements.Roof;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
+using CyUtil = Brivelin.PrilaZo;
 using Brivelin.CyCore;
 
 

@@ -128,7 +128,7 @@ namespace Brivelin.PlugIns.RoofConstruction
 				{
 					Vector3 hitpoint = null;
 					// The section picked here is the one TransferPoint later places the dormer on.
-					this.mCurrentSection = this.PickRoofSection(viewMap, point, out hitpoint);
+					this.mCurrentSection = this.PickRoofSection(viewMap, point, ref hitpoint);
 					this.OnMouseMove(sender, e as MouseEventArgs, viewMap);
 				}
 			}

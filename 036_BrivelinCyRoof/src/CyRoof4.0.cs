@@ -1327,6 +1327,14 @@ namespace Brivelin.CyRoof
         public const int EDGE_RoundSegment = 13;
 
         /// <summary>
+        /// The edge types above by name (TypeID), as the roof pages ask for them.
+        /// </summary>
+        public enum RoofEdgeTypeID
+        {
+            Eaves = EDGE_Eaves, Crease = EDGE_Crease, AUFSCHIEBLING = EDGE_Aufschiebung
+        }
+
+        /// <summary>
         /// A new edge is active and has no neighbour, cross reference or component; the second
         /// constructor also sets the type to EDGE_Nothing.
         /// </summary>

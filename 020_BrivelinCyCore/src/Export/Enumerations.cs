@@ -27,6 +27,8 @@ namespace Brivelin.CyCore.Export
     // names of the roof lists' exports
     Cancelled = UserAborted, UserDialogCancel = UserAborted, CancelledMakingReport = UserAborted,
     InvalidArg = AppError, WrongDataType = AppError, UnknownError = PrintErrorUnKnown,
+    // Names of the roof construction's timber list: no list data, no export file chosen.
+    NoPartList = NoData, NoFile = UserAborted,
   }
 
   public enum ExportMode
@@ -38,7 +40,10 @@ namespace Brivelin.CyCore.Export
     // Names of the room books and the quantity survey for the same mode.
     File = Printer, FileAndView = Printer, Export = Printer,
     // The roof lists' names of that mode.
-    SaveToFile = Printer, ExportToFile = Printer
+    SaveToFile = Printer, ExportToFile = Printer,
+    // The roof construction's timber list written to the export file it holds, without asking
+    // for one.
+    Silent = 2
   }
 
   /// <summary>

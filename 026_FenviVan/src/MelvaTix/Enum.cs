@@ -66,5 +66,13 @@ namespace FenviVan.MelvaTix
 
         // The start wizard tells the roof's listeners that it inserted the roof it built.
         typeBaseCommand_Element_Insert,
+
+        // The roof construction (016) tells the roof's listeners that it inserted a roof (drawn or
+        // imported), as the start wizard does; its section page and roof tool send the roof
+        // extension commands named by their sender string (the projection changed, is the
+        // extension there), as the timber parts do.
+        eAdd = typeBaseCommand_Element_Insert, InsertBaseObject = typeBaseCommand_Element_Insert,
+        TileCornerOrInvalidProjectionChanged = eRoofExCreateRoofStructureTimbers,
+        CheckRoofConsExPlugin = eRoofExCreateRoofStructureTimbers,
     }
 }

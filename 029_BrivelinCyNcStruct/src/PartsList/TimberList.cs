@@ -15,7 +15,8 @@ namespace Brivelin.CyNcStruct.PartsList
 		public double SurfaceValue;
 		/// <summary>The volume of one member.</summary>
 		public double Volume;
-		public int MatID;
+		/// <summary>The member's material (its material id as text), by which lists group members.</summary>
+		public string MatID;
 
 		public NcAttributeCollection Attributes
 		{
@@ -98,7 +99,7 @@ namespace Brivelin.CyNcStruct.PartsList
 			TimberPart part = new TimberPart();
 			part.NodeRef = node;
 			part.NodeRefList.Add(node);
-			part.MatID = node.MaterialID;
+			part.MatID = node.MaterialID.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			part.Size = new Vector3(Size(node, "LX", 0), Size(node, "WY", 1), Size(node, "HZ", 2));
 			if (node.SolidObject != null && node.SolidObject.mCySolid != null)
 			{

@@ -153,5 +153,24 @@ namespace Brivelin.CyAEC.Elements
 			CloneAndUpdateVisuMaterials();
 			DisposeVisualizationObject(false);
 		}
+
+		#region Conversion of read roofs
+
+		public delegate void OnConvertRoofEventHandler(object roof);
+
+		/// <summary>
+		/// Raised for each roof read from a document: the roof construction converts the plain
+		/// roofs of older documents into its roof shapes once the document is loaded.
+		/// </summary>
+		public static event OnConvertRoofEventHandler OnConvertRoof;
+
+		public override void OnDeserializationFinished()
+		{
+			base.OnDeserializationFinished();
+			if (OnConvertRoof != null)
+				OnConvertRoof(this);
+		}
+
+		#endregion
 	}
 }

@@ -461,5 +461,15 @@ namespace Brivelin.CyAEC.Model
 				}
 			}
 		}
+
+		/// <summary>
+		/// The roof is put on the story: its heights are measured from the story's level.
+		/// </summary>
+		public void AddRoof(Brivelin.CyAEC.Elements.Roof.AECRoofElement roof)
+		{
+			if (roof == null)
+				throw new BaseArgumentNullException("roof");
+			roof.ParentStory = this;
+		}
 	}
 }

@@ -95,11 +95,13 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
-		/// The thickness of the roof's construction: the rafters and the cladding on them.
+		/// The thickness of the roof's construction: the rafters and the cladding on them; set, the
+		/// rafters take the height that gives it over the cladding.
 		/// </summary>
 		public double ConstructionThickness
 		{
 			get { return GetWoodDimension(RoofComponentType.Rafter, true) + RoofCladdingThickness; }
+			set { SetWoodDimension(RoofComponentType.Rafter, true, value - RoofCladdingThickness); }
 		}
 
 		private RoofStyleBaseProperties RoofProperties

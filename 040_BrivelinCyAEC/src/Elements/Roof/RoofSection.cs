@@ -56,6 +56,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 					jampPurlProps = (JampSillInfPurlinProperties)entry.Value;
 				else if (entry.Name == "WallInfo")
 					wallInfo = (SectionWallInfo)entry.Value;
+				else if (entry.Name == "SectionType")
+					sectionType = (RoofSectionType)entry.Value;
 			}
 			SetParents();
 		}
@@ -146,6 +148,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			jampSillProps = new JampSillProperties(source.JampSillProps);
 			jampPurlProps = new JampSillInfPurlinProperties(source.JampPurlProps);
 			wallInfo = new SectionWallInfo(source.WallInfo);
+			sectionType = source.sectionType;
 			roofCreases = new RoofCreaseList();
 			foreach (RoofCrease crease in source.roofCreases)
 			{
@@ -190,6 +193,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("JampSillProps", JampSillProps);
 			info.AddValue("JampPurlProps", JampPurlProps);
 			info.AddValue("WallInfo", WallInfo);
+			info.AddValue("SectionType", sectionType);
 		}
 
 		#endregion

@@ -123,22 +123,5 @@ namespace Brivelin.CyAEC.Elements.Roof
 				section.ReferenceEdge.p1 = new Vector3(previous.ReferenceEdge.p2);
 			}
 		}
-
-		/// <summary>
-		/// Reads the defaults of a new roof: those of its default section.
-		/// </summary>
-		public virtual bool ReadDefaults(CyDialogDefaultsEventArgs eventArgs)
-		{
-			if (eventArgs == null || eventArgs.ConfigCategory == null)
-				return false;
-			return DefaultSection.ReadDefaults(eventArgs);
-		}
-
-		public virtual bool WriteDefaults(CyDialogDefaultsEventArgs eventArgs)
-		{
-			if (eventArgs == null || eventArgs.ConfigCategory == null)
-				return false;
-			return DefaultSection.WriteDefaults(eventArgs);
-		}
 	}
 }
