@@ -282,7 +282,9 @@ namespace Brivelin.CyCore
         Translations = Move, Resize = Transform, AppliedData = AssignProperties, DataModified = AssignProperties, VisuMaterials = AssignProperties,
         PhysicalMaterials = AssignProperties, Style = AssignProperties, Geometry = Transform, GeometryIntern = Transform,
         // Names of the RoofConsEx plug-in (007 DortaRo)
-        MoveObject = Move, RotateXObject = RotateX, RotateYObject = RotateY, RotateZObject = RotateZ, ScaleXObject = Transform, ScaleYObject = Transform, ScaleZObject = Transform, ChangeGeometry = Transform, SCALE = Transform, MIRROR = MirrorByAxis | MirrorByPlane, ROTATE = RotateX | RotateY | RotateZ, PLACE = Move, ATTACH = Move
+        MoveObject = Move, RotateXObject = RotateX, RotateYObject = RotateY, RotateZObject = RotateZ, ScaleXObject = Transform, ScaleYObject = Transform, ScaleZObject = Transform, ChangeGeometry = Transform, SCALE = Transform, MIRROR = MirrorByAxis | MirrorByPlane, ROTATE = RotateX | RotateY | RotateZ, PLACE = Move, ATTACH = Move,
+        // Name of the roof window tool.
+        Position = Move
     }
 
     /// <summary>
@@ -387,7 +389,10 @@ namespace Brivelin.CyCore
         // Names of the beams and beam tools (FenviVan).
         selectionCounter = WaitCursor, Insert = WaitCursor, SetCursorStyle0 = WaitCursor,
         // Names of the RoofConsEx plug-in (007 DortaRo)
-        DisableButNotRedraw = WaitCursor, UpDateScreen = WaitCursor, DrawBackGround = WaitCursor, DrawGeometry = WaitCursor, Flush = WaitCursor, SDL_2 = WaitCursor, TManPerspective = WaitCursor, overView = WaitCursor
+        DisableButNotRedraw = WaitCursor, UpDateScreen = WaitCursor, DrawBackGround = WaitCursor, DrawGeometry = WaitCursor, Flush = WaitCursor, SDL_2 = WaitCursor, TManPerspective = WaitCursor, overView = WaitCursor,
+        // Names of the roof construction's tools.
+        Cursor = WaitCursor, DetectorState = WaitCursor, HandleWindows = WaitCursor, BaseCommands = WaitCursor, Roof = WaitCursor,
+        FinalResize = WaitCursor
     }
 
     /// <summary>

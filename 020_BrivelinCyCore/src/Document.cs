@@ -61,7 +61,9 @@ namespace Brivelin.CyCore
 			// Names of the beams and beam tools (FenviVan).
 			Enable = CreateItem, Create = CreateItem, eAdd = CreateItem,
 			// Names of the RoofConsEx plug-in (007 DortaRo)
-			undoAndRedo = CreateItem, UndoWithRedoGroup = CreateItem
+			undoAndRedo = CreateItem, UndoWithRedoGroup = CreateItem,
+			// Name of the roof construction's panel matrix: the items join the entry the tool opened.
+			UndoIgnoreAdd = CreateItem
 };
 		#endregion
 

@@ -492,7 +492,10 @@ namespace Brivelin.CyCore
         // Names of the beams and beam tools (FenviVan).
         None = DrawCursor, InteractiveDrawing = DrawCursor,
         // Names of the RoofConsEx plug-in (007 DortaRo)
-        Replace = ReplaceCursor, cursorMoved = ReplaceCursor, EntireDocument = RedrawAllObjects, normalUpdate = InvalidateView
+        Replace = ReplaceCursor, cursorMoved = ReplaceCursor, EntireDocument = RedrawAllObjects, normalUpdate = InvalidateView,
+        // Names of the roof construction's tools: the cursor cleared, the view drawn anew, all objects drawn.
+        Clear = ClearCursor, Damage = InvalidateView, eAllRedrawn = RedrawAllObjects, eNone = DrawCursor,
+        LowPriority = ClearCursor, normalPriority = DrawCursor
     }
 
     /// <summary>

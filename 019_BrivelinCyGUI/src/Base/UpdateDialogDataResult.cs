@@ -116,6 +116,12 @@ namespace Brivelin.CyGUI.Base
         DataLoaded = DialogUpdated, FromPage = DialogUpdated, RefreshDialogData = DialogUpdated, PartialChange = DialogUpdated,
         DATA_CHANGED = DialogUpdated,
         DataSaved = DataValidated, FormToSet = DataValidated, UpdatePage = DataValidated, INPUTDATA_UPDATED = DataValidated,
-        Data3D = DataValidated, RefreshVisu = DataValidated
+        Data3D = DataValidated, RefreshVisu = DataValidated,
+        // Names of the dormer, roof window, solar panel and roof pages (016 RoofConstruction).
+        FromBase = DialogUpdated, ToBase = DataValidated, GuiUpdated = DialogUpdated, DataInController = DialogUpdated,
+        eUsingDialogDataUpdated = DialogUpdated, eDataUpdated = DataValidated, GetFormData = DataValidated,
+        ValidUpdate = DataValidated, RefreshGuiData = DataValidated, eStay = NoOperation, OtherUpdatingThreadExists = NoOperation,
+        ePageChangeFailed = DataTypeInvalid, ParameterIsNull = DataTypeInvalid, NoDataOrInvalidType = DataTypeInvalid,
+        Reject = DataTypeInvalid
     }
 }

@@ -39,6 +39,8 @@ namespace Brivelin.CyGUI.Controls
         // Name of the quantities' settings page.
         UNITLength = Length,
         // Names of the RoofConsEx plug-in (007 DortaRo)
-        PositiveValue = Length
+        PositiveValue = Length,
+        // Names of the roof window and solar panel pages.
+        eLength = Length, eAngle = Angle, Size = Length
     }
 }

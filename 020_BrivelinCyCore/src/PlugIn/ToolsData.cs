@@ -47,7 +47,9 @@ namespace Brivelin.CyCore.PlugIn {
       // that acts at once; both are push buttons.
       HasHowTools = PushButton, ActOnly = PushButton,
       // Name of the RoofConsEx plug-in (007): a tool switched on and off.
-      Option = CheckButton
+      Option = CheckButton,
+      // Names of the roof construction: a folder of tools, a tool started with its how-tools, a toggle.
+      empty = PopupButton, startHowTool = PushButton, toggleTool = CheckButton
     }
 
     /// <summary>
@@ -65,7 +67,9 @@ namespace Brivelin.CyCore.PlugIn {
       ImageAndText,
       Text = ImageAndText,
       // Names of the RoofConsEx plug-in (007 DortaRo)
-      Default = Image
+      Default = Image,
+      // Name of the roof construction's toolbar button.
+      button = Image
     }
 
     /// <summary>

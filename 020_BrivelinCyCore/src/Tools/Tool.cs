@@ -56,7 +56,9 @@ namespace Brivelin.CyCore.Tools
 			// Names of the beams and beam tools (FenviVan).
 			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort,
 			// Names of the RoofConsEx tools (007): a step that changes nothing goes on, a tool that hands itself or its choice down answers Object, one whose work is done ends.
-			unknown = GoOn, inProgress = GoOn, noResult = GoOn, notFinished = GoOn, toolChanged = Object, leaveObject = Object, chooseFree = Object, chooseSingle = Done, finished = Done, ExitTool = Done, notFound = Failed, USER_TERMINATED = Abort, CancelDispose = Cancel
+			unknown = GoOn, inProgress = GoOn, noResult = GoOn, notFinished = GoOn, toolChanged = Object, leaveObject = Object, chooseFree = Object, chooseSingle = Done, finished = Done, ExitTool = Done, notFound = Failed, USER_TERMINATED = Abort, CancelDispose = Cancel,
+			// Names of the roof construction's tools.
+			Handled = GoOn, eOk = Done, eNone = GoOn, eCancel = Cancel, eESC = Abort, ERROR = Failed
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
@@ -88,7 +90,9 @@ namespace Brivelin.CyCore.Tools
 			// Names of the roof elements (026 MelvaTix)
 			Single = Exclusive,
 			// Names of the RoofConsEx plug-in (007 DortaRo)
-			exclusive = Exclusive, first = Exclusive, oneToolTransaction = Exclusive, none = None, NONE = None
+			exclusive = Exclusive, first = Exclusive, oneToolTransaction = Exclusive, none = None, NONE = None,
+			// Names of the roof construction's tools.
+			Yes = Exclusive, Standard = Exclusive
 		}
 
 		/// <summary>Behaviour switches of a tool.</summary>

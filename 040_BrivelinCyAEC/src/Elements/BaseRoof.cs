@@ -139,5 +139,38 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The dialog's preview shows the section being edited with the materials as they now
+		/// stand: the roof's visualization materials are taken anew and its 3D shape is built
+		/// again on the next draw.
+		/// </summary>
+		public void PreviewSetCurrentMaterial(int sectionIndex)
+		{
+			RoofSectionList sections = RoofProps == null ? null : RoofProps.RoofSections;
+			if (sections == null || sectionIndex < 0 || sectionIndex >= sections.Count)
+				return;
+			CloneAndUpdateVisuMaterials();
+			DisposeVisualizationObject(false);
+		}
+
+		#region Conversion of read roofs
+
+		public delegate void OnConvertRoofEventHandler(object roof);
+
+		/// <summary>
+		/// Raised for each roof read from a document: the roof construction converts the plain
+		/// roofs of older documents into its roof shapes once the document is loaded.
+		/// </summary>
+		public static event OnConvertRoofEventHandler OnConvertRoof;
+
+		public override void OnDeserializationFinished()
+		{
+			base.OnDeserializationFinished();
+			if (OnConvertRoof != null)
+				OnConvertRoof(this);
+		}
+
+		#endregion
 	}
 }

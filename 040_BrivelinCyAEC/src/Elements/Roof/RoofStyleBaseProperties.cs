@@ -294,5 +294,50 @@ namespace Brivelin.CyAEC.Elements.Roof
 			get { return previewObject; }
 			set { previewObject = value; }
 		}
+
+		/// <summary>
+		/// Shows the section clicked in the dialog's preview: the preview's nodes of that section
+		/// turn transparent, the others not.
+		/// </summary>
+		public virtual void SetRoofSectionTransparent(Brivelin.CyVisu.Public.ISceneNode parentNode, RoofSection clickedSection)
+		{
+			if (parentNode == null)
+				return;
+			for (int i = 0; i < parentNode.ChildCount; i++)
+			{
+				Brivelin.CyVisu.Public.ISceneNode child = parentNode.GetChild(i);
+				if (child != null)
+					child.Transparent = clickedSection != null && ReferenceEquals(child.Tag, clickedSection);
+			}
+		}
+
+		/// <summary>
+		/// The surfaces the roof kernel computed for the roof these properties belong to; empty
+		/// while they belong to none.
+		/// </summary>
+		public Brivelin.CyMath.Collections.Poly3List GetSurfaces()
+		{
+			AECRoofElement roof = Parent as AECRoofElement;
+			if (roof == null && RoofSections.Count > 0)
+				roof = RoofSections[0].ParentObject as AECRoofElement;
+			return roof == null ? new Brivelin.CyMath.Collections.Poly3List() : roof.GetRoofPolygons();
+		}
+
+		/// <summary>
+		/// Reads the defaults of a new roof: those of its default section.
+		/// </summary>
+		public virtual bool ReadDefaults(CyDialogDefaultsEventArgs eventArgs)
+		{
+			if (eventArgs == null || eventArgs.ConfigCategory == null)
+				return false;
+			return DefaultSection.ReadDefaults(eventArgs);
+		}
+
+		public virtual bool WriteDefaults(CyDialogDefaultsEventArgs eventArgs)
+		{
+			if (eventArgs == null || eventArgs.ConfigCategory == null)
+				return false;
+			return DefaultSection.WriteDefaults(eventArgs);
+		}
 	}
 }
