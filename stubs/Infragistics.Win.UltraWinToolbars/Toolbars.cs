@@ -685,6 +685,13 @@ namespace Infragistics.Win.UltraWinToolbars
                 strip.ImageScalingSize = ImageSizeSmall;
                 strip.Dock = tb.DockedPosition == DockedPosition.Bottom ? DockStyle.Bottom : tb.DockedPosition == DockedPosition.Left ? DockStyle.Left : tb.DockedPosition == DockedPosition.Right ? DockStyle.Right : DockStyle.Top;
                 if (strip.Dock == DockStyle.Left || strip.Dock == DockStyle.Right) strip.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+                // Mono hands a split button the strip's coordinates and so opens only the first item's
+                // drop-down from its arrow: the strip opens the drop-down of the arrow pressed.
+                strip.MouseDown += (s, e) =>
+                {
+                    if (strip.GetItemAt(e.Location) is ToolStripSplitButton split && !split.DropDownButtonPressed
+                        && e.X >= split.Bounds.Right - split.DropDownButtonWidth - 2) split.ShowDropDown();
+                };
                 foreach (ToolBase t in tb.Tools)
                 {
                     if (t.InstanceProps.IsFirstInGroup && strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
