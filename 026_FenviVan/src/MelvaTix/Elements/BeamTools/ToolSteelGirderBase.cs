@@ -129,13 +129,13 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
             try
             {
                 this.P2 = new Vector3(this.targetPoint);
-                this.sGirderProps.AxisPosture = eAxisPosture.eHorizontal;
+                sGirderProps.AxisPosture = eAxisPosture.eHorizontal;
                 Line3 line3 = new Line3(this.P1, this.P2);
 
                 Matrix34 beamMatrix = this.GetBeamMatrix(line3);
 
                 // The dialog edits a clone, so cancelling leaves the shared defaults unchanged.
-                BaseSteelGirderProperties mClonedProps = this.sGirderProps.Clone() as BaseSteelGirderProperties;
+                BaseSteelGirderProperties mClonedProps = sGirderProps.Clone() as BaseSteelGirderProperties;
                 mClonedProps.AxisPosture = eAxisPosture.eHorizontal;
                 BaseSteelGirder mPurlin = new BaseSteelGirder(base.Document, beamMatrix, AxisLength, mClonedProps);
 

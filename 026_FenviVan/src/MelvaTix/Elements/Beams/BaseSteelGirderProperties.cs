@@ -17,6 +17,7 @@
 
 
   using FenviVan.MelvaTix.Elements.Common;
+  using ResourceHelper = Brivelin.CyAEC.ResourceHelper;
 
   /// <summary>
   /// Base class to instantiate dialog pages for parameters of steel girder. 

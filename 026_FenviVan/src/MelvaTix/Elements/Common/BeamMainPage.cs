@@ -57,7 +57,7 @@ private int crossSectionPosition = - 1;
 /// </summary>
 private Vector3[] crossSectionCenterMovements = new Vector3[9];
 /// <summary>
-/// With preInitialize, only the size and text are read from resources. InitializePage then runs in
+/// With preInitialize, only the size and text are read from resources. InitializeComponent then runs in
 /// PostInitialize.
 /// </summary>
 public BeamMainPage(bool preInitialize)
@@ -71,7 +71,7 @@ this.preInitText = resources.GetString("$this.Text");
 }
 else
 {
-this.InitializePage();
+this.InitializeComponent();
 }
 }
 protected override void Dispose(bool disposing)
@@ -739,7 +739,7 @@ this.ResumeLayout(false);
 public override void PostInitialize()
 {
 base.PostInitialize();
-this.InitializePage();
+this.InitializeComponent();
 }
 private void BeamMainPage_Load(object sender, EventArgs e)
 {

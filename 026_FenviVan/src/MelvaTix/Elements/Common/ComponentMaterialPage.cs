@@ -36,7 +36,7 @@ namespace FenviVan.MelvaTix.Elements.Common
             }
             else
             {
-                this.InitializeControls();
+                this.InitializeComponent();
             }
         }
 
@@ -196,7 +196,7 @@ namespace FenviVan.MelvaTix.Elements.Common
         {
             base.PostInitialize();
             // Controls skipped by the preInitialize constructor are created here.
-            this.InitializeControls();
+            this.InitializeComponent();
         }
 
 

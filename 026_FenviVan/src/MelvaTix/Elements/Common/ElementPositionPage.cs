@@ -134,7 +134,7 @@ namespace FenviVan.MelvaTix.Elements.Common
             }
             else
             {
-                InitializePage();
+                InitializeComponent();
             }
         }
 

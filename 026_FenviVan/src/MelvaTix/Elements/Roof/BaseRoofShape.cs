@@ -1055,7 +1055,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 }
 
                 // Called once, after every section and its default crease exist.
-                _TheRoofShapeProperty.SecondLayerDropDownStruct_ClearTable();
+                _TheRoofShapeProperty.ClearBuffer();
             }
             catch (Exception e)
             {

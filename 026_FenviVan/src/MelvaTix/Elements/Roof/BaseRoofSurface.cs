@@ -26,7 +26,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
     #region BaseRoofSurface
     [Serializable]
-    public class BaseRoofSurface : AECRoofSurface, IAECTreeElement, ISerializable, ICustomTaskProvider
+    public partial class BaseRoofSurface : AECRoofSurface, IAECTreeElement, ISerializable, ICustomTaskProvider
     {
         #region Private data members
 

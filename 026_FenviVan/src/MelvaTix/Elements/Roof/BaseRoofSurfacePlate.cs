@@ -268,7 +268,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 // The roof plane is taken from the crease frame: its origin, and its local Z
                 // turned into world space.
                 PlanePN planeRoof = new PlanePN(mat.Origin, mat.MultNormalNotNormalize(new Vector3(0, 0, 1)));
-                Poly2 listSource = RoofSurfaceListData.GetResultPolygon(mCyRoofSurface);
+                Poly2 listSource = RoofSurfaceListData.ConvertToPoly2(mCyRoofSurface);
 
                 PlanePN planeCut = planeRoof;
                 // A rung may be tilted away from the crease plane, so its own normal is used when
@@ -330,7 +330,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                                 foreach (Poly3 hole in mCyRoofSurface.Holes)
                                 {
                                     CyRoofSurface cySurfaceHole = (CyRoofSurface)hole;
-                                    Poly2 holeSource = RoofSurfaceListData.GetResultPolygon(cySurfaceHole);
+                                    Poly2 holeSource = RoofSurfaceListData.ConvertToPoly2(cySurfaceHole);
                                     if (holeSource != null && holeSource.Points.Count > 2)
                                     {
                                         roofSurfaceListData.Add(holeSource);
