@@ -11,9 +11,7 @@ using Brivelin.CyMath.Collections ;
 
 using Brivelin.CyCore ;
 using Brivelin.CyCore.Collections ;
-using Brivelin.CyCore.Visu ;
 
-using Brivelin.Nature.Roof ;
 
 namespace FenviVan.MelvaTix.SteelWork
 {

@@ -36,7 +36,7 @@ using Application = Brivelin.CyCore.Application;
 namespace FenviVan.MelvaTix.Elements.FlatRoof
 {
     [Serializable]
-    public class FlatRoofWindZoneElement : BaseRoofSurface, IAECTreeElement, ISerializable, ICloneable
+    public partial class FlatRoofWindZoneElement : BaseRoofSurface, IAECTreeElement, ISerializable, ICloneable
     {
         public enum eAreaType
         {

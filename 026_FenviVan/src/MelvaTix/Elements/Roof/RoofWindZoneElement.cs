@@ -29,7 +29,7 @@ using Brivelin.CySolid;
 namespace FenviVan.MelvaTix.Elements.Roof
 {
     [Serializable]
-    public class RoofWindZoneElement : BaseRoofSurface
+    public partial class RoofWindZoneElement : BaseRoofSurface
     {
         /// <summary>
         /// Type de zone
