@@ -395,5 +395,23 @@ namespace Brivelin.CyGUI.Sketches
             a.adjustDistance = adjustDistance;
         }
         #endregion Methods
+
+        /// <summary>
+        /// Where the label stands along the dimension line.
+        /// </summary>
+        public enum TextPosition
+        {
+            /// <summary>In the middle of the line, as Draw places it.</summary>
+            Middle
+        }
+
+        /// <summary>
+        /// A dimension drawn on the line itself (the caller has already offset the line), with the
+        /// label at the given position.
+        /// </summary>
+        public SketchMeasureLength(ISketchDynamic parentSketch, Line2 line2, TextPosition textPosition)
+            : this(parentSketch, line2, 0)
+        {
+        }
     }
 }

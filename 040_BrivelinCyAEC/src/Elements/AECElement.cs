@@ -604,5 +604,14 @@ namespace Brivelin.CyAEC.Elements
 		{
 			return false;
 		}
+
+		/// <summary>
+		/// CloneWithChildren with each clone given a new Guid (a copy that goes beside the
+		/// original).
+		/// </summary>
+		public AECElement CloneWithChildren(TypeList types, bool recursive, Type recursiveStop)
+		{
+			return CloneWithChildren(types, recursive, recursiveStop, true);
+		}
 	}
 }

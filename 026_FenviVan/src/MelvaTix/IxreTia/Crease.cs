@@ -26,7 +26,7 @@ namespace FenviVan.MelvaTix.IxreTia
 {
 	[Serializable]
 	[ClassVersionAttribute(100)]
-	public class Crease : RoofCrease
+	public partial class Crease : RoofCrease
 	{
 		#region members
 		private const int mLayout = 100;

@@ -22,7 +22,7 @@ namespace FenviVan.MelvaTix.IxreTia
     /// the cap is rebuilt by Init or by the EavesCapCrease getter.
     /// </summary>
     [Serializable()]
-    public class Section : RoofSection
+    public partial class Section : RoofSection
     {
         private Guid baseObjectReference = Guid.Empty;
         private EavesCap cap;

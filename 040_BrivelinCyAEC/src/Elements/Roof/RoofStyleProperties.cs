@@ -156,5 +156,13 @@ namespace Brivelin.CyAEC.Elements.Roof
 				return false;
 			return DefaultSection.WriteDefaults(eventArgs);
 		}
+
+		/// <summary>
+		/// The properties of a plain roof (BaseRoof).
+		/// </summary>
+		public RoofStyleProperties()
+			: this(typeof(BaseRoof))
+		{
+		}
 	}
 }

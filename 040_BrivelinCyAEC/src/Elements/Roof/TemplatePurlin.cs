@@ -31,6 +31,33 @@ namespace Brivelin.CyAEC.Elements.Roof
 	}
 
 	/// <summary>
+	/// Where a plumb purlin at the end of a crease (the ridge purlin) sits.
+	/// </summary>
+	public enum ePurlinAlignment
+	{
+		/// <summary>The purlin fits under the rafters of both slopes.</summary>
+		eStandard = 0,
+		/// <summary>The purlin's middle lies under the end of the crease.</summary>
+		eCenter = 1,
+		/// <summary>Name of the statics for the centred purlin.</summary>
+		CENTER = eCenter,
+	}
+
+	/// <summary>
+	/// On which side of the rafters a purlin lies in the section view of a roof side pair: that
+	/// decides whether the rafters or the purlin are drawn on top.
+	/// </summary>
+	public enum ePurlinBurrType
+	{
+		/// <summary>The purlin lies in front of the rafters.</summary>
+		eRight = 0,
+		/// <summary>The purlin lies behind the rafters.</summary>
+		eLeft = 1,
+		/// <summary>The (ridge) purlin lies behind the rafters of both sides.</summary>
+		eBoth = 2,
+	}
+
+	/// <summary>
 	/// The template of a purlin of a roof section (the inferior purlin at the eaves side, the ridge
 	/// purlin): its cross section, its support height and its horizontal distance from the section's
 	/// reference edge. The timber parts build the purlin beams from it.
@@ -46,6 +73,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		private double angleX;
 		private bool toCreate;
 		private ePurlinLocationType locationType = ePurlinLocationType.eAtPlumbDistance;
+		private ePurlinAlignment alignment = ePurlinAlignment.eStandard;
+		private ePurlinBurrType burrType = ePurlinBurrType.eRight;
 		[NonSerialized]
 		private RoofCrease parentCrease;
 		[NonSerialized]
@@ -70,6 +99,13 @@ namespace Brivelin.CyAEC.Elements.Roof
 			angleX = info.GetDouble("AngleX");
 			toCreate = info.GetBoolean("ToCreate");
 			locationType = (ePurlinLocationType)info.GetInt32("LocationType");
+			foreach (SerializationEntry entry in info)
+			{
+				if (entry.Name == "Alignment")
+					alignment = (ePurlinAlignment)(int)entry.Value;
+				else if (entry.Name == "BurrType")
+					burrType = (ePurlinBurrType)(int)entry.Value;
+			}
 		}
 
 		public string Name
@@ -138,6 +174,18 @@ namespace Brivelin.CyAEC.Elements.Roof
 			set { locationType = value; }
 		}
 
+		public ePurlinAlignment Alignment
+		{
+			get { return alignment; }
+			set { alignment = value; }
+		}
+
+		public ePurlinBurrType BurrType
+		{
+			get { return burrType; }
+			set { burrType = value; }
+		}
+
 		public RoofCrease ParentCrease
 		{
 			get { return parentCrease; }
@@ -160,6 +208,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			angleX = source.angleX;
 			toCreate = source.toCreate;
 			locationType = source.locationType;
+			alignment = source.alignment;
+			burrType = source.burrType;
 		}
 
 		public virtual object Clone()
@@ -177,6 +227,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("AngleX", angleX);
 			info.AddValue("ToCreate", toCreate);
 			info.AddValue("LocationType", (int)locationType);
+			info.AddValue("Alignment", (int)alignment);
+			info.AddValue("BurrType", (int)burrType);
 		}
 	}
 

@@ -427,7 +427,7 @@ namespace FenviVan.MelvaTix.Elements.Common
                 RoofSectionProperties props = new RoofSectionProperties(typeof(BaseRoofSection), new Line3(), 0);
                 BaseRoofSection roofSection = new BaseRoofSection(_cDocument, props);
 
-                Section refCalcedSection = null;
+                Crease refCalcedSection = null;
                 foreach (XmlNode xmlnode in section.ChildNodes)
                 {
                     if (xmlnode.NodeType == XmlNodeType.Element

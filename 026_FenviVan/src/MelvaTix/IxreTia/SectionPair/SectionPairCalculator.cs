@@ -523,7 +523,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                             Poly2 mask = null;
                             aushan = sparr.Purlins[tieP.PurlinIndex];
                             Poly2 purlinPoly = sparr.GetPurlinPoly(aushan, sparr, false);
-                            PairMath.MirroringHor(sparr.ParentSection.Mirroring, sparr.ParentSection.MirrorPosition, purlinPoly);
+                            PairMath.MirroringHor((sparr.ParentSection as Section).Mirroring, (sparr.ParentSection as Section).MirrorPosition, purlinPoly);
                             poly2Ex = new Poly2Ex(purlinPoly);
                             poly2Ex2 = new Poly2Ex(Poly2Clipper.Clip(Poly2Clipper.OperationType.eIntersection, new Poly2Ex(poly), new Poly2Ex(poly2Ex)));
                             mask = new Poly2(poly2Ex2.Contours[0]);
@@ -536,7 +536,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                                     aushan2 = section.OppoSection.RoofCreases[oppositeCreaseIndex].Purlins[oppositePurlinIndex];
                                     Crease cr = section.OppoSection.RoofCreases[oppositeCreaseIndex] as Crease;
                                     Poly2 poly3 = cr.GetPurlinPoly(aushan2, cr, false);
-                                    PairMath.MirroringHor(cr.ParentSection.Mirroring, cr.ParentSection.MirrorPosition, poly3);
+                                    PairMath.MirroringHor((cr.ParentSection as Section).Mirroring, (cr.ParentSection as Section).MirrorPosition, poly3);
                                     poly2Ex = new Poly2Ex(poly3);
                                     poly2Ex2 = new Poly2Ex(Poly2Clipper.Clip(Poly2Clipper.OperationType.eIntersection, new Poly2Ex(mask), new Poly2Ex(poly2Ex)));
                                     mask = poly2Ex2.Contours[0];

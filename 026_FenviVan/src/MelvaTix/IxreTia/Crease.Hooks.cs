@@ -1,0 +1,106 @@
+using System;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo3D;
+using Brivelin.CyNcStruct.Lib3D;
+using Brivelin.CyRoof;
+using FenviVan.MelvaTix.Elements.Roof;
+
+namespace FenviVan.MelvaTix.IxreTia
+{
+	/// <summary>
+	/// The crease's part in the trimmers of roof windows and chimneys: the room the trimmers take
+	/// beside an opening, the holes moved up to the rafters beside them, and the rafter axes kept
+	/// for the tie pieces.
+	/// </summary>
+	public partial class Crease
+	{
+		[NonSerialized]
+		private RayXYZArray mRafterAxisField;
+
+		/// <summary>
+		/// The rafter axes laid on the crease, kept for the tie pieces laid between them.
+		/// </summary>
+		public RayXYZArray RafterAxisField
+		{
+			get
+			{
+				return mRafterAxisField;
+			}
+			set
+			{
+				mRafterAxisField = value;
+			}
+		}
+
+		/// <summary>
+		/// Adds the room the trimmer joists take beside the window's opening beyond their width:
+		/// a trimmer stands plumb across the slope, so below the opening its height takes
+		/// trimmerHeight * sin(pitch) of the roof plane (as for a chimney's hole); above and at the
+		/// sides, where the rafters run, it takes nothing more.
+		/// </summary>
+		private void GetTrimmerSpaces(BaseRoofWindow win, double trimmerHeight, ref double spaceLeft, ref double spaceRight, ref double spaceTop, ref double spaceBottom)
+		{
+			RoofCrease crease = win.ParentRoofCrease != null ? win.ParentRoofCrease : this;
+			spaceBottom += trimmerHeight * Util.Sin(crease.Pitch);
+		}
+
+		/// <summary>
+		/// Moves the holes of the roof windows and chimneys in the surfaces up to the faces of the
+		/// rafters beside them: each hole is taken into the frame of the rafter axes (toLocal),
+		/// moved there and brought back.
+		/// </summary>
+		public void ReplacementHoleMoveCoordinatesNearRafters(Matrix34 toLocal, Poly3List surfaces, RayXYZArray locAxisRays)
+		{
+			Matrix4 toAxes = new Matrix4(toLocal);
+			Matrix4 fromAxes = new Matrix4(Matrix34.Invert(toLocal));
+			foreach (Poly3 poly in surfaces)
+			{
+				CyRoofSurface surface = poly as CyRoofSurface;
+				if (surface == null || surface.Holes == null)
+				{
+					continue;
+				}
+				foreach (Poly3 hole in surface.Holes)
+				{
+					CyRoofSurface holeSurface = hole as CyRoofSurface;
+					if (holeSurface == null || !(holeSurface.Tag is BaseRoofWindow || holeSurface.Tag is ReplacementHoleTag))
+					{
+						continue;
+					}
+					holeSurface.Transform(toAxes);
+					ReplacementHoleMoveCoordinatesNearRafter(holeSurface, locAxisRays);
+					holeSurface.Transform(fromAxes);
+				}
+			}
+		}
+
+		/// <summary>
+		/// True when a rafter of the axes (those along the slope, in the crease's frame) runs
+		/// through the hole, so that it must be cut and trimmed around it.
+		/// </summary>
+		public bool GetReplacementSegWithRafter(CyRoofSurface holeSurface, RayXYZArray locAxisRays)
+		{
+			Poly3 localHole = new Poly3(holeSurface);
+			localHole.Transform(new Matrix4(Matrix34.Invert(GetMatrix())));
+			BBox3 box = localHole.GetBBox();
+			double halfWidth = 0.5 * Rafter.Width;
+			foreach (RayXYZ ray in locAxisRays.Rays)
+			{
+				if (Math.Abs(ray.Dir.x) > 0.0001)
+				{
+					continue;
+				}
+				double yMin = Math.Min(ray.Org.y, ray.Org.y + ray.Dir.y);
+				double yMax = Math.Max(ray.Org.y, ray.Org.y + ray.Dir.y);
+				if (ray.Org.x + halfWidth > box.min.x && ray.Org.x - halfWidth < box.max.x && yMax > box.min.y && yMin < box.max.y)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+	}
+}
