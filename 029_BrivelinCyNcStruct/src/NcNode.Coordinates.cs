@@ -1,4 +1,6 @@
 using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo2D;
 
 namespace Brivelin.CyNcStruct
 {
@@ -43,6 +45,47 @@ namespace Brivelin.CyNcStruct
       double width, double height, double rotX, int materialID)
     {
       return CreateBeamNode(withSolid, name, axis.Org, axis.End, posture, width, height, rotX, materialID);
+    }
+
+    /// <summary>
+    /// Adds a beam along <paramref name="axis"/> with no turn about its axis; see the overload with rotX.
+    /// </summary>
+    public NcNode CreateBeamNode(bool withSolid, string name, Lib3D.RayXYZ axis, eAxisPosture posture,
+      double width, double height, int materialID)
+    {
+      return CreateBeamNode(withSolid, name, axis, posture, width, height, 0.0, materialID);
+    }
+
+    /// <summary>
+    /// Adds a beam of the rectangular section <paramref name="width"/> x <paramref name="height"/>
+    /// around the points <paramref name="axisPoints"/> (its axis at the centre of the section).
+    /// </summary>
+    public NcNode CreateBeamNode(bool withSolid, string name, Matrix34 globalMatrix, double axisLen,
+      Vector3List axisPoints, double width, double height, int materialID)
+    {
+      return CreateBeamNode(withSolid, name, globalMatrix, axisLen, axisPoints, eAxisPosture.eCenter, width, height, materialID, true);
+    }
+
+    /// <summary>
+    /// Adds a beam of the rectangular section <paramref name="width"/> x <paramref name="height"/>
+    /// that lies to its axis as <paramref name="posture"/> says: drawn along
+    /// <paramref name="axisPoints"/> (world points) with <paramref name="alongPoints"/>, else a
+    /// straight brick of the length <paramref name="axisLen"/> placed by <paramref name="globalMatrix"/>.
+    /// </summary>
+    public NcNode CreateBeamNode(bool withSolid, string name, Matrix34 globalMatrix, double axisLen,
+      Vector3List axisPoints, eAxisPosture posture, double width, double height, int materialID, bool alongPoints)
+    {
+      if (!alongPoints || axisPoints == null || axisPoints.Count < 2)
+        return CreateBeamNode(withSolid, name, globalMatrix, posture, axisLen, width, height, materialID);
+      string[] offset = PostureOffset(posture);
+      double y = offset[0] == "0" ? 0.0 : (offset[0][0] == '-' ? -0.5 : 0.5) * width;
+      double z = offset[1] == "0" ? 0.0 : (offset[1][0] == '-' ? -0.5 : 0.5) * height;
+      Poly2 section = new Poly2();
+      section.Points.Add(new Vector2(y - 0.5 * width, z - 0.5 * height));
+      section.Points.Add(new Vector2(y + 0.5 * width, z - 0.5 * height));
+      section.Points.Add(new Vector2(y + 0.5 * width, z + 0.5 * height));
+      section.Points.Add(new Vector2(y - 0.5 * width, z + 0.5 * height));
+      return CreateBeamNode(withSolid, name, globalMatrix, axisLen, axisPoints, section, materialID);
     }
 
     /// <summary>A deep copy of the node as the root of a tree of its own.</summary>

@@ -109,7 +109,7 @@ namespace FenviVan.MelvaTix.IxreTia
                           
                         
 
-                        Brivelin.CyNcStruct.CAM.CncSaws.ParaBaseSaw para0 = bo.BeamTrimOnPlane(hitPoint, plane, null, 0.0, Brivelin.CyNcStruct.CAM.CncSaws.eVCutTyp.eV_Auto) as Brivelin.CyNcStruct.CAM.CncSaws.ParaBaseSaw;
+                        Brivelin.CyNcStruct.CAM.CncSaws.ParaBaseSaw para0 = bo.NcnParaBothCut(hitPoint, plane, null, 0.0, Brivelin.CyNcStruct.CAM.CncSaws.eVCutTyp.eV_Auto) as Brivelin.CyNcStruct.CAM.CncSaws.ParaBaseSaw;
                         // The trim operation is used only to find the cut location and side; if no
                         // saw parameters come back, this rafter is skipped and keeps its place in
                         // the rest list.

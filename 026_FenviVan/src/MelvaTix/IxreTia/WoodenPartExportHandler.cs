@@ -142,6 +142,24 @@ namespace FenviVan.MelvaTix.IxreTia
                 Logging.Log(this, ex.StackTrace, LoggingType.Error);
             }
         }
+
+        /// <summary>
+        /// Sorts the rows of the export table by their label, as the timber list sorts its beams,
+        /// and numbers the positions anew from 1.
+        /// </summary>
+        private void ResortWoodenValues(Document document)
+        {
+            DataTable table = _reportWriter.ExportTable;
+            if (table == null || table.Columns.Count < 2)
+                return;
+            DataView view = new DataView(table);
+            view.Sort = "[" + table.Columns[1].ColumnName + "] ASC";
+            DataTable sorted = view.ToTable();
+            int pos = 1;
+            foreach (DataRow row in sorted.Rows)
+                row[0] = pos++;
+            _reportWriter.ExportTable = sorted;
+        }
         #endregion
 
         #region Public methods

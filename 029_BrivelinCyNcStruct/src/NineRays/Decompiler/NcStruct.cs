@@ -112,6 +112,10 @@ namespace Brivelin.CyNcStruct
 		ONEPAGE = eRight, TWOPAGE = eLeft,
 		// The names the beams of FenviVan use: the four long sides (the table side the top), the beam's own frame.
 		LeftSide = eLeft, Rightside = eRight, BottomSide = eBottom, TableSide = eTop, TOP = eTop, NONE = eNULL,
-		Orig = eCenter, ePos = eCenter, eMax = eCenter, eRefPageTypx = eCenter
+		Orig = eCenter, ePos = eCenter, eMax = eCenter, eRefPageTypx = eCenter,
+		// The roof statics (026): the beam's own frame, not turned, the origin on the axis (Y_XZ); the
+		// bottom face, not turned, z into the beam (XY_Z); the frame the rafters are cut against the side
+		// faces of a hip or valley in, y across its width (eGable)
+		eRPT_NormalNotRotatedY_XZ = eNULL, eRPT_NormalNotRotatedXY_Z = eBottom, eGable = eCenter
 	}
 }

@@ -39,7 +39,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 	public class TemplatePurlin : ICloneable, ISerializable
 	{
 		private string name = string.Empty;
-		private Vector3 size = new Vector3(0.12, 0.16, 0.0);
+		private Vector2 size = new Vector2(0.12, 0.16);
 		private double suppHeight;
 		private double groundDist;
 		private double plumbDis;
@@ -63,7 +63,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		protected TemplatePurlin(SerializationInfo info, StreamingContext context)
 		{
 			name = info.GetString("Name");
-			size = (Vector3)info.GetValue("Size", typeof(Vector3));
+			size = (Vector2)info.GetValue("Size", typeof(Vector2));
 			suppHeight = info.GetDouble("SuppHeight");
 			groundDist = info.GetDouble("GroundDist");
 			plumbDis = info.GetDouble("PlumbDis");
@@ -79,9 +79,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
-		/// Cross section: x is the width, y the height (z is unused and kept 0).
+		/// Cross section: x is the width, y the height.
 		/// </summary>
-		public Vector3 Size
+		public Vector2 Size
 		{
 			get { return size; }
 			set { size = value; }
@@ -153,7 +153,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public void CopyValuesFrom(TemplatePurlin source)
 		{
 			name = source.name;
-			size = new Vector3(source.size);
+			size = new Vector2(source.size);
 			suppHeight = source.suppHeight;
 			groundDist = source.groundDist;
 			plumbDis = source.plumbDis;
@@ -177,6 +177,28 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("AngleX", angleX);
 			info.AddValue("ToCreate", toCreate);
 			info.AddValue("LocationType", (int)locationType);
+		}
+	}
+
+	/// <summary>
+	/// The ridge purlin of a crease as the roof statics build it: named, notched by the plumb
+	/// distance of the section's ridge purlin, with the roof's material index for ridge purlins.
+	/// </summary>
+	public class TemplatePurlinRidge : TemplatePurlin
+	{
+		private int material;
+
+		public TemplatePurlinRidge(RoofCrease crease, string name, double plumbDis, int material)
+		{
+			ParentCrease = crease;
+			Name = name;
+			PlumbDis = plumbDis;
+			this.material = material;
+		}
+
+		public int Material
+		{
+			get { return material; }
 		}
 	}
 

@@ -14,6 +14,10 @@ namespace Brivelin.CyAEC.Elements.Roof
 
 		Ridge = Standard,
 		Cut = eCut,
-		eRidgeCut_straight = Plumb
+		eRidgeCut_straight = Plumb,
+		// the roof statics (026): a simple ridge is cut plumb, a double one joins the rafter pairs
+		// at the ridge with a lap
+		eSimple = Plumb,
+		eDouble = Standard
 	}
 }

@@ -265,6 +265,29 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			return true;
 		}
 
+		/// <summary>
+		/// The other edges of <paramref name="surface"/> that lie on the line of
+		/// <paramref name="edge"/>: one valley board runs along all of them.
+		/// </summary>
+		internal static Vector3List OnTheSameLine(CyRoofEdge edge, CyRoofSurface surface)
+		{
+			Vector3List result = new Vector3List();
+			if (surface == null || ReferenceEquals(edge.P2, null))
+			{
+				return result;
+			}
+			foreach (Vector3 point in surface.GetEdgeList(false))
+			{
+				CyRoofEdge other = point as CyRoofEdge;
+				if (other != null && !ReferenceEquals(other, edge) && !ReferenceEquals(other.P2, null)
+					&& Vector3.Collinear(edge, edge.P2, other) && Vector3.Collinear(edge, edge.P2, other.P2))
+				{
+					result.Add(other);
+				}
+			}
+			return result;
+		}
+
 		internal static Vector3List CollectCurvedEdges(CyRoofEdge firstEdge, CyRoofSurface surface)
 		{
 			try

@@ -3026,7 +3026,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
         internal void InsertTiePieces(RoofStaticalStructure roofStaticalStructure)
         {
-            BaseObjectCollList draggList = RoofStaticalStructure.FindDraggs(this, null);
+            BaseObjectCollList draggList = RoofStaticalStructure.TiePiecesRemove(this, null);
             RayXYZArray rayList;
             RayXYZArray rayList2;
             if (draggList.Count > 0)
