@@ -39,7 +39,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 		private RayXYZArray ComputeTieAxisArray()
 		{
-			BaseRoofCollection rafterCrease = GetDefaultRafters();
+			CyCore.Collections.BaseObjectCollList rafterCrease = roof.FindChildren( typeof( BaseRoofCrease ), true );
 			RoofCrease maxRoofCrease = roof.RoofProps.DefaultCrease;
 
 			RayXYZArray arrTieAxe = new RayXYZArray();
@@ -55,9 +55,9 @@ namespace FenviVan.MelvaTix.IxreTia
 			// keeps that order.
 			foreach( BaseRoofCrease creaseRoof in rafterCrease )
 			{
-				if( creaseRoof is SlopingRoofCrease )
+				if( !creaseRoof.CreaseProperties.Data.IsVerge )
 				{
-					RayXYZArray arrX = creaseRoof.RafterComputeAxisArray();
+					RayXYZArray arrX = GetRafterRays( creaseRoof, creaseRoof.FindRafters( true, typeof( BaseRoofDoubleCrease ) ) );
 
 					arrTieAxe.AddRange( arrX );
 				}
@@ -65,9 +65,9 @@ namespace FenviVan.MelvaTix.IxreTia
 
 			foreach( BaseRoofCrease creaseRoof in rafterCrease )
 			{
-				if( creaseRoof is VercantRoofCrease )
+				if( creaseRoof.CreaseProperties.Data.IsVerge )
 				{
-					RayXYZArray arrX = creaseRoof.RafterComputeAxisArray();
+					RayXYZArray arrX = GetRafterRays( creaseRoof, creaseRoof.FindRafters( true, typeof( BaseRoofDoubleCrease ) ) );
 					arrTieAxe.AddRange( arrX );
 				}
 			}
@@ -118,7 +118,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				SetTieDivider( tieProps, arrX, manuelFlags, tBorderLeft, tHeight, tStart, tEnd );
 
-				BaseBeamArea beamArea = new BaseBeamArea( roof.Document, tieProps, rafter.RafterMatrix );
+				BaseBeamArea beamArea = new BaseBeamArea( roof.Document, tieProps, rafter.BeamAreaReference );
 
 				shape.AddChildElement( beamArea, false );
 
@@ -134,7 +134,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				}
 
 				RayXYZArray couplingAxesChanged = new RayXYZArray();
-				RayXYZArray beamArrTax = collTaxTie( rafter, tied, null, null, couplingAxesChanged );
+				RayXYZArray beamArrTax = ComputeRafterRays( rafter, tied, null, null, couplingAxesChanged );
 
 				tied.Clear();
 
@@ -143,10 +143,10 @@ namespace FenviVan.MelvaTix.IxreTia
 				// pieces, not the temporary area beams.
 				foreach( RayXYZ ray in beamArrTax.Rays )
 				{
-					BeamSectionInfo neoTie = ray.Tag as BeamSectionInfo;
+					c.RafterCutInfo neoTie = ray.Tag as c.RafterCutInfo;
 
 					BaseNcBeamProperties tieProps0 = new BaseNcBeamProperties( neoTie.parentBeam.BeamProperties, neoTie.ncNode );
-					BeamRafter baseTie = rafter.NTiePieceBaseBeamRafter( roof.Document, tieProps0 );
+					BeamRafter baseTie = rafter.CreateRafter( roof.Document, tieProps0 );
 
 					beamArea.AddChildElement( baseTie, false );
 
@@ -162,7 +162,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				if( couplingAxesChanged != null && couplingAxesChanged.Count > 0 )
 				{
 					CyCore.Collections.BaseObjectCollList tieAxesCoupling = new CyCore.Collections.BaseObjectCollList();
-					ChangeCouplingNodes( rafter, couplingAxesChanged, tieAxesCoupling );
+					AddTrimmJoiners( rafter, couplingAxesChanged, tieAxesCoupling );
 				}
 
 
@@ -361,14 +361,14 @@ namespace FenviVan.MelvaTix.IxreTia
 					return true;
 				}
 
-				RayXYZArray finalTax = collTax( rafterCrease, arrX );
+				RayXYZArray finalTax = ProjectBudAxis( rafterCrease, arrX );
 
 				BaseRoofShape obj = roof as BaseRoofShape;
 				if( obj != null )
 				{
 					if( obj.ShapeProps.IsHallConstruction == true )
 					{
-						foreach( Poly3 curPoly in rafterCrease.RafterSurfaces )
+						foreach( Poly3 curPoly in rafterCrease.CrossSurfaces )
 						{
 							CyRoofSurface poly = (CyRoofSurface)(object)curPoly;
 
@@ -389,7 +389,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					}
 				}
 
-				foreach( Poly3 curPoly in rafterCrease.RafterSurfaces )
+				foreach( Poly3 curPoly in rafterCrease.CrossSurfaces )
 				{
 					CyRoofSurface poly = (CyRoofSurface)(object)curPoly;
 
@@ -425,7 +425,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				// Candidates are computed before anything is deleted. Elements it reports in
 				// notCandidates survive the removal loop below.
-				ComputeValleyCandidates( progress, notCandidates, valleyBoardAnglesLeft, valleyBoardAnglesRight );
+				ConstructStaticConstruction( progress, notCandidates, valleyBoardAnglesLeft, valleyBoardAnglesRight );
 
 				foreach( IBaseObject baseObject in deleteObjectCollList )
 				{
@@ -438,9 +438,9 @@ namespace FenviVan.MelvaTix.IxreTia
 
 
 				CyCore.Collections.BaseObjectCollList theBoards = new CyCore.Collections.BaseObjectCollList();
-				CreateValleyBoards( valleyBoardAnglesLeft, valleyBoardAnglesRight, theBoards );
+				ClearPointTag( valleyBoardAnglesLeft, valleyBoardAnglesRight, theBoards );
 
-				ComputeValleyAngles( progress, theBoards );
+				ConstructStaticConstruction( progress, theBoards );
 			}
 			catch( System.Exception ex )
 			{
@@ -605,7 +605,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					return RemoveCladder( rafterCrease );
 				}
 
-				CyCore.Collections.BaseObjectCollList roofSurfaces = rafterCrease.GetRoofSurfaces( false );
+				CyCore.Collections.BaseObjectCollList roofSurfaces = rafterCrease.FindRoofSurfaces( false );
 
 				foreach( IBaseObject obj in roofSurfaces )
 				{
@@ -719,7 +719,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				// The purlin area is turned about Z relative to the rafter frame, so purlins run
 				// across the rafters.
-				Matrix34 purlinMatrix = Matrix34.RotationZ( 0.0, -1.0 ) * rafterCrease.RafterMatrix;
+				Matrix34 purlinMatrix = Matrix34.RotationZ( 0.0, -1.0 ) * rafterCrease.BeamAreaReference;
 
 				BeamCouplingPurlinArea purlinArea = new BeamCouplingPurlinArea( roof.Document, purlinProps, purlinMatrix );
 				purlinArea.CladdingSurface = claddingSurface;
@@ -776,7 +776,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				if( purlins.CreateHallPurlin )
 				{
 					double maxY = 0.0;
-					foreach( Poly3 curPoly in rafterCrease.RafterSurfaces )
+					foreach( Poly3 curPoly in rafterCrease.CrossSurfaces )
 					{
 						CyRoofSurface poly = (CyRoofSurface)(object)curPoly;
 						foreach( Vector3 point in poly.Points )
@@ -794,7 +794,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					purlins.Compute( rafterLength );
 				}
 
-				foreach( Poly3 curPoly in rafterCrease.RafterSurfaces )
+				foreach( Poly3 curPoly in rafterCrease.CrossSurfaces )
 				{
 					CyRoofSurface poly = (CyRoofSurface)(object)curPoly;
 					try
@@ -802,9 +802,9 @@ namespace FenviVan.MelvaTix.IxreTia
 						// The cladding surface is taken at the same index as the rafter surface,
 						// so the two lists must stay parallel. A failure on one surface is
 						// swallowed, and the other surfaces are still processed.
-						int index = rafterCrease.RafterSurfaces.IndexOf( poly );
+						int index = rafterCrease.CrossSurfaces.IndexOf( poly );
 						CyRoofSurface claddingSurface = rafterCrease.CladdingSurfaces[ index ] as CyRoofSurface;
-						CyRoofSurface purlinSurface = AECRoofSurface.SurfacePolyCloneFrom( claddingSurface, rafterCrease.SurfaceMatrix );
+						CyRoofSurface purlinSurface = AECRoofSurface.SurfacePolyCloneFrom( claddingSurface, rafterCrease.inverseGlobalMatrix );
 						// The tag is copied so AddCouplingPurlinArea can find the owning roof
 						// surface from the cloned polygon.
 						purlinSurface.Tag = poly.Tag;
@@ -841,7 +841,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				// temporal ....
 				prop1.IsFreeTimberWork = false;
 
-				CheckRoofIntegrity();
+				ResetEdgeComponents();
 
 				CyCore.Collections.BaseObjectCollList roofSections = roof.FindChildren( typeof( BaseRoofSection ), false );
 
@@ -908,12 +908,11 @@ namespace FenviVan.MelvaTix.IxreTia
 				{
 					BaseRoofCrease rafterCrease = (BaseRoofCrease)(object)obj;
 
-					// Rafters are cut only after ties, purlins and cladding exist. The opposed
-					// crease is cut in the same pass, so a ridge pair is trimmed together even
-					// when only one side is in the list.
+					// Rafters are cut only after ties, purlins and cladding exist. The crease of
+					// the second roof layer (double roof), if there is one, is cut in the same pass.
 					CutRafters( rafterCrease );
 
-					BaseRoofCrease opCrease = rafterCrease.OpposedRoofCrease;
+					BaseRoofCrease opCrease = rafterCrease.DoubleRoofCrease;
 					if( opCrease != null )
 					{
 						CutRafters( opCrease );
@@ -931,7 +930,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				}
 				else
 				{
-					( roof as BaseRoofShape ).InsertIntoDormerRafters( this );
+					( roof as BaseRoofShape ).InsertTiePieces( this );
 				}
 			}
 			catch

@@ -733,7 +733,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
           // requested only when timber details are wanted.
           if (calcStaticalStructure && ShapeProps.IsFreeTimberWork)
           {
-            roofStructureAutomatic.CreateFreeTimberWorkStructure();
+            roofStructureAutomatic.InitRoofStaticalStructure(progressDialog);
             if (calcTimberDetails)
             {
               AECEvents.FireOnInsertBaseObject(this, new AECEventArgs(roofStructureAutomatic, eAECEventArgsDescription.eRoofStyleCncJointsAutomatic));
