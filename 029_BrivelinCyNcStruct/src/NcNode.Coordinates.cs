@@ -58,12 +58,13 @@ namespace Brivelin.CyNcStruct
 
     /// <summary>
     /// Adds a beam of the rectangular section <paramref name="width"/> x <paramref name="height"/>
-    /// around the points <paramref name="axisPoints"/> (its axis at the centre of the section).
+    /// hanging below the points <paramref name="axisPoints"/> (they run along the middle of its
+    /// top face, as a rafter lies under the roof surface).
     /// </summary>
     public NcNode CreateBeamNode(bool withSolid, string name, Matrix34 globalMatrix, double axisLen,
       Vector3List axisPoints, double width, double height, int materialID)
     {
-      return CreateBeamNode(withSolid, name, globalMatrix, axisLen, axisPoints, eAxisPosture.eCenter, width, height, materialID, true);
+      return CreateBeamNode(withSolid, name, globalMatrix, axisLen, axisPoints, eAxisPosture.eTopMiddle, width, height, materialID, true);
     }
 
     /// <summary>
