@@ -164,7 +164,8 @@ namespace FenviVan.MelvaTix.IxreTia
                     if (p == null)
                         continue;
                     RayXYZ axis = RayXYZ.TransCoordinates(new RayXYZ(false, p, line.Dir, tag), invMat);
-                    axis.Dir.z = 0;
+                    // up the crease, as its own rafter axes run
+                    axis.Dir = new Vector3(0, axis.Dir.y < 0 ? -axis.Dir.y : axis.Dir.y, 0);
                     axis.Dir.Normalize();
                     axis.Tag = tag;
                     if (FindRay(axis, axes) == null)
