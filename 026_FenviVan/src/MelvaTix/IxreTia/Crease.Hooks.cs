@@ -21,7 +21,8 @@ namespace FenviVan.MelvaTix.IxreTia
 		private RayXYZArray mRafterAxisField;
 
 		/// <summary>
-		/// The rafter axes laid on the crease, kept for the tie pieces laid between them.
+		/// The rafter axes laid on the crease (kept by the automatic structure with the tie axes),
+		/// for the tie pieces laid between them.
 		/// </summary>
 		public RayXYZArray RafterAxisField
 		{

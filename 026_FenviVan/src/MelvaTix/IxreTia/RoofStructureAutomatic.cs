@@ -60,6 +60,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					RayXYZArray arrX = GetRafterRays( creaseRoof, creaseRoof.FindRafters( true, typeof( BaseRoofDoubleCrease ) ) );
 
 					arrTieAxe.AddRange( arrX );
+					creaseRoof.CreaseProperties.Data.RafterAxisField = arrX;
 				}
 			}
 
@@ -69,6 +70,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				{
 					RayXYZArray arrX = GetRafterRays( creaseRoof, creaseRoof.FindRafters( true, typeof( BaseRoofDoubleCrease ) ) );
 					arrTieAxe.AddRange( arrX );
+					creaseRoof.CreaseProperties.Data.RafterAxisField = arrX;
 				}
 			}
 

@@ -1,5 +1,6 @@
 using System;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyRoof;
 
@@ -27,6 +28,15 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public virtual string GetWindZoneUnderPos(Vector2 pos)
 		{
 			return string.Empty;
+		}
+
+		/// <summary>
+		/// The lines along which the crease's cladding is fastened to the given timber or sheet;
+		/// a plain crease lays none, and gives an empty list.
+		/// </summary>
+		public virtual Line3List GetFasteningLines(eRoofCreaseAxisType axisType)
+		{
+			return new Line3List();
 		}
 	}
 }
