@@ -604,5 +604,15 @@ namespace Brivelin.CyAEC.Elements
 		{
 			return false;
 		}
+
+		/// <summary>
+		/// Hangs a new branch under this element and puts it into the document on this element's
+		/// foil as one undo step, built before it is shown.
+		/// </summary>
+		public virtual void InsertBough(AECElement treeElement)
+		{
+			AddChildElement(treeElement, false);
+			treeElement.InsertTreeToDocument(TreeArgs.defaultTreeArgs, Foil, true);
+		}
 	}
 }

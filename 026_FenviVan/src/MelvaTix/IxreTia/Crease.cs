@@ -2568,10 +2568,10 @@ namespace FenviVan.MelvaTix.IxreTia
 				switch (axisType)
 				{
 				case eRoofCreaseAxisType.eLedge:
-					baseRoofCrease.PlaceLedgeAxis(line3List);
+					baseRoofCrease.CollectBattenAxes(line3List);
 					break;
 				case eRoofCreaseAxisType.eRafter:
-					baseRoofCrease.PlaceRafterAxis(line3List);
+					baseRoofCrease.CollectRafterAxes(line3List);
 					break;
 				case eRoofCreaseAxisType.eRidge:
 					baseRoofCrease.PlaceRidgeAxis(line3List);
@@ -2583,11 +2583,11 @@ namespace FenviVan.MelvaTix.IxreTia
 					// Corrugated sheet has no fastening axis here, so the list stays empty for it.
 					if (this.TrapezCladding.Create)
 					{
-						baseRoofCrease.PlaceSheetAxis(line3List);
+						baseRoofCrease.CollectTrapezoidalAxes(line3List);
 					}
 					else if (this.StandingSeamCladding.Create)
 					{
-						baseRoofCrease.PlaceStandingSeamAxis(line3List);
+						baseRoofCrease.CollectStandingSeamAxes(line3List);
 					}
 					break;
 				}

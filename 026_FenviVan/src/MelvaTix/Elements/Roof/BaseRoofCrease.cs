@@ -698,7 +698,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		
 		internal BaseNcBeamProperties GetTrimmerProperties( c.TrimmerCutInfo trimmerData )
 		{
-            return FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint.CreateTrimmerProperties( trimmerData.parentReplacementElement, trimmerData.location );
+            return FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint.getProp( trimmerData.parentReplacementElement, trimmerData.location );
 		}
 
 		private void UpdateTrimmers( RayXYZArray trimmerAxes, BaseObjectCollList trimmers )
@@ -1345,7 +1345,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			foreach( BaseObject obj in areas ) {
 				var area = ( FenviVan.MelvaTix.Elements.Beams.BeamCouplingPurlinArea ) obj;
 				var divmod = area.DivideProperties.Divider;
-				area.ComputeLayingAxes( divmod, this,
+				area.TransformPartToCoupOverLapPosition( divmod, this,
 				         out iv1,
 				         out iv2,
 				         out iv3,
@@ -1385,7 +1385,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			var elements = FindChildren( typeof( FenviVan.MelvaTix.Elements.Beams.TrapezoidaleElement ), true );
 			foreach( BaseObject obj in elements ) {
 				var ele = (FenviVan.MelvaTix.Elements.Beams.TrapezoidaleElement)obj;
-				ele.CollectLayingAxes( layingAxis );
+				ele.DimClippingPolys( layingAxis );
 			}
 		}
 
@@ -1394,7 +1394,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			var elements = FindChildren( typeof( FenviVan.MelvaTix.Elements.Beams.StandingSeamElement ), true );
 			foreach( BaseObject obj in elements ) {
 				var ele = (FenviVan.MelvaTix.Elements.Beams.StandingSeamElement)obj;
-				ele.CollectLayingAxes( layingAxis );
+				ele.DimClippingPolys( layingAxis );
 			}
 		}
 
@@ -1403,7 +1403,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			var elements = FindChildren( typeof( FenviVan.MelvaTix.Elements.Beams.CorrugatedSheetElement ), true );
 			foreach( BaseObject obj in elements ) {
 				var ele = (FenviVan.MelvaTix.Elements.Beams.CorrugatedSheetElement)obj;
-				ele.CollectLayingAxes( layingAxis );
+				ele.DimClippingPolys( layingAxis );
 			}
 		}
 

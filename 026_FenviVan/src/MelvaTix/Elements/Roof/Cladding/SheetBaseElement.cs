@@ -30,7 +30,7 @@ namespace FenviVan.MelvaTix.Elements.Roof.Cladding
     /// Summary description for SheetBaseElement.
     /// </summary>
     [Serializable()]
-    public abstract class SheetBaseElement : BaseNcBeam
+    public abstract partial class SheetBaseElement : BaseNcBeam
     {
         //Metalldach.20110507.begin
         protected Poly3ExList topFaces;
