@@ -604,5 +604,24 @@ namespace Brivelin.CyAEC.Elements
 		{
 			return false;
 		}
+
+		/// <summary>
+		/// CloneWithChildren with each clone given a new Guid (a copy that goes beside the
+		/// original).
+		/// </summary>
+		public AECElement CloneWithChildren(TypeList types, bool recursive, Type recursiveStop)
+		{
+			return CloneWithChildren(types, recursive, recursiveStop, true);
+		}
+
+		/// <summary>
+		/// Hangs a new branch under this element and puts it into the document on this element's
+		/// foil as one undo step, built before it is shown.
+		/// </summary>
+		public virtual void InsertBough(AECElement treeElement)
+		{
+			AddChildElement(treeElement, false);
+			treeElement.InsertTreeToDocument(TreeArgs.defaultTreeArgs, Foil, true);
+		}
 	}
 }
