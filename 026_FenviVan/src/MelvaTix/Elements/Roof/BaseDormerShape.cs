@@ -4,7 +4,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 	/// Class to represent a dormer shape element.
 	/// </summary>
 	[System.Serializable]
-	public class BaseDormerShape : Brivelin.CyAEC.Elements.BaseDormer, Brivelin.CyAEC.Elements.IAECTreeElement
+	public partial class BaseDormerShape : Brivelin.CyAEC.Elements.BaseDormer, Brivelin.CyAEC.Elements.IAECTreeElement
 	{
 		private BaseRoofShape undoCloneShape;
 
