@@ -614,5 +614,27 @@ namespace Brivelin.CyAEC.Elements
 			AddChildElement(treeElement, false);
 			treeElement.InsertTreeToDocument(TreeArgs.defaultTreeArgs, Foil, true);
 		}
+
+		/// <summary>
+		/// True if the element is selected; a change is shown in its visualization (SetVisuSelection).
+		/// </summary>
+		public override bool IsSelected
+		{
+			get { return base.IsSelected; }
+			set
+			{
+				if (base.IsSelected == value)
+					return;
+				base.IsSelected = value;
+				SetVisuSelection(value);
+			}
+		}
+
+		/// <summary>
+		/// Shows the selection of the element in its visualization; nothing by default.
+		/// </summary>
+		protected virtual void SetVisuSelection(bool selected)
+		{
+		}
 	}
 }

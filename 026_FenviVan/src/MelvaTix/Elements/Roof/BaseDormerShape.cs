@@ -1263,7 +1263,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 					foreach (Brivelin.CyCore.IBaseObject child in creases)
 					{
 						BaseRoofCrease crease = (BaseRoofCrease)child;
-						crease.CreateShape();
+						crease.BuildRoofSurfaces();
 						crease.SetSurfacePattern();
 					} // foreach
 

@@ -152,6 +152,55 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		}
 
 		/// <summary>
+		/// builds the finished plates (living and outer surfaces) that the surfaces of this
+		/// crease bear
+		/// </summary>
+		internal void CreatePlateBearings()
+		{
+			foreach( BaseObject obj in FindChildren( typeof( BaseRoofSurface ), false ) ) {
+				if( !( obj is BaseRoofSurfacePlate ) )
+					BaseRoofSurfacePlate.cleanAllfinishedOfRoofSurfaces( (BaseRoofSurface)obj );
+			}
+		}
+
+		/// <summary>
+		/// lays the tiles of this crease out on its first surface (their layer distances)
+		/// </summary>
+		internal void SetSurfacePattern()
+		{
+			var surfaces = FindChildren( typeof( BaseRoofSurface ), false );
+			if( surfaces.Count < 1 )
+				return;
+			foreach( BaseRoofTileSeperate tile in FindChildren( typeof( BaseRoofTileSeperate ), false ) )
+				tile.TileProperties.InitLayerDistances( surfaces[ 0 ] as BaseRoofSurface );
+		}
+
+		/// <summary>
+		/// the visualization the crease is shown by
+		/// </summary>
+		internal object Visualization
+		{
+			get {
+				return visualizationObject;
+			}
+		}
+
+		/// <summary>
+		/// the selection wire: the surfaces of the selected crease are drawn highlighted
+		/// </summary>
+		private void CreateWire()
+		{
+			foreach( BaseObject obj in GetSurfaceElements() )
+				obj.IsHighlighted = true;
+		}
+
+		private void DestroyWire()
+		{
+			foreach( BaseObject obj in GetSurfaceElements() )
+				obj.IsHighlighted = false;
+		}
+
+		/// <summary>
 		/// the ridge lines of the surfaces of this crease (global lines)
 		/// </summary>
 		internal void PlaceRidgeAxis( Line3List axes )
