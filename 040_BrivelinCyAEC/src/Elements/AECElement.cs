@@ -606,6 +606,15 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// CloneWithChildren with each clone given a new Guid (a copy that goes beside the
+		/// original).
+		/// </summary>
+		public AECElement CloneWithChildren(TypeList types, bool recursive, Type recursiveStop)
+		{
+			return CloneWithChildren(types, recursive, recursiveStop, true);
+		}
+
+		/// <summary>
 		/// Hangs a new branch under this element and puts it into the document on this element's
 		/// foil as one undo step, built before it is shown.
 		/// </summary>
