@@ -6,11 +6,6 @@ using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 
-// The roof elements of FenviVan set the crease of the surfaces they copy (CyRoofSurface.Crease's internal
-// setter). Stated here: the projects generate no assembly info (Directory.Build.props), so an
-// InternalsVisibleTo item of the project file is not emitted.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("FenviVan")]
-
 namespace Brivelin.CyRoof
 {
     public enum eCyRoofDragPointType
