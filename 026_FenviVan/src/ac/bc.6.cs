@@ -5,6 +5,7 @@ using System.Text;
 using System.Xml;
 using FenviVan.MelvaTix;
 using Brivelin.PrilaZo;
+using ResourceHelper = FenviVan.MelvaTix.ResourceHelper;
 
 namespace ac
 {
