@@ -615,6 +615,15 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// CloneWithChildren down the whole tree with each clone given a new Guid (the roofs the
+		/// RoofConsEx merge tool copies into a merge group).
+		/// </summary>
+		public AECElement CloneWithChildren(TypeList types, bool recursive)
+		{
+			return CloneWithChildren(types, recursive, null);
+		}
+
+		/// <summary>
 		/// Hangs a new branch under this element and puts it into the document on this element's
 		/// foil as one undo step, built before it is shown.
 		/// </summary>

@@ -28,7 +28,9 @@ namespace FenviVan.MelvaTix.IxreTia
     {
         eParallel = 0,
         eVertikal,
-        eVertikalTop
+        eVertikalTop,
+        // Names of the RoofConsEx battens form (007), in the order of its list.
+        ET_PARALLEL = eParallel, ET_VERTICAL = eVertikal, ET_VERTICAL_TOP = eVertikalTop
     }
 
     public enum eTiePieceType
@@ -42,7 +44,9 @@ namespace FenviVan.MelvaTix.IxreTia
         eBelow = 0,
         eAbove,
         eBetween,
-        eFree
+        eFree,
+        // Names of the RoofConsEx profile preview (007): the tie pieces it clips against the purlins (above, below).
+        Inside = eAbove, Middle = eBelow
     }
 
     public enum eTiePieceAlignment
@@ -56,13 +60,17 @@ namespace FenviVan.MelvaTix.IxreTia
     public enum eLathLocation
     {
         eFlat = 0,
-        eOnEdge
+        eOnEdge,
+        // Names of the RoofConsEx battens form (007): its two choices in order (flat, on edge).
+        LOC_INTERNAL = eFlat, LOC_EXTERNAL = eOnEdge
     }
 
     public enum eSectionType
     {
         eLeft = 0,
-        eRight
+        eRight,
+        // Names of the RoofConsEx profile preview (007).
+        Left = eLeft, Right = eRight
     }
 
     public enum eHallPurlinTyp

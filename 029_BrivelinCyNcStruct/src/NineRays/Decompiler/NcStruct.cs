@@ -118,6 +118,8 @@ namespace Brivelin.CyNcStruct
 		// The roof statics (026): the beam's own frame, not turned, the origin on the axis (Y_XZ); the
 		// bottom face, not turned, z into the beam (XY_Z); the frame the rafters are cut against the side
 		// faces of a hip or valley in, y across its width (eGable)
-		eRPT_NormalNotRotatedY_XZ = eNULL, eRPT_NormalNotRotatedXY_Z = eBottom, eGable = eCenter
+		eRPT_NormalNotRotatedY_XZ = eNULL, eRPT_NormalNotRotatedXY_Z = eBottom, eGable = eCenter,
+		// Names of the RoofConsEx bars (007): the bar's own frame (its outline box), the right side.
+		skip = eCenter, frame = eCenter, rptOutline = eCenter, RECHT = eRight
 	}
 }

@@ -28,6 +28,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		ePurlin_vertRight = ePlumb,
 		/// <summary>Name of the projection edge for the lower purlin sitting directly on the rafter.</summary>
 		DirectRafter = eFace,
+		// Names of the RoofConsEx profile preview (007): the inferior purlin on the knee wall at its plumb distance, or shifted along the dormer pitch (its projection edge).
+		Eaves = eAtPlumbDistance, DormerPitch = eShifted
 	}
 
 	/// <summary>
@@ -55,6 +57,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		eLeft = 1,
 		/// <summary>The (ridge) purlin lies behind the rafters of both sides.</summary>
 		eBoth = 2,
+		// Names of the RoofConsEx profile preview (007): purlins in front of the rafters, behind them, a ridge purlin behind the rafters of both sides.
+		None = eRight, BattenSeam = eLeft, Valley = eBoth
 	}
 
 	/// <summary>
