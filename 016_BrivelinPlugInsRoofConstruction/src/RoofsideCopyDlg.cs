@@ -373,14 +373,5 @@ namespace Brivelin.PlugIns.RoofConstruction
             this.updatingDialogData = false;
             return result;
         }
-
-        /// <summary>
-        /// The roof with the copied sections, which the section page puts in place of the roof it
-        /// edits.
-        /// </summary>
-        public FenviVan.MelvaTix.Elements.Roof.BaseRoofShape TheChangedRoof
-        {
-            get { return this.mRoof as FenviVan.MelvaTix.Elements.Roof.BaseRoofShape; }
-        }
     }
 }

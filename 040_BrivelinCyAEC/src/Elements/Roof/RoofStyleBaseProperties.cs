@@ -312,18 +312,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
-		/// The surfaces the roof kernel computed for the roof these properties belong to; empty
-		/// while they belong to none.
-		/// </summary>
-		public Brivelin.CyMath.Collections.Poly3List GetSurfaces()
-		{
-			AECRoofElement roof = Parent as AECRoofElement;
-			if (roof == null && RoofSections.Count > 0)
-				roof = RoofSections[0].ParentObject as AECRoofElement;
-			return roof == null ? new Brivelin.CyMath.Collections.Poly3List() : roof.GetRoofPolygons();
-		}
-
-		/// <summary>
 		/// Reads the defaults of a new roof: those of its default section.
 		/// </summary>
 		public virtual bool ReadDefaults(CyDialogDefaultsEventArgs eventArgs)
