@@ -72,11 +72,13 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
-		/// The crease a new section starts with.
+		/// The crease a new section starts with: that of the default section (a roof shape's is
+		/// FenviVan's crease with its timber and cladding, which the shape copies into each new
+		/// section and the cladding pages edit), the plain default crease while it has none.
 		/// </summary>
 		public RoofCrease DefaultCrease
 		{
-			get { return defaultCrease; }
+			get { return defaultSection != null && defaultSection.RoofCreases.Count > 0 ? defaultSection.RoofCreases[0] : defaultCrease; }
 		}
 
 		/// <summary>
