@@ -1,5 +1,11 @@
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.PlugIns.RoofConsEx;
 using FenviVan.MelvaTix;
+using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
 
 namespace Tests.RoofConsEx
@@ -35,6 +41,23 @@ namespace Tests.RoofConsEx
 			AECEventArgs other = new AECEventArgs(null, eAECEventArgsDescription.CheckRoofConsExPlugin);
 			AECEvents.FireOnInsertBaseObject("SomeOtherPage.SomethingChanged", other);
 			Assert.Null(other.returnedData);
+		}
+
+		[Fact]
+		public void ARoofOverARoundPlanGetsASectionOnEachSideOfItsPolygon()
+		{
+			// As the round-plan tool makes it: an extended roof over the regular polygon of the
+			// form, with the roof properties the roof construction registers.
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
+			Poly3 plan = new Poly3();
+			for (int i = 0; i < 6; i++)
+				plan.Points.Add(new Vector3(5 * Util.Cos(i * System.Math.PI / 3), 5 * Util.Sin(i * System.Math.PI / 3), 0));
+			plan.Closed = true;
+
+			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, story, plan, new RoofShapeProperties());
+
+			Assert.Equal(6, roof.FindChildren(typeof(BaseRoofSection), false).Count);
 		}
 	}
 }
