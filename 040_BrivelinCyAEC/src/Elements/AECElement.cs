@@ -632,10 +632,10 @@ namespace Brivelin.CyAEC.Elements
 			get { return base.IsSelected; }
 			set
 			{
-				if (base.IsSelected == value)
-					return;
+				bool changed = base.IsSelected != value;
 				base.IsSelected = value;
-				SetVisuSelection(value);
+				if (changed)
+					SetVisuSelection(value);
 			}
 		}
 
