@@ -16,7 +16,7 @@ namespace Brivelin.CyAEC.Elements
 	/// roof kernel into roof surfaces, which the plan shows in top view.
 	/// </summary>
 	[Serializable]
-	public class BaseRoof : AECRoofElement
+	public partial class BaseRoof : AECRoofElement
 	{
 		#region Constructors
 
