@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Geo3D;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -85,6 +86,15 @@ namespace Brivelin.CyAEC.Elements
 		public override object CloneUndo()
 		{
 			return new BaseRoofWindow(this);
+		}
+
+		/// <summary>
+		/// The window's outline in its own coordinates, which its transformation lays into the roof
+		/// (a chimney placed over the cladding leaves it out).
+		/// </summary>
+		public Poly3 GetTopViewPoly()
+		{
+			return GetOpeningPoly3(OpeningContourType.BaseRoofWindowShapePoly3);
 		}
 	}
 }

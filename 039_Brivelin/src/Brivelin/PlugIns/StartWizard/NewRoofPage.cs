@@ -599,12 +599,12 @@ namespace Brivelin.PlugIns.StartWizard
 
                         if (roofData.AttikaRoof)
                         {
-                            _RoofStyleProperties.Materials[1] = (IAECMaterial)AECManager.MaterialDatabase.FindMaterial(
+                            _RoofStyleProperties.Materials[1] = (AECMaterial)AECManager.MaterialDatabase.FindMaterial(
                                 AECManager.MaterialDatabase.GetDefaultMaterialName("aecMatCeilingCommon"));
                         }
                         else
                         {
-                            _RoofStyleProperties.Materials[1] = (IAECMaterial)AECManager.MaterialDatabase.FindMaterial(
+                            _RoofStyleProperties.Materials[1] = (AECMaterial)AECManager.MaterialDatabase.FindMaterial(
                                 AECManager.MaterialDatabase.GetDefaultMaterialName("aecMatRoofCladding"));
                         }
 
