@@ -18,6 +18,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		// the roof statics (026): a simple ridge is cut plumb, a double one joins the rafter pairs
 		// at the ridge with a lap
 		eSimple = Plumb,
-		eDouble = Standard
+		eDouble = Standard,
+		// the start wizard (039): the rafters of a hall meet at the ridge as usual
+		Normal = Standard
 	}
 }

@@ -19,7 +19,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
     public enum eDivideType
     {
         between_variable = 0,
-        between_invariable
+        between_invariable,
+        // Name of the start wizard (039): the laths of a special cladding, spaced as between_variable
+        BlackBox = between_variable
     }
 
     public enum eBeamOrientation

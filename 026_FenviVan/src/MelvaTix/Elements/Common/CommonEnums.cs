@@ -18,6 +18,8 @@ namespace FenviVan.MelvaTix.Elements.Common
         copied = 16,
         removed_CNC = 32,
         roofAutoPlaced = 64,
+        // Name of the start wizard (039): nothing set by hand
+        Default = 0,
         // Names of the roof elements (026 MelvaTix)
         none = 0,
         // A beam of an area placed or changed by hand.
