@@ -81,7 +81,7 @@ namespace Tests.Quantities
 		}
 
 		[Fact]
-		public void AWallOfARingCountsItsFaceToTheRoomInsideAndTheLongerOneOutside()
+		public void AWallOfARingCountsBothItsFacesAndTheAreaItStandsOn()
 		{
 			DrawRing(ground, 10, 8);
 			BaseWall front = null;
@@ -90,8 +90,7 @@ namespace Tests.Quantities
 					front = (BaseWall)obj;
 			double h = front.Height;
 
-			Assert.Equal((10 - T) * h, front.GetAreaResult(WallAreaType.InsideArea).Area, 6);
-			Assert.Equal((10 + T) * h, front.GetAreaResult(WallAreaType.OutsideArea).Area, 6);
+			// The face to the room and the longer one outside.
 			Assert.Equal(20 * h, front.GetArea(WallAreaType.SurfaceArea), 6);
 			Assert.Equal(10 * T, front.GetArea(WallAreaType.ContactArea), 6);
 			Assert.Equal(10 * T * h, front.GetVolume(), 3);

@@ -41,8 +41,9 @@ namespace Brivelin.CyCore.PlugIn {
       Sub = PushButton,
       // Name of the diagnostics: a tool shown in menu and toolbar is a push button.
       MenuAndToolbar = PushButton,
-      // Names of the constructional parts: a tool with sub tools drops down, a tool attached to an element type is a button.
-      Simple = PopupButton, Attachable = PushButton,
+      // Names of the constructional parts: a tool with sub tools drops down; the tools attached to it (the element's
+      // types in its popup, the how-tools of a type) are chosen and stay chosen, as the host reads them when a tool is clicked.
+      Simple = PopupButton, Attachable = CheckButton,
       // Names of the opening constructions: a tool whose how-tools show in the how bar, a tool
       // that acts at once; both are push buttons.
       HasHowTools = PushButton, ActOnly = PushButton

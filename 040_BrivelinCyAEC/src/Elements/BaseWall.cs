@@ -998,9 +998,9 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// The area of the given WallAreaType (both long faces when none is given): the long face
-		/// turned to the inside of the building (GetInnerWallSide), the one across the wall, both,
-		/// or the plan outline at the wall's lower level.
+		/// The area of the given WallAreaType (both long faces when none is given): both long faces
+		/// (the one turned to the inside of the building, GetInnerWallSide, first), or the plan
+		/// outline at the wall's lower level.
 		/// </summary>
 		public Brivelin.CyCore.Quantities.AreaResult GetAreaResult(params object[] options)
 		{
@@ -1014,10 +1014,8 @@ namespace Brivelin.CyAEC.Elements
 				return Brivelin.CyCore.Quantities.FormulaCreator.CreateAreaResult(polys);
 			}
 			int inside = GetInnerWallSide().Segments[0].p1.NearEqual(topViewEdges[0]) ? 0 : 2;
-			if (areaType != WallAreaType.OutsideArea)
-				polys.AddRange(GetWallSideFacePolys(inside, 0, false));
-			if (areaType != WallAreaType.InsideArea)
-				polys.AddRange(GetWallSideFacePolys(inside, 0, true));
+			polys.AddRange(GetWallSideFacePolys(inside, 0, false));
+			polys.AddRange(GetWallSideFacePolys(inside, 0, true));
 			return Brivelin.CyCore.Quantities.FormulaCreator.CreateAreaResult(polys);
 		}
 

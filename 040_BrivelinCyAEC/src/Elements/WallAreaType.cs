@@ -1,14 +1,15 @@
 namespace Brivelin.CyAEC.Elements
 {
 	/// <summary>
-	/// The areas of a wall that the quantities list: the face turned to the inside of the
-	/// building, the face turned away from it, both, and the area the wall stands on.
+	/// The areas of a wall that the quantities list: the area the wall stands on, and its two long
+	/// faces. As for supports, the quantities pane's inside area is the one the wall stands on, its
+	/// outside area the faces.
 	/// </summary>
 	public enum WallAreaType
 	{
-		InsideArea,
-		OutsideArea,
+		ContactArea,
 		SurfaceArea,
-		ContactArea
+		InsideArea = ContactArea,
+		OutsideArea = SurfaceArea
 	}
 }
