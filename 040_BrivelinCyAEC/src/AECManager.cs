@@ -61,6 +61,9 @@ namespace Brivelin.CyAEC
 			Application.RegisterBaseObjectType(elements, typeof(BaseSupport), ResourceHelper.GetString("strSupportPlural"), true);
 			Application.RegisterBaseObjectType(elements, typeof(BaseChimney), ResourceHelper.GetString("strChimneyPlural"), true);
 			Application.RegisterBaseObjectType(elements, typeof(BaseOpening), ResourceHelper.GetString("strOpeningPlural"), true);
+			Application.RegisterBaseObjectType(elements, typeof(BaseDoor), ResourceHelper.GetString("strDoorPlural"), true);
+			Application.RegisterBaseObjectType(elements, typeof(BaseWindow), ResourceHelper.GetString("strWindowPlural"), true);
+			Application.RegisterBaseObjectType(elements, typeof(BaseWindowConstruction), ResourceHelper.GetString("strWindowConstructionPlural"), true);
 			Application.RegisterBaseObjectType(elements, typeof(BaseSolidConstruction), ResourceHelper.GetString("strSolidConstructions"), true);
 
 			BaseObjectCategory terrain = new BaseObjectCategory(ResourceHelper.GetString("strTerrainName"));
