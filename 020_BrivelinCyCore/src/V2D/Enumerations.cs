@@ -64,8 +64,8 @@ namespace Brivelin.CyCore.V2D
     NO_SNAP             = None,
     SelectableByBody    = Selectable,
     GenericPoly         = Default,
-    // Name of the quantities' overlays.
-    Snappable           = Snapable,
+    // Name of the quantities' overlays: shown, and offering snap-points.
+    Snappable           = Visible | Snapable,
     // Names of the roof elements (026 MelvaTix)
     AllFlags = Default, all = Default, Cut = Visible, DeleteSource = None, Groupable = Selectable, Hatch = Visible, Highlightable = Selectable, Hoverable = Selectable, Ignore = None, LayeredOutline = Visible, Modifiable = Selectable, Mutable = Default, OnLayer = Visible, SmoothJunction = None, Solid = Visible,
     // Names of the beams and beam tools (FenviVan).
