@@ -604,5 +604,46 @@ namespace Brivelin.CyAEC.Elements
 		{
 			return false;
 		}
+
+		/// <summary>
+		/// CloneWithChildren with each clone given a new Guid (a copy that goes beside the
+		/// original).
+		/// </summary>
+		public AECElement CloneWithChildren(TypeList types, bool recursive, Type recursiveStop)
+		{
+			return CloneWithChildren(types, recursive, recursiveStop, true);
+		}
+
+		/// <summary>
+		/// Hangs a new branch under this element and puts it into the document on this element's
+		/// foil as one undo step, built before it is shown.
+		/// </summary>
+		public virtual void InsertBough(AECElement treeElement)
+		{
+			AddChildElement(treeElement, false);
+			treeElement.InsertTreeToDocument(TreeArgs.defaultTreeArgs, Foil, true);
+		}
+
+		/// <summary>
+		/// True if the element is selected; a change is shown in its visualization (SetVisuSelection).
+		/// </summary>
+		public override bool IsSelected
+		{
+			get { return base.IsSelected; }
+			set
+			{
+				if (base.IsSelected == value)
+					return;
+				base.IsSelected = value;
+				SetVisuSelection(value);
+			}
+		}
+
+		/// <summary>
+		/// Shows the selection of the element in its visualization; nothing by default.
+		/// </summary>
+		protected virtual void SetVisuSelection(bool selected)
+		{
+		}
 	}
 }
