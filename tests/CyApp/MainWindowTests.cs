@@ -525,6 +525,41 @@ namespace Tests.CyApp
 			Assert.Equal(before + 1, view.ActiveFoil.BaseObjectList.Count);
 		}
 
+		[Fact]
+		public void WallsAreDrawnFromTheWallToolOfTheConstructionalParts()
+		{
+			// The constructional parts' plug-in puts its category into the window, as when the plug-ins are collected at the start.
+			string wallKey = Brivelin.PlugIns.ConstructionalParts.ResourceHelper.GetGuid("WallTool").ToString();
+			int registered = Brivelin.CyCore.Application.BaseProps.Count;
+			if (!Toolbars.Tools.Exists(wallKey))
+				new Brivelin.PlugIns.ConstructionalParts.ConstructionalParts().Initialize(new CyPlugInHost());
+			try
+			{
+				Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+				IView view = (IView)window.ActiveMdiChild;
+				Click(Toolbars.Toolbars["PlugIn"].Tools[Brivelin.PlugIns.ConstructionalParts.ResourceHelper.GetGuid("ConstructionalParts").ToString()]);
+				Click(Toolbars.Toolbars["What"].Tools[wallKey]);
+
+				// "Walls in a row" of the wall type checked in the wall's popup, the outer wall.
+				Click(Toolbars.Toolbars["How"].Tools[Brivelin.PlugIns.ConstructionalParts.ResourceHelper.GetGuid("WallHow1").ToString()]);
+				Assert.IsType<Brivelin.PlugIns.ConstructionalParts.Wall.WallTool>(view.Document.ToolStack.Peek());
+				Press(view, 100, 100);
+				Press(view, 300, 100);
+
+				Brivelin.CyAEC.Elements.BaseWall wall = null;
+				foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
+					wall = (obj as Brivelin.CyAEC.Elements.BaseWall) ?? wall;
+				Assert.NotNull(wall);
+				Assert.Equal(Brivelin.CyAEC.Elements.WallType.Outer, wall.Props.WallType);
+			}
+			finally
+			{
+				// The other tests make their elements without the plug-in's defaults, as before it was started.
+				while (Brivelin.CyCore.Application.BaseProps.Count > registered)
+					Brivelin.CyCore.Application.BaseProps.RemoveAt(registered);
+			}
+		}
+
 		/// <summary>
 		/// The mouse moved to the point, the view painted (with the tool's cursor) and the mouse pressed there.
 		/// </summary>

@@ -1,0 +1,65 @@
+using System;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Layer;
+using Brivelin.CyAEC.Elements.Wall;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyCore.V2D;
+using Brivelin.CyMath;
+using Brivelin.PlugIns.Quantities;
+using Brivelin.PlugIns.Quantities.Visibilities;
+using Xunit;
+
+namespace Tests.Quantities
+{
+	/// <summary>
+	/// The quantities pane (034): the quantities it offers, and the areas it draws over the plan
+	/// for the stories checked in it.
+	/// </summary>
+	public class QuantitiesPaneTests
+	{
+		[Fact]
+		public void EachQuantityThePaneOffersHasAName()
+		{
+			foreach (QuantitiesVisibility visibility in new QuantitiesVisualizerProperties().Visibilities)
+				Assert.False(string.IsNullOrEmpty(visibility.SubTypeName), visibility.VisibilityID);
+		}
+
+		[Fact]
+		public void TheContactAreaOfTheCheckedStorysWallsIsDrawnOverThePlan()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.Outer, true);
+			wallProps.AutoHeight = false;
+			props.Add(wallProps);
+			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true));
+			BaseWall wall = new BaseWall(doc, story, new Vector3(0, 0, 0), new Vector3(4, 0, 0), 0.0, 0.0, props);
+			doc.Insert(wall, story.CurrentFoil, Document.UndoMode.None, false);
+
+			// As the pane sets its visualizer up: the story checked, the walls' contact area chosen.
+			QuantitiesVisualizerProperties visProps = new QuantitiesVisualizerProperties();
+			visProps.CheckedModelNodes.Add(story);
+			foreach (QuantitiesVisibility visibility in visProps.Visibilities)
+				visibility.Visible = visibility is WallVisibility && visibility.QuantitiesType == QuantitiesType.Area && visibility.SubTypeIndex == 0;
+			BQuantitiesVisualizer visualizer = new BQuantitiesVisualizer(doc, visProps);
+			doc.InsertInternally(visualizer, "Quantities");
+
+			ViewMan2D plan = (ViewMan2D)doc.Views[0].ViewMap.ViewMan;
+			double drawn = 0;
+			foreach (V2DObject obj in plan.ObjectV2DDictionary[visualizer])
+			{
+				V2DPolygon fill = obj as V2DPolygon;
+				if (fill != null)
+				{
+					Assert.True(fill.Visible);
+					drawn += Math.Abs(fill.Poly.Area);
+				}
+			}
+			Assert.Equal(wall.GetArea(WallAreaType.ContactArea), drawn, 6);
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Layer;
+using Brivelin.CyAEC.Elements.Wall;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyMath;
+using Brivelin.PlugIns.QuantitySurvey;
+using Brivelin.PlugIns.QuantitySurvey.QuantityElements;
+using Xunit;
+
+namespace Tests.Quantities
+{
+	/// <summary>
+	/// The quantity survey (037): the row it lists for an element of the document.
+	/// </summary>
+	public class QuantitySurveyTests
+	{
+		[Fact]
+		public void TheSurveyListsAWallWithItsLengthAreaAndVolume()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.Outer, true);
+			wallProps.AutoHeight = false;
+			props.Add(wallProps);
+			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true));
+			BaseWall wall = new BaseWall(doc, story, new Vector3(0, 0, 0), new Vector3(4, 0, 0), 0.0, 0.0, props);
+			doc.Insert(wall, story.CurrentFoil, Document.UndoMode.None, false);
+
+			QuantityNode node = null;
+			foreach (IQuantityNode candidate in QuantitySurvey.GetlElementList())
+				if (candidate.Type == typeof(BaseWall))
+					node = (QuantityNode)candidate;
+			node.GetQuantities(wall);
+			List<AnyBaseInformation> rows = new List<AnyBaseInformation>();
+			node.CreateElementInfo(rows);
+
+			List<string> row = Assert.Single(rows).FeatureList;
+			Assert.Equal("BaseWall", row[0]);
+			Assert.StartsWith("4.000", row[3]);
+			Assert.StartsWith(wall.GetArea().ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), row[6]);
+			Assert.StartsWith(wall.GetVolume().ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), row[7]);
+		}
+	}
+}
