@@ -21,7 +21,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
         between_variable = 0,
         between_invariable,
         // Names of the RoofConsEx divide page (007).
-        VariableType = between_variable, InvariableType = between_invariable
+        VariableType = between_variable, InvariableType = between_invariable,
+        // Name of the start wizard (039): the laths of a special cladding, spaced as between_variable
+        BlackBox = between_variable
     }
 
     public enum eBeamOrientation
