@@ -1,6 +1,6 @@
 namespace Brivelin.CyCore{using Brivelin.CyMath;public enum ApplicationToolbars{MainMenubar,Standard,What,How,Window,PlugIn,View3D,Modification,PlugInMenubar,Taskbar,SimplePlugIn,
 // Name of the roof construction's toolbar.
-Misc=SimplePlugIn}public enum BaseObjectEventDescription{ObjectChanged,ObjectDeleted,ObjectDocInserted,ObjectDocRemoved,ObjectReferenceAdded,ObjectReferenceRemoved,ObjectMoved,ObjectRotated,ObjectMirrored,ObjectTransformed,ObjectReshaped,ObjectMaterialDropped,ObjectUndoInserted,ObjectUndoRemoved,ObjectUndoChanged,ObjectUndoMaterialDropped,ObjectReferenceDetached,ObjectReferenceReAttached,ObjectAutoUpdated,ObjectFinalizedUpdate,ObjectFinalizedTransform,ObjectFinalizedReshape,
+Misc=Standard}public enum BaseObjectEventDescription{ObjectChanged,ObjectDeleted,ObjectDocInserted,ObjectDocRemoved,ObjectReferenceAdded,ObjectReferenceRemoved,ObjectMoved,ObjectRotated,ObjectMirrored,ObjectTransformed,ObjectReshaped,ObjectMaterialDropped,ObjectUndoInserted,ObjectUndoRemoved,ObjectUndoChanged,ObjectUndoMaterialDropped,ObjectReferenceDetached,ObjectReferenceReAttached,ObjectAutoUpdated,ObjectFinalizedUpdate,ObjectFinalizedTransform,ObjectFinalizedReshape,
 // Names the project tree uses: inserted, changed, swapped back by undo (the sender replaced by
 // the object in the data), removed and inserted again by undo.
 Add=ObjectDocInserted,Change=ObjectChanged,ReplaceAll=ObjectUndoChanged,Delete=ObjectUndoRemoved,Undelete=ObjectUndoInserted,

@@ -46,8 +46,8 @@ namespace Brivelin.CyCore.PlugIn {
       // Names of the opening constructions: a tool whose how-tools show in the how bar, a tool
       // that acts at once; both are push buttons.
       HasHowTools = PushButton, ActOnly = PushButton,
-      // Names of the roof construction: a folder of tools, a tool started with its how-tools, a toggle.
-      empty = PopupButton, startHowTool = PushButton, toggleTool = CheckButton
+      // Names of the roof construction: a folder of tools, a state button that starts its how-tools (the host runs the checked one), a toggle.
+      empty = PopupButton, startHowTool = CheckButton, toggleTool = CheckButton
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ namespace Brivelin.CyCore.Tools
 		/// <summary>What a tool tells the tool stack after an event.</summary>
 		public enum Result
 		{
-			GoOn, Done, Abort, Point, Object, Cancel, Cancelled, Confirm, DoneAndRepeat, Exit,
+			GoOn, Done, Abort, Point, Object, Cancel, Cancelled, DoneAndRepeat, Exit,
 			Failed, NoData, NoPoint, None,
 			Ready, Rejected, Stop, Unfinished, NewPoly,
 			// Names the solid and wall tools use: the tool goes on (a click that does nothing, a
@@ -55,8 +55,8 @@ namespace Brivelin.CyCore.Tools
 			Return = Done, running = GoOn,
 			// Names of the beams and beam tools (FenviVan).
 			empty = GoOn, eaten = GoOn, cancel = Cancel, Fail = Failed, Aborted = Abort,
-			// Names of the roof construction's tools.
-			Handled = GoOn, eOk = Done, eNone = GoOn, eCancel = Cancel, eESC = Abort, ERROR = Failed
+			// Names of the roof construction's tools: the points of a roof's outline are all given (Confirm).
+			Confirm = Done, Handled = GoOn, eOk = Done, eNone = GoOn, eCancel = Cancel, eESC = Abort, ERROR = Failed
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>

@@ -1,4 +1,5 @@
 using System;
+using Brivelin.CyCore;
 using System.Runtime.Serialization;
 using Brivelin.CyGUI.Base;
 
@@ -9,7 +10,7 @@ namespace Brivelin.CyAEC.Elements.Openings
 	/// (per side: square to the roof or at an angle).
 	/// </summary>
 	[Serializable]
-	public class BaseRoofWindowProperties : BaseWindowProperties
+	public class BaseRoofWindowProperties : BaseWindowProperties, ICyDialogPageProvider
 	{
 		/// <summary>
 		/// Which height places the window on its roof surface: its sill (parapet) height, its
@@ -152,6 +153,18 @@ namespace Brivelin.CyAEC.Elements.Openings
 			info.AddValue("RevealAngles", revealAngles);
 			info.AddValue("RevealTopHorizontal", revealTopHorizontal);
 			info.AddValue("RevealBottomVertical", revealBottomVertical);
+		}
+
+		/// <summary>
+		/// The dialog pages of the roof window are the plug-ins' (the roof construction adds them when
+		/// told).
+		/// </summary>
+		public bool AddDialogPages(CyDialogPageArgs args)
+		{
+			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
+			FireAddingDialogPages(eventArgs);
+			FireAddedDialogPages(eventArgs);
+			return true;
 		}
 	}
 }

@@ -1,4 +1,6 @@
 using System;
+using Brivelin.CyCore;
+using Brivelin.CyGUI.Base;
 using System.Runtime.Serialization;
 
 namespace Brivelin.CyAEC.Elements.Openings
@@ -8,7 +10,7 @@ namespace Brivelin.CyAEC.Elements.Openings
 	/// and fill styles) registered for roof windows.
 	/// </summary>
 	[Serializable]
-	public class RoofWindowRepresentationProperties : WindowRepresentationProperties
+	public class RoofWindowRepresentationProperties : WindowRepresentationProperties, ICyDialogPageProvider
 	{
 		public RoofWindowRepresentationProperties()
 			: base(typeof(BaseRoofWindow), 0)
@@ -28,6 +30,18 @@ namespace Brivelin.CyAEC.Elements.Openings
 		public override object Clone()
 		{
 			return new RoofWindowRepresentationProperties(this);
+		}
+
+		/// <summary>
+		/// The dialog pages of the roof window's plan representation are the plug-ins' (the roof construction adds them when
+		/// told).
+		/// </summary>
+		public bool AddDialogPages(CyDialogPageArgs args)
+		{
+			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
+			FireAddingDialogPages(eventArgs);
+			FireAddedDialogPages(eventArgs);
+			return true;
 		}
 	}
 }

@@ -34,6 +34,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			: base(source)
 		{
 			parentStory = source.parentStory;
+			// The copy gets a kernel roof of its own, filled when the copy is computed.
+			roof = new CyRoofStyle();
 		}
 
 		protected AECRoofElement(SerializationInfo info, StreamingContext context)

@@ -1,4 +1,5 @@
 using System;
+using Brivelin.CyCore;
 using System.Runtime.Serialization;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
@@ -13,7 +14,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 	/// section starts with. The roof kernel (CyRoof) computes the roof surfaces from the sections.
 	/// </summary>
 	[Serializable]
-	public class RoofStyleBaseProperties : AECProperties
+	public class RoofStyleBaseProperties : AECProperties, ICyDialogPageProvider
 	{
 		private RoofSectionList roofSections = new RoofSectionList();
 		private RoofCrease defaultCrease;
@@ -72,11 +73,17 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
-		/// The crease a new section starts with.
+		/// The crease a new section starts with: the first crease of the default section (of the
+		/// kind the roof's sections hold), else the one it was made of.
 		/// </summary>
 		public RoofCrease DefaultCrease
 		{
-			get { return defaultCrease; }
+			get
+			{
+				if (defaultSection != null && defaultSection.RoofCreases.Count > 0)
+					return defaultSection.RoofCreases[0];
+				return defaultCrease;
+			}
 		}
 
 		/// <summary>
@@ -326,6 +333,18 @@ namespace Brivelin.CyAEC.Elements.Roof
 			if (eventArgs == null || eventArgs.ConfigCategory == null)
 				return false;
 			return DefaultSection.WriteDefaults(eventArgs);
+		}
+
+		/// <summary>
+		/// The dialog pages of the roof are the plug-ins' (the roof construction adds them when
+		/// told).
+		/// </summary>
+		public bool AddDialogPages(CyDialogPageArgs args)
+		{
+			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
+			FireAddingDialogPages(eventArgs);
+			FireAddedDialogPages(eventArgs);
+			return true;
 		}
 	}
 }

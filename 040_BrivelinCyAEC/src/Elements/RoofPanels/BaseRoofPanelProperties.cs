@@ -1,4 +1,5 @@
 using System;
+using Brivelin.CyCore;
 using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.Openings;
 using Brivelin.CyGUI.Base;
@@ -12,7 +13,7 @@ namespace Brivelin.CyAEC.Elements.RoofPanels
 	/// height up the slope, depth off the surface.
 	/// </summary>
 	[Serializable]
-	public abstract class BaseRoofPanelProperties : OpeningDimensionProperties
+	public abstract class BaseRoofPanelProperties : OpeningDimensionProperties, ICyDialogPageProvider
 	{
 		/// <summary>
 		/// Where the panel lies: on the roof's top (its cladding, ParentRoof) or on the roof
@@ -201,6 +202,18 @@ namespace Brivelin.CyAEC.Elements.RoofPanels
 			info.AddValue("PeakPower", peakPower);
 			info.AddValue("IsExternalOffset", isExternalOffset);
 			info.AddValue("ObjectSize", objectSize);
+		}
+
+		/// <summary>
+		/// The dialog pages of the roof panel are the plug-ins' (the roof construction adds them when
+		/// told).
+		/// </summary>
+		public bool AddDialogPages(CyDialogPageArgs args)
+		{
+			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
+			FireAddingDialogPages(eventArgs);
+			FireAddedDialogPages(eventArgs);
+			return true;
 		}
 	}
 }

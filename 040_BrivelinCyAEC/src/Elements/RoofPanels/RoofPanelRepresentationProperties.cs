@@ -1,4 +1,5 @@
 using System;
+using Brivelin.CyCore;
 using System.Drawing;
 using System.Runtime.Serialization;
 using Brivelin.CyGUI.Base;
@@ -10,7 +11,7 @@ namespace Brivelin.CyAEC.Elements.RoofPanels
 	/// How a roof panel is shown in the plan: the line and filling of its outline.
 	/// </summary>
 	[Serializable]
-	public class RoofPanelRepresentationProperties : AECProperties
+	public class RoofPanelRepresentationProperties : AECProperties, ICyDialogPageProvider
 	{
 		private LineProperties lineProps = new LineProperties(1.0f, Color.Black);
 		private FillProperties fillProps = new FillProperties(FillStyle.Solid, Color.White);
@@ -65,6 +66,18 @@ namespace Brivelin.CyAEC.Elements.RoofPanels
 			base.GetObjectData(info, context);
 			info.AddValue("LineProps", lineProps);
 			info.AddValue("FillProps", fillProps);
+		}
+
+		/// <summary>
+		/// The dialog pages of the roof panel's plan representation are the plug-ins' (the roof construction adds them when
+		/// told).
+		/// </summary>
+		public bool AddDialogPages(CyDialogPageArgs args)
+		{
+			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
+			FireAddingDialogPages(eventArgs);
+			FireAddedDialogPages(eventArgs);
+			return true;
 		}
 	}
 }
