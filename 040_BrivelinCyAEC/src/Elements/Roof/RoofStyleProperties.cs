@@ -123,5 +123,13 @@ namespace Brivelin.CyAEC.Elements.Roof
 				section.ReferenceEdge.p1 = new Vector3(previous.ReferenceEdge.p2);
 			}
 		}
+
+		/// <summary>
+		/// The properties of a plain roof (BaseRoof).
+		/// </summary>
+		public RoofStyleProperties()
+			: this(typeof(BaseRoof))
+		{
+		}
 	}
 }

@@ -31,6 +31,33 @@ namespace Brivelin.CyAEC.Elements.Roof
 	}
 
 	/// <summary>
+	/// Where a plumb purlin at the end of a crease (the ridge purlin) sits.
+	/// </summary>
+	public enum ePurlinAlignment
+	{
+		/// <summary>The purlin fits under the rafters of both slopes.</summary>
+		eStandard = 0,
+		/// <summary>The purlin's middle lies under the end of the crease.</summary>
+		eCenter = 1,
+		/// <summary>Name of the statics for the centred purlin.</summary>
+		CENTER = eCenter,
+	}
+
+	/// <summary>
+	/// On which side of the rafters a purlin lies in the section view of a roof side pair: that
+	/// decides whether the rafters or the purlin are drawn on top.
+	/// </summary>
+	public enum ePurlinBurrType
+	{
+		/// <summary>The purlin lies in front of the rafters.</summary>
+		eRight = 0,
+		/// <summary>The purlin lies behind the rafters.</summary>
+		eLeft = 1,
+		/// <summary>The (ridge) purlin lies behind the rafters of both sides.</summary>
+		eBoth = 2,
+	}
+
+	/// <summary>
 	/// The template of a purlin of a roof section (the inferior purlin at the eaves side, the ridge
 	/// purlin): its cross section, its support height and its horizontal distance from the section's
 	/// reference edge. The timber parts build the purlin beams from it.
@@ -39,13 +66,15 @@ namespace Brivelin.CyAEC.Elements.Roof
 	public class TemplatePurlin : ICloneable, ISerializable
 	{
 		private string name = string.Empty;
-		private Vector3 size = new Vector3(0.12, 0.16, 0.0);
+		private Vector2 size = new Vector2(0.12, 0.16);
 		private double suppHeight;
 		private double groundDist;
 		private double plumbDis;
 		private double angleX;
 		private bool toCreate;
 		private ePurlinLocationType locationType = ePurlinLocationType.eAtPlumbDistance;
+		private ePurlinAlignment alignment = ePurlinAlignment.eStandard;
+		private ePurlinBurrType burrType = ePurlinBurrType.eRight;
 		[NonSerialized]
 		private RoofCrease parentCrease;
 		[NonSerialized]
@@ -63,13 +92,20 @@ namespace Brivelin.CyAEC.Elements.Roof
 		protected TemplatePurlin(SerializationInfo info, StreamingContext context)
 		{
 			name = info.GetString("Name");
-			size = (Vector3)info.GetValue("Size", typeof(Vector3));
+			size = (Vector2)info.GetValue("Size", typeof(Vector2));
 			suppHeight = info.GetDouble("SuppHeight");
 			groundDist = info.GetDouble("GroundDist");
 			plumbDis = info.GetDouble("PlumbDis");
 			angleX = info.GetDouble("AngleX");
 			toCreate = info.GetBoolean("ToCreate");
 			locationType = (ePurlinLocationType)info.GetInt32("LocationType");
+			foreach (SerializationEntry entry in info)
+			{
+				if (entry.Name == "Alignment")
+					alignment = (ePurlinAlignment)(int)entry.Value;
+				else if (entry.Name == "BurrType")
+					burrType = (ePurlinBurrType)(int)entry.Value;
+			}
 		}
 
 		public string Name
@@ -79,9 +115,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
-		/// Cross section: x is the width, y the height (z is unused and kept 0).
+		/// Cross section: x is the width, y the height.
 		/// </summary>
-		public Vector3 Size
+		public Vector2 Size
 		{
 			get { return size; }
 			set { size = value; }
@@ -138,6 +174,18 @@ namespace Brivelin.CyAEC.Elements.Roof
 			set { locationType = value; }
 		}
 
+		public ePurlinAlignment Alignment
+		{
+			get { return alignment; }
+			set { alignment = value; }
+		}
+
+		public ePurlinBurrType BurrType
+		{
+			get { return burrType; }
+			set { burrType = value; }
+		}
+
 		public RoofCrease ParentCrease
 		{
 			get { return parentCrease; }
@@ -153,13 +201,15 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public void CopyValuesFrom(TemplatePurlin source)
 		{
 			name = source.name;
-			size = new Vector3(source.size);
+			size = new Vector2(source.size);
 			suppHeight = source.suppHeight;
 			groundDist = source.groundDist;
 			plumbDis = source.plumbDis;
 			angleX = source.angleX;
 			toCreate = source.toCreate;
 			locationType = source.locationType;
+			alignment = source.alignment;
+			burrType = source.burrType;
 		}
 
 		public virtual object Clone()
@@ -177,6 +227,30 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("AngleX", angleX);
 			info.AddValue("ToCreate", toCreate);
 			info.AddValue("LocationType", (int)locationType);
+			info.AddValue("Alignment", (int)alignment);
+			info.AddValue("BurrType", (int)burrType);
+		}
+	}
+
+	/// <summary>
+	/// The ridge purlin of a crease as the roof statics build it: named, notched by the plumb
+	/// distance of the section's ridge purlin, with the roof's material index for ridge purlins.
+	/// </summary>
+	public class TemplatePurlinRidge : TemplatePurlin
+	{
+		private int material;
+
+		public TemplatePurlinRidge(RoofCrease crease, string name, double plumbDis, int material)
+		{
+			ParentCrease = crease;
+			Name = name;
+			PlumbDis = plumbDis;
+			this.material = material;
+		}
+
+		public int Material
+		{
+			get { return material; }
 		}
 	}
 

@@ -1055,7 +1055,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 }
 
                 // Called once, after every section and its default crease exist.
-                _TheRoofShapeProperty.SecondLayerDropDownStruct_ClearTable();
+                _TheRoofShapeProperty.ClearBuffer();
             }
             catch (Exception e)
             {
@@ -3026,7 +3026,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
         internal void InsertTiePieces(RoofStaticalStructure roofStaticalStructure)
         {
-            BaseObjectCollList draggList = RoofStaticalStructure.FindDraggs(this, null);
+            BaseObjectCollList draggList = RoofStaticalStructure.TiePiecesRemove(this, null);
             RayXYZArray rayList;
             RayXYZArray rayList2;
             if (draggList.Count > 0)
