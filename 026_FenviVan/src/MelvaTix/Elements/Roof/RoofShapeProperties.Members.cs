@@ -5,10 +5,14 @@ namespace FenviVan.MelvaTix.Elements.Roof
 	public partial class RoofShapeProperties
 	{
 		/// <summary>
-		/// True while the properties belong to a copy of the roof made to clamp it (to apply the
-		/// dialog's data): the copy does not build its surfaces on its own.
+		/// True while the roof's dialog works on a copy of the roof (its buffer): the sections are
+		/// loaded from and saved to the buffer (SaveRoofSectionsToBuffer), and the copy does not
+		/// build its surfaces on its own.
 		/// </summary>
-		[NonSerialized]
-		internal bool isCopyForClampingUse;
+		internal bool isCopyForClampingUse
+		{
+			get { return SaveRoofSectionsToBuffer; }
+			set { SaveRoofSectionsToBuffer = value; }
+		}
 	}
 }
