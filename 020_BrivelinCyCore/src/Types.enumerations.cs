@@ -2,7 +2,7 @@ namespace Brivelin.CyCore{using Brivelin.CyMath;public enum ApplicationToolbars{
 // Name of the RoofConsEx plug-in (007): the main window's toolbar.
 WindoesMainToolbar=Standard,
 // Name of the roof construction's toolbar.
-Misc=SimplePlugIn}public enum BaseObjectEventDescription{ObjectChanged,ObjectDeleted,ObjectDocInserted,ObjectDocRemoved,ObjectReferenceAdded,ObjectReferenceRemoved,ObjectMoved,ObjectRotated,ObjectMirrored,ObjectTransformed,ObjectReshaped,ObjectMaterialDropped,ObjectUndoInserted,ObjectUndoRemoved,ObjectUndoChanged,ObjectUndoMaterialDropped,ObjectReferenceDetached,ObjectReferenceReAttached,ObjectAutoUpdated,ObjectFinalizedUpdate,ObjectFinalizedTransform,ObjectFinalizedReshape,
+Misc=Standard}public enum BaseObjectEventDescription{ObjectChanged,ObjectDeleted,ObjectDocInserted,ObjectDocRemoved,ObjectReferenceAdded,ObjectReferenceRemoved,ObjectMoved,ObjectRotated,ObjectMirrored,ObjectTransformed,ObjectReshaped,ObjectMaterialDropped,ObjectUndoInserted,ObjectUndoRemoved,ObjectUndoChanged,ObjectUndoMaterialDropped,ObjectReferenceDetached,ObjectReferenceReAttached,ObjectAutoUpdated,ObjectFinalizedUpdate,ObjectFinalizedTransform,ObjectFinalizedReshape,
 // Names the project tree uses: inserted, changed, swapped back by undo (the sender replaced by
 // the object in the data), removed and inserted again by undo.
 Add=ObjectDocInserted,Change=ObjectChanged,ReplaceAll=ObjectUndoChanged,Delete=ObjectUndoRemoved,Undelete=ObjectUndoInserted,

@@ -49,8 +49,8 @@ namespace Brivelin.CyCore.PlugIn {
       HasHowTools = PushButton, ActOnly = PushButton,
       // Name of the RoofConsEx plug-in (007): a tool switched on and off.
       Option = CheckButton,
-      // Names of the roof construction: a folder of tools, a tool started with its how-tools, a toggle.
-      empty = PopupButton, startHowTool = PushButton, toggleTool = CheckButton
+      // Names of the roof construction: a folder of tools, a state button that starts its how-tools (the host runs the checked one), a toggle.
+      empty = PopupButton, startHowTool = CheckButton, toggleTool = CheckButton
     }
 
     /// <summary>
