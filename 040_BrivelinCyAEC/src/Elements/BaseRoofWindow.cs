@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Geo3D;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -93,6 +94,15 @@ namespace Brivelin.CyAEC.Elements
 		public Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties RoofWindowProps
 		{
 			get { return objectProps.GetTypedObject(typeof(Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties)) as Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties; }
+		}
+
+		/// <summary>
+		/// The window's outline in its own coordinates, which its transformation lays into the roof
+		/// (a chimney placed over the cladding leaves it out).
+		/// </summary>
+		public Poly3 GetTopViewPoly()
+		{
+			return GetOpeningPoly3(OpeningContourType.BaseRoofWindowShapePoly3);
 		}
 	}
 }
