@@ -145,6 +145,18 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			}
 		}
 
+		/// <summary>
+		/// Builds the section's creases: each crease's surface elements from the computed roof,
+		/// then its own geometry (tiles, verges, openings).
+		/// </summary>
+		public override void ConstructSolidGeometry()
+		{
+			foreach( BaseRoofCrease crease in RoofCreases ) {
+				crease.BuildRoofSurfaces();
+				crease.ConstructSolidGeometry();
+			}
+		}
+
 		public int GetCreaseCount()
 		{
 			return RoofCreases.Count;
