@@ -234,6 +234,9 @@ namespace Infragistics.Win.UltraWinToolbars
             ToolStripDropDownItem item = inMenu ? new ToolStripMenuItem() : DropDownArrowStyle == DropDownArrowStyle.Segmented ? new ToolStripSplitButton() : (ToolStripDropDownItem)new ToolStripDropDownButton();
             // A segmented button reports a press on its button part as a click of the menu tool.
             if (item is ToolStripSplitButton split) split.ButtonClick += (s, e) => Manager?.OnToolClick(this);
+            // Mono hit-tests the arrow part against the item's bounds in the strip, not the point's own
+            // item coordinates, so an item below the strip's top never opens; its arrow is found here.
+            if (item is ToolStripSplitButton arrow) arrow.MouseUp += (s, e) => { if (e.X >= arrow.Width - arrow.DropDownButtonWidth) arrow.ShowDropDown(); };
             item.DropDownItems.Add(new ToolStripMenuItem());
             item.DropDownOpening += (s, e) => { Manager?.OnBeforeToolDropdown(this); Fill(item.DropDownItems); };
             item.DropDownClosed += (s, e) => Manager?.OnAfterToolCloseup(this);
