@@ -9,6 +9,7 @@ using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
+using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
@@ -180,6 +181,29 @@ namespace Tests.CyAEC.Walls
 			{
 				System.IO.File.Delete(file);
 			}
+		}
+
+		[Fact]
+		public void TheWallsPropertiesDialogAsksThePlugInsForThePagesOfItsWallAndLayout()
+		{
+			// Properties... on a wall: the plug-ins add the pages of each of its properties.
+			BaseWall wall = Wall(0, 0, 4, 0);
+			System.Collections.Generic.List<object> asked = new System.Collections.Generic.List<object>();
+			AddDialogPagesEventHandler handler = (s, e) => asked.Add(s);
+			BaseProperties.AddingDialogPages += handler;
+			try
+			{
+				using (CyPageDialog dialog = new CyPageDialog())
+				{
+					wall.PreparePageDialog(new CyDialogPageArgs(dialog, null, true));
+				}
+			}
+			finally
+			{
+				BaseProperties.AddingDialogPages -= handler;
+			}
+			Assert.Contains(asked, s => s is BaseWallProperties);
+			Assert.Contains(asked, s => s is BaseLayoutProperties);
 		}
 	}
 }

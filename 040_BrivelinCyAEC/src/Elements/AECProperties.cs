@@ -12,7 +12,7 @@ namespace Brivelin.CyAEC.Elements
 	/// Base of the properties of every building element.
 	/// </summary>
 	[Serializable]
-	public abstract class AECProperties : BaseProperties
+	public abstract class AECProperties : BaseProperties, ICyDialogPageProvider
 	{
 		/// <summary>
 		/// The materials of the element's parts, indexed by their material indices.
@@ -81,6 +81,17 @@ namespace Brivelin.CyAEC.Elements
 		{
 			base.GetObjectData(info, context);
 			info.AddValue("Materials", materials);
+		}
+
+		/// <summary>
+		/// The element's pages are added by the plug-ins that handle AddingDialogPages.
+		/// </summary>
+		public bool AddDialogPages(CyDialogPageArgs args)
+		{
+			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
+			FireAddingDialogPages(eventArgs);
+			FireAddedDialogPages(eventArgs);
+			return true;
 		}
 	}
 }
