@@ -193,7 +193,7 @@ namespace Tests.CyAEC.Walls
 			BaseProperties.AddingDialogPages += handler;
 			try
 			{
-				using (CyPageDialog dialog = new CyPageDialog())
+				using (CyListDialog dialog = new CyListDialog())
 				{
 					wall.PreparePageDialog(new CyDialogPageArgs(dialog, null, true));
 				}

@@ -497,6 +497,7 @@ namespace Brivelin.CyGUI.Base
             {
                 // Complete the deferred initialization of the page now.
                 preInit.PostInitialize();
+                newPageNode.DialogPage.OnInitializeDialog(this.ParentPageDialog.initEventArgs);
                 newPageNode.DialogPage.ApplyDynamicHelpTipsInternal(this.ParentPageDialog.showDynamicHelpTips);
             }
 

@@ -414,6 +414,7 @@ namespace Brivelin.CyGUI.Base
       if (supportsPreInitialize != null && supportsPreInitialize.PreInitialized)
       {
         supportsPreInitialize.PostInitialize();
+        newPageNode.DialogPage.OnInitializeDialog(this.ParentPageDialog.initEventArgs);
         newPageNode.DialogPage.ApplySettings(this.ParentPageDialog.Configuration);
       }
 
