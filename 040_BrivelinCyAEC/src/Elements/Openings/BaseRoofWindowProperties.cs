@@ -154,17 +154,5 @@ namespace Brivelin.CyAEC.Elements.Openings
 			info.AddValue("RevealTopHorizontal", revealTopHorizontal);
 			info.AddValue("RevealBottomVertical", revealBottomVertical);
 		}
-
-		/// <summary>
-		/// The dialog pages of the roof window are the plug-ins' (the roof construction adds them when
-		/// told).
-		/// </summary>
-		public bool AddDialogPages(CyDialogPageArgs args)
-		{
-			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
-			FireAddingDialogPages(eventArgs);
-			FireAddedDialogPages(eventArgs);
-			return true;
-		}
 	}
 }

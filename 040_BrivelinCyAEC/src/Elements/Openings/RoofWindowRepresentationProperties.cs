@@ -31,17 +31,5 @@ namespace Brivelin.CyAEC.Elements.Openings
 		{
 			return new RoofWindowRepresentationProperties(this);
 		}
-
-		/// <summary>
-		/// The dialog pages of the roof window's plan representation are the plug-ins' (the roof construction adds them when
-		/// told).
-		/// </summary>
-		public bool AddDialogPages(CyDialogPageArgs args)
-		{
-			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
-			FireAddingDialogPages(eventArgs);
-			FireAddedDialogPages(eventArgs);
-			return true;
-		}
 	}
 }

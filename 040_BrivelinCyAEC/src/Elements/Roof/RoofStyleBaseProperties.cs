@@ -334,17 +334,5 @@ namespace Brivelin.CyAEC.Elements.Roof
 				return false;
 			return DefaultSection.WriteDefaults(eventArgs);
 		}
-
-		/// <summary>
-		/// The dialog pages of the roof are the plug-ins' (the roof construction adds them when
-		/// told).
-		/// </summary>
-		public bool AddDialogPages(CyDialogPageArgs args)
-		{
-			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
-			FireAddingDialogPages(eventArgs);
-			FireAddedDialogPages(eventArgs);
-			return true;
-		}
 	}
 }

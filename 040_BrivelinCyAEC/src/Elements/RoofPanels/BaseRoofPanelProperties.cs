@@ -203,17 +203,5 @@ namespace Brivelin.CyAEC.Elements.RoofPanels
 			info.AddValue("IsExternalOffset", isExternalOffset);
 			info.AddValue("ObjectSize", objectSize);
 		}
-
-		/// <summary>
-		/// The dialog pages of the roof panel are the plug-ins' (the roof construction adds them when
-		/// told).
-		/// </summary>
-		public bool AddDialogPages(CyDialogPageArgs args)
-		{
-			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
-			FireAddingDialogPages(eventArgs);
-			FireAddedDialogPages(eventArgs);
-			return true;
-		}
 	}
 }

@@ -67,17 +67,5 @@ namespace Brivelin.CyAEC.Elements.RoofPanels
 			info.AddValue("LineProps", lineProps);
 			info.AddValue("FillProps", fillProps);
 		}
-
-		/// <summary>
-		/// The dialog pages of the roof panel's plan representation are the plug-ins' (the roof construction adds them when
-		/// told).
-		/// </summary>
-		public bool AddDialogPages(CyDialogPageArgs args)
-		{
-			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
-			FireAddingDialogPages(eventArgs);
-			FireAddedDialogPages(eventArgs);
-			return true;
-		}
 	}
 }

@@ -354,17 +354,6 @@ namespace Brivelin.CyAEC.Elements.Stair
 			return new BaseStairProperties(this);
 		}
 
-		/// <summary>
-		/// The stair's pages come from the handlers of AddingDialogPages (the stair plug-in).
-		/// </summary>
-		public bool AddDialogPages(CyDialogPageArgs args)
-		{
-			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
-			FireAddingDialogPages(eventArgs);
-			FireAddedDialogPages(eventArgs);
-			return true;
-		}
-
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);

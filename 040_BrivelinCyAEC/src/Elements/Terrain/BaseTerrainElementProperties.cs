@@ -143,14 +143,6 @@ namespace Brivelin.CyAEC.Elements.Terrain
 		/// </summary>
 		protected abstract void CopyElementValuesTo(BaseTerrainElementProperties destination);
 
-		public bool AddDialogPages(CyDialogPageArgs args)
-		{
-			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
-			FireAddingDialogPages(eventArgs);
-			FireAddedDialogPages(eventArgs);
-			return true;
-		}
-
 		public virtual bool ReadDefaults(CyDialogDefaultsEventArgs eventArgs)
 		{
 			CyConfigCategory config = eventArgs.ConfigCategory;

@@ -181,14 +181,6 @@ namespace Brivelin.CyAEC.Elements.Terrain
 			return new BaseTerrainProperties(this);
 		}
 
-		public bool AddDialogPages(CyDialogPageArgs args)
-		{
-			AddDialogPagesEventArgs eventArgs = new AddDialogPagesEventArgs(args);
-			FireAddingDialogPages(eventArgs);
-			FireAddedDialogPages(eventArgs);
-			return true;
-		}
-
 		public bool ReadDefaults(CyDialogDefaultsEventArgs eventArgs)
 		{
 			CyConfigCategory config = eventArgs.ConfigCategory;
