@@ -28,6 +28,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		private double vergeTilesWidth = 0.15;
 		private double vergeTilesHeight = 0.05;
 		private double vergeOverhang = 0.05;
+		private bool withInternal = true;
 
 		#endregion
 
@@ -55,6 +56,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			vergeTilesWidth = source.vergeTilesWidth;
 			vergeTilesHeight = source.vergeTilesHeight;
 			vergeOverhang = source.vergeOverhang;
+			withInternal = source.withInternal;
 		}
 
 		protected RoofCladdingProperties(SerializationInfo info, StreamingContext context)
@@ -193,6 +195,15 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			get { return vergeOverhang; }
 			set { vergeOverhang = value; }
+		}
+
+		/// <summary>
+		/// True when the roof gets its internal cladding (the start wizard turns it off for an attika roof).
+		/// </summary>
+		public bool WithInternal
+		{
+			get { return withInternal; }
+			set { withInternal = value; }
 		}
 
 		#endregion

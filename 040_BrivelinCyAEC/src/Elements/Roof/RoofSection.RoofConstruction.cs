@@ -62,6 +62,12 @@ namespace Brivelin.CyAEC.Elements.Roof
 		eFront,
 		eBottom,
 		eTop,
-		eLeft
+		eLeft,
+		// the kinds the start wizard's roof page gives its sections; its plain pitched section is
+		// the plain section
+		Hipped,
+		Gable,
+		EQ,
+		Pitch = eNormal
 	}
 }

@@ -16,6 +16,7 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyNcStruct.Solids;
+using Brivelin.CyNcStruct;
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 using Brivelin.Preview;

@@ -1013,6 +1013,24 @@ namespace Brivelin.PlugIns.StartWizard
          section.SetParents();
          section.CalcCreases();
       }
+
+      /// <summary>
+      /// Puts the wizard's roof on the story: a roof shape over the edge outline, its sections built
+      /// from the wizard's data (CreateRoofStructure), its surfaces and solids made, and it inserted
+      /// into the story's foil in the open undo entry.
+      /// </summary>
+      internal static void CreateTopMostRoof(BStory story, Poly3 edgeLines, NewRoofData newRoofData, SpecialCladdingData roofCladdingData, bool createShapeStructure)
+      {
+         Document _document = story.Document;
+         FenviVan.MelvaTix.Elements.Roof.BaseRoofShape _roof = new FenviVan.MelvaTix.Elements.Roof.BaseRoofShape(_document, story, new Poly3(edgeLines), new FenviVan.MelvaTix.Elements.Roof.RoofShapeProperties(), createShapeStructure);
+         CreateRoofStructure(_roof, edgeLines, newRoofData, roofCladdingData);
+         _roof.UpdateVisuMaterials();
+         _roof.RebuildSurfaces(true);
+         FenviVan.MelvaTix.AECEvents.FireOnInsertBaseObject(_roof, new FenviVan.MelvaTix.AECEventArgs(null, FenviVan.MelvaTix.eAECEventArgsDescription.InsertBaseObject));
+         _roof.ConstructSolidGeometryEx(true, true);
+         story.AddRoof(_roof);
+         _document.Insert(_roof, story.CurrentFoil, Document.UndoMode.Calibrate);
+      }
       #endregion
 
       #endregion
