@@ -69,6 +69,8 @@ namespace Brivelin.CyApp
 			this.Load += delegate { InitCatalogDirectories(); };
 			this.MdiChildActivate += new EventHandler(this.OnMdiParentActivated);
 			this.Layout += new LayoutEventHandler(this.OnMdiParentLayout);
+			// Mono lays a shown form out without naming "Visible", which the first load (OnMdiParentLayout) waits for.
+			this.Shown += delegate { PerformLayout(this, "Visible"); };
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.OnMdiParentClosing);
 			this.Closed += new EventHandler(this.OnMdiParentClosed);
 			this.DragEnter += new DragEventHandler(this.OnMdiParentDragEnter);
