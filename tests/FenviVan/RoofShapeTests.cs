@@ -1,5 +1,8 @@
 using Tests.CyAEC;
 using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Openings;
+using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
@@ -40,6 +43,36 @@ namespace Tests.FenviVan
 			// A hip roof: one surface on each crease, which the roof openings, verges, battens and
 			// the timber pick.
 			Assert.Equal(4, shape.FindChildren(typeof(BaseRoofSurface), true).Count);
+		}
+
+		// As RoofElementTool finds the crease a roof window or solar panel is placed on: a point
+		// on a roof surface in plan gives its crease and is put onto the surface.
+		[Fact]
+		public void PointOnARoofSurfaceInPlanGivesItsCrease()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			BaseRoofShape shape = new BaseRoofShape(doc, story, Rect(), new RoofShapeProperties());
+			shape.Document = doc;
+			shape.RebuildSurfaces(true);
+			shape.ConstructSolidGeometryEx(true, true);
+			story.AddRoof(shape);
+			doc.Insert(shape, foil, "Roof");
+
+			Vector3 pos = new Vector3(5, 1, 0);
+			RoofCrease crease = shape.GetRoofCreaseAtPos(pos);
+			Assert.NotNull(crease);
+			Assert.True(pos.z > 0.0);
+			Assert.Null(shape.GetRoofCreaseAtPos(new Vector3(20, 20, 0)));
+
+			// As 016's RoofWindowTool places the window on the crease's roof.
+			BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new BaseRoofWindowProperties() }, true);
+			window.SetParentRoofCrease(crease);
+			window.Transformation.Move(pos);
+			Assert.True(crease.ParentRoofElement.AddChildElement(window, false) >= 0);
+			doc.Insert(window, foil, "Roof window");
+			Assert.Equal(1, shape.FindChildren(typeof(BaseRoofWindow), true).Count);
 		}
 	}
 }

@@ -130,6 +130,11 @@ namespace Brivelin.CyAEC.Elements.Roof
 				opening.Transformation.RotateZ(rotationZ);
 				opening.Transformation.Move(currentPoint + ToggleOffset);
 			}
+			// The element stands on the crease found (its roof checks it when it is added).
+			if (cursoringObject is BaseRoofWindow)
+				((BaseRoofWindow)cursoringObject).SetParentRoofCrease(insertionRoofCrease);
+			else if (cursoringObject is BaseRoofPanel)
+				((BaseRoofPanel)cursoringObject).SetParentRoofCrease(insertionRoofCrease);
 			validPosition = true;
 		}
 
