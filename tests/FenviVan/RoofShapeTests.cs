@@ -74,5 +74,24 @@ namespace Tests.FenviVan
 			doc.Insert(window, foil, "Roof window");
 			Assert.Equal(1, shape.FindChildren(typeof(BaseRoofWindow), true).Count);
 		}
+
+		// As the roof tools build the roof with RoofConsEx in: its statics lay the timber, taking
+		// the roof's material of each part (the hip rafters and tie pieces that of index 7).
+		[Fact]
+		public void RoofShapeExLaysItsHipRafters()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			RoofShapeProperties props = new RoofShapeProperties();
+			Assert.Equal(10, props.Materials.Count);
+			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Rect(), props);
+			shape.Document = doc;
+			shape.RebuildSurfaces(true);
+			shape.ConstructSolidGeometryEx(true, true);
+
+			// The hip rafters of the hip roof.
+			Assert.Equal(8, shape.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamAngleValley), true).Count);
+		}
 	}
 }

@@ -346,5 +346,17 @@ namespace Brivelin.CyAEC.Elements.Roof
 			FireAddedDialogPages(eventArgs);
 			return true;
 		}
+
+		/// <summary>
+		/// One material for each part of the roof (see <see cref="VisualMaterialIndex"/>): the
+		/// cladding's from the database, wood for the timber.
+		/// </summary>
+		public override void CreateDefaultMaterials()
+		{
+			Materials.Clear();
+			Brivelin.CyAEC.Materials.AECMaterialDatabase database = AECManager.MaterialDatabase;
+			for (int i = 0; i <= (int)VisualMaterialIndex.WorkSupport; i++)
+				Materials.Add(database.CreateMaterial(database.GetDefaultMaterialName(i == (int)VisualMaterialIndex.Cladding ? "aecMatRoofCladding" : "aecMatWood"), false, true));
+		}
 	}
 }
