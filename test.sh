@@ -4,6 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Brivelin.sln -nologo -v q -clp:ErrorsOnly
 export MONO_IOMAP=all
+rm -f tests/bin/results.xml
 rc=0
 xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
   tests/bin/Tests.dll -parallel none -noshadow -xml tests/bin/results.xml || rc=$?

@@ -40,6 +40,29 @@ namespace Tests.CyAEC
 			projectTree = new Brivelin.CyDocMan.DocumentViewer();
 		}
 
+		private static bool formsKept;
+
+		/// <summary>
+		/// A test run ends with its main windows and the forms they own still open: their
+		/// finalizers would reach the display after Mono has closed it and hang the unloading of
+		/// the tests, so they are left unfinalized when the tests' domain unloads.
+		/// </summary>
+		public static void KeepFormsAtUnload()
+		{
+			if (formsKept)
+				return;
+			formsKept = true;
+			System.AppDomain.CurrentDomain.DomainUnload += delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					System.GC.SuppressFinalize(form);
+					foreach (System.Windows.Forms.Form owned in form.OwnedForms)
+						System.GC.SuppressFinalize(owned);
+				}
+			};
+		}
+
 		/// <summary>
 		/// A new document as File/New makes it.
 		/// </summary>

@@ -45,6 +45,7 @@ namespace Tests.CyApp
 				Brivelin.CyCore.Application.Initialize();
 			}
 			window = new MDIParent();
+			Tests.CyAEC.ProgramStart.KeepFormsAtUnload();
 			Call("InitializeFormComponent");
 			window.Show();
 			System.Windows.Forms.Application.DoEvents();

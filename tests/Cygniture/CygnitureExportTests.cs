@@ -43,6 +43,7 @@ namespace Tests.Cygniture
 			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
 			AECManager.Initialize();
 			window = new Brivelin.CyApp.MDIParent();
+			Tests.CyAEC.ProgramStart.KeepFormsAtUnload();
 			typeof(Brivelin.CyApp.MDIParent).InvokeMember("InitializeFormComponent", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window, null);
 			window.Show();
 			System.Windows.Forms.Application.DoEvents();

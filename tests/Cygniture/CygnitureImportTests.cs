@@ -40,6 +40,7 @@ namespace Tests.Cygniture
 			}
 			AECManager.Initialize();
 			window = new Brivelin.CyApp.MDIParent();
+			Tests.CyAEC.ProgramStart.KeepFormsAtUnload();
 			typeof(Brivelin.CyApp.MDIParent).InvokeMember("InitializeFormComponent", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window, null);
 			window.Show();
 			System.Windows.Forms.Application.DoEvents();

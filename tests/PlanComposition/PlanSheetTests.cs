@@ -40,6 +40,7 @@ namespace Tests.PlanComposition
 				Brivelin.CyCore.Application.Initialize();
 			}
 			window = new MDIParent();
+			Tests.CyAEC.ProgramStart.KeepFormsAtUnload();
 			typeof(MDIParent).InvokeMember("InitializeFormComponent", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window, null);
 			window.Show();
 			System.Windows.Forms.Application.DoEvents();
