@@ -18,7 +18,7 @@ namespace Tests.CyAEC.Roof
 	public class RoofTests
 	{
 		// A 10 x 6 outline, clockwise, as a user may draw it.
-		private static Poly3 Rect()
+		internal static Poly3 Rect()
 		{
 			Vector3List points = new Vector3List();
 			points.Add(new Vector3(0, 0, 0));

@@ -6,7 +6,6 @@ using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
-using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
@@ -15,29 +14,24 @@ namespace Tests.FenviVan
 {
 	public class RoofShapeTests
 	{
-		private static Poly3 Rect()
-		{
-			Vector3List points = new Vector3List();
-			points.Add(new Vector3(0, 0, 0));
-			points.Add(new Vector3(0, 6, 0));
-			points.Add(new Vector3(10, 6, 0));
-			points.Add(new Vector3(10, 0, 0));
-			return new Poly3(points, true);
-		}
-
 		// As 016's RoofToolUtil.CreateAndInsertRoof builds and inserts the roof of the roof tools.
-		[Fact]
-		public void RoofShapeOverARectangleGetsARoofSurfacePerSide()
+		private static BaseRoofShape InsertedRoofShape(Document doc, BFoil foil)
 		{
-			Document doc = ProgramStart.NewDocument();
-			BFoil foil = doc.Views[0].ActiveFoil;
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			BaseRoofShape shape = new BaseRoofShape(doc, story, Rect(), new RoofShapeProperties());
+			BaseRoofShape shape = new BaseRoofShape(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
 			shape.Document = doc;
 			Assert.True(shape.RebuildSurfaces(true));
 			shape.ConstructSolidGeometryEx(true, true);
 			story.AddRoof(shape);
 			doc.Insert(shape, foil, "Roof");
+			return shape;
+		}
+
+		[Fact]
+		public void RoofShapeOverARectangleGetsARoofSurfacePerSide()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShape shape = InsertedRoofShape(doc, doc.Views[0].ActiveFoil);
 
 			Assert.Equal(4, shape.FindChildren(typeof(BaseRoofSection), false).Count);
 			// A hip roof: one surface on each crease, which the roof openings, verges, battens and
@@ -52,13 +46,7 @@ namespace Tests.FenviVan
 		{
 			Document doc = ProgramStart.NewDocument();
 			BFoil foil = doc.Views[0].ActiveFoil;
-			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			BaseRoofShape shape = new BaseRoofShape(doc, story, Rect(), new RoofShapeProperties());
-			shape.Document = doc;
-			shape.RebuildSurfaces(true);
-			shape.ConstructSolidGeometryEx(true, true);
-			story.AddRoof(shape);
-			doc.Insert(shape, foil, "Roof");
+			BaseRoofShape shape = InsertedRoofShape(doc, foil);
 
 			Vector3 pos = new Vector3(5, 1, 0);
 			RoofCrease crease = shape.GetRoofCreaseAtPos(pos);
@@ -85,7 +73,7 @@ namespace Tests.FenviVan
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
 			RoofShapeProperties props = new RoofShapeProperties();
 			Assert.Equal(10, props.Materials.Count);
-			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Rect(), props);
+			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), props);
 			shape.Document = doc;
 			shape.RebuildSurfaces(true);
 			shape.ConstructSolidGeometryEx(true, true);

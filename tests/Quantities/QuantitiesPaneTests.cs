@@ -20,6 +20,21 @@ namespace Tests.Quantities
 	/// </summary>
 	public class QuantitiesPaneTests
 	{
+		/// <summary>
+		/// A 4 m outer wall along x on the story, as the wall tool inserts it.
+		/// </summary>
+		internal static BaseWall OuterWall(Document doc, BStory story)
+		{
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.Outer, true);
+			wallProps.AutoHeight = false;
+			props.Add(wallProps);
+			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true));
+			BaseWall wall = new BaseWall(doc, story, new Vector3(0, 0, 0), new Vector3(4, 0, 0), 0.0, 0.0, props);
+			doc.Insert(wall, story.CurrentFoil, Document.UndoMode.None, false);
+			return wall;
+		}
+
 		[Fact]
 		public void EachQuantityThePaneOffersHasAName()
 		{
@@ -32,13 +47,7 @@ namespace Tests.Quantities
 		{
 			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
 			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
-			BasePropertiesCollList props = new BasePropertiesCollList();
-			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.Outer, true);
-			wallProps.AutoHeight = false;
-			props.Add(wallProps);
-			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true));
-			BaseWall wall = new BaseWall(doc, story, new Vector3(0, 0, 0), new Vector3(4, 0, 0), 0.0, 0.0, props);
-			doc.Insert(wall, story.CurrentFoil, Document.UndoMode.None, false);
+			BaseWall wall = OuterWall(doc, story);
 
 			// As the pane sets its visualizer up: the story checked, the walls' contact area chosen.
 			QuantitiesVisualizerProperties visProps = new QuantitiesVisualizerProperties();

@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.Elements.Layer;
-using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Collections;
-using Brivelin.CyMath;
 using Brivelin.PlugIns.QuantitySurvey;
 using Brivelin.PlugIns.QuantitySurvey.QuantityElements;
 using Xunit;
@@ -24,13 +20,7 @@ namespace Tests.Quantities
 		{
 			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
 			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
-			BasePropertiesCollList props = new BasePropertiesCollList();
-			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.Outer, true);
-			wallProps.AutoHeight = false;
-			props.Add(wallProps);
-			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true));
-			BaseWall wall = new BaseWall(doc, story, new Vector3(0, 0, 0), new Vector3(4, 0, 0), 0.0, 0.0, props);
-			doc.Insert(wall, story.CurrentFoil, Document.UndoMode.None, false);
+			BaseWall wall = QuantitiesPaneTests.OuterWall(doc, story);
 
 			QuantityNode node = null;
 			foreach (IQuantityNode candidate in QuantitySurvey.GetlElementList())
