@@ -232,7 +232,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 			}
 			else
 			{
-				InitializeComponent();
+				InitializeControls();
 			}
 		}
 
@@ -242,7 +242,30 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 		public override void PostInitialize()
 		{
 			base.PostInitialize();
+			InitializeControls();
+		}
+
+		/// <summary>
+		/// creates the controls and connects their change events with the page
+		/// </summary>
+		private void InitializeControls()
+		{
 			InitializeComponent();
+			this.cboWallType.SelectedIndexChanged += new EventHandler( OnCheckIntersectionMode );
+			this.edtWidth.ValueChanging += new EventHandler( OnWallPropertiesInitializing );
+			this.edtWidth.ValueChanged += new EventHandler( OnVisualParamChanged );
+			this.edtHeight.ValueChanged += new EventHandler( OnVisualParamChanged );
+			this.rbHeight.CheckedChanged += new EventHandler( OnVisualParamChanged );
+			this.rbHeightAutomatic.CheckedChanged += new EventHandler( OnVisualParamChanged );
+			this.cboAdjustment.SelectedIndexChanged += new EventHandler( OnNonVisualParamChanged );
+			this.edtBearingDepth.ValueChanged += new EventHandler( OnNonVisualParamChanged );
+			this.chkUseLayoutBearing.CheckedChanged += new EventHandler( OnNonVisualParamChanged );
+			this.edtPanelingThickness.ValueChanged += new EventHandler( OnVisualParamChanged );
+			this.cboWallFace.SelectedIndexChanged += new EventHandler( OnMaterialSelected );
+			this.btnTransfer.Click += new EventHandler( OnTransferClicked );
+			this.prvLineProperties.PropertiesChanged += new PropertiesChangedEventHandler( PreviewFace );
+			this.prvRevealLineProps.PropertiesChanged += new PropertiesChangedEventHandler( PreviewRevealLine );
+			this.textureTransformSelector.TextureTransformed += new EventHandler( OnTextureTransformed );
 		}
 
 		/// <summary>
