@@ -132,7 +132,8 @@ namespace Infragistics.Win.UltraWinToolbars
             }
         }
 
-        private static bool IsValidShortcut(Shortcut s) => s != Shortcut.None && ToolStripManager.IsValidShortcut((Keys)s);
+        // Del and Ins stand alone as shortcuts (Edit > Delete); Mono's ToolStripManager takes only F keys and modified keys.
+        private static bool IsValidShortcut(Shortcut s) => s == Shortcut.Del || s == Shortcut.Ins || (s != Shortcut.None && ToolStripManager.IsValidShortcut((Keys)s));
 
         private Image ImageOf(object image)
         {
