@@ -235,7 +235,9 @@ namespace Infragistics.Win.UltraWinToolbars
             ToolStripDropDownItem item = inMenu ? new ToolStripMenuItem() : DropDownArrowStyle == DropDownArrowStyle.Segmented ? new ToolStripSplitButton() : (ToolStripDropDownItem)new ToolStripDropDownButton();
             // A segmented button reports a press on its button part as a click of the menu tool.
             if (item is ToolStripSplitButton split) split.ButtonClick += (s, e) => Manager?.OnToolClick(this);
-            item.DropDownItems.Add(new ToolStripMenuItem());
+            // Filled now as well (refilled on opening), so the shortcuts of its tools work before it is first opened.
+            Fill(item.DropDownItems);
+            if (item.DropDownItems.Count == 0) item.DropDownItems.Add(new ToolStripMenuItem());
             item.DropDownOpening += (s, e) => { Manager?.OnBeforeToolDropdown(this); Fill(item.DropDownItems); };
             item.DropDownClosed += (s, e) => Manager?.OnAfterToolCloseup(this);
             return item;

@@ -290,9 +290,11 @@ namespace Tests.CyApp
 			Assert.True(editMenu.Tools["Cut"].SharedProps.Enabled);
 			Assert.True(editMenu.Tools["Delete"].SharedProps.Enabled);
 
-			// The mouse entering the view moves the focus there (Delete is refused while a pane has it).
+			// The mouse entering the view moves the focus there (Delete is refused while a pane has it);
+			// the Delete key there reaches Edit > Delete through its shortcut.
 			window.ActiveControl = (Form)view;
-			Click(editMenu.Tools["Delete"]);
+			Message key = Message.Create(((Form)view).Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero);
+			Assert.True((bool)typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { key, Keys.Delete }));
 			Assert.DoesNotContain(point, view.ActiveFoil.BaseObjectList);
 			Assert.False(editMenu.Tools["Delete"].SharedProps.Enabled);
 		}
