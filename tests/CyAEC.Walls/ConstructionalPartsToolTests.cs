@@ -205,5 +205,56 @@ namespace Tests.CyAEC.Walls
 			Assert.Contains(asked, s => s is BaseWallProperties);
 			Assert.Contains(asked, s => s is BaseLayoutProperties);
 		}
+
+		[Fact]
+		public void AWidthTypedOnTheWallPageIsKeptOnOkAndAnEmptyOneLeavesTheWidth()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			// The plain numbers as the program reads them beside itself (Units.Cfg; the runner's folder has none).
+			Unit common = new Unit(UnitType.Common);
+			common.ReadDescriptions(new Brivelin.PrilaZo.Configuration.CyConfig(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "014_BrivelinCyApp", "Units.Cfg")));
+			GlobalConfig.Units[(int)UnitType.Common] = common;
+			BaseWall wall = Wall(0, 0, 4, 0);
+			// The plug-in's handler that adds the wall and layout pages, as its Initialize hooks it.
+			AddDialogPagesEventHandler pages = (AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(AddDialogPagesEventHandler),
+				System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Brivelin.PlugIns.ConstructionalParts.ConstructionalParts)), "EventhandlerAddingTab");
+			BaseProperties.AddingDialogPages += pages;
+			try
+			{
+				Assert.Equal("0.365", EditWidth(wall, "0.24"));
+				Assert.Equal(0.24, wall.Thickness, 6);
+				Assert.Equal(0.24, wall.LayoutProps.Thickness, 6);
+				Assert.Equal("0.240", EditWidth(wall, ""));
+				Assert.Equal(0.24, wall.Thickness, 6);
+			}
+			finally
+			{
+				BaseProperties.AddingDialogPages -= pages;
+			}
+		}
+
+		// Properties... of the wall: the width shown on its page is returned, the text typed in its
+		// place and OK clicked.
+		private static string EditWidth(BaseWall wall, string text)
+		{
+			string shown = null;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				CyPageDialog dialog = null;
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+					dialog = form as CyPageDialog ?? dialog;
+				if (dialog == null)
+					return;
+				System.Windows.Forms.Application.Idle -= idle;
+				System.Windows.Forms.Control width = dialog.PageContainer.PageNodes[0].DialogPage.Controls.Find("edtWidth", true)[0].Controls.Find("edtNum", false)[0];
+				shown = width.Text;
+				width.Text = text;
+				dialog.AcceptButton.PerformClick();
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			Assert.Equal(System.Windows.Forms.DialogResult.OK, wall.ShowDialog(null));
+			return shown;
+		}
 	}
 }
