@@ -43,7 +43,9 @@ namespace Brivelin.CyCore.Tools
         DoneWithData = Object,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
         SUCCESSFUL = Done, UNSUCCESSFUL = Failed, Undefined = GoOn, Completed = Done, Ended = Done, RESULT_COMPLETE = Done,
-			RESULT_HALF_COMPLETE = GoOn, RESULT_CONTINUE = GoOn, Succeeded = Done, ok = Done, invalidInsert = GoOn, CanNotEnd = GoOn,
+			RESULT_HALF_COMPLETE = GoOn, RESULT_CONTINUE = GoOn, ok = Done,
+			// The room-dividing wall tool answers Succeeded after each point (walls in a row): it stays.
+			Succeeded = GoOn, invalidInsert = GoOn, CanNotEnd = GoOn,
 			ChangeToolToNew = Done,
 			// Name of the wall tools: a wall was chosen.
 			ChooseWallTool__WallChosen = Done,
