@@ -256,5 +256,22 @@ namespace Tests.CyAEC.Walls
 			Assert.Equal(System.Windows.Forms.DialogResult.OK, wall.ShowDialog(null));
 			return shown;
 		}
+
+		[Fact]
+		public void RoomDividingWallsChainFromPointToPointAndAPointClickedTwiceMakesNone()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			// As "Walls in a row" of the room-dividing wall starts it.
+			Brivelin.PlugIns.ConstructionalParts.Wall.DivideRoomWallTool tool = new Brivelin.PlugIns.ConstructionalParts.Wall.DivideRoomWallTool(doc, foil, "wall", null,
+				Tool.ExclusiveMode.RunUnlimited, Brivelin.PlugIns.ConstructionalParts.Wall.WallTool.CursorType.TwoPointsSequenced);
+			Assert.Equal(Tool.Result.GoOn, Click(tool, 0, 0));
+			Assert.Equal(Tool.Result.GoOn, Click(tool, 4, 0));
+			Assert.Equal(Tool.Result.GoOn, Click(tool, 4, 3));
+			Assert.Equal(Tool.Result.GoOn, Click(tool, 4, 3));
+			System.Collections.Generic.List<DivideRoomWall> walls = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<DivideRoomWall>(foil.BaseObjectList));
+			Assert.Equal(2, walls.Count);
+			Assert.Equal(4.0, walls[1].CenterLine.p1.x, 6);
+			Assert.Equal(3.0, walls[1].CenterLine.p2.y, 6);
+		}
 	}
 }
