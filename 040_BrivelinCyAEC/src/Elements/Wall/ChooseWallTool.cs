@@ -28,6 +28,8 @@ namespace Brivelin.CyAEC.Elements.Wall
 			: base(doc, foil, undoText)
 		{
 			this.chooseType = chooseType;
+			// Only walls are looked for under the cursor (a terrain or ceiling lying over them is passed over).
+			DetectionArgs.IncludeTypes.Add(typeof(BaseWall));
 		}
 
 		/// <summary>
