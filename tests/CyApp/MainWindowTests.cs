@@ -554,6 +554,19 @@ namespace Tests.CyApp
 					wall = (obj as Brivelin.CyAEC.Elements.BaseWall) ?? wall;
 				Assert.NotNull(wall);
 				Assert.Equal(Brivelin.CyAEC.Elements.WallType.Outer, wall.Props.WallType);
+
+				// "Split a wall" of the modification toolbar: the wall is found under the terrain, and split at the click.
+				UltraToolbar modification = Toolbars.Toolbars["Modification"];
+				foreach (ToolBase category in ((PopupMenuTool)modification.Tools["ModificationCategories"]).Tools)
+					if (category.SharedProps.Caption == Brivelin.PlugIns.ConstructionalParts.ResourceHelper.GetString("strEditWallToolName"))
+						Click(category);
+				Click(modification.Tools[Brivelin.PlugIns.ConstructionalParts.ResourceHelper.GetGuid("EditWallHow4").ToString()]);
+				Assert.IsType<Brivelin.PlugIns.ConstructionalParts.Wall.SplitWallTool>(view.Document.ToolStack.Peek());
+				Press(view, 200, 100);
+				int walls = 0;
+				foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
+					walls += obj is Brivelin.CyAEC.Elements.BaseWall ? 1 : 0;
+				Assert.Equal(2, walls);
 			}
 			finally
 			{
