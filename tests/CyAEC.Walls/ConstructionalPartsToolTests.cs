@@ -82,6 +82,20 @@ namespace Tests.CyAEC.Walls
 		}
 
 		[Fact]
+		public void DoorToolInsertsADoorIntoTheWallUnderTheClick()
+		{
+			BaseWall wall = Wall(0, 0, 4, 0);
+			DoorTool tool = new DoorTool(doc, foil);
+			tool.Initialize(null);
+
+			Click(tool, 2.0, 0.1);
+
+			BaseDoor door = Assert.IsType<BaseDoor>(Assert.Single(wall.Openings));
+			Assert.Equal(2.0, door.PositionOnWall, 6);
+			Assert.Contains(door, foil.BaseObjectList);
+		}
+
+		[Fact]
 		public void AClickBesideTheWallOrWhereTheOpeningDoesNotFitInsertsNothing()
 		{
 			BaseWall wall = Wall(0, 0, 4, 0);
