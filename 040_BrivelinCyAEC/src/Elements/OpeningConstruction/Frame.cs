@@ -216,7 +216,6 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 		private Profile profile;
 		private Line2 edge1 = new Line2();
 		private Line2 edge2 = new Line2();
-		private bool isComputed;
 
 		protected ElementBase(FrameBase parent, Profile profile)
 		{
@@ -268,9 +267,12 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 			get { return edge2; }
 		}
 
+		/// <summary>
+		/// True when the bar has its edges: the view's copies of a bar take over only the edges.
+		/// </summary>
 		public bool IsComputed
 		{
-			get { return isComputed; }
+			get { return edge1.Length > 1e-9; }
 		}
 
 		public void SetProfile(double width, double depth)
@@ -291,7 +293,7 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 		{
 			Poly2 poly = new Poly2();
 			poly.Closed = true;
-			if (!isComputed)
+			if (!IsComputed)
 				return poly;
 			poly.Points.Add(new Vector2(edge1.p1));
 			poly.Points.Add(new Vector2(edge1.p2));
@@ -316,7 +318,6 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 			profile = source.profile;
 			edge1.CopyValuesFrom(source.edge1);
 			edge2.CopyValuesFrom(source.edge2);
-			isComputed = source.isComputed;
 		}
 
 		public void CopyValuesTo(ElementBase destination)
@@ -334,9 +335,12 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 		internal void Compute()
 		{
 			Line2 axis = ComputeAxis();
-			isComputed = axis != null && axis.Length > 1e-9;
-			if (!isComputed)
+			if (axis == null || axis.Length <= 1e-9)
+			{
+				edge1.CopyValuesFrom(new Line2());
+				edge2.CopyValuesFrom(new Line2());
 				return;
+			}
 			double half = 0.5 * profile.Width;
 			axis.CreateParallel(half, edge1);
 			axis.CreateParallel(-half, edge2);
