@@ -45,6 +45,7 @@ namespace Brivelin.CyAEC
 			Application.DocManager.DocumentCreated += new DocumentEventHandler(OnDocumentCreated);
 			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
 			InitializeSolidConstructions();
+			InitializeOpeningConstructionCategory();
 			RegisterElementTypes();
 		}
 
@@ -225,8 +226,9 @@ namespace Brivelin.CyAEC
 			customSolidConstructionFileTypeID = IOManager.IORegistry.Add(register);
 
 			FileTypeCategory category = new FileTypeCategory(ResourceHelper.GetString("strSolidConstructions"), CyFileType.CyUnknownType, customSolidConstructionFileTypeID);
-			category.CustomCategoryID = (int)AECCategoryType.Construction3D;
+			// Adding gives a custom category its place as id; it is found by its AEC kind.
 			IOManager.IOCategories.Add(category);
+			category.CustomCategoryID = (int)AECCategoryType.Construction3D;
 
 			BaseObjectCategory solids = new BaseObjectCategory(ResourceHelper.GetString("strSolidConstructions"));
 			solids.BaseObjectTypes.Add(typeof(BaseSolidConstruction), ResourceHelper.GetString("strSolidConstruction"));
@@ -385,5 +387,17 @@ namespace Brivelin.CyAEC
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The file category of the opening constructions (.afm): the window construction's file
+		/// is chosen in it, and a construction from the catalogue is placed by its tool.
+		/// </summary>
+		private static void InitializeOpeningConstructionCategory()
+		{
+			FileTypeCategory category = new FileTypeCategory(ResourceHelper.GetString("strOpeningConstructionFileDescription"), CyFileType.CyUnknownType, customOpeningConstructionFileTypeID);
+			category.DefaultPaths.AddPath(Brivelin.PrilaZo.GlobalConfig.AppDataPath);
+			IOManager.IOCategories.Add(category);
+			category.CustomCategoryID = (int)AECCategoryType.Construction;
+		}
 	}
 }

@@ -45,6 +45,13 @@ namespace Tests.OpeningConstruction
 			Tests.CyAEC.ProgramStart.Run();
 			IConstructionWriter writer = IOManager.IORegistry[AECManager.CustomOpeningConstructionFileTypeID].Writers[0] as IConstructionWriter;
 			Assert.NotNull(writer);
+			// The window construction's file is chosen in (and placed from) the constructions' category.
+			Assert.Equal(AECManager.CustomOpeningConstructionFileTypeID, IOManager.IOCategories[AECCategoryType.Construction].CustomFileTypeID);
+			// A window construction without a file is one casement that fits its frame.
+			Construction plain = new WindowConstructionProperties().Construction;
+			plain.ComputeGeometry();
+			Assert.Single(plain.Casements);
+			Assert.False(plain.HasErrors, plain.GetErrorMessage());
 
 			Construction c = Window();
 			Casement sash = AddCasement(c, new CasementRectangle(c), 0, 0, 1, 2);
@@ -112,6 +119,15 @@ namespace Tests.OpeningConstruction
 			Assert.Equal(3, sash.Filling.BarArrangement.BarContours.Count);
 			Assert.Equal(6, sash.Filling.BarArrangement.BarEdges.Count);
 			Assert.Equal(0.5 * (glass.min.x + glass.max.x), sash.Filling.BarArrangement.BarContours[0].GetBBox().GetCenter().x, 6);
+
+			// The view's copy of the mullion takes over only its edges, and is drawn from them.
+			ElementFrameMullion mullion = (ElementFrameMullion)c.Frame.Elements[0];
+			ElementFrameMullion shown = new ElementFrameMullion(c.Frame, new RasterNode(c.Raster, 1, 0), new RasterNode(c.Raster, 1, 2));
+			shown.Edge1.CopyValuesFrom(mullion.Edge1);
+			shown.Edge2.CopyValuesFrom(mullion.Edge2);
+			Assert.True(shown.IsComputed);
+			Assert.Equal(mullion.CreateOutlinePoly2(0).Area, shown.CreateOutlinePoly2(0).Area, 9);
+			Assert.True(shown.CreateOutlinePoly2(0).Area > 0);
 
 			sash.Overlap = 1.0;
 			c.ComputeGeometry();

@@ -144,6 +144,7 @@ namespace Tests.SolidConstruction
 				// Placed from the catalog: the place tool of solid constructions takes the file
 				// through the loader the program registers for it.
 				ProgramStart.Run();
+				Assert.Equal(Brivelin.CyAEC.AECManager.CustomSolidConstructionFileTypeID, IOManager.IOCategories[Brivelin.CyAEC.AECCategoryType.Construction3D].CustomFileTypeID);
 				SolidConstructionTool tool = new SolidConstructionTool(doc, foil);
 				tool.Initialize(file);
 				SolidConstructionProperties loaded = tool.Properties.GetTypedObject(typeof(SolidConstructionProperties)) as SolidConstructionProperties;

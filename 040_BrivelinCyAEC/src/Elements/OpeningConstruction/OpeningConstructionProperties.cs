@@ -25,6 +25,12 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 			construction.Width = width;
 			construction.Height = height;
 			construction.ParapetHeight = parapetHeight;
+			// Until a construction file is chosen the opening is one casement in one field (the
+			// construction page shows the casements and selects the first).
+			construction.Raster.FieldsX.Add(width);
+			construction.Raster.FieldsY.Add(height);
+			construction.Casements.Add(new CasementRectangle(construction));
+			construction.ValidateElementNames();
 			CreateDefaultMaterials();
 		}
 
