@@ -1,3 +1,4 @@
+using System;
 using Tests.CyAEC;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
@@ -7,6 +8,9 @@ using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyNcStruct;
+using FenviVan.MelvaTix.Elements.Beams;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
 
@@ -79,7 +83,25 @@ namespace Tests.FenviVan
 			shape.ConstructSolidGeometryEx(true, true);
 
 			// The hip rafters of the hip roof.
-			Assert.Equal(8, shape.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamAngleValley), true).Count);
+			Assert.Equal(8, shape.FindChildren(typeof(BeamAngleValley), true).Count);
+
+			// The rafters of each side, from eaves to eaves, no further apart than the rafters'
+			// greatest distance; those of a hip end run up to the hip, the middle one to the ridge
+			// (3.5 m across at 45 degrees).
+			foreach (IBaseObject obj in shape.FindChildren(typeof(BaseRoofCrease), true))
+			{
+				BaseObjectCollList rafters = ((BaseRoofCrease)obj).FindChildren(typeof(BeamRafter), true);
+				Assert.True(rafters.Count > 5);
+				double longest = 0.0;
+				for (int i = 0; i < rafters.Count; i++)
+				{
+					NcBaseObj node = (NcBaseObj)((BeamRafter)rafters[i]).Bough;
+					longest = Math.Max(longest, node.Parameter[0].mVal.dVal);
+					if (i > 0)
+						Assert.InRange(node.ComputeGlobalMatrix().Origin.GetDistanceTo(((BeamRafter)rafters[i - 1]).Bough.ComputeGlobalMatrix().Origin), 0.5, 0.9);
+				}
+				Assert.Equal(3.5 * Math.Sqrt(2.0), longest, 2);
+			}
 		}
 	}
 }

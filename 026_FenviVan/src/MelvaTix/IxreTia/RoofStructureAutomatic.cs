@@ -57,10 +57,9 @@ namespace FenviVan.MelvaTix.IxreTia
 			{
 				if( !creaseRoof.CreaseProperties.Data.IsVerge )
 				{
-					RayXYZArray arrX = GetRafterRays( creaseRoof, creaseRoof.FindRafters( true, typeof( BaseRoofDoubleCrease ) ) );
+					RayXYZArray arrX = creaseRoof.RafterComputeAxisArray();
 
 					arrTieAxe.AddRange( arrX );
-					creaseRoof.CreaseProperties.Data.RafterAxisField = arrX;
 				}
 			}
 
@@ -68,9 +67,8 @@ namespace FenviVan.MelvaTix.IxreTia
 			{
 				if( creaseRoof.CreaseProperties.Data.IsVerge )
 				{
-					RayXYZArray arrX = GetRafterRays( creaseRoof, creaseRoof.FindRafters( true, typeof( BaseRoofDoubleCrease ) ) );
+					RayXYZArray arrX = creaseRoof.RafterComputeAxisArray();
 					arrTieAxe.AddRange( arrX );
-					creaseRoof.CreaseProperties.Data.RafterAxisField = arrX;
 				}
 			}
 
