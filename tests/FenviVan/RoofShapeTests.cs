@@ -102,6 +102,12 @@ namespace Tests.FenviVan
 				}
 				Assert.Equal(3.5 * Math.Sqrt(2.0), longest, 2);
 			}
+
+			// As the roof tools insert it: the timber comes along onto the roof's foil, to be
+			// drawn, picked and edited.
+			doc.Insert(shape, foil, "Roof");
+			BeamRafter first = (BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0];
+			Assert.Same(foil, first.Foil);
 		}
 	}
 }

@@ -654,5 +654,17 @@ namespace Brivelin.CyAEC.Elements
 		protected virtual void SetVisuSelection(bool selected)
 		{
 		}
+
+		/// <summary>
+		/// An element put into the document brings the elements under it along onto its foil (a
+		/// roof the rafters, purlins and beam areas its statics laid), so that they are drawn,
+		/// picked and edited as the element's parts.
+		/// </summary>
+		public override void FinalizeInsert(bool sendEvents)
+		{
+			base.FinalizeInsert(sendEvents);
+			if (parent == null && Children.Count > 0)
+				InsertTreeToDocument(TreeArgs.defaultTreeArgs, Foil);
+		}
 	}
 }
