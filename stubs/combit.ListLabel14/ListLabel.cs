@@ -167,20 +167,36 @@ namespace combit.ListLabel14
 			}
 			IEnumerable records = dataSource as IEnumerable;
 			if (records == null || dataSource is string) records = dataSource == null ? new object[0] : new[] { dataSource };
-			PropertyDescriptorCollection properties = null;
+			AddRows(records, new string[0], columns, rows);
+			return rows;
+		}
+
+		/// <summary>
+		/// One row per record: its public properties, or its public fields where it has none. A
+		/// member holding a list of records (a relation) gives a row per record under it, after
+		/// the values of the record above.
+		/// </summary>
+		private static void AddRows(IEnumerable records, string[] upper, List<string> columns, List<string[]> rows)
+		{
 			foreach (object record in records)
 			{
 				if (record == null) continue;
-				if (properties == null)
+				List<string> names = new List<string>();
+				List<object> values = new List<object>();
+				foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(record)) { names.Add(property.Name); values.Add(property.GetValue(record)); }
+				if (names.Count == 0)
+					foreach (System.Reflection.FieldInfo field in record.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)) { names.Add(field.Name); values.Add(field.GetValue(record)); }
+				List<string> cells = new List<string>(upper);
+				IEnumerable children = null;
+				for (int i = 0; i < names.Count; i++)
 				{
-					properties = TypeDescriptor.GetProperties(record);
-					foreach (PropertyDescriptor property in properties) columns.Add(property.Name);
+					if (values[i] is IEnumerable && !(values[i] is string)) { children = (IEnumerable)values[i]; continue; }
+					cells.Add(Convert.ToString(values[i]));
+					if (columns.Count < cells.Count) columns.Add(names[i]);
 				}
-				string[] cells = new string[properties.Count];
-				for (int i = 0; i < cells.Length; i++) cells[i] = Convert.ToString(properties[i].GetValue(record));
-				rows.Add(cells);
+				if (children != null) AddRows(children, cells.ToArray(), columns, rows);
+				else rows.Add(cells.ToArray());
 			}
-			return rows;
 		}
 
 		private string ToHtml(List<string> columns, List<string[]> rows)

@@ -10,6 +10,7 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyNcStruct;
+using Brivelin.CyNcStruct.PartsList;
 using FenviVan.MelvaTix.Elements.Beams;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
@@ -67,20 +68,26 @@ namespace Tests.FenviVan
 			Assert.Equal(1, shape.FindChildren(typeof(BaseRoofWindow), true).Count);
 		}
 
-		// As the roof tools build the roof with RoofConsEx in: its statics lay the timber, taking
-		// the roof's material of each part (the hip rafters and tie pieces that of index 7).
+		// As the roof tools build the roof with RoofConsEx in: its statics lay the timber.
+		private static BaseRoofShapeEx LaidRoof(Document doc, BFoil foil)
+		{
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			shape.Document = doc;
+			shape.RebuildSurfaces(true);
+			shape.ConstructSolidGeometryEx(true, true);
+			return shape;
+		}
+
+		// The statics take the roof's material of each part (the hip rafters and tie pieces that
+		// of index 7).
 		[Fact]
 		public void RoofShapeExLaysItsHipRafters()
 		{
 			Document doc = ProgramStart.NewDocument();
 			BFoil foil = doc.Views[0].ActiveFoil;
-			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			RoofShapeProperties props = new RoofShapeProperties();
-			Assert.Equal(10, props.Materials.Count);
-			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), props);
-			shape.Document = doc;
-			shape.RebuildSurfaces(true);
-			shape.ConstructSolidGeometryEx(true, true);
+			Assert.Equal(10, new RoofShapeProperties().Materials.Count);
+			BaseRoofShapeEx shape = LaidRoof(doc, foil);
 
 			// The hip rafters of the hip roof.
 			Assert.Equal(8, shape.FindChildren(typeof(BeamAngleValley), true).Count);
@@ -108,6 +115,28 @@ namespace Tests.FenviVan
 			doc.Insert(shape, foil, "Roof");
 			BeamRafter first = (BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0];
 			Assert.Same(foil, first.Foil);
+		}
+	
+		// As the timber list of the roofs (016) reads a roof: its parts as NC nodes, alike ones
+		// counted once with their number.
+		[Fact]
+		public void TheTimberListOfARoofListsItsRafters()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShapeEx shape = LaidRoof(doc, doc.Views[0].ActiveFoil);
+			TimberPartCollection parts = new TimberList(shape.CreateRoofStructureTree()).Create();
+			// The 38 rafters in a row a length: the ten that run from the eaves to the ridge
+			// (3.5 m across at 45 degrees) in one.
+			int rafters = 0;
+			foreach (TimberPart part in parts)
+			{
+				if (part.NodeRef.Name != "Rafter")
+					continue;
+				rafters += part.Cnt;
+				if (Math.Abs(part.Size.x - 3.5 * Math.Sqrt(2.0)) < 0.001)
+					Assert.Equal(10, part.Cnt);
+			}
+			Assert.Equal(38, rafters);
 		}
 	}
 }
