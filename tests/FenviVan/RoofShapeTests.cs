@@ -138,5 +138,20 @@ namespace Tests.FenviVan
 			}
 			Assert.Equal(38, rafters);
 		}
+	
+		// As the battens tool (007) leaves a roof once its dialog is confirmed: the creases ask
+		// for battens and the roof is built again; each side gets its battens.
+		[Fact]
+		public void BattensAreLaidOnEachSideThatAsksForThem()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShapeEx shape = LaidRoof(doc, doc.Views[0].ActiveFoil);
+			Assert.Empty(shape.FindChildren(typeof(BeamBattens), true));
+			foreach (IBaseObject obj in shape.FindChildren(typeof(BaseRoofCrease), true))
+				((BaseRoofCrease)obj).CreaseProperties.Data.Battens.CreateBattens = true;
+			shape.ConstructSolidGeometryEx(true, true);
+			foreach (IBaseObject obj in shape.FindChildren(typeof(BaseRoofCrease), true))
+				Assert.Single(((BaseRoofCrease)obj).FindChildren(typeof(BeamBattens), true));
+		}
 	}
 }

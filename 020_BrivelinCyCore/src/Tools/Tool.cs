@@ -90,7 +90,8 @@ namespace Brivelin.CyCore.Tools
 			// Names of the roof elements (026 MelvaTix)
 			Single = Exclusive,
 			// Names of the RoofConsEx plug-in (007 DortaRo)
-			exclusive = Exclusive, first = Exclusive, oneToolTransaction = Exclusive, none = None, NONE = None,
+			// (first: its roof selection tools, run first on top of the tool that waits for what they choose)
+			exclusive = Exclusive, first = Nestable, oneToolTransaction = Exclusive, none = None, NONE = None,
 			// Names of the roof construction's tools.
 			Yes = Exclusive, Standard = Exclusive
 		}
@@ -354,6 +355,8 @@ namespace Brivelin.CyCore.Tools
 		{
 			if (!Accepts(viewMap)) return Result.GoOn;
 			UpdateCurrentFields(viewMap, e.X, e.Y);
+			// the tool follows the cursor it replaces (the roof surface under it, the object to choose)
+			ModifyCursorOnReplace(viewMap);
 			UpdateAllViews(ViewUpdateReason.DrawCursor);
 			Application.SetCurrentCoordinates(currentPoint);
 			SetStatusbarText();
