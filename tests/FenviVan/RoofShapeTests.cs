@@ -89,8 +89,9 @@ namespace Tests.FenviVan
 			Assert.Equal(10, new RoofShapeProperties().Materials.Count);
 			BaseRoofShapeEx shape = LaidRoof(doc, foil);
 
-			// The hip rafters of the hip roof.
-			Assert.Equal(8, shape.FindChildren(typeof(BeamAngleValley), true).Count);
+			// The hip rafters of the hip roof, one on each hip (the two surfaces meeting there
+			// share it).
+			Assert.Equal(4, shape.FindChildren(typeof(BeamAngleValley), true).Count);
 
 			// The rafters of each side, from eaves to eaves, no further apart than the rafters'
 			// greatest distance; those of a hip end run up to the hip, the middle one to the ridge

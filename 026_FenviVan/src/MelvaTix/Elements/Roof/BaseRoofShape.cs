@@ -2764,7 +2764,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     // must always be done after ComputeRoof
                     ShapeProps.ClearBuffer();
                     ComputeDoubleRoofLayers();
-                    return allLayers ? ComputeLayers() : true;
+                    bool computed = allLayers ? ComputeLayers() : true;
+                    CalcRoofEdgeInfos();
+                    return computed;
                 }
                 return false;
             }
