@@ -1,3 +1,4 @@
+using System;
 using Tests.CyAEC;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
@@ -7,6 +8,10 @@ using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyNcStruct;
+using Brivelin.CyNcStruct.PartsList;
+using FenviVan.MelvaTix.Elements.Beams;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
 
@@ -63,23 +68,91 @@ namespace Tests.FenviVan
 			Assert.Equal(1, shape.FindChildren(typeof(BaseRoofWindow), true).Count);
 		}
 
-		// As the roof tools build the roof with RoofConsEx in: its statics lay the timber, taking
-		// the roof's material of each part (the hip rafters and tie pieces that of index 7).
+		// As the roof tools build the roof with RoofConsEx in: its statics lay the timber.
+		private static BaseRoofShapeEx LaidRoof(Document doc, BFoil foil)
+		{
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			shape.Document = doc;
+			shape.RebuildSurfaces(true);
+			shape.ConstructSolidGeometryEx(true, true);
+			return shape;
+		}
+
+		// The statics take the roof's material of each part (the hip rafters and tie pieces that
+		// of index 7).
 		[Fact]
 		public void RoofShapeExLaysItsHipRafters()
 		{
 			Document doc = ProgramStart.NewDocument();
 			BFoil foil = doc.Views[0].ActiveFoil;
-			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			RoofShapeProperties props = new RoofShapeProperties();
-			Assert.Equal(10, props.Materials.Count);
-			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), props);
-			shape.Document = doc;
-			shape.RebuildSurfaces(true);
-			shape.ConstructSolidGeometryEx(true, true);
+			Assert.Equal(10, new RoofShapeProperties().Materials.Count);
+			BaseRoofShapeEx shape = LaidRoof(doc, foil);
 
-			// The hip rafters of the hip roof.
-			Assert.Equal(8, shape.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamAngleValley), true).Count);
+			// The hip rafters of the hip roof, one on each hip (the two surfaces meeting there
+			// share it).
+			Assert.Equal(4, shape.FindChildren(typeof(BeamAngleValley), true).Count);
+
+			// The rafters of each side, from eaves to eaves, no further apart than the rafters'
+			// greatest distance; those of a hip end run up to the hip, the middle one to the ridge
+			// (3.5 m across at 45 degrees).
+			foreach (IBaseObject obj in shape.FindChildren(typeof(BaseRoofCrease), true))
+			{
+				BaseObjectCollList rafters = ((BaseRoofCrease)obj).FindChildren(typeof(BeamRafter), true);
+				Assert.True(rafters.Count > 5);
+				double longest = 0.0;
+				for (int i = 0; i < rafters.Count; i++)
+				{
+					NcBaseObj node = (NcBaseObj)((BeamRafter)rafters[i]).Bough;
+					longest = Math.Max(longest, node.Parameter[0].mVal.dVal);
+					if (i > 0)
+						Assert.InRange(node.ComputeGlobalMatrix().Origin.GetDistanceTo(((BeamRafter)rafters[i - 1]).Bough.ComputeGlobalMatrix().Origin), 0.5, 0.9);
+				}
+				Assert.Equal(3.5 * Math.Sqrt(2.0), longest, 2);
+			}
+
+			// As the roof tools insert it: the timber comes along onto the roof's foil, to be
+			// drawn, picked and edited.
+			doc.Insert(shape, foil, "Roof");
+			BeamRafter first = (BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0];
+			Assert.Same(foil, first.Foil);
+		}
+	
+		// As the timber list of the roofs (016) reads a roof: its parts as NC nodes, alike ones
+		// counted once with their number.
+		[Fact]
+		public void TheTimberListOfARoofListsItsRafters()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShapeEx shape = LaidRoof(doc, doc.Views[0].ActiveFoil);
+			TimberPartCollection parts = new TimberList(shape.CreateRoofStructureTree()).Create();
+			// The 38 rafters in a row a length: the ten that run from the eaves to the ridge
+			// (3.5 m across at 45 degrees) in one.
+			int rafters = 0;
+			foreach (TimberPart part in parts)
+			{
+				if (part.NodeRef.Name != "Rafter")
+					continue;
+				rafters += part.Cnt;
+				if (Math.Abs(part.Size.x - 3.5 * Math.Sqrt(2.0)) < 0.001)
+					Assert.Equal(10, part.Cnt);
+			}
+			Assert.Equal(38, rafters);
+		}
+	
+		// As the battens tool (007) leaves a roof once its dialog is confirmed: the creases ask
+		// for battens and the roof is built again; each side gets its battens.
+		[Fact]
+		public void BattensAreLaidOnEachSideThatAsksForThem()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShapeEx shape = LaidRoof(doc, doc.Views[0].ActiveFoil);
+			Assert.Empty(shape.FindChildren(typeof(BeamBattens), true));
+			foreach (IBaseObject obj in shape.FindChildren(typeof(BaseRoofCrease), true))
+				((BaseRoofCrease)obj).CreaseProperties.Data.Battens.CreateBattens = true;
+			shape.ConstructSolidGeometryEx(true, true);
+			foreach (IBaseObject obj in shape.FindChildren(typeof(BaseRoofCrease), true))
+				Assert.Single(((BaseRoofCrease)obj).FindChildren(typeof(BeamBattens), true));
 		}
 	}
 }
