@@ -336,7 +336,7 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 				// The modules are already children of the roof. UndoIgnoreAdd inside one entry
 				// makes the whole matrix a single undo step.
 				this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Undo, this.undoText);
-				this.document.Insert(objList, cursoringObject.Foil, CyCore.Document.UndoMode.UndoIgnoreAdd, true);
+				this.document.Insert(objList, this.InsertionRoofCrease.ParentRoofElement.Foil, CyCore.Document.UndoMode.UndoIgnoreAdd, true);
 				this.document.DocUndoManager.CloseEntry();
 				this.document.ViewManInsert( this.InsertionRoofCrease.ParentRoofElement, false );
 			}

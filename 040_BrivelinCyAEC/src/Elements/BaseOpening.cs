@@ -60,6 +60,7 @@ namespace Brivelin.CyAEC.Elements
 			wallGuid = source.wallGuid;
 			insertionWall = source.insertionWall;
 			refNormalRotationZ = source.refNormalRotationZ;
+			refNormalRotationXY = source.refNormalRotationXY;
 		}
 
 		protected BaseOpening(SerializationInfo info, StreamingContext context)
@@ -67,6 +68,7 @@ namespace Brivelin.CyAEC.Elements
 		{
 			wallGuid = (Guid)info.GetValue("Wall", typeof(Guid));
 			refNormalRotationZ = info.GetDouble("RefNormalRotationZ");
+			refNormalRotationXY = info.GetDouble("RefNormalRotationXY");
 		}
 
 		#region Properties
@@ -366,6 +368,7 @@ namespace Brivelin.CyAEC.Elements
 			base.GetObjectData(info, context);
 			info.AddValue("Wall", wallGuid);
 			info.AddValue("RefNormalRotationZ", refNormalRotationZ);
+			info.AddValue("RefNormalRotationXY", refNormalRotationXY);
 		}
 
 		public override void OnDeserializationFinished()

@@ -4,6 +4,7 @@ using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
+using Brivelin.CySolid;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -103,6 +104,26 @@ namespace Brivelin.CyAEC.Elements
 		public Poly3 GetTopViewPoly()
 		{
 			return GetOpeningPoly3(OpeningContourType.BaseRoofWindowShapePoly3);
+		}
+
+		/// <summary>
+		/// The window's pane: its width along the eaves and its height up the slope around its
+		/// origin on the roof surface, laid into the surface as its tool turned it.
+		/// </summary>
+		public override void ConstructSolidGeometry()
+		{
+			ClearSolidGeometry();
+			solidFacePolys.Clear();
+			DisposeVisualizationObject(false);
+			if (Util.NearZero(Width) || Util.NearZero(Height))
+				return;
+			Solid pane = new Solid();
+			pane.Box(new Vector3(Width, PaneThickness, Height));
+			pane.Transform(Matrix4.Translation(-Width / 2.0, -PaneThickness / 2.0, -Height / 2.0));
+			pane.Transform(Matrix4.RotationX(RefNormalRotationXY));
+			pane.Transform(Matrix4.RotationZ(RefNormalRotationZ));
+			pane.Transform(Matrix4.Translation(transformation.Matrix.Origin));
+			solids.Add(pane);
 		}
 	}
 }

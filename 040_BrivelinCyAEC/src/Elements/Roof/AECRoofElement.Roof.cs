@@ -693,5 +693,31 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		#endregion
+
+		#region Roof windows and panels
+
+		/// <summary>
+		/// A roof window or panel added to the roof is placed on the crease it stands on, and its
+		/// body is laid into that crease's surface where its tool put it.
+		/// </summary>
+		public override int AddChildElement(IAECElement childElement, bool undoRedo)
+		{
+			int index = base.AddChildElement(childElement, undoRedo);
+			BaseRoofWindow window = childElement as BaseRoofWindow;
+			if (window != null && window.ParentRoofCrease != null)
+			{
+				window.ParentRoofCrease.PlaceRoofWindow(window);
+				window.OnParentChanged();
+			}
+			BaseRoofPanel panel = childElement as BaseRoofPanel;
+			if (panel != null && panel.ParentRoofCrease != null)
+			{
+				panel.ParentRoofCrease.PlaceRoofPanel(panel);
+				panel.OnParentChanged();
+			}
+			return index;
+		}
+
+		#endregion
 	}
 }

@@ -336,15 +336,38 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
-		/// One material for each part of the roof (see <see cref="VisualMaterialIndex"/>): the
-		/// cladding's from the database, wood for the timber.
+		/// One material for each part of the roof (see <see cref="VisualMaterialIndex"/>), then the
+		/// roof boarding (10) and the verge tiles and sheet claddings the cladding pages choose (11
+		/// to 15, the corrugated sheet at 14, the standing seam at 15): the cladding's from the
+		/// database, wood for the timber.
 		/// </summary>
 		public override void CreateDefaultMaterials()
 		{
 			Materials.Clear();
 			Brivelin.CyAEC.Materials.AECMaterialDatabase database = AECManager.MaterialDatabase;
-			for (int i = 0; i <= (int)VisualMaterialIndex.WorkSupport; i++)
-				Materials.Add(database.CreateMaterial(database.GetDefaultMaterialName(i == (int)VisualMaterialIndex.Cladding ? "aecMatRoofCladding" : "aecMatWood"), false, true));
+			for (int i = 0; i < MaterialCount; i++)
+				Materials.Add(database.CreateMaterial(database.GetDefaultMaterialName(i == (int)VisualMaterialIndex.Cladding || i > RoofBoardingMaterialIndex ? "aecMatRoofCladding" : "aecMatWood"), false, true));
+		}
+
+		private const int RoofBoardingMaterialIndex = 10;
+		private const int MaterialCount = 16;
+
+		private Brivelin.CyMath.Collections.Transform3DList textureTransforms = new Brivelin.CyMath.Collections.Transform3DList();
+
+		/// <summary>
+		/// One texture transformation per material of the roof, as the material and cladding pages
+		/// select them.
+		/// </summary>
+		public override Brivelin.CyMath.Collections.Transform3DList TextureTransformList
+		{
+			get
+			{
+				if (textureTransforms == null)
+					textureTransforms = new Brivelin.CyMath.Collections.Transform3DList();
+				while (textureTransforms.Count < Materials.Count)
+					textureTransforms.Add(new Transform3D());
+				return textureTransforms;
+			}
 		}
 	}
 }
