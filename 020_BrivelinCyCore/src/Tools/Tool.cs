@@ -354,6 +354,8 @@ namespace Brivelin.CyCore.Tools
 		{
 			if (!Accepts(viewMap)) return Result.GoOn;
 			UpdateCurrentFields(viewMap, e.X, e.Y);
+			// The tool fits its cursor to the moved point (what lies under it) before it is drawn.
+			ModifyCursorOnReplace(viewMap);
 			UpdateAllViews(ViewUpdateReason.DrawCursor);
 			Application.SetCurrentCoordinates(currentPoint);
 			SetStatusbarText();

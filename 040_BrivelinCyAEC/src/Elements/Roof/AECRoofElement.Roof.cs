@@ -719,5 +719,28 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		#endregion
+
+		#region Parts on the foil
+
+		/// <summary>
+		/// A roof put on a foil brings its parts along (its sections, creases and surfaces and what
+		/// stands on them), which the roof tools pick from the foil.
+		/// </summary>
+		public override void FinalizeInsert(bool sendEvents)
+		{
+			base.FinalizeInsert(sendEvents);
+			InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), Foil);
+		}
+
+		/// <summary>
+		/// A roof taken off its foil takes its parts with it.
+		/// </summary>
+		public override void FinalizeRemove(bool sendEvents, BFoil foil)
+		{
+			base.FinalizeRemove(sendEvents, foil);
+			RemoveTreeFromDocument(new TreeArgs(Document.UndoMode.None));
+		}
+
+		#endregion
 	}
 }
