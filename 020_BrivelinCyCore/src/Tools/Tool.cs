@@ -89,8 +89,9 @@ namespace Brivelin.CyCore.Tools
 			HasToBeFirst = Exclusive, Terminator = Exclusive,
 			// Names of the roof elements (026 MelvaTix)
 			Single = Exclusive,
-			// Names of the RoofConsEx plug-in (007 DortaRo)
-			exclusive = Exclusive, first = Exclusive, oneToolTransaction = Exclusive, none = None, NONE = None,
+			// Names of the RoofConsEx plug-in (007 DortaRo); its select tools (first) run on top of the tool
+			// they choose for and hand it their choice.
+			exclusive = Exclusive, first = Nestable, oneToolTransaction = Exclusive, none = None, NONE = None,
 			// Names of the roof construction's tools.
 			Yes = Exclusive, Standard = Exclusive
 		}
