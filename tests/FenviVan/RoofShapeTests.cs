@@ -3,6 +3,7 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Openings;
 using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyAEC.Elements.RoofPanels;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
@@ -72,7 +73,10 @@ namespace Tests.FenviVan
 			BFoil foil = doc.Views[0].ActiveFoil;
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
 			RoofShapeProperties props = new RoofShapeProperties();
-			Assert.Equal(10, props.Materials.Count);
+			// A material and a texture per slot the roof's material and cladding pages read (the
+			// standing seam's at 15).
+			Assert.Equal(16, props.Materials.Count);
+			Assert.Equal(16, props.TextureTransformList.Count);
 			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), props);
 			shape.Document = doc;
 			shape.RebuildSurfaces(true);
@@ -80,6 +84,59 @@ namespace Tests.FenviVan
 
 			// The hip rafters of the hip roof.
 			Assert.Equal(8, shape.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamAngleValley), true).Count);
+		}
+
+		// As 016's roof window and solar panel tools place a copy of their cursor element on the
+		// roof: it stands on its crease and its body lies in the slope where it was placed, so the
+		// plan shows it there.
+		[Fact]
+		public void RoofWindowAndPanelLieOnTheRoofSurfaceWhereTheyArePlaced()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape shape = InsertedRoofShape(doc, foil);
+			Vector3 pos = new Vector3(5, 1, 0);
+			RoofCrease crease = shape.GetRoofCreaseAtPos(pos);
+
+			BaseRoofWindow cursorWindow = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new BaseRoofWindowProperties() }, true);
+			BaseSolarPanel cursorPanel = new BaseSolarPanel(doc, null, null, Vector3.zeroVector, new object[] { new BaseSolarPanelProperties() }, true);
+			foreach (BaseOpening cursor in new BaseOpening[] { cursorWindow, cursorPanel })
+			{
+				// The 45 degrees of the south side, turned into it as RoofElementTool does.
+				cursor.RefNormalRotationXY = System.Math.PI / 4 - System.Math.PI / 2;
+				BaseOpening placed = (BaseOpening)cursor.Clone();
+				if (placed is BaseRoofWindow)
+					((BaseRoofWindow)placed).SetParentRoofCrease(crease);
+				else
+					((BaseRoofPanel)placed).SetParentRoofCrease(crease);
+				placed.Transformation.Move(pos);
+				Assert.True(shape.AddChildElement(placed, false) >= 0);
+				doc.Insert(placed, foil, "Roof element");
+
+				Brivelin.CyVisu.SceneGraph.BoundingBox box = (Brivelin.CyVisu.SceneGraph.BoundingBox)placed.Solids[0].GetBounds();
+				// Along the eaves the element keeps its width; up the slope it rises by its
+				// height times the sine of the pitch.
+				Assert.Equal(placed.Width, box.BoxWidth, 6);
+				Assert.True(box.BoxHeight < placed.Height && box.BoxHeight > placed.Height / 2);
+				Assert.True(new Vector2(box.SphereCenter).GetDistanceTo(new Vector2(pos)) < 0.2);
+			}
+			Assert.Contains(shape.FindChildren(typeof(BaseRoofWindow), true)[0], crease.RoofWindowList.ToArray());
+			Assert.Single(crease.RoofPanels);
+		}
+
+		// The roof tools' roof is inserted alone; its sections, creases and surfaces join it on
+		// the foil, where the roof extension's tools (openings, verges, merging) pick the
+		// surfaces, and leave with it.
+		[Fact]
+		public void RoofPartsJoinTheFoilWithTheRoofAndLeaveWithIt()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape shape = InsertedRoofShape(doc, foil);
+
+			Assert.Equal(4, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BaseRoofSurface>(foil.BaseObjectList)));
+			doc.Remove(shape, Document.UndoMode.None);
+			Assert.Empty(System.Linq.Enumerable.OfType<BaseRoofSurface>(foil.BaseObjectList));
 		}
 	}
 }
