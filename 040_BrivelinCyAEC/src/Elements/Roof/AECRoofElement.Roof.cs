@@ -693,5 +693,54 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		#endregion
+
+		#region Roof windows and panels
+
+		/// <summary>
+		/// A roof window or panel added to the roof is placed on the crease it stands on, and its
+		/// body is laid into that crease's surface where its tool put it.
+		/// </summary>
+		public override int AddChildElement(IAECElement childElement, bool undoRedo)
+		{
+			int index = base.AddChildElement(childElement, undoRedo);
+			BaseRoofWindow window = childElement as BaseRoofWindow;
+			if (window != null && window.ParentRoofCrease != null)
+			{
+				window.ParentRoofCrease.PlaceRoofWindow(window);
+				window.OnParentChanged();
+			}
+			BaseRoofPanel panel = childElement as BaseRoofPanel;
+			if (panel != null && panel.ParentRoofCrease != null)
+			{
+				panel.ParentRoofCrease.PlaceRoofPanel(panel);
+				panel.OnParentChanged();
+			}
+			return index;
+		}
+
+		#endregion
+
+		#region Parts on the foil
+
+		/// <summary>
+		/// A roof put on a foil brings its parts along (its sections, creases and surfaces and what
+		/// stands on them), which the roof tools pick from the foil.
+		/// </summary>
+		public override void FinalizeInsert(bool sendEvents)
+		{
+			base.FinalizeInsert(sendEvents);
+			InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), Foil);
+		}
+
+		/// <summary>
+		/// A roof taken off its foil takes its parts with it.
+		/// </summary>
+		public override void FinalizeRemove(bool sendEvents, BFoil foil)
+		{
+			base.FinalizeRemove(sendEvents, foil);
+			RemoveTreeFromDocument(new TreeArgs(Document.UndoMode.None));
+		}
+
+		#endregion
 	}
 }
