@@ -453,7 +453,8 @@ namespace Infragistics.Win.UltraWinToolbars
         protected ToolBase Insert(int index, ToolBase tool) { tool.ownerCollection = this; list.Insert(index, tool); Changed(); return tool; }
         public void Remove(ToolBase tool) { if (list.Remove(tool)) Changed(); }
         public void Remove(string key) { var i = IndexOf(key); if (i >= 0) RemoveAt(i); }
-        public void RemoveAt(int index) { list.RemoveAt(index); Changed(); }
+        // A tool taken from the manager's tools leaves every toolbar and menu that shows it.
+        public void RemoveAt(int index) { var tool = list[index]; list.RemoveAt(index); if (Owner is UltraToolbarsManager) foreach (var i in tool.AllInstances) i.ownerCollection?.list.Remove(i); Changed(); }
         public void Clear() { list.Clear(); Changed(); }
         public ToolBase[] All => list.ToArray();
     }

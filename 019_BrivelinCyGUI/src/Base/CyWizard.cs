@@ -539,6 +539,17 @@ namespace Brivelin.CyGUI.Base
 		protected virtual void OnWizardClosing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			System.Windows.Forms.FormClosingEventArgs closingEventArgs = e as FormClosingEventArgs;
+
+			// Mono raises Closing (without a close reason) inside the DialogResult setter, before
+			// the button's Click handler has run. The close is refused and asked for again once the
+			// click is handled, as .NET asks after the click.
+			if (closingEventArgs == null && this.userClosing == false && this.Modal && this.DialogResult != DialogResult.None)
+			{
+				DialogResult result = this.DialogResult;
+				e.Cancel = true;
+				this.BeginInvoke(new MethodInvoker(delegate { if (this.userClosing) this.DialogResult = result; }));
+				return;
+			}
 			
 			// A close not started by the wizard's own buttons and not a user close (for example, a
 			// close from code) is refused. userClosing is set only after FinishDialogEventArgs

@@ -28,6 +28,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		protected AECRoofElement(Document doc)
 			: base(doc)
 		{
+			// A new roof has an empty kernel roof (no sections) until it is computed.
+			roof = new CyRoofStyle();
 		}
 
 		protected AECRoofElement(AECRoofElement source)
