@@ -143,7 +143,7 @@ namespace Tests.CyAEC.Roof
 			BaseRoof roof = new BaseRoof(null, null, new Poly3(points, true), Props());
 
 			Assert.False(roof.RebuildSurfaces(true));
-			Assert.Null(roof.Roof);
+			Assert.Empty(roof.Roof.Sections);
 			Assert.Empty(roof.GetRoofPolygons());
 
 			// A roof without sections has nothing to compute.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
@@ -90,6 +91,52 @@ namespace Tests.CyGUI
 			page.ControlChanged();
 			Assert.Equal(1, data.Changes);
 			Assert.False(data.Validated);
+		}
+
+		private class TwoPages : Data, ICyWizardPageProvider
+		{
+			public override object Clone() { return new TwoPages(); }
+			public bool AddWizardPages(CyWizardPageArgs args)
+			{
+				args.WizardDialog.AddWizardPage(new Page { Result = UpdateDialogDataResult.Success });
+				args.WizardDialog.AddWizardPage(new Page { Result = UpdateDialogDataResult.Success });
+				return true;
+			}
+		}
+
+		// The wizard's Next and Finish carry the dialog result OK, as its designer sets them:
+		// Next on the first page goes on to the second, Finish there closes the wizard with OK.
+		[Fact]
+		public void NextGoesToTheNextPageAndFinishClosesTheWizard()
+		{
+			using (CyWizard wizard = new CyWizard())
+			{
+				int shownPage = -1;
+				bool finishClicked = false;
+				Timer clicks = new Timer { Interval = 100 };
+				clicks.Tick += delegate
+				{
+					if (!wizard.Visible)
+						return;
+					if (shownPage < 0)
+					{
+						wizard.btnNext.PerformClick();
+						shownPage = wizard.LastPageActive ? 1 : 0;
+					}
+					else
+					{
+						clicks.Stop();
+						finishClicked = true;
+						wizard.btnNext.PerformClick();
+					}
+				};
+				clicks.Start();
+				DialogResult result = wizard.ShowDialog(null, new ArrayList { new TwoPages() });
+				clicks.Dispose();
+				Assert.Equal(1, shownPage);
+				Assert.True(finishClicked);
+				Assert.Equal(DialogResult.OK, result);
+			}
 		}
 
 		private class Work : IProgressDataProvider

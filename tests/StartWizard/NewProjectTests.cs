@@ -1,0 +1,59 @@
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.PlugIns.StartWizard;
+using FenviVan.MelvaTix.Elements.Roof;
+using Xunit;
+
+namespace Tests.StartWizard
+{
+	/// <summary>
+	/// The new-project wizard (039): what its contour tool inserts where the user clicks, from the
+	/// wizard's plan, story and roof data.
+	/// </summary>
+	public class NewProjectTests
+	{
+		private const BindingFlags Internal = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+		[Fact]
+		public void ThePlacedPlanGetsItsWallsStoriesAndRoof()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			using (new Tests.CyApp.MainWindowTests())
+				Placed(Brivelin.CyCore.Application.DocManager);
+		}
+
+		private static void Placed(IDocumentManager docs)
+		{
+			// The wizard works on the active document (a new one when none is open).
+			docs.NewDocument();
+			Document doc = Brivelin.CyCore.Application.ActiveDocument;
+			NewPlanData plan = new NewPlanData();
+			NewStoryData stories = new NewStoryData();
+			IList storyList = (IList)typeof(NewStoryData).GetProperty("StoryData", Internal).GetValue(stories);
+			storyList.Add(new StoryInfo("Ground floor", 2.8));
+			storyList.Add(new StoryInfo("Attic", 2.5));
+			NewRoofData roof = new NewRoofData();
+			typeof(NewRoofData).GetProperty("RoofType", Internal).SetValue(roof, RoofWizardType.Hipped);
+			Poly2 outline = (Poly2)typeof(NewPlanData).GetMethod("BuildOutline", Internal).Invoke(plan, new object[] { false });
+			int corners = outline.PointCount;
+
+			// As ToolPlaceContour.TransferPoint hands the clicked point on.
+			typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("InsertPlan", Internal)
+				.Invoke(null, new object[] { new Vector3(0, 0, 0), outline, plan, stories, roof, null });
+
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			BStory story = env.CurrentBuilding.Stories[0];
+			Assert.Equal(corners, env.GetObjects(ObjectSearchScope.Children, story, typeof(BaseWall)).Count);
+			Assert.Equal(new[] { "Ground floor", "Attic" }, env.CurrentBuilding.Stories.Cast<BStory>().Select(s => s.Props.ObjectName));
+			Assert.Equal(2.8, env.CurrentBuilding.Stories[1].Level, 6);
+			Assert.Single(env.GetObjects(ObjectSearchScope.Children, env.CurrentBuilding, typeof(BaseRoofShape)));
+		}
+	}
+}
