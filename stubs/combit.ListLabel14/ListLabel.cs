@@ -1,7 +1,8 @@
 // Stand-in for combit.ListLabel14, the List & Label 14 report engine the quantity export prints
 // and exports reports with. The engine (its designer, templates and PDF/XLS/RTF filters) is not
 // available here. This stand-in has the members the program calls and exports the bound data
-// itself, without a template: the report variables, then one table row per record, as an HTML
+// itself, without a template: the report variables, then one table row per record (the lists a
+// record holds as sub-tables below it), as an HTML
 // table (HTML, and XLS, which spreadsheet programs read as HTML), as RTF, or as a plain one-page
 // text PDF. The interactive designer is not available; Design reports a user abort.
 using System;
@@ -130,7 +131,8 @@ namespace combit.ListLabel14
 			List<string> columns;
 			List<string[]> rows = ReadRows(out columns);
 			string text;
-			switch ((format ?? Path.GetExtension(file).TrimStart('.')).ToUpperInvariant())
+			string kind = (format ?? Path.GetExtension(file).TrimStart('.')).ToUpperInvariant();
+			switch (kind)
 			{
 				case "PDF": text = ToPdf(columns, rows); break;
 				case "RTF": text = ToRtf(columns, rows); break;
@@ -138,7 +140,7 @@ namespace combit.ListLabel14
 			}
 			try
 			{
-				File.WriteAllText(file, text, format != null && format.ToUpperInvariant() == "PDF" ? Encoding.ASCII : Encoding.UTF8);
+				File.WriteAllText(file, text, kind == "PDF" ? Encoding.GetEncoding("iso-8859-1") : Encoding.UTF8);
 			}
 			catch (IOException)
 			{
@@ -167,6 +169,17 @@ namespace combit.ListLabel14
 			}
 			IEnumerable records = dataSource as IEnumerable;
 			if (records == null || dataSource is string) records = dataSource == null ? new object[0] : new[] { dataSource };
+			AddRecords(records, columns, rows, 0);
+			return rows;
+		}
+
+		/// <summary>
+		/// One row per record (its plain properties); each list a record holds follows its row as a
+		/// sub-table (its column names, then its records), indented one cell a level, as List &amp;
+		/// Label prints the relations of an object data source.
+		/// </summary>
+		private static void AddRecords(IEnumerable records, List<string> columns, List<string[]> rows, int depth)
+		{
 			PropertyDescriptorCollection properties = null;
 			foreach (object record in records)
 			{
@@ -174,13 +187,31 @@ namespace combit.ListLabel14
 				if (properties == null)
 				{
 					properties = TypeDescriptor.GetProperties(record);
-					foreach (PropertyDescriptor property in properties) columns.Add(property.Name);
+					List<string> names = new List<string>();
+					foreach (PropertyDescriptor property in properties)
+						if (!IsList(property)) names.Add(property.Name);
+					if (depth == 0) columns.AddRange(names);
+					else rows.Add(Indented(depth, names));
 				}
-				string[] cells = new string[properties.Count];
-				for (int i = 0; i < cells.Length; i++) cells[i] = Convert.ToString(properties[i].GetValue(record));
-				rows.Add(cells);
+				List<string> cells = new List<string>();
+				foreach (PropertyDescriptor property in properties)
+					if (!IsList(property)) cells.Add(Convert.ToString(property.GetValue(record)));
+				rows.Add(Indented(depth, cells));
+				foreach (PropertyDescriptor property in properties)
+					if (IsList(property)) AddRecords((IEnumerable)property.GetValue(record) ?? new object[0], columns, rows, depth + 1);
 			}
-			return rows;
+		}
+
+		private static bool IsList(PropertyDescriptor property)
+		{
+			return property.PropertyType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(property.PropertyType);
+		}
+
+		private static string[] Indented(int depth, List<string> cells)
+		{
+			cells.InsertRange(0, new string[depth]);
+			for (int i = 0; i < depth; i++) cells[i] = "";
+			return cells.ToArray();
 		}
 
 		private string ToHtml(List<string> columns, List<string[]> rows)
@@ -220,7 +251,7 @@ namespace combit.ListLabel14
 				"<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
 				"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 5 0 R >> >> /Contents 4 0 R >>",
 				"<< /Length " + content.Length + " >>\nstream\n" + content + "endstream",
-				"<< /Type /Font /Subtype /Type1 /BaseFont /Courier >>"
+				"<< /Type /Font /Subtype /Type1 /BaseFont /Courier /Encoding /WinAnsiEncoding >>"
 			};
 			StringBuilder pdf = new StringBuilder("%PDF-1.4\n");
 			List<int> offsets = new List<int>();

@@ -87,6 +87,8 @@ namespace Tests.Quantities
 			}
 			Assert.Equal(1.01 * 1.26, window.GetArea(), 6);
 			Assert.Equal(1.01 * 1.26 * T, window.GetVolume(), 6);
+			// The wall's area, as the quantity survey lists it: both faces less the window in each.
+			Assert.Equal(2 * (4 * wall.Height - 1.01 * 1.26), wall.GetArea(), 6);
 		}
 	}
 }

@@ -1016,6 +1016,24 @@ namespace Brivelin.CyAEC.Elements
 			int inside = GetInnerWallSide().Segments[0].p1.NearEqual(topViewEdges[0]) ? 0 : 2;
 			polys.AddRange(GetWallSideFacePolys(inside, 0, false));
 			polys.AddRange(GetWallSideFacePolys(inside, 0, true));
+			// Each opening of the wall is a hole in both faces, where it stands along the wall.
+			Vector3 axis = new Vector3(centerLine.p2.x - centerLine.p1.x, centerLine.p2.y - centerLine.p1.y, 0.0);
+			axis.Normalize();
+			foreach (Poly3Ex face in polys)
+			{
+				Vector3 corner = face.Contours[0].Points[0];
+				double cornerAlong = (corner.x - centerLine.p1.x) * axis.x + (corner.y - centerLine.p1.y) * axis.y;
+				foreach (BaseOpening opening in openings)
+				{
+					Vector3List points = new Vector3List();
+					foreach (Vector3 p in opening.GetOpeningPoly3(BaseOpening.OpeningContourType.Hole).Points)
+					{
+						double along = opening.PositionOnWall + p.x - cornerAlong;
+						points.Add(new Vector3(corner.x + axis.x * along, corner.y + axis.y * along, LowerLevel + p.z));
+					}
+					face.AddHole(new Poly3(points, true));
+				}
+			}
 			return Brivelin.CyCore.Quantities.FormulaCreator.CreateAreaResult(polys);
 		}
 
