@@ -1,5 +1,9 @@
 namespace Brivelin.PlugIns.Quantities {
 	public class QuantitiesVisualizerPropertiesPage : QuantitiesDialogPage {
+		public QuantitiesVisualizerPropertiesPage() {
+			InitializeComponent();
+		}
+
 		protected override void Dispose(bool disposing) {
 			if (disposing && (this.components != null)) {
 				this.components.Dispose();

@@ -35,6 +35,30 @@ namespace Tests.Quantities
 			return wall;
 		}
 
+		private class SettingsPage : QuantitiesVisualizerPropertiesPage
+		{
+			public void Open(QuantitiesVisualizerProperties data)
+			{
+				SetDataReference(data);
+				OnInitDialogPage(this, new Brivelin.CyGUI.Base.CyInitDialogEventArgs(data));
+			}
+		}
+
+		// The pane's Settings opens the visualizer's page dialog on this page: it shows the
+		// visualizer's choices.
+		[Fact]
+		public void TheSettingsPageShowsTheVisualizersChoices()
+		{
+			QuantitiesVisualizerProperties data = new QuantitiesVisualizerProperties();
+			data.ShowAreaFormula = false;
+			using (SettingsPage page = new SettingsPage())
+			{
+				page.Open(data);
+				System.Windows.Forms.CheckBox formula = (System.Windows.Forms.CheckBox)page.Controls.Find("chkShowAreaFormula", true)[0];
+				Assert.False(formula.Checked);
+			}
+		}
+
 		[Fact]
 		public void EachQuantityThePaneOffersHasAName()
 		{
