@@ -1,7 +1,8 @@
 // Stand-in for combit.ListLabel14, the List & Label 14 report engine the quantity export prints
 // and exports reports with. The engine (its designer, templates and PDF/XLS/RTF filters) is not
 // available here. This stand-in has the members the program calls and exports the bound data
-// itself, without a template: the report variables, then one table row per record, as an HTML
+// itself, without a template: the report variables, then one table row per record (the lists a
+// record holds as sub-tables below it), as an HTML
 // table (HTML, and XLS, which spreadsheet programs read as HTML), as RTF, or as a plain one-page
 // text PDF. The interactive designer is not available; Design reports a user abort.
 using System;
@@ -130,7 +131,8 @@ namespace combit.ListLabel14
 			List<string> columns;
 			List<string[]> rows = ReadRows(out columns);
 			string text;
-			switch ((format ?? Path.GetExtension(file).TrimStart('.')).ToUpperInvariant())
+			string kind = (format ?? Path.GetExtension(file).TrimStart('.')).ToUpperInvariant();
+			switch (kind)
 			{
 				case "PDF": text = ToPdf(columns, rows); break;
 				case "RTF": text = ToRtf(columns, rows); break;
@@ -138,7 +140,7 @@ namespace combit.ListLabel14
 			}
 			try
 			{
-				File.WriteAllText(file, text, format != null && format.ToUpperInvariant() == "PDF" ? Encoding.ASCII : Encoding.UTF8);
+				File.WriteAllText(file, text, kind == "PDF" ? Encoding.GetEncoding("iso-8859-1") : Encoding.UTF8);
 			}
 			catch (IOException)
 			{
@@ -167,36 +169,59 @@ namespace combit.ListLabel14
 			}
 			IEnumerable records = dataSource as IEnumerable;
 			if (records == null || dataSource is string) records = dataSource == null ? new object[0] : new[] { dataSource };
-			AddRows(records, new string[0], columns, rows);
+			AddRecords(records, columns, rows, 0);
 			return rows;
 		}
 
 		/// <summary>
-		/// One row per record: its public properties, or its public fields where it has none. A
-		/// member holding a list of records (a relation) gives a row per record under it, after
-		/// the values of the record above.
+		/// One row per record: its plain public properties, or its public fields where it has none;
+		/// each list a record holds follows its row as a sub-table (its column names, then its
+		/// records), indented one cell a level, as List &amp; Label prints the relations of an object
+		/// data source.
 		/// </summary>
-		private static void AddRows(IEnumerable records, string[] upper, List<string> columns, List<string[]> rows)
+		private static void AddRecords(IEnumerable records, List<string> columns, List<string[]> rows, int depth)
 		{
+			bool first = true;
 			foreach (object record in records)
 			{
 				if (record == null) continue;
 				List<string> names = new List<string>();
-				List<object> values = new List<object>();
-				foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(record)) { names.Add(property.Name); values.Add(property.GetValue(record)); }
-				if (names.Count == 0)
-					foreach (System.Reflection.FieldInfo field in record.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)) { names.Add(field.Name); values.Add(field.GetValue(record)); }
-				List<string> cells = new List<string>(upper);
-				IEnumerable children = null;
-				for (int i = 0; i < names.Count; i++)
+				List<string> cells = new List<string>();
+				List<IEnumerable> lists = new List<IEnumerable>();
+				PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(record);
+				foreach (PropertyDescriptor property in properties)
+					AddMember(property.Name, property.PropertyType, property.GetValue(record), names, cells, lists);
+				if (properties.Count == 0)
+					foreach (System.Reflection.FieldInfo field in record.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+						AddMember(field.Name, field.FieldType, field.GetValue(record), names, cells, lists);
+				if (first)
 				{
-					if (values[i] is IEnumerable && !(values[i] is string)) { children = (IEnumerable)values[i]; continue; }
-					cells.Add(Convert.ToString(values[i]));
-					if (columns.Count < cells.Count) columns.Add(names[i]);
+					if (depth == 0) columns.AddRange(names);
+					else rows.Add(Indented(depth, names));
+					first = false;
 				}
-				if (children != null) AddRows(children, cells.ToArray(), columns, rows);
-				else rows.Add(cells.ToArray());
+				rows.Add(Indented(depth, cells));
+				foreach (IEnumerable list in lists)
+					AddRecords(list, columns, rows, depth + 1);
 			}
+		}
+
+		private static void AddMember(string name, Type type, object value, List<string> names, List<string> cells, List<IEnumerable> lists)
+		{
+			if (type != typeof(string) && typeof(IEnumerable).IsAssignableFrom(type))
+			{
+				if (value != null) lists.Add((IEnumerable)value);
+				return;
+			}
+			names.Add(name);
+			cells.Add(Convert.ToString(value));
+		}
+
+		private static string[] Indented(int depth, List<string> cells)
+		{
+			cells.InsertRange(0, new string[depth]);
+			for (int i = 0; i < depth; i++) cells[i] = "";
+			return cells.ToArray();
 		}
 
 		private string ToHtml(List<string> columns, List<string[]> rows)
@@ -236,7 +261,7 @@ namespace combit.ListLabel14
 				"<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
 				"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 5 0 R >> >> /Contents 4 0 R >>",
 				"<< /Length " + content.Length + " >>\nstream\n" + content + "endstream",
-				"<< /Type /Font /Subtype /Type1 /BaseFont /Courier >>"
+				"<< /Type /Font /Subtype /Type1 /BaseFont /Courier /Encoding /WinAnsiEncoding >>"
 			};
 			StringBuilder pdf = new StringBuilder("%PDF-1.4\n");
 			List<int> offsets = new List<int>();
