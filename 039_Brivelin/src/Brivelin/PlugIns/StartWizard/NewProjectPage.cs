@@ -137,18 +137,23 @@ namespace Brivelin.PlugIns.StartWizard
 			this.chkShowGrid.Location = new Point(130, 80);
 			this.chkShowGrid.Size = new Size(200, 21);
 			this.chkShowGrid.Name = "chkShowGrid";
+			this.chkShowGrid.Text = "Show grid";
 			this.chkImperial.Location = new Point(16, 112);
 			this.chkImperial.Size = new Size(300, 21);
 			this.chkImperial.Name = "chkImperial";
+			this.chkImperial.Text = "Imperial units";
 			this.chkShowTerrain.Location = new Point(16, 140);
 			this.chkShowTerrain.Size = new Size(300, 21);
 			this.chkShowTerrain.Name = "chkShowTerrain";
+			this.chkShowTerrain.Text = "Show terrain";
 			this.chkOpen3DView.Location = new Point(16, 168);
 			this.chkOpen3DView.Size = new Size(300, 21);
 			this.chkOpen3DView.Name = "chkOpen3DView";
+			this.chkOpen3DView.Text = "Open a 3D view";
 			this.chkSaveSettings.Location = new Point(16, 204);
 			this.chkSaveSettings.Size = new Size(300, 21);
 			this.chkSaveSettings.Name = "chkSaveSettings";
+			this.chkSaveSettings.Text = "Save settings";
 			// 
 			// NewProjectPage
 			// 
