@@ -548,6 +548,14 @@ namespace Brivelin.CyGUI.Base
 				e.Cancel = true;
 				return;
 			}
+			// Mono closes a modal form as soon as a button with a DialogResult is pressed, before
+			// the button's Click handler runs, and names that close UserClosing: Next on a page
+			// before the last is refused here, as the check above refuses it under .NET.
+			if (this.userClosing == false && this.DialogResult == DialogResult.OK && !this.LastPageActive)
+			{
+				e.Cancel = true;
+				return;
+			}
 
 			// Handlers may set Cancel on the shared args to keep the wizard open. Page values are
 			// saved before that, but only for an OK result.
