@@ -17,6 +17,12 @@ namespace Brivelin.PlugIns.Graphics2D
 		public Line2DPropertyPage()
 		{
 			InitializeComponent();
+			// Each control reports its change to the page, which writes the values back to the
+			// line's properties (UpdateDialogData); nothing else moves them there before OK.
+			numLength.ValueChanged += new EventHandler(OnDialogPageChanged);
+			colColor.ColorChanged += new EventHandler(ColorChanged);
+			cboPenStyle.SelectedIndexChanged += new EventHandler(PenStyleChanged);
+			cboPenWidth.PenWidthChanged += new PenWidthChangedEventHandler(PenWidthChanged);
 		}
 
 		private GroupBox grpDimensions;

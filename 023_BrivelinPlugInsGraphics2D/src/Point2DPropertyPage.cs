@@ -15,6 +15,11 @@ namespace Brivelin.PlugIns.Graphics2D
 		public Point2DPropertyPage()
 		{
 			InitializeComponent();
+			// Each control reports its change to the page, which writes the values back to the
+			// point's properties (UpdateDialogData); nothing else moves them there before OK.
+			colColor.ColorChanged += new EventHandler(ColorChanged);
+			numDiameter.ValueChanged += new EventHandler(OnDialogPageChanged);
+			optCross.CheckedChanged += new EventHandler(OnDialogPageChanged);
 		}
 
 		private GroupBox grpLineProps;
