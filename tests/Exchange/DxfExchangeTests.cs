@@ -5,6 +5,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using Brivelin.CyApp;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Graphics2D;
+using Brivelin.CyCore.V2D;
+using Brivelin.CyMath;
 using Brivelin.CyGUI.Base;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
@@ -13,17 +16,19 @@ using Xunit;
 namespace Tests.Exchange
 {
 	/// <summary>
-	/// "mnuBatchExport" opens the batch output wizard: Next leads from the chosen views to the
-	/// page of format and folder, and Finish writes a drawing per chosen view into that folder.
+	/// "mnuFileExport" of the DXF export writes the 2D view as a drawing that "mnuFileImport" of
+	/// the DXF import reads back; "mnuBatchExport" opens the batch output wizard: Next leads from
+	/// the chosen views to the page of format and folder, and Finish writes a drawing per chosen
+	/// view into that folder.
 	/// </summary>
-	public class BatchOutputTests : IDisposable
+	public class DxfExchangeTests : IDisposable
 	{
 		static readonly FieldInfo mainWindowField = typeof(Brivelin.CyCore.Application).GetField("mdiParent", BindingFlags.NonPublic | BindingFlags.Static);
 		static MDIParent window;
 		readonly object previousMainWindow;
 		readonly string folder = Path.Combine(Path.GetTempPath(), "batch-" + Guid.NewGuid().ToString("N"));
 
-		public BatchOutputTests()
+		public DxfExchangeTests()
 		{
 			previousMainWindow = mainWindowField.GetValue(null);
 			mainWindowField.SetValue(null, window);
@@ -43,6 +48,9 @@ namespace Tests.Exchange
 			System.Windows.Forms.Application.DoEvents();
 			mainWindowField.SetValue(null, window);
 			new Brivelin.PlugIns.DxfExport.DxfExport().Initialize(Brivelin.CyCore.Application.PlugInHost);
+			new Brivelin.PlugIns.DxfImport.DxfImport().Initialize(Brivelin.CyCore.Application.PlugInHost);
+			if (!Brivelin.CyCore.Application.Categories.CreateTypeList().Contains(typeof(BaseLine)))
+				Brivelin.CyCore.Application.RegisterCoreBaseObjectTypes();
 		}
 
 		public void Dispose()
@@ -52,6 +60,32 @@ namespace Tests.Exchange
 			mainWindowField.SetValue(null, previousMainWindow);
 			if (Directory.Exists(folder))
 				Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void ALineOfThe2DViewExportedIsImportedWithItsLength()
+		{
+			Directory.CreateDirectory(folder);
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			Document document = Brivelin.CyCore.Application.ActiveDocument;
+			ViewMap2D viewMap = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
+			BaseLine line = new BaseLine(document, false, new Vector3(0, 0, 0), new Vector3(6, 8, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			document.Insert(line, viewMap.View.ActiveFoil, "Line");
+			System.Windows.Forms.Application.DoEvents();
+			Brivelin.PlugIns.DxfExport.AcadExportData export = new Brivelin.PlugIns.DxfExport.AcadExportData(viewMap.ViewMan2D);
+			export.Initialize();
+			Brivelin.PlugIns.DxfExport.AcadDrawingWriter writer = (Brivelin.PlugIns.DxfExport.AcadDrawingWriter)IOManager.IORegistry[CyFileType.Drawing].FindWriterByExtension("x.dwg");
+			writer.ExportData = export;
+			string file = Path.Combine(folder, "plan.dxf");
+			writer.Write(export.SelectedV2DObjects, file);
+
+			Brivelin.PlugIns.DxfImport.AcadImportData import = new Brivelin.PlugIns.DxfImport.AcadImportData(file, viewMap.View);
+			import.Initialize();
+			List<double> lengths = new List<double>();
+			foreach (V2DObject obj in import.CreateV2DObjectList(false))
+				if (obj is V2DLine)
+					lengths.Add(((V2DLine)obj).Line.Length);
+			Assert.Contains(lengths, length => Math.Abs(length - 10) < 1e-6);
 		}
 
 		[Fact]
