@@ -287,5 +287,17 @@ namespace Tests.CyAEC.Walls
 			Assert.Equal(4.0, walls[1].CenterLine.p1.x, 6);
 			Assert.Equal(3.0, walls[1].CenterLine.p2.y, 6);
 		}
+
+		[Fact]
+		public void CeilingByRectangleIsMadeOfItsTwoCorners()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Tool ceilings = new Brivelin.PlugIns.ConstructionalParts.Ceiling.CeilingToolRectangle(doc, foil, "Ceiling", null, Tool.ExclusiveMode.RunUnlimited);
+			Click(ceilings, 0, 0);
+			Click(ceilings, 5, 4);
+
+			BaseCeiling ceiling = Assert.Single(System.Linq.Enumerable.OfType<BaseCeiling>(foil.BaseObjectList));
+			Assert.Equal(20.0, ceiling.GetArea(), 6);
+		}
 	}
 }
