@@ -845,6 +845,33 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// A wall extended or trimmed (Document.ReshapeObject with its old and new axis) takes the
+		/// new axis and is joined anew with the walls it meets.
+		/// </summary>
+		public override void Reshape(BaseObjectEventDataReshaped reshapeData, bool createUndoEntry)
+		{
+			base.Reshape(reshapeData, createUndoEntry);
+			Line3 axis = reshapeData == null ? null : reshapeData.newGeo as Line3;
+			if (axis == null || axis.p1.GetDistanceTo(axis.p2) < Tolerance)
+				return;
+			BFoil foil = Foil;
+			bool joined = !isInterim && objectDocument != null && foil != null;
+			// The walls met at the old axis are left first, then the wall joins at the new one.
+			BaseObjectCollList changed = new BaseObjectCollList();
+			if (joined)
+				WallIntersector.RemoveOneWallEx(this, foil, null, false, changed);
+			centerLine.p1.CopyValuesFrom(axis.p1);
+			centerLine.p2.CopyValuesFrom(axis.p2);
+			if (!joined)
+			{
+				BuildPrimalGeometry(true);
+				return;
+			}
+			WallIntersector.AddOneWall(this, foil, WallProps.IntersectionMode, false, false, changed);
+			ShowAnew(objectDocument, changed);
+		}
+
+		/// <summary>
 		/// After its properties changed (e.g. in its property pages) the wall is joined anew with
 		/// its neighbours and built again.
 		/// </summary>
