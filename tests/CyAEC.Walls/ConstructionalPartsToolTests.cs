@@ -299,5 +299,19 @@ namespace Tests.CyAEC.Walls
 			BaseCeiling ceiling = Assert.Single(System.Linq.Enumerable.OfType<BaseCeiling>(foil.BaseObjectList));
 			Assert.Equal(20.0, ceiling.GetArea(), 6);
 		}
+
+		[Fact]
+		public void AWallReshapedToALongerAxisReachesTheWallItMeetsThere()
+		{
+			// As Extend a wall hands the wall's old and new axis to the document.
+			BaseWall wall = Wall(0, 0, 4, 0);
+			Wall(6, -2, 6, 2);
+			double volume = wall.Volume;
+			doc.ReshapeObject(wall, new BaseObjectEventDataReshaped(new Brivelin.CyMath.Geo3D.Line3(wall.CenterLine), new Brivelin.CyMath.Geo3D.Line3(new Vector3(0, 0, 0), new Vector3(6, 0, 0))), true);
+
+			Assert.Equal(6.0, wall.Length, 6);
+			Assert.True(wall.Volume > volume);
+			Assert.NotEmpty(wall.intersectedWalls);
+		}
 	}
 }
