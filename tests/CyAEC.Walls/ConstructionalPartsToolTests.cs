@@ -287,5 +287,31 @@ namespace Tests.CyAEC.Walls
 			Assert.Equal(4.0, walls[1].CenterLine.p1.x, 6);
 			Assert.Equal(3.0, walls[1].CenterLine.p2.y, 6);
 		}
+
+		[Fact]
+		public void CeilingByRectangleIsMadeOfItsTwoCorners()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Tool ceilings = new Brivelin.PlugIns.ConstructionalParts.Ceiling.CeilingToolRectangle(doc, foil, "Ceiling", null, Tool.ExclusiveMode.RunUnlimited);
+			Click(ceilings, 0, 0);
+			Click(ceilings, 5, 4);
+
+			BaseCeiling ceiling = Assert.Single(System.Linq.Enumerable.OfType<BaseCeiling>(foil.BaseObjectList));
+			Assert.Equal(20.0, ceiling.GetArea(), 6);
+		}
+
+		[Fact]
+		public void AWallReshapedToALongerAxisReachesTheWallItMeetsThere()
+		{
+			// As Extend a wall hands the wall's old and new axis to the document.
+			BaseWall wall = Wall(0, 0, 4, 0);
+			Wall(6, -2, 6, 2);
+			double volume = wall.Volume;
+			doc.ReshapeObject(wall, new BaseObjectEventDataReshaped(new Brivelin.CyMath.Geo3D.Line3(wall.CenterLine), new Brivelin.CyMath.Geo3D.Line3(new Vector3(0, 0, 0), new Vector3(6, 0, 0))), true);
+
+			Assert.Equal(6.0, wall.Length, 6);
+			Assert.True(wall.Volume > volume);
+			Assert.NotEmpty(wall.intersectedWalls);
+		}
 	}
 }
