@@ -64,6 +64,34 @@ namespace Tests.CyAEC
 		}
 
 		/// <summary>
+		/// What MDIParent.Main sets up before its main window: configuration, IO registry and
+		/// application.
+		/// </summary>
+		public static void InitializeApplication()
+		{
+			if (Brivelin.CyCore.Application.Settings != null)
+				return;
+			GlobalConfig.Initialize();
+			IOManager.Initialize();
+			GlobalConfig.ReadExeConfigFile();
+			Brivelin.CyCore.Application.Initialize();
+		}
+
+		/// <summary>
+		/// The program's main window as MDIParent.Main builds and shows it.
+		/// </summary>
+		public static Brivelin.CyApp.MDIParent ShowMainWindow()
+		{
+			InitializeApplication();
+			Brivelin.CyApp.MDIParent window = new Brivelin.CyApp.MDIParent();
+			KeepFormsAtUnload();
+			typeof(Brivelin.CyApp.MDIParent).InvokeMember("InitializeFormComponent", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, window, null);
+			window.Show();
+			System.Windows.Forms.Application.DoEvents();
+			return window;
+		}
+
+		/// <summary>
 		/// A new document as File/New makes it.
 		/// </summary>
 		public static Document NewDocument()

@@ -37,18 +37,7 @@ namespace Tests.CyApp
 			mainWindowField.SetValue(null, window);
 			if (window != null)
 				return;
-			if (Brivelin.CyCore.Application.Settings == null)
-			{
-				GlobalConfig.Initialize();
-				IOManager.Initialize();
-				GlobalConfig.ReadExeConfigFile();
-				Brivelin.CyCore.Application.Initialize();
-			}
-			window = new MDIParent();
-			Tests.CyAEC.ProgramStart.KeepFormsAtUnload();
-			Call("InitializeFormComponent");
-			window.Show();
-			System.Windows.Forms.Application.DoEvents();
+			window = Tests.CyAEC.ProgramStart.ShowMainWindow();
 		}
 
 		public void Dispose()

@@ -31,19 +31,9 @@ namespace Tests.Cygniture
 			mainWindowField.SetValue(null, window);
 			if (window != null)
 				return;
-			if (Brivelin.CyCore.Application.Settings == null)
-			{
-				Brivelin.PrilaZo.GlobalConfig.Initialize();
-				Brivelin.PrilaZo.IO.IOManager.Initialize();
-				Brivelin.PrilaZo.GlobalConfig.ReadExeConfigFile();
-				Brivelin.CyCore.Application.Initialize();
-			}
+			Tests.CyAEC.ProgramStart.InitializeApplication();
 			AECManager.Initialize();
-			window = new Brivelin.CyApp.MDIParent();
-			Tests.CyAEC.ProgramStart.KeepFormsAtUnload();
-			typeof(Brivelin.CyApp.MDIParent).InvokeMember("InitializeFormComponent", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window, null);
-			window.Show();
-			System.Windows.Forms.Application.DoEvents();
+			window = Tests.CyAEC.ProgramStart.ShowMainWindow();
 			mainWindowField.SetValue(null, window);
 		}
 

@@ -32,18 +32,7 @@ namespace Tests.PlanComposition
 			mainWindowField.SetValue(null, window);
 			if (window != null)
 				return;
-			if (Brivelin.CyCore.Application.Settings == null)
-			{
-				GlobalConfig.Initialize();
-				IOManager.Initialize();
-				GlobalConfig.ReadExeConfigFile();
-				Brivelin.CyCore.Application.Initialize();
-			}
-			window = new MDIParent();
-			Tests.CyAEC.ProgramStart.KeepFormsAtUnload();
-			typeof(MDIParent).InvokeMember("InitializeFormComponent", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window, null);
-			window.Show();
-			System.Windows.Forms.Application.DoEvents();
+			window = Tests.CyAEC.ProgramStart.ShowMainWindow();
 		}
 
 		public void Dispose()
