@@ -212,5 +212,37 @@ namespace Tests.FenviVan
 			doc.Remove(shape, Document.UndoMode.None);
 			Assert.Empty(System.Linq.Enumerable.OfType<BaseRoofSurface>(foil.BaseObjectList));
 		}
-	}
+	
+		// As the roof is built when its wood construction page asks for an inferior and a ridge
+		// purlin: the automatic timber work lays them, the ridge purlin along the 4 m ridge of
+		// the 10 x 6 hip roof, an inferior purlin on each side.
+		[Fact]
+		public void TheAutomaticTimberWorkLaysThePurlinsTheSectionsAskFor()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShapeEx shape = LaidRoof(doc, doc.Views[0].ActiveFoil);
+			foreach (IBaseObject obj in shape.FindChildren(typeof(BaseRoofSection), true))
+			{
+				RoofSection section = ((BaseRoofSection)obj).SectionProperties.Data;
+				section.InferiorPurlin.ToCreate = true;
+				section.RidgePurlin.ToCreate = true;
+			}
+			shape.ConstructSolidGeometryEx(true, true);
+			int ridge = 0, inferior = 0;
+			foreach (IBaseObject obj in shape.FindChildren(typeof(BeamPurlin), true))
+			{
+				BeamPurlin purlin = (BeamPurlin)obj;
+				string kind = purlin.Bough.Attributes.Find("Purlin").mVal;
+				if (kind == "TypRidgePurlin")
+				{
+					ridge++;
+					Assert.Equal(4.0, purlin.Bough.Parameter.FindDouble("LX"), 1);
+				}
+				else if (kind == "TypInfPurlin")
+					inferior++;
+			}
+			Assert.True(ridge >= 1);
+			Assert.Equal(4, inferior);
+		}
+}
 }

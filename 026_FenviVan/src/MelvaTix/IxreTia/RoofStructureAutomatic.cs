@@ -873,6 +873,9 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				if( dxxx == false )
 				{
+					// the purlins the sections ask for (inferior, common, ridge), on which the
+					// rafters laid next are cut
+					CreatePurlinStructure();
 					ComputeTieAxisArray();
 
 					foreach( IBaseObject obj in creases )
