@@ -105,6 +105,16 @@ namespace Infragistics.Win.UltraWinTabControl
         }
 
         public void BeginInit() { }
-        public void EndInit() { previous = SelectedTab; }
+        /// <summary>The tabs' pages in the tabs' order; page controls that no tab shows (left over in a designer's list) are not shown.</summary>
+        public void EndInit()
+        {
+            if (Tabs.Count > 0)
+            {
+                // the pages in the order of their tabs
+                TabPages.Clear();
+                foreach (UltraTab tab in Tabs) TabPages.Add(tab.TabPage);
+            }
+            previous = SelectedTab;
+        }
     }
 }
