@@ -59,5 +59,20 @@ namespace Tests.RoofConsEx
 
 			Assert.Equal(6, roof.FindChildren(typeof(BaseRoofSection), false).Count);
 		}
-	}
+	
+		// As "Bar by two points" (007) leaves a bar once its dialog is confirmed: a 2 m bar
+		// built from its placement and length, put on the foil, has a body the plan draws.
+		[Fact]
+		public void ABarByTwoPointsHasABodyOnTheFoil()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			DortaRo.Elements.BarElements.BarBaseProperties props = new DortaRo.Elements.BarElements.BarBaseProperties(typeof(DortaRo.Elements.BarElements.BarBaseElement), 0, true);
+			DortaRo.Elements.BarElements.BarBaseElement bar = new DortaRo.Elements.BarElements.BarBaseElement(doc, Matrix34.Translation(1, 2, 0), 2.0, props);
+			bar.ConstructSolidGeometry();
+			doc.Insert(bar, foil, "Bar");
+			Assert.Same(foil, bar.Foil);
+			Assert.NotEmpty(bar.Solids);
+		}
+}
 }
