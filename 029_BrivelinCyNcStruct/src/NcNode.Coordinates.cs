@@ -89,10 +89,11 @@ namespace Brivelin.CyNcStruct
       return CreateBeamNode(withSolid, name, globalMatrix, axisLen, axisPoints, section, materialID);
     }
 
-    /// <summary>A deep copy of the node as the root of a tree of its own.</summary>
+    /// <summary>A deep copy of the node in a tree of its own, a client of its root as a bough the tree builds.</summary>
     public NcBaseObj Clone()
     {
-      return Clone(new NcTree());
+      NcTree tree = new NcTree();
+      return tree.Root.AddClient((NcNode)Clone(tree.Root));
     }
   }
 }

@@ -60,15 +60,19 @@ namespace Tests.RoofConsEx
 			Assert.Equal(6, roof.FindChildren(typeof(BaseRoofSection), false).Count);
 		}
 	
-		// As "Bar by two points" (007) leaves a bar once its dialog is confirmed: a 2 m bar
-		// built from its placement and length, put on the foil, has a body the plan draws.
+		// As "Bar by two points" (007) leaves a bar once its dialog is confirmed: the copy of the
+		// dialog's 2 m bar, placed on the points and put on the foil, has a body the plan draws
+		// (a copied bar's node stood outside its tree, which then built no body).
 		[Fact]
 		public void ABarByTwoPointsHasABodyOnTheFoil()
 		{
 			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
 			BFoil foil = doc.Views[0].ActiveFoil;
 			DortaRo.Elements.BarElements.BarBaseProperties props = new DortaRo.Elements.BarElements.BarBaseProperties(typeof(DortaRo.Elements.BarElements.BarBaseElement), 0, true);
-			DortaRo.Elements.BarElements.BarBaseElement bar = new DortaRo.Elements.BarElements.BarBaseElement(doc, Matrix34.Translation(1, 2, 0), 2.0, props);
+			DortaRo.Elements.BarElements.BarBaseElement bar = new DortaRo.Elements.BarElements.BarBaseElement(doc, new Matrix34(), 2.0, props);
+			// as the tool does once the bar's dialog is confirmed: a copy placed on the points
+			bar = (DortaRo.Elements.BarElements.BarBaseElement)bar.Clone();
+			bar.Bough.TransformCoordinates(true, Matrix34.Translation(1, 2, 0));
 			bar.ConstructSolidGeometry();
 			doc.Insert(bar, foil, "Bar");
 			Assert.Same(foil, bar.Foil);
