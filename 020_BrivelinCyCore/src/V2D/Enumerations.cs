@@ -70,8 +70,9 @@ namespace Brivelin.CyCore.V2D
     AllFlags = Default, all = Default, Cut = Visible, DeleteSource = None, Groupable = Selectable, Hatch = Visible, Highlightable = Selectable, Hoverable = Selectable, Ignore = None, LayeredOutline = Visible, Modifiable = Selectable, Mutable = Default, OnLayer = Visible, SmoothJunction = None, Solid = Visible,
     // Names of the beams and beam tools (FenviVan).
     DontTransformStyle = None, DontUseTransformAlgorithms = None, CanBreakLines = None, CanJoinLines = None, CanSnapLine = Snapable, DEFAULT = Default,
-    // Names of the RoofConsEx bars (007): a section's lines drawn as every visible object.
-    beViewFrameDependent = Visible, beUntangledHorPoint = None, beUntangledVerPoint = None
+    // Names of the RoofConsEx bars (007): a bar's lines in plan, drawn and picked (its trim
+    // tools select it there) as every ordinary object.
+    beViewFrameDependent = Default, beUntangledHorPoint = None, beUntangledVerPoint = None
   }
 
   /// <summary>
