@@ -244,25 +244,5 @@ namespace Tests.FenviVan
 			Assert.True(ridge >= 1);
 			Assert.Equal(4, inferior);
 		}
-
-		// As the battens tool (007, single surface) leaves the roof once its dialog is confirmed:
-		// the crease asks for battens, the roof's sections are copied onto its structure and its
-		// tree is updated; the roof is built anew and the battens come into the document.
-		[Fact]
-		public void TheBattensToolsUpdateOfTheRoofLaysTheBattens()
-		{
-			Document doc = ProgramStart.NewDocument();
-			BFoil foil = doc.Views[0].ActiveFoil;
-			BaseRoofShapeEx shape = LaidRoof(doc, foil);
-			doc.Insert(shape, foil, "Roof");
-			BaseRoofCrease crease = (BaseRoofCrease)shape.FindChildren(typeof(BaseRoofCrease), true)[0];
-			crease.CreaseProperties.Data.Battens.CreateBattens = true;
-			shape.ShapeProps.ClearBuffer();
-			shape.CopySectionPropertiesToTheRoofShapeStructure(shape.ShapeProps);
-			shape.UpdateTree(Document.UndoMode.AddToTree, null, false, true, false);
-			BaseObjectCollList battens = crease.FindChildren(typeof(BeamBattens), true);
-			Assert.Single(battens);
-			Assert.Same(foil, ((BeamBattens)battens[0]).Foil);
-		}
 }
 }

@@ -380,19 +380,10 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// Shows this element and its children anew after they changed; with replace the tree is
-		/// first built anew (through its rebuild delegate) and replaces the one in the document,
-		/// parts that the rebuild adds or drops included.
+		/// Shows this element and its children anew after they changed.
 		/// </summary>
 		public virtual void UpdateTree(Document.UndoMode undoMode, object updateData, bool reactive, bool replace, bool sendEvents)
 		{
-			if (replace && objectDocument != null && objectFoil != null)
-			{
-				BFoil foil = objectFoil;
-				RemoveTreeFromDocument(TreeArgs.defaultTreeArgs);
-				Tree.RebuildTree(updateData);
-				InsertTreeToDocument(TreeArgs.defaultTreeArgs, foil, false);
-			}
 			BaseObjectCollList elements = FindChildren(null, true);
 			elements.Insert(0, this);
 			foreach (AECElement element in elements)
