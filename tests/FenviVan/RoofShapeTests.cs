@@ -212,5 +212,38 @@ namespace Tests.FenviVan
 			doc.Remove(shape, Document.UndoMode.None);
 			Assert.Empty(System.Linq.Enumerable.OfType<BaseRoofSurface>(foil.BaseObjectList));
 		}
+
+		// As the roof's properties dialog leaves it on OK: the pages edit the copy of the roof the
+		// dialog works on (Roof side 2 and 4 set upright), the data is applied and the update
+		// finalized; the roof is built anew from the copy, a gable roof, its parts on the foil.
+		[Fact]
+		public void RoofPropertiesEditedInTheDialogRebuildTheRoofOnOK()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape shape = InsertedRoofShape(doc, foil);
+
+			System.Collections.IList data = shape.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
+			RoofShapeProperties props = Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data));
+			foreach (int side in new int[] { 1, 3 })
+			{
+				RoofSection section = props.RoofSections[side];
+				section.RoofCreases[0].Pitch = Math.PI / 2;
+				section.InitCreasesOfSection();
+				section.SetParents();
+				section.CalcCreases();
+			}
+			bool initialized = shape.InitializeUpdate();
+			Assert.True(shape.ApplyDataToObject(data, null));
+			shape.FinalizeUpdate(initialized);
+
+			BaseObjectCollList sections = shape.FindChildren(typeof(BaseRoofSection), false);
+			Assert.True(((BaseRoofSection)sections[1]).SectionProperties.Data.IsVerge);
+			Assert.False(((BaseRoofSection)sections[0]).SectionProperties.Data.IsVerge);
+			// The roof as computed: the ends are gables.
+			Assert.True(shape.Roof.GetSection(1).GetCrease(0).GetSurface(0).Crease.IsVerge);
+			foreach (IBaseObject part in shape.FindChildren(typeof(BaseRoofSurface), true))
+				Assert.Same(foil, ((AECElement)part).Foil);
+		}
 	}
 }

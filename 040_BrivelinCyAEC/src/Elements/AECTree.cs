@@ -143,7 +143,13 @@ namespace Brivelin.CyAEC.Elements
 				rebuilder = owner;
 			if (data == null && SetGetUpdateDataDelegate != null)
 				data = SetGetUpdateDataDelegate.GetUpdateData(TreeMutationReason.RebuildTree);
-			rebuilder.RebuildTree(owner, data);
+			// The roof family rebuilds through its own RebuildTree, which the elements declare
+			// for this interface.
+			IAECTreeElement treeRebuilder = rebuilder as IAECTreeElement;
+			if (treeRebuilder != null)
+				treeRebuilder.RebuildTree(owner, data);
+			else
+				rebuilder.RebuildTree(owner, data);
 		}
 
 		/// <summary>

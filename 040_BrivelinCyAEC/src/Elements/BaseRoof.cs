@@ -172,5 +172,28 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		/// <summary>
+		/// After its dialog a roof of a tree is built anew from what was edited (a roof shape from
+		/// the copy its dialog worked on: RebuildTree takes it as the update data) and its parts
+		/// go into the document in place of the old ones.
+		/// </summary>
+		public override void FinalizeUpdate(bool initializeResult)
+		{
+			if (IsTreeElement && objectDocument != null && objectFoil != null)
+			{
+				Brivelin.CyCore.Collections.BaseObjectCollList parts = new Brivelin.CyCore.Collections.BaseObjectCollList();
+				foreach (AECElement child in FindChildren(null, true))
+				{
+					if (child.Foil != null)
+						parts.Add(child);
+				}
+				if (parts.Count > 0)
+					objectDocument.Remove(parts, Document.UndoMode.None);
+				Tree.RebuildTree(null);
+				InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), objectFoil, false);
+			}
+			base.FinalizeUpdate(initializeResult);
+		}
 	}
 }
