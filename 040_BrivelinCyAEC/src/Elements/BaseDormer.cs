@@ -225,5 +225,16 @@ namespace Brivelin.CyAEC.Elements
 		public Brivelin.CyAEC.Elements.Wall.BaseWallProperties RightWallProps { get; set; }
 
 		#endregion
+
+		/// <summary>
+		/// A dormer put into a section of a roof in the document has the roof rebuilt around it
+		/// (its surfaces, the dormer's and the timber), the parts going onto the foil.
+		/// </summary>
+		public override void FinalizeInsert(bool sendEvents)
+		{
+			base.FinalizeInsert(sendEvents);
+			if (Parent != null && !treeInDocumentChanging)
+				RebuildTreeInDocument();
+		}
 	}
 }

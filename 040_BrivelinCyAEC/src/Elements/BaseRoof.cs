@@ -180,19 +180,8 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public override void FinalizeUpdate(bool initializeResult)
 		{
-			if (IsTreeElement && objectDocument != null && objectFoil != null)
-			{
-				Brivelin.CyCore.Collections.BaseObjectCollList parts = new Brivelin.CyCore.Collections.BaseObjectCollList();
-				foreach (AECElement child in FindChildren(null, true))
-				{
-					if (child.Foil != null)
-						parts.Add(child);
-				}
-				if (parts.Count > 0)
-					objectDocument.Remove(parts, Document.UndoMode.None);
-				Tree.RebuildTree(null);
-				InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), objectFoil, false);
-			}
+			if (IsTreeElement)
+				RebuildTreeInDocument();
 			base.FinalizeUpdate(initializeResult);
 		}
 	}

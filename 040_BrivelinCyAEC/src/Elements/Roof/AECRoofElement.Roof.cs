@@ -729,7 +729,62 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public override void FinalizeInsert(bool sendEvents)
 		{
 			base.FinalizeInsert(sendEvents);
-			InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), Foil);
+			bool outer = !treeInDocumentChanging;
+			treeInDocumentChanging = true;
+			try
+			{
+				InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), Foil);
+			}
+			finally
+			{
+				treeInDocumentChanging = !outer;
+			}
+		}
+
+		/// <summary>
+		/// True while the parts of a tree go into or out of the document along with it (their
+		/// insertion rebuilds nothing).
+		/// </summary>
+		protected static bool treeInDocumentChanging;
+
+		/// <summary>
+		/// Rebuilds the tree this element is in (the element its InitDelegates names rebuilds, with
+		/// its update data) and puts the parts of the tree into the document in place of the old
+		/// ones.
+		/// </summary>
+		public void RebuildTreeInDocument()
+		{
+			AECElement root = GetRoot();
+			BFoil foil = root.Foil;
+			if (objectDocument == null || foil == null || treeInDocumentChanging)
+				return;
+			treeInDocumentChanging = true;
+			try
+			{
+				RebuildTreeInDocument(root, foil);
+			}
+			finally
+			{
+				treeInDocumentChanging = false;
+			}
+		}
+
+		private void RebuildTreeInDocument(AECElement root, BFoil foil)
+		{
+			BaseObjectCollList parts = root.FindChildren(null, true);
+			Tree.RebuildTree(null);
+			// The parts that left the tree leave the document, the new ones go in, and all are
+			// shown anew.
+			BaseObjectCollList gone = new BaseObjectCollList();
+			foreach (AECElement part in parts)
+			{
+				if (part.Foil != null && part.GetRoot() != root)
+					gone.Add(part);
+			}
+			if (gone.Count > 0)
+				objectDocument.Remove(gone, Document.UndoMode.None);
+			root.InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), foil, false);
+			root.UpdateTree(Document.UndoMode.None, null, false, true, false);
 		}
 
 		/// <summary>
