@@ -172,5 +172,17 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		#endregion
+
+		/// <summary>
+		/// After its dialog a roof of a tree is built anew from what was edited (a roof shape from
+		/// the copy its dialog worked on: RebuildTree takes it as the update data) and its parts
+		/// go into the document in place of the old ones.
+		/// </summary>
+		public override void FinalizeUpdate(bool initializeResult)
+		{
+			if (IsTreeElement)
+				RebuildTreeInDocument();
+			base.FinalizeUpdate(initializeResult);
+		}
 	}
 }
