@@ -268,6 +268,11 @@ namespace Brivelin.CyApp
             this.catalog1.MaterialsDirectory = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Material].DefaultPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
             this.catalog1.Graphics2DDirectory = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Graphics2D].DefaultPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
             this.catalog1.AECDirectory=Brivelin.PrilaZo.GlobalConfig.AECPaths.GetDefaultPathListItem().GetSubPath(Brivelin.PrilaZo.GlobalConfig.CatalogPath);
+            // The folders of the registered file categories (opening and solid constructions) list their own files.
+            foreach (Brivelin.PrilaZo.IO.IFileTypeCategory category in Brivelin.PrilaZo.IO.IOManager.IOCategories)
+                if (category != null && category.FileType == Brivelin.PrilaZo.IO.CyFileType.CyUnknownType)
+                    foreach (Brivelin.PrilaZo.IO.PathListItem folder in category.DefaultPaths)
+                        Brivelin.CyCatalog.Catalog.FileTypeCategoryFolders[folder.Path] = category;
         }
 
         private void InitStatusPanels()

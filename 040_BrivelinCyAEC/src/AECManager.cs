@@ -226,6 +226,7 @@ namespace Brivelin.CyAEC
 			customSolidConstructionFileTypeID = IOManager.IORegistry.Add(register);
 
 			FileTypeCategory category = new FileTypeCategory(ResourceHelper.GetString("strSolidConstructions"), CyFileType.CyUnknownType, customSolidConstructionFileTypeID);
+			AddLibraryFolder(category, "Solids");
 			// Adding gives a custom category its place as id; it is found by its AEC kind.
 			IOManager.IOCategories.Add(category);
 			category.CustomCategoryID = (int)AECCategoryType.Construction3D;
@@ -395,9 +396,20 @@ namespace Brivelin.CyAEC
 		private static void InitializeOpeningConstructionCategory()
 		{
 			FileTypeCategory category = new FileTypeCategory(ResourceHelper.GetString("strOpeningConstructionFileDescription"), CyFileType.CyUnknownType, customOpeningConstructionFileTypeID);
+			AddLibraryFolder(category, "Constructions");
 			category.DefaultPaths.AddPath(Brivelin.PrilaZo.GlobalConfig.AppDataPath);
 			IOManager.IOCategories.Add(category);
 			category.CustomCategoryID = (int)AECCategoryType.Construction;
+		}
+
+		/// <summary>
+		/// Gives a file category its folder in the AEC library of the catalogue (its first path):
+		/// the catalogue lists the category's files there and the category's file chooser opens it.
+		/// </summary>
+		private static void AddLibraryFolder(FileTypeCategory category, string folder)
+		{
+			if (Brivelin.PrilaZo.GlobalConfig.AECPaths.Count > 0)
+				category.DefaultPaths.AddPath(System.IO.Path.Combine(Brivelin.PrilaZo.GlobalConfig.AECPaths[0].Path, folder), PathFlags.ReadOnly);
 		}
 	}
 }
