@@ -529,6 +529,23 @@ namespace Tests.CyApp
 		}
 
 		[Fact]
+		public void ConstructionFoldersOfTheAECLibraryListTheirOwnFiles()
+		{
+			// Loaded, the window handed the catalog the library folder of each AEC file category:
+			// there the catalog lists the category's files instead of product files.
+			string library = GlobalConfig.AECPaths[0].Path;
+			IFileTypeCategory solids = IOManager.IOCategories[AECCategoryType.Construction3D];
+			Assert.Same(solids, Brivelin.CyCatalog.Catalog.FileTypeCategoryFolders[Path.Combine(library, "Solids")]);
+			Assert.Same(IOManager.IOCategories[AECCategoryType.Construction], Brivelin.CyCatalog.Catalog.FileTypeCategoryFolders[Path.Combine(library, "Constructions")]);
+
+			// The solid that ships in the library passes that filter and loads as a solid construction.
+			string cylinder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "AEC", "Solids", "Cylinder.csg"));
+			Assert.True(solids.IORegister.LoadableFileTypes.IncludesExtension(Path.GetExtension(cylinder)));
+			Assert.False(IOManager.IORegistry[CyFileType.Product].LoadableFileTypes.IncludesExtension(Path.GetExtension(cylinder)));
+			Assert.IsType<Brivelin.CyAEC.Elements.SolidConstruction.SolidConstructionProperties>(((Brivelin.CyAEC.Elements.SolidConstruction.ISolidConstructionLoader)solids.IORegister.Loaders[0]).Load(cylinder));
+		}
+
+		[Fact]
 		public void WallsAreDrawnFromTheWallToolOfTheConstructionalParts()
 		{
 			// The constructional parts' plug-in puts its category into the window, as when the plug-ins are collected at the start.
