@@ -45,12 +45,22 @@ namespace Brivelin.CyAEC.Elements
 			get { return materials; }
 		}
 
+		private Transform3DList textureTransforms;
+
 		/// <summary>
-		/// One texture transformation per material; elements with textured parts override this.
+		/// One texture transformation per material, as the material pages select them; elements
+		/// that keep their own list override this.
 		/// </summary>
 		public virtual Transform3DList TextureTransformList
 		{
-			get { return new Transform3DList(); }
+			get
+			{
+				if (textureTransforms == null)
+					textureTransforms = new Transform3DList();
+				while (textureTransforms.Count < Materials.Count)
+					textureTransforms.Add(new Brivelin.CyMath.Transform3D());
+				return textureTransforms;
+			}
 		}
 
 		/// <summary>

@@ -351,23 +351,5 @@ namespace Brivelin.CyAEC.Elements.Roof
 
 		private const int RoofBoardingMaterialIndex = 10;
 		private const int MaterialCount = 16;
-
-		private Brivelin.CyMath.Collections.Transform3DList textureTransforms = new Brivelin.CyMath.Collections.Transform3DList();
-
-		/// <summary>
-		/// One texture transformation per material of the roof, as the material and cladding pages
-		/// select them.
-		/// </summary>
-		public override Brivelin.CyMath.Collections.Transform3DList TextureTransformList
-		{
-			get
-			{
-				if (textureTransforms == null)
-					textureTransforms = new Brivelin.CyMath.Collections.Transform3DList();
-				while (textureTransforms.Count < Materials.Count)
-					textureTransforms.Add(new Transform3D());
-				return textureTransforms;
-			}
-		}
 	}
 }

@@ -341,22 +341,5 @@ namespace Brivelin.CyAEC.Elements.Wall
 			Materials.Add(database.CreateMaterial(face, false, true));
 			Materials.Add(database.CreateMaterial(database.GetDefaultMaterialName("aecMatWallCore"), false, true));
 		}
-
-		private Brivelin.CyMath.Collections.Transform3DList textureTransforms = new Brivelin.CyMath.Collections.Transform3DList();
-
-		/// <summary>
-		/// One texture transformation per material of the wall, as the wall page selects them.
-		/// </summary>
-		public override Brivelin.CyMath.Collections.Transform3DList TextureTransformList
-		{
-			get
-			{
-				if (textureTransforms == null)
-					textureTransforms = new Brivelin.CyMath.Collections.Transform3DList();
-				while (textureTransforms.Count < Materials.Count)
-					textureTransforms.Add(new Transform3D());
-				return textureTransforms;
-			}
-		}
 	}
 }
