@@ -113,18 +113,14 @@ namespace Brivelin.CyGUI.Controls
         {
             string text = Text;
             Image image = Image;
-            // The base button paints background, border and focus; text and image are drawn here, beside the arrow.
-            Text = string.Empty;
-            Image = null;
-            try
-            {
-                base.OnPaint(pevent);
-            }
-            finally
-            {
-                Text = text;
-                Image = image;
-            }
+            // The base button paints background, border and focus; its own text and image are painted over, and
+            // drawn here beside the arrow. (Clearing Text and Image around base.OnPaint invalidates the button:
+            // under Mono it then repaints without end and its dialog takes no more input.)
+            base.OnPaint(pevent);
+            using (Brush back = new SolidBrush(BackColor))
+                pevent.Graphics.FillRectangle(back, Rectangle.Inflate(ClientRectangle, -3, -3));
+            if (Focused && ShowFocusCues)
+                ControlPaint.DrawFocusRectangle(pevent.Graphics, Rectangle.Inflate(ClientRectangle, -3, -3));
 
             int arrowWidth = showArrow ? splitSectionWidth : 0;
             Rectangle content = new Rectangle(4, 2, Math.Max(0, Width - 8 - arrowWidth), Math.Max(0, Height - 4));
