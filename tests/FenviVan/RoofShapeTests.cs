@@ -160,6 +160,31 @@ namespace Tests.FenviVan
 				Assert.Single(((BaseRoofCrease)obj).FindChildren(typeof(BeamBattens), true));
 		}
 
+		// As the battens tool (007, single surface) leaves a roof in the document once its dialog
+		// is confirmed: the roof's sections are copied onto its structure and its tree is updated;
+		// the roof is built anew, the battens come onto its foil and the rafters stay.
+		[Fact]
+		public void TheBattensToolsUpdateOfTheRoofLaysTheBattens()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx shape = LaidRoof(doc, foil);
+			doc.Insert(shape, foil, "Roof");
+			int rafterCount = shape.FindChildren(typeof(BeamRafter), true).Count;
+			shape.ShapeProps.TheRoofBuffer = shape.CloneWithChildren(null, true, null, true) as BaseRoofShape;
+			foreach (IBaseObject obj in shape.FindChildren(typeof(BaseRoofCrease), true))
+				((BaseRoofCrease)obj).CreaseProperties.Data.Battens.CreateBattens = true;
+			shape.ShapeProps.ClearBuffer();
+			shape.CopySectionPropertiesToTheRoofShapeStructure(shape.ShapeProps);
+			shape.UpdateTree(Document.UndoMode.AddToTree, null, false, true, false);
+			BaseObjectCollList battens = shape.FindChildren(typeof(BeamBattens), true);
+			Assert.Equal(4, battens.Count);
+			Assert.Same(foil, ((BeamBattens)battens[0]).Foil);
+			BaseObjectCollList rafters = shape.FindChildren(typeof(BeamRafter), true);
+			Assert.Equal(rafterCount, rafters.Count);
+			Assert.Same(foil, ((BeamRafter)rafters[0]).Foil);
+		}
+
 		// As 016's roof window and solar panel tools place a copy of their cursor element on the
 		// roof: it stands on its crease and its body lies in the slope where it was placed, so the
 		// plan shows it there.

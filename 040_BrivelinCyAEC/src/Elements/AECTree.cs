@@ -138,10 +138,19 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public void RebuildTree(object data)
 		{
+			RebuildTree(data, true);
+		}
+
+		/// <summary>
+		/// Rebuilds as RebuildTree(data); without askUpdateData the data given is taken as it is,
+		/// none included.
+		/// </summary>
+		public void RebuildTree(object data, bool askUpdateData)
+		{
 			AECElement rebuilder = GetRebuildElement(TreeMutationReason.RebuildTree) as AECElement;
 			if (rebuilder == null)
 				rebuilder = owner;
-			if (data == null && SetGetUpdateDataDelegate != null)
+			if (data == null && askUpdateData && SetGetUpdateDataDelegate != null)
 				data = SetGetUpdateDataDelegate.GetUpdateData(TreeMutationReason.RebuildTree);
 			// The roof family rebuilds through its own RebuildTree, which the elements declare
 			// for this interface.

@@ -761,7 +761,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			treeInDocumentChanging = true;
 			try
 			{
-				RebuildTreeInDocument(root, foil);
+				RebuildTreeInDocument(root, foil, null, true);
 			}
 			finally
 			{
@@ -769,10 +769,10 @@ namespace Brivelin.CyAEC.Elements.Roof
 			}
 		}
 
-		private void RebuildTreeInDocument(AECElement root, BFoil foil)
+		private void RebuildTreeInDocument(AECElement root, BFoil foil, object data, bool askUpdateData)
 		{
 			BaseObjectCollList parts = root.FindChildren(null, true);
-			Tree.RebuildTree(null);
+			Tree.RebuildTree(data, askUpdateData);
 			// The parts that left the tree leave the document, the new ones go in, and all are
 			// shown anew.
 			BaseObjectCollList gone = new BaseObjectCollList();
@@ -785,6 +785,30 @@ namespace Brivelin.CyAEC.Elements.Roof
 				objectDocument.Remove(gone, Document.UndoMode.None);
 			root.InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), foil, false);
 			root.UpdateTree(Document.UndoMode.None, null, false, true, false);
+		}
+
+		/// <summary>
+		/// With replace a roof of a tree in the document is built anew from the update data its
+		/// caller gives (none: from its parts as they stand, not from a dialog's copy) and its
+		/// parts replace the old ones; otherwise, and while that runs, it is shown anew.
+		/// </summary>
+		public override void UpdateTree(Document.UndoMode undoMode, object updateData, bool reactive, bool replace, bool sendEvents)
+		{
+			AECElement root = GetRoot();
+			if (replace && IsTreeElement && !treeInDocumentChanging && objectDocument != null && root.Foil != null)
+			{
+				treeInDocumentChanging = true;
+				try
+				{
+					RebuildTreeInDocument(root, root.Foil, updateData, false);
+				}
+				finally
+				{
+					treeInDocumentChanging = false;
+				}
+			}
+			else
+				base.UpdateTree(undoMode, updateData, reactive, replace, sendEvents);
 		}
 
 		/// <summary>
