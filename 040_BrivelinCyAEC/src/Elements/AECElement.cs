@@ -392,9 +392,13 @@ namespace Brivelin.CyAEC.Elements
 					continue;
 				if (sendEvents)
 					element.FireBaseObjectModifiedEvent(BaseObjectEventDescription.ObjectChanged, updateData, reactive);
-				element.objectDocument.ViewManRemove(element, true);
-				element.objectDocument.ViewManInsert(element, true);
+				element.objectDocument.ViewManRemove(element, false);
+				element.objectDocument.ViewManInsert(element, false);
 			}
+			// The views are drawn once the whole tree is in (one redraw a part kept a roof's
+			// hundreds of parts drawing for minutes).
+			if (objectDocument != null)
+				objectDocument.UpdateAllViews(ViewUpdateReason.InvalidateView, null);
 		}
 
 		/// <summary>
