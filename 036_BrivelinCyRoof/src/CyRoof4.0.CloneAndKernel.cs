@@ -539,7 +539,8 @@ namespace Brivelin.CyRoof
             {
                 CyRoofSection section = style.GetSection(i);
                 Line2 line = section.BaseLine ?? new Line2();
-                int index = Module1.RoofNetAddSection(net, line.p1.x, line.p1.y, line.p2.x, line.p2.y, section.IsDormer ? 1 : 0,
+                int index = Module1.RoofNetAddSection(net, line.p1.x, line.p1.y, line.p2.x, line.p2.y,
+                    section.IsDormer ? ((CyDormerSection)section).DormerIndex : 0,
                     section.Openings != null ? section.Openings.Count : 0);
                 for (int j = 0; j < section.GetCreaseCount(); j++)
                 {
@@ -598,6 +599,19 @@ namespace Brivelin.CyRoof
                     owner.AddSurface(surface);
                 }
                 surfaces[f] = surface;
+                foreach (int h in Module1.RoofNetFaceHoles(net, f))
+                {
+                    int holeSection, holeCrease;
+                    CyRoofSurface hole = new CyRoofSurface { Closed = true };
+                    for (int k = Module1.RoofNetHole(net, h, &holeSection, &holeCrease) - 1; k >= 0; k--)
+                    {
+                        RoofCalc.WAPI_POINT p;
+                        Module1.RoofNetHolePoint(net, h, k, &p);
+                        hole.Points.Add(new CyRoofEdge(p.X, p.Y, p.Z, new CyRoofEdgeInfo(hole, p.Type)));
+                    }
+                    hole.Crease = style.GetSection(holeSection).GetCrease(holeCrease);
+                    surface.AddHole(hole);
+                }
             }
             for (int f = 0; f < count; f++)
             {

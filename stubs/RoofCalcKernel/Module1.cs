@@ -5,9 +5,11 @@
 // lower envelope of these planes over the outline (the base lines moved out by the eaves overhang),
 // which for a convex outline is the straight-skeleton roof: hips, ridges and mansard creases come
 // out where the planes meet. A verge (vertical crease) closes the roof with a vertical gable
-// surface. What it cannot compute it refuses (dc returns false): outlines that are not closed and
-// convex, dormer sections, openings, curve or eaves drag points, roof holes, dormer cheeks, and
-// section profiles that grow steeper inward.
+// surface. A dormer (sections with a dormer index: front and sides, open at the back) is computed
+// the same way within the roof's outline and kept above the roof surface under its front, which
+// gets a hole where the dormer's walls stand. What it cannot compute it refuses (dc returns false):
+// outlines that are not closed and convex, openings, curve or eaves drag points, roof holes,
+// dormer cheeks, and section profiles that grow steeper inward.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -25,6 +27,8 @@ public static unsafe class Module1
     {
         public double X1, Y1, X2, Y2;
         public bool Refused;
+        /// <summary>The dormer the section belongs to (its index on the roof), 0 for the roof's own.</summary>
+        public int Dormer;
         public List<WAPI_PROFILE> Profiles = new List<WAPI_PROFILE>();
     }
 
@@ -33,6 +37,9 @@ public static unsafe class Module1
         public List<Section> Sections = new List<Section>();
         public List<int[]> Owners = new List<int[]>();
         public List<List<WAPI_POINT>> Faces = new List<List<WAPI_POINT>>();
+        // The dormer holes: the surface cut, the dormer's section and crease, and the corners.
+        public List<KeyValuePair<int, int[]>> Holes = new List<KeyValuePair<int, int[]>>();
+        public List<List<WAPI_POINT>> HolePoints = new List<List<WAPI_POINT>>();
     }
 
     // A corner in plan and the line its outgoing edge lies on: -1 none, 0..m-1 the outline line of
@@ -91,6 +98,8 @@ public static unsafe class Module1
         n.Sections.Clear();
         n.Owners.Clear();
         n.Faces.Clear();
+        n.Holes.Clear();
+        n.HolePoints.Clear();
     }
 
     public static void RoofNetSetTolerance(double tolerance)
@@ -102,7 +111,7 @@ public static unsafe class Module1
     public static int RoofNetAddSection(CRoofNet* net, double x1, double y1, double x2, double y2, int dormer, int openingCount)
     {
         Net n = N(net);
-        n.Sections.Add(new Section { X1 = x1, Y1 = y1, X2 = x2, Y2 = y2, Refused = dormer != 0 || openingCount != 0 });
+        n.Sections.Add(new Section { X1 = x1, Y1 = y1, X2 = x2, Y2 = y2, Dormer = dormer, Refused = openingCount != 0 });
         return n.Sections.Count - 1;
     }
 
@@ -126,6 +135,35 @@ public static unsafe class Module1
         return n.Faces[face].Count;
     }
 
+    /// <summary>The dormer holes cut into the surface: their indices in the net.</summary>
+    public static int[] RoofNetFaceHoles(CRoofNet* net, int face)
+    {
+        Net n = N(net);
+        List<int> holes = new List<int>();
+        for (int h = 0; h < n.Holes.Count; h++)
+        {
+            if (n.Holes[h].Key == face)
+            {
+                holes.Add(h);
+            }
+        }
+        return holes.ToArray();
+    }
+
+    /// <summary>Gives the dormer section and crease a hole comes from; returns its corner count.</summary>
+    public static int RoofNetHole(CRoofNet* net, int hole, int* section, int* crease)
+    {
+        Net n = N(net);
+        *section = n.Holes[hole].Value[0];
+        *crease = n.Holes[hole].Value[1];
+        return n.HolePoints[hole].Count;
+    }
+
+    public static void RoofNetHolePoint(CRoofNet* net, int hole, int point, WAPI_POINT* result)
+    {
+        *result = N(net).HolePoints[hole][point];
+    }
+
     public static void RoofNetFacePoint(CRoofNet* net, int face, int point, WAPI_POINT* result)
     {
         *result = N(net).Faces[face][point];
@@ -137,40 +175,150 @@ public static unsafe class Module1
         Net n = N(net);
         n.Owners.Clear();
         n.Faces.Clear();
-        int m = n.Sections.Count;
-        if (m < 3)
+        n.Holes.Clear();
+        n.HolePoints.Clear();
+        List<int> roof = new List<int>(), dormers = new List<int>();
+        for (int i = 0; i < n.Sections.Count; i++)
+        {
+            int d = n.Sections[i].Dormer;
+            if (d == 0)
+            {
+                roof.Add(i);
+            }
+            else if (!dormers.Contains(d))
+            {
+                dormers.Add(d);
+            }
+        }
+        List<RoofPlane> planes;
+        List<int> planeFaces;
+        List<P2> outline;
+        if (!Envelope(n, roof, null, null, out planes, out planeFaces, out outline))
         {
             return false;
         }
-        double area = 0, reach = 0, minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
-        foreach (Section s in n.Sections)
+        foreach (int d in dormers)
         {
+            List<int> ids = n.Sections.FindAll(s => s.Dormer == d).ConvertAll(s => n.Sections.IndexOf(s));
+            if (!AddDormer(n, ids, planes, planeFaces, outline))
+            {
+                return false;
+            }
+        }
+        LinkNeighbours(n);
+        return n.Faces.Count > 0;
+    }
+
+    // A dormer: its sections (front and sides, not closed at the back) make a roof of their own
+    // within the roof's outline, kept where it stands above the roof surface under its front (the
+    // parent plane); that surface gets a hole where the dormer's walls enclose it.
+    private static bool AddDormer(Net n, List<int> ids, List<RoofPlane> roofPlanes, List<int> planeFaces, List<P2> outline)
+    {
+        Section front = n.Sections[ids[0]];
+        double mx = (front.X1 + front.X2) / 2, my = (front.Y1 + front.Y2) / 2;
+        int parent = 0;
+        for (int j = 1; j < roofPlanes.Count; j++)
+        {
+            if (roofPlanes[j].Z(mx, my) < roofPlanes[parent].Z(mx, my))
+            {
+                parent = j;
+            }
+        }
+        List<RoofPlane> planes;
+        List<int> faces;
+        List<P2> dormerOutline;
+        if (!Envelope(n, ids, outline, roofPlanes[parent], out planes, out faces, out dormerOutline)
+            || planeFaces[parent] < 0)
+        {
+            return false;
+        }
+        // The hole: within the base lines, where every dormer plane is above the parent plane.
+        RoofPlane pp = roofPlanes[parent];
+        List<P2> hole = outline;
+        double side = Side(n, ids);
+        foreach (int i in ids)
+        {
+            Section s = n.Sections[i];
+            double dx = s.X2 - s.X1, dy = s.Y2 - s.Y1, len = Math.Sqrt(dx * dx + dy * dy);
+            double nx = -dy / len * side, ny = dx / len * side;
+            hole = Clip(hole, -nx, -ny, nx * s.X1 + ny * s.Y1, -1, true);
+        }
+        foreach (RoofPlane pl in planes)
+        {
+            hole = Clip(hole, pp.A - pl.A, pp.B - pl.B, pp.C - pl.C, -1, true);
+        }
+        if (hole.Count > 2 && Math.Abs(PlanArea(hole)) > tol)
+        {
+            int face = planeFaces[parent];
+            n.Holes.Add(new KeyValuePair<int, int[]>(face, new[] { ids[planes[0].Sec], planes[0].Crease }));
+            n.HolePoints.Add(hole.ConvertAll(p => Point(p.X, p.Y, pp.Z(p.X, p.Y), EDGE_Angle)));
+        }
+        return true;
+    }
+
+    // 1 when the sections run counter-clockwise round their inside (the inside lies left of the
+    // first base line, towards the middle of all base lines), else -1.
+    private static double Side(Net n, List<int> ids)
+    {
+        double cx = 0, cy = 0;
+        foreach (int i in ids)
+        {
+            cx += (n.Sections[i].X1 + n.Sections[i].X2) / (2 * ids.Count);
+            cy += (n.Sections[i].Y1 + n.Sections[i].Y2) / (2 * ids.Count);
+        }
+        Section s = n.Sections[ids[0]];
+        return (s.X2 - s.X1) * (cy - s.Y1) - (s.Y2 - s.Y1) * (cx - s.X1) >= 0 ? 1 : -1;
+    }
+
+    // The lower envelope of the crease planes of the sections ids over their outline: a closed
+    // outline (the roof, start null) or, for a dormer, the start outline cut by its base lines
+    // and kept above the parent plane. Adds the surfaces; planeFaces gives each plane's surface.
+    private static bool Envelope(Net n, List<int> ids, List<P2> start, RoofPlane? parent, out List<RoofPlane> planes,
+        out List<int> planeFaces, out List<P2> outline)
+    {
+        planes = new List<RoofPlane>();
+        planeFaces = new List<int>();
+        outline = start;
+        int m = ids.Count;
+        if (m < (start == null ? 3 : 1))
+        {
+            return false;
+        }
+        double reach = 0, minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
+        foreach (int id in ids)
+        {
+            Section s = n.Sections[id];
             if (s.Refused || s.Profiles.Count == 0)
             {
                 return false;
             }
-            area += s.X1 * s.Y2 - s.X2 * s.Y1;
             reach = Math.Max(reach, Math.Abs(s.Profiles[0].Overhang));
             minX = Math.Min(minX, s.X1); maxX = Math.Max(maxX, s.X1);
             minY = Math.Min(minY, s.Y1); maxY = Math.Max(maxY, s.Y1);
         }
-        double side = area > 0 ? 1 : -1;
+        double side = Side(n, ids);
         reach += 1;
-        List<P2> outline = new List<P2>
+        if (start == null)
         {
-            new P2(minX - reach, minY - reach, -1), new P2(maxX + reach, minY - reach, -1),
-            new P2(maxX + reach, maxY + reach, -1), new P2(minX - reach, maxY + reach, -1)
-        };
-        List<RoofPlane> planes = new List<RoofPlane>();
+            outline = new List<P2>
+            {
+                new P2(minX - reach, minY - reach, -1), new P2(maxX + reach, minY - reach, -1),
+                new P2(maxX + reach, maxY + reach, -1), new P2(minX - reach, maxY + reach, -1)
+            };
+        }
+        else
+        {
+            outline = start.ConvertAll(p => new P2(p.X, p.Y, -1));
+        }
         bool[] verge = new bool[m];
         for (int i = 0; i < m; i++)
         {
-            Section s = n.Sections[i], t = n.Sections[(i + 1) % m];
+            Section s = n.Sections[ids[i]], t = n.Sections[ids[(i + 1) % m]];
             double dx = s.X2 - s.X1, dy = s.Y2 - s.Y1, len = Math.Sqrt(dx * dx + dy * dy);
             double tx = t.X2 - t.X1, ty = t.Y2 - t.Y1;
-            // The base lines must join and turn to the inner side only.
-            if (len < tol || Math.Abs(s.X2 - t.X1) > CloseGap || Math.Abs(s.Y2 - t.Y1) > CloseGap
-                || side * (dx * ty - dy * tx) < -tol * len * Math.Sqrt(tx * tx + ty * ty))
+            // The base lines of a roof must join and turn to the inner side only.
+            if (len < tol || (start == null && (Math.Abs(s.X2 - t.X1) > CloseGap || Math.Abs(s.Y2 - t.Y1) > CloseGap
+                || side * (dx * ty - dy * tx) < -tol * len * Math.Sqrt(tx * tx + ty * ty))))
             {
                 return false;
             }
@@ -209,6 +357,7 @@ public static unsafe class Module1
         {
             return false;
         }
+        int first = n.Faces.Count;
         for (int i = 0; i < planes.Count; i++)
         {
             RoofPlane pl = planes[i];
@@ -220,6 +369,12 @@ public static unsafe class Module1
                     poly = Clip(poly, pl.A - planes[j].A, pl.B - planes[j].B, pl.C - planes[j].C, m + j, j > i);
                 }
             }
+            if (parent.HasValue && poly.Count > 2)
+            {
+                // A dormer surface ends where it runs into the roof (a valley).
+                poly = Clip(poly, parent.Value.A - pl.A, parent.Value.B - pl.B, parent.Value.C - pl.C, -2, false);
+            }
+            planeFaces.Add(-1);
             if (poly.Count < 3 || Math.Abs(PlanArea(poly)) < tol)
             {
                 continue;
@@ -229,7 +384,7 @@ public static unsafe class Module1
             {
                 P2 a = poly[k], b = poly[(k + 1) % poly.Count];
                 bool flat = Math.Abs(pl.Z(a.X, a.Y) - pl.Z(b.X, b.Y)) < tol;
-                int type = EDGE_Nothing;
+                int type = a.L == -2 ? EDGE_Angle : EDGE_Nothing;
                 if (a.L >= m)
                 {
                     type = planes[a.L - m].Sec == pl.Sec ? EDGE_Crease : flat ? EDGE_Ridge : EDGE_Angle;
@@ -240,7 +395,10 @@ public static unsafe class Module1
                 }
                 pts.Add(Point(a.X, a.Y, pl.Z(a.X, a.Y), type));
             }
-            AddFace(n, pl.Sec, pl.Crease, pts);
+            if (AddFace(n, ids[pl.Sec], pl.Crease, pts))
+            {
+                planeFaces[i] = n.Faces.Count - 1;
+            }
         }
         int sloped = n.Faces.Count;
         for (int g = 0; g < m; g++)
@@ -248,20 +406,19 @@ public static unsafe class Module1
             int k = verge[g] ? outline.FindIndex(p => p.L == g) : -1;
             if (k >= 0)
             {
-                AddGable(n, g, outline[k], outline[(k + 1) % outline.Count], sloped);
+                AddGable(n, ids[g], outline[k], outline[(k + 1) % outline.Count], first, sloped);
             }
         }
-        LinkNeighbours(n);
-        return n.Faces.Count > 0;
+        return true;
     }
 
     // The vertical surface on the verge line from a to b, topped by the corners of the sloped
     // surfaces that lie on it.
-    private static void AddGable(Net n, int g, P2 a, P2 b, int sloped)
+    private static void AddGable(Net n, int g, P2 a, P2 b, int first, int sloped)
     {
         double dx = b.X - a.X, dy = b.Y - a.Y, len = Math.Sqrt(dx * dx + dy * dy);
         List<KeyValuePair<double, WAPI_POINT>> top = new List<KeyValuePair<double, WAPI_POINT>>();
-        for (int f = 0; f < sloped; f++)
+        for (int f = first; f < sloped; f++)
         {
             foreach (WAPI_POINT p in n.Faces[f])
             {
@@ -292,7 +449,7 @@ public static unsafe class Module1
 
     // Adds a surface with corners closer than the tolerance merged; the merged corner keeps the
     // edge that goes on.
-    private static void AddFace(Net n, int sec, int crease, List<WAPI_POINT> pts)
+    private static bool AddFace(Net n, int sec, int crease, List<WAPI_POINT> pts)
     {
         List<WAPI_POINT> res = new List<WAPI_POINT>();
         foreach (WAPI_POINT p in pts)
@@ -316,7 +473,9 @@ public static unsafe class Module1
         {
             n.Owners.Add(new[] { sec, crease });
             n.Faces.Add(res);
+            return true;
         }
+        return false;
     }
 
     // Two surfaces are neighbours along an edge that one runs from a to b and the other from b to a.
