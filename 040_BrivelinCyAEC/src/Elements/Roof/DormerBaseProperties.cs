@@ -30,6 +30,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			: base(baseObjectType, (int)typ)
 		{
 			dormerType = typ;
+			CreateTemplateSections();
 		}
 
 		public DormerBaseProperties(eDormerTypes typ, RoofSection parentSection, Vector2 localPosition)
@@ -103,7 +104,11 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public Vector2 LocalPosition
 		{
 			get { return localPosition; }
-			set { localPosition = value; }
+			set
+			{
+				localPosition = value;
+				PlaceTemplateEaves();
+			}
 		}
 
 		/// <summary>
@@ -134,6 +139,45 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			RoofSectionList sections = RoofSections;
 			return (sections != null && index < sections.Count) ? sections[index] : null;
+		}
+
+		// How high the dormer's eaves stand above the roof at its front.
+		private const double EavesAboveRoof = 1.2;
+
+		/// <summary>
+		/// The dormer starts as a front, a left and a right section (in the dormer's own frame,
+		/// placed on the roof by the dormer shape) with a crease each; a gable dormer's front ends
+		/// in a gable (a vertical crease).
+		/// </summary>
+		private void CreateTemplateSections()
+		{
+			Line3[] edges = { new Line3(0.0, 0.0, 0.0, width, 0.0, 0.0), new Line3(0.0, 1.0, 0.0, 0.0, 0.0, 0.0),
+				new Line3(width, 0.0, 0.0, width, 1.0, 0.0) };
+			foreach (Line3 edge in edges)
+			{
+				RoofSection section = new RoofSection(edge);
+				section.RoofCreases.Add(section.NewCrease());
+				TemplateRoofSections.Add(section);
+			}
+			if (dormerType == eDormerTypes.eGable)
+				SecFront.RoofCreases[0].Pitch = Math.PI / 2.0;
+		}
+
+		/// <summary>
+		/// The template's eaves stand EavesAboveRoof over the parent section's first crease at the
+		/// dormer's place.
+		/// </summary>
+		private void PlaceTemplateEaves()
+		{
+			if (parentSection == null || parentSection.RoofCreases.Count < 1 || localPosition == null)
+				return;
+			RoofCrease roofCrease = parentSection.RoofCreases[0];
+			double height = roofCrease.Height + Math.Tan(roofCrease.Pitch) * Math.Abs(localPosition.y) + EavesAboveRoof;
+			foreach (RoofSection section in TemplateRoofSections)
+			{
+				foreach (RoofCrease crease in section.RoofCreases)
+					crease.Height = height;
+			}
 		}
 
 		/// <summary>
