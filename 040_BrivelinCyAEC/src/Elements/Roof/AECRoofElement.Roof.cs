@@ -728,16 +728,18 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// </summary>
 		public override void FinalizeInsert(bool sendEvents)
 		{
-			base.FinalizeInsert(sendEvents);
-			bool outer = !treeInDocumentChanging;
+			// The parts come along in the base insertion already (a roof at the root of its
+			// tree), so the guard is set around it too.
+			bool previous = treeInDocumentChanging;
 			treeInDocumentChanging = true;
 			try
 			{
+				base.FinalizeInsert(sendEvents);
 				InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), Foil);
 			}
 			finally
 			{
-				treeInDocumentChanging = !outer;
+				treeInDocumentChanging = previous;
 			}
 		}
 
