@@ -52,5 +52,21 @@ namespace Tests.ItemList
 			Assert.Equal("table.cyg", table.Rows[1][1]);
 			File.Delete(dataFile);
 		}
+
+		// The item list dialog's page: the data file the user picks is the one the list then reads.
+		[Fact]
+		public void TheDataFilePickedOnThePageIsTheOneTheListReads()
+		{
+			Tests.CyAEC.ProgramStart.NewDocument();
+			ItemListReportData data = new ItemListReportData();
+			using (ItemListReportDataPage page = new ItemListReportDataPage())
+			{
+				page.SetDataReference(data);
+				Brivelin.CyGUI.Controls.FilePicker picker = (Brivelin.CyGUI.Controls.FilePicker)typeof(ItemListReportDataPage)
+					.GetField("textBoxFileName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+				picker.Path = "/articles/ItemList.csv";
+				Assert.Equal("/articles/ItemList.csv", data.DataFile);
+			}
+		}
 	}
 }

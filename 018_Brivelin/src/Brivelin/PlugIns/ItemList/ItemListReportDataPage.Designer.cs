@@ -26,6 +26,7 @@ namespace Brivelin.PlugIns.ItemList
             }
             this.optionSet.Location = new Point(6, 19);
             this.optionSet.Size = new Size(200, 170);
+            this.optionSet.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.groupBoxSearchOptions.Controls.Add(this.optionSet);
             this.groupBoxSearchOptions.Location = new Point(8, 8);
             this.groupBoxSearchOptions.Size = new Size(220, 196);
@@ -35,6 +36,8 @@ namespace Brivelin.PlugIns.ItemList
             this.labelDataFile.Text = resources.GetString("labelDataFile.Text");
             this.textBoxFileName.Location = new Point(90, 20);
             this.textBoxFileName.Size = new Size(300, 22);
+            this.textBoxFileName.FileType = Brivelin.PrilaZo.IO.CyFileType.Any;
+            this.textBoxFileName.PathChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.groupBoxDataFile.Controls.Add(this.labelDataFile);
             this.groupBoxDataFile.Controls.Add(this.textBoxFileName);
             this.groupBoxDataFile.Location = new Point(8, 210);
