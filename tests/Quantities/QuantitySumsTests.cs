@@ -35,14 +35,15 @@ namespace Tests.Quantities
 		{
 			// The survey reads the active document: File/New in the program's main window.
 			previousMainWindow = mainWindowField.GetValue(null);
+			mainWindowField.SetValue(null, window);
 			if (window == null)
 			{
 				Tests.CyAEC.ProgramStart.InitializeApplication();
 				Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
 				AECManager.Initialize();
 				window = Tests.CyAEC.ProgramStart.ShowMainWindow();
+				mainWindowField.SetValue(null, window);
 			}
-			mainWindowField.SetValue(null, window);
 			Brivelin.CyCore.Application.DocManager.NewDocument();
 			doc = Brivelin.CyCore.Application.ActiveDocument;
 			building = AECManager.GetEnvironment(doc).Buildings[0];
