@@ -34,6 +34,10 @@ namespace Brivelin.CyAEC.Elements
 				foreach (BaseProperties props in propsList)
 					objectProps.Add(cursoring ? props : (BaseProperties)props.Clone());
 			}
+			// A dormer placed by a tool stands on its section's element from the start (the tools
+			// insert it into the roof from there); one following the cursor stands on none.
+			if (parent != null && !cursoring)
+				parent.AddDormer(this);
 		}
 
 		/// <summary>
@@ -225,6 +229,17 @@ namespace Brivelin.CyAEC.Elements
 		public Brivelin.CyAEC.Elements.Wall.BaseWallProperties RightWallProps { get; set; }
 
 		#endregion
+
+		/// <summary>
+		/// A dormer dropped before it went into the document (its dialog cancelled) leaves the
+		/// section it stood on.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && Parent != null && Foil == null)
+				Parent.RemoveChildElement(this, false);
+			base.Dispose(disposing);
+		}
 
 		/// <summary>
 		/// A dormer put into a section of a roof in the document has the roof rebuilt around it

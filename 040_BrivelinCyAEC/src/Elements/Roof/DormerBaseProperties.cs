@@ -175,6 +175,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			double height = roofCrease.Height + Math.Tan(roofCrease.Pitch) * Math.Abs(localPosition.y) + EavesAboveRoof;
 			foreach (RoofSection section in TemplateRoofSections)
 			{
+				// The first crease's height follows from the inferior purlin's (see OnDisplaceRoof).
+				section.InferiorPurlin.SuppHeight = height;
 				foreach (RoofCrease crease in section.RoofCreases)
 					crease.Height = height;
 			}
