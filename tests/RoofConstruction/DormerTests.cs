@@ -106,5 +106,32 @@ namespace Tests.RoofConstruction
 			dormer.Dispose();
 			Assert.Empty(sectionElement.FindChildren(typeof(BaseDormerShape), false));
 		}
+
+		// As the dormer's pages leave it once its dialog is confirmed: a wider dormer, its tree
+		// updated; its sections are placed anew over its section and the roof is built again.
+		[Fact]
+		public void AnEditedDormerIsPlacedAnewOverItsSection()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+
+			dormer.DormerProperties.Width = 1.5;
+			dormer.UpdateTree(Document.UndoMode.None, null, false, true, false);
+			Line3 front = ((BaseRoofSection)dormer.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data.ReferenceEdge;
+			Assert.Equal(4.5, front.p2.y, 6);
+			int holes = 0;
+			foreach (Poly3 polygon in roof.Roof.GetRoofPolygons())
+			{
+				if (((CyRoofSurface)polygon).Holes != null)
+					holes += ((CyRoofSurface)polygon).Holes.Count;
+			}
+			Assert.Equal(1, holes);
+		}
 	}
 }
