@@ -486,7 +486,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// <summary>
 		/// The prism between one surface of the layer and its plan at the layer's top (toTop,
 		/// one above its highest point) or bottom (one below its lowest point); null for a surface
-		/// of fewer than three points.
+		/// of fewer than three points. Its face on the surface has the material matID, the others
+		/// sideMatID.
 		/// </summary>
 		public static Solid CreateRoofsurfaceInvertSolid(bool toTop, CyRoofStyle roofLayer, CyRoofSurface surface, int matID, int sideMatID)
 		{
@@ -504,9 +505,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 			planPoly.Closed = true;
 			Solid solid = new Solid();
 			if (toTop)
-				solid.PolyBox(roofPoly, planPoly);
+				solid.PolyBox(roofPoly, planPoly, sideMatID, matID, sideMatID);
 			else
-				solid.PolyBox(planPoly, roofPoly);
+				solid.PolyBox(planPoly, roofPoly, matID, sideMatID, sideMatID);
 			return solid;
 		}
 
