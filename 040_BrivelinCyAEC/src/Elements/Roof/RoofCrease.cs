@@ -206,7 +206,12 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public double CentrePurlinHeightBE
 		{
 			get { return centrePurlinHeightBE; }
-			set { centrePurlinHeightBE = value; }
+			set
+			{
+				centrePurlinHeightBE = value;
+				if (purlins.Count > 0)
+					purlins[0].SuppHeight = value;
+			}
 		}
 
 		#endregion
@@ -261,6 +266,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 				size.y = value;
 			else
 				size.x = value;
+			if (component == RoofComponentType.CommonPurlin && purlins.Count > 0)
+				purlins[0].Size = new Vector2(size);
 		}
 
 		/// <summary>
@@ -278,6 +285,27 @@ namespace Brivelin.CyAEC.Elements.Roof
 				unusedComponents.Remove((int)component);
 			else
 				unusedComponents[(int)component] = true;
+			if (component == RoofComponentType.CommonPurlin)
+				SetCommonPurlin(used);
+		}
+
+		/// <summary>
+		/// The common (middle) purlin of the crease as the wood construction page sets it: the
+		/// first purlin of the crease, built or not, its underside at CentrePurlinHeightBE and its
+		/// cross section that of the common purlins. A crease without purlins gets one.
+		/// </summary>
+		private void SetCommonPurlin(bool used)
+		{
+			if (purlins.Count == 0)
+			{
+				TemplatePurlin purlin = new TemplatePurlin();
+				purlin.ParentCrease = this;
+				purlins.Add(purlin);
+			}
+			TemplatePurlin common = purlins[0];
+			common.ToCreate = used;
+			common.SuppHeight = centrePurlinHeightBE;
+			common.Size = new Vector2(GetWoodDimension(RoofComponentType.CommonPurlin, false), GetWoodDimension(RoofComponentType.CommonPurlin, true));
 		}
 
 		private static Vector2 DefaultWoodDimension(RoofComponentType component)

@@ -33,7 +33,11 @@ namespace Brivelin.CyAEC.Elements.Roof
 			defaultCrease = new RoofCrease((RoofSection)null);
 			defaultCrease.Height = Model.StoryProperties.DefaultHeight;
 			defaultCrease.Overhang = 0.5;
+			// the purlins the wood construction page shows ticked for a new roof: a common purlin
+			// on each crease and the ridge purlin
+			defaultCrease.SetComponentUsed(RoofComponentType.CommonPurlin, true);
 			defaultSection = new RoofSection(new Line3());
+			defaultSection.RidgePurlin.ToCreate = defaultCrease.IsComponentUsed(RoofComponentType.RidgePurlin);
 			RoofCrease crease = defaultSection.NewCrease();
 			crease.CopyValuesFrom(defaultCrease);
 			defaultSection.RoofCreases.Add(crease);
