@@ -558,6 +558,9 @@ namespace Brivelin.PlugIns.RoofConstruction
 			{
 				ToolPlaceObject.SpecializedToolTypes[xFileCategory] = typeof(Brivelin.PlugIns.RoofConstruction.RoofPanels.SolarPanelTool);
 			}
+
+			// the automatic CNC joints the roofs' timber asks for
+			FenviVan.MiviLio.NcStruct.CAM.Birdmouths.AutoBirdmouths.Register();
 		}
 		#endregion
 		#region void Dispose()
