@@ -1,0 +1,72 @@
+using Tests.CyAEC;
+using Brivelin.CyAEC;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyCore.Tools;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo3D;
+using Brivelin.PlugIns.RoofConsEx.Tools;
+using FenviVan.MelvaTix.Elements.Roof;
+using Xunit;
+
+namespace Tests.RoofConsEx
+{
+	public class RoofMergeTests
+	{
+		private static Poly3 Rect(double x0, double y0, double x1, double y1)
+		{
+			Vector3List points = new Vector3List();
+			points.Add(new Vector3(x0, y0, 0));
+			points.Add(new Vector3(x0, y1, 0));
+			points.Add(new Vector3(x1, y1, 0));
+			points.Add(new Vector3(x1, y0, 0));
+			return new Poly3(points, true);
+		}
+
+		private static BaseRoofShapeEx InsertedRoof(Document doc, BFoil foil, Poly3 outline)
+		{
+			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, AECManager.GetStoryFromFoil(doc, foil), outline, new RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			roof.ConstructSolidGeometryEx(true, true);
+			doc.Insert(roof, foil, "Roof");
+			return roof;
+		}
+
+		private static double Area(BaseRoofShape roof)
+		{
+			double area = 0.0;
+			foreach (Poly3 surface in roof.GetRoofPolygons())
+				area += surface.Area;
+			return area;
+		}
+
+		// "Merge roofs" (007) with the two roofs picked: a 10 x 10 hip roof and an 8 x 6 one
+		// running into its side. Both go into a merge group in their place, each roof keeps a
+		// surface on every side, and the smaller one loses what ran under the larger one.
+		[Fact]
+		public void MergedRoofsKeepTheirSurfacesCutWhereOneRunsIntoTheOther()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx big = InsertedRoof(doc, foil, Rect(0, 0, 10, 10));
+			BaseRoofShapeEx small = InsertedRoof(doc, foil, Rect(8, 2, 16, 8));
+			double smallArea = Area(small);
+
+			ToolRoofConflate tool = new ToolRoofConflate(doc, foil, "Merge roofs", null, Tool.ExclusiveMode.SingleExclusiveHandler);
+			// what OnDataReceived does with the two roofs the selection tool hands it
+			typeof(ToolRoofConflate).GetMethod("ConflateRoofShape", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(tool, new object[] { big, small });
+
+			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
+			Assert.DoesNotContain(big, foil.BaseObjectList.ToArray());
+			BaseObjectCollList roofs = group.FindChildren(typeof(BaseRoofShape), false);
+			Assert.Equal(2, roofs.Count);
+			foreach (IBaseObject crease in group.FindChildren(typeof(BaseRoofCrease), true))
+				Assert.NotEmpty(((BaseRoofCrease)crease).FindChildren(typeof(BaseRoofSurface), false));
+			double mergedSmall = Area((BaseRoofShape)roofs[1]);
+			Assert.True(mergedSmall > 0.5 * smallArea && mergedSmall < smallArea - 1.0);
+		}
+	}
+}
