@@ -20,7 +20,7 @@ namespace Brivelin.CyCore.Tools
 		public enum Result
 		{
 			GoOn, Done, Abort, Point, Object, Cancel, Cancelled, DoneAndRepeat, Exit,
-			Failed, NoData, NoPoint, None,
+			NoData, NoPoint, None,
 			Ready, Rejected, Stop, Unfinished, NewPoly,
 			// Names the solid and wall tools use: the tool goes on (a click that does nothing, a
 			// point or object still missing), is done, hands down or has chosen an object (the
@@ -60,7 +60,9 @@ namespace Brivelin.CyCore.Tools
 			// Names of the RoofConsEx tools (007): a step that changes nothing goes on, a tool that hands itself or its choice down answers Object, one whose work is done ends.
 			unknown = GoOn, inProgress = GoOn, noResult = GoOn, notFinished = GoOn, toolChanged = Object, leaveObject = Object, chooseFree = Object, chooseSingle = Done, finished = Done, ExitTool = Done, notFound = Failed, USER_TERMINATED = Abort, CancelDispose = Cancel,
 			// Names of the roof construction's tools: the points of a roof's outline are all given (Confirm).
-			Confirm = Done, Handled = GoOn, eOk = Done, eNone = GoOn, eCancel = Cancel, eESC = Abort, ERROR = Failed
+			Confirm = Done, Handled = GoOn, eOk = Done, eNone = GoOn, eCancel = Cancel, eESC = Abort, ERROR = Failed,
+			// The 2D tools answer Failed for a click that makes nothing yet (the ellipse after each point, the trim before its second click): the tool stays.
+			Failed = GoOn
 		}
 
 		/// <summary>How a tool relates to the tools already on the stack.</summary>
