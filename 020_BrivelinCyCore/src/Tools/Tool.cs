@@ -260,7 +260,17 @@ namespace Brivelin.CyCore.Tools
 			if (ShouldCloseToolOptionsWindow) Application.CloseToolOptionsWindow();
 		}
 
-		public virtual void OnDataReceived(Result result) { }
+		public virtual void OnDataReceived(Result result)
+		{
+			// A tool that makes its options control from what it is handed (the object of a parallel
+			// copy) shows it as on activation, which came before.
+			if (optionsControl != null && optionsControl.Parent == null)
+			{
+				ToolOptionsWindow window = Application.InitToolOptionsWindow();
+				window.Controls.Add(optionsControl);
+				window.Show();
+			}
+		}
 
 		public void NotifyViewClosed(IViewMapGeo viewMap)
 		{
