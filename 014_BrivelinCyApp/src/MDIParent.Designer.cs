@@ -186,6 +186,24 @@ namespace Brivelin.CyApp
 				"MultiMeasurementHow2", "MultiMeasurementHow3", "CumulativeMeasurementHow1", "CumulativeMeasurementHow2",
 				"MeasurementHeight1How1", "MeasurementHeight2How1",
 				"|TextTool", "TextLabelTool", "TextHow1", "TextLabelHowLine");
+			// With the select tool the How toolbar offers what can be done with the selection;
+			// UpdateModificationHowButtons shows the tools the selected objects allow.
+			this.MainToolbarsManager.Tools.AddRange(new ToolBase[] {
+				Button("MoveSelection", "Move"), Button("MoveSelectionPoint", "Move by point"),
+				Button("CopySelectionPoint", "Copy by point"), Button("MultiCopySelection", "Multiple copy"),
+				Button("RotateSelectionViewPlane", "Rotate"), Button("RotateSelectionPointViewPlane", "Rotate about point"),
+				Button("RotateSelectionXAxis", "Rotate about X"), Button("RotateSelectionXPointAxis", "Rotate about X at point"),
+				Button("RotateSelectionYAxis", "Rotate about Y"), Button("RotateSelectionYPointAxis", "Rotate about Y at point"),
+				Button("RotateSelectionZAxis", "Rotate about Z"), Button("RotateSelectionZPointAxis", "Rotate about Z at point"),
+				Button("DrawingPriorityMax", "To the front"), Button("DrawingPriorityUp", "Forward"),
+				Button("DrawingPriorityDown", "Backward"), Button("DrawingPriorityMin", "To the back"),
+				Button("GroupObjects", "Group"), Button("UngroupObjects", "Ungroup"), Button("AssignProperties", "Assign properties"),
+			});
+			AddToolInstances(how.Tools, new string[] { "|MoveSelection", "MoveSelectionPoint", "CopySelectionPoint",
+				"MultiCopySelection", "|RotateSelectionViewPlane", "RotateSelectionPointViewPlane", "RotateSelectionXAxis",
+				"RotateSelectionXPointAxis", "RotateSelectionYAxis", "RotateSelectionYPointAxis", "RotateSelectionZAxis",
+				"RotateSelectionZPointAxis", "|DrawingPriorityMax", "DrawingPriorityUp", "DrawingPriorityDown",
+				"DrawingPriorityMin", "|GroupObjects", "UngroupObjects", "|AssignProperties" });
 			// The How toolbar shows only the tools of the chosen What tool.
 			foreach (ToolBase howTool in how.Tools)
 				howTool.InstanceProps.Visible = DefaultableBoolean.False;

@@ -257,9 +257,11 @@ namespace Brivelin.CyCore
         /// </summary>
         RotateInViewPlane = 0x2000,
         /// <summary>
-        /// Every modification.
+        /// The solid tool's placing offsets: its moves. Each value here is one test of
+        /// Document.GetSelectedObjectsModifications, so a value joining rotations with other flags,
+        /// refused by a 2D object for its rotations, took all those flags from the selection.
         /// </summary>
-        AllMods = 0x3FFF,
+        AllMods = Move,
         // Names the main window tests: any move axis, rotation in the view plane, drawing order, property sets.
         Move = MoveX | MoveY | MoveZ, RotateViewPlane = RotateInViewPlane, DrawingPriority = ChangeDrawingPriority,
         PropertySets = AssignProperties,
@@ -268,7 +270,7 @@ namespace Brivelin.CyCore
         Reshape = Transform, Array = Copy,
         // Names of the constructional parts (walls, openings, ceilings, building tools).
         EDITMODS_COORDINATE = Move, Mirror = MirrorByAxis, MirrorCopy = MirrorByAxis | Copy, UpdateRepresentation = AssignProperties,
-        UpdateProperties = AssignProperties, UpdateGeometry = Transform, Local = Move | RotateZ, New = Copy,
+        UpdateProperties = AssignProperties, UpdateGeometry = Transform, Local = Move, New = Copy,
         // Names of the opening constructions: a part whose look and properties change, one that
         // may only be deleted.
         Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete,
