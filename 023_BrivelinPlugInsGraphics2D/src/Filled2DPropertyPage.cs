@@ -23,6 +23,17 @@ namespace Brivelin.PlugIns.Graphics2D
     private CyGUI.Controls.NumericEditor numSegments;
     #endregion
 
+    public Filled2DPropertyPage()
+    {
+      InitializeComponent();
+      // Each control reports its change to the page, which writes the values back (UpdateDialogData).
+      numWidth.ValueChanged += new System.EventHandler(OnDialogPageChanged);
+      numHeight.ValueChanged += new System.EventHandler(OnDialogPageChanged);
+      numSegments.ValueChanged += new System.EventHandler(OnDialogPageChanged);
+      prvFillProperties.PropertiesChanged += new CyGUI.Drawing.PropertiesChangedEventHandler(prvFillProperties_ChangedEvent);
+      prvLineProperties.PropertiesChanged += new CyGUI.Drawing.PropertiesChangedEventHandler(prvLineProperties_ChangedEvent);
+    }
+
     protected override void Dispose(bool disposing)
     {
       if (disposing)

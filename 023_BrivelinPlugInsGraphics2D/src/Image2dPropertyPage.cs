@@ -39,6 +39,17 @@ namespace Brivelin.PlugIns.Graphics2D
 
 		#endregion //variables
 
+		public Image2DPropertyPage()
+		{
+			InitializeComponent();
+			// Each control reports its change to the page, which writes the values back (UpdateDialogData).
+			numWidth.ValueChanged += new EventHandler(OnDialogPageChanged);
+			numHeight.ValueChanged += new EventHandler(OnDialogPageChanged);
+			chkKeepAspectRatio.CheckedChanged += new EventHandler(OnDialogPageChanged);
+			prvFillProperties.PropertiesChanged += new PropertiesChangedEventHandler(OnFillPropertiesPreviewChanged);
+			prvLineProperties.PropertiesChanged += new PropertiesChangedEventHandler(OnLinePropertiesPreviewChanged);
+		}
+
 		#region dispose
 
 		/// <summary>

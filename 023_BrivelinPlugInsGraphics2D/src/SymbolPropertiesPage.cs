@@ -22,6 +22,15 @@ namespace Brivelin.PlugIns.Graphics2D
 		private GroupBox grpDimensions;
 		private readonly Container components;
 
+		public SymbolPropertiesPage()
+		{
+			InitializeComponent();
+			// Each control reports its change to the page, which writes the values back (UpdateDialogData).
+			numWidth.ValueChanged += new EventHandler(OnDialogPageChanged);
+			numHeight.ValueChanged += new EventHandler(OnDialogPageChanged);
+			chkKeepAspectRatio.CheckedChanged += new EventHandler(OnDialogPageChanged);
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
