@@ -74,8 +74,8 @@ namespace Brivelin.PrilaZo.IO
 		BaseMaterial = Material,
 
 		// Further names the callers use: symbols, drawings and profile contours are 2D symbol files,
-		// scenes/standard parts/geometry object files, pictures images, movies videos, tiles
-		// patterns, exports reports, projects documents. CyNoType and Generic stand for any file,
+		// scenes/standard parts/geometry object files, pictures images, movies videos, exports
+		// reports, projects documents. CyNoType and Generic stand for any file,
 		// CyUnknownType for a file of a type registered besides the built-in ones (Custom).
 		Template = ReportTemplate,
 		Symbol = Graphics2D, SymbolDocument = Graphics2D, Drawing = Graphics2D, ProfileContour = Graphics2D,
@@ -83,7 +83,9 @@ namespace Brivelin.PrilaZo.IO
 		Picture = Image, RasterGraphicsImage = Image, CyTexture = Image,
 		CyMaterial = Material,
 		Movie = Video,
-		CyTile = Pattern,
+		// The catalog's fourth kind of droppable item beside objects, textures and materials: its 2D
+		// symbols, which a plan view places (ViewMap2D.StartInsertionTool).
+		CyTile = Graphics2D,
 		Export = Report,
 		Project = Document,
 		CyNoType = Any, Generic = Any,

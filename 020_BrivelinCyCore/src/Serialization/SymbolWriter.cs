@@ -29,13 +29,13 @@ namespace Brivelin.CyCore.Serialization
 			get { return "BriveLin Symbol Writer"; }
 		}
 
-		/// <summary>Writes the symbol to a file; false (and no file) if that fails.</summary>
+		/// <summary>Writes the symbol to a file (opened for reading too: the file's CRC is read back from what was written); false if that fails.</summary>
 		public bool Write(PersistentSymbol symbol, string fileName, Image thumbnail)
 		{
 			if (symbol == null) throw new BaseArgumentNullException("symbol");
 			try
 			{
-				using (FileStream stream = new FileStream(ValidateFileExtension(fileName), FileMode.Create, FileAccess.Write))
+				using (FileStream stream = new FileStream(ValidateFileExtension(fileName), FileMode.Create, FileAccess.ReadWrite))
 				{
 					return Write(symbol, stream, thumbnail, Path.GetFileNameWithoutExtension(fileName));
 				}
