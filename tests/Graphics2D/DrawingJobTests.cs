@@ -1,0 +1,172 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Brivelin.CyApp;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Graphics2D;
+using Brivelin.CyCore.Serialization;
+using Brivelin.CyCore.Tools;
+using Brivelin.CyMath;
+using Brivelin.PlugIns.Graphics2D;
+using Brivelin.PlugIns.Graphics2D.Editing;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace Tests.Graphics2D
+{
+	/// <summary>
+	/// The 2D graphics of the plan as the main window runs them: the drawing and edit tools of 023
+	/// on the document's tool stack, the selection's modification tools, the property pages and a
+	/// symbol of the catalog dropped onto the plan.
+	/// </summary>
+	public class DrawingJobTests : IDisposable
+	{
+		static readonly FieldInfo mainWindowField = typeof(Brivelin.CyCore.Application).GetField("mdiParent", BindingFlags.NonPublic | BindingFlags.Static);
+		static MDIParent window;
+		readonly object previousMainWindow;
+
+		public DrawingJobTests()
+		{
+			previousMainWindow = mainWindowField.GetValue(null);
+			mainWindowField.SetValue(null, window);
+			if (window != null)
+				return;
+			window = Tests.CyAEC.ProgramStart.ShowMainWindow();
+			mainWindowField.SetValue(null, window);
+		}
+
+		public void Dispose()
+		{
+			foreach (Document doc in Brivelin.CyCore.Application.DocList.ToArray())
+				doc.IsModified = false;
+			mainWindowField.SetValue(null, previousMainWindow);
+		}
+
+		static IView NewPlan()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			return (IView)window.ActiveMdiChild;
+		}
+
+		static void Press(IView view, int x, int y)
+		{
+			view.Document.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, x, y, 0), (IViewMapGeo)view.ViewMap);
+			view.Document.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0), (IViewMapGeo)view.ViewMap);
+		}
+
+		static int Count<T>(IView view)
+		{
+			int count = 0;
+			foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
+				if (obj is T)
+					count++;
+			return count;
+		}
+
+		static BaseLine Line(IView view, double x1, double x2, double y)
+		{
+			BaseLine line = new BaseLine(view.Document, false, new Vector3(x1, y, 0), new Vector3(x2, y, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			view.Document.Insert(line, view.ActiveFoil, Document.UndoMode.None, false);
+			return line;
+		}
+
+		[Fact]
+		public void EllipseByTwoCornersIsMadeOfTwoClicksAndTheToolWaitsForTheNext()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			doc.ToolStack.Push(new EllipseTool(doc, view.ActiveFoil, "Ellipse", null, Tool.ExclusiveMode.None, 2, ToolEllipse.EllipseType.A1A2, false), true);
+
+			// The tool answers its first point with Failed: it stays for the second.
+			Press(view, 100, 100);
+			Assert.IsType<EllipseTool>(doc.ToolStack.Peek());
+			Press(view, 180, 140);
+
+			Assert.Equal(1, Count<BaseEllipse>(view));
+			Assert.IsType<EllipseTool>(doc.ToolStack.Peek());
+		}
+
+		[Fact]
+		public void ParallelCopyOfAChosenLineShowsItsPanelAndItsOkMakesTheCopies()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			BaseLine line = Line(view, 0, 4, 0);
+			ToolCopyParallel copy = new ToolCopyParallel(doc, view.ActiveFoil, null);
+			doc.ToolStack.Push(copy, false);
+
+			// The chooser hands the line down: the copy builds its panel from it and shows it.
+			copy.ResultingObject = line;
+			copy.OnDataReceived(Tool.Result.Object);
+			ToolCopyParallelOptionsControl panel = Assert.IsType<ToolCopyParallelOptionsControl>(copy.OptionsControl);
+			Assert.IsType<ToolOptionsWindow>(panel.Parent);
+
+			typeof(ToolCopyParallelOptionsControl).GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { panel, EventArgs.Empty });
+			Assert.Equal(2, Count<BaseLine>(view));
+			Assert.True(doc.ToolStack.IsEmpty);
+		}
+
+		[Fact]
+		public void ASelected2DObjectCanBeMovedAndCopiedFromTheHowToolbar()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			BaseLine line = Line(view, 0, 4, 0);
+			doc.SelectObject(line, true);
+
+			Modifications mods = doc.GetSelectedObjectsModifications();
+			Assert.Equal(Modifications.Move, mods & Modifications.Move);
+			Assert.Equal(Modifications.Copy, mods & Modifications.Copy);
+			Assert.Equal((Modifications)0, mods & Modifications.RotateZ);
+			UltraToolbarsManager toolbars = (UltraToolbarsManager)typeof(MDIParent).GetField("MainToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			ToolsCollection how = toolbars.Toolbars["How"].Tools;
+			Assert.Equal(DefaultableBoolean.True, how["MoveSelection"].InstanceProps.Visible);
+			Assert.Equal(DefaultableBoolean.True, how["CopySelectionPoint"].InstanceProps.Visible);
+			Assert.Equal(DefaultableBoolean.True, how["RotateSelectionViewPlane"].InstanceProps.Visible);
+		}
+
+		[Fact]
+		public void AWidthTypedOnTheFillPageIsWrittenToTheRectanglesProperties()
+		{
+			Filled2DProperties props = new Filled2DProperties(typeof(BaseRect), 0, Filled2DType.Rectangle);
+			props.Width = 19.0;
+			using (Filled2DPropertyPage page = new Filled2DPropertyPage())
+			{
+				page.SetDataReference(props);
+				Brivelin.CyGUI.Controls.NumericEditor width = (Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find("numWidth", true)[0];
+				TextBox field = null;
+				foreach (Control control in width.Controls)
+					field = field ?? control as TextBox;
+				field.Text = "10";
+				typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(field, new object[] { EventArgs.Empty });
+			}
+			Assert.Equal(10.0, props.Width, 6);
+		}
+
+		[Fact]
+		public void ASymbolSavedFromThePlanIsDroppedFromTheCatalogAndPlacedByAClick()
+		{
+			IView view = NewPlan();
+			string symbol = Path.Combine(Path.GetTempPath(), "symbol-" + Guid.NewGuid().ToString("N") + ".cys");
+			try
+			{
+				// Written as "Save selection as symbol" writes the selection; the catalog drags its path as text.
+				view.Document.SelectObject(Line(view, 0, 2, 0), true);
+				PersistentSymbol selection = new PersistentSymbol(((ViewMan2D)view.ViewMap.ViewMan).GetSelectedV2DObjects(true));
+				Assert.True(new SymbolWriter().Write(selection, symbol, null));
+				DataObject data = new DataObject(symbol);
+				view.ViewMap.OnDragEnter(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.None));
+				view.ViewMap.OnDragDrop(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.Copy));
+				Press(view, 100, 120);
+
+				Assert.Equal(1, Count<BSymbol>(view));
+			}
+			finally
+			{
+				File.Delete(symbol);
+			}
+		}
+	}
+}
