@@ -96,5 +96,15 @@ namespace Brivelin.CyAEC.Elements.Ceiling
 			UpdateAllViews(ViewUpdateReason.DrawCursor);
 			return result;
 		}
+
+		/// <summary>
+		/// A click inserts a clone of the cursoring element, or nothing beside a ceiling: the tool
+		/// stays for the next placement; only a failed or cancelled insertion ends it.
+		/// </summary>
+		public override Result OnMouseDown(object sender, MouseEventArgs e, IViewMapGeo viewMap)
+		{
+			Result result = base.OnMouseDown(sender, e, viewMap);
+			return result == Result.Done ? Result.GoOn : result;
+		}
 	}
 }

@@ -212,5 +212,16 @@ namespace Brivelin.CyAEC.Elements.Wall
 			FindInsertion(point - ToggleOffset);
 			return Result.GoOn;
 		}
+
+		/// <summary>
+		/// A click inserts a clone of the cursoring element, or nothing beside a wall: the tool
+		/// stays for the next placement (the derived tools keep their cursoring element for it);
+		/// only a failed or cancelled insertion ends it.
+		/// </summary>
+		public override Result OnMouseDown(object sender, MouseEventArgs e, IViewMapGeo viewMap)
+		{
+			Result result = base.OnMouseDown(sender, e, viewMap);
+			return result == Result.Done ? Result.GoOn : result;
+		}
 	}
 }
