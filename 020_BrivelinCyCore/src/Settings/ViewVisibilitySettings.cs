@@ -375,6 +375,17 @@ namespace Brivelin.CyCore.Settings
 		private readonly Collections.VisibilitySubTypeList		checkedSubTypes;		// keeper for all subtypes that shall be excluded
 
 		/// <summary>
+		/// The class constructor: every category and sub type starts checked.
+		/// </summary>
+		public ViewVisibleCategoriesPage()
+		{
+			InitializeComponent();
+			checkedTypes = new Collections.TypeList();
+			Brivelin.CyCore.Application.Categories.FillTypeList(checkedTypes);
+			checkedSubTypes = Brivelin.CyCore.Application.Categories.CreateSubTypeList();
+		}
+
+		/// <summary>
 		/// Default disposing logic.
 		/// </summary>
 		/// <param name="disposing"></param>

@@ -15,6 +15,8 @@ namespace Brivelin.CyCore.Views
 		public View2DPropertiesPage()
 		{
 			InitializeComponent();
+			// The preset scales, in the order of the items of the scale list.
+			this.scales = new double[] { 200, 100, 50, 25, 20, 10 };
 		}
 
 		private readonly double[] scales;

@@ -6,6 +6,7 @@ using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.CySolid;
 using Brivelin.CyVisu.Public;
 using Brivelin.PrilaZo;
@@ -200,6 +201,26 @@ namespace Brivelin.CyAEC.Elements
 			contour.Transform(matrix);
 			foreach (Poly2 hole in holes)
 				hole.Transform(matrix);
+		}
+
+		/// <summary>
+		/// The outline and holes turn with the slab (a building rotated, the selection rotated).
+		/// </summary>
+		public override void Rotate(Vector3 center, Vector3 axis, double angle, bool createUndoEntry)
+		{
+			base.Rotate(center, axis, angle, createUndoEntry);
+			contour = Rotated(contour, center, axis, angle);
+			for (int i = 0; i < holes.Count; i++)
+				holes[i] = Rotated(holes[i], center, axis, angle);
+		}
+
+		private static Poly2 Rotated(Poly2 poly, Vector3 center, Vector3 axis, double angle)
+		{
+			Poly3 poly3 = new Poly3(poly, center.z);
+			poly3.Rotate(center, axis, angle);
+			Poly2 rotated = new Poly2(poly3);
+			rotated.Closed = poly.Closed;
+			return rotated;
 		}
 
 		public override void OnDeserializationFinished()
