@@ -201,6 +201,15 @@ namespace Brivelin.CyAEC.Elements
 			ConstructSolidGeometry();
 		}
 
+		/// <summary>
+		/// The solid is built anew from its tree as its property pages changed it.
+		/// </summary>
+		protected override void OnAppliedData(AppliedDataEventArgs eventArgs)
+		{
+			base.OnAppliedData(eventArgs);
+			ConstructSolidGeometry();
+		}
+
 		public override void OnReconstructReferences()
 		{
 			base.OnReconstructReferences();
