@@ -1,0 +1,157 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Ceiling;
+using Brivelin.CyAEC.Elements.Layer;
+using Brivelin.CyAEC.Elements.Wall;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyApp;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyCore.Tools;
+using Brivelin.CyCore.Views;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Geo2D;
+using Brivelin.PlugIns.ConstructionalParts.Building;
+using Brivelin.PlugIns.ConstructionalParts.Openings;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace Tests.ConstructionalParts
+{
+	/// <summary>
+	/// Openings and building edits in a plan of the main window, the mouse handed to the tools as
+	/// the view hands it.
+	/// </summary>
+	public class OpeningAndBuildingJobsTests : IDisposable
+	{
+		static readonly FieldInfo mainWindowField = typeof(Brivelin.CyCore.Application).GetField("mdiParent", BindingFlags.NonPublic | BindingFlags.Static);
+		static MDIParent window;
+		readonly object previousMainWindow;
+		readonly IView view;
+		readonly Document doc;
+		readonly BFoil foil;
+
+		public OpeningAndBuildingJobsTests()
+		{
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			previousMainWindow = mainWindowField.GetValue(null);
+			mainWindowField.SetValue(null, window);
+			if (window == null)
+				window = Tests.CyAEC.ProgramStart.ShowMainWindow();
+			UltraToolbarsManager toolbars = (UltraToolbarsManager)typeof(MDIParent).GetField("MainToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			typeof(MDIParent).InvokeMember("OnMenuToolClick", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window,
+				new object[] { toolbars, new ToolClickEventArgs(((PopupMenuTool)toolbars.Tools["FileMenu"]).Tools["New"], null) });
+			view = (IView)window.ActiveMdiChild;
+			doc = view.Document;
+			foil = view.ActiveFoil;
+		}
+
+		public void Dispose()
+		{
+			foreach (Document d in Brivelin.CyCore.Application.DocList.ToArray())
+				d.IsModified = false;
+			mainWindowField.SetValue(null, previousMainWindow);
+		}
+
+		Vector3 At(int x, int y)
+		{
+			return ((ViewMap2D)view.ViewMap).DCtoWC(new System.Drawing.Point(x, y));
+		}
+
+		BaseWall Wall(Vector3 p1, Vector3 p2)
+		{
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.Outer, true);
+			wallProps.AutoHeight = false;
+			props.Add(wallProps);
+			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true));
+			BaseWall wall = new BaseWall(doc, AECManager.GetStoryFromFoil(doc, foil), new Vector3(p1.x, p1.y, 0), new Vector3(p2.x, p2.y, 0), 0.0, 0.0, props);
+			doc.Insert(wall, foil, Document.UndoMode.None, false);
+			return wall;
+		}
+
+		void Press(int x, int y)
+		{
+			doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, x, y, 0), (IViewMapGeo)view.ViewMap);
+			doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0), (IViewMapGeo)view.ViewMap);
+		}
+
+		[Fact]
+		public void WindowToolStaysForTheNextWindowAfterAPlacementAndAClickBesideTheWall()
+		{
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			WindowTool tool = new WindowTool(doc, foil);
+			tool.Initialize(null);
+			doc.ToolStack.Push(tool, true);
+
+			Press(150, 120);
+			Press(200, 200);
+			Press(250, 120);
+
+			Assert.Equal(2, wall.Openings.Count);
+			Assert.Same(tool, doc.ToolStack.Peek());
+		}
+
+		[Fact]
+		public void MirroredBuildingLandsAcrossTheDrawnLine()
+		{
+			BaseWall wall = Wall(At(100, 120), At(100, 200));
+			double line = At(150, 120).x;
+			MirrorBuildingTool tool = new MirrorBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
+
+			foreach (Vector3 p in new[] { At(150, 100), At(150, 220) })
+			{
+				tool.SetCurrentPoint(p, false);
+				tool.CurrentTransferPoint = p;
+				tool.TransferPoint();
+			}
+
+			Assert.Equal(2 * line - At(100, 120).x, wall.CenterLine.p1.x, 6);
+		}
+
+		[Fact]
+		public void RotatedBuildingTurnsItsCeilingWithItsWalls()
+		{
+			Vector3 a = At(100, 100), c = At(250, 150);
+			Poly2 outline = new Poly2();
+			outline.Points.Add(new Vector2(a.x, c.y));
+			outline.Points.Add(new Vector2(c.x, c.y));
+			outline.Points.Add(new Vector2(c.x, a.y));
+			outline.Points.Add(new Vector2(a.x, a.y));
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			props.Add(new BaseCeilingProperties(true));
+			BaseCeiling ceiling = new BaseCeiling(doc, foil, outline, null, props);
+			doc.Insert(ceiling, foil, Document.UndoMode.None, false);
+			Wall(a, new Vector3(c.x, a.y, 0));
+			RotateBuildingTool tool = new RotateBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
+
+			// A quarter turn about the building's middle.
+			Vector3 side = new Vector3(tool.StartPoint.x + 1.0, tool.StartPoint.y, 0);
+			tool.SetCurrentPoint(side, false);
+			tool.CurrentTransferPoint = side;
+			tool.TransferPoint();
+
+			BBox2 box = ceiling.Contour.GetBBox();
+			Assert.Equal(Math.Abs(c.y - a.y), box.Width, 6);
+		}
+
+		[Fact]
+		public void PropertiesOfAnEmptyPlanShowTheViewsScaleAndVisibleCategories()
+		{
+			View2DPropertiesPage scalePage = new View2DPropertiesPage();
+			View2DProperties viewProps = new View2DProperties(false);
+			viewProps.Scale = 100;
+			scalePage.SetDataReference(viewProps);
+			typeof(View2DPropertiesPage).GetMethod("UpdateDialogData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scalePage, new object[] { false });
+			ComboBox scales = (ComboBox)typeof(View2DPropertiesPage).GetField("cboScale", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(scalePage);
+			Assert.Equal(1, scales.SelectedIndex);
+
+			Brivelin.CyCore.Settings.ViewVisibleCategoriesPage categoriesPage = new Brivelin.CyCore.Settings.ViewVisibleCategoriesPage();
+			categoriesPage.SetDataReference(new Brivelin.CyCore.Settings.ViewVisibleCategories(typeof(BView2D), new TypeList(), new VisibilitySubTypeList()));
+			typeof(Brivelin.CyCore.Settings.ViewVisibleCategoriesPage).GetMethod("OnInitDialogPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(categoriesPage, new object[] { null, null });
+		}
+	}
+}
