@@ -153,5 +153,22 @@ namespace Tests.ConstructionalParts
 			categoriesPage.SetDataReference(new Brivelin.CyCore.Settings.ViewVisibleCategories(typeof(BView2D), new TypeList(), new VisibilitySubTypeList()));
 			typeof(Brivelin.CyCore.Settings.ViewVisibleCategoriesPage).GetMethod("OnInitDialogPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(categoriesPage, new object[] { null, null });
 		}
+			[Fact]
+		public void ClickOnAWallInsideTheTerrainSelectsTheWallAndBesideItTheTerrain()
+		{
+			BTerrain terrain = (BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject;
+			Vector3 middle = new Vector3(terrain.Props.TranslationX + terrain.Props.Width / 2, terrain.Props.TranslationY + terrain.Props.Depth / 2, 0);
+			BaseWall wall = Wall(middle - new Vector3(2, 0, 0), middle + new Vector3(2, 0, 0));
+
+			// Every object under the point is found, the one drawn on top first.
+			SelectionList onWall = new SelectionList();
+			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(middle, onWall));
+			Assert.Same(wall, onWall[0].SelectedObject);
+			Assert.Same(terrain, onWall[1].SelectedObject);
+
+			SelectionList beside = new SelectionList();
+			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(middle + new Vector3(0, 1, 0), beside));
+			Assert.Same(terrain, Assert.Single(beside).SelectedObject);
+		}
 	}
 }
