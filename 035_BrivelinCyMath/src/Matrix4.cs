@@ -196,10 +196,11 @@ namespace Brivelin.CyMath
 			}
 		}
 
-		/// <summary>Mirrors on the vertical plane that holds the axis through center.</summary>
+		/// <summary>Mirrors on the plane through center whose normal is the axis (as the mirror
+		/// events and the building mirror tool hand it).</summary>
 		public void InitMirrored(Vector3 center, Vector3 axis)
 		{
-			Vector3 n = Vector3.CrossProduct(axis, Vector3.unitZ);
+			Vector3 n = new Vector3(axis);
 			if (n.Length < Util.EpsDefault)
 			{
 				n = new Vector3(Vector3.unitX);

@@ -374,6 +374,10 @@ namespace Brivelin.CyCore.Tools
 			// hands it to the tool below.
 			Result result = TransferPoint(new Vector3(currentPoint));
 			SetStatusbarText();
+			// A tool that answers Cancelled drops the point it was given and stays (the wall join
+			// tool, waiting for its next wall).
+			if (result == Result.Cancelled)
+				return Result.GoOn;
 			return result;
 		}
 

@@ -109,7 +109,24 @@ namespace Brivelin.CyAEC.Elements.Wall
 		/// wall2's axis (a T).</param>
 		public static IntersectionLocation GetIntersectionLocationW1W2(BaseWall wall1, BaseWall wall2, bool onlyEnds)
 		{
-			return GetIntersectionLocationW1W2(wall1, wall2, onlyEnds, BaseWall.Tolerance);
+			IntersectionLocation location = GetIntersectionLocationW1W2(wall1, wall2, onlyEnds, BaseWall.Tolerance);
+			// The join tool hands the walls their joined outlines before their axes follow: then
+			// the ends and the axis are read from the outlines (the middles of their end faces).
+			if (location != IntersectionLocation.None || wall1 == null || wall2 == null || wall1.TopViewEdges.PointCount < 4 || wall2.TopViewEdges.PointCount < 4)
+				return location;
+			Vector2 a = OutlineEnd(wall2, true);
+			Vector2 b = OutlineEnd(wall2, false);
+			bool begin = Meets(OutlineEnd(wall1, true), a, b, onlyEnds, BaseWall.Tolerance);
+			bool end = Meets(OutlineEnd(wall1, false), a, b, onlyEnds, BaseWall.Tolerance);
+			if (begin && end)
+				return IntersectionLocation.Both;
+			return begin ? IntersectionLocation.BeginWall : end ? IntersectionLocation.EndWall : IntersectionLocation.None;
+		}
+
+		private static Vector2 OutlineEnd(BaseWall wall, bool begin)
+		{
+			Poly2 edges = wall.TopViewEdges;
+			return begin ? edges[0].MidPoint(edges[3]) : edges[1].MidPoint(edges[2]);
 		}
 
 		internal static IntersectionLocation GetIntersectionLocationW1W2(BaseWall wall1, BaseWall wall2, bool onlyEnds, double tolerance)
@@ -129,8 +146,11 @@ namespace Brivelin.CyAEC.Elements.Wall
 
 		private static bool Meets(Vector2 point, BaseWall wall, bool onlyEnds, double tolerance)
 		{
-			Vector2 a = new Vector2(wall.CenterLine.p1);
-			Vector2 b = new Vector2(wall.CenterLine.p2);
+			return Meets(point, new Vector2(wall.CenterLine.p1), new Vector2(wall.CenterLine.p2), onlyEnds, tolerance);
+		}
+
+		private static bool Meets(Vector2 point, Vector2 a, Vector2 b, bool onlyEnds, double tolerance)
+		{
 			if (point.GetDistanceTo(a) <= tolerance || point.GetDistanceTo(b) <= tolerance)
 				return true;
 			if (onlyEnds)
