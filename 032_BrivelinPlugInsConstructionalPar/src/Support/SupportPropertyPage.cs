@@ -42,6 +42,19 @@ namespace Brivelin.PlugIns.ConstructionalParts.Support
         private System.Windows.Forms.RadioButton optHeightAuto;
         private CyCore.Graphics3D.TextureTransformSelector textureTransformSelector;
         private AECMaterialSelector aecMaterialSelector;
+
+        public SupportPropertyPage()
+        {
+            InitializeComponent();
+            // Subscribed after InitializeComponent so the controls exist; the line style is wired
+            // in the designer code.
+            this.edtWidth.ValueChanged += new EventHandler( base.OnNonVisualParamChanged );
+            this.edtDepth.ValueChanged += new EventHandler( base.OnNonVisualParamChanged );
+            this.edtHeight.ValueChanged += new EventHandler( base.OnNonVisualParamChanged );
+            this.optHeightAuto.CheckedChanged += new EventHandler( base.OnNonVisualParamChanged );
+            this.aecMaterialSelector.MaterialChanged += new EventHandler( base.OnMaterialChanged );
+            this.textureTransformSelector.TextureTransformed += new EventHandler( base.OnTextureTransformed );
+        }
         
         protected override void Dispose( bool disposing )
         {
