@@ -84,7 +84,26 @@ namespace Brivelin.PlugIns.ConstructionalParts.Chimney
 			else
 			{
 				InitializeComponent();
+				ConnectControls();
 			}
+		}
+
+		/// <summary>
+		/// Connects the change events of the controls with the page, so their values reach the
+		/// chimney properties.
+		/// </summary>
+		private void ConnectControls()
+		{
+			EventHandler changed = new EventHandler(base.OnNonVisualParamChanged);
+			foreach (NumericEditor editor in new NumericEditor[] { edtWidth, edtDepth, edtHeightFixed, edtHeightAboveRidge, edtRotation, edtFlueDimension, edtFluesCount })
+				editor.ValueChanged += changed;
+			optHeightAboveRidge.CheckedChanged += changed;
+			chkVentilation.CheckedChanged += changed;
+			chkWithSymbol.CheckedChanged += changed;
+			aecOuterMaterialSelector.MaterialChanged += new EventHandler(base.OnMaterialChanged);
+			aecInnerMaterialSelector.MaterialChanged += new EventHandler(base.OnMaterialChanged);
+			outerTextureTransformSelector.TextureTransformed += new EventHandler(base.OnTextureTransformed);
+			innerTextureTransformSelector.TextureTransformed += new EventHandler(base.OnTextureTransformed);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -104,6 +123,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Chimney
 		{
 			base.PostInitialize();
 			InitializeComponent();
+			ConnectControls();
 		}
 		#endregion Überschriebene Methoden
 

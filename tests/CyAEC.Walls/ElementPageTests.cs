@@ -1,0 +1,109 @@
+using System;
+using System.Reflection;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Tools;
+using Brivelin.CyGUI.Base;
+using Brivelin.CyMath;
+using Brivelin.CyVisu.Public;
+using Brivelin.PlugIns.ConstructionalParts.Chimney;
+using Brivelin.PlugIns.ConstructionalParts.Support;
+using Brivelin.PrilaZo.IO;
+using Xunit;
+
+namespace Tests.CyAEC.Walls
+{
+	/// <summary>
+	/// Supports and chimneys placed by their tools and edited through Properties... as the program
+	/// runs them.
+	/// </summary>
+	public class ElementPageTests
+	{
+		private readonly Document doc;
+		private readonly BFoil foil;
+
+		public ElementPageTests()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			IOManager.Initialize();
+			SceneManager.StartupInitialize();
+			doc = (Document)Activator.CreateInstance(typeof(Document), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { true }, null);
+			foil = AECManager.CreateEnvironment(doc).Buildings[0].Stories[0].CurrentFoil;
+		}
+
+		private T Place<T>(Tool tool) where T : class
+		{
+			Vector3 point = new Vector3(1, 1, 0);
+			tool.SetCurrentPoint(point, false);
+			tool.CurrentTransferPoint = point;
+			tool.TransferPoint();
+			T element = null;
+			foreach (IBaseObject obj in foil.BaseObjectList)
+				element = element ?? obj as T;
+			return element;
+		}
+
+		// Properties... of the element: the width typed on its page, the depth field emptied, OK.
+		private static void EditWidthAndEmptyDepth(BaseObject element, string width)
+		{
+			// The plug-in's handler that adds the element's page, as its Initialize hooks it.
+			AddDialogPagesEventHandler pages = (AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(AddDialogPagesEventHandler),
+				System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Brivelin.PlugIns.ConstructionalParts.ConstructionalParts)), "EventhandlerAddingTab");
+			BaseProperties.AddingDialogPages += pages;
+			try
+			{
+				EventHandler idle = null;
+				idle = delegate
+				{
+					CyPageDialog dialog = null;
+					foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+						dialog = form as CyPageDialog ?? dialog;
+					if (dialog == null)
+						return;
+					System.Windows.Forms.Application.Idle -= idle;
+					CyDialogPage page = dialog.PageContainer.PageNodes[0].DialogPage;
+					// Typed into each field in turn: a field takes its text when the focus leaves it.
+					System.Windows.Forms.Control widthField = page.Controls.Find("edtWidth", true)[0].Controls.Find("edtNum", false)[0];
+					System.Windows.Forms.Control depthField = page.Controls.Find("edtDepth", true)[0].Controls.Find("edtNum", false)[0];
+					widthField.Focus();
+					widthField.Text = width;
+					depthField.Focus();
+					depthField.Text = "";
+					widthField.Focus();
+					dialog.AcceptButton.PerformClick();
+				};
+				System.Windows.Forms.Application.Idle += idle;
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, element.ShowDialog(null));
+			}
+			finally
+			{
+				BaseProperties.AddingDialogPages -= pages;
+			}
+		}
+
+		[Fact]
+		public void AWidthTypedOnTheSupportPageIsKeptOnOkAndAnEmptiedDepthLeavesTheDepth()
+		{
+			BaseSupport support = Place<BaseSupport>(new SupportRectToolOnePoint(doc, foil, "Support", null, Tool.ExclusiveMode.RunUnlimited));
+			double depth = support.SupportProps.Depth;
+
+			EditWidthAndEmptyDepth(support, "0.5");
+
+			Assert.Equal(0.5, support.SupportProps.Width, 6);
+			Assert.Equal(depth, support.SupportProps.Depth, 6);
+		}
+
+		[Fact]
+		public void AWidthTypedOnTheChimneyPageIsKeptOnOkAndAnEmptiedDepthLeavesTheDepth()
+		{
+			BaseChimney chimney = Place<BaseChimney>(new ChimneyTool(doc, foil, "Chimney", null, Tool.ExclusiveMode.Exclusive));
+			double depth = chimney.ChimneyProps.Depth;
+
+			EditWidthAndEmptyDepth(chimney, "0.6");
+
+			Assert.Equal(0.6, chimney.ChimneyProps.Width, 6);
+			Assert.Equal(depth, chimney.ChimneyProps.Depth, 6);
+		}
+	}
+}
