@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests.CyAEC.Walls
 {
 	/// <summary>
-	/// Supports and chimneys placed by their tools and edited through Properties... as the program
+	/// Supports, chimneys and ceilings placed by their tools and edited through Properties... as the program
 	/// runs them.
 	/// </summary>
 	public class ElementPageTests
@@ -32,20 +32,25 @@ namespace Tests.CyAEC.Walls
 			foil = AECManager.CreateEnvironment(doc).Buildings[0].Stories[0].CurrentFoil;
 		}
 
-		private T Place<T>(Tool tool) where T : class
+		// The clicks at the given points (x, y pairs), then the element they made.
+		private T Place<T>(Tool tool, params double[] clicks) where T : class
 		{
-			Vector3 point = new Vector3(1, 1, 0);
-			tool.SetCurrentPoint(point, false);
-			tool.CurrentTransferPoint = point;
-			tool.TransferPoint();
+			for (int i = 0; i < clicks.Length; i += 2)
+			{
+				Vector3 point = new Vector3(clicks[i], clicks[i + 1], 0);
+				tool.SetCurrentPoint(point, false);
+				tool.CurrentTransferPoint = point;
+				tool.TransferPoint();
+			}
 			T element = null;
 			foreach (IBaseObject obj in foil.BaseObjectList)
 				element = element ?? obj as T;
 			return element;
 		}
 
-		// Properties... of the element: the width typed on its page, the depth field emptied, OK.
-		private static void EditWidthAndEmptyDepth(BaseObject element, string width)
+		// Properties... of the element: a value typed into one field of its page, another field
+		// emptied, OK.
+		private static void Edit(BaseObject element, string field, string text, string emptied)
 		{
 			// The plug-in's handler that adds the element's page, as its Initialize hooks it.
 			AddDialogPagesEventHandler pages = (AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(AddDialogPagesEventHandler),
@@ -64,13 +69,13 @@ namespace Tests.CyAEC.Walls
 					System.Windows.Forms.Application.Idle -= idle;
 					CyDialogPage page = dialog.PageContainer.PageNodes[0].DialogPage;
 					// Typed into each field in turn: a field takes its text when the focus leaves it.
-					System.Windows.Forms.Control widthField = page.Controls.Find("edtWidth", true)[0].Controls.Find("edtNum", false)[0];
-					System.Windows.Forms.Control depthField = page.Controls.Find("edtDepth", true)[0].Controls.Find("edtNum", false)[0];
-					widthField.Focus();
-					widthField.Text = width;
-					depthField.Focus();
-					depthField.Text = "";
-					widthField.Focus();
+					System.Windows.Forms.Control typed = page.Controls.Find(field, true)[0].Controls.Find("edtNum", false)[0];
+					System.Windows.Forms.Control empty = page.Controls.Find(emptied, true)[0].Controls.Find("edtNum", false)[0];
+					typed.Focus();
+					typed.Text = text;
+					empty.Focus();
+					empty.Text = "";
+					typed.Focus();
 					dialog.AcceptButton.PerformClick();
 				};
 				System.Windows.Forms.Application.Idle += idle;
@@ -85,10 +90,10 @@ namespace Tests.CyAEC.Walls
 		[Fact]
 		public void AWidthTypedOnTheSupportPageIsKeptOnOkAndAnEmptiedDepthLeavesTheDepth()
 		{
-			BaseSupport support = Place<BaseSupport>(new SupportRectToolOnePoint(doc, foil, "Support", null, Tool.ExclusiveMode.RunUnlimited));
+			BaseSupport support = Place<BaseSupport>(new SupportRectToolOnePoint(doc, foil, "Support", null, Tool.ExclusiveMode.RunUnlimited), 1, 1);
 			double depth = support.SupportProps.Depth;
 
-			EditWidthAndEmptyDepth(support, "0.5");
+			Edit(support, "edtWidth", "0.5", "edtDepth");
 
 			Assert.Equal(0.5, support.SupportProps.Width, 6);
 			Assert.Equal(depth, support.SupportProps.Depth, 6);
@@ -97,13 +102,25 @@ namespace Tests.CyAEC.Walls
 		[Fact]
 		public void AWidthTypedOnTheChimneyPageIsKeptOnOkAndAnEmptiedDepthLeavesTheDepth()
 		{
-			BaseChimney chimney = Place<BaseChimney>(new ChimneyTool(doc, foil, "Chimney", null, Tool.ExclusiveMode.Exclusive));
+			BaseChimney chimney = Place<BaseChimney>(new ChimneyTool(doc, foil, "Chimney", null, Tool.ExclusiveMode.Exclusive), 1, 1);
 			double depth = chimney.ChimneyProps.Depth;
 
-			EditWidthAndEmptyDepth(chimney, "0.6");
+			Edit(chimney, "edtWidth", "0.6", "edtDepth");
 
 			Assert.Equal(0.6, chimney.ChimneyProps.Width, 6);
 			Assert.Equal(depth, chimney.ChimneyProps.Depth, 6);
+		}
+
+		[Fact]
+		public void AHeightTypedOnTheCeilingPageIsKeptOnOkAndAnEmptiedLevelLeavesTheLevel()
+		{
+			BaseCeiling ceiling = Place<BaseCeiling>(new Brivelin.PlugIns.ConstructionalParts.Ceiling.CeilingToolRectangle(doc, foil, "Ceiling", null, Tool.ExclusiveMode.RunUnlimited), 0, 0, 4, 3);
+			double level = ceiling.CeilingProps.Level;
+
+			Edit(ceiling, "edtHeight", "0.25", "edtLevel");
+
+			Assert.Equal(0.25, ceiling.CeilingProps.Thickness, 6);
+			Assert.Equal(level, ceiling.CeilingProps.Level, 6);
 		}
 	}
 }
