@@ -91,6 +91,9 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                 form.TextChanged += OnChildActivate;
                 form.FormClosed -= OnChildActivate;
                 form.FormClosed += OnChildActivate;
+                // Only the active child is sized: maximizing another one under Mono activates it, and a
+                // click on a tab then ended in the window that was active before.
+                if (form != mdiParent.ActiveMdiChild) continue;
                 if (form.WindowState != FormWindowState.Maximized) form.WindowState = FormWindowState.Maximized;
                 // Mono puts a maximized child back to its normal bounds when another child comes, its state
                 // still saying Maximized: such a child is given the whole client area again.

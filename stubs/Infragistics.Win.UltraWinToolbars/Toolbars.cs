@@ -392,22 +392,41 @@ namespace Infragistics.Win.UltraWinToolbars
         public ListToolItem SelectedItem { get; private set; }
         public bool DisplayCheckmark { get; set; }
         public int MaxItemsToDisplay { get; set; }
+        /// <summary>The list's own item only marks its place in the menu.</summary>
+        internal override void Sync() { base.Sync(); foreach (var i in Items) i.Visible = false; }
+
+        /// <summary>
+        /// The items are entries of the menu the list stands in, put after its place each time that menu
+        /// opens; an empty list shows nothing there (it was an empty submenu without a name).
+        /// </summary>
         internal override ToolStripItem CreateItem(bool inMenu)
         {
-            var item = new ToolStripMenuItem();
-            item.DropDownItems.Add(new ToolStripSeparator());
-            item.DropDownOpening += (s, e) =>
+            var place = new ToolStripSeparator { Visible = false };
+            var entries = new List<ToolStripItem>();
+            CancelEventHandler opening = (s, e) =>
             {
-                item.DropDownItems.Clear();
+                ToolStrip menu = place.Owner;
+                if (menu == null) return;
+                foreach (var old in entries) menu.Items.Remove(old);
+                entries.Clear();
+                int index = menu.Items.IndexOf(place);
                 foreach (var li in ListToolItems)
                 {
                     var entry = new ToolStripMenuItem(li.Text);
                     var chosen = li;
                     entry.Click += (s2, e2) => { ((ListTool)(Root ?? this)).SelectedItem = chosen; SelectedItem = chosen; Manager?.OnToolClick(this); };
-                    item.DropDownItems.Add(entry);
+                    entries.Add(entry);
+                    menu.Items.Insert(++index, entry);
                 }
             };
-            return item;
+            ToolStripDropDown shownIn = null;
+            place.OwnerChanged += (s, e) =>
+            {
+                if (shownIn != null) shownIn.Opening -= opening;
+                shownIn = place.Owner as ToolStripDropDown;
+                if (shownIn != null) shownIn.Opening += opening;
+            };
+            return place;
         }
     }
 
