@@ -17,18 +17,19 @@ public enum DropMode
 	Snap,
 	// On the floor, raised by the object's floor height (HeightFloor).
 	FloorInc,
-	// The names the placing tools and object properties use.
-	ToFloor = Floor,
-	Inc = Floor,
-	Smart = Snap,
-	Absolute = Fixed,
-	Free = Fixed,
-	DropMaximum = Ceiling,
-	FloorHeight = FloorInc,
-	FixedHeight = FloorInc,
-	AboveObject = FloorInc,
+	// The names the placing tools and object properties use; not offered as values of their own (the
+	// localized converter takes one display string per value, and a repeat made it throw).
+	[Browsable(false)] ToFloor = Floor,
+	[Browsable(false)] Inc = Floor,
+	[Browsable(false)] Smart = Snap,
+	[Browsable(false)] Absolute = Fixed,
+	[Browsable(false)] Free = Fixed,
+	[Browsable(false)] DropMaximum = Ceiling,
+	[Browsable(false)] FloorHeight = FloorInc,
+	[Browsable(false)] FixedHeight = FloorInc,
+	[Browsable(false)] AboveObject = FloorInc,
 	// The mode whose default height (HeightFloor) the object info page edits.
-	Standard = FloorInc,
-	Bottom = Floor,
-	Ground = Floor
+	[Browsable(false)] Standard = FloorInc,
+	[Browsable(false)] Bottom = Floor,
+	[Browsable(false)] Ground = Floor
 }
