@@ -71,6 +71,12 @@ namespace Brivelin.CyAEC
 			Application.RegisterBaseObjectType(terrain, typeof(BaseTerrain), ResourceHelper.GetString("strTerrainName"), true);
 			Application.RegisterBaseObjectType(terrain, typeof(Brivelin.CyAEC.Elements.Terrain.BaseTerrainElement), ResourceHelper.GetString("strTerrainElementPlural"), true);
 			Application.RegisterBaseObjectType(terrain, typeof(BEstate), ResourceHelper.GetString("strEstate"), true);
+			// The terrain and its elements are made as subclasses of the registered types, which
+			// stand for them wherever objects are chosen by type (DXF export, visibilities).
+			Application.RegisterInternalBaseObjectType(typeof(BTerrain), typeof(BaseTerrain));
+			foreach (Type type in typeof(Brivelin.CyAEC.Elements.Terrain.BaseTerrainElement).Assembly.GetTypes())
+				if (!type.IsAbstract && type.IsSubclassOf(typeof(Brivelin.CyAEC.Elements.Terrain.BaseTerrainElement)))
+					Application.RegisterInternalBaseObjectType(type, typeof(Brivelin.CyAEC.Elements.Terrain.BaseTerrainElement));
 		}
 
 		/// <summary>

@@ -78,6 +78,21 @@ namespace Tests.Exchange
 		}
 
 		[Fact]
+		public void TheTerrainOfADocumentGoesIntoTheDrawingWithItsFoil()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			ViewMap2D viewMap = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
+			BaseObject terrain = Brivelin.CyAEC.AECManager.GetEnvironment(viewMap.View.Document).Terrain.TerrainObject;
+			Brivelin.PlugIns.DxfExport.AcadExportData export = new Brivelin.PlugIns.DxfExport.AcadExportData(viewMap.ViewMan2D);
+			export.Initialize();
+
+			Assert.Contains(export.SelectedV2DObjects, obj => obj.Owner == terrain);
+			export.FoilSelection.SetSelected(terrain.Foil, false);
+			export.Initialize();
+			Assert.DoesNotContain(export.SelectedV2DObjects, obj => obj.Owner == terrain);
+		}
+
+		[Fact]
 		public void NextShowsTheFolderPageAndFinishWritesADrawingOfTheViewThere()
 		{
 			Directory.CreateDirectory(folder);
