@@ -17,10 +17,10 @@ namespace App.Rendering
 		private const int StaleBufferFrames = 200;
 
 		/// <summary>
-		/// Set while a pass draws every material as opaque; the transparent materials are then
-		/// not postponed to the blended pass.
+		/// Set during the blended pass over the collected transparent nodes (transparentPass, the
+		/// name RenderItGL sets): they are drawn then, not collected once more.
 		/// </summary>
-		private bool abs;
+		private bool abs { get { return transparentPass; } set { transparentPass = value; } }
 
 		/// <summary>Programs and shaders made in the current GL context.</summary>
 		private readonly HashSet<int> liveShaderObjects = new HashSet<int>();
