@@ -78,5 +78,30 @@ namespace Tests.CyGUI
 			Assert.Equal(1, data.Value);
 			Assert.False(applied);
 		}
+
+		// The dormer's dialog: the page tree stands left of the pages, and choosing its second node shows
+		// the second page (the page container lay over the tree, so no other page could be reached).
+		[Fact]
+		public void TheTreeDialogsPagesAreReachedThroughItsTree()
+		{
+			using (CyTreeDialog dialog = new CyTreeDialog())
+			{
+				dialog.Shown += (s, e) =>
+				{
+					CyDialogTree tree = (CyDialogTree)dialog.PageContainer;
+					Infragistics.Win.UltraWinTree.UltraTree view = null;
+					foreach (Control c in tree.Controls)
+						view = (c as Infragistics.Win.UltraWinTree.UltraTree) ?? view;
+					CyDialogPage second = tree.PageNodes[1].DialogPage;
+					Assert.True(view.Visible && view.Width > 0);
+					Assert.Same(view, tree.GetChildAtPoint(new System.Drawing.Point(view.Width / 2, 5)));
+					view.SelectedNode = view.Nodes[1];
+					Assert.Same(second, tree.SelectedPageNode.DialogPage);
+					Assert.True(second.Visible && second.Left >= view.Right);
+					dialog.CancelButton.PerformClick();
+				};
+				dialog.ShowDialog(null, new NumberData());
+			}
+		}
 	}
 }

@@ -55,6 +55,36 @@ namespace Tests.CyVisu
             SceneManager.DisposeRenderer(renderer);
         }
 
+        // A see-through node (a roof's timber in a 3D view) is put off to the blended pass and drawn
+        // there: it was collected again into the list being drawn, and the paint never ended.
+        [Fact]
+        public void ATransparentNodeIsDrawnInTheBlendedPassAndTheFrameEnds()
+        {
+            System.Windows.Forms.Form view = new System.Windows.Forms.Form();
+            IRenderer renderer = SceneManager.CreateRenderer("RendererGL");
+            renderer.GotWindow(view.Handle);
+            renderer.Resize(200, 100);
+            renderer.DisplayMode = DisplayMode.Flat;
+            IGeometryNode node = SceneManager.CreateGeometryNode();
+            node.AddVertex(0, 0, 0, 0, 0, 1, 0, 0);
+            node.AddVertex(2, 0, 0, 0, 0, 1, 1, 0);
+            node.AddVertex(2, 1, 0, 0, 0, 1, 1, 1);
+            node.AddFace();
+            node.DisplayList.Material = SceneManager.TransparentMaterial;
+            Assert.True(node.DisplayList.Material.HasTransparency);
+            ISceneGraph scene = SceneManager.CreateSceneGraph();
+            scene.AddObject(node);
+            ICameraNode cam = SceneManager.CreateCameraNode();
+            cam.Position = new Vector3(1, -5, 3);
+
+            System.Threading.Thread paint = new System.Threading.Thread(() => renderer.Render(scene, cam));
+            paint.IsBackground = true;
+            paint.Start();
+            Assert.True(paint.Join(20000));
+            SceneManager.DisposeRenderer(renderer);
+            view.Dispose();
+        }
+
         [Fact]
         public void SceneFileIsWrittenAndReadBack()
         {
