@@ -67,7 +67,7 @@ namespace Brivelin.CyCore.V2D
     // Name of the quantities' overlays: shown, and offering snap-points.
     Snappable           = Visible | Snapable,
     // Names of the roof elements (026 MelvaTix)
-    AllFlags = Default, all = Default, Cut = Visible, DeleteSource = None, Groupable = Selectable, Hatch = Visible, Highlightable = Selectable, Hoverable = Selectable, Ignore = None, LayeredOutline = Visible, Modifiable = Selectable, Mutable = Default, OnLayer = Visible, SmoothJunction = None, Solid = Visible,
+    AllFlags = Default, all = Default, Cut = Visible, DeleteSource = None, Groupable = Selectable, Hatch = Visible, Highlightable = Selectable, Hoverable = Visible | DrawHighlightedOnly, Ignore = None, LayeredOutline = Visible, Modifiable = Selectable, Mutable = Default, OnLayer = Visible, SmoothJunction = None, Solid = Visible,
     // Names of the beams and beam tools (FenviVan).
     DontTransformStyle = None, DontUseTransformAlgorithms = None, CanBreakLines = None, CanJoinLines = None, CanSnapLine = Snapable, DEFAULT = Default,
     // Names of the RoofConsEx bars (007): a bar's lines in plan, drawn and picked (its trim
