@@ -5,6 +5,7 @@ using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyRoof;
 using FenviVan.MelvaTix.Elements.Roof;
@@ -91,6 +92,26 @@ namespace Tests.RoofConstruction
 			BaseObjectCollList parts = dormer.FindChildren(typeof(BaseRoofSurface), true);
 			Assert.NotEmpty(parts);
 			Assert.Same(foil, ((BaseRoofSurface)parts[0]).Foil);
+		}
+
+		// As the select tool picks in the plan: a click on the dormer hits the dormer itself (whose
+		// Properties... open its own pages), not only its parts that lead to the roof's dialog.
+		[Fact]
+		public void AClickOnADormerInThePlanFindsTheDormer()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+
+			// The hit test of the plan's SelectByPoint: the dormer's outline in the plan holds the click.
+			Poly2 outline = dormer.GetPoly2D((ViewMan2D)doc.Views[0].ViewMap.ViewMan);
+			Assert.NotNull(outline);
+			Assert.True(outline.IsPointInside(new Vector2(8.8, 4.0), true, true));
 		}
 
 		[Fact]
