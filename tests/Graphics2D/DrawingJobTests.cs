@@ -109,6 +109,59 @@ namespace Tests.Graphics2D
 		}
 
 		[Fact]
+		public void TrimmedLineLosesThePartOnThePickedSideOfTheCuttingEdgeAndAShortOneGrowsToIt()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BaseLine line = Line(view, 0, 40, 0);
+			BaseLine edge = new BaseLine(doc, false, new Vector3(20, -10, 0), new Vector3(20, 10, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			doc.Insert(edge, view.ActiveFoil, Document.UndoMode.None, false);
+
+			// The line to trim is chosen first; a click on the cutting edge previews, a click on the
+			// side to cut off trims there.
+			doc.ToolStack.Push(new ToolTrimLines(doc, view.ActiveFoil, line), true);
+			System.Drawing.Point onEdge = map.WCtoDC(new Vector3(20, 5, 0)), right = map.WCtoDC(new Vector3(30, 5, 0));
+			Press(view, onEdge.X, onEdge.Y);
+			Press(view, right.X, right.Y);
+			Assert.Equal(0.0, line.StartPoint.x, 3);
+			Assert.Equal(20.0, line.EndPoint.x, 3);
+
+			// A line short of the edge is extended to it by one click.
+			BaseLine shortLine = Line(view, 0, 10, -5);
+			doc.ToolStack.Push(new ToolTrimLines(doc, view.ActiveFoil, shortLine), true);
+			Press(view, onEdge.X, onEdge.Y);
+			Assert.Equal(0.0, shortLine.StartPoint.x, 3);
+			Assert.Equal(20.0, shortLine.EndPoint.x, 3);
+		}
+
+		[Fact]
+		public void SplitLineLosesThePickedPieceBetweenTheLinesCrossingIt()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			BaseLine line = Line(view, 0, 40, 0);
+			foreach (double x in new[] { 10.0, 30.0 })
+				doc.Insert(new BaseLine(doc, false, new Vector3(x, -10, 0), new Vector3(x, 10, 0), new Line2DProperties(typeof(BaseLine), 0), true), view.ActiveFoil, Document.UndoMode.None, false);
+
+			doc.ToolStack.Push(new ToolSplitLines(doc, view.ActiveFoil, line), true);
+			System.Drawing.Point middle = ((ViewMap2D)view.ViewMap).WCtoDC(new Vector3(20, 0, 0));
+			Press(view, middle.X, middle.Y);
+
+			// The line keeps the first piece; the last becomes a line of its own.
+			Assert.Equal(4, Count<BaseLine>(view));
+			Assert.Equal(0.0, line.StartPoint.x, 3);
+			Assert.Equal(10.0, line.EndPoint.x, 3);
+			bool last = false;
+			foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
+			{
+				BaseLine piece = obj as BaseLine;
+				last |= piece != null && Math.Abs(piece.StartPoint.x - 30) < 1e-3 && Math.Abs(piece.EndPoint.x - 40) < 1e-3;
+			}
+			Assert.True(last);
+		}
+
+		[Fact]
 		public void ASelected2DObjectCanBeMovedAndCopiedFromTheHowToolbar()
 		{
 			IView view = NewPlan();

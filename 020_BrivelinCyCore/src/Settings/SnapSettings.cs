@@ -22,6 +22,9 @@ namespace Brivelin.CyCore.Settings {
       snapLineEndpoints = true;
       snapableObjects = new TypeList();
       snapableObjects.IsUnique = true;
+      // Every object is snapable at the start; tools add their own types to the list (the plan
+      // composition's frame tool adds plan views and plan children).
+      snapableObjects.Add(typeof(IBaseObject));
     }
 
     public SnapSettings(SnapSettings source)
@@ -52,7 +55,7 @@ namespace Brivelin.CyCore.Settings {
       set { snapLineEndpoints = value; }
     }
 
-    /// <summary>Object types the cursor snaps to; empty means all.</summary>
+    /// <summary>Object types the cursor snaps to.</summary>
     public TypeList SnapableObjects {
       get { return snapableObjects; }
     }
