@@ -5,6 +5,7 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Ceiling;
 using Brivelin.CyAEC.Elements.Layer;
+using Brivelin.CyAEC.Elements.Openings;
 using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyApp;
@@ -136,6 +137,55 @@ namespace Tests.ConstructionalParts
 
 			BBox2 box = ceiling.Contour.GetBBox();
 			Assert.Equal(Math.Abs(c.y - a.y), box.Width, 6);
+		}
+
+		[Fact]
+		public void CutOutPlacedInAWallIsDrawnInThePlanAsItsRecess()
+		{
+			Wall(At(100, 120), At(300, 120));
+			CutOutTool tool = new CutOutTool(doc, foil, "Cut-out", null, Tool.ExclusiveMode.Exclusive);
+			doc.ToolStack.Push(tool, true);
+
+			Press(200, 120);
+
+			BaseCutOut cutOut = null;
+			foreach (BaseObject obj in foil.BaseObjectList)
+				cutOut = obj as BaseCutOut ?? cutOut;
+			Poly2 drawn = cutOut.GetPoly2D((ViewMan2D)view.ViewMap.ViewMan);
+			Assert.NotNull(drawn);
+			Assert.Equal(cutOut.Width, drawn.GetBBox().Width, 6);
+		}
+
+		[Fact]
+		public void MovedBuildingTakesAlongACeilingWithAHole()
+		{
+			Vector3 a = At(100, 100), c = At(250, 150);
+			Poly2 outline = new Poly2();
+			outline.Points.Add(new Vector2(a.x, c.y));
+			outline.Points.Add(new Vector2(c.x, c.y));
+			outline.Points.Add(new Vector2(c.x, a.y));
+			outline.Points.Add(new Vector2(a.x, a.y));
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			props.Add(new BaseCeilingProperties(true));
+			BaseCeiling ceiling = new BaseCeiling(doc, foil, outline, null, props);
+			doc.Insert(ceiling, foil, Document.UndoMode.None, false);
+			// As the ceiling hole tool cuts it: the hole on the foil, its outline in the ceiling.
+			BasePropertiesCollList holeProps = new BasePropertiesCollList();
+			holeProps.Add(new BaseHoleProperties(HoleType.round));
+			BaseHole hole = new BaseHole(doc, null, null, null, Vector3.unitZ, holeProps, HoleType.round, true);
+			hole.Transformation.Move(new Vector3((a.x + c.x) / 2, (a.y + c.y) / 2, 0));
+			doc.Insert(hole, foil, Document.UndoMode.None, false);
+			ceiling.AddChildElement(hole, false);
+			BaseWall wall = Wall(a, new Vector3(c.x, a.y, 0));
+			double ceilingX = ceiling.Contour.GetBBox().min.x, wallX = wall.CenterLine.p1.x;
+			MoveBuildingTool tool = new MoveBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
+
+			doc.ToolStack.Push(tool, true);
+
+			Press(400, 300);
+
+			Assert.NotEqual(wallX, wall.CenterLine.p1.x, 6);
+			Assert.Equal(wall.CenterLine.p1.x - wallX, ceiling.Contour.GetBBox().min.x - ceilingX, 6);
 		}
 
 		[Fact]

@@ -76,7 +76,9 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// Cuts a hole through the ceiling: its plan outline becomes a hole of the slab.
+		/// Cuts a hole through the ceiling: its plan outline becomes a hole of the slab. The hole
+		/// stays an element of its own on the foil, not a child: a ceiling in an element tree is
+		/// left out by the building tools (move, rotate, copy).
 		/// </summary>
 		public override int AddChildElement(IAECElement childElement, bool undoRedo)
 		{
@@ -84,8 +86,7 @@ namespace Brivelin.CyAEC.Elements
 			if (hole == null)
 				return base.AddChildElement(childElement, undoRedo);
 			AddHole(hole.GetPlanContour());
-			hole.Parent = this;
-			return Children.IndexOf(hole);
+			return -1;
 		}
 	}
 }

@@ -4,7 +4,10 @@ using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.Openings;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
+using Brivelin.CyCore.V2D;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo2D;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -72,6 +75,46 @@ namespace Brivelin.CyAEC.Elements
 				// The box reaches a little out of the face so no skin is left on it.
 				return CreateBox(depth + 0.01, 0.0, InsertionWall.Thickness / 2.0 - depth / 2.0 + 0.005);
 			}
+		}
+
+		/// <summary>
+		/// A cut-out put in its wall (its tool inserts it first, then hands it to the wall) is drawn
+		/// anew in the views, now with its recess.
+		/// </summary>
+		public override void ConstructSolidGeometry()
+		{
+			base.ConstructSolidGeometry();
+			if (InsertionWall != null && objectDocument != null && objectFoil != null)
+			{
+				objectDocument.ViewManRemove(this, false);
+				objectDocument.ViewManInsert(this, false);
+			}
+		}
+
+		/// <summary>
+		/// In a plan the cut-out shows the recess it leaves in its wall's left face, with the lines
+		/// and filling of its representation (the top view page).
+		/// </summary>
+		public override void Insert2DRep(ViewMan2D viewMan)
+		{
+			if (!(viewMan is ViewManTopView) || InsertionWall == null)
+			{
+				base.Insert2DRep(viewMan);
+				return;
+			}
+			CutOutRepresentationProperties rep = objectProps.GetTypedObject(typeof(CutOutRepresentationProperties)) as CutOutRepresentationProperties ?? new CutOutRepresentationProperties();
+			double depth = CutOutProps.Depth;
+			double angle = RefNormalRotationZ;
+			Vector3 along = new Vector3(Math.Cos(angle), Math.Sin(angle), 0.0);
+			Vector3 across = new Vector3(-Math.Sin(angle), Math.Cos(angle), 0.0);
+			Vector3 face = transformation.Matrix.Origin + (InsertionWall.Thickness / 2.0) * across;
+			Vector3List points = new Vector3List();
+			points.Add(face + (-Width / 2.0) * along);
+			points.Add(face + (Width / 2.0) * along);
+			points.Add(face + (Width / 2.0) * along + (-depth) * across);
+			points.Add(face + (-Width / 2.0) * along + (-depth) * across);
+			V2DObjectBehaviorFlags flags = V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable;
+			viewMan.InsertPoly2(this, new Poly2(points, true), rep.TopViewLineProps, rep.TopViewFillProps, flags, InsertionWall.DrawingPriority + 1);
 		}
 
 		public override object Clone()
