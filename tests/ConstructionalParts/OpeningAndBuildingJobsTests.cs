@@ -96,6 +96,23 @@ namespace Tests.ConstructionalParts
 		}
 
 		[Fact]
+		public void SupportToolStaysForTheNextSupport()
+		{
+			Tool tool = new Brivelin.PlugIns.ConstructionalParts.Support.SupportRectToolOnePoint(doc, foil, "Support", null, Tool.ExclusiveMode.RunUnlimited);
+			doc.ToolStack.Push(tool, true);
+
+			Press(150, 120);
+			Press(250, 120);
+
+			int supports = 0;
+			foreach (IBaseObject obj in foil.BaseObjectList)
+				if (obj is Brivelin.CyAEC.Elements.BaseSupport)
+					supports++;
+			Assert.Equal(2, supports);
+			Assert.Same(tool, doc.ToolStack.Peek());
+		}
+
+		[Fact]
 		public void MirroredBuildingLandsAcrossTheDrawnLine()
 		{
 			BaseWall wall = Wall(At(100, 120), At(100, 200));
