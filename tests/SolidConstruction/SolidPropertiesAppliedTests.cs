@@ -5,9 +5,12 @@ using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.SolidConstruction;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
+using Brivelin.CyGUI.Base;
+using Brivelin.CyGUI.Controls;
 using Brivelin.CySolid;
 using Brivelin.CySolid.Csg;
 using Brivelin.CyVisu.Public;
+using Brivelin.PlugIns.SolidConstruction.Solids;
 using Brivelin.PrilaZo.IO;
 using Xunit;
 
@@ -32,6 +35,30 @@ namespace Tests.SolidConstruction
 			Assert.True(solid.ApplyDataToObject(new ArrayList { edited }, null));
 
 			Assert.Equal(4 * before, solid.Solids[0].Volume(), 3);
+		}
+
+		[Fact]
+		public void BoxPageHandsAChangedWidthToItsNode()
+		{
+			SolidConstructionProperties props = new SolidConstructionProperties(PrimitiveType.Box);
+			CsgNodeBox box = (CsgNodeBox)props.SolidTree.Root;
+			// The plug-in adds the pages of the solid's tree as its dialog opens them.
+			CyPageNodeCollection pageNodes = new CyUserDialogPage().PageNodes;
+			typeof(Brivelin.PlugIns.SolidConstruction.SolidConstruction).GetMethod("AddSolidPages", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { props, box, pageNodes });
+			SolidBoxPropertiesPage page = (SolidBoxPropertiesPage)pageNodes[0].DialogPage;
+			page.PostInitialize();
+			typeof(SolidBoxPropertiesPage).GetMethod("OnInitDialogPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, null });
+
+			NumericEditor width = (NumericEditor)typeof(SolidBoxPropertiesPage).GetField("numWidth", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+			// Typed into the field, which is then left.
+			System.Windows.Forms.TextBox text = null;
+			foreach (System.Windows.Forms.Control c in width.Controls)
+				text = text ?? c as System.Windows.Forms.TextBox;
+			text.Text = "3";
+			typeof(NumericEditor).GetMethod("edtNum_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(width, new object[] { text, EventArgs.Empty });
+
+			Assert.Equal(3.0, box.Width, 9);
 		}
 	}
 }

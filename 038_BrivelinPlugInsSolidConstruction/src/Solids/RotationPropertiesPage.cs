@@ -331,6 +331,14 @@ namespace Brivelin.PlugIns.SolidConstruction.Solids
          this.grpCommon.PerformLayout();
          ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
          this.ResumeLayout(false);
+         // A changed control hands its value to the node at once (as the cylinder page does);
+         // the dialog's OK takes the data as the page left it.
+         this.txtName.TextChanged += new System.EventHandler(this.OnVisualParamChanged);
+         this.numAngle.ValueChanged += new System.EventHandler(this.OnVisualParamChanged);
+         this.numSegments.ValueChanged += new System.EventHandler(this.OnVisualParamChanged);
+         this.cboMaterial.SelectedIndexChanged += new System.EventHandler(this.OnVisualParamChanged);
+         this.transformSelector.TransformationChanged += new Brivelin.CyGUI.Controls.TransformationEventHandler(this.OnVisualParamChanged);
+         this.boundsSelector.BoundsChanged += new System.EventHandler(this.OnBoundsChanged);
       }
       #endregion
 

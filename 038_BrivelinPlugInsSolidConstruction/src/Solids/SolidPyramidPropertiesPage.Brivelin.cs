@@ -175,6 +175,16 @@ namespace Brivelin.PlugIns.SolidConstruction.Solids {
 			grpCommon.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)this).EndInit();
 			ResumeLayout(false);
+			// A changed control hands its value to the node at once (as the cylinder page does);
+			// the dialog's OK takes the data as the page left it.
+			txtName.TextChanged += new System.EventHandler(OnVisualParamChanged);
+			numWidth.ValueChanged += new System.EventHandler(OnVisualParamChanged);
+			numDepth.ValueChanged += new System.EventHandler(OnVisualParamChanged);
+			numHeight.ValueChanged += new System.EventHandler(OnVisualParamChanged);
+			cboMaterial.SelectedIndexChanged += new System.EventHandler(OnVisualParamChanged);
+			cboMaterialBottom.SelectedIndexChanged += new System.EventHandler(OnVisualParamChanged);
+			transformSelector.TransformationChanged += new Brivelin.CyGUI.Controls.TransformationEventHandler(OnVisualParamChanged);
+			boundsSelector.BoundsChanged += new System.EventHandler(OnBoundsChanged);
 		}
 
 		#endregion

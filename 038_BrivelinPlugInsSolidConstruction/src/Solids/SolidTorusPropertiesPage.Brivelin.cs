@@ -178,6 +178,16 @@ namespace Brivelin.PlugIns.SolidConstruction.Solids {
 			grpCommon.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)this).EndInit();
 			ResumeLayout(false);
+			// A changed control hands its value to the node at once (as the cylinder page does);
+			// the dialog's OK takes the data as the page left it.
+			txtName.TextChanged += new System.EventHandler(OnVisualParamChanged);
+			numTorusRadius.ValueChanged += new System.EventHandler(OnVisualParamChanged);
+			numTubeRadius.ValueChanged += new System.EventHandler(OnVisualParamChanged);
+			numTorusSegments.ValueChanged += new System.EventHandler(OnVisualParamChanged);
+			numSegments.ValueChanged += new System.EventHandler(OnVisualParamChanged);
+			cboMaterial.SelectedIndexChanged += new System.EventHandler(OnVisualParamChanged);
+			transformSelector.TransformationChanged += new Brivelin.CyGUI.Controls.TransformationEventHandler(OnVisualParamChanged);
+			boundsSelector.BoundsChanged += new System.EventHandler(OnBoundsChanged);
 		}
 
 		#endregion
