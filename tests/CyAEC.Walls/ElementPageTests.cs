@@ -48,6 +48,9 @@ namespace Tests.CyAEC.Walls
 			return element;
 		}
 
+		// Height the page of the last properties dialog opened takes to show all of its controls.
+		private static int pageHeight;
+
 		// Properties... of the element: a value typed into one field of its page, another field
 		// emptied, OK.
 		private static void Edit(BaseObject element, string field, string text, string emptied)
@@ -68,6 +71,9 @@ namespace Tests.CyAEC.Walls
 						return;
 					System.Windows.Forms.Application.Idle -= idle;
 					CyDialogPage page = dialog.PageContainer.PageNodes[0].DialogPage;
+					pageHeight = page.Height;
+					foreach (System.Windows.Forms.Control c in page.Controls)
+						pageHeight = Math.Max(pageHeight, c.Bottom);
 					// Typed into each field in turn: a field takes its text when the focus leaves it.
 					System.Windows.Forms.Control typed = page.Controls.Find(field, true)[0].Controls.Find("edtNum", false)[0];
 					System.Windows.Forms.Control empty = page.Controls.Find(emptied, true)[0].Controls.Find("edtNum", false)[0];
@@ -109,6 +115,8 @@ namespace Tests.CyAEC.Walls
 
 			Assert.Equal(0.6, chimney.ChimneyProps.Width, 6);
 			Assert.Equal(depth, chimney.ChimneyProps.Depth, 6);
+			// The page leaves room on a 1024-high screen for the dialog's title, OK and Cancel.
+			Assert.InRange(pageHeight, 1, 900);
 		}
 
 		[Fact]
