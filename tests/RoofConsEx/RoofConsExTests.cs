@@ -78,5 +78,22 @@ namespace Tests.RoofConsEx
 			Assert.Same(foil, bar.Foil);
 			Assert.NotEmpty(bar.Solids);
 		}
+
+		// "Trim on one plane" (007): the bar pick runs on top of the trim tool, which waits under it
+		// (pushed as an exclusive tool it ended the trim, so Return went nowhere); Return hands the
+		// pick down to it.
+		[Fact]
+		public void TheBarTrimWaitsUnderItsBarPickForWhatReturnHandsDown()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			DortaRo.Elements.Edit.BarToolTrim trim = new DortaRo.Elements.Edit.BarToolTrim(doc, foil, "Trim", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.SingleExclusiveHandler, 1);
+			doc.ToolStack.Push(trim, true);
+			DortaRo.Elements.BarTools.BarToolSelect pick = new DortaRo.Elements.BarTools.BarToolSelect(doc, foil, trim, "Trim", new Brivelin.CyCore.Cursors.CursorChooseObject(trim), null);
+			doc.ToolStack.Push(pick, true);
+			Assert.True(doc.ToolStack.Contains(trim));
+			Assert.Equal(Brivelin.CyCore.Tools.Tool.Result.Object, pick.OnKeyDown(this, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Return), null));
+			Assert.Same(pick, pick.ResultingObject);
+		}
 }
 }

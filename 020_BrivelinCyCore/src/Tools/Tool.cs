@@ -96,8 +96,8 @@ namespace Brivelin.CyCore.Tools
 			// Names of the roof elements (026 MelvaTix)
 			Single = Exclusive,
 			// Names of the RoofConsEx plug-in (007 DortaRo)
-			// (first: its roof selection tools, run first on top of the tool that waits for what they choose)
-			exclusive = Exclusive, first = Nestable, oneToolTransaction = Exclusive, none = None, NONE = None,
+			// (exclusive: its nested pick tools (CadToolNestable); first: its roof selection tools; both run on top of the tool that waits for what they choose)
+			exclusive = Nestable, first = Nestable, oneToolTransaction = Exclusive, none = None, NONE = None,
 			// Names of the roof construction's tools.
 			Yes = Exclusive, Standard = Exclusive
 		}
