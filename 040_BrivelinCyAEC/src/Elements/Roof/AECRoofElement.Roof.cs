@@ -758,36 +758,37 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public void RebuildTreeInDocument()
 		{
 			AECElement root = GetRoot();
-			BFoil foil = root.Foil;
-			if (objectDocument == null || foil == null || treeInDocumentChanging)
+			if (objectDocument == null || root.Foil == null || treeInDocumentChanging)
 				return;
+			RebuildTreeInDocument(root, null, true);
+		}
+
+		// The guard is set while it runs: the parts' insertion rebuilds nothing.
+		private void RebuildTreeInDocument(AECElement root, object data, bool askUpdateData)
+		{
+			BFoil foil = root.Foil;
 			treeInDocumentChanging = true;
 			try
 			{
-				RebuildTreeInDocument(root, foil, null, true);
+				BaseObjectCollList parts = root.FindChildren(null, true);
+				Tree.RebuildTree(data, askUpdateData);
+				// The parts that left the tree leave the document, the new ones go in, and all are
+				// shown anew.
+				BaseObjectCollList gone = new BaseObjectCollList();
+				foreach (AECElement part in parts)
+				{
+					if (part.Foil != null && part.GetRoot() != root)
+						gone.Add(part);
+				}
+				if (gone.Count > 0)
+					objectDocument.Remove(gone, Document.UndoMode.None);
+				root.InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), foil, false);
+				root.UpdateTree(Document.UndoMode.None, null, false, true, false);
 			}
 			finally
 			{
 				treeInDocumentChanging = false;
 			}
-		}
-
-		private void RebuildTreeInDocument(AECElement root, BFoil foil, object data, bool askUpdateData)
-		{
-			BaseObjectCollList parts = root.FindChildren(null, true);
-			Tree.RebuildTree(data, askUpdateData);
-			// The parts that left the tree leave the document, the new ones go in, and all are
-			// shown anew.
-			BaseObjectCollList gone = new BaseObjectCollList();
-			foreach (AECElement part in parts)
-			{
-				if (part.Foil != null && part.GetRoot() != root)
-					gone.Add(part);
-			}
-			if (gone.Count > 0)
-				objectDocument.Remove(gone, Document.UndoMode.None);
-			root.InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), foil, false);
-			root.UpdateTree(Document.UndoMode.None, null, false, true, false);
 		}
 
 		/// <summary>
@@ -799,17 +800,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			AECElement root = GetRoot();
 			if (replace && IsTreeElement && !treeInDocumentChanging && objectDocument != null && root.Foil != null)
-			{
-				treeInDocumentChanging = true;
-				try
-				{
-					RebuildTreeInDocument(root, root.Foil, updateData, false);
-				}
-				finally
-				{
-					treeInDocumentChanging = false;
-				}
-			}
+				RebuildTreeInDocument(root, updateData, false);
 			else
 				base.UpdateTree(undoMode, updateData, reactive, replace, sendEvents);
 		}
