@@ -7,6 +7,7 @@ using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
+using Brivelin.CyVisu.Public;
 using Brivelin.PlugIns.StartWizard;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
@@ -54,6 +55,23 @@ namespace Tests.StartWizard
 			Assert.Equal(new[] { "Ground floor", "Attic" }, env.CurrentBuilding.Stories.Cast<BStory>().Select(s => s.Props.ObjectName));
 			Assert.Equal(2.8, env.CurrentBuilding.Stories[1].Level, 6);
 			Assert.Single(env.GetObjects(ObjectSearchScope.Children, env.CurrentBuilding, typeof(BaseRoofShape)));
+		}
+
+		[Fact]
+		public void TheRoofPreviewReachesTheRidge()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			// The scene nodes, as the program has them once its files are registered.
+			SceneManager.StartupInitialize();
+			BaseRoof shape = new BaseRoof(null, null, Tests.CyAEC.Roof.RoofTests.Rect(), new Brivelin.CyAEC.Elements.Roof.RoofStyleProperties(typeof(BaseRoof), 0));
+			Assert.True(shape.RebuildSurfaces(true));
+
+			// As the roof page previews the roof and reads the roof height (the attic's top) from
+			// the preview's bounds: the roof made from its properties alone, rebuilt.
+			BaseRoof preview = new BaseRoof(shape.RoofProps, true);
+			Assert.True(preview.Rebuild());
+			ISceneNode node = preview.GetVisualizationObject();
+			Assert.True(node.WorldBounds.BoxMax.z >= shape.Roof.Max.z);
 		}
 	}
 }

@@ -434,11 +434,12 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
-		/// Computes the roof and its solids again; false when the kernel refuses the roof.
+		/// Computes the roof, its cladding layers and its solids again; false when the kernel
+		/// refuses the roof.
 		/// </summary>
 		public virtual bool Rebuild()
 		{
-			return RebuildSurfaces(true) && CreateSolids();
+			return RebuildSurfaces(true) && ComputeLayers() && CreateSolids();
 		}
 
 		/// <summary>
