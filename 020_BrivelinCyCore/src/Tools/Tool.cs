@@ -454,5 +454,12 @@ namespace Brivelin.CyCore.Tools
 			toggleOffsets.Clear();
 			toggleIndex = 0;
 		}
+
+		/// <summary>
+		/// Whether the tool stays on the stack after answering <paramref name="result"/> for an
+		/// event. OK is the name of Done (the terrain and building tools compare the Done of their
+		/// bases with it): a tool that answers OK for a step taken reads it here as going on.
+		/// </summary>
+		public virtual bool GoesOnWith(Result result) { return false; }
 	}
 }
