@@ -4,6 +4,7 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements.OpeningConstruction;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.PlugIns.OpeningConstruction;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
@@ -132,6 +133,18 @@ namespace Tests.OpeningConstruction
 			sash.Overlap = 1.0;
 			c.ComputeGeometry();
 			Assert.Equal(0.0, sash.Shape.Contour.GetBBox().min.x, 6);
+		}
+
+		[Fact]
+		public void FrameIsShownAsItsProfilePiecesAndLeavesTheOpeningFree()
+		{
+			Construction c = Window();
+			c.ComputeGeometry();
+			double pieces = 0.0;
+			foreach (Poly3 piece in c.Frame.CreateSolidOutlines(PlaneType.Horz))
+				pieces += Math.Abs(new Poly2(piece).Area);
+			double ring = Math.Abs(c.Frame.Shape.Contour.Area) - Math.Abs(c.Frame.CreateInnerContour().Area);
+			Assert.Equal(ring, pieces, 6);
 		}
 
 		[Fact]

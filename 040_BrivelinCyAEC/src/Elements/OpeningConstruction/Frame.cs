@@ -100,17 +100,37 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 		}
 
 		/// <summary>
-		/// The outer and inner contour of the profile, in the plane of the construction.
+		/// The outlines of the profile's pieces, one mitred piece along each side of the contour,
+		/// in the plane of the construction; the opening inside stays free. A contour whose inner
+		/// contour does not match it side by side gives its outer and inner contour.
 		/// </summary>
 		public Poly3List CreateSolidOutlines(PlaneType plane)
 		{
 			Poly3List outlines = new Poly3List();
 			if (shape.IsEmpty)
 				return outlines;
-			outlines.Add(new Poly3(shape.Contour, 0.0));
+			Poly2 outer = shape.Contour;
 			Poly2 inner = CreateInnerContour();
-			if (inner.IsValid)
-				outlines.Add(new Poly3(inner, 0.0));
+			if (!inner.IsValid || inner.Points.Count != outer.Points.Count)
+			{
+				outlines.Add(new Poly3(outer, 0.0));
+				if (inner.IsValid)
+					outlines.Add(new Poly3(inner, 0.0));
+				return outlines;
+			}
+			int count = outer.Points.Count;
+			for (int i = 0; i < count; i++)
+			{
+				int j = (i + 1) % count;
+				Poly2 piece = new Poly2();
+				piece.Closed = true;
+				piece.Points.Add(new Vector2(outer.Points[i]));
+				piece.Points.Add(new Vector2(outer.Points[j]));
+				piece.Points.Add(new Vector2(inner.Points[j]));
+				piece.Points.Add(new Vector2(inner.Points[i]));
+				if (piece.IsValid)
+					outlines.Add(new Poly3(piece, 0.0));
+			}
 			return outlines;
 		}
 
