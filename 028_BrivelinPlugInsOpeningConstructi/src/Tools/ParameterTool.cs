@@ -119,6 +119,14 @@ namespace Brivelin.PlugIns.OpeningConstruction.Tools
         }
 
         /// <summary>
+        /// Each point answers Success and the tool stays for the next parameter; Escape ends it.
+        /// </summary>
+        public override bool GoesOnWith(Result result)
+        {
+            return result == Result.Success;
+        }
+
+        /// <summary>
         /// Transfers the points to the created object.
         /// </summary>
         /// <param name="point">The point.</param>

@@ -1,0 +1,65 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Brivelin.CyApp;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Views;
+using ResourceHelper = Brivelin.PlugIns.OpeningConstruction.ResourceHelper;
+using Brivelin.PlugIns.OpeningConstruction.Tools;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace Tests.OpeningConstruction
+{
+	/// <summary>
+	/// The raster dimension of a new window construction, from its toolbar handler in the main window.
+	/// </summary>
+	public class DimensionToolJobTests : IDisposable
+	{
+		static readonly FieldInfo mainWindowField = typeof(Brivelin.CyCore.Application).GetField("mdiParent", BindingFlags.NonPublic | BindingFlags.Static);
+		static MDIParent window;
+		readonly object previousMainWindow;
+
+		public DimensionToolJobTests()
+		{
+			previousMainWindow = mainWindowField.GetValue(null);
+			mainWindowField.SetValue(null, window);
+			if (window == null)
+				window = Tests.CyAEC.ProgramStart.ShowMainWindow();
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+		}
+
+		public void Dispose()
+		{
+			foreach (Document d in Brivelin.CyCore.Application.DocList.ToArray())
+				d.IsModified = false;
+			mainWindowField.SetValue(null, previousMainWindow);
+		}
+
+		// Each point of the dimension answers Success (the name of Done): the tool takes it and
+		// waits for the next point instead of ending.
+		[Fact]
+		public void TheDimensionToolStaysForItsNextPoint()
+		{
+			UltraToolbarsManager toolbars = (UltraToolbarsManager)typeof(MDIParent).GetField("MainToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			typeof(MDIParent).InvokeMember("OnMenuToolClick", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window,
+				new object[] { toolbars, new ToolClickEventArgs(((PopupMenuTool)toolbars.Tools["FileMenu"]).Tools["New"], null) });
+			Type plugIn = typeof(Brivelin.PlugIns.OpeningConstruction.OpeningConstruction);
+			plugIn.InvokeMember("NewConstructionWindow", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Static, null, null,
+				new object[] { (IView)window.ActiveMdiChild, ResourceHelper.GetGuid("ToolNew") });
+			IView view = (IView)window.ActiveMdiChild;
+			plugIn.InvokeMember("CreateTwoPointsParameterTool", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Static, null, null,
+				new object[] { view, ResourceHelper.GetGuid("ParameterTools") });
+			Document doc = view.Document;
+			ParameterTool tool = Assert.IsType<ParameterTool>(doc.ToolStack.Peek());
+
+			IViewMapGeo viewMap = (IViewMapGeo)view.ViewMap;
+			doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, 40, 40, 0), viewMap);
+			doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, 40, 40, 0), viewMap);
+			doc.ToolStack.OnMouseUp(view, new MouseEventArgs(MouseButtons.Left, 1, 40, 40, 0), viewMap, null);
+
+			Assert.Same(tool, doc.ToolStack.Peek());
+			Assert.Equal(1, tool.Points.Count);
+		}
+	}
+}
