@@ -5,12 +5,14 @@ namespace Brivelin.PlugIns.RoofConstruction
 		/// <summary>
 		/// Builds the controls and fills the section type box: with the types the page was made
 		/// for (a dormer's sides), or with all kinds of section. A typed pitch marks the page
-		/// changed (its data is taken on OK), a projection goes through its handler.
+		/// changed and, once entered, is written to the section as the height is (another page
+		/// shown reloads this one from the data), a projection goes through its handler.
 		/// </summary>
 		private void InitializeSectionPage()
 		{
 			InitializeComponent();
 			numPitch.ValueChanging += OnDialogPageChanging;
+			numPitch.ValueChanged += OnDialogPageChanged;
 			numProjection.ValueChanged += numProjection_ValueChanged;
 			if (initRSectionTypes != null)
 				cboSectionType.InitializeContent(initRSectionTypes);

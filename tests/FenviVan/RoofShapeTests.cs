@@ -302,5 +302,34 @@ namespace Tests.FenviVan
 			foreach (IBaseObject part in shape.FindChildren(typeof(BaseRoofSurface), true))
 				Assert.Same(foil, ((AECElement)part).Foil);
 		}
+
+		// As the roof's properties dialog leaves a roof with timber on OK once a side was set
+		// upright: the side becomes a gable and the rafters laid on it before leave the roof and
+		// the foil (they stood on in the plan, over the gable).
+		[Fact]
+		public void ASideSetUprightInTheDialogLosesItsRafters()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx shape = LaidRoof(doc, foil);
+			AECManager.GetStoryFromFoil(doc, foil).AddRoof(shape);
+			doc.Insert(shape, foil, "Roof");
+
+			System.Collections.IList data = shape.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
+			RoofSection section = Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data)).RoofSections[1];
+			section.RoofCreases[0].Pitch = Math.PI / 2;
+			section.InitCreasesOfSection();
+			section.SetParents();
+			section.CalcCreases();
+			bool initialized = shape.InitializeUpdate();
+			Assert.True(shape.ApplyDataToObject(data, null));
+			shape.FinalizeUpdate(initialized);
+
+			BaseRoofSection gable = (BaseRoofSection)shape.FindChildren(typeof(BaseRoofSection), false)[1];
+			Assert.True(gable.SectionProperties.Data.IsVerge);
+			Assert.Empty(gable.FindChildren(typeof(BeamRafter), true));
+			Assert.NotEmpty(((BaseRoofSection)shape.FindChildren(typeof(BaseRoofSection), false)[3]).FindChildren(typeof(BeamRafter), true));
+			Assert.Equal(shape.FindChildren(typeof(BeamRafter), true).Count, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList)));
+		}
 	}
 }

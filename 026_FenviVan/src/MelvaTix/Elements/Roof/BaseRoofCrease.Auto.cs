@@ -23,12 +23,20 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		}
 
 		/// <summary>
-		/// Forgets the tie axes of the crease: a verge gets no tie pieces, and the tie areas
-		/// changed by hand are kept as they are.
+		/// Forgets the tie axes of the crease: a verge gets no tie pieces, so the areas the
+		/// automatic structure laid on it before it became one leave it (their rafters stood on
+		/// in the gable); the tie areas changed by hand are kept as they are.
 		/// </summary>
 		internal void ClearRafterTie()
 		{
 			rafterTie = null;
+			if( !CreaseProperties.Data.IsVerge )
+				return;
+			foreach( Brivelin.CyCore.IBaseObject obj in FindChildren( typeof( BaseBeamArea ), true ) ) {
+				BaseBeamArea area = (BaseBeamArea)obj;
+				if( area.DivideProperties.IsManuel( Common.ComponentManuelFlags.roofAutoPlaced ) && !area.DivideProperties.IsManuel( Common.ComponentManuelFlags.geometrical ) )
+					( (Brivelin.CyAEC.Elements.AECElement)area.Parent ).RemoveChildElement( area, false );
+			}
 		}
 
 		/// <summary>
