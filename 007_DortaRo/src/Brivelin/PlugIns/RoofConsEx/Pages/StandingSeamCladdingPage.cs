@@ -26,6 +26,9 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
     public StandingSeamCladdingPage()
     {
         InitializeComponent();
+        // Switching the cladding on or off is taken into the data at once (nothing else marks
+        // the page changed, so it was lost on OK), as on the trapezoidal sheet page.
+        cbWithStandingSeamCladding.CheckedChanged += OnDialogPageChanged;
     }
 
     /// <summary>

@@ -1,0 +1,32 @@
+using System.Windows.Forms;
+using Brivelin.PlugIns.RoofConsEx.Pages;
+using FenviVan.MelvaTix.Elements.Roof;
+using FenviVan.MelvaTix.IxreTia;
+using Xunit;
+
+namespace Tests.RoofConsEx
+{
+	/// <summary>
+	/// The cladding pages the roof extension (007) adds under the roof's cladding page.
+	/// </summary>
+	public class CladdingPageTests
+	{
+		// As the roof's dialog shows the corrugated and standing seam pages: a cladding switched on
+		// there goes into the roof's data (nothing else marked the page changed, and on OK the tick
+		// was lost).
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void ACladdingSwitchedOnOnItsPageGoesIntoTheRoof(bool corrugated)
+		{
+			RoofShapeProperties props = new RoofShapeProperties();
+			Crease crease = (Crease)props.DefaultCrease;
+			UserControl page = corrugated ? (UserControl)new CorrugatedSheetCladdingPage() : new StandingSeamCladdingPage();
+			((Brivelin.CyGUI.Base.CyDialogPage)page).SetDataReference(props);
+
+			((CheckBox)page.Controls.Find(corrugated ? "cbWithCorrugatedSheetCladding" : "cbWithStandingSeamCladding", true)[0]).Checked = true;
+
+			Assert.True(corrugated ? crease.CorrugatedSheetCladding.Create : crease.StandingSeamCladding.Create);
+		}
+	}
+}
