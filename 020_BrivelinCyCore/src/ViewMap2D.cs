@@ -540,6 +540,10 @@ namespace Brivelin.CyCore
 		private Rectangle metafileRect = new Rectangle();
 		private Matrix metafileRC1Matrix = new Matrix();
 		private Matrix metafileRC3Matrix = new Matrix();
+		/// <summary>
+		/// Resolution of the printer's page that metafileRect is laid out in.
+		/// </summary>
+		private PointF printResolution;
 		
 		private bool isRenderingPrintPreview = false; 
 
@@ -1418,6 +1422,10 @@ namespace Brivelin.CyCore
 				try 
 				{
 					e.Graphics.Transform = metafileRC3Matrix; 
+					// A preview page of another resolution than the printer's (Mono draws it on a bitmap
+					// of the paper in hundredths of an inch) gets the printer's page scaled onto it.
+					if(e.Graphics.DpiX != printResolution.X)
+						e.Graphics.ScaleTransform(e.Graphics.VisibleClipBounds.Width / e.PageBounds.Width * 100f / printResolution.X, e.Graphics.VisibleClipBounds.Height / e.PageBounds.Height * 100f / printResolution.Y, MatrixOrder.Append);
 					e.Graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
 					e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
 					e.Graphics.PageUnit = GraphicsUnit.Pixel;
@@ -1452,6 +1460,7 @@ namespace Brivelin.CyCore
 			{ 
 				int dpiX = (int)e.Graphics.DpiX;
 				int dpiY = (int)e.Graphics.DpiY;
+				printResolution = new PointF(dpiX, dpiY);
 
 				RectangleF printRect = GetPrintableArea(e.PageSettings); 
   

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Brivelin.CyApp;
@@ -71,6 +72,53 @@ namespace Tests.PlanComposition
 			// The viewport lands where the cursor showed it: the frame's corner at the click.
 			V2DObject frame = (V2DObject)typeof(BPlanChild).GetField("v2dPlanChild", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(child);
 			Assert.Equal(new System.Drawing.Point(60, 60), planMap.ViewManCtoDC(frame.GetBoundingBox(null, null).max));
+		}
+
+		/// <summary>
+		/// A viewport dragged by its frame is moved by the move tool the frame starts, to the point
+		/// clicked next; "Delete viewport" then takes the active viewport off the sheet.
+		/// </summary>
+		[Fact]
+		public void AViewportIsMovedByItsFrameAndDeleted()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			Document doc = Brivelin.CyCore.Application.ActiveDocument;
+			ViewMap2D topView = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
+			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
+			props.Add(new ViewPlanProperties());
+			props.Add(new ViewPlanSheetProperties());
+			IView plan = global::Brivelin.PlugIns.PlanComposition.PlanComposition.CreatePlanView(doc, props);
+			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
+			// The test window holds none of the plug-in's category tools that the active viewport
+			// enables and disables.
+			typeof(ViewMapPlan).GetField("ActivePlanChildChanged", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(planMap, null);
+			((Form)plan).Activate();
+			System.Windows.Forms.Application.DoEvents();
+			PlanChildPlaceTool place = new PlanChildPlaceTool(doc, plan.ActiveFoil, "Viewport", topView);
+			doc.ToolStack.Push(place, true);
+			place.OnMouseMove(plan, new MouseEventArgs(MouseButtons.None, 0, 60, 60, 0), planMap);
+			place.OnMouseDown(plan, new MouseEventArgs(MouseButtons.Left, 1, 60, 60, 0), planMap);
+			BPlanChild2D child = null;
+			foreach (IBaseObject obj in planMap.ViewFoil.BaseObjectList)
+				child = child ?? obj as BPlanChild2D;
+
+			FieldInfo frameField = typeof(BPlanChild).GetField("v2dPlanChild", BindingFlags.NonPublic | BindingFlags.Instance);
+			Vector2 before = ((V2DObject)frameField.GetValue(child)).GetBoundingBox(null, null).GetCenter();
+			PlanChildMoveTool move = new PlanChildMoveTool(doc, child.Foil, "Move", child);
+			doc.ToolStack.Push(move, true);
+			move.OnMouseMove(plan, new MouseEventArgs(MouseButtons.None, 0, 90, 100, 0), planMap);
+			Vector3 target = planMap.ViewMan2D.WCtoViewManC(planMap.DCtoWC(new System.Drawing.Point(90, 100)) + move.ToggleOffset);
+			move.OnMouseDown(plan, new MouseEventArgs(MouseButtons.Left, 1, 90, 100, 0), planMap);
+			// The frame's centre lands on the point (shifted by the corner the cursor holds).
+			Vector2 after = ((V2DObject)frameField.GetValue(child)).GetBoundingBox(null, null).GetCenter();
+			Assert.Equal(target.x, after.x, 6);
+			Assert.Equal(target.y, after.y, 6);
+			Assert.NotEqual(before.x, after.x);
+			Assert.Same(child, planMap.ActivePlanChild);
+
+			typeof(global::Brivelin.PlugIns.PlanComposition.PlanComposition).GetMethod("OnPlanChildDeleteTool", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { plan, Guid.Empty });
+			Assert.DoesNotContain(child, planMap.ViewFoil.BaseObjectList.Cast<IBaseObject>());
+			Assert.Null(planMap.ActivePlanChild);
 		}
 	}
 }

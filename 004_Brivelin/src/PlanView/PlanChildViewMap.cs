@@ -432,6 +432,8 @@ namespace PlanView
 					// Apply the offset for the subwindow
 					Matrix matrix = new Matrix();
 					matrix.Translate(rdLayout.Left, rdLayout.Top, MatrixOrder.Append);
+					// The page's own transform (its margins, a preview's scale) stays under the offset.
+					matrix.Multiply(graphics.Transform, MatrixOrder.Append);
 					graphics.Transform = matrix;
 					graphics.RenderingOrigin = rdLayout.Location;
 
