@@ -94,7 +94,7 @@ namespace Brivelin.CyAEC
 			public double RoofsCutHeight = 1.0;
 			public bool RoofUseReplacementDraw;
 			public LineProperties RoofSurfaceLineProps = new LineProperties();
-			public FillProperties RoofSurfaceFillProps = new FillProperties(FillStyle.Solid, System.Drawing.Color.White);
+			public FillProperties RoofSurfaceFillProps = new FillProperties();
 			public bool WithLinesInRoofPitch;
 			public double RoofPitchLineDistance = 0.5;
 			public LineProperties RoofPitchLineProps = new LineProperties();

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Brivelin.CyAEC;
 using Brivelin.CyApp;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
@@ -13,6 +14,7 @@ using Brivelin.PlugIns.PlanComposition.PlanChild;
 using Brivelin.PlugIns.PlanComposition.Tools;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
+using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
 
 namespace Tests.PlanComposition
@@ -72,6 +74,40 @@ namespace Tests.PlanComposition
 			// The viewport lands where the cursor showed it: the frame's corner at the click.
 			V2DObject frame = (V2DObject)typeof(BPlanChild).GetField("v2dPlanChild", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(child);
 			Assert.Equal(new System.Drawing.Point(60, 60), planMap.ViewManCtoDC(frame.GetBoundingBox(null, null).max));
+		}
+
+		/// <summary>
+		/// A roof shown in a new viewport is drawn as in the story's own plan: its outline covers
+		/// neither the rafters nor the walls' hatching under it with a fill.
+		/// </summary>
+		[Fact]
+		public void ARoofInAViewportHidesNothingUnderIt()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			Document doc = Brivelin.CyCore.Application.ActiveDocument;
+			BFoil foil = doc.Views[0].ActiveFoil;
+			// Laid as the roof tools lay a roof over a story outline.
+			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, AECManager.GetStoryFromFoil(doc, foil), Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			roof.ConstructSolidGeometryEx(true, true);
+			doc.Insert(roof, foil, "Roof");
+
+			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
+			props.Add(new ViewPlanProperties());
+			props.Add(new ViewPlanSheetProperties());
+			IView plan = global::Brivelin.PlugIns.PlanComposition.PlanComposition.CreatePlanView(doc, props);
+			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
+			((Form)plan).Activate();
+			System.Windows.Forms.Application.DoEvents();
+			// As "Place a 2D viewport" makes it from the two corners drawn.
+			BPlanChild2D child = new BPlanChild2D(doc, new Vector3(0, 0, 0), new Vector3(10000, 8000, 0), planMap);
+
+			BaseObjectV2DObjectListDictionary drawn = ((ViewMan2D)child.ViewMapChild.ViewMan).ObjectV2DDictionary;
+			Assert.True(drawn.Contains(roof));
+			foreach (V2DObject obj in drawn[roof])
+				Assert.True(obj.FillProps == null || obj.FillProps.FillStyle == Brivelin.CyGUI.Drawing.FillStyle.Empty);
 		}
 
 		/// <summary>
