@@ -14,9 +14,13 @@ using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Views;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.PlugIns.ConstructionalParts.Building;
 using Brivelin.PlugIns.ConstructionalParts.Openings;
+using Brivelin.CyAEC.Elements.Roof;
+using FenviVan.MelvaTix.Elements.Roof;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
@@ -203,6 +207,50 @@ namespace Tests.ConstructionalParts
 
 			Assert.NotEqual(wallX, wall.CenterLine.p1.x, 6);
 			Assert.Equal(wall.CenterLine.p1.x - wallX, ceiling.Contour.GetBBox().min.x - ceilingX, 6);
+		}
+
+		[Fact]
+		public void MovedBuildingTakesAlongItsRoofAndDormer()
+		{
+			Vector3 a = At(100, 100), c = At(250, 150);
+			BaseWall wall = Wall(a, new Vector3(c.x, a.y, 0));
+			Vector3List corners = new Vector3List();
+			corners.Add(new Vector3(a.x, a.y, 0));
+			corners.Add(new Vector3(a.x, c.y, 0));
+			corners.Add(new Vector3(c.x, c.y, 0));
+			corners.Add(new Vector3(c.x, a.y, 0));
+			// As the roof and dormer tools make them (016): the dormer a child of its roof section.
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			BaseRoofShape roof = new BaseRoofShape(doc, story, new Poly3(corners, true), new RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			roof.ConstructSolidGeometryEx(true, true);
+			story.AddRoof(roof);
+			doc.Insert(roof, foil, "Roof");
+			BaseRoofSection section = (BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0];
+			DormerShapeProperties dormerProps = new DormerShapeProperties(eDormerTypes.eGable);
+			dormerProps.ParentSection = section.SectionProperties.Data;
+			dormerProps.LocalPosition = new Vector2(1, 1);
+			dormerProps.Width = 1;
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			props.Add(dormerProps);
+			BaseDormerShape dormer = new BaseDormerShape(doc, section.SectionProperties.Data, false, props);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section.SectionProperties.Data));
+			doc.Insert(dormer, foil, "Dormer");
+			ViewMan2D viewMan = (ViewMan2D)view.ViewMap.ViewMan;
+			double wallX = wall.CenterLine.p1.x, roofX = section.SectionProperties.Data.ReferenceEdge.p1.x;
+			double dormerX = viewMan.Get2DLines(dormer).GetBBox().min.x;
+			MoveBuildingTool tool = new MoveBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
+
+			doc.ToolStack.Push(tool, true);
+			Press(400, 300);
+
+			double moved = wall.CenterLine.p1.x - wallX;
+			Assert.NotEqual(0.0, moved, 6);
+			section = (BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0];
+			Assert.Equal(moved, section.SectionProperties.Data.ReferenceEdge.p1.x - roofX, 6);
+			Assert.Equal(moved, viewMan.Get2DLines(dormer).GetBBox().min.x - dormerX, 6);
 		}
 
 		[Fact]

@@ -436,11 +436,12 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// True when the element has a parent or children.
+		/// True when the element hangs below another element of its tree (it has a parent): the
+		/// building tools move and rotate the root, which takes its tree along.
 		/// </summary>
 		public bool IsPartOfTree
 		{
-			get { return parent != null || (children != null && children.Count > 0); }
+			get { return parent != null; }
 		}
 
 		/// <summary>
