@@ -6,6 +6,7 @@ using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Ceiling;
 using Brivelin.CyAEC.Elements.Layer;
 using Brivelin.CyAEC.Elements.Openings;
+using Brivelin.CyAEC.Collections;
 using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyApp;
@@ -76,6 +77,23 @@ namespace Tests.ConstructionalParts
 			BaseWall wall = new BaseWall(doc, AECManager.GetStoryFromFoil(doc, foil), new Vector3(p1.x, p1.y, 0), new Vector3(p2.x, p2.y, 0), 0.0, 0.0, props);
 			doc.Insert(wall, foil, Document.UndoMode.None, false);
 			return wall;
+		}
+
+		BaseRoofShape Roof(Vector3 a, Vector3 c)
+		{
+			Vector3List corners = new Vector3List();
+			corners.Add(new Vector3(a.x, a.y, 0));
+			corners.Add(new Vector3(a.x, c.y, 0));
+			corners.Add(new Vector3(c.x, c.y, 0));
+			corners.Add(new Vector3(c.x, a.y, 0));
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			BaseRoofShape roof = new BaseRoofShape(doc, story, new Poly3(corners, true), new RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			roof.ConstructSolidGeometryEx(true, true);
+			story.AddRoof(roof);
+			doc.Insert(roof, foil, "Roof");
+			return roof;
 		}
 
 		void Press(int x, int y)
@@ -214,19 +232,8 @@ namespace Tests.ConstructionalParts
 		{
 			Vector3 a = At(100, 100), c = At(250, 150);
 			BaseWall wall = Wall(a, new Vector3(c.x, a.y, 0));
-			Vector3List corners = new Vector3List();
-			corners.Add(new Vector3(a.x, a.y, 0));
-			corners.Add(new Vector3(a.x, c.y, 0));
-			corners.Add(new Vector3(c.x, c.y, 0));
-			corners.Add(new Vector3(c.x, a.y, 0));
 			// As the roof and dormer tools make them (016): the dormer a child of its roof section.
-			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			BaseRoofShape roof = new BaseRoofShape(doc, story, new Poly3(corners, true), new RoofShapeProperties());
-			roof.Document = doc;
-			roof.RebuildSurfaces(true);
-			roof.ConstructSolidGeometryEx(true, true);
-			story.AddRoof(roof);
-			doc.Insert(roof, foil, "Roof");
+			BaseRoofShape roof = Roof(a, c);
 			BaseRoofSection section = (BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0];
 			DormerShapeProperties dormerProps = new DormerShapeProperties(eDormerTypes.eGable);
 			dormerProps.ParentSection = section.SectionProperties.Data;
@@ -251,6 +258,29 @@ namespace Tests.ConstructionalParts
 			section = (BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0];
 			Assert.Equal(moved, section.SectionProperties.Data.ReferenceEdge.p1.x - roofX, 6);
 			Assert.Equal(moved, viewMan.Get2DLines(dormer).GetBBox().min.x - dormerX, 6);
+		}
+
+		[Fact]
+		public void CopiedBuildingGetsACopyOfItsRoof()
+		{
+			Vector3 a = At(100, 100), c = At(250, 150);
+			Wall(a, new Vector3(c.x, a.y, 0));
+			BaseRoofShape roof = Roof(a, c);
+			double roofX = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data.ReferenceEdge.p1.x;
+			CopyBuildingTool tool = new CopyBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
+
+			doc.ToolStack.Push(tool, true);
+			Press(400, 300);
+
+			BuildingList buildings = AECManager.GetEnvironment(doc).Buildings;
+			BaseRoofShape copy = null;
+			foreach (BFoil copyFoil in buildings[buildings.Count - 1].Stories[0].Foils.BaseObjectList)
+				foreach (BaseObject obj in copyFoil.BaseObjectList)
+					copy = obj as BaseRoofShape ?? copy;
+			Assert.NotSame(roof, copy);
+			BaseObjectCollList sections = copy.FindChildren(typeof(BaseRoofSection), false);
+			Assert.Equal(4, sections.Count);
+			Assert.NotEqual(roofX, ((BaseRoofSection)sections[0]).SectionProperties.Data.ReferenceEdge.p1.x, 6);
 		}
 
 		[Fact]

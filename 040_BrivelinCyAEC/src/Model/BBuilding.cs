@@ -384,10 +384,22 @@ namespace Brivelin.CyAEC.Model
 				throw new BaseArgumentNullException("obj");
 			if (obj is BChildText)
 				return;
-			BaseObject copy = (BaseObject)obj.Clone();
+			// The root of an element tree (a roof) is copied with its tree and put on the new
+			// story.
+			Brivelin.CyAEC.Elements.AECElement root = obj as Brivelin.CyAEC.Elements.AECElement;
+			BaseObject copy = root != null && root.IsRootOfTree ? root.CloneWithChildren(null, true, null, true) : (BaseObject)obj.Clone();
 			oldGuids.Add(obj.ObjectGuid);
 			newGuids.Add(copy.ObjectGuid);
 			newFoil.AddBaseObject(copy);
+			if (root != null && root.IsRootOfTree)
+			{
+				foreach (Brivelin.CyAEC.Elements.AECElement member in ((Brivelin.CyAEC.Elements.AECElement)copy).FindChildren(null, true))
+					newFoil.AddBaseObject(member);
+				Brivelin.CyAEC.Elements.Roof.AECRoofElement roof = copy as Brivelin.CyAEC.Elements.Roof.AECRoofElement;
+				BFoilAEC foilAEC = newFoil as BFoilAEC;
+				if (roof != null && foilAEC != null && foilAEC.Story != null)
+					foilAEC.Story.AddRoof(roof);
+			}
 			if (oneWayReferences == null)
 				return;
 			foreach (IBaseObject reference in oneWayReferences)
