@@ -6,6 +6,7 @@ using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Ceiling;
 using Brivelin.CyAEC.Elements.Layer;
 using Brivelin.CyAEC.Elements.Openings;
+using Brivelin.CyAEC.Collections;
 using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyApp;
@@ -14,9 +15,13 @@ using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyCore.Views;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.PlugIns.ConstructionalParts.Building;
 using Brivelin.PlugIns.ConstructionalParts.Openings;
+using Brivelin.CyAEC.Elements.Roof;
+using FenviVan.MelvaTix.Elements.Roof;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
@@ -72,6 +77,23 @@ namespace Tests.ConstructionalParts
 			BaseWall wall = new BaseWall(doc, AECManager.GetStoryFromFoil(doc, foil), new Vector3(p1.x, p1.y, 0), new Vector3(p2.x, p2.y, 0), 0.0, 0.0, props);
 			doc.Insert(wall, foil, Document.UndoMode.None, false);
 			return wall;
+		}
+
+		BaseRoofShape Roof(Vector3 a, Vector3 c)
+		{
+			Vector3List corners = new Vector3List();
+			corners.Add(new Vector3(a.x, a.y, 0));
+			corners.Add(new Vector3(a.x, c.y, 0));
+			corners.Add(new Vector3(c.x, c.y, 0));
+			corners.Add(new Vector3(c.x, a.y, 0));
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			BaseRoofShape roof = new BaseRoofShape(doc, story, new Poly3(corners, true), new RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			roof.ConstructSolidGeometryEx(true, true);
+			story.AddRoof(roof);
+			doc.Insert(roof, foil, "Roof");
+			return roof;
 		}
 
 		void Press(int x, int y)
@@ -203,6 +225,62 @@ namespace Tests.ConstructionalParts
 
 			Assert.NotEqual(wallX, wall.CenterLine.p1.x, 6);
 			Assert.Equal(wall.CenterLine.p1.x - wallX, ceiling.Contour.GetBBox().min.x - ceilingX, 6);
+		}
+
+		[Fact]
+		public void MovedBuildingTakesAlongItsRoofAndDormer()
+		{
+			Vector3 a = At(100, 100), c = At(250, 150);
+			BaseWall wall = Wall(a, new Vector3(c.x, a.y, 0));
+			// As the roof and dormer tools make them (016): the dormer a child of its roof section.
+			BaseRoofShape roof = Roof(a, c);
+			BaseRoofSection section = (BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0];
+			DormerShapeProperties dormerProps = new DormerShapeProperties(eDormerTypes.eGable);
+			dormerProps.ParentSection = section.SectionProperties.Data;
+			dormerProps.LocalPosition = new Vector2(1, 1);
+			dormerProps.Width = 1;
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			props.Add(dormerProps);
+			BaseDormerShape dormer = new BaseDormerShape(doc, section.SectionProperties.Data, false, props);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section.SectionProperties.Data));
+			doc.Insert(dormer, foil, "Dormer");
+			ViewMan2D viewMan = (ViewMan2D)view.ViewMap.ViewMan;
+			double wallX = wall.CenterLine.p1.x, roofX = section.SectionProperties.Data.ReferenceEdge.p1.x;
+			double dormerX = viewMan.Get2DLines(dormer).GetBBox().min.x;
+			MoveBuildingTool tool = new MoveBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
+
+			doc.ToolStack.Push(tool, true);
+			Press(400, 300);
+
+			double moved = wall.CenterLine.p1.x - wallX;
+			Assert.NotEqual(0.0, moved, 6);
+			section = (BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0];
+			Assert.Equal(moved, section.SectionProperties.Data.ReferenceEdge.p1.x - roofX, 6);
+			Assert.Equal(moved, viewMan.Get2DLines(dormer).GetBBox().min.x - dormerX, 6);
+		}
+
+		[Fact]
+		public void CopiedBuildingGetsACopyOfItsRoof()
+		{
+			Vector3 a = At(100, 100), c = At(250, 150);
+			Wall(a, new Vector3(c.x, a.y, 0));
+			BaseRoofShape roof = Roof(a, c);
+			double roofX = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data.ReferenceEdge.p1.x;
+			CopyBuildingTool tool = new CopyBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
+
+			doc.ToolStack.Push(tool, true);
+			Press(400, 300);
+
+			BuildingList buildings = AECManager.GetEnvironment(doc).Buildings;
+			BaseRoofShape copy = null;
+			foreach (BFoil copyFoil in buildings[buildings.Count - 1].Stories[0].Foils.BaseObjectList)
+				foreach (BaseObject obj in copyFoil.BaseObjectList)
+					copy = obj as BaseRoofShape ?? copy;
+			Assert.NotSame(roof, copy);
+			BaseObjectCollList sections = copy.FindChildren(typeof(BaseRoofSection), false);
+			Assert.Equal(4, sections.Count);
+			Assert.NotEqual(roofX, ((BaseRoofSection)sections[0]).SectionProperties.Data.ReferenceEdge.p1.x, 6);
 		}
 
 		[Fact]
