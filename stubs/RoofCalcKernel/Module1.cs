@@ -9,7 +9,7 @@
 // the same way within the roof's outline and kept above the roof surface under its front, which
 // gets a hole where the dormer's walls stand. What it cannot compute it refuses (dc returns false):
 // outlines that are not closed and convex, openings, curve or eaves drag points, roof holes,
-// dormer cheeks, and section profiles that grow steeper inward.
+// cheeks on a roof's own sections, and section profiles that grow steeper inward.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -328,7 +328,8 @@ public static unsafe class Module1
             for (int k = 0; k < s.Profiles.Count; k++)
             {
                 WAPI_PROFILE p = s.Profiles[k];
-                if (p.Extras != 0 || p.StartSide != 0 || p.EndSide != 0)
+                // A dormer's cheeks are the vertical surfaces of its side sections.
+                if (p.Extras != 0 || (s.Dormer == 0 && (p.StartSide != 0 || p.EndSide != 0)))
                 {
                     return false;
                 }

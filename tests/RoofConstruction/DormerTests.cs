@@ -1,6 +1,9 @@
 using Tests.CyAEC;
 using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Layer;
 using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
@@ -44,6 +47,16 @@ namespace Tests.RoofConstruction
 			BasePropertiesCollList list = new BasePropertiesCollList();
 			list.Add(props);
 			return new BaseDormerShape(doc, section, false, list);
+		}
+
+		// The dormer walls' defaults that 016 registers and its dormer tools hand to the dormer.
+		private static void AddWallDefaults(BaseDormerShape dormer)
+		{
+			foreach (WallLocation location in new WallLocation[] { WallLocation.eFront, WallLocation.eLeft, WallLocation.eRight })
+			{
+				dormer.Properties.Add(new BaseWallProperties(typeof(BaseDormerShape), BaseDormer.WallSubType(location), false));
+				dormer.Properties.Add(new BaseLayoutProperties(typeof(BaseDormerShape), BaseDormer.WallSubType(location), false));
+			}
 		}
 
 		[Theory]
@@ -153,6 +166,82 @@ namespace Tests.RoofConstruction
 					holes += ((CyRoofSurface)polygon).Holes.Count;
 			}
 			Assert.Equal(1, holes);
+		}
+
+		// As the tool inserts it with the wall defaults: the front wall stands under the front from
+		// the roof up to the dormer's eaves, the side walls run back to where the dormer ends;
+		// all three are the dormer's, on the foil and linked to their sections.
+		[Fact]
+		public void ADormerPutIntoTheDocumentMakesItsWalls()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			double roofAtFront = section.RoofCreases[0].Height + Util.Tan(section.RoofCreases[0].Pitch) * 1.0;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			AddWallDefaults(dormer);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+
+			BaseObjectCollList walls = dormer.FindChildren(typeof(BaseWall), false);
+			Assert.Equal(3, walls.Count);
+			BaseObjectCollList sections = dormer.FindChildren(typeof(BaseRoofSection), false);
+			BaseWall front = (BaseWall)walls.GetByKey(((BaseRoofSection)sections[0]).SectionProperties.Data.WallInfo.WallGuid);
+			Assert.Same(foil, front.Foil);
+			Assert.Equal(3.0, front.CenterLine.p1.y, 6);
+			Assert.Equal(5.0, front.CenterLine.p2.y, 6);
+			Assert.Equal(roofAtFront, front.LowerLevel, 6);
+			Assert.Equal(((BaseRoofSection)sections[0]).SectionProperties.Data.RoofCreases[0].Height, front.UpperLevel, 6);
+			BaseWall left = (BaseWall)walls.GetByKey(((BaseRoofSection)sections[1]).SectionProperties.Data.WallInfo.WallGuid);
+			Assert.True(left.CenterLine.Length > 1.0);
+		}
+
+		// The shape each dormer type starts with (its template sections: front, left, right).
+		[Theory]
+		[InlineData(eDormerTypes.eGable, true, false, true)]
+		[InlineData(eDormerTypes.eShed, false, true, true)]
+		[InlineData(eDormerTypes.eHip, false, false, true)]
+		[InlineData(eDormerTypes.eTriangle, true, false, false)]
+		[InlineData(eDormerTypes.eTrapezoidal, false, false, false)]
+		[InlineData(eDormerTypes.eArc, true, false, true)]
+		[InlineData(eDormerTypes.eEyebrow, false, false, false)]
+		public void EachDormerTypeStartsWithItsOwnSections(eDormerTypes type, bool gableFront, bool uprightSides, bool sideWalls)
+		{
+			DormerShapeProperties props = new DormerShapeProperties(type);
+			Assert.Equal(gableFront, new CyRoofCrease { Pitch = props.SecFront.RoofCreases[0].Pitch }.IsVerge);
+			Assert.Equal(uprightSides, new CyRoofCrease { Pitch = props.SecLeft.RoofCreases[0].Pitch }.IsVerge);
+			Assert.Equal(props.SecLeft.RoofCreases[0].Pitch, props.SecRight.RoofCreases[0].Pitch);
+			Assert.True(props.SecFront.WallInfo.Create);
+			Assert.Equal(sideWalls, props.SecLeft.WallInfo.Create);
+		}
+
+		// A shed dormer goes to the roof kernel with the kernel's shed creases (cheeks at both
+		// ends), a trapezoidal one with its wings, and the roof is computed with them.
+		[Theory]
+		[InlineData(eDormerTypes.eShed, typeof(CyDormerCreaseShed))]
+		[InlineData(eDormerTypes.eTrapezoidal, typeof(CyDormerCreaseTrapezoidal))]
+		[InlineData(eDormerTypes.eHip, typeof(CyRoofCrease))]
+		public void ADormerGoesToTheRoofKernelWithTheCreasesOfItsType(eDormerTypes type, System.Type kernelCrease)
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, type);
+			dormer.CreateShapeStructure();
+			Assert.True(dormer.InsertIntoRoof(dormer.GetSectionElement(section)));
+
+			RoofSection front = ((BaseRoofSection)dormer.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			Assert.IsType(kernelCrease, front.RoofCreases[0].CreaseReference);
+			int dormerSurfaces = 0;
+			foreach (Poly3 polygon in roof.Roof.GetRoofPolygons())
+			{
+				if (((CyRoofSurface)polygon).IsFromDormer)
+					dormerSurfaces++;
+			}
+			Assert.True(dormerSurfaces >= 2);
 		}
 	}
 }

@@ -144,10 +144,35 @@ namespace Brivelin.CyAEC.Elements
 			foreach (RoofSection section in props.RoofSections)
 			{
 				CyDormerSection dormerSection = new CyDormerSection(section.ReferenceEdge, parentSection, dormerIndex);
-				CyRoofSection source = section.CreateCyRoofSection();
-				for (int i = 0; i < source.GetCreaseCount(); i++)
-					dormerSection.AddCrease(source.GetCrease(i));
+				double distance = 0.0;
+				foreach (RoofCrease crease in section.RoofCreases)
+				{
+					dormerSection.AddCrease(crease.CreateCyRoofCrease(distance, NewCyDormerCrease(props.Typ, dormerSection)));
+					distance += crease.Projection;
+				}
 				destination.AddSection(dormerSection);
+			}
+		}
+
+		/// <summary>
+		/// The kernel's crease of the dormer's type; gable and hip dormers have plain creases.
+		/// </summary>
+		private static CyRoofCreaseBase NewCyDormerCrease(eDormerTypes typ, CyRoofSection section)
+		{
+			switch (typ)
+			{
+				case eDormerTypes.eShed:
+					return new CyDormerCreaseShed(section);
+				case eDormerTypes.eTriangle:
+					return new CyDormerCreaseTriangle(section);
+				case eDormerTypes.eTrapezoidal:
+					return new CyDormerCreaseTrapezoidal(section);
+				case eDormerTypes.eArc:
+					return new CyDormerCreaseArc(section);
+				case eDormerTypes.eEyebrow:
+					return new CyDormerCreaseEyebrow(section);
+				default:
+					return new CyRoofCrease();
 			}
 		}
 
@@ -243,13 +268,25 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// A dormer put into a section of a roof in the document has the roof rebuilt around it
-		/// (its surfaces, the dormer's and the timber), the parts going onto the foil.
+		/// (its surfaces, the dormer's and the timber), the parts going onto the foil, and places
+		/// its walls there (DocumentInsert); the guard keeps the roof's parts going in again from
+		/// doing it once more.
 		/// </summary>
 		public override void FinalizeInsert(bool sendEvents)
 		{
 			base.FinalizeInsert(sendEvents);
 			if (Parent != null && !treeInDocumentChanging)
-				RebuildTreeInDocument();
+			{
+				treeInDocumentChanging = true;
+				try
+				{
+					DocumentInsert(Document, Foil);
+				}
+				finally
+				{
+					treeInDocumentChanging = false;
+				}
+			}
 		}
 	}
 }

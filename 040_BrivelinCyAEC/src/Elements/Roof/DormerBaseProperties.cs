@@ -144,10 +144,18 @@ namespace Brivelin.CyAEC.Elements.Roof
 		// How high the dormer's eaves stand above the roof at its front.
 		private const double EavesAboveRoof = 1.2;
 
+		// The pitch of a shed dormer's roof and of the front of a trapezoidal or eyebrow dormer,
+		// flatter than the roof they run back into.
+		private const double FlatPitch = Math.PI / 12.0;
+
 		/// <summary>
 		/// The dormer starts as a front, a left and a right section (in the dormer's own frame,
-		/// placed on the roof by the dormer shape) with a crease each; a gable dormer's front ends
-		/// in a gable (a vertical crease).
+		/// placed on the roof by the dormer shape) with a crease each, shaped by its type: a gable,
+		/// triangle or arc dormer's front ends in a gable (a vertical crease), a shed dormer's
+		/// sides are vertical cheeks under its flat front, a hip dormer is pitched all round. The
+		/// wings of a triangle, trapezoidal or eyebrow dormer start on the roof (no side walls):
+		/// a trapezoidal dormer's front is WidthTop wide at its eaves, an eyebrow dormer is flat;
+		/// an arc dormer's sides rise by its prick over half its width.
 		/// </summary>
 		private void CreateTemplateSections()
 		{
@@ -157,10 +165,42 @@ namespace Brivelin.CyAEC.Elements.Roof
 			{
 				RoofSection section = new RoofSection(edge);
 				section.RoofCreases.Add(section.NewCrease());
+				section.WallInfo.Create = TemplateRoofSections.Count == 0 || !WingsOnRoof;
 				TemplateRoofSections.Add(section);
 			}
-			if (dormerType == eDormerTypes.eGable)
-				SecFront.RoofCreases[0].Pitch = Math.PI / 2.0;
+			double front = SecFront.RoofCreases[0].Pitch, wings = SecLeft.RoofCreases[0].Pitch;
+			switch (dormerType)
+			{
+				case eDormerTypes.eGable:
+				case eDormerTypes.eTriangle:
+					front = Math.PI / 2.0;
+					break;
+				case eDormerTypes.eArc:
+					front = Math.PI / 2.0;
+					wings = Math.Atan2(prick, width / 2.0);
+					break;
+				case eDormerTypes.eShed:
+					front = FlatPitch;
+					wings = Math.PI / 2.0;
+					break;
+				case eDormerTypes.eTrapezoidal:
+					front = FlatPitch;
+					wings = Math.Atan2(EavesAboveRoof, (width - widthTop) / 2.0);
+					break;
+				case eDormerTypes.eEyebrow:
+					front = wings = FlatPitch;
+					break;
+			}
+			SecFront.RoofCreases[0].Pitch = front;
+			SecLeft.RoofCreases[0].Pitch = SecRight.RoofCreases[0].Pitch = wings;
+		}
+
+		/// <summary>
+		/// True for the dormer types whose wings (side sections) start on the roof.
+		/// </summary>
+		private bool WingsOnRoof
+		{
+			get { return dormerType == eDormerTypes.eTriangle || dormerType == eDormerTypes.eTrapezoidal || dormerType == eDormerTypes.eEyebrow; }
 		}
 
 		/// <summary>
@@ -175,10 +215,11 @@ namespace Brivelin.CyAEC.Elements.Roof
 			double height = roofCrease.Height + Math.Tan(roofCrease.Pitch) * Math.Abs(localPosition.y) + EavesAboveRoof;
 			foreach (RoofSection section in TemplateRoofSections)
 			{
+				double eaves = (section != SecFront && WingsOnRoof) ? height - EavesAboveRoof : height;
 				// The first crease's height follows from the inferior purlin's (see OnDisplaceRoof).
-				section.InferiorPurlin.SuppHeight = height;
+				section.InferiorPurlin.SuppHeight = eaves;
 				foreach (RoofCrease crease in section.RoofCreases)
-					crease.Height = height;
+					crease.Height = eaves;
 			}
 		}
 

@@ -380,7 +380,14 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// </summary>
 		public CyRoofCrease CreateCyRoofCrease(double distance)
 		{
-			CyRoofCrease crease = new CyRoofCrease();
+			return (CyRoofCrease)CreateCyRoofCrease(distance, new CyRoofCrease());
+		}
+
+		/// <summary>
+		/// Fills the given kernel crease (a dormer's crease of its type) from this crease.
+		/// </summary>
+		public CyRoofCreaseBase CreateCyRoofCrease(double distance, CyRoofCreaseBase crease)
+		{
 			crease.Pitch = pitch;
 			crease.Pos = new Vector2(distance, height);
 			crease.Overhang = overhang;

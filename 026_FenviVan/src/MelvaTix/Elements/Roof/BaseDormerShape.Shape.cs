@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Layer;
+using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
@@ -90,27 +93,29 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
 		/// <summary>
 		/// The vertical plane at the back of the dormer, where its side walls end: across the front
-		/// section, through the point of the dormer's roof farthest from it (its normal points to
-		/// the back). Null while the dormer has no front section.
+		/// section, through the point of the dormer's roof surfaces (computed with its roof)
+		/// farthest from it (its normal points to the back). Null while the dormer has no front
+		/// section or no surfaces.
 		/// </summary>
 		private PlanePN GetBackPlane()
 		{
 			BaseObjectCollList sections = FindChildren(typeof(BaseRoofSection), false);
-			if (sections.Count < 1 || Roof == null)
+			if (sections.Count < 1)
 			{
 				return null;
 			}
 			Line3 front = ((BaseRoofSection)sections[0]).SectionProperties.Data.ReferenceEdge;
 			Vector3 back = new Vector3(front.p1.y - front.p2.y, front.p2.x - front.p1.x, 0.0).Normalized();
 			double depth = 0.0;
-			foreach (Poly3 surface in Roof.GetRoofPolygons())
+			foreach (IBaseObject child in FindChildren(typeof(BaseRoofSurface), true))
 			{
-				foreach (Vector3 point in surface.Points)
+				Poly3 surface = ((BaseRoofSurface)child).RoofSurface;
+				foreach (Vector3 point in surface == null ? new Vector3List() : surface.Points)
 				{
 					depth = System.Math.Max(depth, Vector3.DotProduct(point - front.p1, back));
 				}
 			}
-			return new PlanePN(front.p1 + back * depth, back);
+			return depth > 0.0001 ? new PlanePN(front.p1 + back * depth, back) : null;
 		}
 
 		/// <summary>
@@ -146,23 +151,31 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		/// <summary>
 		/// Puts the walls linked to the dormer's sections (front, left, right) on their sections'
 		/// reference edges (the edge is the wall's face, the axis lies half the thickness inside),
-		/// ends the side walls at the back plane and rebuilds them; with insertIntoFoil a wall not
-		/// yet in a foil is inserted into the given one.
+		/// ends the side walls at the back plane and rebuilds them; a section that makes a wall
+		/// and has none gets it (NewWall); with insertIntoFoil a wall not yet in a foil is inserted
+		/// into the given one.
 		/// </summary>
 		private void PlaceWalls(BFoil foil, bool insertIntoFoil)
 		{
 			BaseObjectCollList walls = FindChildren(typeof(BaseWall), false);
 			PlanePN backPlane = GetBackPlane();
-			foreach (IBaseObject child in FindChildren(typeof(BaseRoofSection), false))
+			BaseObjectCollList sections = FindChildren(typeof(BaseRoofSection), false);
+			for (int i = 0; i < sections.Count; i++)
 			{
-				IxreTia.Section section = ((BaseRoofSection)child).SectionProperties.Data;
+				IxreTia.Section section = ((BaseRoofSection)sections[i]).SectionProperties.Data;
 				BaseWall wall = walls.GetByKey(section.WallInfo.WallGuid) as BaseWall;
+				if (wall == null)
+				{
+					wall = NewWall(section, i);
+				}
 				if (wall == null)
 				{
 					continue;
 				}
 				Line3 edge = section.ReferenceEdge;
 				Vector3 inside = new Vector3(edge.p1.y - edge.p2.y, edge.p2.x - edge.p1.x, 0.0).Normalized() * (0.5 * wall.Thickness);
+				// The wall keeps its level (the roof under the dormer).
+				inside.z = wall.CenterLine.p1.z - edge.p1.z;
 				wall.CenterLine.CopyValuesFrom(new Line3(edge.p1 + inside, edge.p2 + inside));
 				Line3 axis = GetWallAxis(wall, backPlane);
 				if (axis != null)
@@ -175,6 +188,48 @@ namespace FenviVan.MelvaTix.Elements.Roof
 				}
 				AECManager.UpdateOneWall(wall, false);
 			}
+		}
+
+		/// <summary>
+		/// The wall under the section at the index (front, left, right) made of the dormer's wall
+		/// and layout properties of that side (the tools give the defaults), standing on the roof
+		/// at the dormer's front up to the section's eaves, linked to the section as its child;
+		/// null where the section makes no wall or the dormer has no wall properties for it.
+		/// </summary>
+		private BaseWall NewWall(IxreTia.Section section, int index)
+		{
+			RoofSection parentSection = DormerProperties.ParentSection;
+			if (!section.WallInfo.Create || section.RoofCreases.Count < 1 || parentSection == null
+				|| parentSection.RoofCreases.Count < 1 || index > 2)
+			{
+				return null;
+			}
+			WallLocation[] locations = { WallLocation.eFront, WallLocation.eLeft, WallLocation.eRight };
+			int subType = WallSubType(locations[index]);
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			foreach (BaseProperties item in Properties)
+			{
+				if ((item is BaseWallProperties || item is BaseLayoutProperties) && item.BaseObjectSubType == subType)
+				{
+					props.Add(item);
+				}
+			}
+			RoofCrease roofCrease = parentSection.RoofCreases[0];
+			double bottom = roofCrease.Height + System.Math.Tan(roofCrease.Pitch) * System.Math.Abs(DormerProperties.LocalPosition.y);
+			double height = section.RoofCreases[0].Height - bottom;
+			Line3 edge = section.ReferenceEdge;
+			if (props.GetTypedObject(typeof(BaseWallProperties)) == null || height <= 0.0 || edge.Length < 0.0001)
+			{
+				return null;
+			}
+			double level = GetLevelZ() + bottom;
+			BaseWall wall = new BaseWall(Document, ParentStory, new Vector3(edge.p1.x, edge.p1.y, level),
+				new Vector3(edge.p2.x, edge.p2.y, level), 0.0, 0.0, props);
+			wall.WallProps.AutoHeight = false;
+			wall.WallProps.Height = height;
+			AddChildElement(wall, false);
+			section.WallInfo.WallGuid = wall.ObjectGuid;
+			return wall;
 		}
 	}
 }
