@@ -268,25 +268,13 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// A dormer put into a section of a roof in the document has the roof rebuilt around it
-		/// (its surfaces, the dormer's and the timber), the parts going onto the foil, and places
-		/// its walls there (DocumentInsert); the guard keeps the roof's parts going in again from
-		/// doing it once more.
+		/// (its surfaces, the dormer's and the timber), the parts going onto the foil.
 		/// </summary>
 		public override void FinalizeInsert(bool sendEvents)
 		{
 			base.FinalizeInsert(sendEvents);
 			if (Parent != null && !treeInDocumentChanging)
-			{
-				treeInDocumentChanging = true;
-				try
-				{
-					DocumentInsert(Document, Foil);
-				}
-				finally
-				{
-					treeInDocumentChanging = false;
-				}
-			}
+				RebuildTreeInDocument();
 		}
 	}
 }

@@ -149,6 +149,19 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		}
 
 		/// <summary>
+		/// A dormer put into a roof in the document makes its walls before the roof is rebuilt
+		/// around it, which brings them into the document with its other parts.
+		/// </summary>
+		public override void FinalizeInsert(bool sendEvents)
+		{
+			if (Parent != null)
+			{
+				PlaceWalls(null, false);
+			}
+			base.FinalizeInsert(sendEvents);
+		}
+
+		/// <summary>
 		/// Puts the walls linked to the dormer's sections (front, left, right) on their sections'
 		/// reference edges (the edge is the wall's face, the axis lies half the thickness inside),
 		/// ends the side walls at the back plane and rebuilds them; a section that makes a wall
