@@ -204,7 +204,7 @@ namespace Tests.RoofConstruction
 		[InlineData(eDormerTypes.eShed, false, true, true)]
 		[InlineData(eDormerTypes.eHip, false, false, true)]
 		[InlineData(eDormerTypes.eTriangle, true, false, false)]
-		[InlineData(eDormerTypes.eTrapezoidal, false, false, false)]
+		[InlineData(eDormerTypes.eTrapezoidal, false, false, true)]
 		[InlineData(eDormerTypes.eArc, true, false, true)]
 		[InlineData(eDormerTypes.eEyebrow, false, false, false)]
 		public void EachDormerTypeStartsWithItsOwnSections(eDormerTypes type, bool gableFront, bool uprightSides, bool sideWalls)

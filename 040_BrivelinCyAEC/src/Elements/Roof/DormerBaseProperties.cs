@@ -144,18 +144,18 @@ namespace Brivelin.CyAEC.Elements.Roof
 		// How high the dormer's eaves stand above the roof at its front.
 		private const double EavesAboveRoof = 1.2;
 
-		// The pitch of a shed dormer's roof and of the front of a trapezoidal or eyebrow dormer,
-		// flatter than the roof they run back into.
+		// The pitch of a shed or eyebrow dormer's roof, flatter than the roof it runs back into.
 		private const double FlatPitch = Math.PI / 12.0;
 
 		/// <summary>
 		/// The dormer starts as a front, a left and a right section (in the dormer's own frame,
 		/// placed on the roof by the dormer shape) with a crease each, shaped by its type: a gable,
 		/// triangle or arc dormer's front ends in a gable (a vertical crease), a shed dormer's
-		/// sides are vertical cheeks under its flat front, a hip dormer is pitched all round. The
-		/// wings of a triangle, trapezoidal or eyebrow dormer start on the roof (no side walls):
-		/// a trapezoidal dormer's front is WidthTop wide at its eaves, an eyebrow dormer is flat;
-		/// an arc dormer's sides rise by its prick over half its width.
+		/// sides are vertical cheeks under its flat front, a hip dormer is pitched all round, a
+		/// trapezoidal dormer's front is WidthTop wide where its steep wings rise by the height
+		/// of its eaves above the roof. The wings of a triangle or
+		/// eyebrow dormer start on the roof (no side walls), an eyebrow dormer is flat; an arc
+		/// dormer's sides rise by its prick over half its width.
 		/// </summary>
 		private void CreateTemplateSections()
 		{
@@ -184,7 +184,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 					wings = Math.PI / 2.0;
 					break;
 				case eDormerTypes.eTrapezoidal:
-					front = FlatPitch;
 					wings = Math.Atan2(EavesAboveRoof, (width - widthTop) / 2.0);
 					break;
 				case eDormerTypes.eEyebrow:
@@ -200,7 +199,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// </summary>
 		private bool WingsOnRoof
 		{
-			get { return dormerType == eDormerTypes.eTriangle || dormerType == eDormerTypes.eTrapezoidal || dormerType == eDormerTypes.eEyebrow; }
+			get { return dormerType == eDormerTypes.eTriangle || dormerType == eDormerTypes.eEyebrow; }
 		}
 
 		/// <summary>
