@@ -119,6 +119,23 @@ namespace Tests.ConstructionalParts
 		}
 
 		[Fact]
+		public void WindowIsPickedAnywhereInTheGapItLeavesInItsWall()
+		{
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			WindowTool tool = new WindowTool(doc, foil);
+			tool.Initialize(null);
+			doc.ToolStack.Push(tool, true);
+			Press(200, 120);
+			BaseOpening window = wall.Openings[0];
+
+			// Near the wall's face, off the pane in the middle of the wall.
+			Vector3 nearFace = window.Transformation.Matrix.Origin + (0.4 * wall.Thickness) * window.RefNormal;
+			SelectionList hits = new SelectionList();
+			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(nearFace, hits));
+			Assert.Same(window, hits[0].SelectedObject);
+		}
+
+		[Fact]
 		public void SupportToolStaysForTheNextSupport()
 		{
 			Tool tool = new Brivelin.PlugIns.ConstructionalParts.Support.SupportRectToolOnePoint(doc, foil, "Support", null, Tool.ExclusiveMode.RunUnlimited);

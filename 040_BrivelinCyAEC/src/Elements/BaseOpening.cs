@@ -4,6 +4,8 @@ using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.Openings;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
+using Brivelin.CyCore.V2D;
+using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
@@ -350,6 +352,27 @@ namespace Brivelin.CyAEC.Elements
 				if (inViews)
 					objectDocument.ViewManInsert(wall, false);
 			}
+		}
+
+		/// <summary>
+		/// In a plan an opening in a wall also shows the gap it leaves across the wall, where it is
+		/// picked; its own body (a pane) is drawn in it.
+		/// </summary>
+		public override void Insert2DRep(ViewMan2D viewMan)
+		{
+			if (viewMan is ViewManTopView && insertionWall != null && CutsPlan)
+			{
+				Vector3 along = (Width / 2.0) * new Vector3(Math.Cos(refNormalRotationZ), Math.Sin(refNormalRotationZ), 0.0);
+				Vector3 across = (insertionWall.Thickness / 2.0) * new Vector3(-Math.Sin(refNormalRotationZ), Math.Cos(refNormalRotationZ), 0.0);
+				Vector3 origin = transformation.Matrix.Origin;
+				Vector3List points = new Vector3List();
+				points.Add(origin - along - across);
+				points.Add(origin + along - across);
+				points.Add(origin + along + across);
+				points.Add(origin - along + across);
+				viewMan.InsertPoly2(this, new Poly2(points, true), LineProperties.Default, FillProperties.Empty, V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable, insertionWall.DrawingPriority + 1);
+			}
+			base.Insert2DRep(viewMan);
 		}
 
 		/// <summary>
