@@ -50,6 +50,8 @@ namespace Brivelin.CyAEC.Elements
 			if (DimensionProps == null)
 				throw new BaseArgumentException("The properties hold no size of the opening.");
 			AddBaseMaterial();
+			// Drawn over its wall in a plan, and found before it under the cursor.
+			drawingPriority = AECManager.wallDrawingPriority + 1;
 			transformation.MoveTo(insertionPoint ?? Vector3.zeroVector);
 			if (wall != null)
 				wall.AddChildElement(this, true);
