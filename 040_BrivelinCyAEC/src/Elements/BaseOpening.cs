@@ -378,14 +378,21 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// Builds the opening and its wall anew from its changed properties.
+		/// Builds the opening and its wall anew from its changed properties, and shows the wall anew.
 		/// </summary>
 		protected override void OnAppliedData(AppliedDataEventArgs eventArgs)
 		{
 			base.OnAppliedData(eventArgs);
 			ConstructSolidGeometry();
 			if (insertionWall != null)
+			{
 				insertionWall.ConstructSolidGeometry();
+				if (objectDocument != null && insertionWall.Foil != null)
+				{
+					objectDocument.ViewManRemove(insertionWall, false);
+					objectDocument.ViewManInsert(insertionWall, false);
+				}
+			}
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
