@@ -13,6 +13,15 @@ using CygnitureCore.Project;
 namespace CygnitureCore.SceneObjects
 {
 	/// <summary>
+	/// Whether an opening of a plan is a window or a door.
+	/// </summary>
+	public enum OpeningType
+	{
+		Window,
+		Door
+	}
+
+	/// <summary>
 	/// Direction of a wall: along Y, along X or any other.
 	/// </summary>
 	public enum Axis

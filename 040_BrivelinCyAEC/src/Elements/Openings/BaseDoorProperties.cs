@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.PrilaZo;
+using Brivelin.CyAEC.Elements.OpeningConstruction;
 
 namespace Brivelin.CyAEC.Elements.Openings
 {

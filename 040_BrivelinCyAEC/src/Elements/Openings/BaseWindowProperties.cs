@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyGUI.Base;
+using Brivelin.CyAEC.Elements.OpeningConstruction;
 
 namespace Brivelin.CyAEC.Elements.Openings
 {
