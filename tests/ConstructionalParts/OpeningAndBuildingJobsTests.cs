@@ -81,13 +81,18 @@ namespace Tests.ConstructionalParts
 
 		BaseRoofShape Roof(Vector3 a, Vector3 c)
 		{
+			return Roof(a, c, false);
+		}
+
+		BaseRoofShape Roof(Vector3 a, Vector3 c, bool ex)
+		{
 			Vector3List corners = new Vector3List();
 			corners.Add(new Vector3(a.x, a.y, 0));
 			corners.Add(new Vector3(a.x, c.y, 0));
 			corners.Add(new Vector3(c.x, c.y, 0));
 			corners.Add(new Vector3(c.x, a.y, 0));
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			BaseRoofShape roof = new BaseRoofShape(doc, story, new Poly3(corners, true), new RoofShapeProperties());
+			BaseRoofShape roof = ex ? new BaseRoofShapeEx(doc, story, new Poly3(corners, true), new RoofShapeProperties()) : new BaseRoofShape(doc, story, new Poly3(corners, true), new RoofShapeProperties());
 			roof.Document = doc;
 			roof.RebuildSurfaces(true);
 			roof.ConstructSolidGeometryEx(true, true);
@@ -281,6 +286,38 @@ namespace Tests.ConstructionalParts
 			BaseObjectCollList sections = copy.FindChildren(typeof(BaseRoofSection), false);
 			Assert.Equal(4, sections.Count);
 			Assert.NotEqual(roofX, ((BaseRoofSection)sections[0]).SectionProperties.Data.ReferenceEdge.p1.x, 6);
+		}
+
+		[Fact]
+		public void MovedBuildingTakesAlongTheRaftersOfItsRoof()
+		{
+			Vector3 a = At(100, 100), c = At(250, 150);
+			BaseWall wall = Wall(a, new Vector3(c.x, a.y, 0));
+			// With RoofConsEx in, as the roof tools make it: its automatic structure lays the rafters.
+			BaseRoofShape roof = Roof(a, c, true);
+			double wallX = wall.CenterLine.p1.x;
+			ViewMan2D viewMan = (ViewMan2D)view.ViewMap.ViewMan;
+			BaseObjectCollList rafters = roof.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamRafter), true);
+			double rafterX = LeftOf(viewMan, rafters);
+			MoveBuildingTool tool = new MoveBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
+
+			doc.ToolStack.Push(tool, true);
+			Press(400, 300);
+
+			// The rebuilt roof lays the same rafters at the new place, each in the document.
+			BaseObjectCollList moved = roof.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamRafter), true);
+			Assert.Equal(rafters.Count, moved.Count);
+			foreach (BaseObject rafter in moved)
+				Assert.Same(foil, rafter.Foil);
+			Assert.Equal(wall.CenterLine.p1.x - wallX, LeftOf(viewMan, moved) - rafterX, 6);
+		}
+
+		static double LeftOf(ViewMan2D viewMan, BaseObjectCollList objects)
+		{
+			double left = double.MaxValue;
+			foreach (BaseObject obj in objects)
+				left = Math.Min(left, viewMan.Get2DLines(obj).GetBBox().min.x);
+			return left;
 		}
 
 		[Fact]

@@ -326,8 +326,10 @@ namespace Brivelin.CyAEC.Elements
 			}
 			if (Foil != null)
 				elements.Add(this);
-			if (elements.Count > 0)
-				objectDocument.Remove(elements, args.UndoMode);
+			// Reactive: the tree leaves as a whole (to be rebuilt or moved), which no part takes
+			// for a removal by hand (a beam would mark its area changed by hand and leave it).
+			foreach (AECElement element in elements)
+				objectDocument.Remove(element, args.UndoMode, true);
 		}
 
 		/// <summary>

@@ -152,15 +152,13 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		}
 
 		/// <summary>
-		/// builds the finished plates (living and outer surfaces) that the surfaces of this
-		/// crease bear
+		/// the bearings of the plates that the surfaces of this crease bear; the living and
+		/// outer surfaces (BaseRoofSurfacePlate.cleanAllfinishedOfRoofSurfaces) are not built
+		/// here: hung under the crease's surfaces they count as surfaces of the crease
+		/// (CollectSurfaces), and each rebuild of the roof laid its rafters on them once more
 		/// </summary>
 		internal void CreatePlateBearings()
 		{
-			foreach( BaseObject obj in FindChildren( typeof( BaseRoofSurface ), false ) ) {
-				if( !( obj is BaseRoofSurfacePlate ) )
-					BaseRoofSurfacePlate.cleanAllfinishedOfRoofSurfaces( (BaseRoofSurface)obj );
-			}
 		}
 
 		/// <summary>
