@@ -279,6 +279,10 @@ namespace Brivelin.CyAEC.Elements
 			child.Parent = null;
 			if (undoRedo && objectDocument != null && child.Foil != null)
 				objectDocument.Remove(child, Document.UndoMode.CreateItem);
+			// Else its branch leaves the document with it (the beams a roof rebuilt in the
+			// document, e.g. mirrored, drops stood on where they were).
+			else if (child.Foil != null)
+				child.RemoveTreeFromDocument(new TreeArgs(Document.UndoMode.None));
 		}
 
 		/// <summary>
