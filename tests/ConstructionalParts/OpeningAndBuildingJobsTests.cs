@@ -312,6 +312,30 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(wall.CenterLine.p1.x - wallX, LeftOf(viewMan, moved) - rafterX, 6);
 		}
 
+		[Fact]
+		public void MirroredBuildingLeavesNoRaftersOfItsRoofBehind()
+		{
+			Vector3 a = At(100, 100), c = At(250, 150);
+			Wall(a, new Vector3(c.x, a.y, 0));
+			BaseRoofShape roof = Roof(a, c, true);
+			int rafters = roof.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamRafter), true).Count;
+			MirrorBuildingTool tool = new MirrorBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
+
+			doc.ToolStack.Push(tool, true);
+			Press(300, 100);
+			Press(300, 300);
+
+			// Each rafter in the plan is one of the mirrored roof's: none of the old ones stays.
+			int drawn = 0;
+			foreach (BaseObject obj in foil.BaseObjectList)
+				if (obj is global::FenviVan.MelvaTix.Elements.Beams.BeamRafter)
+				{
+					Assert.Same(roof, ((AECElement)obj).FindParent(typeof(BaseRoofShape)));
+					drawn++;
+				}
+			Assert.Equal(rafters, drawn);
+		}
+
 		static double LeftOf(ViewMan2D viewMan, BaseObjectCollList objects)
 		{
 			double left = double.MaxValue;
