@@ -279,6 +279,10 @@ namespace Brivelin.CyAEC.Elements
 			child.Parent = null;
 			if (undoRedo && objectDocument != null && child.Foil != null)
 				objectDocument.Remove(child, Document.UndoMode.CreateItem);
+			// Else its branch leaves the document with it (the beams a roof rebuilt in the
+			// document, e.g. mirrored, drops stood on where they were).
+			else if (child.Foil != null)
+				child.RemoveTreeFromDocument(new TreeArgs(Document.UndoMode.None));
 		}
 
 		/// <summary>
@@ -326,8 +330,10 @@ namespace Brivelin.CyAEC.Elements
 			}
 			if (Foil != null)
 				elements.Add(this);
-			if (elements.Count > 0)
-				objectDocument.Remove(elements, args.UndoMode);
+			// Reactive: the tree leaves as a whole (to be rebuilt or moved), which no part takes
+			// for a removal by hand (a beam would mark its area changed by hand and leave it).
+			foreach (AECElement element in elements)
+				objectDocument.Remove(element, args.UndoMode, true);
 		}
 
 		/// <summary>
