@@ -26,6 +26,12 @@ namespace Brivelin.CyAEC.Materials
 			Add(new AECMaterial(GetDefaultMaterialName("aecMatRoofCladding"), Color.FromArgb(170, 60, 40)));
 			Add(new AECMaterial(GetDefaultMaterialName("aecMatWallFace"), Color.FromArgb(240, 236, 226)));
 			Add(new AECMaterial(GetDefaultMaterialName("aecMatWallCore"), Color.FromArgb(186, 96, 70)));
+			// The wind zones' materials, asked for by these names (one per zone, in its colour).
+			Add(new AECMaterial("aecMatRoofWindAreaF", Color.FromArgb(255, 90, 0)));
+			Add(new AECMaterial("aecMatRoofWindAreaG", Color.FromArgb(255, 216, 0)));
+			Add(new AECMaterial("aecMatRoofWindAreaH", Color.FromArgb(255, 216, 0)));
+			Add(new AECMaterial("aecMatRoofWindAreaL", Color.FromArgb(0, 255, 0)));
+			Add(new AECMaterial("aecMatRoofWindAreaK", Color.FromArgb(58, 196, 255)));
 		}
 
 		/// <summary>
