@@ -37,6 +37,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			// on each crease and the ridge purlin
 			defaultCrease.SetComponentUsed(RoofComponentType.CommonPurlin, true);
 			defaultSection = new RoofSection(new Line3());
+			defaultSection.ParentObject = this;
 			defaultSection.RidgePurlin.ToCreate = defaultCrease.IsComponentUsed(RoofComponentType.RidgePurlin);
 			RoofCrease crease = defaultSection.NewCrease();
 			crease.CopyValuesFrom(defaultCrease);
@@ -57,6 +58,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			roofSections = (RoofSectionList)info.GetValue("RoofSections", typeof(RoofSectionList));
 			defaultCrease = (RoofCrease)info.GetValue("DefaultCrease", typeof(RoofCrease));
 			defaultSection = (RoofSection)info.GetValue("DefaultSection", typeof(RoofSection));
+			if (defaultSection != null)
+				defaultSection.ParentObject = this;
 			defaultKerfDepth = info.GetDouble("DefaultKerfDepth");
 			showSchematically = info.GetBoolean("ShowSchematically");
 			sizeHipValleyRafter = (Vector2)info.GetValue("SizeHipValleyRafter", typeof(Vector2));
@@ -161,7 +164,12 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public RoofSection DefaultSection
 		{
 			get { return defaultSection; }
-			set { defaultSection = value; }
+			set
+			{
+				defaultSection = value;
+				if (value != null)
+					value.ParentObject = this;
+			}
 		}
 
 		/// <summary>
@@ -241,6 +249,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			props.objectName = objectName;
 			props.defaultCrease = (RoofCrease)defaultCrease.Clone();
 			props.defaultSection = (RoofSection)defaultSection.Clone();
+			props.defaultSection.ParentObject = props;
 			props.defaultKerfDepth = defaultKerfDepth;
 			props.showSchematically = showSchematically;
 			props.sizeHipValleyRafter = new Vector2(sizeHipValleyRafter);
