@@ -46,8 +46,8 @@ namespace Tests.RoofConsEx
 		}
 
 		// As the trapezoidal dormer tool leaves its dormer: the roof is built again with the
-		// dormer's cladding as thick as its default crease's, so the build reaches the wind zones
-		// and every surface gets its wind zone.
+		// dormer's cladding as thick as its default crease's, so every surface gets its slab
+		// between the cladding layers and its wind zone.
 		[Fact]
 		public void ARoofWithATrapezoidalDormerKeepsItsCladdingAndWindZones()
 		{
@@ -70,6 +70,7 @@ namespace Tests.RoofConsEx
 			// wind zones, one per surface.
 			int surfaces = roof.RoofCladdingBottom.GetRoofPolygons().Count;
 			Assert.Equal(surfaces, roof.RoofCladdingTop.GetRoofPolygons().Count);
+			Assert.Equal(surfaces, roof.Solids.Count);
 			Assert.Equal(surfaces, roof.FindChildren(typeof(RoofWindZoneElement), true).Count);
 		}
 	}

@@ -421,8 +421,16 @@ namespace Brivelin.CyAEC.Elements.Roof
 			{
 				Poly3 lower = new Poly3((Poly3)bottom[i]);
 				Poly3 upper = new Poly3((Poly3)top[i]);
-				if (lower.Points.Count < 3 || lower.Points.Count != upper.Points.Count)
+				if (lower.Points.Count < 3 || upper.Points.Count < 3)
 					continue;
+				if (lower.Points.Count != upper.Points.Count)
+				{
+					// Beside a face of another pitch the layer's hip runs off the eaves corner, so the
+					// top polygon has a corner more or less: the slab rises square to the face.
+					Plane plane = lower.GetPolygonPlane();
+					upper = new Poly3(lower);
+					upper.Translate(plane.Normal * plane.GetDistance((Vector3)((Poly3)top[i]).Points[0]));
+				}
 				lower.Translate(level);
 				upper.Translate(level);
 				Solid slab = new Solid();
