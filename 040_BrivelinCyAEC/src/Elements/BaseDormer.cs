@@ -144,12 +144,7 @@ namespace Brivelin.CyAEC.Elements
 			foreach (RoofSection section in props.RoofSections)
 			{
 				CyDormerSection dormerSection = new CyDormerSection(section.ReferenceEdge, parentSection, dormerIndex);
-				double distance = 0.0;
-				foreach (RoofCrease crease in section.RoofCreases)
-				{
-					dormerSection.AddCrease(crease.CreateCyRoofCrease(distance, NewCyDormerCrease(props.Typ, dormerSection)));
-					distance += crease.Projection;
-				}
+				section.AddCyRoofCreases(dormerSection, () => NewCyDormerCrease(props.Typ, dormerSection));
 				destination.AddSection(dormerSection);
 			}
 		}

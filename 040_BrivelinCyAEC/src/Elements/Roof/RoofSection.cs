@@ -175,13 +175,22 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public CyRoofSection CreateCyRoofSection()
 		{
 			CyRoofSection section = new CyRoofSection(referenceEdge);
+			AddCyRoofCreases(section, () => new CyRoofCrease());
+			return section;
+		}
+
+		/// <summary>
+		/// Adds the section's creases to a kernel section, each made by newCrease and filled from
+		/// its crease at its distance from the reference edge (the projections before it).
+		/// </summary>
+		public void AddCyRoofCreases(CyRoofSection section, Func<CyRoofCreaseBase> newCrease)
+		{
 			double distance = 0.0;
 			foreach (RoofCrease crease in roofCreases)
 			{
-				section.AddCrease(crease.CreateCyRoofCrease(distance));
+				section.AddCrease(crease.CreateCyRoofCrease(distance, newCrease()));
 				distance += crease.Projection;
 			}
-			return section;
 		}
 
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)

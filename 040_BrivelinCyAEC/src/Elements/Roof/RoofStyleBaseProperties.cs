@@ -36,8 +36,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			// the purlins the wood construction page shows ticked for a new roof: a common purlin
 			// on each crease and the ridge purlin
 			defaultCrease.SetComponentUsed(RoofComponentType.CommonPurlin, true);
-			defaultSection = new RoofSection(new Line3());
-			defaultSection.ParentObject = this;
+			DefaultSection = new RoofSection(new Line3());
 			defaultSection.RidgePurlin.ToCreate = defaultCrease.IsComponentUsed(RoofComponentType.RidgePurlin);
 			RoofCrease crease = defaultSection.NewCrease();
 			crease.CopyValuesFrom(defaultCrease);
@@ -57,9 +56,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			roofSections = (RoofSectionList)info.GetValue("RoofSections", typeof(RoofSectionList));
 			defaultCrease = (RoofCrease)info.GetValue("DefaultCrease", typeof(RoofCrease));
-			defaultSection = (RoofSection)info.GetValue("DefaultSection", typeof(RoofSection));
-			if (defaultSection != null)
-				defaultSection.ParentObject = this;
+			DefaultSection = (RoofSection)info.GetValue("DefaultSection", typeof(RoofSection));
 			defaultKerfDepth = info.GetDouble("DefaultKerfDepth");
 			showSchematically = info.GetBoolean("ShowSchematically");
 			sizeHipValleyRafter = (Vector2)info.GetValue("SizeHipValleyRafter", typeof(Vector2));
@@ -248,8 +245,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 				throw new BaseArgumentException("Parameter 'destination' is not of type 'RoofStyleBaseProperties'.");
 			props.objectName = objectName;
 			props.defaultCrease = (RoofCrease)defaultCrease.Clone();
-			props.defaultSection = (RoofSection)defaultSection.Clone();
-			props.defaultSection.ParentObject = props;
+			props.DefaultSection = (RoofSection)defaultSection.Clone();
 			props.defaultKerfDepth = defaultKerfDepth;
 			props.showSchematically = showSchematically;
 			props.sizeHipValleyRafter = new Vector2(sizeHipValleyRafter);
