@@ -1,4 +1,5 @@
 using Brivelin.CyMath;
+using Brivelin.CyMath.Geo2D;
 using Brivelin.PrilaZo.IO;
 using Brivelin.CySolid;
 using Brivelin.CySolid.Csg;
@@ -98,6 +99,26 @@ namespace Tests.CySolid
             tree.Root.FixMaterialIndices(1);
             Assert.Equal(new[] { 1, 3 }, tree.Root.CollectUsedMaterialIndices().ToArray());
             Assert.Equal(2.0, tree.Root.ComputeSolid(null).Volume(), 6);
+        }
+
+        [Fact]
+        public void RotationTurnsTheProfileAboutTheXAxisAndItsAngleCutsThePart()
+        {
+            // A profile 1 along x and 0.5 from the axis (as the rotation tool hands it), turned in
+            // the 16 default steps: a 16-sided cylinder of radius 0.5 lying along x from 0 to 1.
+            CsgTree tree = new CsgTree(PrimitiveType.Rotation);
+            CsgNodeRotation rotation = (CsgNodeRotation)tree.Root;
+            rotation.Poly.CopyValuesFrom(Poly2.CreateShapeRectangular(0, 0, 1, 0.5));
+            double full = 8 * 0.25 * System.Math.Sin(System.Math.PI / 8);
+
+            Assert.Equal(full, rotation.ComputeSolid(null).Volume(), 6);
+            IBounds bounds = rotation.SolidInfo.Bounds;
+            Assert.Equal(1.0, bounds.BoxMax.x - bounds.BoxMin.x, 6);
+            Assert.Equal(-0.5, bounds.BoxMin.z, 6);
+
+            // Half a turn: the wedge around the x axis takes the other half away.
+            rotation.Angle = System.Math.PI;
+            Assert.Equal(full / 2, rotation.ComputeSolid(null).Volume(), 6);
         }
     }
 }
