@@ -2005,10 +2005,12 @@ namespace Brivelin.CyCore
 		#region Privates
 
 		/// <summary>
-		/// Finds the first base object whose shape contains the given point.
+		/// Finds the base object on top (drawn last, as FindBaseObjectsAt puts first) whose shape
+		/// contains the given point.
 		/// </summary>
 		private BaseObject FindBaseObjectAt(Vector2 point, ObjectDetectionArgs args)
 		{
+			BaseObject found = null;
 			// Get the bounding polygon of this object (not efficient!)
 			foreach (BaseObjectV2DObjectListPair pair in baseObjV2dObjListDict)
 			{
@@ -2036,7 +2038,7 @@ namespace Brivelin.CyCore
 						}
 
                         if (polygon.IsPointInside(point, true, true))
-                            return baseObject;
+                            found = baseObject;
 					}
 					catch (Exception ex)
 					{
@@ -2045,7 +2047,7 @@ namespace Brivelin.CyCore
 				}
 			}
 
-			return null;
+			return found;
 		}
 
 		/// <summary>

@@ -6,6 +6,9 @@ using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.SolidConstruction;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
+using Brivelin.CyMath.Geo3D;
+using Brivelin.CyCore.Tools;
+using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyMath;
 using Brivelin.CySolid;
 using Brivelin.CySolid.Csg;
@@ -164,6 +167,21 @@ namespace Tests.SolidConstruction
 			Assert.Throws<BaseArgumentException>(() => new SolidConstructionProperties(PrimitiveType.None));
 			Assert.Throws<BaseArgumentException>(() => new BaseSolidConstruction(doc, new BasePropertiesCollList(), false));
 			Assert.Throws<BaseArgumentException>(() => new BaseSolidConstruction(doc, Box(1, 0), new List<BaseSolidConstruction>(), BooleanOperation.Difference));
+		}
+
+		[Fact]
+		public void TheProfileForARotationBodyIsThePolygonDrawnOnTheTerrainNotTheTerrain()
+		{
+			// A new document as the program makes it has its terrain under the whole plan; the
+			// rotation and sweep tools take their profile from the object under the cursor.
+			Document plan = ProgramStart.NewDocument();
+			IView view = (IView)plan.Views[0];
+			Poly3 square = new Poly3(Brivelin.CyMath.Geo2D.Poly2.CreateShapeRectangular(0, 0, 4, 2), 0);
+			BasePoly poly = new BasePoly(plan, false, square, new Filled2DProperties(typeof(BasePoly), 0), true, true);
+			plan.Insert(poly, view.ActiveFoil, Document.UndoMode.None, false);
+
+			ToolChoosePoly choose = new ToolChoosePoly(plan, view.ActiveFoil, true, string.Empty);
+			Assert.Same(poly, ((IViewMapGeo)view.ViewMap).ObjectUnderCursor(new Vector3(2, 1, 0), choose.DetectionArgs));
 		}
 	}
 }
