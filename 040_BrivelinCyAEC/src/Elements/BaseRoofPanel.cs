@@ -80,7 +80,13 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public Matrix4 RefNormalRotationMatrix
 		{
-			get { return Matrix4.RotationZ(RefNormalRotationZ) * Matrix4.RotationX(RefNormalRotationXY); }
+			get
+			{
+				Transform3D rotation = new Transform3D();
+				rotation.RotateX(RefNormalRotationXY);
+				rotation.RotateZ(RefNormalRotationZ);
+				return rotation.Matrix;
+			}
 		}
 
 		/// <summary>

@@ -120,8 +120,10 @@ namespace Brivelin.CyAEC.Elements
 			Solid pane = new Solid();
 			pane.Box(new Vector3(Width, PaneThickness, Height));
 			pane.Transform(Matrix4.Translation(-Width / 2.0, -PaneThickness / 2.0, -Height / 2.0));
-			pane.Transform(Matrix4.RotationX(RefNormalRotationXY));
-			pane.Transform(Matrix4.RotationZ(RefNormalRotationZ));
+			Transform3D rotation = new Transform3D();
+			rotation.RotateX(RefNormalRotationXY);
+			rotation.RotateZ(RefNormalRotationZ);
+			pane.Transform(rotation.Matrix);
 			pane.Transform(Matrix4.Translation(transformation.Matrix.Origin));
 			solids.Add(pane);
 		}

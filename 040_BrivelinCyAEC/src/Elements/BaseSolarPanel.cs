@@ -103,8 +103,7 @@ namespace Brivelin.CyAEC.Elements
 			box.Box(new Vector3(Width, props.Depth, Height));
 			// Its own frame: x along the eaves, -y off the surface, z up the slope.
 			box.Transform(Matrix4.Translation(-Width / 2.0, -props.Depth - offset, -Height / 2.0));
-			box.Transform(Matrix4.RotationX(RefNormalRotationXY));
-			box.Transform(Matrix4.RotationZ(RefNormalRotationZ));
+			box.Transform(RefNormalRotationMatrix);
 			box.Transform(Matrix4.Translation(transformation.Matrix.Origin));
 			solids.Add(box);
 		}
