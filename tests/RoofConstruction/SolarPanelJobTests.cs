@@ -73,5 +73,19 @@ namespace Tests.RoofConstruction
 			Assert.Equal(2, roof.FindChildren(typeof(BaseSolarPanel), true).Count);
 			Assert.Same(tool, doc.ToolStack.Peek());
 		}
+
+		// The position type is chosen by name on the panel's page: one entry per position type, in
+		// the order of the type.
+		[Fact]
+		public void PanelPageNamesEachPositionType()
+		{
+			using (SolarPanelPropertiesPage page = new SolarPanelPropertiesPage())
+			{
+				ComboBox positionType = (ComboBox)page.Controls.Find("cboPositionType", true)[0];
+				Assert.Equal(Enum.GetValues(typeof(Brivelin.CyAEC.Elements.RoofPanels.BaseRoofPanelProperties.RoofPanelPositionType)).Length, positionType.Items.Count);
+				foreach (object item in positionType.Items)
+					Assert.False(string.IsNullOrEmpty(item as string));
+			}
+		}
 	}
 }
