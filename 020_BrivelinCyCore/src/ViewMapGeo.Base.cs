@@ -1195,6 +1195,12 @@ namespace Brivelin.CyCore
                                         case CygObjectType.Line:
                                             specCat = IOManager.IOCategories[(int)FootprintFileCategoryID.CyLine];
                                             break;
+                                        case CygObjectType.RoofWindow:
+                                            specCat = IOManager.IOCategories[(int)FootprintFileCategoryID.RoofWindow];
+                                            break;
+                                        case CygObjectType.SolarPanel:
+                                            specCat = IOManager.IOCategories[(int)FootprintFileCategoryID.SolarPanel];
+                                            break;
                                     }
 
                                     // If the info chunk names an object type outside the four

@@ -46,6 +46,7 @@ namespace Brivelin.CyAEC
 			Application.DocManager.DocumentLoaded += new DocumentEventHandler(OnDocumentLoaded);
 			InitializeSolidConstructions();
 			InitializeOpeningConstructionCategory();
+			InitializeRoofElementCategories();
 			RegisterElementTypes();
 		}
 
@@ -406,6 +407,22 @@ namespace Brivelin.CyAEC
 			category.DefaultPaths.AddPath(Brivelin.PrilaZo.GlobalConfig.AppDataPath);
 			IOManager.IOCategories.Add(category);
 			category.CustomCategoryID = (int)AECCategoryType.Construction;
+		}
+
+		/// <summary>
+		/// The file categories of the roof windows and solar panels (objects of the AEC library):
+		/// their pages choose the object in them, and one from the catalogue is placed by its tool.
+		/// </summary>
+		private static void InitializeRoofElementCategories()
+		{
+			FileTypeCategory category = new FileTypeCategory(ResourceHelper.GetString("strRoofWindowPlural"), CyFileType.Object, -1);
+			AddLibraryFolder(category, "RoofWindows");
+			IOManager.IOCategories.Add(category);
+			category.CustomCategoryID = (int)AECCategoryType.RoofWindow;
+			category = new FileTypeCategory(ResourceHelper.GetString("strSolarPanelPlural"), CyFileType.Object, -1);
+			AddLibraryFolder(category, "SolarPanels");
+			IOManager.IOCategories.Add(category);
+			category.CustomCategoryID = (int)AECCategoryType.RoofPanel;
 		}
 
 		/// <summary>

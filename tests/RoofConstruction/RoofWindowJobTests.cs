@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Brivelin.CyAEC;
@@ -68,6 +69,27 @@ namespace Tests.RoofConstruction
 			BaseRoofWindow placed = (BaseRoofWindow)windows[0];
 			Assert.Contains(placed, placed.ParentRoofCrease.RoofWindowList.ToArray());
 			Assert.Same(tool, doc.ToolStack.Peek());
+		}
+
+		// A roof window of the AEC library dragged from the catalog onto the plan: its object file
+		// says it is a roof window, so the roof window tool takes it, at the object's size.
+		[Fact]
+		public void RoofWindowFromTheCatalogIsPlacedByItsTool()
+		{
+			// As the program starts: the plug-in collected, object files known once the window has
+			// loaded (OnMdiParentLoaded).
+			if (!Brivelin.CyCore.Tools.ToolPlaceObject.SpecializedToolTypes.ContainsValue(typeof(RoofWindowTool)))
+				new Brivelin.PlugIns.RoofConstruction.RoofConstruction().Initialize(Brivelin.CyCore.Application.PlugInHost);
+			Brivelin.PrilaZo.IO.IOManager.UpdateSupportedFileTypes();
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			IView view = (IView)window.ActiveMdiChild;
+			string file = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "AEC", "RoofWindows", "RoofWindow.cyg"));
+			DataObject data = new DataObject(file);
+			view.ViewMap.OnDragEnter(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.None));
+			view.ViewMap.OnDragDrop(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.Copy));
+
+			RoofWindowTool tool = Assert.IsType<RoofWindowTool>(view.Document.ToolStack.Peek());
+			Assert.Equal(0.78, ((BaseRoofWindow)tool.CursoringObject).Width, 3);
 		}
 	}
 }

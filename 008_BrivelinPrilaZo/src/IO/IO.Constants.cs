@@ -220,6 +220,10 @@ namespace Brivelin.PrilaZo.IO
 		CyFishGroup = FileTypeCategoryType.CyFishGroup,
 		CyFoil = FileTypeCategoryType.CyFoil,
 		CyLine = FileTypeCategoryType.CyLine,
-		CyMesh = FileTypeCategoryType.CyMesh
+		CyMesh = FileTypeCategoryType.CyMesh,
+		// The file categories of roof windows and roof panels, by the ids the building model gives
+		// them (Brivelin.CyAEC.AECCategoryType.RoofWindow and RoofPanel).
+		RoofWindow = 6,
+		SolarPanel = 8
 	}
 }
