@@ -91,5 +91,23 @@ namespace Tests.RoofConstruction
 			RoofWindowTool tool = Assert.IsType<RoofWindowTool>(view.Document.ToolStack.Peek());
 			Assert.Equal(0.78, ((BaseRoofWindow)tool.CursoringObject).Width, 3);
 		}
+
+		// The roof window page names its choices: a choice per height position (one of them
+		// enables the parapet or the clearance height) and per reveal side.
+		[Fact]
+		public void RoofWindowPageNamesItsChoices()
+		{
+			using (RoofWindowPropertiesPage page = new RoofWindowPropertiesPage())
+			{
+				Control heights = page.Controls.Find("optHeight", true)[0];
+				Assert.Equal(Enum.GetValues(typeof(Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties.HeightPositionType)).Length, heights.Controls.Count);
+				foreach (Control choice in heights.Controls)
+					Assert.False(int.TryParse(choice.Text, out int value));
+				ComboBox sides = (ComboBox)page.Controls.Find("cboRevealSide", true)[0];
+				Assert.Equal(Enum.GetValues(typeof(Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties.RevealSide)).Length, sides.Items.Count);
+				foreach (object side in sides.Items)
+					Assert.False(string.IsNullOrEmpty(side as string));
+			}
+		}
 	}
 }
