@@ -98,6 +98,26 @@ namespace Tests.SolidConstruction
 		}
 
 		[Fact]
+		public void RotationBodyTurnsItsProfileAboutTheAxisUpToItsAngle()
+		{
+			// The default profile (x 0 to 1, y 1 to 1.5) turned about the x axis in 16 steps: a ring
+			// 1 m long of the 16-gon area between the radii 1 and 1.5 (a flat disk had no volume).
+			SolidConstructionProperties props = new SolidConstructionProperties(PrimitiveType.Rotation);
+			BaseSolidConstruction ring = new BaseSolidConstruction(doc, new BasePropertiesCollList { props }, false);
+			ring.ConstructSolidGeometry();
+			double full = 8 * Math.Sin(Math.PI / 8) * (1.5 * 1.5 - 1);
+			Assert.Equal(full, Volume(ring), 6);
+			Assert.Equal(0.5, ring.Solids[0].GetBounds().SphereCenter.x, 6);
+
+			// Half a turn, from y towards z, keeps the half above the axis that the cutting wedge
+			// leaves (turned inside out, the wedge had cut nothing or kept the other half).
+			((CsgNodeRotation)ring.SolidProps.SolidTree.Root).Angle = Math.PI;
+			ring.ConstructSolidGeometry();
+			Assert.Equal(full / 2, Volume(ring), 6);
+			Assert.Equal(0.75, ring.Solids[0].GetBounds().SphereCenter.z, 6);
+		}
+
+		[Fact]
 		public void SubtractionBodyCutsTheSolidsInItsScopeUntilItIsRemoved()
 		{
 			BaseSolidConstruction target = Box(2, 0);
