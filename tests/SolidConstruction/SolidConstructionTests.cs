@@ -145,6 +145,22 @@ namespace Tests.SolidConstruction
 			Assert.Equal(8.0, Volume(target), 6);
 		}
 
+		[Fact]
+		public void ExtrusionFinishedByReturnIsInsertedOnce()
+		{
+			// An outline drawn with the extrusion tool and finished by the Return key: the tool
+			// builds its extrusion from its key (Finish, called by the key as well, built a second one).
+			ProgramStart.Run();
+			SolidToolPolygon tool = new SolidToolPolygon(doc, foil);
+			foreach (Vector3 p in new[] { new Vector3(0, 0, 0), new Vector3(2, 0, 0), new Vector3(2, 1, 0), new Vector3(0, 1, 0) })
+				tool.Poly.Points.Add(p);
+
+			Assert.Equal(Brivelin.CyCore.Tools.Tool.Result.Done, tool.OnKeyDown(null, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Return), null));
+
+			BaseSolidConstruction extrusion = Assert.IsType<BaseSolidConstruction>(Assert.Single(foil.BaseObjectList));
+			Assert.Equal(2.0, Volume(extrusion), 6);
+		}
+
 		private static BaseObjectCategory CategoryOf(Type type)
 		{
 			BaseObjectCategory category = new BaseObjectCategory(type.Name);

@@ -404,7 +404,8 @@ namespace Brivelin.CyCore.Tools
 
 		public virtual Result OnMouseWheel(object sender, MouseEventArgs e, IViewMapGeo viewMap) { return Result.GoOn; }
 
-		/// <summary>Escape aborts, Enter finishes a tool done by Enter, space cycles the toggle offsets.</summary>
+		/// <summary>Escape aborts, Enter answers Done for a tool done by Enter (its own OnKeyDown then
+		/// does the job, as ToolPolygon checks its polygon first; Finish is not called), space cycles the toggle offsets.</summary>
 		public virtual Result OnKeyDown(object sender, KeyEventArgs e, IViewMapGeo viewMap)
 		{
 			switch (e.KeyCode)
@@ -412,7 +413,7 @@ namespace Brivelin.CyCore.Tools
 				case Keys.Escape:
 					return Finish(true);
 				case Keys.Enter:
-					return den ? Finish(false) : Result.GoOn;
+					return den ? Result.Done : Result.GoOn;
 				case Keys.Space:
 					if (toggleOffsets.Count > 0)
 					{
