@@ -169,6 +169,30 @@ namespace Tests.SolidConstruction
 		}
 
 		[Fact]
+		public void PlanShowsTheSolidAsTheSubtractionBodyCutIt()
+		{
+			// In a new document's plan: a 2 m box, and a body cutting off what lies beyond x = 0.5.
+			Document planDoc = ProgramStart.NewDocument();
+			IView view = (IView)planDoc.Views[0];
+			SolidConstructionProperties boxProps = new SolidConstructionProperties(PrimitiveType.Box);
+			CsgNodeBox box = (CsgNodeBox)boxProps.SolidTree.Root;
+			box.Width = box.Depth = box.Height = 2;
+			BaseSolidConstruction target = new BaseSolidConstruction(planDoc, new BasePropertiesCollList { boxProps }, false);
+			target.ConstructSolidGeometry();
+			planDoc.Insert(target, view.ActiveFoil, Document.UndoMode.None, false);
+
+			SolidSubtractionProperties props = new SolidSubtractionProperties(PrimitiveType.Plane);
+			((CsgNodePlane)props.SolidTree.Root).Plane.CopyValuesFrom(new Plane(new Vector3(1, 0, 0), new Vector3(0.5, 0, 0)));
+			BaseSolidSubtraction body = new BaseSolidSubtraction(planDoc, new BasePropertiesCollList { props }, false);
+			body.ConstructSolidGeometry();
+			planDoc.Insert(body, view.ActiveFoil, Document.UndoMode.None, false);
+
+			// The plan outline ends at the cut (it kept the outline of the whole box).
+			Assert.Equal(6.0, Volume(target), 6);
+			Assert.Equal(0.5, target.GetPoly2D((ViewMan2D)view.ViewMap.ViewMan).GetBBox().max.x, 6);
+		}
+
+		[Fact]
 		public void SolidFileIsTakenByThePlaceToolAndBadInputIsRefused()
 		{
 			SolidConstructionProperties props = new SolidConstructionProperties(PrimitiveType.Cylinder);

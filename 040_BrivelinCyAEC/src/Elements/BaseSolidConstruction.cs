@@ -178,7 +178,8 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// Computes the element's solid from its tree, and the face outlines of the plan from it.
+		/// Computes the element's solid from its tree; the face outlines of the plan are made from
+		/// the solids when the element is drawn, after the subtraction bodies cut them (DoMutation).
 		/// A tree that gives no solid leaves the element without geometry.
 		/// </summary>
 		public override void ConstructSolidGeometry()
@@ -193,7 +194,6 @@ namespace Brivelin.CyAEC.Elements
 			if (solid == null)
 				return;
 			solids.Add(solid);
-			solidFacePolys.AddRange(solid.FacesPolys());
 		}
 
 		public override void OnReconstructSolidGeometry()
