@@ -101,6 +101,26 @@ namespace Tests.SolidConstruction
 		}
 
 		[Fact]
+		public void RotationBodyTurnsItsProfileAboutTheAxisUpToItsAngle()
+		{
+			// The default profile (x 0 to 1, y 1 to 1.5) turned about the x axis in 16 steps: a ring
+			// 1 m long of the 16-gon area between the radii 1 and 1.5 (a flat disk had no volume).
+			SolidConstructionProperties props = new SolidConstructionProperties(PrimitiveType.Rotation);
+			BaseSolidConstruction ring = new BaseSolidConstruction(doc, new BasePropertiesCollList { props }, false);
+			ring.ConstructSolidGeometry();
+			double full = 8 * Math.Sin(Math.PI / 8) * (1.5 * 1.5 - 1);
+			Assert.Equal(full, Volume(ring), 6);
+			Assert.Equal(0.5, ring.Solids[0].GetBounds().SphereCenter.x, 6);
+
+			// Half a turn, from y towards z, keeps the half above the axis that the cutting wedge
+			// leaves (turned inside out, the wedge had cut nothing or kept the other half).
+			((CsgNodeRotation)ring.SolidProps.SolidTree.Root).Angle = Math.PI;
+			ring.ConstructSolidGeometry();
+			Assert.Equal(full / 2, Volume(ring), 6);
+			Assert.Equal(0.75, ring.Solids[0].GetBounds().SphereCenter.z, 6);
+		}
+
+		[Fact]
 		public void SubtractionBodyCutsTheSolidsInItsScopeUntilItIsRemoved()
 		{
 			BaseSolidConstruction target = Box(2, 0);
@@ -128,11 +148,51 @@ namespace Tests.SolidConstruction
 			Assert.Equal(8.0, Volume(target), 6);
 		}
 
+		[Fact]
+		public void ExtrusionFinishedByReturnIsInsertedOnce()
+		{
+			// An outline drawn with the extrusion tool and finished by the Return key: the tool
+			// builds its extrusion from its key (Finish, called by the key as well, built a second one).
+			ProgramStart.Run();
+			SolidToolPolygon tool = new SolidToolPolygon(doc, foil);
+			foreach (Vector3 p in new[] { new Vector3(0, 0, 0), new Vector3(2, 0, 0), new Vector3(2, 1, 0), new Vector3(0, 1, 0) })
+				tool.Poly.Points.Add(p);
+
+			Assert.Equal(Brivelin.CyCore.Tools.Tool.Result.Done, tool.OnKeyDown(null, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Return), null));
+
+			BaseSolidConstruction extrusion = Assert.IsType<BaseSolidConstruction>(Assert.Single(foil.BaseObjectList));
+			Assert.Equal(2.0, Volume(extrusion), 6);
+		}
+
 		private static BaseObjectCategory CategoryOf(Type type)
 		{
 			BaseObjectCategory category = new BaseObjectCategory(type.Name);
 			category.BaseObjectTypes.Add(type, type.Name);
 			return category;
+		}
+
+		[Fact]
+		public void PlanShowsTheSolidAsTheSubtractionBodyCutIt()
+		{
+			// In a new document's plan: a 2 m box, and a body cutting off what lies beyond x = 0.5.
+			Document planDoc = ProgramStart.NewDocument();
+			IView view = (IView)planDoc.Views[0];
+			SolidConstructionProperties boxProps = new SolidConstructionProperties(PrimitiveType.Box);
+			CsgNodeBox box = (CsgNodeBox)boxProps.SolidTree.Root;
+			box.Width = box.Depth = box.Height = 2;
+			BaseSolidConstruction target = new BaseSolidConstruction(planDoc, new BasePropertiesCollList { boxProps }, false);
+			target.ConstructSolidGeometry();
+			planDoc.Insert(target, view.ActiveFoil, Document.UndoMode.None, false);
+
+			SolidSubtractionProperties props = new SolidSubtractionProperties(PrimitiveType.Plane);
+			((CsgNodePlane)props.SolidTree.Root).Plane.CopyValuesFrom(new Plane(new Vector3(1, 0, 0), new Vector3(0.5, 0, 0)));
+			BaseSolidSubtraction body = new BaseSolidSubtraction(planDoc, new BasePropertiesCollList { props }, false);
+			body.ConstructSolidGeometry();
+			planDoc.Insert(body, view.ActiveFoil, Document.UndoMode.None, false);
+
+			// The plan outline ends at the cut (it kept the outline of the whole box).
+			Assert.Equal(6.0, Volume(target), 6);
+			Assert.Equal(0.5, target.GetPoly2D((ViewMan2D)view.ViewMap.ViewMan).GetBBox().max.x, 6);
 		}
 
 		[Fact]
