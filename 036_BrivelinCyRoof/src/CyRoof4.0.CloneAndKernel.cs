@@ -394,8 +394,7 @@ namespace Brivelin.CyRoof
             profile->Manual = mManuel ? 1 : 0;
             profile->WingSupported = mWingSupported ? 1 : 0;
             profile->DormerWing = IsDormerWing ? 1 : 0;
-            profile->Extras = (mCurvePoints != null ? mCurvePoints.Count : 0) + (mEavesDragPoints != null ? mEavesDragPoints.Count : 0)
-                + (mRoofHoles != null ? mRoofHoles.Count : 0);
+            profile->Extras = mCurvePoints != null ? mCurvePoints.Count : 0;
             profile->StartSide = 0;
             profile->EndSide = 0;
         }
@@ -547,6 +546,11 @@ namespace Brivelin.CyRoof
                     RoofCalc.WAPI_PROFILE profile = new RoofCalc.WAPI_PROFILE();
                     section.GetCrease(j).CopyValuesToCPP(&profile);
                     Module1.RoofNetAddProfile(net, index, &profile);
+                    Brivelin.CyMath.Collections.Vector3List drag = section.GetCrease(j).EavesDragPoints;
+                    for (int k = 0; drag != null && k < drag.Count; k++)
+                    {
+                        Module1.RoofNetAddDragPoint(net, index, j, drag[k].x, drag[k].y);
+                    }
                 }
             }
         }

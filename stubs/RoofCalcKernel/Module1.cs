@@ -8,8 +8,11 @@
 // surface. A dormer (sections with a dormer index: front and sides, open at the back) is computed
 // the same way within the roof's outline and kept above the roof surface under its front, which
 // gets a hole where the dormer's walls stand. What it cannot compute it refuses (dc returns false):
-// outlines that are not closed and convex, openings, curve or eaves drag points, roof holes,
-// cheeks on a roof's own sections, and section profiles that grow steeper inward.
+// outlines that are not closed and convex, openings, curve points, eaves drag points above a
+// section's first crease, cheeks on a roof's own sections, and section profiles that grow steeper
+// inward. The eaves drag points of a roof section's first crease (a verge: polygons beyond its
+// eave line) widen the surface of that crease there, on its own plane. Roof holes (the roof's
+// openings) are not cut: the surfaces stay whole, the opening elements cut their own way.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -30,6 +33,8 @@ public static unsafe class Module1
         /// <summary>The dormer the section belongs to (its index on the roof), 0 for the roof's own.</summary>
         public int Dormer;
         public List<WAPI_PROFILE> Profiles = new List<WAPI_PROFILE>();
+        /// <summary>The eaves drag points: along the base line from its start, outward from it.</summary>
+        public List<double[]> Drag = new List<double[]>();
     }
 
     private class Net
@@ -121,6 +126,14 @@ public static unsafe class Module1
         N(net).Sections[section].Profiles.Add(*profile);
     }
 
+    /// <summary>Appends an eaves drag point to a crease of a section (only the first crease takes them).</summary>
+    public static void RoofNetAddDragPoint(CRoofNet* net, int section, int crease, double x, double overhang)
+    {
+        Section s = N(net).Sections[section];
+        s.Refused |= crease != 0;
+        s.Drag.Add(new[] { x, overhang });
+    }
+
     public static int RoofNetFaceCount(CRoofNet* net)
     {
         return N(net).Faces.Count;
@@ -205,8 +218,88 @@ public static unsafe class Module1
                 return false;
             }
         }
+        AddDrags(n, roof, planes, planeFaces);
         LinkNeighbours(n);
         return n.Faces.Count > 0;
+    }
+
+    // The eaves drag points of a section come as polygons, each from its first point on the eave
+    // line (the least distance along it) round to the start; each one's way out from the eave
+    // line and back goes into the eave edge of the section's first surface.
+    private static void AddDrags(Net n, List<int> ids, List<RoofPlane> planes, List<int> planeFaces)
+    {
+        double side = Side(n, ids);
+        for (int i = 0; i < planes.Count; i++)
+        {
+            Section s = n.Sections[ids[planes[i].Sec]];
+            if (planes[i].Crease != 0 || s.Drag.Count == 0 || planeFaces[i] < 0)
+            {
+                continue;
+            }
+            double len = Math.Sqrt((s.X2 - s.X1) * (s.X2 - s.X1) + (s.Y2 - s.Y1) * (s.Y2 - s.Y1));
+            double ux = (s.X2 - s.X1) / len, uy = (s.Y2 - s.Y1) / len, nx = -uy * side, ny = ux * side;
+            double over = s.Profiles[0].Overhang, eps = 1E-04;
+            List<double[]> way = new List<double[]>();
+            List<double[]> poly = new List<double[]>();
+            for (int k = 0; k <= s.Drag.Count; k++)
+            {
+                bool eave = k < s.Drag.Count && Math.Abs(s.Drag[k][1] - over) < eps;
+                if (k == s.Drag.Count || (eave && poly.FindAll(p => Math.Abs(p[1] - over) < eps).Count >= 2
+                    && poly.Exists(p => p[1] > over + eps)))
+                {
+                    // Out from the first point: on, or against, the order of the points.
+                    bool back = poly.Count > 1 && Math.Abs(poly[1][1] - over) < eps;
+                    for (int q = 0; q < poly.Count; q++)
+                    {
+                        way.Add(poly[back && q > 0 ? poly.Count - q : q]);
+                    }
+                    poly = new List<double[]>();
+                }
+                if (k < s.Drag.Count)
+                {
+                    poly.Add(s.Drag[k]);
+                }
+            }
+            List<WAPI_POINT> f = n.Faces[planeFaces[i]];
+            for (int a = 0; a < f.Count; a++)
+            {
+                WAPI_POINT pa = f[a], pb = f[(a + 1) % f.Count];
+                double ta = ux * (pa.X - s.X1) + uy * (pa.Y - s.Y1), tb = ux * (pb.X - s.X1) + uy * (pb.Y - s.Y1);
+                if (Math.Abs(nx * (pa.X - s.X1) + ny * (pa.Y - s.Y1) + over) > eps
+                    || Math.Abs(nx * (pb.X - s.X1) + ny * (pb.Y - s.Y1) + over) > eps)
+                {
+                    continue;
+                }
+                List<WAPI_POINT> ins = new List<WAPI_POINT>();
+                foreach (double[] p in way)
+                {
+                    if (p[0] > Math.Min(ta, tb) - eps && p[0] < Math.Max(ta, tb) + eps)
+                    {
+                        double x = s.X1 + p[0] * ux - p[1] * nx, y = s.Y1 + p[0] * uy - p[1] * ny;
+                        WAPI_POINT w = Point(x, y, planes[i].Z(x, y), EDGE_Eaves);
+                        if (!Near(w, pa) && !Near(w, pb))
+                        {
+                            ins.Add(w);
+                        }
+                    }
+                }
+                if (tb < ta)
+                {
+                    ins.Reverse();
+                }
+                // A point on the eave line leads out (a verge) or along it.
+                for (int q = 0; q < ins.Count; q++)
+                {
+                    WAPI_POINT p = ins[q];
+                    bool onLine = Math.Abs(nx * (p.X - s.X1) + ny * (p.Y - s.Y1) + over) < eps;
+                    bool nextOn = q + 1 == ins.Count || Math.Abs(nx * (ins[q + 1].X - s.X1) + ny * (ins[q + 1].Y - s.Y1) + over) < eps;
+                    p.Type = onLine != nextOn ? EDGE_Verge : EDGE_Eaves;
+                    ins[q] = p;
+                }
+                f.InsertRange(a + 1, ins);
+                break;
+            }
+        }
     }
 
     // A dormer: its sections (front and sides, not closed at the back) make a roof of their own

@@ -32,7 +32,7 @@ namespace RoofCalc
         [FieldOffset(44)] public int Manual;
         [FieldOffset(48)] public int WingSupported;
         [FieldOffset(52)] public int DormerWing;
-        /// <summary>Number of curve points, eaves drag points and roof holes given.</summary>
+        /// <summary>Number of curve points given.</summary>
         [FieldOffset(56)] public int Extras;
         /// <summary>How the surface ends at the start and at the end of its base line: 0 where
         /// the net meets the neighbouring surfaces, 2 at a vertical cheek (shed dormer).</summary>

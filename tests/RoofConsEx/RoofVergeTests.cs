@@ -41,12 +41,28 @@ namespace Tests.RoofConsEx
 			Vector3 p1 = matrix.MultPoint(new Vector3(0, 0, 0));
 			Vector3 p2 = matrix.MultPoint(new Vector3(2, 0, 0));
 			Vector3 p3 = matrix.MultPoint(new Vector3(0, -0.5, 0));
-			Assert.True(BaseRoofDragg.CreateAndInsert(p1, p2, p3, doc, foil, "Verge", surface, new RoofDraggMainProperties()));
+			double area = Area(crease);
+			// the overhang the tool measures from the crease's line to its last point
+			RoofDraggMainProperties props = new RoofDraggMainProperties();
+			props.CircaOverhang = 1.5;
+			Assert.True(BaseRoofDragg.CreateAndInsert(p1, p2, p3, doc, foil, "Verge", surface, props));
 
 			BaseRoofDragg verge = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofDragg>(crease.FindChildren(typeof(BaseRoofDragg), false)));
 			Assert.Same(foil, verge.Foil);
 			// The roof was built anew with it: the crease has its surface again.
 			Assert.NotEmpty(crease.FindChildren(typeof(BaseRoofSurface), false));
+			// The roof kernel takes the verge: the surface reaches out over it (the crease gave no
+			// eaves drag points to the kernel, and the roof kept its surfaces as they were).
+			Assert.True(roof.RebuildSurfaces(true));
+			Assert.True(Area(crease) > area + 0.1);
+		}
+
+		private static double Area(BaseRoofCrease crease)
+		{
+			double area = 0.0;
+			foreach (Poly3 surface in crease.CreaseProperties.Data.GetSurfaces())
+				area += surface.Area;
+			return area;
 		}
 	}
 }

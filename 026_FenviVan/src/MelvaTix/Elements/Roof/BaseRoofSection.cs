@@ -345,14 +345,17 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
 		/// <summary>
 		/// gives the creases of the section's crease elements to the kernel's section, each
-		/// starting where the run of the one below ends
+		/// starting where the run of the one below ends, with its element's geometry (verges,
+		/// openings)
 		/// </summary>
 		public void CopyValuesTo( CyRoofSection section )
 		{
 			double distance = 0.0;
 			foreach( BaseRoofCrease creaseElement in RoofCreases ) {
 				RoofCrease crease = creaseElement.CreaseProperties.Data;
-				section.AddCrease( crease.CreateCyRoofCrease( distance ) );
+				CyRoofCrease cr = crease.CreateCyRoofCrease( distance );
+				creaseElement.UpdateCreaseGeometry( cr );
+				section.AddCrease( cr );
 				distance += crease.Projection;
 			}
 		}
