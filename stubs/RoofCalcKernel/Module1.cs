@@ -12,7 +12,7 @@
 // section's first crease, cheeks on a roof's own sections, and section profiles that grow steeper
 // inward. The eaves drag points of a roof section's first crease (a verge: polygons beyond its
 // eave line) widen the surface of that crease there, on its own plane. Roof holes (the roof's
-// openings) are not cut: the surfaces stay whole, the opening elements cut their own way.
+// openings) are not cut into the surfaces.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
