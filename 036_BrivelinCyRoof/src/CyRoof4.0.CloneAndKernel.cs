@@ -525,7 +525,7 @@ namespace Brivelin.CyRoof
 
         /// <summary>
         /// Fills the net anew with the sections of the style: per section its base line and its
-        /// creases in order. A null net is left alone.
+        /// creases in order, each with its eaves drag points. A null net is left alone.
         /// </summary>
         private static unsafe void dw(CyRoofStyle style, RoofCalc.CRoofNet* net)
         {
