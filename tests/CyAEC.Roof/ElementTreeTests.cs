@@ -75,6 +75,8 @@ namespace Tests.CyAEC.Roof
 		}
 
 		// A clone with its children gets new Guids and a tree of its own; the source keeps its child.
+		// The undo copy of a tree (CloneUndo: Guids carried over) keeps the Guids, by which undo
+		// finds the elements it puts back (they got new ones, so a roof's undo found nothing).
 		[Fact]
 		public void CloneWithChildrenCopiesTheTree()
 		{
@@ -84,7 +86,11 @@ namespace Tests.CyAEC.Roof
 			BaseRoof child = Roof(doc, story, 20);
 			roof.AddChildElement(child, false);
 
-			AECElement clone = roof.CloneWithChildren(null, true, null, true);
+			AECElement undoCopy = roof.CloneWithChildren(null, true, null, true);
+			Assert.Equal(roof.ObjectGuid, undoCopy.ObjectGuid);
+			Assert.Equal(child.ObjectGuid, ((AECElement)Assert.Single(undoCopy.Children)).ObjectGuid);
+
+			AECElement clone = roof.CloneWithChildren(null, true, null);
 			AECElement clonedChild = (AECElement)Assert.Single(clone.Children);
 			Assert.NotEqual(child.ObjectGuid, clonedChild.ObjectGuid);
 			Assert.Same(clone, clonedChild.Parent);

@@ -462,12 +462,12 @@ namespace Brivelin.CyAEC.Elements
 		/// Clones the element with its children of the given types (all when types is null); with
 		/// recursive their children too, but not below an element of the type recursiveStop.
 		/// </summary>
-		/// <param name="guidsBeOver">True to give each clone a new Guid.</param>
+		/// <param name="guidsBeOver">True to carry each element's Guid over to its clone (the undo
+		/// copies and buffers of a roof), else each clone gets a new Guid.</param>
 		public virtual AECElement CloneWithChildren(TypeList types, bool recursive, Type recursiveStop, bool guidsBeOver)
 		{
 			AECElement clone = (AECElement)Clone();
-			if (guidsBeOver)
-				clone.objectGuid = Guid.NewGuid();
+			clone.objectGuid = guidsBeOver ? objectGuid : Guid.NewGuid();
 			if (children == null)
 				return clone;
 			foreach (AECElement child in children)
@@ -480,8 +480,7 @@ namespace Brivelin.CyAEC.Elements
 				else
 				{
 					childClone = (AECElement)child.Clone();
-					if (guidsBeOver)
-						childClone.objectGuid = Guid.NewGuid();
+					childClone.objectGuid = guidsBeOver ? child.objectGuid : Guid.NewGuid();
 				}
 				clone.AddChildElement(childClone, false);
 			}
@@ -622,7 +621,7 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public AECElement CloneWithChildren(TypeList types, bool recursive, Type recursiveStop)
 		{
-			return CloneWithChildren(types, recursive, recursiveStop, true);
+			return CloneWithChildren(types, recursive, recursiveStop, false);
 		}
 
 		/// <summary>
@@ -636,12 +635,16 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// Hangs a new branch under this element and puts it into the document on this element's
-		/// foil as one undo step, built before it is shown.
+		/// foil as one undo step, built before it is shown; the roof its delegates name is rebuilt
+		/// around it (its rafters cut at a new opening).
 		/// </summary>
 		public virtual void InsertBough(AECElement treeElement)
 		{
 			AddChildElement(treeElement, false);
 			treeElement.InsertTreeToDocument(TreeArgs.defaultTreeArgs, Foil, true);
+			Roof.AECRoofElement roof = treeElement.Tree.GetRebuildElement(TreeMutationReason.AddElement) as Roof.AECRoofElement;
+			if (roof != null)
+				roof.RebuildTreeInDocument();
 		}
 
 		/// <summary>

@@ -77,6 +77,18 @@ namespace Brivelin.CyAEC.Elements
 			ConstructSolidGeometry();
 		}
 
+		/// <summary>
+		/// A window put into a roof in the document has the roof rebuilt, so that its rafters are
+		/// cut around it at once.
+		/// </summary>
+		public override void FinalizeInsert(bool sendEvents)
+		{
+			base.FinalizeInsert(sendEvents);
+			AECRoofElement roof = Parent as AECRoofElement;
+			if (roof != null)
+				roof.RebuildTreeInDocument();
+		}
+
 		public override object Clone()
 		{
 			BaseRoofWindow clone = new BaseRoofWindow(this);

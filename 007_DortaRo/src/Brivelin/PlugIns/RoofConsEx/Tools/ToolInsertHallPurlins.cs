@@ -68,6 +68,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                     // The dialog wrote into ShapeProps; only the hall purlin
                                     // values of that one crease are copied onto the live crease.
                                     Crease creaseProps = (roofShape.ShapeProps.RoofSections[seInde] as Brivelin.CyAEC.Elements.Roof.RoofSection).RoofCreases[crInde] as Crease;
+                                    document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
 
                                     roofCrease.CreaseProperties.Data.HallPurlins.CopyValues(creaseProps.HallPurlins);
                                     RefreshRoofShape(roofElement);
@@ -90,6 +91,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 if (isOk)
                                 {
                                     Crease creaseProps = (((RoofSection)shape.ShapeProps.DefaultSection)).RoofCreases[0] as Crease;
+                                    document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, shape, undoText);
 
                                     //get all objects within the roof element and copy the props
                                     Brivelin.CyCore.Collections.BaseObjectCollList objList = element.FindChildren(typeof(BaseRoofCrease), true);

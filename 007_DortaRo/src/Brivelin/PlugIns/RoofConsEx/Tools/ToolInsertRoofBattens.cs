@@ -60,6 +60,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 if (isOk)
                                 {
                                     Crease creaseProps = (roofShape.ShapeProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
+                                    document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
 
                                     roofCrease.CreaseProperties.Data.Battens.CopyValues(creaseProps.Battens);
                                     roofCrease.CreaseProperties.Data.EavesBoard.CopyValues(creaseProps.EavesBoard);
@@ -84,6 +85,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 if (isOk)
                                 {
                                     Crease creaseProps = (dorProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
+                                    document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
 
                                     roofCrease.CreaseProperties.Data.Battens.CopyValues(creaseProps.Battens);
                                     roofCrease.CreaseProperties.Data.EavesBoard.CopyValues(creaseProps.EavesBoard);
@@ -109,6 +111,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 if (isOk)
                                 {
                                     Crease creaseProps = (((RoofSection)shape.ShapeProps.DefaultSection)).RoofCreases[0] as Crease;
+                                    document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, shape, undoText);
 
                                     //get all objects within the roof element and copy the props
                                     Brivelin.CyCore.Collections.BaseObjectCollList objList = shape.FindChildren(typeof(BaseRoofCrease), true);

@@ -1,0 +1,122 @@
+using Tests.CyAEC;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Openings;
+using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo3D;
+using FenviVan.MelvaTix.Elements.Beams;
+using FenviVan.MelvaTix.Elements.Roof;
+using Xunit;
+
+namespace Tests.FenviVan
+{
+	/// <summary>
+	/// The timber of a roof in the document as the tools change the roof: a roof window or roof
+	/// opening put in, the battens tool's update.
+	/// </summary>
+	public class RafterCutTests
+	{
+		// As the roof tools leave a roof with RoofConsEx in: laid by its statics, on the foil.
+		private static BaseRoofShapeEx InsertedLaidRoof(Document doc, BFoil foil)
+		{
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			shape.Document = doc;
+			shape.RebuildSurfaces(true);
+			shape.ConstructSolidGeometryEx(true, true);
+			story.AddRoof(shape);
+			doc.Insert(shape, foil, "Roof");
+			return shape;
+		}
+
+		private static BaseRoofCrease CreaseAt(BaseRoofShape shape, Vector3 pos)
+		{
+			RoofCrease data = shape.GetRoofCreaseAtPos(pos);
+			foreach (object obj in shape.FindChildren(typeof(BaseRoofCrease), true))
+				if (((BaseRoofCrease)obj).CreaseProperties.Data == data)
+					return (BaseRoofCrease)obj;
+			return null;
+		}
+
+		// A roof window placed as 016's RoofWindowTool does (hung under the crease's roof, then
+		// inserted), and a roof opening as 007's opening tools do (a bough of the crease): the roof
+		// is rebuilt at once, its new rafters on the foil in place of the old ones (they were
+		// cut around the new element only at the roof's next rebuild).
+		[Fact]
+		public void ARoofWindowOrOpeningPutInHasTheRoofsRaftersLaidAnewAtOnce()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx shape = InsertedLaidRoof(doc, foil);
+			Vector3 pos = new Vector3(5, 1.5, 0);
+
+			BeamRafter old = (BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0];
+			BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new BaseRoofWindowProperties() }, true);
+			window.SetParentRoofCrease(shape.GetRoofCreaseAtPos(pos));
+			window.Transformation.Move(pos);
+			Assert.True(window.ParentRoofCrease.ParentRoofElement.AddChildElement(window, false) >= 0);
+			doc.Insert(window, foil, "Roof window");
+			Assert.Null(old.Foil);
+			Assert.Same(foil, ((BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0]).Foil);
+
+			old = (BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0];
+			RoofOpeningProperties props = new RoofOpeningProperties();
+			props.ConturPolygon = new Poly3(new Vector3List { new Vector3(3, 0.5, 0), new Vector3(7, 0.5, 0), new Vector3(7, 2, 0), new Vector3(3, 2, 0) }, true);
+			RoofOpening opening = new RoofOpening(doc, props);
+			BaseRoofCrease crease = CreaseAt(shape, pos);
+			opening.Parent = crease;
+			opening.InitDelegates(TreeMutationReason.CreateNewElement);
+			crease.InitDelegates(TreeMutationReason.CreateNewElement);
+			crease.InsertBough(opening);
+			Assert.Same(foil, opening.Foil);
+			Assert.Null(old.Foil);
+			Assert.Same(foil, ((BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0]).Foil);
+		}
+
+		// Battens all surfaces (007): a roof surface picked, the battens ticked in the tool's
+		// dialog and OK: the battens are laid as one undo step (Undo stayed greyed), and Undo
+		// takes them off again.
+		[Fact]
+		public void BattensOnAllSurfacesAreOneUndoStep()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx shape = InsertedLaidRoof(doc, foil);
+			doc.DocUndoManager.ClearStacks();
+			Brivelin.PlugIns.RoofConsEx.Tools.ToolInsertRoofBattens tool = new Brivelin.PlugIns.RoofConsEx.Tools.ToolInsertRoofBattens(doc, foil, "Battens", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.SingleExclusiveHandler);
+			// the pick of the whole roof as a click over a roof surface leaves it (no view here)
+			System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			object pick = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(DortaRo.Common.Tools.Roof.ToolSelectRoofSurfaces));
+			BaseRoofSurface surface = (BaseRoofSurface)shape.FindChildren(typeof(BaseRoofSurface), true)[0];
+			surface.RoofSurface.Tag = surface;
+			typeof(DortaRo.Common.Tools.CadTool3dUniversal).GetField("currentRoofSurface", field).SetValue(pick, surface.RoofSurface);
+			typeof(DortaRo.Common.Tools.Roof.ToolSelectRoofSurfaces).GetField("cntMaxFaces", field).SetValue(pick, DortaRo.Common.Tools.Roof.ToolSelectRoofSurfaces.COMPLETE_ROOF);
+			tool.ResultingObject = pick;
+			System.EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (!(form is Brivelin.PlugIns.RoofConsEx.RoofProfile.RoofBattensForm))
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					((Infragistics.Win.UltraWinEditors.UltraCheckEditor)form.GetType().GetField("chkWithBattens", field).GetValue(form)).Checked = true;
+					form.DialogResult = System.Windows.Forms.DialogResult.OK;
+					return;
+				}
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			tool.OnDataReceived(Brivelin.CyCore.Tools.Tool.Result.chooseFree);
+
+			Assert.Equal(4, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BeamBattens>(foil.BaseObjectList)));
+			Assert.True(doc.DocUndoManager.CanDoUndo());
+			doc.DocUndoManager.Undo();
+			Assert.Empty(System.Linq.Enumerable.OfType<BeamBattens>(foil.BaseObjectList));
+			Assert.NotEmpty(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList));
+		}
+	}
+}
