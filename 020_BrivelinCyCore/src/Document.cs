@@ -50,8 +50,9 @@ namespace Brivelin.CyCore
 			AddEntry = CreateItem, AddToTree = CreateItem,
 			/// <summary>Names of the diagnostics: removing with and without an undo entry item.</summary>
 			MUndo = CreateItem, DisableUndo = None,
-			// Names of the constructional parts (walls, openings, ceilings, building tools).
-			WithoutUndo = None, Silent = None, Off = None, DontIncludeInUndo = None,
+			// Names of the constructional parts (walls, openings, ceilings, building tools); a
+			// silent item joins the undo entry the caller opened.
+			WithoutUndo = None, Silent = CreateItem, Off = None, DontIncludeInUndo = None,
 			/// <summary>Names of the opening constructions: parts built without an undo entry item.</summary>
 			SilentForced = None,
 			/// <summary>Names of the plan file import: an element added, alone or with its parent element.</summary>

@@ -106,5 +106,24 @@ namespace Tests.CyAEC.Walls
 			Assert.Equal(0.0, second.CenterLine.p1.y, 6);
 			Assert.Null(tool.Wall1);
 		}
+
+		[Fact]
+		public void SplittingAWallLeavesTwoWallsMeetingAtTheClickAndUndoGivesTheOneBack()
+		{
+			BaseWall wall = Wall(0, 0, 4, 0);
+			SplitWallTool tool = new SplitWallTool(doc, foil, "Wall");
+
+			Assert.Equal(Tool.Result.Done, Click(tool, wall));
+
+			System.Collections.Generic.List<BaseWall> walls = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList));
+			Assert.Equal(2, walls.Count);
+			Assert.Equal(2.0, walls[0].CenterLine.p2.x, 6);
+			Assert.Equal(2.0, walls[1].CenterLine.p1.x, 6);
+			Assert.Equal(4.0, walls[1].CenterLine.p2.x, 6);
+
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+			Assert.Same(wall, Assert.Single(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList)));
+		}
 	}
 }

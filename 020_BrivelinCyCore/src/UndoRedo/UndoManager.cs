@@ -210,8 +210,9 @@ namespace Brivelin.CyCore.UndoRedo
             // Names of the plan sheet: a nested entry of the resize tool, a deletion.
             NESTED = Reshaped,
             Delete = Deleted,
-            // Names of the constructional parts (walls, openings, ceilings, building tools).
-            ElementChange = Changed, Construction = Changed, Sumup = Replace, Add = Inserted, Remove = Deleted, RedoOn = Inserted,
+            // Names of the constructional parts (walls, openings, ceilings, building tools); a split
+            // wall's removal is a Construction entry, its two parts a Sumup entry.
+            ElementChange = Changed, Construction = Deleted, Sumup = Inserted, Add = Inserted, Remove = Deleted, RedoOn = Inserted,
             UndoRedo = Changed, ExecFunction = Changed,
             // Name of the start wizard: the entry of the inserted plan.
             TaggedDoUndo = Inserted,
