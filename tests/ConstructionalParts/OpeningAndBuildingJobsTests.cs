@@ -201,6 +201,22 @@ namespace Tests.ConstructionalParts
 		}
 
 		[Fact]
+		public void BuildingRotatedAboutAPickedPointStaysForTheAngleAfterThePointAndTurnsThere()
+		{
+			BaseWall wall = Wall(At(100, 120), At(200, 120));
+			RotateBuildingTool tool = new RotateBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.RunUnlimited, true);
+			doc.ToolStack.Push(tool, true);
+
+			Press(100, 120);
+			Assert.Same(tool, doc.ToolStack.Peek());
+			// The angle is measured from north: a click straight below the point is a half turn.
+			Press(100, 200);
+
+			Assert.Equal(At(100, 120).x, wall.CenterLine.p1.x, 6);
+			Assert.Equal(At(0, 120).x, wall.CenterLine.p2.x, 6);
+		}
+
+		[Fact]
 		public void CutOutPlacedInAWallIsDrawnInThePlanAsItsRecess()
 		{
 			Wall(At(100, 120), At(300, 120));

@@ -20,7 +20,7 @@ namespace Brivelin.CyCore.Tools
 		public enum Result
 		{
 			GoOn, Done, Abort, Point, Object, Cancel, Cancelled, DoneAndRepeat, Exit,
-			NoData, NoPoint,
+			NoPoint,
 			Ready, Rejected, Stop, Unfinished, NewPoly,
 			// Names the solid and wall tools use: the tool goes on (a click that does nothing, a
 			// point or object still missing), is done, hands down or has chosen an object (the
@@ -44,8 +44,9 @@ namespace Brivelin.CyCore.Tools
         // Names of the constructional parts (walls, openings, ceilings, building tools).
         SUCCESSFUL = Done, UNSUCCESSFUL = Failed, Undefined = GoOn, Completed = Done, Ended = Done, RESULT_COMPLETE = Done,
 			RESULT_HALF_COMPLETE = GoOn, RESULT_CONTINUE = GoOn, ok = Done,
-			// The ceiling and hole tools answer None after each element made: they stay.
-			None = GoOn,
+			// The ceiling and hole tools answer None after each element made: they stay; the
+			// building tools answer NoData for a click that fixes a point before the last one.
+			None = GoOn, NoData = GoOn,
 			// The room-dividing wall tool answers Succeeded after each point (walls in a row): it stays.
 			Succeeded = GoOn, invalidInsert = GoOn, CanNotEnd = GoOn,
 			ChangeToolToNew = Done,
