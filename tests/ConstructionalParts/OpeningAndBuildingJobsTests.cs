@@ -217,6 +217,24 @@ namespace Tests.ConstructionalParts
 		}
 
 		[Fact]
+		public void ExtendingTheStoryMovesTheWallEndsInsideTheRectangleByTheTwoClicks()
+		{
+			BaseWall wall = Wall(At(100, 120), At(200, 120));
+			ExtendBuildingTool tool = new ExtendBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.RunUnlimited, 5,
+				ToolRectangle.RectType.Building, true, ExtendBuildingTool.ChooseType.CurrentStory);
+			doc.ToolStack.Push(tool, true);
+
+			Press(220, 100);
+			Press(180, 100);
+			Press(180, 140);
+			Press(200, 120);
+			Press(240, 120);
+
+			Assert.Equal(At(100, 120).x, wall.CenterLine.p1.x, 6);
+			Assert.Equal(At(240, 120).x, wall.CenterLine.p2.x, 6);
+		}
+
+		[Fact]
 		public void CutOutPlacedInAWallIsDrawnInThePlanAsItsRecess()
 		{
 			Wall(At(100, 120), At(300, 120));

@@ -27,7 +27,7 @@ namespace Brivelin.CyAEC.Elements
 	/// the wall's openings cut out.
 	/// </summary>
 	[Serializable]
-	public partial class BaseWall : AECElement
+	public partial class BaseWall : AECElement, IReshapeable
 	{
 		#region Fields
 
@@ -842,6 +842,25 @@ namespace Brivelin.CyAEC.Elements
 			centerLine.Transform(matrix);
 			topViewEdges.Transform(matrix);
 			topViewEdgesIntersected = new Poly2(topViewEdges);
+		}
+
+		/// <summary>
+		/// A wall is reshaped as a whole by its axis (the building tools move its ends); it has no
+		/// hooks of its own.
+		/// </summary>
+		public bool IsModifiableBy(ReshapeModifications modification)
+		{
+			return modification == ReshapeModifications.Resize;
+		}
+
+		public IGeo3D GeometricData
+		{
+			get { return centerLine; }
+		}
+
+		public Plane ReshapePlane
+		{
+			get { return new Plane(Vector3.unitZ, centerLine.p1); }
 		}
 
 		/// <summary>
