@@ -141,6 +141,21 @@ namespace Tests.ConstructionalParts
 		}
 
 		[Fact]
+		public void HolePlacedByItsToolIsPickedInTheGapItLeavesInItsWall()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			HoleWallTool tool = new HoleWallTool(doc, foil, "Hole", null, Tool.ExclusiveMode.RunUnlimited);
+			doc.ToolStack.Push(tool, true);
+			Press(200, 120);
+			BaseOpening hole = wall.Openings[0];
+
+			SelectionList hits = new SelectionList();
+			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(hole.Transformation.Matrix.Origin, hits));
+			Assert.Same(hole, hits[0].SelectedObject);
+		}
+
+		[Fact]
 		public void SupportToolStaysForTheNextSupport()
 		{
 			Tool tool = new Brivelin.PlugIns.ConstructionalParts.Support.SupportRectToolOnePoint(doc, foil, "Support", null, Tool.ExclusiveMode.RunUnlimited);

@@ -83,6 +83,20 @@ namespace Brivelin.CyAEC.Elements
 			get { return 0.0; }
 		}
 
+		/// <summary>
+		/// A hole put in its wall (its tool inserts it first, then hands it to the wall) is drawn
+		/// anew in the views, now with the gap where it is picked.
+		/// </summary>
+		public override void ConstructSolidGeometry()
+		{
+			base.ConstructSolidGeometry();
+			if (InsertionWall != null && objectDocument != null && objectFoil != null)
+			{
+				objectDocument.ViewManRemove(this, false);
+				objectDocument.ViewManInsert(this, false);
+			}
+		}
+
 		public override object Clone()
 		{
 			BaseHole clone = new BaseHole(this);
