@@ -198,6 +198,44 @@ namespace Tests.CyAEC.Walls
 		}
 
 		[Fact]
+		public void AHolePlacedByItsToolHasThePropertiesRegisteredForWallHolesAndItsPagesOpen()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			// As the plug-in registers them for holes in walls.
+			Brivelin.CyCore.Application.RegisterBasePropertiesObject(new BaseHoleProperties(HoleType.HoleWall));
+			Brivelin.CyCore.Application.RegisterBasePropertiesObject(new BaseOpeningProperties(typeof(BaseHole), (int)HoleType.HoleWall));
+			BaseWall wall = Wall(0, 0, 6, 0);
+			Click(new HoleWallTool(doc, foil, "Hole", null, Tool.ExclusiveMode.Exclusive), 1.5, 0.0);
+			BaseOpening hole = wall.Openings[0];
+			AddDialogPagesEventHandler pages = (AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(AddDialogPagesEventHandler),
+				System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Brivelin.PlugIns.ConstructionalParts.ConstructionalParts)), "EventhandlerAddingTab");
+			BaseProperties.AddingDialogPages += pages;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (form is CyPageDialog)
+					{
+						System.Windows.Forms.Application.Idle -= idle;
+						((CyPageDialog)form).AcceptButton.PerformClick();
+						return;
+					}
+				}
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, hole.ShowDialog(null));
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+				BaseProperties.AddingDialogPages -= pages;
+			}
+		}
+
+		[Fact]
 		public void TheWallsPropertiesDialogAsksThePlugInsForThePagesOfItsWallAndLayout()
 		{
 			// Properties... on a wall: the plug-ins add the pages of each of its properties.

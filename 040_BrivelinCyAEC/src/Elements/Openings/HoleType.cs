@@ -7,9 +7,11 @@ namespace Brivelin.CyAEC.Elements.Openings
 	{
 		Wall,
 		Floor,
-		HoleWall,
-		HoleCeiling,
-		Window,
+		// The names the plug-in registers the hole properties and tools under: a hole in a wall,
+		// a hole in a ceiling (and the floor above).
+		HoleWall = Wall,
+		HoleCeiling = Floor,
+		Window = 4,
 		Door,
 		round
 	}
