@@ -250,6 +250,27 @@ namespace Tests.ConstructionalParts
 		}
 
 		[Fact]
+		public void ExtendingTheStoryMovesASupportInsideTheRectangle()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			doc.ToolStack.Push(new Brivelin.PlugIns.ConstructionalParts.Support.SupportRectToolOnePoint(doc, foil, "Support", null, Tool.ExclusiveMode.RunUnlimited), true);
+			Press(200, 120);
+			BaseSupport support = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<BaseSupport>(foil.BaseObjectList));
+			double moved = support.Transformation.Matrix.Origin.x + At(240, 120).x - At(200, 120).x;
+			doc.ToolStack.Push(new ExtendBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.RunUnlimited, 5,
+				ToolRectangle.RectType.Building, true, ExtendBuildingTool.ChooseType.CurrentStory), true);
+
+			Press(220, 100);
+			Press(180, 100);
+			Press(180, 140);
+			Press(200, 120);
+			Press(240, 120);
+
+			Assert.Equal(moved, support.Transformation.Matrix.Origin.x, 6);
+			Assert.Equal(moved, support.Solids[0].FacesPolys().GetBBox().GetCenter().x, 6);
+		}
+
+		[Fact]
 		public void CutOutPlacedInAWallIsDrawnInThePlanAsItsRecess()
 		{
 			Wall(At(100, 120), At(300, 120));

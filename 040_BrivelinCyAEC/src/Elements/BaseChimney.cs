@@ -20,7 +20,7 @@ namespace Brivelin.CyAEC.Elements
 	/// optional ventilation shaft running through it.
 	/// </summary>
 	[Serializable]
-	public partial class BaseChimney : AECElement
+	public partial class BaseChimney : AECElement, IReshapeable
 	{
 		public BaseChimney(Document doc, Vector3 position, System.Collections.IEnumerable properties)
 			: base(doc)
@@ -91,6 +91,44 @@ namespace Brivelin.CyAEC.Elements
 				if (p.WithVentilation)
 					sections.Add(Rectangle(x, -p.FlueDimension / 2.0, x + p.VentilationWidth, p.FlueDimension / 2.0, false));
 				return sections;
+			}
+		}
+
+		/// <summary>
+		/// The building tools move a chimney by its position; it has no hooks of its own.
+		/// </summary>
+		public bool IsModifiableBy(ReshapeModifications modification)
+		{
+			return modification == ReshapeModifications.Resize;
+		}
+
+		public IGeo3D GeometricData
+		{
+			get { return new Vector3(transformation.Matrix.Origin); }
+		}
+
+		public Plane ReshapePlane
+		{
+			get { return new Plane(Vector3.unitZ, transformation.Matrix.Origin); }
+		}
+
+		/// <summary>
+		/// Moved to the new position (Document.ReshapeObject with its old and new one) and built
+		/// there anew.
+		/// </summary>
+		public override void Reshape(BaseObjectEventDataReshaped reshapeData, bool createUndoEntry)
+		{
+			base.Reshape(reshapeData, createUndoEntry);
+			Vector3 from = reshapeData == null ? null : reshapeData.oldGeo as Vector3;
+			Vector3 to = reshapeData == null ? null : reshapeData.newGeo as Vector3;
+			if (from == null || to == null)
+				return;
+			Move(to - from, false);
+			ConstructSolidGeometry();
+			if (objectDocument != null && objectFoil != null)
+			{
+				objectDocument.ViewManRemove(this, false);
+				objectDocument.ViewManInsert(this, false);
 			}
 		}
 

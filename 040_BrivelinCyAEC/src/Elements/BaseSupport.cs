@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.Support;
 using Brivelin.CyCore;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CySolid;
@@ -16,7 +17,7 @@ namespace Brivelin.CyAEC.Elements
 	/// its properties' width and depth, raised by its height.
 	/// </summary>
 	[Serializable]
-	public partial class BaseSupport : AECElement
+	public partial class BaseSupport : AECElement, IReshapeable
 	{
 		/// <summary>Segments of an elliptical section.</summary>
 		public const int EllipseSegments = 32;
@@ -86,6 +87,44 @@ namespace Brivelin.CyAEC.Elements
 					}
 				}
 				return new Poly2(points, true);
+			}
+		}
+
+		/// <summary>
+		/// The building tools move a support by its position; it has no hooks of its own.
+		/// </summary>
+		public bool IsModifiableBy(ReshapeModifications modification)
+		{
+			return modification == ReshapeModifications.Resize;
+		}
+
+		public IGeo3D GeometricData
+		{
+			get { return new Vector3(transformation.Matrix.Origin); }
+		}
+
+		public Plane ReshapePlane
+		{
+			get { return new Plane(Vector3.unitZ, transformation.Matrix.Origin); }
+		}
+
+		/// <summary>
+		/// Moved to the new position (Document.ReshapeObject with its old and new one) and built
+		/// there anew.
+		/// </summary>
+		public override void Reshape(BaseObjectEventDataReshaped reshapeData, bool createUndoEntry)
+		{
+			base.Reshape(reshapeData, createUndoEntry);
+			Vector3 from = reshapeData == null ? null : reshapeData.oldGeo as Vector3;
+			Vector3 to = reshapeData == null ? null : reshapeData.newGeo as Vector3;
+			if (from == null || to == null)
+				return;
+			Move(to - from, false);
+			ConstructSolidGeometry();
+			if (objectDocument != null && objectFoil != null)
+			{
+				objectDocument.ViewManRemove(this, false);
+				objectDocument.ViewManInsert(this, false);
 			}
 		}
 
