@@ -141,6 +141,21 @@ namespace Tests.ConstructionalParts
 		}
 
 		[Fact]
+		public void HolePlacedByItsToolIsPickedInTheGapItLeavesInItsWall()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			HoleWallTool tool = new HoleWallTool(doc, foil, "Hole", null, Tool.ExclusiveMode.RunUnlimited);
+			doc.ToolStack.Push(tool, true);
+			Press(200, 120);
+			BaseOpening hole = wall.Openings[0];
+
+			SelectionList hits = new SelectionList();
+			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(hole.Transformation.Matrix.Origin, hits));
+			Assert.Same(hole, hits[0].SelectedObject);
+		}
+
+		[Fact]
 		public void SupportToolStaysForTheNextSupport()
 		{
 			Tool tool = new Brivelin.PlugIns.ConstructionalParts.Support.SupportRectToolOnePoint(doc, foil, "Support", null, Tool.ExclusiveMode.RunUnlimited);
@@ -198,6 +213,61 @@ namespace Tests.ConstructionalParts
 
 			BBox2 box = ceiling.Contour.GetBBox();
 			Assert.Equal(Math.Abs(c.y - a.y), box.Width, 6);
+		}
+
+		[Fact]
+		public void BuildingRotatedAboutAPickedPointStaysForTheAngleAfterThePointAndTurnsThere()
+		{
+			BaseWall wall = Wall(At(100, 120), At(200, 120));
+			RotateBuildingTool tool = new RotateBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.RunUnlimited, true);
+			doc.ToolStack.Push(tool, true);
+
+			Press(100, 120);
+			Assert.Same(tool, doc.ToolStack.Peek());
+			// The angle is measured from north: a click straight below the point is a half turn.
+			Press(100, 200);
+
+			Assert.Equal(At(100, 120).x, wall.CenterLine.p1.x, 6);
+			Assert.Equal(At(0, 120).x, wall.CenterLine.p2.x, 6);
+		}
+
+		[Fact]
+		public void ExtendingTheStoryMovesTheWallEndsInsideTheRectangleByTheTwoClicks()
+		{
+			BaseWall wall = Wall(At(100, 120), At(200, 120));
+			ExtendBuildingTool tool = new ExtendBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.RunUnlimited, 5,
+				ToolRectangle.RectType.Building, true, ExtendBuildingTool.ChooseType.CurrentStory);
+			doc.ToolStack.Push(tool, true);
+
+			Press(220, 100);
+			Press(180, 100);
+			Press(180, 140);
+			Press(200, 120);
+			Press(240, 120);
+
+			Assert.Equal(At(100, 120).x, wall.CenterLine.p1.x, 6);
+			Assert.Equal(At(240, 120).x, wall.CenterLine.p2.x, 6);
+		}
+
+		[Fact]
+		public void ExtendingTheStoryMovesASupportInsideTheRectangle()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			doc.ToolStack.Push(new Brivelin.PlugIns.ConstructionalParts.Support.SupportRectToolOnePoint(doc, foil, "Support", null, Tool.ExclusiveMode.RunUnlimited), true);
+			Press(200, 120);
+			BaseSupport support = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<BaseSupport>(foil.BaseObjectList));
+			double moved = support.Transformation.Matrix.Origin.x + At(240, 120).x - At(200, 120).x;
+			doc.ToolStack.Push(new ExtendBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.RunUnlimited, 5,
+				ToolRectangle.RectType.Building, true, ExtendBuildingTool.ChooseType.CurrentStory), true);
+
+			Press(220, 100);
+			Press(180, 100);
+			Press(180, 140);
+			Press(200, 120);
+			Press(240, 120);
+
+			Assert.Equal(moved, support.Transformation.Matrix.Origin.x, 6);
+			Assert.Equal(moved, support.Solids[0].FacesPolys().GetBBox().GetCenter().x, 6);
 		}
 
 		[Fact]
