@@ -243,5 +243,64 @@ namespace Tests.RoofConstruction
 			}
 			Assert.True(dormerSurfaces >= 2);
 		}
+
+		// A trapezoidal dormer's front is flatter than the roof, so it runs back into the roof
+		// below the ridge (at the roof's pitch it ran parallel to it, up to where its wings met).
+		[Fact]
+		public void ATrapezoidalDormerRunsBackIntoTheRoofBelowItsRidge()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			double ridge = 0.0;
+			foreach (Poly3 polygon in roof.Roof.GetRoofPolygons())
+				foreach (Vector3 point in polygon.Points)
+					ridge = System.Math.Max(ridge, point.z);
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eTrapezoidal);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+
+			foreach (Poly3 polygon in roof.Roof.GetRoofPolygons())
+				foreach (Vector3 point in polygon.Points)
+					Assert.True(point.z < ridge + 0.0001);
+		}
+
+		// The eaves of a gable dormer's sides are as high as its gable's foot (the sides' purlin
+		// top, not the purlin under it raised by its depth once more).
+		[Fact]
+		public void AGableDormersSidesHaveTheirEavesAtItsGablesFoot()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShape roof = InsertedRoof(doc, doc.Views[0].ActiveFoil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+
+			BaseObjectCollList sections = dormer.FindChildren(typeof(BaseRoofSection), false);
+			double gable = ((BaseRoofSection)sections[0]).SectionProperties.Data.RoofCreases[0].Height;
+			Assert.Equal(gable, ((BaseRoofSection)sections[1]).SectionProperties.Data.RoofCreases[0].Height, 6);
+		}
+
+		// The dormer's pages lay each of their fields in a place of its own (the main page's width
+		// and place, the wings' pitches), none lying under another.
+		[Theory]
+		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerMainPage))]
+		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerTrapezPage))]
+		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerTrianglePage))]
+		public void ADormerPageShowsEachOfItsFields(System.Type pageType)
+		{
+			using (System.Windows.Forms.Control page = (System.Windows.Forms.Control)System.Activator.CreateInstance(pageType))
+			{
+				System.Windows.Forms.Control.ControlCollection fields = page.Controls["grpCommon"].Controls;
+				foreach (System.Windows.Forms.Control field in fields)
+				{
+					foreach (System.Windows.Forms.Control other in fields)
+						Assert.True(field == other || !field.Bounds.IntersectsWith(other.Bounds), field.Name + " lies on " + other.Name);
+				}
+			}
+		}
 	}
 }

@@ -144,7 +144,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		// How high the dormer's eaves stand above the roof at its front.
 		private const double EavesAboveRoof = 1.2;
 
-		// The pitch of a shed or eyebrow dormer's roof, flatter than the roof it runs back into.
+		// The pitch of a shed or eyebrow dormer's roof and of a trapezoidal dormer's front,
+		// flatter than the roof they run back into.
 		private const double FlatPitch = Math.PI / 12.0;
 
 		/// <summary>
@@ -152,8 +153,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// placed on the roof by the dormer shape) with a crease each, shaped by its type: a gable,
 		/// triangle or arc dormer's front ends in a gable (a vertical crease), a shed dormer's
 		/// sides are vertical cheeks under its flat front, a hip dormer is pitched all round, a
-		/// trapezoidal dormer's front is WidthTop wide where its steep wings rise by the height
-		/// of its eaves above the roof. The wings of a triangle or
+		/// trapezoidal dormer's flat front is WidthTop wide where its steep wings rise by the
+		/// height of its eaves above the roof. The wings of a triangle or
 		/// eyebrow dormer start on the roof (no side walls), an eyebrow dormer is flat; an arc
 		/// dormer's sides rise by its prick over half its width.
 		/// </summary>
@@ -184,6 +185,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 					wings = Math.PI / 2.0;
 					break;
 				case eDormerTypes.eTrapezoidal:
+					front = FlatPitch;
 					wings = Math.Atan2(EavesAboveRoof, (width - widthTop) / 2.0);
 					break;
 				case eDormerTypes.eEyebrow:
@@ -215,8 +217,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			foreach (RoofSection section in TemplateRoofSections)
 			{
 				double eaves = (section != SecFront && WingsOnRoof) ? height - EavesAboveRoof : height;
-				// The first crease's height follows from the inferior purlin's (see OnDisplaceRoof).
-				section.InferiorPurlin.SuppHeight = eaves;
+				// The first crease's height follows from the inferior purlin's top (see OnDisplaceRoof).
+				section.InferiorPurlin.SuppHeight = eaves - section.InferiorPurlin.Size.y;
 				foreach (RoofCrease crease in section.RoofCreases)
 					crease.Height = eaves;
 			}
