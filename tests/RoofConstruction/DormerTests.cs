@@ -141,8 +141,8 @@ namespace Tests.RoofConstruction
 			Assert.Empty(sectionElement.FindChildren(typeof(BaseDormerShape), false));
 		}
 
-		// As the dormer's pages leave it once its dialog is confirmed: a wider dormer, its tree
-		// updated; its sections are placed anew over its section and the roof is built again.
+		// As its dialog (Properties... in the plan) leaves it once confirmed: a narrower dormer;
+		// its sections are placed anew over its section and the roof is built again.
 		[Fact]
 		public void AnEditedDormerIsPlacedAnewOverItsSection()
 		{
@@ -151,14 +151,20 @@ namespace Tests.RoofConstruction
 			BaseRoofShape roof = InsertedRoof(doc, foil);
 			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
 			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			AddWallDefaults(dormer);
 			dormer.CreateShapeStructure();
 			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
 			doc.Insert(dormer, foil, "Dormer");
 
+			bool initialized = dormer.InitializeUpdate();
 			dormer.DormerProperties.Width = 1.5;
-			dormer.UpdateTree(Document.UndoMode.None, null, false, true, false);
-			Line3 front = ((BaseRoofSection)dormer.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data.ReferenceEdge;
+			dormer.FinalizeUpdate(initialized);
+			BaseObjectCollList sections = dormer.FindChildren(typeof(BaseRoofSection), false);
+			Line3 front = ((BaseRoofSection)sections[0]).SectionProperties.Data.ReferenceEdge;
 			Assert.Equal(4.5, front.p2.y, 6);
+			// The right wall stands under the right side's edge (its face), half its thickness in.
+			BaseWall right = (BaseWall)dormer.FindChildren(typeof(BaseWall), false).GetByKey(((BaseRoofSection)sections[2]).SectionProperties.Data.WallInfo.WallGuid);
+			Assert.Equal(4.5 - right.Thickness / 2, right.CenterLine.p1.y, 6);
 			int holes = 0;
 			foreach (Poly3 polygon in roof.Roof.GetRoofPolygons())
 			{

@@ -271,5 +271,15 @@ namespace Brivelin.CyAEC.Elements
 			if (Parent != null && !treeInDocumentChanging)
 				RebuildTreeInDocument();
 		}
+
+		/// <summary>
+		/// After its dialog a dormer of a roof in the document is placed anew as edited (its
+		/// width, place and sections) and the roof is rebuilt around it.
+		/// </summary>
+		public override void FinalizeUpdate(bool initializeResult)
+		{
+			UpdateTree(Document.UndoMode.None, null, false, true, false);
+			base.FinalizeUpdate(initializeResult);
+		}
 	}
 }

@@ -162,6 +162,19 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		}
 
 		/// <summary>
+		/// A dormer edited in its dialog is placed anew with the roof rebuilt around it, and its
+		/// walls follow its sections.
+		/// </summary>
+		public override void FinalizeUpdate(bool initializeResult)
+		{
+			base.FinalizeUpdate(initializeResult);
+			if (Parent != null)
+			{
+				PlaceWalls(null, false);
+			}
+		}
+
+		/// <summary>
 		/// Puts the walls linked to the dormer's sections (front, left, right) on their sections'
 		/// reference edges (the edge is the wall's face, the axis lies half the thickness inside),
 		/// ends the side walls at the back plane and rebuilds them; a section that makes a wall
