@@ -223,6 +223,34 @@ namespace Tests.RoofConstruction
 			Assert.Equal(sideWalls, props.SecLeft.WallInfo.Create);
 		}
 
+		// Each dormer type's front and wings show on the roof: a surface for each of its three
+		// sections (an eyebrow's front stood above where its flat wings met, and had none).
+		[Theory]
+		[InlineData(eDormerTypes.eGable)]
+		[InlineData(eDormerTypes.eShed)]
+		[InlineData(eDormerTypes.eHip)]
+		[InlineData(eDormerTypes.eTriangle)]
+		[InlineData(eDormerTypes.eTrapezoidal)]
+		[InlineData(eDormerTypes.eArc)]
+		[InlineData(eDormerTypes.eEyebrow)]
+		public void EachDormerTypeShowsItsFrontAndWingsOnTheRoof(eDormerTypes type)
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShape roof = InsertedRoof(doc, doc.Views[0].ActiveFoil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, type);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+
+			int dormerSurfaces = 0;
+			foreach (Poly3 polygon in roof.Roof.GetRoofPolygons())
+			{
+				if (((CyRoofSurface)polygon).IsFromDormer)
+					dormerSurfaces++;
+			}
+			Assert.Equal(3, dormerSurfaces);
+		}
+
 		// A shed dormer goes to the roof kernel with the kernel's shed creases (cheeks at both
 		// ends), a trapezoidal one with its wings, and the roof is computed with them.
 		[Theory]

@@ -155,8 +155,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// sides are vertical cheeks under its flat front, a hip dormer is pitched all round, a
 		/// trapezoidal dormer's flat front is WidthTop wide where its steep wings rise by the
 		/// height of its eaves above the roof. The wings of a triangle or
-		/// eyebrow dormer start on the roof (no side walls), an eyebrow dormer is flat; an arc
-		/// dormer's sides rise by its prick over half its width.
+		/// eyebrow dormer start on the roof (no side walls), an eyebrow dormer's rise to the eaves
+		/// of its flat front over half its width; an arc dormer's sides rise by its prick over
+		/// half its width.
 		/// </summary>
 		private void CreateTemplateSections()
 		{
@@ -189,7 +190,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 					wings = Math.Atan2(EavesAboveRoof, (width - widthTop) / 2.0);
 					break;
 				case eDormerTypes.eEyebrow:
-					front = wings = FlatPitch;
+					front = FlatPitch;
+					wings = Math.Atan2(EavesAboveRoof, width / 2.0);
 					break;
 			}
 			SecFront.RoofCreases[0].Pitch = front;
