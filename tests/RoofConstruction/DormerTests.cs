@@ -141,8 +141,9 @@ namespace Tests.RoofConstruction
 			Assert.Empty(sectionElement.FindChildren(typeof(BaseDormerShape), false));
 		}
 
-		// As its dialog (Properties... in the plan) leaves it once confirmed: a narrower dormer;
-		// its sections are placed anew over its section and the roof is built again.
+		// As its dialog (Properties... in the plan) leaves it once confirmed: a narrower dormer
+		// further up the roof; its sections are placed anew over its section, their eaves as high
+		// above the roof as before, and the roof is built again.
 		[Fact]
 		public void AnEditedDormerIsPlacedAnewOverItsSection()
 		{
@@ -156,12 +157,17 @@ namespace Tests.RoofConstruction
 			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
 			doc.Insert(dormer, foil, "Dormer");
 
+			BaseObjectCollList sections = dormer.FindChildren(typeof(BaseRoofSection), false);
+			double eaves = ((BaseRoofSection)sections[1]).SectionProperties.Data.RoofCreases[0].Height;
 			bool initialized = dormer.InitializeUpdate();
 			dormer.DormerProperties.Width = 1.5;
+			// As the main page writes the place: 1 m further up the 45 degree roof.
+			dormer.DormerProperties.LocalPosition.y = 2;
 			dormer.FinalizeUpdate(initialized);
-			BaseObjectCollList sections = dormer.FindChildren(typeof(BaseRoofSection), false);
 			Line3 front = ((BaseRoofSection)sections[0]).SectionProperties.Data.ReferenceEdge;
 			Assert.Equal(4.5, front.p2.y, 6);
+			Assert.Equal(8.0, front.p1.x, 6);
+			Assert.Equal(eaves + 1.0, ((BaseRoofSection)sections[1]).SectionProperties.Data.RoofCreases[0].Height, 6);
 			// The right wall stands under the right side's edge (its face), half its thickness in.
 			BaseWall right = (BaseWall)dormer.FindChildren(typeof(BaseWall), false).GetByKey(((BaseRoofSection)sections[2]).SectionProperties.Data.WallInfo.WallGuid);
 			Assert.Equal(4.5 - right.Thickness / 2, right.CenterLine.p1.y, 6);

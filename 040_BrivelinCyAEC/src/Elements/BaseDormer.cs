@@ -272,12 +272,27 @@ namespace Brivelin.CyAEC.Elements
 				RebuildTreeInDocument();
 		}
 
+		// How far in from its section's edge the dormer stood before its dialog.
+		[NonSerialized]
+		private double placeBeforeUpdate;
+
+		public override bool InitializeUpdate()
+		{
+			if (DormerProperties != null)
+				placeBeforeUpdate = DormerProperties.LocalPosition.y;
+			return base.InitializeUpdate();
+		}
+
 		/// <summary>
 		/// After its dialog a dormer of a roof in the document is placed anew as edited (its
-		/// width, place and sections) and the roof is rebuilt around it.
+		/// width, place and sections), its eaves raised or lowered with the roof at its new place,
+		/// and the roof is rebuilt around it.
 		/// </summary>
 		public override void FinalizeUpdate(bool initializeResult)
 		{
+			DormerBaseProperties props = DormerProperties;
+			if (props != null && props.ParentSection != null && props.ParentSection.RoofCreases.Count > 0)
+				props.OnDisplaceRoof(Math.Tan(props.ParentSection.RoofCreases[0].Pitch) * (Math.Abs(props.LocalPosition.y) - Math.Abs(placeBeforeUpdate)));
 			UpdateTree(Document.UndoMode.None, null, false, true, false);
 			base.FinalizeUpdate(initializeResult);
 		}
