@@ -169,8 +169,13 @@ namespace Tests.RoofConstruction
 			Assert.Equal(8.0, front.p1.x, 6);
 			Assert.Equal(eaves + 1.0, ((BaseRoofSection)sections[1]).SectionProperties.Data.RoofCreases[0].Height, 6);
 			// The right wall stands under the right side's edge (its face), half its thickness in.
-			BaseWall right = (BaseWall)dormer.FindChildren(typeof(BaseWall), false).GetByKey(((BaseRoofSection)sections[2]).SectionProperties.Data.WallInfo.WallGuid);
+			BaseObjectCollList walls = dormer.FindChildren(typeof(BaseWall), false);
+			BaseWall right = (BaseWall)walls.GetByKey(((BaseRoofSection)sections[2]).SectionProperties.Data.WallInfo.WallGuid);
 			Assert.Equal(4.5 - right.Thickness / 2, right.CenterLine.p1.y, 6);
+			// The front wall stands on the roof at the new place, up to the eaves.
+			BaseWall frontWall = (BaseWall)walls.GetByKey(((BaseRoofSection)sections[0]).SectionProperties.Data.WallInfo.WallGuid);
+			Assert.Equal(section.RoofCreases[0].Height + Util.Tan(section.RoofCreases[0].Pitch) * 2.0, frontWall.LowerLevel, 6);
+			Assert.Equal(((BaseRoofSection)sections[0]).SectionProperties.Data.RoofCreases[0].Height, frontWall.UpperLevel, 6);
 			int holes = 0;
 			foreach (Poly3 polygon in roof.Roof.GetRoofPolygons())
 			{

@@ -200,8 +200,10 @@ namespace FenviVan.MelvaTix.Elements.Roof
 				}
 				Line3 edge = section.ReferenceEdge;
 				Vector3 inside = new Vector3(edge.p1.y - edge.p2.y, edge.p2.x - edge.p1.x, 0.0).Normalized() * (0.5 * wall.Thickness);
-				// The wall keeps its level (the roof under the dormer).
-				inside.z = wall.CenterLine.p1.z - edge.p1.z;
+				// The wall stands on the roof at the dormer's front, up to the section's eaves.
+				double bottom = RoofUnderFront();
+				inside.z = GetLevelZ() + bottom - edge.p1.z;
+				wall.WallProps.Height = section.RoofCreases[0].Height - bottom;
 				wall.CenterLine.CopyValuesFrom(new Line3(edge.p1 + inside, edge.p2 + inside));
 				Line3 axis = GetWallAxis(wall, backPlane);
 				if (axis != null)
@@ -214,6 +216,15 @@ namespace FenviVan.MelvaTix.Elements.Roof
 				}
 				AECManager.UpdateOneWall(wall, false);
 			}
+		}
+
+		/// <summary>
+		/// The height of the roof under the dormer's front (above the story's level).
+		/// </summary>
+		private double RoofUnderFront()
+		{
+			RoofCrease roofCrease = DormerProperties.ParentSection.RoofCreases[0];
+			return roofCrease.Height + System.Math.Tan(roofCrease.Pitch) * System.Math.Abs(DormerProperties.LocalPosition.y);
 		}
 
 		/// <summary>
@@ -240,8 +251,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 					props.Add(item);
 				}
 			}
-			RoofCrease roofCrease = parentSection.RoofCreases[0];
-			double bottom = roofCrease.Height + System.Math.Tan(roofCrease.Pitch) * System.Math.Abs(DormerProperties.LocalPosition.y);
+			double bottom = RoofUnderFront();
 			double height = section.RoofCreases[0].Height - bottom;
 			Line3 edge = section.ReferenceEdge;
 			if (props.GetTypedObject(typeof(BaseWallProperties)) == null || height <= 0.0 || edge.Length < 0.0001)
