@@ -141,8 +141,9 @@ namespace Tests.RoofConstruction
 			Assert.Empty(sectionElement.FindChildren(typeof(BaseDormerShape), false));
 		}
 
-		// As the dormer's pages leave it once its dialog is confirmed: a wider dormer, its tree
-		// updated; its sections are placed anew over its section and the roof is built again.
+		// As its dialog (Properties... in the plan) leaves it once confirmed: a narrower dormer
+		// further up the roof; its sections are placed anew over its section, their eaves as high
+		// above the roof as before, and the roof is built again.
 		[Fact]
 		public void AnEditedDormerIsPlacedAnewOverItsSection()
 		{
@@ -151,14 +152,30 @@ namespace Tests.RoofConstruction
 			BaseRoofShape roof = InsertedRoof(doc, foil);
 			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
 			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			AddWallDefaults(dormer);
 			dormer.CreateShapeStructure();
 			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
 			doc.Insert(dormer, foil, "Dormer");
 
+			BaseObjectCollList sections = dormer.FindChildren(typeof(BaseRoofSection), false);
+			double eaves = ((BaseRoofSection)sections[1]).SectionProperties.Data.RoofCreases[0].Height;
+			bool initialized = dormer.InitializeUpdate();
 			dormer.DormerProperties.Width = 1.5;
-			dormer.UpdateTree(Document.UndoMode.None, null, false, true, false);
-			Line3 front = ((BaseRoofSection)dormer.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data.ReferenceEdge;
+			// As the main page writes the place: 1 m further up the 45 degree roof.
+			dormer.DormerProperties.LocalPosition.y = 2;
+			dormer.FinalizeUpdate(initialized);
+			Line3 front = ((BaseRoofSection)sections[0]).SectionProperties.Data.ReferenceEdge;
 			Assert.Equal(4.5, front.p2.y, 6);
+			Assert.Equal(8.0, front.p1.x, 6);
+			Assert.Equal(eaves + 1.0, ((BaseRoofSection)sections[1]).SectionProperties.Data.RoofCreases[0].Height, 6);
+			// The right wall stands under the right side's edge (its face), half its thickness in.
+			BaseObjectCollList walls = dormer.FindChildren(typeof(BaseWall), false);
+			BaseWall right = (BaseWall)walls.GetByKey(((BaseRoofSection)sections[2]).SectionProperties.Data.WallInfo.WallGuid);
+			Assert.Equal(4.5 - right.Thickness / 2, right.CenterLine.p1.y, 6);
+			// The front wall stands on the roof at the new place, up to the eaves.
+			BaseWall frontWall = (BaseWall)walls.GetByKey(((BaseRoofSection)sections[0]).SectionProperties.Data.WallInfo.WallGuid);
+			Assert.Equal(section.RoofCreases[0].Height + Util.Tan(section.RoofCreases[0].Pitch) * 2.0, frontWall.LowerLevel, 6);
+			Assert.Equal(((BaseRoofSection)sections[0]).SectionProperties.Data.RoofCreases[0].Height, frontWall.UpperLevel, 6);
 			int holes = 0;
 			foreach (Poly3 polygon in roof.Roof.GetRoofPolygons())
 			{
@@ -217,6 +234,34 @@ namespace Tests.RoofConstruction
 			Assert.Equal(sideWalls, props.SecLeft.WallInfo.Create);
 		}
 
+		// Each dormer type's front and wings show on the roof: a surface for each of its three
+		// sections (an eyebrow's front stood above where its flat wings met, and had none).
+		[Theory]
+		[InlineData(eDormerTypes.eGable)]
+		[InlineData(eDormerTypes.eShed)]
+		[InlineData(eDormerTypes.eHip)]
+		[InlineData(eDormerTypes.eTriangle)]
+		[InlineData(eDormerTypes.eTrapezoidal)]
+		[InlineData(eDormerTypes.eArc)]
+		[InlineData(eDormerTypes.eEyebrow)]
+		public void EachDormerTypeShowsItsFrontAndWingsOnTheRoof(eDormerTypes type)
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShape roof = InsertedRoof(doc, doc.Views[0].ActiveFoil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, type);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+
+			int dormerSurfaces = 0;
+			foreach (Poly3 polygon in roof.Roof.GetRoofPolygons())
+			{
+				if (((CyRoofSurface)polygon).IsFromDormer)
+					dormerSurfaces++;
+			}
+			Assert.Equal(3, dormerSurfaces);
+		}
+
 		// A shed dormer goes to the roof kernel with the kernel's shed creases (cheeks at both
 		// ends), a trapezoidal one with its wings, and the roof is computed with them.
 		[Theory]
@@ -242,6 +287,65 @@ namespace Tests.RoofConstruction
 					dormerSurfaces++;
 			}
 			Assert.True(dormerSurfaces >= 2);
+		}
+
+		// A trapezoidal dormer's front is flatter than the roof, so it runs back into the roof
+		// below the ridge (at the roof's pitch it ran parallel to it, up to where its wings met).
+		[Fact]
+		public void ATrapezoidalDormerRunsBackIntoTheRoofBelowItsRidge()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			double ridge = 0.0;
+			foreach (Poly3 polygon in roof.Roof.GetRoofPolygons())
+				foreach (Vector3 point in polygon.Points)
+					ridge = System.Math.Max(ridge, point.z);
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eTrapezoidal);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+
+			foreach (Poly3 polygon in roof.Roof.GetRoofPolygons())
+				foreach (Vector3 point in polygon.Points)
+					Assert.True(point.z < ridge + 0.0001);
+		}
+
+		// The eaves of a gable dormer's sides are as high as its gable's foot (the sides' purlin
+		// top, not the purlin under it raised by its depth once more).
+		[Fact]
+		public void AGableDormersSidesHaveTheirEavesAtItsGablesFoot()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShape roof = InsertedRoof(doc, doc.Views[0].ActiveFoil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+
+			BaseObjectCollList sections = dormer.FindChildren(typeof(BaseRoofSection), false);
+			double gable = ((BaseRoofSection)sections[0]).SectionProperties.Data.RoofCreases[0].Height;
+			Assert.Equal(gable, ((BaseRoofSection)sections[1]).SectionProperties.Data.RoofCreases[0].Height, 6);
+		}
+
+		// The dormer's pages lay each of their fields in a place of its own (the main page's width
+		// and place, the wings' pitches), none lying under another.
+		[Theory]
+		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerMainPage))]
+		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerTrapezPage))]
+		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerTrianglePage))]
+		public void ADormerPageShowsEachOfItsFields(System.Type pageType)
+		{
+			using (System.Windows.Forms.Control page = (System.Windows.Forms.Control)System.Activator.CreateInstance(pageType))
+			{
+				System.Windows.Forms.Control.ControlCollection fields = page.Controls["grpCommon"].Controls;
+				foreach (System.Windows.Forms.Control field in fields)
+				{
+					foreach (System.Windows.Forms.Control other in fields)
+						Assert.True(field == other || !field.Bounds.IntersectsWith(other.Bounds), field.Name + " lies on " + other.Name);
+				}
+			}
 		}
 	}
 }
