@@ -525,7 +525,7 @@ namespace Brivelin.CyRoof
 
         /// <summary>
         /// Fills the net anew with the sections of the style: per section its base line and its
-        /// creases in order, each with its eaves drag points. A null net is left alone.
+        /// creases in order, each with its eaves drag points and roof holes. A null net is left alone.
         /// </summary>
         private static unsafe void dw(CyRoofStyle style, RoofCalc.CRoofNet* net)
         {
@@ -550,6 +550,13 @@ namespace Brivelin.CyRoof
                     for (int k = 0; drag != null && k < drag.Count; k++)
                     {
                         Module1.RoofNetAddDragPoint(net, index, j, drag[k].x, drag[k].y);
+                    }
+                    foreach (Brivelin.CyMath.Geo2D.Poly2 hole in section.GetCrease(j).RoofHoles)
+                    {
+                        for (int k = 0; k < hole.Points.Count; k++)
+                        {
+                            Module1.RoofNetAddHolePoint(net, index, j, k, hole.Points[k].x, hole.Points[k].y);
+                        }
                     }
                 }
             }

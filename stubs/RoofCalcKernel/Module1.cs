@@ -11,8 +11,8 @@
 // outlines that are not closed and convex, openings, curve points, eaves drag points above a
 // section's first crease, cheeks on a roof's own sections, and section profiles that grow steeper
 // inward. The eaves drag points of a roof section's first crease (a verge: polygons beyond its
-// eave line) widen the surface of that crease there, on its own plane. Roof holes (the roof's
-// openings) are not cut into the surfaces.
+// eave line) widen the surface of that crease there, on its own plane. A crease's roof holes (plan
+// polygons) are cut into its surfaces where they lie over them.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -21,7 +21,7 @@ using RoofCalc;
 public static unsafe class Module1
 {
     private const int EDGE_Nothing = 0, EDGE_Eaves = 1, EDGE_Ridge = 2, EDGE_HalfRidge = 3, EDGE_Verge = 4,
-        EDGE_Crease = 5, EDGE_Angle = 6;
+        EDGE_Crease = 5, EDGE_Angle = 6, EDGE_Hole = 11;
 
     // Largest gap between the end of one base line and the start of the next.
     private const double CloseGap = 1E-03;
@@ -35,6 +35,8 @@ public static unsafe class Module1
         public List<WAPI_PROFILE> Profiles = new List<WAPI_PROFILE>();
         /// <summary>The eaves drag points: along the base line from its start, outward from it.</summary>
         public List<double[]> Drag = new List<double[]>();
+        /// <summary>The roof holes: the crease, then the plan points.</summary>
+        public List<KeyValuePair<int, List<P2>>> RoofHoles = new List<KeyValuePair<int, List<P2>>>();
     }
 
     private class Net
@@ -134,6 +136,17 @@ public static unsafe class Module1
         s.Drag.Add(new[] { x, overhang });
     }
 
+    /// <summary>Appends a point to a roof hole of a crease of a section; point 0 starts a new hole.</summary>
+    public static void RoofNetAddHolePoint(CRoofNet* net, int section, int crease, int point, double x, double y)
+    {
+        Section s = N(net).Sections[section];
+        if (point == 0)
+        {
+            s.RoofHoles.Add(new KeyValuePair<int, List<P2>>(crease, new List<P2>()));
+        }
+        s.RoofHoles[s.RoofHoles.Count - 1].Value.Add(new P2(x, y, -1));
+    }
+
     public static int RoofNetFaceCount(CRoofNet* net)
     {
         return N(net).Faces.Count;
@@ -218,6 +231,7 @@ public static unsafe class Module1
                 return false;
             }
         }
+        CutRoofHoles(n, roof, planes, planeFaces);
         AddDrags(n, roof, planes, planeFaces);
         LinkNeighbours(n);
         return n.Faces.Count > 0;
@@ -298,6 +312,41 @@ public static unsafe class Module1
                 }
                 f.InsertRange(a + 1, ins);
                 break;
+            }
+        }
+    }
+
+    // The roof holes of each crease cut into its surface: the part of the hole over the surface, on
+    // its plane, turned as the surface.
+    private static void CutRoofHoles(Net n, List<int> ids, List<RoofPlane> planes, List<int> planeFaces)
+    {
+        for (int i = 0; i < planes.Count; i++)
+        {
+            Section s = n.Sections[ids[planes[i].Sec]];
+            if (planeFaces[i] < 0)
+            {
+                continue;
+            }
+            List<P2> face = n.Faces[planeFaces[i]].ConvertAll(p => new P2(p.X, p.Y, -1));
+            double sgn = PlanArea(face) > 0 ? 1 : -1;
+            foreach (KeyValuePair<int, List<P2>> h in s.RoofHoles)
+            {
+                List<P2> hole = h.Key == planes[i].Crease ? new List<P2>(h.Value) : new List<P2>();
+                for (int k = 0; k < face.Count && hole.Count > 2; k++)
+                {
+                    P2 p = face[k], q = face[(k + 1) % face.Count];
+                    hole = Clip(hole, sgn * (q.Y - p.Y), -sgn * (q.X - p.X), -sgn * ((q.Y - p.Y) * p.X - (q.X - p.X) * p.Y), -1, true);
+                }
+                if (hole.Count < 3 || Math.Abs(PlanArea(hole)) < tol)
+                {
+                    continue;
+                }
+                if (PlanArea(hole) * sgn < 0)
+                {
+                    hole.Reverse();
+                }
+                n.Holes.Add(new KeyValuePair<int, int[]>(planeFaces[i], new[] { ids[planes[i].Sec], planes[i].Crease }));
+                n.HolePoints.Add(hole.ConvertAll(p => Point(p.X, p.Y, planes[i].Z(p.X, p.Y), EDGE_Hole)));
             }
         }
     }

@@ -5,6 +5,7 @@ using Brivelin.CyAEC.Elements.Openings;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo3D;
@@ -42,30 +43,47 @@ namespace Tests.FenviVan
 			return null;
 		}
 
+		// The rafters of the roof: their number and their whole length.
+		private static double[] Rafters(BaseRoofShapeEx shape)
+		{
+			BaseObjectCollList rafters = shape.FindChildren(typeof(BeamRafter), true);
+			double length = 0;
+			foreach (BeamRafter rafter in rafters)
+				length += rafter.Bough.GetParaDouble("LX");
+			return new double[] { rafters.Count, length };
+		}
+
 		// A roof window placed as 016's RoofWindowTool does (hung under the crease's roof, then
 		// inserted), and a roof opening as 007's opening tools do (a bough of the crease): the roof
-		// is rebuilt at once, its new rafters on the foil in place of the old ones (they were
-		// cut around the new element only at the roof's next rebuild).
+		// is rebuilt at once, its new rafters on the foil in place of the old ones, cut around the
+		// window (trimmers above and below it) and around the opening (the kernel cuts it out of
+		// the crease's surface).
 		[Fact]
-		public void ARoofWindowOrOpeningPutInHasTheRoofsRaftersLaidAnewAtOnce()
+		public void ARoofWindowOrOpeningPutInHasTheRoofsRaftersCutAroundItAtOnce()
 		{
 			Document doc = ProgramStart.NewDocument();
 			BFoil foil = doc.Views[0].ActiveFoil;
 			BaseRoofShapeEx shape = InsertedLaidRoof(doc, foil);
 			Vector3 pos = new Vector3(5, 1.5, 0);
+			double[] before = Rafters(shape);
+			Assert.Empty(shape.FindChildren(typeof(BeamTrimmerJoint), true));
 
 			BeamRafter old = (BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0];
 			BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new BaseRoofWindowProperties() }, true);
+			window.Width = 1.34;
 			window.SetParentRoofCrease(shape.GetRoofCreaseAtPos(pos));
 			window.Transformation.Move(pos);
 			Assert.True(window.ParentRoofCrease.ParentRoofElement.AddChildElement(window, false) >= 0);
 			doc.Insert(window, foil, "Roof window");
 			Assert.Null(old.Foil);
 			Assert.Same(foil, ((BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0]).Foil);
+			double[] withWindow = Rafters(shape);
+			Assert.True(withWindow[0] > before[0] && withWindow[1] < before[1]);
+			Assert.NotEmpty(shape.FindChildren(typeof(BeamTrimmerJoint), true));
 
 			old = (BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0];
 			RoofOpeningProperties props = new RoofOpeningProperties();
-			props.ConturPolygon = new Poly3(new Vector3List { new Vector3(3, 0.5, 0), new Vector3(7, 0.5, 0), new Vector3(7, 2, 0), new Vector3(3, 2, 0) }, true);
+			props.ConturPolygon = new Poly3(new Vector3List { new Vector3(7, 0.5, 0), new Vector3(9, 0.5, 0), new Vector3(9, 2, 0), new Vector3(7, 2, 0) }, true);
 			RoofOpening opening = new RoofOpening(doc, props);
 			BaseRoofCrease crease = CreaseAt(shape, pos);
 			opening.Parent = crease;
@@ -75,6 +93,8 @@ namespace Tests.FenviVan
 			Assert.Same(foil, opening.Foil);
 			Assert.Null(old.Foil);
 			Assert.Same(foil, ((BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0]).Foil);
+			double[] withOpening = Rafters(shape);
+			Assert.True(withOpening[0] > withWindow[0] && withOpening[1] < withWindow[1]);
 		}
 
 		// Battens all surfaces (007): a roof surface picked, the battens ticked in the tool's

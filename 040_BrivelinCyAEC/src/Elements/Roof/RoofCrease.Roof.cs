@@ -195,7 +195,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
-		/// Places the roof window on the crease; false for no window.
+		/// Places the roof window on the crease: its outline (GetReplacementPoly) goes as a hole
+		/// tagged with it into the surface it stands on, in place of its earlier one, so that the
+		/// rafters are trimmed around it; false for no window.
 		/// </summary>
 		public virtual bool PlaceRoofWindow(BaseRoofWindow win)
 		{
@@ -204,6 +206,20 @@ namespace Brivelin.CyAEC.Elements.Roof
 			if (!RoofWindowList.Contains(win))
 				RoofWindowList.Add(win);
 			win.SetParentRoofCrease(this);
+			Matrix34 matrix = GetMatrix();
+			Vector3 pos = win.Transformation.Matrix.Origin;
+			foreach (CyRoofSurface surface in GetSurfaces())
+			{
+				for (int i = surface.Holes == null ? -1 : surface.Holes.Count - 1; i >= 0; i--)
+					if (((CyRoofSurface)surface.Holes[i]).Tag == win)
+						surface.Holes.RemoveAt(i);
+				if (!new Brivelin.CyMath.Geo2D.Poly2(surface).IsPointInside(new Vector2(pos.x, pos.y)))
+					continue;
+				CyRoofSurface hole = new CyRoofSurface();
+				hole.Tag = win;
+				ReplacementHoleAddEdges(GetReplacementPoly(matrix, Matrix34.Invert(matrix), win), hole);
+				surface.AddHole(hole);
+			}
 			return true;
 		}
 
@@ -222,20 +238,24 @@ namespace Brivelin.CyAEC.Elements.Roof
 
 		/// <summary>
 		/// The outline the window takes out of the crease's surface, in the crease's frame (MInv
-		/// takes world points there): the window's opening outline.
+		/// takes world points there): its width along the eaves and its height up the slope round
+		/// its origin, taken through M when one is given.
 		/// </summary>
 		public virtual Poly3 GetReplacementPoly(Matrix34 M, Matrix34 MInv, BaseRoofWindow win)
 		{
-			if (win == null)
+			if (win == null || MInv == null)
 				return null;
-			Poly3 outline = win.GetOpeningPoly3(BaseOpening.OpeningContourType.Inner);
-			if (outline == null || MInv == null)
-				return outline;
-			Poly3 local = new Poly3();
-			foreach (Vector3 p in outline.Points)
-				local.Points.Add(MInv.MultPoint(p));
-			local.Closed = true;
-			return local;
+			Vector3 origin = new Vector3(win.Transformation.Matrix.Origin);
+			origin.z -= GetLevelZ();
+			Vector3 local = MInv.MultPoint(origin);
+			Poly3 poly = new Poly3();
+			foreach (int[] corner in new int[][] { new[] { -1, -1 }, new[] { 1, -1 }, new[] { 1, 1 }, new[] { -1, 1 } })
+			{
+				Vector3 p = new Vector3(local.x + corner[0] * win.Width / 2.0, local.y + corner[1] * win.Height / 2.0, 0.0);
+				poly.Points.Add(M == null ? p : M.MultPoint(p));
+			}
+			poly.Closed = true;
+			return poly;
 		}
 
 		/// <summary>
