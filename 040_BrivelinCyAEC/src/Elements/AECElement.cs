@@ -680,5 +680,24 @@ namespace Brivelin.CyAEC.Elements
 			if (parent == null && Children.Count > 0)
 				InsertTreeToDocument(TreeArgs.defaultTreeArgs, Foil);
 		}
+
+		/// <summary>
+		/// For the elements the building tools move by their position (supports, chimneys): moved
+		/// from the reshape's old to its new position (Document.ReshapeObject) and built there anew.
+		/// </summary>
+		protected void ReshapeByPosition(BaseObjectEventDataReshaped reshapeData)
+		{
+			Brivelin.CyMath.Vector3 from = reshapeData == null ? null : reshapeData.oldGeo as Brivelin.CyMath.Vector3;
+			Brivelin.CyMath.Vector3 to = reshapeData == null ? null : reshapeData.newGeo as Brivelin.CyMath.Vector3;
+			if (from == null || to == null)
+				return;
+			Move(to - from, false);
+			ConstructSolidGeometry();
+			if (objectDocument != null && objectFoil != null)
+			{
+				objectDocument.ViewManRemove(this, false);
+				objectDocument.ViewManInsert(this, false);
+			}
+		}
 	}
 }

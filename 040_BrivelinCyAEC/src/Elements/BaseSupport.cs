@@ -115,17 +115,7 @@ namespace Brivelin.CyAEC.Elements
 		public override void Reshape(BaseObjectEventDataReshaped reshapeData, bool createUndoEntry)
 		{
 			base.Reshape(reshapeData, createUndoEntry);
-			Vector3 from = reshapeData == null ? null : reshapeData.oldGeo as Vector3;
-			Vector3 to = reshapeData == null ? null : reshapeData.newGeo as Vector3;
-			if (from == null || to == null)
-				return;
-			Move(to - from, false);
-			ConstructSolidGeometry();
-			if (objectDocument != null && objectFoil != null)
-			{
-				objectDocument.ViewManRemove(this, false);
-				objectDocument.ViewManInsert(this, false);
-			}
+			ReshapeByPosition(reshapeData);
 		}
 
 		public override void ConstructSolidGeometry()
