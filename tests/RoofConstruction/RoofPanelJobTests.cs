@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -10,26 +11,29 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyMath;
 using Brivelin.PlugIns.RoofConstruction.Openings;
+using Brivelin.PlugIns.RoofConstruction.RoofPanels;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
 
 namespace Tests.RoofConstruction
 {
 	/// <summary>
-	/// A roof window (016) placed on a roof with its timber in a plan of the main window.
+	/// Solar panels, panel matrices and roof windows (016) placed on a roof in a plan of the main
+	/// window, the mouse handed to the tool as the view hands it.
 	/// </summary>
-	public class RoofWindowJobTests : IDisposable
+	public class RoofPanelJobTests : IDisposable
 	{
 		static readonly FieldInfo mainWindowField = typeof(Brivelin.CyCore.Application).GetField("mdiParent", BindingFlags.NonPublic | BindingFlags.Static);
 		static MDIParent window;
 		readonly object previousMainWindow;
 
-		public RoofWindowJobTests()
+		public RoofPanelJobTests()
 		{
 			previousMainWindow = mainWindowField.GetValue(null);
 			mainWindowField.SetValue(null, window);
 			if (window == null)
 				window = Tests.CyAEC.ProgramStart.ShowMainWindow();
+			// the tool's cursor shows the panel as a scene node
 			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
 		}
 
@@ -40,29 +44,106 @@ namespace Tests.RoofConstruction
 			mainWindowField.SetValue(null, previousMainWindow);
 		}
 
+		static void Press(IView view, Vector3 point)
+		{
+			System.Drawing.Point p = view.ViewMap.WCtoDC(point);
+			view.Document.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0), (IViewMapGeo)view.ViewMap);
+			view.Document.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0), (IViewMapGeo)view.ViewMap);
+		}
+
+		/// <summary>A new plan of the main window with the roof (of the given type) over the test
+		/// rectangle on its story.</summary>
+		static BaseRoofShape NewRoof(Type type, out IView view)
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			BStory story = AECManager.GetStoryFromFoil(doc, view.ActiveFoil);
+			BaseRoofShape roof = (BaseRoofShape)Activator.CreateInstance(type, doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			roof.ConstructSolidGeometryEx(true, true);
+			story.AddRoof(roof);
+			doc.Insert(roof, view.ActiveFoil, "Roof");
+			return roof;
+		}
+
+		// "Place freely" answers OK after each panel (OK stands for Done, which the stack ends a
+		// tool on) and stays for the next, as the roof window tool does.
+		[Fact]
+		public void PlaceFreelyStaysForTheNextPanel()
+		{
+			IView view;
+			BaseRoofShape roof = NewRoof(typeof(BaseRoofShape), out view);
+			Document doc = view.Document;
+			BFoil foil = view.ActiveFoil;
+
+			SolarPanelTool tool = new SolarPanelTool(doc, foil);
+			tool.Initialize(null);
+			doc.ToolStack.Push(tool, true);
+			Press(view, new Vector3(4, 1.5, 0));
+			Press(view, new Vector3(6, 1.5, 0));
+
+			Assert.Equal(2, roof.FindChildren(typeof(BaseSolarPanel), true).Count);
+			Assert.Same(tool, doc.ToolStack.Peek());
+		}
+
+		// The position type is chosen by name on the panel's page: one entry per position type, in
+		// the order of the type.
+		[Fact]
+		public void PanelPageNamesEachPositionType()
+		{
+			using (SolarPanelPropertiesPage page = new SolarPanelPropertiesPage())
+			{
+				ComboBox positionType = (ComboBox)page.Controls.Find("cboPositionType", true)[0];
+				Assert.Equal(Enum.GetValues(typeof(Brivelin.CyAEC.Elements.RoofPanels.BaseRoofPanelProperties.RoofPanelPositionType)).Length, positionType.Items.Count);
+				foreach (object item in positionType.Items)
+					Assert.False(string.IsNullOrEmpty(item as string));
+			}
+		}
+
+		// On the roof's west face the columns run along its eaves (north to south) and the rows up
+		// the slope (to the east): five columns of three rows.
+		[Fact]
+		public void MatrixPlacesEveryColumnAndRow()
+		{
+			IView view;
+			BaseRoofShape roof = NewRoof(typeof(BaseRoofShape), out view);
+			Document doc = view.Document;
+			BFoil foil = view.ActiveFoil;
+
+			PanelMatrixTool tool = new PanelMatrixTool(doc, foil);
+			tool.Initialize(null);
+			doc.ToolStack.Push(tool, true);
+			Press(view, new Vector3(0.3, 3, 0));
+
+			var panels = roof.FindChildren(typeof(BaseSolarPanel), true);
+			var xs = new HashSet<double>();
+			var ys = new HashSet<double>();
+			foreach (BaseSolarPanel panel in panels)
+			{
+				xs.Add(Math.Round(panel.Transformation.Matrix.Origin.x, 3));
+				ys.Add(Math.Round(panel.Transformation.Matrix.Origin.y, 3));
+			}
+			Assert.Equal(15, panels.Count);
+			Assert.Equal(3, xs.Count);
+			Assert.Equal(5, ys.Count);
+		}
+
 		// "Place freely": the window clicked onto a roof surface stands on the roof and is handed
 		// to the crease under it, whose timber is trimmed around the crease's windows.
 		[Fact]
 		public void PlaceFreelyPutsTheWindowOnItsCrease()
 		{
-			Brivelin.CyCore.Application.DocManager.NewDocument();
-			IView view = (IView)window.ActiveMdiChild;
+			IView view;
+			BaseRoofShape roof = NewRoof(typeof(BaseRoofShapeEx), out view);
 			Document doc = view.Document;
 			BFoil foil = view.ActiveFoil;
-			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
-			roof.Document = doc;
-			roof.RebuildSurfaces(true);
-			roof.ConstructSolidGeometryEx(true, true);
-			story.AddRoof(roof);
-			doc.Insert(roof, foil, "Roof");
 
 			RoofWindowTool tool = new RoofWindowTool(doc, foil);
 			tool.Initialize(null);
 			doc.ToolStack.Push(tool, true);
-			System.Drawing.Point p = view.ViewMap.WCtoDC(new Vector3(5, 1.5, 0));
-			doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0), (IViewMapGeo)view.ViewMap);
-			doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0), (IViewMapGeo)view.ViewMap);
+			Press(view, new Vector3(5, 1.5, 0));
 
 			BaseObjectCollList windows = roof.FindChildren(typeof(BaseRoofWindow), true);
 			Assert.Equal(1, windows.Count);
@@ -108,6 +189,5 @@ namespace Tests.RoofConstruction
 				foreach (object side in sides.Items)
 					Assert.False(string.IsNullOrEmpty(side as string));
 			}
-		}
-	}
+		}	}
 }
