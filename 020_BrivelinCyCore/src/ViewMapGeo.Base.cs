@@ -1203,7 +1203,7 @@ namespace Brivelin.CyCore
                                             break;
                                     }
 
-                                    // If the info chunk names an object type outside the four
+                                    // If the info chunk names an object type outside these
                                     // cases, specCat stays Unspecified, so the lookup needs an
                                     // entry keyed by that category. Any exception here is caught
                                     // below and only logged.
