@@ -370,6 +370,8 @@ namespace Tests.ConstructionalParts
 				foreach (BaseObject obj in copyFoil.BaseObjectList)
 					copy = obj as BaseRoofShape ?? copy;
 			Assert.NotSame(roof, copy);
+			// A copy of its own, not the original's ids (two objects of one id in the document).
+			Assert.NotEqual(roof.ObjectGuid, copy.ObjectGuid);
 			BaseObjectCollList sections = copy.FindChildren(typeof(BaseRoofSection), false);
 			Assert.Equal(4, sections.Count);
 			Assert.NotEqual(roofX, ((BaseRoofSection)sections[0]).SectionProperties.Data.ReferenceEdge.p1.x, 6);

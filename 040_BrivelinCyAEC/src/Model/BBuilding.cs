@@ -387,7 +387,7 @@ namespace Brivelin.CyAEC.Model
 			// The root of an element tree (a roof) is copied with its tree and put on the new
 			// story.
 			Brivelin.CyAEC.Elements.AECElement root = obj as Brivelin.CyAEC.Elements.AECElement;
-			BaseObject copy = root != null && root.IsRootOfTree ? root.CloneWithChildren(null, true, null, true) : (BaseObject)obj.Clone();
+			BaseObject copy = root != null && root.IsRootOfTree ? root.CloneWithChildren(null, true, null) : (BaseObject)obj.Clone();
 			oldGuids.Add(obj.ObjectGuid);
 			newGuids.Add(copy.ObjectGuid);
 			newFoil.AddBaseObject(copy);
