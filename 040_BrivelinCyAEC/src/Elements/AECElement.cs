@@ -693,6 +693,14 @@ namespace Brivelin.CyAEC.Elements
 				return;
 			Move(to - from, false);
 			ConstructSolidGeometry();
+			RedrawInViews();
+		}
+
+		/// <summary>
+		/// Drawn anew in the views (taken out and put in again), when it stands in the document.
+		/// </summary>
+		protected void RedrawInViews()
+		{
 			if (objectDocument != null && objectFoil != null)
 			{
 				objectDocument.ViewManRemove(this, false);

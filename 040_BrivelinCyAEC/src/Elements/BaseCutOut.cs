@@ -84,11 +84,8 @@ namespace Brivelin.CyAEC.Elements
 		public override void ConstructSolidGeometry()
 		{
 			base.ConstructSolidGeometry();
-			if (InsertionWall != null && objectDocument != null && objectFoil != null)
-			{
-				objectDocument.ViewManRemove(this, false);
-				objectDocument.ViewManInsert(this, false);
-			}
+			if (InsertionWall != null)
+				RedrawInViews();
 		}
 
 		/// <summary>

@@ -90,11 +90,8 @@ namespace Brivelin.CyAEC.Elements
 		public override void ConstructSolidGeometry()
 		{
 			base.ConstructSolidGeometry();
-			if (InsertionWall != null && objectDocument != null && objectFoil != null)
-			{
-				objectDocument.ViewManRemove(this, false);
-				objectDocument.ViewManInsert(this, false);
-			}
+			if (InsertionWall != null)
+				RedrawInViews();
 		}
 
 		public override object Clone()
