@@ -253,6 +253,8 @@ public static unsafe class Module1
             double len = Math.Sqrt((s.X2 - s.X1) * (s.X2 - s.X1) + (s.Y2 - s.Y1) * (s.Y2 - s.Y1));
             double ux = (s.X2 - s.X1) / len, uy = (s.Y2 - s.Y1) / len, nx = -uy * side, ny = ux * side;
             double over = s.Profiles[0].Overhang, eps = 1E-04;
+            // How far a plan point lies off the eave line.
+            Func<double, double, double> offEave = (x, y) => Math.Abs(nx * (x - s.X1) + ny * (y - s.Y1) + over);
             List<double[]> way = new List<double[]>();
             List<double[]> poly = new List<double[]>();
             for (int k = 0; k <= s.Drag.Count; k++)
@@ -279,8 +281,7 @@ public static unsafe class Module1
             {
                 WAPI_POINT pa = f[a], pb = f[(a + 1) % f.Count];
                 double ta = ux * (pa.X - s.X1) + uy * (pa.Y - s.Y1), tb = ux * (pb.X - s.X1) + uy * (pb.Y - s.Y1);
-                if (Math.Abs(nx * (pa.X - s.X1) + ny * (pa.Y - s.Y1) + over) > eps
-                    || Math.Abs(nx * (pb.X - s.X1) + ny * (pb.Y - s.Y1) + over) > eps)
+                if (offEave(pa.X, pa.Y) > eps || offEave(pb.X, pb.Y) > eps)
                 {
                     continue;
                 }
@@ -305,8 +306,8 @@ public static unsafe class Module1
                 for (int q = 0; q < ins.Count; q++)
                 {
                     WAPI_POINT p = ins[q];
-                    bool onLine = Math.Abs(nx * (p.X - s.X1) + ny * (p.Y - s.Y1) + over) < eps;
-                    bool nextOn = q + 1 == ins.Count || Math.Abs(nx * (ins[q + 1].X - s.X1) + ny * (ins[q + 1].Y - s.Y1) + over) < eps;
+                    bool onLine = offEave(p.X, p.Y) < eps;
+                    bool nextOn = q + 1 == ins.Count || offEave(ins[q + 1].X, ins[q + 1].Y) < eps;
                     p.Type = onLine != nextOn ? EDGE_Verge : EDGE_Eaves;
                     ins[q] = p;
                 }
