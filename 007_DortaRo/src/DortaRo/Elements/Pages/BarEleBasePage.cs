@@ -511,6 +511,7 @@ namespace DortaRo.Elements.Pages
 			this.numHeight.MinValue = 0.001;
 			this.numHeight.Name = "numHeight";
 			this.numHeight.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
+			this.numHeight.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// numWidth
 			// 
@@ -522,6 +523,7 @@ namespace DortaRo.Elements.Pages
 			this.numWidth.MinValue = 0.001;
 			this.numWidth.Name = "numWidth";
 			this.numWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
+			this.numWidth.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// labelHeight
 			// 
@@ -543,6 +545,7 @@ namespace DortaRo.Elements.Pages
 			this.numLenght.MinValue = 0.001;
 			this.numLenght.Name = "numLenght";
 			this.numLenght.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
+			this.numLenght.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// groupBox
 			// 
