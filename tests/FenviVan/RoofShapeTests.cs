@@ -145,6 +145,21 @@ namespace Tests.FenviVan
 			Assert.Equal(38, rafters);
 		}
 	
+		// The timber list (016) names each part by its node: the purlins by their templates (the
+		// common purlins of the creases, the ridge purlin of the sections), none unnamed.
+		[Fact]
+		public void TheTimberListNamesThePurlins()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShapeEx shape = LaidRoof(doc, doc.Views[0].ActiveFoil);
+			System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+			foreach (TimberPart part in new TimberList(shape.CreateRoofStructureTree()).Create())
+				names.Add(part.NodeRef.Name);
+			Assert.DoesNotContain("", names);
+			Assert.Contains("Purlin", names);
+			Assert.Contains("Ridge purlin", names);
+		}
+
 		// As the battens tool (007) leaves a roof once its dialog is confirmed: the creases ask
 		// for battens and the roof is built again; each side gets its battens.
 		[Fact]

@@ -299,6 +299,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			if (purlins.Count == 0)
 			{
 				TemplatePurlin purlin = new TemplatePurlin();
+				purlin.Name = ResourceHelper.GetString("strPurlin");
 				purlin.ParentCrease = this;
 				purlins.Add(purlin);
 			}

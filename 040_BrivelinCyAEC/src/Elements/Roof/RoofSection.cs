@@ -31,6 +31,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public RoofSection(Line3 refLine)
 		{
 			referenceEdge = refLine;
+			inferiorPurlin.Name = ResourceHelper.GetString("strInferiorPurlin");
+			ridgePurlin.Name = ResourceHelper.GetString("strRidgePurlin");
 		}
 
 		/// <summary>
