@@ -160,6 +160,19 @@ namespace Tests.FenviVan
 			Assert.Contains("Ridge purlin", names);
 		}
 
+		// The timber list (016) gathers the roofs of the document by type, the plain ones and the
+		// extended ones apart: a roof of the extended type is listed once, not under both.
+		[Fact]
+		public void TheTimberListGathersAnExtendedRoofOnce()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			doc.Insert(LaidRoof(doc, foil), foil, "Roof");
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			Assert.Empty(env.GetObjects(ObjectSearchScope.Document, null, typeof(BaseRoofShape)));
+			Assert.Single(env.GetObjects(ObjectSearchScope.Document, null, typeof(BaseRoofShapeEx)));
+		}
+
 		// As the battens tool (007) leaves a roof once its dialog is confirmed: the creases ask
 		// for battens and the roof is built again; each side gets its battens.
 		[Fact]

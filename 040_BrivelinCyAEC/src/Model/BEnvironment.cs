@@ -154,8 +154,9 @@ namespace Brivelin.CyAEC.Model
 		}
 
 		/// <summary>
-		/// Collects the objects of the given type in the scope around the context object (a
-		/// building, a story or a foil).
+		/// Collects the objects of the given type (that type itself, not the types derived from
+		/// it, as the timber list collects plain and extended roofs apart) in the scope around
+		/// the context object (a building, a story or a foil).
 		/// </summary>
 		public BaseObjectCollList GetObjects(ObjectSearchScope scope, BaseObject context, Type type)
 		{
@@ -197,7 +198,7 @@ namespace Brivelin.CyAEC.Model
 			{
 				foreach (IBaseObject obj in foil.BaseObjectList)
 				{
-					if (type == null || type.IsInstanceOfType(obj))
+					if (type == null || obj.GetType() == type)
 						result.Add(obj);
 				}
 			}
