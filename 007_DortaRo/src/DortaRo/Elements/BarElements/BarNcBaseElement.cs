@@ -164,7 +164,7 @@ namespace DortaRo.Elements.BarElements
         {
             get
             {
-                return (base.objectProps.GetTypedObject(typeof(BarNcBaseProperties)) as IBarNcBaseProperties);
+                return (base.objectProps.GetTypedObject(typeof(BarNcBaseProperties), true) as IBarNcBaseProperties);
             }
         }
 

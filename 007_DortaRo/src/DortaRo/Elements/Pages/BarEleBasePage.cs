@@ -767,6 +767,10 @@ namespace DortaRo.Elements.Pages
 		/// </summary>
 		private void OnLoaded(object sender, EventArgs e)
 		{
+			// A size typed in marks the page changed, so it is taken on OK (as on the other pages).
+			numHeight.ValueChanging += OnDialogPageChanging;
+			numWidth.ValueChanging += OnDialogPageChanging;
+			numLenght.ValueChanging += OnDialogPageChanging;
 			UpdateDialogData(true);
 		}
 		private void OnDelectEditsButtonClick(object sender, EventArgs e)
