@@ -29,6 +29,10 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
         // Switching the cladding on or off is taken into the data at once (nothing else marks
         // the page changed, so it was lost on OK), as on the trapezoidal sheet page.
         cbWithStandingSeamCladding.CheckedChanged += OnDialogPageChanged;
+        // A lettering or size typed in marks the page changed, so it is taken on OK.
+        txtLettering.TextChanged += OnDialogPageChanging;
+        numHightLedges.ValueChanging += OnDialogPageChanging;
+        numSegmentWidth.ValueChanging += OnDialogPageChanging;
     }
 
     /// <summary>
