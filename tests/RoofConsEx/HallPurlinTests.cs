@@ -1,0 +1,65 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Tests.CyAEC;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using FenviVan.MelvaTix.Elements;
+using FenviVan.MelvaTix.Elements.Roof;
+using Xunit;
+
+namespace Tests.RoofConsEx
+{
+	/// <summary>
+	/// Hall purlins (007) laid on a roof through the tool and its dialog.
+	/// </summary>
+	public class HallPurlinTests
+	{
+		// Hall purlins single surfaces: a roof surface picked, the hall purlins ticked in the
+		// dialog and OK: the picked side gets its hall purlins, laid as the roof is built anew.
+		[Fact]
+		public void HallPurlinsOnASingleSurfaceAreLaidOnIt()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			shape.Document = doc;
+			shape.RebuildSurfaces(true);
+			shape.ConstructSolidGeometryEx(true, true);
+			story.AddRoof(shape);
+			doc.Insert(shape, foil, "Roof");
+			int beams = foil.BaseObjectList.OfType<BaseNcBeam>().Count();
+
+			Brivelin.PlugIns.RoofConsEx.Tools.ToolInsertHallPurlins tool = new Brivelin.PlugIns.RoofConsEx.Tools.ToolInsertHallPurlins(doc, foil, "Hall purlins", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.SingleExclusiveHandler);
+			// the pick of one roof surface as a click over it leaves it (no view here)
+			BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+			object pick = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(DortaRo.Common.Tools.Roof.ToolSelectRoofSurfaces));
+			BaseRoofSurface surface = (BaseRoofSurface)shape.FindChildren(typeof(BaseRoofSurface), true)[0];
+			surface.RoofSurface.Tag = surface;
+			typeof(DortaRo.Common.Tools.CadTool3dUniversal).GetField("currentRoofSurface", field).SetValue(pick, surface.RoofSurface);
+			typeof(DortaRo.Common.Tools.Roof.ToolSelectRoofSurfaces).GetField("cntMaxFaces", field).SetValue(pick, 1);
+			tool.ResultingObject = pick;
+			System.EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (!(form is Brivelin.PlugIns.RoofConsEx.RoofProfile.HallPurlinsForm))
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					((Infragistics.Win.UltraWinEditors.UltraCheckEditor)form.GetType().GetField("ckWithHallPurlins", field).GetValue(form)).Checked = true;
+					form.DialogResult = DialogResult.OK;
+					return;
+				}
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			tool.OnDataReceived(Brivelin.CyCore.Tools.Tool.Result.chooseFree);
+
+			BaseRoofCrease crease = (BaseRoofCrease)surface.FindParent(typeof(BaseRoofCrease));
+			Assert.True(crease.CreaseProperties.Data.HallPurlins.CreateHallPurlin);
+			Assert.True(foil.BaseObjectList.OfType<BaseNcBeam>().Count() > beams);
+		}
+	}
+}
