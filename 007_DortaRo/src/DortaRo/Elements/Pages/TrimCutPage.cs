@@ -17,6 +17,9 @@ namespace DortaRo.Elements.Pages
         public TrimCutPage()
         {
             InitializeComponent();
+            // A distance or side changed on the page cuts the preview anew and goes into the trim.
+            numDistance.ValueChanged += OnDialogPageChanged;
+            chkChangeCuttingSide.CheckedChanged += OnDialogPageChanged;
         }
 
         private bool firstTime = false;
