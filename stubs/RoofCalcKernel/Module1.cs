@@ -5,7 +5,7 @@
 // lower envelope of these planes over the outline (the base lines moved out by the eaves overhang),
 // which for a convex outline is the straight-skeleton roof: hips, ridges and mansard creases come
 // out where the planes meet. A verge (vertical crease) closes the roof with a vertical gable
-// surface. A dormer (sections with a dormer index: front and sides, open at the back) is computed
+// surface, up to the creases over it (a half-hip). A dormer (sections with a dormer index: front and sides, open at the back) is computed
 // the same way within the roof's outline and kept above the roof surface under its front, which
 // gets a hole where the dormer's walls stand. What it cannot compute it refuses (dc returns false):
 // outlines that are not closed and convex, openings, curve points, eaves drag points above a
@@ -476,9 +476,10 @@ public static unsafe class Module1
                 {
                     return false;
                 }
+                // A verge under pitched creases is a half-hip: they start at its top.
                 if (Math.Abs(Math.Cos(p.Pitch)) < 1E-03)
                 {
-                    if (s.Profiles.Count != 1)
+                    if (k != 0)
                     {
                         return false;
                     }

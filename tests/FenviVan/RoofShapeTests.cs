@@ -303,6 +303,43 @@ namespace Tests.FenviVan
 				Assert.Same(foil, ((AECElement)part).Foil);
 		}
 
+		// As the roof side page changes a side's type (the section type box) and the dialog leaves
+		// on OK: the ends take the creases of their kind, each computed with its own surface (a
+		// gable's is upright, a half-hip's hip stands on its gable).
+		[Theory]
+		[InlineData(RoofSectionType.MAINRAFTER, 2, false)]
+		[InlineData(RoofSectionType.CLIMBINGMAINRAFTER, 3, false)]
+		[InlineData(RoofSectionType.INTERIOR, 1, true)]
+		[InlineData(RoofSectionType.FLAT60DEG, 2, true)]
+		public void ARoofSideTypeChosenInTheDialogGivesItsCreases(RoofSectionType type, int creases, bool gable)
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShape shape = InsertedRoofShape(doc, doc.Views[0].ActiveFoil);
+
+			System.Collections.IList data = shape.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
+			RoofShapeProperties props = Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data));
+			foreach (int side in new int[] { 1, 3 })
+			{
+				RoofSection section = props.RoofSections[side];
+				double oldSuppHeight = section.RoofCreases[0].Height;
+				section.Type = type;
+				section.InferiorPurlin.SuppHeight += section.RoofCreases[0].Height - oldSuppHeight;
+				section.InitCreasesOfSection();
+				section.SetParents();
+				section.CalcCreases();
+			}
+			bool initialized = shape.InitializeUpdate();
+			Assert.True(shape.ApplyDataToObject(data, null));
+			shape.FinalizeUpdate(initialized);
+
+			Brivelin.CyRoof.CyRoofSection end = shape.Roof.GetSection(1);
+			Assert.Equal(creases, end.GetCreaseCount());
+			Assert.Equal(gable, end.GetCrease(0).GetSurface(0).Crease.IsVerge);
+			for (int k = 0; k < creases; k++)
+				Assert.True(end.GetCrease(k).GetSurfaceCount() > 0);
+			Assert.Equal(creases, ((BaseRoofSection)shape.FindChildren(typeof(BaseRoofSection), false)[1]).GetCreaseCount());
+		}
+
 		// As the roof's properties dialog leaves a roof with timber on OK once a side was set
 		// upright: the side becomes a gable and the rafters laid on it before leave the roof and
 		// the foil (they stood on in the plan, over the gable).
