@@ -304,8 +304,9 @@ namespace Tests.FenviVan
 		}
 
 		// As the roof side page changes a side's type (the section type box) and the dialog leaves
-		// on OK: the ends take the creases of their kind, each computed with its own surface (a
-		// gable's is upright, a half-hip's hip stands on its gable).
+		// on OK: the ends take the creases of their kind at the eaves height they had, each
+		// computed with its own surface (a gable's is upright, a half-hip's hip stands on its
+		// gable).
 		[Theory]
 		[InlineData(RoofSectionType.MAINRAFTER, 2, false)]
 		[InlineData(RoofSectionType.CLIMBINGMAINRAFTER, 3, false)]
@@ -318,6 +319,7 @@ namespace Tests.FenviVan
 
 			System.Collections.IList data = shape.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
 			RoofShapeProperties props = Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data));
+			double eaves = props.RoofSections[1].RoofCreases[0].EavesHeight;
 			foreach (int side in new int[] { 1, 3 })
 			{
 				RoofSection section = props.RoofSections[side];
@@ -332,6 +334,8 @@ namespace Tests.FenviVan
 			Assert.True(shape.ApplyDataToObject(data, null));
 			shape.FinalizeUpdate(initialized);
 
+			// The eaves stay where they were.
+			Assert.Equal(eaves, props.RoofSections[1].RoofCreases[0].EavesHeight, 6);
 			Brivelin.CyRoof.CyRoofSection end = shape.Roof.GetSection(1);
 			Assert.Equal(creases, end.GetCreaseCount());
 			Assert.Equal(gable, end.GetCrease(0).GetSurface(0).Crease.IsVerge);

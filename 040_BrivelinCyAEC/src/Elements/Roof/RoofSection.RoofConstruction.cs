@@ -48,7 +48,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 				crease.Pitch = keepPitch ? first.Pitch : Brivelin.CyMath.Util.DegreesToRadians(kind[k]);
 				crease.Projection = k + 1 < kind.Length && !crease.IsVerge ? kind[k + 1] : 0.0;
 				if (below == null)
-					crease.EavesHeight = eaves;
+					crease.Height = crease.IsVerge ? eaves : eaves + Brivelin.CyMath.Util.Tan(crease.Pitch) * crease.Overhang;
 				else
 				{
 					crease.Overhang = 0.0;
@@ -57,7 +57,6 @@ namespace Brivelin.CyAEC.Elements.Roof
 				}
 				roofCreases.Add(crease);
 			}
-			SetParents();
 		}
 
 		/// <summary>
