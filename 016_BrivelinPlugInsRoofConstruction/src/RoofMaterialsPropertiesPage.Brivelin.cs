@@ -507,6 +507,7 @@ public class RoofMaterialsPropertiesPage : Brivelin.CyGUI.Base.CyUserDialogPage
     public override void PostInitialize()
     {
         base.PostInitialize();
+        InitializeComponent();
         OnInit();
     }
 }

@@ -1,3 +1,4 @@
+using Brivelin.CyGUI.Base;
 using Brivelin.PlugIns.RoofConstruction;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
@@ -6,15 +7,20 @@ namespace Tests.RoofConstruction
 {
 	public class RoofSidePageTests
 	{
-		// A roof side's jamb wall page as the roof's dialog builds it once it is picked: it shows
-		// its sketch, an image of the plug-in.
+		// The roof dialog's pages as it builds them once they are picked (pre-initialized, then
+		// PostInitialize): the materials page gets its fields, a roof side's jamb wall page its
+		// sketch, an image of the plug-in.
 		[Fact]
-		public void TheJambWallPageOfARoofSideShowsItsSketch()
+		public void TheRoofDialogsPagesBuildTheirFieldsWhenPicked()
 		{
-			using (JampSillPropertiesPage page = new JampSillPropertiesPage(new RoofShapeProperties(), 0, true))
+			RoofShapeProperties props = new RoofShapeProperties();
+			using (CyUserDialogPage materials = new RoofMaterialsPropertiesPage(true))
+			using (CyUserDialogPage jambWall = new JampSillPropertiesPage(props, 0, true))
 			{
-				page.PostInitialize();
-				Assert.NotNull(((Brivelin.CyGUI.Sketches.SketchStatic)page.Controls.Find("sketchStatic", true)[0]).Image);
+				materials.PostInitialize();
+				jambWall.PostInitialize();
+				Assert.NotEmpty(materials.Controls.Find("tTsCladding", true));
+				Assert.NotNull(((System.Windows.Forms.PictureBox)jambWall.Controls.Find("sketchStatic", true)[0]).Image);
 			}
 		}
 	}
