@@ -5,14 +5,15 @@
 // lower envelope of these planes over the outline (the base lines moved out by the eaves overhang),
 // which for a convex outline is the straight-skeleton roof: hips, ridges and mansard creases come
 // out where the planes meet. A verge (vertical crease) closes the roof with a vertical gable
-// surface, up to the creases over it (a half-hip). A dormer (sections with a dormer index: front and sides, open at the back) is computed
-// the same way within the roof's outline and kept above the roof surface under its front, which
-// gets a hole where the dormer's walls stand. What it cannot compute it refuses (dc returns false):
-// outlines that are not closed and convex, openings, curve points, eaves drag points above a
-// section's first crease, cheeks on a roof's own sections, and section profiles that grow steeper
-// inward. The eaves drag points of a roof section's first crease (a verge: polygons beyond its
-// eave line) widen the surface of that crease there, on its own plane. A crease's roof holes (plan
-// polygons) are cut into its surfaces where they lie over them.
+// surface, up to the creases over it (a half-hip). A dormer (sections with a dormer index: front
+// and sides, open at the back) is computed the same way within the roof's outline and kept above
+// the roof surface under its front, which gets a hole where the dormer's walls stand. What it
+// cannot compute it refuses (dc returns false): outlines that are not closed and convex, openings,
+// curve points, eaves drag points above a section's first crease, cheeks on a roof's own sections,
+// and section profiles that grow steeper inward. The eaves drag points of a roof section's first
+// crease (a verge: polygons beyond its eave line) widen the surface of that crease there, on its
+// own plane. A crease's roof holes (plan polygons) are cut into its surfaces where they lie over
+// them.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
