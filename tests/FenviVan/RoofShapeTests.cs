@@ -344,6 +344,38 @@ namespace Tests.FenviVan
 			Assert.Equal(creases, ((BaseRoofSection)shape.FindChildren(typeof(BaseRoofSection), false)[1]).GetCreaseCount());
 		}
 
+		// As the roof side page's copy button opens the roof side copy dialog on a mansard side
+		// and its button copies the side onto a side picked in the sketch: the picked side takes
+		// the creases and keeps its own edge of the outline, and the roof is computed.
+		[Fact]
+		public void ARoofSideCopiedOntoAnotherGivesItItsCreases()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShape shape = InsertedRoofShape(doc, doc.Views[0].ActiveFoil);
+			System.Collections.IList data = shape.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
+			RoofSection mansard = Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data)).RoofSections[1];
+			mansard.Type = RoofSectionType.MAINRAFTER;
+			mansard.SetParents();
+			bool initialized = shape.InitializeUpdate();
+			Assert.True(shape.ApplyDataToObject(data, null));
+			shape.FinalizeUpdate(initialized);
+
+			using (global::FenviVan.MelvaTix.IxreTia.SectionPair.RoofsideCopyDlg dialog = new global::FenviVan.MelvaTix.IxreTia.SectionPair.RoofsideCopyDlg(1, shape))
+			{
+				BaseObjectCollList sections = dialog.RoofBuffer.FindChildren(typeof(BaseRoofSection), false);
+				BaseRoofSection target = (BaseRoofSection)sections[3];
+				Line3 edge = new Line3(target.SectionProperties.Data.ReferenceEdge);
+				global::FenviVan.MelvaTix.IxreTia.Section source = null;
+				((BaseRoofSection)sections[1]).CreateAndFillSectionData(ref source);
+				Assert.Equal(2, source.RoofCreases.Count);
+				Assert.True(target.ChangeSectionShapeStructure(source));
+
+				Assert.True(edge.p1.Equals(target.SectionProperties.Data.ReferenceEdge.p1));
+				Assert.True(dialog.RoofBuffer.RebuildSurfaces(false));
+				Assert.Equal(2, dialog.RoofBuffer.Roof.GetSection(3).GetCreaseCount());
+			}
+		}
+
 		// As the roof's properties dialog leaves a roof with timber on OK once a side was set
 		// upright: the side becomes a gable and the rafters laid on it before leave the roof and
 		// the foil (they stood on in the plan, over the gable).

@@ -194,8 +194,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		}
 
 		/// <summary>
-		/// takes the values of the given section data and brings the crease elements in line
-		/// with its creases: one element per crease, extra elements removed
+		/// takes the values of the given section data (its place in the outline stays) and brings
+		/// the crease elements in line with its creases: one element per crease, extra elements
+		/// removed
 		/// </summary>
 		/// <param name="sectionData">the new section data</param>
 		/// <returns>true if suceed</returns>
@@ -203,8 +204,12 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		{
 			try {
 				IxreTia.Section data = SectionProperties.Data;
-				if( !ReferenceEquals( data, sectionData ) )
+				if( !ReferenceEquals( data, sectionData ) ) {
+					// the section keeps its own edge of the outline
+					var edge = data.ReferenceEdge;
 					data.CopyValuesFrom( sectionData );
+					data.ReferenceEdge = edge;
+				}
 
 				BaseObjectCollList creases = RoofCreases;
 				for( int i = 0; i < data.RoofCreases.Count; i++ ) {
