@@ -98,7 +98,8 @@ namespace Brivelin.CyNcStruct
     /// which starts at the origin), whose brick lies to the axis as <paramref name="posture"/>
     /// says (e.g. eBottomMiddle: the axis runs along the middle of the bottom face).
     /// </summary>
-    /// <param name="withSolid">Whether the beam gets its brick; without it the node has the parameters only.</param>
+    /// <param name="withSolid">Kept in the callers' form: the beam gets its brick either way, as the
+    /// statics make their trimmers and packing pieces with false and draw them from their brick.</param>
     public NcNode CreateBeamNode(bool withSolid, string name, Matrix34 globalMatrix, eAxisPosture posture,
       double axisLen, double width, double height, int materialID)
     {
@@ -115,14 +116,11 @@ namespace Brivelin.CyNcStruct
         beam.Movements.Add(new NcMovementRotation(angles));
         beam.Movements.Add(new NcMovementTranslation(trans));
       }
-      if (withSolid)
-      {
-        SolidBrick brick = new SolidBrick(beam, "BRICK", "&LX", "&WY", "&HZ");
-        brick.MaterialID = materialID;
-        string[] offset = PostureOffset(posture);
-        brick.Movements.AddTranslation("0.5*&LX", offset[0], offset[1]);
-        beam.Solids.Add(brick);
-      }
+      SolidBrick brick = new SolidBrick(beam, "BRICK", "&LX", "&WY", "&HZ");
+      brick.MaterialID = materialID;
+      string[] offset = PostureOffset(posture);
+      brick.Movements.AddTranslation("0.5*&LX", offset[0], offset[1]);
+      beam.Solids.Add(brick);
       mClients.Add(beam);
       beam.UpdateMyMOMatrix();
       return beam;
@@ -157,6 +155,7 @@ namespace Brivelin.CyNcStruct
         zs.Add(new NcPara("Z" + zs.Count, p.y, null));
       }
       NcNode beam = CreateBeamNode(false, name, globalMatrix, eAxisPosture.eCenter, axisLen, maxY - minY, maxZ - minZ, materialID);
+      beam.Solids.Clear();
       if (withSolid)
       {
         Matrix34 toLocal = Matrix34.Invert(globalMatrix ?? new Matrix34());

@@ -56,8 +56,8 @@ namespace Tests.FenviVan
 		// A roof window placed as 016's RoofWindowTool does (hung under the crease's roof, then
 		// inserted), and a roof opening as 007's opening tools do (a bough of the crease): the roof
 		// is rebuilt at once, its new rafters on the foil in place of the old ones, cut around the
-		// window (trimmers above and below it) and around the opening (the kernel cuts it out of
-		// the crease's surface).
+		// window (trimmers above and below it and along its sides, each with its body) and around
+		// the opening (the kernel cuts it out of the crease's surface).
 		[Fact]
 		public void ARoofWindowOrOpeningPutInHasTheRoofsRaftersCutAroundItAtOnce()
 		{
@@ -80,6 +80,16 @@ namespace Tests.FenviVan
 			double[] withWindow = Rafters(shape);
 			Assert.True(withWindow[0] > before[0] && withWindow[1] < before[1]);
 			Assert.NotEmpty(shape.FindChildren(typeof(BeamTrimmerJoint), true));
+			foreach (BeamTrimmerJoint trimmer in shape.FindChildren(typeof(BeamTrimmerJoint), true))
+			{
+				Matrix34 box;
+				Vector3 size;
+				Assert.NotEmpty(trimmer.Solids);
+				Assert.True(trimmer.GetBoxParameter(out box, out size));
+				string side = trimmer.Bough.Attributes.Find("Position").mVal;
+				if (side == "Top" || side == "Btm")
+					Assert.Equal(side == "Top", box.Origin.y > pos.y);
+			}
 
 			old = (BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0];
 			RoofOpeningProperties props = new RoofOpeningProperties();

@@ -49,18 +49,22 @@ namespace FenviVan.MelvaTix.IxreTia
 		}
 
 		/// <summary>
-		/// Moves the holes of the roof windows and chimneys in the surfaces up to the faces of the
-		/// rafters beside them: each hole is taken into the frame of the rafter axes (toLocal),
-		/// moved there and brought back.
+		/// Brings the surfaces into the frame of the rafter axes (toLocal), where the caller lays
+		/// the trimmers around their holes: each surface of the list is replaced by its copy taken
+		/// there (the roof's own surfaces stay as they are), and the holes of the roof windows and
+		/// chimneys in it are moved up to the faces of the rafters beside them.
 		/// </summary>
 		public void ReplacementHoleMoveCoordinatesNearRafters(Matrix34 toLocal, Poly3List surfaces, RayXYZArray locAxisRays)
 		{
-			Matrix4 toAxes = new Matrix4(toLocal);
-			Matrix4 fromAxes = new Matrix4(Matrix34.Invert(toLocal));
-			foreach (Poly3 poly in surfaces)
+			for (int i = 0; i < surfaces.Count; i++)
 			{
-				CyRoofSurface surface = poly as CyRoofSurface;
-				if (surface == null || surface.Holes == null)
+				CyRoofSurface surface = AECRoofSurface.SurfacePolyCloneFrom(surfaces[i] as CyRoofSurface, toLocal);
+				if (surface == null)
+				{
+					continue;
+				}
+				surfaces[i] = surface;
+				if (surface.Holes == null)
 				{
 					continue;
 				}
@@ -71,9 +75,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					{
 						continue;
 					}
-					holeSurface.Transform(toAxes);
 					ReplacementHoleMoveCoordinatesNearRafter(holeSurface, locAxisRays);
-					holeSurface.Transform(fromAxes);
 				}
 			}
 		}
