@@ -149,6 +149,9 @@ namespace Tests.RoofConstruction
 			Assert.Equal(1, windows.Count);
 			BaseRoofWindow placed = (BaseRoofWindow)windows[0];
 			Assert.Contains(placed, placed.ParentRoofCrease.RoofWindowList.ToArray());
+			Vector3 onRoof = new Vector3(placed.Transformation.Matrix.Origin);
+			roof.GetRoofCreaseAtPos(onRoof);
+			Assert.Equal(onRoof.z, placed.Transformation.Matrix.Origin.z, 3);
 			Assert.Same(tool, doc.ToolStack.Peek());
 		}
 

@@ -88,9 +88,9 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
-		/// Finds the roof surface under the point (in plan) on the working foil: its crease becomes
-		/// the insertion crease, the current point is put onto the surface and the cursoring
-		/// element is turned into the surface's slope.
+		/// Finds the roof surface under the element's point (the point with the toggle offset, in
+		/// plan) on the working foil: its crease becomes the insertion crease, the element's point
+		/// is put onto the surface and the cursoring element is turned into the surface's slope.
 		/// </summary>
 		protected void FindInsertion(Vector3 point)
 		{
@@ -104,13 +104,13 @@ namespace Brivelin.CyAEC.Elements.Roof
 				AECRoofElement roof = obj as AECRoofElement;
 				if (roof == null)
 					continue;
-				Vector3 pos = new Vector3(point);
+				Vector3 pos = point + ToggleOffset;
 				RoofCrease crease = roof.GetRoofCreaseAtPos(pos);
 				if (crease == null)
 					continue;
 				insertionRoofCrease = crease;
 				insertionRoofCreaseSurface = SurfaceAt(roof, pos);
-				currentPoint = pos;
+				currentPoint = pos - ToggleOffset;
 				break;
 			}
 			if (insertionRoofCreaseSurface == null)
