@@ -107,6 +107,35 @@ namespace Tests.FenviVan
 			Assert.True(withOpening[0] > withWindow[0] && withOpening[1] < withWindow[1]);
 		}
 
+		// A roof window's Properties given a larger size and OK: the roof is rebuilt with its
+		// trimmers around the larger window; the window deleted: the roof is rebuilt without it.
+		[Fact]
+		public void ARoofWindowEditedOrDeletedHasItsRoofRebuilt()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx shape = InsertedLaidRoof(doc, foil);
+			Vector3 pos = new Vector3(5, 1.5, 0);
+			double[] before = Rafters(shape);
+			BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new BaseRoofWindowProperties() }, true);
+			window.Width = 1.34;
+			window.SetParentRoofCrease(shape.GetRoofCreaseAtPos(pos));
+			window.Transformation.Move(pos);
+			window.ParentRoofCrease.ParentRoofElement.AddChildElement(window, false);
+			doc.Insert(window, foil, "Roof window");
+			double[] withWindow = Rafters(shape);
+
+			BaseRoofWindowProperties edited = (BaseRoofWindowProperties)window.RoofWindowProps.Clone();
+			edited.Height = 2.4;
+			Assert.True(window.ApplyDataToObject(new System.Collections.ArrayList { edited }, null));
+			Assert.True(Rafters(shape)[1] < withWindow[1] - 1.0);
+
+			doc.SelectObject(window, true);
+			doc.DeleteSelectedObjects();
+			Assert.Empty(shape.FindChildren(typeof(BeamTrimmerJoint), true));
+			Assert.Equal(before, Rafters(shape));
+		}
+
 		// Battens all surfaces (007): a roof surface picked, the battens ticked in the tool's
 		// dialog and OK: the battens are laid as one undo step (Undo stayed greyed), and Undo
 		// takes them off again.

@@ -89,6 +89,34 @@ namespace Brivelin.CyAEC.Elements
 				roof.RebuildTreeInDocument();
 		}
 
+		/// <summary>
+		/// A window given new properties has its roof rebuilt, so that its rafters are cut around
+		/// the window's new size.
+		/// </summary>
+		protected override void OnAppliedData(AppliedDataEventArgs eventArgs)
+		{
+			base.OnAppliedData(eventArgs);
+			AECRoofElement roof = Parent as AECRoofElement;
+			if (roof != null)
+				roof.RebuildTreeInDocument();
+		}
+
+		/// <summary>
+		/// A window deleted by hand leaves its roof and crease, and the roof is rebuilt without its
+		/// hole; one that leaves the document with its roof's tree (reactive) stays in it.
+		/// </summary>
+		public override void UpdateModified(BaseObjectEventArgs eventArgs)
+		{
+			base.UpdateModified(eventArgs);
+			AECRoofElement roof = Parent as AECRoofElement;
+			if (roof == null || eventArgs.Reactive || eventArgs.Description != BaseObjectEventDescription.ObjectDocRemoved)
+				return;
+			roof.RemoveChildElement(this, false);
+			if (parentRoofCrease != null)
+				parentRoofCrease.RoofWindowList.Remove(this);
+			roof.RebuildTreeInDocument();
+		}
+
 		public override object Clone()
 		{
 			BaseRoofWindow clone = new BaseRoofWindow(this);
