@@ -56,8 +56,8 @@ namespace Tests.FenviVan
 		// A roof window placed as 016's RoofWindowTool does (hung under the crease's roof, then
 		// inserted), and a roof opening as 007's opening tools do (a bough of the crease): the roof
 		// is rebuilt at once, its new rafters on the foil in place of the old ones, cut around the
-		// window (trimmers above and below it) and around the opening (the kernel cuts it out of
-		// the crease's surface).
+		// window (trimmers above and below it and along its sides, each with its body) and around
+		// the opening (the kernel cuts it out of the crease's surface).
 		[Fact]
 		public void ARoofWindowOrOpeningPutInHasTheRoofsRaftersCutAroundItAtOnce()
 		{
@@ -80,6 +80,16 @@ namespace Tests.FenviVan
 			double[] withWindow = Rafters(shape);
 			Assert.True(withWindow[0] > before[0] && withWindow[1] < before[1]);
 			Assert.NotEmpty(shape.FindChildren(typeof(BeamTrimmerJoint), true));
+			foreach (BeamTrimmerJoint trimmer in shape.FindChildren(typeof(BeamTrimmerJoint), true))
+			{
+				Matrix34 box;
+				Vector3 size;
+				Assert.NotEmpty(trimmer.Solids);
+				Assert.True(trimmer.GetBoxParameter(out box, out size));
+				string side = trimmer.Bough.Attributes.Find("Position").mVal;
+				if (side == "Top" || side == "Btm")
+					Assert.Equal(side == "Top", box.Origin.y > pos.y);
+			}
 
 			old = (BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0];
 			RoofOpeningProperties props = new RoofOpeningProperties();
@@ -95,6 +105,35 @@ namespace Tests.FenviVan
 			Assert.Same(foil, ((BeamRafter)shape.FindChildren(typeof(BeamRafter), true)[0]).Foil);
 			double[] withOpening = Rafters(shape);
 			Assert.True(withOpening[0] > withWindow[0] && withOpening[1] < withWindow[1]);
+		}
+
+		// A roof window's Properties given a larger size and OK: the roof is rebuilt with its
+		// trimmers around the larger window; the window deleted: the roof is rebuilt without it.
+		[Fact]
+		public void ARoofWindowEditedOrDeletedHasItsRoofRebuilt()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx shape = InsertedLaidRoof(doc, foil);
+			Vector3 pos = new Vector3(5, 1.5, 0);
+			double[] before = Rafters(shape);
+			BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new BaseRoofWindowProperties() }, true);
+			window.Width = 1.34;
+			window.SetParentRoofCrease(shape.GetRoofCreaseAtPos(pos));
+			window.Transformation.Move(pos);
+			window.ParentRoofCrease.ParentRoofElement.AddChildElement(window, false);
+			doc.Insert(window, foil, "Roof window");
+			double[] withWindow = Rafters(shape);
+
+			BaseRoofWindowProperties edited = (BaseRoofWindowProperties)window.RoofWindowProps.Clone();
+			edited.Height = 2.4;
+			Assert.True(window.ApplyDataToObject(new System.Collections.ArrayList { edited }, null));
+			Assert.True(Rafters(shape)[1] < withWindow[1] - 1.0);
+
+			doc.SelectObject(window, true);
+			doc.DeleteSelectedObjects();
+			Assert.Empty(shape.FindChildren(typeof(BeamTrimmerJoint), true));
+			Assert.Equal(before, Rafters(shape));
 		}
 
 		// Battens all surfaces (007): a roof surface picked, the battens ticked in the tool's
