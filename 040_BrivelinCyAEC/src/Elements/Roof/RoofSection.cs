@@ -11,7 +11,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 	/// at the ridge.
 	/// </summary>
 	[Serializable]
-	public partial class RoofSection : ICloneable, ISerializable
+	public partial class RoofSection : ICloneable, ISerializable, IDeserializationCallback
 	{
 		#region Members
 
@@ -59,6 +59,13 @@ namespace Brivelin.CyAEC.Elements.Roof
 				else if (entry.Name == "SectionType")
 					sectionType = (RoofSectionType)entry.Value;
 			}
+		}
+
+		/// <summary>
+		/// The creases are whole only once the file's graph is read, so they get their section here.
+		/// </summary>
+		public void OnDeserialization(object sender)
+		{
 			SetParents();
 		}
 
