@@ -633,7 +633,8 @@ namespace Brivelin.CyCore.Serialization
 
 						nPass++;
 
-						foreach(BaseObject obj in foil.BaseObjectList)
+						// A roof rebuilt here may take its children (wind zones) out of the foil.
+						foreach(BaseObject obj in BaseObjectCollList.ReadOnly(foil.BaseObjectList))
 						{
 							m_ProgressDialog.OverallText = string.Format(
 								"{0} ({1}/{2})",
