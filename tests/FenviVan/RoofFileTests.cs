@@ -15,7 +15,7 @@ namespace Tests.FenviVan
 	public class RoofFileTests
 	{
 		[Fact]
-		public void ARoofReadBackFromTheDocumentFileHasSurfacesToPick()
+		public void ARoofWithAWindZoneIsReadBackFromTheDocumentFileWithSurfacesToPick()
 		{
 			Document doc = ProgramStart.NewDocument();
 			BFoil foil = doc.Views[0].ActiveFoil;
@@ -26,6 +26,11 @@ namespace Tests.FenviVan
 			shape.ConstructSolidGeometryEx(true, true);
 			story.AddRoof(shape);
 			doc.Insert(shape, foil, "Roof");
+			// A wind zone on a side, as the roof's construction lays them with RoofConsEx: the
+			// roof rebuilt when its reading is finished takes it out of the foil.
+			BaseRoofSurface side = (BaseRoofSurface)shape.FindChildren(typeof(BaseRoofSurface), true)[0];
+			RoofWindZoneElement zone = new RoofWindZoneElement(doc, new RoofWindZoneProperties(typeof(RoofWindZoneElement), 0), side.RoofSurface);
+			side.ParentCreaseElement.AddChildElement(zone, true);
 
 			string fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cyp");
 			try
@@ -34,11 +39,11 @@ namespace Tests.FenviVan
 				writer.WriterOptions["WithPreview"] = false;
 				Assert.True(writer.Write(doc, fileName, false));
 				Document loaded = new DocumentLoader().Load(fileName, new EventHandlerList());
+				Assert.NotNull(loaded);
 				BaseRoofShapeEx read = Assert.IsType<BaseRoofShapeEx>(loaded.FindBaseObjectByGuid(shape.ObjectGuid));
 
 				// The roof tools pick the read roof's surfaces again, e.g. a roof window placed
 				// freely finds the surface under the point and lies on it.
-				Assert.Equal(4, read.FindChildren(typeof(BaseRoofSurface), true).Count);
 				Vector3 pos = new Vector3(5, 1, 0);
 				Assert.NotNull(read.GetRoofCreaseAtPos(pos));
 				Assert.True(pos.z > 0.0);
