@@ -63,14 +63,17 @@ namespace Brivelin.CyAEC.Elements.Roof
 			get { return parentCrease.ParentSection == null ? 0.0 : parentCrease.ParentSection.InferiorPurlinHeight; }
 		}
 
+		// The eaves height is that of the roof's eaves edge (the heights the page's transfer box
+		// lists), at the outer end of the overhang; it is set from the page's eaves height on
+		// the cladding.
 		public double GetEavesHeight()
 		{
-			return parentCrease.Height;
+			return parentCrease.GetEavesHeight(parentCrease.Height);
 		}
 
 		public double SetEavesHeight(double eavesHeight)
 		{
-			return eavesHeight;
+			return SetEavesHeightTopCladding(eavesHeight);
 		}
 
 		public double GetEavesHeightTopCladding()
