@@ -55,8 +55,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// </summary>
 		public double Distance_a
 		{
-			get { return distance_a; }
-			set { distance_a = value; }
+			get { return Purlin == null ? distance_a : Purlin.GroundDist; }
+			set { distance_a = value; if (Purlin != null) Purlin.GroundDist = value; }
 		}
 
 		/// <summary>
@@ -64,8 +64,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// </summary>
 		public double DistKerf_r
 		{
-			get { return distKerf_r; }
-			set { distKerf_r = value; }
+			get { return Purlin == null ? distKerf_r : Purlin.PlumbDis; }
+			set { distKerf_r = value; if (Purlin != null) Purlin.PlumbDis = value; }
 		}
 
 		/// <summary>
@@ -73,8 +73,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// </summary>
 		public double SupportHeight_h
 		{
-			get { return supportHeight_h; }
-			set { supportHeight_h = value; }
+			get { return Purlin == null ? supportHeight_h : Purlin.SuppHeight; }
+			set { supportHeight_h = value; if (Purlin != null) Purlin.SuppHeight = value; }
 		}
 
 		/// <summary>
@@ -84,6 +84,14 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			get { return variableValue; }
 			set { variableValue = value; }
+		}
+
+		// The purlin is the section's inferior purlin, which the roof is laid on (its distance,
+		// wood and support height give the crease's height); a and r and h are kept apart only
+		// while the purlin has no crease.
+		private TemplatePurlin Purlin
+		{
+			get { return parentCrease == null || parentCrease.ParentSection == null ? null : parentCrease.ParentSection.InferiorPurlin; }
 		}
 
 		private double Thickness
@@ -97,7 +105,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public double GetEavesHeight()
 		{
 			double pitch = parentCrease.Pitch;
-			return supportHeight_h + Thickness + distKerf_r / Math.Cos(pitch) - distance_a * Math.Tan(pitch);
+			return SupportHeight_h + Thickness + DistKerf_r / Math.Cos(pitch) - Distance_a * Math.Tan(pitch);
 		}
 
 		/// <summary>
@@ -107,8 +115,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 		{
 			double pitch = parentCrease.Pitch;
 			if (Util.NearZero(Math.Tan(pitch)))
-				return distance_a;
-			return (supportHeight_h + Thickness + distKerf_r / Math.Cos(pitch) - parentCrease.Height) / Math.Tan(pitch);
+				return Distance_a;
+			return (SupportHeight_h + Thickness + DistKerf_r / Math.Cos(pitch) - parentCrease.Height) / Math.Tan(pitch);
 		}
 
 		/// <summary>
@@ -117,7 +125,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public double GetSupportheight()
 		{
 			double pitch = parentCrease.Pitch;
-			return parentCrease.Height + distance_a * Math.Tan(pitch) - Thickness - distKerf_r / Math.Cos(pitch);
+			return parentCrease.Height + Distance_a * Math.Tan(pitch) - Thickness - DistKerf_r / Math.Cos(pitch);
 		}
 
 		/// <summary>
@@ -126,7 +134,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		public double GetWood()
 		{
 			double pitch = parentCrease.Pitch;
-			return (parentCrease.Height + distance_a * Math.Tan(pitch) - supportHeight_h - Thickness) * Math.Cos(pitch);
+			return (parentCrease.Height + Distance_a * Math.Tan(pitch) - SupportHeight_h - Thickness) * Math.Cos(pitch);
 		}
 	}
 }
