@@ -414,6 +414,8 @@ namespace DortaRo.Elements.Pages
             this.numRefPlaneDist.MinValue = -1000D;
             this.numRefPlaneDist.Name = "numRefPlaneDist";
             this.numRefPlaneDist.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
+            this.numRefPlaneDist.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
+            this.numRefPlaneDist.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 
             this.groupBoxPlacePoints.Controls.Add(this.groupBox_Begin);
             this.groupBoxPlacePoints.Controls.Add(this.groupBox_End);

@@ -212,6 +212,14 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
                 // The preview is added in code inside previewPanel, so UpdateDialogData must not
                 // run before Load creates it, or the call to it throws.
                 this.previewPanel.Controls.Add(this.previewCrtl);
+                // Typed values are handed on only now, when the preview they redraw exists.
+                numH.ValueChanging += OnDialogPageChanging;
+                numB0.ValueChanging += OnDialogPageChanging;
+                numB9O.ValueChanging += OnDialogPageChanging;
+                numH.ValueChanged += OnDialogPageChanged;
+                numB0.ValueChanged += OnDialogPageChanged;
+                numB9O.ValueChanged += OnDialogPageChanged;
+                cbAutomatic.CheckedChanged += OnDialogPageChanged;
 
 
                 RoofWindZoneProperties winZone = this.Data as RoofWindZoneProperties;
