@@ -1,8 +1,6 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
-using Brivelin.CyAEC;
-using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
@@ -36,16 +34,7 @@ namespace Tests.RoofConsEx
 		public void AWindZoneKeepsTheHeightTypedOnItsPage()
 		{
 			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
-			BFoil foil = doc.Views[0].ActiveFoil;
-			Brivelin.PlugIns.RoofConsEx.RoofConsEx plugIn = new Brivelin.PlugIns.RoofConsEx.RoofConsEx();
-			plugIn.Initialize(Brivelin.CyCore.Application.PlugInHost);
-			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
-			roof.Document = doc;
-			roof.RebuildSurfaces(true);
-			roof.ConstructSolidGeometryEx(true, true);
-			story.AddRoof(roof);
-			doc.Insert(roof, foil, "Roof");
+			BaseRoofShapeEx roof = RoofWindZoneTests.InsertedRoof(doc, doc.Views[0].ActiveFoil);
 			RoofWindZoneElement zone = (RoofWindZoneElement)roof.FindChildren(typeof(RoofWindZoneElement), true)[0];
 			Assert.True(zone.WindProperties.Automatic);
 

@@ -15,9 +15,16 @@ namespace Tests.RoofConsEx
 	/// </summary>
 	public class RoofWindZoneTests
 	{
-		private static BaseRoofShapeEx InsertedRoof(Document doc, BFoil foil)
+		private static Brivelin.PlugIns.RoofConsEx.RoofConsEx plugIn;
+
+		// collected once, as at the program's start (each collection adds its property pages again)
+		internal static BaseRoofShapeEx InsertedRoof(Document doc, BFoil foil)
 		{
-			new Brivelin.PlugIns.RoofConsEx.RoofConsEx().Initialize(Brivelin.CyCore.Application.PlugInHost);
+			if (plugIn == null)
+			{
+				plugIn = new Brivelin.PlugIns.RoofConsEx.RoofConsEx();
+				plugIn.Initialize(Brivelin.CyCore.Application.PlugInHost);
+			}
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
 			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
 			roof.Document = doc;
