@@ -3,8 +3,9 @@
 // available here. This stand-in has the members the program calls and exports the bound data
 // itself, without a template: the report variables, then one table row per record (the lists a
 // record holds as sub-tables below it), as an HTML
-// table (HTML, and XLS, which spreadsheet programs read as HTML), as RTF, or as a plain one-page
-// text PDF. The interactive designer is not available; Design reports a user abort.
+// table (HTML, and XLS, which spreadsheet programs read as HTML), as RTF, or as a plain text PDF
+// of as many pages as its lines fill. The interactive designer is not available; Design reports a
+// user abort.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -248,32 +249,35 @@ namespace combit.ListLabel14
 			return sb.Append("}\n").ToString();
 		}
 
-		/// <summary>A one-page PDF with the report as lines of text (Courier).</summary>
+		/// <summary>A PDF with the report as lines of text (Courier), 70 lines a page.</summary>
 		private string ToPdf(List<string> columns, List<string[]> rows)
 		{
-			StringBuilder content = new StringBuilder("BT /F1 9 Tf 40 800 Td 11 TL\n");
-			foreach (string line in TextLines(columns, rows))
-				content.Append('(').Append(line.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")).Append(") Tj T*\n");
-			content.Append("ET\n");
-			string[] objects =
+			List<string> lines = new List<string>(TextLines(columns, rows));
+			List<string> objects = new List<string> { "<< /Type /Catalog /Pages 2 0 R >>", null,
+				"<< /Type /Font /Subtype /Type1 /BaseFont /Courier /Encoding /WinAnsiEncoding >>" };
+			StringBuilder kids = new StringBuilder();
+			for (int first = 0; first == 0 || first < lines.Count; first += 70)
 			{
-				"<< /Type /Catalog /Pages 2 0 R >>",
-				"<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
-				"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 5 0 R >> >> /Contents 4 0 R >>",
-				"<< /Length " + content.Length + " >>\nstream\n" + content + "endstream",
-				"<< /Type /Font /Subtype /Type1 /BaseFont /Courier /Encoding /WinAnsiEncoding >>"
-			};
+				StringBuilder content = new StringBuilder("BT /F1 9 Tf 40 800 Td 11 TL\n");
+				foreach (string line in lines.GetRange(first, Math.Min(70, lines.Count - first)))
+					content.Append('(').Append(line.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")).Append(") Tj T*\n");
+				content.Append("ET\n");
+				kids.Append(objects.Count + 1).Append(" 0 R ");
+				objects.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R >> >> /Contents " + (objects.Count + 2) + " 0 R >>");
+				objects.Add("<< /Length " + content.Length + " >>\nstream\n" + content + "endstream");
+			}
+			objects[1] = "<< /Type /Pages /Kids [" + kids + "] /Count " + (objects.Count - 3) / 2 + " >>";
 			StringBuilder pdf = new StringBuilder("%PDF-1.4\n");
 			List<int> offsets = new List<int>();
-			for (int i = 0; i < objects.Length; i++)
+			for (int i = 0; i < objects.Count; i++)
 			{
 				offsets.Add(pdf.Length);
 				pdf.AppendFormat("{0} 0 obj\n{1}\nendobj\n", i + 1, objects[i]);
 			}
 			int xref = pdf.Length;
-			pdf.AppendFormat("xref\n0 {0}\n0000000000 65535 f \n", objects.Length + 1);
+			pdf.AppendFormat("xref\n0 {0}\n0000000000 65535 f \n", objects.Count + 1);
 			foreach (int offset in offsets) pdf.AppendFormat("{0:D10} 00000 n \n", offset);
-			pdf.AppendFormat("trailer\n<< /Size {0} /Root 1 0 R >>\nstartxref\n{1}\n%%EOF\n", objects.Length + 1, xref);
+			pdf.AppendFormat("trailer\n<< /Size {0} /Root 1 0 R >>\nstartxref\n{1}\n%%EOF\n", objects.Count + 1, xref);
 			return pdf.ToString();
 		}
 

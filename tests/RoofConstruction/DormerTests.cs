@@ -347,5 +347,63 @@ namespace Tests.RoofConstruction
 				}
 			}
 		}
+
+		// As the timber list of the roofs (Output > Reports > Lists) prints an 80 x 60 m roof with a
+		// gable dormer on two of its sides: each dormer's two valley rafters are on the PDF's pages
+		// (it had one page, whose lines ran on below its foot, and the valley rafters, last in the
+		// list, were not to be seen).
+		[Fact]
+		public void TheTimberListPrintsTheDormersValleyRaftersOnItsPages()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			Poly3 outline = Tests.CyAEC.Roof.RoofTests.Rect();
+			foreach (Vector3 point in outline.Points)
+			{
+				point.x *= 8;
+				point.y *= 10;
+			}
+			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, story, outline, new RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			roof.ConstructSolidGeometryEx(true, true);
+			story.AddRoof(roof);
+			doc.Insert(roof, foil, "Roof");
+			foreach (int side in new int[] { 1, 3 })
+			{
+				RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[side]).SectionProperties.Data;
+				BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+				dormer.CreateShapeStructure();
+				dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+				doc.Insert(dormer, foil, "Dormer");
+			}
+
+			Brivelin.PlugIns.RoofConstruction.TimberListData data = new Brivelin.PlugIns.RoofConstruction.TimberListData();
+			data.RoofCollection.Add(roof);
+			data.LaunchApp = false;
+			data.ExportFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".pdf");
+			Brivelin.CyCore.Export.ReportWriter writer = (Brivelin.CyCore.Export.ReportWriter)System.Activator.CreateInstance(
+				data.GetType().Assembly.GetType("Brivelin.PlugIns.RoofConstruction.TimberListReportWriter"), data);
+			try
+			{
+				Assert.Equal(Brivelin.CyCore.Export.ExportError.None, writer.Write(Brivelin.CyCore.Export.ExportMode.Silent));
+				int valleys = 0;
+				// Each page's text: 800 pt down to its foot at 11 pt a line.
+				foreach (string page in System.IO.File.ReadAllText(data.ExportFile).Split(new string[] { "BT " }, System.StringSplitOptions.None))
+				{
+					string[] lines = page.Split(new string[] { " Tj T*" }, System.StringSplitOptions.None);
+					Assert.True(lines.Length - 1 <= 800 / 11);
+					foreach (string line in lines)
+						if (line.EndsWith("Valley rafter)"))
+							valleys += int.Parse(line.Split('\t')[4]);
+				}
+				Assert.Equal(4, valleys);
+			}
+			finally
+			{
+				System.IO.File.Delete(data.ExportFile);
+			}
+		}
 	}
 }
