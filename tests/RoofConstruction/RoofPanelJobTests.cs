@@ -88,6 +88,39 @@ namespace Tests.RoofConstruction
 			Assert.Same(tool, doc.ToolStack.Peek());
 		}
 
+		// Panels and roof windows lie on their roof: a click on one finds it before the roof, as a
+		// dormer (at the roof's own priority they came before or after it by their ids, so the
+		// roof's id is taken from the upper half, which most of eight ids fall below).
+		[Fact]
+		public void PanelsAndRoofWindowsAreFoundBeforeTheirRoof()
+		{
+			IView view;
+			BaseRoofShape roof;
+			do
+				roof = NewRoof(typeof(BaseRoofShapeEx), out view);
+			while (roof.ObjectGuid.CompareTo(new Guid("80000000-0000-0000-0000-000000000000")) < 0);
+			Document doc = view.Document;
+			SolarPanelTool panelTool = new SolarPanelTool(doc, view.ActiveFoil);
+			panelTool.Initialize(null);
+			doc.ToolStack.Push(panelTool, true);
+			for (int i = 0; i < 4; i++)
+				Press(view, new Vector3(3 + 1.2 * i, 1.5, 0));
+			RoofWindowTool windowTool = new RoofWindowTool(doc, view.ActiveFoil);
+			windowTool.Initialize(null);
+			doc.ToolStack.Push(windowTool, true);
+			for (int i = 0; i < 4; i++)
+				Press(view, new Vector3(3 + 1.2 * i, 4.5, 0));
+
+			BaseObjectCollList onRoof = roof.FindChildren(typeof(BaseOpening), true);
+			Assert.Equal(8, onRoof.Count);
+			ObjectDetectionArgs roofAndItsElements = new ObjectDetectionArgs(new TypeList(new Type[] { typeof(BaseRoofShape), typeof(BaseOpening) }));
+			foreach (BaseOpening element in onRoof)
+			{
+				BaseObjectCollList hits = ((ViewMan2D)view.ViewMap.ViewMan).ObjectsUnderCursor((ViewMap2D)view.ViewMap, element.Transformation.Matrix.Origin, roofAndItsElements);
+				Assert.Equal(new object[] { element, roof }, hits.ToArray());
+			}
+		}
+
 		// The position type is chosen by name on the panel's page: one entry per position type, in
 		// the order of the type.
 		[Fact]

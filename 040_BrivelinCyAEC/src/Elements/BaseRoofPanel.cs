@@ -29,6 +29,8 @@ namespace Brivelin.CyAEC.Elements
 		protected BaseRoofPanel(Document doc, Vector3 insertionPoint, System.Collections.IEnumerable properties, bool cloneProperties)
 			: base(doc, null, null, insertionPoint, properties, cloneProperties)
 		{
+			// Drawn over its roof in a plan, and found before it under the cursor (as a dormer).
+			drawingPriority = AECManager.wallDrawingPriority + 2;
 		}
 
 		protected BaseRoofPanel(BaseRoofPanel source)

@@ -23,6 +23,8 @@ namespace Brivelin.CyAEC.Elements
 		public BaseRoofWindow(Document doc, BaseWall wall, Transform3D placement, Vector3 insertionPoint, System.Collections.IEnumerable properties, bool cloneProperties)
 			: base(doc, wall, placement, insertionPoint, properties, cloneProperties)
 		{
+			// Drawn over its roof in a plan, and found before it under the cursor (as a dormer).
+			drawingPriority = AECManager.wallDrawingPriority + 2;
 		}
 
 		public BaseRoofWindow(BaseRoofWindow source)
