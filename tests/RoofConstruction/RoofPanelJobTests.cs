@@ -86,6 +86,14 @@ namespace Tests.RoofConstruction
 
 			Assert.Equal(2, roof.FindChildren(typeof(BaseSolarPanel), true).Count);
 			Assert.Same(tool, doc.ToolStack.Peek());
+
+			// A panel deleted leaves its roof, which draws it no more once rebuilt.
+			BaseSolarPanel deleted = (BaseSolarPanel)roof.FindChildren(typeof(BaseSolarPanel), true)[0];
+			doc.SelectObject(deleted, true);
+			doc.DeleteSelectedObjects();
+			roof.RebuildTreeInDocument();
+			Assert.Equal(1, roof.FindChildren(typeof(BaseSolarPanel), true).Count);
+			Assert.Null(((ViewMan2D)view.ViewMap.ViewMan).ObjectV2DDictionary[deleted]);
 		}
 
 		// Panels and roof windows lie on their roof: a click on one finds it before the roof, as a

@@ -108,6 +108,21 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// A panel deleted by hand leaves its roof and crease (the roof's next rebuild drew it
+		/// again); one that leaves the document with its roof's tree (reactive) stays in it.
+		/// </summary>
+		public override void UpdateModified(BaseObjectEventArgs eventArgs)
+		{
+			base.UpdateModified(eventArgs);
+			AECRoofElement roof = Parent as AECRoofElement;
+			if (roof == null || eventArgs.Reactive || eventArgs.Description != BaseObjectEventDescription.ObjectDocRemoved)
+				return;
+			roof.RemoveChildElement(this, false);
+			if (parentRoofCrease != null)
+				parentRoofCrease.RoofPanels.Remove(this);
+		}
+
+		/// <summary>
 		/// The roof panel chunk of a panel's model (what the model file tells of the panel), or
 		/// null when the model has none.
 		/// </summary>
