@@ -29,6 +29,8 @@ namespace Brivelin.CyAEC.Elements
 		protected BaseRoofPanel(Document doc, Vector3 insertionPoint, System.Collections.IEnumerable properties, bool cloneProperties)
 			: base(doc, null, null, insertionPoint, properties, cloneProperties)
 		{
+			// Drawn over its roof in a plan, and found before it under the cursor (as a dormer).
+			drawingPriority = AECManager.wallDrawingPriority + 2;
 		}
 
 		protected BaseRoofPanel(BaseRoofPanel source)
@@ -103,6 +105,21 @@ namespace Brivelin.CyAEC.Elements
 		public virtual void OnParentRebuilt()
 		{
 			ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// A panel deleted by hand leaves its roof and crease (the roof's next rebuild drew it
+		/// again); one that leaves the document with its roof's tree (reactive) stays in it.
+		/// </summary>
+		public override void UpdateModified(BaseObjectEventArgs eventArgs)
+		{
+			base.UpdateModified(eventArgs);
+			AECRoofElement roof = Parent as AECRoofElement;
+			if (roof == null || eventArgs.Reactive || eventArgs.Description != BaseObjectEventDescription.ObjectDocRemoved)
+				return;
+			roof.RemoveChildElement(this, false);
+			if (parentRoofCrease != null)
+				parentRoofCrease.RoofPanels.Remove(this);
 		}
 
 		/// <summary>
