@@ -15,7 +15,7 @@ namespace Tests.RoofConsEx
 	/// </summary>
 	public class BarEditTests
 	{
-		private static Control Find(Control parent, Type type)
+		internal static Control Find(Control parent, Type type)
 		{
 			foreach (Control c in parent.Controls)
 			{

@@ -14,19 +14,6 @@ namespace Tests.RoofConsEx
 	/// </summary>
 	public class PagesHandOnTests
 	{
-		private static Control Find(Control parent, Type type)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (type.IsInstanceOfType(c))
-					return c;
-				Control found = Find(c, type);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-
 		// A roof's wind zone in its Properties: Automatic unticked and a height typed, OK: the zone
 		// keeps them (the page's fields handed nothing on, and the page's preview, which its
 		// update redraws, had no form resources, so the page stopped before its handlers).
@@ -48,12 +35,12 @@ namespace Tests.RoofConsEx
 					if (dialog == null)
 						continue;
 					System.Windows.Forms.Application.Idle -= idle;
-					Control page = Find(dialog, typeof(Brivelin.PlugIns.RoofConsEx.Pages.RoofWindZonePage));
+					Control page = BarEditTests.Find(dialog, typeof(Brivelin.PlugIns.RoofConsEx.Pages.RoofWindZonePage));
 					((CheckBox)page.GetType().GetField("cbAutomatic", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page)).Checked = false;
 					NumericEditor height = (NumericEditor)page.GetType().GetField("numH", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
 					// unticking Automatic is handed on at once: the height can be typed
 					editable = height.Enabled;
-					Find(height, typeof(TextBox)).Text = "4";
+					BarEditTests.Find(height, typeof(TextBox)).Text = "4";
 					dialog.AcceptButton.PerformClick();
 					return;
 				}
