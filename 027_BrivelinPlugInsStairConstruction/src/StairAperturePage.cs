@@ -139,6 +139,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			// 
 			resources.ApplyResources(this.m_CheckStairAperture, "chkStairAperture");
 			this.m_CheckStairAperture.Name = "chkStairAperture";
+			this.m_CheckStairAperture.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// m_numHeadway
 			// 
@@ -150,6 +151,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.m_numHeadway.Name = "numHeadway";
 			this.m_numHeadway.Value = 2D;
 			this.m_numHeadway.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
+			this.m_numHeadway.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			// 
 			// label1
 			// 
