@@ -57,7 +57,7 @@ namespace Brivelin.CyCore.V2D
     // Every object is serialized; the flag adds no behaviour.
     Serializable        = None,
     // Names of the opening constructions.
-    Scalable            = MayScale,
+    Scalable            = Visible | MayScale,
     UseProportionalScaling = MayScale,
     STANDARD            = Default,
     SELECT_INDEPENDENT  = Visible | Selectable,
