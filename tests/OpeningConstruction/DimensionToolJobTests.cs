@@ -4,6 +4,9 @@ using System.Windows.Forms;
 using Brivelin.CyApp;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Views;
+using Brivelin.CyGUI.Base;
+using Brivelin.CyMath;
+using Brivelin.PlugIns.OpeningConstruction.Objects;
 using ResourceHelper = Brivelin.PlugIns.OpeningConstruction.ResourceHelper;
 using Brivelin.PlugIns.OpeningConstruction.Tools;
 using Infragistics.Win.UltraWinToolbars;
@@ -60,6 +63,59 @@ namespace Tests.OpeningConstruction
 
 			Assert.Same(tool, doc.ToolStack.Peek());
 			Assert.Equal(1, tool.Points.Count);
+		}
+
+		// The frame's top corners, then the line's place above them: the dimension lies there, and
+		// a name typed on its Properties page is kept on OK (the page handed nothing on).
+		[Fact]
+		public void ARasterDimensionKeepsTheNameTypedOnItsPage()
+		{
+			UltraToolbarsManager toolbars = (UltraToolbarsManager)typeof(MDIParent).GetField("MainToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			typeof(MDIParent).InvokeMember("OnMenuToolClick", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window,
+				new object[] { toolbars, new ToolClickEventArgs(((PopupMenuTool)toolbars.Tools["FileMenu"]).Tools["New"], null) });
+			Type plugIn = typeof(Brivelin.PlugIns.OpeningConstruction.OpeningConstruction);
+			plugIn.InvokeMember("NewConstructionWindow", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Static, null, null,
+				new object[] { (IView)window.ActiveMdiChild, ResourceHelper.GetGuid("ToolNew") });
+			IView view = (IView)window.ActiveMdiChild;
+			plugIn.InvokeMember("CreateTwoPointsParameterTool", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Static, null, null,
+				new object[] { view, ResourceHelper.GetGuid("ParameterTools") });
+			Document doc = view.Document;
+			IViewMapGeo viewMap = (IViewMapGeo)view.ViewMap;
+			foreach (Vector3 point in new Vector3[] { new Vector3(0, 3, 0), new Vector3(3, 3, 0), new Vector3(1.5, 3.4, 0) })
+			{
+				System.Drawing.Point at = viewMap.WCtoDC(point);
+				doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, 0), viewMap);
+				doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0), viewMap);
+				doc.ToolStack.OnMouseUp(view, new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0), viewMap, null);
+			}
+
+			ParameterObject dimension = Assert.IsType<ParameterObject>(viewMap.ObjectUnderCursor(new Vector3(0.75, 3.4, 0), null));
+
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					CyPageDialog dialog = form as CyPageDialog;
+					if (dialog == null)
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					Control page = Tests.RoofConsEx.BarEditTests.Find(dialog, typeof(ParameterPropertiesPage));
+					((TextBox)page.GetType().GetField("txtEditWindowName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page)).Text = "Width";
+					dialog.AcceptButton.PerformClick();
+					return;
+				}
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				Assert.Equal(DialogResult.OK, dimension.ShowDialog(null));
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+			}
+			Assert.Equal("Width", dimension.Parameter.Name);
 		}
 	}
 }

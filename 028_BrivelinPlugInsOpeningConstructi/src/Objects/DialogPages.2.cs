@@ -27,11 +27,15 @@ namespace Brivelin.PlugIns.OpeningConstruction.Objects
 	public partial class ParameterPropertiesPage
 	{
 		/// <summary>
-		/// Builds the page's controls.
+		/// Builds the page's controls and reports edits of its name, length and distance to the
+		/// dialog, which reads them back when it is finished.
 		/// </summary>
 		private void InitializeControls()
 		{
 			InitializeComponent();
+			txtEditWindowName.TextChanged += base.OnDialogPageChanging;
+			numUnitLength.ValueChanging += base.OnDialogPageChanging;
+			numOffset.ValueChanging += base.OnDialogPageChanging;
 		}
 	}
 
