@@ -136,9 +136,10 @@ namespace Tests.FenviVan
 			Assert.Equal(before, Rafters(shape));
 		}
 
-		// Battens all surfaces (007): a roof surface picked, the battens ticked in the tool's
-		// dialog and OK: the battens are laid as one undo step (Undo stayed greyed), and Undo
-		// takes them off again.
+		// Battens all surfaces (007): a roof surface picked; in the tool's dialog the field of
+		// Offset z entered before With battens is ticked (no battens in the preview yet: nothing
+		// to measure, it threw), then the battens ticked and OK: the battens are laid as one undo
+		// step (Undo stayed greyed), and Undo takes them off again.
 		[Fact]
 		public void BattensOnAllSurfacesAreOneUndoStep()
 		{
@@ -155,6 +156,7 @@ namespace Tests.FenviVan
 			typeof(DortaRo.Common.Tools.CadTool3dUniversal).GetField("currentRoofSurface", field).SetValue(pick, surface.RoofSurface);
 			typeof(DortaRo.Common.Tools.Roof.ToolSelectRoofSurfaces).GetField("cntMaxFaces", field).SetValue(pick, DortaRo.Common.Tools.Roof.ToolSelectRoofSurfaces.COMPLETE_ROOF);
 			tool.ResultingObject = pick;
+			System.Exception thrown = null;
 			System.EventHandler idle = null;
 			idle = delegate
 			{
@@ -163,6 +165,15 @@ namespace Tests.FenviVan
 					if (!(form is Brivelin.PlugIns.RoofConsEx.RoofProfile.RoofBattensForm))
 						continue;
 					System.Windows.Forms.Application.Idle -= idle;
+					object offsetZ = form.GetType().GetField("numRoofDistance", field).GetValue(form);
+					try
+					{
+						typeof(System.Windows.Forms.Control).GetMethod("OnEnter", field).Invoke(offsetZ, new object[] { System.EventArgs.Empty });
+					}
+					catch (System.Reflection.TargetInvocationException e)
+					{
+						thrown = e.InnerException;
+					}
 					((Infragistics.Win.UltraWinEditors.UltraCheckEditor)form.GetType().GetField("chkWithBattens", field).GetValue(form)).Checked = true;
 					form.DialogResult = System.Windows.Forms.DialogResult.OK;
 					return;
@@ -171,6 +182,7 @@ namespace Tests.FenviVan
 			System.Windows.Forms.Application.Idle += idle;
 			tool.OnDataReceived(Brivelin.CyCore.Tools.Tool.Result.chooseFree);
 
+			Assert.Null(thrown);
 			Assert.Equal(4, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BeamBattens>(foil.BaseObjectList)));
 			Assert.True(doc.DocUndoManager.CanDoUndo());
 			doc.DocUndoManager.Undo();

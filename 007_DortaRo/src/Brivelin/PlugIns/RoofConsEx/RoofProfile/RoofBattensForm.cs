@@ -482,6 +482,8 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile
             if (m_binding)
                 return;
             Poly2 poly = PreviewDrawingHelper.FindPolygonInPreview(profilePreviewCrtl1.PreviewCrtl, this.CurrCrease.Battens, 1);
+            if (poly == null)
+                return;
             CurrCrease.GetRafterLine();
             Vector2 p1 = poly.Points[0];
             // Steps perpendicular to the rafter by RoofDistance, starting from point 0 of lath 1.
