@@ -92,6 +92,30 @@ namespace Tests.CyAEC
 		}
 
 		/// <summary>
+		/// The length of the program's log file, from which LoggedSince reads what is logged next.
+		/// </summary>
+		public static long LogLength()
+		{
+			string log = LogFileWriter.GetLogFileName();
+			return System.IO.File.Exists(log) ? new System.IO.FileInfo(log).Length : 0;
+		}
+
+		/// <summary>
+		/// What the program logged after its log file had the given length.
+		/// </summary>
+		public static string LoggedSince(long length)
+		{
+			string log = LogFileWriter.GetLogFileName();
+			if (!System.IO.File.Exists(log))
+				return "";
+			using (System.IO.StreamReader reader = new System.IO.StreamReader(log))
+			{
+				reader.BaseStream.Seek(length, System.IO.SeekOrigin.Begin);
+				return reader.ReadToEnd();
+			}
+		}
+
+		/// <summary>
 		/// A new document as File/New makes it.
 		/// </summary>
 		public static Document NewDocument()

@@ -189,5 +189,50 @@ namespace Tests.FenviVan
 			Assert.Empty(System.Linq.Enumerable.OfType<BeamBattens>(foil.BaseObjectList));
 			Assert.NotEmpty(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList));
 		}
+
+		// Two roof windows placed in a hip roof, then the pitch of its first side edited twice in
+		// its dialog (the roof built anew from the dialog's copy each time): the windows stand on
+		// the new creases and keep their trimmers and packing pieces, in the roof and in its
+		// timber list, the roof keeps its four hip rafters, and its creases log nothing (the old
+		// sections' creases, rebuilt as they leave the document, still find their roof).
+		[Fact]
+		public void RoofWindowsKeepTheirTrimmersWhenThePitchIsEditedTwice()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx shape = InsertedLaidRoof(doc, foil);
+			foreach (Vector3 pos in new Vector3[] { new Vector3(3, 1.5, 0), new Vector3(7, 1.5, 0) })
+			{
+				BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new BaseRoofWindowProperties() }, true);
+				window.SetParentRoofCrease(shape.GetRoofCreaseAtPos(pos));
+				window.Transformation.Move(pos);
+				window.ParentRoofCrease.ParentRoofElement.AddChildElement(window, false);
+				doc.Insert(window, foil, "Roof window");
+			}
+			int trimmers = shape.FindChildren(typeof(BeamTrimmerJoint), true).Count;
+			long logged = ProgramStart.LogLength();
+
+			foreach (double pitch in new double[] { 0.7, 0.6 })
+			{
+				System.Collections.IList data = shape.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
+				RoofSection section = (RoofSection)Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data)).RoofSections[0];
+				section.RoofCreases[0].Pitch = pitch;
+				section.InitCreasesOfSection();
+				section.SetParents();
+				section.CalcCreases();
+				bool initialized = shape.InitializeUpdate();
+				Assert.True(shape.ApplyDataToObject(data, null));
+				shape.FinalizeUpdate(initialized);
+			}
+
+			Assert.Equal(trimmers, shape.FindChildren(typeof(BeamTrimmerJoint), true).Count);
+			System.Collections.Generic.Dictionary<string, int> parts = new System.Collections.Generic.Dictionary<string, int>();
+			foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(shape.CreateRoofStructureTree()).Create())
+				parts[part.NodeRef.Name] = (parts.ContainsKey(part.NodeRef.Name) ? parts[part.NodeRef.Name] : 0) + part.Cnt;
+			Assert.Equal(4, parts["Hip rafter"]);
+			Assert.Equal(4, parts["Trimmer joist"]);
+			Assert.Equal(4, parts["Packing piece"]);
+			Assert.DoesNotContain("BaseRoofCrease", ProgramStart.LoggedSince(logged));
+		}
 	}
 }

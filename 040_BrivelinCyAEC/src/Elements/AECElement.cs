@@ -276,13 +276,14 @@ namespace Brivelin.CyAEC.Elements
 			AECElement child = (AECElement)childElement;
 			if (child.parent != this)
 				return;
-			child.Parent = null;
 			if (undoRedo && objectDocument != null && child.Foil != null)
 				objectDocument.Remove(child, Document.UndoMode.CreateItem);
 			// Else its branch leaves the document with it (the beams a roof rebuilt in the
 			// document, e.g. mirrored, drops stood on where they were).
 			else if (child.Foil != null)
 				child.RemoveTreeFromDocument(new TreeArgs(Document.UndoMode.None));
+			// Unhung once it has left: told of their removal, its parts still find their roof.
+			child.Parent = null;
 		}
 
 		/// <summary>

@@ -64,10 +64,15 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// The window was hung under another parent (its roof was rebuilt): its solid follows.
+		/// The window was hung under another parent (its roof was rebuilt): it stands on the crease
+		/// of that roof under it, where the roof places it again, and its solid follows.
 		/// </summary>
 		public virtual void OnParentChanged()
 		{
+			AECRoofElement roof = Parent as AECRoofElement;
+			RoofCrease crease = roof == null ? null : roof.GetRoofCreaseAtPos(new Vector3(transformation.Matrix.Origin));
+			if (crease != null)
+				parentRoofCrease = crease;
 			ConstructSolidGeometry();
 		}
 
