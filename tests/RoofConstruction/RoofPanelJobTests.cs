@@ -18,8 +18,8 @@ using Xunit;
 namespace Tests.RoofConstruction
 {
 	/// <summary>
-	/// Solar panels, panel matrices and roof windows (016) placed on a roof in a plan of the main
-	/// window, the mouse handed to the tool as the view hands it.
+	/// Solar panels, panel matrices and roof windows (016) and roof openings (007) placed on a roof
+	/// in a plan of the main window, the mouse handed to the tool as the view hands it.
 	/// </summary>
 	public class RoofPanelJobTests : IDisposable
 	{
@@ -169,6 +169,49 @@ namespace Tests.RoofConstruction
 			Assert.Equal(15, panels.Count);
 			Assert.Equal(3, xs.Count);
 			Assert.Equal(5, ys.Count);
+		}
+
+		// The rafters on the foil: their number and their whole length.
+		static double[] Rafters(BFoil foil)
+		{
+			double length = 0;
+			int count = 0;
+			foreach (global::FenviVan.MelvaTix.Elements.Beams.BeamRafter rafter in System.Linq.Enumerable.OfType<global::FenviVan.MelvaTix.Elements.Beams.BeamRafter>(foil.BaseObjectList))
+			{
+				length += rafter.Bough.GetParaDouble("LX");
+				count++;
+			}
+			return new double[] { count, length };
+		}
+
+		// A roof opening by rectangle (007), started as its how tool starts it: a roof surface
+		// clicked, then two corners on it: the roof is rebuilt with its rafters cut around the
+		// opening as one undo step; Undo puts the roof back whole, Redo cuts it again.
+		[Fact]
+		public void RoofOpeningByRectangleIsOneUndoStep()
+		{
+			IView view;
+			NewRoof(typeof(BaseRoofShapeEx), out view);
+			Document doc = view.Document;
+			BFoil foil = view.ActiveFoil;
+			doc.DocUndoManager.ClearStacks();
+			double[] before = Rafters(foil);
+			DortaRo.Common.Tools.Roof.ToolRoofHoleRect tool = new DortaRo.Common.Tools.Roof.ToolRoofHoleRect(doc, foil, "Roof opening");
+			doc.ToolStack.Push(tool, true);
+			doc.ToolStack.Push(new DortaRo.Common.Tools.Roof.ToolSelectRoofSurfaces(doc, foil, tool, "Roof opening", null, 1), true);
+			Press(view, new Vector3(5, 1.25, 0));
+			Press(view, new Vector3(4, 0.5, 0));
+			Press(view, new Vector3(6, 2, 0));
+
+			double[] cut = Rafters(foil);
+			Assert.Single(System.Linq.Enumerable.OfType<RoofOpening>(foil.BaseObjectList));
+			Assert.True(cut[1] < before[1]);
+			Assert.True(doc.DocUndoManager.CanDoUndo());
+			doc.DocUndoManager.Undo();
+			Assert.Empty(System.Linq.Enumerable.OfType<RoofOpening>(foil.BaseObjectList));
+			Assert.Equal(before, Rafters(foil));
+			doc.DocUndoManager.Redo();
+			Assert.Equal(cut, Rafters(foil));
 		}
 
 		// "Place freely": the window clicked onto a roof surface stands on the roof and is handed

@@ -170,6 +170,8 @@ namespace DortaRo.Common.Tools.Roof
 
                 var ft = this.FoilRef;
                 string undoText = this.UndoTextRef;
+                // The roof is recorded before the opening changes it: one undo step.
+                doc.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, currRoofShape, undoText);
 
                 RoofOpeningProperties openingProperties = properties.Clone() as RoofOpeningProperties;
                 openingProperties.ConturPolygon = outherPoly.Clone() as Poly3;
