@@ -214,6 +214,24 @@ namespace Tests.RoofConstruction
 			Assert.Equal(cut, Rafters(foil));
 		}
 
+		// The panel matrix tool on its first use (no counts of an earlier use in the user settings,
+		// and no preset settings shipped): it starts with its own defaults and logs nothing.
+		[Fact]
+		public void MatrixToolOnItsFirstUseLogsNothing()
+		{
+			IView view;
+			NewRoof(typeof(BaseRoofShape), out view);
+			string name = (string)typeof(PanelMatrixTool).GetField("CategoryName", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			Brivelin.PrilaZo.Configuration.CyConfigCategory saved = Brivelin.PrilaZo.GlobalConfig.UserConfig.Categories[name, false];
+			if (saved != null)
+				Brivelin.PrilaZo.GlobalConfig.UserConfig.Categories.Remove(saved);
+			long logged = Tests.CyAEC.ProgramStart.LogLength();
+
+			new PanelMatrixTool(view.Document, view.ActiveFoil);
+
+			Assert.DoesNotContain("PanelMatrixTool", Tests.CyAEC.ProgramStart.LoggedSince(logged));
+		}
+
 		// "Place freely": the window clicked onto a roof surface stands on the roof and is handed
 		// to the crease under it, whose timber is trimmed around the crease's windows.
 		[Fact]

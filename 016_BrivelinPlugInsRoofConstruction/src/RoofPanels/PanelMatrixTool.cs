@@ -32,7 +32,7 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 				// User settings win over presets. If neither exists, the field defaults stay (5 x
 				// 3 modules, no gaps). Read errors are logged, never thrown.
 				configCategory = GlobalConfig.UserConfig.Categories[CategoryName, false];
-				if (configCategory == null)
+				if (configCategory == null && GlobalConfig.PresetConfig != null)
 					configCategory = GlobalConfig.PresetConfig.Categories[CategoryName, false];
 				if (configCategory == null)
 					return;
