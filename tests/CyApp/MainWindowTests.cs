@@ -288,6 +288,38 @@ namespace Tests.CyApp
 			Assert.False(editMenu.Tools["Delete"].SharedProps.Enabled);
 		}
 
+		// A plug-in's tool added to another plug-in's folder on the What toolbar, as the roof
+		// extension's Roof verges and Roof openings join 016's Roof: chosen in the folder's
+		// drop-down it shows its how tools, and the how tool clicked starts; a press on the
+		// folder's main part then starts that how tool again (both stay chosen).
+		[Fact]
+		public void AToolAddedToAFolderStartsAgainFromTheFoldersMainPart()
+		{
+			ImageList images = new ImageList();
+			images.Images.Add(new System.Drawing.Bitmap(16, 16));
+			Func<ToolsData.TypeOfTool, ToolsData> data = type => new ToolsData(Guid.NewGuid()) { ToolType = type, ToolImageIndex = 0, SubOrHowTools = new ToolsDataList() };
+			CategoryToolsData category = new CategoryToolsData(Guid.NewGuid()) { CategoryName = "Folder test", CategoryAndToolsImageList = images, CategoryImageIndex = 0, CategoryTools = new ToolsDataList() };
+			ToolsData folder = data(ToolsData.TypeOfTool.empty);
+			folder.SubOrHowTools.Add(data(ToolsData.TypeOfTool.startHowTool));
+			category.CategoryTools.Add(folder);
+			window.CategoryAddTools(category);
+			int started = 0;
+			ToolsData tool = data(ToolsData.TypeOfTool.Tool);
+			ToolsData how = data(ToolsData.TypeOfTool.Tool);
+			how.SubOrHowTools = null;
+			how.ToolClickHandler = delegate { started++; };
+			tool.SubOrHowTools.Add(how);
+			window.CategoryAddTool(category.CategoryID, folder.ToolID, images, tool);
+			System.Windows.Forms.Application.DoEvents();
+
+			PopupMenuTool popup = (PopupMenuTool)Toolbars.Toolbars["What"].Tools[folder.ToolID.ToString()];
+			Click(popup.Tools[tool.ToolID.ToString()]);
+			Click(Toolbars.Toolbars["How"].Tools[how.ToolID.ToString()]);
+			Assert.Equal(1, started);
+			Click(popup);
+			Assert.Equal(2, started);
+		}
+
 		[Fact]
 		public void TextOfTheWhatToolbarStartsItsTickedEntry()
 		{

@@ -31,7 +31,7 @@ namespace Brivelin.CyCore.PlugIn {
       Button = PushButton, ButtonTool = PushButton, NormalTool = PushButton, DirectTool = PushButton,
       PopupMenu = PopupButton, Popup = PopupButton, DropDown = PopupButton, DropDownTool = PopupButton,
       ToolWithSubTools = PopupButton, SubMenuTool = PopupButton,
-      StartNewTool = PushButton, Tool = PushButton,
+      StartNewTool = PushButton,
       SubTool = PushButton, CategoryChild = PopupButton,
       // Names the plug-ins use: a folder of tools pops up its tools, an activity is chosen and
       // stays chosen (the host reads the chosen one of a folder from its checked state), a tool
@@ -47,8 +47,10 @@ namespace Brivelin.CyCore.PlugIn {
       // Names of the opening constructions: a tool whose how-tools show in the how bar, a tool
       // that acts at once; both are push buttons.
       HasHowTools = PushButton, ActOnly = PushButton,
-      // Name of the RoofConsEx plug-in (007): a tool switched on and off.
-      Option = CheckButton,
+      // Names of the RoofConsEx plug-in (007), Tool also of the converter: a tool that is chosen and
+      // stays chosen, as the roof construction's startHowTool (the main part of a folder's
+      // segmented button starts the checked one); a tool switched on and off.
+      Tool = CheckButton, Option = CheckButton,
       // Names of the roof construction: a folder of tools, a state button that starts its how-tools (the host runs the checked one), a toggle.
       empty = PopupButton, startHowTool = CheckButton, toggleTool = CheckButton
     }
