@@ -136,9 +136,10 @@ namespace Tests.FenviVan
 			Assert.Equal(before, Rafters(shape));
 		}
 
-		// Battens all surfaces (007): a roof surface picked, the battens ticked in the tool's
-		// dialog and OK: the battens are laid as one undo step (Undo stayed greyed), and Undo
-		// takes them off again.
+		// Battens all surfaces (007): a roof surface picked; in the tool's dialog the field of
+		// Offset z entered before With battens is ticked (no battens in the preview yet: nothing
+		// to measure, it threw), then the battens ticked and OK: the battens are laid as one undo
+		// step (Undo stayed greyed), and Undo takes them off again.
 		[Fact]
 		public void BattensOnAllSurfacesAreOneUndoStep()
 		{
@@ -155,6 +156,7 @@ namespace Tests.FenviVan
 			typeof(DortaRo.Common.Tools.CadTool3dUniversal).GetField("currentRoofSurface", field).SetValue(pick, surface.RoofSurface);
 			typeof(DortaRo.Common.Tools.Roof.ToolSelectRoofSurfaces).GetField("cntMaxFaces", field).SetValue(pick, DortaRo.Common.Tools.Roof.ToolSelectRoofSurfaces.COMPLETE_ROOF);
 			tool.ResultingObject = pick;
+			System.Exception thrown = null;
 			System.EventHandler idle = null;
 			idle = delegate
 			{
@@ -163,6 +165,15 @@ namespace Tests.FenviVan
 					if (!(form is Brivelin.PlugIns.RoofConsEx.RoofProfile.RoofBattensForm))
 						continue;
 					System.Windows.Forms.Application.Idle -= idle;
+					object offsetZ = form.GetType().GetField("numRoofDistance", field).GetValue(form);
+					try
+					{
+						typeof(System.Windows.Forms.Control).GetMethod("OnEnter", field).Invoke(offsetZ, new object[] { System.EventArgs.Empty });
+					}
+					catch (System.Reflection.TargetInvocationException e)
+					{
+						thrown = e.InnerException;
+					}
 					((Infragistics.Win.UltraWinEditors.UltraCheckEditor)form.GetType().GetField("chkWithBattens", field).GetValue(form)).Checked = true;
 					form.DialogResult = System.Windows.Forms.DialogResult.OK;
 					return;
@@ -171,11 +182,57 @@ namespace Tests.FenviVan
 			System.Windows.Forms.Application.Idle += idle;
 			tool.OnDataReceived(Brivelin.CyCore.Tools.Tool.Result.chooseFree);
 
+			Assert.Null(thrown);
 			Assert.Equal(4, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BeamBattens>(foil.BaseObjectList)));
 			Assert.True(doc.DocUndoManager.CanDoUndo());
 			doc.DocUndoManager.Undo();
 			Assert.Empty(System.Linq.Enumerable.OfType<BeamBattens>(foil.BaseObjectList));
 			Assert.NotEmpty(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList));
+		}
+
+		// Two roof windows placed in a hip roof, then the pitch of its first side edited twice in
+		// its dialog (the roof built anew from the dialog's copy each time): the windows stand on
+		// the new creases and keep their trimmers and packing pieces, in the roof and in its
+		// timber list, the roof keeps its four hip rafters, and its creases log nothing (the old
+		// sections' creases, rebuilt as they leave the document, still find their roof).
+		[Fact]
+		public void RoofWindowsKeepTheirTrimmersWhenThePitchIsEditedTwice()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx shape = InsertedLaidRoof(doc, foil);
+			foreach (Vector3 pos in new Vector3[] { new Vector3(3, 1.5, 0), new Vector3(7, 1.5, 0) })
+			{
+				BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new BaseRoofWindowProperties() }, true);
+				window.SetParentRoofCrease(shape.GetRoofCreaseAtPos(pos));
+				window.Transformation.Move(pos);
+				window.ParentRoofCrease.ParentRoofElement.AddChildElement(window, false);
+				doc.Insert(window, foil, "Roof window");
+			}
+			int trimmers = shape.FindChildren(typeof(BeamTrimmerJoint), true).Count;
+			long logged = ProgramStart.LogLength();
+
+			foreach (double pitch in new double[] { 0.7, 0.6 })
+			{
+				System.Collections.IList data = shape.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
+				RoofSection section = (RoofSection)Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data)).RoofSections[0];
+				section.RoofCreases[0].Pitch = pitch;
+				section.InitCreasesOfSection();
+				section.SetParents();
+				section.CalcCreases();
+				bool initialized = shape.InitializeUpdate();
+				Assert.True(shape.ApplyDataToObject(data, null));
+				shape.FinalizeUpdate(initialized);
+			}
+
+			Assert.Equal(trimmers, shape.FindChildren(typeof(BeamTrimmerJoint), true).Count);
+			System.Collections.Generic.Dictionary<string, int> parts = new System.Collections.Generic.Dictionary<string, int>();
+			foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(shape.CreateRoofStructureTree()).Create())
+				parts[part.NodeRef.Name] = (parts.ContainsKey(part.NodeRef.Name) ? parts[part.NodeRef.Name] : 0) + part.Cnt;
+			Assert.Equal(4, parts["Hip rafter"]);
+			Assert.Equal(4, parts["Trimmer joist"]);
+			Assert.Equal(4, parts["Packing piece"]);
+			Assert.DoesNotContain("BaseRoofCrease", ProgramStart.LoggedSince(logged));
 		}
 	}
 }
