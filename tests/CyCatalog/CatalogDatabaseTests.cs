@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Brivelin.CyCatalog;
+using Brivelin.CyCatalog.Addresses;
+using Brivelin.CyCatalog.ProducerCatalog;
+using Brivelin.PrilaZo;
+using Xunit;
+
+namespace Tests.CyCatalog
+{
+	public class CatalogDatabaseTests
+	{
+		// The producer and address database that ships with the catalog (Database/ beside Objects/)
+		// answers the producer, product and address searches as the catalog pane runs them: the
+		// database view is built (Producers), then each search form's filter is handed to the pane.
+		[Fact]
+		public void TheShippedDatabaseAnswersTheProducerProductAndAddressSearches()
+		{
+			string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
+			FieldInfo field = typeof(GlobalConfig).GetField("databasePath", BindingFlags.NonPublic | BindingFlags.Static);
+			object old = field.GetValue(null);
+			try
+			{
+				field.SetValue(null, Path.Combine(root, "Database"));
+				using (Catalog catalog = new Catalog())
+				{
+					TreeView tree = (TreeView)Field(catalog, "producerCatalogTreeView");
+					Call(catalog, "BuildProducerCatalog", true, false, false);
+					Assert.Equal(new[] { "Alder Furniture", "Birch Sanitary" }, Texts(tree.Nodes));
+
+					Call(catalog, "productCatalogSearchClicked", null,
+						new ProducerCatalogSearchEventArgs(new ProducerCatalogFilterProducer("", "birch")));
+					Assert.Equal(new[] { "Birch Sanitary" }, Texts(tree.Nodes));
+
+					Call(catalog, "ProducerCatalogSearchClicked", null, new ProducerCatalogSearchEventArgs(
+						new ProducerCatalogFilterProduct("", "chair", CatalogFilterEnum.Textphrase, false)));
+					Assert.Equal(new[] { "Alder Furniture" }, Texts(tree.Nodes));
+					Assert.Equal(new[] { "Alder chair" }, Texts(tree.Nodes[0].Nodes));
+
+					AddressDataFilter filter = new AddressDataFilter();
+					filter.Name = "elm";
+					Call(catalog, "addressCatalogSearchClicked", null, new AddressCatalogSearchEventArgs(filter));
+					ListView addresses = (ListView)Field(Field(catalog, "addressDataInfo"), "listViewAddresses");
+					Assert.Equal(new[] { "Elm Eric" }, addresses.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+				}
+			}
+			finally
+			{
+				field.SetValue(null, old);
+			}
+		}
+
+		private static string[] Texts(TreeNodeCollection nodes)
+		{
+			return nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+		}
+
+		private static object Field(object owner, string name)
+		{
+			return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		private static void Call(object owner, string name, params object[] args)
+		{
+			owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+		}
+	}
+}
