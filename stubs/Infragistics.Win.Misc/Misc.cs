@@ -139,7 +139,9 @@ namespace Infragistics.Win.Misc
         public event EventHandler ExpandedStateChanged;
         public Size ExpandedSize { get => expandedSize.IsEmpty ? Size : expandedSize; set { expandedSize = value; if (expanded) Size = value; } }
 
-        public override string Text { get => base.Text; set { base.Text = value; indicator.Text = value; } }
+        /// <summary>The header's text is the expansion indicator's; the group box draws no title of its own under it.</summary>
+        public override string Text { get => indicator.Text; set { indicator.Text = value; indicator.Size = indicator.PreferredSize; } }
+        protected override void OnPaint(PaintEventArgs e) { ControlPaint.DrawBorder3D(e.Graphics, new Rectangle(0, indicator.Height / 2, Width, Height - indicator.Height / 2), Border3DStyle.Etched); }
 
         public bool Expanded
         {

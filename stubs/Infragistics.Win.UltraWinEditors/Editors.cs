@@ -61,6 +61,7 @@ namespace Infragistics.Win.UltraWinEditors
                 dropDown.Items.Add(new ToolStripControlHost(Control) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = Control.Size });
                 dropDown.Closed += (s, a) => AfterCloseUp?.Invoke(Editor, new EditorButtonEventArgs(this, Editor));
             }
+            Control.Visible = true;   // as the real drop-down shows it; the forms keep their drop-down trees hidden until then
             dropDown.Show(Editor, new Point(0, Editor.Height));
         }
 

@@ -129,6 +129,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 item.Visible = VisibleResolved;
                 item.Image = ImageOf(SharedProps.AppearancesSmall.Appearance.Image);
                 if (item is ToolStripMenuItem mi && !(this is PopupMenuTool)) mi.ShortcutKeys = IsValidShortcut(SharedProps.Shortcut) ? (Keys)SharedProps.Shortcut : Keys.None;
+                item.Owner?.PerformLayout();   // Mono left an item shown again at its old place, over its neighbours
             }
         }
 

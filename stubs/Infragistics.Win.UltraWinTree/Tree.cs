@@ -70,7 +70,8 @@ namespace Infragistics.Win.UltraWinTree
         private Override nodeOverride;
         private bool enabled = true;
         public UltraTreeNode() { }
-        public UltraTreeNode(string key) { Name = key ?? ""; }
+        /// <summary>A node made from its key alone shows the key (the address search finds its nodes' keys by their texts).</summary>
+        public UltraTreeNode(string key) : base(key) { Name = key ?? ""; }
         public UltraTreeNode(string key, string text) : base(text) { Name = key ?? ""; }
 
         public string Key { get => Name; set => Name = value; }
