@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
 using Brivelin.CyVisu;
 using Brivelin.CyVisu.Public;
 
@@ -24,7 +25,7 @@ namespace Brivelin.Preview
 		private IRenderer renderer;
 		private bool rendererIsImage;
 		private ISceneNode currentObject;
-		private readonly List<Vector3> snapPoints = new List<Vector3>();
+		private readonly Vector3List ownSnapPoints = new Vector3List();
 		private Point lastMouse;
 		private MouseButtons dragButton = MouseButtons.None;
 		private bool dragged;
@@ -176,7 +177,10 @@ namespace Brivelin.Preview
 		public Color SnapPointColor { get { return snapPointColor; } set { snapPointColor = value; ApplySettings(); } }
 		public Color SnapPointHighlightColor { get { return snapPointHighlightColor; } set { snapPointHighlightColor = value; ApplySettings(); } }
 		public double SnapPointTransparency { get { return snapPointTransparency; } set { snapPointTransparency = value; ApplySettings(); } }
-		[Browsable(false)] public int SnapPointCount { get { return snapPoints.Count; } }
+		[Browsable(false)] public int SnapPointCount { get { return SnapPointList.Count; } }
+
+		/// <summary>The snap points edited: those of the current object, which its file keeps; the preview's own without one.</summary>
+		private IVector3List SnapPointList { get { return currentObject != null ? currentObject.SnapPoints : ownSnapPoints; } }
 		public bool DrawSnapGhost { get; set; }
 		public double SnapRadius { get; set; }
 		public bool SnapEnabled { get; set; }
@@ -373,7 +377,7 @@ namespace Brivelin.Preview
 		{
 			currentObject = null;
 			scene.ClearScene();
-			snapPoints.Clear();
+			ownSnapPoints.Clear();
 			AddInternalLights();
 			Redraw();
 		}
@@ -453,31 +457,31 @@ namespace Brivelin.Preview
 		{
 			highlightedSnapPoint = index;
 			if (renderer != null)
-				renderer.HilitedSnapPoint = index >= 0 && index < snapPoints.Count ? snapPoints[index] : null;
+				renderer.HilitedSnapPoint = index >= 0 && index < SnapPointList.Count ? SnapPointList[index] : null;
 			Redraw();
 		}
 
 		public void AddSnapPoint(Vector3 position)
 		{
-			snapPoints.Add(new Vector3(position));
+			SnapPointList.Add(new Vector3(position));
 			if (SnapPointAdded != null) SnapPointAdded(this, new SnapPointAddedEventArgs(null, position));
 			if (comEvents != null) comEvents.SnapPointAdded(this, new SnapPointAddedEventArgs(null, position));
 			Redraw();
 		}
 
-		public void GetSnapPoint(int index, Vector3 position) { position.CopyValuesFrom(snapPoints[index]); }
-		public void UpdateSnapPoint(int index, Vector3 newPosition) { snapPoints[index].CopyValuesFrom(newPosition); Redraw(); }
+		public void GetSnapPoint(int index, Vector3 position) { position.CopyValuesFrom(SnapPointList[index]); }
+		public void UpdateSnapPoint(int index, Vector3 newPosition) { SnapPointList[index].CopyValuesFrom(newPosition); Redraw(); }
 
 		public void DeleteSnapPoint(int index)
 		{
-			snapPoints.RemoveAt(index);
-			if (highlightedSnapPoint >= snapPoints.Count) highlightedSnapPoint = -1;
+			SnapPointList.RemoveAt(index);
+			if (highlightedSnapPoint >= SnapPointList.Count) highlightedSnapPoint = -1;
 			Redraw();
 		}
 
 		public void DeleteAllSnapPoints()
 		{
-			snapPoints.Clear();
+			SnapPointList.Clear();
 			highlightedSnapPoint = -1;
 			Redraw();
 		}
