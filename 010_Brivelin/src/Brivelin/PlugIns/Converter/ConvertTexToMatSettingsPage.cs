@@ -42,6 +42,8 @@ namespace Brivelin.PlugIns.Converter
 		private UltraCheckEditor chkNormalMap;
 		private IContainer components;
 
+		public ConvertTexToMatSettingsPage() { InitializeComponent(); }
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
