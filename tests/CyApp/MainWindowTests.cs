@@ -289,6 +289,89 @@ namespace Tests.CyApp
 		}
 
 		[Fact]
+		public void MultipleCopyTakesItsCopiesFromItsOptionsWindow()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			BaseLine line = new BaseLine(doc, false, new Vector3(0, 0, 0), new Vector3(0, 1, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			doc.Insert(line, view.ActiveFoil, Document.UndoMode.None, false);
+			doc.SelectObject(line, true);
+
+			Click(Toolbars.Tools["MultiCopySelection"]);
+			Brivelin.CyCore.Tools.ToolOptionsControl panel = doc.ToolStack.Peek().OptionsControl;
+			Form options = Assert.IsType<Brivelin.CyCore.Tools.ToolOptionsWindow>(panel.Parent);
+			// The window takes the panel's size, so it shows the whole of it, its Ok at the foot included.
+			Assert.InRange(options.ClientSize.Width - panel.Width, 0, 8);
+			Assert.InRange(options.ClientSize.Height - panel.Height, 0, 8);
+
+			// 3 copies 2 m apart, Ok.
+			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numQuantity", true)[0], "3");
+			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numDistance", true)[0], "2");
+			((Button)panel.Controls.Find("btnOk", true)[0]).PerformClick();
+
+			System.Collections.Generic.List<double> starts = new System.Collections.Generic.List<double>();
+			foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
+				if (obj is BaseLine)
+					starts.Add(Math.Round(((BaseLine)obj).StartPoint.x, 9));
+			starts.Sort();
+			Assert.Equal(new[] { 0.0, 2.0, 4.0, 6.0 }, starts);
+			Assert.True(doc.ToolStack.IsEmpty);
+		}
+
+		// The line's reference point lies off its origin (its toggle offset): each field typed in the
+		// panel leaves the other offsets as they are.
+		[Fact]
+		public void MoveTypedInItsOptionsPanelMovesTheSelectionByTheTypedOffsets()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			BaseLine line = new BaseLine(doc, false, new Vector3(0, 0, 0), new Vector3(0, 1, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			doc.Insert(line, view.ActiveFoil, Document.UndoMode.None, false);
+			doc.SelectObject(line, true);
+
+			Click(Toolbars.Tools["MoveSelection"]);
+			Brivelin.CyCore.Tools.ToolOptionsControl panel = doc.ToolStack.Peek().OptionsControl;
+			doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, 300, 300, 0), (IViewMapGeo)view.ViewMap);
+			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numDX", true)[0], "5");
+			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numDY", true)[0], "0");
+			((Button)panel.Controls.Find("btnOk", true)[0]).PerformClick();
+
+			Assert.Equal(5, line.StartPoint.x, 9);
+			Assert.Equal(0, line.StartPoint.y, 9);
+			Assert.Equal(1, line.EndPoint.y, 9);
+			doc.SelectObjects(null, true);
+		}
+
+		// Rotate: its panel comes once the centre and the base axis are clicked; a quarter turn typed
+		// there and Ok turn the selection and end the tool.
+		[Fact]
+		public void RotateShowsItsPanelAfterItsAxisAndItsOkTurnsByTheTypedAngle()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			BaseLine line = new BaseLine(doc, false, new Vector3(0, 0, 0), new Vector3(0, 1, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			doc.Insert(line, view.ActiveFoil, Document.UndoMode.None, false);
+			doc.SelectObject(line, true);
+
+			Click(Toolbars.Tools["RotateSelectionViewPlane"]);
+			Brivelin.CyCore.Tools.Tool rotate = doc.ToolStack.Peek();
+			Press(view, 200, 200);
+			Press(view, 260, 200);
+			Brivelin.CyCore.Tools.ToolOptionsControl panel = rotate.OptionsControl;
+			Assert.IsType<Brivelin.CyCore.Tools.ToolOptionsWindow>(panel.Parent);
+			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numAngle", true)[0], (Math.PI / 2).ToString(System.Globalization.CultureInfo.InvariantCulture));
+			((Button)panel.Controls.Find("btnOk", true)[0]).PerformClick();
+
+			Assert.Equal(1, Math.Abs(line.EndPoint.x - line.StartPoint.x), 6);
+			Assert.Equal(0, line.EndPoint.y - line.StartPoint.y, 6);
+			Assert.True(doc.ToolStack.IsEmpty);
+			doc.SelectObjects(null, true);
+		}
+
+		[Fact]
 		public void TextOfTheWhatToolbarStartsItsTickedEntry()
 		{
 			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);

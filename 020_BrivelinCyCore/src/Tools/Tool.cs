@@ -267,6 +267,12 @@ namespace Brivelin.CyCore.Tools
 		{
 			// A tool that makes its options control from what it is handed (the object of a parallel
 			// copy) shows it as on activation, which came before.
+			ShowNewOptionsControl();
+		}
+
+		/// <summary>Shows an options control made after activation, as on activation.</summary>
+		private void ShowNewOptionsControl()
+		{
 			if (optionsControl != null && optionsControl.Parent == null)
 			{
 				ToolOptionsWindow window = Application.InitToolOptionsWindow();
@@ -388,6 +394,9 @@ namespace Brivelin.CyCore.Tools
 			// The tool takes the clicked point; a nested tool that has its point answers Point, which
 			// hands it to the tool below.
 			Result result = TransferPoint(new Vector3(currentPoint));
+			// The rotate tools and the move by point make their options control once they have
+			// their first points.
+			if (result == Result.GoOn) ShowNewOptionsControl();
 			SetStatusbarText();
 			// A tool that answers Cancelled drops the point it was given and stays (the wall join
 			// tool, waiting for its next wall).

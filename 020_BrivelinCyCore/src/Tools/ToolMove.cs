@@ -432,9 +432,10 @@ namespace Brivelin.CyCore.Tools
 
 
 		/// <summary>
-		/// Re-derives currentPoint from start plus translation, recomputes the translation with the
-		/// new lock, updates the axis constraints, then repositions the cursor. Without a start
-		/// point only the translation and constraints change.
+		/// Re-derives currentPoint from start plus translation less the toggle offset (which
+		/// CalcTranslation adds), recomputes the translation with the new lock, updates the axis
+		/// constraints, then repositions the cursor. Without a start point only the translation and
+		/// constraints change.
 		/// </summary>
 		public bool DisableX
 		{
@@ -444,13 +445,13 @@ namespace Brivelin.CyCore.Tools
 				disableX = value;
 				if(this.startPoint != null)
 				{
-					currentPoint.CopyValuesFrom(this.startPoint + this.translation);
+					currentPoint.CopyValuesFrom(this.startPoint + this.translation - this.ToggleOffset);
 				}
 				CalcTranslation(currentPoint);
 				SetToolConstraintAxis();
 				if(this.startPoint != null)
 				{
-					SetCurrentPoint(this.startPoint + this.translation, false);
+					SetCurrentPoint(this.startPoint + this.translation - this.ToggleOffset, false);
 				}
 			}
 		}
@@ -464,13 +465,13 @@ namespace Brivelin.CyCore.Tools
 				disableY = value;
 				if(this.startPoint != null)
 				{
-					currentPoint.CopyValuesFrom(this.startPoint + this.translation);
+					currentPoint.CopyValuesFrom(this.startPoint + this.translation - this.ToggleOffset);
 				}
 				CalcTranslation(currentPoint);
 				SetToolConstraintAxis();
 				if(this.startPoint != null)
 				{
-					SetCurrentPoint(this.startPoint + this.translation, false);
+					SetCurrentPoint(this.startPoint + this.translation - this.ToggleOffset, false);
 				}
 			}
 		}
@@ -484,13 +485,13 @@ namespace Brivelin.CyCore.Tools
 				disableZ = value;
 				if(this.startPoint != null)
 				{
-					currentPoint.CopyValuesFrom(this.startPoint + this.translation);
+					currentPoint.CopyValuesFrom(this.startPoint + this.translation - this.ToggleOffset);
 				}
 				CalcTranslation(currentPoint);
 				SetToolConstraintAxis();
 				if(this.startPoint != null)
 				{
-					SetCurrentPoint(this.startPoint + this.translation, false);
+					SetCurrentPoint(this.startPoint + this.translation - this.ToggleOffset, false);
 				}
 			}
 		}

@@ -68,7 +68,11 @@ namespace Brivelin.CyCore.Tools
         {
             if (ParentTool != null)
             {
-                ParentTool.Finish(false);
+                // As the move's Ok: a tool that is done leaves the stack (the building's rotation
+                // answers GoOn and stays).
+                Tool.Result result = ParentTool.Finish(false);
+                if (result != Tool.Result.GoOn)
+                    ParentTool.Document.ToolStack.Pop(result);
             }
         }
 
