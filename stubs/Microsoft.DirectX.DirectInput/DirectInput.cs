@@ -100,7 +100,7 @@ namespace Microsoft.DirectX.DirectInput
 		Scroll = 70, NumPad7 = 71, NumPad8 = 72, NumPad9 = 73, Subtract = 74,
 		NumPad4 = 75, NumPad5 = 76, NumPad6 = 77, Add = 78, NumPad1 = 79, NumPad2 = 80, NumPad3 = 81,
 		NumPad0 = 82, Decimal = 83,
-		Divide = 181, Home = 199, PageUp = 201,
-		End = 207, PageDown = 209, Insert = 210, Delete = 211
+		Divide = 181, Home = 199, UpArrow = 200, PageUp = 201, LeftArrow = 203, RightArrow = 205,
+		End = 207, DownArrow = 208, PageDown = 209, Insert = 210, Delete = 211
 	}
 }

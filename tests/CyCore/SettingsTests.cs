@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
+using Brivelin.CyCore.Controls;
 using Brivelin.CyCore.Settings;
 using Brivelin.CyGUI.Base;
+using Brivelin.CyGUI.Controls;
 using Brivelin.PrilaZo.Configuration;
 using Xunit;
 
@@ -48,6 +51,93 @@ namespace Tests.CyCore
 					Assert.IsType(expected[i], dialog.PageContainer.PageNodes[i].DialogPage);
 				dialog.Dispose();
 			}
+		}
+			// Shows the settings' dialog as the Settings menu does, chooses a page as a click on its entry
+		// does, changes a control of it and presses OK.
+		private static void ChangeOnPage(CyDialogObject settings, int pageIndex, Action<Control> change)
+		{
+			bool changed = false;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					CyPageDialog dialog = form as CyPageDialog;
+					if (dialog == null || !dialog.Visible)
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					dialog.PageContainer.SelectedPageNode = dialog.PageContainer.PageNodes[pageIndex];
+					change(dialog.PageContainer.PageNodes[pageIndex].DialogPage);
+					changed = true;
+					((IButtonControl)dialog.AcceptButton).PerformClick();
+					return;
+				}
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				Assert.Equal(DialogResult.OK, settings.ShowDialog(null, DialogCreateFlags.OkCancel));
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+			}
+			Assert.True(changed);
+		}
+
+		private static T Find<T>(Control page, string name) where T : Control
+		{
+			return (T)page.Controls.Find(name, true)[0];
+		}
+
+		// Typed into a numeric field, which is then left.
+		internal static void Type(NumericEditor field, string text)
+		{
+			field.Controls.Find("edtNum", false)[0].Text = text;
+			typeof(NumericEditor).GetMethod("edtNum_Leave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(field, new object[] { field, EventArgs.Empty });
+		}
+
+		// Program settings, Messages: the start wizard's message switched off in the list.
+		[Fact]
+		public void AMessageSwitchedOffInProgramSettingsStaysOff()
+		{
+			Tests.CyAEC.ProgramStart.InitializeApplication();
+			const string key = "Tests.CyCore.SettingsTests.Message";
+			if (!Brivelin.CyCore.Application.AppMessages.ContainsKey(key))
+				Brivelin.CyCore.Application.RegisterAppMessage(key, "A message of the tests");
+			AppSettings settings = new AppSettings { ShowCommon = false };
+			ChangeOnPage(settings, 0, page =>
+			{
+				AppMessagesListBox list = Find<AppMessagesListBox>(page, "amlbMessageStates");
+				for (int i = 0; i < list.Items.Count; i++)
+					if (((AppMessagesListBoxItem)list.Items[i]).Identifier == key)
+						list.SetItemChecked(i, false);
+			});
+			Assert.False(settings.Message.MessageStates[key]);
+		}
+
+		// Common settings, Selection settings: the page builds its controls when it is chosen.
+		[Fact]
+		public void ASelectionRadiusTypedInCommonSettingsIsKept()
+		{
+			Tests.CyAEC.ProgramStart.InitializeApplication();
+			AppSettings settings = new AppSettings { ShowCommon = true };
+			ChangeOnPage(settings, 2, page => Type(Find<NumericEditor>(page, "numSelectionRadius"), "7"));
+			Assert.Equal(7, settings.Selection.SelectionRadius);
+		}
+
+		// 3D settings: measurements switched off on the 3D snap page, a walkthrough key chosen.
+		[Fact]
+		public void ChangesOnThe3DSettingsPagesAreKept()
+		{
+			Tests.CyAEC.ProgramStart.InitializeApplication();
+			VisuSettings settings = new VisuSettings();
+			Assert.True(settings.Snap3d.ShowMeasurements);
+			ChangeOnPage(settings, 1, page => Find<CheckBox>(page, "chkMeasurementsVisible").Checked = false);
+			Assert.False(settings.Snap3d.ShowMeasurements);
+
+			ChangeOnPage(settings, 4, page => Find<ComboBox>(page, "cboKeyForward").SelectedItem = Microsoft.DirectX.DirectInput.Key.W);
+			Assert.Equal((int)Microsoft.DirectX.DirectInput.Key.W, settings.Walkthrough.MoveForwardKey);
 		}
 	}
 }

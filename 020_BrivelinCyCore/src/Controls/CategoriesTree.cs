@@ -47,7 +47,9 @@ namespace Brivelin.CyCore.Controls
 			}
 			set
 			{
-				checkedTypes = value == null ? new TypeList() : new TypeList(value);
+				// The list handed in is kept and follows the checks: the selection settings and the
+				// type wizard page hand in their data's own list and read nothing back.
+				checkedTypes = value ?? new TypeList();
 				Rebuild();
 			}
 		}
@@ -92,6 +94,11 @@ namespace Brivelin.CyCore.Controls
 
 		private void OnCheckedTypesChanged()
 		{
+			ForEachTypeNode(Nodes, node =>
+			{
+				if (!node.Checked) checkedTypes.Remove((Type)node.Tag);
+				else if (!checkedTypes.Contains((Type)node.Tag)) checkedTypes.Add((Type)node.Tag);
+			});
 			if (CheckedTypesChanged != null) CheckedTypesChanged(this, EventArgs.Empty);
 		}
 

@@ -42,6 +42,7 @@ namespace Brivelin.CyCore.Settings
          this.amlbMessages.FormattingEnabled = true;
          resources.ApplyResources (this.amlbMessages, "amlbMessageStates");
          this.amlbMessages.Name = "amlbMessageStates";
+         this.amlbMessages.MessageStateChanged += new System.EventHandler(this.OnDialogPageChanged);
          // 
          // MessageSettingsPage
          // 

@@ -331,6 +331,7 @@ namespace Brivelin.CyCore.Settings
             // 
             resources.ApplyResources(this.chkPanorama, "chkPanorama");
             this.chkPanorama.Name = "chkPanorama";
+            this.chkPanorama.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.chkPanorama.UseVisualStyleBackColor = true;
             // 
             // cboPriority
@@ -344,6 +345,7 @@ namespace Brivelin.CyCore.Settings
                 resources.GetString("cboPriority.Items3"),
                 resources.GetString("cboPriority.Items4")});
             this.cboPriority.Name = "cboPriority";
+            this.cboPriority.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // lblPriority
             // 
@@ -360,6 +362,7 @@ namespace Brivelin.CyCore.Settings
                 resources.GetString("cboAntialiasing.Items2"),
                 resources.GetString("cboAntialiasing.Items3")});
             this.cboAntiAliasMode.Name = "cboAntialiasing";
+            this.cboAntiAliasMode.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // lblAntialias
             // 
@@ -390,6 +393,7 @@ namespace Brivelin.CyCore.Settings
             // 
             resources.ApplyResources(this.chkEnvironmentLightingShadows, "chkEnvironmentLightingShadows");
             this.chkEnvironmentLightingShadows.Name = "chkEnvironmentLightingShadows";
+            this.chkEnvironmentLightingShadows.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.chkEnvironmentLightingShadows.UseVisualStyleBackColor = true;
             // 
             // lblEnvironmentLightingSamples
@@ -404,6 +408,7 @@ namespace Brivelin.CyCore.Settings
             resources.ApplyResources(this.numEnvironmentLightingSamples, "edtEnvironmentLightingSamples");
             this.numEnvironmentLightingSamples.MaxValue = 40d;
             this.numEnvironmentLightingSamples.Name = "edtEnvironmentLightingSamples";
+            this.numEnvironmentLightingSamples.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.numEnvironmentLightingSamples.Value = 1d;
             // 
             // lblEnvironmentLightingIntensity
@@ -419,6 +424,7 @@ namespace Brivelin.CyCore.Settings
             this.numEnvironmentLightingIntensity.MaxValue = 10d;
             this.numEnvironmentLightingIntensity.MinValue = 0.01;
             this.numEnvironmentLightingIntensity.Name = "edtEnvironmentLightingIntensity";
+            this.numEnvironmentLightingIntensity.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.numEnvironmentLightingIntensity.Value = 5d;
             this.numEnvironmentLightingIntensity.ValueType = NumericValueType.Double;
             // 
@@ -426,6 +432,7 @@ namespace Brivelin.CyCore.Settings
             // 
             resources.ApplyResources(this.chkEnvironmentLighting, "chkEnvironmentLighting");
             this.chkEnvironmentLighting.Name = "chkEnvironmentLighting";
+            this.chkEnvironmentLighting.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.chkEnvironmentLighting.UseVisualStyleBackColor = true;
             // 
             // lblAmbientOcclusionSamples
@@ -440,6 +447,7 @@ namespace Brivelin.CyCore.Settings
             resources.ApplyResources(this.numAmbientOcclusionSamples, "edtAmbientOcclusionSamples");
             this.numAmbientOcclusionSamples.MaxValue = 35d;
             this.numAmbientOcclusionSamples.Name = "edtAmbientOcclusionSamples";
+            this.numAmbientOcclusionSamples.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.numAmbientOcclusionSamples.Value = 1d;
             // 
             // lblAmbientOcclusionIntensity
@@ -455,6 +463,7 @@ namespace Brivelin.CyCore.Settings
             this.numAmbientOcclusionIntensity.MaxValue = 5d;
             this.numAmbientOcclusionIntensity.MinValue = 0.01;
             this.numAmbientOcclusionIntensity.Name = "edtAmbientOcclusionIntensity";
+            this.numAmbientOcclusionIntensity.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.numAmbientOcclusionIntensity.Value = 5d;
             this.numAmbientOcclusionIntensity.ValueType = NumericValueType.Double;
             // 
@@ -462,6 +471,7 @@ namespace Brivelin.CyCore.Settings
             // 
             resources.ApplyResources(this.chkAmbientOcclusion, "chkAmbientOcclusion");
             this.chkAmbientOcclusion.Name = "chkAmbientOcclusion";
+            this.chkAmbientOcclusion.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.chkAmbientOcclusion.UseVisualStyleBackColor = true;
             // 
             // groupSmoothShadows
@@ -477,6 +487,7 @@ namespace Brivelin.CyCore.Settings
             // 
             resources.ApplyResources(this.chkOverrideShadowSettings, "chkOverrideShadowSettings");
             this.chkOverrideShadowSettings.Name = "chkOverrideShadowSettings";
+            this.chkOverrideShadowSettings.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // numShadowSamples
             // 
@@ -486,12 +497,14 @@ namespace Brivelin.CyCore.Settings
             this.numShadowSamples.MaxValue = 35d;
             this.numShadowSamples.MinValue = 1d;
             this.numShadowSamples.Name = "numShadowSamples";
+            this.numShadowSamples.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.numShadowSamples.Value = 1d;
             // 
             // chkSmoothShadows
             // 
             resources.ApplyResources(this.chkSmoothShadows, "chkSmoothShadows");
             this.chkSmoothShadows.Name = "chkSmoothShadows";
+            this.chkSmoothShadows.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // lblShadowSamples
             // 
@@ -511,6 +524,7 @@ namespace Brivelin.CyCore.Settings
             this.numMaxDistance.MaxValue = 10000d;
             this.numMaxDistance.MinValue = 0.001;
             this.numMaxDistance.Name = "numMaxDistance";
+            this.numMaxDistance.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.numMaxDistance.Value = 10000d;
             this.numMaxDistance.ValueType = NumericValueType.Length;
             // 
@@ -518,6 +532,7 @@ namespace Brivelin.CyCore.Settings
             // 
             resources.ApplyResources(this.chkShadowOnly, "chkShadowOnly");
             this.chkShadowOnly.Name = "chkShadowOnly";
+            this.chkShadowOnly.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.chkShadowOnly.UseVisualStyleBackColor = true;
             // 
             // RaytraceSettingsPage

@@ -57,6 +57,7 @@ namespace Brivelin.CyCore.Settings {
       this.frameSelectionOpt.ItemSpacingVertical = 2;
       resources.ApplyResources(this.frameSelectionOpt, "optFrameSelection");
       this.frameSelectionOpt.Name = "optFrameSelection";
+      this.frameSelectionOpt.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
       // 
       // lblFrameSelect2
       // 
@@ -116,6 +117,7 @@ namespace Brivelin.CyCore.Settings {
       this.numSelectionRadius.BackColor = System.Drawing.Color.Transparent;
       resources.ApplyResources(this.numSelectionRadius, "numSelectionRadius");
       this.numSelectionRadius.Name = "numSelectionRadius";
+      this.numSelectionRadius.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
       // 
       // lblSelectionRadius
       // 
@@ -127,6 +129,7 @@ namespace Brivelin.CyCore.Settings {
       this.colSelectionColor.Color = System.Drawing.Color.White;
       resources.ApplyResources(this.colSelectionColor, "colSelectionColor");
       this.colSelectionColor.Name = "colSelectionColor";
+      this.colSelectionColor.ColorChanged += new System.EventHandler(this.OnDialogPageChanged);
       // 
       // grpHooks
       // 
@@ -142,6 +145,7 @@ namespace Brivelin.CyCore.Settings {
       this.numHookSize.BackColor = System.Drawing.Color.Transparent;
       resources.ApplyResources(this.numHookSize, "numHookSize");
       this.numHookSize.Name = "numHookSize";
+      this.numHookSize.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
       // 
       // lblHookSize
       // 
@@ -153,6 +157,7 @@ namespace Brivelin.CyCore.Settings {
       this.colHookColor.Color = System.Drawing.Color.White;
       resources.ApplyResources(this.colHookColor, "colHookColor");
       this.colHookColor.Name = "colHookColor";
+      this.colHookColor.ColorChanged += new System.EventHandler(this.OnDialogPageChanged);
       // 
       // SelectionSettingsPage
       // 

@@ -28,6 +28,11 @@ namespace Brivelin.CyCore.Settings {
       }
     }
 
+    public override void PostInitialize() {
+      base.PostInitialize();
+      InitializeComponent();
+    }
+
     protected override void Dispose(bool disposing) {
       if (disposing && (components != null)) {
         components.Dispose();

@@ -237,6 +237,7 @@ namespace Brivelin.CyCore.Settings
 			this.colHighlightColor.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("colHighlightColor.ImeMode")));
 			this.colHighlightColor.Location = ((System.Drawing.Point)(resources.GetObject("colHighlightColor.Location")));
 			this.colHighlightColor.Name = "colHighlightColor";
+			this.colHighlightColor.ColorChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.colHighlightColor.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("colHighlightColor.RightToLeft")));
 			this.colHighlightColor.Size = ((System.Drawing.Size)(resources.GetObject("colHighlightColor.Size")));
 			this.colHighlightColor.TabIndex = ((int)(resources.GetObject("colHighlightColor.TabIndex")));
@@ -258,6 +259,7 @@ namespace Brivelin.CyCore.Settings
 			this.colColor.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("colColor.ImeMode")));
 			this.colColor.Location = ((System.Drawing.Point)(resources.GetObject("colColor.Location")));
 			this.colColor.Name = "colColor";
+			this.colColor.ColorChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.colColor.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("colColor.RightToLeft")));
 			this.colColor.Size = ((System.Drawing.Size)(resources.GetObject("colColor.Size")));
 			this.colColor.TabIndex = ((int)(resources.GetObject("colColor.TabIndex")));
@@ -279,6 +281,7 @@ namespace Brivelin.CyCore.Settings
 			this.numTransparency.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("numTransparency.ImeMode")));
 			this.numTransparency.Location = ((System.Drawing.Point)(resources.GetObject("numTransparency.Location")));
 			this.numTransparency.Name = "numTransparency";
+			this.numTransparency.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.numTransparency.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("numTransparency.RightToLeft")));
 			this.numTransparency.Size = ((System.Drawing.Size)(resources.GetObject("numTransparency.Size")));
 			this.numTransparency.TabIndex = ((int)(resources.GetObject("numTransparency.TabIndex")));
@@ -302,6 +305,7 @@ namespace Brivelin.CyCore.Settings
 			this.numRadius.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("numRadius.ImeMode")));
 			this.numRadius.Location = ((System.Drawing.Point)(resources.GetObject("numRadius.Location")));
 			this.numRadius.Name = "numRadius";
+			this.numRadius.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.numRadius.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("numRadius.RightToLeft")));
 			this.numRadius.Size = ((System.Drawing.Size)(resources.GetObject("numRadius.Size")));
 			this.numRadius.TabIndex = ((int)(resources.GetObject("numRadius.TabIndex")));
@@ -408,6 +412,7 @@ namespace Brivelin.CyCore.Settings
 			this.chkSnapPointsVisible.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("chkSnapPointsVisible.ImeMode")));
 			this.chkSnapPointsVisible.Location = ((System.Drawing.Point)(resources.GetObject("chkSnapPointsVisible.Location")));
 			this.chkSnapPointsVisible.Name = "chkSnapPointsVisible";
+			this.chkSnapPointsVisible.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.chkSnapPointsVisible.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("chkSnapPointsVisible.RightToLeft")));
 			this.chkSnapPointsVisible.Size = ((System.Drawing.Size)(resources.GetObject("chkSnapPointsVisible.Size")));
 			this.chkSnapPointsVisible.TabIndex = ((int)(resources.GetObject("chkSnapPointsVisible.TabIndex")));
@@ -446,6 +451,7 @@ namespace Brivelin.CyCore.Settings
 			this.chkMeasurementsVisible.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("chkMeasurementsVisible.ImeMode")));
 			this.chkMeasurementsVisible.Location = ((System.Drawing.Point)(resources.GetObject("chkMeasurementsVisible.Location")));
 			this.chkMeasurementsVisible.Name = "chkMeasurementsVisible";
+			this.chkMeasurementsVisible.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.chkMeasurementsVisible.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("chkMeasurementsVisible.RightToLeft")));
 			this.chkMeasurementsVisible.Size = ((System.Drawing.Size)(resources.GetObject("chkMeasurementsVisible.Size")));
 			this.chkMeasurementsVisible.TabIndex = ((int)(resources.GetObject("chkMeasurementsVisible.TabIndex")));

@@ -275,6 +275,7 @@ namespace Brivelin.CyCore.Settings
             imageComboBoxItem4,
             imageComboBoxItem5});
             this.displayModeCombo.Name = "displayModeCombo";
+            this.displayModeCombo.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.displayModeCombo.SelectedMode = Brivelin.CyVisu.Public.DisplayMode.Shaded;
             // 
             // lblDisplayMode
@@ -307,30 +308,35 @@ namespace Brivelin.CyCore.Settings
             this.colBottomColor.Color = System.Drawing.Color.White;
             resources.ApplyResources(this.colBottomColor, "colBottomColor");
             this.colBottomColor.Name = "colBottomColor";
+            this.colBottomColor.ColorChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // colLowColor
             // 
             this.colLowColor.Color = System.Drawing.Color.White;
             resources.ApplyResources(this.colLowColor, "colLowColor");
             this.colLowColor.Name = "colLowColor";
+            this.colLowColor.ColorChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // colHighColor
             // 
             this.colHighColor.Color = System.Drawing.Color.White;
             resources.ApplyResources(this.colHighColor, "colHighColor");
             this.colHighColor.Name = "colHighColor";
+            this.colHighColor.ColorChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // colTopColor
             // 
             this.colTopColor.Color = System.Drawing.Color.White;
             resources.ApplyResources(this.colTopColor, "colTopColor");
             this.colTopColor.Name = "colTopColor";
+            this.colTopColor.ColorChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // colColor
             // 
             this.colColor.Color = System.Drawing.Color.White;
             resources.ApplyResources(this.colColor, "colColor");
             this.colColor.Name = "colColor";
+            this.colColor.ColorChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // lblBottomColor
             // 
@@ -408,6 +414,7 @@ namespace Brivelin.CyCore.Settings
             this.optBackgroundMode.ItemSpacingVertical = 2;
             resources.ApplyResources(this.optBackgroundMode, "optBackgroundMode");
             this.optBackgroundMode.Name = "optBackgroundMode";
+            this.optBackgroundMode.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // ViewSettingsPage
             // 

@@ -17,6 +17,14 @@ namespace Brivelin.CyCore.Settings {
 		public WalkthroughSettingsPage()
 		{
 			InitializeComponent();
+			// The key lists hold the keys in Key enumeration order, as IndexOf and the unboxing in
+			// UpdateDialogData read them.
+			foreach( Key key in Enum.GetValues(typeof(Key)) ) {
+				this.cboKeyForward.Items.Add(key);
+				this.cboKeyBack.Items.Add(key);
+				this.cboKeyLeft.Items.Add(key);
+				this.cboKeyRight.Items.Add(key);
+			}
 		}
 
 		#region Member Variables
@@ -119,6 +127,7 @@ namespace Brivelin.CyCore.Settings {
 			this.numInitialEyeHeight.MaxValue = 10;
 			this.numInitialEyeHeight.MinValue = 0.05;
 			this.numInitialEyeHeight.Name = "numInitialEyeHeight";
+			this.numInitialEyeHeight.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.numInitialEyeHeight.Value = 1.7;
 			this.numInitialEyeHeight.ValueType = CyGUI.Controls.NumericValueType.Distance;
 			// 
@@ -135,6 +144,7 @@ namespace Brivelin.CyCore.Settings {
 			this.numShiftSpeedupFactor.MaxValue = 10;
 			this.numShiftSpeedupFactor.MinValue = 0.1;
 			this.numShiftSpeedupFactor.Name = "numShiftSpeedupFactor";
+			this.numShiftSpeedupFactor.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.numShiftSpeedupFactor.Value = 1;
 			this.numShiftSpeedupFactor.ValueType = CyGUI.Controls.NumericValueType.Factor;
 			// 
@@ -151,6 +161,7 @@ namespace Brivelin.CyCore.Settings {
 			this.numRotationSensitivity.MaxValue = 2;
 			this.numRotationSensitivity.MinValue = 0.1;
 			this.numRotationSensitivity.Name = "numRotationSensitivity";
+			this.numRotationSensitivity.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.numRotationSensitivity.Value = 1;
 			this.numRotationSensitivity.ValueType = CyGUI.Controls.NumericValueType.Factor;
 			// 
@@ -173,6 +184,7 @@ namespace Brivelin.CyCore.Settings {
 			this.numRotationSpeed.MaxValue = 10;
 			this.numRotationSpeed.MinValue = 0.05;
 			this.numRotationSpeed.Name = "numRotationSpeed";
+			this.numRotationSpeed.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.numRotationSpeed.Value = 0.75;
 			this.numRotationSpeed.ValueType = CyGUI.Controls.NumericValueType.Angle;
 			// 
@@ -190,6 +202,7 @@ namespace Brivelin.CyCore.Settings {
 			this.numElevationPerPixel.MaxValue = 2;
 			this.numElevationPerPixel.MinValue = 0.05;
 			this.numElevationPerPixel.Name = "numElevationPerPixel";
+			this.numElevationPerPixel.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.numElevationPerPixel.Value = 0.1;
 			this.numElevationPerPixel.ValueType = CyGUI.Controls.NumericValueType.Distance;
 			// 
@@ -208,6 +221,7 @@ namespace Brivelin.CyCore.Settings {
 			this.cboKeyRight.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.cboKeyRight, "cboKeyRight");
 			this.cboKeyRight.Name = "cboKeyRight";
+			this.cboKeyRight.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// numMovementSpeed
 			// 
@@ -218,6 +232,7 @@ namespace Brivelin.CyCore.Settings {
 			this.numMovementSpeed.MaxValue = 10;
 			this.numMovementSpeed.MinValue = 0.05;
 			this.numMovementSpeed.Name = "numMovementSpeed";
+			this.numMovementSpeed.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.numMovementSpeed.Value = 2.5;
 			this.numMovementSpeed.ValueType = CyGUI.Controls.NumericValueType.Distance;
 			// 
@@ -231,6 +246,7 @@ namespace Brivelin.CyCore.Settings {
 			this.cboKeyLeft.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.cboKeyLeft, "cboKeyLeft");
 			this.cboKeyLeft.Name = "cboKeyLeft";
+			this.cboKeyLeft.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// lblMovementSpeed
 			// 
@@ -247,6 +263,7 @@ namespace Brivelin.CyCore.Settings {
 			this.cboKeyBack.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.cboKeyBack, "cboKeyBack");
 			this.cboKeyBack.Name = "cboKeyBack";
+			this.cboKeyBack.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// lblKeyBack
 			// 
@@ -258,6 +275,7 @@ namespace Brivelin.CyCore.Settings {
 			this.cboKeyForward.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.cboKeyForward, "cboKeyForward");
 			this.cboKeyForward.Name = "cboKeyForward";
+			this.cboKeyForward.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// lblKeyForward
 			// 
