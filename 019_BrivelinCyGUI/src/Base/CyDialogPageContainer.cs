@@ -426,6 +426,10 @@ namespace Brivelin.CyGUI.Base
                         width = ds.Width;
                         height = ds.Height;
                     }
+                    // The dialog's font scaling (Mono scales a page's width by its font) can leave
+                    // the page larger than its design size: the page is shown whole.
+                    width = Math.Max(width, currentPageNode.DialogPage.Width);
+                    height = Math.Max(height, currentPageNode.DialogPage.Height);
                 }
                 // In this case, the user has created new dialog pages programmatically
                 // and nested them as desired. Use the actual sizes.

@@ -127,6 +127,7 @@ namespace Brivelin.CyCore.Settings
 			this.numHeight.MaxValue = 16384;
 			this.numHeight.MinValue = 1;
 			this.numHeight.Name = "numHeight";
+			this.numHeight.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.numHeight.Value = 10;
 			this.numHeight.ValueChanging += new System.EventHandler(this.numHeight_ValueChanging);
 			// 
@@ -137,6 +138,7 @@ namespace Brivelin.CyCore.Settings
 			this.numWidth.MaxValue = 16384;
 			this.numWidth.MinValue = 1;
 			this.numWidth.Name = "numWidth";
+			this.numWidth.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.numWidth.Value = 10;
 			this.numWidth.ValueChanging += new System.EventHandler(this.numWidth_ValueChanging);
 			// 
@@ -156,11 +158,13 @@ namespace Brivelin.CyCore.Settings
 			this.chkPreserveAspectRatio.Checked = true;
 			this.chkPreserveAspectRatio.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.chkPreserveAspectRatio.Name = "chkPreserveAspectRatio";
+			this.chkPreserveAspectRatio.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// rdSizeUserDefined
 			// 
 			resources.ApplyResources(this.rdSizeUserDefined, "rdSizeUserDefined");
 			this.rdSizeUserDefined.Name = "rdSizeUserDefined";
+			this.rdSizeUserDefined.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// rdSizeAsView
 			// 
@@ -189,6 +193,7 @@ namespace Brivelin.CyCore.Settings
 			this.chkRaytrace.Checked = true;
 			this.chkRaytrace.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.chkRaytrace.Name = "chkRaytrace";
+			this.chkRaytrace.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// edtFileName
 			// 
@@ -223,6 +228,7 @@ namespace Brivelin.CyCore.Settings
 			this.edtCompression.LabelWidth = 20;
 			resources.ApplyResources(this.edtCompression, "edtCompression");
 			this.edtCompression.Name = "edtCompression";
+			this.edtCompression.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.edtCompression.Value = 1;
 			// 
 			// label1

@@ -530,6 +530,7 @@ namespace Brivelin.CyCore.Settings
             this.treeVisibleCategories.ExtendedCheckBoxes = true;
             resources.ApplyResources(this.treeVisibleCategories, "treeVisibleCategories");
             this.treeVisibleCategories.Name = "treeVisibleCategories";
+            this.treeVisibleCategories.CheckedTypesChanged += new System.EventHandler(this.OnDialogPageChanged);
             this.treeVisibleCategories.ShowVisibilitySubTypes = true;
             // 
             // ViewVisibleCategoriesPage

@@ -221,6 +221,7 @@ namespace Brivelin.CyCore.Views
 			this.lblName.Name = "lblName";
 			resources.ApplyResources(this.edtName, "edtName");
 			this.edtName.Name = "edtName";
+			this.edtName.TextChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.grpScale.Controls.Add(this.chkScaleEdit);
 			this.grpScale.Controls.Add(this.cboScale);
 			this.grpScale.Controls.Add(this.lblScale);
@@ -229,6 +230,7 @@ namespace Brivelin.CyCore.Views
 			this.grpScale.Name = "grpScale";
 			resources.ApplyResources(this.chkScaleEdit, "chkScaleEdit");
 			this.chkScaleEdit.Name = "chkScaleEdit";
+			this.chkScaleEdit.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.cboScale.DropDownStyle = ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.cboScale, "cboScale");
 			this.cboScale.Items.AddRange(new object[]
@@ -241,6 +243,7 @@ namespace Brivelin.CyCore.Views
 				resources.GetString("cboScale.Items5")
 			});
 			this.cboScale.Name = "cboScale";
+			this.cboScale.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
 			resources.ApplyResources(this.lblScale, "lblScale");
 			this.lblScale.Name = "lblScale";
 			this.numScale.BackColor = System.Drawing.Color.Transparent;
@@ -248,6 +251,7 @@ namespace Brivelin.CyCore.Views
 			this.numScale.MaxValue = 10000.0;
 			this.numScale.MinValue = 1.0;
 			this.numScale.Name = "numScale";
+			this.numScale.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.numScale.Value = 1.0;
 			this.grpMeshRepr.Controls.Add(this.chkExactRepr);
 			this.grpMeshRepr.Controls.Add(this.rbtnContour);
@@ -256,8 +260,10 @@ namespace Brivelin.CyCore.Views
 			this.grpMeshRepr.Name = "grpMeshRepr";
 			resources.ApplyResources(this.chkExactRepr, "chkExactRepr");
 			this.chkExactRepr.Name = "chkExactRepr";
+			this.chkExactRepr.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			resources.ApplyResources(this.rbtnContour, "rbtnContour");
 			this.rbtnContour.Name = "rbtnContour";
+			this.rbtnContour.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			resources.ApplyResources(this.rbtnMesh, "rbtnMesh");
 			this.rbtnMesh.Name = "rbtnMesh";
 			this.rbtnMesh.TabStop = true;
@@ -274,6 +280,7 @@ namespace Brivelin.CyCore.Views
 			this.grpSectionRepr.Name = "grpSectionRepr";
 			resources.ApplyResources(this.chkApplyClipFillProps, "chkApplyClipFillProps");
 			this.chkApplyClipFillProps.Name = "chkApplyClipFillProps";
+			this.chkApplyClipFillProps.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			resources.ApplyResources(this.lblFillProps, "lblFillProps");
 			this.lblFillProps.Name = "lblFillProps";
 			this.prvFillProps.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -287,6 +294,7 @@ namespace Brivelin.CyCore.Views
 			this.prvLineProps.Name = "prvLineProps";
 			resources.ApplyResources(this.chkSectionHiddenLine, "chkSectionHiddenLine");
 			this.chkSectionHiddenLine.Name = "chkSectionHiddenLine";
+			this.chkSectionHiddenLine.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			base.Controls.Add(this.grpSectionOptions);
 			base.Controls.Add(this.grpMeshRepr);
 			base.Controls.Add(this.grpScale);
