@@ -539,6 +539,7 @@ namespace Brivelin.CyCore.Sections
             this.colSymbol.Color = System.Drawing.Color.White;
             resources.ApplyResources(this.colSymbol, "colSymbol");
             this.colSymbol.Name = "colSymbol";
+            this.colSymbol.ColorChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // optFormat
             // 
@@ -552,6 +553,7 @@ namespace Brivelin.CyCore.Sections
             valueListItem2});
             resources.ApplyResources(this.optFormat, "optFormat");
             this.optFormat.Name = "optFormat";
+            this.optFormat.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
             // 
             // lblName
             // 

@@ -266,6 +266,7 @@ namespace Brivelin.CyCore.Settings {
       this.numDays.MaxValue = 31;
       this.numDays.MinValue = 1;
       this.numDays.Name = "numDays";
+      this.numDays.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
       // 
       // optSearchType
       // 
@@ -284,11 +285,13 @@ namespace Brivelin.CyCore.Settings {
       this.optSearchType.ItemSpacingVertical = 4;
       resources.ApplyResources(this.optSearchType, "optSearchType");
       this.optSearchType.Name = "optSearchType";
+      this.optSearchType.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
       // 
       // chkShowDownloadedUpdatesOnStartup
       // 
       resources.ApplyResources(this.chkShowDownloadedUpdatesOnStartup, "chkShowDownloadedUpdatesOnStartup");
       this.chkShowDownloadedUpdatesOnStartup.Name = "chkShowDownloadedUpdatesOnStartup";
+      this.chkShowDownloadedUpdatesOnStartup.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
       // 
       // UpdateSettingsPage
       // 

@@ -176,45 +176,53 @@ namespace Brivelin.CyCore.Text
 			// 
 			resources.ApplyResources(this.chkAutoItemDescription, "chkAutoItemDescription");
 			this.chkAutoItemDescription.Name = "chkAutoItemDescription";
+			this.chkAutoItemDescription.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.chkAutoItemDescription.UseVisualStyleBackColor = true;
 			// 
 			// txtItemDescription
 			// 
 			resources.ApplyResources(this.txtItemDescription, "txtItemDescription");
 			this.txtItemDescription.Name = "txtItemDescription";
+			this.txtItemDescription.TextChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// chkItemDescription
 			// 
 			resources.ApplyResources(this.chkItemDescription, "chkItemDescription");
 			this.chkItemDescription.Name = "chkItemDescription";
+			this.chkItemDescription.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.chkItemDescription.UseVisualStyleBackColor = true;
 			// 
 			// txtSeparator
 			// 
 			resources.ApplyResources(this.txtSeparator, "txtSeparator");
 			this.txtSeparator.Name = "txtSeparator";
+			this.txtSeparator.TextChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// chkSeparator
 			// 
 			resources.ApplyResources(this.chkSeparator, "chkSeparator");
 			this.chkSeparator.Name = "chkSeparator";
+			this.chkSeparator.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.chkSeparator.UseVisualStyleBackColor = true;
 			// 
 			// txtItemText
 			// 
 			resources.ApplyResources(this.txtItemText, "txtItemText");
 			this.txtItemText.Name = "txtItemText";
+			this.txtItemText.TextChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// chkAutoItemText
 			// 
 			resources.ApplyResources(this.chkAutoItemText, "chkAutoItemText");
 			this.chkAutoItemText.Name = "chkAutoItemText";
+			this.chkAutoItemText.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.chkAutoItemText.UseVisualStyleBackColor = true;
 			// 
 			// chkItemText
 			// 
 			resources.ApplyResources(this.chkItemText, "chkItemText");
 			this.chkItemText.Name = "chkItemText";
+			this.chkItemText.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.chkItemText.UseVisualStyleBackColor = true;
 			// 
 			// grpLayout
@@ -266,11 +274,13 @@ namespace Brivelin.CyCore.Text
 			this.cboLabelType.FormattingEnabled = true;
 			resources.ApplyResources(this.cboLabelType, "cboLabelType");
 			this.cboLabelType.Name = "cboLabelType";
+			this.cboLabelType.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// chkFreeItemText
 			// 
 			resources.ApplyResources(this.chkFreeItemText, "chkFreeItemText");
 			this.chkFreeItemText.Name = "chkFreeItemText";
+			this.chkFreeItemText.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.chkFreeItemText.UseVisualStyleBackColor = true;
 			// 
 			// ChildTextLabelPropertiesPage

@@ -102,12 +102,14 @@ namespace Brivelin.CyCore.Text
 			// 
 			resources.ApplyResources(this.chkAutoPlace, "chkAutoPlace");
 			this.chkAutoPlace.Name = "chkAutoPlace";
+			this.chkAutoPlace.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.chkAutoPlace.UseVisualStyleBackColor = true;
 			// 
 			// chkAutoText
 			// 
 			resources.ApplyResources(this.chkAutoText, "chkAutoText");
 			this.chkAutoText.Name = "chkAutoText";
+			this.chkAutoText.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			this.chkAutoText.UseVisualStyleBackColor = true;
 			// 
 			// ChildTextPropertiesPage
