@@ -294,7 +294,7 @@ namespace Tests.CyApp
 			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
 			IView view = (IView)window.ActiveMdiChild;
 			Document doc = view.Document;
-			BaseLine line = new BaseLine(doc, false, new Vector3(0, 0, 0), new Vector3(0, 1, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			BaseLine line = new BaseLine(doc, false, new Vector3(0, 0, 0), new Vector3(4, 0, 0), new Line2DProperties(typeof(BaseLine), 0), true);
 			doc.Insert(line, view.ActiveFoil, Document.UndoMode.None, false);
 			doc.SelectObject(line, true);
 
@@ -305,9 +305,10 @@ namespace Tests.CyApp
 			Assert.InRange(options.ClientSize.Width - panel.Width, 0, 8);
 			Assert.InRange(options.ClientSize.Height - panel.Height, 0, 8);
 
-			// 3 copies 2 m apart, Ok.
+			// 3 copies 1 m clear of each other (the 4 m line's length between them), Ok.
 			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numQuantity", true)[0], "3");
-			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numDistance", true)[0], "2");
+			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numDistance", true)[0], "1");
+			((CheckBox)panel.Controls.Find("chkUseClearance", true)[0]).Checked = true;
 			((Button)panel.Controls.Find("btnOk", true)[0]).PerformClick();
 
 			System.Collections.Generic.List<double> starts = new System.Collections.Generic.List<double>();
@@ -315,7 +316,7 @@ namespace Tests.CyApp
 				if (obj is BaseLine)
 					starts.Add(Math.Round(((BaseLine)obj).StartPoint.x, 9));
 			starts.Sort();
-			Assert.Equal(new[] { 0.0, 2.0, 4.0, 6.0 }, starts);
+			Assert.Equal(new[] { 0.0, 5.0, 10.0, 15.0 }, starts);
 			Assert.True(doc.ToolStack.IsEmpty);
 		}
 
@@ -344,8 +345,8 @@ namespace Tests.CyApp
 			doc.SelectObjects(null, true);
 		}
 
-		// Rotate: its panel comes once the centre and the base axis are clicked; a quarter turn typed
-		// there and Ok turn the selection and end the tool.
+		// Rotate turns about the selection's centre: its panel comes once the base axis is clicked;
+		// a quarter turn typed there and Ok turn the selection and end the tool.
 		[Fact]
 		public void RotateShowsItsPanelAfterItsAxisAndItsOkTurnsByTheTypedAngle()
 		{
@@ -358,7 +359,6 @@ namespace Tests.CyApp
 
 			Click(Toolbars.Tools["RotateSelectionViewPlane"]);
 			Brivelin.CyCore.Tools.Tool rotate = doc.ToolStack.Peek();
-			Press(view, 200, 200);
 			Press(view, 260, 200);
 			Brivelin.CyCore.Tools.ToolOptionsControl panel = rotate.OptionsControl;
 			Assert.IsType<Brivelin.CyCore.Tools.ToolOptionsWindow>(panel.Parent);
@@ -367,6 +367,8 @@ namespace Tests.CyApp
 
 			Assert.Equal(1, Math.Abs(line.EndPoint.x - line.StartPoint.x), 6);
 			Assert.Equal(0, line.EndPoint.y - line.StartPoint.y, 6);
+			Assert.Equal(0, (line.StartPoint.x + line.EndPoint.x) / 2, 6);
+			Assert.Equal(0.5, (line.StartPoint.y + line.EndPoint.y) / 2, 6);
 			Assert.True(doc.ToolStack.IsEmpty);
 			doc.SelectObjects(null, true);
 		}

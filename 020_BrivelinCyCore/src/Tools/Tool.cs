@@ -167,8 +167,9 @@ namespace Brivelin.CyCore.Tools
 				this.cursor.Tool = this;
 			this.exclusivityMode = exclusiveMode;
 			// A tool starts in the view active when it is made (tools check it in their
-			// constructors); the first press sets it when no view is active.
-			this.startViewMap = Application.ActiveViewMap;
+			// constructors, the multiple copy measures its object there); the first press sets it
+			// when no view is active.
+			this.currentViewMap = this.startViewMap = Application.ActiveViewMap;
 		}
 
 		public Document Document { get { return document; } }
