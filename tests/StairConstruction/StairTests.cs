@@ -86,6 +86,35 @@ namespace Tests.StairConstruction
 			}
 		}
 
+		// The building's rotate and mirror tools turn its elements through the document.
+		[Fact]
+		public void ARotatedOrMirroredBuildingTakesItsStairAlong()
+		{
+			SceneManager.StartupInitialize();
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory.CurrentFoil;
+			// Up the y axis, right of its left border on x = 0: x 0 to 1, y 0 to 3.85.
+			BaseStair stair = Stair(doc, eStairType.StairType01, 0, 0, 0, 3.85);
+			doc.Insert(stair, foil, Document.UndoMode.None, false);
+			BaseObjectCollList building = new BaseObjectCollList();
+			building.Add(stair);
+
+			doc.RotateObjects(building, new Vector3(0, 0, 0), new Vector3(0, 0, 1), Math.PI, true);
+			BBox2 turned = stair.GetOutline().GetBBox();
+			Assert.Equal(-1.0, turned.min.x, 6);
+			Assert.Equal(-3.85, turned.min.y, 6);
+			Assert.Equal(0.0, turned.max.y, 6);
+
+			// Back, then mirrored on the plane x = 0: the stair now lies left of its border.
+			doc.RotateObjects(building, new Vector3(0, 0, 0), new Vector3(0, 0, 1), Math.PI, true);
+			doc.MirrorObjects(building, new Vector3(0, 0, 0), new Vector3(1, 0, 0), true);
+			BBox2 mirrored = stair.GetOutline().GetBBox();
+			Assert.Equal(-1.0, mirrored.min.x, 6);
+			Assert.Equal(0.0, mirrored.max.x, 6);
+			Assert.Equal(3.85, mirrored.max.y, 6);
+			Assert.Equal(15, stair.StairProps.StairSteps);
+		}
+
 		private static BaseStair Stair(Document doc, eStairType type, params double[] xy)
 		{
 			BStory story = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory;

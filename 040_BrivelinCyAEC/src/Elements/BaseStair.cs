@@ -244,6 +244,31 @@ namespace Brivelin.CyAEC.Elements
 			ConstructSolidGeometry();
 		}
 
+		/// <summary>
+		/// The input polygon turns with the stair (a building rotated), so that the stair is built
+		/// again where it now stands.
+		/// </summary>
+		public override void Rotate(Vector3 center, Vector3 axis, double angle, bool createUndoEntry)
+		{
+			base.Rotate(center, axis, angle, createUndoEntry);
+			StairProps.InputPolygon.Rotate(center, axis, angle);
+			ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// The input polygon is transformed with the stair (a building mirrored). A mirror turns
+		/// the side of the input line the stair lies on, so a border input becomes the other border.
+		/// </summary>
+		public override void Transform(Matrix4 matrix, bool createUndoEntry)
+		{
+			base.Transform(matrix, createUndoEntry);
+			BaseStairProperties props = StairProps;
+			props.InputPolygon.Transform(matrix);
+			if (matrix[0, 0] * matrix[1, 1] - matrix[0, 1] * matrix[1, 0] < 0.0 && props.InputMode != eStairSide.WalkingLine)
+				props.InputMode = props.InputMode == eStairSide.AllLeft ? eStairSide.AllRight : eStairSide.AllLeft;
+			ConstructSolidGeometry();
+		}
+
 		public override void FinalizeInsert(bool sendEvents)
 		{
 			base.FinalizeInsert(sendEvents);
