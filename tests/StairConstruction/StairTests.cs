@@ -86,6 +86,37 @@ namespace Tests.StairConstruction
 			}
 		}
 
+		private static BaseCeiling Ceiling(Document doc, BFoil foil, double x1, double y1, double x2, double y2)
+		{
+			Vector2List outline = new Vector2List();
+			outline.Add(new Vector2(x1, y1));
+			outline.Add(new Vector2(x2, y1));
+			outline.Add(new Vector2(x2, y2));
+			outline.Add(new Vector2(x1, y2));
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			props.Add(new BaseCeilingProperties(true));
+			BaseCeiling ceiling = new BaseCeiling(doc, foil, new Poly2(outline, true), new Poly2List(), props);
+			doc.Insert(ceiling, foil, Document.UndoMode.None, false);
+			return ceiling;
+		}
+
+		[Fact]
+		public void TheOpeningIsCutOnlyIntoTheCeilingOverTheStair()
+		{
+			SceneManager.StartupInitialize();
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory.CurrentFoil;
+			BaseCeiling over = Ceiling(doc, foil, -1, -1, 6, 4);
+			BaseCeiling beside = Ceiling(doc, foil, 7, -1, 12, 4);
+			BaseStair stair = Stair(doc, eStairType.StairType01, 0, 0, 0, 3.85);
+			doc.Insert(stair, foil, Document.UndoMode.None, false);
+
+			stair.CreateAndInsertAperture();
+
+			Assert.Single(over.Holes);
+			Assert.Empty(beside.Holes);
+		}
+
 		// The building's rotate and mirror tools turn its elements through the document.
 		[Fact]
 		public void ARotatedOrMirroredBuildingTakesItsStairAlong()
