@@ -712,7 +712,26 @@ namespace Brivelin.PlugIns.OpeningConstruction {
 			BarArrangementData data = new BarArrangementData();
 			BarEditorDialog dlg = new BarEditorDialog();
 
-			dlg.ShowDialog(Application.MDIWindow, data);
+			if (dlg.ShowDialog(Application.MDIWindow, data) == DialogResult.OK)
+				ApplyBars(GetConstructionViewFoil(e), data);
+		}
+
+		/// <summary>
+		/// Gives every casement of the view's construction the bars of data and shows the view anew.
+		/// </summary>
+		private static void ApplyBars(BViewConstruction view, BarArrangementData data) {
+			if (view == null)
+				return;
+			bool viewManStates = view.InitializeUpdate();
+			foreach (Casement casement in view.Construction.Casements) {
+				BarArrangementData bars = new BarArrangementData(casement.Filling.BarArrangement);
+				bars.Columns = data.Columns;
+				bars.Rows = data.Rows;
+				bars.BarWidth = data.BarWidth;
+				bars.Apply();
+			}
+			view.RepInsertAll(view);
+			view.FinalizeUpdate(viewManStates);
 		}
 
 		#endregion

@@ -1,9 +1,15 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Brivelin.CyAEC.Controls.OpeningConstruction;
+using Brivelin.CyAEC.Elements.OpeningConstruction;
 using Brivelin.CyApp;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Views;
+using Brivelin.CyMath;
+using Brivelin.PlugIns.OpeningConstruction;
+using Brivelin.PlugIns.OpeningConstruction.Objects;
 using ResourceHelper = Brivelin.PlugIns.OpeningConstruction.ResourceHelper;
 using Brivelin.PlugIns.OpeningConstruction.Tools;
 using Infragistics.Win.UltraWinToolbars;
@@ -12,7 +18,8 @@ using Xunit;
 namespace Tests.OpeningConstruction
 {
 	/// <summary>
-	/// The raster dimension of a new window construction, from its toolbar handler in the main window.
+	/// Jobs in a new window construction, from its toolbar handlers in the main window: the raster
+	/// dimension and the glazing bars.
 	/// </summary>
 	public class DimensionToolJobTests : IDisposable
 	{
@@ -36,20 +43,83 @@ namespace Tests.OpeningConstruction
 			mainWindowField.SetValue(null, previousMainWindow);
 		}
 
+		static IView NewWindowConstruction()
+		{
+			UltraToolbarsManager toolbars = (UltraToolbarsManager)typeof(MDIParent).GetField("MainToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			typeof(MDIParent).InvokeMember("OnMenuToolClick", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window,
+				new object[] { toolbars, new ToolClickEventArgs(((PopupMenuTool)toolbars.Tools["FileMenu"]).Tools["New"], null) });
+			Handler("NewConstructionWindow", (IView)window.ActiveMdiChild, "ToolNew");
+			return (IView)window.ActiveMdiChild;
+		}
+
+		static void Handler(string name, IView view, string guid)
+		{
+			typeof(Brivelin.PlugIns.OpeningConstruction.OpeningConstruction).InvokeMember(name, BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Static, null, null,
+				new object[] { view, ResourceHelper.GetGuid(guid) });
+		}
+
+		static void Press(IView view, Vector3 point)
+		{
+			IViewMapGeo viewMap = (IViewMapGeo)view.ViewMap;
+			System.Drawing.Point at = ((ViewMap2D)view.ViewMap).WCtoDC(point);
+			view.Document.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, 0), viewMap);
+			view.Document.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0), viewMap);
+			view.Document.ToolStack.OnMouseUp(view, new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0), viewMap, null);
+		}
+
+		// A casement drawn over the whole raster, then the Glazing bars button: 2 vertical and 1
+		// horizontal bar typed, OK.
+		[Fact]
+		public void GlazingBarsTypedInTheBarDialogAreLaidIntoTheCasements()
+		{
+			IView view = NewWindowConstruction();
+			BViewConstruction foil = (BViewConstruction)view.ViewMap.ViewFoil;
+			Handler("CreateCasementRectangleTool", view, "CasementTools");
+			Press(view, new Vector3(0, 0, 0));
+			Press(view, new Vector3(foil.Construction.Raster.Width, foil.Construction.Raster.Height, 0));
+			view.Document.ToolStack.Pop(Brivelin.CyCore.Tools.Tool.Result.Abort);
+			Assert.Single(foil.Construction.Casements);
+
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					BarEditorDialog dialog = form as BarEditorDialog;
+					if (dialog == null)
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					((NumericUpDown)typeof(BarEditorDialog).GetField("numColumns", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Value = 2;
+					((NumericUpDown)typeof(BarEditorDialog).GetField("numRows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Value = 1;
+					dialog.AcceptButton.PerformClick();
+					return;
+				}
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				Handler("OpenBarsSettings", view, "ToolBars");
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+			}
+
+			BarArrangement bars = foil.Construction.Casements[0].Filling.BarArrangement;
+			Assert.Equal(2, bars.Columns);
+			Assert.Equal(1, bars.Rows);
+			// The casement as the view draws it.
+			CasementObject shown = foil.BaseObjectList.OfType<CasementObject>().Single();
+			Assert.Equal(3, shown.Casement.Filling.BarArrangement.BarContours.Count);
+		}
+
 		// Each point of the dimension answers Success (the name of Done): the tool takes it and
 		// waits for the next point instead of ending.
 		[Fact]
 		public void TheDimensionToolStaysForItsNextPoint()
 		{
-			UltraToolbarsManager toolbars = (UltraToolbarsManager)typeof(MDIParent).GetField("MainToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
-			typeof(MDIParent).InvokeMember("OnMenuToolClick", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window,
-				new object[] { toolbars, new ToolClickEventArgs(((PopupMenuTool)toolbars.Tools["FileMenu"]).Tools["New"], null) });
-			Type plugIn = typeof(Brivelin.PlugIns.OpeningConstruction.OpeningConstruction);
-			plugIn.InvokeMember("NewConstructionWindow", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Static, null, null,
-				new object[] { (IView)window.ActiveMdiChild, ResourceHelper.GetGuid("ToolNew") });
-			IView view = (IView)window.ActiveMdiChild;
-			plugIn.InvokeMember("CreateTwoPointsParameterTool", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Static, null, null,
-				new object[] { view, ResourceHelper.GetGuid("ParameterTools") });
+			IView view = NewWindowConstruction();
+			Handler("CreateTwoPointsParameterTool", view, "ParameterTools");
 			Document doc = view.Document;
 			ParameterTool tool = Assert.IsType<ParameterTool>(doc.ToolStack.Peek());
 
