@@ -6,6 +6,7 @@ using Brivelin.CyAEC;
 using Brivelin.CyApp;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
+using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyMath;
 using Brivelin.PlugIns.PlanComposition;
@@ -108,6 +109,49 @@ namespace Tests.PlanComposition
 			Assert.True(drawn.Contains(roof));
 			foreach (V2DObject obj in drawn[roof])
 				Assert.True(obj.FillProps == null || obj.FillProps.FillStyle == Brivelin.CyGUI.Drawing.FillStyle.Empty);
+		}
+
+		/// <summary>
+		/// A document holding a plan sheet with a viewport is saved and opened again with the
+		/// sheet's printer and page (the page's values where a printer is installed to read them).
+		/// </summary>
+		[Fact]
+		public void ADocumentWithAPlanSheetIsSavedAndOpenedAgain()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			Document doc = Brivelin.CyCore.Application.ActiveDocument;
+			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
+			props.Add(new ViewPlanProperties());
+			ViewPlanSheetProperties sheet = new ViewPlanSheetProperties();
+			props.Add(sheet);
+			IView plan = global::Brivelin.PlugIns.PlanComposition.PlanComposition.CreatePlanView(doc, props);
+			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
+			new BPlanChild2D(doc, new Vector3(0, 0, 0), new Vector3(10000, 8000, 0), planMap);
+			bool withPage = sheet.PrinterSettings.IsValid;
+			if (withPage)
+				sheet.PageSettings.Landscape = !sheet.PageSettings.Landscape;
+
+			string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".cyp");
+			try
+			{
+				DocumentWriter writer = new DocumentWriter();
+				writer.WriterOptions["WithPreview"] = false;
+				Assert.True(writer.Write(doc, fileName, false));
+				Document loaded = new DocumentLoader().Load(fileName, new System.ComponentModel.EventHandlerList());
+				BaseObject readPlan = (BaseObject)loaded.FindBaseObjectByGuid(planMap.ViewFoil.ObjectGuid);
+				ViewPlanSheetProperties read = (ViewPlanSheetProperties)readPlan.Properties.GetTypedObject(typeof(ViewPlanSheetProperties));
+				Assert.Equal(sheet.PrinterSettings.PrinterName, read.PrinterSettings.PrinterName);
+				Assert.NotNull(read.PageSettings);
+				if (withPage)
+				{
+					Assert.Equal(sheet.PageSettings.Landscape, read.PageSettings.Landscape);
+					Assert.Equal(sheet.PageSettings.PaperSize.Width, read.PageSettings.PaperSize.Width);
+				}
+			}
+			finally
+			{
+				System.IO.File.Delete(fileName);
+			}
 		}
 
 		/// <summary>

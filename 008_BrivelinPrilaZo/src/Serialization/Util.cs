@@ -25,6 +25,7 @@ namespace Brivelin.PrilaZo.Serialization
 					defaultFormatter = new BinaryFormatter(null, new StreamingContext(StreamingContextStates.All, new SerializationContext()));
 					((BinaryFormatter)defaultFormatter).AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
 					defaultFormatter.Binder = new DefaultSerializationBinder();
+					defaultFormatter.SurrogateSelector = PrintSettingsSurrogate.CreateSelector(defaultFormatter.Context);
 				}
 				return defaultFormatter;
 			}
