@@ -268,9 +268,9 @@ namespace Brivelin.PlugIns.Converter
 			_drives = Directory.GetLogicalDrives();
 			for(int i = 0; i < _drives.Length; i++)
 			{
-				// Tree nodes use the drive name without the backslash, so "C:\" becomes "C:". The
-				// duplicate check below compares against this form.
-				string s = _drives[i].Replace("\\", "");
+				// Tree nodes use the drive name without its trailing separator, so "C:\" becomes
+				// "C:" and "/" an empty name. The duplicate check below compares against this form.
+				string s = _drives[i].TrimEnd(Path.DirectorySeparatorChar);
 				Kernel32Api.DriveType dt = Kernel32Api.GetDriveType(_drives[i]);
 				switch (dt)
 				{
@@ -411,7 +411,7 @@ namespace Brivelin.PlugIns.Converter
 			try
 			{
 				TreeNode subDirNode = null;
-				DirectoryInfo upperDir = new DirectoryInfo(LogPath(upperNode.FullPath) + Path.DirectorySeparatorChar);
+				DirectoryInfo upperDir = new DirectoryInfo(LogPath(upperNode.FullPath + Path.DirectorySeparatorChar));
 				if (upperDir.Exists) 
 				{
 					try
@@ -476,7 +476,7 @@ namespace Brivelin.PlugIns.Converter
 				if (selNode == null)
 					return null;
 				Cursor.Current = Cursors.WaitCursor;
-				string currentPath = LogPath(selNode.FullPath) + Path.DirectorySeparatorChar;
+				string currentPath = LogPath(selNode.FullPath + Path.DirectorySeparatorChar);
 				// The selected image is switched from 2 to 3 only while it is still 2. Any other
 				// custom image is left alone.
 				if(selNode.SelectedImageIndex == 2)
@@ -769,8 +769,8 @@ namespace Brivelin.PlugIns.Converter
 
 		public static string AddPathSeperator(string path)
 		{
-			// This needs a non-empty path, because an empty string makes the index -1 and throws.
-			if(path[path.Length - 1] != Path.DirectorySeparatorChar)
+			// An empty path (the part before the first "/" of a rooted path) becomes the root.
+			if(path.Length == 0 || path[path.Length - 1] != Path.DirectorySeparatorChar)
 				path += Path.DirectorySeparatorChar;
 			return path;
 		}

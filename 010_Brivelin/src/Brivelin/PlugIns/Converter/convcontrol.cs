@@ -211,6 +211,8 @@ namespace Brivelin.PlugIns.Converter
 			this.thisDrives[2] = (bool)Converter.Settings["Drives", "Remote", true];
 
 			TreeNode rootNode = this.treeFiles.Nodes.Add(this.strInitial);
+			// The tree's paths are the file system's.
+			this.treeFiles.PathSeparator = Path.DirectorySeparatorChar.ToString();
 
 			rootNode.ImageIndex = 10;
 			rootNode.SelectedImageIndex = rootNode.ImageIndex = 10;
@@ -1662,7 +1664,7 @@ namespace Brivelin.PlugIns.Converter
 				}
 				else
 				{
-					this.previousValidDir = FileHandler.LogPath(e.Node.FullPath) + Path.DirectorySeparatorChar;
+					this.previousValidDir = FileHandler.LogPath(e.Node.FullPath + Path.DirectorySeparatorChar);
 					this.curDir = this.previousValidDir;
 				}
 				ExplorerView(true, string.Empty);
