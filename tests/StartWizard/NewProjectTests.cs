@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Linq;
 using System.Reflection;
@@ -5,6 +6,7 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
+using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyVisu.Public;
@@ -55,6 +57,58 @@ namespace Tests.StartWizard
 			Assert.Equal(new[] { "Ground floor", "Attic" }, env.CurrentBuilding.Stories.Cast<BStory>().Select(s => s.Props.ObjectName));
 			Assert.Equal(2.8, env.CurrentBuilding.Stories[1].Level, 6);
 			Assert.Single(env.GetObjects(ObjectSearchScope.Children, env.CurrentBuilding, typeof(BaseRoofShape)));
+		}
+
+		// The wizard as the landing page's "New project" opens it; the project's name typed on its
+		// first page, then Cancel.
+		[Fact]
+		public void TheProjectNameTypedInTheWizardIsTaken()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Exception typing = null;
+			string name = null;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					CyWizard wizard = form as CyWizard;
+					if (wizard == null)
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					System.Windows.Forms.Control field = wizard.Controls.Find("edtProjectName", true).Single();
+					try
+					{
+						field.Text = "Haus Muller";
+					}
+					catch (Exception e)
+					{
+						typing = e;
+					}
+					System.Windows.Forms.Control page = field;
+					while (!(page is CyDialogPage))
+						page = page.Parent;
+					object data = ((CyDialogPage)page).Data;
+					object site = data.GetType().GetProperty("SideData").GetValue(data);
+					name = ((ProjectAdressData)site).Name;
+					wizard.CancelButton.PerformClick();
+					return;
+				}
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				System.Windows.Forms.Application.Idle += idle;
+				try
+				{
+					typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("OpenINWizard", Internal).Invoke(null, null);
+				}
+				finally
+				{
+					System.Windows.Forms.Application.Idle -= idle;
+				}
+			}
+			Assert.Null(typing);
+			Assert.Equal("Haus Muller", name);
 		}
 
 		[Fact]

@@ -129,8 +129,8 @@ namespace Brivelin.PlugIns.StartWizard
                 projectBaseData.OwnerData.Street1 = edtCustomerStreet1.Text;
                 projectBaseData.OwnerData.Street2 = edtCustomerStreet2.Text;
                 projectBaseData.OwnerData.Town = edtCustomerTown.Text;
-                // Throws when no salutation is selected; the constructor selects the first item,
-                // but loading a title that is not in the list clears the selection.
+                // A salutation is always selected: the constructor selects the first item, and
+                // loading selects it for a title that is not in the list.
                 projectBaseData.OwnerData.Title = cboOwner.SelectedItem.ToString();
                 projectBaseData.PlannerData.Name = edtPlannerName.Text;
                 projectBaseData.PlannerData.Street1 = edtPlannerStreet.Text;
@@ -152,14 +152,13 @@ namespace Brivelin.PlugIns.StartWizard
                 edtCustomerStreet1.Text = projectBaseData.OwnerData.Street1;
                 edtCustomerStreet2.Text = projectBaseData.OwnerData.Street2;
                 edtCustomerTown.Text = projectBaseData.OwnerData.Town;
-                // Works only if the stored title equals one of the combo items; otherwise the
-                // selection becomes empty.
-                cboOwner.SelectedItem = projectBaseData.OwnerData.Title;
+                // A title that is not one of the combo items (none yet) selects the first one.
+                cboOwner.SelectedIndex = Math.Max(0, cboOwner.Items.IndexOf(projectBaseData.OwnerData.Title ?? string.Empty));
                 edtPlannerName.Text = projectBaseData.PlannerData.Name;
                 edtPlannerStreet.Text = projectBaseData.PlannerData.Street1;
                 edtPlannerStreet2.Text = projectBaseData.PlannerData.Street2;
                 edtPlannerTown.Text = projectBaseData.PlannerData.Town;
-                cboTitlePlanner.SelectedItem = projectBaseData.PlannerData.Title;
+                cboTitlePlanner.SelectedIndex = Math.Max(0, cboTitlePlanner.Items.IndexOf(projectBaseData.PlannerData.Title ?? string.Empty));
                 result = UpdateDialogDataResult.Success;
             }
 
