@@ -89,8 +89,8 @@ namespace Tests.OpeningConstruction
 					if (dialog == null)
 						continue;
 					System.Windows.Forms.Application.Idle -= idle;
-					((NumericUpDown)typeof(BarEditorDialog).GetField("numColumns", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Value = 2;
-					((NumericUpDown)typeof(BarEditorDialog).GetField("numRows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Value = 1;
+					((NumericUpDown)typeof(BarEditorDialog).GetField("numColumns", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = "2";
+					((NumericUpDown)typeof(BarEditorDialog).GetField("numRows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = "1";
 					dialog.AcceptButton.PerformClick();
 					return;
 				}

@@ -78,12 +78,24 @@ namespace Brivelin.CyAEC.Controls.OpeningConstruction
 				txtBarWidth.Focus();
 				return;
 			}
-			data.Columns = (int)numColumns.Value;
-			data.Rows = (int)numRows.Value;
+			data.Columns = Typed(numColumns);
+			data.Rows = Typed(numRows);
 			data.BarWidth = width / 100.0;
 			data.Apply();
 			DialogResult = DialogResult.OK;
 			Close();
+		}
+
+		/// <summary>
+		/// The number typed in box: Mono's box does not take typed text into its value when it
+		/// loses the focus, so OK takes it over first.
+		/// </summary>
+		private static int Typed(NumericUpDown box)
+		{
+			decimal typed;
+			if (decimal.TryParse(box.Text, NumberStyles.Integer, CultureInfo.CurrentCulture, out typed))
+				box.Value = Math.Max(box.Minimum, Math.Min(box.Maximum, typed));
+			return (int)box.Value;
 		}
 	}
 }
