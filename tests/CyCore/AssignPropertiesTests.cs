@@ -33,6 +33,30 @@ namespace Tests.CyCore
 			Assert.Equal(8, target.Height, 6);
 		}
 
+		// "Select objects" on the wizard's target page closes the wizard to pick the targets on
+		// screen: the wizard ends as accepted, so the tool learns that targets are to be picked.
+		[Fact]
+		public void SelectObjectsLeavesTheWizardToPickTargets()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BaseRect source = Rect(doc, 5, 4);
+			ChooseSourcePropsData props = new ChooseSourcePropsData(source, null);
+			ChooseTargetData targets = new ChooseTargetData(source);
+			targets.TargetType = ChooseTargetData.ChooseTargetType.SelectObjects;
+			using (CyWizard wizard = new CyWizard())
+			{
+				wizard.Shown += delegate
+				{
+					wizard.BeginInvoke(new MethodInvoker(delegate
+					{
+						((Button)wizard.Controls.Find("btnSelectObjects", true)[0]).PerformClick();
+					}));
+				};
+				Assert.Equal(DialogResult.OK, wizard.ShowDialog(null, new CyDialogDataList(null, 2) { props, targets }, 1));
+			}
+			Assert.True(targets.UtilizeAvailableTargetObjects);
+		}
+
 		private static BaseRect Rect(Document doc, double width, double height)
 		{
 			BFoil foil = doc.Views[0].ActiveFoil;

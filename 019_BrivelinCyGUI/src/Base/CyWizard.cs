@@ -22,6 +22,9 @@ namespace Brivelin.CyGUI.Base
 		private int currentPageIndex = -1;
 
 		private bool userClosing = false;
+		// The result Mono's DialogResult setter asked for and OnWizardClosing refused, until the
+		// click that set it is handled.
+		private DialogResult refusedResult = DialogResult.None;
 		private bool reactivateModalDialog = false;
 		private bool currentPageIsLastPage = false;
 		private bool callCloseTheWizard = false;
@@ -547,8 +550,16 @@ namespace Brivelin.CyGUI.Base
 			{
 				DialogResult result = this.DialogResult;
 				e.Cancel = true;
-				this.BeginInvoke(new MethodInvoker(delegate { if (this.userClosing) this.DialogResult = result; }));
+				this.refusedResult = result;
+				this.BeginInvoke(new MethodInvoker(delegate { this.refusedResult = DialogResult.None; if (this.userClosing) this.DialogResult = result; }));
 				return;
+			}
+
+			// A page that sets DialogResult and closes the wizard from code (as "Select objects"
+			// does) keeps its result, as on .NET; Mono cleared it when the first close was refused.
+			if (closingEventArgs == null && this.DialogResult == DialogResult.None && this.refusedResult != DialogResult.None)
+			{
+				this.DialogResult = this.refusedResult;
 			}
 			
 			// A close not started by the wizard's own buttons and not a user close (for example, a
@@ -567,6 +578,9 @@ namespace Brivelin.CyGUI.Base
 			if (this.FinishDialogEventArgs != null && this.FinishDialogEventArgs.Cancel)
 			{
 				e.Cancel = true;
+				// The wizard stays open: the next button's close is asked for again (on Mono before
+				// its click handler runs), not taken as this refused one.
+				this.userClosing = false;
 			}
 		}
 
