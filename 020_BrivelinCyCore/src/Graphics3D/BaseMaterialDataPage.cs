@@ -10,6 +10,27 @@ namespace Brivelin.CyCore.Graphics3D
 		public BaseMaterialDataPage()
 		{
 			InitializeComponent();
+
+			// Each field hands its edit to the material data, as the other property pages do, so
+			// the material dialog's OK applies what was changed on the page.
+			EventHandler changed = new EventHandler(OnDialogPageChanged);
+			edtName.TextChanged += changed;
+			chkTwoSided.CheckedChanged += changed;
+			chkReflectionMap.CheckedChanged += changed;
+			chkReflective.CheckedChanged += changed;
+			chkTexCoords.CheckedChanged += changed;
+			pickTexture.PathChanged += changed;
+			pickNormalMap.PathChanged += changed;
+			colBaseColor.ColorChanged += changed;
+			colSpecularColor.ColorChanged += changed;
+			colEmissiveColor.ColorChanged += changed;
+			foreach (Brivelin.CyGUI.Controls.NumericEditor number in new Brivelin.CyGUI.Controls.NumericEditor[] {
+				numDiffuse, numTextureMix, numNormalMapGain, numTransparency, numRefraction, numSpecularIntensity,
+				numShininess, numEmissiveIntensity })
+			{
+				number.ValueChanged += changed;
+			}
+			comboObjectType.SelectedIndexChanged += changed;
 		}
 
 		private const string IorsResourceName = "Iors";
