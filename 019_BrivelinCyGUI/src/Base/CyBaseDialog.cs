@@ -135,6 +135,10 @@ namespace Brivelin.CyGUI.Base
 		{
 			// Needed by Windows Form at design-time
 			InitializeComponent();
+			// The dialogs are laid out for the font their AutoScaleBaseSize names; Mono's wider
+			// substitute font made the old-style scaling widen the pages' controls but not the page
+			// area sized before it, so their right parts stood under OK and Cancel.
+			AutoScale = false;
 
 			// Enter = OK, Escape = Cancel
 			AcceptButton = btnOk;
