@@ -8,6 +8,29 @@ namespace Brivelin.CyCore.Graphics3D
         public SunAndMoonPropertyPage()
         {
             InitializeComponent();
+
+            // Each field hands its edit to the sun and moon data (and the option switches the
+            // fields on or off), so the dialog's OK applies what was changed on the page.
+            EventHandler changed = new EventHandler(OnDialogPageChanged);
+            m_optUseSunAndMoon.ValueChanged += changed;
+            m_txtCountry.TextChanged += changed;
+            m_txtCity.TextChanged += changed;
+            foreach (Brivelin.CyGUI.Controls.NumericEditor number in new Brivelin.CyGUI.Controls.NumericEditor[] {
+                numLatitudeAngle, numLatitudeMinutes, numLatitudeSeconds, m_numLongitudeAngle, m_numLongitudeMinutes,
+                m_numLongitudeSeconds, m_numAmbientIntensity, m_numSunIntensity, m_numMoonIntensity, m_numTimeHour,
+                m_numTimeMinute, m_numTimeSecond })
+            {
+                number.ValueChanged += changed;
+            }
+            m_colAmbientColor.ColorChanged += changed;
+            m_colSunColor.ColorChanged += changed;
+            m_colMoonColor.ColorChanged += changed;
+            m_chkSunAutoOff.CheckedChanged += changed;
+            m_chkMoonAutoOff.CheckedChanged += changed;
+            m_chkMoonCastsShadows.CheckedChanged += changed;
+            timePicker.ValueChanged += changed;
+            m_timezoneEdit.SelectedIndexChanged += changed;
+            m_btnTimeNow.Click += new EventHandler(OnTimeNow);
         }
 
         private void OnTimeNow(object sender, EventArgs e)
