@@ -18,6 +18,14 @@ namespace Brivelin.CyCore.Measurement
 		public MeasureDetailsPage()
 		{
 			InitializeComponent();
+
+			// The lengths and the offset hand their edits on as the line previews do.
+			System.EventHandler changed = new System.EventHandler(OnNonVisualParamChanged);
+			this.edtExtension.ValueChanged += changed;
+			this.edtGuideLength.ValueChanged += changed;
+			this.edtGuideOffset.ValueChanged += changed;
+			this.edtMarginLength.ValueChanged += changed;
+			this.chkUseGuideOffset.CheckedChanged += changed;
 		}
 
 		private System.Windows.Forms.GroupBox			grpLineRepresentation;

@@ -5,6 +5,19 @@ namespace Brivelin.CyCore.Measurement
         public MeasurePropertyPage()
         {
             InitializeComponent();
+
+            // Each field hands its edit to the dimension's properties, so the dialog's OK applies
+            // what was changed on the page.
+            System.EventHandler changed = new System.EventHandler(OnNonVisualParamChanged);
+            this.cboMarginStyle.SelectedIndexChanged += changed;
+            this.cboTextPos.SelectedIndexChanged += changed;
+            this.cboDecimalPlaces.SelectedIndexChanged += changed;
+            this.cboMeasureUnit.SelectedIndexChanged += changed;
+            this.chkSuperscript.CheckedChanged += changed;
+            this.chkRound05.CheckedChanged += changed;
+            this.chkDIN1356.CheckedChanged += changed;
+            this.chkShowUnit.CheckedChanged += changed;
+            this.chkUseGlobalUnit.CheckedChanged += changed;
         }
 
         private System.Windows.Forms.ImageList imageList;
