@@ -55,6 +55,22 @@ namespace Tests.CyCore
 			Assert.True(properties.ShowMeasureUnit);
 		}
 
+		// A spot light's Properties (as the converter opens them for a light it adds): a name typed on
+		// the spot light page is the light's after OK.
+		[Fact]
+		public void TheNameTypedOnTheSpotLightPageIsKept()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			LightSourceProperties light = new LightSourceProperties();
+			light.HasPosition = true;
+			light.HasDirection = true;
+			using (CyListDialog dialog = new CyListDialog(DialogCreateFlags.ApplyButton | DialogCreateFlags.Cancel))
+			{
+				Assert.Equal(DialogResult.OK, EditAndConfirm("edtName", control => control.Text = "Lamp", () => dialog.ShowDialog(null, light)));
+			}
+			Assert.Equal("Lamp", light.Name);
+		}
+
 		/// <summary>
 		/// Shows a dialog; once it is open, edits its control of that name and presses its OK.
 		/// </summary>

@@ -23,6 +23,22 @@ namespace Brivelin.CyCore.Graphics3D
 		public DirectionalLightSourcePropertyPage()
 		{
 			InitializeComponent();
+
+			// The fields report their changes as the ambient light page's do: name, intensity and
+			// shadow settings as non-visual ones, the rest as visual ones (the preview follows them).
+			EventHandler visual = new EventHandler(base.OnVisualParamChanged);
+			EventHandler nonVisual = new EventHandler(base.OnNonVisualParamChanged);
+			this.editName.TextChanged += nonVisual;
+			this.numIntensity.ValueChanged += nonVisual;
+			this.checkCastsShadows.CheckedChanged += nonVisual;
+			this.chkSmoothShadows.CheckedChanged += nonVisual;
+			this.numRadius.ValueChanged += nonVisual;
+			this.numShadowSamples.ValueChanged += nonVisual;
+			this.checkEnabled.CheckedChanged += visual;
+			this.colLightColor.ColorChanged += visual;
+			this.chkShowLightPreview.CheckedChanged += visual;
+			this.numDirectionXY.ValueChanged += visual;
+			this.numDirectionZ.ValueChanged += visual;
 		}
 
 		#region Instance fields

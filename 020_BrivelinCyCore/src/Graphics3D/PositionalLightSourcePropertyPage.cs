@@ -16,6 +16,27 @@ namespace Brivelin.CyCore.Graphics3D
         public PositionalLightSourcePropertyPage()
         {
             InitializeComponent();
+
+            // The fields report their changes as the ambient light page's do: name, intensity and
+            // shadow settings as non-visual ones, the rest as visual ones (the preview follows them).
+            EventHandler visual = new EventHandler(base.OnVisualParamChanged);
+            EventHandler nonVisual = new EventHandler(base.OnNonVisualParamChanged);
+            this.edtName.TextChanged += nonVisual;
+            this.numIntensity.ValueChanged += nonVisual;
+            this.chkCastsShadows.CheckedChanged += nonVisual;
+            this.chkCastsSmoothShadows.CheckedChanged += nonVisual;
+            this.numRadius.ValueChanged += nonVisual;
+            this.numShadowSamples.ValueChanged += nonVisual;
+            this.chkEnabled.CheckedChanged += visual;
+            this.colLightColor.ColorChanged += visual;
+            this.chkLightPreview.CheckedChanged += visual;
+            this.numPositionX.ValueChanged += visual;
+            this.numPositionY.ValueChanged += visual;
+            this.numPositionZ.ValueChanged += visual;
+            this.radioConstant.CheckedChanged += visual;
+            this.radioLinear.CheckedChanged += visual;
+            this.radioQuadratic.CheckedChanged += visual;
+            this.numAttStrength.ValueChanged += visual;
         }
 
         private UltraGroupBox groupCommon;
