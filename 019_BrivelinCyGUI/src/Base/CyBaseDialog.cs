@@ -135,6 +135,10 @@ namespace Brivelin.CyGUI.Base
 		{
 			// Needed by Windows Form at design-time
 			InitializeComponent();
+			// Pages are laid out in pixels and scaled by dpi alone (CyDialogPageContainer.ShowPageNode);
+			// no scaling by the measure of the font against AutoScaleBaseSize, which Mono's substitute
+			// font makes x1.28 wide.
+			AutoScaleMode = AutoScaleMode.None;
 
 			// Enter = OK, Escape = Cancel
 			AcceptButton = btnOk;
