@@ -135,6 +135,7 @@ namespace Brivelin.PlugIns.StairConstruction
             resources.ApplyResources(this.numMinLength, "numMinLength");
             this.numMinLength.MaxValue = 99D;
             this.numMinLength.Name = "numMinLength";
+            this.numMinLength.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
             this.numMinLength.Value = 1D;
             this.numMinLength.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
             // 

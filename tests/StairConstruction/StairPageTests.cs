@@ -23,6 +23,23 @@ namespace Tests.StairConstruction
 		[Fact]
 		public void AStairKeepsTheHeadwayTypedOnItsAperturePage()
 		{
+			BaseStair stair = TypeOnAStairPage(eStairType.StairType01, typeof(Brivelin.PlugIns.StairConstruction.StairAperturePage), "m_numHeadway", "2.3");
+			Assert.Equal(2.3, stair.StairProps.Headway, 6);
+		}
+
+		// A stair with landings (the kinds that get the Landings page), its Landings page: the
+		// minimum length typed there is kept on OK (the page handed nothing on).
+		[Fact]
+		public void AStairKeepsTheMinimumLengthTypedOnItsLandingPage()
+		{
+			BaseStair stair = TypeOnAStairPage(eStairType.zweiHalb, typeof(Brivelin.PlugIns.StairConstruction.StairLandingPage), "numMinLength", "1.7");
+			Assert.Equal(1.7, stair.StairProps.MinDistanceToNextLanding, 6);
+		}
+
+		// Opens the Properties of a stair of the given kind with the plug-in's pages, types the text
+		// into the numeric field of the page and presses OK.
+		private static BaseStair TypeOnAStairPage(eStairType stairType, Type pageType, string field, string text)
+		{
 			SceneManager.StartupInitialize();
 			Document doc = ProgramStart.NewDocument();
 			BStory story = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory;
@@ -30,9 +47,9 @@ namespace Tests.StairConstruction
 			props.InputPolygon.Points.Add(new Vector3(0, 0, 0));
 			props.InputPolygon.Points.Add(new Vector3(0, 3.85, 0));
 			props.StairSteps = 0;
+			props.StairType = stairType;
 			BaseStair stair = new BaseStair(doc, story, props);
 			doc.Insert(stair, story.CurrentFoil, Document.UndoMode.None, false);
-			Assert.Equal(2.0, stair.StairProps.Headway, 6);
 
 			// the plug-in's pages, as its Initialize adds them to every stair's dialog
 			AddDialogPagesEventHandler pages = (AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(AddDialogPagesEventHandler),
@@ -48,11 +65,14 @@ namespace Tests.StairConstruction
 						continue;
 					System.Windows.Forms.Application.Idle -= idle;
 					foreach (CyPageNode node in dialog.PageContainer.PageNodes)
-						if (node.DialogPage is Brivelin.PlugIns.StairConstruction.StairAperturePage)
+						if (pageType.IsInstanceOfType(node.DialogPage))
+						{
 							dialog.PageContainer.SelectedPageNode = node;
-					Control page = BarEditTests.Find(dialog, typeof(Brivelin.PlugIns.StairConstruction.StairAperturePage));
-					NumericEditor headway = (NumericEditor)page.GetType().GetField("m_numHeadway", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-					BarEditTests.Find(headway, typeof(TextBox)).Text = "2.3";
+							break;
+						}
+					Control page = BarEditTests.Find(dialog, pageType);
+					NumericEditor editor = (NumericEditor)pageType.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+					BarEditTests.Find(editor, typeof(TextBox)).Text = text;
 					dialog.AcceptButton.PerformClick();
 					return;
 				}
@@ -67,7 +87,7 @@ namespace Tests.StairConstruction
 				System.Windows.Forms.Application.Idle -= idle;
 				BaseProperties.AddingDialogPages -= pages;
 			}
-			Assert.Equal(2.3, stair.StairProps.Headway, 6);
+			return stair;
 		}
 	}
 }
