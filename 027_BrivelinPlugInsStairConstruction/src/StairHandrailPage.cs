@@ -557,6 +557,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			resources.ApplyResources(this.numDisplacement, "numDisplacement");
 			this.numDisplacement.MaxValue = 99;
 			this.numDisplacement.Name = "numDisplacement";
+			this.numDisplacement.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numDisplacement.Value = 1;
 			this.numDisplacement.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -564,6 +565,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			// 
 			resources.ApplyResources(this.rdoHandrail, "rdoHandrail");
 			this.rdoHandrail.Name = "rdoHandrail";
+			this.rdoHandrail.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// lblFoodrailHeight
 			// 
@@ -578,6 +580,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.numFoodrailHeight.MaxValue = 0.5;
 			this.numFoodrailHeight.MinValue = 0.05;
 			this.numFoodrailHeight.Name = "numFoodrailHeight";
+			this.numFoodrailHeight.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numFoodrailHeight.Value = 0.5;
 			this.numFoodrailHeight.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -594,6 +597,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.numHandrailHeight.MaxValue = 1.5;
 			this.numHandrailHeight.MinValue = 0.8;
 			this.numHandrailHeight.Name = "numHandrailHeight";
+			this.numHandrailHeight.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numHandrailHeight.Value = 1;
 			this.numHandrailHeight.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -603,6 +607,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.cboFoodrailform.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.cboFoodrailform, "cboFoodrailform");
 			this.cboFoodrailform.Name = "cboFoodrailform";
+			this.cboFoodrailform.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// gBoxFoodrailform
 			// 
@@ -630,6 +635,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.numFoodrailWidth.MaxValue = 0.25;
 			this.numFoodrailWidth.MinValue = 0.01;
 			this.numFoodrailWidth.Name = "numFoodrailWidth";
+			this.numFoodrailWidth.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numFoodrailWidth.Value = 0.25;
 			this.numFoodrailWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -656,6 +662,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.numFoodrailThickness.MaxValue = 0.25;
 			this.numFoodrailThickness.MinValue = 0.01;
 			this.numFoodrailThickness.Name = "numFoodrailThickness";
+			this.numFoodrailThickness.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numFoodrailThickness.Value = 0.25;
 			this.numFoodrailThickness.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -670,6 +677,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.cboHandrailform.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.cboHandrailform, "cboHandrailform");
 			this.cboHandrailform.Name = "cboHandrailform";
+			this.cboHandrailform.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// gBoxHandrailform
 			// 
@@ -706,6 +714,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.numHandrailformThickness.MaxValue = 0.25;
 			this.numHandrailformThickness.MinValue = 0.01;
 			this.numHandrailformThickness.Name = "numHandrailformThickness";
+			this.numHandrailformThickness.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numHandrailformThickness.Value = 0.25;
 			this.numHandrailformThickness.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -722,6 +731,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.numHandrailformWidth.MaxValue = 0.25;
 			this.numHandrailformWidth.MinValue = 0.01;
 			this.numHandrailformWidth.Name = "numHandrailformWidth";
+			this.numHandrailformWidth.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numHandrailformWidth.Value = 0.25;
 			this.numHandrailformWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -731,6 +741,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.cboStaves.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.cboStaves, "cboStaves");
 			this.cboStaves.Name = "cboStaves";
+			this.cboStaves.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// gBoxStaves
 			// 
@@ -766,6 +777,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.numStavesThickness.MaxValue = 0.25;
 			this.numStavesThickness.MinValue = 0.01;
 			this.numStavesThickness.Name = "numStavesThickness";
+			this.numStavesThickness.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numStavesThickness.Value = 0.25;
 			this.numStavesThickness.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -782,6 +794,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.numStavesWidth.MaxValue = 0.25;
 			this.numStavesWidth.MinValue = 0.01;
 			this.numStavesWidth.Name = "numStavesWidth";
+			this.numStavesWidth.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numStavesWidth.Value = 0.25;
 			this.numStavesWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -793,6 +806,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.numStavesDisplacement.MaxValue = 99;
 			this.numStavesDisplacement.MinValue = -99;
 			this.numStavesDisplacement.Name = "numStavesDisplacement";
+			this.numStavesDisplacement.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numStavesDisplacement.Value = 1;
 			this.numStavesDisplacement.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -813,6 +827,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			resources.ApplyResources(this.numStavesDistance, "numStavesDistance");
 			this.numStavesDistance.MaxValue = 99;
 			this.numStavesDistance.Name = "numStavesDistance";
+			this.numStavesDistance.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numStavesDistance.Value = 1;
 			this.numStavesDistance.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -827,6 +842,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.cboNewel.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			resources.ApplyResources(this.cboNewel, "cboNewel");
 			this.cboNewel.Name = "cboNewel";
+			this.cboNewel.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// gBoxNewel
 			// 
@@ -853,6 +869,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.numNewelThickness.MaxValue = 0.25;
 			this.numNewelThickness.MinValue = 0.01;
 			this.numNewelThickness.Name = "numNewelThickness";
+			this.numNewelThickness.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numNewelThickness.Value = 0.25;
 			this.numNewelThickness.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 
@@ -869,6 +886,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			this.numNewelWidth.MaxValue = 0.25;
 			this.numNewelWidth.MinValue = 0.01;
 			this.numNewelWidth.Name = "numNewelWidth";
+			this.numNewelWidth.ValueChanging += new System.EventHandler(this.OnDialogPageChanging);
 			this.numNewelWidth.Value = 0.25;
 			this.numNewelWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.LengthInputValue;
 			// 

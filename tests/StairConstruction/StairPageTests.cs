@@ -36,6 +36,15 @@ namespace Tests.StairConstruction
 			Assert.Equal(1.7, stair.StairProps.MinDistanceToNextLanding, 6);
 		}
 
+		// A stair's Properties, its (left) Railing page: the handrail height typed there is kept on OK
+		// (the page handed nothing on).
+		[Fact]
+		public void AStairKeepsTheHandrailHeightTypedOnItsRailingPage()
+		{
+			BaseStair stair = TypeOnAStairPage(eStairType.StairType01, typeof(Brivelin.PlugIns.StairConstruction.StairHandrailPage), "numHandrailHeight", "1.1");
+			Assert.Equal(1.1, stair.StairProps.HandrailLeft.HandrailHeight, 6);
+		}
+
 		// Opens the Properties of a stair of the given kind with the plug-in's pages, types the text
 		// into the numeric field of the page and presses OK.
 		private static BaseStair TypeOnAStairPage(eStairType stairType, Type pageType, string field, string text)
