@@ -135,10 +135,10 @@ namespace Brivelin.CyGUI.Base
 		{
 			// Needed by Windows Form at design-time
 			InitializeComponent();
-			// The dialogs are laid out for the font their AutoScaleBaseSize names; Mono's wider
-			// substitute font made the old-style scaling widen the pages' controls but not the page
-			// area sized before it, so their right parts stood under OK and Cancel.
-			AutoScale = false;
+			// Pages are laid out in pixels and scaled by dpi alone (CyDialogPageContainer.ShowPageNode);
+			// no scaling by the measure of the font against AutoScaleBaseSize, which Mono's substitute
+			// font makes x1.28 wide.
+			AutoScaleMode = AutoScaleMode.None;
 
 			// Enter = OK, Escape = Cancel
 			AcceptButton = btnOk;
