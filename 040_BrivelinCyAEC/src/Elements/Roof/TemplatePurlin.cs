@@ -1,66 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Brivelin.CyMath;
 
 namespace Brivelin.CyAEC.Elements.Roof
 {
-	/// <summary>
-	/// How a purlin is placed under the rafters of a crease.
-	/// </summary>
-	public enum ePurlinLocationType
-	{
-		/// <summary>The purlin's top face lies in the rafter's bottom face.</summary>
-		eFace = 0,
-		/// <summary>The purlin is notched into the rafter by its plumb distance.</summary>
-		eAtPlumbDistance = 1,
-		/// <summary>The purlin stands plumb under the rafter.</summary>
-		ePlumb = 2,
-		/// <summary>The purlin is moved off its support line.</summary>
-		eShifted = 3,
-		/// <summary>The purlin lies on top of the rafters.</summary>
-		eTop = 4,
-		/// <summary>The purlin is turned to lie square to the roof surface.</summary>
-		eTPOrthogonal = 5,
-		/// <summary>The purlin lies level.</summary>
-		eTPHorizontal = 6,
-		/// <summary>Name of the rafter page for the purlin standing plumb under the rafter.</summary>
-		ePurlin_vertRight = ePlumb,
-		/// <summary>Name of the projection edge for the lower purlin sitting directly on the rafter.</summary>
-		DirectRafter = eFace,
-		// Names of the RoofConsEx profile preview (007): the inferior purlin on the knee wall at its plumb distance, or shifted along the dormer pitch (its projection edge).
-		Eaves = eAtPlumbDistance, DormerPitch = eShifted
-	}
-
-	/// <summary>
-	/// Where a plumb purlin at the end of a crease (the ridge purlin) sits.
-	/// </summary>
-	public enum ePurlinAlignment
-	{
-		/// <summary>The purlin fits under the rafters of both slopes.</summary>
-		eStandard = 0,
-		/// <summary>The purlin's middle lies under the end of the crease.</summary>
-		eCenter = 1,
-		/// <summary>Name of the statics for the centred purlin.</summary>
-		CENTER = eCenter,
-	}
-
-	/// <summary>
-	/// On which side of the rafters a purlin lies in the section view of a roof side pair: that
-	/// decides whether the rafters or the purlin are drawn on top.
-	/// </summary>
-	public enum ePurlinBurrType
-	{
-		/// <summary>The purlin lies in front of the rafters.</summary>
-		eRight = 0,
-		/// <summary>The purlin lies behind the rafters.</summary>
-		eLeft = 1,
-		/// <summary>The (ridge) purlin lies behind the rafters of both sides.</summary>
-		eBoth = 2,
-		// Names of the RoofConsEx profile preview (007): purlins in front of the rafters, behind them, a ridge purlin behind the rafters of both sides.
-		None = eRight, BattenSeam = eLeft, Valley = eBoth
-	}
-
 	/// <summary>
 	/// The template of a purlin of a roof section (the inferior purlin at the eaves side, the ridge
 	/// purlin): its cross section, its support height and its horizontal distance from the section's
@@ -234,35 +177,5 @@ namespace Brivelin.CyAEC.Elements.Roof
 			info.AddValue("Alignment", (int)alignment);
 			info.AddValue("BurrType", (int)burrType);
 		}
-	}
-
-	/// <summary>
-	/// The ridge purlin of a crease as the roof statics build it: named, notched by the plumb
-	/// distance of the section's ridge purlin, with the roof's material index for ridge purlins.
-	/// </summary>
-	public class TemplatePurlinRidge : TemplatePurlin
-	{
-		private int material;
-
-		public TemplatePurlinRidge(RoofCrease crease, string name, double plumbDis, int material)
-		{
-			ParentCrease = crease;
-			Name = name;
-			PlumbDis = plumbDis;
-			this.material = material;
-		}
-
-		public int Material
-		{
-			get { return material; }
-		}
-	}
-
-	/// <summary>
-	/// The purlins of a crease, from the eaves side up.
-	/// </summary>
-	[Serializable]
-	public class TemplatePurlinCollection : List<TemplatePurlin>
-	{
 	}
 }

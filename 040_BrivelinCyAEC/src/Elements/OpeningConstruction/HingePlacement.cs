@@ -1,0 +1,13 @@
+namespace Brivelin.CyAEC.Elements.OpeningConstruction
+{
+	/// <summary>
+	/// The side a casement hangs on.
+	/// </summary>
+	public enum HingePlacement
+	{
+		Left,
+		Right,
+		Top,
+		Bottom
+	}
+}
