@@ -26,8 +26,6 @@ namespace Brivelin.CyCore
 
 		public TypeList IncludeTypes { get { return includeTypes; } }
 
-		public TypeList IgnoreTypes { get { return ignoreTypes; } }
-
 		public bool HasIncludeTypes { get { return includeTypes.Count > 0; } }
 
 		public bool HasIgnoreTypes { get { return ignoreTypes.Count > 0; } }

@@ -129,7 +129,6 @@ namespace Infragistics.Win.UltraWinDock
     }
 
     public class PaneEventArgs : EventArgs { public PaneEventArgs(DockableControlPane pane) { Pane = pane; } public DockableControlPane Pane { get; } }
-    public delegate void PaneEventHandler(object sender, PaneEventArgs e);
 
     /// <summary>Docks panes of controls at the sides of its host control (a form).</summary>
     public class UltraDockManager : Component, ISupportInitialize

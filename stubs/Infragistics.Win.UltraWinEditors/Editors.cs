@@ -325,19 +325,6 @@ namespace Infragistics.Win.UltraWinEditors
     }
 }
 
-namespace Infragistics.Win.UltraWinMaskedEdit
-{
-    /// <summary>A masked editor, built on the Windows Forms MaskedTextBox.</summary>
-    public class UltraMaskedEdit : MaskedTextBox, ISupportInitialize
-    {
-        public object Value { get => Text; set => Text = value?.ToString() ?? ""; }
-        public event EventHandler ValueChanged;
-        protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); ValueChanged?.Invoke(this, EventArgs.Empty); }
-        public void BeginInit() { }
-        public void EndInit() { }
-    }
-}
-
 namespace Infragistics.Win.UltraWinProgressBar
 {
     public class UltraProgressBar : ProgressBar, ISupportInitialize

@@ -26,7 +26,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
     }
 
     public class MdiTabEventArgs : EventArgs { public MdiTabEventArgs(MdiTab tab) { Tab = tab; } public MdiTab Tab { get; } }
-    public delegate void MdiTabEventHandler(object sender, MdiTabEventArgs e);
 
     public class UltraTabbedMdiManager : Component, ISupportInitialize
     {

@@ -672,7 +672,6 @@ namespace Infragistics.Win.UltraWinToolbars
         internal void OnToolValueChanged(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.ToolValueChanged)) ToolValueChanged?.Invoke(this, new ToolEventArgs(tool)); }
         internal void OnBeforeToolDropdown(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.BeforeToolDropdown)) BeforeToolDropdown?.Invoke(this, new BeforeToolDropdownEventArgs(tool)); }
         internal void OnAfterToolCloseup(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.AfterToolCloseup)) AfterToolCloseup?.Invoke(this, new ToolDropdownEventArgs(tool)); }
-        protected virtual void OnToolbarModified(ToolbarModifiedEventArgs e) => ToolbarModified?.Invoke(this, e);
 
         /// <summary>Asks for the strips to be rebuilt (at once if the container has a window, else when it gets one).</summary>
         internal void Invalidate()

@@ -25,7 +25,6 @@ namespace Infragistics.Win.UltraWinTree
         public Appearance NodeAppearance { get; set; } = new Appearance();
         public Appearance SelectedNodeAppearance { get; set; } = new Appearance();
     }
-    public enum SelectType { Default, None, Single, Extended }
 
     public class UltraTreeColumnSet
     {

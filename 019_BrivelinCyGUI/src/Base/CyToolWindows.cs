@@ -5,22 +5,10 @@ using Brivelin.Preview;
 namespace Brivelin.CyGUI.Base
 {
     /// <summary>
-    /// Arguments of <see cref="OptionsEventHandler"/>: which option of the options window changed, and its
-    /// value before the change.
+    /// Arguments of <see cref="OptionsEventHandler"/>: an option of the options window changed.
     /// </summary>
     public class OptionsEventArgs : EventArgs
     {
-        private readonly string optionName;
-        private readonly object oldValue;
-
-        public OptionsEventArgs(string optionName, object oldValue)
-        {
-            this.optionName = optionName;
-            this.oldValue = oldValue;
-        }
-
-        public string OptionName { get { return optionName; } }
-        public object OldValue { get { return oldValue; } }
     }
 
     /// <summary>
@@ -51,7 +39,7 @@ namespace Brivelin.CyGUI.Base
         private void OnPropertyValueChanged(object sender, PropertyValueChangedEventArgs e)
         {
             if (OptionChanged != null)
-                OptionChanged(this, new OptionsEventArgs(e.ChangedItem != null ? e.ChangedItem.Label : null, e.OldValue));
+                OptionChanged(this, new OptionsEventArgs());
         }
     }
 

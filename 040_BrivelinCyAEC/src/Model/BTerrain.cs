@@ -144,14 +144,6 @@ namespace Brivelin.CyAEC.Model
 		}
 
 		/// <summary>
-		/// Height of the surface at the point, as a point on the surface.
-		/// </summary>
-		public Vector3 GetSurfacePoint(Vector3 point)
-		{
-			return new Vector3(point.x, point.y, GetHeight(point.x, point.y));
-		}
-
-		/// <summary>
 		/// Computes the heights of the grid: the surface through the height points and lines,
 		/// then each other element applied in the order of the foil.
 		/// </summary>

@@ -212,11 +212,6 @@ namespace CygnitureCore.Project
 			return sb.ToString();
 		}
 
-		public bool Has(string key)
-		{
-			return values.ContainsKey(key);
-		}
-
 		public void Set(string key, string value)
 		{
 			values[key] = value ?? string.Empty;

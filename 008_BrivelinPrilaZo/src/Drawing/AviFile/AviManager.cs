@@ -48,11 +48,6 @@ namespace Brivelin.PrilaZo.Drawing.AviFile
 			return stream;
 		}
 
-		public VideoStream GetVideoStream()
-		{
-			return stream;
-		}
-
 		/// <summary>
 		/// Completes the headers and index of a written file.
 		/// </summary>

@@ -107,19 +107,6 @@ namespace Brivelin.CyAEC.Elements.Terrain
 		}
 
 		/// <summary>
-		/// Distance in plan from the point to the polyline.
-		/// </summary>
-		public static double DistanceToPolyline(double x, double y, Vector3List points)
-		{
-			double best = double.MaxValue;
-			for (int i = 0; i + 1 < points.Count; i++)
-				best = Math.Min(best, DistanceToSegment(x, y, new Vector2(points[i]), new Vector2(points[i + 1])));
-			if (points.Count == 1)
-				best = Math.Sqrt((x - points[0].x) * (x - points[0].x) + (y - points[0].y) * (y - points[0].y));
-			return best;
-		}
-
-		/// <summary>
 		/// True when the point lies inside the closed outline (its z ignored).
 		/// </summary>
 		public static bool IsInside(double x, double y, Vector3List outline)

@@ -9,7 +9,6 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinDock;
-using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.Misc;
 
 using Brivelin.CyGUI;

@@ -11,7 +11,6 @@ using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinDock;
-using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.Misc;
 
 using Brivelin.CyGUI;

@@ -10,7 +10,6 @@ namespace Brivelin.CyVisu.Windows
 	/// </summary>
 	public static class Wgl
 	{
-		public const int WGL_FONT_LINES = 0;
 		public const int WGL_FONT_POLYGONS = 1;
 
 		[DllImport("opengl32.dll", EntryPoint = "wglCreateContext", SetLastError = true)]

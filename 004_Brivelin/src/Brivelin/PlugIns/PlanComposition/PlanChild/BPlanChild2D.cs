@@ -3,7 +3,6 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 	using System;
 	using System.Drawing;
 	using System.Runtime.Serialization;
-	using Infragistics.Win.UltraWinMaskedEdit;
 	using Infragistics.Win.UltraWinEditors;
     using Brivelin.CyCore;
     using Brivelin.CyCore.V2D;
