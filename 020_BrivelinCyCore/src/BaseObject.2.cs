@@ -344,11 +344,14 @@ namespace Brivelin.CyCore
         /// </summary>
         AccumulateUpdates = 0x0002,
         /// <summary>
-        /// Connections between objects are modified while the view managers are disabled.
+        /// The name under which Document.DisableAllViewMans reads AccumulateUpdates: the bit it hands
+        /// to the view managers as their accumulateUpdates, with which the 2D views collect the areas
+        /// of the objects inserted, changed and removed while disabled and redraw them when enabled.
         /// </summary>
-        ModifyConnection = 0x0004,
+        ModifyConnection = AccumulateUpdates,
         /// <summary>
-        /// Objects are rebuilt while the view managers are disabled: shows the wait cursor.
+        /// Objects are rebuilt while the view managers are disabled: the views collect nothing and
+        /// redraw whole when enabled.
         /// </summary>
         Rebuilt = WaitCursor,
         Object2DParallel = WaitCursor, ExcludeNavigateMode = WaitCursor, AlsoCursor = WaitCursor, Visible = WaitCursor,
@@ -364,7 +367,7 @@ namespace Brivelin.CyCore
         /// <summary>
         /// All switches.
         /// </summary>
-        All = WaitCursor | AccumulateUpdates | ModifyConnection,
+        All = WaitCursor | AccumulateUpdates,
         // Names callers use when they insert many objects at once.
         Area = WaitCursor, AnalyticalSelectMode = WaitCursor, Update = WaitCursor, Selection = WaitCursor,
         Ui2D = WaitCursor, UiPerspective = WaitCursor, Wfs = WaitCursor, Editor3D = WaitCursor, Viewer3D = WaitCursor,

@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Brivelin.CyApp;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Graphics2D;
+using Brivelin.CyMath;
+using Xunit;
+
+namespace Tests.CyCore
+{
+	/// <summary>
+	/// The plan while the document's views are disabled for a change (Document.DisableAllViewMans
+	/// with the flags of the objects changed, or of the tool that changes them).
+	/// </summary>
+	public class ViewUpdateTests : System.IDisposable
+	{
+		static readonly FieldInfo mainWindowField = typeof(Brivelin.CyCore.Application).GetField("mdiParent", BindingFlags.NonPublic | BindingFlags.Static);
+		static MDIParent window;
+		readonly object previousMainWindow;
+
+		public ViewUpdateTests()
+		{
+			previousMainWindow = mainWindowField.GetValue(null);
+			mainWindowField.SetValue(null, window);
+			if (window == null)
+				window = Tests.CyAEC.ProgramStart.ShowMainWindow();
+		}
+
+		public void Dispose()
+		{
+			foreach (Document doc in Brivelin.CyCore.Application.DocList.ToArray())
+				doc.IsModified = false;
+			mainWindowField.SetValue(null, previousMainWindow);
+		}
+
+		// Disabled with the flags that collect updates (an object's own, as the document's edits
+		// use them, AllowUpdate of the solid tools, EnableCollect of the dormer), the plan keeps
+		// where an object was drawn that is taken out of it, and redraws that place once it is
+		// enabled again, also without a redraw of the whole view.
+		[Fact]
+		public void ThePlanRedrawsWhereAnObjectWasTakenOutWhileItCollectedUpdates()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			foreach (ViewManEnableToggleFlags flags in new ViewManEnableToggleFlags[] { ViewMan.DefaultViewManUpdateFlags, ViewManEnableToggleFlags.AllowUpdate, ViewManEnableToggleFlags.EnableCollect })
+			{
+				BaseLine line = new BaseLine(doc, false, new Vector3(0, 0, 0), new Vector3(4, 0, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+				doc.Insert(line, view.ActiveFoil, Document.UndoMode.None, false);
+				System.Windows.Forms.Application.DoEvents();
+				List<Rectangle> redrawn = new List<Rectangle>();
+				InvalidateEventHandler record = delegate(object sender, InvalidateEventArgs e) { redrawn.Add(e.InvalidRect); };
+				map.ViewControl.Invalidated += record;
+				try
+				{
+					Assert.True(doc.DisableAllViewMans(flags));
+					doc.ViewManRemove(line, false);
+					doc.EnableAllViewMans(false);
+				}
+				finally
+				{
+					map.ViewControl.Invalidated -= record;
+				}
+
+				Point middle = map.WCtoDC(new Vector3(2, 0, 0));
+				Assert.Contains(redrawn, area => area.Contains(middle));
+			}
+		}
+	}
+}
