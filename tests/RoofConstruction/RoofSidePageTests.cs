@@ -1,27 +1,66 @@
+using System.Reflection;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
 using Brivelin.CyGUI.Base;
+using Brivelin.CyMath;
 using Brivelin.PlugIns.RoofConstruction;
 using FenviVan.MelvaTix.Elements.Roof;
+using Tests.CyAEC;
 using Xunit;
 
 namespace Tests.RoofConstruction
 {
 	public class RoofSidePageTests
 	{
-		// The roof dialog's pages as it builds them once they are picked (pre-initialized, then
-		// PostInitialize): the materials page gets its fields, a roof side's jamb wall page its
-		// sketch, an image of the plug-in.
-		[Fact]
-		public void TheRoofDialogsPagesBuildTheirFieldsWhenPicked()
+		private class MaterialsPage : RoofMaterialsPropertiesPage
 		{
-			RoofShapeProperties props = new RoofShapeProperties();
-			using (CyUserDialogPage materials = new RoofMaterialsPropertiesPage(true))
-			using (CyUserDialogPage jambWall = new JampSillPropertiesPage(props, 0, true))
+			public MaterialsPage() : base(true) { }
+
+			// As the roof's dialog shows the page once it is picked (016 adds it pre-initialized).
+			public void Open(CyDialogData data)
 			{
-				materials.PostInitialize();
-				jambWall.PostInitialize();
-				Assert.NotEmpty(materials.Controls.Find("tTsCladding", true));
-				Assert.NotNull(((System.Windows.Forms.PictureBox)jambWall.Controls.Find("sketchStatic", true)[0]).Image);
+				SetDataReference(data);
+				PostInitialize();
+				OnInitDialogPage(this, new CyInitDialogEventArgs(data));
 			}
+		}
+
+		// As the roof's Properties... dialog leaves the roof once a texture size typed for its
+		// cladding on the materials page is confirmed: the cladding's texture is that size.
+		[Fact]
+		public void ATextureSizeTypedOnTheRoofsMaterialsPageIsKeptOnOk()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			BaseRoofShape shape = new BaseRoofShape(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			shape.Document = doc;
+			shape.RebuildSurfaces(true);
+			story.AddRoof(shape);
+			doc.Insert(shape, foil, "Roof");
+
+			System.Collections.IList data = shape.PreparePageDialog(new CyDialogPageArgs(new CyTreeDialog(), null, true));
+			RoofShapeProperties props = Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data));
+			BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (MaterialsPage page = new MaterialsPage())
+			{
+				page.Open(props);
+				// The cladding's texture button opens its editor, whose width is typed as 2 m.
+				Brivelin.CyCore.Graphics3D.TextureTransformSelector cladding = (Brivelin.CyCore.Graphics3D.TextureTransformSelector)page.Controls.Find("tTsCladding", true)[0];
+				typeof(Brivelin.CyCore.Graphics3D.TextureTransformSelector).GetMethod("ultraPopupControlContainer1_Opening", hidden).Invoke(cladding, new object[] { cladding, new System.ComponentModel.CancelEventArgs() });
+				System.Windows.Forms.Control editor = (System.Windows.Forms.Control)typeof(Brivelin.CyCore.Graphics3D.TextureTransformSelector).GetField("textureTransformEditor", hidden).GetValue(cladding);
+				foreach (System.Windows.Forms.Control c in editor.Controls.Find("numTextureWidth", true)[0].Controls)
+					if (c is System.Windows.Forms.TextBox)
+						c.Text = (2.0).ToString(System.Globalization.CultureInfo.CurrentCulture);
+			}
+			bool initialized = shape.InitializeUpdate();
+			Assert.True(shape.ApplyDataToObject(data, null));
+			shape.FinalizeUpdate(initialized);
+
+			Vector3 scale = new Vector3(), translate = new Vector3(), rotate = new Vector3(), shear = new Vector3();
+			Matrix4.Decompose(shape.ShapeProps.TextureTransformList[1].Matrix, scale, translate, rotate, shear);
+			Assert.Equal(0.5, scale.x, 6);
 		}
 	}
 }

@@ -72,7 +72,8 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// Copies the name and copies of the materials to properties of the same kind.
+		/// Copies the name and copies of the materials and their texture transformations to
+		/// properties of the same kind.
 		/// </summary>
 		public override void CopyValuesTo(CyDialogData destination)
 		{
@@ -85,6 +86,9 @@ namespace Brivelin.CyAEC.Elements
 				throw new BaseArgumentException("Parameter 'destination' is not of type 'AECProperties'.");
 			props.objectName = objectName;
 			props.materials = materials.Copy();
+			Transform3DList transforms = props.TextureTransformList;
+			if (transforms != null)
+				transforms.CopyValuesFrom(TextureTransformList);
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)

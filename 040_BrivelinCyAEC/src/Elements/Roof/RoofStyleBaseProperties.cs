@@ -243,7 +243,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 			RoofStyleBaseProperties props = destination as RoofStyleBaseProperties;
 			if (props == null)
 				throw new BaseArgumentException("Parameter 'destination' is not of type 'RoofStyleBaseProperties'.");
-			props.objectName = objectName;
+			base.CopyValuesTo(destination);
 			props.defaultCrease = (RoofCrease)defaultCrease.Clone();
 			props.DefaultSection = (RoofSection)defaultSection.Clone();
 			props.defaultKerfDepth = defaultKerfDepth;
