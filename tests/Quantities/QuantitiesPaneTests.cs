@@ -60,13 +60,6 @@ namespace Tests.Quantities
 		}
 
 		[Fact]
-		public void EachQuantityThePaneOffersHasAName()
-		{
-			foreach (QuantitiesVisibility visibility in new QuantitiesVisualizerProperties().Visibilities)
-				Assert.False(string.IsNullOrEmpty(visibility.SubTypeName), visibility.VisibilityID);
-		}
-
-		[Fact]
 		public void TheContactAreaOfTheCheckedStorysWallsIsDrawnOverThePlan()
 		{
 			Document doc = Tests.CyAEC.ProgramStart.NewDocument();

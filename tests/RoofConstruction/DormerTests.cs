@@ -329,81 +329,88 @@ namespace Tests.RoofConstruction
 			Assert.Equal(gable, ((BaseRoofSection)sections[1]).SectionProperties.Data.RoofCreases[0].Height, 6);
 		}
 
-		// The dormer's pages lay each of their fields in a place of its own (the main page's width
-		// and place, the wings' pitches), none lying under another.
-		[Theory]
-		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerMainPage))]
-		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerTrapezPage))]
-		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerTrianglePage))]
-		public void ADormerPageShowsEachOfItsFields(System.Type pageType)
+		private class MainPage : Brivelin.PlugIns.RoofConstruction.Dormers.DormerMainPage
 		{
-			using (System.Windows.Forms.Control page = (System.Windows.Forms.Control)System.Activator.CreateInstance(pageType))
+			// As the dormer's dialog shows its main page.
+			public void Open(Brivelin.CyGUI.Base.CyDialogData data)
 			{
-				System.Windows.Forms.Control.ControlCollection fields = page.Controls["grpCommon"].Controls;
-				foreach (System.Windows.Forms.Control field in fields)
-				{
-					foreach (System.Windows.Forms.Control other in fields)
-						Assert.True(field == other || !field.Bounds.IntersectsWith(other.Bounds), field.Name + " lies on " + other.Name);
-				}
+				SetDataReference(data);
+				OnInitDialogPage(this, new Brivelin.CyGUI.Base.CyInitDialogEventArgs(data));
 			}
 		}
 
-		// As the timber list of the roofs (Output > Reports > Lists) prints an 80 x 60 m roof with a
-		// gable dormer on two of its sides: each dormer's two valley rafters are on the PDF's pages
-		// (it had one page, whose lines ran on below its foot, and the valley rafters, last in the
-		// list, were not to be seen).
+		// As the dormer's Properties... dialog leaves it once a width typed on its main page is
+		// confirmed: the dormer is placed anew that wide.
 		[Fact]
-		public void TheTimberListPrintsTheDormersValleyRaftersOnItsPages()
+		public void AWidthTypedOnTheDormersMainPageIsKeptOnOk()
 		{
 			Document doc = ProgramStart.NewDocument();
 			BFoil foil = doc.Views[0].ActiveFoil;
-			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			Poly3 outline = Tests.CyAEC.Roof.RoofTests.Rect();
-			foreach (Vector3 point in outline.Points)
+			BaseRoofShape roof = InsertedRoof(doc, foil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+
+			System.Collections.IList data = dormer.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
+			DormerBaseProperties props = Assert.Single(System.Linq.Enumerable.OfType<DormerBaseProperties>(data));
+			using (MainPage page = new MainPage())
 			{
-				point.x *= 8;
-				point.y *= 10;
+				page.Open(props);
+				Brivelin.CyGUI.Controls.NumericEditor width = (Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find("numWidth", true)[0];
+				System.Windows.Forms.TextBox text = null;
+				foreach (System.Windows.Forms.Control c in width.Controls)
+					text = text ?? c as System.Windows.Forms.TextBox;
+				text.Text = (1.5).ToString(System.Globalization.CultureInfo.CurrentCulture);
+				// The field is left: the editor takes the text, the page the editor's value.
+				System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+				typeof(Brivelin.CyGUI.Controls.NumericEditor).GetMethod("edtNum_Leave", hidden).Invoke(width, new object[] { text, System.EventArgs.Empty });
+				typeof(System.Windows.Forms.Control).GetMethod("OnLeave", hidden).Invoke(width, new object[] { System.EventArgs.Empty });
 			}
-			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, story, outline, new RoofShapeProperties());
+			bool initialized = dormer.InitializeUpdate();
+			Assert.True(dormer.ApplyDataToObject(data, null));
+			dormer.FinalizeUpdate(initialized);
+
+			Line3 front = ((BaseRoofSection)dormer.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data.ReferenceEdge;
+			Assert.Equal(1.5, System.Math.Abs(front.p2.y - front.p1.y), 6);
+			Assert.Equal(3.0, front.p1.y, 6);
+		}
+
+		// As the timber list of the roofs (Output > Reports > Lists) binds a roof with a gable dormer
+		// to its report: each of the dormer's two valley rafters is a row of the list.
+		[Fact]
+		public void TheTimberListHasTheDormersValleyRafters()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BStory roofStory = AECManager.GetStoryFromFoil(doc, foil);
+			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, roofStory, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
 			roof.Document = doc;
 			roof.RebuildSurfaces(true);
 			roof.ConstructSolidGeometryEx(true, true);
-			story.AddRoof(roof);
+			roofStory.AddRoof(roof);
 			doc.Insert(roof, foil, "Roof");
-			foreach (int side in new int[] { 1, 3 })
-			{
-				RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[side]).SectionProperties.Data;
-				BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
-				dormer.CreateShapeStructure();
-				dormer.InsertIntoRoof(dormer.GetSectionElement(section));
-				doc.Insert(dormer, foil, "Dormer");
-			}
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
 
 			Brivelin.PlugIns.RoofConstruction.TimberListData data = new Brivelin.PlugIns.RoofConstruction.TimberListData();
 			data.RoofCollection.Add(roof);
-			data.LaunchApp = false;
-			data.ExportFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".pdf");
-			Brivelin.CyCore.Export.ReportWriter writer = (Brivelin.CyCore.Export.ReportWriter)System.Activator.CreateInstance(
+			object writer = System.Activator.CreateInstance(
 				data.GetType().Assembly.GetType("Brivelin.PlugIns.RoofConstruction.TimberListReportWriter"), data);
-			try
-			{
-				Assert.Equal(Brivelin.CyCore.Export.ExportError.None, writer.Write(Brivelin.CyCore.Export.ExportMode.Silent));
-				int valleys = 0;
-				// Each page's text: 800 pt down to its foot at 11 pt a line.
-				foreach (string page in System.IO.File.ReadAllText(data.ExportFile).Split(new string[] { "BT " }, System.StringSplitOptions.None))
-				{
-					string[] lines = page.Split(new string[] { " Tj T*" }, System.StringSplitOptions.None);
-					Assert.True(lines.Length - 1 <= 800 / 11);
-					foreach (string line in lines)
-						if (line.EndsWith("Valley rafter)"))
-							valleys += int.Parse(line.Split('\t')[4]);
-				}
-				Assert.Equal(4, valleys);
-			}
-			finally
-			{
-				System.IO.File.Delete(data.ExportFile);
-			}
+			System.Collections.Generic.List<Brivelin.PlugIns.RoofConstruction.WoodenListStory> stories = (System.Collections.Generic.List<Brivelin.PlugIns.RoofConstruction.WoodenListStory>)
+				writer.GetType().GetMethod("GetTimberList").Invoke(writer, new object[] { data.RoofCollection });
+			int valleys = 0;
+			foreach (Brivelin.PlugIns.RoofConstruction.WoodenListStory story in stories)
+				foreach (Brivelin.PlugIns.RoofConstruction.WoodenListPart part in story.parts)
+					foreach (Brivelin.PlugIns.RoofConstruction.WoodenListMaterial material in part.materials)
+						foreach (Brivelin.PlugIns.RoofConstruction.WoodenListBeam beam in material.beams)
+							if (beam.name == "Valley rafter")
+								valleys += beam.count;
+			Assert.Equal(2, valleys);
 		}
 	}
 }

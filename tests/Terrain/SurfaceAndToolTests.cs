@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Resources;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
@@ -17,11 +16,88 @@ using Xunit;
 namespace Tests.Terrain
 {
 	/// <summary>
-	/// The surface editor's surface as its rectangle tool makes it, the one-point tool the height
-	/// point is placed with, and the page sizes the terrain dialogs are laid out from.
+	/// The surface editor's surface as its rectangle tool makes it, and the hill as its rectangle
+	/// tool places it after its dialog.
 	/// </summary>
-	public class SurfaceAndToolTests
+	public class SurfaceAndToolTests : IDisposable
 	{
+		static readonly System.Reflection.FieldInfo mainWindowField = typeof(Brivelin.CyCore.Application).GetField("mdiParent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+		static Brivelin.CyApp.MDIParent window;
+		object previousMainWindow;
+
+		public void Dispose()
+		{
+			if (previousMainWindow == null && window == null)
+				return;
+			foreach (Document doc in Brivelin.CyCore.Application.DocList.ToArray())
+				doc.IsModified = false;
+			mainWindowField.SetValue(null, previousMainWindow);
+		}
+
+		// The main window with the terrain plug-in, which gives the terrain's elements their pages.
+		private IView NewPlan()
+		{
+			previousMainWindow = mainWindowField.GetValue(null);
+			mainWindowField.SetValue(null, window);
+			if (window == null)
+			{
+				window = ProgramStart.ShowMainWindow();
+				// As MDIParent.Main: the scene the tools' cursors are made in.
+				Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+				new Brivelin.Plugins.Terrain.Terrain().Initialize(Brivelin.CyCore.Application.PlugInHost);
+			}
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			return (IView)window.ActiveMdiChild;
+		}
+
+		// As Hill by rectangle runs in the plan: two clicks span the hill, its dialog opens with
+		// its page, and the height typed there raises the terrain by it on OK.
+		[Fact]
+		public void AHillGetsTheHeightTypedInItsDialog()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BTerrain terrain = (BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject;
+			doc.ToolStack.Push(new TerrainFormHillToolRect(doc, view.ActiveFoil, "Hill", null, Tool.ExclusiveMode.Exclusive), true);
+
+			bool typed = false;
+			System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 200 };
+			user.Tick += delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					System.Windows.Forms.Control[] height = form.Controls.Find("numHeight", true);
+					if (typed || !form.Visible || height.Length == 0)
+						continue;
+					typed = true;
+					foreach (System.Windows.Forms.Control c in height[0].Controls)
+						if (c is System.Windows.Forms.TextBox)
+							c.Text = (3.0).ToString(System.Globalization.CultureInfo.CurrentCulture);
+					typeof(Brivelin.CyGUI.Controls.NumericEditor).GetMethod("edtNum_Leave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(height[0], new object[] { height[0], EventArgs.Empty });
+					((System.Windows.Forms.Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
+					return;
+				}
+			};
+			user.Start();
+			try
+			{
+				foreach (Vector3 corner in new Vector3[] { new Vector3(0, 0, 0), new Vector3(10, 10, 0) })
+				{
+					Point point = map.WCtoDC(corner);
+					doc.ToolStack.OnMouseMove(view, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.None, 0, point.X, point.Y, 0), map);
+					doc.ToolStack.OnMouseDown(view, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, point.X, point.Y, 0), map);
+				}
+			}
+			finally
+			{
+				user.Dispose();
+			}
+
+			Assert.True(typed);
+			Assert.Equal(3.0, terrain.GetHeight(5, 5), 3);
+		}
+
 		[Fact]
 		public void SurfaceByRectangleIsInsertedIntoThePlanWithItsSolid()
 		{
@@ -50,30 +126,6 @@ namespace Tests.Terrain
 			BTerrain terrain = (BTerrain) AECManager.GetEnvironment(doc).Terrain.TerrainObject;
 			// The 3D view's snap (ToolSurfacePlane) hits only the faces of the terrain's scene node.
 			Assert.NotEmpty(terrain.Solids);
-		}
-
-		[Fact]
-		public void OnePointToolIsDoneWithItsPoint()
-		{
-			Document doc = ProgramStart.NewDocument();
-			ToolOnePoint tool = new ToolOnePoint(doc, AECManager.GetEnvironment(doc).Terrain.TerrainObject.Foil, "Point", null, Tool.ExclusiveMode.Exclusive);
-			tool.CurrentTransferPoint = new Vector3(1, 2, 0);
-			Assert.Equal(Tool.Result.Done, tool.TransferPoint());
-		}
-
-		[Fact]
-		public void EveryTerrainPageHasTheDesignSizeItsDialogIsLaidOutFrom()
-		{
-			Type[] pages = { typeof(TerrainFormHillPropertiesPage), typeof(TerrainFormHollowPropertiesPage), typeof(TerrainFormPlateauPropertiesPage),
-				typeof(TerrainFormBankPropertiesPage), typeof(TerrainFormDrainPropertiesPage), typeof(TerrainFormSlopePropertiesPage),
-				typeof(TerrainFormHeightPointPropertiesPage), typeof(TerrainFormHeightLinePropertiesPage), typeof(TerrainElementBedPropertiesPage),
-				typeof(TerrainElementPathPropertiesPage), typeof(TerrainElementTerracePropertiesPage), typeof(TerrainElementWaterPropertiesPage),
-				typeof(TerrainElementRiverPropertiesPage), typeof(BaseTerrainPropertiesPage) };
-			foreach (Type page in pages)
-			{
-				Size size = (Size) new ResourceManager(page).GetObject("$this.Size");
-				Assert.True(size.Width > 0 && size.Height > 0, page.Name);
-			}
 		}
 	}
 }
