@@ -568,13 +568,14 @@ namespace Infragistics.Win.UltraWinToolbars
         public void Remove(string key) { RemoveAll(t => t.Key == key); manager.Invalidate(); }
     }
 
-    /// <summary>Switches the manager's events on and off.</summary>
+    /// <summary>Switches the manager's events on and off: each event on its own, and all of them at once by a
+    /// switch of its own, so turning all events off and back on leaves each event as it was set.</summary>
     public class EventManager
     {
         private readonly HashSet<ToolbarEventIds> disabled = new HashSet<ToolbarEventIds>();
         public void SetEnabled(ToolbarEventIds id, bool enabled) { if (enabled) disabled.Remove(id); else disabled.Add(id); }
-        public bool IsEnabled(ToolbarEventIds id) => !disabled.Contains(id);
-        public bool AllEventsEnabled { get => disabled.Count == 0; set { if (value) disabled.Clear(); else foreach (ToolbarEventIds id in Enum.GetValues(typeof(ToolbarEventIds))) disabled.Add(id); } }
+        public bool IsEnabled(ToolbarEventIds id) => AllEventsEnabled && !disabled.Contains(id);
+        public bool AllEventsEnabled { get; set; } = true;
     }
 
     public class ToolEventArgs : EventArgs

@@ -1,0 +1,205 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Brivelin.CyApp;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Graphics2D;
+using Brivelin.CyCore.Graphics3D;
+using Brivelin.CyCore.Tools;
+using Brivelin.CyMath;
+using Brivelin.PrilaZo;
+using Brivelin.PrilaZo.Update;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace Tests.CyApp
+{
+	/// <summary>
+	/// The main window's own jobs as a user runs them through its menus, toolbars and dialogs:
+	/// closing documents and the program, the undo list, the tool lists, the 3D view menus and
+	/// view points, and the update check at the start.
+	/// </summary>
+	public class ShellJobTests : IDisposable
+	{
+		static readonly FieldInfo mainWindowField = typeof(Brivelin.CyCore.Application).GetField("mdiParent", BindingFlags.NonPublic | BindingFlags.Static);
+		static MDIParent window;
+		readonly object previousMainWindow;
+
+		public ShellJobTests()
+		{
+			previousMainWindow = mainWindowField.GetValue(null);
+			mainWindowField.SetValue(null, window);
+			if (window != null)
+				return;
+			window = Tests.CyAEC.ProgramStart.ShowMainWindow();
+			mainWindowField.SetValue(null, window);
+			// As MDIParent.Main: the scene manager that the 3D views draw with.
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			System.Windows.Forms.Application.DoEvents();
+		}
+
+		public void Dispose()
+		{
+			foreach (Document doc in Brivelin.CyCore.Application.DocList.ToArray())
+				doc.IsModified = false;
+			mainWindowField.SetValue(null, previousMainWindow);
+		}
+
+		UltraToolbarsManager Toolbars
+		{
+			get { return (UltraToolbarsManager)typeof(MDIParent).GetField("MainToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window); }
+		}
+
+		/// <summary>
+		/// A click on the tool's entry of the given strip (a menu's or a toolbar's), as the mouse gives it.
+		/// </summary>
+		static void Click(ToolStripItemCollection items, string text)
+		{
+			foreach (ToolStripItem item in items)
+				if ((item.Text ?? "").Replace("&", "") == text && item.Available)
+				{
+					item.PerformClick();
+					System.Windows.Forms.Application.DoEvents();
+					return;
+				}
+			throw new ArgumentException(text);
+		}
+
+		static ToolStripItemCollection Menu(string text)
+		{
+			foreach (ToolStripItem item in window.MainMenuStrip.Items)
+				if ((item.Text ?? "").Replace("&", "") == text)
+					return ((ToolStripMenuItem)item).DropDownItems;
+			throw new ArgumentException(text);
+		}
+
+		static ToolStrip Strip(string text)
+		{
+			foreach (Control control in window.Controls)
+				if (control is ToolStrip && control.Text == text)
+					return (ToolStrip)control;
+			throw new ArgumentException(text);
+		}
+
+		static Document NewDocument()
+		{
+			Click(Menu("File"), "New");
+			return Brivelin.CyCore.Application.ActiveDocument;
+		}
+
+		/// <summary>
+		/// Each modal dialog that shows is answered by the given action, until the timer is disposed.
+		/// </summary>
+		static Timer Answer(Action<Form> action)
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form form in new ArrayList(System.Windows.Forms.Application.OpenForms))
+					if (form.Modal && form.Visible)
+						action(form);
+			};
+			timer.Start();
+			return timer;
+		}
+
+		static void PressButton(Form form, DialogResult result)
+		{
+			foreach (Control control in All(form))
+				if (control is Button && ((Button)control).DialogResult == result)
+				{
+					((Button)control).PerformClick();
+					return;
+				}
+			form.DialogResult = result;
+		}
+
+		static IEnumerable All(Control parent)
+		{
+			ArrayList all = new ArrayList();
+			foreach (Control child in parent.Controls)
+			{
+				all.Add(child);
+				all.AddRange((ICollection)All(child));
+			}
+			return all;
+		}
+
+		static void Press(IView view, int x, int y)
+		{
+			view.Document.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, x, y, 0), (IViewMapGeo)view.ViewMap);
+			view.Document.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0), (IViewMapGeo)view.ViewMap);
+		}
+
+		static TreeNode Node(TreeNodeCollection nodes, object tag)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				TreeNode found = node.Tag == tag ? node : Node(node.Nodes, tag);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The project tree's entry of the node holding the object, with a name typed in its dialog and OK.
+		/// </summary>
+		static void NewFromTheProjectTree(object parent, string key, string name)
+		{
+			object viewer = typeof(MDIParent).GetField("documentViewer1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			TreeView tree = (TreeView)viewer.GetType().GetField("treeView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer);
+			tree.SelectedNode = Node(tree.Nodes, parent);
+			using (Answer(form =>
+			{
+				foreach (Control control in All(form))
+					if (control is TextBox && ((TextBox)control).Text != name && !double.TryParse(((TextBox)control).Text, out double number))
+					{
+						((TextBox)control).Text = name;
+						break;
+					}
+				PressButton(form, DialogResult.OK);
+			}))
+				viewer.GetType().GetMethod("OnToolClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { null, new ToolClickEventArgs(new ButtonTool(key), null) });
+		}
+
+		static ToolStripItem Find(ToolStripItemCollection items, string text)
+		{
+			foreach (ToolStripItem item in items)
+				if ((item.Text ?? "").Replace("&", "") == text)
+					return item;
+			throw new ArgumentException(text);
+		}
+
+		static string[] Ticked(ToolStripItemCollection items)
+		{
+			ArrayList ticked = new ArrayList();
+			foreach (ToolStripItem item in items)
+				if (((ToolStripMenuItem)item).Checked)
+					ticked.Add(item.Text);
+			return (string[])ticked.ToArray(typeof(string));
+		}
+
+		[Fact]
+		public void CloseFromTheFileMenuClosesTheDocumentWhoseTabWasClicked()
+		{
+			Document first = NewDocument();
+			Document second = NewDocument();
+
+			// Its tab brings the first document back; the window's tool events stay on.
+			foreach (Control control in window.Controls)
+				if (control is ToolStrip && !(control is MenuStrip))
+					foreach (ToolStripItem tab in ((ToolStrip)control).Items)
+						if (tab.Text == ((Form)first.Views[0]).Text)
+							tab.PerformClick();
+			System.Windows.Forms.Application.DoEvents();
+			Assert.Same(first, Brivelin.CyCore.Application.ActiveDocument);
+			Click(Menu("File"), "Close");
+
+			Assert.DoesNotContain(first, Brivelin.CyCore.Application.DocList.ToArray());
+			Assert.Contains(second, Brivelin.CyCore.Application.DocList.ToArray());
+		}
+	}
+}
