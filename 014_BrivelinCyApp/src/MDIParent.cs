@@ -440,12 +440,14 @@ namespace Brivelin.CyApp
 
 		protected override void WndProc(ref Message m)
 		{
+			// Set while the base window procedure runs for message 0x10, so IsApplicationClosing
+			// reads true for code called during that message's handling, also through the messages
+			// a save prompt dispatches meanwhile; the finally block restores it even if a handler
+			// throws.
+			bool wasApplicationClosing = m_isApplicationClosing;
 			try
 			{
-				// Set only while the base window procedure runs for message 0x10, so
-				// IsApplicationClosing reads true only for code called during that message's
-				// handling; the finally block resets it even if a handler throws.
-				m_isApplicationClosing = m.Msg == 0x10;
+				m_isApplicationClosing = wasApplicationClosing || m.Msg == 0x10;
 
 				base.WndProc (ref m);
 
@@ -573,7 +575,7 @@ namespace Brivelin.CyApp
 			}
 			finally
 			{
-				m_isApplicationClosing = false;
+				m_isApplicationClosing = wasApplicationClosing;
 			}
 		}
 

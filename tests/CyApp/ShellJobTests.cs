@@ -201,5 +201,39 @@ namespace Tests.CyApp
 			Assert.DoesNotContain(first, Brivelin.CyCore.Application.DocList.ToArray());
 			Assert.Contains(second, Brivelin.CyCore.Application.DocList.ToArray());
 		}
+
+		[Fact]
+		public void ExitAfterTheSavePromptsDoesNotAskAboutASectionView()
+		{
+			// A changed document, then one with a section view beside its plan.
+			Document changed = NewDocument();
+			changed.IsModified = true;
+			Document sectioned = NewDocument();
+			IView plan = (IView)window.ActiveMdiChild;
+			Brivelin.CyCore.Sections.Sections.StartStraightSectionTool(plan);
+			foreach (int[] p in new[] { new[] { 100, 100 }, new[] { 250, 110 }, new[] { 250, 160 } })
+				Press(plan, p[0], p[1]);
+			Form section = (Form)sectioned.Views[sectioned.Views.Count - 1];
+			Assert.NotSame(plan, section);
+
+			// Exit asks to save the changed document (No); the section view then closes as part of the
+			// program's closing, without the questions of a view closed on its own. The test keeps the
+			// window: the section view refuses once it has seen what the closing tells it.
+			bool closingTold = false;
+			System.ComponentModel.CancelEventHandler keep = delegate(object sender, System.ComponentModel.CancelEventArgs e)
+			{
+				closingTold = window.IsApplicationClosing;
+				e.Cancel = true;
+			};
+			section.Closing += keep;
+			using (Answer(form => PressButton(form, DialogResult.No)))
+			{
+				try { Click(Menu("File"), "Exit"); }
+				finally { section.Closing -= keep; }
+			}
+
+			Assert.True(closingTold);
+			Assert.True(section.Visible);
+		}
 	}
 }
