@@ -744,10 +744,10 @@ namespace Brivelin.CyApp
             if (e.Button != MouseButtons.Left)
                 return;
 
-            // Undoes SelectedIndices.Count + 1 steps: the popup has already cleared its selection
-            // when the click reaches here, so one extra step covers the item under the cursor.
-            // Example: two highlighted entries give three Undo calls.
-            for (int i = listBox1.SelectedIndices.Count + 1, curr = 0; curr < i; curr++)
+            // Undoes the steps down to the entry clicked: the list's click has already reset its
+            // selection when the button comes up, so the entry under the cursor decides.
+            // Example: a click on the third entry gives three Undo calls.
+            for (int i = listBox1.IndexFromPoint(e.Location) + 1, curr = 0; curr < i; curr++)
             {
                 Application.ActiveFoil.Document.DocUndoManager.Undo();
             }
@@ -794,8 +794,8 @@ namespace Brivelin.CyApp
             if (e.Button != MouseButtons.Left)
                 return;
 
-            // Runs SelectedIndices.Count + 1 Redo calls, the same count rule as the undo list.
-            for (int i = listBox2.SelectedIndices.Count + 1, curr = 0; curr < i; curr++)
+            // Redoes the steps down to the entry clicked, the same count rule as the undo list.
+            for (int i = listBox2.IndexFromPoint(e.Location) + 1, curr = 0; curr < i; curr++)
             {
                 Application.ActiveFoil.Document.DocUndoManager.Redo();
             }

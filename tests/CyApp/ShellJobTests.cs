@@ -235,5 +235,38 @@ namespace Tests.CyApp
 			Assert.True(closingTold);
 			Assert.True(section.Visible);
 		}
+
+		[Fact]
+		public void AClickOnTheThirdEntryOfTheUndoListUndoesThreeSteps()
+		{
+			Document doc = NewDocument();
+			BFoil foil = ((IView)window.ActiveMdiChild).ActiveFoil;
+			BasePoint[] points = new BasePoint[4];
+			for (int i = 0; i < points.Length; i++)
+			{
+				points[i] = new BasePoint(doc, false, new Vector3(i, 0, 0), new Point2DProperties(typeof(BasePoint), 0), true);
+				doc.Insert(points[i], foil, "Point");
+			}
+			// Undo's arrow drops the list down.
+			ToolStripSplitButton undo = (ToolStripSplitButton)Find(Strip("Standard").Items, "Undo");
+			undo.ShowDropDown();
+			System.Windows.Forms.Application.DoEvents();
+			ListBox list = (ListBox)typeof(MDIParent).GetField("listBox1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			System.Drawing.Rectangle third = list.GetItemRectangle(2);
+			int x = third.Left + 5, y = third.Top + third.Height / 2;
+
+			// The mouse moves down to the third entry and clicks it, as the list receives it.
+			MethodInfo raise = typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance);
+			raise.Invoke(list, new object[] { new MouseEventArgs(MouseButtons.None, 0, x, y, 0) });
+			foreach (string name in new[] { "OnMouseDown", "OnClick", "OnMouseUp" })
+			{
+				object args = name == "OnClick" ? (object)EventArgs.Empty : new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+				typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { args });
+			}
+
+			Assert.Contains(points[0], foil.BaseObjectList);
+			for (int i = 1; i < points.Length; i++)
+				Assert.DoesNotContain(points[i], foil.BaseObjectList);
+		}
 	}
 }
