@@ -703,12 +703,13 @@ namespace Infragistics.Win.UltraWinToolbars
             foreach (var tb in Toolbars)
             {
                 tb.Strip?.Dispose();
-                ToolStrip strip = tb.IsMainMenuBar ? new MenuStrip() : new ToolStrip();
+                bool side = tb.DockedPosition == DockedPosition.Left || tb.DockedPosition == DockedPosition.Right;
+                ToolStrip strip = tb.IsMainMenuBar ? new MenuStrip() : side ? new SideStrip() : new ToolStrip();
                 strip.Text = tb.Text;
                 strip.ShowItemToolTips = ShowToolTips;
                 strip.ImageScalingSize = ImageSizeSmall;
                 strip.Dock = tb.DockedPosition == DockedPosition.Bottom ? DockStyle.Bottom : tb.DockedPosition == DockedPosition.Left ? DockStyle.Left : tb.DockedPosition == DockedPosition.Right ? DockStyle.Right : DockStyle.Top;
-                if (strip.Dock == DockStyle.Left || strip.Dock == DockStyle.Right) strip.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+                if (side) strip.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
                 // Mono hands a split button the strip's coordinates and so opens only the first item's
                 // drop-down from its arrow: the strip opens the drop-down of the arrow pressed.
                 strip.MouseDown += (s, e) =>
@@ -734,6 +735,22 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             if (disposing) foreach (var tb in Toolbars) tb.Strip?.Dispose();
             base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>
+    /// A strip docked at a side: as wide as its widest tool, shown or not (at most 150 pixels; a longer caption is
+    /// cut, whole in its tool tip), so that tools shown and hidden by a click don't move the views beside it.
+    /// </summary>
+    internal class SideStrip : ToolStrip
+    {
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            Size size = base.GetPreferredSize(proposedSize);
+            size.Width = 0;
+            foreach (ToolStripItem item in Items)
+                size.Width = Math.Max(size.Width, Math.Min(item.GetPreferredSize(Size.Empty).Width + item.Margin.Horizontal, 150));
+            return size;
         }
     }
 

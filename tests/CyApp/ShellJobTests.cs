@@ -268,5 +268,19 @@ namespace Tests.CyApp
 			for (int i = 1; i < points.Length; i++)
 				Assert.DoesNotContain(points[i], foil.BaseObjectList);
 		}
+
+		[Fact]
+		public void ToolListsKeepTheirWidthWhenAToolShowsOthers()
+		{
+			NewDocument();
+			ToolStrip what = Strip("What"), how = Strip("How");
+			int whatWidth = what.Width, howWidth = how.Width;
+
+			// Measuring shows its ways (Distance, Angle, ...) in the How list.
+			Click(what.Items, "Measuring");
+			Assert.True(Find(how.Items, "Angle").Available);
+			Assert.Equal(whatWidth, what.Width);
+			Assert.Equal(howWidth, how.Width);
+		}
 	}
 }
