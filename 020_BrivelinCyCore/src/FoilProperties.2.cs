@@ -33,6 +33,9 @@ namespace Brivelin.CyCore
         public FoilPropertiesPage()
         {
             InitializeComponent();
+            // An edit marks the data changed, so OK takes the page's values (see OnFinishingDialogPage).
+            txtName.TextChanged += OnDialogPageChanging;
+            numLevel.ValueChanged += OnDialogPageChanging;
         }
 
 		protected override void Dispose(bool disposing)

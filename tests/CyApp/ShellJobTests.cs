@@ -270,6 +270,20 @@ namespace Tests.CyApp
 		}
 
 		[Fact]
+		public void NamesTypedInTheNewStoryAndFoilDialogsAreKept()
+		{
+			Document doc = NewDocument();
+			Brivelin.CyAEC.Model.BBuilding building = Brivelin.CyAEC.AECManager.GetEnvironment(doc).CurrentBuilding;
+
+			NewFromTheProjectTree(building, "NewStoryAbove", "Attic");
+			Brivelin.CyAEC.Model.BStory attic = building.Stories[building.Stories.Count - 1];
+			Assert.Equal("Attic", attic.Props.ObjectName);
+
+			NewFromTheProjectTree(attic, "NewFoil", "Furniture");
+			Assert.Contains(attic.Foils.BaseObjectList, foil => ((BFoil)foil).NameExtended == "Furniture");
+		}
+
+		[Fact]
 		public void ToolListsKeepTheirWidthWhenAToolShowsOthers()
 		{
 			NewDocument();

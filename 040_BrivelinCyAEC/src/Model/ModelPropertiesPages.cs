@@ -18,6 +18,9 @@ namespace Brivelin.CyAEC.Model
 			new System.ComponentModel.ComponentResourceManager(typeof(BuildingPropertiesPage)).ApplyResources(this, "$this");
 			txtName = ModelPages.AddText(this, 0, ResourceHelper.GetString("strName"));
 			numBaseLevel = ModelPages.AddNumber(this, 1, ResourceHelper.GetString("strBaseLevel"));
+			// An edit marks the data as changing, so OK writes the page's values into it.
+			txtName.TextChanged += OnDialogPageChanging;
+			numBaseLevel.ValueChanged += OnDialogPageChanging;
 			Text = ResourceHelper.GetString("strBuildingSingular");
 		}
 
@@ -54,6 +57,9 @@ namespace Brivelin.CyAEC.Model
 			numLevel = ModelPages.AddNumber(this, 1, ResourceHelper.GetString("strLevel"));
 			numHeight = ModelPages.AddNumber(this, 2, ResourceHelper.GetString("strHeight"));
 			numHeight.MinValue = 0.01;
+			txtName.TextChanged += OnDialogPageChanging;
+			numLevel.ValueChanged += OnDialogPageChanging;
+			numHeight.ValueChanged += OnDialogPageChanging;
 			Text = ResourceHelper.GetString("strStorySingular");
 		}
 
@@ -93,6 +99,8 @@ namespace Brivelin.CyAEC.Model
 			chkEnclosed.Location = new Point(ModelPages.EditorLeft, ModelPages.Top(1));
 			chkEnclosed.Size = new Size(ModelPages.EditorWidth, 20);
 			Controls.Add(chkEnclosed);
+			txtName.TextChanged += OnDialogPageChanging;
+			chkEnclosed.CheckedChanged += OnDialogPageChanging;
 			Text = ResourceHelper.GetString("strApartmentSingular");
 		}
 
