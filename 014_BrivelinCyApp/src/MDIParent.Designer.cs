@@ -144,6 +144,9 @@ namespace Brivelin.CyApp
 			AddTools("WindowMenu", "New2DView", "New3DView", "NewSectionView", "FullscreenWalkthrough", "|TabbedMDI",
 				"MDILayoutCascade", "MDILayoutHorizontalTile", "MDILayoutVerticalTile", "MDILayoutArrangeIcons", "|MDIWindowList");
 			AddTools("HelpMenu", "HelpContent", "HelpIndex", "HelpFind", "TrainingVideos", "|PlugInHelp", "|HelpInfo");
+			// One display mode and one background at a time (set before the menus take their copies of the tools).
+			OptionSet("DisplayMode", "DispWire", "DispHiddenLine", "DispInklined", "DispGTex", "DispFullFeatured");
+			OptionSet("BackgroundMode", "BackColor", "BackGradient", "BackPic", "BackPicTile", "BackPicCenter", "BackPicEnvironment");
 			AddTools("DisplayMode", "DispWire", "DispHiddenLine", "DispInklined", "DispGTex", "DispFullFeatured");
 			AddTools("BackgroundMode", "BackColor", "BackGradient", "BackPic", "BackPicTile", "BackPicCenter", "BackPicEnvironment");
 			// "Text" starts its ticked entry when its button is pressed; its arrow picks the entry.

@@ -296,5 +296,20 @@ namespace Tests.CyApp
 			Assert.Equal(whatWidth, what.Width);
 			Assert.Equal(howWidth, how.Width);
 		}
+
+		[Fact]
+		public void DisplayModeAndBackgroundMenusTickOneEntryEach()
+		{
+			NewDocument();
+			Click(Menu("Window"), "New 3D view");
+			ToolStripItemCollection modes = ((ToolStripDropDownItem)Find(Strip("3D view").Items, "Display mode")).DropDownItems;
+			ToolStripItemCollection backgrounds = ((ToolStripDropDownItem)Find(Strip("3D view").Items, "Background")).DropDownItems;
+
+			Click(modes, "Wire frame");
+			Click(backgrounds, "Gradient");
+
+			Assert.Equal(new[] { "Wire frame" }, Ticked(modes));
+			Assert.Equal(new[] { "Gradient" }, Ticked(backgrounds));
+		}
 	}
 }
