@@ -311,5 +311,16 @@ namespace Tests.CyApp
 			Assert.Equal(new[] { "Wire frame" }, Ticked(modes));
 			Assert.Equal(new[] { "Gradient" }, Ticked(backgrounds));
 		}
+
+		[Fact]
+		public void FullScreenWalkthroughCoversTheScreen()
+		{
+			NewDocument();
+			System.Drawing.Size shown = System.Drawing.Size.Empty;
+			using (Answer(form => { shown = form.Size; form.Close(); }))
+				Click(Menu("Window"), "Full screen walkthrough");
+
+			Assert.Equal(Screen.PrimaryScreen.Bounds.Size, shown);
+		}
 	}
 }
