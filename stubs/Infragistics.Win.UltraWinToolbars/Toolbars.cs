@@ -324,6 +324,8 @@ namespace Infragistics.Win.UltraWinToolbars
             var combo = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
             if (SharedProps.Width > 0) combo.Width = SharedProps.Width;
             combo.SelectedIndexChanged += (s, e) => SelectedIndex = combo.SelectedIndex;
+            // The list shows the value list's items as they are when it drops down (they are added after the tool).
+            combo.DropDown += (s, e) => Sync();
             // Mono's control host disposes its control from the finalizer thread, which lays out
             // the tool strip there and hangs; a combo that was replaced is left to the collector.
             GC.SuppressFinalize(combo);
@@ -670,7 +672,14 @@ namespace Infragistics.Win.UltraWinToolbars
             try { if (EventManager.IsEnabled(ToolbarEventIds.ToolClick)) ToolClick?.Invoke(this, new ToolClickEventArgs(tool, (tool as ListTool)?.SelectedItem)); }
             finally { ActiveTool = null; }
         }
-        internal void OnToolValueChanged(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.ToolValueChanged)) ToolValueChanged?.Invoke(this, new ToolEventArgs(tool)); }
+        internal void OnToolValueChanged(ToolBase tool)
+        {
+            // The tool whose value changes is the active one while its handlers run.
+            var previous = ActiveTool;
+            ActiveTool = tool;
+            try { if (EventManager.IsEnabled(ToolbarEventIds.ToolValueChanged)) ToolValueChanged?.Invoke(this, new ToolEventArgs(tool)); }
+            finally { ActiveTool = previous; }
+        }
         internal void OnBeforeToolDropdown(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.BeforeToolDropdown)) BeforeToolDropdown?.Invoke(this, new BeforeToolDropdownEventArgs(tool)); }
         internal void OnAfterToolCloseup(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.AfterToolCloseup)) AfterToolCloseup?.Invoke(this, new ToolDropdownEventArgs(tool)); }
         protected virtual void OnToolbarModified(ToolbarModifiedEventArgs e) => ToolbarModified?.Invoke(this, e);

@@ -322,5 +322,28 @@ namespace Tests.CyApp
 
 			Assert.Equal(Screen.PrimaryScreen.Bounds.Size, shown);
 		}
+
+		[Fact]
+		public void AnAddedViewPointIsListedAndRestoresItsCamera()
+		{
+			NewDocument();
+			Click(Menu("Window"), "New 3D view");
+			ViewMap3D map = (ViewMap3D)((IView)window.ActiveMdiChild).ViewMap;
+			Vector3 kept = new Vector3(map.Camera.Position);
+
+			using (Answer(form => PressButton(form, DialogResult.OK)))
+				Click(Strip("3D view").Items, "Add viewpoint");
+			map.Camera.Position = kept + new Vector3(10, 0, 0);
+
+			// The list drops down with the view point; choosing it puts the camera back.
+			ToolStripComboBox list = null;
+			foreach (ToolStripItem item in Strip("3D view").Items)
+				list = (item as ToolStripComboBox) ?? list;
+			typeof(ToolStripComboBox).GetMethod("OnDropDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+			Assert.Equal(1, list.Items.Count);
+			list.SelectedIndex = 0;
+
+			Assert.True(kept.NearEqual(map.Camera.Position), map.Camera.Position.ToString());
+		}
 	}
 }
