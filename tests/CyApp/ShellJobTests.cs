@@ -345,5 +345,23 @@ namespace Tests.CyApp
 
 			Assert.True(kept.NearEqual(map.Camera.Position), map.Camera.Position.ToString());
 		}
+
+		[Fact]
+		public void SetPointOfViewOpensItsOptionsAndMakesA3DView()
+		{
+			Document doc = NewDocument();
+			IView plan = (IView)window.ActiveMdiChild;
+			Click(Strip("3D view").Items, "Set point of view");
+
+			bool shown = false;
+			using (Answer(form => { shown = true; PressButton(form, DialogResult.OK); }))
+			{
+				Press(plan, 100, 120);
+				Press(plan, 200, 120);
+			}
+
+			Assert.True(shown);
+			Assert.Contains(doc.Views, v => v.ViewMap is ViewMap3D);
+		}
 	}
 }
