@@ -363,5 +363,26 @@ namespace Tests.CyApp
 			Assert.True(shown);
 			Assert.Contains(doc.Views, v => v.ViewMap is ViewMap3D);
 		}
+
+		[Fact]
+		public void TheStartAsksTheUpdateAddressAndGoesOnWhenNothingAnswers()
+		{
+			// The program's version resources, beside the program.
+			FieldInfo dataPath = typeof(GlobalConfig).GetField("appDataPath", BindingFlags.NonPublic | BindingFlags.Static);
+			object before = dataPath.GetValue(null);
+			dataPath.SetValue(null, Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "bin", "Data")));
+			try
+			{
+				UpdateManager.Initialize();
+			}
+			finally
+			{
+				dataPath.SetValue(null, before);
+			}
+
+			Assert.True(UpdateManager.IsAvailable);
+			Assert.True(UpdateManager.NewsAvailable);
+			UpdateManager.CheckForUpdates(true);
+		}
 	}
 }
