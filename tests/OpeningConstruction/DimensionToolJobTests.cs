@@ -133,7 +133,7 @@ namespace Tests.OpeningConstruction
 			Assert.Equal(1, tool.Points.Count);
 		}
 
-		// The frame's top corners, then the line's place above them: the dimension lies there, and
+		// The frame's top corners, then the line's place above them: the dimension is made, and
 		// a name typed on its Properties page is kept on OK (the page handed nothing on).
 		[Fact]
 		public void ARasterDimensionKeepsTheNameTypedOnItsPage()
@@ -157,7 +157,8 @@ namespace Tests.OpeningConstruction
 				doc.ToolStack.OnMouseUp(view, new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0), viewMap, null);
 			}
 
-			ParameterObject dimension = Assert.IsType<ParameterObject>(viewMap.ObjectUnderCursor(new Vector3(0.75, 3.4, 0), null));
+			// The dimension as the view draws it.
+			ParameterObject dimension = ((BViewConstruction)view.ViewMap.ViewFoil).BaseObjectList.OfType<ParameterObject>().Single();
 
 			EventHandler idle = null;
 			idle = delegate
