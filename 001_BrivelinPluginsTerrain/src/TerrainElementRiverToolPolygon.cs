@@ -85,8 +85,8 @@ namespace Brivelin.Plugins.Terrain
 		protected override Tool.Result TransferPoint(Vector3 point)
 		{
 			Tool.Result retval = base.TransferPoint (point);
-			// An OK result from the base means the path was completed by this point.
-			if (retval == Tool.Result.OK) // Poly finished
+			// A Done result from the base means the path was completed by this point.
+			if (retval == Tool.Result.Done) // Poly finished
 			{
 				Insert();
 			}
@@ -96,7 +96,7 @@ namespace Brivelin.Plugins.Terrain
 		public override Tool.Result OnKeyDown(object sender, KeyEventArgs e, IViewMapGeo viewMap)
 		{
 			Tool.Result retval = base.OnKeyDown (sender, e, viewMap);
-			if (retval == Tool.Result.OK) // Poly finished
+			if (retval == Tool.Result.Done) // Poly finished
 			{
 				Insert();
 				// Cancel is returned after inserting so the base does not act on the finished poly

@@ -125,7 +125,7 @@ namespace Brivelin.Plugins.Terrain
 		protected override Tool.Result TransferPoint(Vector3 point)
 		{
 			Tool.Result retval = base.TransferPoint (point);
-			if (retval == Tool.Result.OK) // Poly finished
+			if (retval == Tool.Result.Done) // Poly finished
 			{
 				Insert();
 			}
@@ -136,7 +136,7 @@ namespace Brivelin.Plugins.Terrain
 		{
 			Tool.Result retval = base.OnKeyDown (sender, e, viewMap);
 			// Cancel after inserting keeps the base from handling the finished poly again.
-			if (retval == Tool.Result.OK) // Poly finished
+			if (retval == Tool.Result.Done) // Poly finished
 			{
 				Insert();
 				return Tool.Result.Cancel;

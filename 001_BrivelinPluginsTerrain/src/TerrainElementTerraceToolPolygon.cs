@@ -75,7 +75,7 @@ namespace Brivelin.Plugins.Terrain
 		protected override Tool.Result TransferPoint(Vector3 point)
 		{
 			Tool.Result retval = base.TransferPoint (point);
-			if (retval == Tool.Result.OK) // Poly finished
+			if (retval == Tool.Result.Done) // Poly finished
 			{
 				Insert();
 			}
@@ -85,7 +85,7 @@ namespace Brivelin.Plugins.Terrain
 		public override Tool.Result OnKeyDown(object sender, KeyEventArgs e, IViewMapGeo viewMap)
 		{
 			Tool.Result retval = base.OnKeyDown (sender, e, viewMap);
-			if (retval == Tool.Result.OK) // Poly finished
+			if (retval == Tool.Result.Done) // Poly finished
 			{
 				Insert();
 				// Cancel after inserting keeps the base from handling the closed poly a second

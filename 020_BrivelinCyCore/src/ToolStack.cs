@@ -362,8 +362,6 @@ namespace Brivelin.CyCore
 			// Stays GoOn unless a point or object is handed to the tool below.
 			Tool.Result res = Tool.Result.GoOn;
 			Tool t = Peek();
-			// A tool that goes on after its answer stays (the bar pick answers OK for each bar).
-			if (t != null && t.GoesOnWith(result)) return t;
 			if (t != null)
 			{
 				// tell a tool that the mouse is no longer over the view and that it should clear its drawings.

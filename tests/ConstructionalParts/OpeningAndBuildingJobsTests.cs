@@ -465,5 +465,45 @@ namespace Tests.ConstructionalParts
 			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(middle + new Vector3(0, 1, 0), beside));
 			Assert.Same(terrain, Assert.Single(beside).SelectedObject);
 		}
+
+		// Round hole in a ceiling: a click beside any ceiling is refused with a message and the tool
+		// stays (Rejected goes on), and it stays after each hole, made of a centre and a radius
+		// click (it ended on its first click and never cut a hole).
+		[Fact]
+		public void RoundHoleToolStaysAfterAClickBesideTheCeilingAndCutsAHoleOfEachTwoClicks()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			doc.ToolStack.Push(new Brivelin.PlugIns.ConstructionalParts.Ceiling.CeilingToolRectangle(doc, foil, "Ceiling", null, Tool.ExclusiveMode.RunUnlimited), true);
+			Press(100, 100);
+			Press(300, 250);
+			doc.ToolStack.AbortAllTools();
+			Assert.Single(System.Linq.Enumerable.OfType<BaseCeiling>(foil.BaseObjectList));
+			HoleToolCircle tool = new HoleToolCircle(doc, foil, "Hole", null, Tool.ExclusiveMode.RunUnlimited, Brivelin.CyAEC.Elements.Openings.HoleType.HoleCeiling);
+			doc.ToolStack.Push(tool, true);
+
+			System.EventHandler answer = delegate
+			{
+				foreach (Form form in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<Form>(System.Windows.Forms.Application.OpenForms)))
+					if (form.Modal)
+						form.DialogResult = DialogResult.OK;
+			};
+			System.Windows.Forms.Application.Idle += answer;
+			try
+			{
+				Press(350, 300);
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= answer;
+			}
+			Assert.Same(tool, doc.ToolStack.Peek());
+
+			Press(150, 150);
+			Press(170, 150);
+			Press(250, 200);
+			Press(260, 200);
+			Assert.Equal(2, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BaseHole>(foil.BaseObjectList)));
+			Assert.Same(tool, doc.ToolStack.Peek());
+		}
 	}
 }

@@ -77,7 +77,7 @@ namespace Tests.CyAEC.Walls
 			BaseWall wall = Wall(0, 0, 4, 0);
 			DirectionWallTool tool = new DirectionWallTool(doc, foil, "Wall");
 
-			Assert.Equal(Tool.Result.Done, Click(tool, wall));
+			Assert.Equal(Tool.Result.GoOn, Click(tool, wall));
 
 			Assert.Equal(4.0, wall.CenterLine.p1.x, 6);
 			Assert.Equal(0.0, wall.CenterLine.p2.x, 6);

@@ -517,6 +517,45 @@ namespace Tests.CyApp
 			Assert.Equal(before + 1, view.ActiveFoil.BaseObjectList.Count);
 		}
 
+		// Height points of the terrain: each click places a spot height taken from its dialog, and
+		// the tool stays for the next (its NewPoly goes on; it ended after the first point).
+		[Fact]
+		public void HeightPointToolPlacesAPointAtEachClickAndStaysForTheNext()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			BFoil terrain = AECManager.GetEnvironment(doc).Terrain.TerrainObject.Foil;
+			Brivelin.Plugins.Terrain.TerrainFormHeightPointToolPoint tool = new Brivelin.Plugins.Terrain.TerrainFormHeightPointToolPoint(doc, view.ActiveFoil, "Height point", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.Exclusive);
+			doc.ToolStack.Push(tool, true);
+			// the height point's page, as the terrain plug-in hands it in
+			Brivelin.CyGUI.Base.AddDialogPagesEventHandler pages = (Brivelin.CyGUI.Base.AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(Brivelin.CyGUI.Base.AddDialogPagesEventHandler),
+				typeof(Brivelin.Plugins.Terrain.Terrain).GetMethod("OnAddProperties", BindingFlags.NonPublic | BindingFlags.Static));
+			EventHandler answer = delegate
+			{
+				foreach (Form form in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<Form>(System.Windows.Forms.Application.OpenForms)))
+					if (form is Brivelin.CyGUI.Base.CyPageDialog)
+						form.AcceptButton.PerformClick();
+					else if (form.Modal)
+						form.DialogResult = DialogResult.Cancel;
+			};
+			BaseProperties.AddingDialogPages += pages;
+			System.Windows.Forms.Application.Idle += answer;
+			try
+			{
+				Press(view, 100, 100);
+				Press(view, 160, 120);
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= answer;
+				BaseProperties.AddingDialogPages -= pages;
+			}
+
+			Assert.Same(tool, doc.ToolStack.Peek());
+			Assert.Equal(2, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<Brivelin.CyAEC.Elements.Terrain.TerrainFormHeightPoint>(terrain.BaseObjectList)));
+		}
+
 		[Fact]
 		public void ConstructionFoldersOfTheAECLibraryListTheirOwnFiles()
 		{

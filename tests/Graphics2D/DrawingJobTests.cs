@@ -221,5 +221,38 @@ namespace Tests.Graphics2D
 				File.Delete(symbol);
 			}
 		}
+
+		// Trim two lines: once the line and the cutting line are picked the tool waits for the side
+		// to cut off (its NoPoint goes on) and trims there; two parallel lines meet nowhere, and the
+		// tool trims nothing (their preview threw).
+		[Fact]
+		public void TrimTwoLinesWaitsForTheSideToCutOffAndTrimsNothingOnParallelLines()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BaseLine line = Line(view, 0, 40, 0);
+			BaseLine edge = new BaseLine(doc, false, new Vector3(20, -10, 0), new Vector3(20, 10, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			doc.Insert(edge, view.ActiveFoil, Document.UndoMode.None, false);
+			ToolTrimTwoLines trim = new ToolTrimTwoLines(doc, view.ActiveFoil, line);
+			doc.ToolStack.Push(trim, true);
+
+			System.Drawing.Point onEdge = map.WCtoDC(new Vector3(20, -5, 0)), side = map.WCtoDC(new Vector3(30, 5, 0));
+			Press(view, onEdge.X, onEdge.Y);
+			Assert.Same(trim, doc.ToolStack.Peek());
+			Press(view, side.X, side.Y);
+			Assert.Equal(20.0, line.EndPoint.x, 3);
+			Assert.True(Math.Abs(edge.StartPoint.y) < 1e-3 || Math.Abs(edge.EndPoint.y) < 1e-3);
+			Assert.True(doc.ToolStack.IsEmpty);
+
+			BaseLine a = Line(view, 0, 40, -30), b = Line(view, 0, 40, -40);
+			ToolTrimTwoLines parallel = new ToolTrimTwoLines(doc, view.ActiveFoil, a);
+			doc.ToolStack.Push(parallel, true);
+			System.Drawing.Point onB = map.WCtoDC(new Vector3(10, -40, 0)), between = map.WCtoDC(new Vector3(10, -35, 0));
+			Press(view, onB.X, onB.Y);
+			Press(view, between.X, between.Y);
+			Assert.Equal(40.0, a.EndPoint.x, 3);
+			Assert.Equal(40.0, b.EndPoint.x, 3);
+		}
 	}
 }

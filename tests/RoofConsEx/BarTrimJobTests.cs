@@ -49,9 +49,10 @@ namespace Tests.RoofConsEx
 			mainWindowField.SetValue(null, previousMainWindow);
 		}
 
-		// The bar pick answers OK for a pick and for the release (OK stands for Done, which the
-		// stack ends a tool on): it stays until Return and hands the picked bar to the trim tool,
-		// which then asks for the plane.
+		// The bar pick answers OK for a pick and for the release (OK goes on, as for the other tools
+		// that answer it for a step taken): it stays until Return and hands the picked bar to the
+		// trim tool, which then asks for the plane; a Done ends it (the stack kept it on any OK or
+		// Done, both one value).
 		[Fact]
 		public void TheBarPickStaysUntilReturnAndTheTrimThenAsksForAPlane()
 		{
@@ -81,6 +82,11 @@ namespace Tests.RoofConsEx
 
 			doc.ToolStack.OnKeyDown(view, new KeyEventArgs(Keys.Return), viewMap);
 			Assert.IsType<DortaRo.Common.Tools.CadToolSelectPlanes>(doc.ToolStack.Peek());
+
+			BarToolSelect again = new BarToolSelect(doc, foil, null, "Bar", null, null);
+			doc.ToolStack.Push(again, false);
+			doc.ToolStack.Pop(Brivelin.CyCore.Tools.Tool.Result.Done);
+			Assert.False(doc.ToolStack.Contains(again));
 		}
 	}
 }

@@ -220,15 +220,6 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 			return Tool.Result.OK;
 		}
 
-		/// <summary>
-		/// A placement and a click beside the roof answer OK: the tool stays for the next panel (as
-		/// the roof window tool, which answers Continue); a cancel ends it.
-		/// </summary>
-		public override bool GoesOnWith(Tool.Result result)
-		{
-			return result == Tool.Result.OK;
-		}
-
 		#endregion
 	}
 }

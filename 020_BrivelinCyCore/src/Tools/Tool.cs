@@ -20,8 +20,11 @@ namespace Brivelin.CyCore.Tools
 		public enum Result
 		{
 			GoOn, Done, Abort, Point, Object, Cancel, Cancelled, DoneAndRepeat, Exit,
-			NoPoint,
-			Ready, Rejected, Stop, Unfinished, NewPoly,
+			Ready, Stop, Unfinished,
+			// A click that makes nothing yet or has made its element keeps the tool for the next one:
+			// the round hole tool (Rejected), the trim before its side is picked (NoPoint), the
+			// terrain height point and line tools after each point or line (NewPoly).
+			Rejected = GoOn, NoPoint = GoOn, NewPoly = GoOn,
 			// Names the solid and wall tools use: the tool goes on (a click that does nothing, a
 			// point or object still missing), is done, hands down or has chosen an object (the
 			// choose tool answers Object when something was picked), or cannot run.
@@ -31,9 +34,10 @@ namespace Brivelin.CyCore.Tools
 			Go = GoOn, ResultCreate = Done,
 			// Names callers use for a tool that has all its points (the base tools return Done)
 			// and for one that goes on (the 2D tools answer Ok or Continue after each shape made,
-			// ready for the next).
+			// ready for the next; the bar pick, the bar, beam, stair, solar panel, support, window
+			// and cut-out tools answer OK for a step taken, staying for the next).
 			End = Done, EndTool = Done, Finish = Done, Finished = Done, Success = Done, Successful = Done,
-			Insert = Done, OK = Done, Ok = GoOn, Continue = GoOn,
+			Insert = Done, OK = GoOn, Ok = GoOn, Continue = GoOn,
 			Nothing = GoOn, Erase = GoOn, Ignore = GoOn,
 			// The plan sheet's tools.
 			DONE = Done,
@@ -456,12 +460,5 @@ namespace Brivelin.CyCore.Tools
 			toggleOffsets.Clear();
 			toggleIndex = 0;
 		}
-
-		/// <summary>
-		/// Whether the tool stays on the stack after answering <paramref name="result"/> for an
-		/// event. OK is the name of Done (the terrain and building tools compare the Done of their
-		/// bases with it): a tool that answers OK for a step taken reads it here as going on.
-		/// </summary>
-		public virtual bool GoesOnWith(Result result) { return false; }
 	}
 }

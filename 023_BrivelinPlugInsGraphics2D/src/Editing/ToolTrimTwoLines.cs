@@ -202,6 +202,10 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 if (!intersection.IsIntersecting)
                 {
                     this.trimState = ToolTrimTwoLines.TrimResultState.NoIntersection;
+                    // Parallel lines do not meet: nothing is previewed, and PerformTrim finds no
+                    // intersection to trim to.
+                    this.intersections.Clear();
+                    return;
                 }
                 else
                 {

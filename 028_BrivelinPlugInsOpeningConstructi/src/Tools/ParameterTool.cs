@@ -119,14 +119,6 @@ namespace Brivelin.PlugIns.OpeningConstruction.Tools
         }
 
         /// <summary>
-        /// Each point answers Success and the tool stays for the next parameter; Escape ends it.
-        /// </summary>
-        public override bool GoesOnWith(Result result)
-        {
-            return result == Result.Success;
-        }
-
-        /// <summary>
         /// Transfers the points to the created object.
         /// </summary>
         /// <param name="point">The point.</param>
@@ -139,7 +131,7 @@ namespace Brivelin.PlugIns.OpeningConstruction.Tools
             // double click cannot create a zero-length pick.
             if (Points.Count > 0 && point.NearEqual(Points[Points.Count - 1]))
             {
-                return Result.Success;
+                return Result.GoOn;
             }
 
             Result retult = base.TransferPoint(point);
@@ -186,9 +178,9 @@ namespace Brivelin.PlugIns.OpeningConstruction.Tools
                 }
             }
 
-            // Success is returned even when the base call reports Finished, so the tool is never
+            // GoOn is returned even when the base call reports Finished, so the tool is never
             // ended by the last pick.
-            return Result.Success;
+            return Result.GoOn;
         }
 
         /// <summary>

@@ -190,7 +190,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Building
 			Result res = base.Finish(aborted);
 			// Falls der Dialog die Methode Finish mit Ergebnis
 			// Result.OK beendet, die Kopie einfuegen
-			if (!aborted && res == Result.OK)
+			if (!aborted && res == Result.Done)
 			{
 				CreateBuilding();
 			}

@@ -96,16 +96,6 @@ namespace Brivelin.PlugIns.ConstructionalParts.Support
             return Result.OK;
         }
 
-        /// <summary>
-        /// A click places a support made from the tool's properties; the tool keeps its cursoring
-        /// support and stays for the next placement (it runs unlimited): only a cancel ends it.
-        /// </summary>
-        public override Tool.Result OnMouseDown( object sender, System.Windows.Forms.MouseEventArgs e, IViewMapGeo viewMap )
-        {
-            Tool.Result result = base.OnMouseDown( sender, e, viewMap );
-            return result == Result.Done ? Result.GoOn : result;
-        }
-
         public override void OnDeactivate( Tool.Result result )
         {
             base.OnDeactivate( result );

@@ -11,8 +11,10 @@ namespace Brivelin.CyAEC.Elements.Openings
 		// a hole in a ceiling (and the floor above).
 		HoleWall = Wall,
 		HoleCeiling = Floor,
-		Window = 4,
-		Door,
-		round
+		// The round hole tool and the hole pages: a hole in a wall has a parapet height as a
+		// window (Window), one in a ceiling is walked through as a door (Door).
+		Window = Wall,
+		Door = Floor,
+		round = 6
 	}
 }

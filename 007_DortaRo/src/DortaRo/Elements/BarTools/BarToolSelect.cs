@@ -232,14 +232,5 @@ namespace DortaRo.Elements.BarTools
             }
         }        
 		#endregion
-
-        /// <summary>
-        /// A pick, the shift key and the mouse release answer OK: the tool goes on picking (as the
-        /// beam pick answers Continue); Return, the menu or a cancel end it.
-        /// </summary>
-        public override bool GoesOnWith(Brivelin.CyCore.Tools.Tool.Result result)
-        {
-            return result == Result.OK;
-        }
     }
 }
