@@ -67,6 +67,8 @@ namespace Brivelin.CyApp
 			this.Load += new EventHandler(this.OnMdiParentLoaded);
 			// The catalog lists only the file types known once the plug-ins are in (OnMdiParentLoaded).
 			this.Load += delegate { InitCatalogDirectories(); };
+			// The Grid, Snap, line width and guides buttons show the settings the program started with.
+			this.Load += delegate { UpdateDrawingAidTools(); };
 			this.MdiChildActivate += new EventHandler(this.OnMdiParentActivated);
 			this.Layout += new LayoutEventHandler(this.OnMdiParentLayout);
 			// Mono lays a shown form out without naming "Visible", which the first load (OnMdiParentLayout) waits for.

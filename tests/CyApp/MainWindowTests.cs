@@ -75,6 +75,20 @@ namespace Tests.CyApp
 			Assert.NotEmpty(IOManager.IORegistry[CyFileType.Document].Writers);
 		}
 
+		// Grid, Snap, line width and guides are on at the start and their buttons show it (they
+		// showed unchecked until the settings dialog had been opened once).
+		[Fact]
+		public void DrawingAidButtonsShowTheSettingsTheProgramStartedWith()
+		{
+			UltraToolbar standard = (UltraToolbar)typeof(MDIParent).GetField("m_objStandardToolbar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			var settings = Brivelin.CyCore.Application.Settings;
+			Assert.True(settings.Snap.Enabled);
+			Assert.Equal(settings.Grid.Enabled, ((StateButtonTool)standard.Tools["Grid"]).Checked);
+			Assert.Equal(settings.Snap.Enabled, ((StateButtonTool)standard.Tools["Snap"]).Checked);
+			Assert.Equal(settings.Common.ShowLineWidth, ((StateButtonTool)standard.Tools["ShowLineWidth"]).Checked);
+			Assert.Equal(settings.Common.ShowGuides, ((StateButtonTool)standard.Tools["ShowGuides"]).Checked);
+		}
+
 		[Fact]
 		public void FileNewFromTheMenuOpensATopViewWithGridAndOrigin()
 		{

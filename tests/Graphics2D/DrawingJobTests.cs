@@ -254,5 +254,35 @@ namespace Tests.Graphics2D
 			Assert.Equal(40.0, a.EndPoint.x, 3);
 			Assert.Equal(40.0, b.EndPoint.x, 3);
 		}
+
+		// Snap on: a line started a few pixels beside another line's end starts exactly on that
+		// end (the point the view snapped to); with Snap off it starts where clicked.
+		[Fact]
+		public void WithSnapOnALineClickedBesideAnotherLinesEndStartsOnThatEnd()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BaseLine first = Line(view, 0, 10, 0);
+			System.Drawing.Point end = map.WCtoDC(first.EndPoint), far = map.WCtoDC(new Vector3(30, 30, 0));
+			bool snap = Brivelin.CyCore.Application.Settings.Snap.Enabled;
+			try
+			{
+				foreach (bool on in new[] { true, false })
+				{
+					Brivelin.CyCore.Application.Settings.Snap.Enabled = on;
+					doc.ToolStack.Push(new LineTool(doc, view.ActiveFoil), true);
+					Press(view, end.X + 3, end.Y + 2);
+					Press(view, far.X, far.Y);
+					doc.ToolStack.AbortAllTools();
+					BaseLine second = (BaseLine)view.ActiveFoil.BaseObjectList[view.ActiveFoil.BaseObjectList.Count - 1];
+					Assert.Equal(on, second.StartPoint.NearEqual(first.EndPoint));
+				}
+			}
+			finally
+			{
+				Brivelin.CyCore.Application.Settings.Snap.Enabled = snap;
+			}
+		}
 	}
 }

@@ -325,7 +325,7 @@ namespace Brivelin.CyCore.Tools
 		{
 			Vector3 p = new Vector3(point);
 			snapInfo = new SnapInfo();
-			if (snap && CurrentViewMap != null && !suppressSnapping) CurrentViewMap.Snap(p, snapInfo);
+			if (snap && CurrentViewMap != null && !suppressSnapping) Snap(CurrentViewMap, ref p);
 			toolConstraintStack.ConstrainPoint(this, ref p);
 			lastCurrentPoint = currentPoint;
 			currentPoint = p;
@@ -340,12 +340,23 @@ namespace Brivelin.CyCore.Tools
 			Vector3 p = viewMap.DCtoWC(currentPixPoint);
 			lastSnapInfo = snapInfo;
 			snapInfo = new SnapInfo();
-			if (!suppressSnapping) viewMap.Snap(p, snapInfo);
+			if (!suppressSnapping) Snap(viewMap, ref p);
 			toolConstraintStack.ConstrainPoint(this, ref p);
 			lastCurrentPoint = currentPoint;
 			// The toggle offset moves the cursor only: the tools that have offsets add it to the
 			// point they are handed themselves (TransferPoint).
 			currentPoint = p + externalOffset;
+		}
+
+		/// <summary>
+		/// Snaps a point in the view. A plan or section view snaps only with Snap on, and the point
+		/// moves onto the nearest snap point it found (a line's end, an intersection, a grid point);
+		/// a 3D view only reports what lies under the cursor, for the tools that read it.
+		/// </summary>
+		void Snap(IViewMapGeo viewMap, ref Vector3 p)
+		{
+			if (viewMap.Snap(p, snapInfo) && viewMap is ViewMap2D && snapInfo.Count > 0 && snapInfo[0].SnapPointWC != null)
+				p = new Vector3(snapInfo[0].SnapPointWC);
 		}
 
 		/// <summary>Snaps the current point again (after snap settings changed).</summary>
