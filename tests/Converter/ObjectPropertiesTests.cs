@@ -15,8 +15,8 @@ namespace Tests.Converter
 		{
 			TypeConverter converter = TypeDescriptor.GetConverter(typeof(DropMode));
 
-			Assert.Equal(6, converter.GetStandardValues().Count);
-			Assert.Equal(converter.ConvertToString(DropMode.Fixed), converter.ConvertToString(DropMode.Absolute));
+			Assert.Equal(5, converter.GetStandardValues().Count);
+			Assert.Equal(converter.ConvertToString(DropMode.Fixed), converter.ConvertToString(DropMode.Free));
 			Assert.Equal(DropMode.Floor, converter.ConvertFromString(converter.ConvertToString(DropMode.Ground)));
 		}
 	}

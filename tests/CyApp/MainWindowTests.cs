@@ -531,6 +531,46 @@ namespace Tests.CyApp
 			Assert.Equal(before + 1, view.ActiveFoil.BaseObjectList.Count);
 		}
 
+		// Place an object at a floor height: "Fixed height" on the place tool's panel enables the
+		// floor height field (its index stood for a mode beyond the four, so it never was), the
+		// object placed stands that high above the floor, and a height typed on its page is kept.
+		[Fact]
+		public void ObjectPlacedAtAFixedHeightStandsThatHighAboveTheFloorAndItsPageKeepsATypedOne()
+		{
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			IOManager.UpdateSupportedFileTypes();
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			string box = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg"));
+			DataObject data = new DataObject(box);
+			view.ViewMap.OnDragEnter(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.None));
+			view.ViewMap.OnDragDrop(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.Copy));
+			Brivelin.CyCore.Tools.ToolPlaceObject place = (Brivelin.CyCore.Tools.ToolPlaceObject)view.Document.ToolStack.Peek();
+			Control panel = place.OptionsControl;
+			Control floorHeight = panel.Controls.Find("numHeightFloor", true)[0];
+
+			((Infragistics.Win.UltraWinEditors.UltraOptionSet)panel.Controls.Find("optObjectLocation", true)[0]).CheckedIndex = 1;
+			Assert.True(floorHeight.Enabled);
+			// the height typed, as the field hands it on
+			place.CurrentHeightFloor = 0.8;
+			Press(view, 100, 120);
+
+			Brivelin.CyCore.Graphics3D.BMeshObject placed = (Brivelin.CyCore.Graphics3D.BMeshObject)view.ActiveFoil.BaseObjectList[view.ActiveFoil.BaseObjectList.Count - 1];
+			Brivelin.CyCore.Graphics3D.MeshObjectProperties props = placed.Props;
+			Assert.Equal(Brivelin.CyVisu.Public.DropMode.FixedHeight, props.DropMode);
+			Assert.Equal(0.8, placed.Transformation.Matrix.Origin.z - view.ActiveFoil.GetDropLevel(0, 0, true) - 0.5 * props.Height, 3);
+
+			using (Brivelin.CyCore.Graphics3D.MeshObjectPropertiesPage page = new Brivelin.CyCore.Graphics3D.MeshObjectPropertiesPage())
+			{
+				page.SetDataReference(props);
+				MethodInfo update = typeof(Brivelin.CyCore.Graphics3D.MeshObjectPropertiesPage).GetMethod("UpdateDialogData", BindingFlags.NonPublic | BindingFlags.Instance);
+				update.Invoke(page, new object[] { false });
+				((Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find("numHeightFloor", true)[0]).Value = 1.2;
+				update.Invoke(page, new object[] { true });
+			}
+			Assert.Equal(1.2, props.HeightFloor, 6);
+		}
+
 		// Height points of the terrain: each click places a spot height taken from its dialog, and
 		// the tool stays for the next (its NewPoly goes on; it ended after the first point).
 		[Fact]

@@ -912,7 +912,7 @@ namespace Brivelin.CyCore.Graphics3D
 								targetZ = minZ + ( 0.5 * meshProps.Height );
 								break;
 
-							case DropMode.Fixed:
+							case DropMode.None:
 							default:
 								break;
 						}
@@ -985,8 +985,8 @@ namespace Brivelin.CyCore.Graphics3D
 			MeshObjectProperties meshProps = Props;
 			if( meshProps != null )
 			{
-				// Each drop mode maps to a constraint; Fixed returns no constraint at all instead
-				// of the base one.
+				// Each drop mode maps to a constraint; None (free placement) returns no constraint at
+				// all instead of the base one.
 				switch( meshProps.DropMode )
 				{
 					case DropMode.DropMaximum:
@@ -998,7 +998,7 @@ namespace Brivelin.CyCore.Graphics3D
 					case DropMode.Inc:
 						return new ToolConstraintDropLevel( true );
 
-					case DropMode.Fixed:
+					case DropMode.None:
 						return null;
 
 					default:

@@ -99,13 +99,13 @@ namespace Brivelin.CyCore.Tools
 			// from the stored angle and step.
 			LoadToolSettings();
 
-			// create options panel
-			this.CreateOptionsControl();
-
 			// create the drag cursor
 			this.cursor = new CursorBaseObject(this, obj, obj.GetMutationOrigin(Modifications.MoveX | Modifications.MoveY | Modifications.MoveZ));
 			// ...and store the drag object
 			this.dragObject = obj;
+
+			// create options panel (after the drag object, whose drop mode and floor height it shows)
+			this.CreateOptionsControl();
 
 			// Placement may leave the working plane, because the object's own constraint decides
 			// the height.

@@ -15,21 +15,23 @@ public enum DropMode
 	Floor,
 	Ceiling,
 	Snap,
-	// On the floor, raised by the object's floor height (HeightFloor).
-	FloorInc,
 	// The names the placing tools and object properties use; not offered as values of their own (the
-	// localized converter takes one display string per value, and a repeat made it throw).
+	// localized converter takes one display string per value, and a repeat made it throw). The option
+	// sets of the place tool and the object page hold the first four in this order (free, at a fixed
+	// height above the floor, on the floor, under the ceiling) and cast their index to the mode.
 	[Browsable(false)] ToFloor = Floor,
 	[Browsable(false)] Inc = Floor,
 	[Browsable(false)] Smart = Snap,
-	[Browsable(false)] Absolute = Fixed,
+	[Browsable(false)] Absolute = None,
 	[Browsable(false)] Free = Fixed,
 	[Browsable(false)] DropMaximum = Ceiling,
-	[Browsable(false)] FloorHeight = FloorInc,
-	[Browsable(false)] FixedHeight = FloorInc,
-	[Browsable(false)] AboveObject = FloorInc,
+	// On the floor, raised by the object's floor height (HeightFloor).
+	[Browsable(false)] FloorInc = Fixed,
+	[Browsable(false)] FloorHeight = Fixed,
+	[Browsable(false)] FixedHeight = Fixed,
+	[Browsable(false)] AboveObject = Fixed,
 	// The mode whose default height (HeightFloor) the object info page edits.
-	[Browsable(false)] Standard = FloorInc,
+	[Browsable(false)] Standard = Fixed,
 	[Browsable(false)] Bottom = Floor,
 	[Browsable(false)] Ground = Floor
 }
