@@ -505,5 +505,35 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(2, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BaseHole>(foil.BaseObjectList)));
 			Assert.Same(tool, doc.ToolStack.Peek());
 		}
+
+		// Walls by values: a run of walls clicked and ended with Escape, then a length typed for
+		// the first wall on the value tool and OK: the value tool ran on top of the wall tool
+		// (started exclusive it aborted the wall tool, which removed the walls drawn), and the walls
+		// are kept with the typed length in one undo step.
+		[Fact]
+		public void WallsByValuesAreKeptWithTheTypedLengthOnOk()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Brivelin.PlugIns.ConstructionalParts.Wall.WallTool tool = new Brivelin.PlugIns.ConstructionalParts.Wall.WallTool(doc, foil, "Wall", null,
+				Tool.ExclusiveMode.RunUnlimited, Brivelin.PlugIns.ConstructionalParts.Wall.WallTool.CursorType.TwoPointsSequenced, WallType.Outer, true, false);
+			doc.ToolStack.Push(tool, true);
+			Press(100, 100);
+			Press(250, 100);
+			Press(250, 200);
+			doc.ToolStack.OnKeyDown(view, new KeyEventArgs(Keys.Escape), (IViewMapGeo)view.ViewMap);
+
+			Brivelin.PlugIns.ConstructionalParts.Wall.NumInputWallTool values = Assert.IsType<Brivelin.PlugIns.ConstructionalParts.Wall.NumInputWallTool>(doc.ToolStack.Peek());
+			Assert.Equal(2, tool.Walls.Count);
+			// the length typed for the first wall, as its field hands it on
+			values.SetCurrentLength(3.0);
+			((Button)values.OptionsControl.Controls.Find("btnOK", true)[0]).PerformClick();
+
+			System.Collections.Generic.List<BaseWall> walls = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList));
+			Assert.Equal(2, walls.Count);
+			Assert.Contains(walls, w => Math.Abs(w.Length - 3.0) < 1e-6);
+			Assert.Same(tool, doc.ToolStack.Peek());
+			doc.DocUndoManager.Undo();
+			Assert.Empty(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList));
+		}
 	}
 }

@@ -420,14 +420,15 @@ namespace Brivelin.CyCore.Tools
 
 		public virtual Result OnMouseWheel(object sender, MouseEventArgs e, IViewMapGeo viewMap) { return Result.GoOn; }
 
-		/// <summary>Escape aborts, Enter answers Done for a tool done by Enter (its own OnKeyDown then
-		/// does the job, as ToolPolygon checks its polygon first; Finish is not called), space cycles the toggle offsets.</summary>
+		/// <summary>Escape answers Abort, Enter answers Done for a tool done by Enter (its own OnKeyDown then
+		/// does the job, as ToolNPoints drops its points on Abort and ToolPolygon checks its polygon on
+		/// Done; Finish is not called), space cycles the toggle offsets.</summary>
 		public virtual Result OnKeyDown(object sender, KeyEventArgs e, IViewMapGeo viewMap)
 		{
 			switch (e.KeyCode)
 			{
 				case Keys.Escape:
-					return Finish(true);
+					return Result.Abort;
 				case Keys.Enter:
 					return den ? Result.Done : Result.GoOn;
 				case Keys.Space:

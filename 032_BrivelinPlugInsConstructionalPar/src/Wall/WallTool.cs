@@ -634,7 +634,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
                 return;
             }
 
-            NumInputWallTool wallTool = new NumInputWallTool(this.document, this.foil, null, null, ExclusiveMode.Exclusive, this);
+            // The value tool runs on top of this tool, which holds the walls it refines (an
+            // exclusive tool would abort this one, and its deactivation removes those walls).
+            NumInputWallTool wallTool = new NumInputWallTool(this.document, this.foil, null, null, ExclusiveMode.Nestable, this);
             ToolStack toolStack = this.document.ToolStack;
 
             if (toolStack != null)
