@@ -284,5 +284,26 @@ namespace Tests.Graphics2D
 				Brivelin.CyCore.Application.Settings.Snap.Enabled = snap;
 			}
 		}
+
+		// Rotate about a point in the plan, "Rot left 90" on its panel: the line turns counter-clockwise
+		// (the plan negated the angle, and it turned clockwise).
+		[Fact]
+		public void RotateLeft90OnThePanelTurnsTheSelectionCounterClockwise()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BaseLine line = Line(view, 0, 10, 0);
+			doc.SelectObject(line, true);
+			doc.RotateSelectionInViewPlane(view, true);
+			System.Drawing.Point center = map.WCtoDC(line.StartPoint), axis = map.WCtoDC(line.EndPoint);
+			Press(view, center.X, center.Y);
+			Press(view, axis.X, axis.Y);
+
+			Control panel = doc.ToolStack.Peek().OptionsControl;
+			((Button)panel.Controls.Find("btnRotLeft90", true)[0]).PerformClick();
+			Assert.Equal(0.0, line.EndPoint.x, 3);
+			Assert.Equal(10.0, line.EndPoint.y, 3);
+		}
 	}
 }

@@ -275,13 +275,9 @@ namespace Brivelin.CyCore.Tools {
                 return;
             }
 
-            // Top and plan views show the axis from the other side, so the sign is flipped to keep
-            // the on-screen turning direction.
-            if (startViewMap.ViewMan is ViewManTopView || startViewMap.ViewMan is ViewManPlan) {
-                document.RotateObjects(transformableObjects, startPoint, axis, -currentAngle, true);
-            } else {
-                document.RotateObjects(transformableObjects, startPoint, axis, currentAngle, true);
-            }
+            // The angle is counter-clockwise about the axis, as the rotation matrix turns, in plan
+            // and top views as in the others.
+            document.RotateObjects(transformableObjects, startPoint, axis, currentAngle, true);
 
             UpdateAllViews(ViewUpdateReason.ClearCursor);
         }

@@ -220,13 +220,9 @@ namespace Brivelin.CyCore.Tools {
 
             Vector3 v3D = viewMap2D.Ve(startPoint);
 
-            // Top and plan views need the negated angle so the visible turning direction matches
-            // the cursor.
-            if (startViewMap.ViewMan is ViewManTopView || startViewMap.ViewMan is ViewManPlan) {
-                document.RotateObjects(transformableObjects, v3D, axis, -currentAngle, true);
-            } else {
-                document.RotateObjects(transformableObjects, v3D, axis, currentAngle, true);
-            }
+            // The angle is counter-clockwise about the axis, as the rotation matrix turns, in plan
+            // and top views as in the others.
+            document.RotateObjects(transformableObjects, v3D, axis, currentAngle, true);
 
             UpdateAllViews(ViewUpdateReason.ClearCursor);
         }
