@@ -1617,6 +1617,9 @@ namespace Brivelin.CyCore
 							// The selection counter is cleared so each former member starts fresh
 							// when selected again.
 							validObject.SelectionCounter = null;
+							// The member leaves the group for the group's own parent, so it
+							// selects on its own again (the group keeps its list for an undo).
+							validObject.ContainingGroup = group.ContainingGroup;
 							selectList.Add(new Selection(baseObject as BaseObject, 0));
 						}
 					}

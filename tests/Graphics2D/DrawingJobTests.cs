@@ -305,5 +305,32 @@ namespace Tests.Graphics2D
 			Assert.Equal(0.0, line.EndPoint.x, 3);
 			Assert.Equal(10.0, line.EndPoint.y, 3);
 		}
+
+		// Ungroup, and an undone Group: the lines select one by one again (they kept the removed
+		// group and selected together).
+		[Fact]
+		public void UngroupedLinesAndThoseOfAnUndoneGroupSelectOneByOne()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			BaseLine a = Line(view, 0, 10, 0), b = Line(view, 0, 10, 5);
+			doc.SelectObject(a, true);
+			doc.SelectObject(b, false);
+			doc.GroupSelectedObjects(view);
+			Assert.NotNull(a.Group);
+
+			doc.UngroupSelectedObjects(view);
+			Assert.Null(a.Group);
+			Assert.Null(b.Group);
+			doc.SelectObject(a, true);
+			Assert.Equal(1, doc.SelectedObjects.Count);
+
+			doc.SelectObject(b, false);
+			doc.GroupSelectedObjects(view);
+			Assert.Same(a.Group, b.Group);
+			doc.DocUndoManager.Undo();
+			Assert.Null(a.Group);
+			Assert.Null(b.Group);
+		}
 	}
 }
