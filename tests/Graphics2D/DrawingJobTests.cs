@@ -332,5 +332,33 @@ namespace Tests.Graphics2D
 			Assert.Null(a.Group);
 			Assert.Null(b.Group);
 		}
+
+		// A rectangle's corner handle dragged: the opposite corner stays, whichever of the eight
+		// handles (corners and side middles, in the order the plan lays them out) is taken.
+		[Fact]
+		public void DraggingARectanglesCornerHandleKeepsTheOppositeCorner()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BaseRect rect = new BaseRect(doc, false, new Vector3(0, 5, 0), new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(10, 5, 0),
+				new Filled2DProperties(typeof(BaseRect), 0, Filled2DType.Rectangle), true);
+			doc.Insert(rect, view.ActiveFoil, Document.UndoMode.None, false);
+
+			// the handle at the left top corner (0, 5), as the plan hit-tests it
+			ViewMap2D.HookInformation hook = new ViewMap2D.HookInformation(map, rect, rect.GeometricData);
+			int corner = -1;
+			for (int i = 0; i < hook.hookPoints2D.Count; i++)
+				if (map.ViewMan2D.ViewManCtoWC(new Vector3(hook.hookPoints2D[i].x, hook.hookPoints2D[i].y, 0)).NearEqual(new Vector3(0, 5, 0)))
+					corner = i;
+			Tool tool = new ToolReshapeObject(doc, view.ActiveFoil, hook, corner, "Reshape");
+			doc.ToolStack.Push(tool, true);
+			System.Drawing.Point to = map.WCtoDC(new Vector3(-2, 8, 0));
+			Press(view, to.X, to.Y);
+
+			Brivelin.CyMath.Geo3D.Rect3 after = (Brivelin.CyMath.Geo3D.Rect3)rect.GeometricData;
+			Assert.True(after.RightBottom.NearEqual(new Vector3(10, 0, 0)));
+			Assert.True(after.leftTop.NearEqual(map.DCtoWC(to)));
+		}
 	}
 }

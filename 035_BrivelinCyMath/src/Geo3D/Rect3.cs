@@ -76,31 +76,38 @@ namespace Brivelin.CyMath.Geo3D
         }
 
         /// <summary>
-        /// A copy of corner index (0 leftBottom, 1 RightBottom, 2 rightTop, 3 leftTop), the hooks
-        /// by which the rectangle is reshaped.
+        /// A copy of hook index, in the order in which a plan shows the rectangle's eight handles:
+        /// 0 leftTop, 1 the left side's middle, 2 leftBottom, 3 the bottom's middle, 4 RightBottom,
+        /// 5 the right side's middle, 6 rightTop, 7 the top's middle.
         /// </summary>
         public Vector3 GetHookPoint(int index)
         {
-            switch (index & 3)
+            Vector3 rightBottom = RightBottom;
+            switch (index & 7)
             {
-                case 0: return new Vector3(leftBottom);
-                case 1: return RightBottom;
-                case 2: return new Vector3(rightTop);
-                default: return new Vector3(leftTop);
+                case 0: return new Vector3(leftTop);
+                case 1: return leftTop.MidPoint(leftBottom);
+                case 2: return new Vector3(leftBottom);
+                case 3: return leftBottom.MidPoint(rightBottom);
+                case 4: return rightBottom;
+                case 5: return rightBottom.MidPoint(rightTop);
+                case 6: return new Vector3(rightTop);
+                default: return rightTop.MidPoint(leftTop);
             }
         }
 
-        /// <summary>Moves point onto the diagonal from the opposite corner through hook index.</summary>
+        /// <summary>Moves point onto the line from the opposite hook through hook index.</summary>
         public void ProjectHookToDiagonal(int index, ref Vector3 point)
         {
-            Vector3 o = GetHookPoint(index + 2);
+            Vector3 o = GetHookPoint(index + 4);
             Vector3 d = (GetHookPoint(index) - o).Normalized();
             point = o + d * Vector3.DotProduct(point - o, d);
         }
 
         /// <summary>
-        /// Moves hook index to point while the opposite corner stays; the sides keep their
-        /// directions (point projected onto the diagonal first when keepAspectRatio is set).
+        /// Moves hook index to point while the opposite corner (or side) stays; the sides keep
+        /// their directions, and a side's middle moves its side only across (point projected
+        /// onto the diagonal first when keepAspectRatio is set).
         /// </summary>
         public void StretchAtHook(int index, Vector3 point, bool keepAspectRatio)
         {
@@ -110,18 +117,34 @@ namespace Brivelin.CyMath.Geo3D
             }
             Vector3 u = (RightBottom - leftBottom).Normalized();
             Vector3 v = (leftTop - leftBottom).Normalized();
-            Vector3 o = GetHookPoint(index + 2);
-            Vector3 d = point - o;
-            Vector3 du = u * Vector3.DotProduct(d, u), dv = v * Vector3.DotProduct(d, v);
-            Vector3[] c = new Vector3[4];
-            c[(index + 2) & 3] = o;
-            c[index & 3] = o + du + dv;
-            // The corner after the hook shares its x side with the hook for even hooks.
-            c[(index + 1) & 3] = o + ((index & 1) == 0 ? dv : du);
-            c[(index + 3) & 3] = o + ((index & 1) == 0 ? du : dv);
-            leftBottom = c[0];
-            rightTop = c[2];
-            leftTop = c[3];
+            Vector3[] c = new Vector3[8];
+            for (int i = 0; i < 8; i += 2)
+            {
+                c[i] = GetHookPoint(i);
+            }
+            int hook = index & 7;
+            if ((hook & 1) == 0)
+            {
+                Vector3 o = c[(hook + 4) & 7];
+                Vector3 d = point - o;
+                Vector3 du = u * Vector3.DotProduct(d, u), dv = v * Vector3.DotProduct(d, v);
+                c[hook] = o + du + dv;
+                // leftTop and RightBottom share their x side with the next corner (leftBottom,
+                // rightTop), leftBottom and rightTop their y side.
+                c[(hook + 2) & 7] = o + ((hook & 2) == 0 ? du : dv);
+                c[(hook + 6) & 7] = o + ((hook & 2) == 0 ? dv : du);
+            }
+            else
+            {
+                // The left and right sides move along x, the bottom and top along y.
+                Vector3 dir = (hook & 2) == 0 ? u : v;
+                Vector3 shift = dir * Vector3.DotProduct(point - GetHookPoint(hook), dir);
+                c[hook - 1] = c[hook - 1] + shift;
+                c[(hook + 1) & 7] = c[(hook + 1) & 7] + shift;
+            }
+            leftTop = c[0];
+            leftBottom = c[2];
+            rightTop = c[6];
         }
 
         public void Transform(Matrix4 matrix)
