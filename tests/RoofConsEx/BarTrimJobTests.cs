@@ -88,5 +88,65 @@ namespace Tests.RoofConsEx
 			doc.ToolStack.Pop(Brivelin.CyCore.Tools.Tool.Result.Done);
 			Assert.False(doc.ToolStack.Contains(again));
 		}
+
+		// Trim on one plane: the bar picked, Return, a plane through a line across the bar's middle,
+		// Return, the dialog's OK: the bar is cut back to the plane, in an undo step of its own.
+		[Fact]
+		public void TheBarTrimmedOnAPlaneThroughALineAcrossItIsCutThereAndTheCutIsUndone()
+		{
+			BarBaseProperties props = new BarBaseProperties(typeof(BarBaseElement), 0, true);
+			ViewMap2D plan = (ViewMap2D)view.ViewMap;
+			Vector3 start = plan.DCtoWC(new System.Drawing.Point(150, 150));
+			BarBaseElement bar = (BarBaseElement)new BarBaseElement(doc, new Matrix34(), 2.0, props).Clone();
+			bar.Bough.TransformCoordinates(true, Matrix34.Translation(start.x, start.y, 0));
+			bar.ConstructSolidGeometry();
+			doc.Insert(bar, foil, "Bar");
+			BBox2 outline = bar.GetPoly2D(plan.ViewMan2D).GetBBox();
+			Vector2 middle = (outline.min + outline.max) * 0.5;
+			Brivelin.CyCore.Graphics2D.BaseLine across = new Brivelin.CyCore.Graphics2D.BaseLine(doc, false,
+				plan.ViewMan2D.ViewManCtoWC(new Vector3(middle.x, outline.min.y - 1, 0)), plan.ViewMan2D.ViewManCtoWC(new Vector3(middle.x, outline.max.y + 1, 0)),
+				new Brivelin.CyCore.Graphics2D.Line2DProperties(typeof(Brivelin.CyCore.Graphics2D.BaseLine), 0), true);
+			doc.Insert(across, foil, Document.UndoMode.None, false);
+			double length = outline.max.x - outline.min.x;
+
+			typeof(Brivelin.PlugIns.RoofConsEx.RoofConsEx).InvokeMember("ToolTrimOnOnePlane_click", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance,
+				null, new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), new object[] { view, Guid.Empty });
+			IViewMapGeo viewMap = (IViewMapGeo)view.ViewMap;
+			System.Drawing.Point onBar = plan.ViewManCtoDC(new Vector2(outline.min.x + 0.25 * length, middle.y));
+			System.Drawing.Point onLine = plan.ViewManCtoDC(new Vector2(middle.x, outline.max.y + 0.5));
+			EventHandler answer = delegate
+			{
+				foreach (Form form in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<Form>(System.Windows.Forms.Application.OpenForms)))
+					if (form is Brivelin.CyGUI.Base.CyPageDialog)
+						form.AcceptButton.PerformClick();
+			};
+			// the trim's page, as the roof extension hands it in
+			Brivelin.CyGUI.Base.AddDialogPagesEventHandler pages = (Brivelin.CyGUI.Base.AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(Brivelin.CyGUI.Base.AddDialogPagesEventHandler),
+				new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), "BaseProperties_AddingDialogPages");
+			BaseProperties.AddingDialogPages += pages;
+			System.Windows.Forms.Application.Idle += answer;
+			try
+			{
+				foreach (System.Drawing.Point p in new[] { onBar, onLine })
+				{
+					doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0), viewMap);
+					doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0), viewMap);
+					doc.ToolStack.OnMouseUp(view, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0), viewMap, null);
+					doc.ToolStack.OnKeyDown(view, new KeyEventArgs(Keys.Return), viewMap);
+				}
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= answer;
+				BaseProperties.AddingDialogPages -= pages;
+			}
+
+			BBox2 cut = bar.GetPoly2D(plan.ViewMan2D).GetBBox();
+			Assert.Equal(0.5 * length, cut.max.x - cut.min.x, 2);
+			doc.DocUndoManager.Undo();
+			BarBaseElement back = Assert.Single(System.Linq.Enumerable.OfType<BarBaseElement>(foil.BaseObjectList));
+			BBox2 undone = back.GetPoly2D(plan.ViewMan2D).GetBBox();
+			Assert.Equal(length, undone.max.x - undone.min.x, 2);
+		}
 	}
 }
