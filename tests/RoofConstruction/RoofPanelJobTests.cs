@@ -156,7 +156,18 @@ namespace Tests.RoofConstruction
 			PanelMatrixTool tool = new PanelMatrixTool(doc, foil);
 			tool.Initialize(null);
 			doc.ToolStack.Push(tool, true);
-			Press(view, new Vector3(0.3, 3, 0));
+			// The face is clicked with Snap off: in the small test window the ridge's end lies
+			// within the snap radius of any point of the hip face.
+			bool snap = Brivelin.CyCore.Application.Settings.Snap.Enabled;
+			Brivelin.CyCore.Application.Settings.Snap.Enabled = false;
+			try
+			{
+				Press(view, new Vector3(0.3, 3, 0));
+			}
+			finally
+			{
+				Brivelin.CyCore.Application.Settings.Snap.Enabled = snap;
+			}
 
 			var panels = roof.FindChildren(typeof(BaseSolarPanel), true);
 			var xs = new HashSet<double>();
