@@ -15,7 +15,10 @@ namespace Brivelin.PlugIns.StartWizard
 	{
 		#region Private Fields
 
+		private Label lblRoomType;
 		private ComboBox cboRoomType;
+		private Label lblScale;
+		private Label lblGridSize;
 		private NumericUpDown numScale;
 		private NumericUpDown numGridSize;
 		private CheckBox chkShowGrid;
@@ -93,7 +96,10 @@ namespace Brivelin.PlugIns.StartWizard
 
 		private void InitializeComponent()
 		{
+			this.lblRoomType = new Label();
 			this.cboRoomType = new ComboBox();
+			this.lblScale = new Label();
+			this.lblGridSize = new Label();
 			this.numScale = new NumericUpDown();
 			this.numGridSize = new NumericUpDown();
 			this.chkShowGrid = new CheckBox();
@@ -105,12 +111,27 @@ namespace Brivelin.PlugIns.StartWizard
 			((System.ComponentModel.ISupportInitialize)(this.numGridSize)).BeginInit();
 			this.SuspendLayout();
 			// 
+			// labels beside their fields
+			// 
+			this.lblRoomType.Location = new Point(8, 20);
+			this.lblRoomType.Size = new Size(110, 21);
+			this.lblRoomType.Name = "lblRoomType";
+			this.lblRoomType.Text = "Ground plan";
+			this.lblScale.Location = new Point(8, 47);
+			this.lblScale.Size = new Size(110, 21);
+			this.lblScale.Name = "lblScale";
+			this.lblScale.Text = "Scale 1:";
+			this.lblGridSize.Location = new Point(8, 74);
+			this.lblGridSize.Size = new Size(110, 21);
+			this.lblGridSize.Name = "lblGridSize";
+			this.lblGridSize.Text = "Grid size (m)";
+			// 
 			// cboRoomType: one entry a RoomType, in the enum's order
 			// 
 			this.cboRoomType.DropDownStyle = ComboBoxStyle.DropDownList;
 			foreach (string name in Enum.GetNames(typeof(RoomType)))
 				this.cboRoomType.Items.Add(name);
-			this.cboRoomType.Location = new Point(16, 16);
+			this.cboRoomType.Location = new Point(124, 20);
 			this.cboRoomType.Size = new Size(220, 21);
 			this.cboRoomType.Name = "cboRoomType";
 			// 
@@ -118,7 +139,7 @@ namespace Brivelin.PlugIns.StartWizard
 			// 
 			this.numScale.Minimum = 1;
 			this.numScale.Maximum = 10000;
-			this.numScale.Location = new Point(16, 48);
+			this.numScale.Location = new Point(124, 47);
 			this.numScale.Size = new Size(100, 21);
 			this.numScale.Name = "numScale";
 			// 
@@ -128,29 +149,29 @@ namespace Brivelin.PlugIns.StartWizard
 			this.numGridSize.Increment = 0.125m;
 			this.numGridSize.Minimum = 0.001m;
 			this.numGridSize.Maximum = 100;
-			this.numGridSize.Location = new Point(16, 80);
+			this.numGridSize.Location = new Point(124, 74);
 			this.numGridSize.Size = new Size(100, 21);
 			this.numGridSize.Name = "numGridSize";
 			// 
 			// check boxes
 			// 
-			this.chkShowGrid.Location = new Point(130, 80);
+			this.chkShowGrid.Location = new Point(232, 74);
 			this.chkShowGrid.Size = new Size(200, 21);
 			this.chkShowGrid.Name = "chkShowGrid";
 			this.chkShowGrid.Text = "Show grid";
-			this.chkImperial.Location = new Point(16, 112);
+			this.chkImperial.Location = new Point(8, 101);
 			this.chkImperial.Size = new Size(300, 21);
 			this.chkImperial.Name = "chkImperial";
 			this.chkImperial.Text = "Imperial units";
-			this.chkShowTerrain.Location = new Point(16, 140);
+			this.chkShowTerrain.Location = new Point(8, 128);
 			this.chkShowTerrain.Size = new Size(300, 21);
 			this.chkShowTerrain.Name = "chkShowTerrain";
 			this.chkShowTerrain.Text = "Show terrain";
-			this.chkOpen3DView.Location = new Point(16, 168);
+			this.chkOpen3DView.Location = new Point(8, 155);
 			this.chkOpen3DView.Size = new Size(300, 21);
 			this.chkOpen3DView.Name = "chkOpen3DView";
 			this.chkOpen3DView.Text = "Open a 3D view";
-			this.chkSaveSettings.Location = new Point(16, 204);
+			this.chkSaveSettings.Location = new Point(8, 182);
 			this.chkSaveSettings.Size = new Size(300, 21);
 			this.chkSaveSettings.Name = "chkSaveSettings";
 			this.chkSaveSettings.Text = "Save settings";
@@ -158,7 +179,10 @@ namespace Brivelin.PlugIns.StartWizard
 			// NewProjectPage
 			// 
 			this.BackColor = Color.White;
+			this.Controls.Add(this.lblRoomType);
 			this.Controls.Add(this.cboRoomType);
+			this.Controls.Add(this.lblScale);
+			this.Controls.Add(this.lblGridSize);
 			this.Controls.Add(this.numScale);
 			this.Controls.Add(this.numGridSize);
 			this.Controls.Add(this.chkShowGrid);
@@ -167,7 +191,8 @@ namespace Brivelin.PlugIns.StartWizard
 			this.Controls.Add(this.chkOpen3DView);
 			this.Controls.Add(this.chkSaveSettings);
 			this.Name = "NewProjectPage";
-			this.Size = new Size(360, 240);
+			this.Text = "Ground plan and settings";
+			this.Size = new Size(600, 210);
 			((System.ComponentModel.ISupportInitialize)(this.numScale)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.numGridSize)).EndInit();
 			this.ResumeLayout(false);
