@@ -111,6 +111,58 @@ namespace Tests.StartWizard
 			Assert.Equal("Haus Muller", name);
 		}
 
+		// The wizard's second page shows the ground plan of its data, and the one picked there
+		// (U-shaped, the fourth) is the plan page's, with its fifth wall; then Cancel.
+		[Fact]
+		public void TheGroundPlanPickedInTheWizardShapesItsPlanPage()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			int shown = -2;
+			string planShape = null;
+			bool fifthWall = false;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					CyWizard wizard = form as CyWizard;
+					if (wizard == null)
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					wizard.btnNext.PerformClick();
+					System.Windows.Forms.ComboBox shape = (System.Windows.Forms.ComboBox)wizard.Controls.Find("cboRoomType", true).Single();
+					shown = shape.SelectedIndex;
+					shape.SelectedIndex = 3;
+					wizard.btnNext.PerformClick();
+					System.Windows.Forms.Control wall5 = wizard.Controls.Find("numL5", true).Single();
+					fifthWall = wall5.Visible;
+					System.Windows.Forms.Control page = wall5;
+					while (!(page is CyDialogPage))
+						page = page.Parent;
+					object plan = ((CyDialogPage)page).Data;
+					planShape = plan.GetType().GetProperty("RoomType", Internal).GetValue(plan).ToString();
+					wizard.CancelButton.PerformClick();
+					return;
+				}
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				System.Windows.Forms.Application.Idle += idle;
+				try
+				{
+					typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("OpenINWizard", Internal).Invoke(null, null);
+				}
+				finally
+				{
+					System.Windows.Forms.Application.Idle -= idle;
+				}
+			}
+			// Rectangle, the ground plan that the wizard's defaults give
+			Assert.Equal(0, shown);
+			Assert.Equal("UShaped", planShape);
+			Assert.True(fifthWall);
+		}
+
 		[Fact]
 		public void TheRoofPreviewReachesTheRidge()
 		{

@@ -35,6 +35,17 @@ namespace Brivelin.PlugIns.StartWizard
 		{
 			InitializeComponent();
 
+			// Each change is written to the data at once: the plan page reads the room type when
+			// it is shown, and the wizard saves only the last page's controls on Finish.
+			cboRoomType.SelectedIndexChanged += new EventHandler(OnWizardPageChanged);
+			numScale.ValueChanged += new EventHandler(OnWizardPageChanged);
+			numGridSize.ValueChanged += new EventHandler(OnWizardPageChanged);
+			chkShowGrid.CheckedChanged += new EventHandler(OnWizardPageChanged);
+			chkImperial.CheckedChanged += new EventHandler(OnWizardPageChanged);
+			chkShowTerrain.CheckedChanged += new EventHandler(OnWizardPageChanged);
+			chkOpen3DView.CheckedChanged += new EventHandler(OnWizardPageChanged);
+			chkSaveSettings.CheckedChanged += new EventHandler(OnWizardPageChanged);
+
 			Dock = DockStyle.Fill;
 		}
 
@@ -90,6 +101,8 @@ namespace Brivelin.PlugIns.StartWizard
 		protected override void OnInitDialogPage(object sender, CyInitDialogEventArgs e)
 		{
 			Text = string.Format(ResourceHelper.GetString("strTitlePages"), Data.DialogDataObjects.IndexOf(Data) + 1, Data.DialogDataObjects.Count) + Text;
+			// fills the controls from the data
+			base.OnInitDialogPage(sender, e);
 		}
 
 		#endregion
