@@ -116,6 +116,18 @@ namespace Tests.CyCore
 			Assert.False(settings.Message.MessageStates[key]);
 		}
 
+		// Program settings, Updates (added at the start where updates are available): a search every
+		// few days chosen.
+		[Fact]
+		public void AnUpdateSearchChosenInProgramSettingsIsKept()
+		{
+			Tests.CyAEC.ProgramStart.InitializeApplication();
+			AppSettings settings = new AppSettings { ShowCommon = false };
+			settings.AppendUpdateSettings();
+			ChangeOnPage(settings, 2, page => Find<Infragistics.Win.UltraWinEditors.UltraOptionSet>(page, "optSearchType").Value = (int)Brivelin.PrilaZo.Update.UpdateSearchType.Period);
+			Assert.Equal(Brivelin.PrilaZo.Update.UpdateSearchType.Period, settings.Update.UpdateOptions.SearchType);
+		}
+
 		// Common settings, Selection settings: the page builds its controls when it is chosen.
 		[Fact]
 		public void ASelectionRadiusTypedInCommonSettingsIsKept()

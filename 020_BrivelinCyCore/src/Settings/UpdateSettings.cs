@@ -145,6 +145,10 @@ namespace Brivelin.CyCore.Settings {
     #endregion Member variables
 
     #region Methods
+    public UpdateSettingsPage() {
+      InitializeComponent();
+    }
+
     protected override void Dispose(bool disposing) {
       if (disposing && (components != null)) {
         components.Dispose();
