@@ -257,6 +257,36 @@ namespace Tests.RoofConstruction
 			Assert.Same(tool, doc.ToolStack.Peek());
 		}
 
+		// Undo of a pitch edit (the side's pitch changed in the roof's dialog, OK) puts back the
+		// roof's copy from before the edit: "Place freely" finds its surfaces again and puts the
+		// window on it, trimmed in as on the roof never edited.
+		[Fact]
+		public void PlaceFreelyPutsTheWindowOnARoofWhosePitchEditIsUndone()
+		{
+			IView view;
+			BaseRoofShape roof = NewRoof(typeof(BaseRoofShapeEx), out view);
+			Document doc = view.Document;
+			System.Collections.IList data = roof.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
+			Brivelin.CyAEC.Elements.Roof.RoofSection section = (Brivelin.CyAEC.Elements.Roof.RoofSection)Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data)).RoofSections[0];
+			section.RoofCreases[0].Pitch = 0.6;
+			section.InitCreasesOfSection();
+			section.SetParents();
+			section.CalcCreases();
+			bool initialized = roof.InitializeUpdate();
+			Assert.True(roof.ApplyDataToObject(data, null));
+			roof.FinalizeUpdate(initialized);
+			doc.DocUndoManager.Undo();
+
+			RoofWindowTool tool = new RoofWindowTool(doc, view.ActiveFoil);
+			tool.Initialize(null);
+			doc.ToolStack.Push(tool, true);
+			Press(view, new Vector3(5, 1.5, 0));
+
+			BaseRoofShape undone = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofShape>(view.ActiveFoil.BaseObjectList));
+			Assert.Equal(1, undone.FindChildren(typeof(BaseRoofWindow), true).Count);
+			Assert.NotEmpty(undone.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint), true));
+		}
+
 		// A roof window of the AEC library dragged from the catalog onto the plan: its object file
 		// says it is a roof window, so the roof window tool takes it, at the object's size.
 		[Fact]

@@ -87,8 +87,18 @@ namespace Brivelin.CyAEC.Elements
 			RebuildSurfaces(true);
 		}
 
+		/// <summary>
+		/// Undo puts back the copy of the roof taken before the change (CloneUndo), whose kernel
+		/// roof is left empty: it is finished as a roof read from a file is, so that the tools
+		/// find its surfaces again.
+		/// </summary>
 		public override void UpdateModified(BaseObjectEventArgs eventArgs)
 		{
+			if (eventArgs.Description == BaseObjectEventDescription.ObjectUndoInserted && ReferenceEquals(eventArgs.Sender, this) && GetRoofPolygons().Count == 0)
+			{
+				OnDeserializationFinished();
+				OnReconstructSolidGeometry();
+			}
 		}
 
 		public override bool IsMutableBy(Modifications modification)
