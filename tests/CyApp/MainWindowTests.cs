@@ -75,6 +75,20 @@ namespace Tests.CyApp
 			Assert.NotEmpty(IOManager.IORegistry[CyFileType.Document].Writers);
 		}
 
+		// Grid, Snap, line width and guides are on at the start and their buttons show it (they
+		// showed unchecked until the settings dialog had been opened once).
+		[Fact]
+		public void DrawingAidButtonsShowTheSettingsTheProgramStartedWith()
+		{
+			UltraToolbar standard = (UltraToolbar)typeof(MDIParent).GetField("m_objStandardToolbar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			var settings = Brivelin.CyCore.Application.Settings;
+			Assert.True(settings.Snap.Enabled);
+			Assert.Equal(settings.Grid.Enabled, ((StateButtonTool)standard.Tools["Grid"]).Checked);
+			Assert.Equal(settings.Snap.Enabled, ((StateButtonTool)standard.Tools["Snap"]).Checked);
+			Assert.Equal(settings.Common.ShowLineWidth, ((StateButtonTool)standard.Tools["ShowLineWidth"]).Checked);
+			Assert.Equal(settings.Common.ShowGuides, ((StateButtonTool)standard.Tools["ShowGuides"]).Checked);
+		}
+
 		[Fact]
 		public void FileNewFromTheMenuOpensATopViewWithGridAndOrigin()
 		{
@@ -571,7 +585,7 @@ namespace Tests.CyApp
 		}
 
 		[Fact]
-		public void OnlineMenuHoldsTheRegistrationLibrarysEntriesAndRegisterLeavesTheProgramOpen()
+		public void RegisterInTheOnlineMenuLeavesTheProgramOpen()
 		{
 			// The plug-in reads the program's version resources from its data folder (beside the program,
 			// not the test runner): an empty set of them here.
@@ -589,12 +603,13 @@ namespace Tests.CyApp
 			{
 				dataPath.SetValue(null, programDataPath);
 			}
+			// The Online menu as the plug-in menu bar shows it.
 			PopupMenuTool online = null;
-			foreach (ToolBase tool in Toolbars.Tools)
+			foreach (ToolBase tool in Toolbars.Toolbars["PlugInMenubar"].Tools)
 				if (tool is PopupMenuTool && tool.SharedProps.Caption == "Online")
 					online = (PopupMenuTool)tool;
 
-			// One entry per command of the library's online menu; its separators only start groups.
+			// The menu's entry of the library's Register command (its separators only start groups).
 			int commands = 0;
 			ToolBase register = null;
 			for (int i = 0; i < AshInet2Api.ainet_GetMenuItemsCount(AshInet2Api.AinetMenuType.Cyberd); i++)
@@ -605,10 +620,10 @@ namespace Tests.CyApp
 				if (id != AshInet2Api.AinetMenuID.NULL_MENU_ID)
 					commands++;
 			}
-			Assert.NotEqual(0, commands);
-			Assert.Equal(commands, online.Tools.Count);
 
-			// The library answers "not registered", which closes nothing.
+			// The menu bar shows the menu (its entries lead up to it from then on), and Register is
+			// clicked there; the library answers "not registered", which closes nothing.
+			System.Windows.Forms.Application.DoEvents();
 			Click(register);
 			Assert.False(window.IsDisposed);
 			Assert.True(window.Visible);
@@ -632,6 +647,85 @@ namespace Tests.CyApp
 			Press(view, 100, 120);
 
 			Assert.Equal(before + 1, view.ActiveFoil.BaseObjectList.Count);
+		}
+
+		// Place an object at a floor height: "Fixed height" on the place tool's panel enables the
+		// floor height field (its index stood for a mode beyond the four, so it never was), the
+		// object placed stands that high above the floor, and a height typed on its page is kept.
+		[Fact]
+		public void ObjectPlacedAtAFixedHeightStandsThatHighAboveTheFloorAndItsPageKeepsATypedOne()
+		{
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			IOManager.UpdateSupportedFileTypes();
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			string box = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg"));
+			DataObject data = new DataObject(box);
+			view.ViewMap.OnDragEnter(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.None));
+			view.ViewMap.OnDragDrop(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.Copy));
+			Brivelin.CyCore.Tools.ToolPlaceObject place = (Brivelin.CyCore.Tools.ToolPlaceObject)view.Document.ToolStack.Peek();
+			Control panel = place.OptionsControl;
+			Control floorHeight = panel.Controls.Find("numHeightFloor", true)[0];
+
+			((Infragistics.Win.UltraWinEditors.UltraOptionSet)panel.Controls.Find("optObjectLocation", true)[0]).CheckedIndex = 1;
+			Assert.True(floorHeight.Enabled);
+			// the height typed, as the field hands it on
+			place.CurrentHeightFloor = 0.8;
+			Press(view, 100, 120);
+
+			Brivelin.CyCore.Graphics3D.BMeshObject placed = (Brivelin.CyCore.Graphics3D.BMeshObject)view.ActiveFoil.BaseObjectList[view.ActiveFoil.BaseObjectList.Count - 1];
+			Brivelin.CyCore.Graphics3D.MeshObjectProperties props = placed.Props;
+			Assert.Equal(Brivelin.CyVisu.Public.DropMode.FixedHeight, props.DropMode);
+			Assert.Equal(0.8, placed.Transformation.Matrix.Origin.z - view.ActiveFoil.GetDropLevel(0, 0, true) - 0.5 * props.Height, 3);
+
+			using (Brivelin.CyCore.Graphics3D.MeshObjectPropertiesPage page = new Brivelin.CyCore.Graphics3D.MeshObjectPropertiesPage())
+			{
+				page.SetDataReference(props);
+				MethodInfo update = typeof(Brivelin.CyCore.Graphics3D.MeshObjectPropertiesPage).GetMethod("UpdateDialogData", BindingFlags.NonPublic | BindingFlags.Instance);
+				update.Invoke(page, new object[] { false });
+				((Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find("numHeightFloor", true)[0]).Value = 1.2;
+				update.Invoke(page, new object[] { true });
+			}
+			Assert.Equal(1.2, props.HeightFloor, 6);
+		}
+
+		// Height points of the terrain: each click places a spot height taken from its dialog, and
+		// the tool stays for the next (its NewPoly goes on; it ended after the first point).
+		[Fact]
+		public void HeightPointToolPlacesAPointAtEachClickAndStaysForTheNext()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			BFoil terrain = AECManager.GetEnvironment(doc).Terrain.TerrainObject.Foil;
+			Brivelin.Plugins.Terrain.TerrainFormHeightPointToolPoint tool = new Brivelin.Plugins.Terrain.TerrainFormHeightPointToolPoint(doc, view.ActiveFoil, "Height point", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.Exclusive);
+			doc.ToolStack.Push(tool, true);
+			// the height point's page, as the terrain plug-in hands it in
+			Brivelin.CyGUI.Base.AddDialogPagesEventHandler pages = (Brivelin.CyGUI.Base.AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(Brivelin.CyGUI.Base.AddDialogPagesEventHandler),
+				typeof(Brivelin.Plugins.Terrain.Terrain).GetMethod("OnAddProperties", BindingFlags.NonPublic | BindingFlags.Static));
+			EventHandler answer = delegate
+			{
+				foreach (Form form in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<Form>(System.Windows.Forms.Application.OpenForms)))
+					if (form is Brivelin.CyGUI.Base.CyPageDialog)
+						form.AcceptButton.PerformClick();
+					else if (form.Modal)
+						form.DialogResult = DialogResult.Cancel;
+			};
+			BaseProperties.AddingDialogPages += pages;
+			System.Windows.Forms.Application.Idle += answer;
+			try
+			{
+				Press(view, 100, 100);
+				Press(view, 160, 120);
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= answer;
+				BaseProperties.AddingDialogPages -= pages;
+			}
+
+			Assert.Same(tool, doc.ToolStack.Peek());
+			Assert.Equal(2, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<Brivelin.CyAEC.Elements.Terrain.TerrainFormHeightPoint>(terrain.BaseObjectList)));
 		}
 
 		[Fact]

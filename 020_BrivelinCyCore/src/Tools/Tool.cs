@@ -20,8 +20,11 @@ namespace Brivelin.CyCore.Tools
 		public enum Result
 		{
 			GoOn, Done, Abort, Point, Object, Cancel, Cancelled, DoneAndRepeat, Exit,
-			NoPoint,
-			Ready, Rejected, Stop, Unfinished, NewPoly,
+			Ready, Stop, Unfinished,
+			// A click that makes nothing yet or has made its element keeps the tool for the next one:
+			// the round hole tool (Rejected), the trim before its side is picked (NoPoint), the
+			// terrain height point and line tools after each point or line (NewPoly).
+			Rejected = GoOn, NoPoint = GoOn, NewPoly = GoOn,
 			// Names the solid and wall tools use: the tool goes on (a click that does nothing, a
 			// point or object still missing), is done, hands down or has chosen an object (the
 			// choose tool answers Object when something was picked), or cannot run.
@@ -31,9 +34,10 @@ namespace Brivelin.CyCore.Tools
 			Go = GoOn, ResultCreate = Done,
 			// Names callers use for a tool that has all its points (the base tools return Done)
 			// and for one that goes on (the 2D tools answer Ok or Continue after each shape made,
-			// ready for the next).
+			// ready for the next; the bar pick, the bar, beam, stair, solar panel, support, window
+			// and cut-out tools answer OK for a step taken, staying for the next).
 			End = Done, EndTool = Done, Finish = Done, Finished = Done, Success = Done, Successful = Done,
-			Insert = Done, OK = Done, Ok = GoOn, Continue = GoOn,
+			Insert = Done, OK = GoOn, Ok = GoOn, Continue = GoOn,
 			Nothing = GoOn, Erase = GoOn, Ignore = GoOn,
 			// The plan sheet's tools.
 			DONE = Done,
@@ -328,7 +332,7 @@ namespace Brivelin.CyCore.Tools
 		{
 			Vector3 p = new Vector3(point);
 			snapInfo = new SnapInfo();
-			if (snap && CurrentViewMap != null && !suppressSnapping) CurrentViewMap.Snap(p, snapInfo);
+			if (snap && CurrentViewMap != null && !suppressSnapping) Snap(CurrentViewMap, ref p);
 			toolConstraintStack.ConstrainPoint(this, ref p);
 			lastCurrentPoint = currentPoint;
 			currentPoint = p;
@@ -343,12 +347,23 @@ namespace Brivelin.CyCore.Tools
 			Vector3 p = viewMap.DCtoWC(currentPixPoint);
 			lastSnapInfo = snapInfo;
 			snapInfo = new SnapInfo();
-			if (!suppressSnapping) viewMap.Snap(p, snapInfo);
+			if (!suppressSnapping) Snap(viewMap, ref p);
 			toolConstraintStack.ConstrainPoint(this, ref p);
 			lastCurrentPoint = currentPoint;
 			// The toggle offset moves the cursor only: the tools that have offsets add it to the
 			// point they are handed themselves (TransferPoint).
 			currentPoint = p + externalOffset;
+		}
+
+		/// <summary>
+		/// Snaps a point in the view. A plan or section view snaps only with Snap on, and the point
+		/// moves onto the nearest snap point it found (a line's end, an intersection, a grid point);
+		/// a 3D view only reports what lies under the cursor, for the tools that read it.
+		/// </summary>
+		void Snap(IViewMapGeo viewMap, ref Vector3 p)
+		{
+			if (viewMap.Snap(p, snapInfo) && viewMap is ViewMap2D && snapInfo.Count > 0 && snapInfo[0].SnapPointWC != null)
+				p = new Vector3(snapInfo[0].SnapPointWC);
 		}
 
 		/// <summary>Snaps the current point again (after snap settings changed).</summary>
@@ -415,14 +430,15 @@ namespace Brivelin.CyCore.Tools
 
 		public virtual Result OnMouseWheel(object sender, MouseEventArgs e, IViewMapGeo viewMap) { return Result.GoOn; }
 
-		/// <summary>Escape aborts, Enter answers Done for a tool done by Enter (its own OnKeyDown then
-		/// does the job, as ToolPolygon checks its polygon first; Finish is not called), space cycles the toggle offsets.</summary>
+		/// <summary>Escape answers Abort, Enter answers Done for a tool done by Enter (its own OnKeyDown then
+		/// does the job, as ToolNPoints drops its points on Abort and ToolPolygon checks its polygon on
+		/// Done; Finish is not called), space cycles the toggle offsets.</summary>
 		public virtual Result OnKeyDown(object sender, KeyEventArgs e, IViewMapGeo viewMap)
 		{
 			switch (e.KeyCode)
 			{
 				case Keys.Escape:
-					return Finish(true);
+					return Result.Abort;
 				case Keys.Enter:
 					return den ? Result.Done : Result.GoOn;
 				case Keys.Space:
@@ -466,12 +482,5 @@ namespace Brivelin.CyCore.Tools
 			toggleOffsets.Clear();
 			toggleIndex = 0;
 		}
-
-		/// <summary>
-		/// Whether the tool stays on the stack after answering <paramref name="result"/> for an
-		/// event. OK is the name of Done (the terrain and building tools compare the Done of their
-		/// bases with it): a tool that answers OK for a step taken reads it here as going on.
-		/// </summary>
-		public virtual bool GoesOnWith(Result result) { return false; }
 	}
 }
