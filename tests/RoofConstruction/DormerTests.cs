@@ -377,6 +377,72 @@ namespace Tests.RoofConstruction
 			Assert.Equal(3.0, front.p1.y, 6);
 		}
 
+		private class WallPage : Brivelin.PlugIns.RoofConstruction.Dormers.DormerWallPage
+		{
+			// As the dormer's dialog shows its wall page.
+			public void Open(Brivelin.CyGUI.Base.CyDialogData data)
+			{
+				SetDataReference(data);
+				OnInitDialogPage(this, new Brivelin.CyGUI.Base.CyInitDialogEventArgs(data));
+			}
+		}
+
+		// The dormer's Properties... dialog, its wall page, "Left wall props": the left wall's
+		// properties open, and a thickness confirmed there is the left wall's, not the right's.
+		[Fact]
+		public void TheLeftWallPropsButtonEditsTheDormersLeftWall()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			AddWallDefaults(dormer);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+			BaseObjectCollList sections = dormer.FindChildren(typeof(BaseRoofSection), false);
+			BaseObjectCollList walls = dormer.FindChildren(typeof(BaseWall), false);
+			BaseWall left = (BaseWall)walls.GetByKey(((BaseRoofSection)sections[1]).SectionProperties.Data.WallInfo.WallGuid);
+			BaseWall right = (BaseWall)walls.GetByKey(((BaseRoofSection)sections[2]).SectionProperties.Data.WallInfo.WallGuid);
+			double thickness = right.WallProps.Thickness;
+
+			System.Collections.IList data = dormer.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
+			// The wall's pages, as the constructional parts plug-in's Initialize hooks them.
+			Brivelin.CyGUI.Base.AddDialogPagesEventHandler pages = (Brivelin.CyGUI.Base.AddDialogPagesEventHandler)System.Delegate.CreateDelegate(typeof(Brivelin.CyGUI.Base.AddDialogPagesEventHandler),
+				System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Brivelin.PlugIns.ConstructionalParts.ConstructionalParts)), "EventhandlerAddingTab");
+			System.EventHandler idle = null;
+			idle = delegate
+			{
+				Brivelin.CyGUI.Base.CyListDialog dialog = null;
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+					dialog = form as Brivelin.CyGUI.Base.CyListDialog ?? dialog;
+				if (dialog == null)
+					return;
+				System.Windows.Forms.Application.Idle -= idle;
+				((BaseWallProperties)dialog.PageContainer.PageNodes[0].DialogPage.Data).Thickness = thickness + 0.1;
+				dialog.AcceptButton.PerformClick();
+			};
+			BaseProperties.AddingDialogPages += pages;
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				using (WallPage page = new WallPage())
+				{
+					page.Open(Assert.Single(System.Linq.Enumerable.OfType<DormerBaseProperties>(data)));
+					System.Windows.Forms.Control button = page.Controls.Find("btnLeftWallProps", true)[0];
+					typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(button, new object[] { System.EventArgs.Empty });
+				}
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+				BaseProperties.AddingDialogPages -= pages;
+			}
+			Assert.Equal(thickness + 0.1, left.WallProps.Thickness, 9);
+			Assert.Equal(thickness, right.WallProps.Thickness, 9);
+		}
+
 		// As the timber list of the roofs (Output > Reports > Lists) binds a roof with a gable dormer
 		// to its report: each of the dormer's two valley rafters is a row of the list.
 		[Fact]

@@ -60,9 +60,6 @@ namespace Brivelin.CyAEC.Elements
 			frontWallLayoutProps = source.frontWallLayoutProps;
 			leftWallLayoutProps = source.leftWallLayoutProps;
 			rightWallLayoutProps = source.rightWallLayoutProps;
-			FrontWallProps = source.FrontWallProps;
-			LeftWallProps = source.LeftWallProps;
-			RightWallProps = source.RightWallProps;
 		}
 
 		protected BaseDormer(SerializationInfo info, StreamingContext context)
@@ -71,9 +68,6 @@ namespace Brivelin.CyAEC.Elements
 			frontWallLayoutProps = (BaseLayoutProperties)info.GetValue("FrontWallLayoutProps", typeof(BaseLayoutProperties));
 			leftWallLayoutProps = (BaseLayoutProperties)info.GetValue("LeftWallLayoutProps", typeof(BaseLayoutProperties));
 			rightWallLayoutProps = (BaseLayoutProperties)info.GetValue("RightWallLayoutProps", typeof(BaseLayoutProperties));
-			FrontWallProps = (Brivelin.CyAEC.Elements.Wall.BaseWallProperties)info.GetValue("FrontWallProps", typeof(Brivelin.CyAEC.Elements.Wall.BaseWallProperties));
-			LeftWallProps = (Brivelin.CyAEC.Elements.Wall.BaseWallProperties)info.GetValue("LeftWallProps", typeof(Brivelin.CyAEC.Elements.Wall.BaseWallProperties));
-			RightWallProps = (Brivelin.CyAEC.Elements.Wall.BaseWallProperties)info.GetValue("RightWallProps", typeof(Brivelin.CyAEC.Elements.Wall.BaseWallProperties));
 		}
 
 		/// <summary>
@@ -116,19 +110,19 @@ namespace Brivelin.CyAEC.Elements
 
 		public virtual BaseLayoutProperties FrontWallLayoutProps
 		{
-			get { return frontWallLayoutProps; }
+			get { return frontWallLayoutProps ?? (BaseLayoutProperties)SideProperties(WallLocation.eFront, typeof(BaseLayoutProperties)); }
 			set { frontWallLayoutProps = value; }
 		}
 
 		public virtual BaseLayoutProperties LeftWallLayoutProps
 		{
-			get { return leftWallLayoutProps; }
+			get { return leftWallLayoutProps ?? (BaseLayoutProperties)SideProperties(WallLocation.eLeft, typeof(BaseLayoutProperties)); }
 			set { leftWallLayoutProps = value; }
 		}
 
 		public virtual BaseLayoutProperties RightWallLayoutProps
 		{
-			get { return rightWallLayoutProps; }
+			get { return rightWallLayoutProps ?? (BaseLayoutProperties)SideProperties(WallLocation.eRight, typeof(BaseLayoutProperties)); }
 			set { rightWallLayoutProps = value; }
 		}
 
@@ -231,22 +225,48 @@ namespace Brivelin.CyAEC.Elements
 			info.AddValue("FrontWallLayoutProps", frontWallLayoutProps);
 			info.AddValue("LeftWallLayoutProps", leftWallLayoutProps);
 			info.AddValue("RightWallLayoutProps", rightWallLayoutProps);
-			info.AddValue("FrontWallProps", FrontWallProps);
-			info.AddValue("LeftWallProps", LeftWallProps);
-			info.AddValue("RightWallProps", RightWallProps);
 		}
 
 		#region The properties of the dormer's walls (the dormer wall page)
 
 		/// <summary>
-		/// The properties of the wall under the dormer's front, left and right section (null
-		/// before the dormer made its walls: the page then takes the defaults).
+		/// The properties of the wall under the dormer's front, left and right section: those of
+		/// the dormer's wall on that side, or before it has one the dormer's own wall properties
+		/// of that side (its tools hand them the defaults), of which the wall is made.
 		/// </summary>
-		public Brivelin.CyAEC.Elements.Wall.BaseWallProperties FrontWallProps { get; set; }
+		public Brivelin.CyAEC.Elements.Wall.BaseWallProperties FrontWallProps
+		{
+			get { return (Brivelin.CyAEC.Elements.Wall.BaseWallProperties)SideProperties(WallLocation.eFront, typeof(Brivelin.CyAEC.Elements.Wall.BaseWallProperties)); }
+		}
 
-		public Brivelin.CyAEC.Elements.Wall.BaseWallProperties LeftWallProps { get; set; }
+		public Brivelin.CyAEC.Elements.Wall.BaseWallProperties LeftWallProps
+		{
+			get { return (Brivelin.CyAEC.Elements.Wall.BaseWallProperties)SideProperties(WallLocation.eLeft, typeof(Brivelin.CyAEC.Elements.Wall.BaseWallProperties)); }
+		}
 
-		public Brivelin.CyAEC.Elements.Wall.BaseWallProperties RightWallProps { get; set; }
+		public Brivelin.CyAEC.Elements.Wall.BaseWallProperties RightWallProps
+		{
+			get { return (Brivelin.CyAEC.Elements.Wall.BaseWallProperties)SideProperties(WallLocation.eRight, typeof(Brivelin.CyAEC.Elements.Wall.BaseWallProperties)); }
+		}
+
+		/// <summary>
+		/// The properties of the given type of the dormer's wall on the given side, or before it
+		/// has one its own for that side; null where it has neither.
+		/// </summary>
+		private BaseProperties SideProperties(WallLocation location, Type type)
+		{
+			DormerBaseProperties dormerProps = DormerProperties;
+			RoofSection section = dormerProps == null ? null
+				: location == WallLocation.eLeft ? dormerProps.SecLeft : location == WallLocation.eRight ? dormerProps.SecRight : dormerProps.SecFront;
+			BaseWall wall = section == null || section.WallInfo == null ? null
+				: FindChildren(typeof(BaseWall), false).GetByKey(section.WallInfo.WallGuid) as BaseWall;
+			foreach (BaseProperties props in wall != null ? wall.Properties : objectProps)
+			{
+				if (type.IsInstanceOfType(props) && props.BaseObjectSubType == WallSubType(location))
+					return props;
+			}
+			return null;
+		}
 
 		#endregion
 
