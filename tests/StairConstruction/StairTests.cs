@@ -146,6 +146,32 @@ namespace Tests.StairConstruction
 			Assert.Equal(15, stair.StairProps.StairSteps);
 		}
 
+		// The stair tool's label of a stair turned and mirrored with the building: it stands at the
+		// foot of the stair's walking line, along it, where it stood on the stair before.
+		[Fact]
+		public void TheLabelOfARotatedOrMirroredStairStaysAtItsFoot()
+		{
+			SceneManager.StartupInitialize();
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory.CurrentFoil;
+			BaseStair stair = Stair(doc, eStairType.StairType01, 0, 0, 0, 3.85);
+			Brivelin.CyCore.Text.TextProperties textProps = new Brivelin.CyCore.Text.TextProperties(typeof(BStairText), 0);
+			textProps.ReadDefaults(new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs(textProps, false));
+			BStairText label = new BStairText(doc, stair, doc.Views[0], textProps);
+			doc.Insert(stair, foil, Document.UndoMode.None, false);
+			BaseObjectCollList building = new BaseObjectCollList();
+			building.Add(stair);
+
+			doc.RotateObjects(building, new Vector3(0, 0, 0), new Vector3(0, 0, 1), Math.PI / 2, true);
+			Assert.Equal(0.0, new Vector2(label.Transformation.Matrix.Origin).GetDistanceTo(new Vector2(stair.GetAutoPosition(0))), 6);
+			// Up the y axis turned to run along -x; mirrored on x = 0 it runs along +x, readable.
+			Assert.Equal(-1.0, Math.Cos(label.TextProps.Angle), 6);
+			doc.MirrorObjects(building, new Vector3(0, 0, 0), new Vector3(1, 0, 0), true);
+			Assert.Equal(0.0, new Vector2(label.Transformation.Matrix.Origin).GetDistanceTo(new Vector2(stair.GetAutoPosition(0))), 6);
+			Assert.Equal(1.0, Math.Cos(label.TextProps.Angle), 6);
+			Assert.Equal(1.0, label.Transformation.Matrix[0, 0], 6);
+		}
+
 		private static BaseStair Stair(Document doc, eStairType type, params double[] xy)
 		{
 			BStory story = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory;

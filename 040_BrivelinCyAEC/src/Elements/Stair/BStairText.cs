@@ -28,6 +28,19 @@ namespace Brivelin.CyAEC.Elements.Stair
 		{
 		}
 
+		/// <summary>
+		/// A label in its automatic place is put where the turned or mirrored stair now has its
+		/// foot, along its walking line, upright; one moved by hand follows the stair.
+		/// </summary>
+		protected override void OnParentTransformed(BaseObjectEventArgs eventArgs)
+		{
+			ChildTextProperties childText = ChildTextProps;
+			if (childText != null && childText.AutoPlace)
+				RebuildText();
+			else
+				base.OnParentTransformed(eventArgs);
+		}
+
 		public override object Clone()
 		{
 			BStairText clone = new BStairText(this);
