@@ -32,6 +32,21 @@ namespace Tests.CyCore
 			Assert.Equal(0.0, material.BaseColor.g, 6);
 		}
 
+		// Edit material, "Refraction defaults": the preset chosen is the material's refraction
+		// after OK.
+		[Fact]
+		public void TheChosenRefractionPresetReachesTheMaterial()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			IMaterial material = SceneManager.CreateBaseMaterial();
+			using (CyListDialog dialog = new CyListDialog())
+			{
+				Assert.Equal(DialogResult.OK, EditAndConfirm("comboRefraction", control => ((ComboBox)control).SelectedItem = "Water",
+					() => dialog.ShowDialog(null, new MaterialHandler(material))));
+			}
+			Assert.Equal(1.333, material.Refraction, 6);
+		}
+
 		// Shadow simulation, "Sun and moon properties": a place typed on the page is the sun and
 		// moon data's after OK, so the simulation runs the sun over it.
 		[Fact]

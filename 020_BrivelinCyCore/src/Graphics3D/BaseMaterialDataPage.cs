@@ -31,6 +31,15 @@ namespace Brivelin.CyCore.Graphics3D
 				number.ValueChanged += changed;
 			}
 			comboObjectType.SelectedIndexChanged += changed;
+
+			// The refraction presets: the "Iors" string lists name=index pairs, separated by ';'.
+			refractionIndices = new List<double>();
+			foreach (string preset in ResourceHelper.GetString(IorsResourceName).Split(';'))
+			{
+				string[] pair = preset.Split('=');
+				comboRefraction.Items.Add(pair[0]);
+				refractionIndices.Add(double.Parse(pair[1], System.Globalization.CultureInfo.InvariantCulture));
+			}
 		}
 
 		private const string IorsResourceName = "Iors";
