@@ -587,7 +587,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             this.edtHeight.MaxValue = 1000;
             this.edtHeight.MinValue = 0.01;
             this.edtHeight.Name = "edtHeight";
-            this.edtHeight.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Double;
+            this.edtHeight.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
             // 
             // lblHeight
             // 
@@ -600,7 +600,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             resources.ApplyResources(this.edtWidth, "edtWidth");
             this.edtWidth.MinValue = 0.001;
             this.edtWidth.Name = "edtWidth";
-            this.edtWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Double;
+            this.edtWidth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
             // 
             // edtLength
             // 
@@ -609,7 +609,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             this.edtLength.MaxValue = 1000;
             this.edtLength.MinValue = 0.001;
             this.edtLength.Name = "edtLength";
-            this.edtLength.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Double;
+            this.edtLength.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
             // 
             // lblWidth
             // 
@@ -647,7 +647,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             this.edtPanelingThickness.BackColor = System.Drawing.Color.Transparent;
             resources.ApplyResources(this.edtPanelingThickness, "edtPanelingThickness");
             this.edtPanelingThickness.Name = "edtPanelingThickness";
-            this.edtPanelingThickness.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Double;
+            this.edtPanelingThickness.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
             // 
             // lblPanelingThickness
             // 
@@ -736,7 +736,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             this.edtBearingDepth.BackColor = System.Drawing.Color.Transparent;
             this.edtBearingDepth.Name = "edtBearingDepth";
             resources.ApplyResources( this.edtBearingDepth, "edtBearingDepth" );
-            this.edtBearingDepth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Double;
+            this.edtBearingDepth.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Length;
             // 
             // lblBearingDepth
             // 
