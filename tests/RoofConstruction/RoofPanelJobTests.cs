@@ -9,6 +9,7 @@ using Brivelin.CyAEC.Model;
 using Brivelin.CyApp;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
+using Brivelin.CyGUI.Base;
 using Brivelin.CyMath;
 using Brivelin.PlugIns.RoofConstruction.Openings;
 using Brivelin.PlugIns.RoofConstruction.RoofPanels;
@@ -180,6 +181,61 @@ namespace Tests.RoofConstruction
 			Assert.Equal(15, panels.Count);
 			Assert.Equal(3, xs.Count);
 			Assert.Equal(5, ys.Count);
+		}
+
+		// The matrix tool's Properties button: the panel's page, a width typed and OK: the matrix
+		// placed next is made of panels of that width.
+		[Fact]
+		public void MatrixPropertiesButtonSizesThePanels()
+		{
+			IView view;
+			BaseRoofShape roof = NewRoof(typeof(BaseRoofShape), out view);
+			Document doc = view.Document;
+			PanelMatrixTool tool = new PanelMatrixTool(doc, view.ActiveFoil);
+			tool.Initialize(null);
+			doc.ToolStack.Push(tool, true);
+			// The plug-in's handler that adds the panel's page, as its Initialize hooks it.
+			AddDialogPagesEventHandler pages = (AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(AddDialogPagesEventHandler),
+				typeof(Brivelin.PlugIns.RoofConstruction.RoofConstruction), "BaseProperties_AddingDialogPages");
+			BaseProperties.AddingDialogPages += pages;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				CyPageDialog dialog = null;
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+					dialog = form as CyPageDialog ?? dialog;
+				if (dialog == null)
+					return;
+				System.Windows.Forms.Application.Idle -= idle;
+				Control width = dialog.PageContainer.PageNodes[0].DialogPage.Controls.Find("edtWidth", true)[0].Controls.Find("edtNum", false)[0];
+				width.Text = "1.5";
+				dialog.AcceptButton.PerformClick();
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				((Button)tool.OptionsControl.Controls.Find("btnProperties", true)[0]).PerformClick();
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+				BaseProperties.AddingDialogPages -= pages;
+			}
+			bool snap = Brivelin.CyCore.Application.Settings.Snap.Enabled;
+			Brivelin.CyCore.Application.Settings.Snap.Enabled = false;
+			try
+			{
+				Press(view, new Vector3(0.3, 3, 0));
+			}
+			finally
+			{
+				Brivelin.CyCore.Application.Settings.Snap.Enabled = snap;
+			}
+
+			var panels = roof.FindChildren(typeof(BaseSolarPanel), true);
+			Assert.NotEmpty(panels);
+			foreach (BaseSolarPanel panel in panels)
+				Assert.Equal(1.5, panel.Width, 6);
 		}
 
 		// The rafters on the foil: their number and their whole length.

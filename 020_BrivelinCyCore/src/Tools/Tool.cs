@@ -319,7 +319,17 @@ namespace Brivelin.CyCore.Tools
 		public virtual void ModifyCursorOnReplace(IViewMapGeo viewMap) { }
 		protected virtual void CreateCursorLines3D(IViewMapGeo viewMap) { }
 		public virtual void OnPropertiesChanged(int index, DialogEventArgs e) { }
-		public virtual void Menu_PropertiesClick(object sender, DialogEventArgs e) { }
+		/// <summary>
+		/// The tool's properties dialog for what it places (its Properties, as a tool button's right
+		/// click shows its type's); the tool takes the dialog's answer in OnPropertiesChanged.
+		/// </summary>
+		public virtual void Menu_PropertiesClick(object sender, DialogEventArgs e)
+		{
+			if (Properties == null || Properties.Count == 0)
+				return;
+			e.DialogResult = Properties.ShowDialog(Application.MDIWindow);
+			OnPropertiesChanged(1, e);
+		}
 		public virtual void Menu_CancelClick(object sender, EventArgs e) { if (document != null && ReferenceEquals(document.ToolStack.Peek(), this)) document.ToolStack.Pop(Result.Abort); }
 
 		public virtual void UpdateAllViews(ViewUpdateReason reason)

@@ -162,6 +162,21 @@ namespace Brivelin.CyAEC.Elements.Roof
 		}
 
 		/// <summary>
+		/// Properties changed in the tool's dialog (OK) are given to the cursoring element, whose
+		/// offsets and cursor follow its new size.
+		/// </summary>
+		public override void OnPropertiesChanged(int index, Brivelin.PrilaZo.Windows.Forms.DialogEventArgs e)
+		{
+			if (e.DialogResult != DialogResult.OK || cursoringObject == null || Properties == null)
+				return;
+			cursoringObject.ApplyDataToObject(Properties);
+			UpdateToggleOffsets();
+			UpdateCursor3D();
+			UpdateCursor(null);
+			UpdateAllViews(ViewUpdateReason.DrawCursor);
+		}
+
+		/// <summary>
 		/// Finds crease and position of the clicked point; the derived tool inserts the element.
 		/// </summary>
 		protected override Result TransferPoint(Vector3 point)
