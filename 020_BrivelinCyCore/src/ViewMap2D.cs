@@ -765,13 +765,13 @@ namespace Brivelin.CyCore
 		}
 
 		/// <summary>
-		/// The page's printable area; Mono reports none, and the whole paper is printable then (no
-		/// hard margins).
+		/// The page's printable area; Mono reports none, and the whole paper of the printer is
+		/// printable then (no hard margins). Without a printer it stays empty.
 		/// </summary>
-		private static RectangleF GetPrintableArea(PageSettings pageSettings)
+		public static RectangleF GetPrintableArea(PageSettings pageSettings)
 		{
 			RectangleF printRect = pageSettings.PrintableArea;
-			if(printRect.IsEmpty)
+			if(printRect.IsEmpty && pageSettings.PrinterSettings.IsValid)
 				printRect = new RectangleF(0, 0, pageSettings.PaperSize.Width, pageSettings.PaperSize.Height);
 			return printRect;
 		}

@@ -155,6 +155,70 @@ namespace Tests.PlanComposition
 		}
 
 		/// <summary>
+		/// "From the printer" on the new sheet's page gives the sheet the paper of the printer (Mono
+		/// reports no printable area); it runs where a printer is installed.
+		/// </summary>
+		[Fact]
+		public void FromThePrinterGivesTheSheetThePrintersPaper()
+		{
+			if (System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count == 0)
+				return;
+			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
+			props.Add(new ViewPlanProperties());
+			ViewPlanSheetProperties sheet = new ViewPlanSheetProperties();
+			props.Add(sheet);
+			// The sheet page: "From the printer", its Printer... button and the page setup's OK.
+			EventHandler setup = null;
+			setup = delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (form.Modal && form.AcceptButton != null && !(form is Brivelin.CyGUI.Base.CyPageDialog))
+					{
+						System.Windows.Forms.Application.Idle -= setup;
+						form.AcceptButton.PerformClick();
+						return;
+					}
+				}
+			};
+			EventHandler idle = null;
+			idle = delegate
+			{
+				Brivelin.CyGUI.Base.CyPageDialog dialog = null;
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+					dialog = form as Brivelin.CyGUI.Base.CyPageDialog ?? dialog;
+				if (dialog == null)
+					return;
+				System.Windows.Forms.Application.Idle -= idle;
+				foreach (Brivelin.CyGUI.Base.CyPageNode node in dialog.PageContainer.PageNodes)
+				{
+					if (!(node.DialogPage is ViewPlanSheetPropertiesPage))
+						continue;
+					dialog.PageContainer.SelectedPageNode = node;
+					((RadioButton)node.DialogPage.Controls.Find("rbtPrinterDefined", true)[0]).Checked = true;
+					System.Windows.Forms.Application.Idle += setup;
+					((Button)node.DialogPage.Controls.Find("btnSelectPrinter", true)[0]).PerformClick();
+				}
+				dialog.AcceptButton.PerformClick();
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				Assert.Equal(DialogResult.OK, props.ShowDialog(null));
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+				System.Windows.Forms.Application.Idle -= setup;
+			}
+
+			System.Drawing.Printing.PaperSize paper = sheet.PageSettings.PaperSize;
+			Assert.Equal(ViewPlanSheetProperties.DefinitionSource.Printer, sheet.FormatDefinedBy);
+			Assert.Equal(paper.Width * 0.000254, sheet.SheetSize.Width, 4);
+			Assert.Equal(paper.Height * 0.000254, sheet.SheetSize.Height, 4);
+		}
+
+		/// <summary>
 		/// A viewport dragged by its frame is moved by the move tool the frame starts, to the point
 		/// clicked next; "Delete viewport" then takes the active viewport off the sheet.
 		/// </summary>

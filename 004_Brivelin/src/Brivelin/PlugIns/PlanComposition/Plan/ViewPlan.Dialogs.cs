@@ -762,8 +762,8 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
                     // millimetres and /1000 metres, the unit of SheetSize. Example: 827 becomes
                     // 8.27 in, 210.058 mm, 0.210058 m. The printable area leaves out the printer's
                     // unprintable margins, so the result rarely equals an ISO entry exactly.
-                    sheetSize.Width = (float) pageSettings.PrintableArea.Width/(float) 100*(float) 25.4/(float) 1000;
-                    sheetSize.Height = (float) pageSettings.PrintableArea.Height/(float) 100*(float) 25.4/(float) 1000;
+                    sheetSize.Width = (float) ViewMap2D.GetPrintableArea(pageSettings).Width/(float) 100*(float) 25.4/(float) 1000;
+                    sheetSize.Height = (float) ViewMap2D.GetPrintableArea(pageSettings).Height/(float) 100*(float) 25.4/(float) 1000;
                     // In landscape the two sides are swapped so the stored size follows the page
                     // orientation.
                     if (pageSettings.Landscape)
