@@ -251,7 +251,8 @@ namespace Infragistics.Win.UltraWinEditors
             get => checkedIndex;
             set
             {
-                if (value < -1 || value >= Items.Count) value = -1;
+                // A designer sets it before it adds the items: the index is kept until EndInit.
+                if (value < -1 || value >= Items.Count && !initializing) value = -1;
                 if (checkedIndex == value) return;
                 checkedIndex = value;
                 for (int i = 0; i < radios.Count; i++) radios[i].Checked = i == value;
@@ -277,13 +278,14 @@ namespace Infragistics.Win.UltraWinEditors
                 r.CheckedChanged += (s, e) => { if (r.Checked) CheckedIndex = index; };
                 radios.Add(r);
                 Controls.Add(r);
+                r.Size = r.PreferredSize; // Mono keeps a radio button's default width (104) whatever its text
                 if (spacingH > 0) p.X += r.PreferredSize.Width + spacingH; else p.Y += r.PreferredSize.Height + spacingV;
             }
             ResumeLayout();
         }
 
         public void BeginInit() => initializing = true;
-        public void EndInit() { initializing = false; Arrange(); }
+        public void EndInit() { initializing = false; if (checkedIndex >= Items.Count) checkedIndex = -1; Arrange(); }
     }
 
     /// <summary>A picture box (Windows Forms PictureBox).</summary>
