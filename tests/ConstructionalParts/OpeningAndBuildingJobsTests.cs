@@ -231,6 +231,21 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(At(0, 120).x, wall.CenterLine.p2.x, 6);
 		}
 
+		// A click west of the picked point is a quarter turn counter-clockwise (as Rot left 90 on its
+		// panel): the building follows the mouse, an east wall end goes north (it went south).
+		[Fact]
+		public void BuildingRotatedAboutAPickedPointTurnsTowardsTheClick()
+		{
+			BaseWall wall = Wall(At(100, 120), At(200, 120));
+			doc.ToolStack.Push(new RotateBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.RunUnlimited, true), true);
+
+			double length = At(200, 120).x - At(100, 120).x;
+			Press(100, 120);
+			Press(0, 120);
+
+			Assert.True(wall.CenterLine.p2.y - wall.CenterLine.p1.y > 0.99 * length);
+		}
+
 		[Fact]
 		public void ExtendingTheStoryMovesTheWallEndsInsideTheRectangleByTheTwoClicks()
 		{

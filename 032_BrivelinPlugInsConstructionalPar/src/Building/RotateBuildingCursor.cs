@@ -49,7 +49,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Building
                     var mat = new Matrix4();
                     // The rotation is built about the origin and then moved to pivot on the start
                     // point, which is the same as translate to origin, rotate, translate back.
-                    mat.InitAxisRotated(tool.Axis, -dAngleX);
+                    mat.InitAxisRotated(tool.Axis, dAngleX);
                     mat.PreTranslate(meanPoint.Inverted());
                     mat.PostTranslate(meanPoint);
 
@@ -181,7 +181,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Building
                     var meanPoint = (Vector3)tool.StartPoint.Clone();
 
                     var dAngleLast = dAngle;
-                    dAngle = -(tool.CalculateAngle(point));
+                    dAngle = tool.CalculateAngle(point);
 
                     // The transform builds up between calls, so the last rotation is undone about
                     // its old pivot before the new angle is applied about the current start point.

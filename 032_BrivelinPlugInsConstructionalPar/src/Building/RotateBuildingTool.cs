@@ -207,9 +207,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Building
 			bool viewManEnablesChanged = document.DisableAllViewMans(ViewManEnableToggleFlags.InvertSeeThrough);
 			try
 			{
-				// The angle is negated because CalculateAngle measures clockwise from +Y while
-				// RotateObjects takes the opposite sense.
-				document.RotateObjects(mBaseObjectsInBuilding, mStartPoint, mAxis, -mCurrentAngle, true, false, ResourceHelper.GetString("strBuilding"));
+				// CalculateAngle measures counter-clockwise from +Y, as RotateObjects turns.
+				document.RotateObjects(mBaseObjectsInBuilding, mStartPoint, mAxis, mCurrentAngle, true, false, ResourceHelper.GetString("strBuilding"));
 			}
 			finally
 			{
