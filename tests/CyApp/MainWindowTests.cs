@@ -459,6 +459,60 @@ namespace Tests.CyApp
 			}
 		}
 
+		// Text > Label on a line: the label shows the line's description, a click on its text picks
+		// it, and its page (Properties, as the plan's context menu opens it) keeps the frame chosen.
+		[Fact]
+		public void ALabelOnALineIsPickedByItsTextAndItsPageKeepsTheFrameChosen()
+		{
+			// As at the program's start, the core types are registered when the selection settings list every type.
+			if (!Brivelin.CyCore.Application.Categories.CreateTypeList().Contains(typeof(BaseLine)))
+				Brivelin.CyCore.Application.RegisterCoreBaseObjectTypes();
+			Brivelin.CyCore.Application.Categories.FillTypeList(Brivelin.CyCore.Application.Settings.Selection.SelectableObjectsList);
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			// Beside the terrain, zoomed in so that the text (3.5 mm at the view's scale) is some pixels high.
+			map.ZoomRect(new Brivelin.CyMath.Geo2D.BBox2(30, -2, 33, 1));
+			doc.Insert(new BaseLine(doc, false, new Vector3(30.2, 0, 0), new Vector3(32.8, 0, 0), new Line2DProperties(typeof(BaseLine), 0), true), view.ActiveFoil, "Line");
+			System.Drawing.Point on = map.WCtoDC(new Vector3(31, 0, 0)), at = map.WCtoDC(new Vector3(31.5, -1, 0));
+			Click(Toolbars.Tools["TextLabelTool"]);
+			Press(view, on.X, on.Y);
+			Press(view, at.X, at.Y);
+			Brivelin.CyCore.Text.BChildTextLabel label = null;
+			foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
+				label = (obj as Brivelin.CyCore.Text.BChildTextLabel) ?? label;
+			Assert.Equal("Line", label.TextProps.Text);
+
+			// With no tool, a press in the plan selects (held back for the double-click time); the text
+			// hangs right below the point it was placed at.
+			Click(Toolbars.Tools["SelectHow1"]);
+			map.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, at.X + 3, at.Y + 3, 0));
+			for (DateTime end = DateTime.Now.AddSeconds(3); !label.IsSelected && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+				System.Windows.Forms.Application.DoEvents();
+			Assert.True(label.IsSelected);
+
+			bool shown = false;
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					Brivelin.CyGUI.Base.CyPageDialog dialog = System.Windows.Forms.Application.OpenForms[System.Windows.Forms.Application.OpenForms.Count - 1] as Brivelin.CyGUI.Base.CyPageDialog;
+					if (dialog == null || !dialog.Visible)
+						return;
+					timer.Stop();
+					shown = true;
+					Control page = dialog.PageContainer.PageNodes[0].DialogPage;
+					((ComboBox)page.Controls.Find("cboLabelType", true)[0]).SelectedIndex = (int)Brivelin.CyCore.Text.ChildTextLabelType.Rect;
+					((IButtonControl)dialog.AcceptButton).PerformClick();
+				};
+				timer.Start();
+				doc.PropertiesDialog(map);
+			}
+			Assert.True(shown, "dialog");
+			Assert.Equal(Brivelin.CyCore.Text.ChildTextLabelType.Rect, label.TextLabelProps.LabelType);
+		}
+
 		[Fact]
 		public void GuidesAndDimensionsOfTheWhatToolbarPlaceTheirTickedEntries()
 		{

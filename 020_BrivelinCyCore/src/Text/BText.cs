@@ -390,7 +390,7 @@ namespace Brivelin.CyCore.Text
 					{
 						poly2.Translate(-0.5 * bbox.Width, 0);
 					}
-					else if (textProps.TextData.HAlign == HAlignment.Left)
+					else if (textProps.TextData.HAlign == HAlignment.Right)
 					{
 						poly2.Translate(-bbox.Width, 0);
 					}
@@ -399,7 +399,7 @@ namespace Brivelin.CyCore.Text
 					{
 						poly2.Translate(0, 0.5 * bbox.Height);
 					}
-					else if (textProps.TextData.VAlign == VAlignment.Top)
+					else if (textProps.TextData.VAlign == VAlignment.Bottom)
 					{
 						poly2.Translate(0, bbox.Height);
 					}

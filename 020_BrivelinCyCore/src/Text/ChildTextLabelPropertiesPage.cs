@@ -11,6 +11,7 @@ namespace Brivelin.CyCore.Text
 		public ChildTextLabelPropertiesPage()
 		{
 			InitializeComponent();
+			this.cboLabelType.InitializeContent();
 		}
 
 		protected override void Dispose(bool disposing) 
