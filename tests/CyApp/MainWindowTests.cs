@@ -513,6 +513,54 @@ namespace Tests.CyApp
 			Assert.Equal(Brivelin.CyCore.Text.ChildTextLabelType.Rect, label.TextLabelProps.LabelType);
 		}
 
+		// File > Open of a document whose symbol file is gone: the missing-files dialog lists the file.
+		[Fact]
+		public void ASymbolWhoseFileIsGoneIsListedInTheMissingFilesDialogWhenItsDocumentIsOpened()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			string symbolFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cys"), docFile = Path.ChangeExtension(symbolFile, ".cyp");
+			Brivelin.CyCore.V2D.V2DObjectList lines = new Brivelin.CyCore.V2D.V2DObjectList();
+			lines.Add(new Brivelin.CyCore.V2D.V2DLine(new Brivelin.CyMath.Geo2D.Line2(new Vector2(0, 0), new Vector2(2, 1)),
+				new Brivelin.CyGUI.Drawing.LineProperties(), Brivelin.CyCore.V2D.V2DObjectBehaviorFlags.Visible));
+			Assert.True(new Brivelin.CyCore.Serialization.SymbolWriter().Write(new Brivelin.CyCore.Serialization.PersistentSymbol(lines), symbolFile, null));
+			IGraphics2DLoader loader = (IGraphics2DLoader)IOManager.IORegistry[CyFileType.Symbol].FindLoaderByExtension(symbolFile);
+			doc.Insert(new BSymbol(doc, loader.Load(symbolFile), symbolFile), view.ActiveFoil, Document.UndoMode.None, false);
+			Brivelin.CyCore.Serialization.DocumentWriter writer = new Brivelin.CyCore.Serialization.DocumentWriter();
+			writer.WriterOptions["WithPreview"] = false;
+			try
+			{
+				Assert.True(writer.Write(doc, docFile, false));
+				File.Delete(symbolFile);
+
+				Brivelin.CyCore.Serialization.IReplaceableItem listed = null;
+				using (Timer timer = new Timer { Interval = 100 })
+				{
+					timer.Tick += delegate
+					{
+						Form dialog = System.Windows.Forms.Application.OpenForms[System.Windows.Forms.Application.OpenForms.Count - 1];
+						if (!(dialog is Brivelin.CyCore.Serialization.ReplaceableItemsDialog) || !dialog.Visible)
+							return;
+						timer.Stop();
+						ListBox items = Find<Brivelin.CyCore.Serialization.ReplaceableItemsListBox>(dialog);
+						listed = items.Items.Count == 1 ? (Brivelin.CyCore.Serialization.IReplaceableItem)items.Items[0] : null;
+						((IButtonControl)dialog.CancelButton).PerformClick();
+					};
+					timer.Start();
+					new Brivelin.CyCore.Serialization.DocumentLoader().Load(docFile, new System.ComponentModel.EventHandlerList());
+				}
+				Assert.NotNull(listed);
+				Assert.Equal(symbolFile, listed.Text);
+				Assert.True(listed.IsMissing);
+			}
+			finally
+			{
+				File.Delete(symbolFile);
+				File.Delete(docFile);
+			}
+		}
+
 		[Fact]
 		public void GuidesAndDimensionsOfTheWhatToolbarPlaceTheirTickedEntries()
 		{

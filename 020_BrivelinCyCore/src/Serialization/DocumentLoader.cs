@@ -25,24 +25,15 @@ namespace Brivelin.CyCore.Serialization
 	public class DocumentLoader : IDocumentLoader
 	{
 		/// <summary>
-		/// Set as the serialization context's Tag while a document file is loaded, so objects can
-		/// find their files relative to the document (e.g. a symbol whose stored path is missing).
+		/// The serialization context's Tag while the object of a missing file is read again with
+		/// the file chosen in its place (a <see cref="ReplaceableMissingFile"/>): the object loads
+		/// that file when its stored one fails.
 		/// </summary>
-		public class DocumentContextTag
+		public interface DocumentContextTag
 		{
-			private readonly string fileName;
-
-			public DocumentContextTag(string fileName)
-			{
-				this.fileName = fileName;
-			}
-
-			/// <summary>The document file being loaded.</summary>
-			public string FileName { get { return fileName; } }
+			/// <summary>The file chosen in place of the missing one.</summary>
+			string FileName { get; }
 		}
-
-		/// <summary>The file <see cref="Load(string, EventHandlerList)"/> reads, null for a stream.</summary>
-		private string m_FileName;
 
 		#region --- Private Fields ---
 		private readonly FileTypeDescriptionList s_FileTypes;
@@ -190,16 +181,7 @@ namespace Brivelin.CyCore.Serialization
 				 * load file
 				 */
 				stream = new FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-				m_FileName = fileName;
-				Document doc;
-				try
-				{
-					doc = ((IDocumentLoader)this).Load( stream, documentDelegates );
-				}
-				finally
-				{
-					m_FileName = null;
-				}
+				Document doc = ((IDocumentLoader)this).Load( stream, documentDelegates );
 				stream.Close();
 
 				if(doc != null)
@@ -283,7 +265,6 @@ namespace Brivelin.CyCore.Serialization
 					{
 						context.CurrentLoader = this;
 						context.CurrentWriter = null;
-						context.Tag = m_FileName == null ? null : new DocumentContextTag(m_FileName);
 						context.CurrentBugStack = this.m_BugStack;
 						context.FileVersionHigh = file.Header.VersionHigh;
 						context.FileVersionLow = file.Header.VersionLow;

@@ -13,7 +13,7 @@ namespace Brivelin.CyCore.Serialization {
     /// 
     /// Missing file type, that may be replaced afterwards.
     /// 
-    internal class ReplaceableMissingFile : ICloneable, IReplaceableItem, Brivelin.PrilaZo.IO.IFileInfo {
+    internal class ReplaceableMissingFile : ICloneable, IReplaceableItem, Brivelin.PrilaZo.IO.IFileInfo, DocumentLoader.DocumentContextTag {
         private readonly CyFileType fileType;
         private string filePath                = null;
         private bool fileExists                = false;
