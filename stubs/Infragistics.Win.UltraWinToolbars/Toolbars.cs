@@ -325,6 +325,8 @@ namespace Infragistics.Win.UltraWinToolbars
             var combo = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
             if (SharedProps.Width > 0) combo.Width = SharedProps.Width;
             combo.SelectedIndexChanged += (s, e) => SelectedIndex = combo.SelectedIndex;
+            // The list shows the value list's items as they are when it drops down (they are added after the tool).
+            combo.DropDown += (s, e) => Sync();
             // Mono's control host disposes its control from the finalizer thread, which lays out
             // the tool strip there and hangs; a combo that was replaced is left to the collector.
             GC.SuppressFinalize(combo);
@@ -569,13 +571,14 @@ namespace Infragistics.Win.UltraWinToolbars
         public void Remove(string key) { RemoveAll(t => t.Key == key); manager.Invalidate(); }
     }
 
-    /// <summary>Switches the manager's events on and off.</summary>
+    /// <summary>Switches the manager's events on and off: each event on its own, and all of them at once by a
+    /// switch of its own, so turning all events off and back on leaves each event as it was set.</summary>
     public class EventManager
     {
         private readonly HashSet<ToolbarEventIds> disabled = new HashSet<ToolbarEventIds>();
         public void SetEnabled(ToolbarEventIds id, bool enabled) { if (enabled) disabled.Remove(id); else disabled.Add(id); }
-        public bool IsEnabled(ToolbarEventIds id) => !disabled.Contains(id);
-        public bool AllEventsEnabled { get => disabled.Count == 0; set { if (value) disabled.Clear(); else foreach (ToolbarEventIds id in Enum.GetValues(typeof(ToolbarEventIds))) disabled.Add(id); } }
+        public bool IsEnabled(ToolbarEventIds id) => AllEventsEnabled && !disabled.Contains(id);
+        public bool AllEventsEnabled { get; set; } = true;
     }
 
     public class ToolEventArgs : EventArgs
@@ -670,10 +673,16 @@ namespace Infragistics.Win.UltraWinToolbars
             try { if (EventManager.IsEnabled(ToolbarEventIds.ToolClick)) ToolClick?.Invoke(this, new ToolClickEventArgs(tool, (tool as ListTool)?.SelectedItem)); }
             finally { ActiveTool = null; }
         }
-        internal void OnToolValueChanged(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.ToolValueChanged)) ToolValueChanged?.Invoke(this, new ToolEventArgs(tool)); }
+        internal void OnToolValueChanged(ToolBase tool)
+        {
+            // The tool whose value changes is the active one while its handlers run.
+            var previous = ActiveTool;
+            ActiveTool = tool;
+            try { if (EventManager.IsEnabled(ToolbarEventIds.ToolValueChanged)) ToolValueChanged?.Invoke(this, new ToolEventArgs(tool)); }
+            finally { ActiveTool = previous; }
+        }
         internal void OnBeforeToolDropdown(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.BeforeToolDropdown)) BeforeToolDropdown?.Invoke(this, new BeforeToolDropdownEventArgs(tool)); }
         internal void OnAfterToolCloseup(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.AfterToolCloseup)) AfterToolCloseup?.Invoke(this, new ToolDropdownEventArgs(tool)); }
-        protected virtual void OnToolbarModified(ToolbarModifiedEventArgs e) => ToolbarModified?.Invoke(this, e);
 
         /// <summary>Asks for the strips to be rebuilt (at once if the container has a window, else when it gets one).</summary>
         internal void Invalidate()
@@ -703,12 +712,13 @@ namespace Infragistics.Win.UltraWinToolbars
             foreach (var tb in Toolbars)
             {
                 tb.Strip?.Dispose();
-                ToolStrip strip = tb.IsMainMenuBar ? new MenuStrip() : new ToolStrip();
+                bool side = tb.DockedPosition == DockedPosition.Left || tb.DockedPosition == DockedPosition.Right;
+                ToolStrip strip = tb.IsMainMenuBar ? new MenuStrip() : side ? new SideStrip() : new ToolStrip();
                 strip.Text = tb.Text;
                 strip.ShowItemToolTips = ShowToolTips;
                 strip.ImageScalingSize = ImageSizeSmall;
                 strip.Dock = tb.DockedPosition == DockedPosition.Bottom ? DockStyle.Bottom : tb.DockedPosition == DockedPosition.Left ? DockStyle.Left : tb.DockedPosition == DockedPosition.Right ? DockStyle.Right : DockStyle.Top;
-                if (strip.Dock == DockStyle.Left || strip.Dock == DockStyle.Right) strip.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+                if (side) strip.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
                 // Mono hands a split button the strip's coordinates and so opens only the first item's
                 // drop-down from its arrow: the strip opens the drop-down of the arrow pressed.
                 strip.MouseDown += (s, e) =>
@@ -734,6 +744,22 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             if (disposing) foreach (var tb in Toolbars) tb.Strip?.Dispose();
             base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>
+    /// A strip docked at a side: as wide as its widest tool, shown or not (at most 150 pixels; a longer caption is
+    /// cut, whole in its tool tip), so that tools shown and hidden by a click don't move the views beside it.
+    /// </summary>
+    internal class SideStrip : ToolStrip
+    {
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            Size size = base.GetPreferredSize(proposedSize);
+            size.Width = 0;
+            foreach (ToolStripItem item in Items)
+                size.Width = Math.Max(size.Width, Math.Min(item.GetPreferredSize(Size.Empty).Width + item.Margin.Horizontal, 150));
+            return size;
         }
     }
 

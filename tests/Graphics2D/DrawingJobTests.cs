@@ -221,5 +221,144 @@ namespace Tests.Graphics2D
 				File.Delete(symbol);
 			}
 		}
+
+		// Trim two lines: once the line and the cutting line are picked the tool waits for the side
+		// to cut off (its NoPoint goes on) and trims there; two parallel lines meet nowhere, and the
+		// tool trims nothing (their preview threw).
+		[Fact]
+		public void TrimTwoLinesWaitsForTheSideToCutOffAndTrimsNothingOnParallelLines()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BaseLine line = Line(view, 0, 40, 0);
+			BaseLine edge = new BaseLine(doc, false, new Vector3(20, -10, 0), new Vector3(20, 10, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			doc.Insert(edge, view.ActiveFoil, Document.UndoMode.None, false);
+			ToolTrimTwoLines trim = new ToolTrimTwoLines(doc, view.ActiveFoil, line);
+			doc.ToolStack.Push(trim, true);
+
+			System.Drawing.Point onEdge = map.WCtoDC(new Vector3(20, -5, 0)), side = map.WCtoDC(new Vector3(30, 5, 0));
+			Press(view, onEdge.X, onEdge.Y);
+			Assert.Same(trim, doc.ToolStack.Peek());
+			Press(view, side.X, side.Y);
+			Assert.Equal(20.0, line.EndPoint.x, 3);
+			Assert.True(Math.Abs(edge.StartPoint.y) < 1e-3 || Math.Abs(edge.EndPoint.y) < 1e-3);
+			Assert.True(doc.ToolStack.IsEmpty);
+
+			BaseLine a = Line(view, 0, 40, -30), b = Line(view, 0, 40, -40);
+			ToolTrimTwoLines parallel = new ToolTrimTwoLines(doc, view.ActiveFoil, a);
+			doc.ToolStack.Push(parallel, true);
+			System.Drawing.Point onB = map.WCtoDC(new Vector3(10, -40, 0)), between = map.WCtoDC(new Vector3(10, -35, 0));
+			Press(view, onB.X, onB.Y);
+			Press(view, between.X, between.Y);
+			Assert.Equal(40.0, a.EndPoint.x, 3);
+			Assert.Equal(40.0, b.EndPoint.x, 3);
+		}
+
+		// Snap on: a line started a few pixels beside another line's end starts exactly on that
+		// end (the point the view snapped to); with Snap off it starts where clicked.
+		[Fact]
+		public void WithSnapOnALineClickedBesideAnotherLinesEndStartsOnThatEnd()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BaseLine first = Line(view, 0, 10, 0);
+			System.Drawing.Point end = map.WCtoDC(first.EndPoint), far = map.WCtoDC(new Vector3(30, 30, 0));
+			bool snap = Brivelin.CyCore.Application.Settings.Snap.Enabled;
+			try
+			{
+				foreach (bool on in new[] { true, false })
+				{
+					Brivelin.CyCore.Application.Settings.Snap.Enabled = on;
+					doc.ToolStack.Push(new LineTool(doc, view.ActiveFoil), true);
+					Press(view, end.X + 3, end.Y + 2);
+					Press(view, far.X, far.Y);
+					doc.ToolStack.AbortAllTools();
+					BaseLine second = (BaseLine)view.ActiveFoil.BaseObjectList[view.ActiveFoil.BaseObjectList.Count - 1];
+					Assert.Equal(on, second.StartPoint.NearEqual(first.EndPoint));
+				}
+			}
+			finally
+			{
+				Brivelin.CyCore.Application.Settings.Snap.Enabled = snap;
+			}
+		}
+
+		// Rotate about a point in the plan, "Rot left 90" on its panel: the line turns counter-clockwise
+		// (the plan negated the angle, and it turned clockwise).
+		[Fact]
+		public void RotateLeft90OnThePanelTurnsTheSelectionCounterClockwise()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BaseLine line = Line(view, 0, 10, 0);
+			doc.SelectObject(line, true);
+			doc.RotateSelectionInViewPlane(view, true);
+			System.Drawing.Point center = map.WCtoDC(line.StartPoint), axis = map.WCtoDC(line.EndPoint);
+			Press(view, center.X, center.Y);
+			Press(view, axis.X, axis.Y);
+
+			Control panel = doc.ToolStack.Peek().OptionsControl;
+			((Button)panel.Controls.Find("btnRotLeft90", true)[0]).PerformClick();
+			Assert.Equal(0.0, line.EndPoint.x, 3);
+			Assert.Equal(10.0, line.EndPoint.y, 3);
+		}
+
+		// Ungroup, and an undone Group: the lines select one by one again (they kept the removed
+		// group and selected together).
+		[Fact]
+		public void UngroupedLinesAndThoseOfAnUndoneGroupSelectOneByOne()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			BaseLine a = Line(view, 0, 10, 0), b = Line(view, 0, 10, 5);
+			doc.SelectObject(a, true);
+			doc.SelectObject(b, false);
+			doc.GroupSelectedObjects(view);
+			Assert.NotNull(a.Group);
+
+			doc.UngroupSelectedObjects(view);
+			Assert.Null(a.Group);
+			Assert.Null(b.Group);
+			doc.SelectObject(a, true);
+			Assert.Equal(1, doc.SelectedObjects.Count);
+
+			doc.SelectObject(b, false);
+			doc.GroupSelectedObjects(view);
+			Assert.Same(a.Group, b.Group);
+			doc.DocUndoManager.Undo();
+			Assert.Null(a.Group);
+			Assert.Null(b.Group);
+		}
+
+		// A rectangle's corner handle dragged: the opposite corner stays, whichever of the eight
+		// handles (corners and side middles, in the order the plan lays them out) is taken.
+		[Fact]
+		public void DraggingARectanglesCornerHandleKeepsTheOppositeCorner()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BaseRect rect = new BaseRect(doc, false, new Vector3(0, 5, 0), new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(10, 5, 0),
+				new Filled2DProperties(typeof(BaseRect), 0, Filled2DType.Rectangle), true);
+			doc.Insert(rect, view.ActiveFoil, Document.UndoMode.None, false);
+
+			// the handle at the left top corner (0, 5), as the plan hit-tests it
+			ViewMap2D.HookInformation hook = new ViewMap2D.HookInformation(map, rect, rect.GeometricData);
+			int corner = -1;
+			for (int i = 0; i < hook.hookPoints2D.Count; i++)
+				if (map.ViewMan2D.ViewManCtoWC(new Vector3(hook.hookPoints2D[i].x, hook.hookPoints2D[i].y, 0)).NearEqual(new Vector3(0, 5, 0)))
+					corner = i;
+			Tool tool = new ToolReshapeObject(doc, view.ActiveFoil, hook, corner, "Reshape");
+			doc.ToolStack.Push(tool, true);
+			System.Drawing.Point to = map.WCtoDC(new Vector3(-2, 8, 0));
+			Press(view, to.X, to.Y);
+
+			Brivelin.CyMath.Geo3D.Rect3 after = (Brivelin.CyMath.Geo3D.Rect3)rect.GeometricData;
+			Assert.True(after.RightBottom.NearEqual(new Vector3(10, 0, 0)));
+			Assert.True(after.leftTop.NearEqual(map.DCtoWC(to)));
+		}
 	}
 }

@@ -200,13 +200,24 @@ namespace Brivelin.CyAEC.Elements
 					if (ceiling == null)
 						continue;
 					Poly2 hole = GetAperture(ceiling.BottomLevel);
-					if (hole == null)
+					if (hole == null || !LiesIn(hole, ceiling.Contour))
 						continue;
 					objectDocument.ViewManRemove(ceiling, true);
 					ceiling.AddHole(hole);
 					objectDocument.ViewManInsert(ceiling, true);
 				}
 			}
+		}
+
+		/// <summary>True when every corner of hole lies inside outline: the ceiling is over the stair.</summary>
+		private static bool LiesIn(Poly2 hole, Poly2 outline)
+		{
+			foreach (Vector2 p in hole.Points)
+			{
+				if (!outline.IsPointInside(p))
+					return false;
+			}
+			return true;
 		}
 
 		/// <summary>
@@ -241,6 +252,31 @@ namespace Brivelin.CyAEC.Elements
 				p.x += translation.x;
 				p.y += translation.y;
 			}
+			ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// The input polygon turns with the stair (a building rotated), so that the stair is built
+		/// again where it now stands.
+		/// </summary>
+		public override void Rotate(Vector3 center, Vector3 axis, double angle, bool createUndoEntry)
+		{
+			base.Rotate(center, axis, angle, createUndoEntry);
+			StairProps.InputPolygon.Rotate(center, axis, angle);
+			ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// The input polygon is transformed with the stair (a building mirrored). A mirror turns
+		/// the side of the input line the stair lies on, so a border input becomes the other border.
+		/// </summary>
+		public override void Transform(Matrix4 matrix, bool createUndoEntry)
+		{
+			base.Transform(matrix, createUndoEntry);
+			BaseStairProperties props = StairProps;
+			props.InputPolygon.Transform(matrix);
+			if (matrix[0, 0] * matrix[1, 1] - matrix[0, 1] * matrix[1, 0] < 0.0 && props.InputMode != eStairSide.WalkingLine)
+				props.InputMode = props.InputMode == eStairSide.AllLeft ? eStairSide.AllRight : eStairSide.AllLeft;
 			ConstructSolidGeometry();
 		}
 
