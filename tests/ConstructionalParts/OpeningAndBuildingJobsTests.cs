@@ -452,17 +452,17 @@ namespace Tests.ConstructionalParts
 		public void ClickOnAWallInsideTheTerrainSelectsTheWallAndBesideItTheTerrain()
 		{
 			BTerrain terrain = (BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject;
-			Vector3 middle = new Vector3(terrain.Props.TranslationX + terrain.Props.Width / 2, terrain.Props.TranslationY + terrain.Props.Depth / 2, 0);
-			BaseWall wall = Wall(middle - new Vector3(2, 0, 0), middle + new Vector3(2, 0, 0));
+			Vector3 inside = new Vector3(terrain.Props.TranslationX + terrain.Props.Width / 4, terrain.Props.TranslationY + terrain.Props.Depth / 4, 0);
+			BaseWall wall = Wall(inside - new Vector3(2, 0, 0), inside + new Vector3(2, 0, 0));
 
 			// Every object under the point is found, the one drawn on top first.
 			SelectionList onWall = new SelectionList();
-			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(middle, onWall));
+			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(inside, onWall));
 			Assert.Same(wall, onWall[0].SelectedObject);
 			Assert.Same(terrain, onWall[1].SelectedObject);
 
 			SelectionList beside = new SelectionList();
-			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(middle + new Vector3(0, 1, 0), beside));
+			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(inside + new Vector3(0, 1, 0), beside));
 			Assert.Same(terrain, Assert.Single(beside).SelectedObject);
 		}
 
