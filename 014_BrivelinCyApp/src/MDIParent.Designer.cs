@@ -227,8 +227,10 @@ namespace Brivelin.CyApp
 			// Project tree and catalog, docked on the right
 			this.documentViewer1.Name = "documentViewer1";
 			this.documentViewer1.Dock = DockStyle.Fill;
+			this.documentViewer1.Text = "Project";
 			this.catalog1.Name = "catalog1";
 			this.catalog1.Dock = DockStyle.Fill;
+			this.catalog1.Text = "Catalog";
 			this.MainDockManager.HostControl = this;
 			DockAreaPane dockArea = this.MainDockManager.DockControls(new Control[] { this.documentViewer1, this.catalog1 },
 				DockedLocation.DockedRight, ChildPaneStyle.TabGroup);
