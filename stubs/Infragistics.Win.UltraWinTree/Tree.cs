@@ -53,9 +53,16 @@ namespace Infragistics.Win.UltraWinTree
         public void AddRange(UltraTreeNode[] items) { foreach (var n in items) Add(n); }
         public UltraTreeNode Insert(int index, string key, string text) => Insert(index, new UltraTreeNode(key, text));
         public UltraTreeNode Insert(int index, UltraTreeNode node) { nodes.Insert(index, node); node.ApplyOverride(); return node; }
-        public void Remove(UltraTreeNode node) => nodes.Remove(node);
-        public void RemoveAt(int index) => nodes.RemoveAt(index);
-        public void Clear() => nodes.Clear();
+        public void Remove(UltraTreeNode node) => Removing(() => nodes.Remove(node));
+        public void RemoveAt(int index) => Removing(() => nodes.RemoveAt(index));
+        public void Clear() => Removing(nodes.Clear);
+        /// <summary>Windows Forms moves the selection off removed nodes; the tree reports only selections made, not these.</summary>
+        private void Removing(Action remove)
+        {
+            var tree = nodes.Count > 0 ? nodes[0].TreeView as UltraTree : null;
+            if (tree != null) tree.removing++;
+            try { remove(); } finally { if (tree != null) tree.removing--; }
+        }
         public int IndexOf(UltraTreeNode node) => nodes.IndexOf(node);
         public int IndexOf(string key) => nodes.IndexOfKey(key);
         public bool Contains(UltraTreeNode node) => nodes.Contains(node);
@@ -189,6 +196,7 @@ namespace Infragistics.Win.UltraWinTree
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         {
             base.OnBeforeSelect(e);
+            if (removing > 0) return;
             var next = new SelectedNodesCollection();
             var node = e.Node as UltraTreeNode;
             if ((ModifierKeys & Keys.Control) == Keys.Control) next.AddRange(SelectedNodes);
@@ -199,10 +207,12 @@ namespace Infragistics.Win.UltraWinTree
             if (!args.Cancel) pendingSelection = next;
         }
         private SelectedNodesCollection pendingSelection;
+        internal int removing;
 
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
             base.OnAfterSelect(e);
+            if (removing > 0) { SelectedNodes.Clear(); return; }
             var next = pendingSelection ?? new SelectedNodesCollection { e.Node as UltraTreeNode };
             pendingSelection = null;
             SelectedNodes.Clear();

@@ -278,6 +278,10 @@ namespace Tests.CyApp
 			NewFromTheProjectTree(building, "NewStoryAbove", "Attic");
 			Brivelin.CyAEC.Model.BStory attic = building.Stories[building.Stories.Count - 1];
 			Assert.Equal("Attic", attic.Props.ObjectName);
+			// The tree, rebuilt under the dialog, keeps the toolbar of the building it was opened from.
+			object viewer = typeof(MDIParent).GetField("documentViewer1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			UltraToolbarsManager toolbars = (UltraToolbarsManager)viewer.GetType().GetField("toolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer);
+			Assert.True(toolbars.Toolbars["Building"].Visible);
 
 			NewFromTheProjectTree(attic, "NewFoil", "Furniture");
 			Assert.Contains(attic.Foils.BaseObjectList, foil => ((BFoil)foil).NameExtended == "Furniture");
