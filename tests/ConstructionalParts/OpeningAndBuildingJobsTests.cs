@@ -532,6 +532,10 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(2, walls.Count);
 			Assert.Contains(walls, w => Math.Abs(w.Length - 3.0) < 1e-6);
 			Assert.Same(tool, doc.ToolStack.Peek());
+			// Undo offers the walls' step, Redo nothing.
+			UltraToolbarsManager toolbars = (UltraToolbarsManager)typeof(MDIParent).GetField("MainToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			Assert.True(toolbars.Tools["undo"].SharedProps.Enabled);
+			Assert.False(toolbars.Tools["redo"].SharedProps.Enabled);
 			doc.DocUndoManager.Undo();
 			Assert.Empty(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList));
 		}

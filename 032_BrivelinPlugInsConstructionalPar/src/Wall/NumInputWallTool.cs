@@ -540,7 +540,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
         }
 
         /// <summary>
-        /// Undo and redo stay disabled while the tool is active and are re-enabled in OnDeactivate.
+        /// Undo and redo stay disabled while the tool is active; OnDeactivate enables each that has a step.
         /// </summary>
         public override void OnActivate()
         {
@@ -562,8 +562,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
         public override void OnDeactivate(Result result)
         {
             base.OnDeactivate(result);
-            CyCore.Application.EnableUndoButton(true);
-            CyCore.Application.EnableRedoButton(true);
+            CyCore.Application.EnableUndoButton(document.DocUndoManager.CanDoUndo());
+            CyCore.Application.EnableRedoButton(document.DocUndoManager.CanDoRedo());
         }
 
         /// <summary>
