@@ -277,6 +277,7 @@ namespace Infragistics.Win.UltraWinEditors
                 r.CheckedChanged += (s, e) => { if (r.Checked) CheckedIndex = index; };
                 radios.Add(r);
                 Controls.Add(r);
+                r.Size = r.PreferredSize; // Mono keeps an auto-sized radio button 104 wide, over the next item of a row
                 if (spacingH > 0) p.X += r.PreferredSize.Width + spacingH; else p.Y += r.PreferredSize.Height + spacingV;
             }
             ResumeLayout();
