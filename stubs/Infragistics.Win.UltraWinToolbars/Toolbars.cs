@@ -339,7 +339,15 @@ namespace Infragistics.Win.UltraWinToolbars
         private Control control;
         public ControlContainerTool(string key) : base(key) { }
         public Control Control { get => ((ControlContainerTool)(Root ?? this)).control; set => ((ControlContainerTool)(Root ?? this)).control = value; }
-        internal override ToolStripItem CreateItem(bool inMenu) => Control == null ? new ToolStripLabel() : (ToolStripItem)new ToolStripControlHost(Control);
+        internal override ToolStripItem CreateItem(bool inMenu) => Control == null ? new ToolStripLabel() : (ToolStripItem)new ControlHost(Control);
+
+        /// <summary>A control on a toolbar at its own size (Mono sizes a hosted control to its preferred size, which
+        /// for a user control whose content is docked is 1 pixel wide).</summary>
+        private class ControlHost : ToolStripControlHost
+        {
+            public ControlHost(Control control) : base(control) { }
+            public override Size GetPreferredSize(Size constrainingSize) => Control.Size;
+        }
         internal override void Sync() { foreach (var i in Items) { i.Enabled = SharedProps.Enabled; i.Visible = VisibleResolved; } }
     }
 
