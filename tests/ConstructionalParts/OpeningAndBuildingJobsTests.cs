@@ -222,20 +222,10 @@ namespace Tests.ConstructionalParts
 			RotateBuildingTool tool = new RotateBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.RunUnlimited, true);
 			doc.ToolStack.Push(tool, true);
 
-			// Clicked with Snap off: in the test view, narrowed by the wider docked pane, the second click snapped off the vertical.
-			bool snap = Brivelin.CyCore.Application.Settings.Snap.Enabled;
-			Brivelin.CyCore.Application.Settings.Snap.Enabled = false;
-			try
-			{
-				Press(100, 120);
-				Assert.Same(tool, doc.ToolStack.Peek());
-				// The angle is measured from north: a click straight below the point is a half turn.
-				Press(100, 200);
-			}
-			finally
-			{
-				Brivelin.CyCore.Application.Settings.Snap.Enabled = snap;
-			}
+			Press(100, 120);
+			Assert.Same(tool, doc.ToolStack.Peek());
+			// The angle is measured from north: a click straight below the point is a half turn.
+			Press(100, 200);
 
 			Assert.Equal(At(100, 120).x, wall.CenterLine.p1.x, 6);
 			Assert.Equal(At(0, 120).x, wall.CenterLine.p2.x, 6);
