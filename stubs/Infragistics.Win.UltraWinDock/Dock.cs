@@ -90,7 +90,7 @@ namespace Infragistics.Win.UltraWinDock
         public DockAreaPane(DockedLocation location) { DockedLocation = location; }
         public DockAreaPane(DockedLocation location, string key) : this(location) { Key = key; }
         public DockedLocation DockedLocation { get; set; }
-        public Size Size { get; set; } = new Size(450, 220);
+        public Size Size { get; set; } = new Size(220, 220);
 
         internal override void Refresh()
         {
