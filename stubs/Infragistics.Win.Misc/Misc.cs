@@ -68,6 +68,14 @@ namespace Infragistics.Win.Misc
             popup.Show(this, PointToScreen(new Point(x, Height)));
         }
         public void CloseUp() => (PopupItem as UltraPopupControlContainer)?.Close();
+
+        /// <summary>The drop-down arrow at the right, as the control draws it beside its image or text.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            int x = Width - 12, y = Height / 2 - 1;
+            e.Graphics.FillPolygon(Enabled ? SystemBrushes.ControlText : SystemBrushes.GrayText, new[] { new Point(x, y), new Point(x + 7, y), new Point(x + 3, y + 4) });
+        }
     }
 
     /// <summary>Shows a control as a pop-up (a ToolStripDropDown holding it).</summary>
