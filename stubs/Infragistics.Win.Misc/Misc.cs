@@ -1,5 +1,5 @@
 // Stand-in for Infragistics.Win.Misc (Infragistics Windows Forms): labels, buttons, group boxes and pop-up
-// containers built on the Windows Forms Label, Button, GroupBox, Panel and ToolStripDropDown.
+// containers built on the Windows Forms Label, Button, GroupBox, Panel and a borderless Form.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -63,9 +63,8 @@ namespace Infragistics.Win.Misc
             EventHandler closed = null;
             closed = (s, a) => { popup.Closed -= closed; ClosedUp?.Invoke(this, EventArgs.Empty); };
             popup.Closed += closed;
-            var size = popup.PopupControl?.Size ?? Size.Empty;
-            var x = RightAlignPopup == DefaultableBoolean.True ? Width - size.Width : 0;
-            popup.Show(this, PointToScreen(new Point(x, Height)));
+            // Placed once Opening has given the pop-up its control.
+            popup.Show(this, () => PointToScreen(new Point(RightAlignPopup == DefaultableBoolean.True ? Width - popup.PopupControl.Width : 0, Height)));
         }
         public void CloseUp() => (PopupItem as UltraPopupControlContainer)?.Close();
 
@@ -78,10 +77,15 @@ namespace Infragistics.Win.Misc
         }
     }
 
-    /// <summary>Shows a control as a pop-up (a ToolStripDropDown holding it).</summary>
-    public class UltraPopupControlContainer : Component
+    /// <summary>
+    /// Shows a control as a pop-up: a borderless form that a press of a mouse button outside it closes. (Held
+    /// by a ToolStripDropDown, each key typed into a field of the control threw under Mono, whose menu items
+    /// take the top-level control of the key's target for a form.)
+    /// </summary>
+    public class UltraPopupControlContainer : Component, IMessageFilter
     {
-        private ToolStripDropDown dropDown;
+        private Form popup;
+        private Control owner;
         public UltraPopupControlContainer() { }
         public UltraPopupControlContainer(IContainer container) { container?.Add(this); }
         public Control PopupControl { get; set; }
@@ -90,23 +94,50 @@ namespace Infragistics.Win.Misc
         public event EventHandler Closed;
 
         public void Show() => Show(null, Cursor.Position);
-        public void Show(Control owner, Point screenLocation)
+        public void Show(Control owner, Point screenLocation) => Show(owner, () => screenLocation);
+        /// <summary>Opening comes first: its handler may make the control on the first opening.</summary>
+        internal void Show(Control owner, Func<Point> screenLocation)
         {
-            if (PopupControl == null) return;
             var e = new CancelEventArgs();
             Opening?.Invoke(this, e);
-            if (e.Cancel) return;
-            if (dropDown == null)
+            if (e.Cancel || PopupControl == null) return;
+            this.owner = owner;
+            if (popup == null)
             {
-                dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoClose = true };
-                dropDown.Items.Add(new ToolStripControlHost(PopupControl) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = PopupControl.Size });
-                dropDown.Closed += (s, a) => Closed?.Invoke(this, EventArgs.Empty);
+                popup = new Form { FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual };
+                popup.Controls.Add(PopupControl);
             }
-            dropDown.Show(screenLocation);
+            popup.ClientSize = PopupControl.Size;
+            popup.Location = screenLocation();
+            if (!popup.Visible)
+            {
+                Application.AddMessageFilter(this);
+                popup.Show(owner?.FindForm());
+            }
             Opened?.Invoke(this, EventArgs.Empty);
         }
-        public void Close() => dropDown?.Close();
-        protected override void Dispose(bool disposing) { if (disposing) dropDown?.Dispose(); base.Dispose(disposing); }
+        public void Close()
+        {
+            if (popup == null || !popup.Visible) return;
+            Application.RemoveMessageFilter(this);
+            popup.Hide();
+            Closed?.Invoke(this, EventArgs.Empty);
+        }
+        /// <summary>The press on the control that opened the pop-up only closes it (it is not clicked anew).</summary>
+        bool IMessageFilter.PreFilterMessage(ref Message m)
+        {
+            // WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_NCLBUTTONDOWN, WM_NCRBUTTONDOWN
+            if (!popup.Visible)
+                Application.RemoveMessageFilter(this);
+            if (!popup.Visible || !(m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0xA1 || m.Msg == 0xA4))
+                return false;
+            Control target = Control.FromHandle(m.HWnd);
+            if (target != null && (target == popup || popup.Contains(target)))
+                return false;
+            Close();
+            return target != null && target == owner;
+        }
+        protected override void Dispose(bool disposing) { if (disposing) { Close(); popup?.Dispose(); } base.Dispose(disposing); }
     }
 
     public class UltraGroupBox : GroupBox, ISupportInitialize
