@@ -54,6 +54,7 @@ namespace Brivelin.PlugIns.RoofConstruction
                     // tool starts with them.
                     defaultProperties.Materials.CopyValuesFrom(shape.RoofProps.Materials);
                     shape.ShapeProps.TheRoofBuffer.RoofProps.Materials.CopyValuesFrom(shape.RoofProps.Materials);
+                    shape.ShapeProps.TheRoofBuffer.RoofProps.TextureTransformList.CopyValuesFrom(shape.RoofProps.TextureTransformList);
                     shape.ShapeProps.TheRoofBuffer.RoofProps.DefaultRafterDivideType = shape.RoofProps.DefaultRafterDivideType;
                     shape.RoofProps.DefaultCrease.CopyValuesTo(shape.ShapeProps.TheRoofBuffer.RoofProps.DefaultCrease);
                     shape.ShapeProps.TheRoofBuffer.ShapeProps.IsHallConstruction = shape.ShapeProps.IsHallConstruction;

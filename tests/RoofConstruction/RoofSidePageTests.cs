@@ -62,5 +62,56 @@ namespace Tests.RoofConstruction
 			Matrix4.Decompose(shape.ShapeProps.TextureTransformList[1].Matrix, scale, translate, rotate, shear);
 			Assert.Equal(0.5, scale.x, 6);
 		}
+
+		private static RoofMaterialsPropertiesPage MaterialsPageIn(CyPageNodeCollection nodes)
+		{
+			foreach (CyPageNode node in nodes)
+			{
+				RoofMaterialsPropertiesPage page = node.DialogPage as RoofMaterialsPropertiesPage ?? MaterialsPageIn(node.PageNodes);
+				if (page != null)
+					return page;
+			}
+			return null;
+		}
+
+		// As Roof by rectangle places a roof (RoofToolUtil.CreateAndInsertRoof): a texture size
+		// chosen for the cladding on the materials page of the dialog it opens (the texture editor
+		// sets the transform that the page shows) is the placed roof's after OK.
+		[Fact]
+		public void ATextureSizeChosenInTheDialogOfARoofBeingPlacedIsThePlacedRoofs()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			AddDialogPagesEventHandler pages = (AddDialogPagesEventHandler)System.Delegate.CreateDelegate(typeof(AddDialogPagesEventHandler), typeof(Brivelin.PlugIns.RoofConstruction.RoofConstruction), "BaseProperties_AddingDialogPages");
+			System.EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					CyPageDialog dialog = form as CyPageDialog;
+					if (dialog == null)
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					((Brivelin.CyAEC.Elements.Roof.RoofStyleBaseProperties)MaterialsPageIn(dialog.PageContainer.PageNodes).Data).TextureTransformList[1].Scale(0.5, 0.5);
+					dialog.AcceptButton.PerformClick();
+					return;
+				}
+			};
+			BaseProperties.AddingDialogPages += pages;
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				RoofToolUtil.CreateAndInsertRoof(doc, foil, "Roof", Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			}
+			finally
+			{
+				BaseProperties.AddingDialogPages -= pages;
+			}
+
+			BaseRoofShape roof = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofShape>(foil.BaseObjectList));
+			Vector3 scale = new Vector3(), translate = new Vector3(), rotate = new Vector3(), shear = new Vector3();
+			Matrix4.Decompose(roof.RoofProps.TextureTransformList[1].Matrix, scale, translate, rotate, shear);
+			Assert.Equal(0.5, scale.x, 6);
+		}
 	}
 }
