@@ -6,6 +6,7 @@ using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
+using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
 
 namespace Tests.CyCore
@@ -65,6 +66,65 @@ namespace Tests.CyCore
 			Assert.Equal(1.0, System.Math.Abs(right - 4.0), 6);
 			Assert.Equal(0.0, left, 6);
 			Assert.True(doc.ToolStack.IsEmpty);
+		}
+
+		// As Edge translation moves a roof's edge in the plan after the roof's Properties... dialog
+		// was opened and closed with Cancel: the second click puts the picked edge where clicked
+		// (the dialog's copy of the roof, left behind, took the roof's place at the rebuild).
+		[Fact]
+		public void ARoofsEdgeIsMovedAfterItsPropertiesDialogWasCancelled()
+		{
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			Brivelin.CyAEC.AECManager.Initialize();
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			Brivelin.CyAEC.Model.BStory story = Brivelin.CyAEC.AECManager.GetStoryFromFoil(doc, view.ActiveFoil);
+			BaseRoofShape roof = new BaseRoofShape(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			story.AddRoof(roof);
+			doc.Insert(roof, view.ActiveFoil, "Roof");
+
+			Brivelin.CyGUI.Base.AddDialogPagesEventHandler pages = (Brivelin.CyGUI.Base.AddDialogPagesEventHandler)System.Delegate.CreateDelegate(typeof(Brivelin.CyGUI.Base.AddDialogPagesEventHandler), typeof(Brivelin.PlugIns.RoofConstruction.RoofConstruction), "BaseProperties_AddingDialogPages");
+			System.EventHandler cancel = null;
+			cancel = delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (form is Brivelin.CyGUI.Base.CyPageDialog)
+					{
+						System.Windows.Forms.Application.Idle -= cancel;
+						form.CancelButton.PerformClick();
+						return;
+					}
+				}
+			};
+			BaseProperties.AddingDialogPages += pages;
+			System.Windows.Forms.Application.Idle += cancel;
+			try
+			{
+				Assert.Equal(DialogResult.Cancel, roof.ShowDialog(window));
+			}
+			finally
+			{
+				BaseProperties.AddingDialogPages -= pages;
+			}
+
+			// The edge x = 10 picked and the click 2 m beside it, at x = 12 (to a pixel).
+			Poly3 outline = (Poly3)((IReshapeable)roof).GeometricData;
+			doc.ToolStack.Push(new ToolReshapeEdgeTranslation(doc, roof.Foil, false, new ViewMap2D.HookInformation(map, roof, outline), "Edge translation"), true);
+			System.Drawing.Point edge = map.WCtoDC(new Vector3(10, 3, 0)), target = map.WCtoDC(new Vector3(12, 3, 0));
+			doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, edge.X, edge.Y, 0), map);
+			doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, edge.X, edge.Y, 0), map);
+			doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, target.X, target.Y, 0), map);
+			doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, target.X, target.Y, 0), map);
+
+			double right = double.MinValue;
+			foreach (Vector3 point in ((Poly3)((IReshapeable)roof).GeometricData).Points)
+				right = System.Math.Max(right, point.x);
+			Assert.Equal(12.0, right, 0);
 		}
 	}
 }

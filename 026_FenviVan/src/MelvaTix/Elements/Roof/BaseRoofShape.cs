@@ -1553,11 +1553,25 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 // Marking the buffer as a dialog copy stops the parameterless RebuildSurfaces from
                 // computing it. OnAppliedData clears the flag again.
                 ShapeProps.isCopyForClampingUse = true;
+                // A dialog closed without OK leaves no copy behind, else the next rebuild (of a
+                // reshape, a roof window) puts the stale copy in place of the roof.
+                if (args.PageDialog != null)
+                    args.PageDialog.FinishedDialog += OnPageDialogFinished;
 
                 IList ret = base.PreparePageDialog(args);
                 return ret;
             }
             return null;
+        }
+
+        private void OnPageDialogFinished(object sender, CyFinishDialogEventArgs e)
+        {
+            ((CyBaseDialog)sender).FinishedDialog -= OnPageDialogFinished;
+            if (e.Result != DialogResult.OK)
+            {
+                ShapeProps.TheRoofBuffer = null;
+                ShapeProps.isCopyForClampingUse = false;
+            }
         }
 
         public virtual void CopySectionPropertiesToTheRoofShapeStructure(RoofShapeProperties p)
