@@ -59,8 +59,32 @@ namespace Tests.CyAEC
 					System.GC.SuppressFinalize(form);
 					foreach (System.Windows.Forms.Form owned in form.OwnedForms)
 						System.GC.SuppressFinalize(owned);
+					KeepDropDownHosts(form);
 				}
 			};
+		}
+
+		// The same for the controls a toolbar's drop-down holds (the undo list of the main window):
+		// their hosts' finalizers lay the drop-down out anew.
+		private static void KeepDropDownHosts(System.Windows.Forms.Control control)
+		{
+			System.Windows.Forms.ToolStrip strip = control as System.Windows.Forms.ToolStrip;
+			if (strip != null)
+				KeepDropDownHosts(strip.Items);
+			foreach (System.Windows.Forms.Control child in control.Controls)
+				KeepDropDownHosts(child);
+		}
+
+		private static void KeepDropDownHosts(System.Windows.Forms.ToolStripItemCollection items)
+		{
+			foreach (System.Windows.Forms.ToolStripItem item in items)
+			{
+				if (item is System.Windows.Forms.ToolStripControlHost)
+					System.GC.SuppressFinalize(item);
+				System.Windows.Forms.ToolStripDropDownItem dropDownItem = item as System.Windows.Forms.ToolStripDropDownItem;
+				if (dropDownItem != null && dropDownItem.HasDropDownItems)
+					KeepDropDownHosts(dropDownItem.DropDownItems);
+			}
 		}
 
 		/// <summary>
