@@ -70,7 +70,10 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 						CyAEC.Elements.Openings.BaseHoleProperties props = propsColl.GetTypedObject (typeof (CyAEC.Elements.Openings.BaseHoleProperties)) as CyAEC.Elements.Openings.BaseHoleProperties;
 						// Parapet height is the hole's bottom edge above the working plane: centre
 						// z minus plane z minus half the contour height, e.g. 2.0 - 0 - 0.5 * 1.2
-						// = 1.4.
+						// = 1.4. A click in a plan has no height: the hole keeps the sill height of
+						// its properties, as the holes placed by properties do.
+						if (props != null && viewPlane != null && viewPlane.Normal.NearEqual (CyMath.Vector3.unitZ))
+							position = new CyMath.Vector3 (position.x, position.y, foil.WorkingPlane.PlanePoint.z + props.ParapetHeight + 0.5 * contourBBox.Height);
 						if (props != null)
 							props.ParapetHeight = position.z - foil.WorkingPlane.PlanePoint.z - 0.5 * contourBBox.Height;
 					}

@@ -57,6 +57,10 @@ namespace Brivelin.CyAEC.Elements
 				RefNormalRotationZ = GetNormalRotationZ(refNormal);
 			if (transformation != null)
 				this.transformation.CopyValuesFrom(transformation);
+			// The hole tools place a wall hole by its middle, its sill height in its properties;
+			// its origin goes down to the wall's foot, from where an opening's sill is measured.
+			if (transformation != null && holeType == HoleType.Wall)
+				this.transformation.Move(0.0, 0.0, -(Level + Height / 2.0));
 		}
 
 		public BaseHole(BaseHole source)
