@@ -102,17 +102,63 @@ namespace Tests.RoofConsEx
 			bar.ConstructSolidGeometry();
 			doc.Insert(bar, foil, "Bar");
 			BBox2 outline = bar.GetPoly2D(plan.ViewMan2D).GetBBox();
+			double length = outline.max.x - outline.min.x;
+
+			Trim(outline);
+
+			BBox2 cut = bar.GetPoly2D(plan.ViewMan2D).GetBBox();
+			Assert.Equal(0.5 * length, cut.max.x - cut.min.x, 2);
+			doc.DocUndoManager.Undo();
+			BarBaseElement back = Assert.Single(System.Linq.Enumerable.OfType<BarBaseElement>(foil.BaseObjectList));
+			BBox2 undone = back.GetPoly2D(plan.ViewMan2D).GetBBox();
+			Assert.Equal(length, undone.max.x - undone.min.x, 2);
+		}
+
+		// The same on a roof's rafter, as the roof tools lay it: it is cut back to the plane (the
+		// trim marked it as set by hand in its rotation only, so the change rebuilt it from its
+		// roof and the cut was lost).
+		[Fact]
+		public void ARoofsRafterTrimmedOnAPlaneIsCutThere()
+		{
+			ViewMap2D plan = (ViewMap2D)view.ViewMap;
+			Brivelin.CyMath.Collections.Vector3List corners = new Brivelin.CyMath.Collections.Vector3List();
+			Vector3 a = plan.DCtoWC(new System.Drawing.Point(100, 100)), c = plan.DCtoWC(new System.Drawing.Point(250, 150));
+			corners.Add(new Vector3(a.x, a.y, 0));
+			corners.Add(new Vector3(a.x, c.y, 0));
+			corners.Add(new Vector3(c.x, c.y, 0));
+			corners.Add(new Vector3(c.x, a.y, 0));
+			Brivelin.CyAEC.Model.BStory story = Brivelin.CyAEC.AECManager.GetStoryFromFoil(doc, foil);
+			global::FenviVan.MelvaTix.Elements.Roof.BaseRoofShape roof = new global::FenviVan.MelvaTix.Elements.Roof.BaseRoofShapeEx(doc, story, new Brivelin.CyMath.Geo3D.Poly3(corners, true), new global::FenviVan.MelvaTix.Elements.Roof.RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			roof.ConstructSolidGeometryEx(true, true);
+			story.AddRoof(roof);
+			doc.Insert(roof, foil, "Roof");
+			BaseObject rafter = (BaseObject)roof.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamRafter), true)[0];
+			BBox2 outline = rafter.GetPoly2D(plan.ViewMan2D).GetBBox();
+
+			Trim(outline);
+
+			BBox2 cut = rafter.GetPoly2D(plan.ViewMan2D).GetBBox();
+			// about half of it is left (its end cuts stand out of the plane a little in the plan)
+			Assert.InRange(cut.Width, 0.45 * outline.Width, 0.55 * outline.Width);
+		}
+
+		// Trim on one plane as the user runs it: the bar clicked in the plan at a quarter of its
+		// length, Return, a plane through a line drawn across its middle, Return, the dialog's OK.
+		void Trim(BBox2 outline)
+		{
+			ViewMap2D plan = (ViewMap2D)view.ViewMap;
 			Vector2 middle = (outline.min + outline.max) * 0.5;
 			Brivelin.CyCore.Graphics2D.BaseLine across = new Brivelin.CyCore.Graphics2D.BaseLine(doc, false,
 				plan.ViewMan2D.ViewManCtoWC(new Vector3(middle.x, outline.min.y - 1, 0)), plan.ViewMan2D.ViewManCtoWC(new Vector3(middle.x, outline.max.y + 1, 0)),
 				new Brivelin.CyCore.Graphics2D.Line2DProperties(typeof(Brivelin.CyCore.Graphics2D.BaseLine), 0), true);
 			doc.Insert(across, foil, Document.UndoMode.None, false);
-			double length = outline.max.x - outline.min.x;
 
 			typeof(Brivelin.PlugIns.RoofConsEx.RoofConsEx).InvokeMember("ToolTrimOnOnePlane_click", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance,
 				null, new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), new object[] { view, Guid.Empty });
 			IViewMapGeo viewMap = (IViewMapGeo)view.ViewMap;
-			System.Drawing.Point onBar = plan.ViewManCtoDC(new Vector2(outline.min.x + 0.25 * length, middle.y));
+			System.Drawing.Point onBar = plan.ViewManCtoDC(new Vector2(outline.min.x + 0.25 * outline.Width, middle.y));
 			System.Drawing.Point onLine = plan.ViewManCtoDC(new Vector2(middle.x, outline.max.y + 0.5));
 			EventHandler answer = delegate
 			{
@@ -140,13 +186,6 @@ namespace Tests.RoofConsEx
 				System.Windows.Forms.Application.Idle -= answer;
 				BaseProperties.AddingDialogPages -= pages;
 			}
-
-			BBox2 cut = bar.GetPoly2D(plan.ViewMan2D).GetBBox();
-			Assert.Equal(0.5 * length, cut.max.x - cut.min.x, 2);
-			doc.DocUndoManager.Undo();
-			BarBaseElement back = Assert.Single(System.Linq.Enumerable.OfType<BarBaseElement>(foil.BaseObjectList));
-			BBox2 undone = back.GetPoly2D(plan.ViewMan2D).GetBBox();
-			Assert.Equal(length, undone.max.x - undone.min.x, 2);
 		}
 	}
 }

@@ -24,8 +24,8 @@ namespace FenviVan.MelvaTix.Elements.Common
         none = 0,
         // A beam of an area placed or changed by hand.
         MANUEL_BEAM = geometrical,
-        // Names of the RoofConsEx plug-in (007 DortaRo): the axis or the whole bar set by hand, a text, a bar set upright by a trim cut, beams of an area arranged or changed by hand, a part taken out; any hand edit of a part.
-        MANUEL_AXIS = geometrical, MANUEL_ENTIR = transformed, MANUEL_TEXT = 128, manuel_vertical = rotated, MANUAL_BEAM_ARRANGE = geometrical, MANUAL_ELEMENT_OVERRIDE = transformed, RemoveThisOne = removed_CNC, Invisible = removed_CNC, PART = geometrical | material | rotated | transformed
+        // Names of the RoofConsEx plug-in (007 DortaRo): the axis or the whole bar set by hand, a text, a bar cut by hand by a trim cut (its geometry then kept as cut, not rebuilt from its roof), beams of an area arranged or changed by hand, a part taken out; any hand edit of a part.
+        MANUEL_AXIS = geometrical, MANUEL_ENTIR = transformed, MANUEL_TEXT = 128, manuel_vertical = geometrical, MANUAL_BEAM_ARRANGE = geometrical, MANUAL_ELEMENT_OVERRIDE = transformed, RemoveThisOne = removed_CNC, Invisible = removed_CNC, PART = geometrical | material | rotated | transformed
     }
 
     public enum eWallOrientation
