@@ -521,6 +521,42 @@ namespace Tests.ConstructionalParts
 			Assert.Same(tool, doc.ToolStack.Peek());
 		}
 
+		// Round hole in a wall from the plan: a plan's click has no height, so the hole keeps the
+		// sill height of its properties (its centre at the wall's foot was refused as starting
+		// below the wall, and no hole was made); two holes of a centre and a 0.3 m radius click.
+		[Fact]
+		public void RoundHolesAreCutIntoAWallFromThePlan()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			HoleToolCircle tool = new HoleToolCircle(doc, foil, "Hole", null, Tool.ExclusiveMode.RunUnlimited, Brivelin.CyAEC.Elements.Openings.HoleType.HoleWall);
+			doc.ToolStack.Push(tool, true);
+			int radius = (int)Math.Round(0.3 / (At(101, 120) - At(100, 120)).Length);
+			System.EventHandler answer = delegate
+			{
+				foreach (Form form in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<Form>(System.Windows.Forms.Application.OpenForms)))
+					if (form.Modal)
+						form.DialogResult = DialogResult.OK;
+			};
+			System.Windows.Forms.Application.Idle += answer;
+			bool snap = Brivelin.CyCore.Application.Settings.Snap.Enabled;
+			Brivelin.CyCore.Application.Settings.Snap.Enabled = false;
+			try
+			{
+				Press(150, 120);
+				Press(150 + radius, 120);
+				Press(250, 120);
+				Press(250 + radius, 120);
+			}
+			finally
+			{
+				Brivelin.CyCore.Application.Settings.Snap.Enabled = snap;
+				System.Windows.Forms.Application.Idle -= answer;
+			}
+			Assert.Equal(2, wall.Openings.Count);
+			Assert.Same(tool, doc.ToolStack.Peek());
+		}
+
 		// Walls by values: a run of walls clicked and ended with Escape, then a length typed for
 		// the first wall on the value tool and OK: the value tool ran on top of the wall tool
 		// (started exclusive it aborted the wall tool, which removed the walls drawn), and the walls
