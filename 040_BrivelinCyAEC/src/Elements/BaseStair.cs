@@ -200,24 +200,13 @@ namespace Brivelin.CyAEC.Elements
 					if (ceiling == null)
 						continue;
 					Poly2 hole = GetAperture(ceiling.BottomLevel);
-					if (hole == null || !LiesIn(hole, ceiling.Contour))
+					if (hole == null || !hole.IsInside(ceiling.Contour))
 						continue;
 					objectDocument.ViewManRemove(ceiling, true);
 					ceiling.AddHole(hole);
 					objectDocument.ViewManInsert(ceiling, true);
 				}
 			}
-		}
-
-		/// <summary>True when every corner of hole lies inside outline: the ceiling is over the stair.</summary>
-		private static bool LiesIn(Poly2 hole, Poly2 outline)
-		{
-			foreach (Vector2 p in hole.Points)
-			{
-				if (!outline.IsPointInside(p))
-					return false;
-			}
-			return true;
 		}
 
 		/// <summary>
