@@ -25,13 +25,13 @@ namespace Tests.CyAEC
 		}
 
 		/// <summary>
-		/// Sets the double as the application's main window once per test run.
+		/// Sets the double as the application's main window where none is set: at the start of a
+		/// test run, and again after a test of the real main window put back the none it found.
 		/// </summary>
 		public static void Install()
 		{
-			if (instance != null)
-				return;
-			instance = (IMDIParent) new MainWindowDouble().GetTransparentProxy();
+			if (instance == null)
+				instance = (IMDIParent) new MainWindowDouble().GetTransparentProxy();
 			if (Brivelin.CyCore.Application.MDIParent == null)
 				Brivelin.CyCore.Application.MDIParent = instance;
 		}

@@ -18,10 +18,10 @@ namespace Tests.CyAEC
 
 		public static void Run()
 		{
+			MainWindowDouble.Install();
 			if (started)
 				return;
 			started = true;
-			MainWindowDouble.Install();
 			// As MDIParent.Main: the scene's material factories, which the elements' visualization
 			// materials come from when a document is read back.
 			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
