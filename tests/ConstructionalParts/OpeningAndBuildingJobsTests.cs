@@ -532,6 +532,15 @@ namespace Tests.ConstructionalParts
 			HoleToolCircle tool = new HoleToolCircle(doc, foil, "Hole", null, Tool.ExclusiveMode.RunUnlimited, Brivelin.CyAEC.Elements.Openings.HoleType.HoleWall);
 			doc.ToolStack.Push(tool, true);
 			int radius = (int)Math.Round(0.3 / (At(101, 120) - At(100, 120)).Length);
+			PressAnswered(150, 120, 150 + radius, 120, 250, 120, 250 + radius, 120);
+			Assert.Equal(2, wall.Openings.Count);
+			Assert.Same(tool, doc.ToolStack.Peek());
+		}
+
+		// Presses at the x, y pairs with Snap off and any message answered, so that a refusal
+		// can't hang the class run.
+		void PressAnswered(params int[] xy)
+		{
 			System.EventHandler answer = delegate
 			{
 				foreach (Form form in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<Form>(System.Windows.Forms.Application.OpenForms)))
@@ -543,18 +552,26 @@ namespace Tests.ConstructionalParts
 			Brivelin.CyCore.Application.Settings.Snap.Enabled = false;
 			try
 			{
-				Press(150, 120);
-				Press(150 + radius, 120);
-				Press(250, 120);
-				Press(250 + radius, 120);
+				for (int i = 0; i < xy.Length; i += 2)
+					Press(xy[i], xy[i + 1]);
 			}
 			finally
 			{
 				Brivelin.CyCore.Application.Settings.Snap.Enabled = snap;
 				System.Windows.Forms.Application.Idle -= answer;
 			}
-			Assert.Equal(2, wall.Openings.Count);
-			Assert.Same(tool, doc.ToolStack.Peek());
+		}
+
+		// Rectangular hole in a wall from the plan: a plan's corners have no height, so the hole
+		// takes the height of its properties (the rectangle was refused as of no size).
+		[Fact]
+		public void ARectangularHoleIsCutIntoAWallFromThePlan()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			doc.ToolStack.Push(new HoleToolRectangle(doc, foil, "Hole", null, Tool.ExclusiveMode.RunUnlimited, HoleType.HoleWall), true);
+			PressAnswered(150, 120, 200, 120);
+			Assert.Single(wall.Openings);
 		}
 
 		// Walls by values: a run of walls clicked and ended with Escape, then a length typed for

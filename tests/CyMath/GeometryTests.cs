@@ -116,6 +116,36 @@ namespace Tests.CyMath
         }
     }
 
+    public class UserValidationTests
+    {
+        // A box of no size is refused with CyMath's message (its strings were not shipped: the
+        // message threw MissingManifestResourceException).
+        [Fact]
+        public void ABoxOfNoSizeIsRefusedWithAMessage()
+        {
+            string caption = null;
+            System.EventHandler answer = delegate
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray())
+                    if (form.Modal)
+                    {
+                        caption = form.Text;
+                        form.DialogResult = System.Windows.Forms.DialogResult.OK;
+                    }
+            };
+            System.Windows.Forms.Application.Idle += answer;
+            try
+            {
+                Assert.False(new BBox2(1, 1, 4, 1).UserValidation(BBox2.UserValidationFlags.ZeroSize, true));
+            }
+            finally
+            {
+                System.Windows.Forms.Application.Idle -= answer;
+            }
+            Assert.False(string.IsNullOrEmpty(caption));
+        }
+    }
+
     public class IntersectionTests
     {
         [Fact]

@@ -111,6 +111,10 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 					CyMath.Vector3 secondP001 = new CyMath.Vector3 (Points[0]);
 					secondP001.z = Points[1].z;
 					bbox2 = new CyMath.Geo2D.BBox2 (new CyMath.Vector2(), new CyMath.Vector2 (secondP001.GetDistanceTo (Points[1]), CyMath.Util.Abs (Points[0].z - Points[1].z)));
+					// A plan's corners have no height: the hole takes the height of its properties,
+					// as it keeps their sill height.
+					if (currentViewMap.ViewMan is CyCore.ViewMan2D && ((CyCore.ViewMan2D)currentViewMap.ViewMan).ViewPlane.Normal.NearEqual (CyMath.Vector3.unitZ))
+						bbox2.max.y = ((CyAEC.Elements.Openings.BaseHoleProperties)insertionPropsList.GetTypedObject (typeof (CyAEC.Elements.Openings.BaseHoleProperties))).Height;
 				}
 
 				// Zero-sized or unmatched rectangles are rejected before any contour is built.
