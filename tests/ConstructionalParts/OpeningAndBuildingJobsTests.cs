@@ -574,6 +574,21 @@ namespace Tests.ConstructionalParts
 			Assert.Single(wall.Openings);
 		}
 
+		// A round hole too large for its wall (1.5 m radius, the wall 2.5 m high) is refused
+		// before the tool takes the wall out of the plan, which left the wall undrawn.
+		[Fact]
+		public void ARoundHoleTooLargeForItsWallLeavesTheWallDrawn()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			doc.ToolStack.Push(new HoleToolCircle(doc, foil, "Hole", null, Tool.ExclusiveMode.RunUnlimited, HoleType.HoleWall), true);
+			PressAnswered(200, 120, 200 + (int)Math.Round(1.5 / (At(101, 120) - At(100, 120)).Length), 120);
+			SelectionList hits = new SelectionList();
+			Assert.Empty(wall.Openings);
+			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(At(150, 120), hits));
+			Assert.Same(wall, hits[0].SelectedObject);
+		}
+
 		// Walls by values: a run of walls clicked and ended with Escape, then a length typed for
 		// the first wall on the value tool and OK: the value tool ran on top of the wall tool
 		// (started exclusive it aborted the wall tool, which removed the walls drawn), and the walls

@@ -61,6 +61,10 @@ namespace Brivelin.CyAEC.Elements
 			// its origin goes down to the wall's foot, from where an opening's sill is measured.
 			if (transformation != null && holeType == HoleType.Wall)
 				this.transformation.Move(0.0, 0.0, -(Level + Height / 2.0));
+			// A hole that does not fit its wall is refused here, before its tool takes the wall
+			// out of the views to insert it (a refusal there left the wall undrawn).
+			if (parent is BaseWall)
+				CheckFits((BaseWall)parent);
 		}
 
 		public BaseHole(BaseHole source)
