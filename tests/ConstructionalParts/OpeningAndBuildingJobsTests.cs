@@ -523,7 +523,8 @@ namespace Tests.ConstructionalParts
 
 		// Round hole in a wall from the plan: a plan's click has no height, so the hole keeps the
 		// sill height of its properties (its centre at the wall's foot was refused as starting
-		// below the wall, and no hole was made); two holes of a centre and a 0.3 m radius click.
+		// below the wall, and no hole was made); two holes of a centre and a radius click, the
+		// first keeping its size when the second is drawn smaller (they shared the tool's properties).
 		[Fact]
 		public void RoundHolesAreCutIntoAWallFromThePlan()
 		{
@@ -531,9 +532,10 @@ namespace Tests.ConstructionalParts
 			BaseWall wall = Wall(At(100, 120), At(300, 120));
 			HoleToolCircle tool = new HoleToolCircle(doc, foil, "Hole", null, Tool.ExclusiveMode.RunUnlimited, Brivelin.CyAEC.Elements.Openings.HoleType.HoleWall);
 			doc.ToolStack.Push(tool, true);
-			int radius = (int)Math.Round(0.3 / (At(101, 120) - At(100, 120)).Length);
-			PressAnswered(150, 120, 150 + radius, 120, 250, 120, 250 + radius, 120);
+			int radius = Math.Max(1, (int)Math.Round(0.3 / (At(101, 120) - At(100, 120)).Length));
+			PressAnswered(150, 120, 150 + 2 * radius, 120, 250, 120, 250 + radius, 120);
 			Assert.Equal(2, wall.Openings.Count);
+			Assert.Equal(2 * ((BaseHole)wall.Openings[1]).Width, ((BaseHole)wall.Openings[0]).Width, 3);
 			Assert.Same(tool, doc.ToolStack.Peek());
 		}
 

@@ -26,7 +26,7 @@ namespace Brivelin.CyAEC.Elements
 		private BaseOpeningElementContour contour;
 
 		public BaseHole(Document doc, BaseWall wall, BStory story, Vector3 insertionPoint, System.Collections.IEnumerable properties, bool cloneProperties)
-			: base(doc, wall, story, insertionPoint, properties, cloneProperties)
+			: base(doc, wall, story, insertionPoint, properties, cloneProperties || contour != null)
 		{
 		}
 
@@ -40,9 +40,11 @@ namespace Brivelin.CyAEC.Elements
 		/// <param name="refNormal">The side the hole faces, or null.</param>
 		/// <param name="properties">The hole's properties.</param>
 		/// <param name="holeType">Wall or ceiling hole.</param>
-		/// <param name="cloneProperties">True to keep copies of the properties.</param>
+		/// <param name="cloneProperties">True to keep copies of the properties; a hole drawn by its
+		/// outline, which takes its size from it, keeps copies anyway, as its tool draws the next one
+		/// with the same properties.</param>
 		public BaseHole(Document doc, AECElement parent, BaseOpeningElementContour contour, Transform3D transformation, Vector3 refNormal, System.Collections.IEnumerable properties, HoleType holeType, bool cloneProperties)
-			: base(doc, null, null, Vector3.zeroVector, properties, cloneProperties)
+			: base(doc, null, null, Vector3.zeroVector, properties, cloneProperties || contour != null)
 		{
 			this.holeType = holeType;
 			this.contour = contour;
