@@ -4,6 +4,7 @@ using Brivelin.PrilaZo.IO;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.PartsList;
 using Brivelin.CyVisu.Public;
+using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
 
 namespace Tests.CyNcStruct
@@ -59,6 +60,46 @@ namespace Tests.CyNcStruct
             Assert.Equal(3.0, parts[0].Size.x, 9);
             Assert.Equal(1, parts[1].Cnt);
             Assert.Equal(4.0 * 0.1 * 0.2, parts[1].Volume, 9);
+        }
+
+        // Roof dialog, Common page > Timber parts list: the list of a roof with timber opens with
+        // its title and its sums row named.
+        [Fact]
+        public void TheTimberPartsListOfARoofHasItsTitleAndTotalRow()
+        {
+            Brivelin.CyCore.Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+            Brivelin.CyCore.BFoil foil = doc.Views[0].ActiveFoil;
+            BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, Brivelin.CyAEC.AECManager.GetStoryFromFoil(doc, foil), Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+            roof.Document = doc;
+            roof.RebuildSurfaces(true);
+            roof.ConstructSolidGeometryEx(true, true);
+            string title = null, total = null;
+            System.EventHandler idle = null;
+            idle = delegate
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                {
+                    if (!(form is FormTimberPartsListExample))
+                        continue;
+                    System.Windows.Forms.Application.Idle -= idle;
+                    title = form.Text;
+                    System.Windows.Forms.ListView list = (System.Windows.Forms.ListView)form.Controls[0];
+                    total = list.Items[list.Items.Count - 1].SubItems[1].Text;
+                    form.Close();
+                    return;
+                }
+            };
+            System.Windows.Forms.Application.Idle += idle;
+            try
+            {
+                roof.ShowTimberPartsList();
+            }
+            finally
+            {
+                System.Windows.Forms.Application.Idle -= idle;
+            }
+            Assert.Equal("Timber parts list", title);
+            Assert.Equal("Total", total);
         }
     }
 }
