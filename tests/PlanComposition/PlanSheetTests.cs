@@ -219,6 +219,57 @@ namespace Tests.PlanComposition
 		}
 
 		/// <summary>
+		/// The plan's page of a new plan sheet: a scale chosen from the list is taken; "Enter the
+		/// scale" ticked frees the scale field, and the scale of one's own typed there (1:75) is
+		/// the sheet's on OK.
+		/// </summary>
+		[Fact]
+		public void EnterTheScaleFreesTheScaleFieldForAScaleOfOnesOwn()
+		{
+			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
+			ViewPlanProperties planProps = new ViewPlanProperties();
+			props.Add(planProps);
+			props.Add(new ViewPlanSheetProperties());
+			bool freed = false;
+			double listed = 0;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				Brivelin.CyGUI.Base.CyPageDialog dialog = null;
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+					dialog = form as Brivelin.CyGUI.Base.CyPageDialog ?? dialog;
+				if (dialog == null)
+					return;
+				System.Windows.Forms.Application.Idle -= idle;
+				foreach (Brivelin.CyGUI.Base.CyPageNode node in dialog.PageContainer.PageNodes)
+				{
+					if (!(node.DialogPage is ViewPlanPropertiesPage))
+						continue;
+					dialog.PageContainer.SelectedPageNode = node;
+					((ComboBox)node.DialogPage.Controls.Find("cboScale", true)[0]).SelectedIndex = 1;
+					listed = ((ViewPlanProperties)node.DialogPage.Data).Scale;
+					((CheckBox)node.DialogPage.Controls.Find("chkScaleEdit", true)[0]).Checked = true;
+					Brivelin.CyGUI.Controls.NumericEditor scale = (Brivelin.CyGUI.Controls.NumericEditor)node.DialogPage.Controls.Find("numScale", true)[0];
+					freed = scale.Enabled;
+					Tests.CyCore.SettingsTests.Type(scale, "75");
+				}
+				dialog.AcceptButton.PerformClick();
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				Assert.Equal(DialogResult.OK, props.ShowDialog(null));
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+			}
+			Assert.Equal(100.0, listed, 6);
+			Assert.True(freed);
+			Assert.Equal(75.0, planProps.Scale, 6);
+		}
+
+		/// <summary>
 		/// A viewport dragged by its frame is moved by the move tool the frame starts, to the point
 		/// clicked next; "Delete viewport" then takes the active viewport off the sheet.
 		/// </summary>

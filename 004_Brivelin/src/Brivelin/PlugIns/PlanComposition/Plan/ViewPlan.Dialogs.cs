@@ -185,6 +185,7 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
             // 
             resources.ApplyResources(this.chkScaleEdit, "chkScaleEdit");
             this.chkScaleEdit.Name = "chkScaleEdit";
+            this.chkScaleEdit.CheckedChanged += new EventHandler(this.FPropertyValueChanged);
             // 
             // cboScale
             // 
@@ -200,6 +201,7 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
                     resources.GetString("cboScale.Items5")
                 });
             this.cboScale.Name = "cboScale";
+            this.cboScale.SelectedIndexChanged += new EventHandler(this.FPropertyValueChanged);
             // 
             // lblScale
             // 
@@ -213,6 +215,7 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
             this.numScale.MaxValue = 10000D;
             this.numScale.MinValue = 1D;
             this.numScale.Name = "numScale";
+            this.numScale.ValueChanged += new EventHandler(this.FPropertyValueChanged);
             // 
             // ViewPlanPropertiesPage
             // 
