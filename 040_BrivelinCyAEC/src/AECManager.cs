@@ -92,6 +92,10 @@ namespace Brivelin.CyAEC
 		{
 			if (e.Document != null && GetEnvironment(e.Document) == null)
 				CreateEnvironment(e.Document);
+			// The project's address blocks, which the start wizard fills and the reports read.
+			e.Document.DataObjects.Add(new ProjectOwnerAdressData());
+			e.Document.DataObjects.Add(new ProjectSiteAdressData());
+			e.Document.DataObjects.Add(new ProjectPlannerAdressData());
 		}
 
 		/// <summary>

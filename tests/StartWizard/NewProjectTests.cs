@@ -111,6 +111,50 @@ namespace Tests.StartWizard
 			Assert.Equal("Haus Muller", name);
 		}
 
+		// The wizard finished with the project's name typed on its first page: the document keeps
+		// it, where the quantity survey's report and the wizard opened again read it.
+		[Fact]
+		public void TheProjectNameOfTheFinishedWizardStaysWithTheDocument()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					CyWizard wizard = form as CyWizard;
+					if (wizard == null)
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					wizard.Controls.Find("edtProjectName", true).Single().Text = "Haus Muller";
+					for (int page = 0; page < 10 && !wizard.LastPageActive; page++)
+						wizard.btnNext.PerformClick();
+					wizard.btnNext.PerformClick();
+					return;
+				}
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				Brivelin.CyCore.Application.DocManager.NewDocument();
+				// The wizard's OK sets the program's grid from its page; the other tests keep theirs.
+				var grid = Brivelin.CyCore.Application.Settings.Grid.GridSize;
+				bool gridOn = Brivelin.CyCore.Application.Settings.Grid.Enabled;
+				System.Windows.Forms.Application.Idle += idle;
+				try
+				{
+					typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("OpenINWizard", Internal).Invoke(null, null);
+				}
+				finally
+				{
+					System.Windows.Forms.Application.Idle -= idle;
+					Brivelin.CyCore.Application.Settings.Grid.GridSize = grid;
+					Brivelin.CyCore.Application.Settings.Grid.Enabled = gridOn;
+				}
+				object site = Brivelin.CyCore.Application.ActiveDocument.DataObjects.GetTypedObject(typeof(ProjectSiteAdressData));
+				Assert.Equal("Haus Muller", (site as ProjectAdressData)?.Name);
+			}
+		}
+
 		// The wizard's second page shows the ground plan of its data, and the one picked there
 		// (U-shaped, the fourth) is the plan page's, with its fifth wall; then Cancel.
 		[Fact]
