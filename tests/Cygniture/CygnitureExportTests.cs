@@ -201,6 +201,30 @@ namespace Tests.Cygniture
 			Assert.Empty(walls[1].Openings);
 		}
 
+		// Two stories exported, walls on the ground floor only: the upper story's file holds none
+		// of the ground floor's walls and is still read as a plan.
+		[Fact]
+		public void EachStorysFileHoldsThatStoryAlone()
+		{
+			Document doc = NewDocument();
+			Import(WritePlan(), doc);
+			BBuilding building = AECManager.GetEnvironment(doc).CurrentBuilding;
+			BStory ground = building.CurrentStory;
+			// As the project tree's "New story above" adds it.
+			BStory upper = building.AddStory(new StoryTransferProperties(ground));
+			upper.Props.ObjectName = "Upper floor";
+			object settings = Settings("House", ground.ObjectGuid, upper.ObjectGuid);
+
+			Export(settings);
+
+			ProjectData plan = new ProjectData();
+			plan.LoadData(OutputFile(settings, "Upper floor"));
+			Assert.NotNull(plan.PlanData);
+			Assert.Empty(plan.WallData);
+			plan.LoadData(OutputFile(settings, ground.Props.ObjectName));
+			Assert.Equal(2, plan.WallData.Count);
+		}
+
 		[Fact]
 		public void TheOutputFileIsNamedByTheFileNameTheStoryWhenSeveralAndTheSubfolderWhenAsked()
 		{

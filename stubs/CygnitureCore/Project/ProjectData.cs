@@ -1,7 +1,8 @@
 // Stand-in for CygnitureCore (outside library): the plan file. Entries are collected and closed
 // into named sections (PLAN, FITMENTS, WALLS, ..., PROJECT); the file is plain text, a header line,
 // then per section a "[NAME] count" line followed by its entries, one per line, and at the end the
-// entries added after the last section.
+// entries added after the last section. Writing a file leaves only the PLAN section behind, so the
+// next file (the writer's next story) starts from the plan again.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -65,6 +66,9 @@ namespace CygnitureCore.Project
 					writer.WriteLine(Escape(entry));
 				}
 			}
+			// Only the plan section stays for the next file; the rest is this file's.
+			sections.RemoveAll(section => section.Key != "PLAN");
+			pending = new List<string>();
 		}
 
 		/// <summary>
