@@ -693,7 +693,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				point2DPage.SetDataReference(sender as CyDialogData);
 				point2DPage.TreeImage = ResourceHelper.LoadBitmap("imgPoint2DPropertyPage16");
 				point2DPage.ListImage = ResourceHelper.LoadBitmap("imgPoint2DPropertyPage32");
-				e.PageDialog.PageContainer.PageNodes.Add(point2DPage);
+				(e.ParentPageNode != null ? e.ParentPageNode.PageNodes : e.PageContainer.PageNodes).Add(point2DPage);
 				// Each branch returns, so each properties object gets exactly one page, the first
 				// matching type in this order.
 				return;
@@ -706,7 +706,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				line2DPage.SetDataReference(sender as CyDialogData);
 				line2DPage.TreeImage = ResourceHelper.LoadBitmap("imgLine2DPropertyPage16");
 				line2DPage.ListImage = ResourceHelper.LoadBitmap("imgLine2DPropertyPage32");
-				e.PageDialog.PageContainer.PageNodes.Add(line2DPage);
+				(e.ParentPageNode != null ? e.ParentPageNode.PageNodes : e.PageContainer.PageNodes).Add(line2DPage);
 				return;
 			}
 
@@ -717,7 +717,7 @@ namespace Brivelin.PlugIns.Graphics2D
                 image2DPage.SetDataReference(sender as CyDialogData);
                 image2DPage.TreeImage = ResourceHelper.LoadBitmap("imgImage2DPropertyPage16");
                 image2DPage.ListImage = ResourceHelper.LoadBitmap("imgImage2DPropertyPage32");
-                e.PageDialog.PageContainer.PageNodes.Add(image2DPage);
+                (e.ParentPageNode != null ? e.ParentPageNode.PageNodes : e.PageContainer.PageNodes).Add(image2DPage);
                 return;
 			}
 
@@ -729,7 +729,7 @@ namespace Brivelin.PlugIns.Graphics2D
                 filled2DPage.SetDataReference(sender as CyDialogData);
                 filled2DPage.TreeImage = ResourceHelper.LoadBitmap("imgFill2DPropertyPage16");
                 filled2DPage.ListImage = ResourceHelper.LoadBitmap("imgFill2DPropertyPage32");
-                e.PageDialog.PageContainer.PageNodes.Add(filled2DPage);
+                (e.ParentPageNode != null ? e.ParentPageNode.PageNodes : e.PageContainer.PageNodes).Add(filled2DPage);
                 return;
 			}
 
@@ -740,7 +740,7 @@ namespace Brivelin.PlugIns.Graphics2D
 				symbolPropertiesPage.SetDataReference(sender as CyDialogData);
 				symbolPropertiesPage.TreeImage = ResourceHelper.LoadBitmap("imgSymbolPropertiesPage16");
 				symbolPropertiesPage.ListImage = ResourceHelper.LoadBitmap("imgSymbolPropertiesPage32");
-				e.PageDialog.PageContainer.PageNodes.Add(symbolPropertiesPage);
+				(e.ParentPageNode != null ? e.ParentPageNode.PageNodes : e.PageContainer.PageNodes).Add(symbolPropertiesPage);
 				return;
 			}
 		}

@@ -333,6 +333,58 @@ namespace Tests.Graphics2D
 			Assert.Null(b.Group);
 		}
 
+		// Properties... of two selected lines: each line's node in the tree holds the line's own page
+		// (it stood apart at the top, without a caption to choose it by), and a length typed there is
+		// applied to that line on OK.
+		[Fact]
+		public void PropertiesOfTwoLinesShowEachLinesPageUnderItsNodeAndApplyItOnOk()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			BaseLine a = Line(view, 0, 4, 0), b = Line(view, 0, 4, 5);
+			doc.SelectObject(a, true);
+			doc.SelectObject(b, false);
+			// The plug-in adds the 2D pages, as the program initializes it (once in this run).
+			Delegate pages = (Delegate)typeof(BaseProperties).GetField("addingDialogPages", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			if (pages == null || !Array.Exists(pages.GetInvocationList(), d => d.Method.DeclaringType == typeof(Brivelin.PlugIns.Graphics2D.Graphics2D)))
+				new Brivelin.PlugIns.Graphics2D.Graphics2D().Initialize(new Brivelin.CyCore.PlugIn.CyPlugInHost());
+			int members = -1;
+			Line2DPropertyPage page = null;
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				Brivelin.CyGUI.Base.CyTreeDialog dialog = null;
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+					dialog = (form as Brivelin.CyGUI.Base.CyTreeDialog) ?? dialog;
+				if (dialog == null || !dialog.Visible)
+					return;
+				timer.Stop();
+				Brivelin.CyGUI.Base.CyPageNodeCollection nodes = dialog.PageContainer.PageNodes;
+				members = nodes.Count;
+				if (nodes[1].PageNodes.Count > 0)
+				{
+					dialog.PageContainer.SelectedPageNode = nodes[1].PageNodes[0];
+					page = nodes[1].PageNodes[0].DialogPage as Line2DPropertyPage;
+				}
+				if (page != null)
+				{
+					TextBox field = null;
+					foreach (Control control in page.Controls.Find("numLength", true)[0].Controls)
+						field = field ?? control as TextBox;
+					field.Text = "2";
+					typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(field, new object[] { EventArgs.Empty });
+				}
+				(page != null ? dialog.AcceptButton : dialog.CancelButton).PerformClick();
+			};
+			timer.Start();
+			doc.PropertiesDialog(view.ViewMap);
+			timer.Dispose();
+			Assert.Equal(2, members);
+			Assert.NotNull(page);
+			Assert.Equal(2.0, b.Length, 6);
+			Assert.Equal(4.0, a.Length, 6);
+		}
+
 		// A rectangle's corner handle dragged: the opposite corner stays, whichever of the eight
 		// handles (corners and side middles, in the order the plan lays them out) is taken.
 		[Fact]
