@@ -89,36 +89,60 @@ namespace Tests.RoofConsEx
 			Assert.False(doc.ToolStack.Contains(again));
 		}
 
-		// Trim on one plane: the bar picked, Return, a plane through a line across the bar's middle,
-		// Return, the dialog's OK: the bar is cut back to the plane, in an undo step of its own.
-		[Fact]
-		public void TheBarTrimmedOnAPlaneThroughALineAcrossItIsCutThereAndTheCutIsUndone()
-		{
-			BarBaseProperties props = new BarBaseProperties(typeof(BarBaseElement), 0, true);
-			ViewMap2D plan = (ViewMap2D)view.ViewMap;
-			Vector3 start = plan.DCtoWC(new System.Drawing.Point(150, 150));
-			BarBaseElement bar = (BarBaseElement)new BarBaseElement(doc, new Matrix34(), 2.0, props).Clone();
-			bar.Bough.TransformCoordinates(true, Matrix34.Translation(start.x, start.y, 0));
-			bar.ConstructSolidGeometry();
-			doc.Insert(bar, foil, "Bar");
-			BBox2 outline = bar.GetPoly2D(plan.ViewMan2D).GetBBox();
-			double length = outline.max.x - outline.min.x;
-
-			Trim(outline);
-
-			BBox2 cut = bar.GetPoly2D(plan.ViewMan2D).GetBBox();
-			Assert.Equal(0.5 * length, cut.max.x - cut.min.x, 2);
-			doc.DocUndoManager.Undo();
-			BarBaseElement back = Assert.Single(System.Linq.Enumerable.OfType<BarBaseElement>(foil.BaseObjectList));
-			BBox2 undone = back.GetPoly2D(plan.ViewMan2D).GetBBox();
-			Assert.Equal(length, undone.max.x - undone.min.x, 2);
-		}
-
-		// The same on a roof's rafter, as the roof tools lay it: it is cut back to the plane (the
+		// Trim on one plane of a roof's rafter, as the roof tools lay it: it is cut back to the plane (the
 		// trim marked it as set by hand in its rotation only, so the change rebuilt it from its
 		// roof and the cut was lost).
 		[Fact]
 		public void ARoofsRafterTrimmedOnAPlaneIsCutThere()
+		{
+			ViewMap2D plan = (ViewMap2D)view.ViewMap;
+			BaseObject rafter = (BaseObject)Roof().FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamRafter), true)[0];
+			BBox2 outline = rafter.GetPoly2D(plan.ViewMan2D).GetBBox();
+
+			Trim(outline);
+
+			BBox2 cut = rafter.GetPoly2D(plan.ViewMan2D).GetBBox();
+			// about half of it is left (its end cuts stand out of the plane a little in the plan)
+			Assert.InRange(cut.Width, 0.45 * outline.Width, 0.55 * outline.Width);
+		}
+
+		// Trim on one plane as the user runs it on two crossing bars that Roof > Timber bars > Bar by
+		// two points lays beside a roof (the tool hangs them under the roof): the bar clicked, Return,
+		// the crossing bar as the plane, Return, the dialog's OK: the bar is cut back to the crossing
+		// bar, in an undo step of its own.
+		[Fact]
+		public void ABarLaidByTheBarToolTrimmedOnACrossingBarIsCutThereAndTheCutIsUndone()
+		{
+			ViewMap2D plan = (ViewMap2D)view.ViewMap;
+			global::FenviVan.MelvaTix.Elements.Roof.BaseRoofShape roof = Roof();
+			typeof(Brivelin.PlugIns.RoofConsEx.RoofConsEx).InvokeMember("ToolInsertBarEle2P_click", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance,
+				null, new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), new object[] { view, Guid.Empty });
+			// the roof, then the two points of each bar (clear of the roof's timber), each bar's dialog answered OK
+			Answered(delegate { Click(140, 110); Click(270, 130); Click(360, 130); Click(315, 115); Click(315, 145); });
+			BaseObject bar = (BaseObject)roof.FindChildren(typeof(BarBaseElement), false)[0];
+			BaseObject crossing = (BaseObject)roof.FindChildren(typeof(BarBaseElement), false)[1];
+			BBox2 outline = bar.GetPoly2D(plan.ViewMan2D).GetBBox(), across = crossing.GetPoly2D(plan.ViewMan2D).GetBBox();
+			doc.ToolStack.OnKeyDown(view, new KeyEventArgs(Keys.Escape), (IViewMapGeo)view.ViewMap);
+
+			typeof(Brivelin.PlugIns.RoofConsEx.RoofConsEx).InvokeMember("ToolTrimOnOnePlane_click", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance,
+				null, new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), new object[] { view, Guid.Empty });
+			// zoomed in on the crossing, the bar clicked a metre before it, the crossing bar a metre beside it
+			plan.ZoomRect(across);
+			Vector2 middle = (outline.min + outline.max) * 0.5, crossingMiddle = (across.min + across.max) * 0.5;
+			System.Drawing.Point onBar = plan.ViewManCtoDC(new Vector2(crossingMiddle.x - 1, middle.y));
+			System.Drawing.Point onCrossing = plan.ViewManCtoDC(new Vector2(crossingMiddle.x, middle.y + 1));
+			Answered(delegate { Click(onBar.X, onBar.Y); Return(); Click(onCrossing.X, onCrossing.Y); Return(); });
+
+			// cut back to the crossing bar
+			BBox2 cut = bar.GetPoly2D(plan.ViewMan2D).GetBBox();
+			Assert.InRange(Math.Min(Math.Abs(cut.min.x - crossingMiddle.x), Math.Abs(cut.max.x - crossingMiddle.x)), 0, 0.1);
+			Assert.True(cut.Width < outline.Width - 1);
+			doc.DocUndoManager.Undo();
+			Assert.Equal(outline.Width, bar.GetPoly2D(plan.ViewMan2D).GetBBox().Width, 2);
+		}
+
+		// A hip roof over a rectangle of the plan, as the roof tools lay it
+		global::FenviVan.MelvaTix.Elements.Roof.BaseRoofShape Roof()
 		{
 			ViewMap2D plan = (ViewMap2D)view.ViewMap;
 			Brivelin.CyMath.Collections.Vector3List corners = new Brivelin.CyMath.Collections.Vector3List();
@@ -134,14 +158,45 @@ namespace Tests.RoofConsEx
 			roof.ConstructSolidGeometryEx(true, true);
 			story.AddRoof(roof);
 			doc.Insert(roof, foil, "Roof");
-			BaseObject rafter = (BaseObject)roof.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamRafter), true)[0];
-			BBox2 outline = rafter.GetPoly2D(plan.ViewMan2D).GetBBox();
+			return roof;
+		}
 
-			Trim(outline);
+		void Click(int x, int y)
+		{
+			IViewMapGeo viewMap = (IViewMapGeo)view.ViewMap;
+			doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, x, y, 0), viewMap);
+			doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0), viewMap);
+			doc.ToolStack.OnMouseUp(view, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0), viewMap, null);
+		}
 
-			BBox2 cut = rafter.GetPoly2D(plan.ViewMan2D).GetBBox();
-			// about half of it is left (its end cuts stand out of the plane a little in the plan)
-			Assert.InRange(cut.Width, 0.45 * outline.Width, 0.55 * outline.Width);
+		void Return()
+		{
+			doc.ToolStack.OnKeyDown(view, new KeyEventArgs(Keys.Return), (IViewMapGeo)view.ViewMap);
+		}
+
+		// Runs the clicks with each dialog they open answered OK (the trim's page as the roof
+		// extension hands it in).
+		void Answered(Action clicks)
+		{
+			EventHandler answer = delegate
+			{
+				foreach (Form form in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<Form>(System.Windows.Forms.Application.OpenForms)))
+					if (form is Brivelin.CyGUI.Base.CyPageDialog)
+						form.AcceptButton.PerformClick();
+			};
+			Brivelin.CyGUI.Base.AddDialogPagesEventHandler pages = (Brivelin.CyGUI.Base.AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(Brivelin.CyGUI.Base.AddDialogPagesEventHandler),
+				new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), "BaseProperties_AddingDialogPages");
+			BaseProperties.AddingDialogPages += pages;
+			System.Windows.Forms.Application.Idle += answer;
+			try
+			{
+				clicks();
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= answer;
+				BaseProperties.AddingDialogPages -= pages;
+			}
 		}
 
 		// Trim on one plane as the user runs it: the bar clicked in the plan at a quarter of its
@@ -157,35 +212,9 @@ namespace Tests.RoofConsEx
 
 			typeof(Brivelin.PlugIns.RoofConsEx.RoofConsEx).InvokeMember("ToolTrimOnOnePlane_click", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance,
 				null, new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), new object[] { view, Guid.Empty });
-			IViewMapGeo viewMap = (IViewMapGeo)view.ViewMap;
 			System.Drawing.Point onBar = plan.ViewManCtoDC(new Vector2(outline.min.x + 0.25 * outline.Width, middle.y));
 			System.Drawing.Point onLine = plan.ViewManCtoDC(new Vector2(middle.x, outline.max.y + 0.5));
-			EventHandler answer = delegate
-			{
-				foreach (Form form in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<Form>(System.Windows.Forms.Application.OpenForms)))
-					if (form is Brivelin.CyGUI.Base.CyPageDialog)
-						form.AcceptButton.PerformClick();
-			};
-			// the trim's page, as the roof extension hands it in
-			Brivelin.CyGUI.Base.AddDialogPagesEventHandler pages = (Brivelin.CyGUI.Base.AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(Brivelin.CyGUI.Base.AddDialogPagesEventHandler),
-				new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), "BaseProperties_AddingDialogPages");
-			BaseProperties.AddingDialogPages += pages;
-			System.Windows.Forms.Application.Idle += answer;
-			try
-			{
-				foreach (System.Drawing.Point p in new[] { onBar, onLine })
-				{
-					doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0), viewMap);
-					doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0), viewMap);
-					doc.ToolStack.OnMouseUp(view, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0), viewMap, null);
-					doc.ToolStack.OnKeyDown(view, new KeyEventArgs(Keys.Return), viewMap);
-				}
-			}
-			finally
-			{
-				System.Windows.Forms.Application.Idle -= answer;
-				BaseProperties.AddingDialogPages -= pages;
-			}
+			Answered(delegate { Click(onBar.X, onBar.Y); Return(); Click(onLine.X, onLine.Y); Return(); });
 		}
 	}
 }
