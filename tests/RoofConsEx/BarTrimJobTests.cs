@@ -72,15 +72,12 @@ namespace Tests.RoofConsEx
 			ViewMap2D plan = (ViewMap2D)view.ViewMap;
 			BBox2 outline = bar.GetPoly2D(plan.ViewMan2D).GetBBox();
 			System.Drawing.Point p = plan.ViewManCtoDC((outline.min + outline.max) * 0.5);
-			IViewMapGeo viewMap = (IViewMapGeo)view.ViewMap;
-			doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0), viewMap);
-			doc.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0), viewMap);
-			doc.ToolStack.OnMouseUp(view, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0), viewMap, null);
+			Click(p.X, p.Y);
 
 			Assert.Same(pick, doc.ToolStack.Peek());
 			Assert.Contains(bar, pick.selectedObj);
 
-			doc.ToolStack.OnKeyDown(view, new KeyEventArgs(Keys.Return), viewMap);
+			Return();
 			Assert.IsType<DortaRo.Common.Tools.CadToolSelectPlanes>(doc.ToolStack.Peek());
 
 			BarToolSelect again = new BarToolSelect(doc, foil, null, "Bar", null, null);
