@@ -26,7 +26,7 @@ namespace Brivelin.CyAEC.Elements
 		private BaseOpeningElementContour contour;
 
 		public BaseHole(Document doc, BaseWall wall, BStory story, Vector3 insertionPoint, System.Collections.IEnumerable properties, bool cloneProperties)
-			: base(doc, wall, story, insertionPoint, properties, cloneProperties || contour != null)
+			: base(doc, wall, story, insertionPoint, properties, cloneProperties)
 		{
 		}
 
