@@ -196,6 +196,20 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// An element whose insertion is undone leaves its parent's children (else the parent's
+		/// next rebuild puts it back into the document: a roof's undone bars), and is among them
+		/// again when it is redone.
+		/// </summary>
+		public override void UpdateModified(BaseObjectEventArgs eventArgs)
+		{
+			base.UpdateModified(eventArgs);
+			if (parent != null && eventArgs.Description == BaseObjectEventDescription.ObjectUndoRemoved)
+				parent.Children.Remove(this);
+			else if (parent != null && eventArgs.Description == BaseObjectEventDescription.ObjectUndoInserted && !parent.Children.Contains(this))
+				parent.Children.Add(this);
+		}
+
+		/// <summary>
 		/// The elements whose parent this element is.
 		/// </summary>
 		public virtual BaseObjectCollList Children

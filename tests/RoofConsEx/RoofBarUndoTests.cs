@@ -1,0 +1,120 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Brivelin.CyApp;
+using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyAEC.Model;
+using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyCore.Tools;
+using Brivelin.CyCore.Views;
+using Brivelin.CyGUI.Base;
+using Brivelin.CyMath;
+using Brivelin.CyRoof;
+using DortaRo.Elements.BarElements;
+using DortaRo.Tools.BarElements;
+using FenviVan.MelvaTix.Elements.Roof;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace Tests.RoofConsEx
+{
+	/// <summary>
+	/// Timber bars that "Bar by two points" (007) puts on a roof, undone, then a dormer on that roof.
+	/// </summary>
+	public class RoofBarUndoTests : IDisposable
+	{
+		static readonly FieldInfo mainWindowField = typeof(Brivelin.CyCore.Application).GetField("mdiParent", BindingFlags.NonPublic | BindingFlags.Static);
+		static MDIParent window;
+		readonly object previousMainWindow = mainWindowField.GetValue(null);
+
+		public void Dispose()
+		{
+			foreach (Document d in Brivelin.CyCore.Application.DocList.ToArray())
+				d.IsModified = false;
+			mainWindowField.SetValue(null, previousMainWindow);
+		}
+
+		// Bar by two points on the roof picked first: its dialog's OK places the bar, a child of the roof.
+		private static void PlaceBar(ToolInsertBar2P tool, Vector3 p1, Vector3 p2)
+		{
+			tool.P1 = p1;
+			tool.P2 = p2;
+			// the bar's dialog, its pages as the RoofConsEx plug-in adds them, OK
+			AddDialogPagesEventHandler pages = (AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(AddDialogPagesEventHandler),
+				new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), "BaseProperties_AddingDialogPages");
+			BaseProperties.AddingDialogPages += pages;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+					if (form is CyPageDialog)
+					{
+						System.Windows.Forms.Application.Idle -= idle;
+						((CyPageDialog)form).AcceptButton.PerformClick();
+						return;
+					}
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				typeof(ToolRoofBarBase).InvokeMember("InsertBar", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance,
+					null, tool, new object[] { true, new BasePropertiesCollList() });
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+				BaseProperties.AddingDialogPages -= pages;
+			}
+		}
+
+		// Two bars by two points on a roof, both undone, then a dormer: the roof built anew around the
+		// dormer puts no undone bar back into the document (they stayed the roof's children).
+		[Fact]
+		public void ADormerOnARoofWhoseTwoBarsWereUndoneBringsNoBarBack()
+		{
+			mainWindowField.SetValue(null, window);
+			if (window == null)
+				window = Tests.CyAEC.ProgramStart.ShowMainWindow();
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			// File > New: a document with its plan in the main window
+			UltraToolbarsManager toolbars = (UltraToolbarsManager)typeof(MDIParent).GetField("MainToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			typeof(MDIParent).InvokeMember("OnMenuToolClick", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, window,
+				new object[] { toolbars, new ToolClickEventArgs(((PopupMenuTool)toolbars.Tools["FileMenu"]).Tools["New"], null) });
+			Document doc = ((IView)window.ActiveMdiChild).Document;
+			BFoil foil = ((IView)window.ActiveMdiChild).ActiveFoil;
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			BaseRoofShape roof = new BaseRoofShape(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			roof.ConstructSolidGeometryEx(true, true);
+			story.AddRoof(roof);
+			doc.Insert(roof, foil, "Roof");
+
+			ToolInsertBar2P tool = new ToolInsertBar2P(doc, foil, "Bar", null, Tool.ExclusiveMode.SingleExclusiveHandler, new BarBaseProperties(typeof(BarBaseElement), 0, true));
+			typeof(ToolRoofBarBase).GetField("currRoofShape", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tool, roof);
+			PlaceBar(tool, new Vector3(2, 1, 3), new Vector3(2, 5, 3));
+			PlaceBar(tool, new Vector3(4, 1, 3), new Vector3(4, 5, 3));
+			Assert.Equal(2, roof.FindChildren(typeof(BarBaseElement), false).Count);
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+
+			// the dormer as the dormer tool places it after its dialog's OK
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			DormerShapeProperties props = new DormerShapeProperties(eDormerTypes.eTriangle);
+			props.ParentSection = section;
+			props.LocalPosition = new Vector2(3, 1);
+			props.Width = 2;
+			BasePropertiesCollList list = new BasePropertiesCollList();
+			list.Add(props);
+			BaseDormerShape dormer = new BaseDormerShape(doc, section, false, list);
+			dormer.CreateShapeStructure();
+			Assert.True(dormer.InsertIntoRoof(dormer.GetSectionElement(section)));
+			doc.Insert(dormer, foil, "Dormer");
+
+			Assert.Empty(System.Linq.Enumerable.OfType<BarBaseElement>(foil.BaseObjectList));
+			Assert.Empty(roof.FindChildren(typeof(BarBaseElement), false));
+		}
+	}
+}
