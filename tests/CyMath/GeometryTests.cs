@@ -118,10 +118,17 @@ namespace Tests.CyMath
 
     public class UserValidationTests
     {
-        // A box of no size is refused with CyMath's message (its strings were not shipped: the
-        // message threw MissingManifestResourceException).
+        // A box or a circle of no size is refused with its message (CyMath's strings were not
+        // shipped: the box's message threw MissingManifestResourceException; the circle's, read
+        // from PrilaZo's strings, showed an empty box).
         [Fact]
-        public void ABoxOfNoSizeIsRefusedWithAMessage()
+        public void ABoxOrACircleOfNoSizeIsRefusedWithAMessage()
+        {
+            Assert.False(string.IsNullOrEmpty(RefusalCaption(delegate { return new BBox2(1, 1, 4, 1).UserValidation(BBox2.UserValidationFlags.ZeroSize, true); })));
+            Assert.False(string.IsNullOrEmpty(RefusalCaption(delegate { return new Brivelin.CyMath.Geo3D.Circle3(new Vector3(), 0, Vector3.unitZ).UserValidation(Brivelin.CyMath.Geo3D.Circle3.UserValidationFlags.ZeroSize, true); })));
+        }
+
+        static string RefusalCaption(System.Func<bool> validate)
         {
             string caption = null;
             System.EventHandler answer = delegate
@@ -136,13 +143,13 @@ namespace Tests.CyMath
             System.Windows.Forms.Application.Idle += answer;
             try
             {
-                Assert.False(new BBox2(1, 1, 4, 1).UserValidation(BBox2.UserValidationFlags.ZeroSize, true));
+                Assert.False(validate());
             }
             finally
             {
                 System.Windows.Forms.Application.Idle -= answer;
             }
-            Assert.False(string.IsNullOrEmpty(caption));
+            return caption;
         }
     }
 
