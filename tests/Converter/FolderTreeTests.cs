@@ -11,11 +11,25 @@ using Xunit;
 namespace Tests.Converter
 {
 	/// <summary>
-	/// The converter's folder tree on this machine's paths, as "Explore" opens it.
+	/// The converter's folder tree on this machine's paths, as "Explore" opens it, and its folder conversion.
 	/// </summary>
 	public class FolderTreeTests
 	{
 		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+		static Brivelin.PlugIns.Converter.Converter converter;
+
+		// The converter's view, opened from its tool; the plug-in is initialized once in a run, as
+		// the program does.
+		static ConvControl Open()
+		{
+			if (converter == null)
+			{
+				converter = new Brivelin.PlugIns.Converter.Converter();
+				converter.Initialize(Brivelin.CyCore.Application.PlugInHost);
+			}
+			typeof(Brivelin.PlugIns.Converter.Converter).GetMethod("OnConverterStart", Private).Invoke(converter, new object[] { null, Guid.Empty });
+			return (ConvControl)typeof(Brivelin.PlugIns.Converter.Converter).GetField("_convControl", Private).GetValue(converter);
+		}
 
 		// The catalog button goes to the objects' folder in the tree and lists its files.
 		[Fact]
@@ -30,10 +44,7 @@ namespace Tests.Converter
 				objectPaths.Insert(0, new PathListItem(folder));
 				try
 				{
-					Brivelin.PlugIns.Converter.Converter converter = new Brivelin.PlugIns.Converter.Converter();
-					converter.Initialize(Brivelin.CyCore.Application.PlugInHost);
-					typeof(Brivelin.PlugIns.Converter.Converter).GetMethod("OnConverterStart", Private).Invoke(converter, new object[] { null, Guid.Empty });
-					ConvControl control = (ConvControl)typeof(Brivelin.PlugIns.Converter.Converter).GetField("_convControl", Private).GetValue(converter);
+					ConvControl control = Open();
 					ToolBar explorer = (ToolBar)typeof(ConvControl).GetField("tbExplorer", Private).GetValue(control);
 
 					typeof(ConvControl).GetMethod("tbExplorer_ButtonClick", Private).Invoke(control, new object[] { explorer, new ToolBarButtonClickEventArgs(explorer.Buttons[7]) });
@@ -45,6 +56,82 @@ namespace Tests.Converter
 				}
 				finally
 				{
+					objectPaths.RemoveAt(0);
+					Directory.Delete(folder, true);
+				}
+			}
+		}
+
+		// Opened, the tree holds the file system's root with its folders, each with its own
+		// sub-folders, so a folder below the root can be opened from "/".
+		[Fact]
+		public void TheTreeFromTheRootShowsSubFolders()
+		{
+			string[] parts = AppDomain.CurrentDomain.BaseDirectory.Split(Path.DirectorySeparatorChar);
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				Open();
+				// a new view, as the converter makes it the first time
+				ConvControl control = new ConvControl(converter);
+				TreeView tree = (TreeView)typeof(ConvControl).GetField("treeFiles", Private).GetValue(control);
+
+				TreeNode top = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(drive => drive.Text == parts[0]).Nodes[parts[1]];
+				Assert.True(top.Nodes.ContainsKey(parts[2]));
+			}
+		}
+
+		// Convert folder and subfolders, OK (and Yes to replace the object by its converted one):
+		// the progress dialog converts the folder's objects, closes by itself and reports the count.
+		[Fact]
+		public void ConvertFolderAndSubfoldersConvertsTheObjects()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "objects" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			string crate = Path.Combine(folder, "Crate.cyg");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg"), crate);
+			File.SetLastWriteTimeUtc(crate, new DateTime(2000, 1, 1));
+			System.Diagnostics.Stopwatch progress = new System.Diagnostics.Stopwatch();
+			System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+			EventHandler answer = delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+					if (form is ProgressDialog)
+					{
+						progress.Start();
+						if (progress.Elapsed.TotalSeconds > 30)
+							form.DialogResult = DialogResult.Cancel;
+					}
+					else if (form is Brivelin.CyGUI.Base.CyPageDialog)
+						form.AcceptButton.PerformClick();
+					else if (form.Modal)
+					{
+						messages.Add(form.Text);
+						form.DialogResult = DialogResult.Yes;
+					}
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				// As the start does: the scene's loaders, then the file types of the plug-ins' loaders
+				// (OnMdiParentLoaded).
+				Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+				IOManager.UpdateSupportedFileTypes();
+				PathList objectPaths = IOManager.IORegistry[CyFileType.Object].DefaultPaths;
+				objectPaths.Insert(0, new PathListItem(folder));
+				Application.Idle += answer;
+				try
+				{
+					ConvControl control = Open();
+					ToolBar explorer = (ToolBar)typeof(ConvControl).GetField("tbExplorer", Private).GetValue(control);
+					typeof(ConvControl).GetMethod("tbExplorer_ButtonClick", Private).Invoke(control, new object[] { explorer, new ToolBarButtonClickEventArgs(explorer.Buttons[7]) });
+
+					typeof(ConvControl).GetMethod("mnuContextFileViewConvertDirAndSubDirs_Click", Private).Invoke(control, new object[] { null, EventArgs.Empty });
+
+					Assert.True(File.GetLastWriteTimeUtc(crate).Year > 2000);
+					Assert.Equal(new[] { "Overwrite file", "Convert" }, messages);
+				}
+				finally
+				{
+					Application.Idle -= answer;
 					objectPaths.RemoveAt(0);
 					Directory.Delete(folder, true);
 				}

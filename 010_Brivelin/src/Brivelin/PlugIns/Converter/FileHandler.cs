@@ -309,7 +309,6 @@ namespace Brivelin.PlugIns.Converter
 					appendNode.Name = s;
 					appendNode.ImageIndex = GetDriveIconIndex(_drives[i], false);
 					appendNode.SelectedImageIndex = appendNode.ImageIndex;	
-					appendNode.Expand();
 					try
 					{
 						DirectoryInfo driveDir = new DirectoryInfo(_drives[i]);
@@ -356,6 +355,9 @@ namespace Brivelin.PlugIns.Converter
 						Logging.Log(this, excp);
 
 					}
+					// Expanded once its folders are in: Mono raises AfterExpand, which loads their
+					// own sub-folders, only for a node that has children.
+					appendNode.Expand();
 				}
 			}
 			rootNode.Expand();

@@ -157,9 +157,10 @@ namespace Brivelin.PlugIns.Converter
 		/// <param name="ea"></param>
 		private void OnShown(object sender, System.EventArgs ea)
 		{
-			// The form runs the whole job from its Activated event, which fires again each time
-			// the window regains focus (for example after a message box closes); the flag keeps
-			// the work from starting twice.
+			// The form runs the whole job from its Activated or Shown event, whichever comes first
+			// (Mono raises Activated only where a window manager activates the window); Activated
+			// fires again each time the window regains focus (for example after a message box
+			// closes); the flag keeps the work from starting twice.
 			if (!m_bInitialized)
 			{
 				m_bInitialized = true;
@@ -798,6 +799,7 @@ namespace Brivelin.PlugIns.Converter
 			this.Name = "ProgressDialog";
 			this.Deactivate += new System.EventHandler(this.OnDeactivate);
 			this.Activated += new System.EventHandler(this.OnShown);
+			this.Shown += new System.EventHandler(this.OnShown);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
