@@ -68,7 +68,7 @@ namespace Brivelin.CyApp
 				Button("Close", "&Close"), Button("Save", "&Save", Shortcut.CtrlS), Button("SaveAs", "Save &as..."),
 				Button("SaveAll", "Save a&ll"), Button("DocumentProperties", "&Document properties..."),
 				Button("Print", "&Print...", Shortcut.CtrlP), Button("PrinterSetup", "Printer set&up..."),
-				new ListTool("MRUFiles"), Button("Licensing", "L&icensing..."), Button("Exit", "E&xit"),
+				new ListTool("MRUFiles") { MaxItemsToDisplay = 10 }, Button("Licensing", "L&icensing..."), Button("Exit", "E&xit"),
 				Container("Undo", "&Undo", Shortcut.CtrlZ, this.groupBox1), Container("Redo", "&Redo", Shortcut.CtrlY, this.groupBox2),
 				Button("Cut", "Cu&t", Shortcut.CtrlX), Button("Copy", "&Copy", Shortcut.CtrlC),
 				Button("Paste", "&Paste", Shortcut.CtrlV), Button("Delete", "&Delete", Shortcut.Del),

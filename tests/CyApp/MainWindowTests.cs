@@ -575,6 +575,32 @@ namespace Tests.CyApp
 			}
 		}
 
+		// File's recent files: a document opened is listed again once the program closed and started anew.
+		[Fact]
+		public void AnOpenedDocumentIsAmongTheRecentFilesAfterARestart()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			string docFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cyp");
+			Brivelin.CyCore.Serialization.DocumentWriter writer = new Brivelin.CyCore.Serialization.DocumentWriter();
+			writer.WriterOptions["WithPreview"] = false;
+			try
+			{
+				Document doc = ((IView)window.ActiveMdiChild).Document;
+				Assert.True(writer.Write(doc, docFile, false));
+				doc.IsModified = false;
+				Brivelin.CyCore.Application.DocManager.CloseDocument(window, doc);
+				Brivelin.CyCore.Application.DocManager.OpenDocument(docFile);
+				// As the program's closing writes its menu settings and the next start reads them.
+				Call("SerializeMenuSettings");
+				Call("RestoreMenuSettings");
+				Assert.True(((ListTool)Toolbars.Tools["MRUFiles"]).ListToolItems.Exists(docFile));
+			}
+			finally
+			{
+				File.Delete(docFile);
+			}
+		}
+
 		[Fact]
 		public void GuidesAndDimensionsOfTheWhatToolbarPlaceTheirTickedEntries()
 		{

@@ -128,6 +128,38 @@ namespace Tests.CyCore
 			Assert.Equal(Brivelin.PrilaZo.Update.UpdateSearchType.Period, settings.Update.UpdateOptions.SearchType);
 		}
 
+		// Settings confirmed with OK are the ones the next start reads: a message switched in Program
+		// settings, measurements switched on the 3D settings' snap page.
+		[Fact]
+		public void ConfirmedSettingsAreReadAtTheNextStart()
+		{
+			Tests.CyAEC.ProgramStart.InitializeApplication();
+			const string key = "Tests.CyCore.SettingsTests.Message";
+			if (!Brivelin.CyCore.Application.AppMessages.ContainsKey(key))
+				Brivelin.CyCore.Application.RegisterAppMessage(key, "A message of the tests");
+			AppSettings start = new AppSettings();
+			start.ReadDefaults();
+			bool shown = !start.Message.MessageStates[key];
+			ChangeOnPage(new AppSettings { ShowCommon = false }, 0, page =>
+			{
+				AppMessagesListBox list = Find<AppMessagesListBox>(page, "amlbMessageStates");
+				for (int i = 0; i < list.Items.Count; i++)
+					if (((AppMessagesListBoxItem)list.Items[i]).Identifier == key)
+						list.SetItemChecked(i, shown);
+			});
+			start = new AppSettings();
+			start.ReadDefaults();
+			Assert.Equal(shown, start.Message.MessageStates[key]);
+
+			VisuSettings visu = new VisuSettings();
+			ChangeOnPage(visu, 1, page => Find<CheckBox>(page, "chkMeasurementsVisible").Checked = false);
+			VisuSettings visuStart = new VisuSettings();
+			visuStart.ReadDefaults();
+			visu.Snap3d.ShowMeasurements = true;
+			visu.Snap3d.WriteDefaults(new CyDialogDefaultsEventArgs(visu.Snap3d, true));
+			Assert.False(visuStart.Snap3d.ShowMeasurements);
+		}
+
 		// Common settings, Selection settings: the page builds its controls when it is chosen.
 		[Fact]
 		public void ASelectionRadiusTypedInCommonSettingsIsKept()

@@ -82,6 +82,26 @@ namespace Brivelin.CyCore.Settings {
       }
     }
 
+    /// <summary>
+    /// Settings confirmed in the dialog are written where <see cref="ReadDefaults()"/> reads them at
+    /// the next start, as a tool's dialog confirmed with OK writes its defaults.
+    /// </summary>
+    public override bool ApplyDataToObject(IList modifiedDataObjects, CyDialogChangeEventArgs eventArgs) {
+      if (!base.ApplyDataToObject(modifiedDataObjects, eventArgs))
+        return false;
+      WriteDefaults(dataObjects);
+      return true;
+    }
+
+    internal static void WriteDefaults(IList dataObjects) {
+      foreach (CyDialogData data in dataObjects) {
+        ICyDialogDefaultsProvider provider = data as ICyDialogDefaultsProvider;
+        if (provider != null) {
+          provider.WriteDefaults(new CyDialogDefaultsEventArgs(data, true));
+        }
+      }
+    }
+
     public override IList PreparePageDialog(CyDialogPageArgs args) {
       args.PageDialog.Text = ResourceHelper.GetString(showCommon ? "strCommonSettingsDialogTitle" : "strAppSettingsDialogTitle");
       args.PageDialog.DataEventHandling = PageEventHandlingType.Automatic;

@@ -125,6 +125,17 @@ namespace Brivelin.CyCore.Settings
 		}
 
 		/// <summary>
+		/// Settings confirmed in the dialog are written where ReadDefaults reads them at the next start.
+		/// </summary>
+		public override bool ApplyDataToObject(System.Collections.IList modifiedDataObjects, CyDialogChangeEventArgs eventArgs)
+		{
+			if (!base.ApplyDataToObject(modifiedDataObjects, eventArgs))
+				return false;
+			AppSettings.WriteDefaults(dataObjects);
+			return true;
+		}
+
+		/// <summary>
 		/// Dialog event overwrite to setup the dlg title.
 		/// </summary>
 		/// <param name="args"></param>
