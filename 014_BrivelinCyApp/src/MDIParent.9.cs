@@ -631,6 +631,9 @@ namespace Brivelin.CyApp
 		}
 		private void OnMdiParentClosing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+            // A document window that refused to close has cancelled the closing already.
+            if (e.Cancel)
+                return;
             #region Raise the event IPlugIn.OnAppClosing for all IPlugIns
 
             System.ComponentModel.CancelEventArgs pcea = new CancelEventArgs(false);

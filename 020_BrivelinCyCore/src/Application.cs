@@ -1330,7 +1330,8 @@ namespace Brivelin.CyCore
         public static void OnMdiChildClosing(IView view, CancelEventArgs eventArgs)
         {
             DocumentManager docManager = DocManager as DocumentManager;
-            if (docManager != null)
+            // A close already cancelled (by another window of the main window's closing) asks nothing.
+            if (docManager != null && !eventArgs.Cancel)
             {
                 // The interactive checks below run only when this view is closed on its own. They
                 // are skipped while the whole application is closing, while the document manager

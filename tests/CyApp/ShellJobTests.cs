@@ -236,6 +236,32 @@ namespace Tests.CyApp
 			Assert.True(section.Visible);
 		}
 
+		// File > Exit with two changed documents, Cancel at the first save question: no more
+		// questions, and the program and both documents stay as they were.
+		[Fact]
+		public void ExitCancelledAtTheFirstSaveQuestionAsksNothingMore()
+		{
+			Document first = NewDocument();
+			first.IsModified = true;
+			Document second = NewDocument();
+			second.IsModified = true;
+			ArrayList asked = new ArrayList();
+			using (Answer(form =>
+			{
+				if (!asked.Contains(form))
+					asked.Add(form);
+				// Mono's message box gives its No button the Cancel result too: its Cancel is clicked.
+				foreach (Control control in All(form))
+					if (control is Button && control.Text == "Cancel")
+						((Button)control).PerformClick();
+			}))
+				Click(Menu("File"), "Exit");
+
+			Assert.Single(asked);
+			Assert.True(window.Visible);
+			Assert.True(first.IsModified && second.IsModified);
+		}
+
 		[Fact]
 		public void AClickOnTheThirdEntryOfTheUndoListUndoesThreeSteps()
 		{
