@@ -181,8 +181,9 @@ namespace Brivelin.CyRoof
         }
 
         /// <summary>
-        /// A copy with its own edges; edge types are kept, links to neighbours and the crease are
-        /// not.
+        /// A copy with its own edges; edge types are kept, and each edge's cross reference is the
+        /// edge it was copied from (the trimmers laid on a copy in a crease's frame are cut at the
+        /// roof's own edge); links to neighbours and the crease are not.
         /// </summary>
         public override object Clone()
         {
@@ -191,7 +192,7 @@ namespace Brivelin.CyRoof
             {
                 CyRoofEdge edge = p as CyRoofEdge;
                 copy.Points.Add(edge != null && edge.Info != null
-                    ? new CyRoofEdge(p.x, p.y, p.z, new CyRoofEdgeInfo(copy, edge.Info.TypeID))
+                    ? new CyRoofEdge(p.x, p.y, p.z, new CyRoofEdgeInfo(copy, edge.Info.TypeID) { CrossReference = edge })
                     : new Vector3(p));
             }
             return copy;

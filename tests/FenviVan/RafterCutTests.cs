@@ -136,6 +136,27 @@ namespace Tests.FenviVan
 			Assert.Equal(before, Rafters(shape));
 		}
 
+		// A roof window placed close to a hip: its top trimmer and a packing piece reach the hip and
+		// are cut there at the roof's edge, which the crease's surfaces copied into its frame refer
+		// to (the copies' edges had no cross reference: a NullReferenceException per edge).
+		[Fact]
+		public void TrimmersOfARoofWindowBesideAHipAreCutAtTheHip()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx shape = InsertedLaidRoof(doc, foil);
+			long logged = ProgramStart.LogLength();
+			Vector3 pos = new Vector3(2.0, 1.5, 0);
+			BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new BaseRoofWindowProperties() }, true);
+			window.SetParentRoofCrease(shape.GetRoofCreaseAtPos(pos));
+			window.Transformation.Move(pos);
+			window.ParentRoofCrease.ParentRoofElement.AddChildElement(window, false);
+			doc.Insert(window, foil, "Roof window");
+
+			Assert.Equal(4, shape.FindChildren(typeof(BeamTrimmerJoint), true).Count);
+			Assert.DoesNotContain("CreateReplacementTrimmers", ProgramStart.LoggedSince(logged));
+		}
+
 		// Battens all surfaces (007): a roof surface picked; in the tool's dialog the field of
 		// Offset z entered before With battens is ticked (no battens in the preview yet: nothing
 		// to measure, it threw), then the battens ticked and OK: the battens are laid as one undo
