@@ -60,13 +60,42 @@ namespace Tests.RoofConsEx
 				.Invoke(tool, new object[] { big, small });
 
 			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
-			Assert.DoesNotContain(big, foil.BaseObjectList.ToArray());
+			Assert.DoesNotContain(foil.BaseObjectList.ToArray(), o => ReferenceEquals(o, big));
 			BaseObjectCollList roofs = group.FindChildren(typeof(BaseRoofShape), false);
 			Assert.Equal(2, roofs.Count);
 			foreach (IBaseObject crease in group.FindChildren(typeof(BaseRoofCrease), true))
 				Assert.NotEmpty(((BaseRoofCrease)crease).FindChildren(typeof(BaseRoofSurface), false));
 			double mergedSmall = Area((BaseRoofShape)roofs[1]);
 			Assert.True(mergedSmall > 0.5 * smallArea && mergedSmall < smallArea - 1.0);
+		}
+
+		// "Merge roofs" with a roof window on the larger roof (placed as 016's RoofWindowTool
+		// does): the window goes into the merge group with its roof's copy, stands on the copy's
+		// crease and keeps its trimmers (it was left out of the copy, and placed on the old crease).
+		[Fact]
+		public void MergedRoofsKeepTheirRoofWindowsWithTheirTrimmers()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx big = InsertedRoof(doc, foil, Rect(0, 0, 10, 10));
+			Vector3 pos = new Vector3(5, 1.5, 0);
+			Brivelin.CyAEC.Elements.BaseRoofWindow window = new Brivelin.CyAEC.Elements.BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties() }, true);
+			window.SetParentRoofCrease(big.GetRoofCreaseAtPos(pos));
+			window.Transformation.Move(pos);
+			big.AddChildElement(window, false);
+			doc.Insert(window, foil, "Roof window");
+			BaseRoofShapeEx small = InsertedRoof(doc, foil, Rect(8, 2, 16, 8));
+
+			ToolRoofConflate tool = new ToolRoofConflate(doc, foil, "Merge roofs", null, Tool.ExclusiveMode.SingleExclusiveHandler);
+			typeof(ToolRoofConflate).GetMethod("ConflateRoofShape", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(tool, new object[] { big, small });
+
+			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
+			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[0];
+			Brivelin.CyAEC.Elements.BaseRoofWindow copy = (Brivelin.CyAEC.Elements.BaseRoofWindow)Assert.Single(merged.FindChildren(typeof(Brivelin.CyAEC.Elements.BaseRoofWindow), false));
+			Assert.Same(foil, copy.Foil);
+			Assert.Same(merged, copy.ParentRoofCrease.ParentRoof);
+			Assert.NotEmpty(merged.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint), true));
 		}
 	}
 }

@@ -483,7 +483,10 @@ namespace Brivelin.CyAEC.Elements
 					childClone = (AECElement)child.Clone();
 					childClone.objectGuid = guidsBeOver ? child.objectGuid : Guid.NewGuid();
 				}
-				clone.AddChildElement(childClone, false);
+				// A child the clone refuses (a roof window standing on the source's crease until
+				// the roof places it on its copy) is hung under it all the same.
+				if (clone.AddChildElement(childClone, false) < 0)
+					childClone.Parent = clone;
 			}
 			return clone;
 		}
@@ -626,12 +629,13 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// CloneWithChildren down the whole tree with each clone given a new Guid (the roofs the
-		/// RoofConsEx merge tool copies into a merge group).
+		/// CloneWithChildren down the whole tree with each clone keeping its element's Guid (the
+		/// roofs the RoofConsEx merge tool copies into a merge group in place of the originals: a
+		/// roof window finds the copy of its crease by the crease's Guid).
 		/// </summary>
 		public AECElement CloneWithChildren(TypeList types, bool recursive)
 		{
-			return CloneWithChildren(types, recursive, null);
+			return CloneWithChildren(types, recursive, null, true);
 		}
 
 		/// <summary>

@@ -2879,7 +2879,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                         {
                             roofWin.SetParentRoofCrease(refCrease.CreaseProperties.Data);
                             roofWin.OnParentChanged();
-                            creaseData.PlaceRoofWindow(roofWin);
+                            refCrease.CreaseProperties.Data.PlaceRoofWindow(roofWin);
                         }
                     }
                 }
