@@ -283,9 +283,12 @@ namespace Tests.Cygniture
 			return null;
 		}
 
+		private static bool subfolderFreed;
+
 		/// <summary>
-		/// The export's dialog as the menu command shows it: the file name typed, OK pressed and
-		/// the page's message, if any, closed.
+		/// The export's dialog as the menu command shows it: "Create a subfolder" ticked (which
+		/// frees the subfolder's name), the file name typed, OK pressed and the page's message,
+		/// if any, closed.
 		/// </summary>
 		private static System.Windows.Forms.DialogResult ShowTyping(object settings, string fileName)
 		{
@@ -303,6 +306,8 @@ namespace Tests.Cygniture
 						return;
 					}
 					typed = true;
+					((System.Windows.Forms.CheckBox)Find(top, "chkCreateOwnDirectory")).Checked = true;
+					subfolderFreed = Find(top, "edtsubDirectoryName").Enabled;
 					Find(top, "edtFileName").Text = fileName;
 					((System.Windows.Forms.IButtonControl)top.AcceptButton).PerformClick();
 				};
@@ -320,6 +325,7 @@ namespace Tests.Cygniture
 
 			Assert.Equal(System.Windows.Forms.DialogResult.OK, ShowTyping(settings, "Typed"));
 			Assert.Equal("Typed", settings.GetType().GetProperty("FileName").GetValue(settings));
+			Assert.True(subfolderFreed);
 
 			// The menu command exports only on OK.
 			Assert.Equal(System.Windows.Forms.DialogResult.Abort, ShowTyping(settings, string.Empty));

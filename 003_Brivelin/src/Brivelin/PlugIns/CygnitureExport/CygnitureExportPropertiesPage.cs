@@ -138,6 +138,7 @@ namespace Brivelin.PlugIns.CygnitureExport
             resources.ApplyResources(this.chkCreateOwnDirectory, "chkCreateOwnDirectory");
             this.chkCreateOwnDirectory.Name = "chkCreateOwnDirectory";
             this.chkCreateOwnDirectory.UseVisualStyleBackColor = true;
+            this.chkCreateOwnDirectory.CheckedChanged += new System.EventHandler(this.OnNonVisualParamChanged);
             // 
             // lblDirName
             // 
