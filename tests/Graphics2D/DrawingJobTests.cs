@@ -344,10 +344,13 @@ namespace Tests.Graphics2D
 			BaseLine a = Line(view, 0, 4, 0), b = Line(view, 0, 4, 5);
 			doc.SelectObject(a, true);
 			doc.SelectObject(b, false);
-			// The plug-in adds the 2D pages, as the program initializes it (once in this run).
+			// The plug-in adds the 2D pages through the handler its Initialize joins (the plug-in
+			// itself is started by its own test, and can be started once a run).
 			Delegate pages = (Delegate)typeof(BaseProperties).GetField("addingDialogPages", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			Brivelin.CyGUI.Base.AddDialogPagesEventHandler handler = null;
 			if (pages == null || !Array.Exists(pages.GetInvocationList(), d => d.Method.DeclaringType == typeof(Brivelin.PlugIns.Graphics2D.Graphics2D)))
-				new Brivelin.PlugIns.Graphics2D.Graphics2D().Initialize(new Brivelin.CyCore.PlugIn.CyPlugInHost());
+				BaseProperties.AddingDialogPages += handler = (Brivelin.CyGUI.Base.AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(Brivelin.CyGUI.Base.AddDialogPagesEventHandler),
+					typeof(Brivelin.PlugIns.Graphics2D.Graphics2D).GetMethod("onAddingControlPages", BindingFlags.NonPublic | BindingFlags.Static));
 			int members = -1;
 			Line2DPropertyPage page = null;
 			Timer timer = new Timer { Interval = 100 };
@@ -379,6 +382,8 @@ namespace Tests.Graphics2D
 			timer.Start();
 			doc.PropertiesDialog(view.ViewMap);
 			timer.Dispose();
+			if (handler != null)
+				BaseProperties.AddingDialogPages -= handler;
 			Assert.Equal(2, members);
 			Assert.NotNull(page);
 			Assert.Equal(2.0, b.Length, 6);
