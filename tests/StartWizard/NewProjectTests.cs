@@ -207,6 +207,58 @@ namespace Tests.StartWizard
 			Assert.True(fifthWall);
 		}
 
+		// The landing page with "Hide dialog" ticked and Cancel: the next start reads the landing page
+		// switched off (the page wrote it where the start does not read).
+		[Fact]
+		public void TheLandingPageHiddenThereIsHiddenAtTheNextStart()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			const string key = "Brivelin.PlugIns.StartWizard.ShowWizard";
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (!(form is StartWizardDialog))
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					((System.Windows.Forms.CheckBox)form.Controls.Find("chkHideDialog", true).Single()).Checked = true;
+					((System.Windows.Forms.Button)form.Controls.Find("btnCancel", true).Single()).PerformClick();
+					return;
+				}
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				if (!Brivelin.CyCore.Application.AppMessages.ContainsKey(key))
+					Brivelin.CyCore.Application.RegisterAppMessage(key, "Start wizard");
+				// The page's start projects and texts, beside the program.
+				string program = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..");
+				Brivelin.PrilaZo.IO.PathList projects = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Start].DefaultPaths;
+				projects.Insert(0, new Brivelin.PrilaZo.IO.PathListItem(System.IO.Path.GetFullPath(System.IO.Path.Combine(program, "Projects"))));
+				FieldInfo dataPath = typeof(Brivelin.PrilaZo.GlobalConfig).GetField("appDataPath", BindingFlags.NonPublic | BindingFlags.Static);
+				object data = dataPath.GetValue(null);
+				dataPath.SetValue(null, System.IO.Path.GetFullPath(System.IO.Path.Combine(program, "bin", "Data")));
+				System.Windows.Forms.Application.Idle += idle;
+				try
+				{
+					typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("ShowLandingPage", Internal).Invoke(null, null);
+				}
+				finally
+				{
+					System.Windows.Forms.Application.Idle -= idle;
+					projects.RemoveAt(0);
+					dataPath.SetValue(null, data);
+				}
+			}
+			Brivelin.CyCore.Settings.AppSettings start = new Brivelin.CyCore.Settings.AppSettings();
+			start.ReadDefaults();
+			bool shown = start.Message.MessageStates[key];
+			// The landing page is shown again at the other tests' starts.
+			start.Message.MessageStates[key] = true;
+			start.Message.WriteDefaults(new CyDialogDefaultsEventArgs(start.Message, true));
+			Assert.False(shown);
+		}
+
 		[Fact]
 		public void TheRoofPreviewReachesTheRidge()
 		{

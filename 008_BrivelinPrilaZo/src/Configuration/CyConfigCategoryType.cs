@@ -32,11 +32,11 @@ namespace Brivelin.PrilaZo.Configuration
 		GUI,
 		Application,
 		ApplicationPackage,
-		Apps,
 		AddIn,
 		Plugin = PlugIn,
-		// The defaults of a dialog's data.
-		DialogDefaults = DefaultDialogData, Defaults = DefaultDialogData,
+		// The defaults of a dialog's data (Apps: those the start wizard writes, as the landing page's
+		// message settings, which the start reads with the other program settings).
+		DialogDefaults = DefaultDialogData, Defaults = DefaultDialogData, Apps = DefaultDialogData,
 		PlugIns,
 		PlugInData,
 		Tool,
