@@ -11,6 +11,7 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyVisu.Public;
 using Brivelin.PlugIns.StartWizard;
+using Brivelin.PrilaZo.Configuration;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
 
@@ -257,6 +258,47 @@ namespace Tests.StartWizard
 			start.Message.MessageStates[key] = true;
 			start.Message.WriteDefaults(new CyDialogDefaultsEventArgs(start.Message, true));
 			Assert.False(shown);
+		}
+
+		// The wizard finished with "Save settings" and U-shaped picked, then the next start, which reads
+		// the user configuration before it loads the plug-ins (a domain of its own that knows the
+		// program's libraries, the plug-in loaded from its file afterwards as the plug-in host does):
+		// the wizard reads U-shaped back.
+		[Fact]
+		public void TheGroundPlanSavedByTheWizardIsReadBackAfterTheNextStart()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString());
+			System.IO.Directory.CreateDirectory(dir);
+			Assembly plugIn = typeof(NewPlanData).Assembly;
+			object data = Activator.CreateInstance(plugIn.GetType("App.Planning.NewProjectData"), true);
+			data.GetType().GetProperty("RoomType", Internal).SetValue(data, Enum.Parse(plugIn.GetType("Brivelin.PlugIns.StartWizard.RoomType"), "UShaped"));
+			((ICyDialogDefaultsProvider)data).WriteDefaults(new CyDialogDefaultsEventArgs(new CyConfig(System.IO.Path.Combine(dir, "UserConfig.Cfg")).Categories["Wizard", true]));
+			foreach (Assembly library in new[] { typeof(CyConfig).Assembly, typeof(NewProjectTests).Assembly })
+				System.IO.File.Copy(library.Location, System.IO.Path.Combine(dir, System.IO.Path.GetFileName(library.Location)));
+			AppDomain start = AppDomain.CreateDomain("next start", null, new AppDomainSetup { ApplicationBase = dir });
+			try
+			{
+				start.SetData("plug-in", plugIn.Location);
+				start.DoCallBack(NextStart);
+				Assert.Equal("UShaped", start.GetData("ground plan"));
+			}
+			finally
+			{
+				AppDomain.Unload(start);
+				System.IO.Directory.Delete(dir, true);
+			}
+		}
+
+		// The start reads the user configuration; the plug-in, loaded then, reads its ground plan as
+		// NewProjectData.ReadDefaults does.
+		private static void NextStart()
+		{
+			AppDomain domain = AppDomain.CurrentDomain;
+			CyConfigCategory wizard = new CyConfig(System.IO.Path.Combine(domain.BaseDirectory, "UserConfig.Cfg")).Categories["Wizard"];
+			Type roomType = Assembly.LoadFrom((string)domain.GetData("plug-in")).GetType("Brivelin.PlugIns.StartWizard.RoomType");
+			object read = typeof(CyConfigCategory).GetMethod("GetValue").MakeGenericMethod(roomType).Invoke(wizard, new object[] { "RoomType", Enum.ToObject(roomType, 0) });
+			domain.SetData("ground plan", read.ToString());
 		}
 
 		[Fact]

@@ -172,7 +172,9 @@ namespace Brivelin.PrilaZo.Configuration
 				case CyConfigValueType.SystemDrawingDrawing2DMatrix: float[] m = Floats(text); return new Matrix(m[0], m[1], m[2], m[3], m[4], m[5]);
 				case CyConfigValueType.SystemDoubleArray: return text.Length == 0 ? new double[0] : text.Split(',').Select(d => double.Parse(d, ci)).ToArray();
 				case CyConfigValueType.SystemInt32Array: return Ints(text);
-				case CyConfigValueType.SystemEnum: return Enum.Parse(FindType(valueClass), text);
+				// A plug-in's enum, read at the start before the plug-ins are loaded, stays its text;
+				// the plug-in reads it with its own type (GetValue parses it).
+				case CyConfigValueType.SystemEnum: Type enumType = FindType(valueClass, false); return enumType == null ? (object)text : Enum.Parse(enumType, text);
 				case CyConfigValueType.CyConfigValueProvider:
 					ICyConfigValueProvider provider = (ICyConfigValueProvider)Activator.CreateInstance(FindType(valueClass), true);
 					provider.InitializeWithString(text);
@@ -181,7 +183,7 @@ namespace Brivelin.PrilaZo.Configuration
 			}
 		}
 
-		private static Type FindType(string typeName)
+		private static Type FindType(string typeName, bool throwOnError = true)
 		{
 			Type type = Type.GetType(typeName);
 			if (type != null)
@@ -197,6 +199,8 @@ namespace Brivelin.PrilaZo.Configuration
 					return type;
 				}
 			}
+			if (!throwOnError)
+				return null;
 			throw new BaseArgumentException(string.Format("Unknown type '{0}'.", typeName), "typeName");
 		}
 
