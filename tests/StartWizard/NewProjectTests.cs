@@ -11,6 +11,7 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyVisu.Public;
 using Brivelin.PlugIns.StartWizard;
+using Brivelin.PrilaZo.Configuration;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
 
@@ -205,6 +206,99 @@ namespace Tests.StartWizard
 			Assert.Equal(0, shown);
 			Assert.Equal("UShaped", planShape);
 			Assert.True(fifthWall);
+		}
+
+		// The landing page with "Hide dialog" ticked and Cancel: the next start reads the landing page
+		// switched off (the page wrote it where the start does not read).
+		[Fact]
+		public void TheLandingPageHiddenThereIsHiddenAtTheNextStart()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			const string key = "Brivelin.PlugIns.StartWizard.ShowWizard";
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (!(form is StartWizardDialog))
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					((System.Windows.Forms.CheckBox)form.Controls.Find("chkHideDialog", true).Single()).Checked = true;
+					((System.Windows.Forms.Button)form.Controls.Find("btnCancel", true).Single()).PerformClick();
+					return;
+				}
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				if (!Brivelin.CyCore.Application.AppMessages.ContainsKey(key))
+					Brivelin.CyCore.Application.RegisterAppMessage(key, "Start wizard");
+				// The page's start projects and texts, beside the program.
+				string program = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..");
+				Brivelin.PrilaZo.IO.PathList projects = Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.PrilaZo.IO.CyFileType.Start].DefaultPaths;
+				projects.Insert(0, new Brivelin.PrilaZo.IO.PathListItem(System.IO.Path.GetFullPath(System.IO.Path.Combine(program, "Projects"))));
+				FieldInfo dataPath = typeof(Brivelin.PrilaZo.GlobalConfig).GetField("appDataPath", BindingFlags.NonPublic | BindingFlags.Static);
+				object data = dataPath.GetValue(null);
+				dataPath.SetValue(null, System.IO.Path.GetFullPath(System.IO.Path.Combine(program, "bin", "Data")));
+				System.Windows.Forms.Application.Idle += idle;
+				try
+				{
+					typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("ShowLandingPage", Internal).Invoke(null, null);
+				}
+				finally
+				{
+					System.Windows.Forms.Application.Idle -= idle;
+					projects.RemoveAt(0);
+					dataPath.SetValue(null, data);
+				}
+			}
+			Brivelin.CyCore.Settings.AppSettings start = new Brivelin.CyCore.Settings.AppSettings();
+			start.ReadDefaults();
+			bool shown = start.Message.MessageStates[key];
+			// The landing page is shown again at the other tests' starts.
+			start.Message.MessageStates[key] = true;
+			start.Message.WriteDefaults(new CyDialogDefaultsEventArgs(start.Message, true));
+			Assert.False(shown);
+		}
+
+		// The wizard finished with "Save settings" and U-shaped picked, then the next start, which reads
+		// the user configuration before it loads the plug-ins (a domain of its own that knows the
+		// program's libraries, the plug-in loaded from its file afterwards as the plug-in host does):
+		// the wizard reads U-shaped back.
+		[Fact]
+		public void TheGroundPlanSavedByTheWizardIsReadBackAfterTheNextStart()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString());
+			System.IO.Directory.CreateDirectory(dir);
+			Assembly plugIn = typeof(NewPlanData).Assembly;
+			object data = Activator.CreateInstance(plugIn.GetType("App.Planning.NewProjectData"), true);
+			data.GetType().GetProperty("RoomType", Internal).SetValue(data, Enum.Parse(plugIn.GetType("Brivelin.PlugIns.StartWizard.RoomType"), "UShaped"));
+			((ICyDialogDefaultsProvider)data).WriteDefaults(new CyDialogDefaultsEventArgs(new CyConfig(System.IO.Path.Combine(dir, "UserConfig.Cfg")).Categories["Wizard", true]));
+			foreach (Assembly library in new[] { typeof(CyConfig).Assembly, typeof(NewProjectTests).Assembly })
+				System.IO.File.Copy(library.Location, System.IO.Path.Combine(dir, System.IO.Path.GetFileName(library.Location)));
+			AppDomain start = AppDomain.CreateDomain("next start", null, new AppDomainSetup { ApplicationBase = dir });
+			try
+			{
+				start.SetData("plug-in", plugIn.Location);
+				start.DoCallBack(NextStart);
+				Assert.Equal("UShaped", start.GetData("ground plan"));
+			}
+			finally
+			{
+				AppDomain.Unload(start);
+				System.IO.Directory.Delete(dir, true);
+			}
+		}
+
+		// The start reads the user configuration; the plug-in, loaded then, reads its ground plan as
+		// NewProjectData.ReadDefaults does.
+		private static void NextStart()
+		{
+			AppDomain domain = AppDomain.CurrentDomain;
+			CyConfigCategory wizard = new CyConfig(System.IO.Path.Combine(domain.BaseDirectory, "UserConfig.Cfg")).Categories["Wizard"];
+			Type roomType = Assembly.LoadFrom((string)domain.GetData("plug-in")).GetType("Brivelin.PlugIns.StartWizard.RoomType");
+			object read = typeof(CyConfigCategory).GetMethod("GetValue").MakeGenericMethod(roomType).Invoke(wizard, new object[] { "RoomType", Enum.ToObject(roomType, 0) });
+			domain.SetData("ground plan", read.ToString());
 		}
 
 		[Fact]
