@@ -20,7 +20,7 @@ namespace Tests.Converter
 
 		// The converter's view, opened from its tool; the plug-in is initialized once in a run, as
 		// the program does.
-		static ConvControl Open()
+		internal static ConvControl Open()
 		{
 			if (converter == null)
 			{

@@ -843,6 +843,7 @@ namespace Brivelin.PlugIns.Converter
         {
             if (this.propertyChanged == false) return;
             this.propertyChanged = false;
+            if (e.Label == null) return; // a cancelled edit (Escape) has no label
 
             if (e.Node.Parent == null)
             {
