@@ -137,5 +137,47 @@ namespace Tests.Converter
 				}
 			}
 		}
+
+		// Convert folder and subfolders, "Save in another folder" clicked and the folder browser
+		// cancelled: a click on the folder field opens the browser again.
+		[Fact]
+		public void TheFolderFieldBrowsesAgainAfterACancel()
+		{
+			int browsed = 0;
+			bool shown = false;
+			EventHandler answer = delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+					if (form is Brivelin.CyGUI.Base.CyPageDialog && !shown)
+					{
+						shown = true;
+						Control page = ((Brivelin.CyGUI.Base.CyPageDialog)form).PageContainer.PageNodes[0].DialogPage;
+						((RadioButton)typeof(ConvertDirectoryPage).GetField("optUseNewDirectory", Private).GetValue(page)).PerformClick();
+						Control folderField = (Control)typeof(ConvertDirectoryPage).GetField("edtNewConvertDir", Private).GetValue(page);
+						if (folderField.Enabled)
+							typeof(Control).GetMethod("OnClick", Private).Invoke(folderField, new object[] { EventArgs.Empty });
+						form.DialogResult = DialogResult.Cancel;
+					}
+					else if (form.Modal && !(form is Brivelin.CyGUI.Base.CyPageDialog))
+					{
+						browsed++;
+						form.DialogResult = DialogResult.Cancel;
+					}
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				Application.Idle += answer;
+				try
+				{
+					ConvControl control = Open();
+					typeof(ConvControl).GetMethod("mnuContextFileViewConvertDirAndSubDirs_Click", Private).Invoke(control, new object[] { null, EventArgs.Empty });
+					Assert.Equal(2, browsed);
+				}
+				finally
+				{
+					Application.Idle -= answer;
+				}
+			}
+		}
 	}
 }

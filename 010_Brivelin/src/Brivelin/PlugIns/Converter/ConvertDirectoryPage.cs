@@ -562,8 +562,8 @@ namespace Brivelin.PlugIns.Converter {
             if (this.optUseNewDirectory.Checked) {
                 if (this.folderBrowserDialog.ShowDialog() == DialogResult.OK) {
                     this.edtNewConvertDir.Text = this.folderBrowserDialog.SelectedPath;
-                    this.OnDialogPageChanged(sender, e);
                 }
+                this.OnDialogPageChanged(sender, e);
             }
         }
 
