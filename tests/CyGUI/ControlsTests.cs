@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
@@ -172,6 +174,26 @@ namespace Tests.CyGUI
 			CatalogListViewItem up = new CatalogListViewItem();
 			CatalogListViewItem copy = Assert.IsType<CatalogListViewItem>(up.Clone());
 			Assert.True(copy.IsDir && copy.IsDirUp);
+		}
+
+		[Fact]
+		public void ListedFolderIsInOrderWhileItsThumbnailsLoad()
+		{
+			// The file dialog sets the path before its list has a window; the thumbnail loader
+			// walks the items by index (Mono sorted them only when the window came, under it).
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			foreach (char name in "dafceb")
+				File.WriteAllText(Path.Combine(dir, name + ".txt"), "");
+			using (CatalogListView list = new CatalogListView())
+			{
+				list.CurrentPath = dir;
+				for (int i = 0; i < 200 && list.Items.Cast<ListViewItem>().Any(item => item.ImageIndex < 0); i++)
+				{ Application.DoEvents(); System.Threading.Thread.Sleep(25); }
+				Assert.Equal(new[] { "..", "a.txt", "b.txt", "c.txt", "d.txt", "e.txt", "f.txt" },
+					list.Items.Cast<ListViewItem>().Select(item => item.Text));
+			}
+			Directory.Delete(dir, true);
 		}
 	}
 }

@@ -1355,6 +1355,12 @@ namespace Brivelin.CyGUI.Controls {
             // Insert it into list view directly
             //
 
+            // Mono sorts only a list that has its window (else on making it, under the loader
+            // started below, which reads and writes the items by index), so it is made first.
+            if (IsHandleCreated == false) {
+                CreateHandle();
+            }
+
             Sort();
 
             // *******  **  *
