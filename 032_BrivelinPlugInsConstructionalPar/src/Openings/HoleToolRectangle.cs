@@ -98,6 +98,11 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 						break;
 				}
 
+				CyMath.Plane viewPlane = null;
+				CyCore.ViewMan2D viewMan = currentViewMap.ViewMan as CyCore.ViewMan2D;
+				if (viewMan != null)
+					viewPlane = viewMan.ViewPlane;
+
 				CyMath.Geo2D.BBox2 bbox2 = null;
 				// For a ceiling the rectangle spans the plan coordinates of the two corners.
 				if (insertionCeiling != null)
@@ -113,7 +118,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 					bbox2 = new CyMath.Geo2D.BBox2 (new CyMath.Vector2(), new CyMath.Vector2 (secondP001.GetDistanceTo (Points[1]), CyMath.Util.Abs (Points[0].z - Points[1].z)));
 					// A plan's corners have no height: the hole takes the height of its properties,
 					// as it keeps their sill height.
-					if (currentViewMap.ViewMan is CyCore.ViewMan2D && ((CyCore.ViewMan2D)currentViewMap.ViewMan).ViewPlane.Normal.NearEqual (CyMath.Vector3.unitZ))
+					if (viewPlane != null && viewPlane.Normal.NearEqual (CyMath.Vector3.unitZ))
 						bbox2.max.y = ((CyAEC.Elements.Openings.BaseHoleProperties)insertionPropsList.GetTypedObject (typeof (CyAEC.Elements.Openings.BaseHoleProperties))).Height;
 				}
 
@@ -125,11 +130,6 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 					return Result.None;
 				}
 
-
-				CyMath.Plane viewPlane = null;
-				CyCore.ViewMan2D viewMan = currentViewMap.ViewMan as CyCore.ViewMan2D;
-				if (viewMan != null)
-					viewPlane = viewMan.ViewPlane;
 
 				CyAEC.Elements.BaseOpeningElementContour contour = new CyAEC.Elements.BaseOpeningElementContour();
 				switch (this.holeType)
