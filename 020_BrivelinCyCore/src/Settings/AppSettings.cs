@@ -94,11 +94,19 @@ namespace Brivelin.CyCore.Settings {
     }
 
     internal static void WriteDefaults(IList dataObjects) {
-      foreach (CyDialogData data in dataObjects) {
-        ICyDialogDefaultsProvider provider = data as ICyDialogDefaultsProvider;
-        if (provider != null) {
-          provider.WriteDefaults(new CyDialogDefaultsEventArgs(data, true));
+      // The configuration file is written once for all parts, as the dialogs' Defaults button does.
+      Brivelin.PrilaZo.GlobalConfig.UserConfig.SuppressPersistence = true;
+      try {
+        foreach (CyDialogData data in dataObjects) {
+          ICyDialogDefaultsProvider provider = data as ICyDialogDefaultsProvider;
+          if (provider != null) {
+            provider.WriteDefaults(new CyDialogDefaultsEventArgs(data, true));
+          }
         }
+      } finally {
+        Brivelin.PrilaZo.GlobalConfig.UserConfig.SuppressPersistence = false;
+        if (Brivelin.PrilaZo.GlobalConfig.UserConfig.HasUnpersistedChanges)
+          Brivelin.PrilaZo.GlobalConfig.UserConfig.PersistChanges();
       }
     }
 
