@@ -55,6 +55,34 @@ namespace Tests.CyVisu
             SceneManager.DisposeRenderer(renderer);
         }
 
+        // In parallel projection a pick on an upright plate in the middle of the view finds it, as in
+        // perspective: the pick ray ran from the eye away from the scene.
+        [Fact]
+        public void PickInParallelProjectionFindsThePlateUnderTheCursor()
+        {
+            IRenderer renderer = SceneManager.CreateRenderer("BaseRenderer");
+            renderer.Resize(400, 300);
+            IGeometryNode plate = SceneManager.CreateGeometryNode();
+            plate.AddVertex(-1, 0, 0, 0, -1, 0, 0, 0);
+            plate.AddVertex(1, 0, 0, 0, -1, 0, 1, 0);
+            plate.AddVertex(1, 0, 2, 0, -1, 0, 1, 1);
+            plate.AddVertex(-1, 0, 2, 0, -1, 0, 0, 1);
+            plate.AddFace();
+            ISceneGraph scene = SceneManager.CreateSceneGraph();
+            scene.AddObject(plate);
+            ICameraNode cam = SceneManager.CreateCameraNode();
+            cam.Target = new Vector3(0, 0, 1);
+            cam.Position = new Vector3(3, -8, 4);
+            cam.Ortho = true;
+            renderer.Render(scene, cam);
+
+            ISceneNode node = null;
+            Vector3 pos = new Vector3();
+            Assert.True(renderer.PickObject(200.5, 150.5, scene, cam, ref node, pos, SnapFlags.All, 10.0));
+            Assert.Same(plate, node);
+            SceneManager.DisposeRenderer(renderer);
+        }
+
         // A see-through node (a roof's timber in a 3D view) is put off to the blended pass and drawn
         // there: it was collected again into the list being drawn, and the paint never ended.
         [Fact]

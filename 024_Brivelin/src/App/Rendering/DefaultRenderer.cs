@@ -884,7 +884,6 @@ namespace App.Rendering
                 // moves the origin across the view plane. In perspective mode further down, the
                 // origin stays at the eye and the direction is tilted instead.
                 ret.direction.CopyValuesFrom(d);
-                ret.direction.Invert();
                 ret.origin.CopyValuesFrom(theCamera.Position);
 
                 ret.origin -= right * (x * iw - 1);
