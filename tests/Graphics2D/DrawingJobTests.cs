@@ -390,6 +390,65 @@ namespace Tests.Graphics2D
 			Assert.Equal(4.0, a.Length, 6);
 		}
 
+		// Properties... of a rectangle, a click on its Border box: the line dialog opens on the
+		// border, and the colour, pen style and width chosen there are the rectangle's after both
+		// OKs (the box only drew the border).
+		[Fact]
+		public void TheBorderEditedFromTheRectanglesBorderBoxIsTheRectanglesOnOk()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			BaseRect rect = new BaseRect(doc, false, new Vector3(0, 5, 0), new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(10, 5, 0),
+				new Filled2DProperties(typeof(BaseRect), 0, Filled2DType.Rectangle), true);
+			doc.Insert(rect, view.ActiveFoil, Document.UndoMode.None, false);
+			doc.SelectObject(rect, true);
+			Delegate pages = (Delegate)typeof(BaseProperties).GetField("addingDialogPages", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			Brivelin.CyGUI.Base.AddDialogPagesEventHandler handler = null;
+			if (pages == null || !Array.Exists(pages.GetInvocationList(), d => d.Method.DeclaringType == typeof(Brivelin.PlugIns.Graphics2D.Graphics2D)))
+				BaseProperties.AddingDialogPages += handler = (Brivelin.CyGUI.Base.AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(Brivelin.CyGUI.Base.AddDialogPagesEventHandler),
+					typeof(Brivelin.PlugIns.Graphics2D.Graphics2D).GetMethod("onAddingControlPages", BindingFlags.NonPublic | BindingFlags.Static));
+			Timer outer = new Timer { Interval = 100 }, inner = new Timer { Interval = 100 };
+			inner.Tick += delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					Control[] width = form.Controls.Find("cboPenWidth", true);
+					if (width.Length == 0 || !form.Visible)
+						continue;
+					inner.Stop();
+					((Brivelin.CyGUI.Controls.ColorSelection.ColorSelector)form.Controls.Find("colColor", true)[0]).Color = System.Drawing.Color.Red;
+					((Brivelin.CyGUI.Drawing.PenStyleComboBox)form.Controls.Find("cboPenStyle", true)[0]).SelectedPenStyle = Brivelin.CyGUI.Drawing.PenStyle.Dash;
+					((ComboBox)width[0]).SelectedIndex = 7;
+					form.AcceptButton.PerformClick();
+					return;
+				}
+			};
+			outer.Tick += delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					Control[] border = form.Controls.Find("prvLineProperties", true);
+					if (border.Length == 0 || !form.Visible)
+						continue;
+					outer.Stop();
+					inner.Start();
+					typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(border[0], new object[] { EventArgs.Empty });
+					inner.Stop();
+					form.AcceptButton.PerformClick();
+					return;
+				}
+			};
+			outer.Start();
+			doc.PropertiesDialog(view.ViewMap);
+			outer.Dispose();
+			inner.Dispose();
+			if (handler != null)
+				BaseProperties.AddingDialogPages -= handler;
+			Assert.Equal(System.Drawing.Color.Red.ToArgb(), rect.Props2D.LineProps.LineColor.ToArgb());
+			Assert.Equal(Brivelin.CyGUI.Drawing.PenStyle.Dash, rect.Props2D.LineProps.PenStyle);
+			Assert.Equal(1.0f, rect.Props2D.LineProps.Width);
+		}
+
 		// A rectangle's corner handle dragged: the opposite corner stays, whichever of the eight
 		// handles (corners and side middles, in the order the plan lays them out) is taken.
 		[Fact]

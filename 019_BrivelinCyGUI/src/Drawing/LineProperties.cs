@@ -345,10 +345,16 @@ namespace Brivelin.CyGUI.Drawing
     }
 
     /// <summary>
-    /// Shows a sample of its <see cref="LineProperties"/>: a horizontal line through the middle of the control.
+    /// Shows a sample of its <see cref="LineProperties"/>: a horizontal line through the middle of the control;
+    /// a click opens <see cref="LinePropertiesDialog"/> on them.
     /// </summary>
     public class LinePropertiesPreview : PropertiesPreview
     {
+        public LinePropertiesPreview()
+        {
+            this.Click += new EventHandler(this.OnLinePropertiesPreviewClick);
+        }
+
         public LineProperties LineProperties
         {
             get { return data as LineProperties; }
@@ -374,6 +380,22 @@ namespace Brivelin.CyGUI.Drawing
                 }
             }
             base.OnPaint(e);
+        }
+
+        /// <summary>
+        /// The dialog edits a copy and writes it back into the same data instance on OK, so listeners get
+        /// that instance back.
+        /// </summary>
+        private void OnLinePropertiesPreviewClick(object sender, EventArgs e)
+        {
+            using (LinePropertiesDialog lineProperties = new LinePropertiesDialog())
+            {
+                if (lineProperties.ShowDialog(this, this.data) == System.Windows.Forms.DialogResult.OK)
+                {
+                    this.OnPropertiesChanged(new PropertiesPreviewEventArgs(data));
+                }
+            }
+            this.Invalidate();
         }
     }
 }
