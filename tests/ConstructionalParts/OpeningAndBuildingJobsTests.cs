@@ -189,6 +189,31 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(2 * line - At(100, 120).x, wall.CenterLine.p1.x, 6);
 		}
 
+		// The mirror reverses the wall: beside its window it is drawn as two whole pieces, their
+		// long edges on its faces, not crossed.
+		[Fact]
+		public void MirroredWallWithAWindowIsDrawnWholeBesideIt()
+		{
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			WindowTool window = new WindowTool(doc, foil);
+			window.Initialize(null);
+			doc.ToolStack.Push(window, true);
+			Press(150, 120);
+			doc.ToolStack.Pop(Tool.Result.Abort);
+			doc.ToolStack.Push(new MirrorBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false), true);
+
+			Press(350, 100);
+			Press(350, 300);
+
+			Poly2List pieces = wall.GetPlanOutlines();
+			Assert.Equal(2, pieces.Count);
+			foreach (Poly2 piece in pieces)
+			{
+				Assert.Equal(piece[0].y, piece[1].y, 6);
+				Assert.Equal(piece[3].y, piece[2].y, 6);
+			}
+		}
+
 		[Fact]
 		public void RotatedBuildingTurnsItsCeilingWithItsWalls()
 		{

@@ -841,6 +841,15 @@ namespace Brivelin.CyAEC.Elements
 			base.Transform(matrix, createUndoEntry);
 			centerLine.Transform(matrix);
 			topViewEdges.Transform(matrix);
+			// A mirror keeps the axis' start and end but turns the corners left of it to its right:
+			// they take each other's places, as the outline's order (0 left of the start) asks.
+			if (matrix[0, 0] * matrix[1, 1] - matrix[0, 1] * matrix[1, 0] < 0.0)
+			{
+				Vector2List corners = new Vector2List();
+				for (int i = topViewEdges.PointCount - 1; i >= 0; i--)
+					corners.Add(new Vector2(topViewEdges[i]));
+				topViewEdges = new Poly2(corners, true);
+			}
 			topViewEdgesIntersected = new Poly2(topViewEdges);
 		}
 
