@@ -69,7 +69,7 @@ namespace Tests.OpeningConstruction
 		}
 
 		// A casement drawn over the whole raster, then the Glazing bars button: 2 vertical and 1
-		// horizontal bar typed, OK.
+		// horizontal bar typed, OK; they stay when the construction is built again from the view.
 		[Fact]
 		public void GlazingBarsTypedInTheBarDialogAreLaidIntoTheCasements()
 		{
@@ -112,6 +112,10 @@ namespace Tests.OpeningConstruction
 			// The casement as the view draws it.
 			CasementObject shown = foil.BaseObjectList.OfType<CasementObject>().Single();
 			Assert.Equal(3, shown.Casement.Filling.BarArrangement.BarContours.Count);
+			// The object's casement is what is saved; a loaded view builds its construction from it.
+			typeof(BViewConstruction).InvokeMember("CreateConstructionFromViewProps", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, foil, null);
+			Assert.Equal(2, foil.Construction.Casements[0].Filling.BarArrangement.Columns);
+			Assert.Equal(1, foil.Construction.Casements[0].Filling.BarArrangement.Rows);
 		}
 
 		// Each point of the dimension answers Success (the name of Done): the tool takes it and

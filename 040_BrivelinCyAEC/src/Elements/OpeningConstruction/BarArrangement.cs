@@ -129,12 +129,15 @@ namespace Brivelin.CyAEC.Elements.OpeningConstruction
 		}
 
 		/// <summary>
-		/// Takes over the computed bars of source.
+		/// Takes over the bars of source: their numbers and width, and the bars computed from them.
 		/// </summary>
 		public void CopyResultsFrom(BarArrangement source)
 		{
 			if (object.ReferenceEquals(source, this))
 				return;
+			rows = source.rows;
+			columns = source.columns;
+			barWidth = source.barWidth;
 			barContours.Clear();
 			foreach (Poly2 p in source.barContours)
 				barContours.Add(new Poly2(p));
