@@ -353,6 +353,7 @@ namespace Tests.Graphics2D
 					typeof(Brivelin.PlugIns.Graphics2D.Graphics2D).GetMethod("onAddingControlPages", BindingFlags.NonPublic | BindingFlags.Static));
 			int members = -1;
 			Line2DPropertyPage page = null;
+			string caption = null;
 			Timer timer = new Timer { Interval = 100 };
 			timer.Tick += delegate
 			{
@@ -368,6 +369,8 @@ namespace Tests.Graphics2D
 				{
 					dialog.PageContainer.SelectedPageNode = nodes[1].PageNodes[0];
 					page = nodes[1].PageNodes[0].DialogPage as Line2DPropertyPage;
+					// The member's child node is named by its page's caption.
+					caption = nodes[1].PageNodes[0].Text;
 				}
 				if (page != null)
 				{
@@ -386,6 +389,7 @@ namespace Tests.Graphics2D
 				BaseProperties.AddingDialogPages -= handler;
 			Assert.Equal(2, members);
 			Assert.NotNull(page);
+			Assert.Equal("Line", caption);
 			Assert.Equal(2.0, b.Length, 6);
 			Assert.Equal(4.0, a.Length, 6);
 		}
