@@ -236,6 +236,50 @@ namespace Tests.CyAEC.Walls
 		}
 
 		[Fact]
+		public void TheHolePagesContourOptionsAreNamedShownAndThePickedOneIsTheHolesContour()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Brivelin.CyCore.Application.RegisterBasePropertiesObject(new BaseHoleProperties(HoleType.HoleWall));
+			Brivelin.CyCore.Application.RegisterBasePropertiesObject(new BaseOpeningProperties(typeof(BaseHole), (int)HoleType.HoleWall));
+			BaseWall wall = Wall(0, 0, 6, 0);
+			Click(new HoleWallTool(doc, foil, "Hole", null, Tool.ExclusiveMode.Exclusive), 1.5, 0.0);
+			BaseHole hole = (BaseHole)wall.Openings[0];
+			AddDialogPagesEventHandler pages = (AddDialogPagesEventHandler)Delegate.CreateDelegate(typeof(AddDialogPagesEventHandler),
+				System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Brivelin.PlugIns.ConstructionalParts.ConstructionalParts)), "EventhandlerAddingTab");
+			BaseProperties.AddingDialogPages += pages;
+			System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
+			EventHandler idle = null;
+			idle = delegate
+			{
+				CyPageDialog dialog = null;
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+					dialog = form as CyPageDialog ?? dialog;
+				if (dialog == null)
+					return;
+				System.Windows.Forms.Application.Idle -= idle;
+				System.Windows.Forms.Control options = dialog.Controls.Find("optContourType", true)[0];
+				// An option counts as shown when it lies inside the option set.
+				foreach (System.Windows.Forms.RadioButton option in options.Controls)
+					if (option.Bottom <= options.ClientSize.Height)
+						shown.Add(option.Text);
+				((System.Windows.Forms.RadioButton)options.Controls[1]).PerformClick();
+				dialog.AcceptButton.PerformClick();
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, hole.ShowDialog(null));
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+				BaseProperties.AddingDialogPages -= pages;
+			}
+			Assert.Equal(new[] { "Rectangular", "Round", "Polygonal" }, shown);
+			Assert.Equal(BaseHoleProperties.ContourType.Round, hole.HoleProps.ContourShape);
+		}
+
+		[Fact]
 		public void TheWallsPropertiesDialogAsksThePlugInsForThePagesOfItsWallAndLayout()
 		{
 			// Properties... on a wall: the plug-ins add the pages of each of its properties.
