@@ -478,5 +478,45 @@ namespace Tests.RoofConstruction
 								valleys += beam.count;
 			Assert.Equal(2, valleys);
 		}
+
+		// As the roof's dialog leaves a roof that holds a dormer once a side's pitch is changed: the
+		// roof is built anew from the dialog's copy and its old parts leave the foil, each once
+		// (the dormer took its own parts along, and the roof's removal took them again).
+		[Fact]
+		public void ARoofRebuiltWithADormerTakesEachPartOffTheFoilOnce()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			AddWallDefaults(dormer);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+
+			System.Collections.Generic.List<BaseObject> removed = new System.Collections.Generic.List<BaseObject>();
+			Document.RemoveObjectsEventHandler onRemoved = delegate(Document sender, RemoveObjectsEventArgs e)
+			{
+				foreach (BaseObject obj in e.Objects)
+					removed.Add(obj);
+			};
+			Document.RemovedObjects += onRemoved;
+			try
+			{
+				bool initialized = roof.InitializeUpdate();
+				roof.ShapeProps.TheRoofBuffer = roof.CloneWithChildren(null, true, null, true) as BaseRoofShape;
+				((BaseRoofSection)roof.ShapeProps.TheRoofBuffer.FindChildren(typeof(BaseRoofSection), false)[1]).SectionProperties.Data.RoofCreases[0].Pitch = 0.7;
+				roof.FinalizeUpdate(initialized);
+			}
+			finally
+			{
+				Document.RemovedObjects -= onRemoved;
+			}
+			BaseObjectCollList walls = dormer.FindChildren(typeof(BaseWall), false);
+			Assert.NotEmpty(walls);
+			Assert.Contains(walls[0], removed);
+			Assert.Equal(removed.Count, new System.Collections.Generic.HashSet<BaseObject>(removed).Count);
+		}
 	}
 }

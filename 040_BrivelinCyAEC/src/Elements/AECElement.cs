@@ -347,8 +347,12 @@ namespace Brivelin.CyAEC.Elements
 				elements.Add(this);
 			// Reactive: the tree leaves as a whole (to be rebuilt or moved), which no part takes
 			// for a removal by hand (a beam would mark its area changed by hand and leave it).
+			// A part that took its own parts along (a dormer in a roof) has them off the foil already.
 			foreach (AECElement element in elements)
-				objectDocument.Remove(element, args.UndoMode, true);
+			{
+				if (element.Foil != null)
+					objectDocument.Remove(element, args.UndoMode, true);
+			}
 		}
 
 		/// <summary>
