@@ -97,5 +97,36 @@ namespace Tests.RoofConsEx
 			Assert.Same(merged, copy.ParentRoofCrease.ParentRoof);
 			Assert.NotEmpty(merged.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint), true));
 		}
+
+		// "Merge roofs" with a rectangle roof over a corner of a roof that holds roof windows: that
+		// roof is cut where the other runs over it too (its windows, coming into the document with
+		// the merge group, had it built anew alone, without the cut).
+		[Fact]
+		public void ARoofWithRoofWindowsIsCutWhereTheMergedRoofRunsOverIt()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			Vector3List points = new Vector3List();
+			foreach (double[] p in new double[][] { new double[] { 0, 10 }, new double[] { 0, 0 }, new double[] { 10, 0 }, new double[] { 13, 5 }, new double[] { 10, 10 } })
+				points.Add(new Vector3(p[0], p[1], 0));
+			BaseRoofShapeEx polygon = InsertedRoof(doc, foil, new Poly3(points, true));
+			Vector3 pos = new Vector3(3, 8.5, 0);
+			Brivelin.CyAEC.Elements.BaseRoofWindow window = new Brivelin.CyAEC.Elements.BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties() }, true);
+			window.SetParentRoofCrease(polygon.GetRoofCreaseAtPos(pos));
+			window.Transformation.Move(pos);
+			polygon.AddChildElement(window, false);
+			doc.Insert(window, foil, "Roof window");
+			double polygonArea = Area(polygon);
+			BaseRoofShapeEx rectangle = InsertedRoof(doc, foil, Rect(8, 8, 16, 14));
+
+			ToolRoofConflate tool = new ToolRoofConflate(doc, foil, "Merge roofs", null, Tool.ExclusiveMode.SingleExclusiveHandler);
+			typeof(ToolRoofConflate).GetMethod("ConflateRoofShape", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(tool, new object[] { polygon, rectangle });
+
+			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
+			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[0];
+			Assert.Single(merged.FindChildren(typeof(Brivelin.CyAEC.Elements.BaseRoofWindow), false));
+			Assert.True(Area(merged) < polygonArea - 0.5);
+		}
 	}
 }

@@ -322,7 +322,20 @@ namespace Brivelin.CyAEC.Elements
 					element.ConstructSolidGeometry();
 			}
 			if (elements.Count > 0)
-				objectDocument.Insert(elements, foil, args.UndoMode);
+			{
+				// The parts come in with their tree, so their insertion rebuilds nothing (a roof
+				// window rebuilt its roof alone, without the merge group it was cut in).
+				bool previous = Roof.AECRoofElement.treeInDocumentChanging;
+				Roof.AECRoofElement.treeInDocumentChanging = true;
+				try
+				{
+					objectDocument.Insert(elements, foil, args.UndoMode);
+				}
+				finally
+				{
+					Roof.AECRoofElement.treeInDocumentChanging = previous;
+				}
+			}
 		}
 
 		public void InsertTreeToDocument(TreeArgs args, BFoil foil)

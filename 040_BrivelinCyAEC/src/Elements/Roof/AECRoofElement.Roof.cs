@@ -757,7 +757,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 		/// True while the parts of a tree go into or out of the document along with it (their
 		/// insertion rebuilds nothing).
 		/// </summary>
-		protected static bool treeInDocumentChanging;
+		protected internal static bool treeInDocumentChanging;
 
 		/// <summary>
 		/// Rebuilds the tree this element is in (the element its InitDelegates names rebuilds, with
