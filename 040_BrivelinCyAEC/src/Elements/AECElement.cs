@@ -322,7 +322,20 @@ namespace Brivelin.CyAEC.Elements
 					element.ConstructSolidGeometry();
 			}
 			if (elements.Count > 0)
-				objectDocument.Insert(elements, foil, args.UndoMode);
+			{
+				// The parts come in with their tree, so their insertion rebuilds nothing (a roof
+				// window rebuilt its roof alone, without the merge group it was cut in).
+				bool previous = Roof.AECRoofElement.treeInDocumentChanging;
+				Roof.AECRoofElement.treeInDocumentChanging = true;
+				try
+				{
+					objectDocument.Insert(elements, foil, args.UndoMode);
+				}
+				finally
+				{
+					Roof.AECRoofElement.treeInDocumentChanging = previous;
+				}
+			}
 		}
 
 		public void InsertTreeToDocument(TreeArgs args, BFoil foil)
@@ -347,8 +360,12 @@ namespace Brivelin.CyAEC.Elements
 				elements.Add(this);
 			// Reactive: the tree leaves as a whole (to be rebuilt or moved), which no part takes
 			// for a removal by hand (a beam would mark its area changed by hand and leave it).
+			// A part that took its own parts along (a dormer in a roof) has them off the foil already.
 			foreach (AECElement element in elements)
-				objectDocument.Remove(element, args.UndoMode, true);
+			{
+				if (element.Foil != null)
+					objectDocument.Remove(element, args.UndoMode, true);
+			}
 		}
 
 		/// <summary>
