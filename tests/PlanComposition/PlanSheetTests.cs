@@ -270,6 +270,63 @@ namespace Tests.PlanComposition
 		}
 
 		/// <summary>
+		/// A viewport's 2D page, opened by Properties of the viewport's view menu: a scale chosen
+		/// from the list is taken; "Enter the scale" ticked frees the scale field, and the scale
+		/// typed there (1:75) is the viewport's view's scale on OK.
+		/// </summary>
+		[Fact]
+		public void AViewportTakesTheScaleEnteredOnItsTwoDPage()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			Document doc = Brivelin.CyCore.Application.ActiveDocument;
+			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
+			props.Add(new ViewPlanProperties());
+			props.Add(new ViewPlanSheetProperties());
+			IView plan = global::Brivelin.PlugIns.PlanComposition.PlanComposition.CreatePlanView(doc, props);
+			// The test window holds none of the plug-in's category tools that the active viewport
+			// enables and disables.
+			typeof(ViewMapPlan).GetField("ActivePlanChildChanged", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plan.ViewMap, null);
+			BPlanChild2D child = new BPlanChild2D(doc, new Vector3(0, 0, 0), new Vector3(10000, 8000, 0), (ViewMapPlan)plan.ViewMap);
+			bool freed = false;
+			double listed = 0;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				Brivelin.CyGUI.Base.CyPageDialog dialog = null;
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+					dialog = form as Brivelin.CyGUI.Base.CyPageDialog ?? dialog;
+				if (dialog == null)
+					return;
+				System.Windows.Forms.Application.Idle -= idle;
+				foreach (Brivelin.CyGUI.Base.CyPageNode node in dialog.PageContainer.PageNodes)
+				{
+					if (!(node.DialogPage is PlanChild2DPropertiesPage))
+						continue;
+					dialog.PageContainer.SelectedPageNode = node;
+					((ComboBox)node.DialogPage.Controls.Find("cboScale", true)[0]).SelectedIndex = 1;
+					listed = ((PlanChild2DProperties)node.DialogPage.Data).Scale;
+					((CheckBox)node.DialogPage.Controls.Find("chkScaleEdit", true)[0]).Checked = true;
+					Brivelin.CyGUI.Controls.NumericEditor scale = (Brivelin.CyGUI.Controls.NumericEditor)node.DialogPage.Controls.Find("numScale", true)[0];
+					freed = scale.Enabled;
+					Tests.CyCore.SettingsTests.Type(scale, "75");
+				}
+				dialog.AcceptButton.PerformClick();
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				child.ViewMapChild.GetType().GetMethod("OnCmdViewProperties", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(child.ViewMapChild, new object[] { null, EventArgs.Empty });
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+			}
+			Assert.Equal(100.0, listed, 6);
+			Assert.True(freed);
+			Assert.Equal(75.0, ((ViewMan2D)child.ViewMapChild.ViewMan).Scale, 6);
+		}
+
+		/// <summary>
 		/// A viewport dragged by its frame is moved by the move tool the frame starts, to the point
 		/// clicked next; "Delete viewport" then takes the active viewport off the sheet.
 		/// </summary>

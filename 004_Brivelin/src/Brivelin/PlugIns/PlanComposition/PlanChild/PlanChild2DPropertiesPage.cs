@@ -204,6 +204,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			// 
 			resources.ApplyResources(this.chkScaleEdit, "chkScaleEdit");
 			this.chkScaleEdit.Name = "chkScaleEdit";
+			this.chkScaleEdit.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// cboScale
 			// 
@@ -217,6 +218,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
             resources.GetString("cboScale.Items4"),
             resources.GetString("cboScale.Items5")});
 			this.cboScale.Name = "cboScale";
+			this.cboScale.SelectedIndexChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// lblScale
 			// 
@@ -230,6 +232,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			this.numScale.MaxValue = 10000D;
 			this.numScale.MinValue = 1D;
 			this.numScale.Name = "numScale";
+			this.numScale.ValueChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// grpSectionOptions
 			// 
