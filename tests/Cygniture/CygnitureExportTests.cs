@@ -316,6 +316,55 @@ namespace Tests.Cygniture
 			}
 		}
 
+		/// <summary>
+		/// "Create a subfolder" ticked in the export's dialog and written by its Defaults button,
+		/// then Cancel: the dialog shows it ticked when the menu command opens it again.
+		/// </summary>
+		[Fact]
+		public void ASubfolderWrittenAsTheDefaultIsTickedWhenTheExportOpensAgain()
+		{
+			NewDocument();
+			Brivelin.PlugIns.CygnitureExport.CygnitureImport plugIn = new Brivelin.PlugIns.CygnitureExport.CygnitureImport();
+			MethodInfo command = plugIn.GetType().GetMethod("MenuOnFileExportCmd", BindingFlags.NonPublic | BindingFlags.Instance);
+			System.Windows.Forms.Form first = null;
+			bool ticked = false;
+			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					System.Windows.Forms.Form top = System.Windows.Forms.Application.OpenForms[System.Windows.Forms.Application.OpenForms.Count - 1];
+					if (!top.Modal || top == first)
+						return;
+					System.Windows.Forms.CheckBox subfolder = (System.Windows.Forms.CheckBox)Find(top, "chkCreateOwnDirectory");
+					if (first == null)
+					{
+						first = top;
+						subfolder.Checked = true;
+						((System.Windows.Forms.Button)Find(top, "btnDefault")).PerformClick();
+					}
+					else
+						ticked = subfolder.Checked;
+					top.CancelButton.PerformClick();
+				};
+				timer.Start();
+				try
+				{
+					command.Invoke(plugIn, new object[] { null, null });
+					command.Invoke(plugIn, new object[] { null, null });
+				}
+				finally
+				{
+					// The other tests' exports start without the subfolder.
+					object settings = Activator.CreateInstance(export.GetType("ExportSettings.ExportData"), true);
+					Set(settings, "TargetPath", string.Empty);
+					Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs defaults = new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs();
+					defaults.ConfigCategory = Brivelin.PrilaZo.GlobalConfig.Categories[((Brivelin.CyGUI.Base.CyDialogData)settings).GetCategoryName(Brivelin.PrilaZo.Configuration.CyConfigCategoryType.DialogDefaults), true];
+					settings.GetType().GetMethod("WriteDefaults").Invoke(settings, new object[] { defaults });
+				}
+			}
+			Assert.True(ticked);
+		}
+
 		[Fact]
 		public void TheExportDialogTakesTheFileNameTypedAndAnswersAbortToAnEmptyOne()
 		{

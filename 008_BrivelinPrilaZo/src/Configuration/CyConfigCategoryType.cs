@@ -35,10 +35,10 @@ namespace Brivelin.PrilaZo.Configuration
 		AddIn,
 		Plugin = PlugIn,
 		// The defaults of a dialog's data (Apps: those the start wizard writes, as the landing page's
-		// message settings, which the start reads with the other program settings).
-		DialogDefaults = DefaultDialogData, Defaults = DefaultDialogData, Apps = DefaultDialogData,
+		// message settings, which the start reads with the other program settings; PlugInData: those
+		// a plug-in's dialog reads, as the Cygniture export's, whose Defaults button writes them).
+		DialogDefaults = DefaultDialogData, Defaults = DefaultDialogData, Apps = DefaultDialogData, PlugInData = DefaultDialogData,
 		PlugIns,
-		PlugInData,
 		Tool,
 		Tools,
 		ToolSettings,
