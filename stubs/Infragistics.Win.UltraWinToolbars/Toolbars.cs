@@ -366,7 +366,13 @@ namespace Infragistics.Win.UltraWinToolbars
             item.DropDownOpening += (s, e) =>
             {
                 if (item.DropDownItems.Count > 0 && item.DropDownItems[0] is ToolStripSeparator) item.DropDownItems.RemoveAt(0);
-                if (Control != null && item.DropDownItems.Count == 0) item.DropDownItems.Add(new ToolStripControlHost(Control));
+                if (Control != null && item.DropDownItems.Count == 0)
+                {
+                    // As the combo's: a host left to the finalizer disposes the list there (Mono's control host).
+                    var host = new ToolStripControlHost(Control);
+                    GC.SuppressFinalize(host);
+                    item.DropDownItems.Add(host);
+                }
                 Manager?.OnBeforeToolDropdown(this);
             };
             item.ButtonClick += (s, e) => Manager?.OnToolClick(this);
