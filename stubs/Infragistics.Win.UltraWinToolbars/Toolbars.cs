@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinToolbars
     public enum DockedPosition { Top, Bottom, Left, Right, Floating }
     public enum RuntimeCustomizationOptions { None, All }
     public enum ToolDisplayStyle { Default, TextOnlyAlways, TextOnlyInMenus, ImageOnlyOnToolbars, ImageAndText }
-    public enum ToolbarEventIds { ToolClick, ToolValueChanged, BeforeToolDropdown, AfterToolCloseup, ToolbarModified }
+    public enum ToolbarEventIds { ToolClick, ToolValueChanged, BeforeToolDropdown, AfterToolCloseup, ToolbarModified, BeforeToolbarListDropdown }
     public enum ToolbarStyle { Default, Office2000, OfficeXP, Office2003, VisualStudio2005, Office2007 }
     public enum StateButtonMenuDisplayStyle { Default, DisplayCheckmark, DisplayToolImage }
     public enum DropDownArrowStyle { Default, None, Standard, Segmented }
@@ -691,6 +691,13 @@ namespace Infragistics.Win.UltraWinToolbars
         }
         internal void OnBeforeToolDropdown(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.BeforeToolDropdown)) BeforeToolDropdown?.Invoke(this, new BeforeToolDropdownEventArgs(tool)); }
         internal void OnAfterToolCloseup(ToolBase tool) { if (EventManager.IsEnabled(ToolbarEventIds.AfterToolCloseup)) AfterToolCloseup?.Invoke(this, new ToolDropdownEventArgs(tool)); }
+        /// <summary>A right click on a tool of a toolbar: the tool is the active one while the handlers run.</summary>
+        internal void OnBeforeToolbarListDropdown(ToolBase tool)
+        {
+            ActiveTool = tool;
+            try { if (EventManager.IsEnabled(ToolbarEventIds.BeforeToolbarListDropdown)) BeforeToolbarListDropdown?.Invoke(this, new BeforeToolbarListDropdownEventArgs()); }
+            finally { ActiveTool = null; }
+        }
 
         /// <summary>Asks for the strips to be rebuilt (at once if the container has a window, else when it gets one).</summary>
         internal void Invalidate()
@@ -728,11 +735,13 @@ namespace Infragistics.Win.UltraWinToolbars
                 strip.Dock = tb.DockedPosition == DockedPosition.Bottom ? DockStyle.Bottom : tb.DockedPosition == DockedPosition.Left ? DockStyle.Left : tb.DockedPosition == DockedPosition.Right ? DockStyle.Right : DockStyle.Top;
                 if (side) strip.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
                 // Mono hands a split button the strip's coordinates and so opens only the first item's
-                // drop-down from its arrow: the strip opens the drop-down of the arrow pressed.
+                // drop-down from its arrow: the strip opens the drop-down of the arrow pressed. A right click on a tool
+                // reports the tool (the program opens its own settings instead of the toolbar list).
                 strip.MouseDown += (s, e) =>
                 {
                     if (strip.GetItemAt(e.Location) is ToolStripSplitButton split && !split.DropDownButtonPressed
                         && e.X >= split.Bounds.Right - split.DropDownButtonWidth - 2) split.ShowDropDown();
+                    if (e.Button == MouseButtons.Right) foreach (ToolBase t in tb.Tools) if (t.Items.Contains(strip.GetItemAt(e.Location))) OnBeforeToolbarListDropdown(t);
                 };
                 foreach (ToolBase t in tb.Tools)
                 {

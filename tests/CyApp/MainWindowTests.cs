@@ -921,6 +921,53 @@ namespace Tests.CyApp
 			}
 		}
 
+		// A right click on the Hole of the What toolbar opens the defaults of the hole type checked in
+		// its popup (the wall hole's Hole page), as the program opens a tool's own dialog.
+		[Fact]
+		public void RightClickOnAToolOfTheWhatToolbarOpensItsDefaultProperties()
+		{
+			string holeKey = Brivelin.PlugIns.ConstructionalParts.ResourceHelper.GetGuid("HoleTools").ToString();
+			int registered = Brivelin.CyCore.Application.BaseProps.Count;
+			if (!Toolbars.Tools.Exists(holeKey))
+				new Brivelin.PlugIns.ConstructionalParts.ConstructionalParts().Initialize(new CyPlugInHost());
+			else // the plug-in's defaults of the wall hole, which the other tests put aside after starting it
+				foreach (BaseProperties props in new BaseProperties[] { new Brivelin.CyAEC.Elements.Openings.BaseHoleProperties(Brivelin.CyAEC.Elements.Openings.HoleType.HoleWall),
+					new Brivelin.CyAEC.Elements.Openings.BaseOpeningProperties(typeof(Brivelin.CyAEC.Elements.BaseHole), (int)Brivelin.CyAEC.Elements.Openings.HoleType.HoleWall),
+					new Brivelin.CyAEC.Elements.Openings.HoleRepresentationProperties(Brivelin.CyAEC.Elements.Openings.HoleType.HoleWall) })
+					Brivelin.CyCore.Application.RegisterBasePropertiesObject(props);
+			try
+			{
+				Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+				Click(Toolbars.Toolbars["PlugIn"].Tools[Brivelin.PlugIns.ConstructionalParts.ResourceHelper.GetGuid("ConstructionalParts").ToString()]);
+				System.Windows.Forms.Application.DoEvents();
+				ToolStripItem hole = ((System.Collections.Generic.List<ToolStripItem>)typeof(ToolBase).GetField("Items", BindingFlags.NonPublic | BindingFlags.Instance)
+					.GetValue(Toolbars.Toolbars["What"].Tools[holeKey])).FindLast(item => item.Owner != null && !item.Owner.IsDisposed);
+
+				Control page = null;
+				using (Timer timer = new Timer { Interval = 100 })
+				{
+					timer.Tick += delegate
+					{
+						Form dialog = System.Windows.Forms.Application.OpenForms[System.Windows.Forms.Application.OpenForms.Count - 1];
+						if (!dialog.Modal)
+							return;
+						timer.Stop();
+						page = Find<Brivelin.PlugIns.ConstructionalParts.Openings.HolePropertiesPage>(dialog);
+						dialog.DialogResult = DialogResult.Cancel;
+					};
+					timer.Start();
+					typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(hole.Owner,
+						new object[] { new MouseEventArgs(MouseButtons.Right, 1, hole.Bounds.X + 5, hole.Bounds.Y + 5, 0) });
+				}
+				Assert.NotNull(page);
+			}
+			finally
+			{
+				while (Brivelin.CyCore.Application.BaseProps.Count > registered)
+					Brivelin.CyCore.Application.BaseProps.RemoveAt(registered);
+			}
+		}
+
 		/// <summary>
 		/// The mouse moved to the point, the view painted (with the tool's cursor) and the mouse pressed there.
 		/// </summary>

@@ -26,10 +26,11 @@ namespace Brivelin.CyCore.PlugIn {
       /// </summary>
       CheckButton,
       // Names the main window uses: state buttons check, plain buttons push, menus and tools with
-      // sub-tools drop down.
-      StateButton = CheckButton, WorkingStateTool = CheckButton,
+      // sub-tools drop down. A right click on a category tool shows the defaults of a direct or a
+      // drop-down tool itself and those of a sub-menu tool's checked tool, so these three differ.
+      StateButton = CheckButton, WorkingStateTool = CheckButton, DropDownTool = CheckButton,
       Button = PushButton, ButtonTool = PushButton, NormalTool = PushButton, DirectTool = PushButton,
-      PopupMenu = PopupButton, Popup = PopupButton, DropDown = PopupButton, DropDownTool = PopupButton,
+      PopupMenu = PopupButton, Popup = PopupButton, DropDown = PopupButton,
       ToolWithSubTools = PopupButton, SubMenuTool = PopupButton,
       StartNewTool = PushButton,
       SubTool = PushButton, CategoryChild = PopupButton,
