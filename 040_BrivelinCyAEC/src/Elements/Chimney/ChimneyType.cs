@@ -5,7 +5,7 @@ namespace Brivelin.CyAEC.Elements.Chimney
 	/// </summary>
 	public enum ChimneyType
 	{
-		Rect,
-		Ellipticall
+		Ellipticall,
+		Rect
 	}
 }
