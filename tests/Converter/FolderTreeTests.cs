@@ -179,5 +179,71 @@ namespace Tests.Converter
 				}
 			}
 		}
+
+		// Convert folder, with "Convert the subfolders too", "Keep the folder structure" and
+		// Replace clicked on the page, OK: the object in the subfolder is converted in its place
+		// without asking (the page's choices were dropped: the subfolder skipped, Replace asked).
+		[Fact]
+		public void TheChoicesClickedOnTheFolderPageAreTaken()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "objects" + Guid.NewGuid().ToString("N"));
+			string crate = Path.Combine(folder, "sub", "Crate.cyg");
+			Directory.CreateDirectory(Path.GetDirectoryName(crate));
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg"), crate);
+			File.SetLastWriteTimeUtc(crate, new DateTime(2000, 1, 1));
+			System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+			EventHandler answer = delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+					if (form is Brivelin.CyGUI.Base.CyPageDialog)
+					{
+						Control page = ((Brivelin.CyGUI.Base.CyPageDialog)form).PageContainer.PageNodes[0].DialogPage;
+						foreach (string name in new[] { "chkConvertRecursively", "chkSaveDirStructure" })
+						{
+							CheckBox box = (CheckBox)typeof(ConvertDirectoryPage).GetField(name, Private).GetValue(page);
+							if (!box.Checked)
+								typeof(Control).GetMethod("OnClick", Private).Invoke(box, new object[] { EventArgs.Empty });
+						}
+						((RadioButton)typeof(ConvertDirectoryPage).GetField("optReplace", Private).GetValue(page)).PerformClick();
+						form.AcceptButton.PerformClick();
+					}
+					else if (form.Modal && !(form is ProgressDialog))
+					{
+						messages.Add(form.Text);
+						form.DialogResult = DialogResult.Yes;
+					}
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+				IOManager.UpdateSupportedFileTypes();
+				PathList objectPaths = IOManager.IORegistry[CyFileType.Object].DefaultPaths;
+				objectPaths.Insert(0, new PathListItem(folder));
+				Application.Idle += answer;
+				try
+				{
+					ConvControl control = Open();
+					ToolBar explorer = (ToolBar)typeof(ConvControl).GetField("tbExplorer", Private).GetValue(control);
+					typeof(ConvControl).GetMethod("tbExplorer_ButtonClick", Private).Invoke(control, new object[] { explorer, new ToolBarButtonClickEventArgs(explorer.Buttons[7]) });
+
+					typeof(ConvControl).GetMethod("mnuContextFileViewConvertDirAndSubDirs_Click", Private).Invoke(control, new object[] { null, EventArgs.Empty });
+
+					Assert.True(File.GetLastWriteTimeUtc(crate).Year > 2000);
+					Assert.DoesNotContain("Overwrite file", messages);
+				}
+				finally
+				{
+					Application.Idle -= answer;
+					// the choices go back to the defaults, for the other conversions of the run
+					object choices = typeof(ConvControl).GetField("conversionDialogData", Private).GetValue(Open());
+					foreach (string choice in new[] { "WithSubDirectories", "WithStructure" })
+						choices.GetType().GetProperty(choice, Private).SetValue(choices, false);
+					PropertyInfo handling = choices.GetType().GetProperty("FileHandle");
+					handling.SetValue(choices, Enum.Parse(handling.PropertyType, "Ask"));
+					objectPaths.RemoveAt(0);
+					Directory.Delete(folder, true);
+				}
+			}
+		}
 	}
 }

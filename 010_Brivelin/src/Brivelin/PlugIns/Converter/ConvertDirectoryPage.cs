@@ -264,6 +264,7 @@ namespace Brivelin.PlugIns.Converter {
 			this.optUseSameDirectory.TextAlign = ( (System.Drawing.ContentAlignment)( resources.GetObject( "optUseSameDirectory.TextAlign" ) ) );
 			this.toolTip.SetToolTip( this.optUseSameDirectory, resources.GetString( "optUseSameDirectory.ToolTip" ) );
 			this.optUseSameDirectory.Visible = ( (bool)( resources.GetObject( "optUseSameDirectory.Visible" ) ) );
+			this.optUseSameDirectory.Click += new System.EventHandler( this.OnDialogPageChanged );
 			// 
 			// grpOptions
 			// 
@@ -308,6 +309,7 @@ namespace Brivelin.PlugIns.Converter {
 			this.chkConvertRecursively.Text = resources.GetString( "chkConvertRecursively.Text" );
 			this.toolTip.SetToolTip( this.chkConvertRecursively, resources.GetString( "chkConvertRecursively.ToolTip" ) );
 			this.chkConvertRecursively.Visible = ( (bool)( resources.GetObject( "chkConvertRecursively.Visible" ) ) );
+			this.chkConvertRecursively.Click += new System.EventHandler( this.OnDialogPageChanged );
 			// 
 			// chkSaveDirStructure
 			// 
@@ -327,6 +329,7 @@ namespace Brivelin.PlugIns.Converter {
 			this.chkSaveDirStructure.Text = resources.GetString( "chkSaveDirStructure.Text" );
 			this.toolTip.SetToolTip( this.chkSaveDirStructure, resources.GetString( "chkSaveDirStructure.ToolTip" ) );
 			this.chkSaveDirStructure.Visible = ( (bool)( resources.GetObject( "chkSaveDirStructure.Visible" ) ) );
+			this.chkSaveDirStructure.Click += new System.EventHandler( this.OnDialogPageChanged );
 			// 
 			// grpExistingFiles
 			// 
@@ -376,6 +379,7 @@ namespace Brivelin.PlugIns.Converter {
 			this.optAsk.TextAlign = ( (System.Drawing.ContentAlignment)( resources.GetObject( "optAsk.TextAlign" ) ) );
 			this.toolTip.SetToolTip( this.optAsk, resources.GetString( "optAsk.ToolTip" ) );
 			this.optAsk.Visible = ( (bool)( resources.GetObject( "optAsk.Visible" ) ) );
+			this.optAsk.Click += new System.EventHandler( this.OnDialogPageChanged );
 			// 
 			// optKeep
 			// 
@@ -402,6 +406,7 @@ namespace Brivelin.PlugIns.Converter {
 			this.optKeep.TextAlign = ( (System.Drawing.ContentAlignment)( resources.GetObject( "optKeep.TextAlign" ) ) );
 			this.toolTip.SetToolTip( this.optKeep, resources.GetString( "optKeep.ToolTip" ) );
 			this.optKeep.Visible = ( (bool)( resources.GetObject( "optKeep.Visible" ) ) );
+			this.optKeep.Click += new System.EventHandler( this.OnDialogPageChanged );
 			// 
 			// optReplace
 			// 
@@ -428,6 +433,7 @@ namespace Brivelin.PlugIns.Converter {
 			this.optReplace.TextAlign = ( (System.Drawing.ContentAlignment)( resources.GetObject( "optReplace.TextAlign" ) ) );
 			this.toolTip.SetToolTip( this.optReplace, resources.GetString( "optReplace.ToolTip" ) );
 			this.optReplace.Visible = ( (bool)( resources.GetObject( "optReplace.Visible" ) ) );
+			this.optReplace.Click += new System.EventHandler( this.OnDialogPageChanged );
 			// 
 			// lblConvertDir
 			// 
