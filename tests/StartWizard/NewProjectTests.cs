@@ -33,6 +33,27 @@ namespace Tests.StartWizard
 				Placed(Brivelin.CyCore.Application.DocManager);
 		}
 
+		// The wizard's plan placed with a ground floor and an attic: the project tree lists the
+		// attic at once (it showed it only once another view of the document was opened).
+		[Fact]
+		public void TheProjectTreeListsTheStoriesThePlacedPlanMade()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				Placed(Brivelin.CyCore.Application.DocManager);
+				object viewer = typeof(Brivelin.CyApp.MDIParent).GetField("documentViewer1", Internal).GetValue(Brivelin.CyCore.Application.MDIParent);
+				System.Windows.Forms.TreeView tree = (System.Windows.Forms.TreeView)viewer.GetType().GetField("treeView", Internal).GetValue(viewer);
+				BStory attic = AECManager.GetEnvironment(Brivelin.CyCore.Application.ActiveDocument).CurrentBuilding.Stories[1];
+				Assert.Contains(attic, All(tree.Nodes).Select(node => node.Tag));
+			}
+		}
+
+		private static System.Collections.Generic.IEnumerable<System.Windows.Forms.TreeNode> All(System.Windows.Forms.TreeNodeCollection nodes)
+		{
+			return nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(node => new[] { node }.Concat(All(node.Nodes)));
+		}
+
 		private static void Placed(IDocumentManager docs)
 		{
 			// The wizard works on the active document (a new one when none is open).

@@ -167,16 +167,18 @@ namespace Brivelin.CyAEC.Model
 
 			StoryProperties props = transferProps.StoryProps;
 			BStory story = new BStory(objectDocument, this, props, props.Level, true);
+			// The story joins the building before its insertion is reported, so that the project
+			// tree, rebuilt on that report, lists it.
+			int index = transferProps.BaseStory != null ? stories.IndexOf(transferProps.BaseStory) : -1;
+			if (index >= 0)
+				story.ReInsertIndex = transferProps.Above ? index + 1 : index;
+			AddStory(story);
+
 			// The new story is one undo step of its own unless the caller opened one.
 			if (objectDocument.DocUndoManager.CurrentEntry == null)
 				objectDocument.Insert(story, this.Foil);
 			else
 				objectDocument.Insert(story, this.Foil, Document.UndoMode.CreateItem);
-
-			int index = transferProps.BaseStory != null ? stories.IndexOf(transferProps.BaseStory) : -1;
-			if (index >= 0)
-				story.ReInsertIndex = transferProps.Above ? index + 1 : index;
-			AddStory(story);
 			foreach (BStory other in stories)
 			{
 				foreach (BFoil foil in other.Foils.BaseObjectList)
