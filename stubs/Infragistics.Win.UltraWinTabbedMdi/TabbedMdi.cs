@@ -61,6 +61,10 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         /// <summary>A child came, went, was activated or renamed: the tabs are rebuilt once the change is done.</summary>
         private void OnChildActivate(object sender, EventArgs e)
         {
+            // The active child fills the area at once, as its tab does, before the code showing it goes on
+            // (a new view shows all at the size it opens with).
+            Form active = mdiParent?.ActiveMdiChild;
+            if (enabled && active != null && active.WindowState != FormWindowState.Maximized) active.WindowState = FormWindowState.Maximized;
             if (mdiParent != null && mdiParent.IsHandleCreated) mdiParent.BeginInvoke((Action)Refresh);
             else Refresh();
         }

@@ -182,6 +182,23 @@ namespace Tests.CyApp
 			return (string[])ticked.ToArray(typeof(string));
 		}
 
+		// File > New with no view open: the new 2D view shows all at the size it keeps (it was
+		// zoomed at the size it had before it filled the window area, so the terrain stayed a
+		// small square in its corner).
+		[Fact]
+		public void TheFirstViewShowsAllAtTheSizeItKeeps()
+		{
+			foreach (Form child in window.MdiChildren)
+				Brivelin.CyCore.Application.DocManager.CloseDocument(window, ((IView)child).Document);
+			ViewMap2D viewMap = (ViewMap2D)NewDocument().Views[0].ViewMap;
+			Vector2 min, max, allMin, allMax;
+			viewMap.ViewPortViewManC(out min, out max);
+			viewMap.ShowAll();
+			viewMap.ViewPortViewManC(out allMin, out allMax);
+			Assert.Equal(allMax.x - allMin.x, max.x - min.x, 6);
+			Assert.Equal(allMax.y - allMin.y, max.y - min.y, 6);
+		}
+
 		[Fact]
 		public void CloseFromTheFileMenuClosesTheDocumentWhoseTabWasClicked()
 		{

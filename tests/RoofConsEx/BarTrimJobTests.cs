@@ -111,6 +111,8 @@ namespace Tests.RoofConsEx
 		public void ABarLaidByTheBarToolTrimmedOnACrossingBarIsCutThereAndTheCutIsUndone()
 		{
 			ViewMap2D plan = (ViewMap2D)view.ViewMap;
+			// the plan at the scale the clicks below are laid out for (a new plan shows the whole terrain)
+			plan.ZoomRect(new BBox2(new Vector2(-15, -15), new Vector2(15, 15)));
 			global::FenviVan.MelvaTix.Elements.Roof.BaseRoofShape roof = Roof();
 			typeof(Brivelin.PlugIns.RoofConsEx.RoofConsEx).InvokeMember("ToolInsertBarEle2P_click", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance,
 				null, new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), new object[] { view, Guid.Empty });
