@@ -62,9 +62,13 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         private void OnChildActivate(object sender, EventArgs e)
         {
             // The active child fills the area at once, as its tab does, before the code showing it goes on
-            // (a new view shows all at the size it opens with).
+            // (a new view shows all at the size it opens with); Mono would size the maximized child later.
             Form active = mdiParent?.ActiveMdiChild;
-            if (enabled && active != null && active.WindowState != FormWindowState.Maximized) active.WindowState = FormWindowState.Maximized;
+            if (enabled && active != null && active.WindowState != FormWindowState.Maximized)
+            {
+                active.WindowState = FormWindowState.Maximized;
+                active.Bounds = new System.Drawing.Rectangle(System.Drawing.Point.Empty, active.Parent.ClientSize);
+            }
             if (mdiParent != null && mdiParent.IsHandleCreated) mdiParent.BeginInvoke((Action)Refresh);
             else Refresh();
         }

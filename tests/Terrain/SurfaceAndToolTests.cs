@@ -59,6 +59,8 @@ namespace Tests.Terrain
 			Document doc = view.Document;
 			ViewMap2D map = (ViewMap2D)view.ViewMap;
 			BTerrain terrain = (BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject;
+			// zoomed on the hill's place, so the clicks fall on its corners (a new plan shows the whole terrain)
+			map.ZoomRect(new Brivelin.CyMath.Geo2D.BBox2(new Vector2(-1, -1), new Vector2(11, 11)));
 			doc.ToolStack.Push(new TerrainFormHillToolRect(doc, view.ActiveFoil, "Hill", null, Tool.ExclusiveMode.Exclusive), true);
 
 			bool typed = false;
