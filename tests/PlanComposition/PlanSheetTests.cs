@@ -272,7 +272,8 @@ namespace Tests.PlanComposition
 		/// <summary>
 		/// A viewport's 2D page, opened by Properties of the viewport's view menu: a scale chosen
 		/// from the list is taken; "Enter the scale" ticked frees the scale field, and the scale
-		/// typed there (1:75) is the viewport's view's scale on OK.
+		/// typed there (1:75) is the viewport's view's scale on OK; Mesh picked after "Exact
+		/// representation" is ticked is its view's representation too.
 		/// </summary>
 		[Fact]
 		public void AViewportTakesTheScaleEnteredOnItsTwoDPage()
@@ -309,6 +310,8 @@ namespace Tests.PlanComposition
 					Brivelin.CyGUI.Controls.NumericEditor scale = (Brivelin.CyGUI.Controls.NumericEditor)node.DialogPage.Controls.Find("numScale", true)[0];
 					freed = scale.Enabled;
 					Tests.CyCore.SettingsTests.Type(scale, "75");
+					((CheckBox)node.DialogPage.Controls.Find("chkExactRepr", true)[0]).Checked = true;
+					((RadioButton)node.DialogPage.Controls.Find("rbtnMesh", true)[0]).Checked = true;
 				}
 				dialog.AcceptButton.PerformClick();
 			};
@@ -324,6 +327,7 @@ namespace Tests.PlanComposition
 			Assert.Equal(100.0, listed, 6);
 			Assert.True(freed);
 			Assert.Equal(75.0, ((ViewMan2D)child.ViewMapChild.ViewMan).Scale, 6);
+			Assert.Equal(ViewMan2D.Representation2D.R2D_Exact3DObjects, ((ViewMan2D)child.ViewMapChild.ViewMan).RepresentationFlags & (ViewMan2D.Representation2D.R2D_Exact3DObjects | ViewMan2D.Representation2D.R2D_Contour3DObjects));
 		}
 
 		/// <summary>

@@ -264,6 +264,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			// 
 			resources.ApplyResources(this.rbtnContour, "rbtnContour");
 			this.rbtnContour.Name = "rbtnContour";
+			this.rbtnContour.CheckedChanged += new System.EventHandler(this.OnDialogPageChanged);
 			// 
 			// rbtnMesh
 			// 
