@@ -453,6 +453,36 @@ namespace Tests.Graphics2D
 			Assert.Equal(1.0f, rect.Props2D.LineProps.Width);
 		}
 
+		// A click on a hatched fill's Filling box: the fill dialog's labels show their texts (Mono
+		// draws no text in a label lower than its line).
+		[Fact]
+		public void TheFillDialogOfTheFillingBoxShowsTheTextsOfItsLabels()
+		{
+			Brivelin.CyGUI.Drawing.FillPropertiesPreview box = new Brivelin.CyGUI.Drawing.FillPropertiesPreview();
+			box.FillProperties = new Brivelin.CyGUI.Drawing.FillProperties(Brivelin.CyGUI.Drawing.FillStyle.Hatch, System.Drawing.Color.Black, System.Drawing.Drawing2D.HatchStyle.BackwardDiagonal);
+			string[] shown = null;
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+					if (form is Brivelin.CyGUI.Drawing.FillPropertiesDialog && form.Visible)
+					{
+						timer.Stop();
+						shown = Array.ConvertAll(new[] { "lblFillColor", "lblBackColor", "lblHatchStyle", "lblLinearGradientMode", "lblPath" }, name =>
+						{
+							Control label = form.Controls.Find(name, true)[0];
+							return label.Height >= label.PreferredSize.Height ? label.Text : "";
+						});
+						form.DialogResult = DialogResult.Cancel;
+						return;
+					}
+			};
+			timer.Start();
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+			timer.Dispose();
+			Assert.Equal(new[] { "Hatch color:", "Background color:", "Hatch style:", "Gradient direction:", "Image:" }, shown);
+		}
+
 		// A rectangle's corner handle dragged: the opposite corner stays, whichever of the eight
 		// handles (corners and side middles, in the order the plan lays them out) is taken.
 		[Fact]
