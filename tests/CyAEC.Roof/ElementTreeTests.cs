@@ -43,8 +43,8 @@ namespace Tests.CyAEC.Roof
 			roof.InsertTreeToDocument(TreeArgs.defaultTreeArgs, foil, true);
 			Assert.Same(foil, child.Foil);
 			Assert.NotNull(child.Roof);
-			Assert.Same(roof, child.FindParent(typeof(BaseRoof)));
-			Assert.Null(roof.FindParent(typeof(BaseRoof)));
+			Assert.Same(roof, child.Parent.FindParent(typeof(BaseRoof)));
+			Assert.Null(roof.Parent);
 			Assert.Same(roof, child.GetRoot());
 			Assert.Single(roof.FindChildren(typeof(BaseRoof), true));
 			Assert.Empty(roof.FindChildren(typeof(BaseWall), true));

@@ -42,6 +42,15 @@ namespace Tests.RoofConsEx
 			return area;
 		}
 
+		// What the roof's dialog leaves once a side's pitch is changed (its Properties, OK).
+		private static void ChangePitch(BaseRoofShape roof, double pitch)
+		{
+			bool initialized = roof.InitializeUpdate();
+			roof.ShapeProps.TheRoofBuffer = roof.CloneWithChildren(null, true, null, true) as BaseRoofShape;
+			((BaseRoofSection)roof.ShapeProps.TheRoofBuffer.FindChildren(typeof(BaseRoofSection), false)[1]).SectionProperties.Data.RoofCreases[0].Pitch = pitch;
+			roof.FinalizeUpdate(initialized);
+		}
+
 		// "Merge roofs" (007) with the two roofs picked: a 10 x 10 hip roof and an 8 x 6 one
 		// running into its side. Both go into a merge group in their place, each roof keeps a
 		// surface on every side, and the smaller one loses what ran under the larger one.
@@ -127,6 +136,29 @@ namespace Tests.RoofConsEx
 			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[0];
 			Assert.Single(merged.FindChildren(typeof(Brivelin.CyAEC.Elements.BaseRoofWindow), false));
 			Assert.True(Area(merged) < polygonArea - 0.5);
+		}
+
+		// A merged roof whose side's pitch is changed is rebuilt by its merge group, so it stays
+		// cut where it runs under the other roof (it was rebuilt alone, and came back whole).
+		[Fact]
+		public void AMergedRoofKeepsItsCutWhenAPitchIsChanged()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx big = InsertedRoof(doc, foil, Rect(0, 0, 10, 10));
+			BaseRoofShapeEx small = InsertedRoof(doc, foil, Rect(8, 2, 16, 8));
+			BaseRoofShapeEx alone = InsertedRoof(doc, foil, Rect(30, 2, 38, 8));
+			ChangePitch(alone, 0.6);
+
+			ToolRoofConflate tool = new ToolRoofConflate(doc, foil, "Merge roofs", null, Tool.ExclusiveMode.SingleExclusiveHandler);
+			typeof(ToolRoofConflate).GetMethod("ConflateRoofShape", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(tool, new object[] { big, small });
+			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
+			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[1];
+			ChangePitch(merged, 0.6);
+
+			Assert.Same(group, merged.Parent);
+			Assert.True(Area(merged) < Area(alone) - 1.0);
 		}
 	}
 }

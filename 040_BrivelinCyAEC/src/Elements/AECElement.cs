@@ -236,11 +236,11 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// The nearest parent of the given type (or one derived from it), or null.
+		/// This element or its nearest parent of the given type (or one derived from it), or null.
 		/// </summary>
 		public AECElement FindParent(Type type)
 		{
-			for (AECElement element = parent; element != null; element = element.parent)
+			for (AECElement element = this; element != null; element = element.parent)
 			{
 				if (type == null || type.IsInstanceOfType(element))
 					return element;
