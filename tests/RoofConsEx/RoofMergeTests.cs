@@ -53,7 +53,9 @@ namespace Tests.RoofConsEx
 
 		// "Merge roofs" (007) with the two roofs picked: a 10 x 10 hip roof and an 8 x 6 one
 		// running into its side. Both go into a merge group in their place, each roof keeps a
-		// surface on every side, and the smaller one loses what ran under the larger one.
+		// surface on every side, and the smaller one loses what ran under the larger one; no
+		// roof parts that belong to no roof are left on the foil (the group's first beam areas,
+		// renewed as it came in, went in with it).
 		[Fact]
 		public void MergedRoofsKeepTheirSurfacesCutWhereOneRunsIntoTheOther()
 		{
@@ -76,6 +78,7 @@ namespace Tests.RoofConsEx
 				Assert.NotEmpty(((BaseRoofCrease)crease).FindChildren(typeof(BaseRoofSurface), false));
 			double mergedSmall = Area((BaseRoofShape)roofs[1]);
 			Assert.True(mergedSmall > 0.5 * smallArea && mergedSmall < smallArea - 1.0);
+			Assert.Empty(BaseRoofShape.FindParentlessElements(foil));
 		}
 
 		// "Merge roofs" with a roof window on the larger roof (placed as 016's RoofWindowTool

@@ -308,18 +308,14 @@ namespace Brivelin.CyAEC.Elements
 		{
 			if (objectDocument == null || foil == null)
 				return;
-			BaseObjectCollList elements = new BaseObjectCollList();
-			if (Foil == null)
-				elements.Add(this);
-			foreach (AECElement child in FindChildren(null, true))
-			{
-				if (child.Foil == null)
-					elements.Add(child);
-			}
+			BaseObjectCollList elements = TreeOffFoil();
 			if (redraw)
 			{
 				foreach (AECElement element in elements)
 					element.ConstructSolidGeometry();
+				// A part's geometry may renew parts of the tree (a merge group's beam areas and
+				// rafters): those that left it stay out, the new ones come in.
+				elements = TreeOffFoil();
 			}
 			if (elements.Count > 0)
 			{
@@ -336,6 +332,20 @@ namespace Brivelin.CyAEC.Elements
 					Roof.AECRoofElement.treeInDocumentChanging = previous;
 				}
 			}
+		}
+
+		// This element and its parts that are not on a foil.
+		private BaseObjectCollList TreeOffFoil()
+		{
+			BaseObjectCollList elements = new BaseObjectCollList();
+			if (Foil == null)
+				elements.Add(this);
+			foreach (AECElement child in FindChildren(null, true))
+			{
+				if (child.Foil == null)
+					elements.Add(child);
+			}
+			return elements;
 		}
 
 		public void InsertTreeToDocument(TreeArgs args, BFoil foil)
