@@ -745,9 +745,11 @@ namespace Infragistics.Win.UltraWinToolbars
                 // reports the tool (the program opens its own settings instead of the toolbar list).
                 strip.MouseDown += (s, e) =>
                 {
-                    if (strip.GetItemAt(e.Location) is ToolStripSplitButton split && !split.DropDownButtonPressed
+                    ToolStripItem hit = strip.GetItemAt(e.Location);
+                    if (hit is ToolStripSplitButton split && !split.DropDownButtonPressed
                         && e.X >= split.Bounds.Right - split.DropDownButtonWidth - 2) split.ShowDropDown();
-                    if (e.Button == MouseButtons.Right) foreach (ToolBase t in tb.Tools) if (t.Items.Contains(strip.GetItemAt(e.Location))) OnBeforeToolbarListDropdown(t);
+                    if (e.Button == MouseButtons.Right && hit != null)
+                        foreach (ToolBase t in tb.Tools) if (t.Items.Contains(hit)) { OnBeforeToolbarListDropdown(t); break; }
                 };
                 foreach (ToolBase t in tb.Tools)
                 {
