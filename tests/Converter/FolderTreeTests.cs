@@ -80,8 +80,9 @@ namespace Tests.Converter
 			}
 		}
 
-		// Convert folder and subfolders, OK (and Yes to replace the object by its converted one):
-		// the progress dialog converts the folder's objects, closes by itself and reports the count.
+		// Convert folder and subfolders, OK (and Yes to replace the object by its converted one, the
+		// question naming it): the progress dialog converts the folder's objects, closes by itself
+		// and reports the count.
 		[Fact]
 		public void ConvertFolderAndSubfoldersConvertsTheObjects()
 		{
@@ -92,6 +93,7 @@ namespace Tests.Converter
 			File.SetLastWriteTimeUtc(crate, new DateTime(2000, 1, 1));
 			System.Diagnostics.Stopwatch progress = new System.Diagnostics.Stopwatch();
 			System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+			System.Collections.Generic.List<string> questions = new System.Collections.Generic.List<string>();
 			EventHandler answer = delegate
 			{
 				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
@@ -106,6 +108,8 @@ namespace Tests.Converter
 					else if (form.Modal)
 					{
 						messages.Add(form.Text);
+						// the message box's text, where Mono's message box keeps it
+						questions.Add((string)form.GetType().GetField("msgbox_text", Private).GetValue(form));
 						form.DialogResult = DialogResult.Yes;
 					}
 			};
@@ -128,6 +132,7 @@ namespace Tests.Converter
 
 					Assert.True(File.GetLastWriteTimeUtc(crate).Year > 2000);
 					Assert.Equal(new[] { "Overwrite file", "Convert" }, messages);
+					Assert.Contains("Crate.cyg", questions[0]);
 				}
 				finally
 				{
