@@ -527,6 +527,63 @@ namespace Tests.CyApp
 			Assert.Equal(Brivelin.CyCore.Text.ChildTextLabelType.Rect, label.TextLabelProps.LabelType);
 		}
 
+		// A frame around the plan's origin and the north arrow, Properties..., OK: the origin's undo
+		// copy is cloned from the object it loaded from bin/Data/Origin.cyg (OK logged a
+		// NullReferenceException from BaseObject.InitializeUpdate while the build had no such file).
+		[Fact]
+		public void OkInThePropertiesOfAFrameAroundTheOriginLogsNothing()
+		{
+			if (!Brivelin.CyCore.Application.Categories.CreateTypeList().Contains(typeof(BaseLine)))
+				Brivelin.CyCore.Application.RegisterCoreBaseObjectTypes();
+			Brivelin.CyCore.Application.Categories.FillTypeList(Brivelin.CyCore.Application.Settings.Selection.SelectableObjectsList);
+			// As MDIParent.Main: the scene's loaders; the program's Data folder beside its exe (the
+			// runner's own folder stands there in a test run).
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			FieldInfo dataPath = typeof(GlobalConfig).GetField("appDataPath", BindingFlags.NonPublic | BindingFlags.Static);
+			object runnerData = dataPath.GetValue(null);
+			dataPath.SetValue(null, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"));
+			try
+			{
+				Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			}
+			finally
+			{
+				dataPath.SetValue(null, runnerData);
+			}
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			SelectionList frame = new SelectionList();
+			Assert.True(map.SelectByRect(new Brivelin.CyMath.Geo2D.BBox2(-5, -5, 5, 5), frame));
+			doc.SelectObjects(frame, true);
+			bool origin = false, arrow = false;
+			foreach (object obj in doc.SelectedObjects)
+			{
+				origin |= obj is BOrigin;
+				arrow |= obj is BNorthArrow;
+			}
+			Assert.True(origin && arrow);
+
+			long logged = Tests.CyAEC.ProgramStart.LogLength();
+			bool shown = false;
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					Brivelin.CyGUI.Base.CyPageDialog dialog = System.Windows.Forms.Application.OpenForms[System.Windows.Forms.Application.OpenForms.Count - 1] as Brivelin.CyGUI.Base.CyPageDialog;
+					if (dialog == null || !dialog.Visible)
+						return;
+					timer.Stop();
+					shown = true;
+					((IButtonControl)dialog.AcceptButton).PerformClick();
+				};
+				timer.Start();
+				doc.PropertiesDialog(map);
+			}
+			Assert.True(shown, "dialog");
+			Assert.Equal("", Tests.CyAEC.ProgramStart.LoggedSince(logged));
+		}
+
 		// File > Open of a document whose symbol file is gone: the missing-files dialog lists the file.
 		[Fact]
 		public void ASymbolWhoseFileIsGoneIsListedInTheMissingFilesDialogWhenItsDocumentIsOpened()
