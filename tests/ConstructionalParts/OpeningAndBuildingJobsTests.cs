@@ -271,6 +271,29 @@ namespace Tests.ConstructionalParts
 			Assert.True(wall.CenterLine.p2.y - wall.CenterLine.p1.y > 0.99 * length);
 		}
 
+		// A quarter turn: the window is drawn in its wall, now along y, as its gap (wall thickness
+		// across), not across the wall.
+		[Fact]
+		public void WindowOfARotatedBuildingIsDrawnAlongItsTurnedWall()
+		{
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			WindowTool window = new WindowTool(doc, foil);
+			window.Initialize(null);
+			doc.ToolStack.Push(window, true);
+			Press(200, 120);
+			doc.ToolStack.Pop(Tool.Result.Abort);
+			BaseOpening opening = wall.Openings[0];
+			RotateBuildingTool tool = new RotateBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
+
+			Vector3 side = new Vector3(tool.StartPoint.x + 1.0, tool.StartPoint.y, 0);
+			tool.SetCurrentPoint(side, false);
+			tool.CurrentTransferPoint = side;
+			tool.TransferPoint();
+
+			Poly2 drawn = opening.GetPoly2D((ViewMan2D)view.ViewMap.ViewMan);
+			Assert.Equal(wall.Thickness, drawn.GetBBox().Width, 6);
+		}
+
 		[Fact]
 		public void ExtendingTheStoryMovesTheWallEndsInsideTheRectangleByTheTwoClicks()
 		{

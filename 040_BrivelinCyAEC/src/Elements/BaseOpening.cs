@@ -211,6 +211,18 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// Turned about a vertical axis (e.g. with its building), the opening turns its direction
+		/// along the wall with it.
+		/// </summary>
+		public override void Rotate(Vector3 center, Vector3 axis, double angle, bool createUndoEntry)
+		{
+			base.Rotate(center, axis, angle, createUndoEntry);
+			if (axis.x == 0.0 && axis.y == 0.0)
+				refNormalRotationZ += axis.z < 0.0 ? -angle : angle;
+			refNormal = null;
+		}
+
+		/// <summary>
 		/// Throws when the opening at its origin does not lie on the wall's axis or does not fit in
 		/// the wall's length and height.
 		/// </summary>
