@@ -564,6 +564,20 @@ namespace Tests.ConstructionalParts
 			Assert.Same(tool, doc.ToolStack.Peek());
 		}
 
+		// A round hole in a wall from the plan takes a round piece out of the wall, not the square
+		// around it (its body was the opening's box).
+		[Fact]
+		public void ARoundHoleTakesARoundPieceOutOfItsWall()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			double whole = wall.Volume;
+			doc.ToolStack.Push(new HoleToolCircle(doc, foil, "Hole", null, Tool.ExclusiveMode.RunUnlimited, HoleType.HoleWall), true);
+			PressAnswered(200, 120, 200 + (int)Math.Round(0.3 / (At(101, 120) - At(100, 120)).Length), 120);
+			double r = ((BaseHole)Assert.Single(wall.Openings)).Width / 2.0;
+			Assert.Equal(Math.PI * r * r * wall.Thickness, whole - wall.Volume, 2);
+		}
+
 		// Presses at the x, y pairs with Snap off and any message answered, so that a refusal
 		// can't hang the class run.
 		void PressAnswered(params int[] xy)

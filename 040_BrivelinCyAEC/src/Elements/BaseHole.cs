@@ -127,6 +127,15 @@ namespace Brivelin.CyAEC.Elements
 		/// </summary>
 		public Poly2 GetPlanContour()
 		{
+			return GetContour(true);
+		}
+
+		/// <summary>
+		/// The hole's outline, placed in the plan, or in its own coordinates (its middle at zero)
+		/// when placed is false.
+		/// </summary>
+		private Poly2 GetContour(bool placed)
+		{
 			Poly2 outline;
 			if (contour != null && contour.Polys.Count > 0)
 				outline = new Poly2(contour.Polys[0]);
@@ -152,6 +161,8 @@ namespace Brivelin.CyAEC.Elements
 				}
 				outline = new Poly2(points, true);
 			}
+			if (!placed)
+				return outline;
 			outline.Rotate(RefNormalRotationZ);
 			Vector3 origin = transformation.Matrix.Origin;
 			outline.Translate(origin.x, origin.y);
@@ -210,17 +221,18 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// A ceiling hole's body: its plan outline through the ceiling (or the cursor's depth
-		/// when it is in none), its middle at the hole's origin.
+		/// when it is in none), its middle at the hole's origin. A wall hole's body: its outline,
+		/// stretched to the hole's width and height, upright in the wall and through it.
 		/// </summary>
 		public override Solid OpeningSolid
 		{
 			get
 			{
-				if (!InCeiling)
-					return base.OpeningSolid;
 				BaseSlab slab = Parent as BaseSlab;
 				double depth = slab != null ? slab.Thickness + 0.02 : CursorDepth;
-				Poly2 plan = GetPlanContour();
+				if (!InCeiling && InsertionWall != null)
+					depth = InsertionWall.Thickness + 0.02;
+				Poly2 plan = GetContour(InCeiling);
 				if (plan.Winding != Util.WindingRule.Clockwise)
 				{
 					Vector2List reversed = new Vector2List();
@@ -231,7 +243,16 @@ namespace Brivelin.CyAEC.Elements
 				Poly2List contours = new Poly2List();
 				contours.Add(plan);
 				Solid solid = new Solid();
-				solid.PolyBoxWithHoles(contours, transformation.Matrix.Origin.z - depth / 2.0, depth);
+				solid.PolyBoxWithHoles(contours, (InCeiling ? transformation.Matrix.Origin.z : 0.0) - depth / 2.0, depth);
+				if (!InCeiling)
+				{
+					BBox2 box = plan.GetBBox();
+					Vector3 along = new Vector3(Math.Cos(RefNormalRotationZ), Math.Sin(RefNormalRotationZ), 0.0);
+					Matrix4 place = new Matrix4();
+					place.SetCoordinateSystem(transformation.Matrix.Origin + new Vector3(0.0, 0.0, Level + Height / 2.0),
+						(Width / box.Width) * along, (Height / box.Height) * Vector3.unitZ, along.CrossProduct(Vector3.unitZ));
+					solid.Transform(place);
+				}
 				return solid;
 			}
 		}
