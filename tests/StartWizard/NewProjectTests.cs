@@ -49,21 +49,40 @@ namespace Tests.StartWizard
 			}
 		}
 
+		// The wizard's plan with three stories and an attic placed, then Undo and Redo: the stories
+		// come back in their order (the attic came between the upper stories).
+		[Fact]
+		public void TheStoriesOfThePlacedPlanKeepTheirOrderOnUndoAndRedo()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				string[] names = { "Ground floor", "1. Upper story", "2. Upper story", "Attic" };
+				Placed(Brivelin.CyCore.Application.DocManager, names);
+				Document doc = Brivelin.CyCore.Application.ActiveDocument;
+				doc.DocUndoManager.Undo();
+				doc.DocUndoManager.Redo();
+				Assert.Equal(names, AECManager.GetEnvironment(doc).CurrentBuilding.Stories.Cast<BStory>().Select(s => s.Props.ObjectName));
+			}
+		}
+
 		private static System.Collections.Generic.IEnumerable<System.Windows.Forms.TreeNode> All(System.Windows.Forms.TreeNodeCollection nodes)
 		{
 			return nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(node => new[] { node }.Concat(All(node.Nodes)));
 		}
 
-		private static void Placed(IDocumentManager docs)
+		private static void Placed(IDocumentManager docs, params string[] names)
 		{
+			if (names.Length == 0)
+				names = new[] { "Ground floor", "Attic" };
 			// The wizard works on the active document (a new one when none is open).
 			docs.NewDocument();
 			Document doc = Brivelin.CyCore.Application.ActiveDocument;
 			NewPlanData plan = new NewPlanData();
 			NewStoryData stories = new NewStoryData();
 			IList storyList = (IList)typeof(NewStoryData).GetProperty("StoryData", Internal).GetValue(stories);
-			storyList.Add(new StoryInfo("Ground floor", 2.8));
-			storyList.Add(new StoryInfo("Attic", 2.5));
+			foreach (string name in names)
+				storyList.Add(new StoryInfo(name, 2.8));
 			NewRoofData roof = new NewRoofData();
 			typeof(NewRoofData).GetProperty("RoofType", Internal).SetValue(roof, RoofWizardType.Hipped);
 			Poly2 outline = (Poly2)typeof(NewPlanData).GetMethod("BuildOutline", Internal).Invoke(plan, new object[] { false });
@@ -76,7 +95,7 @@ namespace Tests.StartWizard
 			BEnvironment env = AECManager.GetEnvironment(doc);
 			BStory story = env.CurrentBuilding.Stories[0];
 			Assert.Equal(corners, env.GetObjects(ObjectSearchScope.Children, story, typeof(BaseWall)).Count);
-			Assert.Equal(new[] { "Ground floor", "Attic" }, env.CurrentBuilding.Stories.Cast<BStory>().Select(s => s.Props.ObjectName));
+			Assert.Equal(names, env.CurrentBuilding.Stories.Cast<BStory>().Select(s => s.Props.ObjectName));
 			Assert.Equal(2.8, env.CurrentBuilding.Stories[1].Level, 6);
 			Assert.Single(env.GetObjects(ObjectSearchScope.Children, env.CurrentBuilding, typeof(BaseRoofShape)));
 		}

@@ -195,7 +195,8 @@ namespace Brivelin.CyAEC.Model
 		}
 
 		/// <summary>
-		/// Takes a story out of the building and remembers its index for a later AddStory.
+		/// Takes a story out of the building and remembers its index for a later AddStory (not
+		/// for the top story).
 		/// </summary>
 		/// <param name="story">The story.</param>
 		/// <param name="modelOnly">True: its foils stay in the document (undo does the rest);
@@ -221,7 +222,11 @@ namespace Brivelin.CyAEC.Model
 				return;
 
 			stories.RemoveAt(index);
-			story.ReInsertIndex = index;
+			// The top story keeps no index and goes back where its level puts it: the stories
+			// taken out above it before may come back first (the redo of the wizard's plan puts its
+			// stories back in the order undo took them out, the highest first), and its index put
+			// it above them.
+			story.ReInsertIndex = index < stories.Count ? index : -1;
 
 			if (!modelOnly)
 			{

@@ -150,7 +150,7 @@ namespace Brivelin.CyAEC.Model
 
 		/// <summary>
 		/// Index in the building's story list at which the story was removed, so that undo puts
-		/// it back there; -1 when it is in a building.
+		/// it back there; -1 when it is in a building or was its top story.
 		/// </summary>
 		public int ReInsertIndex
 		{
