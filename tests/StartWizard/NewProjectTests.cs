@@ -341,6 +341,27 @@ namespace Tests.StartWizard
 			domain.SetData("ground plan", read.ToString());
 		}
 
+		// The roof page's preview on screen, drawn by its OpenGL renderer (the stand-in, which draws
+		// nothing): it shows its background (it kept what was on screen before, the story page's
+		// buttons).
+		[Fact]
+		public void TheRoofPagesPreviewShowsItsBackground()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			using (NewRoofPage page = new NewRoofPage())
+			using (System.Windows.Forms.Form form = new System.Windows.Forms.Form())
+			{
+				Brivelin.Preview.BrivelinPreview preview = (Brivelin.Preview.BrivelinPreview)typeof(NewRoofPage).GetField("preview", Internal).GetValue(page);
+				form.Controls.Add(page);
+				form.Show();
+				using (System.Drawing.Bitmap shown = new System.Drawing.Bitmap(preview.Width, preview.Height))
+				{
+					preview.DrawToBitmap(shown, new System.Drawing.Rectangle(0, 0, shown.Width, shown.Height));
+					Assert.Equal(preview.BackgroundColor.ToArgb(), shown.GetPixel(shown.Width / 2, shown.Height / 2).ToArgb());
+				}
+			}
+		}
+
 		[Fact]
 		public void TheRoofPreviewReachesTheRidge()
 		{

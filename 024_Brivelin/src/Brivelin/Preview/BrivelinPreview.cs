@@ -768,11 +768,12 @@ namespace Brivelin.Preview
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			IRenderer r = Renderer;
+			// The control is opaque, so its background is painted here, under what the renderer
+			// draws: the OpenGL stand-in draws nothing, and the window kept what was on screen
+			// before (the wizard's roof page showed the story page's buttons in its preview).
+			e.Graphics.Clear(backgroundColor);
 			if (r == null || DesignMode)
-			{
-				e.Graphics.Clear(backgroundColor);
 				return;
-			}
 			r.Render(scene, camera);
 			IRendererImage image = r as IRendererImage;
 			if (rendererIsImage && image != null && image.Target != null)
