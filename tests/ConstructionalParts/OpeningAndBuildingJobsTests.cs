@@ -294,6 +294,32 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(wall.Thickness, drawn.GetBBox().Width, 6);
 		}
 
+		// A mirror across a slanted line (45 degrees) turns the wall to run along y: the window is
+		// drawn in it as its gap (wall thickness across), not across the wall.
+		[Fact]
+		public void WindowOfABuildingMirroredAcrossASlantedLineIsDrawnAlongItsWall()
+		{
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			WindowTool window = new WindowTool(doc, foil);
+			window.Initialize(null);
+			doc.ToolStack.Push(window, true);
+			Press(200, 120);
+			doc.ToolStack.Pop(Tool.Result.Abort);
+			BaseOpening opening = wall.Openings[0];
+			MirrorBuildingTool tool = new MirrorBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
+
+			Vector3 a = At(200, 120);
+			foreach (Vector3 p in new[] { a, new Vector3(a.x + 1.0, a.y + 1.0, 0) })
+			{
+				tool.SetCurrentPoint(p, false);
+				tool.CurrentTransferPoint = p;
+				tool.TransferPoint();
+			}
+
+			Poly2 drawn = opening.GetPoly2D((ViewMan2D)view.ViewMap.ViewMan);
+			Assert.Equal(wall.Thickness, drawn.GetBBox().Width, 6);
+		}
+
 		[Fact]
 		public void ExtendingTheStoryMovesTheWallEndsInsideTheRectangleByTheTwoClicks()
 		{

@@ -223,6 +223,19 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// Mirrored (e.g. with its building), the opening's direction along the wall follows the
+		/// wall's mirrored axis.
+		/// </summary>
+		public override void Transform(Matrix4 matrix, bool createUndoEntry)
+		{
+			base.Transform(matrix, createUndoEntry);
+			Vector3 along = new Vector3(Math.Cos(refNormalRotationZ), Math.Sin(refNormalRotationZ), 0.0);
+			along.TransformDirection(matrix);
+			refNormalRotationZ = Math.Atan2(along.y, along.x);
+			refNormal = null;
+		}
+
+		/// <summary>
 		/// Throws when the opening at its origin does not lie on the wall's axis or does not fit in
 		/// the wall's length and height.
 		/// </summary>
