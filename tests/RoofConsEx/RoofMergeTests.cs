@@ -163,5 +163,33 @@ namespace Tests.RoofConsEx
 			Assert.Same(group, merged.Parent);
 			Assert.True(Area(merged) < Area(alone) - 1.0);
 		}
+
+		// "Merge roofs" over a 9.7 x 9.2 roof and one over its corner, then the side of the first
+		// that runs under the other pitched anew: each roof keeps one surface for each side, cut
+		// where the other roof runs over it (the kernel gave the cut side back as the pieces the cut
+		// left, a valley rafter was laid between them and the hip below left out), and each crease
+		// holds the cladding surfaces of the new build (it kept the build before's, one fewer than
+		// its surfaces, and the coupling purlin area of the last surface failed on its index).
+		[Fact]
+		public void AMergedRoofPitchedAnewKeepsItsCutSidesWholeAndTheirNewCladdingSurfaces()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx first = InsertedRoof(doc, foil, Rect(0, 0, 9.7, 9.2));
+			BaseRoofShapeEx second = InsertedRoof(doc, foil, Rect(6, 5.2, 16, 14.2));
+			ToolRoofConflate tool = new ToolRoofConflate(doc, foil, "Merge roofs", null, Tool.ExclusiveMode.SingleExclusiveHandler);
+			typeof(ToolRoofConflate).GetMethod("ConflateRoofShape", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(tool, new object[] { first, second });
+			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
+			ChangePitch((BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[0], 0.6);
+
+			foreach (IBaseObject roof in group.FindChildren(typeof(BaseRoofShape), false))
+				Assert.Equal(4, ((BaseRoofShape)roof).GetRoofPolygons().Count);
+			foreach (IBaseObject obj in group.FindChildren(typeof(BaseRoofCrease), true))
+			{
+				BaseRoofCrease crease = (BaseRoofCrease)obj;
+				Assert.Equal(crease.TempLocalTopCladdingSurfaceList.ToArray(), crease.CladdingSurfaces.ToArray());
+			}
+		}
 	}
 }

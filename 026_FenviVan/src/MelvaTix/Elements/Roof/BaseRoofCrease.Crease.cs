@@ -79,12 +79,15 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
 		/// <summary>
 		/// empties the roof windows and panels placed in this crease; the roof shape places
-		/// them again into the new surfaces
+		/// them again into the new surfaces; the cladding surfaces are taken anew from the ones
+		/// the roof shape has just sorted to the crease, for the claddings and coupling purlins
+		/// laid on the new surfaces
 		/// </summary>
 		internal void InitInfillings()
 		{
 			ClearRoofWindows();
 			ClearRoofPanels();
+			GetCladdingSurface();
 		}
 
 		/// <summary>
