@@ -141,6 +141,30 @@ namespace Tests.RoofConsEx
 			Assert.True(Area(merged) < polygonArea - 0.5);
 		}
 
+		// "Merge roofs", then both its steps undone (the Undo list's second entry): the two roofs
+		// are back whole and the steps are on the Redo list (the roof coming back put its parts
+		// into the step being undone: the Redo list was emptied, and the other roof stayed cut).
+		[Fact]
+		public void UndoingAMergeBringsBackBothRoofsWholeAndKeepsItsStepsToRedo()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx big = InsertedRoof(doc, foil, Rect(0, 0, 10, 10));
+			BaseRoofShapeEx small = InsertedRoof(doc, foil, Rect(8, 2, 16, 8));
+			double bigArea = Area(big);
+
+			ToolRoofConflate tool = new ToolRoofConflate(doc, foil, "Merge roofs", null, Tool.ExclusiveMode.SingleExclusiveHandler);
+			typeof(ToolRoofConflate).GetMethod("ConflateRoofShape", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(tool, new object[] { big, small });
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+
+			Assert.True(doc.DocUndoManager.CanDoRedo());
+			BaseRoofShape back = (BaseRoofShape)doc.FindBaseObjectByGuid(big.ObjectGuid);
+			Assert.Null(back.Parent);
+			Assert.Equal(bigArea, Area(back), 6);
+		}
+
 		// A merged roof whose side's pitch is changed is rebuilt by its merge group, so it stays
 		// cut where it runs under the other roof (it was rebuilt alone, and came back whole).
 		[Fact]

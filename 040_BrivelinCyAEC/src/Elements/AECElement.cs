@@ -718,13 +718,15 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// An element put into the document brings the elements under it along onto its foil (a
 		/// roof the rafters, purlins and beam areas its statics laid), so that they are drawn,
-		/// picked and edited as the element's parts.
+		/// picked and edited as the element's parts. They are recorded in no undo entry: an Undo or
+		/// Redo that puts the element back would record them in the entry it replays (which
+		/// empties the Redo list and has the replay take them for the entry's other elements).
 		/// </summary>
 		public override void FinalizeInsert(bool sendEvents)
 		{
 			base.FinalizeInsert(sendEvents);
 			if (parent == null && Children.Count > 0)
-				InsertTreeToDocument(TreeArgs.defaultTreeArgs, Foil);
+				InsertTreeToDocument(new TreeArgs(Document.UndoMode.None), Foil);
 		}
 
 		/// <summary>
