@@ -144,6 +144,9 @@ namespace Tests.RoofConsEx
 		// "Merge roofs", then both its steps undone (the Undo list's second entry): the two roofs
 		// are back whole and the steps are on the Redo list (the roof coming back put its parts
 		// into the step being undone: the Redo list was emptied, and the other roof stayed cut).
+		// Both redone, only the merge group's two roofs are on the foil, and undone again only the
+		// two roofs (the originals were put back beside the copies, and the copies outstayed
+		// their group's removal).
 		[Fact]
 		public void UndoingAMergeBringsBackBothRoofsWholeAndKeepsItsStepsToRedo()
 		{
@@ -163,6 +166,16 @@ namespace Tests.RoofConsEx
 			BaseRoofShape back = (BaseRoofShape)doc.FindBaseObjectByGuid(big.ObjectGuid);
 			Assert.Null(back.Parent);
 			Assert.Equal(bigArea, Area(back), 6);
+
+			doc.DocUndoManager.Redo();
+			doc.DocUndoManager.Redo();
+			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
+			Assert.All(System.Linq.Enumerable.OfType<BaseRoofShape>(foil.BaseObjectList), roof => Assert.Same(group, roof.Parent));
+			Assert.Equal(2, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BaseRoofShape>(foil.BaseObjectList)));
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+			Assert.All(System.Linq.Enumerable.OfType<BaseRoofShape>(foil.BaseObjectList), roof => Assert.Null(roof.Parent));
+			Assert.Equal(2, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BaseRoofShape>(foil.BaseObjectList)));
 		}
 
 		// A merged roof whose side's pitch is changed is rebuilt by its merge group, so it stays

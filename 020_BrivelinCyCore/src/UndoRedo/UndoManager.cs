@@ -220,8 +220,8 @@ namespace Brivelin.CyCore.UndoRedo
             AddObject = Inserted, CreateRepeated = Inserted, Update = Changed,
             // Names of the beams and beam tools (FenviVan).
             COMMON = Changed, CREATE = Inserted, ObjectChanged = Changed, Modified = Changed, Edit = Changed, Change = Changed, New = Inserted, Row = Inserted, eFinish = Changed,
-            // Names of the RoofConsEx plug-in (007 DortaRo)
-            FORM_CONSTRUCTION = Changed, toolUsedUndo = Changed, addElement = Inserted,
+            // Names of the RoofConsEx plug-in (007 DortaRo); toolUsedUndo holds the roofs a merge takes out.
+            FORM_CONSTRUCTION = Changed, toolUsedUndo = Deleted, addElement = Inserted,
             // Names of the roof construction: panels and an imported roof inserted.
             Undo = Inserted, AddOperation = Inserted
         }

@@ -730,6 +730,17 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// An element taken out of the document takes the elements under it along, as its
+		/// insertion brought them (a merge group whose insertion is undone its roofs).
+		/// </summary>
+		public override void FinalizeRemove(bool sendEvents, BFoil foil)
+		{
+			base.FinalizeRemove(sendEvents, foil);
+			if (parent == null && Children.Count > 0)
+				RemoveTreeFromDocument(new TreeArgs(Document.UndoMode.None));
+		}
+
+		/// <summary>
 		/// For the elements the building tools move by their position (supports, chimneys): moved
 		/// from the reshape's old to its new position (Document.ReshapeObject) and built there anew.
 		/// </summary>
