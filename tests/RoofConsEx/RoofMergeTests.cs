@@ -112,7 +112,9 @@ namespace Tests.RoofConsEx
 
 		// "Merge roofs" with a rectangle roof over a corner of a roof that holds roof windows: that
 		// roof is cut where the other runs over it too (its windows, coming into the document with
-		// the merge group, had it built anew alone, without the cut).
+		// the merge group, had it built anew alone, without the cut), and the window on the side it
+		// cuts keeps its trimmers (the solid kernel gave the cut side in pieces, each a surface of
+		// the side, and the statics keep a trimmer only with an end in each of them).
 		[Fact]
 		public void ARoofWithRoofWindowsIsCutWhereTheMergedRoofRunsOverIt()
 		{
@@ -137,8 +139,9 @@ namespace Tests.RoofConsEx
 
 			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
 			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[0];
-			Assert.Single(merged.FindChildren(typeof(Brivelin.CyAEC.Elements.BaseRoofWindow), false));
+			Brivelin.CyAEC.Elements.BaseRoofWindow copy = (Brivelin.CyAEC.Elements.BaseRoofWindow)Assert.Single(merged.FindChildren(typeof(Brivelin.CyAEC.Elements.BaseRoofWindow), false));
 			Assert.True(Area(merged) < polygonArea - 0.5);
+			Assert.Contains(merged.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint), true).ToArray(), t => ((global::FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint)t).HasReferenceToReplacement(copy));
 		}
 
 		// "Merge roofs", then both its steps undone (the Undo list's second entry): the two roofs
