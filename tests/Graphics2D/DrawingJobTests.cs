@@ -136,6 +136,28 @@ namespace Tests.Graphics2D
 		}
 
 		[Fact]
+		public void TrimmedPolygonLosesItsSideParallelToTheCuttingEdgeOnThePickedSide()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BasePoly poly = new BasePoly(doc, false, Brivelin.CyMath.Geo3D.Poly3.CreateShapeRectangular(new Vector3(0, 0, 0), new Vector3(40, 20, 0)), new Filled2DProperties(typeof(BasePoly), 0), true, true);
+			doc.Insert(poly, view.ActiveFoil, Document.UndoMode.None, false);
+			doc.Insert(new BaseLine(doc, false, new Vector3(20, -10, 0), new Vector3(20, 30, 0), new Line2DProperties(typeof(BaseLine), 0), true), view.ActiveFoil, Document.UndoMode.None, false);
+
+			// The right side of the rectangle goes with the picked side; the left half stays closed.
+			doc.ToolStack.Push(new ToolTrimLines(doc, view.ActiveFoil, poly), true);
+			System.Drawing.Point onEdge = map.WCtoDC(new Vector3(20, 5, 0)), right = map.WCtoDC(new Vector3(30, 5, 0));
+			Press(view, onEdge.X, onEdge.Y);
+			Press(view, right.X, right.Y);
+			Assert.Equal(1, Count<BasePoly>(view));
+			Assert.True(poly.Polygon.Closed);
+			Assert.Equal(4, poly.Polygon.PointCount);
+			foreach (Vector3 point in poly.Polygon.Points)
+				Assert.InRange(point.x, -1e-3, 20 + 1e-3);
+		}
+
+		[Fact]
 		public void SplitLineLosesThePickedPieceBetweenTheLinesCrossingIt()
 		{
 			IView view = NewPlan();

@@ -277,6 +277,11 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
               cursor.SegmentsToDel.Add(edge);
           }
         }
+        else if (this.mClipLine.OnLeftSide(edge.p1) == this.mToLeftSide)
+        {
+          // An edge parallel to the cutting line has no intersection; on the picked side it goes.
+          cursor.SegmentsToDel.Add(edge);
+        }
       }
       // For a polyline, the state comes from what the preview holds. Add-only means Extension,
       // delete-only means Clipping, and both together means ClipAndExtend. Hits that fall exactly
@@ -357,10 +362,12 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
           Line2 edge = edges[index];
           IntersectionResult intersectionResult = edge.Intersection(this.mClipLine);
           // Each edge is recomputed with the same side rules as UpdateTrimInfo, so the kept edges
-          // match the preview. Edges the cutting line does not cross are kept unchanged.
+          // match the preview. An edge parallel to the cutting line is kept unchanged when it lies
+          // on the side that is not picked.
           if (!intersectionResult.IsIntersecting || intersectionResult.Intersection2 == (Vector2) null)
           {
-            remainingEdges.Add(edge);
+            if (this.mClipLine.OnLeftSide(edge.p1) != this.mToLeftSide)
+              remainingEdges.Add(edge);
           }
           else
           {
