@@ -8,6 +8,8 @@ using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.PlugIns.Graphics2D;
 using Brivelin.PlugIns.Graphics2D.Editing;
 using Infragistics.Win;
@@ -133,6 +135,35 @@ namespace Tests.Graphics2D
 			Press(view, onEdge.X, onEdge.Y);
 			Assert.Equal(0.0, shortLine.StartPoint.x, 3);
 			Assert.Equal(20.0, shortLine.EndPoint.x, 3);
+		}
+
+		[Fact]
+		public void AnOpenPolylineTrimmedIntoTwoPiecesIsWholeAndAloneAgainAfterBothUndoSteps()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			// A U, and a cutting edge across its bottom: cut off right of the edge, the U leaves the
+			// left leg with half the bottom (the U itself, step 1) and the right leg (inserted, step 2).
+			Vector3List u = new Vector3List { new Vector3(0, 40, 0), new Vector3(0, 0, 0), new Vector3(40, 0, 0), new Vector3(40, 40, 0) };
+			BasePoly poly = new BasePoly(doc, false, new Poly3(u, false), new Filled2DProperties(typeof(BasePoly), 0), true, true);
+			doc.Insert(poly, view.ActiveFoil, Document.UndoMode.None, false);
+			BaseLine edge = new BaseLine(doc, false, new Vector3(20, -20, 0), new Vector3(20, 20, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			doc.Insert(edge, view.ActiveFoil, Document.UndoMode.None, false);
+
+			doc.ToolStack.Push(new ToolTrimLines(doc, view.ActiveFoil, poly), true);
+			System.Drawing.Point onEdge = map.WCtoDC(new Vector3(20, 10, 0)), right = map.WCtoDC(new Vector3(30, 10, 0));
+			Press(view, onEdge.X, onEdge.Y);
+			Press(view, right.X, right.Y);
+			Assert.Equal(2, Count<BasePoly>(view));
+
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+			BasePoly whole = Assert.Single(System.Linq.Enumerable.OfType<BasePoly>(view.ActiveFoil.BaseObjectList));
+			Assert.Equal(4, whole.Polygon.PointCount);
+			doc.DocUndoManager.Redo();
+			doc.DocUndoManager.Redo();
+			Assert.Equal(2, Count<BasePoly>(view));
 		}
 
 		[Fact]

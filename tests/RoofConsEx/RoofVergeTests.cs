@@ -24,8 +24,53 @@ namespace Tests.RoofConsEx
 		{
 			Document doc = ProgramStart.NewDocument();
 			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof;
+			BaseRoofCrease crease;
+			double area;
+			BaseRoofDragg verge = GableRoofWithVerge(doc, foil, out roof, out crease, out area);
+			Assert.Same(foil, verge.Foil);
+			// The roof was built anew with it: the crease has its surface again.
+			Assert.NotEmpty(crease.FindChildren(typeof(BaseRoofSurface), false));
+			// The roof kernel takes the verge: the surface reaches out over it (the crease gave no
+			// eaves drag points to the kernel, and the roof kept its surfaces as they were).
+			Assert.True(roof.RebuildSurfaces(true));
+			Assert.True(Area(crease) > area + 0.1);
+
+			// A change of the verge (InitializeUpdate records the whole roof, FinalizeUpdate closes
+			// the entry), undone: the roof is in the document as before, not taken out.
+			verge.FinalizeUpdate(verge.InitializeUpdate());
+			doc.DocUndoManager.Undo();
+			BaseRoofShape back = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofShape>(foil.BaseObjectList));
+			Assert.Equal(roof.ObjectGuid, back.ObjectGuid);
+		}
+
+		// A tile separation on a crease with a verge, changed (its InitializeUpdate records the
+		// whole roof) and undone: the roof is in the document as before, not taken out.
+		[Fact]
+		public void AChangedTileSeparationBesideAVergeIsUndoneAndTheRoofStays()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof;
+			BaseRoofCrease crease;
+			double area;
+			GableRoofWithVerge(doc, foil, out roof, out crease, out area);
+			// as BaseRoofTileSeperate puts a new one onto a crease (Tool_CreateTileSeperateOnSurface)
+			BaseRoofTileSeperate tiles = new BaseRoofTileSeperate(doc, null, new RoofTileSeperateProperties());
+			crease.AddChildElement(tiles, false);
+			tiles.Transformation.Matrix = new Matrix4(crease.GetGlobalMatrix());
+			doc.Insert(tiles, foil, "Tile separation");
+
+			tiles.FinalizeUpdate(tiles.InitializeUpdate());
+			doc.DocUndoManager.Undo();
+			BaseRoofShape back = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofShape>(foil.BaseObjectList));
+			Assert.Equal(roof.ObjectGuid, back.ObjectGuid);
+		}
+
+		private static BaseRoofDragg GableRoofWithVerge(Document doc, BFoil foil, out BaseRoofShape roof, out BaseRoofCrease crease, out double area)
+		{
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			BaseRoofShape roof = new BaseRoofShape(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			roof = new BaseRoofShape(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
 			roof.Document = doc;
 			BaseObjectCollList sections = roof.FindChildren(typeof(BaseRoofSection), false);
 			// A gable at the first side (as its page sets the pitch to 90 degrees).
@@ -35,26 +80,18 @@ namespace Tests.RoofConsEx
 			story.AddRoof(roof);
 			doc.Insert(roof, foil, "Roof");
 
-			BaseRoofCrease crease = (BaseRoofCrease)((BaseRoofSection)sections[1]).FindChildren(typeof(BaseRoofCrease), false)[0];
+			crease = (BaseRoofCrease)((BaseRoofSection)sections[1]).FindChildren(typeof(BaseRoofCrease), false)[0];
 			BaseRoofSurface surface = (BaseRoofSurface)crease.FindChildren(typeof(BaseRoofSurface), false)[0];
 			Matrix34 matrix = crease.CreaseProperties.Data.GetMatrix();
 			Vector3 p1 = matrix.MultPoint(new Vector3(0, 0, 0));
 			Vector3 p2 = matrix.MultPoint(new Vector3(2, 0, 0));
 			Vector3 p3 = matrix.MultPoint(new Vector3(0, -0.5, 0));
-			double area = Area(crease);
+			area = Area(crease);
 			// the overhang the tool measures from the crease's line to its last point
 			RoofDraggMainProperties props = new RoofDraggMainProperties();
 			props.CircaOverhang = 1.5;
 			Assert.True(BaseRoofDragg.CreateAndInsert(p1, p2, p3, doc, foil, "Verge", surface, props));
-
-			BaseRoofDragg verge = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofDragg>(crease.FindChildren(typeof(BaseRoofDragg), false)));
-			Assert.Same(foil, verge.Foil);
-			// The roof was built anew with it: the crease has its surface again.
-			Assert.NotEmpty(crease.FindChildren(typeof(BaseRoofSurface), false));
-			// The roof kernel takes the verge: the surface reaches out over it (the crease gave no
-			// eaves drag points to the kernel, and the roof kept its surfaces as they were).
-			Assert.True(roof.RebuildSurfaces(true));
-			Assert.True(Area(crease) > area + 0.1);
+			return Assert.Single(System.Linq.Enumerable.OfType<BaseRoofDragg>(crease.FindChildren(typeof(BaseRoofDragg), false)));
 		}
 
 		private static double Area(BaseRoofCrease crease)

@@ -81,6 +81,35 @@ namespace Tests.SolidConstruction
 			}
 			centers.Sort();
 			Assert.Equal(new[] { 0.0, 2.0 }, centers.ToArray());
+
+			// Undone in both steps (the parts out, then the merged solid back in), the merged solid
+			// is there alone again; redone, the parts are.
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+			Assert.Same(merged, Assert.Single(foil.BaseObjectList));
+			doc.DocUndoManager.Redo();
+			doc.DocUndoManager.Redo();
+			Assert.Equal(2, foil.BaseObjectList.Count);
+			Assert.DoesNotContain(merged, foil.BaseObjectList);
+		}
+
+		[Fact]
+		public void SplitSolidComesBackWholeWhenBothStepsAreUndone()
+		{
+			// Split solid: the 2 m box is taken out (step 1) and the box cut at x = 0.5 put in (step 2).
+			BaseSolidConstruction box = Box(2, 0);
+			doc.Insert(box, foil, Document.UndoMode.None, false);
+			typeof(SolidToolSplit3D).GetMethod("SplitSolidInPlace", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { box, new Plane(new Vector3(1, 0, 0), new Vector3(0.5, 0, 0)), "Split" });
+			Assert.DoesNotContain(box, foil.BaseObjectList);
+
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+			Assert.Same(box, Assert.Single(foil.BaseObjectList));
+			Assert.Equal(8.0, Volume(box), 6);
+			doc.DocUndoManager.Redo();
+			doc.DocUndoManager.Redo();
+			Assert.NotSame(box, Assert.Single(foil.BaseObjectList));
 		}
 
 		[Fact]

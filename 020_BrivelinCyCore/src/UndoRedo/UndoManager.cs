@@ -203,10 +203,14 @@ namespace Brivelin.CyCore.UndoRedo
             Reshaped,
             ChangedFoil,
             Modify = Changed,
-            Simple = Inserted, Global = Inserted, AddRemove = Inserted, Troggle = Deleted,
-            Obj = Changed, Manipulation = Changed, ManipulationMultiple = Changed, None = Changed,
-            // Names of entries of tools that replace objects in two steps (removal, insertion).
-            Standard = Changed, Group = Replace, Create = Inserted, End = Inserted,
+            // AddRemove: the roof tile separation records the whole roof before it changes it (the
+            // split lines tool's AddRemove entries get no items).
+            Simple = Inserted, Global = Inserted, AddRemove = Changed, Troggle = Deleted,
+            // None: the trim tool's second step, the pieces it inserts.
+            Obj = Changed, Manipulation = Changed, ManipulationMultiple = Changed, None = Inserted,
+            // Names of entries of tools that replace objects in two steps: the removal (Standard,
+            // Group), then the insertion (Create, End).
+            Standard = Deleted, Group = Deleted, Create = Inserted, End = Inserted,
             // Names of the plan sheet: a nested entry of the resize tool, a deletion.
             NESTED = Reshaped,
             Delete = Deleted,
@@ -216,10 +220,12 @@ namespace Brivelin.CyCore.UndoRedo
             UndoRedo = Changed, ExecFunction = Changed,
             // Name of the start wizard: the entry of the inserted plan.
             TaggedDoUndo = Inserted,
-            // Names of the roof elements (026 MelvaTix)
-            AddObject = Inserted, CreateRepeated = Inserted, Update = Changed,
-            // Names of the beams and beam tools (FenviVan).
-            COMMON = Changed, CREATE = Inserted, ObjectChanged = Changed, Modified = Changed, Edit = Changed, Change = Changed, New = Inserted, Row = Inserted, eFinish = Changed,
+            // Names of the roof elements (026 MelvaTix): each records the whole roof before it
+            // changes it (a roof window, a verge, a dormer).
+            AddObject = Changed, CreateRepeated = Changed, Update = Changed,
+            // Names of the beams and beam tools (FenviVan); Row records the roof before a rafter
+            // goes into its crease, eFinish a new beam area before it is put in.
+            COMMON = Changed, CREATE = Inserted, ObjectChanged = Changed, Modified = Changed, Edit = Changed, Change = Changed, New = Inserted, Row = Changed, eFinish = Inserted,
             // Names of the RoofConsEx plug-in (007 DortaRo); toolUsedUndo holds the roofs a merge takes out.
             FORM_CONSTRUCTION = Changed, toolUsedUndo = Deleted, addElement = Inserted,
             // Names of the roof construction: panels and an imported roof inserted.
