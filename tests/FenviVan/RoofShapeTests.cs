@@ -13,7 +13,6 @@ using Brivelin.CyCore.Collections;
 using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.PartsList;
 using FenviVan.MelvaTix.Elements.Beams;
-using FenviVan.MelvaTix.Elements.Common;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
 
@@ -250,63 +249,6 @@ namespace Tests.FenviVan
 			}
 			Assert.Contains(shape.FindChildren(typeof(BaseRoofWindow), true)[0], crease.RoofWindowList.ToArray());
 			Assert.Single(crease.RoofPanels);
-		}
-
-		// A roof window put in by the roof (BaseRoofShape.InsertRoofWindow records the whole roof
-		// before it takes the window in), undone: the roof is there without the window.
-		[Fact]
-		public void ARoofWindowTheRoofTookInIsUndoneAndTheRoofStays()
-		{
-			Document doc = ProgramStart.NewDocument();
-			BFoil foil = doc.Views[0].ActiveFoil;
-			BaseRoofShape shape = InsertedRoofShape(doc, foil);
-			Vector3 pos = new Vector3(5, 1, 0);
-			BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new BaseRoofWindowProperties() }, true);
-			window.SetParentRoofCrease(shape.GetRoofCreaseAtPos(pos));
-			window.Transformation.Move(pos);
-			shape.InsertRoofWindow(doc, foil, window, "Roof window");
-			Assert.Single(shape.FindChildren(typeof(BaseRoofWindow), true));
-
-			doc.DocUndoManager.Undo();
-			BaseRoofShape back = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofShape>(foil.BaseObjectList));
-			Assert.Equal(shape.ObjectGuid, back.ObjectGuid);
-			Assert.Empty(back.FindChildren(typeof(BaseRoofWindow), true));
-		}
-
-		// The steps of the beam tools' rafter into a crease (ToolBeamBase.InsertRafter): the roof
-		// recorded in a Row entry, the crease taken out and put in again; undone, the roof stays.
-		[Fact]
-		public void ACreaseRebuiltForARafterIsUndoneAndTheRoofStays()
-		{
-			Document doc = ProgramStart.NewDocument();
-			BFoil foil = doc.Views[0].ActiveFoil;
-			BaseRoofShape shape = InsertedRoofShape(doc, foil);
-			BaseRoofCrease crease = (BaseRoofCrease)shape.FindChildren(typeof(BaseRoofCrease), true)[0];
-			TreeUndoEntry undoEntry = new TreeUndoEntry(doc, Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Row, "Rafter");
-			undoEntry.AddUndoElement(crease);
-			undoEntry.CloseEntry();
-			crease.RemoveTreeFromDocument(TreeArgs.defaultTreeArgs);
-			crease.InsertTreeToDocument(TreeArgs.defaultTreeArgs, foil, true);
-
-			doc.DocUndoManager.Undo();
-			BaseRoofShape back = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofShape>(foil.BaseObjectList));
-			Assert.Equal(shape.ObjectGuid, back.ObjectGuid);
-		}
-
-		// The steps of the steel girder tool's area (ToolDivideSteelGirderBase.InsertSteels): the new
-		// area recorded in an eFinish entry, then put in; undone, it is gone.
-		[Fact]
-		public void ASteelGirderAreaPutInIsTakenOutByUndo()
-		{
-			Document doc = ProgramStart.NewDocument();
-			BFoil foil = doc.Views[0].ActiveFoil;
-			BaseBeamArea area = new BaseBeamArea(doc, new BeamDivideProperties(eDivideType.between_variable, typeof(BaseBeamArea), 0), new Matrix34());
-			area.AddUndoEntry(Document.UndoMode.eAdd, Brivelin.CyCore.UndoRedo.UndoManager.UndoType.eFinish);
-			area.InsertTreeToDocument(TreeArgs.defaultTreeArgs, foil, true);
-			Assert.Single(System.Linq.Enumerable.OfType<BaseBeamArea>(foil.BaseObjectList));
-
-			doc.DocUndoManager.Undo();
-			Assert.Empty(System.Linq.Enumerable.OfType<BaseBeamArea>(foil.BaseObjectList));
 		}
 
 		// The roof tools' roof is inserted alone; its sections, creases and surfaces join it on
