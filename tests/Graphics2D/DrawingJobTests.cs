@@ -8,6 +8,8 @@ using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
+using Brivelin.CyMath.Geo3D;
 using Brivelin.PlugIns.Graphics2D;
 using Brivelin.PlugIns.Graphics2D.Editing;
 using Infragistics.Win;
@@ -155,6 +157,35 @@ namespace Tests.Graphics2D
 			Assert.Equal(4, poly.Polygon.PointCount);
 			foreach (Vector3 point in poly.Polygon.Points)
 				Assert.InRange(point.x, -1e-3, 20 + 1e-3);
+		}
+
+		[Fact]
+		public void AnOpenPolylineTrimmedIntoTwoPiecesIsWholeAndAloneAgainAfterBothUndoSteps()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			// A U, and a cutting edge across both legs: cut off below the edge, the U leaves the top
+			// of one leg (the U itself, step 1) and the top of the other (inserted, step 2).
+			Vector3List u = new Vector3List { new Vector3(0, 40, 0), new Vector3(0, 0, 0), new Vector3(40, 0, 0), new Vector3(40, 40, 0) };
+			BasePoly poly = new BasePoly(doc, false, new Poly3(u, false), new Filled2DProperties(typeof(BasePoly), 0), true, true);
+			doc.Insert(poly, view.ActiveFoil, Document.UndoMode.None, false);
+			BaseLine edge = new BaseLine(doc, false, new Vector3(-20, 20, 0), new Vector3(60, 20, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			doc.Insert(edge, view.ActiveFoil, Document.UndoMode.None, false);
+
+			doc.ToolStack.Push(new ToolTrimLines(doc, view.ActiveFoil, poly), true);
+			System.Drawing.Point onEdge = map.WCtoDC(new Vector3(20, 20, 0)), below = map.WCtoDC(new Vector3(20, 10, 0));
+			Press(view, onEdge.X, onEdge.Y);
+			Press(view, below.X, below.Y);
+			Assert.Equal(2, Count<BasePoly>(view));
+
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+			BasePoly whole = Assert.Single(System.Linq.Enumerable.OfType<BasePoly>(view.ActiveFoil.BaseObjectList));
+			Assert.Equal(4, whole.Polygon.PointCount);
+			doc.DocUndoManager.Redo();
+			doc.DocUndoManager.Redo();
+			Assert.Equal(2, Count<BasePoly>(view));
 		}
 
 		[Fact]
