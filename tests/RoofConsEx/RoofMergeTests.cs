@@ -144,6 +144,37 @@ namespace Tests.RoofConsEx
 			Assert.Contains(merged.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint), true).ToArray(), t => ((global::FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint)t).HasReferenceToReplacement(copy));
 		}
 
+		// "Merge roofs" with a rectangle roof over the NW corner of a pentagon roof: every hip the
+		// other roof does not reach keeps its rafter (the merge gives the surfaces meeting at a
+		// corner one point; the statics then put the NE hip's rafter back on the short hip running
+		// on from its top, whose nearer end lies on its line, so the NE hip had none and the short
+		// hip one more at each build).
+		[Fact]
+		public void TheHipsTheMergedRoofDoesNotReachKeepTheirRafters()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			Vector3List points = new Vector3List();
+			foreach (double[] p in new double[][] { new double[] { -10, 12.5 }, new double[] { 0, 12.5 }, new double[] { 2.5, 7 }, new double[] { 0, 1 }, new double[] { -10, 1 } })
+				points.Add(new Vector3(p[0], p[1], 0));
+			BaseRoofShapeEx polygon = InsertedRoof(doc, foil, new Poly3(points, true));
+			BaseRoofShapeEx rectangle = InsertedRoof(doc, foil, Rect(-12, 9.5, -7.5, 15));
+
+			ToolRoofConflate tool = new ToolRoofConflate(doc, foil, "Merge roofs", null, Tool.ExclusiveMode.SingleExclusiveHandler);
+			typeof(ToolRoofConflate).GetMethod("ConflateRoofShape", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(tool, new object[] { polygon, rectangle });
+
+			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
+			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[0];
+			System.Collections.Generic.List<double> hips = new System.Collections.Generic.List<double>();
+			foreach (global::Brivelin.CyNcStruct.PartsList.TimberPart part in new global::Brivelin.CyNcStruct.PartsList.TimberList(merged.CreateRoofStructureTree()).Create())
+				for (int i = 0; part.NodeRef.Name == "Hip rafter" && i < part.Cnt; i++)
+					hips.Add(System.Math.Round(part.Size.x, 2));
+			hips.Sort();
+			// the short hip, the NW hip up from the cut, the E, NE, SE and SW hips
+			Assert.Equal(new double[] { 0.32, 7.79, 9.02, 9.47, 9.77, 10.83 }, hips.ToArray());
+		}
+
 		// "Merge roofs", then both its steps undone (the Undo list's second entry): the two roofs
 		// are back whole and the steps are on the Redo list (the roof coming back put its parts
 		// into the step being undone: the Redo list was emptied, and the other roof stayed cut).

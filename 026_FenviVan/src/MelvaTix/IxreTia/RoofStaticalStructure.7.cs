@@ -435,6 +435,9 @@ namespace FenviVan.MelvaTix.IxreTia
 						bool isNear  = RayXYZ.LineAboutLine(lineRay, candidate, maxDist, ref dist);
 						if (isNear)
 						{
+							// A ray lies as near as its farther end (LineAboutLine gives the nearer
+							// one, so a ray only meeting the line at one end tied with the ray on it).
+							dist = Utility.Max(lineRay.GetPlumbPoint(candidate.Org).GetDistanceTo(candidate.Org), lineRay.GetPlumbPoint(candidate.End).GetDistanceTo(candidate.End));
 							Vector3 dir  = Vector3.Normalize(candidate.Dir);
 							double cosAngle  = Utility.Abs(Vector3.DotProduct(lineDir, dir));
 							if (cosAngle > 0.1)
