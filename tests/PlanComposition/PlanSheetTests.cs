@@ -376,5 +376,63 @@ namespace Tests.PlanComposition
 			Assert.DoesNotContain(child, planMap.ViewFoil.BaseObjectList.Cast<IBaseObject>());
 			Assert.Null(planMap.ActivePlanChild);
 		}
+
+		/// <summary>
+		/// Print with a viewport clicked into prints the sheet: the print area (an A3 sheet on the
+		/// printer's smaller page) is placed on the sheet, not in the viewport's model plan.
+		/// </summary>
+		[Fact]
+		public void PrintFromAnActiveViewportPlacesItsAreaOnTheSheet()
+		{
+			// Mono's page settings need an installed printer (CUPS); a machine without one can't print at all.
+			if (System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count == 0)
+				return;
+			Tests.CyAEC.ProgramStart.Run();
+			// The page setup's margins in the lengths the program reads beside itself (Units.Cfg; the
+			// runner's folder has none).
+			Unit length = new Unit(UnitType.Length);
+			length.ReadDescriptions(new Brivelin.PrilaZo.Configuration.CyConfig(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "014_BrivelinCyApp", "Units.Cfg")));
+			GlobalConfig.Units[(int)UnitType.Length] = length;
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			Document doc = Brivelin.CyCore.Application.ActiveDocument;
+			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
+			props.Add(new ViewPlanProperties());
+			props.Add(new ViewPlanSheetProperties());
+			IView plan = global::Brivelin.PlugIns.PlanComposition.PlanComposition.CreatePlanView(doc, props);
+			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
+			// The test window holds none of the plug-in's category tools that the active viewport
+			// enables and disables.
+			typeof(ViewMapPlan).GetField("ActivePlanChildChanged", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(planMap, null);
+			((Form)plan).Activate();
+			System.Windows.Forms.Application.DoEvents();
+			planMap.ActivePlanChild = new BPlanChild2D(doc, new Vector3(0, 0, 0), new Vector3(10000, 8000, 0), planMap);
+			// The user confirms the page setup.
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+					if (form is Brivelin.CyGUI.Base.CyPageDialog)
+					{
+						System.Windows.Forms.Application.Idle -= idle;
+						((Brivelin.CyGUI.Base.CyPageDialog)form).AcceptButton.PerformClick();
+						return;
+					}
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				// As the toolbar's Print: the active view's map, here the viewport's.
+				plan.ViewMap.Print();
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+			}
+
+			Brivelin.CyCore.Tools.Tool tool = doc.ToolStack.Peek();
+			doc.ToolStack.AbortAllTools();
+			Assert.IsType<Brivelin.CyCore.Printing.ToolPrintArea>(tool);
+			Assert.Same(planMap, tool.StartViewMap);
+		}
 	}
 }

@@ -332,6 +332,9 @@ namespace PlanView
 			ViewMapPlan viewMapPlan = mPlanChild.PlanView;
 			if (viewMapPlan != null)
 			{
+				// The viewport is deselected first, as for the sheet's move and resize tools, so the
+				// sheet is the active map its print area tool starts in.
+				viewMapPlan.ActivePlanChild = null;
 				viewMapPlan.Print();
 			}
 		}
