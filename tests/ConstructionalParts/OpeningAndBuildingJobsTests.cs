@@ -466,6 +466,30 @@ namespace Tests.ConstructionalParts
 			Assert.NotEqual(roofX, ((BaseRoofSection)sections[0]).SectionProperties.Data.ReferenceEdge.p1.x, 6);
 		}
 
+		// Copy the building records the copy's insertion: Undo takes the copy out and leaves the
+		// original current, Redo puts the copy back (it stayed as the current building, and Redo
+		// failed on it).
+		[Fact]
+		public void CopiedBuildingIsTakenOutByUndoAndPutBackByRedo()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Wall(At(100, 120), At(200, 120));
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			BBuilding original = env.CurrentBuilding;
+			doc.ToolStack.Push(new CopyBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false), true);
+			Press(400, 300);
+			doc.ToolStack.AbortAllTools();
+			BBuilding copy = env.Buildings[1];
+
+			doc.DocUndoManager.Undo();
+			Assert.Same(original, Assert.Single(env.Buildings));
+			Assert.Same(original, env.CurrentBuilding);
+
+			doc.DocUndoManager.Redo();
+			Assert.Same(copy, env.CurrentBuilding);
+			Assert.Same(copy.CurrentStory.CurrentFoil, view.ActiveFoil);
+		}
+
 		[Fact]
 		public void MovedBuildingTakesAlongTheRaftersOfItsRoof()
 		{

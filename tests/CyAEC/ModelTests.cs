@@ -214,6 +214,33 @@ namespace Tests.CyAEC
 			Assert.Same(story, Assert.Single(building.Stories));
 		}
 
+		// As Copy the building records its copy: the building in the entry, its story and the
+		// story's foil without undo. Undo takes them out with it, Redo brings them back.
+		[Fact]
+		public void BuildingUndoneWithItsStoryTakesTheStoryAndItsFoilAlongAndRedoBringsThemBack()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			doc.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted, "Building");
+			BBuilding building = new BBuilding(doc, env);
+			doc.Insert(building, env.Foil, Document.UndoMode.WithUndo);
+			env.AddBuilding(building);
+			BStory story = new BStory(doc, building, new StoryProperties(), 0.0, true);
+			building.AddStory(story);
+			doc.Insert(story, env.Foil, Document.UndoMode.None);
+			doc.DocUndoManager.CloseEntry();
+			BFoil foil = story.CurrentFoil;
+
+			doc.DocUndoManager.Undo();
+			Assert.DoesNotContain(foil, doc.DocumentGroup.BaseObjectList);
+			Assert.Null(doc.FindBaseObjectByGuid(story.ObjectGuid));
+
+			doc.DocUndoManager.Redo();
+			Assert.Contains(foil, doc.DocumentGroup.BaseObjectList);
+			Assert.Same(story, doc.FindBaseObjectByGuid(story.ObjectGuid));
+			Assert.Same(story, Assert.Single(building.Stories));
+		}
+
 		[Fact]
 		public void UndoOfAFoilRenameGivesTheStoryItsFormerFoilBack()
 		{

@@ -213,7 +213,7 @@ namespace Brivelin.CyCore.UndoRedo
             // Names of the constructional parts (walls, openings, ceilings, building tools); a split
             // wall's removal is a Construction entry, its two parts a Sumup entry.
             ElementChange = Changed, Construction = Deleted, Sumup = Inserted, Add = Inserted, Remove = Deleted, RedoOn = Inserted,
-            UndoRedo = Changed, ExecFunction = Changed,
+            UndoRedo = Changed, ExecFunction = Inserted,
             // Name of the start wizard: the entry of the inserted plan.
             TaggedDoUndo = Inserted,
             // Names of the roof elements (026 MelvaTix)

@@ -267,6 +267,43 @@ namespace Brivelin.CyAEC.Model
 		{
 		}
 
+		/// <summary>
+		/// A building taken out of the document and its environment with its stories still in it
+		/// (undo of its copy, whose entry holds the building alone) takes its stories and their
+		/// foils out with it; the building keeps them for its return (InitializeInsert).
+		/// </summary>
+		public override void FinalizeRemove(bool sendEvents, BFoil foil)
+		{
+			base.FinalizeRemove(sendEvents, foil);
+			BEnvironment env = parent as BEnvironment;
+			if (env == null || env.Buildings.Contains(this))
+				return;
+			foreach (BStory story in stories)
+			{
+				foreach (IBaseObject storyFoil in story.Foils.BaseObjectList)
+					objectDocument.Remove((BFoil)storyFoil, Document.UndoMode.None);
+				objectDocument.Remove(story, Document.UndoMode.None);
+			}
+		}
+
+		/// <summary>
+		/// A building coming back into the document brings the stories and foils it was taken out
+		/// with, before it is reported back.
+		/// </summary>
+		public override void InitializeInsert(bool sendEvents)
+		{
+			base.InitializeInsert(sendEvents);
+			foreach (BStory story in stories)
+			{
+				BFoil modelFoil = story.Foil == null ? objectDocument.FindBaseObjectByGuid(story.FoilGuid) as BFoil : null;
+				if (modelFoil == null)
+					continue;
+				objectDocument.Insert(story, modelFoil, Document.UndoMode.None);
+				foreach (IBaseObject storyFoil in story.Foils.BaseObjectList)
+					objectDocument.Insert((BFoil)storyFoil, null, Document.UndoMode.None);
+			}
+		}
+
 		public override bool IsMutableBy(Modifications modification)
 		{
 			return false;
