@@ -378,6 +378,50 @@ namespace Tests.PlanComposition
 		}
 
 		/// <summary>
+		/// A viewport resized by a corner of its frame gets its old size back by Undo and the new
+		/// one by Redo.
+		/// </summary>
+		[Fact]
+		public void AResizedViewportGetsItsSizeBackByUndoAndTheNewOneByRedo()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			Document doc = Brivelin.CyCore.Application.ActiveDocument;
+			ViewMap2D topView = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
+			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
+			props.Add(new ViewPlanProperties());
+			props.Add(new ViewPlanSheetProperties());
+			IView plan = global::Brivelin.PlugIns.PlanComposition.PlanComposition.CreatePlanView(doc, props);
+			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
+			typeof(ViewMapPlan).GetField("ActivePlanChildChanged", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(planMap, null);
+			((Form)plan).Activate();
+			System.Windows.Forms.Application.DoEvents();
+			PlanChildPlaceTool place = new PlanChildPlaceTool(doc, plan.ActiveFoil, "Viewport", topView);
+			doc.ToolStack.Push(place, true);
+			place.OnMouseMove(plan, new MouseEventArgs(MouseButtons.None, 0, 60, 60, 0), planMap);
+			place.OnMouseDown(plan, new MouseEventArgs(MouseButtons.Left, 1, 60, 60, 0), planMap);
+			Func<BPlanChild2D> child = () => planMap.ViewFoil.BaseObjectList.Cast<IBaseObject>().OfType<BPlanChild2D>().Single();
+			Func<PlanChildProperties> area = () => (PlanChildProperties)child().Properties.GetTypedObject(typeof(PlanChildProperties));
+			Vector3 oldEnd = new Vector3(area().EndPoint);
+
+			// As the frame's corner starts it: the opposite corner fixed, the next click the new one.
+			Type resizeType = typeof(PlanChildPlaceTool).Assembly.GetType("PlanTools.PlanChildResizeTool");
+			object resize = Activator.CreateInstance(resizeType, BindingFlags.Public | BindingFlags.Instance, null,
+				new object[] { doc, child().Foil, "Resize", child(), new Vector3(area().StartPoint) }, null);
+			doc.ToolStack.Push((Brivelin.CyCore.Tools.Tool)resize, true);
+			((Brivelin.CyCore.Tools.Tool)resize).OnMouseMove(plan, new MouseEventArgs(MouseButtons.None, 0, 150, 130, 0), planMap);
+			((Brivelin.CyCore.Tools.Tool)resize).OnMouseDown(plan, new MouseEventArgs(MouseButtons.Left, 1, 150, 130, 0), planMap);
+			Vector3 newEnd = new Vector3(area().EndPoint);
+			Assert.NotEqual(oldEnd.x, newEnd.x);
+
+			doc.DocUndoManager.Undo();
+			Assert.Equal(oldEnd.x, area().EndPoint.x, 6);
+			Assert.Equal(oldEnd.y, area().EndPoint.y, 6);
+			doc.DocUndoManager.Redo();
+			Assert.Equal(newEnd.x, area().EndPoint.x, 6);
+			Assert.Equal(newEnd.y, area().EndPoint.y, 6);
+		}
+
+		/// <summary>
 		/// Print with a viewport clicked into prints the sheet: the print area (an A3 sheet on the
 		/// printer's smaller page) is placed on the sheet, not in the viewport's model plan.
 		/// </summary>

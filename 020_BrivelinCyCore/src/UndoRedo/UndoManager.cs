@@ -211,8 +211,9 @@ namespace Brivelin.CyCore.UndoRedo
             // Names of entries of tools that replace objects in two steps: the removal (Standard,
             // Group), then the insertion (Create, End).
             Standard = Deleted, Group = Deleted, Create = Inserted, End = Inserted,
-            // Names of the plan sheet: a nested entry of the resize tool, a deletion.
-            NESTED = Reshaped,
+            // Names of the plan sheet: the resize tool's entry (the viewport recorded before its new
+            // size), a deletion.
+            NESTED = Changed,
             Delete = Deleted,
             // Names of the constructional parts (walls, openings, ceilings, building tools); a split
             // wall's removal is a Construction entry, its two parts a Sumup entry.
