@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Brivelin.CyApp;
@@ -37,7 +38,7 @@ namespace Tests.RoofConsEx
 		}
 
 		// Bar by two points on the roof picked first: its dialog's OK places the bar, a child of the roof.
-		private static void PlaceBar(ToolInsertBar2P tool, Vector3 p1, Vector3 p2)
+		private static void PlaceBar(ToolInsertBar2P tool, Vector3 p1, Vector3 p2, string insert = "InsertBar")
 		{
 			tool.P1 = p1;
 			tool.P2 = p2;
@@ -59,7 +60,7 @@ namespace Tests.RoofConsEx
 			System.Windows.Forms.Application.Idle += idle;
 			try
 			{
-				typeof(ToolRoofBarBase).InvokeMember("InsertBar", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance,
+				typeof(ToolRoofBarBase).InvokeMember(insert, BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance,
 					null, tool, new object[] { true, new BasePropertiesCollList() });
 			}
 			finally
@@ -67,6 +68,40 @@ namespace Tests.RoofConsEx
 				System.Windows.Forms.Application.Idle -= idle;
 				BaseProperties.AddingDialogPages -= pages;
 			}
+		}
+
+		// A plumb rafter on a roof surface (its bar taken out, the roof's crease rebuilt with the
+		// rafter), undone and redone: the roof stays with all its parts.
+		[Fact]
+		public void APlumbRafterUndoneAndRedoneLeavesTheRoofWithItsParts()
+		{
+			mainWindowField.SetValue(null, window);
+			if (window == null)
+				window = Tests.CyAEC.ProgramStart.ShowMainWindow();
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			Document doc = Brivelin.CyCore.Application.ActiveDocument;
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			// as the roof tools make it with RoofConsEx in: with its rafters
+			BaseRoofShape roof = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			roof.ConstructSolidGeometryEx(true, true);
+			story.AddRoof(roof);
+			doc.Insert(roof, foil, "Roof");
+
+			// "Plumb rafter": the surface picked first, then the rafter's two points
+			ToolInsertBar2P tool = new ToolInsertBar2P(doc, foil, "Rafter", null, Tool.ExclusiveMode.SingleExclusiveHandler, new BarBaseProperties(typeof(BarBaseElement), 0, true));
+			typeof(ToolRoofBarBase).GetField("currRoofShape", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tool, roof);
+			typeof(DortaRo.Common.Tools.CadTool3dUniversal).GetField("currAecElement", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tool, roof.FindChildren(typeof(BaseRoofSurface), true)[0]);
+			PlaceBar(tool, new Vector3(2, 1, 3), new Vector3(2, 5, 3), "InsertRafter");
+			int parts = foil.BaseObjectList.Count;
+
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Redo();
+			Assert.Single(foil.BaseObjectList.Cast<IBaseObject>().OfType<BaseRoofShape>());
+			Assert.Equal(parts, foil.BaseObjectList.Count);
 		}
 
 		// Two bars by two points on a roof, both undone, then a dormer: the roof built anew around the

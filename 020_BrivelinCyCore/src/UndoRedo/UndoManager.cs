@@ -216,8 +216,10 @@ namespace Brivelin.CyCore.UndoRedo
             NESTED = Changed,
             Delete = Deleted,
             // Names of the constructional parts (walls, openings, ceilings, building tools); a split
-            // wall's removal is a Construction entry, its two parts a Sumup entry.
-            ElementChange = Changed, Construction = Deleted, Sumup = Inserted, Add = Inserted, Remove = Deleted, RedoOn = Inserted,
+            // wall's removal is a Construction entry, its two parts a Sumup entry. Remove records the
+            // roof before a plumb rafter goes into its crease; Replace swaps it back as Changed does,
+            // and stays apart from Modify (= Changed) beside it in the intersect wall tool's switch.
+            ElementChange = Changed, Construction = Deleted, Sumup = Inserted, Add = Inserted, Remove = Replace, RedoOn = Inserted,
             UndoRedo = Changed, ExecFunction = Inserted,
             // Name of the start wizard: the entry of the inserted plan.
             TaggedDoUndo = Inserted,
