@@ -455,7 +455,9 @@ namespace FenviVan.MelvaTix.IxreTia
 								if (angle < 22.5)
 								{
 									rayXYZ = candidate;
-									maxDist = dist;
+									// Its farther end may lie past the tolerance when the line lies inside a
+									// longer ray; the tolerance only ever tightens.
+									maxDist = Utility.Min(maxDist, dist);
 								}
 							}
 						}
