@@ -340,16 +340,8 @@ namespace Tests.PlanComposition
 			Brivelin.CyCore.Application.DocManager.NewDocument();
 			Document doc = Brivelin.CyCore.Application.ActiveDocument;
 			ViewMap2D topView = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
-			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
-			props.Add(new ViewPlanProperties());
-			props.Add(new ViewPlanSheetProperties());
-			IView plan = global::Brivelin.PlugIns.PlanComposition.PlanComposition.CreatePlanView(doc, props);
+			IView plan = ActivePlanSheet(doc);
 			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
-			// The test window holds none of the plug-in's category tools that the active viewport
-			// enables and disables.
-			typeof(ViewMapPlan).GetField("ActivePlanChildChanged", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(planMap, null);
-			((Form)plan).Activate();
-			System.Windows.Forms.Application.DoEvents();
 			PlanChildPlaceTool place = new PlanChildPlaceTool(doc, plan.ActiveFoil, "Viewport", topView);
 			doc.ToolStack.Push(place, true);
 			place.OnMouseMove(plan, new MouseEventArgs(MouseButtons.None, 0, 60, 60, 0), planMap);
@@ -387,14 +379,8 @@ namespace Tests.PlanComposition
 			Brivelin.CyCore.Application.DocManager.NewDocument();
 			Document doc = Brivelin.CyCore.Application.ActiveDocument;
 			ViewMap2D topView = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
-			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
-			props.Add(new ViewPlanProperties());
-			props.Add(new ViewPlanSheetProperties());
-			IView plan = global::Brivelin.PlugIns.PlanComposition.PlanComposition.CreatePlanView(doc, props);
+			IView plan = ActivePlanSheet(doc);
 			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
-			typeof(ViewMapPlan).GetField("ActivePlanChildChanged", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(planMap, null);
-			((Form)plan).Activate();
-			System.Windows.Forms.Application.DoEvents();
 			PlanChildPlaceTool place = new PlanChildPlaceTool(doc, plan.ActiveFoil, "Viewport", topView);
 			doc.ToolStack.Push(place, true);
 			place.OnMouseMove(plan, new MouseEventArgs(MouseButtons.None, 0, 60, 60, 0), planMap);
@@ -439,16 +425,8 @@ namespace Tests.PlanComposition
 			GlobalConfig.Units[(int)UnitType.Length] = length;
 			Brivelin.CyCore.Application.DocManager.NewDocument();
 			Document doc = Brivelin.CyCore.Application.ActiveDocument;
-			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
-			props.Add(new ViewPlanProperties());
-			props.Add(new ViewPlanSheetProperties());
-			IView plan = global::Brivelin.PlugIns.PlanComposition.PlanComposition.CreatePlanView(doc, props);
+			IView plan = ActivePlanSheet(doc);
 			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
-			// The test window holds none of the plug-in's category tools that the active viewport
-			// enables and disables.
-			typeof(ViewMapPlan).GetField("ActivePlanChildChanged", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(planMap, null);
-			((Form)plan).Activate();
-			System.Windows.Forms.Application.DoEvents();
 			planMap.ActivePlanChild = new BPlanChild2D(doc, new Vector3(0, 0, 0), new Vector3(10000, 8000, 0), planMap);
 			// The user confirms the page setup.
 			EventHandler idle = null;
@@ -477,6 +455,22 @@ namespace Tests.PlanComposition
 			doc.ToolStack.AbortAllTools();
 			Assert.IsType<Brivelin.CyCore.Printing.ToolPrintArea>(tool);
 			Assert.Same(planMap, tool.StartViewMap);
+		}
+
+		/// <summary>
+		/// A new plan sheet of the document, shown and active. The test window holds none of the
+		/// plug-in's category tools that the active viewport enables and disables.
+		/// </summary>
+		private static IView ActivePlanSheet(Document doc)
+		{
+			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);
+			props.Add(new ViewPlanProperties());
+			props.Add(new ViewPlanSheetProperties());
+			IView plan = global::Brivelin.PlugIns.PlanComposition.PlanComposition.CreatePlanView(doc, props);
+			typeof(ViewMapPlan).GetField("ActivePlanChildChanged", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plan.ViewMap, null);
+			((Form)plan).Activate();
+			System.Windows.Forms.Application.DoEvents();
+			return plan;
 		}
 	}
 }
