@@ -2,10 +2,12 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.UndoRedo;
+using Tests.Quantities;
 using Xunit;
 
 namespace Tests.CyAEC
@@ -204,6 +206,7 @@ namespace Tests.CyAEC
 			doc.Insert(story, env.Foil, Document.UndoMode.None);
 			env.AddBuilding(building);
 			building.AddStory(story);
+			BaseWall wall = QuantitiesPaneTests.OuterWall(doc, story);
 
 			// As the project tree's "Delete" removes it.
 			env.RemoveBuilding(building, Document.UndoMode.GroupEntry);
@@ -212,6 +215,42 @@ namespace Tests.CyAEC
 			doc.DocUndoManager.Undo();
 			Assert.Contains(building, env.Buildings);
 			Assert.Same(story, Assert.Single(building.Stories));
+			Assert.Contains(story.CurrentFoil, doc.DocumentGroup.BaseObjectList);
+			Assert.Same(wall, doc.FindBaseObjectByGuid(wall.ObjectGuid));
+
+			doc.DocUndoManager.Redo();
+			Assert.DoesNotContain(building, env.Buildings);
+			Assert.Null(doc.FindBaseObjectByGuid(story.ObjectGuid));
+			Assert.Null(doc.FindBaseObjectByGuid(wall.ObjectGuid));
+		}
+
+		[Fact]
+		public void StoryDeletedFromTheProjectTreeComesBackWithItsFoilAndWallOnUndoAndLeavesAgainOnRedo()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			BBuilding building = env.CurrentBuilding;
+			BStory story = building.CurrentStory;
+			BFoil foil = story.CurrentFoil;
+			BaseWall wall = QuantitiesPaneTests.OuterWall(doc, story);
+			BStory upper = new BStory(doc, building, new StoryProperties(), 2.75, true);
+			doc.Insert(upper, env.Foil, Document.UndoMode.None);
+			building.AddStory(upper);
+
+			// As the project tree's "Delete" removes it.
+			building.RemoveStory(story, false);
+			doc.Remove(story);
+
+			doc.DocUndoManager.Undo();
+			Assert.Contains(story, building.Stories);
+			Assert.Same(foil, story.CurrentFoil);
+			Assert.Contains(foil, doc.DocumentGroup.BaseObjectList);
+			Assert.Same(wall, doc.FindBaseObjectByGuid(wall.ObjectGuid));
+
+			doc.DocUndoManager.Redo();
+			Assert.DoesNotContain(story, building.Stories);
+			Assert.DoesNotContain(foil, doc.DocumentGroup.BaseObjectList);
+			Assert.Null(doc.FindBaseObjectByGuid(wall.ObjectGuid));
 		}
 
 		// As Copy the building records its copy: the building in the entry, its story and the

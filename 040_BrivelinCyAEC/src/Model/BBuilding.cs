@@ -200,7 +200,8 @@ namespace Brivelin.CyAEC.Model
 		/// </summary>
 		/// <param name="story">The story.</param>
 		/// <param name="modelOnly">True: its foils stay in the document (undo does the rest);
-		/// false: its foils and their objects are removed from the document.</param>
+		/// false: its foils with their objects leave the document with the story's own removal
+		/// from it, in that removal's undo entry (BStory.FinalizeRemove).</param>
 		public void RemoveStory(BStory story, bool modelOnly)
 		{
 			RemoveStory(story, modelOnly, true);
@@ -209,11 +210,6 @@ namespace Brivelin.CyAEC.Model
 		/// <param name="selectOther">Another story becomes current when the removed one was;
 		/// otherwise the first story is current until one is chosen.</param>
 		public void RemoveStory(BStory story, bool modelOnly, bool selectOther)
-		{
-			RemoveStory(story, modelOnly, selectOther, Document.UndoMode.CreateItem);
-		}
-
-		internal void RemoveStory(BStory story, bool modelOnly, bool selectOther, Document.UndoMode undoMode)
 		{
 			if (story == null)
 				return;
@@ -228,19 +224,11 @@ namespace Brivelin.CyAEC.Model
 			// it above them.
 			story.ReInsertIndex = index < stories.Count ? index : -1;
 
+			// The foils go with the story's own removal from the document, so that its entry
+			// records them: the project tree removes the story right after, in an entry that no
+			// caller can open before.
 			if (!modelOnly)
-			{
-				foreach (IBaseObject obj in new BaseObjectCollList(story.Foils.BaseObjectList))
-				{
-					BFoil foil = obj as BFoil;
-					if (foil != null)
-					{
-						story.RemoveFoil(foil, false, undoMode);
-						if (foil.Document != null && foil.Document.DocumentGroup.BaseObjectList.Contains(foil))
-							objectDocument.Remove(foil, undoMode);
-					}
-				}
-			}
+				story.FoilsLeaveWithStory = true;
 
 			// A building left without stories (e.g. undo of its first story) keeps the removed
 			// story as current, so that the views keep a foil until it comes back.
@@ -269,8 +257,9 @@ namespace Brivelin.CyAEC.Model
 
 		/// <summary>
 		/// A building taken out of the document and its environment with its stories still in it
-		/// (undo of its copy, whose entry holds the building alone) takes its stories and their
-		/// foils out with it; the building keeps them for its return (InitializeInsert).
+		/// (undo of its copy and BEnvironment.RemoveBuilding, whose entries hold the building alone)
+		/// takes its stories and their foils out with it; the building keeps them for its return
+		/// (InitializeInsert).
 		/// </summary>
 		public override void FinalizeRemove(bool sendEvents, BFoil foil)
 		{

@@ -143,11 +143,8 @@ namespace Brivelin.CyAEC.Model
 			bool ownEntry = undoMode != Document.UndoMode.None && undo.CurrentEntry == null
 				&& undo.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Deleted, building.GetTypeName(TypeNameCase.NominativeSingular));
 			RemoveBuilding(building);
-			foreach (BStory story in new List<BStory>(building.Stories))
-			{
-				building.RemoveStory(story, false, false, undoMode);
-				objectDocument.Remove(story, undoMode);
-			}
+			// The entry holds the building alone: its stories and their foils with their objects
+			// leave with it and come back with it (BBuilding.FinalizeRemove, InitializeInsert).
 			objectDocument.Remove(building, undoMode);
 			if (ownEntry)
 				undo.CloseEntry();

@@ -29,6 +29,8 @@ namespace Brivelin.CyAEC.Model
 		private BaseObject parent;
 		[NonSerialized]
 		private int reInsertIndex = -1;
+		[NonSerialized]
+		private bool foilsLeaveWithStory;
 
 		[NonSerialized]
 		private GuidCollList foilGuids;
@@ -159,6 +161,15 @@ namespace Brivelin.CyAEC.Model
 		}
 
 		/// <summary>
+		/// Set when the story left its building with its foils (BBuilding.RemoveStory, not model
+		/// only): its next removal from the document takes them out too.
+		/// </summary>
+		internal bool FoilsLeaveWithStory
+		{
+			set { foilsLeaveWithStory = value; }
+		}
+
+		/// <summary>
 		/// The rooms drawn on the foils of the story.
 		/// </summary>
 		public List<BRoom> Rooms
@@ -220,6 +231,22 @@ namespace Brivelin.CyAEC.Model
 
 			if (ReferenceEquals(currentFoil, foil))
 				currentFoil = foils.BaseObjectList.Count > 0 ? foils.BaseObjectList[0] as BFoil : null;
+		}
+
+		/// <summary>
+		/// A story removed from the document after it left its building with its foils takes
+		/// them out, each with its objects in it, and records them in the entry of its removal
+		/// after itself: undo puts the foils back before the story and so before the project tree
+		/// makes its foil active; redo takes them out again. The story keeps listing them.
+		/// </summary>
+		public override void FinalizeRemove(bool sendEvents, BFoil foil)
+		{
+			base.FinalizeRemove(sendEvents, foil);
+			if (!foilsLeaveWithStory)
+				return;
+			foilsLeaveWithStory = false;
+			foreach (IBaseObject storyFoil in foils.BaseObjectList)
+				objectDocument.Remove((BFoil)storyFoil, Document.UndoMode.CreateItem);
 		}
 
 		public override void UpdateModified(BaseObjectEventArgs eventArgs)
