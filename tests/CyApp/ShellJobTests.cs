@@ -313,6 +313,20 @@ namespace Tests.CyApp
 		}
 
 		[Fact]
+		public void TheUndoListKeepsItsEntryAfterTheHallPurlinsDialogWithItsPreview()
+		{
+			Document doc = NewDocument();
+			BFoil foil = ((IView)window.ActiveMdiChild).ActiveFoil;
+			doc.Insert(new BasePoint(doc, false, new Vector3(0, 0, 0), new Point2DProperties(typeof(BasePoint), 0), true), foil, "Point");
+
+			using (Answer(form => PressButton(form, DialogResult.Cancel)))
+				Brivelin.PlugIns.RoofConsEx.RoofProfile.HallPurlinsForm.CallHallPurlinDialog(new global::FenviVan.MelvaTix.Elements.Roof.RoofShapeProperties(), -1);
+
+			ListBox list = (ListBox)typeof(MDIParent).GetField("listBox1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			Assert.Equal(1, list.Items.Count);
+		}
+
+		[Fact]
 		public void NamesTypedInTheNewStoryAndFoilDialogsAreKept()
 		{
 			Document doc = NewDocument();

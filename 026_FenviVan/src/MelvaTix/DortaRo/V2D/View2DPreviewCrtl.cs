@@ -154,6 +154,10 @@ namespace FenviVan.MelvaTix.DortaRo.V2D
                 this.m_eView = new FenviVan.MelvaTix.Stuff.V2DPreview(this,
                     new Brivelin.CyMath.Geo3D.BBox3(0, 1),
                     new Rectangle(0, 0, width, height));
+                // The preview's own document is not embedded, so its undo manager cleared the
+                // application's undo and redo lists: the active document lists its entries again.
+                if (Brivelin.CyCore.Application.ActiveDocument != null)
+                    Brivelin.CyCore.Application.ActiveDocument.DocUndoManager.Activate();
                 if (this.m_eView.ViewMan == null)
                 {
                     return false;
