@@ -23,6 +23,37 @@ namespace Tests.RoofConsEx
 		{
 			Document doc = ProgramStart.NewDocument();
 			BFoil foil = doc.Views[0].ActiveFoil;
+			int beams;
+			BaseRoofSurface surface = LayHallPurlinsOnOneSurface(doc, foil, out beams);
+
+			BaseRoofCrease crease = (BaseRoofCrease)surface.FindParent(typeof(BaseRoofCrease));
+			Assert.True(crease.CreaseProperties.Data.HallPurlins.CreateHallPurlin);
+			Assert.True(foil.BaseObjectList.OfType<BaseNcBeam>().Count() > beams);
+		}
+
+		// Undo of the hall purlins gives the roof back as it was before the dialog: the values the
+		// dialog opens with again (the roof's sections) have no hall purlins.
+		[Fact]
+		public void HallPurlinsOnASingleSurfaceUndoneLeaveTheRoofsSectionsWithout()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			int beams;
+			LayHallPurlinsOnOneSurface(doc, foil, out beams);
+
+			doc.DocUndoManager.Undo();
+
+			RoofShapeProperties props = foil.BaseObjectList.OfType<BaseRoofShapeEx>().Single().ShapeProps;
+			foreach (Brivelin.CyAEC.Elements.Roof.RoofSection section in props.RoofSections)
+				foreach (global::FenviVan.MelvaTix.IxreTia.Crease crease in section.RoofCreases)
+					Assert.False(crease.HallPurlins.CreateHallPurlin);
+		}
+
+		/// <summary>
+		/// A roof, one of its surfaces picked by the hall purlins tool, "With hall purlins" ticked and OK.
+		/// </summary>
+		static BaseRoofSurface LayHallPurlinsOnOneSurface(Document doc, BFoil foil, out int beams)
+		{
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
 			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
 			shape.Document = doc;
@@ -30,7 +61,7 @@ namespace Tests.RoofConsEx
 			shape.ConstructSolidGeometryEx(true, true);
 			story.AddRoof(shape);
 			doc.Insert(shape, foil, "Roof");
-			int beams = foil.BaseObjectList.OfType<BaseNcBeam>().Count();
+			beams = foil.BaseObjectList.OfType<BaseNcBeam>().Count();
 
 			Brivelin.PlugIns.RoofConsEx.Tools.ToolInsertHallPurlins tool = new Brivelin.PlugIns.RoofConsEx.Tools.ToolInsertHallPurlins(doc, foil, "Hall purlins", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.SingleExclusiveHandler);
 			// the pick of one roof surface as a click over it leaves it (no view here)
@@ -56,10 +87,7 @@ namespace Tests.RoofConsEx
 			};
 			System.Windows.Forms.Application.Idle += idle;
 			tool.OnDataReceived(Brivelin.CyCore.Tools.Tool.Result.chooseFree);
-
-			BaseRoofCrease crease = (BaseRoofCrease)surface.FindParent(typeof(BaseRoofCrease));
-			Assert.True(crease.CreaseProperties.Data.HallPurlins.CreateHallPurlin);
-			Assert.True(foil.BaseObjectList.OfType<BaseNcBeam>().Count() > beams);
+			return surface;
 		}
 	}
 }

@@ -62,17 +62,21 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 // edits keep the first snapshot until RefreshRoofShape clears it.
                                 if (roofShape.ShapeProps.TheRoofBuffer == null)
                                     roofShape.ShapeProps.TheRoofBuffer = roofShape.CloneWithChildren(null, true, null, true) as BaseRoofShape;
+                                // The roof is recorded before the dialog writes its values into it; a cancel
+                                // takes the entry back.
+                                document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
                                 bool isOk = RoofProfile.HallPurlinsForm.CallHallPurlinDialog(roofShape.ShapeProps, seInde, crInde);
                                 if (isOk)
                                 {
                                     // The dialog wrote into ShapeProps; only the hall purlin
                                     // values of that one crease are copied onto the live crease.
                                     Crease creaseProps = (roofShape.ShapeProps.RoofSections[seInde] as Brivelin.CyAEC.Elements.Roof.RoofSection).RoofCreases[crInde] as Crease;
-                                    document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
 
                                     roofCrease.CreaseProperties.Data.HallPurlins.CopyValues(creaseProps.HallPurlins);
                                     RefreshRoofShape(roofElement);
                                 }
+                                else
+                                    document.DocUndoManager.RemoveOneEntry();
                             }
                             break;
                         case 99999:
@@ -87,11 +91,11 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 // the dialog edit the default section, whose first crease is read
                                 // back below.
                                 shape.ShapeProps.TheRoofBuffer = null;
+                                document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, shape, undoText);
                                 bool isOk = RoofProfile.HallPurlinsForm.CallHallPurlinDialog(shape.ShapeProps, -1, 0);
                                 if (isOk)
                                 {
                                     Crease creaseProps = (((RoofSection)shape.ShapeProps.DefaultSection)).RoofCreases[0] as Crease;
-                                    document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, shape, undoText);
 
                                     //get all objects within the roof element and copy the props
                                     Brivelin.CyCore.Collections.BaseObjectCollList objList = element.FindChildren(typeof(BaseRoofCrease), true);
@@ -109,6 +113,8 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                     shape.ShapeProps.ClearBuffer();
                                     RefreshRoofShape(element);
                                 }
+                                else
+                                    document.DocUndoManager.RemoveOneEntry();
                             }
                             break;
                         default:

@@ -54,18 +54,22 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 if (roofShape.ShapeProps.TheRoofBuffer == null)
                                     roofShape.ShapeProps.TheRoofBuffer = roofShape.CloneWithChildren(null, true, null, true) as BaseRoofShape;
 
+                                // The roof is recorded before the dialog writes its values into it; a cancel
+                                // takes the entry back.
+                                document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
                                 // The picked surface is passed as well so the dialog can work on
                                 // that area.
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(IroofSurface, roofShape.ShapeProps, seInde, crInde);
                                 if (isOk)
                                 {
                                     Crease creaseProps = (roofShape.ShapeProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
-                                    document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
 
                                     roofCrease.CreaseProperties.Data.Battens.CopyValues(creaseProps.Battens);
                                     roofCrease.CreaseProperties.Data.EavesBoard.CopyValues(creaseProps.EavesBoard);
                                     RefreshRoofShape(roofElement);
                                 }
+                                else
+                                    document.DocUndoManager.RemoveOneEntry();
                                 // Leaves the switch so the dormer branch below runs only when the
                                 // element is not a roof shape.
                                 break;
@@ -81,11 +85,11 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                     roofShape.ShapeProps.TheRoofBuffer = roofShape.CloneWithChildren(null, true, null, true) as BaseRoofShape;
 
                                 DormerShapeProperties dorProps = dormerShape.DormerProperties as DormerShapeProperties;
+                                document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(IroofSurface, dorProps, seInde, crInde);
                                 if (isOk)
                                 {
                                     Crease creaseProps = (dorProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
-                                    document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
 
                                     roofCrease.CreaseProperties.Data.Battens.CopyValues(creaseProps.Battens);
                                     roofCrease.CreaseProperties.Data.EavesBoard.CopyValues(creaseProps.EavesBoard);
@@ -94,6 +98,8 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                     // BaseRoofShape.
                                     RefreshRoofShape(roofElement.FindParent(typeof(BaseRoofShape)) as AECRoofElement);
                                 }
+                                else
+                                    document.DocUndoManager.RemoveOneEntry();
                                 break;
                             }
                             break;
@@ -107,11 +113,11 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                             if (shape != null)
                             {
                                 shape.ShapeProps.TheRoofBuffer = null;
+                                document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, shape, undoText);
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(roofSurface, shape.ShapeProps, -1, 0);
                                 if (isOk)
                                 {
                                     Crease creaseProps = (((RoofSection)shape.ShapeProps.DefaultSection)).RoofCreases[0] as Crease;
-                                    document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, shape, undoText);
 
                                     //get all objects within the roof element and copy the props
                                     Brivelin.CyCore.Collections.BaseObjectCollList objList = shape.FindChildren(typeof(BaseRoofCrease), true);
@@ -132,6 +138,8 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                     shape.ShapeProps.ClearBuffer();
                                     RefreshRoofShape(shape);
                                 }
+                                else
+                                    document.DocUndoManager.RemoveOneEntry();
                             }
                             break;
                         default:
