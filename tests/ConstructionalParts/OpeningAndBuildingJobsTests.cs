@@ -466,6 +466,31 @@ namespace Tests.ConstructionalParts
 			Assert.NotEqual(roofX, ((BaseRoofSection)sections[0]).SectionProperties.Data.ReferenceEdge.p1.x, 6);
 		}
 
+		// The copied walls keep the joins of their corners: each outline is the original's, moved.
+		[Fact]
+		public void CopiedBuildingKeepsTheCornerJoinsOfItsWalls()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall[] walls = { Wall(At(100, 200), At(100, 100)), Wall(At(100, 100), At(250, 100)), Wall(At(250, 100), At(250, 200)) };
+			doc.ToolStack.Push(new CopyBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false), true);
+			Press(400, 300);
+
+			BuildingList buildings = AECManager.GetEnvironment(doc).Buildings;
+			int copies = 0;
+			foreach (BaseObject obj in ((BFoil)buildings[buildings.Count - 1].Stories[0].Foils.BaseObjectList[0]).BaseObjectList)
+			{
+				BaseWall copy = obj as BaseWall;
+				if (copy == null)
+					continue;
+				copies++;
+				BaseWall wall = Array.Find(walls, w => (w.CenterLine.p2 - w.CenterLine.p1).GetDistanceTo(copy.CenterLine.p2 - copy.CenterLine.p1) < 1e-6);
+				Vector2 shift = new Vector2(copy.CenterLine.p1 - wall.CenterLine.p1);
+				for (int i = 0; i < 4; i++)
+					Assert.True(copy.TopViewEdges[i].NearEqual(wall.TopViewEdges[i] + shift), "corner " + i);
+			}
+			Assert.Equal(3, copies);
+		}
+
 		// Copy the building records the copy's insertion: Undo takes the copy out and leaves the
 		// original current, Redo puts the copy back (it stayed as the current building, and Redo
 		// failed on it).

@@ -127,7 +127,7 @@ namespace Brivelin.CyAEC.Elements
 			this.transformation.MoveTo(centerLine.p1);
 			AddBaseMaterial();
 			WallProps.Materials.UpdateVisuMaterials(visualizationMaterials);
-			Reset();
+			ResetToAxis();
 			ConstructSolidGeometry();
 		}
 
@@ -385,10 +385,19 @@ namespace Brivelin.CyAEC.Elements
 		#region Geometry
 
 		/// <summary>
+		/// Sets the plan outline back to the joined one kept last, dropping an outline previewed on
+		/// it (a copied wall keeps its joins).
+		/// </summary>
+		public void Reset()
+		{
+			topViewEdges = new Poly2(topViewEdgesIntersected);
+		}
+
+		/// <summary>
 		/// Sets the plan outline back to the rectangle around the axis, with the end faces at the
 		/// wall's end angles: no joins.
 		/// </summary>
-		public void Reset()
+		internal void ResetToAxis()
 		{
 			double half = Thickness / 2.0;
 			Vector2 p1 = new Vector2(centerLine.p1);
@@ -459,7 +468,7 @@ namespace Brivelin.CyAEC.Elements
 		{
 			transformation.Reset();
 			transformation.MoveTo(centerLine.p1);
-			Reset();
+			ResetToAxis();
 			if (constructSolid)
 				ConstructSolidGeometry();
 		}

@@ -51,7 +51,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 			foreach (BaseWall wall in changed)
 			{
 				if (!wall.HasFixedIntersection())
-					wall.Reset();
+					wall.ResetToAxis();
 				wall.intersectedWalls.Clear();
 			}
 			foreach (BaseWall wall in changed)
