@@ -342,13 +342,7 @@ namespace Tests.PlanComposition
 			ViewMap2D topView = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
 			IView plan = ActivePlanSheet(doc);
 			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
-			PlanChildPlaceTool place = new PlanChildPlaceTool(doc, plan.ActiveFoil, "Viewport", topView);
-			doc.ToolStack.Push(place, true);
-			place.OnMouseMove(plan, new MouseEventArgs(MouseButtons.None, 0, 60, 60, 0), planMap);
-			place.OnMouseDown(plan, new MouseEventArgs(MouseButtons.Left, 1, 60, 60, 0), planMap);
-			BPlanChild2D child = null;
-			foreach (IBaseObject obj in planMap.ViewFoil.BaseObjectList)
-				child = child ?? obj as BPlanChild2D;
+			BPlanChild2D child = PlacedViewport(doc, plan, topView);
 
 			FieldInfo frameField = typeof(BPlanChild).GetField("v2dPlanChild", BindingFlags.NonPublic | BindingFlags.Instance);
 			Vector2 before = ((V2DObject)frameField.GetValue(child)).GetBoundingBox(null, null).GetCenter();
@@ -381,21 +375,12 @@ namespace Tests.PlanComposition
 			ViewMap2D topView = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
 			IView plan = ActivePlanSheet(doc);
 			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
-			PlanChildPlaceTool place = new PlanChildPlaceTool(doc, plan.ActiveFoil, "Viewport", topView);
-			doc.ToolStack.Push(place, true);
-			place.OnMouseMove(plan, new MouseEventArgs(MouseButtons.None, 0, 60, 60, 0), planMap);
-			place.OnMouseDown(plan, new MouseEventArgs(MouseButtons.Left, 1, 60, 60, 0), planMap);
+			PlacedViewport(doc, plan, topView);
 			Func<BPlanChild2D> child = () => planMap.ViewFoil.BaseObjectList.Cast<IBaseObject>().OfType<BPlanChild2D>().Single();
 			Func<PlanChildProperties> area = () => (PlanChildProperties)child().Properties.GetTypedObject(typeof(PlanChildProperties));
 			Vector3 oldEnd = new Vector3(area().EndPoint);
 
-			// As the frame's corner starts it: the opposite corner fixed, the next click the new one.
-			Type resizeType = typeof(PlanChildPlaceTool).Assembly.GetType("PlanTools.PlanChildResizeTool");
-			object resize = Activator.CreateInstance(resizeType, BindingFlags.Public | BindingFlags.Instance, null,
-				new object[] { doc, child().Foil, "Resize", child(), new Vector3(area().StartPoint) }, null);
-			doc.ToolStack.Push((Brivelin.CyCore.Tools.Tool)resize, true);
-			((Brivelin.CyCore.Tools.Tool)resize).OnMouseMove(plan, new MouseEventArgs(MouseButtons.None, 0, 150, 130, 0), planMap);
-			((Brivelin.CyCore.Tools.Tool)resize).OnMouseDown(plan, new MouseEventArgs(MouseButtons.Left, 1, 150, 130, 0), planMap);
+			ResizeByCorner(doc, plan, child(), new Vector3(area().StartPoint), 150, 130);
 			Vector3 newEnd = new Vector3(area().EndPoint);
 			Assert.NotEqual(oldEnd.x, newEnd.x);
 
@@ -405,6 +390,28 @@ namespace Tests.PlanComposition
 			doc.DocUndoManager.Redo();
 			Assert.Equal(newEnd.x, area().EndPoint.x, 6);
 			Assert.Equal(newEnd.y, area().EndPoint.y, 6);
+		}
+
+		/// <summary>
+		/// A viewport resized by a corner spans from the opposite corner, the one kept, to the click
+		/// (it spanned from the sheet's origin).
+		/// </summary>
+		[Fact]
+		public void AViewportResizedByACornerKeepsTheOppositeCorner()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			Document doc = Brivelin.CyCore.Application.ActiveDocument;
+			ViewMap2D topView = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
+			IView plan = ActivePlanSheet(doc);
+			BPlanChild2D child = PlacedViewport(doc, plan, topView);
+			PlanChildProperties area = (PlanChildProperties)child.Properties.GetTypedObject(typeof(PlanChildProperties));
+			Vector3 kept = new Vector3(area.EndPoint);
+
+			ResizeByCorner(doc, plan, child, kept, 150, 130);
+			area = (PlanChildProperties)child.Properties.GetTypedObject(typeof(PlanChildProperties));
+			// The kept corner is a corner of the new frame.
+			Assert.Contains(kept.x, new[] { area.StartPoint.x, area.EndPoint.x });
+			Assert.Contains(kept.y, new[] { area.StartPoint.y, area.EndPoint.y });
 		}
 
 		/// <summary>
@@ -461,6 +468,32 @@ namespace Tests.PlanComposition
 		/// A new plan sheet of the document, shown and active. The test window holds none of the
 		/// plug-in's category tools that the active viewport enables and disables.
 		/// </summary>
+		/// <summary>
+		/// A 2D viewport of the top view placed on the plan sheet by a click at (60, 60).
+		/// </summary>
+		private static BPlanChild2D PlacedViewport(Document doc, IView plan, ViewMap2D topView)
+		{
+			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
+			PlanChildPlaceTool place = new PlanChildPlaceTool(doc, plan.ActiveFoil, "Viewport", topView);
+			doc.ToolStack.Push(place, true);
+			place.OnMouseMove(plan, new MouseEventArgs(MouseButtons.None, 0, 60, 60, 0), planMap);
+			place.OnMouseDown(plan, new MouseEventArgs(MouseButtons.Left, 1, 60, 60, 0), planMap);
+			return planMap.ViewFoil.BaseObjectList.Cast<IBaseObject>().OfType<BPlanChild2D>().Single();
+		}
+
+		/// <summary>
+		/// As the frame's corner starts it: the opposite corner fixed, the click at (x, y) the new one.
+		/// </summary>
+		private static void ResizeByCorner(Document doc, IView plan, BPlanChild2D child, Vector3 fixedCorner, int x, int y)
+		{
+			Type resizeType = typeof(PlanChildPlaceTool).Assembly.GetType("PlanTools.PlanChildResizeTool");
+			Brivelin.CyCore.Tools.Tool resize = (Brivelin.CyCore.Tools.Tool)Activator.CreateInstance(resizeType, BindingFlags.Public | BindingFlags.Instance, null,
+				new object[] { doc, child.Foil, "Resize", child, fixedCorner }, null);
+			doc.ToolStack.Push(resize, true);
+			resize.OnMouseMove(plan, new MouseEventArgs(MouseButtons.None, 0, x, y, 0), (ViewMapPlan)plan.ViewMap);
+			resize.OnMouseDown(plan, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0), (ViewMapPlan)plan.ViewMap);
+		}
+
 		private static IView ActivePlanSheet(Document doc)
 		{
 			BasePropertiesCollList props = new BasePropertiesCollList(null, 2);

@@ -295,10 +295,11 @@ namespace Brivelin.CyCore.Tools
 		/// <summary>Takes the point a nested tool handed down.</summary>
 		public Result TransferPoint() { return TransferPoint(currentTransferPoint); }
 
-		/// <summary>Takes a picked point; derived tools count and use it.</summary>
+		/// <summary>Takes a picked point as the current one; derived tools count and use it.</summary>
 		protected virtual Result TransferPoint(Vector3 point)
 		{
 			lastTransferPoint = new Vector3(point);
+			currentPoint = new Vector3(point);
 			return Result.GoOn;
 		}
 
