@@ -160,6 +160,28 @@ namespace Tests.Graphics2D
 		}
 
 		[Fact]
+		public void TrimmedPolygonKeepsItsEdgeStartingOnTheCuttingEdgeOnTheKeptSide()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			// A house with its apex (10,25) on the cutting edge, drawn downward: the roof edge from
+			// the apex to (0,15) lies west, the side that stays.
+			Vector3List house = new Vector3List { new Vector3(0, 0, 0), new Vector3(20, 0, 0), new Vector3(20, 15, 0), new Vector3(10, 25, 0), new Vector3(0, 15, 0) };
+			BasePoly poly = new BasePoly(doc, false, new Poly3(house, true), new Filled2DProperties(typeof(BasePoly), 0), true, true);
+			doc.Insert(poly, view.ActiveFoil, Document.UndoMode.None, false);
+			doc.Insert(new BaseLine(doc, false, new Vector3(10, 40, 0), new Vector3(10, -10, 0), new Line2DProperties(typeof(BaseLine), 0), true), view.ActiveFoil, Document.UndoMode.None, false);
+
+			doc.ToolStack.Push(new ToolTrimLines(doc, view.ActiveFoil, poly), true);
+			System.Drawing.Point onEdge = map.WCtoDC(new Vector3(10, 35, 0)), east = map.WCtoDC(new Vector3(30, 10, 0));
+			Press(view, onEdge.X, onEdge.Y);
+			Press(view, east.X, east.Y);
+			Assert.Equal(4, poly.Polygon.PointCount);
+			foreach (Vector3 point in poly.Polygon.Points)
+				Assert.InRange(point.x, -1e-3, 10 + 1e-3);
+		}
+
+		[Fact]
 		public void AnOpenPolylineTrimmedIntoTwoPiecesIsWholeAndAloneAgainAfterBothUndoSteps()
 		{
 			IView view = NewPlan();

@@ -272,7 +272,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
           }
           else
           {
-            bool pointOnLeft = this.mClipLine.OnLeftSide(edge.p1);
+            bool pointOnLeft = this.mClipLine.OnLeftSide(intersectionResult.LambdaA > 0.0 ? edge.p1 : edge.p2);
             if (pointOnLeft && this.mToLeftSide || !pointOnLeft && !this.mToLeftSide)
               cursor.SegmentsToDel.Add(edge);
           }
@@ -400,7 +400,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 }
                 else
                 {
-                  bool pointOnLeft = this.mClipLine.OnLeftSide(edge.p1);
+                  bool pointOnLeft = this.mClipLine.OnLeftSide(intersectionResult.LambdaA > 0.0 ? edge.p1 : edge.p2);
                   if (pointOnLeft && !this.mToLeftSide || !pointOnLeft && this.mToLeftSide)
                     remainingEdges.Add(edge);
                 }
