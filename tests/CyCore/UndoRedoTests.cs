@@ -34,5 +34,30 @@ namespace Tests.CyCore
 			Assert.Equal(4, point.Point.x, 9);
 			Assert.False(doc.DocUndoManager.CanDoRedo());
 		}
+
+		// Group (toolbar), Undo, Redo: grouped again; Ungroup, Undo: grouped again.
+		[Fact]
+		public void AGroupUndoneIsMadeAgainByRedoAndAnUngroupUndoneGroupsAgain()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			IView view = doc.Views[0];
+			BasePoint point = null;
+			foreach (double x in new[] { 1.0, 5.0 })
+			{
+				point = new BasePoint(doc, false, new Vector3(x, 2, 0), new Point2DProperties(typeof(BasePoint), 0), true);
+				doc.Insert(point, view.ActiveFoil, Document.UndoMode.None, false);
+				doc.SelectObject(point, false);
+			}
+			doc.GroupSelectedObjects(view);
+			doc.DocUndoManager.Undo();
+			Assert.Null(point.Group);
+
+			doc.DocUndoManager.Redo();
+			Assert.Contains(point.Group, view.ActiveFoil.BaseObjectList);
+			doc.UngroupSelectedObjects(view);
+			Assert.Null(point.Group);
+			doc.DocUndoManager.Undo();
+			Assert.Contains(point.Group, view.ActiveFoil.BaseObjectList);
+		}
 	}
 }

@@ -306,7 +306,7 @@ namespace Brivelin.CyCore.UndoRedo
 								if( isUndo )
 									document.UngroupObjects( group, true, Document.UndoMode.None ) ;
 								else
-									document.GroupObjects( obj.Foil, group.BaseObjectList, true, Document.UndoMode.None ) ;
+									document.GroupObjects( document.FindBaseObjectByGuid( clone.FoilGuid ) as BFoil, group.BaseObjectList, true, Document.UndoMode.None ) ;
 							}
 							break;
 
@@ -315,7 +315,7 @@ namespace Brivelin.CyCore.UndoRedo
 							{
 								BGroup	group	=	obj as BGroup ;
 								if( isUndo )
-									document.GroupObjects( obj.Foil, group.BaseObjectList, true, Document.UndoMode.None ) ;
+									document.GroupObjects( document.FindBaseObjectByGuid( obj.FoilGuid ) as BFoil, group.BaseObjectList, true, Document.UndoMode.None ) ;
 								else
 									document.UngroupObjects( group, true, Document.UndoMode.None ) ;
 							}
