@@ -188,10 +188,9 @@ namespace Tests.Graphics2D
 			Assert.Equal(2, Count<BasePoly>(view));
 		}
 
-		[Fact]
-		public void SplitLineLosesThePickedPieceBetweenTheLinesCrossingIt()
+		// A line from 0 to 40 crossed at 10 and 30, split by a click on its middle piece.
+		static BaseLine SplitLineInTwo(IView view)
 		{
-			IView view = NewPlan();
 			Document doc = view.Document;
 			BaseLine line = Line(view, 0, 40, 0);
 			foreach (double x in new[] { 10.0, 30.0 })
@@ -200,6 +199,14 @@ namespace Tests.Graphics2D
 			doc.ToolStack.Push(new ToolSplitLines(doc, view.ActiveFoil, line), true);
 			System.Drawing.Point middle = ((ViewMap2D)view.ViewMap).WCtoDC(new Vector3(20, 0, 0));
 			Press(view, middle.X, middle.Y);
+			return line;
+		}
+
+		[Fact]
+		public void SplitLineLosesThePickedPieceBetweenTheLinesCrossingIt()
+		{
+			IView view = NewPlan();
+			BaseLine line = SplitLineInTwo(view);
 
 			// The line keeps the first piece; the last becomes a line of its own.
 			Assert.Equal(4, Count<BaseLine>(view));
@@ -212,6 +219,18 @@ namespace Tests.Graphics2D
 				last |= piece != null && Math.Abs(piece.StartPoint.x - 30) < 1e-3 && Math.Abs(piece.EndPoint.x - 40) < 1e-3;
 			}
 			Assert.True(last);
+		}
+
+		[Fact]
+		public void ALineSplitIntoTwoPiecesIsWholeAndAloneAgainAfterBothUndoSteps()
+		{
+			IView view = NewPlan();
+			SplitLineInTwo(view);
+
+			view.Document.DocUndoManager.Undo();
+			view.Document.DocUndoManager.Undo();
+			Assert.Equal(3, Count<BaseLine>(view));
+			Assert.Contains(view.ActiveFoil.BaseObjectList, obj => obj is BaseLine && ((BaseLine)obj).EndPoint.x - ((BaseLine)obj).StartPoint.x > 39.999);
 		}
 
 		[Fact]

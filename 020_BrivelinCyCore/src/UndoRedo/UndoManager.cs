@@ -203,8 +203,7 @@ namespace Brivelin.CyCore.UndoRedo
             Reshaped,
             ChangedFoil,
             Modify = Changed,
-            // AddRemove: the roof tile separation records the whole roof before it changes it (the
-            // split lines tool's AddRemove entries get no items).
+            // AddRemove: the roof tile separation records the whole roof before it changes it.
             Simple = Inserted, Global = Inserted, AddRemove = Changed, Troggle = Deleted,
             // None: the trim tool's second step, the pieces it inserts.
             Obj = Changed, Manipulation = Changed, ManipulationMultiple = Changed, None = Inserted,

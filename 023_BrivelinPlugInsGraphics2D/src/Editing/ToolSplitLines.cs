@@ -545,7 +545,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 
 					if (newLines.Count > 1)
 					{
-						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.AddRemove,
+						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted,
 						                                       s + " (" + s1 + " 2//2)", null, false);
 						for (int i = 1; i < newLines.Count; ++i)
 						{
@@ -554,9 +554,9 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 							newLine.StartPoint.CopyValuesFrom(line3.p1);
 							newLine.EndPoint.CopyValuesFrom(line3.p2);
 
-							// The insert records no undo of its own because the surrounding
-							// AddRemove entry already covers it.
-							this.document.Insert(newLine, this.foil, Document.UndoMode.NoUndo);
+							// The insert is recorded in the surrounding entry, whose Undo takes
+							// the piece out again.
+							this.document.Insert(newLine, this.foil, Document.UndoMode.CreateItem);
 						}
 						this.document.DocUndoManager.CloseEntry();
 					}
@@ -585,14 +585,14 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 
 					if (newPols.Count > 1)
 					{
-						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.AddRemove,
+						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted,
 						                                       s + " (" + s1 + " 2//2)", null, false);
 						for (int i = 1; i < newPols.Count; ++i)
 						{
 							BasePoly newPoly = (BasePoly)bPoly.Clone();
 							Poly3 newPol3 = this.m_ViewMan.ViewManCtoWC(newPols[i]);
 							newPoly.Polygon.CopyValuesFrom((IGeo3D)newPol3);
-							this.document.Insert(newPoly, this.foil, Document.UndoMode.NoUndo);
+							this.document.Insert(newPoly, this.foil, Document.UndoMode.CreateItem);
 						}
 						this.document.DocUndoManager.CloseEntry();
 					}
