@@ -260,5 +260,25 @@ namespace Tests.CyAEC
 			Assert.Same(story, AECManager.GetStoryFromFoil(doc, restored));
 			Assert.Null(AECManager.GetStoryFromFoil(doc, foil));
 		}
+
+		[Fact]
+		public void UndoAndRedoOfABuildingsPropertiesPutTheBuildingOfEachStepInTheEnvironment()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			BBuilding building = env.CurrentBuilding;
+			string name = building.Props.ObjectName;
+
+			// As the building's Properties dialog applies a new name.
+			bool unlocked = building.InitializeUpdate();
+			building.Props.ObjectName = "Main";
+			building.FinalizeUpdate(unlocked);
+
+			doc.DocUndoManager.Undo();
+			Assert.Equal(name, Assert.Single(env.Buildings).Props.ObjectName);
+			doc.DocUndoManager.Redo();
+			Assert.Same(building, Assert.Single(env.Buildings));
+			Assert.Equal("Main", building.Props.ObjectName);
+		}
 	}
 }

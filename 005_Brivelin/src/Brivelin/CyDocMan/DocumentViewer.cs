@@ -271,7 +271,7 @@ namespace Brivelin.CyDocMan
 					if (env != null)
 					{
 						env.RemoveBuilding(newBuilding);
-						env.AddBuilding(newBuilding);
+						env.AddBuilding(e.Data as BBuilding);
 					}
 
 					foreach (IView view in sender.Views)
