@@ -2,10 +2,15 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Layer;
+using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyCore.UndoRedo;
+using Brivelin.CyMath;
 using Xunit;
 
 namespace Tests.CyAEC
@@ -248,6 +253,11 @@ namespace Tests.CyAEC
 			BStory story = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory;
 			BFoil foil = story.CurrentFoil;
 			string name = foil.Name;
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			props.Add(new BaseWallProperties(typeof(BaseWall), (int)WallType.CarryingInner, true));
+			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.CarryingInner, true));
+			BaseWall wall = new BaseWall(doc, story, new Vector3(0, 0, 0), new Vector3(5, 0, 0), 0.0, 0.0, props);
+			doc.Insert(wall, foil, Document.UndoMode.None, false);
 
 			// As the project tree renames a foil.
 			doc.DocUndoManager.AddOneEntry(UndoManager.UndoType.Modify, foil);
@@ -259,6 +269,13 @@ namespace Tests.CyAEC
 			Assert.Same(restored, story.CurrentFoil);
 			Assert.Same(story, AECManager.GetStoryFromFoil(doc, restored));
 			Assert.Null(AECManager.GetStoryFromFoil(doc, foil));
+			// The wall goes along with the foil's copy, so it is drawn on the active foil.
+			Assert.Same(restored, wall.Foil);
+			Assert.False(wall.IsPale(doc.Views[0].ViewMap));
+
+			doc.DocUndoManager.Redo();
+			Assert.Same(foil, wall.Foil);
+			Assert.False(wall.IsPale(doc.Views[0].ViewMap));
 		}
 
 		[Fact]

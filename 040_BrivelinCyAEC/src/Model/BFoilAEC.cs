@@ -74,6 +74,18 @@ namespace Brivelin.CyAEC.Model
 			return clonedObject;
 		}
 
+		/// <summary>
+		/// Undo and redo swap the foil for its copy and tell the copy which foil it replaces: that
+		/// foil hands its objects over to the copy (as BView2D points its view at the copy).
+		/// </summary>
+		public override void UpdateModified(BaseObjectEventArgs eventArgs)
+		{
+			base.UpdateModified(eventArgs);
+			BFoil replaced = eventArgs.Data as BFoil;
+			if (eventArgs.Description == BaseObjectEventDescription.ObjectUndoInserted && replaced != null)
+				replaced.UpdateModified(new BaseObjectEventArgs(replaced, BaseObjectEventDescription.ObjectUndoChanged, this));
+		}
+
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
