@@ -874,6 +874,50 @@ namespace Tests.CyApp
 			Assert.Equal(1.2, props.HeightFloor, 6);
 		}
 
+		// A catalog object placed, Properties..., its mesh object page: a width typed there (Scale
+		// unticked) is the object's after OK, and the depth follows it (the page joined no field).
+		[Fact]
+		public void AWidthTypedOnThePlacedObjectsPageIsTheObjectsAfterOk()
+		{
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			IOManager.UpdateSupportedFileTypes();
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			DataObject data = new DataObject(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg")));
+			view.ViewMap.OnDragEnter(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.None));
+			view.ViewMap.OnDragDrop(view, new DragEventArgs(data, 0, 100, 120, DragDropEffects.All, DragDropEffects.Copy));
+			Press(view, 100, 120);
+			Brivelin.CyCore.Graphics3D.BMeshObject placed = (Brivelin.CyCore.Graphics3D.BMeshObject)view.ActiveFoil.BaseObjectList[view.ActiveFoil.BaseObjectList.Count - 1];
+			view.Document.ToolStack.Pop(Brivelin.CyCore.Tools.Tool.Result.Abort);
+			SelectionList selection = new SelectionList();
+			selection.Add(new Selection(placed, 0));
+			view.Document.SelectObjects(selection, true);
+			double depth = placed.Props.Depth;
+
+			bool shown = false;
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					Brivelin.CyGUI.Base.CyPageDialog dialog = System.Windows.Forms.Application.OpenForms[System.Windows.Forms.Application.OpenForms.Count - 1] as Brivelin.CyGUI.Base.CyPageDialog;
+					if (dialog == null || !dialog.Visible)
+						return;
+					timer.Stop();
+					shown = true;
+					foreach (Brivelin.CyGUI.Base.CyPageNode node in dialog.PageContainer.PageNodes)
+						if (node.DialogPage is Brivelin.CyCore.Graphics3D.MeshObjectPropertiesPage)
+							Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)node.DialogPage.Controls.Find("numWidth", true)[0], "2.5");
+					((IButtonControl)dialog.AcceptButton).PerformClick();
+				};
+				timer.Start();
+				view.Document.PropertiesDialog(view.ViewMap);
+			}
+			Assert.True(shown, "dialog");
+			Assert.Equal(2.5, placed.Props.Width, 6);
+			// the box is 1 m wide
+			Assert.Equal(2.5 * depth, placed.Props.Depth, 6);
+		}
+
 		// Height points of the terrain: each click places a spot height taken from its dialog, and
 		// the tool stays for the next (its NewPoly goes on; it ended after the first point).
 		[Fact]

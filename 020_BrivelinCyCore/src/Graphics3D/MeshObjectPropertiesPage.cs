@@ -18,6 +18,16 @@ namespace Brivelin.CyCore.Graphics3D
         public MeshObjectPropertiesPage()
         {
             InitializeComponent();
+
+            // Each size keeps the proportions through its own handler; the scale tick, the position
+            // and the floor height hand their edits to the data, so the dialog's OK applies them.
+            EventHandler changed = new EventHandler(OnDialogPageChanged);
+            this.numWidth.ValueChanged += new EventHandler(OnWidthChanged);
+            this.numHeight.ValueChanged += new EventHandler(OnHeightChanged);
+            this.numDepth.ValueChanged += new EventHandler(OnDepthChanged);
+            this.chkScale.CheckedChanged += changed;
+            this.optObjectLocation.ValueChanged += changed;
+            this.numHeightFloor.ValueChanged += changed;
         }
 
         private Label lblWidth;
