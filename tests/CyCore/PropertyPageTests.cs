@@ -86,6 +86,18 @@ namespace Tests.CyCore
 			Assert.Equal("Lamp", light.Name);
 		}
 
+		// The viewpoint tool's dialog (two points picked): an eye height typed on its page is the
+		// one the tool puts the viewpoint at after OK.
+		[Fact]
+		public void TheEyeHeightTypedOnTheViewpointPageIsKept()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Brivelin.CyCore.Tools.ToolPOVData data = new Brivelin.CyCore.Tools.ToolPOVData();
+			Assert.Equal(DialogResult.OK, EditAndConfirm("numHeight", control => SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)control, "2.5"),
+				() => data.ShowDialog()));
+			Assert.Equal(2.5, data.Height, 6);
+		}
+
 		/// <summary>
 		/// Shows a dialog; once it is open, edits its control of that name and presses its OK.
 		/// </summary>

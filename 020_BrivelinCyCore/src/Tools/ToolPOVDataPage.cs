@@ -14,6 +14,18 @@ namespace Brivelin.CyCore.Tools
 		public ToolPOVDataPage()
 		{
 			InitializeComponent();
+
+			// The viewpoint's fields and the choice of view hand their edits to the data, so the
+			// dialog's OK gives the tool what was entered.
+			EventHandler changed = new EventHandler(OnNonVisualParamChanged);
+			this.numHeight.ValueChanged += changed;
+			this.numAngle.ValueChanged += changed;
+			this.numFOV.ValueChanged += changed;
+			this.chkOrtho.CheckedChanged += changed;
+			this.radioNew.CheckedChanged += changed;
+			this.radioAvailable.CheckedChanged += changed;
+			this.comboViews.SelectedIndexChanged += changed;
+			this.checkAllViews.CheckedChanged += changed;
 		}
 
 		#region Private Members
