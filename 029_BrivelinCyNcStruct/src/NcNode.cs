@@ -246,11 +246,7 @@ namespace Brivelin.CyNcStruct
 
     private static void DropSolid(NcBaseSolid obj)
     {
-      if (obj.SolidObject != null)
-      {
-        obj.SolidObject.Dispose();
-        obj.SolidObject = null;
-      }
+      obj.SolidObject = null;
     }
 
     /// <summary>

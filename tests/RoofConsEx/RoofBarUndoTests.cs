@@ -70,10 +70,9 @@ namespace Tests.RoofConsEx
 			}
 		}
 
-		// A plumb rafter on a roof surface (its bar taken out, the roof's crease rebuilt with the
-		// rafter), undone and redone: the roof stays with all its parts.
-		[Fact]
-		public void APlumbRafterUndoneAndRedoneLeavesTheRoofWithItsParts()
+		// "Plumb rafter" on a roof as the roof tools make it with RoofConsEx in (with its rafters):
+		// the surface picked first, then the rafter's two points, the bar's dialog OK.
+		private static Document PlacePlumbRafter()
 		{
 			mainWindowField.SetValue(null, window);
 			if (window == null)
@@ -96,12 +95,38 @@ namespace Tests.RoofConsEx
 			typeof(ToolRoofBarBase).GetField("currRoofShape", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tool, roof);
 			typeof(DortaRo.Common.Tools.CadTool3dUniversal).GetField("currAecElement", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tool, roof.FindChildren(typeof(BaseRoofSurface), true)[0]);
 			PlaceBar(tool, new Vector3(2, 1, 3), new Vector3(2, 5, 3), "InsertRafter");
+			return doc;
+		}
+
+		// A plumb rafter on a roof surface (its bar taken out, the roof's crease rebuilt with the
+		// rafter), undone and redone: the roof stays with all its parts.
+		[Fact]
+		public void APlumbRafterUndoneAndRedoneLeavesTheRoofWithItsParts()
+		{
+			Document doc = PlacePlumbRafter();
+			BFoil foil = doc.Views[0].ActiveFoil;
 			int parts = foil.BaseObjectList.Count;
 
 			doc.DocUndoManager.Undo();
 			doc.DocUndoManager.Redo();
 			Assert.Single(foil.BaseObjectList.Cast<IBaseObject>().OfType<BaseRoofShape>());
 			Assert.Equal(parts, foil.BaseObjectList.Count);
+		}
+
+		// Undo back to the plumb rafter's bar ("Bar deleted"): the bar comes back with its solids
+		// whole, though the rafter's node it gave was rebuilt in the roof meanwhile.
+		[Fact]
+		public void APlumbRafterUndoneBackToItsBarGivesTheBarWholeSolids()
+		{
+			Document doc = PlacePlumbRafter();
+			BFoil foil = doc.Views[0].ActiveFoil;
+
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+			BarBaseElement bar = foil.BaseObjectList.Cast<IBaseObject>().OfType<BarBaseElement>().Single();
+			Assert.NotEmpty(bar.Solids);
+			foreach (Brivelin.CySolid.Solid solid in bar.Solids)
+				Assert.NotEmpty(solid.FacesPolys());
 		}
 
 		// Two bars by two points on a roof, both undone, then a dormer: the roof built anew around the
