@@ -10,6 +10,7 @@ using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.Tools;
 using Brivelin.CyMath;
 using Brivelin.CyVisu.Public;
+using Brivelin.PlugIns.ConstructionalParts.Openings;
 using Brivelin.PlugIns.ConstructionalParts.Wall;
 using Brivelin.PrilaZo.IO;
 using Xunit;
@@ -124,6 +125,34 @@ namespace Tests.CyAEC.Walls
 			doc.DocUndoManager.Undo();
 			doc.DocUndoManager.Undo();
 			Assert.Same(wall, Assert.Single(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList)));
+		}
+
+		// A wall split beside its window: the wall leaves with its window (step 1), the parts come
+		// with a copy of it (step 2); undone and redone step by step, one window stands in a wall.
+		[Fact]
+		public void AWallSplitBesideItsWindowKeepsOneWindowInAWallThroughUndoAndRedoOfEachStep()
+		{
+			BaseWall wall = Wall(0, 0, 4, 0);
+			WindowTool windowTool = new WindowTool(doc, foil);
+			windowTool.Initialize(null);
+			windowTool.SetCurrentPoint(new Vector3(1, 0.1, 0), false);
+			windowTool.CurrentTransferPoint = new Vector3(1, 0.1, 0);
+			windowTool.TransferPoint();
+			BaseOpening window = Assert.Single(wall.Openings);
+			Click(new SplitWallTool(doc, foil, "Wall"), wall);
+
+			doc.DocUndoManager.Undo();
+			Assert.Empty(System.Linq.Enumerable.OfType<BaseOpening>(foil.BaseObjectList));
+			doc.DocUndoManager.Redo();
+			BaseOpening copy = Assert.Single(System.Linq.Enumerable.OfType<BaseOpening>(foil.BaseObjectList));
+			Assert.Contains(copy, copy.InsertionWall.Openings);
+			Assert.Contains(copy.InsertionWall, foil.BaseObjectList);
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+			Assert.Same(window, Assert.Single(System.Linq.Enumerable.OfType<BaseOpening>(foil.BaseObjectList)));
+			Assert.Same(window, Assert.Single(wall.Openings));
+			doc.DocUndoManager.Redo();
+			Assert.Empty(System.Linq.Enumerable.OfType<BaseOpening>(foil.BaseObjectList));
 		}
 	}
 }

@@ -587,11 +587,10 @@ namespace Brivelin.CyAEC.Elements
 			return result;
 		}
 
+		// The children as the element gives them (a wall its openings).
 		private void CollectChildren(Type type, bool recursive, Type excludedType, BaseObjectCollList result)
 		{
-			if (children == null)
-				return;
-			foreach (AECElement child in children)
+			foreach (AECElement child in Children)
 			{
 				if (excludedType != null && excludedType.IsInstanceOfType(child))
 					continue;
@@ -731,7 +730,8 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// An element taken out of the document takes the elements under it along, as its
-		/// insertion brought them (a merge group whose insertion is undone its roofs).
+		/// insertion brought them (a merge group whose insertion is undone its roofs, a wall its
+		/// openings).
 		/// </summary>
 		public override void FinalizeRemove(bool sendEvents, BFoil foil)
 		{

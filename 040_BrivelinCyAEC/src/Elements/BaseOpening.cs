@@ -351,27 +351,29 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// An opening put back on its foil (e.g. by undo of its deletion) is cut into its wall
-		/// again.
+		/// again, also a wall that comes back after it (a Redo puts an entry's openings back
+		/// before their walls).
 		/// </summary>
 		public override void FinalizeInsert(bool sendEvents)
 		{
 			base.FinalizeInsert(sendEvents);
-			if (insertionWall != null && !insertionWall.Openings.Contains(this) && insertionWall.Foil != null)
+			if (insertionWall != null && !insertionWall.Openings.Contains(this))
 			{
 				insertionWall.AddChildElement(this, true);
 			}
 		}
 
 		/// <summary>
-		/// A deleted opening closes its gap in the wall; it keeps its wall for an undo.
+		/// A deleted opening closes its gap in the wall; it keeps its wall for an undo. One that
+		/// leaves with its wall stays in it, to come back with it.
 		/// </summary>
 		public override void FinalizeRemove(bool sendEvents, BFoil foil)
 		{
 			base.FinalizeRemove(sendEvents, foil);
-			if (insertionWall != null && insertionWall.Openings.Contains(this))
+			if (insertionWall != null && insertionWall.Openings.Contains(this) && insertionWall.Foil != null)
 			{
 				BaseWall wall = insertionWall;
-				bool inViews = objectDocument != null && wall.Foil != null;
+				bool inViews = objectDocument != null;
 				if (inViews)
 					objectDocument.ViewManRemove(wall, false);
 				wall.RemoveChildElement(this);
