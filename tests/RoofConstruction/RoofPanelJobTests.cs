@@ -324,6 +324,29 @@ namespace Tests.RoofConstruction
 			Assert.Same(tool, doc.ToolStack.Peek());
 		}
 
+		// "Place freely", then Undo: the window leaves and the roof is rebuilt without it, its
+		// rafters whole again and no trimmers left; Redo cuts them again.
+		[Fact]
+		public void APlacedRoofWindowUndoneLeavesTheRoofWithoutItsTrimmers()
+		{
+			IView view;
+			NewRoof(typeof(BaseRoofShapeEx), out view);
+			Document doc = view.Document;
+			BFoil foil = view.ActiveFoil;
+			double[] before = Rafters(foil);
+			RoofWindowTool tool = new RoofWindowTool(doc, foil);
+			tool.Initialize(null);
+			doc.ToolStack.Push(tool, true);
+			Press(view, new Vector3(5, 1.5, 0));
+			double[] cut = Rafters(foil);
+
+			doc.DocUndoManager.Undo();
+			Assert.Empty(System.Linq.Enumerable.OfType<global::FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint>(foil.BaseObjectList));
+			Assert.Equal(before, Rafters(foil));
+			doc.DocUndoManager.Redo();
+			Assert.Equal(cut, Rafters(foil));
+		}
+
 		// Undo of a pitch edit (the side's pitch changed in the roof's dialog, OK) puts back the
 		// roof's copy from before the edit: "Place freely" finds its surfaces again and puts the
 		// window on it, trimmed in as on the roof never edited.

@@ -109,16 +109,19 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// A window deleted by hand leaves its roof and crease, and the roof is rebuilt without its
-		/// hole; one that leaves the document with its roof's tree (reactive) stays in it.
+		/// A window deleted by hand or whose insertion is undone leaves its roof and crease, and
+		/// the roof is rebuilt without its hole; one that leaves the document with its roof's tree
+		/// (reactive) stays in it. An undone one stays hung under its roof for a Redo (it only
+		/// left the roof's children, in AECElement).
 		/// </summary>
 		public override void UpdateModified(BaseObjectEventArgs eventArgs)
 		{
 			base.UpdateModified(eventArgs);
 			AECRoofElement roof = Parent as AECRoofElement;
-			if (roof == null || eventArgs.Reactive || eventArgs.Description != BaseObjectEventDescription.ObjectDocRemoved)
+			if (roof == null || eventArgs.Reactive || (eventArgs.Description != BaseObjectEventDescription.ObjectDocRemoved && eventArgs.Description != BaseObjectEventDescription.ObjectUndoRemoved))
 				return;
-			roof.RemoveChildElement(this, false);
+			if (eventArgs.Description == BaseObjectEventDescription.ObjectDocRemoved)
+				roof.RemoveChildElement(this, false);
 			if (parentRoofCrease != null)
 				parentRoofCrease.RoofWindowList.Remove(this);
 			roof.RebuildTreeInDocument();
