@@ -24,10 +24,11 @@ namespace Tests.RoofConstruction
 	public class DormerTests
 	{
 		// The 10 x 6 roof of the roof tools, in the document; its first section runs along x = 10.
-		private static BaseRoofShape InsertedRoof(Document doc, BFoil foil)
+		// With timber, a roof with its rafters (as Roof by rectangle makes it).
+		private static BaseRoofShape InsertedRoof(Document doc, BFoil foil, bool withTimber = false)
 		{
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			BaseRoofShape shape = new BaseRoofShape(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			BaseRoofShape shape = withTimber ? new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties()) : new BaseRoofShape(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
 			shape.Document = doc;
 			shape.RebuildSurfaces(true);
 			shape.ConstructSolidGeometryEx(true, true);
@@ -477,6 +478,39 @@ namespace Tests.RoofConstruction
 							if (beam.name == "Valley rafter")
 								valleys += beam.count;
 			Assert.Equal(2, valleys);
+		}
+
+		// A gable dormer by a point, then Undo: the roof is rebuilt without the dormer's opening,
+		// its rafters whole as before; Redo cuts the opening again.
+		[Fact]
+		public void AnUndoneDormerLeavesTheRoofWithoutItsOpening()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			double before = RafterLength(foil);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			AddWallDefaults(dormer);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+			double cut = RafterLength(foil);
+			Assert.NotEqual(before, cut, 6);
+
+			doc.DocUndoManager.Undo();
+			Assert.Equal(before, RafterLength(foil), 6);
+			doc.DocUndoManager.Redo();
+			Assert.Equal(cut, RafterLength(foil), 6);
+		}
+
+		// The whole length of the rafters on the foil.
+		private static double RafterLength(BFoil foil)
+		{
+			double length = 0;
+			foreach (global::FenviVan.MelvaTix.Elements.Beams.BeamRafter rafter in System.Linq.Enumerable.OfType<global::FenviVan.MelvaTix.Elements.Beams.BeamRafter>(foil.BaseObjectList))
+				length += rafter.Bough.GetParaDouble("LX");
+			return length;
 		}
 
 		// As the roof's dialog leaves a roof that holds a dormer once a side's pitch is changed: the

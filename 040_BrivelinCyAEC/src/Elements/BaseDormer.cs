@@ -292,6 +292,18 @@ namespace Brivelin.CyAEC.Elements
 				RebuildTreeInDocument();
 		}
 
+		/// <summary>
+		/// A dormer whose insertion is undone has the roof rebuilt without it, as its insertion
+		/// had it rebuilt around it: it left its section's children (in AECElement) but stays hung
+		/// under the section for a Redo, which puts it back (FinalizeInsert).
+		/// </summary>
+		public override void UpdateModified(BaseObjectEventArgs eventArgs)
+		{
+			base.UpdateModified(eventArgs);
+			if (Parent != null && !eventArgs.Reactive && eventArgs.Description == BaseObjectEventDescription.ObjectUndoRemoved)
+				RebuildTreeInDocument();
+		}
+
 		// How far in from its section's edge the dormer stood before its dialog.
 		[NonSerialized]
 		private double placeBeforeUpdate;
