@@ -15,6 +15,7 @@ using Brivelin.CyMath;
 using Brivelin.CyRoof;
 using DortaRo.Elements.BarElements;
 using DortaRo.Tools.BarElements;
+using FenviVan.MelvaTix.Elements.Beams;
 using FenviVan.MelvaTix.Elements.Roof;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
@@ -72,7 +73,7 @@ namespace Tests.RoofConsEx
 
 		// "Plumb rafter" on a roof as the roof tools make it with RoofConsEx in (with its rafters):
 		// the surface picked first, then the rafter's two points, the bar's dialog OK.
-		private static Document PlacePlumbRafter()
+		private static Document PlacePlumbRafter(out int rafters)
 		{
 			mainWindowField.SetValue(null, window);
 			if (window == null)
@@ -81,14 +82,9 @@ namespace Tests.RoofConsEx
 			Brivelin.CyCore.Application.DocManager.NewDocument();
 			Document doc = Brivelin.CyCore.Application.ActiveDocument;
 			BFoil foil = doc.Views[0].ActiveFoil;
-			BStory story = AECManager.GetStoryFromFoil(doc, foil);
-			// as the roof tools make it with RoofConsEx in: with its rafters
-			BaseRoofShape roof = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
-			roof.Document = doc;
-			roof.RebuildSurfaces(true);
-			roof.ConstructSolidGeometryEx(true, true);
-			story.AddRoof(roof);
-			doc.Insert(roof, foil, "Roof");
+			// as the roof tools make it with RoofConsEx in: with its rafters and wind zones
+			BaseRoofShape roof = RoofWindZoneTests.InsertedRoof(doc, foil);
+			rafters = roof.FindChildren(typeof(BeamRafter), true).Count;
 
 			// "Plumb rafter": the surface picked first, then the rafter's two points
 			ToolInsertBar2P tool = new ToolInsertBar2P(doc, foil, "Rafter", null, Tool.ExclusiveMode.SingleExclusiveHandler, new BarBaseProperties(typeof(BarBaseElement), 0, true));
@@ -103,7 +99,7 @@ namespace Tests.RoofConsEx
 		[Fact]
 		public void APlumbRafterUndoneAndRedoneLeavesTheRoofWithItsParts()
 		{
-			Document doc = PlacePlumbRafter();
+			Document doc = PlacePlumbRafter(out _);
 			BFoil foil = doc.Views[0].ActiveFoil;
 			int parts = foil.BaseObjectList.Count;
 
@@ -113,12 +109,23 @@ namespace Tests.RoofConsEx
 			Assert.Equal(parts, foil.BaseObjectList.Count);
 		}
 
+		// The plumb rafter's side is built again with it: its rafters are laid once on its roof
+		// surface, not once more on the wind zone lying on that surface.
+		[Fact]
+		public void APlumbRafterAddsOnlyItselfToTheRoofsRafters()
+		{
+			int rafters;
+			Document doc = PlacePlumbRafter(out rafters);
+			BaseRoofShape roof = doc.Views[0].ActiveFoil.BaseObjectList.Cast<IBaseObject>().OfType<BaseRoofShape>().Single();
+			Assert.InRange(roof.FindChildren(typeof(BeamRafter), true).Count, rafters, rafters + 1);
+		}
+
 		// Undo back to the plumb rafter's bar ("Bar deleted"): the bar comes back with its solids
 		// whole, though the rafter's node it gave was rebuilt in the roof meanwhile.
 		[Fact]
 		public void APlumbRafterUndoneBackToItsBarGivesTheBarWholeSolids()
 		{
-			Document doc = PlacePlumbRafter();
+			Document doc = PlacePlumbRafter(out _);
 			BFoil foil = doc.Views[0].ActiveFoil;
 
 			doc.DocUndoManager.Undo();

@@ -72,7 +72,7 @@ namespace Tests.RoofConsEx
 
 			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
 			Assert.DoesNotContain(foil.BaseObjectList.ToArray(), o => ReferenceEquals(o, big));
-			BaseObjectCollList roofs = group.FindChildren(typeof(BaseRoofShape), false);
+			BaseObjectCollList roofs = group.FindChildren(typeof(BaseRoofShapeEx), false);
 			Assert.Equal(2, roofs.Count);
 			foreach (IBaseObject crease in group.FindChildren(typeof(BaseRoofCrease), true))
 				Assert.NotEmpty(((BaseRoofCrease)crease).FindChildren(typeof(BaseRoofSurface), false));
@@ -103,7 +103,7 @@ namespace Tests.RoofConsEx
 				.Invoke(tool, new object[] { big, small });
 
 			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
-			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[0];
+			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShapeEx), false)[0];
 			Brivelin.CyAEC.Elements.BaseRoofWindow copy = (Brivelin.CyAEC.Elements.BaseRoofWindow)Assert.Single(merged.FindChildren(typeof(Brivelin.CyAEC.Elements.BaseRoofWindow), false));
 			Assert.Same(foil, copy.Foil);
 			Assert.Same(merged, copy.ParentRoofCrease.ParentRoof);
@@ -138,7 +138,7 @@ namespace Tests.RoofConsEx
 				.Invoke(tool, new object[] { polygon, rectangle });
 
 			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
-			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[0];
+			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShapeEx), false)[0];
 			Brivelin.CyAEC.Elements.BaseRoofWindow copy = (Brivelin.CyAEC.Elements.BaseRoofWindow)Assert.Single(merged.FindChildren(typeof(Brivelin.CyAEC.Elements.BaseRoofWindow), false));
 			Assert.True(Area(merged) < polygonArea - 0.5);
 			Assert.Contains(merged.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint), true).ToArray(), t => ((global::FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint)t).HasReferenceToReplacement(copy));
@@ -165,7 +165,7 @@ namespace Tests.RoofConsEx
 				.Invoke(tool, new object[] { polygon, rectangle });
 
 			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
-			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[0];
+			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShapeEx), false)[0];
 			System.Collections.Generic.List<double> hips = new System.Collections.Generic.List<double>();
 			foreach (global::Brivelin.CyNcStruct.PartsList.TimberPart part in new global::Brivelin.CyNcStruct.PartsList.TimberList(merged.CreateRoofStructureTree()).Create())
 				for (int i = 0; part.NodeRef.Name == "Hip rafter" && i < part.Cnt; i++)
@@ -228,7 +228,7 @@ namespace Tests.RoofConsEx
 			typeof(ToolRoofConflate).GetMethod("ConflateRoofShape", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
 				.Invoke(tool, new object[] { big, small });
 			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
-			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[1];
+			BaseRoofShape merged = (BaseRoofShape)group.FindChildren(typeof(BaseRoofShapeEx), false)[1];
 			ChangePitch(merged, 0.6);
 
 			Assert.Same(group, merged.Parent);
@@ -252,9 +252,9 @@ namespace Tests.RoofConsEx
 			typeof(ToolRoofConflate).GetMethod("ConflateRoofShape", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
 				.Invoke(tool, new object[] { first, second });
 			BaseRoofMergeGroup group = Assert.Single(System.Linq.Enumerable.OfType<BaseRoofMergeGroup>(foil.BaseObjectList));
-			ChangePitch((BaseRoofShape)group.FindChildren(typeof(BaseRoofShape), false)[0], 0.6);
+			ChangePitch((BaseRoofShape)group.FindChildren(typeof(BaseRoofShapeEx), false)[0], 0.6);
 
-			foreach (IBaseObject roof in group.FindChildren(typeof(BaseRoofShape), false))
+			foreach (IBaseObject roof in group.FindChildren(typeof(BaseRoofShapeEx), false))
 				Assert.Equal(4, ((BaseRoofShape)roof).GetRoofPolygons().Count);
 			foreach (IBaseObject obj in group.FindChildren(typeof(BaseRoofCrease), true))
 			{

@@ -262,7 +262,9 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// The children of the given type (all when type is null); with recursive also theirs.
+		/// The children of the given type, not of the types derived from it (a crease's roof
+		/// surfaces without the wind zones on them), but of every kind of an abstract type (all
+		/// when type is null); with recursive also theirs.
 		/// </summary>
 		public BaseObjectCollList FindChildren(Type type, bool recursive)
 		{
@@ -594,7 +596,7 @@ namespace Brivelin.CyAEC.Elements
 			{
 				if (excludedType != null && excludedType.IsInstanceOfType(child))
 					continue;
-				if (type == null || type.IsInstanceOfType(child))
+				if (type == null || child.GetType() == type || type.IsAbstract && type.IsInstanceOfType(child))
 					result.Add(child);
 				if (recursive)
 					child.CollectChildren(type, true, excludedType, result);

@@ -157,8 +157,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		/// <summary>
 		/// the bearings of the plates that the surfaces of this crease bear; the living and
 		/// outer surfaces (BaseRoofSurfacePlate.cleanAllfinishedOfRoofSurfaces) are not built
-		/// here: hung under the crease's surfaces they count as surfaces of the crease
-		/// (CollectSurfaces), and each rebuild of the roof laid its rafters on them once more
+		/// here
 		/// </summary>
 		internal void CreatePlateBearings()
 		{
