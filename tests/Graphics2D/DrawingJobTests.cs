@@ -90,6 +90,34 @@ namespace Tests.Graphics2D
 			Assert.IsType<EllipseTool>(doc.ToolStack.Peek());
 		}
 
+		// Arc by centre, start and end: the first point is the centre, as its status text asks; Arc by
+		// start, end and centre: the first two points span the diameter, as its status text shows the
+		// centre (each menu entry drew the other's arc).
+		[Fact]
+		public void EachArcToolOfTheMenuDrawsTheArcItsStatusTextGives()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			foreach (ToolArc.ArcType type in new[] { ToolArc.ArcType.ThreePointsAngle, ToolArc.ArcType.MidPointAngle })
+			{
+				doc.ToolStack.Push(new ArcTool(doc, view.ActiveFoil, "Arc", null, Tool.ExclusiveMode.None, 3, type), true);
+				foreach (Vector3 point in new[] { new Vector3(-40, -30, 0), new Vector3(-20, -30, 0), new Vector3(-40, -10, 0) })
+				{
+					System.Drawing.Point click = map.WCtoDC(point);
+					Press(view, click.X, click.Y);
+				}
+				doc.ToolStack.AbortAllTools();
+			}
+
+			BaseArc[] arcs = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<BaseArc>(view.ActiveFoil.BaseObjectList));
+			Assert.Equal(2, arcs.Length);
+			Assert.InRange(arcs[0].Arc.Center.GetDistanceTo(new Vector3(-40, -30, 0)), 0.0, 1.0);
+			Assert.InRange(arcs[0].Arc.RadiusX, 19.0, 21.0);
+			Assert.InRange(arcs[1].Arc.Center.GetDistanceTo(new Vector3(-30, -30, 0)), 0.0, 1.0);
+			Assert.InRange(arcs[1].Arc.RadiusX, 9.0, 11.0);
+		}
+
 		[Fact]
 		public void ParallelCopyOfAChosenLineShowsItsPanelAndItsOkMakesTheCopies()
 		{

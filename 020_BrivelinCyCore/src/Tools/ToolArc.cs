@@ -21,8 +21,8 @@ namespace Brivelin.CyCore.Tools
 			ThreePointsRadius = 0,
 			ThreePointsDiameter = 1,
 			ThreePoints = 2,
-			ThreePointCenter = ThreePointsRadius, ThreePointsAngle = ThreePointsRadius,
-			TwoPointCenter = ThreePointsDiameter, MidPointAngle = ThreePointsDiameter, ThreePoint = ThreePoints
+			ThreePointCenter = ThreePointsDiameter, ThreePointsAngle = ThreePointsRadius,
+			TwoPointCenter = ThreePointsRadius, MidPointAngle = ThreePointsDiameter, ThreePoint = ThreePoints
 		};
 
 		/// <summary>
