@@ -49,6 +49,24 @@ namespace Tests.RoofConsEx
 					Assert.False(crease.HallPurlins.CreateHallPurlin);
 		}
 
+		// Hall purlins laid and undone, then their dialog opened again only to look and cancelled: the
+		// undone hall purlins can still be redone (the Cancel emptied the Redo list).
+		[Fact]
+		public void HallPurlinsDialogCancelledAfterAnUndoLeavesTheRedo()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			int beams;
+			LayHallPurlinsOnOneSurface(doc, foil, out beams);
+			doc.DocUndoManager.Undo();
+
+			HallPurlinsDialogOnOneSurface(doc, foil, foil.BaseObjectList.OfType<BaseRoofShapeEx>().Single(), DialogResult.Cancel);
+			doc.DocUndoManager.Redo();
+
+			RoofShapeProperties props = foil.BaseObjectList.OfType<BaseRoofShapeEx>().Single().ShapeProps;
+			Assert.Contains(props.RoofSections.Cast<Brivelin.CyAEC.Elements.Roof.RoofSection>().SelectMany(section => section.RoofCreases.Cast<global::FenviVan.MelvaTix.IxreTia.Crease>()), crease => crease.HallPurlins.CreateHallPurlin);
+		}
+
 		/// <summary>
 		/// A roof, one of its surfaces picked by the hall purlins tool, "With hall purlins" ticked and OK.
 		/// </summary>
@@ -62,7 +80,15 @@ namespace Tests.RoofConsEx
 			story.AddRoof(shape);
 			doc.Insert(shape, foil, "Roof");
 			beams = foil.BaseObjectList.OfType<BaseNcBeam>().Count();
+			return HallPurlinsDialogOnOneSurface(doc, foil, shape, DialogResult.OK);
+		}
 
+		/// <summary>
+		/// One surface of the roof picked by the hall purlins tool, and its dialog answered: OK with
+		/// "With hall purlins" ticked, or Cancel.
+		/// </summary>
+		static BaseRoofSurface HallPurlinsDialogOnOneSurface(Document doc, BFoil foil, BaseRoofShapeEx shape, DialogResult answer)
+		{
 			Brivelin.PlugIns.RoofConsEx.Tools.ToolInsertHallPurlins tool = new Brivelin.PlugIns.RoofConsEx.Tools.ToolInsertHallPurlins(doc, foil, "Hall purlins", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.SingleExclusiveHandler);
 			// the pick of one roof surface as a click over it leaves it (no view here)
 			BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -80,8 +106,8 @@ namespace Tests.RoofConsEx
 					if (!(form is Brivelin.PlugIns.RoofConsEx.RoofProfile.HallPurlinsForm))
 						continue;
 					System.Windows.Forms.Application.Idle -= idle;
-					((Infragistics.Win.UltraWinEditors.UltraCheckEditor)form.GetType().GetField("ckWithHallPurlins", field).GetValue(form)).Checked = true;
-					form.DialogResult = DialogResult.OK;
+					((Infragistics.Win.UltraWinEditors.UltraCheckEditor)form.GetType().GetField("ckWithHallPurlins", field).GetValue(form)).Checked = answer == DialogResult.OK;
+					form.DialogResult = answer;
 					return;
 				}
 			};

@@ -62,12 +62,20 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 // edits keep the first snapshot until RefreshRoofShape clears it.
                                 if (roofShape.ShapeProps.TheRoofBuffer == null)
                                     roofShape.ShapeProps.TheRoofBuffer = roofShape.CloneWithChildren(null, true, null, true) as BaseRoofShape;
-                                // The roof is recorded before the dialog writes its values into it; a cancel
-                                // takes the entry back.
-                                document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
+                                // The roof's copy is taken before the dialog writes its values into it; OK alone records it (in
+                                // place of the copy AddElement takes), as a recording empties the Redo list, which a Cancel keeps.
+                                Brivelin.CyCore.UndoRedo.UndoRedoEntry before = new Brivelin.CyCore.UndoRedo.UndoRedoEntry(document.DocUndoManager, Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText, null);
+                                before.AddElement(roofShape);
                                 bool isOk = RoofProfile.HallPurlinsForm.CallHallPurlinDialog(roofShape.ShapeProps, seInde, crInde);
                                 if (isOk)
                                 {
+                                    document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
+                                    if (document.DocUndoManager.AddElement(roofShape))
+                                    {
+                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
+                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
+                                    }
+                                    document.DocUndoManager.CloseEntry();
                                     // The dialog wrote into ShapeProps; only the hall purlin
                                     // values of that one crease are copied onto the live crease.
                                     Crease creaseProps = (roofShape.ShapeProps.RoofSections[seInde] as Brivelin.CyAEC.Elements.Roof.RoofSection).RoofCreases[crInde] as Crease;
@@ -75,8 +83,6 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                     roofCrease.CreaseProperties.Data.HallPurlins.CopyValues(creaseProps.HallPurlins);
                                     RefreshRoofShape(roofElement);
                                 }
-                                else
-                                    document.DocUndoManager.RemoveOneEntry();
                             }
                             break;
                         case 99999:
@@ -91,10 +97,18 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 // the dialog edit the default section, whose first crease is read
                                 // back below.
                                 shape.ShapeProps.TheRoofBuffer = null;
-                                document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, shape, undoText);
+                                Brivelin.CyCore.UndoRedo.UndoRedoEntry before = new Brivelin.CyCore.UndoRedo.UndoRedoEntry(document.DocUndoManager, Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText, null);
+                                before.AddElement(shape);
                                 bool isOk = RoofProfile.HallPurlinsForm.CallHallPurlinDialog(shape.ShapeProps, -1, 0);
                                 if (isOk)
                                 {
+                                    document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
+                                    if (document.DocUndoManager.AddElement(shape))
+                                    {
+                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
+                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
+                                    }
+                                    document.DocUndoManager.CloseEntry();
                                     Crease creaseProps = (((RoofSection)shape.ShapeProps.DefaultSection)).RoofCreases[0] as Crease;
 
                                     //get all objects within the roof element and copy the props
@@ -113,8 +127,6 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                     shape.ShapeProps.ClearBuffer();
                                     RefreshRoofShape(element);
                                 }
-                                else
-                                    document.DocUndoManager.RemoveOneEntry();
                             }
                             break;
                         default:

@@ -54,22 +54,28 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 if (roofShape.ShapeProps.TheRoofBuffer == null)
                                     roofShape.ShapeProps.TheRoofBuffer = roofShape.CloneWithChildren(null, true, null, true) as BaseRoofShape;
 
-                                // The roof is recorded before the dialog writes its values into it; a cancel
-                                // takes the entry back.
-                                document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
+                                // The roof's copy is taken before the dialog writes its values into it; OK alone records it (in
+                                // place of the copy AddElement takes), as a recording empties the Redo list, which a Cancel keeps.
+                                Brivelin.CyCore.UndoRedo.UndoRedoEntry before = new Brivelin.CyCore.UndoRedo.UndoRedoEntry(document.DocUndoManager, Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText, null);
+                                before.AddElement(roofShape);
                                 // The picked surface is passed as well so the dialog can work on
                                 // that area.
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(IroofSurface, roofShape.ShapeProps, seInde, crInde);
                                 if (isOk)
                                 {
+                                    document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
+                                    if (document.DocUndoManager.AddElement(roofShape))
+                                    {
+                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
+                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
+                                    }
+                                    document.DocUndoManager.CloseEntry();
                                     Crease creaseProps = (roofShape.ShapeProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
 
                                     roofCrease.CreaseProperties.Data.Battens.CopyValues(creaseProps.Battens);
                                     roofCrease.CreaseProperties.Data.EavesBoard.CopyValues(creaseProps.EavesBoard);
                                     RefreshRoofShape(roofElement);
                                 }
-                                else
-                                    document.DocUndoManager.RemoveOneEntry();
                                 // Leaves the switch so the dormer branch below runs only when the
                                 // element is not a roof shape.
                                 break;
@@ -85,10 +91,18 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                     roofShape.ShapeProps.TheRoofBuffer = roofShape.CloneWithChildren(null, true, null, true) as BaseRoofShape;
 
                                 DormerShapeProperties dorProps = dormerShape.DormerProperties as DormerShapeProperties;
-                                document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, roofShape, undoText);
+                                Brivelin.CyCore.UndoRedo.UndoRedoEntry before = new Brivelin.CyCore.UndoRedo.UndoRedoEntry(document.DocUndoManager, Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText, null);
+                                before.AddElement(roofShape);
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(IroofSurface, dorProps, seInde, crInde);
                                 if (isOk)
                                 {
+                                    document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
+                                    if (document.DocUndoManager.AddElement(roofShape))
+                                    {
+                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
+                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
+                                    }
+                                    document.DocUndoManager.CloseEntry();
                                     Crease creaseProps = (dorProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
 
                                     roofCrease.CreaseProperties.Data.Battens.CopyValues(creaseProps.Battens);
@@ -98,8 +112,6 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                     // BaseRoofShape.
                                     RefreshRoofShape(roofElement.FindParent(typeof(BaseRoofShape)) as AECRoofElement);
                                 }
-                                else
-                                    document.DocUndoManager.RemoveOneEntry();
                                 break;
                             }
                             break;
@@ -113,10 +125,18 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                             if (shape != null)
                             {
                                 shape.ShapeProps.TheRoofBuffer = null;
-                                document.DocUndoManager.AddOneEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, shape, undoText);
+                                Brivelin.CyCore.UndoRedo.UndoRedoEntry before = new Brivelin.CyCore.UndoRedo.UndoRedoEntry(document.DocUndoManager, Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText, null);
+                                before.AddElement(shape);
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(roofSurface, shape.ShapeProps, -1, 0);
                                 if (isOk)
                                 {
+                                    document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
+                                    if (document.DocUndoManager.AddElement(shape))
+                                    {
+                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
+                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
+                                    }
+                                    document.DocUndoManager.CloseEntry();
                                     Crease creaseProps = (((RoofSection)shape.ShapeProps.DefaultSection)).RoofCreases[0] as Crease;
 
                                     //get all objects within the roof element and copy the props
@@ -138,8 +158,6 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                     shape.ShapeProps.ClearBuffer();
                                     RefreshRoofShape(shape);
                                 }
-                                else
-                                    document.DocUndoManager.RemoveOneEntry();
                             }
                             break;
                         default:
