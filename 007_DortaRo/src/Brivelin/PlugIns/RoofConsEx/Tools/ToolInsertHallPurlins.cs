@@ -62,20 +62,13 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 // edits keep the first snapshot until RefreshRoofShape clears it.
                                 if (roofShape.ShapeProps.TheRoofBuffer == null)
                                     roofShape.ShapeProps.TheRoofBuffer = roofShape.CloneWithChildren(null, true, null, true) as BaseRoofShape;
-                                // The roof's copy is taken before the dialog writes its values into it; OK alone records it (in
-                                // place of the copy AddElement takes), as a recording empties the Redo list, which a Cancel keeps.
+                                // The roof's copy is taken before the dialog writes its values into it; RecordRoof records it on OK.
                                 Brivelin.CyCore.UndoRedo.UndoRedoEntry before = new Brivelin.CyCore.UndoRedo.UndoRedoEntry(document.DocUndoManager, Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText, null);
                                 before.AddElement(roofShape);
                                 bool isOk = RoofProfile.HallPurlinsForm.CallHallPurlinDialog(roofShape.ShapeProps, seInde, crInde);
                                 if (isOk)
                                 {
-                                    document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
-                                    if (document.DocUndoManager.AddElement(roofShape))
-                                    {
-                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
-                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
-                                    }
-                                    document.DocUndoManager.CloseEntry();
+                                    RecordRoof(document, roofShape, before, undoText);
                                     // The dialog wrote into ShapeProps; only the hall purlin
                                     // values of that one crease are copied onto the live crease.
                                     Crease creaseProps = (roofShape.ShapeProps.RoofSections[seInde] as Brivelin.CyAEC.Elements.Roof.RoofSection).RoofCreases[crInde] as Crease;
@@ -102,13 +95,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 bool isOk = RoofProfile.HallPurlinsForm.CallHallPurlinDialog(shape.ShapeProps, -1, 0);
                                 if (isOk)
                                 {
-                                    document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
-                                    if (document.DocUndoManager.AddElement(shape))
-                                    {
-                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
-                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
-                                    }
-                                    document.DocUndoManager.CloseEntry();
+                                    RecordRoof(document, shape, before, undoText);
                                     Crease creaseProps = (((RoofSection)shape.ShapeProps.DefaultSection)).RoofCreases[0] as Crease;
 
                                     //get all objects within the roof element and copy the props
@@ -135,6 +122,19 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                 }
             }
             catch { }
+        }
+
+        // Records the roof with the copy taken before the dialog wrote into it (in place of the copy
+        // AddElement takes); only OK records, as a recording empties the Redo list, which a Cancel keeps.
+        private static void RecordRoof(Brivelin.CyCore.Document document, BaseObject roof, Brivelin.CyCore.UndoRedo.UndoRedoEntry before, string undoText)
+        {
+            document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
+            if (document.DocUndoManager.AddElement(roof))
+            {
+                document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
+                document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
+            }
+            document.DocUndoManager.CloseEntry();
         }
 
         /// <summary>

@@ -54,8 +54,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 if (roofShape.ShapeProps.TheRoofBuffer == null)
                                     roofShape.ShapeProps.TheRoofBuffer = roofShape.CloneWithChildren(null, true, null, true) as BaseRoofShape;
 
-                                // The roof's copy is taken before the dialog writes its values into it; OK alone records it (in
-                                // place of the copy AddElement takes), as a recording empties the Redo list, which a Cancel keeps.
+                                // The roof's copy is taken before the dialog writes its values into it; RecordRoof records it on OK.
                                 Brivelin.CyCore.UndoRedo.UndoRedoEntry before = new Brivelin.CyCore.UndoRedo.UndoRedoEntry(document.DocUndoManager, Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText, null);
                                 before.AddElement(roofShape);
                                 // The picked surface is passed as well so the dialog can work on
@@ -63,13 +62,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(IroofSurface, roofShape.ShapeProps, seInde, crInde);
                                 if (isOk)
                                 {
-                                    document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
-                                    if (document.DocUndoManager.AddElement(roofShape))
-                                    {
-                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
-                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
-                                    }
-                                    document.DocUndoManager.CloseEntry();
+                                    RecordRoof(document, roofShape, before, undoText);
                                     Crease creaseProps = (roofShape.ShapeProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
 
                                     roofCrease.CreaseProperties.Data.Battens.CopyValues(creaseProps.Battens);
@@ -96,13 +89,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(IroofSurface, dorProps, seInde, crInde);
                                 if (isOk)
                                 {
-                                    document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
-                                    if (document.DocUndoManager.AddElement(roofShape))
-                                    {
-                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
-                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
-                                    }
-                                    document.DocUndoManager.CloseEntry();
+                                    RecordRoof(document, roofShape, before, undoText);
                                     Crease creaseProps = (dorProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
 
                                     roofCrease.CreaseProperties.Data.Battens.CopyValues(creaseProps.Battens);
@@ -130,13 +117,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(roofSurface, shape.ShapeProps, -1, 0);
                                 if (isOk)
                                 {
-                                    document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
-                                    if (document.DocUndoManager.AddElement(shape))
-                                    {
-                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
-                                        document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
-                                    }
-                                    document.DocUndoManager.CloseEntry();
+                                    RecordRoof(document, shape, before, undoText);
                                     Crease creaseProps = (((RoofSection)shape.ShapeProps.DefaultSection)).RoofCreases[0] as Crease;
 
                                     //get all objects within the roof element and copy the props
@@ -166,6 +147,19 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                 }
             }
             catch { }
+        }
+
+        // Records the roof with the copy taken before the dialog wrote into it (in place of the copy
+        // AddElement takes); only OK records, as a recording empties the Redo list, which a Cancel keeps.
+        private static void RecordRoof(Brivelin.CyCore.Document document, BaseObject roof, Brivelin.CyCore.UndoRedo.UndoRedoEntry before, string undoText)
+        {
+            document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
+            if (document.DocUndoManager.AddElement(roof))
+            {
+                document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
+                document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
+            }
+            document.DocUndoManager.CloseEntry();
         }
 
         private void RefreshRoofShape(AECRoofElement roofElement)
