@@ -108,6 +108,39 @@ namespace Tests.CyAEC.Walls
 			Assert.Null(tool.Wall1);
 		}
 
+		// Walls drawn in a row meet in a mitre: the joined corner is closed the same way, also when
+		// a second join of the first wall is undone.
+		[Fact]
+		public void JoiningTwoWallsClosesTheirCornerInAMitreThatUndoOfAFurtherJoinGivesBack()
+		{
+			BaseWall a = Wall(0, 12, 4, 12);
+			BaseWall b = Wall(6, 10, 6, 6);
+			BaseWall c = Wall(8, 9, 8, 5);
+			IntersectWallTool tool = new IntersectWallTool(doc, foil, "Wall");
+			tool.OnActivate();
+			MethodInfo preview = typeof(IntersectWallTool).GetMethod("CreateCursorLines3D", BindingFlags.NonPublic | BindingFlags.Instance);
+			foreach (BaseWall other in new BaseWall[] { b, c })
+			{
+				Click(tool, a);
+				tool.CurrentWall = other;
+				preview.Invoke(tool, new object[] { null });
+				Click(tool, other);
+			}
+			doc.DocUndoManager.Undo();
+
+			double half = a.Thickness / 2.0;
+			foreach (BaseWall wall in new BaseWall[] { a, b })
+			{
+				BaseWall live = (BaseWall)doc.FindBaseObjectByGuid(wall.ObjectGuid);
+				Vector2 outer = live.TopViewEdges[wall == a ? 1 : 0];
+				Vector2 inner = live.TopViewEdges[wall == a ? 2 : 3];
+				Assert.Equal(6.0 + half, outer.x, 6);
+				Assert.Equal(12.0 + half, outer.y, 6);
+				Assert.Equal(6.0 - half, inner.x, 6);
+				Assert.Equal(12.0 - half, inner.y, 6);
+			}
+		}
+
 		[Fact]
 		public void SplittingAWallLeavesTwoWallsMeetingAtTheClickAndUndoGivesTheOneBack()
 		{

@@ -127,7 +127,7 @@ namespace Tests.CyAEC.Walls
 			first.ConnectFixedIntersection(IntersectionLocation.EndWall, second, IntersectionLocation.BeginWall);
 			AECManager.ChangeElement(first, false);
 			Assert.True(second.HasFixedIntersection(first));
-			AssertPoint(4.5, T / 2, first.TopViewEdges[1]);
+			AssertPoint(4 - T / 2, T / 2, first.TopViewEdges[1]);
 
 			first.DisconnectFixedIntersection(IntersectionLocation.EndWall);
 			Assert.False(second.HasFixedIntersection());

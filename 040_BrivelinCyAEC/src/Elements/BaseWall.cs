@@ -679,8 +679,8 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
-		/// Fixes the corner at the given end with the other wall's end: both keep their joined
-		/// outlines until the corner is removed.
+		/// Fixes the corner at the given end with the other wall's end: those ends are joined only
+		/// with each other until the corner is removed.
 		/// </summary>
 		public void ConnectFixedIntersection(IntersectionLocation location, BaseWall wall, IntersectionLocation wallLocation)
 		{

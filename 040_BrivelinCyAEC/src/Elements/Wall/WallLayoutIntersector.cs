@@ -95,7 +95,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 		{
 			if (atBeginning ? !wall.intersectAtBeginning : !wall.intersectAtEnd)
 				return false;
-			if (wall.HasFixedIntersection(atBeginning))
+			if (wall.HasFixedIntersection(atBeginning) && wall.GetConnectedWall(atBeginning ? IntersectionLocation.BeginWall : IntersectionLocation.EndWall) != other)
 				return false;
 			Vector2 end = new Vector2(atBeginning ? wall.CenterLine.p1 : wall.CenterLine.p2);
 			Vector2 far = new Vector2(atBeginning ? wall.CenterLine.p2 : wall.CenterLine.p1);
