@@ -35,7 +35,9 @@ namespace Tests.CyCore
 			Assert.False(doc.DocUndoManager.CanDoRedo());
 		}
 
-		// Group (toolbar), Undo, Redo: grouped again; Ungroup, Undo: grouped again.
+		// Group (toolbar), Undo, Redo: grouped again; Ungroup, Undo: grouped again. Each step
+		// leaves the foil as it was then: after Group, Undo, Redo, Undo and after Ungroup, Undo,
+		// Redo no group is left in the foil.
 		[Fact]
 		public void AGroupUndoneIsMadeAgainByRedoAndAnUngroupUndoneGroupsAgain()
 		{
@@ -54,10 +56,16 @@ namespace Tests.CyCore
 
 			doc.DocUndoManager.Redo();
 			Assert.Contains(point.Group, view.ActiveFoil.BaseObjectList);
+			doc.DocUndoManager.Undo();
+			Assert.DoesNotContain(view.ActiveFoil.BaseObjectList, o => o is BGroup);
+
+			doc.DocUndoManager.Redo();
 			doc.UngroupSelectedObjects(view);
 			Assert.Null(point.Group);
 			doc.DocUndoManager.Undo();
 			Assert.Contains(point.Group, view.ActiveFoil.BaseObjectList);
+			doc.DocUndoManager.Redo();
+			Assert.DoesNotContain(view.ActiveFoil.BaseObjectList, o => o is BGroup);
 		}
 	}
 }

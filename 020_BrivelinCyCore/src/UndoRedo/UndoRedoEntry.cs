@@ -68,6 +68,19 @@ namespace Brivelin.CyCore.UndoRedo
 		}
 
 		/// <summary>
+		/// Puts the recorded group back into its foil around its members, as GroupObjects would
+		/// group them, so that this entry and the one of the opposite step keep holding the group
+		/// in the foil (a new group would be left there by the next step).
+		/// </summary>
+		static void	RegroupObjects( Document document, BGroup group )
+		{
+			foreach( BaseObject member in group.BaseObjectList )
+				member.ContainingGroup	=	group ;
+			document.Insert( group, document.FindBaseObjectByGuid( group.FoilGuid ) as BFoil, Document.UndoMode.None ) ;
+			document.SelectObject( group, true ) ;
+		}
+
+		/// <summary>
 		/// Rebuilds the stack without entries for pObj, matched by ObjectGuid. Entries are copied
 		/// top first and pushed back in that order, so the surviving order ends up reversed. Any
 		/// entry that is neither a BaseObject nor a Guid makes the unboxing cast throw.
@@ -306,7 +319,7 @@ namespace Brivelin.CyCore.UndoRedo
 								if( isUndo )
 									document.UngroupObjects( group, true, Document.UndoMode.None ) ;
 								else
-									document.GroupObjects( document.FindBaseObjectByGuid( clone.FoilGuid ) as BFoil, group.BaseObjectList, true, Document.UndoMode.None ) ;
+									RegroupObjects( document, clone as BGroup ) ;
 							}
 							break;
 
@@ -315,9 +328,9 @@ namespace Brivelin.CyCore.UndoRedo
 							{
 								BGroup	group	=	obj as BGroup ;
 								if( isUndo )
-									document.GroupObjects( document.FindBaseObjectByGuid( obj.FoilGuid ) as BFoil, group.BaseObjectList, true, Document.UndoMode.None ) ;
+									RegroupObjects( document, group ) ;
 								else
-									document.UngroupObjects( group, true, Document.UndoMode.None ) ;
+									document.UngroupObjects( clone as BGroup, true, Document.UndoMode.None ) ;
 							}
 							break;
 
