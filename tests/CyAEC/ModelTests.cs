@@ -229,6 +229,32 @@ namespace Tests.CyAEC
 		}
 
 		[Fact]
+		public void BuildingDeletedFromTheProjectTreeOrChangedInItsPropertiesComesBackInItsPlaceOnUndo()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			BBuilding first = env.CurrentBuilding;
+			BBuilding second = new BBuilding(doc, env);
+			doc.Insert(second, env.Foil, Document.UndoMode.None);
+			BStory story = new BStory(doc, second, new StoryProperties(), 0.0, true);
+			doc.Insert(story, env.Foil, Document.UndoMode.None);
+			env.AddBuilding(second);
+			second.AddStory(story);
+
+			// As the project tree's "Delete" removes it.
+			env.RemoveBuilding(first, Document.UndoMode.GroupEntry);
+			doc.DocUndoManager.Undo();
+			Assert.Equal(new[] { first, second }, env.Buildings);
+
+			// As the building's Properties dialog applies a new name: its undo copy takes its place.
+			bool unlocked = first.InitializeUpdate();
+			first.Props.ObjectName = "Main";
+			first.FinalizeUpdate(unlocked);
+			doc.DocUndoManager.Undo();
+			Assert.Same(second, env.Buildings[1]);
+		}
+
+		[Fact]
 		public void StoryDeletedFromTheProjectTreeComesBackWithItsFoilAndWallOnUndoAndLeavesAgainOnRedo()
 		{
 			Document doc = ProgramStart.NewDocument();
@@ -334,6 +360,32 @@ namespace Tests.CyAEC
 			doc.DocUndoManager.Redo();
 			Assert.Same(building, Assert.Single(env.Buildings));
 			Assert.Equal("Main", building.Props.ObjectName);
+		}
+
+		[Fact]
+		public void UndoOfAStorysPropertiesAfterUndoOfItsBuildingsGivesTheStoryBackInTheBuildingOfTheDocument()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BEnvironment env = AECManager.GetEnvironment(doc);
+			BBuilding building = env.CurrentBuilding;
+			BStory story = building.CurrentStory;
+			string name = story.Props.ObjectName;
+
+			// As the building's and then the story's Properties dialog apply a new name, each
+			// undone right after.
+			bool unlocked = building.InitializeUpdate();
+			building.Props.ObjectName = "Main";
+			building.FinalizeUpdate(unlocked);
+			doc.DocUndoManager.Undo();
+			unlocked = story.InitializeUpdate();
+			story.Props.ObjectName = "EG";
+			story.FinalizeUpdate(unlocked);
+			doc.DocUndoManager.Undo();
+
+			BBuilding current = Assert.Single(env.Buildings);
+			BStory restored = Assert.Single(current.Stories);
+			Assert.Equal(name, restored.Props.ObjectName);
+			Assert.Same(current, restored.Building);
 		}
 	}
 }

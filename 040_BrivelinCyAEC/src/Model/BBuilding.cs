@@ -25,6 +25,8 @@ namespace Brivelin.CyAEC.Model
 		private BApartment currentApartment;
 		[NonSerialized]
 		private BaseObject parent;
+		[NonSerialized]
+		private int reInsertIndex = -1;
 
 		[NonSerialized]
 		private GuidCollList storyGuids;
@@ -61,6 +63,8 @@ namespace Brivelin.CyAEC.Model
 			apartments = new List<BApartment>(source.apartments);
 			currentApartment = source.currentApartment;
 			parent = source.parent;
+			// An undo copy comes back where its building stands now.
+			reInsertIndex = parent is BEnvironment ? ((BEnvironment) parent).Buildings.IndexOf(source) : -1;
 		}
 
 		protected BBuilding(SerializationInfo info, StreamingContext context)
@@ -97,6 +101,17 @@ namespace Brivelin.CyAEC.Model
 		public Brivelin.CyAEC.Collections.StoryList Stories
 		{
 			get { return stories; }
+		}
+
+		/// <summary>
+		/// Index in the environment's building list at which the building was removed (for an undo
+		/// copy: where its building stood), so that undo puts it back there; -1 when it is in the
+		/// environment.
+		/// </summary>
+		public int ReInsertIndex
+		{
+			get { return reInsertIndex; }
+			set { reInsertIndex = value; }
 		}
 
 		/// <summary>
@@ -277,13 +292,15 @@ namespace Brivelin.CyAEC.Model
 
 		/// <summary>
 		/// A building coming back into the document brings the stories and foils it was taken out
-		/// with, before it is reported back.
+		/// with, before it is reported back; its stories are its own again (an undo copy of the
+		/// building lists the stories of the one it replaces).
 		/// </summary>
 		public override void InitializeInsert(bool sendEvents)
 		{
 			base.InitializeInsert(sendEvents);
 			foreach (BStory story in stories)
 			{
+				story.Parent = this;
 				BFoil modelFoil = story.Foil == null ? objectDocument.FindBaseObjectByGuid(story.FoilGuid) as BFoil : null;
 				if (modelFoil == null)
 					continue;

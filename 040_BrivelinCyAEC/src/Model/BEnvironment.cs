@@ -105,25 +105,29 @@ namespace Brivelin.CyAEC.Model
 		#region Methods
 
 		/// <summary>
-		/// Appends a building (once) and makes it current.
+		/// Adds a building (once) and makes it current. A building removed before comes back at
+		/// its former index (ReInsertIndex); any other is appended.
 		/// </summary>
 		public void AddBuilding(BBuilding building)
 		{
 			if (building == null)
 				throw new BaseArgumentNullException("building");
 			if (!buildings.Contains(building))
-				buildings.Add(building);
+				buildings.Insert(building.ReInsertIndex >= 0 && building.ReInsertIndex <= buildings.Count ? building.ReInsertIndex : buildings.Count, building);
+			building.ReInsertIndex = -1;
 			building.Parent = this;
 			currentBuilding = building;
 		}
 
 		/// <summary>
-		/// Takes a building out of the environment; another one becomes current.
+		/// Takes a building out of the environment and remembers its index for a later
+		/// AddBuilding; another one becomes current.
 		/// </summary>
 		public void RemoveBuilding(BBuilding building)
 		{
 			if (building == null)
 				return;
+			building.ReInsertIndex = buildings.IndexOf(building);
 			buildings.Remove(building);
 			if (ReferenceEquals(currentBuilding, building))
 				currentBuilding = buildings.Count > 0 ? buildings[buildings.Count - 1] : null;
