@@ -491,6 +491,37 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(3, copies);
 		}
 
+		// The copied building's window stands in the copied wall, cut into it as the original is
+		// (it named the original wall, and the copied wall was left whole).
+		[Fact]
+		public void CopiedBuildingCutsTheCopiedWindowIntoTheCopiedWall()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Wall(At(100, 200), At(100, 100));
+			BaseWall wall = Wall(At(100, 100), At(250, 100));
+			Wall(At(250, 100), At(250, 200));
+			WindowTool window = new WindowTool(doc, foil);
+			window.Initialize(null);
+			doc.ToolStack.Push(window, true);
+			Press(175, 100);
+			doc.ToolStack.Pop(Tool.Result.Abort);
+			doc.ToolStack.Push(new CopyBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false), true);
+			Press(400, 300);
+
+			BuildingList buildings = AECManager.GetEnvironment(doc).Buildings;
+			BFoil copyFoil = (BFoil)buildings[buildings.Count - 1].Stories[0].Foils.BaseObjectList[0];
+			BaseWall copy = null;
+			foreach (BaseObject obj in copyFoil.BaseObjectList)
+				if (obj is BaseWall && ((BaseWall)obj).Openings.Count > 0)
+					copy = (BaseWall)obj;
+			Assert.NotNull(copy);
+			BaseOpening opening = Assert.Single(copy.Openings);
+			Assert.Same(copyFoil, opening.Foil);
+			Assert.Same(copy, opening.InsertionWall);
+			Assert.Same(wall.Openings[0], Assert.Single(wall.Openings));
+			Assert.Equal(wall.Volume, copy.Volume, 6);
+		}
+
 		// Copy the building records the copy's insertion: Undo takes the copy out and leaves the
 		// original current, Redo puts the copy back (it stayed as the current building, and Redo
 		// failed on it).

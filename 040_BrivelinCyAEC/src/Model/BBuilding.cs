@@ -409,7 +409,8 @@ namespace Brivelin.CyAEC.Model
 
 		/// <summary>
 		/// Puts a copy of an object on the new foil, with copies of the child texts that hang on
-		/// it; the old and the new guid of each copy are added to the lists.
+		/// it; the old and the new guid of each copy are added to the lists, by which an opening's
+		/// copy is put into the copy of its wall (copied before it).
 		/// </summary>
 		public void CopyObjectToNewFoil(BaseObject obj, StoryTransferProperties transferProps, BFoil newFoil, BaseObjectCollList oneWayReferences, GuidCollList oldGuids, GuidCollList newGuids)
 		{
@@ -424,6 +425,11 @@ namespace Brivelin.CyAEC.Model
 			oldGuids.Add(obj.ObjectGuid);
 			newGuids.Add(copy.ObjectGuid);
 			newFoil.AddBaseObject(copy);
+			Brivelin.CyAEC.Elements.BaseOpening opening = copy as Brivelin.CyAEC.Elements.BaseOpening;
+			int wallIndex = opening != null && opening.InsertionWall != null ? oldGuids.IndexOf(opening.InsertionWall.ObjectGuid) : -1;
+			foreach (IBaseObject member in newFoil.BaseObjectList)
+				if (wallIndex >= 0 && member.ObjectGuid == newGuids[wallIndex])
+					((Brivelin.CyAEC.Elements.BaseWall)member).AddChildElement(opening, false);
 			if (root != null && root.IsRootOfTree)
 			{
 				foreach (Brivelin.CyAEC.Elements.AECElement member in ((Brivelin.CyAEC.Elements.AECElement)copy).FindChildren(null, true))
