@@ -504,6 +504,32 @@ namespace Tests.RoofConstruction
 			Assert.Equal(cut, RafterLength(foil), 6);
 		}
 
+		// As issue 54 found it: a gable dormer by a point 2 m from the roof's corner, its right
+		// valley beside the hip, then Undo: the roof has its own hip rafters and no valley rafter
+		// left on the hip, also after Redo and Undo again.
+		[Fact]
+		public void AnUndoneDormerBesideAHipLeavesNoValleyRafterOnTheHip()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			System.Func<double> hipAndValleyLength = () => System.Linq.Enumerable.Sum(System.Linq.Enumerable.OfType<global::FenviVan.MelvaTix.Elements.Beams.BeamAngleValley>(foil.BaseObjectList), beam => beam.Bough.GetParaDouble("LX"));
+			double before = hipAndValleyLength();
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[3]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			dormer.DormerProperties.LocalPosition = new Vector2(6, 1);
+			AddWallDefaults(dormer);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+
+			doc.DocUndoManager.Undo();
+			Assert.Equal(before, hipAndValleyLength(), 6);
+			doc.DocUndoManager.Redo();
+			doc.DocUndoManager.Undo();
+			Assert.Equal(before, hipAndValleyLength(), 6);
+		}
+
 		// The whole length of the rafters on the foil.
 		private static double RafterLength(BFoil foil)
 		{

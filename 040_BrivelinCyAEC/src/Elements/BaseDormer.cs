@@ -295,13 +295,26 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// A dormer whose insertion is undone has the roof rebuilt without it, as its insertion
 		/// had it rebuilt around it: it left its section's children (in AECElement) but stays hung
-		/// under the section for a Redo, which puts it back (FinalizeInsert).
+		/// under the section for a Redo, which puts it back (FinalizeInsert). The timber laid on
+		/// its valleys hangs under the roof's section (tagged with the roof face's edge beside the
+		/// dormer's) and leaves with it, else the rebuild fits it onto an edge lying near (a hip).
 		/// </summary>
 		public override void UpdateModified(BaseObjectEventArgs eventArgs)
 		{
 			base.UpdateModified(eventArgs);
 			if (Parent != null && !eventArgs.Reactive && eventArgs.Description == BaseObjectEventDescription.ObjectUndoRemoved)
+			{
+				Brivelin.CyCore.Collections.BaseObjectCollList valleyParts = new Brivelin.CyCore.Collections.BaseObjectCollList();
+				foreach (AECRoofSurface surface in FindChildren(typeof(AECRoofSurface), true))
+					foreach (AECElement part in GetRoot().FindChildren(null, true))
+						if (surface.RoofSurface != null && part.Tag is CyRoofEdge && ((CyRoofEdge)part.Tag).Info != null && surface.RoofSurface.Points.Contains(((CyRoofEdge)part.Tag).Info.NeighbourEdge) && !valleyParts.Contains(part))
+							valleyParts.Add(part);
+				foreach (AECElement part in valleyParts)
+					part.Parent.RemoveChildElement(part, false);
+				if (valleyParts.Count > 0 && objectDocument != null)
+					objectDocument.Remove(valleyParts, Document.UndoMode.None);
 				RebuildTreeInDocument();
+			}
 		}
 
 		// How far in from its section's edge the dormer stood before its dialog.
