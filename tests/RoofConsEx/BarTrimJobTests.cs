@@ -103,6 +103,35 @@ namespace Tests.RoofConsEx
 			Assert.InRange(cut.Width, 0.45 * outline.Width, 0.55 * outline.Width);
 		}
 
+		// Trim on one plane of a roof's rafter: the timber parts list of the roof (its Common page)
+		// gives the rafter with its length as cut (it gave the node's length, which the cut leaves).
+		[Fact]
+		public void ARoofsRafterTrimmedOnAPlaneIsListedWithItsLengthAsCut()
+		{
+			ViewMap2D plan = (ViewMap2D)view.ViewMap;
+			global::FenviVan.MelvaTix.Elements.Roof.BaseRoofShape roof = Roof();
+			BaseObject rafter = (BaseObject)roof.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Beams.BeamRafter), true)[0];
+			double whole = RaftersLength(roof);
+
+			Trim(rafter.GetPoly2D(plan.ViewMan2D).GetBBox());
+
+			// about half of it is left (its end cuts stand out of the plane a little)
+			double length = ((global::FenviVan.MelvaTix.Elements.Beams.BeamRafter)rafter).Bough.Parameter.Find("LX").mVal.dVal;
+			Assert.InRange(whole - RaftersLength(roof), 0.3 * length, 0.7 * length);
+		}
+
+		// The rafters' total length in the roof's timber parts list, as ShowTimberPartsList makes it
+		static double RaftersLength(global::FenviVan.MelvaTix.Elements.Roof.BaseRoofShape roof)
+		{
+			Brivelin.CyNcStruct.NcTree tree = roof.CreateRoofStructureTree();
+			tree.CreateSolids(null);
+			double sum = 0.0;
+			foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(tree).Create())
+				if (part.NodeRef.Name == "Rafter")
+					sum += part.Size.x * part.Cnt;
+			return sum;
+		}
+
 		// Trim on one plane as the user runs it on two crossing bars that Roof > Timber bars > Bar by
 		// two points lays beside a roof (the tool hangs them under the roof): the bar clicked, Return,
 		// the crossing bar as the plane, Return, the dialog's OK: the bar is cut back to the crossing

@@ -39,7 +39,7 @@ namespace Brivelin.CyNcStruct.PartsList
 
 	/// <summary>
 	/// Makes the parts list of a timber tree: every member node (type codes of AxisTyp) with its
-	/// length, width and height parameters, equal members counted together.
+	/// length as cut, width and height parameters, equal members counted together.
 	/// </summary>
 	public class TimberList
 	{
@@ -101,8 +101,13 @@ namespace Brivelin.CyNcStruct.PartsList
 			part.NodeRefList.Add(node);
 			part.MatID = node.MaterialID.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			part.Size = new Vector3(Size(node, "LX", 0), Size(node, "WY", 1), Size(node, "HZ", 2));
+			Vector3 min = null, max = null;
+			Matrix34 frame = null;
 			if (node.SolidObject != null && node.SolidObject.mCySolid != null)
 			{
+				// the length as cut: the made solid's box along the axis, as the beam's GetBBoxSize
+				if (node.BeamGetLocalBox(false, ref min, ref max, ref frame))
+					part.Size.x = max.x - min.x;
 				part.Volume = node.SolidObject.mCySolid.Volume();
 				part.SurfaceValue = node.SolidObject.mCySolid.Area();
 			}
