@@ -305,10 +305,19 @@ namespace Brivelin.CyAEC.Elements
 			if (Parent != null && !eventArgs.Reactive && eventArgs.Description == BaseObjectEventDescription.ObjectUndoRemoved)
 			{
 				Brivelin.CyCore.Collections.BaseObjectCollList valleyParts = new Brivelin.CyCore.Collections.BaseObjectCollList();
-				foreach (AECRoofSurface surface in FindChildren(typeof(AECRoofSurface), true))
-					foreach (AECElement part in GetRoot().FindChildren(null, true))
-						if (surface.RoofSurface != null && part.Tag is CyRoofEdge && ((CyRoofEdge)part.Tag).Info != null && surface.RoofSurface.Points.Contains(((CyRoofEdge)part.Tag).Info.NeighbourEdge) && !valleyParts.Contains(part))
+				Brivelin.CyCore.Collections.BaseObjectCollList surfaces = FindChildren(typeof(AECRoofSurface), true);
+				foreach (AECElement part in GetRoot().FindChildren(null, true))
+				{
+					CyRoofEdge edge = part.Tag as CyRoofEdge;
+					if (edge == null || edge.Info == null)
+						continue;
+					foreach (AECRoofSurface surface in surfaces)
+						if (surface.RoofSurface != null && surface.RoofSurface.Points.Contains(edge.Info.NeighbourEdge))
+						{
 							valleyParts.Add(part);
+							break;
+						}
+				}
 				foreach (AECElement part in valleyParts)
 					part.Parent.RemoveChildElement(part, false);
 				if (valleyParts.Count > 0 && objectDocument != null)

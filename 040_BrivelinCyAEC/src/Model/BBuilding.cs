@@ -444,9 +444,10 @@ namespace Brivelin.CyAEC.Model
 			newFoil.AddBaseObject(copy);
 			Brivelin.CyAEC.Elements.BaseOpening opening = copy as Brivelin.CyAEC.Elements.BaseOpening;
 			int wallIndex = opening != null && opening.InsertionWall != null ? oldGuids.IndexOf(opening.InsertionWall.ObjectGuid) : -1;
-			foreach (IBaseObject member in newFoil.BaseObjectList)
-				if (wallIndex >= 0 && member.ObjectGuid == newGuids[wallIndex])
-					((Brivelin.CyAEC.Elements.BaseWall)member).AddChildElement(opening, false);
+			if (wallIndex >= 0)
+				foreach (IBaseObject member in newFoil.BaseObjectList)
+					if (member.ObjectGuid == newGuids[wallIndex])
+						((Brivelin.CyAEC.Elements.BaseWall)member).AddChildElement(opening, false);
 			if (root != null && root.IsRootOfTree)
 			{
 				foreach (Brivelin.CyAEC.Elements.AECElement member in ((Brivelin.CyAEC.Elements.AECElement)copy).FindChildren(null, true))

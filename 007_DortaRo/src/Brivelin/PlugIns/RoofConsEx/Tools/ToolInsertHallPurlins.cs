@@ -126,7 +126,8 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
 
         // Records the roof with the copy taken before the dialog wrote into it (in place of the copy
         // AddElement takes); only OK records, as a recording empties the Redo list, which a Cancel keeps.
-        private static void RecordRoof(Brivelin.CyCore.Document document, BaseObject roof, Brivelin.CyCore.UndoRedo.UndoRedoEntry before, string undoText)
+        // The battens tool records its roof with it too.
+        internal static void RecordRoof(Brivelin.CyCore.Document document, BaseObject roof, Brivelin.CyCore.UndoRedo.UndoRedoEntry before, string undoText)
         {
             document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
             if (document.DocUndoManager.AddElement(roof))

@@ -62,7 +62,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(IroofSurface, roofShape.ShapeProps, seInde, crInde);
                                 if (isOk)
                                 {
-                                    RecordRoof(document, roofShape, before, undoText);
+                                    ToolInsertHallPurlins.RecordRoof(document, roofShape, before, undoText);
                                     Crease creaseProps = (roofShape.ShapeProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
 
                                     roofCrease.CreaseProperties.Data.Battens.CopyValues(creaseProps.Battens);
@@ -89,7 +89,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(IroofSurface, dorProps, seInde, crInde);
                                 if (isOk)
                                 {
-                                    RecordRoof(document, roofShape, before, undoText);
+                                    ToolInsertHallPurlins.RecordRoof(document, roofShape, before, undoText);
                                     Crease creaseProps = (dorProps.RoofSections[seInde] as RoofSection).RoofCreases[crInde] as Crease;
 
                                     roofCrease.CreaseProperties.Data.Battens.CopyValues(creaseProps.Battens);
@@ -117,7 +117,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                                 bool isOk = RoofProfile.RoofBattensForm.ShowBattensDialog(roofSurface, shape.ShapeProps, -1, 0);
                                 if (isOk)
                                 {
-                                    RecordRoof(document, shape, before, undoText);
+                                    ToolInsertHallPurlins.RecordRoof(document, shape, before, undoText);
                                     Crease creaseProps = (((RoofSection)shape.ShapeProps.DefaultSection)).RoofCreases[0] as Crease;
 
                                     //get all objects within the roof element and copy the props
@@ -147,19 +147,6 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                 }
             }
             catch { }
-        }
-
-        // Records the roof with the copy taken before the dialog wrote into it (in place of the copy
-        // AddElement takes); only OK records, as a recording empties the Redo list, which a Cancel keeps.
-        private static void RecordRoof(Brivelin.CyCore.Document document, BaseObject roof, Brivelin.CyCore.UndoRedo.UndoRedoEntry before, string undoText)
-        {
-            document.DocUndoManager.OpenEntry(Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Modified, undoText);
-            if (document.DocUndoManager.AddElement(roof))
-            {
-                document.DocUndoManager.CurrentEntry.ClonedObjStack.Pop();
-                document.DocUndoManager.CurrentEntry.ClonedObjStack.Push(before.ClonedObjStack.Pop());
-            }
-            document.DocUndoManager.CloseEntry();
         }
 
         private void RefreshRoofShape(AECRoofElement roofElement)
