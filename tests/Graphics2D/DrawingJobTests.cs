@@ -91,17 +91,28 @@ namespace Tests.Graphics2D
 		}
 
 		// Arc by centre, start and end: the first point is the centre, as its status text asks; Arc by
-		// start, end and centre: the first two points span the diameter, as its status text shows the
-		// centre (each menu entry drew the other's arc).
+		// two points of the diameter and end: the first two points span the diameter, as its status
+		// text shows the centre (each menu entry drew the other's arc), and as its name says (it was
+		// named "by start, end and centre": its first point is not on the arc, its third is the end).
 		[Fact]
 		public void EachArcToolOfTheMenuDrawsTheArcItsStatusTextGives()
 		{
 			IView view = NewPlan();
 			Document doc = view.Document;
 			ViewMap2D map = (ViewMap2D)view.ViewMap;
-			foreach (ToolArc.ArcType type in new[] { ToolArc.ArcType.ThreePointsAngle, ToolArc.ArcType.MidPointAngle })
+			UltraToolbarsManager toolbars = (UltraToolbarsManager)typeof(MDIParent).GetField("MainToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+			Func<string, string> key = name => Brivelin.PlugIns.Graphics2D.ResourceHelper.GetGuid(name).ToString();
+			Action<ToolBase> choose = tool => typeof(MDIParent).GetMethod("OnMenuToolClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { toolbars, new ToolClickEventArgs(tool, null) });
+			int registered = Brivelin.CyCore.Application.BaseProps.Count;
+			if (!toolbars.Tools.Exists(key("Arc1")))
+				new Brivelin.PlugIns.Graphics2D.Graphics2D().Initialize(new Brivelin.CyCore.PlugIn.CyPlugInHost());
+			while (Brivelin.CyCore.Application.BaseProps.Count > registered)
+				Brivelin.CyCore.Application.BaseProps.RemoveAt(registered);
+			choose(toolbars.Toolbars["PlugIn"].Tools[key("Graphics2D")]);
+			choose(toolbars.Toolbars["What"].Tools[key("Arc1")]);
+			foreach (string entry in new[] { "ArcHow2", "ArcHow3" })
 			{
-				doc.ToolStack.Push(new ArcTool(doc, view.ActiveFoil, "Arc", null, Tool.ExclusiveMode.None, 3, type), true);
+				choose(toolbars.Toolbars["How"].Tools[key(entry)]);
 				foreach (Vector3 point in new[] { new Vector3(-40, -30, 0), new Vector3(-20, -30, 0), new Vector3(-40, -10, 0) })
 				{
 					System.Drawing.Point click = map.WCtoDC(point);
@@ -116,6 +127,7 @@ namespace Tests.Graphics2D
 			Assert.InRange(arcs[0].Arc.RadiusX, 19.0, 21.0);
 			Assert.InRange(arcs[1].Arc.Center.GetDistanceTo(new Vector3(-30, -30, 0)), 0.0, 1.0);
 			Assert.InRange(arcs[1].Arc.RadiusX, 9.0, 11.0);
+			Assert.Contains("diameter", toolbars.Toolbars["How"].Tools[key("ArcHow3")].SharedProps.Caption);
 		}
 
 		[Fact]
