@@ -1,6 +1,7 @@
 using System;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Ceiling;
 using Brivelin.CyAEC.Elements.Layer;
 using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Model;
@@ -8,6 +9,7 @@ using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Geo2D;
 using Brivelin.PlugIns.Quantities;
 using Brivelin.PlugIns.Quantities.Visibilities;
 using Xunit;
@@ -86,6 +88,47 @@ namespace Tests.Quantities
 				}
 			}
 			Assert.Equal(wall.GetArea(WallAreaType.ContactArea), drawn, 6);
+		}
+
+		// Details with a story's ceilings' area and volume checked list a ceiling under Volume too
+		// (they listed only the story's heading there).
+		[Fact]
+		public void TheDetailsListACeilingWithItsVolume()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			props.Add(new BaseCeilingProperties(true));
+			doc.Insert(new BaseCeiling(doc, story.CurrentFoil, Poly2.CreateShapeRectangular(0, 0, 4, 3), null, props), story.CurrentFoil, Document.UndoMode.None, false);
+			QuantitiesVisualizerProperties visProps = new QuantitiesVisualizerProperties();
+			visProps.CheckedModelNodes.Add(story);
+			foreach (QuantitiesVisibility visibility in visProps.Visibilities)
+				visibility.Visible = visibility is CeilingVisibility;
+			doc.InsertInternally(new BQuantitiesVisualizer(doc, visProps), "Quantities");
+
+			string details = null;
+			EventHandler read = delegate
+			{
+				foreach (DetailsForm form in System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<DetailsForm>(System.Windows.Forms.Application.OpenForms)))
+				{
+					details = form.Controls.Find("txtDetails", true)[0].Text;
+					form.Close();
+				}
+			};
+			System.Windows.Forms.Application.Idle += read;
+			try
+			{
+				using (QuantitiesViewer viewer = new QuantitiesViewer())
+				{
+					viewer.Document = doc;
+					viewer.ShowDetails();
+				}
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= read;
+			}
+			Assert.Contains("= 2.40", details);
 		}
 	}
 }

@@ -6,6 +6,7 @@ using Brivelin.CyCore.Quantities;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyMath.Geo2D;
 using Brivelin.CyMath.Geo3D;
+using Brivelin.CySolid;
 
 namespace Brivelin.CyAEC.Elements
 {
@@ -13,7 +14,7 @@ namespace Brivelin.CyAEC.Elements
 	/// A ceiling: the slab over a story. Its top lies at its properties' Level above the story's level, its underside one thickness lower.
 	/// </summary>
 	[Serializable]
-	public class BaseCeiling : BaseSlab, IAreaProvider
+	public class BaseCeiling : BaseSlab, IAreaProvider, IVolumeProvider
 	{
 		public BaseCeiling(Document doc, BFoil foil, Poly2 contour, Poly2List holes, System.Collections.IEnumerable properties)
 			: base(doc, foil, contour, holes, properties)
@@ -61,6 +62,21 @@ namespace Brivelin.CyAEC.Elements
 			foreach (Poly2 hole in holes)
 				contours.Add(Oriented(hole, false));
 			return FormulaCreator.CreateAreaResult(new Poly3Ex(new Poly2Ex(contours), BottomLevel));
+		}
+
+		public double GetVolume(params object[] options)
+		{
+			return Volume;
+		}
+
+		/// <summary>
+		/// The ceiling's solid with its formula, or null while the ceiling has none.
+		/// </summary>
+		public VolumeResult GetVolumeResult(params object[] options)
+		{
+			foreach (Solid solid in solids)
+				return FormulaCreator.CreateVolumeResult(solid);
+			return null;
 		}
 
 		public override object Clone()
