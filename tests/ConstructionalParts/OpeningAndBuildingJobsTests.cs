@@ -320,6 +320,42 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(wall.Thickness, drawn.GetBBox().Width, 6);
 		}
 
+		// A window dragged 0.5 m along its wall (the Select drag's move, "Object moved") takes its
+		// gap in the plan and in the wall's solid along, and Undo takes it back (the wall kept its
+		// gap where the window had stood).
+		[Fact]
+		public void WindowMovedAlongItsWallTakesItsGapAlongAndUndoTakesItBack()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			WindowTool window = new WindowTool(doc, foil);
+			window.Initialize(null);
+			doc.ToolStack.Push(window, true);
+			Press(200, 120);
+			doc.ToolStack.Pop(Tool.Result.Abort);
+			BaseOpening opening = wall.Openings[0];
+			// In the gap as placed, 0.1 m from its left end: left of the moved window.
+			Vector3 vacated = opening.Transformation.Matrix.Origin + new Vector3(0.1 - opening.Width / 2.0, 0, 0);
+
+			doc.MoveObject(opening, new Vector3(0.5, 0, 0), true);
+
+			SelectionList hits = new SelectionList();
+			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(vacated, hits));
+			Assert.Same(wall, hits[0].SelectedObject);
+			double left = opening.Transformation.Matrix.Origin.x - opening.Width / 2.0;
+			bool cut = false;
+			foreach (Poly3Ex face in wall.Solids[0].FacesPolys())
+				foreach (Poly3 contour in face.Contours)
+					foreach (Vector3 p in contour.Points)
+						cut |= Math.Abs(p.x - left) < 1e-6;
+			Assert.True(cut);
+
+			doc.DocUndoManager.Undo();
+			hits = new SelectionList();
+			Assert.True(((IViewMapGeo)view.ViewMap).SelectByPoint(vacated, hits));
+			Assert.Same(opening, hits[0].SelectedObject);
+		}
+
 		[Fact]
 		public void ExtendingTheStoryMovesTheWallEndsInsideTheRectangleByTheTwoClicks()
 		{

@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.Serialization;
+using Brivelin.CyAEC.Elements;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
 
 namespace Brivelin.CyAEC.Model
 {
@@ -84,6 +86,26 @@ namespace Brivelin.CyAEC.Model
 			BFoil replaced = eventArgs.Data as BFoil;
 			if (eventArgs.Description == BaseObjectEventDescription.ObjectUndoInserted && replaced != null)
 				replaced.UpdateModified(new BaseObjectEventArgs(replaced, BaseObjectEventDescription.ObjectUndoChanged, this));
+		}
+
+		/// <summary>
+		/// An opening moved, turned or mirrored without its wall (also by Undo and Redo) is cut into
+		/// the wall where it now stands, and the wall is shown anew with its gap there.
+		/// </summary>
+		public override void FinalizeTransform(BaseObjectCollList objects, BaseObjectEventDescription eventDescription, object eventData, FoilUpdateResult initializeResult)
+		{
+			foreach (IBaseObject obj in objects)
+			{
+				BaseOpening opening = obj as BaseOpening;
+				BaseWall wall = opening != null && ReferenceEquals(opening.Foil, this) ? opening.InsertionWall : null;
+				if (wall != null && wall.Foil != null && !objects.Contains(wall))
+				{
+					objectDocument.ViewManRemove(wall, false);
+					wall.ConstructSolidGeometry();
+					objectDocument.ViewManInsert(wall, false);
+				}
+			}
+			base.FinalizeTransform(objects, eventDescription, eventData, initializeResult);
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
