@@ -546,6 +546,38 @@ namespace Tests.ConstructionalParts
 			Assert.Same(copy.CurrentStory.CurrentFoil, view.ActiveFoil);
 		}
 
+		// A wall and its window copied and pasted together: the pasted window stands in the
+		// pasted wall, cut into it, and the original wall keeps only its own (the copy named the
+		// original wall and was cut into it).
+		[Fact]
+		public void WallPastedWithItsWindowTakesThePastedWindow()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			WindowTool window = new WindowTool(doc, foil);
+			window.Initialize(null);
+			doc.ToolStack.Push(window, true);
+			Press(200, 120);
+			doc.ToolStack.Pop(Tool.Result.Abort);
+			BaseOpening original = wall.Openings[0];
+			SelectionList selection = new SelectionList();
+			selection.Add(new Selection(wall, 0));
+			selection.Add(new Selection(original, 0));
+			doc.SelectObjects(selection, true);
+
+			doc.CopySelection();
+			doc.Paste(view, false);
+			Press(200, 300);
+
+			BaseWall copy = null;
+			foreach (BaseObject obj in foil.BaseObjectList)
+				if (obj is BaseWall && obj != wall)
+					copy = (BaseWall)obj;
+			Assert.Same(original, Assert.Single(wall.Openings));
+			Assert.Same(copy, Assert.Single(copy.Openings).InsertionWall);
+			Assert.Equal(wall.Volume, copy.Volume, 6);
+		}
+
 		[Fact]
 		public void MovedBuildingTakesAlongTheRaftersOfItsRoof()
 		{

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.Openings;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
 using Brivelin.CyCore.V2D;
 using Brivelin.CyGUI.Drawing;
 using Brivelin.CyMath;
@@ -347,6 +348,31 @@ namespace Brivelin.CyAEC.Elements
 			if (toFoot.x * dir.x + toFoot.y * dir.y < 0.0)
 				distance = -distance;
 			return distance;
+		}
+
+		/// <summary>
+		/// When its wall is copied in the same operation, the copy stands in the wall's copy;
+		/// otherwise it keeps the original wall. Origs and copies are matched by list index.
+		/// </summary>
+		public override bool PrepareForCopying(bool notifyDereferencedObjects, BaseObjectCollList origs, BaseObjectCollList copies)
+		{
+			bool success = base.PrepareForCopying(notifyDereferencedObjects, origs, copies);
+			int index = origs.IndexOf(insertionWall);
+			if (success && index >= 0)
+				insertionWall = copies[index] as BaseWall;
+			return success;
+		}
+
+		/// <summary>
+		/// Same mapping for pasting: the pasted opening stands in its wall's pasted copy.
+		/// </summary>
+		public override bool PrepareForPasting(Document document, BFoil foil, BaseObjectCollList copyObjects, BaseObjectCollList pasteObjects)
+		{
+			bool success = base.PrepareForPasting(document, foil, copyObjects, pasteObjects);
+			int index = copyObjects.IndexOf(insertionWall);
+			if (success && index >= 0)
+				insertionWall = pasteObjects[index] as BaseWall;
+			return success;
 		}
 
 		/// <summary>
