@@ -131,16 +131,16 @@ namespace Tests.FenviVan
 			Document doc = ProgramStart.NewDocument();
 			BaseRoofShapeEx shape = LaidRoof(doc, doc.Views[0].ActiveFoil);
 			TimberPartCollection parts = new TimberList(shape.CreateRoofStructureTree()).Create();
-			// The 38 rafters in a row a length: the ten that run from the eaves to the ridge
-			// (3.5 m across at 45 degrees) in one.
+			// The 38 rafters in a row a length: the eight that run from the eaves to the ridge
+			// (3.5 m across at 45 degrees) in one, the jack rafters cut on the hips apart.
 			int rafters = 0;
 			foreach (TimberPart part in parts)
 			{
-				if (part.NodeRef.Name != "Rafter")
+				if (part.NodeRef.Name != "Rafter" && part.NodeRef.Name != "Jack rafter")
 					continue;
 				rafters += part.Cnt;
-				if (Math.Abs(part.Size.x - 3.5 * Math.Sqrt(2.0)) < 0.001)
-					Assert.Equal(10, part.Cnt);
+				if (part.NodeRef.Name == "Rafter" && Math.Abs(part.Size.x - 3.5 * Math.Sqrt(2.0)) < 0.001)
+					Assert.Equal(8, part.Cnt);
 			}
 			Assert.Equal(38, rafters);
 		}

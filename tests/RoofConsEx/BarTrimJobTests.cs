@@ -99,8 +99,9 @@ namespace Tests.RoofConsEx
 			Trim(outline);
 
 			BBox2 cut = rafter.GetPoly2D(plan.ViewMan2D).GetBBox();
-			// about half of it is left (its end cuts stand out of the plane a little in the plan)
-			Assert.InRange(cut.Width, 0.45 * outline.Width, 0.55 * outline.Width);
+			// about half of it is left (its end cuts stand out of the plane a little in the plan, and
+			// the rafter, a jack rafter, is cut on the hip)
+			Assert.InRange(cut.Width, 0.4 * outline.Width, 0.55 * outline.Width);
 		}
 
 		// Trim on one plane of a roof's rafter: the timber parts list of the roof (its Common page)
@@ -127,7 +128,7 @@ namespace Tests.RoofConsEx
 			tree.CreateSolids(null);
 			double sum = 0.0;
 			foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(tree).Create())
-				if (part.NodeRef.Name == "Rafter")
+				if (part.NodeRef.Name == "Rafter" || part.NodeRef.Name == "Jack rafter")
 					sum += part.Size.x * part.Cnt;
 			return sum;
 		}

@@ -45,5 +45,42 @@ namespace Tests.RoofConsEx
 			foreach (BeamRafter rafter in rafters)
 				Assert.NotEmpty(((NcNode)rafter.Bough).FindNodes(NcNode.Type.CNC_SAWCUT));
 		}
+
+		// A side as the roof's automatic timber work first lays it and as the plumb rafter lays it
+		// again: its rafters are cut alike, the jack rafters at the hips, the others at the ridge
+		// (the automatic work kept its rafter axes apart from those the cut reads, and its rafters
+		// stood uncut across the hips).
+		[Fact]
+		public void ASideFirstBuiltHasItsRaftersCutAsWhenBuiltAgain()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, AECManager.GetStoryFromFoil(doc, foil), Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
+			roof.Document = doc;
+			roof.RebuildSurfaces(true);
+			roof.ConstructSolidGeometryEx(true, true);
+			RoofCrease data = roof.GetRoofCreaseAtPos(new Vector3(5, 1.5, 0));
+			BaseRoofCrease crease = null;
+			foreach (BaseRoofCrease c in roof.FindChildren(typeof(BaseRoofCrease), true))
+				if (c.CreaseProperties.Data == data)
+					crease = c;
+			string first = Rafters(crease);
+
+			roof.ShapeProps.IsFreeTimberWork = true;
+			crease.ConstructSolidGeometry();
+			new RoofStructureAutomatic(roof).CutRafters(crease);
+
+			Assert.Equal(first, Rafters(crease));
+		}
+
+		// the side's rafters by name and volume
+		static string Rafters(BaseRoofCrease crease)
+		{
+			System.Collections.Generic.List<string> rafters = new System.Collections.Generic.List<string>();
+			foreach (BeamRafter rafter in crease.FindChildren(typeof(BeamRafter), true))
+				rafters.Add(((NcNode)rafter.Bough).Name + " " + rafter.Solids[0].Volume().ToString("F4"));
+			rafters.Sort();
+			return string.Join("; ", rafters.ToArray());
+		}
 	}
 }

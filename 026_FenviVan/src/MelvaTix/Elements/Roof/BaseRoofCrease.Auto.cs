@@ -9,17 +9,15 @@ namespace FenviVan.MelvaTix.Elements.Roof
 {
 	public partial class BaseRoofCrease
 	{
-		[NonSerialized]
-		private RayXYZArray rafterTie;
-
 		/// <summary>
-		/// The axes of the tie pieces the automatic roof structure laid on the surfaces of this
-		/// crease (null when it laid none).
+		/// The axes of the tie pieces (the rafters) the automatic roof structure laid on the
+		/// surfaces of this crease (null when it laid none): the crease's rafter axes, on which
+		/// CutRafters cuts them at the roof's edges as it cuts those of the free timber work.
 		/// </summary>
 		internal RayXYZArray RafterTie
 		{
-			get { return rafterTie; }
-			set { rafterTie = value; }
+			get { return rafterRays; }
+			set { rafterRays = value; }
 		}
 
 		/// <summary>
@@ -29,7 +27,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		/// </summary>
 		internal void ClearRafterTie()
 		{
-			rafterTie = null;
+			rafterRays = null;
 			if( !CreaseProperties.Data.IsVerge )
 				return;
 			foreach( Brivelin.CyCore.IBaseObject obj in FindChildren( typeof( BaseBeamArea ), true ) ) {
