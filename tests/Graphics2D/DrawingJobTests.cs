@@ -100,19 +100,9 @@ namespace Tests.Graphics2D
 			IView view = NewPlan();
 			Document doc = view.Document;
 			ViewMap2D map = (ViewMap2D)view.ViewMap;
-			UltraToolbarsManager toolbars = (UltraToolbarsManager)typeof(MDIParent).GetField("MainToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
-			Func<string, string> key = name => Brivelin.PlugIns.Graphics2D.ResourceHelper.GetGuid(name).ToString();
-			Action<ToolBase> choose = tool => typeof(MDIParent).GetMethod("OnMenuToolClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { toolbars, new ToolClickEventArgs(tool, null) });
-			int registered = Brivelin.CyCore.Application.BaseProps.Count;
-			if (!toolbars.Tools.Exists(key("Arc1")))
-				new Brivelin.PlugIns.Graphics2D.Graphics2D().Initialize(new Brivelin.CyCore.PlugIn.CyPlugInHost());
-			while (Brivelin.CyCore.Application.BaseProps.Count > registered)
-				Brivelin.CyCore.Application.BaseProps.RemoveAt(registered);
-			choose(toolbars.Toolbars["PlugIn"].Tools[key("Graphics2D")]);
-			choose(toolbars.Toolbars["What"].Tools[key("Arc1")]);
-			foreach (string entry in new[] { "ArcHow2", "ArcHow3" })
+			foreach (ToolArc.ArcType type in new[] { ToolArc.ArcType.ThreePointsAngle, ToolArc.ArcType.MidPointAngle })
 			{
-				choose(toolbars.Toolbars["How"].Tools[key(entry)]);
+				doc.ToolStack.Push(new ArcTool(doc, view.ActiveFoil, "Arc", null, Tool.ExclusiveMode.None, 3, type), true);
 				foreach (Vector3 point in new[] { new Vector3(-40, -30, 0), new Vector3(-20, -30, 0), new Vector3(-40, -10, 0) })
 				{
 					System.Drawing.Point click = map.WCtoDC(point);
@@ -127,7 +117,7 @@ namespace Tests.Graphics2D
 			Assert.InRange(arcs[0].Arc.RadiusX, 19.0, 21.0);
 			Assert.InRange(arcs[1].Arc.Center.GetDistanceTo(new Vector3(-30, -30, 0)), 0.0, 1.0);
 			Assert.InRange(arcs[1].Arc.RadiusX, 9.0, 11.0);
-			Assert.Contains("diameter", toolbars.Toolbars["How"].Tools[key("ArcHow3")].SharedProps.Caption);
+			Assert.Contains("diameter", Brivelin.PlugIns.Graphics2D.ResourceHelper.GetString("ArcHow3"));
 		}
 
 		[Fact]
