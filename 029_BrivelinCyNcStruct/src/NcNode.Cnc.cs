@@ -214,9 +214,9 @@ namespace Brivelin.CyNcStruct
     /// along the part through the section of <paramref name="refPoint"/>. The material between a
     /// face of the part and the planes goes: the face on the side of the planes where refPoint
     /// lies, or, with refPoint on the planes, the face the plane normals point to. Target1 bounds
-    /// the half of that face that angle1 stands for (its -y side), target2 the other half; one
-    /// plane bounds both. The cut is a hip cut when the planes fall away from the ridge line, a
-    /// valley cut when they rise.
+    /// the half of that face on the part's -y side (on a side face its page's -y side), target2
+    /// the other half; one plane bounds both. The cut is a hip cut when the planes fall away from
+    /// the ridge line, a valley cut when they rise.
     /// </summary>
     public CncBasePara NCN_ParaValleyHipRidge(Vector3 refPoint, PlanePN target1, PlanePN target2)
     {
@@ -261,6 +261,9 @@ namespace Brivelin.CyNcStruct
       if (-away.z > best) { page = eRefPageTyp.eBottom; best = -away.z; }
       if (away.y > best) { page = eRefPageTyp.eLeft; best = away.y; }
       if (-away.y > best) { page = eRefPageTyp.eRight; }
+      // Target1 bounds the part's -y half, the +y half of the top page (turned 180 degrees about x).
+      if (page == eRefPageTyp.eTop && planes.Length == 2)
+        planes = new PlanePN[] { target2, target1 };
 
       Matrix34 toPage = f.ToPage(page);
       Vector3 r = toPage.MultPoint(refPoint);

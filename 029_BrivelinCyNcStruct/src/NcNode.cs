@@ -122,7 +122,7 @@ namespace Brivelin.CyNcStruct
       brick.Movements.AddTranslation("0.5*&LX", offset[0], offset[1]);
       beam.Solids.Add(brick);
       mClients.Add(beam);
-      beam.UpdateMyMOMatrix();
+      beam.ComputeMovementsAndParameter();
       return beam;
     }
 

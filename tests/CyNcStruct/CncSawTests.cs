@@ -104,8 +104,9 @@ namespace Tests.CyNcStruct
             PlanePN toLeft = new PlanePN(new Vector3(0, 0, 0.1), new Vector3(0, 0.5, System.Math.Sqrt(0.75)));
             PlanePN toRight = new PlanePN(new Vector3(0, 0, 0.1), new Vector3(0, -0.5, System.Math.Sqrt(0.75)));
             Vector3 onRidge = new Vector3(1, 0, 0.1);
-            // Seen from the top face, target1 bounds its -y half: the beam's left (+y).
-            CncSaws.ParaValleyRidgeCut hip = Beam().NCN_ParaValleyHipRidge(onRidge, toLeft, toRight) as CncSaws.ParaValleyRidgeCut;
+            // Target1 bounds the beam's -y half (its right; toRight falls to -y), as the hip and
+            // valley rafters pass their roof planes.
+            CncSaws.ParaValleyRidgeCut hip = Beam().NCN_ParaValleyHipRidge(onRidge, toRight, toLeft) as CncSaws.ParaValleyRidgeCut;
             Assert.Equal(CncSaws.eValleyRidgeCutTyp.hipRidge, hip.typ);
             Assert.Equal(eRefPageTyp.eTop, hip.refPage);
             Assert.Equal(30.0, hip.angle1, 9);
@@ -114,9 +115,22 @@ namespace Tests.CyNcStruct
             Assert.Equal(0.05, hip.crossY, 9);
             Assert.Equal(0.2, hip.height, 9);
 
-            CncSaws.ParaValleyRidgeCut valley = Beam().NCN_ParaValleyHipRidge(onRidge, toRight, toLeft) as CncSaws.ParaValleyRidgeCut;
+            CncSaws.ParaValleyRidgeCut valley = Beam().NCN_ParaValleyHipRidge(onRidge, toLeft, toRight) as CncSaws.ParaValleyRidgeCut;
             Assert.Equal(CncSaws.eValleyRidgeCutTyp.valley, valley.typ);
             Assert.Equal(30.0, valley.angle1, 9);
+        }
+
+        // A beam made with its axis on the middle of its top face (as the hip rafters are): hip
+        // planes meeting on the axis cut it from its top face down to its bottom (the section's
+        // centre was taken from the brick's matrix before its offset was evaluated: Hoe 0.1).
+        [Fact]
+        public void AHipCutOnABeamWithItsAxisOnTheTopFaceReachesDownFromItsTopFace()
+        {
+            NcNode beam = new NcTree().Root.CreateBeamNode(true, "Beam", new Matrix34(), eAxisPosture.eTopMiddle, 4.0, 0.1, 0.2, 1);
+            PlanePN toLeft = new PlanePN(new Vector3(), new Vector3(0, 0.5, System.Math.Sqrt(0.75)));
+            PlanePN toRight = new PlanePN(new Vector3(), new Vector3(0, -0.5, System.Math.Sqrt(0.75)));
+            CncSaws.ParaValleyRidgeCut hip = beam.NCN_ParaValleyHipRidge(new Vector3(1, 0, 0), toRight, toLeft) as CncSaws.ParaValleyRidgeCut;
+            Assert.Equal(0.2, hip.height, 9);
         }
     }
 }

@@ -62,6 +62,33 @@ namespace Tests.CyNcStruct
             Assert.Equal(4.0 * 0.1 * 0.2, parts[1].Volume, 9);
         }
 
+        // Roof by rectangle, base x -10..0, y 3.5..12.5, defaults (45 degrees): each hip rafter
+        // (8.66 x 0.10 x 0.20) is bevelled to its two roof planes through its axis, 0.161 m3 in
+        // the timber parts list (it got a valley cut 0.1 deep: 0.099).
+        [Fact]
+        public void TheHipRaftersOfARectangleRoofAreBevelledToTheirTwoRoofPlanes()
+        {
+            Brivelin.CyCore.Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+            Brivelin.CyCore.BFoil foil = doc.Views[0].ActiveFoil;
+            Brivelin.CyMath.Collections.Vector3List points = new Brivelin.CyMath.Collections.Vector3List();
+            foreach (double[] p in new double[][] { new double[] { -10, 3.5 }, new double[] { -10, 12.5 }, new double[] { 0, 12.5 }, new double[] { 0, 3.5 } })
+                points.Add(new Vector3(p[0], p[1], 0));
+            BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, Brivelin.CyAEC.AECManager.GetStoryFromFoil(doc, foil), new Poly3(points, true), new RoofShapeProperties());
+            roof.Document = doc;
+            roof.RebuildSurfaces(true);
+            roof.ConstructSolidGeometryEx(true, true);
+            NcTree tree = roof.CreateRoofStructureTree();
+            tree.CreateSolids(null);
+            int hips = 0;
+            foreach (TimberPart part in new TimberList(tree).Create())
+                if (part.NodeRef.Name == "Hip rafter")
+                {
+                    hips += part.Cnt;
+                    Assert.InRange(part.Volume, 0.158, 0.164);
+                }
+            Assert.Equal(4, hips);
+        }
+
         // Roof dialog, Common page > Timber parts list: the list of a roof with timber opens with
         // its title and its sums row named.
         [Fact]
