@@ -212,8 +212,9 @@ namespace Brivelin.CyNcStruct
     /// Saw parameters for cutting this part along its axis to <paramref name="target1"/> and
     /// <paramref name="target2"/> (world coordinates): a valley or hip cut whose ridge line runs
     /// along the part through the section of <paramref name="refPoint"/>. The material between a
-    /// face of the part and the planes goes: the face on the side of the planes where refPoint
-    /// lies, or, with refPoint on the planes, the face the plane normals point to. Target1 bounds
+    /// face of the part and the planes goes: the face on refPoint's side of the nearest plane it
+    /// is off (a hip's axis off its ridge lies under the other plane), or, with refPoint on the
+    /// planes, the face the plane normals point to. Target1 bounds
     /// the half of that face on the part's -y side (on a side face its page's -y side), target2
     /// the other half; one plane bounds both. The cut is a hip cut when the planes fall away from
     /// the ridge line, a valley cut when they rise.
@@ -235,20 +236,20 @@ namespace Brivelin.CyNcStruct
       Matrix34 toLocal = f.ToPage(eRefPageTyp.eNULL);
       PlanePN[] planes = target2 == null ? new PlanePN[] { target1 } : new PlanePN[] { target1, target2 };
       Vector3 away = new Vector3();
-      double farthest = 0.0;
+      double nearest = 0.0;
       foreach (PlanePN plane in planes)
       {
         Vector3 n = toLocal.MultNormal(plane.Normal);
         if (Math.Abs(n.x) > 0.01)
           return new CncBasePara("NCN_ParaValleyHipRidge: a cut plane does not run along the part.");
         double side = Vector3.DotProduct(refPoint - plane.Point, plane.Normal.Normalized());
-        if (Math.Abs(side) > Math.Abs(farthest))
+        if (Math.Abs(side) > 1e-6 && (nearest == 0.0 || Math.Abs(side) < Math.Abs(nearest)))
         {
-          farthest = side;
+          nearest = side;
           away = n * Math.Sign(side);
         }
       }
-      if (Math.Abs(farthest) <= 1e-6)
+      if (nearest == 0.0)
       {
         away = new Vector3();
         foreach (PlanePN plane in planes)

@@ -480,6 +480,33 @@ namespace Tests.RoofConstruction
 			Assert.Equal(2, valleys);
 		}
 
+		// A trapezoidal dormer by a point: its hip rafters, whose axes lie off their ridges (their
+		// two roof planes are pitched unequally), are bevelled on their top faces and keep their
+		// solids (the cut went in from the side face under the steep plane: volume 0).
+		[Fact]
+		public void ATrapezoidalDormersHipRaftersKeepTheirSolids()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eTrapezoidal);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+
+			Brivelin.CyNcStruct.NcTree tree = roof.CreateRoofStructureTree();
+			tree.CreateSolids(null);
+			int hips = 0;
+			foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(tree).Create())
+				if (part.NodeRef.Name == "Hip rafter" && part.Size.x < 3)
+				{
+					hips += part.Cnt;
+					Assert.InRange(part.Volume, 0.9 * part.Size.x * part.Size.y * part.Size.z, part.Size.x * part.Size.y * part.Size.z);
+				}
+			Assert.Equal(2, hips);
+		}
+
 		// A gable dormer by a point, then Undo: the roof is rebuilt without the dormer's opening,
 		// its rafters whole as before; Redo cuts the opening again.
 		[Fact]
