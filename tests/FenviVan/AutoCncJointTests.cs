@@ -36,15 +36,15 @@ namespace Tests.FenviVan
 				{
 					cuts++;
 					Assert.NotNull(node.Attributes.Find("AutoCNC"));
-					if (obj is BeamRafter)
+					if (obj is BeamRafter || obj is BeamAngleValley)
 						onRafters++;
 				}
 			}
 			return cuts;
 		}
 
-		// As a roof of free timber work is built again: the rafters that rest on the purlins get
-		// their seat cuts; the roof of the statics' own timber gets none.
+		// As a roof of free timber work is built again: the rafters and hip rafters that rest on the
+		// purlins get their seat cuts; the roof of the statics' own timber gets none.
 		[Fact]
 		public void AFreeTimberWorkRoofGetsSeatCutsWhereItsRaftersRestOnThePurlins()
 		{
