@@ -79,6 +79,16 @@ namespace Tests.ConstructionalParts
 			return wall;
 		}
 
+		// A window placed by the window tool with a click at (x, y).
+		void PlaceWindow(int x, int y)
+		{
+			WindowTool window = new WindowTool(doc, foil);
+			window.Initialize(null);
+			doc.ToolStack.Push(window, true);
+			Press(x, y);
+			doc.ToolStack.Pop(Tool.Result.Abort);
+		}
+
 		BaseRoofShape Roof(Vector3 a, Vector3 c)
 		{
 			return Roof(a, c, false);
@@ -195,11 +205,7 @@ namespace Tests.ConstructionalParts
 		public void MirroredWallWithAWindowIsDrawnWholeBesideIt()
 		{
 			BaseWall wall = Wall(At(100, 120), At(300, 120));
-			WindowTool window = new WindowTool(doc, foil);
-			window.Initialize(null);
-			doc.ToolStack.Push(window, true);
-			Press(150, 120);
-			doc.ToolStack.Pop(Tool.Result.Abort);
+			PlaceWindow(150, 120);
 			doc.ToolStack.Push(new MirrorBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false), true);
 
 			Press(350, 100);
@@ -277,11 +283,7 @@ namespace Tests.ConstructionalParts
 		public void WindowOfARotatedBuildingIsDrawnAlongItsTurnedWall()
 		{
 			BaseWall wall = Wall(At(100, 120), At(300, 120));
-			WindowTool window = new WindowTool(doc, foil);
-			window.Initialize(null);
-			doc.ToolStack.Push(window, true);
-			Press(200, 120);
-			doc.ToolStack.Pop(Tool.Result.Abort);
+			PlaceWindow(200, 120);
 			BaseOpening opening = wall.Openings[0];
 			RotateBuildingTool tool = new RotateBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
 
@@ -300,11 +302,7 @@ namespace Tests.ConstructionalParts
 		public void WindowOfABuildingMirroredAcrossASlantedLineIsDrawnAlongItsWall()
 		{
 			BaseWall wall = Wall(At(100, 120), At(300, 120));
-			WindowTool window = new WindowTool(doc, foil);
-			window.Initialize(null);
-			doc.ToolStack.Push(window, true);
-			Press(200, 120);
-			doc.ToolStack.Pop(Tool.Result.Abort);
+			PlaceWindow(200, 120);
 			BaseOpening opening = wall.Openings[0];
 			MirrorBuildingTool tool = new MirrorBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false);
 
@@ -328,11 +326,7 @@ namespace Tests.ConstructionalParts
 		{
 			Tests.CyAEC.ProgramStart.Run();
 			BaseWall wall = Wall(At(100, 120), At(300, 120));
-			WindowTool window = new WindowTool(doc, foil);
-			window.Initialize(null);
-			doc.ToolStack.Push(window, true);
-			Press(200, 120);
-			doc.ToolStack.Pop(Tool.Result.Abort);
+			PlaceWindow(200, 120);
 			BaseOpening opening = wall.Openings[0];
 			// In the gap as placed, 0.1 m from its left end: left of the moved window.
 			Vector3 vacated = opening.Transformation.Matrix.Origin + new Vector3(0.1 - opening.Width / 2.0, 0, 0);
@@ -536,11 +530,7 @@ namespace Tests.ConstructionalParts
 			Wall(At(100, 200), At(100, 100));
 			BaseWall wall = Wall(At(100, 100), At(250, 100));
 			Wall(At(250, 100), At(250, 200));
-			WindowTool window = new WindowTool(doc, foil);
-			window.Initialize(null);
-			doc.ToolStack.Push(window, true);
-			Press(175, 100);
-			doc.ToolStack.Pop(Tool.Result.Abort);
+			PlaceWindow(175, 100);
 			doc.ToolStack.Push(new CopyBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false), true);
 			Press(400, 300);
 
@@ -590,11 +580,7 @@ namespace Tests.ConstructionalParts
 		{
 			Tests.CyAEC.ProgramStart.Run();
 			BaseWall wall = Wall(At(100, 120), At(300, 120));
-			WindowTool window = new WindowTool(doc, foil);
-			window.Initialize(null);
-			doc.ToolStack.Push(window, true);
-			Press(200, 120);
-			doc.ToolStack.Pop(Tool.Result.Abort);
+			PlaceWindow(200, 120);
 			BaseOpening original = wall.Openings[0];
 			SelectionList selection = new SelectionList();
 			selection.Add(new Selection(wall, 0));

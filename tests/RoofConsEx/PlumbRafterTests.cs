@@ -19,39 +19,11 @@ namespace Tests.RoofConsEx
 		// As the tool lays its rafter: only the picked side is built again as free timber work and
 		// its rafters cut; those that run up to the ridge are cut plumb there (the standard ridge
 		// end was read as the lap with the opposite side's rafters, which that side has not got,
-		// and the ridge cut was dropped).
+		// and the ridge cut was dropped); and they are cut as the roof's automatic timber work first
+		// laid them, the jack rafters at the hips (the automatic work kept its rafter axes apart
+		// from those the cut reads, and its rafters stood uncut across the hips).
 		[Fact]
 		public void ASideBuiltAloneHasItsRaftersCutAtTheRidge()
-		{
-			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
-			BFoil foil = doc.Views[0].ActiveFoil;
-			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, AECManager.GetStoryFromFoil(doc, foil), Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
-			roof.Document = doc;
-			roof.RebuildSurfaces(true);
-			roof.ConstructSolidGeometryEx(true, true);
-			RoofCrease data = roof.GetRoofCreaseAtPos(new Vector3(5, 1.5, 0));
-			BaseRoofCrease crease = null;
-			foreach (BaseRoofCrease c in roof.FindChildren(typeof(BaseRoofCrease), true))
-				if (c.CreaseProperties.Data == data)
-					crease = c;
-
-			roof.ShapeProps.IsFreeTimberWork = true;
-			crease.ConstructSolidGeometry();
-			new RoofStructureAutomatic(roof).CutRafters(crease);
-
-			// the jack rafters end on the hips, the four between them at the ridge: each is cut
-			Brivelin.CyCore.Collections.BaseObjectCollList rafters = crease.FindChildren(typeof(BeamRafter), true);
-			Assert.True(rafters.Count > 0);
-			foreach (BeamRafter rafter in rafters)
-				Assert.NotEmpty(((NcNode)rafter.Bough).FindNodes(NcNode.Type.CNC_SAWCUT));
-		}
-
-		// A side as the roof's automatic timber work first lays it and as the plumb rafter lays it
-		// again: its rafters are cut alike, the jack rafters at the hips, the others at the ridge
-		// (the automatic work kept its rafter axes apart from those the cut reads, and its rafters
-		// stood uncut across the hips).
-		[Fact]
-		public void ASideFirstBuiltHasItsRaftersCutAsWhenBuiltAgain()
 		{
 			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
 			BFoil foil = doc.Views[0].ActiveFoil;
@@ -70,6 +42,11 @@ namespace Tests.RoofConsEx
 			crease.ConstructSolidGeometry();
 			new RoofStructureAutomatic(roof).CutRafters(crease);
 
+			// the jack rafters end on the hips, the four between them at the ridge: each is cut
+			Brivelin.CyCore.Collections.BaseObjectCollList rafters = crease.FindChildren(typeof(BeamRafter), true);
+			Assert.True(rafters.Count > 0);
+			foreach (BeamRafter rafter in rafters)
+				Assert.NotEmpty(((NcNode)rafter.Bough).FindNodes(NcNode.Type.CNC_SAWCUT));
 			Assert.Equal(first, Rafters(crease));
 		}
 
