@@ -214,10 +214,10 @@ namespace Brivelin.CyNcStruct
     /// along the part through the section of <paramref name="refPoint"/>. The material between a
     /// face of the part and the planes goes: the face on refPoint's side of the nearest plane it
     /// is off (a hip's axis off its ridge lies under the other plane), or, with refPoint on the
-    /// planes, the face the plane normals point to. Target1 bounds
-    /// the half of that face on the part's -y side (on a side face its page's -y side), target2
-    /// the other half; one plane bounds both. The cut is a hip cut when the planes fall away from
-    /// the ridge line, a valley cut when they rise.
+    /// planes, the face the plane normals point to. Target1 bounds the half of that face on the
+    /// part's -y side (on a side face its page's -y side), target2 the other half; one plane
+    /// bounds both. The cut is a hip cut when the planes fall away from the ridge line, a valley
+    /// cut when they rise.
     /// </summary>
     public CncBasePara NCN_ParaValleyHipRidge(Vector3 refPoint, PlanePN target1, PlanePN target2)
     {

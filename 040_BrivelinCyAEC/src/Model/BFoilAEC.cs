@@ -90,16 +90,19 @@ namespace Brivelin.CyAEC.Model
 
 		/// <summary>
 		/// An opening moved, turned or mirrored without its wall (also by Undo and Redo) is cut into
-		/// the wall where it now stands, and the wall is shown anew with its gap there.
+		/// the wall where it now stands, and the wall is shown anew with its gap there (once, also
+		/// when several of its openings moved together).
 		/// </summary>
 		public override void FinalizeTransform(BaseObjectCollList objects, BaseObjectEventDescription eventDescription, object eventData, FoilUpdateResult initializeResult)
 		{
+			BaseObjectCollList rebuilt = new BaseObjectCollList();
 			foreach (IBaseObject obj in objects)
 			{
 				BaseOpening opening = obj as BaseOpening;
 				BaseWall wall = opening != null && ReferenceEquals(opening.Foil, this) ? opening.InsertionWall : null;
-				if (wall != null && wall.Foil != null && !objects.Contains(wall))
+				if (wall != null && wall.Foil != null && !objects.Contains(wall) && !rebuilt.Contains(wall))
 				{
+					rebuilt.Add(wall);
 					objectDocument.ViewManRemove(wall, false);
 					wall.ConstructSolidGeometry();
 					objectDocument.ViewManInsert(wall, false);
