@@ -31,14 +31,15 @@ namespace Brivelin.PlugIns.Quantities
 		}
 
 		/// <summary>
-		/// Takes the Visible flag of each visibility from the one of the same element type and sub
-		/// type in the source.
+		/// Takes the Visible flag of each visibility from the one of the same element type, sub
+		/// type and kind of quantity in the source (a ceiling's or floor's area and volume share
+		/// their sub type index).
 		/// </summary>
 		public void CopyVisibleFlagsFrom(QuantitiesVisibilityCollList source)
 		{
 			foreach (QuantitiesVisibility visibility in items)
 				foreach (QuantitiesVisibility other in source.items)
-					if (other.VisibilityID == visibility.VisibilityID)
+					if (other.VisibilityID == visibility.VisibilityID && other.QuantitiesType == visibility.QuantitiesType)
 					{
 						visibility.Visible = other.Visible;
 						break;

@@ -130,5 +130,27 @@ namespace Tests.Quantities
 			}
 			Assert.Contains("= 2.40", details);
 		}
+
+		// Each tick of the pane's tree reaches its own visibility of the visualizer (the ceilings'
+		// and floors' Volume took the tick of their Area, which has the same sub-type index).
+		[Fact]
+		public void EachTickOfTheTreeReachesItsOwnVisibility()
+		{
+			QuantitiesVisibilityCollList defaults = new QuantitiesVisualizerProperties().Visibilities;
+			for (int i = 0; i < defaults.Count; i++)
+			{
+				using (QuantitiesVisibilityTree tree = new QuantitiesVisibilityTree())
+				{
+					tree.Visibilities = defaults;
+					foreach (System.Windows.Forms.TreeNode node in tree.Nodes.Find(defaults[i].VisibilityID, true))
+						if (node.Tag == tree.Visibilities[i])
+							node.Checked = true;
+					QuantitiesVisibilityCollList visualizers = defaults.Copy();
+					visualizers.CopyVisibleFlagsFrom(tree.Visibilities);
+					for (int j = 0; j < visualizers.Count; j++)
+						Assert.True(visualizers[j].Visible == (i == j), visualizers[j] + " ticking " + defaults[i]);
+				}
+			}
+		}
 	}
 }
