@@ -133,6 +133,21 @@ namespace Tests.ConstructionalParts
 			Assert.Same(tool, doc.ToolStack.Peek());
 		}
 
+		// Of two walls in line, a window clicked in the second goes into it (the first wall's axis
+		// line passes through the click too, beyond its end).
+		[Fact]
+		public void WindowClickedInTheSecondOfTwoWallsInLineGoesIntoIt()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall first = Wall(At(100, 120), At(180, 120));
+			BaseWall second = Wall(At(200, 120), At(300, 120));
+
+			PlaceWindow(250, 120);
+
+			Assert.Empty(first.Openings);
+			Assert.Single(second.Openings);
+		}
+
 		[Fact]
 		public void WindowIsPickedAnywhereInTheGapItLeavesInItsWall()
 		{

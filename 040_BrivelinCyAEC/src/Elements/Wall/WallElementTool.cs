@@ -147,8 +147,9 @@ namespace Brivelin.CyAEC.Elements.Wall
 		}
 
 		/// <summary>
-		/// Finds the wall nearest to the point and puts the current point on its axis; the
-		/// cursoring element is turned along the wall and tested for fitting.
+		/// Finds the wall nearest to the point, of those it lies beside within their length, and
+		/// puts the current point on its axis; the cursoring element is turned along the wall and
+		/// tested for fitting.
 		/// </summary>
 		protected void FindInsertion(Vector3 point)
 		{
@@ -163,6 +164,9 @@ namespace Brivelin.CyAEC.Elements.Wall
 				if (axis.p1.GetDistanceTo(axis.p2) < BaseWall.Tolerance)
 					continue;
 				Vector3 foot = axis.PerpendicularPoint(new Vector3(point.x, point.y, axis.p1.z));
+				double u;
+				if (!axis.OnLineSegment(foot, 0.0, out u))
+					continue;
 				double distance = new Vector2(foot).GetDistanceTo(p);
 				if (distance <= wall.Thickness / 2.0 + BaseWall.Tolerance && distance < nearestDistance)
 				{
