@@ -350,6 +350,34 @@ namespace Tests.ConstructionalParts
 			Assert.Same(opening, hits[0].SelectedObject);
 		}
 
+		// A wall moved 1 m across without its window (the Select drag's move) and turned a quarter
+		// about Z (the rotate tool's call) takes the window along in its gap; Undo takes each step
+		// back whole, and Redo does it again.
+		[Fact]
+		public void WallMovedOrTurnedWithoutItsWindowTakesTheWindowAlong()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			PlaceWindow(200, 120);
+			BaseOpening opening = wall.Openings[0];
+			double position = opening.PositionOnWall;
+			Vector3 placed = new Vector3(opening.Transformation.Matrix.Origin);
+
+			doc.MoveObject(wall, new Vector3(0, 1, 0), true);
+			Assert.Equal(placed.y + 1.0, opening.Transformation.Matrix.Origin.y, 6);
+			doc.RotateObject(wall, wall.CenterLine.p1, Vector3.unitZ, Math.PI / 2.0, true);
+			opening.CheckFits(wall);
+			Assert.Equal(position, opening.PositionOnWall, 6);
+			Assert.Equal(Math.PI / 2.0, opening.RefNormalRotationZ, 6);
+
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+			Assert.True(placed.NearEqual(opening.Transformation.Matrix.Origin));
+			doc.DocUndoManager.Redo();
+			Assert.Equal(placed.y + 1.0, opening.Transformation.Matrix.Origin.y, 6);
+			opening.CheckFits(wall);
+		}
+
 		[Fact]
 		public void ExtendingTheStoryMovesTheWallEndsInsideTheRectangleByTheTwoClicks()
 		{

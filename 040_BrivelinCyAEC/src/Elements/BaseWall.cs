@@ -75,6 +75,11 @@ namespace Brivelin.CyAEC.Elements
 		[NonSerialized]
 		private List<BaseOpening> openings = new List<BaseOpening>();
 
+		/// <summary>The openings the transform under way moves and turns with the wall: those not
+		/// transformed themselves (set and cleared by the wall's foil, BFoilAEC).</summary>
+		[NonSerialized]
+		internal List<BaseOpening> carriedOpenings = new List<BaseOpening>();
+
 		#endregion
 
 		#region Constructors
@@ -833,6 +838,8 @@ namespace Brivelin.CyAEC.Elements
 			centerLine.Translate(translation);
 			topViewEdges.Translate(new Vector2(translation));
 			topViewEdgesIntersected.Translate(new Vector2(translation));
+			foreach (BaseOpening opening in carriedOpenings)
+				opening.Move(translation, false);
 		}
 
 		public override void Rotate(Vector3 center, Vector3 axis, double angle, bool createUndoEntry)
@@ -843,6 +850,8 @@ namespace Brivelin.CyAEC.Elements
 			edges.Rotate(center, axis, angle);
 			topViewEdges = new Poly2(edges);
 			topViewEdgesIntersected = new Poly2(topViewEdges);
+			foreach (BaseOpening opening in carriedOpenings)
+				opening.Rotate(center, axis, angle, false);
 		}
 
 		public override void Transform(Matrix4 matrix, bool createUndoEntry)

@@ -89,6 +89,32 @@ namespace Brivelin.CyAEC.Model
 		}
 
 		/// <summary>
+		/// A wall moved or turned without its openings (also by Undo and Redo, which move and turn
+		/// the entry's walls again) takes them along (BaseWall.Move, Rotate); an opening transformed
+		/// itself is left to its own transform, so none is moved twice.
+		/// </summary>
+		public override FoilUpdateResult InitializeTransform(BaseObjectCollList objects, Document.UndoMode undoMode)
+		{
+			FoilUpdateResult result = base.InitializeTransform(objects, undoMode);
+			foreach (IBaseObject obj in objects)
+			{
+				BaseWall wall = obj as BaseWall;
+				if (wall == null || !ReferenceEquals(wall.Foil, this))
+					continue;
+				wall.carriedOpenings.Clear();
+				foreach (BaseOpening opening in wall.Openings)
+				{
+					if (!objects.Contains(opening) && ReferenceEquals(opening.Foil, this))
+					{
+						wall.carriedOpenings.Add(opening);
+						objectDocument.ViewManRemove(opening, false);
+					}
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
 		/// An opening moved, turned or mirrored without its wall (also by Undo and Redo) is cut into
 		/// the wall where it now stands, and the wall is shown anew with its gap there (once, also
 		/// when several of its openings moved together).
@@ -107,6 +133,15 @@ namespace Brivelin.CyAEC.Model
 					wall.ConstructSolidGeometry();
 					objectDocument.ViewManInsert(wall, false);
 				}
+			}
+			foreach (IBaseObject obj in objects)
+			{
+				BaseWall wall = obj as BaseWall;
+				if (wall == null || !ReferenceEquals(wall.Foil, this))
+					continue;
+				foreach (BaseOpening opening in wall.carriedOpenings)
+					objectDocument.ViewManInsert(opening, false);
+				wall.carriedOpenings.Clear();
 			}
 			base.FinalizeTransform(objects, eventDescription, eventData, initializeResult);
 		}
