@@ -164,6 +164,9 @@ namespace Brivelin.CyNcStruct
     {
       Vector3 min = new Vector3(), max = new Vector3();
       solid.GetBounds(min, max);
+      // An empty solid (its cuts took all of it) has no box: its bounds come back inverted.
+      if (min.x > max.x)
+        return;
       if (ReferenceEquals(lo, null))
       {
         lo = min;

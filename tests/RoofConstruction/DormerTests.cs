@@ -507,6 +507,35 @@ namespace Tests.RoofConstruction
 			Assert.Equal(2, hips);
 		}
 
+		// A trapezoidal or eyebrow dormer by a point: the jack rafter flush with each edge of its top
+		// face lies on the hip's side of the hip's face (the hip stands on the top face) and is cut
+		// away whole; the timber list gives it no length (it read -Infinity, the box of no solid).
+		[Theory]
+		[InlineData(eDormerTypes.eTrapezoidal)]
+		[InlineData(eDormerTypes.eEyebrow)]
+		public void AJackRafterCutAwayWholeIsListedWithNoLength(eDormerTypes type)
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, type);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+
+			Brivelin.CyNcStruct.NcTree tree = roof.CreateRoofStructureTree();
+			tree.CreateSolids(null);
+			int cutAway = 0;
+			foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(tree).Create())
+				if (part.Volume < 1e-9)
+				{
+					cutAway += part.Cnt;
+					Assert.Equal(0.0, part.Size.x);
+				}
+			Assert.Equal(2, cutAway);
+		}
+
 		// A gable dormer by a point, then Undo: the roof is rebuilt without the dormer's opening,
 		// its rafters whole as before; Redo cuts the opening again.
 		[Fact]

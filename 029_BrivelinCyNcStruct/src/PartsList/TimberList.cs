@@ -106,8 +106,8 @@ namespace Brivelin.CyNcStruct.PartsList
 			if (node.SolidObject != null && node.SolidObject.mCySolid != null)
 			{
 				// the length as cut: the made solid's box along the axis, as the beam's GetBBoxSize
-				if (node.BeamGetLocalBox(false, ref min, ref max, ref frame))
-					part.Size.x = max.x - min.x;
+				// (none when the cuts took all of the part: 0)
+				part.Size.x = node.BeamGetLocalBox(false, ref min, ref max, ref frame) ? max.x - min.x : 0.0;
 				part.Volume = node.SolidObject.mCySolid.Volume();
 				part.SurfaceValue = node.SolidObject.mCySolid.Area();
 			}
