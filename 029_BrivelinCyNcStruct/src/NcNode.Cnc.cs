@@ -177,7 +177,7 @@ namespace Brivelin.CyNcStruct
     /// <summary>
     /// Saw parameters for cutting this part at <paramref name="cut1"/> (and <paramref name="cut2"/>),
     /// all in world coordinates. The side of the planes where <paramref name="refPoint"/> lies is
-    /// cut off; <paramref name="distance"/> moves cut1 that far towards the part that stays. One
+    /// cut off; <paramref name="distance"/> moves cut1 that far along its own normal. One
     /// plane gives a CncSaws.ParaSawCut, two planes a CncSaws.ParaVCut: the two cuts meet in a
     /// line, and the part keeps a tip (convex) or a notch (concave) there as <paramref name="typ"/>
     /// says; automatic takes a notch when the faces that stay turn less than 90 degrees from one
@@ -201,7 +201,7 @@ namespace Brivelin.CyNcStruct
       Vector3 n2 = cut2 == null ? null : KeptNormal(cut2, refPoint);
       if (ReferenceEquals(n1, null) || (cut2 != null && ReferenceEquals(n2, null)))
         return new CncBasePara("NcnParaBothCut: the reference point lies on a cut plane.");
-      Vector3 p1 = cut1.Point + n1 * distance;
+      Vector3 p1 = cut1.Point + cut1.Normal.Normalized() * distance;
 
       if (cut2 == null)
         return SawCutPara(f, f.ToPage(eRefPageTyp.eNULL), p1, n1);

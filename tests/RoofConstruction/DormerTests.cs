@@ -507,6 +507,42 @@ namespace Tests.RoofConstruction
 			Assert.Equal(2, hips);
 		}
 
+		// A shed dormer by a point (15 degrees on the 45 degree roof): its four rafters reach down to
+		// the main roof's face (they ended the main rafter height 0.18 above it, listed 1.34 long
+		// instead of 1.70: the cut on the main roof's plane was moved away from the main roof).
+		[Fact]
+		public void AShedDormersRaftersReachTheMainRoof()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eShed);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+
+			CyRoofSurface face = (CyRoofSurface)roof.Roof.GetSection(0).GetCrease(0).Surfaces[0];
+			Vector3 up = face.GetPolygonPlane().Normal.Normalized();
+			if (up.z < 0)
+				up = -up;
+			Brivelin.CyNcStruct.NcTree tree = roof.CreateRoofStructureTree();
+			tree.CreateSolids(null);
+			int rafters = 0;
+			foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(tree).Create())
+				if (part.NodeRef.Name == "Rafter" && part.Size.x < 2)
+				{
+					rafters += part.Cnt;
+					double lowest = double.MaxValue;
+					foreach (Poly3Ex faces in ((Brivelin.CySolid.Solid)((Brivelin.CyNcStruct.NcNode)part.NodeRef).SolidObject.mCySolid).FacesPolys())
+						foreach (Poly3 contour in faces.Contours)
+							foreach (Vector3 v in contour.Points)
+								lowest = System.Math.Min(lowest, Vector3.DotProduct(v - face.Points[0], up));
+					Assert.True(lowest < 1e-6, "the dormer's rafter ends " + lowest + " above the main roof");
+				}
+			Assert.Equal(4, rafters);
+		}
+
 		// A gable dormer by a point, then Undo: the roof is rebuilt without the dormer's opening,
 		// its rafters whole as before; Redo cuts the opening again.
 		[Fact]
