@@ -277,6 +277,24 @@ namespace Tests.ConstructionalParts
 			Assert.True(wall.CenterLine.p2.y - wall.CenterLine.p1.y > 0.99 * length);
 		}
 
+		// Rotate about Z at a point, base axis east: the mouse straight above the point reads 90 degrees
+		// on the status bar (it read the angle of the mouse's last place, 270 for the base axis
+		// click), and the wall turns there.
+		[Fact]
+		public void WallRotatedAboutZAtAPointShowsTheAngleOfTheMouseAndTurnsThere()
+		{
+			BaseWall wall = Wall(At(100, 120), At(200, 120));
+			doc.SelectObject(wall, true);
+			doc.RotateSelection(view, Util.AxisType.Z, true);
+			Press(100, 120);
+			Press(200, 120);
+
+			doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, 100, 40, 0), (IViewMapGeo)view.ViewMap);
+			Assert.EndsWith(": 90 °", Brivelin.CyCore.Application.StatusbarText);
+			Press(100, 40);
+			Assert.True(wall.CenterLine.p2.y - wall.CenterLine.p1.y > 0.99 * (At(200, 120).x - At(100, 120).x));
+		}
+
 		// A quarter turn: the window is drawn in its wall, now along y, as its gap (wall thickness
 		// across), not across the wall.
 		[Fact]

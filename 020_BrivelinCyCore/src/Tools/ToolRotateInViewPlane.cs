@@ -144,7 +144,9 @@ namespace Brivelin.CyCore.Tools {
             }
             Tool.Result res = base.OnMouseMove(sender, e, viewMap);
 
-            currentAngle = CalculateAngle(currentPoint);
+            // Through CurrentAngle, which shows a changed angle on the status bar: the base shows it
+            // before the angle of the new point is taken.
+            CurrentAngle = CalculateAngle(currentPoint);
             ToolRotateOptionsControl options = optionsControl as ToolRotateOptionsControl;
             if (options != null) {
                 options.CurrentAngle = currentAngle;
