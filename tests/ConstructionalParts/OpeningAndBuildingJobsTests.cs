@@ -277,9 +277,9 @@ namespace Tests.ConstructionalParts
 			Assert.True(wall.CenterLine.p2.y - wall.CenterLine.p1.y > 0.99 * length);
 		}
 
-		// Rotate about Z at a point, base axis east: the mouse straight above the point reads 90 degrees
-		// on the status bar (it read the angle of the mouse's last place, 270 for the base axis
-		// click), and the wall turns there.
+		// Rotate about Z at a point, base axis east: the status bar reads 0 degrees on the base axis and
+		// 90 with the mouse straight above the point (both read the angle of the mouse's last place,
+		// 270 for the base axis click), and the wall turns there.
 		[Fact]
 		public void WallRotatedAboutZAtAPointShowsTheAngleOfTheMouseAndTurnsThere()
 		{
@@ -288,6 +288,7 @@ namespace Tests.ConstructionalParts
 			doc.RotateSelection(view, Util.AxisType.Z, true);
 			Press(100, 120);
 			Press(200, 120);
+			Assert.EndsWith(": 0 °", Brivelin.CyCore.Application.StatusbarText);
 
 			doc.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, 100, 40, 0), (IViewMapGeo)view.ViewMap);
 			Assert.EndsWith(": 90 °", Brivelin.CyCore.Application.StatusbarText);

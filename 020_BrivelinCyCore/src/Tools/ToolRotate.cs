@@ -179,6 +179,9 @@ namespace Brivelin.CyCore.Tools {
                 // baseAxis is readonly, so its values are overwritten in place rather than
                 // reassigned.
                 baseAxis.CopyValuesFrom(neu);
+                // The mouse stands on the new base axis: no angle yet (the last one was measured before
+                // the base axis was set).
+                currentAngle = 0;
 
                 UpdateAllViews(ViewUpdateReason.ClearCursor);
                 cursor = new CursorRotate(this, transformableObjects, startPoint);

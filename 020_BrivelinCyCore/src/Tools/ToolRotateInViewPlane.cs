@@ -107,6 +107,9 @@ namespace Brivelin.CyCore.Tools {
                 // vector and thus a zero angle.
                 baseAxis2D.CopyValuesFrom(baseAxisPoint - startPoint);
                 baseAxis2D.Normalize();
+                // The mouse stands on the new base axis: no angle yet (the last one was measured before
+                // the base axis was set).
+                currentAngle = 0;
 
                 UpdateAllViews(ViewUpdateReason.ClearCursor);
                 cursor = new CursorRotateInViewPlane(this);
