@@ -179,6 +179,9 @@ namespace Brivelin.CyCore.Tools {
                 // baseAxis is readonly, so its values are overwritten in place rather than
                 // reassigned.
                 baseAxis.CopyValuesFrom(neu);
+                // The mouse stands on the new base axis: no angle yet (the last one was measured before
+                // the base axis was set).
+                currentAngle = 0;
 
                 UpdateAllViews(ViewUpdateReason.ClearCursor);
                 cursor = new CursorRotate(this, transformableObjects, startPoint);
@@ -213,7 +216,9 @@ namespace Brivelin.CyCore.Tools {
         public override Tool.Result OnMouseMove(object sender, System.Windows.Forms.MouseEventArgs e, IViewMapGeo viewMap) {
             Tool.Result res = base.OnMouseMove(sender, e, viewMap);
 
-            currentAngle = CalculateAngle(currentPoint);
+            // Through CurrentAngle, which shows a changed angle on the status bar: the base shows it
+            // before the angle of the new point is taken.
+            CurrentAngle = CalculateAngle(currentPoint);
             ToolRotateOptionsControl options = optionsControl as ToolRotateOptionsControl;
             if (options != null) {
                 options.CurrentAngle = currentAngle;

@@ -107,6 +107,9 @@ namespace Brivelin.CyCore.Tools {
                 // vector and thus a zero angle.
                 baseAxis2D.CopyValuesFrom(baseAxisPoint - startPoint);
                 baseAxis2D.Normalize();
+                // The mouse stands on the new base axis: no angle yet (the last one was measured before
+                // the base axis was set).
+                currentAngle = 0;
 
                 UpdateAllViews(ViewUpdateReason.ClearCursor);
                 cursor = new CursorRotateInViewPlane(this);
@@ -144,7 +147,9 @@ namespace Brivelin.CyCore.Tools {
             }
             Tool.Result res = base.OnMouseMove(sender, e, viewMap);
 
-            currentAngle = CalculateAngle(currentPoint);
+            // Through CurrentAngle, which shows a changed angle on the status bar: the base shows it
+            // before the angle of the new point is taken.
+            CurrentAngle = CalculateAngle(currentPoint);
             ToolRotateOptionsControl options = optionsControl as ToolRotateOptionsControl;
             if (options != null) {
                 options.CurrentAngle = currentAngle;
