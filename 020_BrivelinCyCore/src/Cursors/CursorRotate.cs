@@ -48,13 +48,9 @@ namespace Brivelin.CyCore.Cursors
                 if (toolRotate.StartPoint == null) return;
                 Vector3 startPointRot = (Vector3)toolRotate.StartPoint.Clone();
 
+                // The angle turns the preview as the tool turns the selection, in plan and top views
+                // as in the others.
                 double rotAngle = toolRotate.CalculateAngle(point);
-                // Top and plan views are mirrored relative to the rotation sign the tool computes,
-                // so the angle is negated there to make the preview follow the mouse.
-                if (toolRotate.StartViewMap.ViewMan is ViewManTopView || toolRotate.StartViewMap.ViewMan is ViewManPlan)
-                {
-                    rotAngle = -rotAngle;
-                }
                     
                 // Translate the pivot to the origin, rotate about the tool axis, then translate
                 // back, giving a rotation about startPointRot.
@@ -244,11 +240,6 @@ namespace Brivelin.CyCore.Cursors
 
                 Vector3 startPointRot = (Vector3)toolRotate.StartPoint.Clone();
                 double rotAngle = toolRotate.CalculateAngle(point);
-                // Only the top view negates here, unlike Draw, which also negates for plan views.
-                if (toolRotate.StartViewMap.ViewMan is ViewManTopView)
-                {
-                    rotAngle = -rotAngle;
-                }
                 // Undo the previous rotation before applying the new one, because TransformControl
                 // rotations accumulate on the node.
                 visuObject.TransformControl.Rotate(startPoint, toolRotate.Axis, -zWinkel);

@@ -57,14 +57,9 @@ namespace Brivelin.CyCore.Cursors
                 if (toolRotate.StartPoint2D == null) return;
                 Vector3 startPointRot = new Vector3(toolRotate.StartPoint2D);
 
+                // The angle turns the preview as the tool turns the selection, in plan and top views
+                // as in the others.
                 double rotAngle = toolRotate.CalculateAngle(point);
-                // Top and plan views flip the rotation sign so the preview follows the mouse
-                // direction.
-                if (toolRotate.StartViewMap.ViewMan is ViewManTopView ||
-                    toolRotate.StartViewMap.ViewMan is ViewManPlan)
-                {
-                    rotAngle = -rotAngle;
-                }
 
                 Matrix4 m = new Matrix4();
                 // Rotation is always about the Z axis here, not a tool axis.
