@@ -557,6 +557,45 @@ namespace Tests.RoofConstruction
 			Assert.Equal(before, hipAndValleyLength(), 6);
 		}
 
+		// As issue 62 found it: an eyebrow dormer 2 m wide, its Properties... confirmed 3 m wide,
+		// then Undo: the roof's parts are listed cut as before the change (the dormer's rafters
+		// came back uncut, named "Rafter"); Redo gives the same old state, as its entry holds it.
+		[Fact]
+		public void AnUndoneDormerDialogLeavesTheRoofsPartsCutAsBefore()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eEyebrow);
+			AddWallDefaults(dormer);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+			System.Func<string> parts = delegate
+			{
+				BaseRoofShape shown = (BaseRoofShape)doc.FindBaseObjectByGuid(roof.ObjectGuid);
+				System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
+				foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(shown.CreateRoofStructureTree()).Create())
+					rows.Add(part.Cnt + " " + part.NodeRef.Name + " " + part.Size.x.ToString("0.00") + " " + part.Volume.ToString("0.0000"));
+				rows.Sort();
+				return string.Join("; ", rows);
+			};
+			string before = parts();
+
+			System.Collections.IList data = dormer.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
+			Assert.Single(System.Linq.Enumerable.OfType<DormerBaseProperties>(data)).Width = 3;
+			bool initialized = dormer.InitializeUpdate();
+			Assert.True(dormer.ApplyDataToObject(data, null));
+			dormer.FinalizeUpdate(initialized);
+			Assert.NotEqual(before, parts());
+
+			doc.DocUndoManager.Undo();
+			Assert.Equal(before, parts());
+			doc.DocUndoManager.Redo();
+			Assert.Equal(before, parts());
+		}
+
 		// The whole length of the rafters on the foil.
 		private static double RafterLength(BFoil foil)
 		{

@@ -89,15 +89,16 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// Undo puts back the copy of the roof taken before the change (CloneUndo), whose kernel
-		/// roof is left empty: it is finished as a roof read from a file is, so that the tools
-		/// find its surfaces again.
+		/// roof is left empty: it is finished as a roof read from a file is and rebuilt in the
+		/// document as its dialog rebuilds it, so that the tools find its surfaces again and its
+		/// parts are cut as before (finished alone, its dormers' rafters were laid anew uncut).
 		/// </summary>
 		public override void UpdateModified(BaseObjectEventArgs eventArgs)
 		{
 			if (eventArgs.Description == BaseObjectEventDescription.ObjectUndoInserted && ReferenceEquals(eventArgs.Sender, this) && GetRoofPolygons().Count == 0)
 			{
 				OnDeserializationFinished();
-				OnReconstructSolidGeometry();
+				RebuildTreeInDocument();
 			}
 		}
 
