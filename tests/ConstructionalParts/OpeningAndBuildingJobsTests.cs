@@ -298,6 +298,7 @@ namespace Tests.ConstructionalParts
 		[Fact]
 		public void WallRotatedAboutZAtAPointShowsTheAngleOfTheMouseAndTurnsThere()
 		{
+			Tests.CyAEC.ProgramStart.Run();
 			BaseWall wall = Wall(At(100, 120), At(200, 120));
 			doc.SelectObject(wall, true);
 			doc.RotateSelection(view, Util.AxisType.Z, true);
