@@ -27,12 +27,20 @@ namespace Tests.Quantities
 		/// </summary>
 		internal static BaseWall OuterWall(Document doc, BStory story)
 		{
+			return OuterWall(doc, story, 0, 0, 4, 0);
+		}
+
+		/// <summary>
+		/// An outer wall from (x1, y1) to (x2, y2), inserted as OuterWall above.
+		/// </summary>
+		private static BaseWall OuterWall(Document doc, BStory story, double x1, double y1, double x2, double y2)
+		{
 			BasePropertiesCollList props = new BasePropertiesCollList();
 			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.Outer, true);
 			wallProps.AutoHeight = false;
 			props.Add(wallProps);
 			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true));
-			BaseWall wall = new BaseWall(doc, story, new Vector3(0, 0, 0), new Vector3(4, 0, 0), 0.0, 0.0, props);
+			BaseWall wall = new BaseWall(doc, story, new Vector3(x1, y1, 0), new Vector3(x2, y2, 0), 0.0, 0.0, props);
 			doc.Insert(wall, story.CurrentFoil, Document.UndoMode.None, false);
 			return wall;
 		}
@@ -105,7 +113,37 @@ namespace Tests.Quantities
 			foreach (QuantitiesVisibility visibility in visProps.Visibilities)
 				visibility.Visible = visibility is CeilingVisibility;
 			doc.InsertInternally(new BQuantitiesVisualizer(doc, visProps), "Quantities");
+			Assert.Contains("= 2.40", ReadDetails(doc));
+		}
 
+		// Details of the walls' contact area list each mitred end triangle of a room by its two
+		// legs (they listed a leg and the hypotenuse: Triangle3 numbered the right angle's corner
+		// from 0, where AreaResult reads 0 as no right angle and 1 to 3 as its corner).
+		[Fact]
+		public void TheDetailsListAMitredEndTriangleByItsLegs()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
+			OuterWall(doc, story, 0, 0, 6, 0);
+			OuterWall(doc, story, 6, 0, 6, 4);
+			OuterWall(doc, story, 6, 4, 0, 4);
+			OuterWall(doc, story, 0, 4, 0, 0);
+			QuantitiesVisualizerProperties visProps = new QuantitiesVisualizerProperties();
+			visProps.CheckedModelNodes.Add(story);
+			foreach (QuantitiesVisibility visibility in visProps.Visibilities)
+				visibility.Visible = visibility is WallVisibility && visibility.QuantitiesType == QuantitiesType.Area && visibility.SubTypeIndex == 0;
+			doc.InsertInternally(new BQuantitiesVisualizer(doc, visProps), "Quantities");
+
+			string details = ReadDetails(doc);
+			Assert.Contains(" 0.365 x 0.365", details);
+			Assert.DoesNotContain("0.516", details);
+		}
+
+		/// <summary>
+		/// The text of the Details form that the pane's Details button opens.
+		/// </summary>
+		private static string ReadDetails(Document doc)
+		{
 			string details = null;
 			EventHandler read = delegate
 			{
@@ -128,7 +166,7 @@ namespace Tests.Quantities
 			{
 				System.Windows.Forms.Application.Idle -= read;
 			}
-			Assert.Contains("= 2.40", details);
+			return details;
 		}
 
 		// Each tick of the pane's tree reaches its own visibility of the visualizer (the ceilings'

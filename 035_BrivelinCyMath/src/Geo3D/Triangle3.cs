@@ -116,7 +116,7 @@ namespace Brivelin.CyMath.Geo3D
             return i == 0 ? p1 : i == 1 ? p2 : p3;
         }
 
-        /// <summary>Index (0..2) of the corner with a right angle, or -1.</summary>
+        /// <summary>Number (1..3) of the corner with a right angle, or 0.</summary>
         public int GetRightAnglePointIndex()
         {
             for (int i = 0; i < 3; i++)
@@ -125,10 +125,10 @@ namespace Brivelin.CyMath.Geo3D
                 Vector3 b = (Corner((i + 2) % 3) - Corner(i)).Normalized();
                 if (Math.Abs(Vector3.DotProduct(a, b)) < Util.GeoEps3D)
                 {
-                    return i;
+                    return i + 1;
                 }
             }
-            return -1;
+            return 0;
         }
 
         /// <summary>How many corners of this triangle near-equal a corner of t (0 to 3).</summary>
@@ -166,7 +166,7 @@ namespace Brivelin.CyMath.Geo3D
                     otherFree = i;
                 }
             }
-            if (free < 0 || otherFree < 0 || GetRightAnglePointIndex() != free || t.GetRightAnglePointIndex() != otherFree)
+            if (free < 0 || otherFree < 0 || GetRightAnglePointIndex() != free + 1 || t.GetRightAnglePointIndex() != otherFree + 1)
             {
                 return null;
             }
