@@ -268,12 +268,14 @@ namespace Brivelin.CyCore
         CopiedByUser = Copy,
         // Names of the surface editor.
         Reshape = Transform, Array = Copy,
-        // Names of the constructional parts (walls, openings, ceilings, building tools).
-        EDITMODS_COORDINATE = Move, Mirror = MirrorByAxis, MirrorCopy = MirrorByAxis | Copy, UpdateRepresentation = AssignProperties,
+        // Names of the constructional parts (walls, openings, ceilings, building tools); a mirrored
+        // copy is a copy (joined with MirrorByAxis, refused by a text, it took copying from its selection).
+        EDITMODS_COORDINATE = Move, Mirror = MirrorByAxis, MirrorCopy = Copy, UpdateRepresentation = AssignProperties,
         UpdateProperties = AssignProperties, UpdateGeometry = Transform, Local = Move, New = Copy,
-        // Names of the opening constructions: a part whose look and properties change, one that
-        // may only be deleted.
-        Graphics = Delete | AssignProperties, Properties = AssignProperties, selection = Delete,
+        // Names of the opening constructions: a part that may be deleted (a casement; joined with
+        // AssignProperties, refused by a group or a child text for one of the two, it took the other
+        // from its selection), one whose properties change, one that may only be deleted.
+        Graphics = Delete, Properties = AssignProperties, selection = Delete,
         // Name of the start wizard's outline tool: its look.
         Appearance = AssignProperties,
         // Names of the roof elements (026 MelvaTix)

@@ -366,6 +366,50 @@ namespace Tests.CyApp
 			Assert.True(doc.ToolStack.IsEmpty);
 		}
 
+		// A text refuses mirroring, not copying: selected, the panel offers it Copy by point and
+		// Multiple copy (an alias joining mirroring with copying took copying from it).
+		[Fact]
+		public void ASelectedTextIsOfferedCopyByPointAndMultipleCopy()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			Brivelin.CyCore.Text.TextProperties props = new Brivelin.CyCore.Text.TextProperties(typeof(Brivelin.CyCore.Text.BText), 0);
+			props.Text = "T1 text";
+			Brivelin.CyCore.Text.BText text = new Brivelin.CyCore.Text.BText(doc, view, false, new Vector3(-6, -4, 0), props);
+			doc.Insert(text, view.ActiveFoil, Document.UndoMode.None, false);
+			doc.SelectObject(text, true);
+
+			Assert.True(Toolbars.Tools["CopySelectionPoint"].SharedProps.Enabled);
+			Assert.True(Toolbars.Tools["MultiCopySelection"].SharedProps.Enabled);
+			Assert.True(Toolbars.Tools["MoveSelectionPoint"].SharedProps.Enabled);
+			doc.SelectObjects(null, true);
+		}
+
+		// A stair's label may not be deleted alone, but takes property sets: selected, the panel
+		// offers it Assign properties (an alias joining deleting with property sets took them from it).
+		[Fact]
+		public void AStairsLabelSelectedIsOfferedAssignProperties()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			BStory story = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory;
+			Brivelin.CyAEC.Elements.Stair.BaseStairProperties stairProps = new Brivelin.CyAEC.Elements.Stair.BaseStairProperties(typeof(Brivelin.CyAEC.Elements.BaseStair), 0);
+			stairProps.InputPolygon.Points.Add(new Vector3(-5, 8, 0));
+			stairProps.InputPolygon.Points.Add(new Vector3(-5, 3, 0));
+			stairProps.StairSteps = 0;
+			Brivelin.CyAEC.Elements.BaseStair stair = new Brivelin.CyAEC.Elements.BaseStair(doc, story, stairProps);
+			Brivelin.CyCore.Text.TextProperties textProps = new Brivelin.CyCore.Text.TextProperties(typeof(Brivelin.CyAEC.Elements.Stair.BStairText), 0);
+			textProps.ReadDefaults(new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs(textProps, false));
+			Brivelin.CyAEC.Elements.Stair.BStairText label = new Brivelin.CyAEC.Elements.Stair.BStairText(doc, stair, view, textProps);
+			doc.Insert(stair, story.CurrentFoil, Document.UndoMode.None, false);
+			doc.SelectObject(label, true);
+
+			Assert.True(Toolbars.Tools["AssignProperties"].SharedProps.Enabled);
+			doc.SelectObjects(null, true);
+		}
+
 		// The line's reference point lies off its origin (its toggle offset): each field typed in the
 		// panel leaves the other offsets as they are.
 		[Fact]
