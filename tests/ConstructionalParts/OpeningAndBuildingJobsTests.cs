@@ -611,6 +611,31 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(wall.Volume, copy.Volume, 6);
 		}
 
+		// A window dragged 1 cm past its wall's start (the move is taken) is copied with the
+		// building, standing in the copied wall as in the original (the copy refused it as not
+		// fitting the wall's length, and left an empty building).
+		[Fact]
+		public void CopiedBuildingTakesAWindowMovedPastItsWallsStart()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			PlaceWindow(200, 120);
+			BaseOpening opening = wall.Openings[0];
+			doc.MoveObject(opening, (opening.Width / 2.0 - 0.01 - opening.PositionOnWall) * wall.Direction, true);
+			doc.ToolStack.Push(new CopyBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false), true);
+			Press(400, 300);
+
+			BuildingList buildings = AECManager.GetEnvironment(doc).Buildings;
+			BFoil copyFoil = (BFoil)buildings[buildings.Count - 1].Stories[0].Foils.BaseObjectList[0];
+			BaseWall copy = null;
+			foreach (BaseObject obj in copyFoil.BaseObjectList)
+				if (obj is BaseWall)
+					copy = (BaseWall)obj;
+			Assert.NotNull(copy);
+			Assert.Equal(opening.PositionOnWall, Assert.Single(copy.Openings).PositionOnWall, 6);
+			Assert.Equal(wall.Volume, copy.Volume, 6);
+		}
+
 		// Copy the building records the copy's insertion: Undo takes the copy out and leaves the
 		// original current, Redo puts the copy back (it stayed as the current building, and Redo
 		// failed on it).

@@ -609,7 +609,10 @@ namespace Brivelin.CyAEC.Elements
 			BaseOpening opening = element as BaseOpening;
 			if (opening == null)
 				throw new BaseArgumentException("Only openings can be inserted in a wall.");
-			opening.CheckFits(this);
+			// An opening being placed must fit; one that stands in a wall already (its copy with the
+			// wall's copy, or put back by Undo) comes in where it stands, as a move may have left it.
+			if (opening.InsertionWall == null)
+				opening.CheckFits(this);
 			bool inViews = updateViews && objectDocument != null && objectFoil != null;
 			if (inViews)
 				objectDocument.ViewManRemove(this, false);
