@@ -436,10 +436,23 @@ namespace Tests.CyApp
 		{
 			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
 			IView view = (IView)window.ActiveMdiChild;
-			Document doc = view.Document;
-			Click(Toolbars.Toolbars["What"].Tools["Text"]);
+			Brivelin.CyCore.Text.BText text = PlaceText(view, 100, 120, "Hello");
+			Assert.Equal("Hello", text.TextProps.Text);
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			System.Drawing.Rectangle client = map.ViewForm.ClientRectangle;
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(client.Width, client.Height))
+			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+			{
+				map.OnPaint(view, new PaintEventArgs(graphics, client));
+				Assert.True(Drawn(bitmap, 100, 110, 30, 20), "drawn");
+			}
+		}
 
-			// The click opens the text's dialog (its page sized from its resources): a text is typed and OK pressed.
+		// The What toolbar's Text at a click: the click opens the text's dialog (its page sized from its
+		// resources), the text is typed and OK pressed.
+		Brivelin.CyCore.Text.BText PlaceText(IView view, int x, int y, string content)
+		{
+			Click(Toolbars.Toolbars["What"].Tools["Text"]);
 			bool shown = false;
 			using (Timer timer = new Timer { Interval = 100 })
 			{
@@ -450,11 +463,11 @@ namespace Tests.CyApp
 						return;
 					timer.Stop();
 					shown = true;
-					Find<RichTextBox>(dialog).Text = "Hello";
+					Find<RichTextBox>(dialog).Text = content;
 					((IButtonControl)dialog.AcceptButton).PerformClick();
 				};
 				timer.Start();
-				Press(view, 100, 120);
+				Press(view, x, y);
 			}
 
 			Assert.True(shown, "dialog");
@@ -462,15 +475,38 @@ namespace Tests.CyApp
 			foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
 				text = (obj as Brivelin.CyCore.Text.BText) ?? text;
 			Assert.NotNull(text);
-			Assert.Equal("Hello", text.TextProps.Text);
+			return text;
+		}
+
+		// Rotate about a point in the plan, Rot left 90, a text with a line from its place along its
+		// lettering: the lettering turns counter-clockwise along the line as its place does (it turned
+		// clockwise, reading top to bottom).
+		[Fact]
+		public void ATextTurnedLeftReadsTurnedLeftAsItsPlaceIs()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
 			ViewMap2D map = (ViewMap2D)view.ViewMap;
-			System.Drawing.Rectangle client = map.ViewForm.ClientRectangle;
-			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(client.Width, client.Height))
-			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
-			{
-				map.OnPaint(view, new PaintEventArgs(graphics, client));
-				Assert.True(Drawn(bitmap, 100, 110, 30, 20), "drawn");
-			}
+			Brivelin.CyCore.Text.BText text = PlaceText(view, 100, 120, "T1 text");
+			doc.ToolStack.AbortAllTools();
+			Vector3 place = text.Transformation.Matrix.Origin;
+			BaseLine line = new BaseLine(doc, false, new Vector3(place), place + new Vector3(1, 0, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			doc.Insert(line, view.ActiveFoil, Document.UndoMode.None, false);
+			doc.SelectObject(text, true);
+			doc.SelectObject(line, false);
+
+			doc.RotateSelectionInViewPlane(view, true);
+			System.Drawing.Point center = map.WCtoDC(new Vector3(0, 0, 0)), axis = map.WCtoDC(new Vector3(10, 0, 0));
+			Press(view, center.X, center.Y);
+			Press(view, axis.X, axis.Y);
+			((Button)doc.ToolStack.Peek().OptionsControl.Controls.Find("btnRotLeft90", true)[0]).PerformClick();
+
+			Assert.Equal(1.0, line.EndPoint.y - line.StartPoint.y, 6);
+			Assert.Equal(0.0, line.StartPoint.GetDistanceTo(text.Transformation.Matrix.Origin), 6);
+			Assert.Equal(line.EndPoint.x - line.StartPoint.x, Math.Cos(text.TextProps.Angle), 6);
+			Assert.Equal(line.EndPoint.y - line.StartPoint.y, Math.Sin(text.TextProps.Angle), 6);
+			doc.SelectObjects(null, true);
 		}
 
 		// Text > Label on a line: the label shows the line's description, a click on its text picks

@@ -321,9 +321,9 @@ namespace Brivelin.CyCore.Text
 				//
 				Matrix4.Decompose(this.transformation.Matrix, tmpVtr, tmpQtr, tmpScale, tmpShear);
 
-				// The text angle is accumulated with the opposite sign of the rotation angle
-				// passed in.
-				textProps.Angle += -angle;
+				// The text angle is accumulated with the rotation angle passed in, counter-clockwise
+				// as the transformation turns the text's place.
+				textProps.Angle += angle;
 			}
 		}
 		//--------------------------------------------------------------------------
