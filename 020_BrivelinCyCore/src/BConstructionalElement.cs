@@ -768,9 +768,9 @@ namespace Brivelin.CyCore
         public virtual bool AddToggleOffsets(Vector3List toggleOffsets, Modifications modification)
         {
             // This can create and cache the visualization node as a side effect, because the
-            // bounds are taken from it.
+            // bounds are taken from it. A node without bounds (no solid) has no corners to give.
             ISceneNode visualizationObject = this.GetVisualizationObject();
-            if (visualizationObject != null)
+            if (visualizationObject != null && !visualizationObject.WorldBounds.Empty)
             {
                 IBounds worldBounds = visualizationObject.WorldBounds;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements.Terrain;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Tools;
@@ -16,8 +17,8 @@ using Xunit;
 namespace Tests.Terrain
 {
 	/// <summary>
-	/// The surface editor's surface as its rectangle tool makes it, and the hill as its rectangle
-	/// tool places it after its dialog.
+	/// The surface editor's surface as its rectangle tool makes it, the hill as its rectangle
+	/// tool places it after its dialog, and a slope as the Select objects panel moves it.
 	/// </summary>
 	public class SurfaceAndToolTests : IDisposable
 	{
@@ -98,6 +99,59 @@ namespace Tests.Terrain
 
 			Assert.True(typed);
 			Assert.Equal(3.0, terrain.GetHeight(5, 5), 3);
+		}
+
+		// A slope as Slope by rectangle inserts it, selected alone in the plan.
+		private TerrainFormSlope SelectedSlope(IView view)
+		{
+			Document doc = view.Document;
+			TerrainFormSlopeProperties props = new TerrainFormSlopeProperties();
+			props.Rect = new Brivelin.CyMath.Geo2D.Rect2(3, -7, 5, 5);
+			props.Height = 2;
+			TerrainFormSlope slope = new TerrainFormSlope(doc, props);
+			doc.Insert(slope, AECManager.GetEnvironment(doc).Terrain.TerrainObject.Foil, "Slope");
+			doc.SelectObject(slope, true);
+			return slope;
+		}
+
+		// The panel's Move with DX -1, DY 1 typed in its options and Ok: a slope has no solid, so
+		// its move has no box corners to snap by; it moves by the typed offsets and Undo puts it back.
+		[Fact]
+		public void ASlopeMovesByTheOffsetsTypedInTheMovePanelAndIsUndone()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			TerrainFormSlope slope = SelectedSlope(view);
+
+			doc.MoveSelection(view, false);
+			ToolOptionsControl panel = doc.ToolStack.Peek().OptionsControl;
+			doc.ToolStack.OnMouseMove(view, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.None, 0, 300, 300, 0), (IViewMapGeo)view.ViewMap);
+			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numDX", true)[0], "-1");
+			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numDY", true)[0], "1");
+			((System.Windows.Forms.Button)panel.Controls.Find("btnOk", true)[0]).PerformClick();
+
+			Assert.Equal(2, slope.Props.Rect.leftBottom.x, 9);
+			Assert.Equal(-6, slope.Props.Rect.leftBottom.y, 9);
+			doc.DocUndoManager.Undo();
+			Assert.Equal(3, slope.Props.Rect.leftBottom.x, 9);
+			Assert.Equal(-7, slope.Props.Rect.leftBottom.y, 9);
+			doc.SelectObjects(null, true);
+		}
+
+		// A terrain form moves its plan outline only: the panel offers no rotation for it, and
+		// still its moves and copies.
+		[Fact]
+		public void ASelectedSlopeIsOfferedMovesAndCopiesButNoRotation()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			SelectedSlope(view);
+
+			Modifications mods = doc.GetSelectedObjectsModifications();
+			Assert.Equal((Modifications)0, mods & (Modifications.RotateX | Modifications.RotateY | Modifications.RotateZ));
+			Assert.Equal(Modifications.MoveX | Modifications.MoveY, mods & (Modifications.MoveX | Modifications.MoveY));
+			Assert.Equal(Modifications.Copy, mods & Modifications.Copy);
+			doc.SelectObjects(null, true);
 		}
 
 		[Fact]

@@ -214,7 +214,8 @@ namespace Brivelin.CyAEC.Elements.Terrain
 
 		public override bool IsMutableBy(Modifications modification)
 		{
-			return true;
+			// Its plan geometry moves (Translate) but does not turn.
+			return !Brivelin.PrilaZo.FlagSet.AnyFlagsSet(modification, Modifications.RotateX | Modifications.RotateY | Modifications.RotateZ);
 		}
 
 		public override void Insert2DRep(ViewMan2D viewMan)
