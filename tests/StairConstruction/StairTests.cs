@@ -172,6 +172,85 @@ namespace Tests.StairConstruction
 			Assert.Equal(1.0, label.Transformation.Matrix[0, 0], 6);
 		}
 
+		// A stair copied by point (the document's copy and paste) and by Multiple copy (CloneObject)
+		// comes with its label, also after Undo and Redo and read back; copied together with its
+		// label it has that one only.
+		[Fact]
+		public void ACopiedStairComesWithItsLabel()
+		{
+			SceneManager.StartupInitialize();
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory.CurrentFoil;
+			BaseStair stair = Stair(doc, eStairType.StairType01, -5, 8, -5, 3);
+			Brivelin.CyCore.Text.TextProperties textProps = new Brivelin.CyCore.Text.TextProperties(typeof(BStairText), 0);
+			textProps.ReadDefaults(new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs(textProps, false));
+			BStairText label = new BStairText(doc, stair, doc.Views[0], textProps);
+			doc.Insert(stair, foil, Document.UndoMode.None, false);
+			Assert.Equal("17 x 16.2/31.3", label.TextProps.Text);
+
+			SelectionList selection = new SelectionList();
+			selection.Add(new Selection(stair, 0));
+			doc.SelectObjects(selection, true);
+			doc.CopySelection();
+			doc.Paste(doc.Views[0], true);
+			BaseStair pasted = Assert.IsType<BaseStair>(Assert.Single(doc.SelectedObjects));
+			BStairText pastedLabel = Assert.Single(Labels(foil, pasted));
+			Assert.Equal("17 x 16.2/31.3", pastedLabel.TextProps.Text);
+			// Not moved yet, it stands on the stair, its label where the stair's is.
+			Assert.Equal(0.0, new Vector2(pastedLabel.Transformation.Matrix.Origin).GetDistanceTo(new Vector2(label.Transformation.Matrix.Origin)), 6);
+			Assert.Same(label, Assert.Single(Labels(foil, stair)));
+
+			doc.CloneObject(stair, new Vector3(4, 0, 0), 0, true);
+			BaseStair copy = null;
+			foreach (IBaseObject obj in foil.BaseObjectList)
+				if (obj is BaseStair && obj != stair && obj != pasted)
+					copy = (BaseStair)obj;
+			BStairText copyLabel = Assert.Single(Labels(foil, copy));
+			Assert.Equal(0.0, new Vector2(copyLabel.Transformation.Matrix.Origin).GetDistanceTo(new Vector2(copy.GetAutoPosition(0))), 6);
+			Assert.Equal(4.0, copy.GetAutoPosition(0).x - stair.GetAutoPosition(0).x, 6);
+			doc.DocUndoManager.Undo();
+			Assert.Empty(Labels(foil, copy));
+			doc.DocUndoManager.Redo();
+			Assert.Same(copyLabel, Assert.Single(Labels(foil, copy)));
+
+			selection.Add(new Selection(label, 0));
+			doc.SelectObjects(selection, true);
+			doc.CopySelection();
+			doc.Paste(doc.Views[0], true);
+			BaseStair pastedWithLabel = null;
+			foreach (IBaseObject obj in doc.SelectedObjects)
+				if (obj is BaseStair)
+					pastedWithLabel = (BaseStair)obj;
+			Assert.Single(Labels(foil, pastedWithLabel));
+
+			string fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cyp");
+			try
+			{
+				DocumentWriter writer = new DocumentWriter();
+				writer.WriterOptions["WithPreview"] = false;
+				Assert.True(writer.Write(doc, fileName, false));
+				Document loaded = new DocumentLoader().Load(fileName, new EventHandlerList());
+				int labels = 0;
+				foreach (IBaseObject obj in ((BaseObject)loaded.FindBaseObjectByGuid(copyLabel.ObjectGuid)).Foil.BaseObjectList)
+					if (obj is BStairText && ((BStairText)obj).Parent.ObjectGuid == copy.ObjectGuid)
+						labels++;
+				Assert.Equal(1, labels);
+			}
+			finally
+			{
+				File.Delete(fileName);
+			}
+		}
+
+		private static List<BStairText> Labels(BFoil foil, BaseStair stair)
+		{
+			List<BStairText> labels = new List<BStairText>();
+			foreach (IBaseObject obj in foil.BaseObjectList)
+				if (obj is BStairText && ReferenceEquals(((BStairText)obj).Parent, stair))
+					labels.Add((BStairText)obj);
+			return labels;
+		}
+
 		private static BaseStair Stair(Document doc, eStairType type, params double[] xy)
 		{
 			BStory story = AECManager.GetEnvironment(doc).CurrentBuilding.CurrentStory;

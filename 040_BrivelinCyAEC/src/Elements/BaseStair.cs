@@ -43,6 +43,8 @@ namespace Brivelin.CyAEC.Elements
 		public BaseStair(BaseStair source)
 			: base(source)
 		{
+			// A copy is drawn and labelled from its source's model until it is built anew.
+			model = source.model;
 		}
 
 		protected BaseStair(SerializationInfo info, StreamingContext context)
@@ -281,6 +283,27 @@ namespace Brivelin.CyAEC.Elements
 			base.FinalizeRemove(sendEvents, foil);
 			if (label != null && label.Foil != null)
 				objectDocument.Remove(label, Document.UndoMode.None);
+		}
+
+		/// <summary>
+		/// A pasted or copied stair (Paste, Copy by point, Multiple copy) takes a label as the stair
+		/// tool gives one, which FinalizeInsert inserts with it; not when its source's label is
+		/// pasted with it (that copy names this stair).
+		/// </summary>
+		public override bool PrepareForPasting(Document document, BFoil foil, Brivelin.CyCore.Collections.BaseObjectCollList copyObjects, Brivelin.CyCore.Collections.BaseObjectCollList pasteObjects)
+		{
+			bool success = base.PrepareForPasting(document, foil, copyObjects, pasteObjects);
+			IBaseObject source = copyObjects[pasteObjects.IndexOf(this)];
+			foreach (IBaseObject copied in copyObjects)
+				if (copied is BStairText && ReferenceEquals(((BStairText)copied).Parent, source))
+					return success;
+			if (success)
+			{
+				TextProperties textProps = new TextProperties(typeof(BStairText), 0);
+				textProps.ReadDefaults(new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs(textProps, false));
+				new BStairText(document, this, Application.ActiveView, textProps);
+			}
+			return success;
 		}
 
 		#region IChildTextProvider
