@@ -688,6 +688,42 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(wall.Volume, copy.Volume, 6);
 		}
 
+		// A window copied alone and pasted into a second wall (the copy and paste of Copy by point)
+		// goes into that wall, cut into it, and the first wall keeps only its own; moved on to where
+		// no wall is, it leaves that wall whole, and Undo puts it back into it (the copy stayed in
+		// the first wall, which drew a gap for it wherever it went).
+		[Fact]
+		public void WindowPastedIntoAnotherWallGoesIntoItAndMovedWhereNoWallIsLeavesIt()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall first = Wall(At(100, 120), At(300, 120));
+			BaseWall second = Wall(At(100, 220), At(300, 220));
+			double whole = second.Volume;
+			PlaceWindow(150, 120);
+			BaseOpening original = first.Openings[0];
+			SelectionList selection = new SelectionList();
+			selection.Add(new Selection(original, 0));
+			doc.SelectObjects(selection, true);
+
+			doc.CopySelection();
+			doc.Paste(view, false);
+			Press(150, 220);
+
+			BaseOpening copy = Assert.Single(second.Openings);
+			Assert.Same(second, copy.InsertionWall);
+			Assert.Same(original, Assert.Single(first.Openings));
+			Assert.Equal(first.Volume, second.Volume, 6);
+
+			doc.MoveObject(copy, new Vector3(0, At(150, 320).y - At(150, 220).y, 0), true);
+			Assert.Null(copy.InsertionWall);
+			Assert.Empty(second.Openings);
+			Assert.Equal(whole, second.Volume, 6);
+
+			doc.DocUndoManager.Undo();
+			Assert.Same(second, copy.InsertionWall);
+			Assert.Equal(first.Volume, second.Volume, 6);
+		}
+
 		[Fact]
 		public void MovedBuildingTakesAlongTheRaftersOfItsRoof()
 		{

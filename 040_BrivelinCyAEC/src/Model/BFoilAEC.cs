@@ -1,8 +1,11 @@
 using System;
 using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
+using Brivelin.CyMath;
+using Brivelin.PrilaZo;
 
 namespace Brivelin.CyAEC.Model
 {
@@ -115,9 +118,12 @@ namespace Brivelin.CyAEC.Model
 		}
 
 		/// <summary>
-		/// An opening moved, turned or mirrored without its wall (also by Undo and Redo) is cut into
-		/// the wall where it now stands, and the wall is shown anew with its gap there (once, also
-		/// when several of its openings moved together).
+		/// An opening moved, turned or mirrored without its wall (also by Undo and Redo, and a
+		/// pasted or copied one placed by its move) is cut into the wall where it now stands, found
+		/// and put on its axis as the window tool does; a wall it leaves is shown anew without its
+		/// gap, and its own wall anew with the gap moved (once, also when several of its openings
+		/// moved together). Where no wall takes it, it stands in none; openings of roofs and
+		/// ceilings have no wall to find.
 		/// </summary>
 		public override void FinalizeTransform(BaseObjectCollList objects, BaseObjectEventDescription eventDescription, object eventData, FoilUpdateResult initializeResult)
 		{
@@ -126,6 +132,26 @@ namespace Brivelin.CyAEC.Model
 			{
 				BaseOpening opening = obj as BaseOpening;
 				BaseWall wall = opening != null && ReferenceEquals(opening.Foil, this) ? opening.InsertionWall : null;
+				if (opening != null && ReferenceEquals(opening.Foil, this) && !objects.Contains(wall) && (wall != null || !(opening is IRoofElement || opening is BaseHole && ((BaseHole)opening).InCeiling)))
+				{
+					BaseWall target = WallElementTool.FindWall(this, opening.Transformation.Matrix.Origin);
+					try
+					{
+						if (target != wall)
+						{
+							opening.SetInsertionParent(null);
+							if (target != null)
+							{
+								Vector3 origin = opening.Transformation.Matrix.Origin;
+								opening.Move(target.CenterLine.PerpendicularPoint(new Vector3(origin.x, origin.y, target.CenterLine.p1.z)) - origin, false);
+								target.AddChildElement(opening, true);
+							}
+						}
+					}
+					catch (BaseArgumentException)
+					{
+					}
+				}
 				if (wall != null && wall.Foil != null && !objects.Contains(wall) && !rebuilt.Contains(wall))
 				{
 					rebuilt.Add(wall);

@@ -147,14 +147,11 @@ namespace Brivelin.CyAEC.Elements.Wall
 		}
 
 		/// <summary>
-		/// Finds the wall nearest to the point, of those it lies beside within their length, and
-		/// puts the current point on its axis; the cursoring element is turned along the wall and
-		/// tested for fitting.
+		/// The wall of the foil nearest to the point, of those it lies in within their length and
+		/// thickness, or null (also where an opening is moved or pasted to).
 		/// </summary>
-		protected void FindInsertion(Vector3 point)
+		public static BaseWall FindWall(BFoil foil, Vector3 point)
 		{
-			insertionWall = null;
-			validPosition = false;
 			BaseWall nearest = null;
 			double nearestDistance = double.MaxValue;
 			Vector2 p = new Vector2(point);
@@ -174,6 +171,19 @@ namespace Brivelin.CyAEC.Elements.Wall
 					nearestDistance = distance;
 				}
 			}
+			return nearest;
+		}
+
+		/// <summary>
+		/// Finds the wall nearest to the point, of those it lies beside within their length, and
+		/// puts the current point on its axis; the cursoring element is turned along the wall and
+		/// tested for fitting.
+		/// </summary>
+		protected void FindInsertion(Vector3 point)
+		{
+			insertionWall = null;
+			validPosition = false;
+			BaseWall nearest = FindWall(foil, point);
 			if (nearest == null)
 				return;
 			insertionWall = nearest;
