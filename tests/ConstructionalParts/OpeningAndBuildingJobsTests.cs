@@ -724,6 +724,25 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(first.Volume, second.Volume, 6);
 		}
 
+		// A window copied by Multiple copy (its tool's Document.CloneObject, which moves the copy
+		// before inserting it) into a second wall goes into that wall; the copy was hung into the
+		// first wall, where it did not lie ("The opening does not lie in the wall.").
+		[Fact]
+		public void WindowMultiplyCopiedIntoAnotherWallGoesIntoIt()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall first = Wall(At(100, 120), At(300, 120));
+			BaseWall second = Wall(At(100, 220), At(300, 220));
+			PlaceWindow(150, 120);
+			BaseOpening original = first.Openings[0];
+
+			doc.CloneObject(original, new Vector3(0, At(150, 220).y - At(150, 120).y, 0), 0.0, true);
+
+			Assert.Same(second, Assert.Single(second.Openings).InsertionWall);
+			Assert.Same(original, Assert.Single(first.Openings));
+			Assert.Equal(first.Volume, second.Volume, 6);
+		}
+
 		[Fact]
 		public void MovedBuildingTakesAlongTheRaftersOfItsRoof()
 		{

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Brivelin.CyAEC.Elements.Openings;
+using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
@@ -212,6 +213,29 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// Puts the opening, moved or copied away from its wall, into the wall it now stands in
+		/// (found by the caller as the window tool finds it, or null), on its axis as that tool
+		/// puts it, out of the wall it was in; where no wall takes it (none there, or it does not
+		/// fit), it stands in none.
+		/// </summary>
+		internal void InsertInWall(BaseWall wall)
+		{
+			try
+			{
+				SetInsertionParent(null);
+				if (wall != null)
+				{
+					Vector3 origin = transformation.Matrix.Origin;
+					Move(wall.CenterLine.PerpendicularPoint(new Vector3(origin.x, origin.y, wall.CenterLine.p1.z)) - origin, false);
+					wall.AddChildElement(this, true);
+				}
+			}
+			catch (BaseArgumentException)
+			{
+			}
+		}
+
+		/// <summary>
 		/// Turned about a vertical axis (e.g. with its building), the opening turns its direction
 		/// along the wall with it.
 		/// </summary>
@@ -378,14 +402,19 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// An opening put back on its foil (e.g. by undo of its deletion) is cut into its wall
 		/// again, also a wall that comes back after it (a Redo puts an entry's openings back
-		/// before their walls).
+		/// before their walls). A copy moved away from its source's wall before it is inserted
+		/// (Multiple copy) goes into the wall it stands in, or none, as a moved opening does.
 		/// </summary>
 		public override void FinalizeInsert(bool sendEvents)
 		{
 			base.FinalizeInsert(sendEvents);
 			if (insertionWall != null && !insertionWall.Openings.Contains(this))
 			{
-				insertionWall.AddChildElement(this, true);
+				BaseWall wall = ReferenceEquals(insertionWall.Foil, objectFoil) ? WallElementTool.FindWall(objectFoil, transformation.Matrix.Origin) : insertionWall;
+				if (wall != insertionWall)
+					InsertInWall(wall);
+				else
+					insertionWall.AddChildElement(this, true);
 			}
 		}
 

@@ -4,8 +4,6 @@ using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
-using Brivelin.CyMath;
-using Brivelin.PrilaZo;
 
 namespace Brivelin.CyAEC.Model
 {
@@ -135,22 +133,8 @@ namespace Brivelin.CyAEC.Model
 				if (opening != null && ReferenceEquals(opening.Foil, this) && !objects.Contains(wall) && (wall != null || !(opening is IRoofElement || opening is BaseHole && ((BaseHole)opening).InCeiling)))
 				{
 					BaseWall target = WallElementTool.FindWall(this, opening.Transformation.Matrix.Origin);
-					try
-					{
-						if (target != wall)
-						{
-							opening.SetInsertionParent(null);
-							if (target != null)
-							{
-								Vector3 origin = opening.Transformation.Matrix.Origin;
-								opening.Move(target.CenterLine.PerpendicularPoint(new Vector3(origin.x, origin.y, target.CenterLine.p1.z)) - origin, false);
-								target.AddChildElement(opening, true);
-							}
-						}
-					}
-					catch (BaseArgumentException)
-					{
-					}
+					if (target != wall)
+						opening.InsertInWall(target);
 				}
 				if (wall != null && wall.Foil != null && !objects.Contains(wall) && !rebuilt.Contains(wall))
 				{
