@@ -661,6 +661,53 @@ namespace Tests.RoofConstruction
 			Assert.Equal(before, parts());
 		}
 
+		// As issue 67 found it: a roof with a dormer saved and opened again lists its parts as it
+		// listed them when saved, row for row and in as many material groups (the dormer's
+		// rafters, laid anew as the roof was read, came back uncut and named "Rafter").
+		[Theory]
+		[InlineData(eDormerTypes.eEyebrow)]
+		[InlineData(eDormerTypes.eGable)]
+		[InlineData(eDormerTypes.eTrapezoidal)]
+		public void ARoofWithADormerReadFromItsFileListsItsPartsAsWhenSaved(eDormerTypes type)
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, type);
+			AddWallDefaults(dormer);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+			System.Func<BaseRoofShape, string> parts = delegate(BaseRoofShape shown)
+			{
+				System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
+				System.Collections.Generic.HashSet<string> groups = new System.Collections.Generic.HashSet<string>();
+				foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(shown.CreateRoofStructureTree()).Create())
+				{
+					rows.Add(part.Cnt + " " + part.NodeRef.Name + " " + part.Size.x.ToString("0.00") + " " + part.Volume.ToString("0.0000"));
+					groups.Add(part.MatID);
+				}
+				rows.Sort();
+				return groups.Count + " groups: " + string.Join("; ", rows);
+			};
+			string before = parts(roof);
+
+			string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".cyp");
+			try
+			{
+				Brivelin.CyCore.Serialization.DocumentWriter writer = new Brivelin.CyCore.Serialization.DocumentWriter();
+				writer.WriterOptions["WithPreview"] = false;
+				Assert.True(writer.Write(doc, fileName, false));
+				Document loaded = new Brivelin.CyCore.Serialization.DocumentLoader().Load(fileName, new System.ComponentModel.EventHandlerList());
+				Assert.Equal(before, parts((BaseRoofShape)loaded.FindBaseObjectByGuid(roof.ObjectGuid)));
+			}
+			finally
+			{
+				System.IO.File.Delete(fileName);
+			}
+		}
+
 		// The whole length of the rafters on the foil.
 		private static double RafterLength(BFoil foil)
 		{
