@@ -743,6 +743,31 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(first.Volume, second.Volume, 6);
 		}
 
+		// A window copied by Multiple copy into empty space is drawn as it stands, without the gap
+		// across the wall it left after the view got it.
+		[Fact]
+		public void WindowMultiplyCopiedIntoEmptySpaceIsDrawnWithoutAGap()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall first = Wall(At(100, 120), At(300, 120));
+			PlaceWindow(150, 120);
+			BaseOpening original = first.Openings[0];
+			ViewMan2D viewMan = (ViewMan2D)view.ViewMap.ViewMan;
+
+			doc.CloneObject(original, new Vector3(0, At(150, 220).y - At(150, 120).y, 0), 0.0, true);
+
+			BaseOpening copy = null;
+			foreach (BaseObject obj in foil.BaseObjectList)
+				if (obj is BaseOpening && obj != original)
+					copy = (BaseOpening)obj;
+			Assert.Null(copy.InsertionWall);
+			BBox2 drawn = viewMan.Get2DLines(copy).GetBBox();
+			doc.ViewManRemove(copy, false);
+			doc.ViewManInsert(copy, false);
+			BBox2 asItStands = viewMan.Get2DLines(copy).GetBBox();
+			Assert.Equal(asItStands.max.y - asItStands.min.y, drawn.max.y - drawn.min.y, 6);
+		}
+
 		[Fact]
 		public void MovedBuildingTakesAlongTheRaftersOfItsRoof()
 		{

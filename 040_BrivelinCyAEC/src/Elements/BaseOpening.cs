@@ -412,7 +412,11 @@ namespace Brivelin.CyAEC.Elements
 			{
 				BaseWall wall = ReferenceEquals(insertionWall.Foil, objectFoil) ? WallElementTool.FindWall(objectFoil, transformation.Matrix.Origin) : insertionWall;
 				if (wall != insertionWall)
+				{
+					objectDocument.ViewManRemove(this, false);
 					InsertInWall(wall);
+					objectDocument.ViewManInsert(this, false);
+				}
 				else
 					insertionWall.AddChildElement(this, true);
 			}
