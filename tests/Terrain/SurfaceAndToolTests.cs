@@ -138,6 +138,60 @@ namespace Tests.Terrain
 			doc.SelectObjects(null, true);
 		}
 
+		// The panel's Move with the mouse: the click hands the tool its point, as the view does.
+		private static void MoveByTheMouseTo(IView view, double x, double y)
+		{
+			view.Document.MoveSelection(view, false);
+			Tool tool = view.Document.ToolStack.Peek();
+			Vector3 point = new Vector3(x, y, 0);
+			tool.SetCurrentPoint(point, false);
+			tool.CurrentTransferPoint = point;
+			tool.TransferPoint();
+		}
+
+		// Moved by the mouse, a slope is gripped by its own corner (3,-7), not by the world's
+		// origin: the click at (5,-8) puts that corner there; Undo and Redo are exact.
+		[Fact]
+		public void ASlopeMovedByTheMouseFollowsTheCursor()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			TerrainFormSlope slope = SelectedSlope(view);
+
+			MoveByTheMouseTo(view, 5, -8);
+
+			Assert.Equal(5, slope.Props.Rect.leftBottom.x, 9);
+			Assert.Equal(-8, slope.Props.Rect.leftBottom.y, 9);
+			doc.DocUndoManager.Undo();
+			Assert.Equal(3, slope.Props.Rect.leftBottom.x, 9);
+			doc.DocUndoManager.Redo();
+			Assert.Equal(5, slope.Props.Rect.leftBottom.x, 9);
+			doc.SelectObjects(null, true);
+		}
+
+		// A bed has a slab, so its box corners are offered: as offsets from its grip (-6,-7), the
+		// first one none, so the click at (-5,-8) moves the bed by (1,-1).
+		[Fact]
+		public void ABedMovedByTheMouseFollowsTheCursorByItsBoxCorner()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			TerrainElementBedProperties props = new TerrainElementBedProperties();
+			props.Poly.Points.Add(new Vector3(-6, -4, 0));
+			props.Poly.Points.Add(new Vector3(-2, -4, 0));
+			props.Poly.Points.Add(new Vector3(-2, -7, 0));
+			props.Poly.Points.Add(new Vector3(-6, -7, 0));
+			TerrainElementBed bed = new TerrainElementBed(doc, props);
+			doc.Insert(bed, AECManager.GetEnvironment(doc).Terrain.TerrainObject.Foil, "Bed");
+			doc.SelectObject(bed, true);
+
+			MoveByTheMouseTo(view, -5, -8);
+
+			Assert.Equal(-5, bed.Props.Poly.Points[0].x, 9);
+			Assert.Equal(-5, bed.Props.Poly.Points[0].y, 9);
+			doc.SelectObjects(null, true);
+		}
+
 		// A terrain form moves its plan outline only: the panel offers no rotation for it, and
 		// still its moves and copies.
 		[Fact]
