@@ -385,6 +385,22 @@ namespace Tests.ConstructionalParts
 			Assert.Same(opening, hits[0].SelectedObject);
 		}
 
+		// A window dragged 0.5 m along its wall and 0.04 m across it (the Select drag's move) stays
+		// in its wall on the wall's axis, as the window tool places it (it stayed 0.04 m off).
+		[Fact]
+		public void WindowMovedAlongItsWallStaysOnItsAxis()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 120), At(300, 120));
+			PlaceWindow(200, 120);
+			BaseOpening opening = wall.Openings[0];
+
+			doc.MoveObject(opening, new Vector3(0.5, -0.04, 0), true);
+
+			Assert.Same(wall, opening.InsertionWall);
+			Assert.Equal(wall.CenterLine.p1.y, opening.Transformation.Matrix.Origin.y, 6);
+		}
+
 		// A wall moved 1 m across without its window (the Select drag's move) and turned a quarter
 		// about Z (the rotate tool's call) takes the window along in its gap; Undo takes each step
 		// back whole, and Redo does it again.
@@ -722,6 +738,34 @@ namespace Tests.ConstructionalParts
 			doc.DocUndoManager.Undo();
 			Assert.Same(second, copy.InsertionWall);
 			Assert.Equal(first.Volume, second.Volume, 6);
+		}
+
+		// A window standing free (moved out of its wall to where no wall is), moved into a second
+		// wall 0.1 m off its axis, goes onto the axis there; Undo puts it back exactly where it
+		// stood, free, and Redo onto the axis again (Undo left it 0.1 m off: the step onto the
+		// axis was in no Undo entry).
+		[Fact]
+		public void WindowMovedFromEmptySpaceIntoAWallIsPutBackWhereItStoodByUndo()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall first = Wall(At(100, 120), At(300, 120));
+			BaseWall second = Wall(At(100, 220), At(300, 220));
+			PlaceWindow(150, 120);
+			BaseOpening opening = first.Openings[0];
+			doc.MoveObject(opening, new Vector3(0, At(150, 320).y - At(150, 120).y, 0), true);
+			Assert.Null(opening.InsertionWall);
+			Vector3 free = new Vector3(opening.Transformation.Matrix.Origin);
+
+			doc.MoveObject(opening, new Vector3(0, second.CenterLine.p1.y - free.y + 0.1, 0), true);
+			Assert.Same(second, opening.InsertionWall);
+			Assert.Equal(second.CenterLine.p1.y, opening.Transformation.Matrix.Origin.y, 6);
+
+			doc.DocUndoManager.Undo();
+			Assert.Null(opening.InsertionWall);
+			Assert.True(free.NearEqual(opening.Transformation.Matrix.Origin));
+			doc.DocUndoManager.Redo();
+			Assert.Same(second, opening.InsertionWall);
+			Assert.Equal(second.CenterLine.p1.y, opening.Transformation.Matrix.Origin.y, 6);
 		}
 
 		// A window copied by Multiple copy (its tool's Document.CloneObject, which moves the copy

@@ -4,6 +4,8 @@ using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
+using Brivelin.CyMath;
+using Brivelin.CyMath.Collections;
 
 namespace Brivelin.CyAEC.Model
 {
@@ -118,7 +120,9 @@ namespace Brivelin.CyAEC.Model
 		/// <summary>
 		/// An opening moved, turned or mirrored without its wall (also by Undo and Redo, and a
 		/// pasted or copied one placed by its move) is cut into the wall where it now stands, found
-		/// and put on its axis as the window tool does; a wall it leaves is shown anew without its
+		/// and put on its axis as the window tool does (also one that stays in its wall); a move
+		/// adds the step onto the axis to the opening's vector, which its Undo entry holds, so
+		/// Undo and Redo replay it. A wall it leaves is shown anew without its
 		/// gap, and its own wall anew with the gap moved (once, also when several of its openings
 		/// moved together). Where no wall takes it, it stands in none; openings of roofs and
 		/// ceilings have no wall to find.
@@ -132,9 +136,16 @@ namespace Brivelin.CyAEC.Model
 				BaseWall wall = opening != null && ReferenceEquals(opening.Foil, this) ? opening.InsertionWall : null;
 				if (opening != null && ReferenceEquals(opening.Foil, this) && !objects.Contains(wall) && (wall != null || !(opening is IRoofElement || opening is BaseHole && ((BaseHole)opening).InCeiling)))
 				{
-					BaseWall target = WallElementTool.FindWall(this, opening.Transformation.Matrix.Origin);
+					Vector3 origin = opening.Transformation.Matrix.Origin;
+					BaseWall target = WallElementTool.FindWall(this, origin);
 					if (target != wall)
 						opening.InsertInWall(target);
+					else if (wall != null)
+						opening.Move(wall.CenterLine.PerpendicularPoint(new Vector3(origin.x, origin.y, wall.CenterLine.p1.z)) - origin, false);
+					Vector3List moves = eventData as Vector3List;
+					int index = objects.IndexOf(opening);
+					if (moves != null && index < moves.Count)
+						moves[index] = moves[index] + (opening.Transformation.Matrix.Origin - origin);
 				}
 				if (wall != null && wall.Foil != null && !objects.Contains(wall) && !rebuilt.Contains(wall))
 				{
