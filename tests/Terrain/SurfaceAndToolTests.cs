@@ -138,6 +138,71 @@ namespace Tests.Terrain
 			doc.SelectObjects(null, true);
 		}
 
+		// Copy by point (CopySelection and Paste with a reference point, as the panel runs it) on
+		// a slope and a height point with its label, as Height point places them, selected
+		// together: the copies lie on the terrain's foil as their sources do, so the terrain takes
+		// them, through Undo and Redo and in the file (they were put on the view's active foil,
+		// the ground floor's plan).
+		[Fact]
+		public void TerrainElementsCopiedByPointLieOnTheTerrainsFoilAsTheirSources()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			TerrainFormSlope slope = SelectedSlope(view);
+			BFoil terrainFoil = slope.Foil;
+			TerrainFormHeightPoint point = new TerrainFormHeightPoint(doc, new TerrainFormHeightPointProperties(new Vector3(10, -7, 1)));
+			new BHeightPointText(doc, point, view, point.Props.TextProps);
+			doc.Insert(point, terrainFoil, "Height point");
+			SelectionList selection = new SelectionList();
+			foreach (IBaseObject obj in terrainFoil.BaseObjectList)
+				if (!(obj is BTerrain))
+					selection.Add(new Selection((BaseObject)obj, 0));
+			doc.SelectObjects(selection, true);
+
+			doc.CopySelection();
+			doc.Paste(view, true);
+			foreach (Vector3 at in new Vector3[] { new Vector3(3, -7, 0), new Vector3(-5, -7, 0) })
+			{
+				Point click = map.WCtoDC(at);
+				doc.ToolStack.OnMouseMove(view, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.None, 0, click.X, click.Y, 0), map);
+				doc.ToolStack.OnMouseDown(view, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, click.X, click.Y, 0), map);
+			}
+			List<BaseObject> copies = new List<BaseObject>();
+			foreach (IBaseObject obj in doc.SelectedObjects)
+				copies.Add((BaseObject)obj);
+			Assert.Equal(3, copies.Count);
+			foreach (BaseObject copy in copies)
+				Assert.Same(terrainFoil, copy.Foil);
+			Assert.Equal(4, ((BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject).Elements.Count);
+
+			// Its move, then its paste.
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+			Assert.Null(copies[0].Foil);
+			doc.DocUndoManager.Redo();
+			doc.DocUndoManager.Redo();
+			foreach (BaseObject copy in copies)
+				Assert.Same(terrainFoil, ((BaseObject)doc.FindBaseObjectByGuid(copy.ObjectGuid)).Foil);
+
+			string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".cyp");
+			try
+			{
+				Brivelin.CyCore.Serialization.DocumentWriter writer = new Brivelin.CyCore.Serialization.DocumentWriter();
+				writer.WriterOptions["WithPreview"] = false;
+				Assert.True(writer.Write(doc, fileName, false));
+				Document loaded = new Brivelin.CyCore.Serialization.DocumentLoader().Load(fileName, new System.ComponentModel.EventHandlerList());
+				BFoil loadedFoil = AECManager.GetEnvironment(loaded).Terrain.TerrainObject.Foil;
+				foreach (BaseObject copy in copies)
+					Assert.Same(loadedFoil, ((BaseObject)loaded.FindBaseObjectByGuid(copy.ObjectGuid)).Foil);
+			}
+			finally
+			{
+				System.IO.File.Delete(fileName);
+			}
+			doc.SelectObjects(null, true);
+		}
+
 		// A terrain form moves its plan outline only: the panel offers no rotation for it, and
 		// still its moves and copies.
 		[Fact]

@@ -247,6 +247,26 @@ namespace Brivelin.CyAEC.Elements.Terrain
 			RebuildTerrain();
 		}
 
+		/// <summary>
+		/// A copy pasted (Edit > Paste, Copy by point) is put on the view's active foil; it goes
+		/// on to its terrain's foil, where the placing tools put terrain elements and the terrain
+		/// reads them, with its label pasted with it (a height point's).
+		/// </summary>
+		public override void OnPastedObject(CopyObjectsEventArgs eventArgs)
+		{
+			base.OnPastedObject(eventArgs);
+			BTerrain terrain = Terrain;
+			if (terrain != null && objectFoil != null && objectFoil != terrain.Foil)
+			{
+				Brivelin.CyCore.Collections.BaseObjectCollList pasted = new Brivelin.CyCore.Collections.BaseObjectCollList(new BaseObject[] { this });
+				foreach (IBaseObject copy in eventArgs.Objects)
+					if (copy is Brivelin.CyCore.Text.BChildText && ((Brivelin.CyCore.Text.BChildText)copy).Parent == this)
+						pasted.Add(copy);
+				objectDocument.ChangeObjectFoil(pasted, terrain.Foil, false);
+				terrain.Rebuild(false);
+			}
+		}
+
 		public override void Move(Vector3 translation, bool createUndoEntry)
 		{
 			base.Move(translation, createUndoEntry);
