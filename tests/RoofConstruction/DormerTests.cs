@@ -708,6 +708,55 @@ namespace Tests.RoofConstruction
 			}
 		}
 
+		// As issue 72 found it: a roof with a roof window (placed as the roof window tool places
+		// it), saved and opened again, its Properties confirmed unchanged and undone: the roof lists
+		// its parts as when saved, its rafters cut at the window, and nothing is logged (the window
+		// read from the file stood on no crease, and the roof's copy left it out).
+		[Fact]
+		public void ARoofWithARoofWindowReadFromItsFileKeepsItsPartsThroughItsPropertiesAndUndo()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BaseRoofShape roof = InsertedRoof(doc, doc.Views[0].ActiveFoil, true);
+			Vector3 pos = new Vector3(5, 1.5, 0);
+			BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties() }, true);
+			window.SetParentRoofCrease(roof.GetRoofCreaseAtPos(pos));
+			window.Transformation.Move(pos);
+			roof.AddChildElement(window, false);
+			doc.Insert(window, doc.Views[0].ActiveFoil, "Roof window");
+			System.Func<Document, string> parts = delegate(Document shown)
+			{
+				System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
+				foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(((BaseRoofShape)shown.FindBaseObjectByGuid(roof.ObjectGuid)).CreateRoofStructureTree()).Create())
+					rows.Add(part.Cnt + " " + part.NodeRef.Name + " " + part.Size.x.ToString("0.00"));
+				rows.Sort();
+				return string.Join("; ", rows);
+			};
+			string before = parts(doc);
+			Assert.Contains("Trimmer", before);
+
+			string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".cyp");
+			try
+			{
+				Brivelin.CyCore.Serialization.DocumentWriter writer = new Brivelin.CyCore.Serialization.DocumentWriter();
+				writer.WriterOptions["WithPreview"] = false;
+				Assert.True(writer.Write(doc, fileName, false));
+				Document loaded = new Brivelin.CyCore.Serialization.DocumentLoader().Load(fileName, new System.ComponentModel.EventHandlerList());
+				long logged = ProgramStart.LogLength();
+				BaseRoofShape read = (BaseRoofShape)loaded.FindBaseObjectByGuid(roof.ObjectGuid);
+				System.Collections.IList data = read.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
+				bool initialized = read.InitializeUpdate();
+				Assert.True(read.ApplyDataToObject(data, null));
+				read.FinalizeUpdate(initialized);
+				loaded.DocUndoManager.Undo();
+				Assert.Equal(before, parts(loaded));
+				Assert.Equal("", ProgramStart.LoggedSince(logged));
+			}
+			finally
+			{
+				System.IO.File.Delete(fileName);
+			}
+		}
+
 		// The whole length of the rafters on the foil.
 		private static double RafterLength(BFoil foil)
 		{

@@ -670,13 +670,17 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
     /// <summary>
     /// This calls the base reconstruction rather than this class's override, so
-    /// RebuildSurfaces(true) is not run while a deserialized roof is being finished. The rafters
+    /// RebuildSurfaces(true) is not run while a deserialized roof is being finished. Its roof
+    /// windows, read without their crease, first stand on the crease under them again (as the
+    /// roof window tool puts them), so that reconstruction places them on it. The rafters
     /// that reconstruction laid anew (the dormers', built as free timberwork) are then cut at the
     /// roof's edges, as the roof structure's build cut them before the roof was saved.
     /// </summary>
     public override void OnDeserializationFinished()
     {
       base.OnDeserializationFinished();
+      foreach (IBaseObject roofWindow in FindChildren(typeof(BaseRoofWindow), false))
+        ((BaseRoofWindow)roofWindow).OnParentChanged();
       base.OnReconstructSolidGeometry();
       RoofStructureAutomatic roofStructureAutomatic = new RoofStructureAutomatic(this);
       foreach (IBaseObject crease in FindChildren(typeof(BaseRoofCrease), true))
