@@ -225,14 +225,22 @@ namespace Brivelin.CyAEC.Elements
 				SetInsertionParent(null);
 				if (wall != null)
 				{
-					Vector3 origin = transformation.Matrix.Origin;
-					Move(wall.CenterLine.PerpendicularPoint(new Vector3(origin.x, origin.y, wall.CenterLine.p1.z)) - origin, false);
+					MoveOntoAxis(wall);
 					wall.AddChildElement(this, true);
 				}
 			}
 			catch (BaseArgumentException)
 			{
 			}
+		}
+
+		/// <summary>
+		/// Moves the opening across the wall onto its axis, as the window tool puts it.
+		/// </summary>
+		internal void MoveOntoAxis(BaseWall wall)
+		{
+			Vector3 origin = transformation.Matrix.Origin;
+			Move(wall.CenterLine.PerpendicularPoint(new Vector3(origin.x, origin.y, wall.CenterLine.p1.z)) - origin, false);
 		}
 
 		/// <summary>

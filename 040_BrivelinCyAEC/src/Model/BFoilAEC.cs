@@ -141,7 +141,7 @@ namespace Brivelin.CyAEC.Model
 					if (target != wall)
 						opening.InsertInWall(target);
 					else if (wall != null)
-						opening.Move(wall.CenterLine.PerpendicularPoint(new Vector3(origin.x, origin.y, wall.CenterLine.p1.z)) - origin, false);
+						opening.MoveOntoAxis(wall);
 					Vector3List moves = eventData as Vector3List;
 					int index = objects.IndexOf(opening);
 					if (moves != null && index < moves.Count)
