@@ -21,6 +21,7 @@ using Brivelin.CyMath.Geo3D;
 using Brivelin.PlugIns.ConstructionalParts.Building;
 using Brivelin.PlugIns.ConstructionalParts.Openings;
 using Brivelin.CyAEC.Elements.Roof;
+using Brivelin.CyAEC.Elements.Stair;
 using FenviVan.MelvaTix.Elements.Roof;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
@@ -810,6 +811,44 @@ namespace Tests.ConstructionalParts
 			doc.ViewManInsert(copy, false);
 			BBox2 asItStands = viewMan.Get2DLines(copy).GetBBox();
 			Assert.Equal(asItStands.max.y - asItStands.min.y, drawn.max.y - drawn.min.y, 6);
+		}
+
+		// A ceiling, a stair and a roof, each selected alone and moved by the mouse (Select objects >
+		// Move, no reference point), put the low corner of their plan on the click, as a wall its
+		// start: they were gripped by their transformation's origin, the world's origin at their
+		// level, and landed by their distance from it away from the click.
+		[Fact]
+		public void CeilingStairAndRoofMovedByTheMouseLandWithTheirCornerOnTheClick()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Poly2 outline = new Poly2();
+			outline.Points.Add(new Vector2(At(100, 100).x, At(100, 100).y));
+			outline.Points.Add(new Vector2(At(150, 100).x, At(150, 100).y));
+			outline.Points.Add(new Vector2(At(150, 150).x, At(150, 150).y));
+			outline.Points.Add(new Vector2(At(100, 150).x, At(100, 150).y));
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			props.Add(new BaseCeilingProperties(true));
+			BaseCeiling ceiling = new BaseCeiling(doc, foil, outline, null, props);
+			doc.Insert(ceiling, foil, Document.UndoMode.None, false);
+			BaseStairProperties stairProps = new BaseStairProperties(typeof(BaseStair), 0);
+			stairProps.InputPolygon.Points.Add(new Vector3(At(200, 150).x, At(200, 150).y, 0));
+			stairProps.InputPolygon.Points.Add(new Vector3(At(200, 100).x, At(200, 100).y, 0));
+			BaseStair stair = new BaseStair(doc, AECManager.GetStoryFromFoil(doc, foil), stairProps);
+			doc.Insert(stair, foil, Document.UndoMode.None, false);
+			BaseRoofShape roof = Roof(At(250, 100), At(350, 150));
+			ViewMan2D viewMan = (ViewMan2D)view.ViewMap.ViewMan;
+
+			foreach (BaseObject element in new BaseObject[] { ceiling, stair, roof })
+			{
+				doc.SelectObject(element, true);
+				doc.MoveSelection(view, false);
+				Press(400, 300);
+
+				BBox2 drawn = viewMan.Get2DLines(element).GetBBox();
+				Assert.Equal(At(400, 300).x, drawn.min.x, 4);
+				Assert.Equal(At(400, 300).y, drawn.min.y, 4);
+				doc.SelectObjects(null, true);
+			}
 		}
 
 		[Fact]

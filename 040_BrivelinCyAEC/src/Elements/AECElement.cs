@@ -768,5 +768,40 @@ namespace Brivelin.CyAEC.Elements
 				objectDocument.ViewManInsert(this, false);
 			}
 		}
+
+		/// <summary>
+		/// True for the elements whose plan geometry stands in world coordinates while their
+		/// transformation holds only their level and their moves (slabs, stairs, roofs, terrain
+		/// elements): moved by the mouse, they are gripped by a corner of their own.
+		/// </summary>
+		protected virtual bool GrippedByItsCorner
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Such an element is gripped by the low corner of its box, not by its transformation's
+		/// origin (the world's origin plus its moves).
+		/// </summary>
+		public override Brivelin.CyMath.Vector3 GetMutationOrigin(Modifications modification)
+		{
+			Brivelin.CyVisu.Public.ISceneNode node = GrippedByItsCorner ? GetVisualizationObject() : null;
+			if (node == null || node.WorldBounds.Empty)
+				return base.GetMutationOrigin(modification);
+			return new Brivelin.CyMath.Vector3(node.WorldBounds.BoxMin.x, node.WorldBounds.BoxMin.y, transformation.Matrix.Origin.z);
+		}
+
+		public override bool AddToggleOffsets(Brivelin.CyMath.Collections.Vector3List toggleOffsets, Modifications modification)
+		{
+			// The box corners come as offsets from the transformation's origin: from the grip instead.
+			int first = toggleOffsets.Count;
+			bool added = base.AddToggleOffsets(toggleOffsets, modification);
+			if (!GrippedByItsCorner)
+				return added;
+			Brivelin.CyMath.Vector3 shift = transformation.Matrix.Origin - GetMutationOrigin(modification);
+			for (int i = first; i < toggleOffsets.Count; i++)
+				toggleOffsets[i] = toggleOffsets[i] + shift;
+			return added;
+		}
 	}
 }

@@ -102,6 +102,12 @@ namespace Brivelin.CyAEC.Elements
 			}
 		}
 
+		// Its sections' edges stand in world coordinates.
+		protected override bool GrippedByItsCorner
+		{
+			get { return true; }
+		}
+
 		public override bool IsMutableBy(Modifications modification)
 		{
 			return false;

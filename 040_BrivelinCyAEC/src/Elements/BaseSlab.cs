@@ -187,6 +187,12 @@ namespace Brivelin.CyAEC.Elements
 				viewMan.InsertPoly2(this, hole, LineProperties.Default, FillProperties.Empty, flags, drawingPriority);
 		}
 
+		// Its outline stands in world coordinates, its origin at (0, 0, level).
+		protected override bool GrippedByItsCorner
+		{
+			get { return true; }
+		}
+
 		public override void Move(Vector3 translation, bool createUndoEntry)
 		{
 			base.Move(translation, createUndoEntry);

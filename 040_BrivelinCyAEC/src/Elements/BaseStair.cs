@@ -235,6 +235,12 @@ namespace Brivelin.CyAEC.Elements
 			ConstructSolidGeometry();
 		}
 
+		// Its input polygon stands in world coordinates, its origin at (0, 0, level).
+		protected override bool GrippedByItsCorner
+		{
+			get { return true; }
+		}
+
 		public override void Move(Vector3 translation, bool createUndoEntry)
 		{
 			base.Move(translation, createUndoEntry);

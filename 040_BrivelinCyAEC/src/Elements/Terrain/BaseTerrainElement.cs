@@ -218,24 +218,17 @@ namespace Brivelin.CyAEC.Elements.Terrain
 			return !Brivelin.PrilaZo.FlagSet.AnyFlagsSet(modification, Modifications.RotateX | Modifications.RotateY | Modifications.RotateZ);
 		}
 
+		protected override bool GrippedByItsCorner
+		{
+			get { return true; }
+		}
+
 		public override Vector3 GetMutationOrigin(Modifications modification)
 		{
-			// Its plan geometry stands in world coordinates: it is gripped by its extent's corner,
-			// not by its transformation's origin (the world's origin plus its moves).
+			// Gripped by its extent's corner: a slope or a height point has no box.
 			double minX, minY, maxX, maxY;
 			GetExtent(out minX, out minY, out maxX, out maxY);
 			return new Vector3(minX, minY, transformation.Matrix.Origin.z);
-		}
-
-		public override bool AddToggleOffsets(Vector3List toggleOffsets, Modifications modification)
-		{
-			// The box corners come as offsets from the transformation's origin: from the grip instead.
-			int first = toggleOffsets.Count;
-			bool added = base.AddToggleOffsets(toggleOffsets, modification);
-			Vector3 shift = transformation.Matrix.Origin - GetMutationOrigin(modification);
-			for (int i = first; i < toggleOffsets.Count; i++)
-				toggleOffsets[i] = toggleOffsets[i] + shift;
-			return added;
 		}
 
 		public override void Insert2DRep(ViewMan2D viewMan)
