@@ -768,6 +768,35 @@ namespace Tests.ConstructionalParts
 			Assert.Equal(second.CenterLine.p1.y, opening.Transformation.Matrix.Origin.y, 6);
 		}
 
+		// A window standing free, turned 180° about a point (Rotate about Z at) into a second wall
+		// 0.1 m off its axis, goes onto the axis there; Undo puts it back exactly where it stood,
+		// free, also after Redo, which puts it onto the axis again (Undo left it 0.1 m off: the
+		// turn's Undo entry holds centre, axis and angle, not the step onto the axis).
+		[Fact]
+		public void WindowTurnedFromEmptySpaceIntoAWallIsPutBackWhereItStoodByUndo()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall first = Wall(At(100, 120), At(300, 120));
+			BaseWall second = Wall(At(100, 220), At(300, 220));
+			PlaceWindow(150, 120);
+			BaseOpening opening = first.Openings[0];
+			doc.MoveObject(opening, new Vector3(0, At(150, 320).y - At(150, 120).y, 0), true);
+			Vector3 free = new Vector3(opening.Transformation.Matrix.Origin);
+
+			doc.RotateObject(opening, new Vector3(free.x, (free.y + second.CenterLine.p1.y + 0.1) / 2.0, 0), new Vector3(0, 0, 1), Math.PI, true);
+			Assert.Same(second, opening.InsertionWall);
+			Assert.Equal(second.CenterLine.p1.y, opening.Transformation.Matrix.Origin.y, 6);
+
+			doc.DocUndoManager.Undo();
+			Assert.Null(opening.InsertionWall);
+			Assert.True(free.NearEqual(opening.Transformation.Matrix.Origin));
+			doc.DocUndoManager.Redo();
+			Assert.Same(second, opening.InsertionWall);
+			Assert.Equal(second.CenterLine.p1.y, opening.Transformation.Matrix.Origin.y, 6);
+			doc.DocUndoManager.Undo();
+			Assert.True(free.NearEqual(opening.Transformation.Matrix.Origin));
+		}
+
 		// A window copied by Multiple copy (its tool's Document.CloneObject, which moves the copy
 		// before inserting it) into a second wall goes into that wall; the copy was hung into the
 		// first wall, where it did not lie ("The opening does not lie in the wall.").

@@ -35,6 +35,13 @@ namespace Brivelin.CyAEC.Elements
 
 		private double refNormalRotationZ;
 
+		/// <summary>
+		/// The steps onto a wall's axis that a turn or mirror gave the opening after it (a move's
+		/// entry holds its step itself), by the data of that transform's undo entry.
+		/// </summary>
+		[NonSerialized]
+		internal Dictionary<object, Vector3> axisSteps = new Dictionary<object, Vector3>();
+
 		/// <param name="doc">The document.</param>
 		/// <param name="wall">The wall the opening is inserted in, or null for an opening still
 		/// following the cursor.</param>
@@ -501,6 +508,18 @@ namespace Brivelin.CyAEC.Elements
 		{
 			base.OnDeserializationFinished();
 			ConstructSolidGeometry();
+		}
+
+		/// <summary>
+		/// Undo of a turn or mirror that put the opening onto a wall's axis first takes that step
+		/// back, so that turned or mirrored back the opening stands where it stood.
+		/// </summary>
+		protected override void OnDocumentUndoRedo(Document sender, Brivelin.CyCore.UndoRedo.UndoRedoData undoRedoData)
+		{
+			base.OnDocumentUndoRedo(sender, undoRedoData);
+			Vector3 step;
+			if (undoRedoData.IsUndo && undoRedoData.UndoRedoEntry.Data != null && axisSteps.TryGetValue(undoRedoData.UndoRedoEntry.Data, out step))
+				Move(step.Inverted(), false);
 		}
 
 		#endregion

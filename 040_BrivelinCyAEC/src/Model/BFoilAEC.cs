@@ -122,10 +122,11 @@ namespace Brivelin.CyAEC.Model
 		/// pasted or copied one placed by its move) is cut into the wall where it now stands, found
 		/// and put on its axis as the window tool does (also one that stays in its wall); a move
 		/// adds the step onto the axis to the opening's vector, which its Undo entry holds, so
-		/// Undo and Redo replay it. A wall it leaves is shown anew without its
-		/// gap, and its own wall anew with the gap moved (once, also when several of its openings
-		/// moved together). Where no wall takes it, it stands in none; openings of roofs and
-		/// ceilings have no wall to find.
+		/// Undo and Redo replay it; after a turn or mirror the opening keeps the step by the data
+		/// its Undo entry holds, and Undo takes it back first (BaseOpening.OnDocumentUndoRedo). A
+		/// wall it leaves is shown anew without its gap, and its own wall anew with the gap moved
+		/// (once, also when several of its openings moved together). Where no wall takes it, it
+		/// stands in none; openings of roofs and ceilings have no wall to find.
 		/// </summary>
 		public override void FinalizeTransform(BaseObjectCollList objects, BaseObjectEventDescription eventDescription, object eventData, FoilUpdateResult initializeResult)
 		{
@@ -146,6 +147,8 @@ namespace Brivelin.CyAEC.Model
 					int index = objects.IndexOf(opening);
 					if (moves != null && index < moves.Count)
 						moves[index] = moves[index] + (opening.Transformation.Matrix.Origin - origin);
+					else if (eventData != null && objectDocument.DocUndoManager.CurrentEntry != null && ReferenceEquals(objectDocument.DocUndoManager.CurrentEntry.Data, eventData))
+						opening.axisSteps[eventData] = opening.Transformation.Matrix.Origin - origin;
 				}
 				if (wall != null && wall.Foil != null && !objects.Contains(wall) && !rebuilt.Contains(wall))
 				{
