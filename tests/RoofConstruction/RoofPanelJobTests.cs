@@ -347,6 +347,70 @@ namespace Tests.RoofConstruction
 			Assert.Equal(cut, Rafters(foil));
 		}
 
+		// The roof's Timber parts list: each row's count, name and length.
+		static string Parts(Document doc, BaseRoofShape roof)
+		{
+			List<string> rows = new List<string>();
+			foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(((BaseRoofShape)doc.FindBaseObjectByGuid(roof.ObjectGuid)).CreateRoofStructureTree()).Create())
+				rows.Add(part.Cnt + " " + part.NodeRef.Name + " " + part.Size.x.ToString("0.00"));
+			rows.Sort();
+			return string.Join("; ", rows);
+		}
+
+		// The parts of the roof with a window placed freely at the point, and the window.
+		static string PartsWithWindowAt(Vector3 point, out IView view, out BaseRoofWindow placed)
+		{
+			BaseRoofShape roof = NewRoof(typeof(BaseRoofShapeEx), out view);
+			RoofWindowTool tool = new RoofWindowTool(view.Document, view.ActiveFoil);
+			tool.Initialize(null);
+			view.Document.ToolStack.Push(tool, true);
+			Press(view, point);
+			placed = (BaseRoofWindow)roof.FindChildren(typeof(BaseRoofWindow), true)[0];
+			return Parts(view.Document, roof);
+		}
+
+		// As issue 76 found it: a window placed freely, selected alone and moved 2 m along the eaves
+		// towards a hip (Select objects > Move, or dragged by Select): its roof is rebuilt at once, its rafters
+		// cut round it at its new place as the roof's next rebuild cuts them (the trimmers and the
+		// cut rafter stayed at the old place until then); Undo and Redo give back each list.
+		[Fact]
+		public void AMovedRoofWindowHasItsRoofCutRoundItAtItsNewPlace()
+		{
+			IView view;
+			BaseRoofWindow window;
+			string placed = PartsWithWindowAt(new Vector3(5, 1.5, 0), out view, out window);
+			BaseRoofShape roof = (BaseRoofShape)window.Parent;
+
+			view.Document.MoveObject(window, new Vector3(-2, 0, 0), true);
+			string moved = Parts(view.Document, roof);
+			Assert.NotEqual(placed, moved);
+			view.Document.DocUndoManager.Undo();
+			Assert.Equal(placed, Parts(view.Document, roof));
+			view.Document.DocUndoManager.Redo();
+			Assert.Equal(moved, Parts(view.Document, roof));
+			roof.RebuildTreeInDocument();
+			Assert.Equal(moved, Parts(view.Document, roof));
+		}
+
+		// As issue 76 found it: a window moved from the south face onto the north one stands on the
+		// north face's crease, on its face, as a window placed there by the tool (it kept its old
+		// height, under the face, and its cut rafter read other lengths).
+		[Fact]
+		public void ARoofWindowMovedOntoAnotherFaceStandsOnThatFace()
+		{
+			IView view;
+			BaseRoofWindow window;
+			string there = PartsWithWindowAt(new Vector3(5, 4.5, 0), out view, out window);
+			Vector3 onFace = new Vector3(window.Transformation.Matrix.Origin);
+			PartsWithWindowAt(new Vector3(5, 2.5, 0), out view, out window);
+			BaseRoofShape roof = (BaseRoofShape)window.Parent;
+
+			view.Document.MoveObject(window, new Vector3(0, onFace.y - window.Transformation.Matrix.Origin.y, 0), true);
+			Assert.Equal(onFace.z, window.Transformation.Matrix.Origin.z, 6);
+			Assert.Same(roof.GetRoofCreaseAtPos(new Vector3(onFace)), window.ParentRoofCrease);
+			Assert.Equal(there, Parts(view.Document, roof));
+		}
+
 		// Undo of a pitch edit (the side's pitch changed in the roof's dialog, OK) puts back the
 		// roof's copy from before the edit: "Place freely" finds its surfaces again and puts the
 		// window on it, trimmed in as on the roof never edited.

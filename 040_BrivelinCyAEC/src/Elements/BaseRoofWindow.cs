@@ -109,6 +109,24 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// A window moved, turned or mirrored (also by Undo and Redo) stands on the crease under its
+		/// new place, on the roof's face there as its tool places one, and has its roof rebuilt, so
+		/// that its rafters are cut around it there at once.
+		/// </summary>
+		public override void FinalizeTransform()
+		{
+			base.FinalizeTransform();
+			AECRoofElement roof = Parent as AECRoofElement;
+			if (roof == null)
+				return;
+			Vector3 onRoof = new Vector3(transformation.Matrix.Origin);
+			if (roof.GetRoofCreaseAtPos(onRoof) != null)
+				transformation.Move(0.0, 0.0, onRoof.z - transformation.Matrix.Origin.z);
+			OnParentChanged();
+			roof.RebuildTreeInDocument();
+		}
+
+		/// <summary>
 		/// A window deleted by hand or whose insertion is undone leaves its roof and crease, and
 		/// the roof is rebuilt without its hole; one that leaves the document with its roof's tree
 		/// (reactive) stays in it. An undone one stays hung under its roof for a Redo (it only
