@@ -225,7 +225,9 @@ namespace Tests.Terrain
 			List<BaseObject> copies = new List<BaseObject>();
 			foreach (IBaseObject obj in doc.SelectedObjects)
 				copies.Add((BaseObject)obj);
-			Assert.Equal(3, copies.Count);
+			// the label comes as the pasted point's label, inserted with it (not on its own)
+			Assert.Equal(2, copies.Count);
+			copies.Add(((TerrainFormHeightPoint)copies.Find(copy => copy is TerrainFormHeightPoint)).Label);
 			foreach (BaseObject copy in copies)
 				Assert.Same(terrainFoil, copy.Foil);
 			Assert.Equal(4, ((BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject).Elements.Count);
@@ -254,6 +256,114 @@ namespace Tests.Terrain
 			{
 				System.IO.File.Delete(fileName);
 			}
+			doc.SelectObjects(null, true);
+		}
+
+		// A height point as Height point places it: its label shows its height beside it.
+		private TerrainFormHeightPoint PlacedHeightPoint(IView view, Vector3 at)
+		{
+			TerrainFormHeightPoint point = new TerrainFormHeightPoint(view.Document, new TerrainFormHeightPointProperties(at));
+			point.Props.TextProps.Text = "1.50 m";
+			new BHeightPointText(view.Document, point, view, point.Props.TextProps);
+			view.Document.Insert(point, AECManager.GetEnvironment(view.Document).Terrain.TerrainObject.Foil, "Height point");
+			return point;
+		}
+
+		private static List<BHeightPointText> Labels(BFoil foil, BaseObject point)
+		{
+			List<BHeightPointText> labels = new List<BHeightPointText>();
+			foreach (IBaseObject obj in foil.BaseObjectList)
+				if (obj is BHeightPointText && ReferenceEquals(((BHeightPointText)obj).Parent, point))
+					labels.Add((BHeightPointText)obj);
+			return labels;
+		}
+
+		// A height point selected alone, Select objects > Multiple copy (2 copies, 1 m apart), then
+		// Copy by point: each copy shows its height beside it as the placed one, also after Undo
+		// and Redo (the copies had no label).
+		[Fact]
+		public void AHeightPointCopiedAloneShowsItsHeight()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			TerrainFormHeightPoint point = PlacedHeightPoint(view, new Vector3(10, -7, 1.5));
+			BFoil terrainFoil = point.Foil;
+			doc.SelectObject(point, true);
+
+			doc.ToolStack.Push(new Brivelin.CyCore.Tools.MultiCopy.ToolMultiCopy(doc, view.ActiveFoil), false);
+			ToolOptionsControl panel = doc.ToolStack.Peek().OptionsControl;
+			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numQuantity", true)[0], "2");
+			Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)panel.Controls.Find("numDistance", true)[0], "1");
+			((System.Windows.Forms.Button)panel.Controls.Find("btnOk", true)[0]).PerformClick();
+
+			List<TerrainFormHeightPoint> copies = new List<TerrainFormHeightPoint>();
+			foreach (IBaseObject obj in terrainFoil.BaseObjectList)
+				if (obj is TerrainFormHeightPoint && obj != point)
+					copies.Add((TerrainFormHeightPoint)obj);
+			Assert.Equal(2, copies.Count);
+			foreach (TerrainFormHeightPoint copy in copies)
+			{
+				BHeightPointText label = Assert.Single(Labels(terrainFoil, copy));
+				Assert.Equal("1.50 m", label.TextProps.Text);
+				Assert.Equal(0.0, new Vector2(label.Transformation.Matrix.Origin).GetDistanceTo(new Vector2(copy.GetAutoPosition(0))), 6);
+			}
+			doc.DocUndoManager.Undo();
+			Assert.Empty(Labels(terrainFoil, copies[0]));
+			doc.DocUndoManager.Redo();
+			Assert.Single(Labels(terrainFoil, copies[0]));
+
+			// and Copy by point: its label too goes on with it to the terrain's foil
+			doc.SelectObject(point, true);
+			doc.CopySelection();
+			doc.Paste(view, true);
+			TerrainFormHeightPoint pasted = Assert.IsType<TerrainFormHeightPoint>(Assert.Single(doc.SelectedObjects));
+			Assert.Single(Labels(terrainFoil, pasted));
+			doc.SelectObjects(null, true);
+		}
+
+		// A height point and its label, the label clicked first and the point added with Shift,
+		// Edit > Copy, Edit > Paste and a click, then Undo of the move and of the paste: the log
+		// stays clean (the label was removed with its point and once more by the paste's Undo:
+		// "Trying to remove a base object that has no parent foil."), and Redo brings the copy
+		// back with its label.
+		[Fact]
+		public void AHeightPointPastedWithItsLabelIsUndoneWithACleanLog()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			TerrainFormHeightPoint point = PlacedHeightPoint(view, new Vector3(10, -7, 1.5));
+			BFoil terrainFoil = point.Foil;
+			SelectionList selection = new SelectionList();
+			selection.Add(new Selection(point.Label, 0));
+			selection.Add(new Selection(point, 0));
+			doc.SelectObjects(selection, true);
+
+			long logged = Tests.CyAEC.ProgramStart.LogLength();
+			doc.CopySelection();
+			doc.Paste(view, true);
+			foreach (Vector3 at in new Vector3[] { new Vector3(10, -7, 0), new Vector3(5, -7, 0) })
+			{
+				Point click = map.WCtoDC(at);
+				doc.ToolStack.OnMouseMove(view, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.None, 0, click.X, click.Y, 0), map);
+				doc.ToolStack.OnMouseDown(view, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, click.X, click.Y, 0), map);
+			}
+			TerrainFormHeightPoint copy = null;
+			foreach (IBaseObject obj in terrainFoil.BaseObjectList)
+				if (obj is TerrainFormHeightPoint && obj != point)
+					copy = (TerrainFormHeightPoint)obj;
+			Assert.Single(Labels(terrainFoil, copy));
+
+			doc.DocUndoManager.Undo();
+			doc.DocUndoManager.Undo();
+			Assert.Null(copy.Foil);
+			Assert.DoesNotContain("no parent foil", Tests.CyAEC.ProgramStart.LoggedSince(logged));
+			doc.DocUndoManager.Redo();
+			doc.DocUndoManager.Redo();
+			Assert.Same(terrainFoil, copy.Foil);
+			Assert.Single(Labels(terrainFoil, copy));
+			Assert.Single(Labels(terrainFoil, point));
+			Assert.DoesNotContain("no parent foil", Tests.CyAEC.ProgramStart.LoggedSince(logged));
 			doc.SelectObjects(null, true);
 		}
 

@@ -28,6 +28,24 @@ namespace Brivelin.CyAEC.Elements.Terrain
 		{
 		}
 
+		/// <summary>
+		/// Copied with its height point, the label is not pasted on its own: it becomes the pasted
+		/// point's label, inserted and removed with it and out of the undo entry as a placed
+		/// point's (pasted on its own, an Undo removed it twice: with its point and by itself).
+		/// </summary>
+		public override bool PrepareForPasting(Document document, BFoil foil, Brivelin.CyCore.Collections.BaseObjectCollList copyObjects, Brivelin.CyCore.Collections.BaseObjectCollList pasteObjects)
+		{
+			bool success = base.PrepareForPasting(document, foil, copyObjects, pasteObjects);
+			TerrainFormHeightPoint heightPoint = Parent as TerrainFormHeightPoint;
+			if (heightPoint == null || !pasteObjects.Contains(heightPoint))
+				return success;
+			heightPoint.Label = this;
+			// a point pasted before its label is inserted already
+			if (success && heightPoint.Foil != null)
+				document.Insert(this, heightPoint.Foil, Document.UndoMode.None);
+			return false;
+		}
+
 		public override object Clone()
 		{
 			BHeightPointText clone = new BHeightPointText(this);

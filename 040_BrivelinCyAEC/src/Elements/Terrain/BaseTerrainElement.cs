@@ -270,7 +270,7 @@ namespace Brivelin.CyAEC.Elements.Terrain
 		/// <summary>
 		/// A copy pasted (Edit > Paste, Copy by point) is put on the view's active foil; it goes
 		/// on to its terrain's foil, where the placing tools put terrain elements and the terrain
-		/// reads them, with its label pasted with it (a height point's).
+		/// reads them, with its label (a height point's, inserted with it).
 		/// </summary>
 		public override void OnPastedObject(CopyObjectsEventArgs eventArgs)
 		{
@@ -279,7 +279,7 @@ namespace Brivelin.CyAEC.Elements.Terrain
 			if (terrain != null && objectFoil != null && objectFoil != terrain.Foil)
 			{
 				Brivelin.CyCore.Collections.BaseObjectCollList pasted = new Brivelin.CyCore.Collections.BaseObjectCollList(new BaseObject[] { this });
-				foreach (IBaseObject copy in eventArgs.Objects)
+				foreach (IBaseObject copy in objectFoil.BaseObjectList)
 					if (copy is Brivelin.CyCore.Text.BChildText && ((Brivelin.CyCore.Text.BChildText)copy).Parent == this)
 						pasted.Add(copy);
 				objectDocument.ChangeObjectFoil(pasted, terrain.Foil, false);

@@ -100,6 +100,23 @@ namespace Brivelin.CyAEC.Elements.Terrain
 				objectDocument.Remove(label, Document.UndoMode.None);
 		}
 
+		/// <summary>
+		/// A pasted or copied height point (Paste, Copy by point, Multiple copy) takes a label as
+		/// the height point tool gives one, which FinalizeInsert inserts with it; not when its
+		/// source's label is copied with it (that copy becomes its label, BHeightPointText).
+		/// </summary>
+		public override bool PrepareForPasting(Document document, BFoil foil, Brivelin.CyCore.Collections.BaseObjectCollList copyObjects, Brivelin.CyCore.Collections.BaseObjectCollList pasteObjects)
+		{
+			bool success = base.PrepareForPasting(document, foil, copyObjects, pasteObjects);
+			IBaseObject source = copyObjects[pasteObjects.IndexOf(this)];
+			foreach (IBaseObject copied in copyObjects)
+				if (copied is BHeightPointText && ReferenceEquals(((BHeightPointText)copied).Parent, source))
+					return success;
+			if (success)
+				new BHeightPointText(document, this, Application.ActiveView, Props.TextProps);
+			return success;
+		}
+
 		#region IChildTextProvider
 
 		public string GetAutoText(int childTextIndex)
