@@ -758,6 +758,74 @@ namespace Tests.RoofConstruction
 			}
 		}
 
+		// A roof's timber parts list (as its Timber parts list shows it), the corners of its
+		// outline (less dy), and whether the roof and all its parts stand on the foil, drawn there.
+		private static string PartsAndPlace(BaseRoofShape roof, BFoil foil, double dy = 0)
+		{
+			System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
+			foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(roof.CreateRoofStructureTree()).Create())
+				rows.Add(part.Cnt + " " + part.NodeRef.Name + " " + part.Size.x.ToString("0.00"));
+			rows.Sort();
+			foreach (BaseRoofSection section in roof.FindChildren(typeof(BaseRoofSection), false))
+				rows.Add(section.SectionProperties.Data.ReferenceEdge.p1.x.ToString("0.00") + "," + (section.SectionProperties.Data.ReferenceEdge.p1.y - dy).ToString("0.00"));
+			bool onFoil = ReferenceEquals(roof.Foil, foil);
+			foreach (AECElement part in roof.FindChildren(null, true))
+				onFoil &= ReferenceEquals(part.Foil, foil);
+			return string.Join("; ", rows) + (onFoil ? "" : " (not on the foil)");
+		}
+
+		// As issue 77 found it: a roof copied and pasted (Edit > Copy, Edit > Paste, then the click
+		// that moves the copy) is a roof as its source, with its parts, drawn where it lands; Undo
+		// takes the move back and then the copy out (the pasted roof had no sections and no parts).
+		[Fact]
+		public void ARoofPastedIsARoofAsItsSourceWhereItLands()
+		{
+			Document doc = ProgramStart.NewDocument();
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			string source = PartsAndPlace(roof, foil);
+			SelectionList selection = new SelectionList();
+			selection.Add(new Selection(roof, 0));
+			doc.SelectObjects(selection, true);
+			doc.CopySelection();
+			doc.Paste(doc.Views[0], false);
+			BaseRoofShape pasted = Assert.IsType<BaseRoofShapeEx>(Assert.Single(doc.SelectedObjects));
+			Assert.Equal(source, PartsAndPlace(pasted, foil));
+			doc.MoveObject(pasted, new Vector3(0, -10, 0), true);
+			Assert.Equal(source, PartsAndPlace(pasted, foil, -10));
+			Assert.Equal(source, PartsAndPlace(roof, foil));
+			doc.DocUndoManager.Undo();
+			Assert.Equal(source, PartsAndPlace(pasted, foil));
+			doc.DocUndoManager.Undo();
+			Assert.Null(pasted.Foil);
+			foreach (AECElement part in pasted.FindChildren(null, true))
+				Assert.Null(part.Foil);
+		}
+
+		// As issue 77 found it: a roof moved (Select objects > Move by a click, or by its typed DX
+		// and DY) is put back exactly by Undo and moved again by Redo, and nothing is logged (the
+		// Undo threw ArgumentOutOfRangeException and left the roof where it was moved).
+		[Fact]
+		public void ARoofMovedIsPutBackByUndoAndMovedAgainByRedo()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			string before = PartsAndPlace(roof, foil);
+			doc.MoveObject(roof, new Vector3(3, -2, 0), true);
+			string moved = PartsAndPlace(roof, foil);
+			Assert.NotEqual(before, moved);
+			long logged = ProgramStart.LogLength();
+			doc.DocUndoManager.Undo();
+			Assert.Equal(before, PartsAndPlace(roof, foil));
+			doc.DocUndoManager.Redo();
+			Assert.Equal(moved, PartsAndPlace(roof, foil));
+			doc.DocUndoManager.Undo();
+			Assert.Equal(before, PartsAndPlace(roof, foil));
+			Assert.Equal("", ProgramStart.LoggedSince(logged));
+		}
+
 		// The whole length of the rafters on the foil.
 		private static double RafterLength(BFoil foil)
 		{

@@ -327,7 +327,7 @@ namespace Brivelin.CyAEC.Elements
 				Roof.AECRoofElement.treeInDocumentChanging = true;
 				try
 				{
-					objectDocument.Insert(elements, foil, args.UndoMode);
+					objectDocument.Insert(elements, foil, TreeUndoMode(args));
 				}
 				finally
 				{
@@ -373,11 +373,22 @@ namespace Brivelin.CyAEC.Elements
 			// Reactive: the tree leaves as a whole (to be rebuilt or moved), which no part takes
 			// for a removal by hand (a beam would mark its area changed by hand and leave it).
 			// A part that took its own parts along (a dormer in a roof) has them off the foil already.
+			Document.UndoMode undoMode = TreeUndoMode(args);
 			foreach (AECElement element in elements)
 			{
 				if (element.Foil != null)
-					objectDocument.Remove(element, args.UndoMode, true);
+					objectDocument.Remove(element, undoMode, true);
 			}
+		}
+
+		// The tree goes out and in again without undo items while an entry that moves, turns,
+		// mirrors, transforms or reshapes objects is open (a roof's Move, Rotate and Transform,
+		// also as the entry's Undo and Redo replay them): that entry holds the root alone, with one
+		// vector for it, and its replay transforms the root, which takes its tree along.
+		private Document.UndoMode TreeUndoMode(TreeArgs args)
+		{
+			Brivelin.CyCore.UndoRedo.UndoRedoEntry entry = objectDocument.DocUndoManager == null ? null : objectDocument.DocUndoManager.CurrentEntry;
+			return entry != null && entry.TheType >= Brivelin.CyCore.UndoRedo.UndoManager.UndoType.Moved ? Document.UndoMode.None : args.UndoMode;
 		}
 
 		/// <summary>

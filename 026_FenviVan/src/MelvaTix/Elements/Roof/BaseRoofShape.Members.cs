@@ -35,6 +35,35 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		}
 
 		/// <summary>
+		/// A roof copied and pasted (also copied by point or by Multiple copy) is a roof as its
+		/// source: its copy (Clone, without the tree) takes copies of the source's sections with
+		/// what stands on them, each part with a Guid of its own (ReplaceRoof), the copy in the
+		/// copy buffer from the roof copied.
+		/// </summary>
+		public override bool PrepareForCopying(bool notifyDereferencedObjects, BaseObjectCollList origs, BaseObjectCollList copies)
+		{
+			int index = copies.IndexOf(this);
+			BaseRoofShape source = index < 0 ? null : origs[index] as BaseRoofShape;
+			if (source != null)
+				ReplaceRoof((BaseRoofShape)source.CloneWithChildren(null, true, null, false), false);
+			return base.PrepareForCopying(notifyDereferencedObjects, origs, copies);
+		}
+
+		/// <summary>
+		/// The pasted copy takes them from the copy in the copy buffer (by Multiple copy from the
+		/// roof copied) and is computed and built as its source is (Replace).
+		/// </summary>
+		public override bool PrepareForPasting(Brivelin.CyCore.Document document, Brivelin.CyCore.BFoil foil, BaseObjectCollList copyObjects, BaseObjectCollList pasteObjects)
+		{
+			bool success = base.PrepareForPasting(document, foil, copyObjects, pasteObjects);
+			int index = pasteObjects.IndexOf(this);
+			BaseRoofShape source = index < 0 ? null : copyObjects[index] as BaseRoofShape;
+			if (success && source != null)
+				Replace((BaseRoofShape)source.CloneWithChildren(null, true, null, false));
+			return success;
+		}
+
+		/// <summary>
 		/// Shows the surfaces of the given section transparent, those of the other sections not;
 		/// a null section makes all opaque.
 		/// </summary>
