@@ -803,6 +803,37 @@ namespace Tests.RoofConstruction
 				Assert.Null(part.Foil);
 		}
 
+		// A roof with a roof window copied and pasted, where the paste's click moves it, lists the
+		// parts of its source (the copy came without the window, its rafters not cut round it), and
+		// Undo of the move takes the window back with it.
+		[Fact]
+		public void ARoofWithARoofWindowPastedListsThePartsOfItsSource()
+		{
+			Document doc = ProgramStart.NewDocument();
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			Vector3 pos = new Vector3(5, 1.5, 0);
+			BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new Brivelin.CyAEC.Elements.Openings.BaseRoofWindowProperties() }, true);
+			window.SetParentRoofCrease(roof.GetRoofCreaseAtPos(pos));
+			window.Transformation.Move(pos);
+			roof.AddChildElement(window, false);
+			doc.Insert(window, foil, "Roof window");
+			string source = PartsAndPlace(roof, foil);
+			Assert.Contains("Trimmer", source);
+			SelectionList selection = new SelectionList();
+			selection.Add(new Selection(roof, 0));
+			doc.SelectObjects(selection, true);
+			doc.CopySelection();
+			doc.Paste(doc.Views[0], false);
+			BaseRoofShape pasted = (BaseRoofShape)Assert.Single(doc.SelectedObjects);
+			doc.MoveObject(pasted, new Vector3(0, -10, 0), true);
+			Assert.Equal(source, PartsAndPlace(pasted, foil, -10));
+			Assert.Equal(source, PartsAndPlace(roof, foil));
+			doc.DocUndoManager.Undo();
+			Assert.Equal(source, PartsAndPlace(pasted, foil));
+		}
+
 		// As issue 77 found it: a roof moved (Select objects > Move by a click, or by its typed DX
 		// and DY) is put back exactly by Undo and moved again by Redo, and nothing is logged (the
 		// Undo threw ArgumentOutOfRangeException and left the roof where it was moved).

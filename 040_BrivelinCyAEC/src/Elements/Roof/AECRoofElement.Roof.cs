@@ -728,6 +728,17 @@ namespace Brivelin.CyAEC.Elements.Roof
 			return index;
 		}
 
+		/// <summary>
+		/// A roof moved (also a copy pasted or copied where it lands) takes its roof windows along,
+		/// which its rebuild then places on its creases there.
+		/// </summary>
+		public override void Move(Vector3 translation, bool createUndoEntry)
+		{
+			base.Move(translation, createUndoEntry);
+			foreach (BaseOpening opening in Openings)
+				opening.Move(translation, false);
+		}
+
 		#endregion
 
 		#region Parts on the foil

@@ -37,16 +37,29 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		/// <summary>
 		/// A roof copied and pasted (also copied by point or by Multiple copy) is a roof as its
 		/// source: its copy (Clone, without the tree) takes copies of the source's sections with
-		/// what stands on them, each part with a Guid of its own (ReplaceRoof), the copy in the
-		/// copy buffer from the roof copied.
+		/// what stands on them, each part with a Guid of its own (ReplaceRoof), and of its roof
+		/// windows (its own children, which ReplaceRoof leaves to the roof), the copy in the copy
+		/// buffer from the roof copied.
 		/// </summary>
 		public override bool PrepareForCopying(bool notifyDereferencedObjects, BaseObjectCollList origs, BaseObjectCollList copies)
 		{
 			int index = copies.IndexOf(this);
 			BaseRoofShape source = index < 0 ? null : origs[index] as BaseRoofShape;
 			if (source != null)
-				ReplaceRoof((BaseRoofShape)source.CloneWithChildren(null, true, null, false), false);
+				ReplaceRoof(TakeRoofWindows((BaseRoofShape)source.CloneWithChildren(null, true, null, false)), false);
 			return base.PrepareForCopying(notifyDereferencedObjects, origs, copies);
+		}
+
+		// Hangs the copy's roof windows under this roof in place of those it took before (a roof
+		// copied by point or by Multiple copy is prepared for copying and pasting), which it
+		// places on its own creases once computed (ReplaceRoof), and returns the copy.
+		private BaseRoofShape TakeRoofWindows(BaseRoofShape copy)
+		{
+			foreach (Brivelin.CyAEC.Elements.BaseOpening opening in Openings)
+				opening.Parent = null;
+			foreach (Brivelin.CyAEC.Elements.BaseOpening opening in copy.Openings)
+				opening.Parent = this;
+			return copy;
 		}
 
 		/// <summary>
@@ -59,7 +72,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			int index = pasteObjects.IndexOf(this);
 			BaseRoofShape source = index < 0 ? null : copyObjects[index] as BaseRoofShape;
 			if (success && source != null)
-				Replace((BaseRoofShape)source.CloneWithChildren(null, true, null, false));
+				Replace(TakeRoofWindows((BaseRoofShape)source.CloneWithChildren(null, true, null, false)));
 			return success;
 		}
 
