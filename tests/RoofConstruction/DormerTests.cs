@@ -857,6 +857,38 @@ namespace Tests.RoofConstruction
 			Assert.Equal("", ProgramStart.LoggedSince(logged));
 		}
 
+		// As issue 80 found it: a roof with a gable dormer moved towards the dormer's front by more
+		// than the dormer's depth (Move panel DX 2.5, DY -7.5; a paste's click as well) lists as
+		// its source where it lands, its dormer's side walls have their length, and Undo and
+		// Redo give back each state, nothing logged. The roof's rebuild ends the side walls on
+		// the dormer's new back plane while they still stand at the old place: the end taken
+		// turned them round, the next rebuild left them no length ("'Line2' object has zero
+		// length" when they were joined).
+		[Fact]
+		public void ARoofWithAGableDormerMovedPastItsDepthListsAsItsSourceWhereItLands()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[3]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			AddWallDefaults(dormer);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+			string before = PartsAndPlace(roof, foil);
+			long logged = ProgramStart.LogLength();
+			doc.MoveObject(roof, new Vector3(0, -5, 0), true);
+			Assert.Equal(before, PartsAndPlace(roof, foil, -5));
+			foreach (BaseWall wall in dormer.FindChildren(typeof(BaseWall), false))
+				Assert.True(wall.CenterLine.Length > 1.0);
+			doc.DocUndoManager.Undo();
+			Assert.Equal(before, PartsAndPlace(roof, foil));
+			doc.DocUndoManager.Redo();
+			Assert.Equal(before, PartsAndPlace(roof, foil, -5));
+			Assert.Equal("", ProgramStart.LoggedSince(logged));
+		}
+
 		// The whole length of the rafters on the foil.
 		private static double RafterLength(BFoil foil)
 		{

@@ -119,8 +119,12 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		}
 
 		/// <summary>
-		/// The wall's axis with its end towards the back on the back plane; null for a wall that
-		/// runs along the plane (the front wall) or without a plane.
+		/// The wall's axis with its end towards the back (the one nearer the back plane) on the
+		/// plane; null for a wall that runs along the plane (the front wall) or without a plane.
+		/// A wall that the roof's rebuild ends while it still stands where the roof was moved
+		/// from (PlaceWalls puts it on its section after) keeps its direction: the end farther
+		/// along the normal, put on a plane lying in front of the wall, turned it round, and the
+		/// next rebuild put its other end there too, leaving it no length.
 		/// </summary>
 		private Line3 GetWallAxis(BaseWall wall, PlanePN backPlane)
 		{
@@ -136,7 +140,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 				return null;
 			}
 			Vector3 end = axis.p1 + direction * (Vector3.DotProduct(backPlane.Point - axis.p1, backPlane.Normal) / along);
-			if (Vector3.DotProduct(axis.p1 - axis.p2, backPlane.Normal) > 0.0)
+			if (System.Math.Abs(Vector3.DotProduct(backPlane.Point - axis.p1, backPlane.Normal)) < System.Math.Abs(Vector3.DotProduct(backPlane.Point - axis.p2, backPlane.Normal)))
 			{
 				return new Line3(end, axis.p2);
 			}
