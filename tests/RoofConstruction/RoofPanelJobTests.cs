@@ -411,6 +411,72 @@ namespace Tests.RoofConstruction
 			Assert.Equal(there, Parts(view.Document, roof));
 		}
 
+		// Where the roof window tool puts a second window on the roof for a click at the point.
+		static Vector3 PressedWindowPlace(IView view, BaseRoofShape roof, Vector3 point)
+		{
+			BaseObjectCollList before = roof.FindChildren(typeof(BaseRoofWindow), true);
+			Press(view, point);
+			foreach (BaseRoofWindow placed in roof.FindChildren(typeof(BaseRoofWindow), true))
+				if (!before.Contains(placed))
+					return new Vector3(placed.Transformation.Matrix.Origin);
+			return null;
+		}
+
+		// As issue 80 found it: a window placed freely and copied by point along the eaves to where
+		// the tool puts a second one (Copy by point, Multiple copy: cloned alone, moved, then
+		// inserted) stands on the roof as that window (it had no roof: no trimmers, rafters not
+		// cut); Undo and Redo give back each list.
+		[Fact]
+		public void ARoofWindowCopiedByPointStandsOnTheRoofAsOnePlacedThere()
+		{
+			IView view;
+			BaseRoofWindow window;
+			string one = PartsWithWindowAt(new Vector3(5, 1.5, 0), out view, out window);
+			BaseRoofShape roof = (BaseRoofShape)window.Parent;
+			Vector3 there = PressedWindowPlace(view, roof, new Vector3(3, 1.5, 0));
+			string two = Parts(view.Document, roof);
+			view.Document.DocUndoManager.Undo();
+			Assert.Equal(one, Parts(view.Document, roof));
+
+			view.Document.CloneObject(window, there - window.Transformation.Matrix.Origin, 0.0, true);
+			Assert.Equal(two, Parts(view.Document, roof));
+			view.Document.DocUndoManager.Undo();
+			Assert.Equal(one, Parts(view.Document, roof));
+			view.Document.DocUndoManager.Redo();
+			Assert.Equal(two, Parts(view.Document, roof));
+		}
+
+		// As issue 80 found it: a window copied and pasted (put in at its source's place, then
+		// moved by the paste's click) onto the north face stands there as a window placed there by
+		// the tool; pasted off the roof it leaves the roof, which lists its one window, and stands
+		// free; Undo and Redo give back each.
+		[Fact]
+		public void ARoofWindowPastedStandsOnTheRoofUnderItsPlaceOrFree()
+		{
+			IView view;
+			BaseRoofWindow window;
+			string one = PartsWithWindowAt(new Vector3(5, 1.5, 0), out view, out window);
+			Document doc = view.Document;
+			BaseRoofShape roof = (BaseRoofShape)window.Parent;
+			Vector3 there = PressedWindowPlace(view, roof, new Vector3(5, 4.5, 0));
+			string two = Parts(doc, roof);
+			doc.DocUndoManager.Undo();
+			doc.SelectObject(window, true);
+			doc.CopySelection();
+
+			doc.Paste(view, false);
+			BaseRoofWindow pasted = (BaseRoofWindow)Assert.Single(doc.SelectedObjects);
+			doc.MoveObject(pasted, there - window.Transformation.Matrix.Origin, true);
+			Assert.Equal(two, Parts(doc, roof));
+			doc.MoveObject(pasted, new Vector3(0, -10, 0), true);
+			Assert.Null(pasted.Parent);
+			Assert.Equal(one, Parts(doc, roof));
+			doc.DocUndoManager.Undo();
+			Assert.Equal(two, Parts(doc, roof));
+			doc.DocUndoManager.Redo();
+			Assert.Equal(one, Parts(doc, roof));
+		}
+
 		// Undo of a pitch edit (the side's pitch changed in the roof's dialog, OK) puts back the
 		// roof's copy from before the edit: "Place freely" finds its surfaces again and puts the
 		// window on it, trimmed in as on the roof never edited.

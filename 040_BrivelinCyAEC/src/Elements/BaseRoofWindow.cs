@@ -86,12 +86,13 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// A window put into a roof in the document has the roof rebuilt, so that its rafters are
-		/// cut around it at once.
+		/// cut around it at once; one put in without a roof (a copy pasted or copied, cloned alone)
+		/// is hung under the roof under its place first, as its tool hangs one.
 		/// </summary>
 		public override void FinalizeInsert(bool sendEvents)
 		{
 			base.FinalizeInsert(sendEvents);
-			AECRoofElement roof = Parent as AECRoofElement;
+			AECRoofElement roof = Parent as AECRoofElement ?? HangUnderRoofAtPlace();
 			if (roof != null)
 				roof.RebuildTreeInDocument();
 		}
@@ -111,19 +112,52 @@ namespace Brivelin.CyAEC.Elements
 		/// <summary>
 		/// A window moved, turned or mirrored (also by Undo and Redo) stands on the crease under its
 		/// new place, on the roof's face there as its tool places one, and has its roof rebuilt, so
-		/// that its rafters are cut around it there at once.
+		/// that its rafters are cut around it there at once. Moved off its roof it leaves it (the
+		/// roof is rebuilt without it) for the roof under its new place, or stands free.
 		/// </summary>
 		public override void FinalizeTransform()
 		{
 			base.FinalizeTransform();
 			AECRoofElement roof = Parent as AECRoofElement;
-			if (roof == null)
-				return;
 			Vector3 onRoof = new Vector3(transformation.Matrix.Origin);
-			if (roof.GetRoofCreaseAtPos(onRoof) != null)
-				transformation.Move(0.0, 0.0, onRoof.z - transformation.Matrix.Origin.z);
+			if (roof == null || roof.GetRoofCreaseAtPos(onRoof) == null)
+			{
+				if (roof != null)
+				{
+					Parent = null;
+					if (parentRoofCrease != null)
+						parentRoofCrease.RoofWindowList.Remove(this);
+					roof.RebuildTreeInDocument();
+				}
+				roof = HangUnderRoofAtPlace();
+				if (roof != null)
+					roof.RebuildTreeInDocument();
+				return;
+			}
+			transformation.Move(0.0, 0.0, onRoof.z - transformation.Matrix.Origin.z);
 			OnParentChanged();
 			roof.RebuildTreeInDocument();
+		}
+
+		// Hangs the window under the roof under its place on its foil, on the crease there, and
+		// returns that roof; null (the window stands free) where none lies under it.
+		private AECRoofElement HangUnderRoofAtPlace()
+		{
+			if (objectFoil == null)
+				return null;
+			foreach (IBaseObject obj in objectFoil.BaseObjectList)
+			{
+				AECRoofElement roof = obj as AECRoofElement;
+				Vector3 onRoof = new Vector3(transformation.Matrix.Origin);
+				RoofCrease crease = roof == null ? null : roof.GetRoofCreaseAtPos(onRoof);
+				if (crease == null)
+					continue;
+				transformation.Move(0.0, 0.0, onRoof.z - transformation.Matrix.Origin.z);
+				parentRoofCrease = crease;
+				roof.AddChildElement(this, false);
+				return roof;
+			}
+			return null;
 		}
 
 		/// <summary>
