@@ -121,10 +121,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		/// <summary>
 		/// The wall's axis with its end towards the back (the one nearer the back plane) on the
 		/// plane; null for a wall that runs along the plane (the front wall) or without a plane.
-		/// A wall that the roof's rebuild ends while it still stands where the roof was moved
-		/// from (PlaceWalls puts it on its section after) keeps its direction: the end farther
-		/// along the normal, put on a plane lying in front of the wall, turned it round, and the
-		/// next rebuild put its other end there too, leaving it no length.
+		/// A wall still standing where its roof was moved from (PlaceWalls puts it on its section
+		/// after the rebuild) keeps its direction.
 		/// </summary>
 		private Line3 GetWallAxis(BaseWall wall, PlanePN backPlane)
 		{
@@ -139,8 +137,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			{
 				return null;
 			}
-			Vector3 end = axis.p1 + direction * (Vector3.DotProduct(backPlane.Point - axis.p1, backPlane.Normal) / along);
-			if (System.Math.Abs(Vector3.DotProduct(backPlane.Point - axis.p1, backPlane.Normal)) < System.Math.Abs(Vector3.DotProduct(backPlane.Point - axis.p2, backPlane.Normal)))
+			double toPlane = Vector3.DotProduct(backPlane.Point - axis.p1, backPlane.Normal);
+			Vector3 end = axis.p1 + direction * (toPlane / along);
+			if (System.Math.Abs(toPlane) < System.Math.Abs(toPlane - along))
 			{
 				return new Line3(end, axis.p2);
 			}
