@@ -875,6 +875,16 @@ namespace Brivelin.CyAEC.Elements
 		}
 
 		/// <summary>
+		/// A wall in an element tree (a dormer's wall) is carried by the tree's root: the roof put
+		/// anywhere, turned or mirrored puts it on its dormer's section there (a building tool that
+		/// mirrors the roof does not mirror the wall as well).
+		/// </summary>
+		public override BaseObject GetMutationParent(Modifications modification)
+		{
+			return IsPartOfTree ? GetRoot() : null;
+		}
+
+		/// <summary>
 		/// A wall is reshaped as a whole by its axis (the building tools move its ends); it has no
 		/// hooks of its own.
 		/// </summary>

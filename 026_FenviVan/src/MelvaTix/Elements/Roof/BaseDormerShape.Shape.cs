@@ -184,7 +184,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		/// and has none gets it (NewWall); with insertIntoFoil a wall not yet in a foil is inserted
 		/// into the given one.
 		/// </summary>
-		private void PlaceWalls(BFoil foil, bool insertIntoFoil)
+		internal void PlaceWalls(BFoil foil, bool insertIntoFoil)
 		{
 			BaseObjectCollList walls = FindChildren(typeof(BaseWall), false);
 			PlanePN backPlane = GetBackPlane();

@@ -31,5 +31,17 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			}
 			return tree;
 		}
+
+		/// <summary>
+		/// A roof moved, turned or mirrored (also by Undo and Redo) has its dormers put their walls
+		/// on their sections where they now stand: its Mirror keeps its tree in the document, so no
+		/// dormer is put in anew, which places them.
+		/// </summary>
+		public override void FinalizeTransform()
+		{
+			base.FinalizeTransform();
+			foreach (BaseDormerShape dormer in FindChildren(typeof(BaseDormerShape), true))
+				dormer.PlaceWalls(null, false);
+		}
 	}
 }
