@@ -949,6 +949,63 @@ namespace Tests.RoofConstruction
 			Assert.Equal("", ProgramStart.LoggedSince(logged));
 		}
 
+		// As issue 86 found it: a dormer off the middle of its face (here 0.8 m from the start of the
+		// roof's first edge, beside the hip), mirrored with its building, stood as far from the
+		// mirrored edge's start, which is the mirror of the old end (the plan moved, not mirrored),
+		// and the roof listed a valley rafter more. The dormer, its walls and the timber list are
+		// the source's mirror image, also after Undo and Redo.
+		[Fact]
+		public void ARoofWithADormerOffTheMiddleMirroredWithItsBuildingHasTheDormerAtItsMirrorImage()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0]).SectionProperties.Data;
+			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
+			dormer.DormerProperties.LocalPosition = new Vector2(0.8, 0);
+			dormer.DormerProperties.Width = 1.7;
+			AddWallDefaults(dormer);
+			dormer.CreateShapeStructure();
+			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
+			doc.Insert(dormer, foil, "Dormer");
+			ViewMan2D plan = (ViewMan2D)doc.Views[0].ViewMap.ViewMan;
+			// The plan's boxes of the dormer and of its walls (the mirror swaps the side walls),
+			// mirrored about x = -1 if asked, and the timber list's rows.
+			System.Func<bool, string> drawn = mirror =>
+			{
+				System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
+				System.Collections.Generic.List<BaseObject> parts = new System.Collections.Generic.List<BaseObject>();
+				parts.Add(dormer);
+				foreach (BaseWall wall in dormer.FindChildren(typeof(BaseWall), false))
+					parts.Add(wall);
+				foreach (BaseObject part in parts)
+				{
+					BBox2 box = plan.Get2DLines(part).GetBBox();
+					rows.Add(string.Format("{0} {1:0.00},{2:0.00}..{3:0.00},{4:0.00}", part == dormer ? "Dormer" : "Wall", mirror ? -2 - box.max.x : box.min.x, box.min.y, mirror ? -2 - box.min.x : box.max.x, box.max.y));
+				}
+				foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(roof.CreateRoofStructureTree()).Create())
+					rows.Add(part.Cnt + " " + part.NodeRef.Name + " " + part.Size.x.ToString("0.00"));
+				rows.Sort();
+				return string.Join("; ", rows);
+			};
+			string before = drawn(false);
+			string image = drawn(true);
+			long logged = ProgramStart.LogLength();
+			Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool tool = new Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool(doc.Views[0].ViewMap, doc, foil, "Building", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.Exclusive, false);
+			foreach (Vector3 p in new[] { new Vector3(-1, 0, 0), new Vector3(-1, 5, 0) })
+			{
+				tool.SetCurrentPoint(p, false);
+				tool.CurrentTransferPoint = p;
+				tool.TransferPoint();
+			}
+			Assert.Equal(image, drawn(false));
+			doc.DocUndoManager.Undo();
+			Assert.Equal(before, drawn(false));
+			doc.DocUndoManager.Redo();
+			Assert.Equal(image, drawn(false));
+			Assert.Equal("", ProgramStart.LoggedSince(logged));
+		}
+
 		// The whole length of the rafters on the foil.
 		private static double RafterLength(BFoil foil)
 		{

@@ -2132,6 +2132,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 BaseObjectCollList dormerList = seg.FindChildren(typeof(BaseDormerShape), false);
                 foreach (BaseDormerShape dormer in dormerList)
                 {
+                    // The edge now starts at the mirror of its old end: the dormer's place along
+                    // it is the edge's length less its old place and its width.
+                    dormer.DormerProperties.LocalPosition.x = seg.SectionProperties.Data.ReferenceEdge.Length - dormer.DormerProperties.LocalPosition.x - dormer.DormerProperties.Width;
                     dormer.SetSectionCoordinates(seg);
                 }
             }
