@@ -889,71 +889,12 @@ namespace Tests.RoofConstruction
 			Assert.Equal("", ProgramStart.LoggedSince(logged));
 		}
 
-		// The plan of each of the dormer's walls as drawn: its lines and their box.
-		private static string WallsDrawn(Document doc, BaseDormerShape dormer)
-		{
-			string drawn = "";
-			foreach (BaseWall wall in dormer.FindChildren(typeof(BaseWall), false))
-			{
-				Brivelin.CyMath.Collections.Line2List lines = ((ViewMan2D)doc.Views[0].ViewMap.ViewMan).Get2DLines(wall);
-				BBox2 box = lines.GetBBox();
-				drawn += string.Format("{0} lines {1:0.00},{2:0.00}..{3:0.00},{4:0.00}; ", lines.Count, box.min.x, box.min.y, box.max.x, box.max.y);
-			}
-			return drawn;
-		}
-
-		// As issue 83 found it: Modifications > Edit building > Mirror the building with a roof that
-		// carries a dormer left the dormer's walls drawn at the old place as well (the tool mirrored
-		// them as objects of their own, the roof's mirror left them where they stood, and Undo and
-		// Redo did the same). They stand on the mirrored dormer's sections, drawn there once, and
-		// Undo and Redo give back each state.
-		[Fact]
-		public void ARoofWithADormerMirroredWithItsBuildingHasItsWallsOnItsDormer()
-		{
-			Document doc = ProgramStart.NewDocument();
-			BFoil foil = doc.Views[0].ActiveFoil;
-			BaseRoofShape roof = InsertedRoof(doc, foil, true);
-			RoofSection section = ((BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[3]).SectionProperties.Data;
-			BaseDormerShape dormer = NewDormer(doc, section, eDormerTypes.eGable);
-			AddWallDefaults(dormer);
-			dormer.CreateShapeStructure();
-			dormer.InsertIntoRoof(dormer.GetSectionElement(section));
-			doc.Insert(dormer, foil, "Dormer");
-			string before = WallsDrawn(doc, dormer);
-			ViewMan2D plan = (ViewMan2D)doc.Views[0].ViewMap.ViewMan;
-			int lines = 0;
-			foreach (BaseWall wall in dormer.FindChildren(typeof(BaseWall), false))
-				lines += plan.Get2DLines(wall).Count;
-			long logged = ProgramStart.LogLength();
-			Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool tool = new Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool(doc.Views[0].ViewMap, doc, foil, "Building", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.Exclusive, false);
-			foreach (Vector3 p in new[] { new Vector3(-1, 0, 0), new Vector3(-1, 5, 0) })
-			{
-				tool.SetCurrentPoint(p, false);
-				tool.CurrentTransferPoint = p;
-				tool.TransferPoint();
-			}
-			string mirrored = WallsDrawn(doc, dormer);
-			// Each wall is drawn once, under the dormer as drawn, none at the old place.
-			BBox2 under = plan.Get2DLines(dormer).GetBBox();
-			under.Inflate(0.5);
-			foreach (BaseWall wall in dormer.FindChildren(typeof(BaseWall), false))
-			{
-				Assert.True(plan.Get2DLines(wall).GetBBox().IsInside(under), mirrored);
-				lines -= plan.Get2DLines(wall).Count;
-			}
-			Assert.Equal(0, lines);
-			doc.DocUndoManager.Undo();
-			Assert.Equal(before, WallsDrawn(doc, dormer));
-			doc.DocUndoManager.Redo();
-			Assert.Equal(mirrored, WallsDrawn(doc, dormer));
-			Assert.Equal("", ProgramStart.LoggedSince(logged));
-		}
-
-		// As issue 86 found it: a dormer off the middle of its face (here 0.8 m from the start of the
-		// roof's first edge, beside the hip), mirrored with its building, stood as far from the
+		// As issues 83 and 86 found it: a dormer off the middle of its face (here 0.8 m from the start
+		// of the roof's first edge, beside the hip), mirrored with its building, stood as far from the
 		// mirrored edge's start, which is the mirror of the old end (the plan moved, not mirrored),
-		// and the roof listed a valley rafter more. The dormer, its walls and the timber list are
-		// the source's mirror image, also after Undo and Redo.
+		// and the roof listed a valley rafter more; the dormer's walls were drawn at the old place
+		// as well. The dormer, its walls and the timber list are the source's mirror image, also
+		// after Undo and Redo.
 		[Fact]
 		public void ARoofWithADormerOffTheMiddleMirroredWithItsBuildingHasTheDormerAtItsMirrorImage()
 		{
