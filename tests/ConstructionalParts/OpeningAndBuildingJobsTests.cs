@@ -1126,5 +1126,37 @@ namespace Tests.ConstructionalParts
 			doc.DocUndoManager.Undo();
 			Assert.Empty(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList));
 		}
+
+		// Walls in a row closed by a click beside the start, across the first wall's axis, nearer a
+		// corner of the first wall's square start than to the start: the click takes the start (the
+		// wall's axis end), and the ring is joined at all four corners (it took the corner, and the
+		// first corner stayed open).
+		[Fact]
+		public void RingOfWallsInARowClosedByAClickBesideItsStartIsJoinedAtItsFirstCorner()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			// Zoomed in as far as in the issue (about 18 pixels a metre, a pixel 0.05 m).
+			while (At(101, 100).GetDistanceTo(At(100, 100)) > 0.06)
+				((ViewMap2D)view.ViewMap).ZoomIn();
+			doc.ToolStack.Push(new Brivelin.PlugIns.ConstructionalParts.Wall.WallTool(doc, foil, "Wall", null, Tool.ExclusiveMode.RunUnlimited,
+				Brivelin.PlugIns.ConstructionalParts.Wall.WallTool.CursorType.TwoPointsSequenced, WallType.Outer, false, false), true);
+			Press(100, 100);
+			Press(250, 100);
+			Press(250, 200);
+			Press(100, 200);
+			BaseWall first = (BaseWall)System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList));
+			Vector2 start = new Vector2(first.CenterLine.p1), corner = new Vector2(first.TopViewEdges[3]);
+			System.Drawing.Point click = ((ViewMap2D)view.ViewMap).WCtoDC(new Vector3(start.x, start.y + 0.8 * (corner.y - start.y), 0));
+			Vector2 raw = new Vector2(At(click.X, click.Y));
+			Assert.True(raw.GetDistanceTo(corner) < raw.GetDistanceTo(start));
+			Press(click.X, click.Y);
+			doc.ToolStack.AbortAllTools();
+
+			System.Collections.Generic.List<BaseWall> walls = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList));
+			Assert.Equal(4, walls.Count);
+			Assert.True(walls[3].CenterLine.p2.NearEqual(first.CenterLine.p1));
+			foreach (BaseWall wall in walls)
+				Assert.Equal(2, wall.intersectedWalls.Count);
+		}
 	}
 }
