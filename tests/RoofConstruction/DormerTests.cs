@@ -758,14 +758,21 @@ namespace Tests.RoofConstruction
 			}
 		}
 
-		// A roof's timber parts list (as its Timber parts list shows it), the corners of its
-		// outline (less dy), and whether the roof and all its parts stand on the foil, drawn there.
-		private static string PartsAndPlace(BaseRoofShape roof, BFoil foil, double dy = 0)
+		// The roof's timber list, a row each part: count, name and length, sorted.
+		private static System.Collections.Generic.List<string> TimberRows(BaseRoofShape roof)
 		{
 			System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
 			foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(roof.CreateRoofStructureTree()).Create())
 				rows.Add(part.Cnt + " " + part.NodeRef.Name + " " + part.Size.x.ToString("0.00"));
 			rows.Sort();
+			return rows;
+		}
+
+		// A roof's timber parts list (as its Timber parts list shows it), the corners of its
+		// outline (less dy), and whether the roof and all its parts stand on the foil, drawn there.
+		private static string PartsAndPlace(BaseRoofShape roof, BFoil foil, double dy = 0)
+		{
+			System.Collections.Generic.List<string> rows = TimberRows(roof);
 			foreach (BaseRoofSection section in roof.FindChildren(typeof(BaseRoofSection), false))
 				rows.Add(section.SectionProperties.Data.ReferenceEdge.p1.x.ToString("0.00") + "," + (section.SectionProperties.Data.ReferenceEdge.p1.y - dy).ToString("0.00"));
 			bool onFoil = ReferenceEquals(roof.Foil, foil);
@@ -914,7 +921,7 @@ namespace Tests.RoofConstruction
 			// mirrored about x = -1 if asked, and the timber list's rows.
 			System.Func<bool, string> drawn = mirror =>
 			{
-				System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
+				System.Collections.Generic.List<string> rows = TimberRows(roof);
 				System.Collections.Generic.List<BaseObject> parts = new System.Collections.Generic.List<BaseObject>();
 				parts.Add(dormer);
 				foreach (BaseWall wall in dormer.FindChildren(typeof(BaseWall), false))
@@ -924,8 +931,6 @@ namespace Tests.RoofConstruction
 					BBox2 box = plan.Get2DLines(part).GetBBox();
 					rows.Add(string.Format("{0} {1:0.00},{2:0.00}..{3:0.00},{4:0.00}", part == dormer ? "Dormer" : "Wall", mirror ? -2 - box.max.x : box.min.x, box.min.y, mirror ? -2 - box.min.x : box.max.x, box.max.y));
 				}
-				foreach (Brivelin.CyNcStruct.PartsList.TimberPart part in new Brivelin.CyNcStruct.PartsList.TimberList(roof.CreateRoofStructureTree()).Create())
-					rows.Add(part.Cnt + " " + part.NodeRef.Name + " " + part.Size.x.ToString("0.00"));
 				rows.Sort();
 				return string.Join("; ", rows);
 			};
