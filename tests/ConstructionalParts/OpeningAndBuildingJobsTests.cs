@@ -1128,9 +1128,9 @@ namespace Tests.ConstructionalParts
 		}
 
 		// Walls in a row closed by a click beside the start, across the first wall's axis, nearer a
-		// corner of the first wall's square start than to the start: the click takes the start (the
-		// wall's axis end), and the ring is joined at all four corners (it took the corner, and the
-		// first corner stayed open).
+		// corner of the first wall's square start than to the start: the last wall ends on the start
+		// (the wall's axis end), and the ring is joined at all four corners (it ended on the corner,
+		// and the first corner stayed open).
 		[Fact]
 		public void RingOfWallsInARowClosedByAClickBesideItsStartIsJoinedAtItsFirstCorner()
 		{
@@ -1157,6 +1157,23 @@ namespace Tests.ConstructionalParts
 			Assert.True(walls[3].CenterLine.p2.NearEqual(first.CenterLine.p1));
 			foreach (BaseWall wall in walls)
 				Assert.Equal(2, wall.intersectedWalls.Count);
+		}
+
+		// A support placed by a click at a wall's corner in the plan stands on that corner: the
+		// wall's outline offers its corners to the snap (the click took the wall's axis end).
+		[Fact]
+		public void SupportPlacedByAClickAtAWallsCornerStandsOnTheCorner()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			BaseWall wall = Wall(At(100, 100), At(250, 100));
+			Vector2 corner = new Vector2(wall.TopViewEdges[0]);
+			System.Drawing.Point click = ((ViewMap2D)view.ViewMap).WCtoDC(new Vector3(corner.x, corner.y, 0));
+			Tool tool = new Brivelin.PlugIns.ConstructionalParts.Support.SupportRectToolOnePoint(doc, foil, "Support", null, Tool.ExclusiveMode.RunUnlimited);
+			doc.ToolStack.Push(tool, true);
+			Press(click.X, click.Y);
+
+			BaseSupport support = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<BaseSupport>(foil.BaseObjectList));
+			Assert.True(new Vector2(support.Transformation.Matrix.Origin - tool.ToggleOffset).NearEqual(corner));
 		}
 	}
 }

@@ -764,9 +764,7 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// In a plan the wall shows its outline, hatched, with the gaps of its openings; other 2D
-		/// views show its solid. Its snap points in the plan are its axis and the axis' ends, where
-		/// walls join, not the outline's corners (a square end's corners lie half the thickness
-		/// beside the axis end and won a click near it).
+		/// views show its solid.
 		/// </summary>
 		public override void Insert2DRep(ViewMan2D viewMan)
 		{
@@ -775,10 +773,9 @@ namespace Brivelin.CyAEC.Elements
 				base.Insert2DRep(viewMan);
 				return;
 			}
-			V2DObjectBehaviorFlags flags = V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable;
+			V2DObjectBehaviorFlags flags = V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable;
 			foreach (Poly2 piece in GetPlanOutlines())
 				viewMan.InsertPoly2(this, piece, WallProps.WallFaceLineProps[0], FillProperties.DefaultHatch, flags, drawingPriority);
-			viewMan.InsertLineSegment(this, centerLine.p1, centerLine.p2, WallProps.WallFaceLineProps[0], V2DObjectBehaviorFlags.Snapable, drawingPriority);
 			if (showTopViewEdges)
 				viewMan.InsertPoly2(this, topViewEdges, new LineProperties(LineStyle.Solid, 0.5f, System.Drawing.Color.Red), FillProperties.Empty, V2DObjectBehaviorFlags.Visible, drawingPriority + 1);
 			Line3 reference = null;

@@ -53,6 +53,7 @@ namespace Brivelin.CyAEC.Elements.Wall
 			{
 				if (other == wall)
 					continue;
+				SnapOntoSquareEnds(wall, other, tolerance);
 				if (GetIntersectionLocationW1W2(wall, other, false, tolerance) != IntersectionLocation.None ||
 					GetIntersectionLocationW1W2(other, wall, false, tolerance) != IntersectionLocation.None)
 				{
@@ -168,6 +169,30 @@ namespace Brivelin.CyAEC.Elements.Wall
 				foreach (Vector3 q in new Vector3[] { other.CenterLine.p1, other.CenterLine.p2 })
 				{
 					if (new Vector2(p).GetDistanceTo(new Vector2(q)) <= tolerance)
+					{
+						p.x = q.x;
+						p.y = q.y;
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Moves ends of the wall lying on a square end of the other wall (its end face, between
+		/// its corners) onto the other wall's axis end there, where the walls join.
+		/// </summary>
+		private static void SnapOntoSquareEnds(BaseWall wall, BaseWall other, double tolerance)
+		{
+			Poly2 edges = other.TopViewEdges;
+			Vector2 dir = new Vector2(other.CenterLine.p2).Subtracted(new Vector2(other.CenterLine.p1)).Normalized();
+			foreach (Vector3 p in new Vector3[] { wall.CenterLine.p1, wall.CenterLine.p2 })
+			{
+				Vector2 end = new Vector2(p);
+				for (int i = 0; i < 2; i++)
+				{
+					Vector3 q = i == 0 ? other.CenterLine.p1 : other.CenterLine.p2;
+					if (end.NearLineSegment(new Vector2(edges[i]), new Vector2(edges[3 - i]), tolerance) &&
+						Math.Abs(end.Subtracted(new Vector2(q)).DotProduct(dir)) <= tolerance)
 					{
 						p.x = q.x;
 						p.y = q.y;
