@@ -764,7 +764,8 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// In a plan the wall shows its outline, hatched, with the gaps of its openings; other 2D
-		/// views show its solid.
+		/// views show its solid. Its snap points in the plan are its outline and its axis, where
+		/// walls join.
 		/// </summary>
 		public override void Insert2DRep(ViewMan2D viewMan)
 		{
@@ -776,6 +777,7 @@ namespace Brivelin.CyAEC.Elements
 			V2DObjectBehaviorFlags flags = V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable;
 			foreach (Poly2 piece in GetPlanOutlines())
 				viewMan.InsertPoly2(this, piece, WallProps.WallFaceLineProps[0], FillProperties.DefaultHatch, flags, drawingPriority);
+			viewMan.InsertLineSegment(this, centerLine.p1, centerLine.p2, WallProps.WallFaceLineProps[0], V2DObjectBehaviorFlags.Snapable, drawingPriority);
 			if (showTopViewEdges)
 				viewMan.InsertPoly2(this, topViewEdges, new LineProperties(LineStyle.Solid, 0.5f, System.Drawing.Color.Red), FillProperties.Empty, V2DObjectBehaviorFlags.Visible, drawingPriority + 1);
 			Line3 reference = null;
