@@ -764,9 +764,8 @@ namespace Brivelin.CyAEC.Elements
 
 		/// <summary>
 		/// In a plan the wall shows its outline, hatched, with the gaps of its openings; other 2D
-		/// views show its solid. Its snap points in the plan are its axis and the axis' ends, where
-		/// walls join, not the outline's corners (a square end's corners lie half the thickness
-		/// beside the axis end and won a click near it).
+		/// views show its solid. Its snap points in the plan are its outline and its axis, where
+		/// walls join.
 		/// </summary>
 		public override void Insert2DRep(ViewMan2D viewMan)
 		{
@@ -775,7 +774,7 @@ namespace Brivelin.CyAEC.Elements
 				base.Insert2DRep(viewMan);
 				return;
 			}
-			V2DObjectBehaviorFlags flags = V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable;
+			V2DObjectBehaviorFlags flags = V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Snapable;
 			foreach (Poly2 piece in GetPlanOutlines())
 				viewMan.InsertPoly2(this, piece, WallProps.WallFaceLineProps[0], FillProperties.DefaultHatch, flags, drawingPriority);
 			viewMan.InsertLineSegment(this, centerLine.p1, centerLine.p2, WallProps.WallFaceLineProps[0], V2DObjectBehaviorFlags.Snapable, drawingPriority);
