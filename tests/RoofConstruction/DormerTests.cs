@@ -952,6 +952,67 @@ namespace Tests.RoofConstruction
 			Assert.Equal("", ProgramStart.LoggedSince(logged));
 		}
 
+		// As issue 91 found it: a roof whose north side is of another pitch, mirrored with its
+		// building about x = -1, had that side on the south (each section took the mirror of
+		// another side than its own). Its faces and timber list are the source's mirror image,
+		// also after Undo and Redo, and as read back from its file.
+		[Fact]
+		public void ARoofWithASideOfAnotherPitchMirroredWithItsBuildingIsItsMirrorImage()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof = InsertedRoof(doc, foil, true);
+			bool initialized = roof.InitializeUpdate();
+			roof.ShapeProps.TheRoofBuffer = roof.CloneWithChildren(null, true, null, true) as BaseRoofShape;
+			((BaseRoofSection)roof.ShapeProps.TheRoofBuffer.FindChildren(typeof(BaseRoofSection), false)[1]).SectionProperties.Data.RoofCreases[0].Pitch = 0.6;
+			roof.FinalizeUpdate(initialized);
+			// The corners of the roof's faces, mirrored about x = -1 if asked, and its timber list's rows.
+			System.Func<BaseRoofShape, bool, string> drawn = (shown, mirror) =>
+			{
+				System.Collections.Generic.List<string> rows = TimberRows(shown);
+				foreach (Poly3 face in shown.GetRoofPolygons())
+				{
+					System.Collections.Generic.List<string> corners = new System.Collections.Generic.List<string>();
+					foreach (Vector3 p in face.Points)
+						corners.Add(string.Format("{0:0.00},{1:0.00},{2:0.00}", mirror ? -2 - p.x : p.x, p.y, p.z));
+					corners.Sort();
+					rows.Add(string.Join(" ", corners));
+				}
+				rows.Sort();
+				return string.Join("; ", rows);
+			};
+			string before = drawn(roof, false);
+			string image = drawn(roof, true);
+			long logged = ProgramStart.LogLength();
+			Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool tool = new Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool(doc.Views[0].ViewMap, doc, foil, "Building", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.Exclusive, false);
+			foreach (Vector3 p in new[] { new Vector3(-1, 0, 0), new Vector3(-1, 5, 0) })
+			{
+				tool.SetCurrentPoint(p, false);
+				tool.CurrentTransferPoint = p;
+				tool.TransferPoint();
+			}
+			Assert.Equal(image, drawn(roof, false));
+			doc.DocUndoManager.Undo();
+			Assert.Equal(before, drawn(roof, false));
+			doc.DocUndoManager.Redo();
+			Assert.Equal(image, drawn(roof, false));
+			Assert.Equal("", ProgramStart.LoggedSince(logged));
+
+			string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".cyp");
+			try
+			{
+				Brivelin.CyCore.Serialization.DocumentWriter writer = new Brivelin.CyCore.Serialization.DocumentWriter();
+				writer.WriterOptions["WithPreview"] = false;
+				Assert.True(writer.Write(doc, fileName, false));
+				Document loaded = new Brivelin.CyCore.Serialization.DocumentLoader().Load(fileName, new System.ComponentModel.EventHandlerList());
+				Assert.Equal(image, drawn((BaseRoofShape)loaded.FindBaseObjectByGuid(roof.ObjectGuid), false));
+			}
+			finally
+			{
+				System.IO.File.Delete(fileName);
+			}
+		}
+
 		// The whole length of the rafters on the foil.
 		private static double RafterLength(BFoil foil)
 		{

@@ -2094,10 +2094,19 @@ namespace FenviVan.MelvaTix.Elements.Roof
             // edges running the same way round as before the mirror.
             ply3.Winding = WindingRule.CCW;
 
-            // The mirror reverses the winding, so the polygon is forced back to CCW. Reading it
-            // from the last point pairs each section with the edge that now runs the same way:
-            // section k gets points (k-1, k), wrapping at the ends. With four sections that is
-            // 3→0, 0→1, 1→2, 2→3.
+            // The mirror reverses the order of the sides round the outline: the sections after
+            // the first are hung behind it the other way round (off the document until the update
+            // below puts them back in that order), so that they follow the new outline. Reading it
+            // from the last point then gives the k-th section points (k-1, k), wrapping at the
+            // ends: the mirror of its own side. With four sections that is 0: 3→0, 3: 0→1,
+            // 2: 1→2, 1: 2→3.
+            for (int i = childList.Count - 1; i > 0; i--)
+            {
+                RemoveChildElement((BaseRoofSection)childList[i], false);
+                AddChildElement((BaseRoofSection)childList[i], false);
+            }
+            childList = FindChildren(typeof(BaseRoofSection), false);
+
             int _ind = ply3.PointCount - 1;
             int num = 0;
 
