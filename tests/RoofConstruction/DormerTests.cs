@@ -934,22 +934,7 @@ namespace Tests.RoofConstruction
 				rows.Sort();
 				return string.Join("; ", rows);
 			};
-			string before = drawn(false);
-			string image = drawn(true);
-			long logged = ProgramStart.LogLength();
-			Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool tool = new Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool(doc.Views[0].ViewMap, doc, foil, "Building", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.Exclusive, false);
-			foreach (Vector3 p in new[] { new Vector3(-1, 0, 0), new Vector3(-1, 5, 0) })
-			{
-				tool.SetCurrentPoint(p, false);
-				tool.CurrentTransferPoint = p;
-				tool.TransferPoint();
-			}
-			Assert.Equal(image, drawn(false));
-			doc.DocUndoManager.Undo();
-			Assert.Equal(before, drawn(false));
-			doc.DocUndoManager.Redo();
-			Assert.Equal(image, drawn(false));
-			Assert.Equal("", ProgramStart.LoggedSince(logged));
+			MirrorBuildingAboutXMinusOne(doc, foil, drawn);
 		}
 
 		// As issue 91 found it: a roof whose north side is of another pitch, mirrored with its
@@ -981,22 +966,7 @@ namespace Tests.RoofConstruction
 				rows.Sort();
 				return string.Join("; ", rows);
 			};
-			string before = drawn(roof, false);
-			string image = drawn(roof, true);
-			long logged = ProgramStart.LogLength();
-			Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool tool = new Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool(doc.Views[0].ViewMap, doc, foil, "Building", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.Exclusive, false);
-			foreach (Vector3 p in new[] { new Vector3(-1, 0, 0), new Vector3(-1, 5, 0) })
-			{
-				tool.SetCurrentPoint(p, false);
-				tool.CurrentTransferPoint = p;
-				tool.TransferPoint();
-			}
-			Assert.Equal(image, drawn(roof, false));
-			doc.DocUndoManager.Undo();
-			Assert.Equal(before, drawn(roof, false));
-			doc.DocUndoManager.Redo();
-			Assert.Equal(image, drawn(roof, false));
-			Assert.Equal("", ProgramStart.LoggedSince(logged));
+			string image = MirrorBuildingAboutXMinusOne(doc, foil, mirror => drawn(roof, mirror));
 
 			string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".cyp");
 			try
@@ -1011,6 +981,29 @@ namespace Tests.RoofConstruction
 			{
 				System.IO.File.Delete(fileName);
 			}
+		}
+
+		// Mirrors the building about x = -1 with the building's mirror tool: what is drawn is the
+		// source's mirror image, also after Undo and Redo, and nothing is logged. Returns the image.
+		private static string MirrorBuildingAboutXMinusOne(Document doc, BFoil foil, System.Func<bool, string> drawn)
+		{
+			string before = drawn(false);
+			string image = drawn(true);
+			long logged = ProgramStart.LogLength();
+			Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool tool = new Brivelin.PlugIns.ConstructionalParts.Building.MirrorBuildingTool(doc.Views[0].ViewMap, doc, foil, "Building", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.Exclusive, false);
+			foreach (Vector3 p in new[] { new Vector3(-1, 0, 0), new Vector3(-1, 5, 0) })
+			{
+				tool.SetCurrentPoint(p, false);
+				tool.CurrentTransferPoint = p;
+				tool.TransferPoint();
+			}
+			Assert.Equal(image, drawn(false));
+			doc.DocUndoManager.Undo();
+			Assert.Equal(before, drawn(false));
+			doc.DocUndoManager.Redo();
+			Assert.Equal(image, drawn(false));
+			Assert.Equal("", ProgramStart.LoggedSince(logged));
+			return image;
 		}
 
 		// The whole length of the rafters on the foil.
