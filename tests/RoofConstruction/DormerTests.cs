@@ -693,19 +693,7 @@ namespace Tests.RoofConstruction
 			};
 			string before = parts(roof);
 
-			string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".cyp");
-			try
-			{
-				Brivelin.CyCore.Serialization.DocumentWriter writer = new Brivelin.CyCore.Serialization.DocumentWriter();
-				writer.WriterOptions["WithPreview"] = false;
-				Assert.True(writer.Write(doc, fileName, false));
-				Document loaded = new Brivelin.CyCore.Serialization.DocumentLoader().Load(fileName, new System.ComponentModel.EventHandlerList());
-				Assert.Equal(before, parts((BaseRoofShape)loaded.FindBaseObjectByGuid(roof.ObjectGuid)));
-			}
-			finally
-			{
-				System.IO.File.Delete(fileName);
-			}
+			Assert.Equal(before, parts(ReadBack(doc, roof)));
 		}
 
 		// As issue 72 found it: a roof with a roof window (placed as the roof window tool places
@@ -968,6 +956,12 @@ namespace Tests.RoofConstruction
 			};
 			string image = MirrorBuildingAboutXMinusOne(doc, foil, mirror => drawn(roof, mirror));
 
+			Assert.Equal(image, drawn(ReadBack(doc, roof), false));
+		}
+
+		// The roof as read back from the document's file.
+		private static BaseRoofShape ReadBack(Document doc, BaseRoofShape roof)
+		{
 			string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".cyp");
 			try
 			{
@@ -975,7 +969,7 @@ namespace Tests.RoofConstruction
 				writer.WriterOptions["WithPreview"] = false;
 				Assert.True(writer.Write(doc, fileName, false));
 				Document loaded = new Brivelin.CyCore.Serialization.DocumentLoader().Load(fileName, new System.ComponentModel.EventHandlerList());
-				Assert.Equal(image, drawn((BaseRoofShape)loaded.FindBaseObjectByGuid(roof.ObjectGuid), false));
+				return (BaseRoofShape)loaded.FindBaseObjectByGuid(roof.ObjectGuid);
 			}
 			finally
 			{
