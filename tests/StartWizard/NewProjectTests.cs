@@ -248,6 +248,52 @@ namespace Tests.StartWizard
 			Assert.True(fifthWall);
 		}
 
+		// The wizard's stories page with "New story" clicked twice, "1. Upper story" clicked and
+		// "Delete story": the stories the wizard builds from are the other two (the row left the
+		// grid alone, the list kept all three); then Cancel.
+		[Fact]
+		public void TheStoryDeletedOnTheStoriesPageLeavesTheWizardsStories()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			string[] left = null;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					CyWizard wizard = form as CyWizard;
+					if (wizard == null)
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					for (int page = 0; page < 3; page++)
+						wizard.btnNext.PerformClick();
+					System.Windows.Forms.Button newStory = (System.Windows.Forms.Button)wizard.Controls.Find("btnNewStory", true).Single();
+					newStory.PerformClick();
+					newStory.PerformClick();
+					System.Windows.Forms.DataGridView grid = (System.Windows.Forms.DataGridView)wizard.Controls.Find("dataGridStories", true).Single();
+					grid.CurrentCell = grid.Rows[1].Cells[0];
+					((System.Windows.Forms.Button)wizard.Controls.Find("btnDeleteStory", true).Single()).PerformClick();
+					object stories = ((CyDialogPage)grid.Parent).Data;
+					left = ((IEnumerable)typeof(NewStoryData).GetProperty("StoryData", Internal).GetValue(stories)).Cast<StoryInfo>().Select(s => s.Name).ToArray();
+					wizard.CancelButton.PerformClick();
+					return;
+				}
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				System.Windows.Forms.Application.Idle += idle;
+				try
+				{
+					typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("OpenINWizard", Internal).Invoke(null, null);
+				}
+				finally
+				{
+					System.Windows.Forms.Application.Idle -= idle;
+				}
+			}
+			Assert.Equal(new[] { "Ground floor", "2. Upper story" }, left);
+		}
+
 		// The landing page with "Hide dialog" ticked and Cancel: the next start reads the landing page
 		// switched off (the page wrote it where the start does not read).
 		[Fact]

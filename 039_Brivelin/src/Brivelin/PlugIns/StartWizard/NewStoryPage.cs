@@ -168,7 +168,7 @@ namespace Brivelin.PlugIns.StartWizard
 			for (int i = 0; i < dataGridStories.SelectedCells.Count; i++)
 			{
 				DataGridViewCell dgvc = dataGridStories.SelectedCells[i];
-                dataGridStories.Rows.Remove(dataGridStories.Rows[dgvc.RowIndex]);
+                bindingSource1.RemoveAt(dgvc.RowIndex);
 			}
 
 			btnDeleteStory.Enabled = dataGridStories.Rows.Count > 1;
