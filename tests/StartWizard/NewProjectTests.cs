@@ -71,6 +71,37 @@ namespace Tests.StartWizard
 			return nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(node => new[] { node }.Concat(All(node.Nodes)));
 		}
 
+		// The wizard as the landing page's "New project" opens it: the steps on it, then Cancel.
+		private static void InTheWizard(Action<CyWizard> steps)
+		{
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					CyWizard wizard = form as CyWizard;
+					if (wizard == null)
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					steps(wizard);
+					wizard.CancelButton.PerformClick();
+					return;
+				}
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				System.Windows.Forms.Application.Idle += idle;
+				try
+				{
+					typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("OpenINWizard", Internal).Invoke(null, null);
+				}
+				finally
+				{
+					System.Windows.Forms.Application.Idle -= idle;
+				}
+			}
+		}
+
 		private static void Placed(IDocumentManager docs, params string[] names)
 		{
 			if (names.Length == 0)
@@ -108,46 +139,24 @@ namespace Tests.StartWizard
 			Tests.CyAEC.ProgramStart.Run();
 			Exception typing = null;
 			string name = null;
-			EventHandler idle = null;
-			idle = delegate
+			InTheWizard(wizard =>
 			{
-				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-				{
-					CyWizard wizard = form as CyWizard;
-					if (wizard == null)
-						continue;
-					System.Windows.Forms.Application.Idle -= idle;
-					System.Windows.Forms.Control field = wizard.Controls.Find("edtProjectName", true).Single();
-					try
-					{
-						field.Text = "Haus Muller";
-					}
-					catch (Exception e)
-					{
-						typing = e;
-					}
-					System.Windows.Forms.Control page = field;
-					while (!(page is CyDialogPage))
-						page = page.Parent;
-					object data = ((CyDialogPage)page).Data;
-					object site = data.GetType().GetProperty("SideData").GetValue(data);
-					name = ((ProjectAdressData)site).Name;
-					wizard.CancelButton.PerformClick();
-					return;
-				}
-			};
-			using (new Tests.CyApp.MainWindowTests())
-			{
-				System.Windows.Forms.Application.Idle += idle;
+				System.Windows.Forms.Control field = wizard.Controls.Find("edtProjectName", true).Single();
 				try
 				{
-					typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("OpenINWizard", Internal).Invoke(null, null);
+					field.Text = "Haus Muller";
 				}
-				finally
+				catch (Exception e)
 				{
-					System.Windows.Forms.Application.Idle -= idle;
+					typing = e;
 				}
-			}
+				System.Windows.Forms.Control page = field;
+				while (!(page is CyDialogPage))
+					page = page.Parent;
+				object data = ((CyDialogPage)page).Data;
+				object site = data.GetType().GetProperty("SideData").GetValue(data);
+				name = ((ProjectAdressData)site).Name;
+			});
 			Assert.Null(typing);
 			Assert.Equal("Haus Muller", name);
 		}
@@ -205,43 +214,21 @@ namespace Tests.StartWizard
 			int shown = -2;
 			string planShape = null;
 			bool fifthWall = false;
-			EventHandler idle = null;
-			idle = delegate
+			InTheWizard(wizard =>
 			{
-				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-				{
-					CyWizard wizard = form as CyWizard;
-					if (wizard == null)
-						continue;
-					System.Windows.Forms.Application.Idle -= idle;
-					wizard.btnNext.PerformClick();
-					System.Windows.Forms.ComboBox shape = (System.Windows.Forms.ComboBox)wizard.Controls.Find("cboRoomType", true).Single();
-					shown = shape.SelectedIndex;
-					shape.SelectedIndex = 3;
-					wizard.btnNext.PerformClick();
-					System.Windows.Forms.Control wall5 = wizard.Controls.Find("numL5", true).Single();
-					fifthWall = wall5.Visible;
-					System.Windows.Forms.Control page = wall5;
-					while (!(page is CyDialogPage))
-						page = page.Parent;
-					object plan = ((CyDialogPage)page).Data;
-					planShape = plan.GetType().GetProperty("RoomType", Internal).GetValue(plan).ToString();
-					wizard.CancelButton.PerformClick();
-					return;
-				}
-			};
-			using (new Tests.CyApp.MainWindowTests())
-			{
-				System.Windows.Forms.Application.Idle += idle;
-				try
-				{
-					typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("OpenINWizard", Internal).Invoke(null, null);
-				}
-				finally
-				{
-					System.Windows.Forms.Application.Idle -= idle;
-				}
-			}
+				wizard.btnNext.PerformClick();
+				System.Windows.Forms.ComboBox shape = (System.Windows.Forms.ComboBox)wizard.Controls.Find("cboRoomType", true).Single();
+				shown = shape.SelectedIndex;
+				shape.SelectedIndex = 3;
+				wizard.btnNext.PerformClick();
+				System.Windows.Forms.Control wall5 = wizard.Controls.Find("numL5", true).Single();
+				fifthWall = wall5.Visible;
+				System.Windows.Forms.Control page = wall5;
+				while (!(page is CyDialogPage))
+					page = page.Parent;
+				object plan = ((CyDialogPage)page).Data;
+				planShape = plan.GetType().GetProperty("RoomType", Internal).GetValue(plan).ToString();
+			});
 			// Rectangle, the ground plan that the wizard's defaults give
 			Assert.Equal(0, shown);
 			Assert.Equal("UShaped", planShape);
@@ -256,41 +243,19 @@ namespace Tests.StartWizard
 		{
 			Tests.CyAEC.ProgramStart.Run();
 			string[] left = null;
-			EventHandler idle = null;
-			idle = delegate
+			InTheWizard(wizard =>
 			{
-				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-				{
-					CyWizard wizard = form as CyWizard;
-					if (wizard == null)
-						continue;
-					System.Windows.Forms.Application.Idle -= idle;
-					for (int page = 0; page < 3; page++)
-						wizard.btnNext.PerformClick();
-					System.Windows.Forms.Button newStory = (System.Windows.Forms.Button)wizard.Controls.Find("btnNewStory", true).Single();
-					newStory.PerformClick();
-					newStory.PerformClick();
-					System.Windows.Forms.DataGridView grid = (System.Windows.Forms.DataGridView)wizard.Controls.Find("dataGridStories", true).Single();
-					grid.CurrentCell = grid.Rows[1].Cells[0];
-					((System.Windows.Forms.Button)wizard.Controls.Find("btnDeleteStory", true).Single()).PerformClick();
-					object stories = ((CyDialogPage)grid.Parent).Data;
-					left = ((IEnumerable)typeof(NewStoryData).GetProperty("StoryData", Internal).GetValue(stories)).Cast<StoryInfo>().Select(s => s.Name).ToArray();
-					wizard.CancelButton.PerformClick();
-					return;
-				}
-			};
-			using (new Tests.CyApp.MainWindowTests())
-			{
-				System.Windows.Forms.Application.Idle += idle;
-				try
-				{
-					typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("OpenINWizard", Internal).Invoke(null, null);
-				}
-				finally
-				{
-					System.Windows.Forms.Application.Idle -= idle;
-				}
-			}
+				for (int page = 0; page < 3; page++)
+					wizard.btnNext.PerformClick();
+				System.Windows.Forms.Button newStory = (System.Windows.Forms.Button)wizard.Controls.Find("btnNewStory", true).Single();
+				newStory.PerformClick();
+				newStory.PerformClick();
+				System.Windows.Forms.DataGridView grid = (System.Windows.Forms.DataGridView)wizard.Controls.Find("dataGridStories", true).Single();
+				grid.CurrentCell = grid.Rows[1].Cells[0];
+				((System.Windows.Forms.Button)wizard.Controls.Find("btnDeleteStory", true).Single()).PerformClick();
+				object stories = ((CyDialogPage)grid.Parent).Data;
+				left = ((IEnumerable)typeof(NewStoryData).GetProperty("StoryData", Internal).GetValue(stories)).Cast<StoryInfo>().Select(s => s.Name).ToArray();
+			});
 			Assert.Equal(new[] { "Ground floor", "2. Upper story" }, left);
 		}
 
