@@ -59,7 +59,7 @@ namespace Brivelin.Plugins.Terrain
                     catPoly.Points.AddRange(pTool.Poly.Points);
                     catPoly.Points.Add(point);
                     catPoly.Points.Add(
-                        point + (pTool.Poly.Points[pTool.Poly.Points.Count - 1] - point));
+                        point + (point - pTool.Poly.Points[pTool.Poly.Points.Count - 1]));
 
                     // catmull-rom interpoation
                     int steps = 8;
