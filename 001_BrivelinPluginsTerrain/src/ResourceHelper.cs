@@ -29,7 +29,10 @@ namespace Brivelin.Plugins.Terrain
         public static Bitmap LoadBitmap(string name)
         {
             // Each call returns a new Bitmap, which the caller owns.
-            return new Bitmap((Image)imageResourceManager.GetObject(name));
+            using (Image image = (Image)imageResourceManager.GetObject(name))
+            {
+                return new Bitmap(image);
+            }
         }
 
         public static string GetString(string name)
