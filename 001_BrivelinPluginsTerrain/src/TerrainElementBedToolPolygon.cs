@@ -56,14 +56,14 @@ namespace Brivelin.Plugins.Terrain
             Poly.Points.Clear();
         }
         /// <summary>
-        /// A finish that is not aborted always inserts and reports Success, whatever the base
-        /// returned.
+        /// A finish that is not aborted inserts and reports Success only when the outline is a
+        /// valid closed polygon (at least three points).
         /// </summary>
         public override Result Finish(bool aborted)
         {
             var result = base.Finish(aborted);
 
-            if (!aborted)
+            if (!aborted && Poly.IsValid)
             {
                 InsertBed();
                 return Result.Success;

@@ -383,6 +383,28 @@ namespace Tests.Terrain
 			doc.SelectObjects(null, true);
 		}
 
+		// A click of a point tool: the point handed to the tool, as the view does.
+		private static void Click(Tool tool, double x, double y)
+		{
+			Vector3 point = new Vector3(x, y, 0);
+			tool.SetCurrentPoint(point, false);
+			tool.CurrentTransferPoint = point;
+			tool.TransferPoint();
+		}
+
+		// Bed by polygon: two clicks and the panel's Finish make no bed, as no outline is drawn.
+		[Fact]
+		public void ABedFinishedWithTwoPointsIsNotInserted()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			TerrainElementBedToolPolygon tool = new TerrainElementBedToolPolygon(doc, view.ActiveFoil, "Bed", null, Tool.ExclusiveMode.Exclusive);
+			Click(tool, 0, 0);
+			Click(tool, 4, 0);
+			tool.Finish(false);
+			Assert.Empty(((BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject).Elements);
+		}
+
 		[Fact]
 		public void SurfaceByRectangleIsInsertedIntoThePlanWithItsSolid()
 		{
