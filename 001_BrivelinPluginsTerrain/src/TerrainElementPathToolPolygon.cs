@@ -55,13 +55,13 @@ namespace Brivelin.Plugins.Terrain
             Poly.Points.Clear();
         }
         /// <summary>
-        /// A finish that is not aborted always inserts and reports Success.
+        /// A finish that is not aborted inserts and reports Success when at least two points exist.
         /// </summary>
         public override Result Finish(bool aborted)
         {
             var result = base.Finish(aborted);
 
-            if (!aborted)
+            if (!aborted && Poly.Points.Count >= 2)
             {
                 InsertPath();
                 return Result.Success;
