@@ -36,12 +36,18 @@ namespace Brivelin.Plugins.Terrain
             }
         }
         /// <summary>
-        /// Needs at least two distinct points after duplicate removal, or the index accesses below
-        /// throw.
+        /// Needs at least two distinct points after duplicate removal; otherwise nothing is
+        /// inserted.
         /// </summary>
         private void InsertPath()
         {
             Poly.RemoveDuplicates();
+
+            if (Poly.Points.Count < 2)
+            {
+                Poly.Points.Clear();
+                return;
+            }
 
             Poly3 polytmp1 = new Poly3();
             Poly3 polytmp2 = new Poly3();
@@ -60,7 +66,7 @@ namespace Brivelin.Plugins.Terrain
             int i;
 
             // Each real segment uses four neighbours. With n real points there are n+2 points in
-            // the list and n-1 segments, which gives 8(n-1) samples.
+            // the list and n-1 segments, which gives 8(n-1) samples and the last point.
             for (i = 1; i < polytmp1.PointCount - 2; i++)
 
             {
@@ -75,7 +81,7 @@ namespace Brivelin.Plugins.Terrain
 
                 tin = 0;
                 // t runs 0, 0.125 up to 0.875. The end of each segment is the start of the next
-                // one, so the last clicked point itself is never sampled.
+                // one, so the last clicked point is added after the loop.
                 for (j = 0; j < MN_in; j++)
                 {
                     Vector3 pt;
@@ -84,6 +90,8 @@ namespace Brivelin.Plugins.Terrain
                     tin = tin + dt;
                 }
             }
+
+            polytmp2.Points.Add(polytmp1.Points[polytmp1.PointCount - 2]);
 
             // The smoothed copy is given to the properties, so clearing Poly afterwards does not
             // affect the inserted path.
@@ -98,7 +106,7 @@ namespace Brivelin.Plugins.Terrain
         {
             var result = base.Finish(aborted);
 
-            if (!aborted)
+            if (!aborted && Poly.IsValid)
             {
                 InsertPath();
                 return Result.Success;

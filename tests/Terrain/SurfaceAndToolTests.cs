@@ -392,6 +392,30 @@ namespace Tests.Terrain
 			tool.TransferPoint();
 		}
 
+		// Path by spline: three clicks and Enter make a path that runs up to the last click; one
+		// click more and the panel's Finish make none, and the tool ends as usual.
+		[Fact]
+		public void ASplinePathRunsToItsLastPointAndFinishWithOnePointMakesNone()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			BTerrain terrain = (BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject;
+			TerrainElementPathToolSpline tool = new TerrainElementPathToolSpline(doc, view.ActiveFoil, "Path", null, Tool.ExclusiveMode.Exclusive);
+			Click(tool, 0, 0);
+			Click(tool, 4, 0);
+			Click(tool, 4, 4);
+			tool.OnKeyDown(view, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Enter), (IViewMapGeo)view.ViewMap);
+
+			TerrainElementPath path = (TerrainElementPath)Assert.Single(terrain.Elements);
+			Vector3 end = path.Props.Poly.Points[path.Props.Poly.PointCount - 1];
+			Assert.Equal(4.0, end.x, 9);
+			Assert.Equal(4.0, end.y, 9);
+
+			Click(tool, 8, 8);
+			Assert.Equal(Tool.Result.Done, tool.Finish(false));
+			Assert.Single(terrain.Elements);
+		}
+
 		// Bed by polygon: two clicks and the panel's Finish make no bed, as no outline is drawn.
 		[Fact]
 		public void ABedFinishedWithTwoPointsIsNotInserted()
