@@ -53,6 +53,8 @@ namespace Brivelin.Plugins.Terrain
 			// tangent for the ghost points below. At least two distinct points are needed, since
 			// Points[1] and Count-2 are read.
 			Poly.RemoveDuplicates();
+			if (Poly.Points.Count < 2)
+				return;
 			
 			// Collect Control Points
 			Poly3 cpList = new Poly3();
@@ -77,7 +79,7 @@ namespace Brivelin.Plugins.Terrain
 			double parameter, dParameter = 1.0/pointsPerSegment;
 			// Each Catmull-Rom segment needs four control points. With the two ghost points, n
 			// clicked points give n+2 control points and n-1 segments; for example 3 clicks give 5
-			// control points, i = 1..2, and 16 output points.
+			// control points, i = 1..2, and 16 output points plus the last clicked point.
 			for (int i=1; i<cpList.PointCount-2; ++i)
 			{
 				// collect control points
@@ -89,8 +91,8 @@ namespace Brivelin.Plugins.Terrain
 				// add new segment
 				parameter = 0.0;
 
-				// Parameter 1.0 is never reached, so the last clicked point itself is not added to
-				// pList.
+				// Parameter 1.0 is never reached, so the last clicked point is added after the
+				// loop.
 				for (int j=0; j<pointsPerSegment; ++j)
 				{
 					Vector3 point = TerrainMath.CatmullRoomInterpolate(P0, P1, P2, P3, parameter);
@@ -98,6 +100,8 @@ namespace Brivelin.Plugins.Terrain
 					parameter += dParameter;
 				}
 			}
+
+			pList.Points.Add(cpList.Points[cpList.PointCount - 2]);
 
 			// The interpolated poly replaces the clicked points; Poly is only cleared afterwards.
 			properties.Poly = pList;
@@ -114,7 +118,7 @@ namespace Brivelin.Plugins.Terrain
 		public override Tool.Result Finish(bool aborted)
 		{
 			Tool.Result result = base.Finish(aborted);
-			if (!aborted)
+			if (!aborted && Poly.IsValid)
 			{
 				Insert();
 				return Tool.Result.OK;
