@@ -27,8 +27,8 @@ namespace Brivelin.Plugins.Terrain
         private UltraGroupBox grpDimensions;
 
         /// <summary>
-        /// In the designer, numX is limited to -1000..1000. numY and numHeight get only a minimum
-        /// of -100.
+        /// In the designer, numX and numY take any plan coordinate (-1000000..1000000). numHeight
+        /// gets a minimum of -100 and keeps the default maximum of 100.
         /// </summary>
         private NumericEditor numX;
         private Label lblX;
@@ -161,8 +161,8 @@ namespace Brivelin.Plugins.Terrain
             // 
             this.numX.BackColor = System.Drawing.Color.Transparent;
             resources.ApplyResources(this.numX, "numX");
-            this.numX.MaxValue = 1000D;
-            this.numX.MinValue = -1000D;
+            this.numX.MaxValue = 1000000D;
+            this.numX.MinValue = -1000000D;
             this.numX.Name = "numX";
             this.numX.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Real;
             // 
@@ -175,7 +175,8 @@ namespace Brivelin.Plugins.Terrain
             // 
             this.numY.BackColor = System.Drawing.Color.Transparent;
             resources.ApplyResources(this.numY, "numY");
-            this.numY.MinValue = -100D;
+            this.numY.MaxValue = 1000000D;
+            this.numY.MinValue = -1000000D;
             this.numY.Name = "numY";
             this.numY.ValueType = Brivelin.CyGUI.Controls.NumericValueType.Real;
             // 

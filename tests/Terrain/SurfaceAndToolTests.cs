@@ -429,6 +429,41 @@ namespace Tests.Terrain
 			Assert.Empty(((BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject).Elements);
 		}
 
+		// A height point far out in the plan, its dialog (as Height point opens it after the click)
+		// with a height typed and OK: the point gets the height and stays where it was placed.
+		[Fact]
+		public void AHeightPointFarOutKeepsItsPlaceThroughItsDialog()
+		{
+			IView view = NewPlan();
+			TerrainFormHeightPoint point = new TerrainFormHeightPoint(view.Document, new TerrainFormHeightPointProperties(new Vector3(1500, 150, 1)));
+			bool pressed = false;
+			System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 200 };
+			user.Tick += delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (pressed || !form.Visible || form.Controls.Find("numX", true).Length == 0)
+						continue;
+					pressed = true;
+					Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)form.Controls.Find("numHeight", true)[0], "2");
+					((System.Windows.Forms.Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
+					return;
+				}
+			};
+			user.Start();
+			try
+			{
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, point.ShowDialog());
+			}
+			finally
+			{
+				user.Dispose();
+			}
+			Assert.Equal(2.0, point.Props.Point.z, 9);
+			Assert.Equal(1500.0, point.Props.Point.x, 9);
+			Assert.Equal(150.0, point.Props.Point.y, 9);
+		}
+
 		[Fact]
 		public void SurfaceByRectangleIsInsertedIntoThePlanWithItsSolid()
 		{
