@@ -161,7 +161,7 @@ namespace Brivelin.CyCatalog.Addresses
                    this.m_Phone == ad.m_Phone &&
                    this.m_Fax == ad.m_Fax &&
                    this.m_EMail == ad.m_EMail &&
-                   this.m_WorkingRadius == ad.m_WorkingRadius &&
+                   SameStates(this.m_WorkingRadius, ad.m_WorkingRadius) &&
                    this.m_Logo == ad.m_Logo &&
                    this.m_BusinessInfo.Equals(ad.m_BusinessInfo) &&
                    this.m_Url == ad.m_Url &&
@@ -176,22 +176,22 @@ namespace Brivelin.CyCatalog.Addresses
         /// <returns>A hashcode of all properties.</returns>
         public override int GetHashCode()
         {
-            // Every string field must be non-null here, since each one is hashed without a null
-            // check; the fields start as empty strings but the setters accept null.
-            return this.m_Company.GetHashCode() ^
-                   this.m_FirstName.GetHashCode() ^
-                   this.m_Town.GetHashCode() ^
-                   this.m_Address.GetHashCode() ^
-                   this.m_Phone.GetHashCode() ^
-                   this.m_Fax.GetHashCode() ^
-                   this.m_EMail.GetHashCode() ^
-                   this.m_WorkingRadius.GetHashCode() ^
+            // The fields start as empty strings but the setters accept null, so a null string
+            // field is hashed as an empty string.
+            return (this.m_Company ?? string.Empty).GetHashCode() ^
+                   (this.m_FirstName ?? string.Empty).GetHashCode() ^
+                   (this.m_Town ?? string.Empty).GetHashCode() ^
+                   (this.m_Address ?? string.Empty).GetHashCode() ^
+                   (this.m_Phone ?? string.Empty).GetHashCode() ^
+                   (this.m_Fax ?? string.Empty).GetHashCode() ^
+                   (this.m_EMail ?? string.Empty).GetHashCode() ^
+                   StatesHashCode(this.m_WorkingRadius) ^
                    (this.m_Logo != null ? this.m_Logo.GetHashCode() : 0) ^
                    this.m_BusinessInfo.GetHashCode() ^
-                   this.m_Url.GetHashCode() ^
+                   (this.m_Url ?? string.Empty).GetHashCode() ^
                    this.m_WorkingStatus.GetHashCode() ^
-                   this.m_JobTitle.GetHashCode() ^
-                   this.m_Comment.GetHashCode();
+                   (this.m_JobTitle ?? string.Empty).GetHashCode() ^
+                   (this.m_Comment ?? string.Empty).GetHashCode();
         }
         /// <summary>
         /// Overrides the == operator and compares an object to this adress
@@ -234,6 +234,27 @@ namespace Brivelin.CyCatalog.Addresses
         /// </summary>
         public AddressData()
         {
+        }
+
+        private static bool SameStates(List<string> left, List<string> right)
+        {
+            if (Object.ReferenceEquals(left, right))
+                return true;
+            if (left == null || right == null || left.Count != right.Count)
+                return false;
+            for (int i = 0; i < left.Count; i++)
+                if (left[i] != right[i])
+                    return false;
+            return true;
+        }
+
+        private static int StatesHashCode(List<string> states)
+        {
+            int hash = 0;
+            if (states != null)
+                foreach (string state in states)
+                    hash = unchecked(hash * 31 + (state != null ? state.GetHashCode() : 0));
+            return hash;
         }
 
         /// <summary>
