@@ -203,17 +203,17 @@ namespace Brivelin.CyCatalog.Addresses
                     XPathDocument doc = new XPathDocument(m_AddressFile);
                     XPathNavigator nav = doc.CreateNavigator();
                     XPathNodeIterator iter = nav.Select("CatalogEntries/Entries");
-                    // Assumes an Entries element with at least one child. If either is missing,
-                    // this moves onto the wrong node and the first entry read is not a real entry.
-                    iter.MoveNext();
-                    iter.Current.MoveToFirstChild();
-                    addresses.Add(ReadEntry(iter.Current));
-                    // Moves through the siblings in document order, so the list keeps the file
-                    // order.
-                    while (iter.Current.MoveToNext())
+                    // Reads nothing unless there is an Entries element with at least one child.
+                    if (iter.MoveNext() && iter.Current.MoveToFirstChild())
                     {
-
                         addresses.Add(ReadEntry(iter.Current));
+                        // Moves through the siblings in document order, so the list keeps the file
+                        // order.
+                        while (iter.Current.MoveToNext())
+                        {
+
+                            addresses.Add(ReadEntry(iter.Current));
+                        }
                     }
                 }
             }
@@ -235,10 +235,8 @@ namespace Brivelin.CyCatalog.Addresses
                     XPathDocument doc = new XPathDocument(m_AddressFile);
                     XPathNavigator nav = doc.CreateNavigator();
                     XPathNodeIterator iter = nav.Select("CatalogEntries/Entries");
-                    iter.MoveNext();
-                    iter.Current.MoveToFirstChild();
-                    // A do/while loop, so the first child is searched without any check that
-                    // Entries has children.
+                    // Searches nothing unless there is an Entries element with at least one child.
+                    if (iter.MoveNext() && iter.Current.MoveToFirstChild())
                     do
                     {
                         XPathNodeIterator bSegmentsIter = iter.Current.Select("OccupationGroup");
@@ -428,6 +426,7 @@ namespace Brivelin.CyCatalog.Addresses
             {
                 this.AddAdressToDatabase(data, doc);
             }
+            doc.Save(m_AddressFile);
         }
 
         /// <summary>
@@ -458,9 +457,9 @@ namespace Brivelin.CyCatalog.Addresses
                     }
                     
                 }
-                // Increases the counter until it finds an ID that is not a category key; that ID
-                // then becomes the new group's key.
-                while (m_Catgories.ContainsKey(this.m_MaxMainCategory.ToString()))
+                // Increases the counter until it finds an ID that is not a category or group key;
+                // that ID then becomes the new group's key.
+                while (m_Catgories.ContainsKey(this.m_MaxMainCategory.ToString()) || m_OccupationGroups.ContainsKey(this.m_MaxMainCategory.ToString()))
                 {
                     m_MaxMainCategory++;
                 }
@@ -478,6 +477,7 @@ namespace Brivelin.CyCatalog.Addresses
                 XmlElement newElement = doc.CreateElement("OccupationGroup");
                 newElement.SetAttribute("ID", m_MaxMainCategory.ToString());
                 newElement.SetAttribute("Name", occupation);
+                newElement.SetAttribute("Names", GetIDString(bSegmentInfo.Names, this.m_Professions));
                 dbNode.AppendChild(newElement);
                 doc.Save(path);
             }
@@ -505,7 +505,10 @@ namespace Brivelin.CyCatalog.Addresses
                         XPathNavigator nav = doc.CreateNavigator();
                         string query = "//Professions/OccupationGroup//*[contains(@ID,'$')]".Replace("$", bSegmentInfo.ID);
                         XPathNodeIterator iter = nav.Select(query);
-                        iter.Current.DeleteSelf();
+                        if (iter.MoveNext())
+                        {
+                            iter.Current.DeleteSelf();
+                        }
                         // append  child to db-childs
                         XmlNode dbNode = doc.FirstChild;
                         XmlElement newElement = doc.CreateElement("OccupationGroup");
@@ -651,6 +654,7 @@ namespace Brivelin.CyCatalog.Addresses
                     {
 
                         result.Logo = System.Drawing.Image.FromStream(myStream);
+                        myStream = null;
                     }
                 }
                 catch
