@@ -98,6 +98,8 @@ namespace Brivelin.CyCatalog.Addresses
                     }
                 }
 
+                reader.Close();
+
                 // defaultLogo is set only when the resource file exists. Otherwise it stays null,
                 // and entries without a logo show no image at all.
                 this.defaultLogo = this.pbLogo.Image;
@@ -221,8 +223,9 @@ namespace Brivelin.CyCatalog.Addresses
             this.linkLabelUrl.Text = adData.Url;
 
             // Working area, logo and status are updated only when BusinessesInfo is set.
-            // ClearFields does not reset the logo, so an entry without BusinessesInfo keeps the
-            // previous entry's logo.
+            // ClearFields does not reset the logo, so it is reset to the default logo here.
+            this.pbLogo.Image = this.defaultLogo;
+
             if (adData.BusinessesInfo != null)
             {
                 this.txtActivities.Lines = adData.BusinessesInfo.Categories.ToArray();
@@ -807,11 +810,26 @@ namespace Brivelin.CyCatalog.Addresses
 
         public override int GetHashCode()
         {
-            return (this.categories.GetHashCode() ^ 
-                    this.names.GetHashCode() ^ 
-                    this.furtherEducation.GetHashCode() ^ 
-                    this.mainCategories.GetHashCode() ^ 
+            return (ListHashCode(this.categories) ^ 
+                    ListHashCode(this.names) ^ 
+                    ListHashCode(this.furtherEducation) ^ 
+                    ListHashCode(this.mainCategories) ^ 
                     this.id.GetHashCode());
+        }
+
+        private static int ListHashCode(List<string> list)
+        {
+            unchecked
+            {
+                int hash = list.Count;
+
+                foreach (string item in list)
+                {
+                    hash = hash * 31 + (item != null ? item.GetHashCode() : 0);
+                }
+
+                return hash;
+            }
         }
         #endregion
     }
