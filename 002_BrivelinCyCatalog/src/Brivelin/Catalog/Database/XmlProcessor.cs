@@ -210,12 +210,11 @@ namespace Brivelin.Catalog.Database
                 if (theFilter.Type == CatalogFilterEnum.Textphrase)
                 {
                     String lseaString = theFilter.SearchString.ToLower();
-                    // The search string is inserted into the XPath literal unescaped. A single
-                    // quote in it breaks the expression, and Select then throws inside
-                    // GetProductHitListForTextSearch, where the exception is logged. The name
+                    // The search string is written as an XPath string literal, built with concat
+                    // when it holds a single quote. The name
                     // attribute is lowercased in XPath with translate, which covers A-Z only, and
                     // the search text is lowercased with ToLower to match.
-                    lXPath = XPATH_GETPRODUCTSBYNAME.Replace("$", lseaString);
+                    lXPath = XPATH_GETPRODUCTSBYNAME.Replace("'$'", ToXPathLiteral(lseaString));
                 }
                 else if (theFilter.Type == CatalogFilterEnum.Category)
                 {
@@ -230,7 +229,7 @@ namespace Brivelin.Catalog.Database
                         // "$" receives the category id and "§" the lowercased search text. The
                         // placeholders are distinct so the second Replace cannot touch text
                         // inserted by the first.
-                        lXPath = XPATH_GETPRODUCTSBYNAME_CATEGORY.Replace("$", theFilter.ID).Replace("§", lseaString);
+                        lXPath = XPATH_GETPRODUCTSBYNAME_CATEGORY.Replace("$", theFilter.ID).Replace("'§'", ToXPathLiteral(lseaString));
                     }
                 }
 
@@ -439,10 +438,9 @@ namespace Brivelin.Catalog.Database
                                     FileInfo pFIZIP = new FileInfo(Path.Combine(directory, INFO_TAG));
                                     FileInfo pInfo = new FileInfo(Path.Combine(directory, INFO_TAG));
                                     DirectoryInfo pDIMedia = new DirectoryInfo(Path.Combine(directory, MEDIA_TAG));
-                                    // Exists on a DirectoryInfo is true only for a directory, so a
-                                    // logo.gif that is a regular file leaves PreviewImagePath
-                                    // unset.
-                                    DirectoryInfo pDILogo = new DirectoryInfo(Path.Combine(Path.Combine(directory, MEDIA_TAG), PRODUCER_LOGO));
+                                    // The logo is a regular file, so it is checked with a
+                                    // FileInfo.
+                                    FileInfo pDILogo = new FileInfo(Path.Combine(Path.Combine(directory, MEDIA_TAG), PRODUCER_LOGO));
                                     // A subfolder counts as a producer only when it has
                                     // categories.xml, cc_xml.xml and a media folder. info.zip and
                                     // the logo are optional.
@@ -563,10 +561,10 @@ namespace Brivelin.Catalog.Database
                             {
                                 if (theFilter.Type == CatalogFilterEnum.Category)
                                 {
-                                    // This is a plain substring test on synonyms without the ";"
-                                    // terminator, so id "1" also matches "12;". The XPath below,
-                                    // which looks into descendants, requires "<id>;".
-                                    if (pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "").Contains(theFilter.ID))
+                                    // The id is matched as a whole ";"-terminated entry of
+                                    // synonyms. The XPath below, which looks into descendants,
+                                    // requires "<id>;".
+                                    if ((";" + pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "")).Contains(";" + theFilter.ID + ";"))
                                     {
                                         pCTN = this.GetData(pNodeIterator, theCTNP.RootDirectory);
                                     }
@@ -602,7 +600,7 @@ namespace Brivelin.Catalog.Database
                             {
                                 if (theFilter.Type == CatalogFilterEnum.Category)
                                 {
-                                    if (pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "").Contains(theFilter.ID))
+                                    if ((";" + pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "")).Contains(";" + theFilter.ID + ";"))
                                     {
                                         pCTN = this.GetDataAssembly(pNodeIterator, theCTNP.RootDirectory);
                                     }
@@ -697,7 +695,7 @@ namespace Brivelin.Catalog.Database
                             {
                                 if (theFilter.Type == CatalogFilterEnum.Category)
                                 {
-                                    if (pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "").Contains(theFilter.ID))
+                                    if ((";" + pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "")).Contains(";" + theFilter.ID + ";"))
                                     {
                                         pCTN = this.GetData(pNodeIterator, theCTNP.RootDirectory);
                                     }
@@ -730,7 +728,7 @@ namespace Brivelin.Catalog.Database
                             {
                                 if (theFilter.Type == CatalogFilterEnum.Category)
                                 {
-                                    if (pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "").Contains(theFilter.ID))
+                                    if ((";" + pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "")).Contains(";" + theFilter.ID + ";"))
                                     {
                                         pCTN = this.GetDataAssembly(pNodeIterator, theCTNP.RootDirectory);
                                     }
@@ -820,7 +818,7 @@ namespace Brivelin.Catalog.Database
                             {
                                 if (theFilter.Type == CatalogFilterEnum.Category)
                                 {
-                                    if (pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "").Contains(theFilter.ID))
+                                    if ((";" + pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "")).Contains(";" + theFilter.ID + ";"))
                                     {
                                         pCTN = this.GetData(pNodeIterator, theCTNP.RootDirectory);
                                     }
@@ -853,7 +851,7 @@ namespace Brivelin.Catalog.Database
                             {
                                 if (theFilter.Type == CatalogFilterEnum.Category)
                                 {
-                                    if (pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "").Contains(theFilter.ID))
+                                    if ((";" + pNodeIterator.Current.GetAttribute(XMLELEMENT_ATTRIBUTE_SYNONYM, "")).Contains(";" + theFilter.ID + ";"))
                                     {
                                         pCTN = this.GetDataAssembly(pNodeIterator, theCTNP.RootDirectory);
                                     }
@@ -1050,10 +1048,9 @@ namespace Brivelin.Catalog.Database
                     ms = new MemoryStream(Convert.FromBase64String(content));
                     if (ms.Length > 0)
                     {
-                        // The image is loaded from a stream that the finally block closes. How the
-                        // Image behaves after its source stream is closed depends on
-                        // System.Drawing.
-                        producer.LargeIcon = System.Drawing.Image.FromStream(ms);
+                        // The image is copied into a Bitmap, so it does not depend on the stream
+                        // that the finally block closes.
+                        producer.LargeIcon = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(ms));
                     }
                 }
                 catch (Exception exp)
@@ -1081,7 +1078,7 @@ namespace Brivelin.Catalog.Database
                     ms = new MemoryStream(Convert.FromBase64String(content1));
                     if (ms.Length > 0)
                     {
-                        producer.Logo = System.Drawing.Image.FromStream(ms);
+                        producer.Logo = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(ms));
                     }
                 }
                 catch (Exception exp)
@@ -1157,11 +1154,13 @@ namespace Brivelin.Catalog.Database
                 // Walks PRODUCT_INFO children to find a MEDIA element whose src points to an
                 // existing file ending in "pdf". That file is read whole into PdfData, and the
                 // cast to int limits the read to 2 GB.
-                while (node.MoveToChild("PRODUCT_INFO", ""))
+                bool hasInfo = node.MoveToChild("PRODUCT_INFO", "");
+                while (hasInfo)
                 {
-                    if (node.MoveToChild("MEDIA", ""))
+                    XPathNavigator media = node.Clone();
+                    if (media.MoveToChild("MEDIA", ""))
                     {
-                        String path = Path.Combine(theRootDirectory, node.GetAttribute("src", ""));
+                        String path = Path.Combine(theRootDirectory, media.GetAttribute("src", ""));
                         // The src values in the catalog use forward slashes. The "media/" prefix
                         // is rewritten so the path works with Windows file APIs.
                         path = path.Replace("media/", "media\\");
@@ -1175,7 +1174,7 @@ namespace Brivelin.Catalog.Database
                             pSourceStream.Close();
                         }
                     }
-                    pExistingPart.Current.MoveToNext();
+                    hasInfo = node.MoveToNext("PRODUCT_INFO", "");
                 }
 
                 // Every assembly node reads the producer data file again, including Base64 image
@@ -1192,6 +1191,18 @@ namespace Brivelin.Catalog.Database
             }
             return null;
 
+        }
+
+        /// <summary>
+        /// Builds an XPath string literal for a value, using concat when it holds a single quote
+        /// </summary>
+        private static string ToXPathLiteral(string value)
+        {
+            if (!value.Contains("'"))
+            {
+                return "'" + value + "'";
+            }
+            return "concat('" + value.Replace("'", "', \"'\", '") + "')";
         }
 
         #endregion
@@ -1282,9 +1293,9 @@ namespace Brivelin.Catalog.Database
             {
                 bool keeping = true;
                 // Gives the same file name as SaveProducerData writes: a folder "Acme" maps to
-                // "Acme\Acme.xml". Path.ChangeExtension would replace any dot-suffix already
-                // present in the folder name.
-                String pathName = Path.Combine(producerInfo.RootDirectory, Path.ChangeExtension(Path.GetFileName(producerInfo.RootDirectory), ".xml"));
+                // "Acme\Acme.xml". The extension is appended, so a dot in the folder name is
+                // kept.
+                String pathName = Path.Combine(producerInfo.RootDirectory, Path.GetFileName(producerInfo.RootDirectory) + ".xml");
                 CatalogTreeNodeProducer m_ProducerData = new CatalogTreeNodeProducer();
                 m_ProducerData.PreviewDescription = Brivelin.CyCatalog.ResourceHelper.GetString("strInformation");
                 m_ProducerData.RootDirectory = producerInfo.RootDirectory;
@@ -1299,10 +1310,10 @@ namespace Brivelin.Catalog.Database
                     pNavigator.MoveToFirstChild();
                     pNavigator.MoveToFirstChild();
 
-                    // The producer name is lowercased, but filter.SearchString is used unchanged.
+                    // The producer name and filter.SearchString are both lowercased.
                     // A producer with no producer data file is never added, even when its name
                     // matches.
-                    if (producerInfo.PreviewDescription.ToLower().Contains(filter.SearchString))
+                    if (producerInfo.PreviewDescription.ToLower().Contains(filter.SearchString.ToLower()))
                     {
                         m_ProducerData.PostalCode = pNavigator.GetAttribute("PostalCode", "");
                         // Type is tested as a bit set, so the lower and upper postal code checks
