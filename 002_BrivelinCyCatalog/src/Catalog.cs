@@ -647,6 +647,8 @@ namespace Brivelin.CyCatalog
 
 				case "Architects":
 				    // switch to address list
+				    if (_activeCategory == ActiveCategory.Catalog)
+				        _indexCategory = _currentCategory;
 				    this.SetActiveCategory(ActiveCategory.Addresses);
 				    break;
 
@@ -654,7 +656,8 @@ namespace Brivelin.CyCatalog
 					if (_activeCategory != ActiveCategory.Catalog)
 					{
                         SetActiveCategory(ActiveCategory.Catalog);
-						// _indexCategory is written only when the producer database is opened. The
+						// _indexCategory is written when the producer database is opened, or when the
+						// address list is opened from the catalog. The
 						// folder list is not reloaded here; OnCurrentFoldersChanged only reassigns
 						// the context menu.
 						this._currentCategory = this._indexCategory;
@@ -932,8 +935,7 @@ namespace Brivelin.CyCatalog
             {
                 if (this.catListView.FilterList.IncludesExtension(@".cyg"))
                 {
-                    if (ContextMenu == null)
-                        ContextMenu = this._objectContextMenu;
+                    ContextMenu = this._objectContextMenu;
                 }
                 else
                 {
@@ -1138,16 +1140,17 @@ namespace Brivelin.CyCatalog
                         nte.PreviewDescription = ResourceHelper.GetString("strNoEntriesAvailableShort");
 
                         hitListResult = new TreeNode();
-                        hitListResult.Nodes.Add(nte.PreviewDescription);
+                        TreeNode infoNode = hitListResult.Nodes.Add(nte.PreviewDescription);
+                        infoNode.Tag = nte;
 
                         this.producerCatalogTreeView.ShowNodeList(
                             hitListResult, true);
                     }
                 }
 
-                // The search-result entry is added to the combo only while _currentFilter is still
-                // null. Once _currentFilter is set, no further entries are added.
-                if (_currentFilter == null)
+                // The search-result entry is added to the combo only once, by the first search that
+                // runs. Later searches add no further entries.
+                if (_valueListSearchResult.Tag == null)
                 {
                     _valueListSearchResult.DataValue = "ValueListItem4";
                     _valueListSearchResult.DisplayText = ResourceHelper.GetString("strSearchResult");
@@ -1195,7 +1198,7 @@ namespace Brivelin.CyCatalog
                 }
                 // This search never updates _currentFilter, so "CategorySearch" keeps rerunning
                 // the last product text search.
-                if (_currentFilter == null)
+                if (_valueListSearchResult.Tag == null)
                 {
                     _valueListSearchResult.DataValue = "ValueListItem4";
                     _valueListSearchResult.DisplayText = ResourceHelper.GetString("strSearchResult");
