@@ -121,11 +121,23 @@ namespace Brivelin.CyCatalog.ChunkData
 			{
 				if (this._info == null)
 					this._info = new CygFileInfo();
-				// The file is opened without a try block, so an unreadable image throws out of the
-				// click handler.
-				this._info.ToolTipImage = System.Drawing.Image.FromFile(ofd.ChosenFile);
+				// An unreadable image is reported and the current image is kept.
+				System.Drawing.Image image;
+				try
+				{
+					image = System.Drawing.Image.FromFile(ofd.ChosenFile);
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(this, ex.Message);
+					return;
+				}
+				System.Drawing.Image oldImage = this._info.ToolTipImage;
+				this._info.ToolTipImage = image;
 				this.UpdateToolTipImageInfo();
 				this.UpdateToolTipTest();
+				if (oldImage != null && oldImage != image)
+					oldImage.Dispose();
 			}
 		}
 
