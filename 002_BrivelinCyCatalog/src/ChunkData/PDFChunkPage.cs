@@ -58,8 +58,13 @@ namespace Brivelin.CyCatalog.ChunkData
       {
         fileChunk = new FileChunk(BrivelinChunkIDs.CYG_CHUNK_ID_PDF);
         
-        // The path label's text is taken as the file to embed; if it does not open, the catch
-        // returns null.
+        // While the label still shows the embedded chunk, its bytes are kept; otherwise the path
+        // label's text is taken as the file to embed; if it does not open, the catch returns null.
+        if(m_fileChunk != null && m_pathLabel.Text == ResourceHelper.GetString("strEmbeddedFile"))
+        {
+          fileChunk.ChunkData = m_fileChunk.ChunkData;
+          return fileChunk;
+        }
         FileInfo fInfo = new FileInfo(m_pathLabel.Text);
         
         // read the file and save it out in the chunk
@@ -119,9 +124,8 @@ namespace Brivelin.CyCatalog.ChunkData
           try
           {
             FileInfo tmpFileInfo = new FileInfo(m_tempFileName);
-            // OpenOrCreate does not truncate, so bytes past the new data stay in the file when it
-            // was longer before.
-            FileStream tmpFileStream = tmpFileInfo.Open(FileMode.OpenOrCreate);
+            // Create truncates an existing file, so no old bytes stay past the new data.
+            FileStream tmpFileStream = tmpFileInfo.Open(FileMode.Create);
             tmpFileStream.Write(m_fileChunk.ChunkData, 0, m_fileChunk.ChunkData.Length);
 
             tmpFileStream.Close();
@@ -129,9 +133,16 @@ namespace Brivelin.CyCatalog.ChunkData
             // Keeps the full path of the file actually written, which is the one the Closed
             // handler deletes.
             m_tempFileName = tmpFileStream.Name;
+            m_tempFileNames.Add(m_tempFileName);
           }
-          catch(Exception)
+          catch(Exception ex)
           {
+            // Only a name that is already taken is worth retrying under another name.
+            if(!File.Exists(m_tempFileName))
+            {
+              MessageBox.Show(ex.Message);
+              return;
+            }
             string nameNoExt = System.IO.Path.GetFileNameWithoutExtension(m_tempFileName);
             nameNoExt += (i++).ToString();
             m_tempFileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(m_tempFileName),
@@ -144,7 +155,7 @@ namespace Brivelin.CyCatalog.ChunkData
       System.Diagnostics.Process pSubProcess = new Process(); 
       // Path.Combine returns the second argument unchanged when it is rooted, so the full temp
       // path written above is started as it is.
-      pSubProcess.StartInfo.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), m_tempFileName);
+      pSubProcess.StartInfo.FileName = m_bInitializing ? m_pathLabel.Text : System.IO.Path.Combine(System.IO.Path.GetTempPath(), m_tempFileName);
       try
       {
         pSubProcess.Start();
@@ -155,18 +166,17 @@ namespace Brivelin.CyCatalog.ChunkData
       }
     }
     /// <summary>
-    /// Only the last temp file written by this page is deleted; earlier ones from repeated clicks
-    /// stay behind.
+    /// Every temp file written by this page, including those from repeated clicks, is deleted.
     /// </summary>
     private void PDFChunkPage_Closed(object sender, System.EventArgs e)
     {
-      // delete the temporary file created for the pdf
-      if(m_tempFileName != string.Empty)
+      // delete the temporary files created for the pdf
+      foreach(string tempFileName in m_tempFileNames)
       {
         try
         {
-          if (File.Exists(m_tempFileName))
-            File.Delete(m_tempFileName);
+          if (File.Exists(tempFileName))
+            File.Delete(tempFileName);
         }
         catch (Exception ex)
         {
@@ -188,6 +198,7 @@ namespace Brivelin.CyCatalog.ChunkData
     FileChunk m_fileChunk;
     
     string m_tempFileName = string.Empty;
+    System.Collections.Specialized.StringCollection m_tempFileNames = new System.Collections.Specialized.StringCollection();
     readonly Form m_parent;
     #endregion
     private void InitializeComponent()
