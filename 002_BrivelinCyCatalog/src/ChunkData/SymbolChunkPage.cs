@@ -97,13 +97,15 @@ namespace Brivelin.CyCatalog.ChunkData
           SymbolLoader symbolLoader = dlg.ChosenLoader as SymbolLoader;
           if(symbolLoader != null)
           {
-            // Replaces the symbol even if the load returns null, which makes a later write return
-            // null.
-            m_symbol = symbolLoader.LoadSymbol(dlg.ChosenFile);
+            // A symbol that does not load leaves the current one, which the view then shows again.
+            PersistentSymbol symbol = symbolLoader.LoadSymbol(dlg.ChosenFile);
+            if(symbol != null)
+              m_symbol = symbol;
+            if(m_view2DControl1 != null)
+              m_view2DControl1.ClearView();
             if(m_symbol != null && m_symbol.V2DObjects != null && m_symbol.V2DObjects.Count > 0 &&
               m_view2DControl1 != null)
             {
-              m_view2DControl1.ClearView();
               m_view2DControl1.Add(m_symbol.V2DObjects, true);
             }
           }
