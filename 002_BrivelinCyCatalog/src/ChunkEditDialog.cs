@@ -1,6 +1,7 @@
 namespace Brivelin.CyCatalog
 {
 	using System;
+	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.Windows.Forms;
@@ -141,7 +142,8 @@ namespace Brivelin.CyCatalog
 		{
 			// Create our own ISceneObject to work with the Preview control
 			this.myObject = myPreview.AddObject(this.objectPath);
-			this.myObject.HardCenterObject();
+			if (this.myObject != null)
+				this.myObject.HardCenterObject();
 			myPreview.CurrentObject = this.myObject;
 			myPreview.ShowAll();
 
@@ -205,7 +207,9 @@ namespace Brivelin.CyCatalog
 				return;
 			}
 
-			// Add/remove/replace chunks
+			// Add/remove/replace chunks; all confirmations are asked before any operation is
+			// applied, so Cancel leaves the object untouched.
+			List<ChunkDataOperationType> operations = new List<ChunkDataOperationType>(this.cboChunkType.Items.Count);
 			foreach (ChunkDataComboBoxItem item in this.cboChunkType.Items)
 			{
 				ChunkDataOperationType operation = item.Operation;
@@ -228,6 +232,13 @@ namespace Brivelin.CyCatalog
 						operation = ChunkDataOperationType.AddReplace;
 					}
 				}
+				operations.Add(operation);
+			}
+
+			int operationIndex = 0;
+			foreach (ChunkDataComboBoxItem item in this.cboChunkType.Items)
+			{
+				ChunkDataOperationType operation = operations[operationIndex++];
 				// None and Remove need no data, so the page is only asked to write for the other
 				// operations.
 				FileChunk chunk = null;
@@ -256,6 +267,11 @@ namespace Brivelin.CyCatalog
 						this.WriteChunkToObject(chunk, false, true);
 						break;
 				}
+			}
+
+			if (this.myObject == null)
+			{
+				return;
 			}
 
 			//apply axis transform to be sure that mesh really lies on the position of the bounding box
