@@ -86,8 +86,8 @@ private void OnPictureClicked(object sender, EventArgs e)
     if (!string.IsNullOrEmpty(absolutePath) && File.Exists(absolutePath))
     {
       previewImage = new Bitmap(absolutePath);
-      UpdateDialogData(false);
     }
+    UpdateDialogData(false);
   }
 }
 
@@ -158,7 +158,9 @@ protected override void OnFinishingDialog(object sender, CyFinishDialogEventArgs
       if (pathFile.Read(path))
       {
         pathFile.Name = previewName;
-        pathFile.Image = (Image)previewImage.Clone();
+        // Without a picture the stored one is kept, since the file cannot be written without one.
+        if (previewImage != null)
+          pathFile.Image = (Image)previewImage.Clone();
         // The existing file is moved aside before writing and deleted only after Write returns, so
         // a failed write leaves the ".old" copy on disk.
         string tempPath = Path.ChangeExtension(path, ".old");
@@ -170,7 +172,7 @@ protected override void OnFinishingDialog(object sender, CyFinishDialogEventArgs
     }
     else
     {
-      PathFile pathFile = new PathFile(previewName, (Image)previewImage.Clone());
+      PathFile pathFile = new PathFile(previewName, previewImage != null ? (Image)previewImage.Clone() : null);
       pathFile.Write(path);
       pathFile.Dispose();
     }
