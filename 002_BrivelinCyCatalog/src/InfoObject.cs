@@ -71,8 +71,8 @@ namespace Brivelin.CyCatalog
 
                 boundsBox = prvControl.CurrentObject.GetWorldExtends();
                 numWidth.Value = boundsBox.x;
-                numDepth.Value = boundsBox.z;
-                numHeight.Value = boundsBox.y;
+                numDepth.Value = boundsBox.y;
+                numHeight.Value = boundsBox.z;
                 
                 foreach (FileChunk chunk in prvControl.CurrentObject.NonVisualChunks)
                 {
