@@ -236,6 +236,12 @@ namespace Brivelin.CyCatalog
 					// Dispose of the specified component;
 					this.components.Dispose();
 				}
+
+				// Dispose of the bitmap copy shown in the preview;
+				if (this.originalLoadedImage != null)
+				{
+					this.originalLoadedImage.Dispose();
+				}
 			}
 
 			// Dispose of the base class as well;
@@ -317,8 +323,8 @@ namespace Brivelin.CyCatalog
 			// Call the base class implementation of the "OnFinishingDialog" method;
 			base.OnFinishingDialog(sender, e);
 
-			// Check Ok pressed, or the Cancel flag is set;
-			if (e.Result != DialogResult.OK && !e.Cancel)
+			// Check Ok pressed, and the Cancel flag is not set;
+			if (e.Result != DialogResult.OK || e.Cancel)
 			{
 				// In every other case the working object is neither updated nor reported.
 				return;
