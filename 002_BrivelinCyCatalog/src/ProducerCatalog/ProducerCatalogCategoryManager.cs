@@ -74,9 +74,12 @@ namespace Brivelin.CyCatalog.ProducerCatalog
 			set 
 			{
 				this._pathToCategoryFile = value;
-				// The setter marks the instance initialised even for an empty path, and it does
-				// not reset the cached lists, which keep their old results.
+				// The setter marks the instance initialised even for an empty path, and it
+				// resets the cached lists so they are read again for the new path.
 				this._isInit = true;
+				this._hadContactFirstLevelCategoriesUnFiltered = false;
+				this._hadContactFirstLevelCategoriesFiltered = false;
+				this._hadContactAllSupportedSubCategories = false;
 			}
 		}
 
@@ -287,9 +290,8 @@ namespace Brivelin.CyCatalog.ProducerCatalog
 						// result.
 						if (Xnodes2.MoveNext())
 						{
-							//move down to first child node (i.e.: Description)
-							Xnodes.Current.MoveToChild(XPathNodeType.Element);
-							strCategoryDescription = Xnodes.Current.Value;
+							//take the caption matching the current culture
+							strCategoryDescription = Xnodes2.Current.Value;
 							ProducerCatalogCategory producerCatalogCategory = new ProducerCatalogCategory();
 							producerCatalogCategory.CategoryID = strCategoryID;
 							producerCatalogCategory.CategoryDescription = strCategoryDescription;
@@ -301,9 +303,9 @@ namespace Brivelin.CyCatalog.ProducerCatalog
 				//in case of an error log it
 				catch (Exception errObj)
 				{
-					// After an error the partial list is still cached below and returned on every
-					// later call.
+					// After an error the partial list is returned without being cached.
 					Logging.Log(this, "GetBrivelinFirstLevelCategoriesUnFiltered", errObj.ToString(), LoggingType.Error);
+					return returnValue;
 				}
 			}
 
@@ -348,7 +350,7 @@ namespace Brivelin.CyCatalog.ProducerCatalog
 					// to get all items which are marked as supported
 					Brivelin.Catalog.Database.XmlProcessor producerCatalogDBManager = new Brivelin.Catalog.Database.XmlProcessor(GlobalConfig.DatabasePath);
 					// An exception from the database or the XML read is logged, and an empty or
-					// partial list is then cached.
+					// partial list is then returned without being cached.
 					arlProducer = producerCatalogDBManager.GetProducerAscending();
 
 					arlFirstLevelProducerCatalogCategories = this.GetBrivelinFirstLevelCategoriesUnFiltered();
@@ -386,6 +388,7 @@ namespace Brivelin.CyCatalog.ProducerCatalog
 				catch (Exception errObj)
 				{
 					Logging.Log(this, "GetBrivelinFirstLevelCategoriesFiltered", errObj.ToString(), LoggingType.Error);
+					return filteredFirstLevelProducerCatalogCategories;
 				}
 			}
 
