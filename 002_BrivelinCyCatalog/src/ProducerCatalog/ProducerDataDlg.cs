@@ -78,7 +78,7 @@ namespace Brivelin.CyCatalog.ProducerCatalog
     #region MyFinished
 
     /// <summary>
-    /// Copies every field back into the node on OK; SelectedItem must be set, or ToString throws.
+    /// Copies every field back into the node on OK; with no country selected, the stored one is kept.
     /// </summary>
     private void MyFinished(object sender, CyFinishDialogEventArgs e)
     {
@@ -89,7 +89,8 @@ namespace Brivelin.CyCatalog.ProducerCatalog
         this.catalogTreeNodeProducer.Address2 = this.txtAddress2.Text;
         this.catalogTreeNodeProducer.PostalCode = this.txtPostalCode.Text;
         this.catalogTreeNodeProducer.Town = this.txtTown.Text;
-        this.catalogTreeNodeProducer.Country = cboCountry.SelectedItem.ToString();
+        if (cboCountry.SelectedItem != null)
+          this.catalogTreeNodeProducer.Country = cboCountry.SelectedItem.ToString();
         this.catalogTreeNodeProducer.Url = this.txtUrl.Text;
         this.catalogTreeNodeProducer.MailAddress = this.txtMail.Text;
         this.catalogTreeNodeProducer.Phone = this.txtPhone.Text;
@@ -111,10 +112,9 @@ namespace Brivelin.CyCatalog.ProducerCatalog
       cyOpenFileDialog.InitialFolder = new Brivelin.PrilaZo.IO.FileSystemFolder(GlobalConfig.DatabasePath);
       if (cyOpenFileDialog.ShowDialog(this)== DialogResult.OK)
       {
-        // The node's logo is replaced at once, before OK, so cancelling the dialog still keeps the
-        // new image.
-        this.catalogTreeNodeProducer.Logo = Image.FromFile(cyOpenFileDialog.ChosenFile);
-        this.picLogo.Image = this.catalogTreeNodeProducer.Logo ;
+        // The chosen logo is only shown here; it is written to the node when the dialog ends
+        // with OK.
+        this.picLogo.Image = LoadImage(cyOpenFileDialog.ChosenFile);
       }
     }
 
@@ -124,10 +124,16 @@ namespace Brivelin.CyCatalog.ProducerCatalog
       cyOpenFileDialog.InitialFolder = new Brivelin.PrilaZo.IO.FileSystemFolder(GlobalConfig.DatabasePath);
       if (cyOpenFileDialog.ShowDialog(this)== DialogResult.OK)
       {
-        // Like the logo, the small icon is stored in the node immediately, regardless of how the
-        // dialog ends.
-        this.catalogTreeNodeProducer.SmallIcon = Image.FromFile(cyOpenFileDialog.ChosenFile);
-        this.picSmallIcon.Image = this.catalogTreeNodeProducer.SmallIcon ;
+        // Like the logo, the small icon is only shown here and written to the node on OK.
+        this.picSmallIcon.Image = LoadImage(cyOpenFileDialog.ChosenFile);
+      }
+    }
+
+    private static Image LoadImage(string path)
+    {
+      using (Image fileImage = Image.FromFile(path))
+      {
+        return new Bitmap(fileImage);
       }
     }
 
