@@ -137,7 +137,6 @@ namespace Brivelin.CyCatalog
                 return;
  
             _closed = true;
-            _closed = false;
         }
   
         private void OnBtnStartSearch(object sender, System.EventArgs e)
