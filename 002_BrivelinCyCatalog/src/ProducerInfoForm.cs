@@ -55,8 +55,11 @@ namespace Brivelin.CyCatalog
 					// If the entry's value is not an Image, the "as" cast yields null and the
 					// picture box is left empty.
 					picLogo.Image = enumerator.Value as Image;
+					reader.Close();
 					return;
 				}
+
+				reader.Close();
 			}
 		}
 
@@ -168,6 +171,8 @@ namespace Brivelin.CyCatalog
 				dataChanged = true;
 				ShowProducerInfo();
 			}
+
+			dlg.Dispose();
 		}
 
 		private void ProducerInfoForm_Shown(object sender, EventArgs e)
