@@ -209,13 +209,14 @@ namespace Brivelin.CyCatalog
 		/// Called to show [view] dialog.
 		/// </summary>
 		private void OnView(object e, EventArgs g) {
-			CyListDialog dlg = new CyListDialog(DialogCreateFlags.AddOkButton | DialogCreateFlags.AddCancelButton);
-			// Settings are applied to the preview only on OK, so Cancel leaves the preview
-			// unchanged.
-			if (DialogResult.OK == dlg.ShowDialog(this, visuSettings))
-			{
-				//Apply changes
-				visuSettings.ApplyToPreview(previewControl);
+			using (CyListDialog dlg = new CyListDialog(DialogCreateFlags.AddOkButton | DialogCreateFlags.AddCancelButton)) {
+				// Settings are applied to the preview only on OK, so Cancel leaves the preview
+				// unchanged.
+				if (DialogResult.OK == dlg.ShowDialog(this, visuSettings))
+				{
+					//Apply changes
+					visuSettings.ApplyToPreview(previewControl);
+				}
 			}
 		}
 
