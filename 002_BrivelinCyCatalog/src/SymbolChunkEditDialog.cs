@@ -182,11 +182,13 @@ namespace Brivelin.CyCatalog
 			if(e.Result != DialogResult.OK)
 				return;
 
+			List<ChunkDataOperationType> operations = new List<ChunkDataOperationType>(cboChunkType.Items.Count);
 			foreach(ChunkDataComboBoxItem item in cboChunkType.Items)
 			{
 				ChunkDataOperationType chunkDataOperation = item.Operation;
 				// Adding a chunk that already exists asks the user first. Yes adds a second copy,
-				// No turns the operation into AddReplace, and Cancel aborts the whole save.
+				// No turns the operation into AddReplace, and Cancel aborts the whole save before
+				// any operation is applied.
 				if ((chunkDataOperation == ChunkDataOperationType.Add) && (item.Existing))
 				{
 					DialogResult dlgRes = MessageBox.Show(this,string.Format(ResourceHelper.GetString("msgConfirmChunkAdd"), Environment.NewLine),
@@ -199,6 +201,13 @@ namespace Brivelin.CyCatalog
 					else if (dlgRes == DialogResult.No)
 						chunkDataOperation = ChunkDataOperationType.AddReplace;
 				}
+				operations.Add(chunkDataOperation);
+			}
+
+			int operationIndex = 0;
+			foreach(ChunkDataComboBoxItem item in cboChunkType.Items)
+			{
+				ChunkDataOperationType chunkDataOperation = operations[operationIndex++];
 				FileChunk newChunk = null;
 				switch (chunkDataOperation)
 				{
