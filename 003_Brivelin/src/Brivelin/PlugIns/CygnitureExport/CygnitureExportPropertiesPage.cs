@@ -302,7 +302,7 @@ namespace Brivelin.PlugIns.CygnitureExport
 
 					// to reset the iteration
 					lViewPointProps.ObjectName = Brivelin.CyCore.ResourceHelper.GetString("strViewPointDefaultName") + " " + lCounter;
-					i = 0;
+					i = -1;
 				}
 			}
 			return true;
@@ -367,8 +367,7 @@ namespace Brivelin.PlugIns.CygnitureExport
 
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
-				// Picking a folder also overwrites the subfolder name with the full selected path.
-				edtsubDirectoryName.Text = dlg.SelectedPath;
+				// Picking a folder sets only the target folder; the subfolder name is kept.
 				edtTargetDir.Text = dlg.SelectedPath;
 
 				// Notifies the host that the page content changed so it can refresh its state.
