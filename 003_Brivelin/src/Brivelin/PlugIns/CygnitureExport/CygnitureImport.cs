@@ -82,6 +82,7 @@ namespace Brivelin.PlugIns.CygnitureExport
 							if (desigentDoc != null)
 							{
 								lTargetDir = (string)desigentDoc.GetValue("");
+								desigentDoc.Close();
 							}
 						}
 
@@ -91,9 +92,13 @@ namespace Brivelin.PlugIns.CygnitureExport
 							// The catalog folder is read on every call, independent of the target
 							// folder, and is passed to the writer.
 							lCatDir = (string)catalogueDoc.GetValue("");
+							catalogueDoc.Close();
 						}
+						ashh.Close();
 					}
+					cav.Close();
 				}
+				hklm.Close();
 			}
 
 			// Covers both an absent registry value and an empty one, so the fallback below always
