@@ -268,8 +268,8 @@ namespace Tests.Cygniture
 			Assert.Equal(plaster, wallRecord.GetString("Mat00"));
 			Assert.Equal(Path.Combine(Brivelin.PrilaZo.GlobalConfig.CatalogPath, plaster), wallRecord.GetString("Mat01"));
 			Assert.Equal(@"Walls\Brick.mat", wallRecord.GetString("Mat10"));
-			// A material without a texture still names the textures folder.
-			Assert.Equal("Textures", wallRecord.GetString("Tex00"));
+			// A material without a texture names no texture, not the textures folder.
+			Assert.Equal(string.Empty, wallRecord.GetString("Tex00"));
 		}
 
 		private static System.Windows.Forms.Control Find(System.Windows.Forms.Control parent, string name)

@@ -67,8 +67,7 @@ internal class PlanFileWriter: IWriter {
         bool visSave = Application.ActiveDocument.DisableAllViewMans(ViewManEnableToggleFlags.Visual);
 
         CyProgressDialog progressDialog = new CyProgressDialog();
-        // tasks is never reset, so each storey's sub-maximum also counts the walls of the storeys
-        // before it.
+        // tasks is reset for each storey, so each storey's sub-maximum counts only its own walls.
         int tasks = 0;
         int totalMax = props.StoryGuids.Count;
         int wsCounter = 0;
@@ -87,6 +86,7 @@ internal class PlanFileWriter: IWriter {
                 progressDialog.SubText = story.Props.ObjectName;
 
                 if (props.StoryGuids.Contains(story.ObjectGuid)) {
+                    tasks = 0;
                     foreach (BFoil foil in story.Foils.BaseObjectList) {
                         for (int j = 0; j < foil.BaseObjectList.Count; j++) {
                             if (foil.BaseObjectList[j] is BaseWall) {
@@ -150,7 +150,7 @@ internal class PlanFileWriter: IWriter {
                                 ContourPoly contourInside = new ContourPoly();
                                 WallSide sideInsidePoly = wall.WallSides[WallSideType.Lower];
                                 WallSide sideOutsidePoly;
-                                if (sideInsidePoly.IsOutside()) {
+                                if (!sideInsidePoly.IsOutside()) {
                                     sideOutsidePoly = wall.WallSides[WallSideType.Upper];
                                 } else {
                                     sideInsidePoly = wall.WallSides[WallSideType.Upper];
@@ -159,7 +159,7 @@ internal class PlanFileWriter: IWriter {
                                 WallFaceLocation location = sideInsidePoly.Location;
 
                                 // The inside face is the one that is not marked as outside: Lower
-                                // when Lower is outside, otherwise Upper.
+                                // when Lower is not outside, otherwise Upper.
                                 Poly3Ex p3Inside = BaseWallExportXml(wall, location, 0, false, false);
                                 if (p3Inside == null) {
                                     continue;
@@ -179,10 +179,10 @@ internal class PlanFileWriter: IWriter {
                                 location = sideOutsidePoly.Location;
                                 double height = contourInside.GetPointMax(Util.AxisType.Z).z - contourInside.GetPointMin(Util.AxisType.Z).z;
                                 // A wall counts as flat only when its inside face spans the full
-                                // current-storey height (rounded to 3 places) and is a plain
+                                // storey height (rounded to 3 places) and is a plain
                                 // rectangle; such walls get a rectangular outer face with the
                                 // windows left out.
-                                flatOuterWall = Util.Round(height, 3) == env.CurrentBuilding.CurrentStory.Height && PolyTools.IsRectangle(contourInside);
+                                flatOuterWall = Util.Round(height, 3) == story.Height && PolyTools.IsRectangle(contourInside);
                                 Poly3Ex p3Outside = BaseWallExportXml(wall, location, 0, flatOuterWall, false);
                                 if (p3Outside == null) {
                                     continue;
@@ -360,15 +360,17 @@ internal class PlanFileWriter: IWriter {
 
                                         // Only when the wall has a lower level is the hole lowered
                                         // by that amount. The glass and frame outlines are then
-                                        // only rounded, not shifted.
+                                        // lowered the same way and rounded.
                                         if (wall.LowerLevel != 0) {
                                             foreach (Vector3 point in outerHolePoly.Points) {
                                                 point.z -= wall.LowerLevel;
                                             }
                                             foreach (Vector3 point in poly.Points) {
+                                                point.z -= wall.LowerLevel;
                                                 ToRoundedVector(point);
                                             }
                                             foreach (Vector3 point in innerPoly.Points) {
+                                                point.z -= wall.LowerLevel;
                                                 ToRoundedVector(point);
                                             }
                                         }
@@ -423,9 +425,9 @@ internal class PlanFileWriter: IWriter {
                     data.FinishDataSection("GROUPS");
 
                     // Export Building Data
-                    if (env.CurrentBuilding.CurrentStory.Rooms.Count > 0) {
+                    if (story.Rooms.Count > 0) {
 
-                        List<SceneRoom> roomList = GetSceneRoom(env.CurrentBuilding.CurrentStory);
+                        List<SceneRoom> roomList = GetSceneRoom(story);
                         List<SceneCeiling> ceilList = new List<SceneCeiling>();
                         foreach (BaseCeiling ceil in ceilings) {
                             Poly3 pCeiling = new Poly3(ceil.Contour);
@@ -438,7 +440,7 @@ internal class PlanFileWriter: IWriter {
                             Matrix4.Decompose(ceil.GetVisualizationObject().WorldTransform.Matrix, position, rotation, scale, translate);
                         }
 
-                        SceneStory sStory = new SceneStory(roomList, ceilList, env.CurrentBuilding.CurrentStory.Height);
+                        SceneStory sStory = new SceneStory(roomList, ceilList, story.Height);
                         sStory.WriteData(data);
                     }
 
@@ -457,11 +459,17 @@ internal class PlanFileWriter: IWriter {
 
                     data.WriteData(outputPath);
 
+                    data = new ProjectData();
+                    data.AddData("BrivelinImport");
+                    data.FinishDataSection("PLAN");
+
                     progressDialog.OverallValue++;
                 }
             }
         }
-        catch{}
+        catch (Exception ex) {
+            System.Windows.Forms.MessageBox.Show(ex.Message);
+        }
         finally {
             // Views are turned back on only if the earlier call reported that they had been turned
             // off.
@@ -552,9 +560,11 @@ internal class PlanFileWriter: IWriter {
         if (texturePath.StartsWith(@"*\")) {
             texturePath = texturePath.Remove(0, 2);
         }
-        // The textures subfolder is always put in front, so texturePath is never empty here. A
-        // material with no texture still gets the folder path itself.
-        texturePath = Path.Combine(GlobalConfig.GetExeConfigValue("Catalog-SubPathTextures", "Textures"), texturePath);
+        // The textures subfolder is put in front only when a texture name exists. A material
+        // with no texture keeps an empty path.
+        if (texturePath != String.Empty) {
+            texturePath = Path.Combine(GlobalConfig.GetExeConfigValue("Catalog-SubPathTextures", "Textures"), texturePath);
+        }
 
         tex = new string[2];
         if (texturePath != String.Empty) {
@@ -626,17 +636,19 @@ internal class PlanFileWriter: IWriter {
                         Poly2List finalWalls = new Poly2List();
                         {
                             Poly2Ex poly3D;
-                            if (polyList.Count > 1) {
+                            if (polyList.Count > 1 || polyList[0].Contours.Count > 1) {
                                 matrix = polyList[0].GetPolygonPlane().CreateInverseMatrix();
 
                                 poly3D = new Poly2Ex();
                                 foreach (Poly3Ex p3contour in polyList) {
                                     Poly3Ex p3 = new Poly3Ex(p3contour);
                                     p3.Transform(matrix);
-                                    Poly2 p2 = PolyTools.Poly3ToPoly2(p3[0], Vector3.unitZ);
-                                    p2.RemoveDuplicates();
-                                    p2.RemoveUnnecessaryPoints();
-                                    poly3D.AddContour(p2);
+                                    for (int c = 0; c < p3.Contours.Count; c++) {
+                                        Poly2 p2 = PolyTools.Poly3ToPoly2(p3[c], Vector3.unitZ);
+                                        p2.RemoveDuplicates();
+                                        p2.RemoveUnnecessaryPoints();
+                                        poly3D.AddContour(p2);
+                                    }
                                 }
 
                                 // The first contour is the wall outline, and every later contour
