@@ -866,7 +866,11 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
 								}
 
 								// The field is set directly here; the setter is not used, so the
-								// previous child keeps its IsSelected flag.
+								// previous child is deselected explicitly.
+								if (activePlanChild != null)
+								{
+									activePlanChild.IsSelected = false;
+								}
 								activePlanChild = planChild;
 								activePlanChild.IsSelected = true;
 
