@@ -46,7 +46,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			objectProps.Add(planChildProps);
 
 			// A child made from a reference view takes that view's name.
-			if (null != refViewMap)
+			if (null != refViewMap && null != refViewMap.ViewFoil)
 				ChildName = refViewMap.ViewFoil.ViewName;
 
 			ViewAECProperties viewProps = new ViewAECProperties(typeof(BPlanChild2D));
