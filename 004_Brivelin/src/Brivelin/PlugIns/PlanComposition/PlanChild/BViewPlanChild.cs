@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.Serialization;
 
@@ -219,6 +220,8 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                 return;
             }
 
+            Dictionary<BaseObject, BaseObject> cloneMap = new Dictionary<BaseObject, BaseObject>();
+
             // Copy all view-specific objects within plan foil...
             foreach (IBaseObject vobjBase in refViewFoil.BaseObjectList)
             {
@@ -233,6 +236,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                         if (null != cloneObj)
                         {
                             this.AddBaseObject(cloneObj);
+                            cloneMap[obj] = cloneObj;
 
                             // Parent must be re-established
                             BChildText cloneChildText = cloneObj as BChildText;
@@ -261,10 +265,10 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                 if (null != section)
                 {
                     BaseObject refParent = section.Parent as BaseObject;
-                    int index = refViewFoil.BaseObjectList.IndexOf(refParent);
-                    if (index >= 0)
+                    BaseObject cloneParent;
+                    if (null != refParent && cloneMap.TryGetValue(refParent, out cloneParent))
                     {
-                        section.Parent = this.BaseObjectList[index] as BaseObject;
+                        section.Parent = cloneParent;
                     }
                 }
                 else
@@ -273,10 +277,10 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                     if (null != measureLine)
                     {
                         BaseObject refParent = measureLine.Parent as BaseObject;
-                        int index = refViewFoil.BaseObjectList.IndexOf(refParent);
-                        if (index >= 0)
+                        BaseObject cloneParent;
+                        if (null != refParent && cloneMap.TryGetValue(refParent, out cloneParent))
                         {
-                            Brivelin.CyCore.Measurement.BMeasure measure = this.BaseObjectList[index] as Brivelin.CyCore.Measurement.BMeasure;
+                            Brivelin.CyCore.Measurement.BMeasure measure = cloneParent as Brivelin.CyCore.Measurement.BMeasure;
                             if (null != measure)
                             {
                                 measureLine.SetParent(measure);
@@ -292,10 +296,10 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                         if (null != measureText)
                         {
                             BaseObject refParent = measureText.Parent as BaseObject;
-                            int index = refViewFoil.BaseObjectList.IndexOf(refParent);
-                            if (index >= 0)
+                            BaseObject cloneParent;
+                            if (null != refParent && cloneMap.TryGetValue(refParent, out cloneParent))
                             {
-                                measureText.Parent = this.BaseObjectList[index] as BaseObject;
+                                measureText.Parent = cloneParent;
                             }
                         }
                     }
