@@ -34,7 +34,7 @@ namespace Brivelin.PlugIns.PlanComposition.Tools
 			this.height = Brivelin.CyMath.Util.Abs(p2.y - p1.y);
 			// The move is measured from the frame center: for start (10, 20) and end (50, 80) the
 			// center is (30, 50).
-			this.centerOfMass = new Vector3(p1.x + this.width * 0.5, p1.y + this.height * 0.5, p1.z);
+			this.centerOfMass = new Vector3((p1.x + p2.x) * 0.5, (p1.y + p2.y) * 0.5, p1.z);
 
 			// construct Cursor
 			Vector3 tp1 = new Vector3(-this.width * 0.5, -this.height * 0.5, p1.z);
