@@ -205,11 +205,15 @@ namespace Brivelin.PlugIns.PlanComposition
         /// <param name="disposing"></param>
         protected override void Dispose(Boolean disposing)
         {
-            // Only the designer container is disposed here. The host form created in Load is not
-            // released by this method.
+            // The designer container and the host form created in Load are disposed here.
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (this.m_hostForm != null))
+            {
+                this.m_hostForm.Dispose();
+                this.m_hostForm = null;
             }
             base.Dispose(disposing);
         }
@@ -276,6 +280,19 @@ namespace Brivelin.PlugIns.PlanComposition
                 this.Visible = false;
             }
 
+            /// <summary>
+            /// Adds the window class styles used by the view.
+            /// </summary>
+            protected override CreateParams CreateParams
+            {
+                get
+                {
+                    CreateParams cp = base.CreateParams;
+                    cp.ClassStyle |= (int)(CS.CS_HREDRAW | CS.CS_VREDRAW | CS.CS_OWNDC);
+                    return cp;
+                }
+            }
+
             //---------------------------------------------------------------------
             // IView interface
             public Guid ViewGuid { get { return this.m_hostingControl._viewGuid; } }
@@ -289,7 +306,7 @@ namespace Brivelin.PlugIns.PlanComposition
 
             public BFoil ActiveFoil { get { return this.m_hostingControl.m_foil; } set { this.m_hostingControl.m_foil = value; } }
 
-            public IViewMap ViewMap { get { return this.m_hostingControl.m_viewMap; } set { this.m_hostingControl.m_viewMap = value as ViewMap2D; } }
+            public IViewMap ViewMap { get { return this.m_hostingControl.m_viewMap; } set { this.m_hostingControl.m_viewMap = value as ViewMapGeo; } }
 
             public String ViewName { get { return this.m_hostingControl._viewName; } set { this.m_hostingControl._viewName = value; } }
             //---------------------------------------------------------------------
