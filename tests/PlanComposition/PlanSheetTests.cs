@@ -364,6 +364,33 @@ namespace Tests.PlanComposition
 		}
 
 		/// <summary>
+		/// The wheel turned over the active viewport zooms its plan, and the document saves the
+		/// viewport with the area it shows then.
+		/// </summary>
+		[Fact]
+		public void AViewportZoomedByTheWheelIsSavedWithItsZoom()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			Document doc = Brivelin.CyCore.Application.ActiveDocument;
+			ViewMap2D topView = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
+			IView plan = ActivePlanSheet(doc);
+			ViewMapPlan planMap = (ViewMapPlan)plan.ViewMap;
+			BPlanChild2D child = PlacedViewport(doc, plan, topView);
+			planMap.ActivePlanChild = child;
+			ViewMap2D childMap = (ViewMap2D)child.ViewMapChild;
+
+			planMap.ZoomFactorAtCursorPos(new Vector3(), 2);
+			Vector2 min, max;
+			childMap.ViewPortViewManC(out min, out max);
+			Vector3 shown = childMap.ViewMan2D.ViewManCtoWC(new Vector3(min));
+			System.Runtime.Serialization.SerializationInfo info = new System.Runtime.Serialization.SerializationInfo(typeof(BPlanChild2D), new System.Runtime.Serialization.FormatterConverter());
+			child.GetObjectData(info, new System.Runtime.Serialization.StreamingContext());
+			Vector3 saved = (Vector3)info.GetValue("ViewPortMin", typeof(Vector3));
+			Assert.Equal(shown.x, saved.x, 6);
+			Assert.Equal(shown.y, saved.y, 6);
+		}
+
+		/// <summary>
 		/// A viewport resized by a corner of its frame gets its old size back by Undo and the new
 		/// one by Redo.
 		/// </summary>

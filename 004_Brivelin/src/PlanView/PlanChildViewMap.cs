@@ -317,9 +317,14 @@ namespace PlanView
 		{
 			UpdateView(ViewUpdateReason.Off, this);
 
-			// Unlike the single-axis pans, this does not refresh mWCMin or mWCMax.
 			coordTrans.PanStepX(PanStepX);
 			coordTrans.PanStepY(PanStepY);
+
+			Vector2 min, max;
+			ViewPortViewManC(out min, out max);
+
+			mWCMin.CopyValuesFrom(ViewMan2D.ViewManCtoWC(new Vector3(min)));
+			mWCMax.CopyValuesFrom(ViewMan2D.ViewManCtoWC(new Vector3(max)));
 
 			viewForm.Invalidate(mDrawRect);
 			viewForm.Update();
@@ -417,7 +422,10 @@ namespace PlanView
 						DrawAll(graphics1, rdChild, false);
 						// The background is filled first, so areas that DrawAll leaves empty do
 						// not keep earlier content.
-						graphics.FillRectangle(new SolidBrush(bgColor), rdClip);
+						using (SolidBrush bgBrush = new SolidBrush(bgColor))
+						{
+							graphics.FillRectangle(bgBrush, rdClip);
+						}
 						graphics.DrawImageUnscaled(member, rdClip.Left, rdClip.Top);
 
 						graphics1.Dispose();
@@ -440,8 +448,14 @@ namespace PlanView
 					graphics.Transform = matrix;
 					graphics.RenderingOrigin = rdLayout.Location;
 
-					DrawAll(graphics, rdLayout, false);
-					graphics.Restore(gState);
+					try
+					{
+						DrawAll(graphics, rdLayout, false);
+					}
+					finally
+					{
+						graphics.Restore(gState);
+					}
 				}
 			}
 			catch
