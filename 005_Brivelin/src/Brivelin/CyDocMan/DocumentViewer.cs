@@ -85,6 +85,18 @@ namespace Brivelin.CyDocMan
 		{
 			if( disposing )
 			{
+				Brivelin.CyCore.Application.DocManager.DocumentLoading	-= new DocumentCancelEventHandler(OnDocumentLoading);
+				Brivelin.CyCore.Application.DocManager.DocumentLoaded		-= new DocumentEventHandler(OnDocumentLoaded);
+				Brivelin.CyCore.Application.DocManager.DocumentCreated		-= new DocumentEventHandler(OnDocumentCreated);
+				Brivelin.CyCore.Application.DocManager.DocumentClosed		-= new DocumentEventHandler(OnDocumentClosed);
+				Brivelin.CyCore.Application.DocManager.DocumentWritten		-= new DocumentEventHandler(OnDocumentWritten);
+				Brivelin.CyCore.Application.DocManager.ViewCreated			  -= new ViewEventHandler(OnViewCreated);
+				Brivelin.CyCore.Application.DocManager.ActiveDocumentChanged		-= new DocumentEventHandler(OnActiveDocumentChanged);
+				Brivelin.CyCore.Application.DocManager.ActiveViewChanged	-= new ViewEventHandler(OnActiveViewChanged);
+				Brivelin.CyCore.Application.DocManager.ActiveViewFoilChanged -= new ViewEventHandler(OnActiveViewFoilChanged);
+				Brivelin.CyCore.Application.DocManager.ViewClosed			  -= new ViewEventHandler(OnViewClosed);
+				Brivelin.CyCore.Application.DocManager.ViewVisibilityChanged -= new ViewEventHandler(OnViewVisibilityChanged);
+
 				if(components != null)
 				{
 					components.Dispose();
@@ -1953,11 +1965,11 @@ namespace Brivelin.CyDocMan
 			if (doc == null)
 				return;
 
-			isTreeUpdatingForCurrentFoil = true;
-
 			IViewMap viewMap = Brivelin.CyCore.Application.ActiveViewMap;
 			if (viewMap == null)
 				return;
+
+			isTreeUpdatingForCurrentFoil = true;
 
 			ViewMan viewMan = viewMap.ViewMan;
 
