@@ -513,9 +513,9 @@ namespace Brivelin.PlugIns.DxfExport
             if (string.Compare (fext, ext, true) == 0)
                 return fileName;
 
-            // Replace swaps every occurrence of the extension text, not only the ending. For
-            // example, "x.dxf.dxf" with a dwg type gives "x.dwg.dwg".
-            return fileName.Replace (fext, ext);
+            // Only the ending is swapped. For example, "x.dxf.dxf" with a dwg type gives
+            // "x.dxf.dwg".
+            return fileName.Substring (0, fileName.Length - fext.Length) + ext;
         }
 
         #endregion
@@ -524,8 +524,8 @@ namespace Brivelin.PlugIns.DxfExport
         #region Private Methods
 
         /// <summary>
-        /// Here "source" is the target being written to. The lists are copied, but the selected
-        /// objects and the local view manager are shared by reference.
+        /// Here "source" is the target being written to. The lists are copied, but the local
+        /// view manager is shared by reference.
         /// </summary>
         private void CopyValuesInternal (AcadExportData source)
         {
@@ -537,7 +537,16 @@ namespace Brivelin.PlugIns.DxfExport
                 source.exportOptions = new ExportOptions ();
 
             this.exportOptions.CopyValuesTo (source.exportOptions);
-            source.selectedV2DObjects = this.selectedV2DObjects;
+            source.selectedV2DObjects = null;
+
+            if (this.selectedV2DObjects != null)
+            {
+                source.selectedV2DObjects = new V2DObjectList ();
+
+                foreach (V2DObject v2d in this.selectedV2DObjects)
+                    source.selectedV2DObjects.Add (v2d);
+            }
+
             source.localViewMan = this.localViewMan;
         }
 
