@@ -188,6 +188,8 @@ namespace Brivelin.PlugIns.RoofConsEx.MetalCladding
             System.Windows.Forms.DataGridView dataGridView = sender as System.Windows.Forms.DataGridView;
             if (dataGridView == null)
                 return;
+            if (this.coords == null)
+                this.coords = new List<Vector2>();
             for (int i = 0; i < dataGridView.Rows.Count; i++)
             {
                 if (i > this.coords.Count)
