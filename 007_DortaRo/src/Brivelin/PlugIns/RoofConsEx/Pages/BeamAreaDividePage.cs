@@ -65,8 +65,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
 			{
 				// The flag guards against re-entry. Writing control values below raises
 				// ValueChanged and CheckedChanged, and dataChanged returns early while the flag is
-				// set. It is reset only on the success path, so an exception caught below leaves
-				// it set.
+				// set. It is reset on the success path and in the catch below.
 				if (updatingDialogData) return UpdateDialogDataResult.NO_ERROR;
 				updatingDialogData = true;
 
@@ -194,6 +193,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
 			}
 			catch(System.Exception )
             { 
+                updatingDialogData = false;
                 return UpdateDialogDataResult.NO_ERROR; 
             }
 		}
@@ -295,7 +295,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
                 if (beamArea == null) return;
 
                 debutTool = new ToolDivideBase(beamArea.Document, beamArea.Foil, "nix", null, Tool.ExclusiveMode.NONE);
-                if (debutTool.CreateRunningData(bdp) == false) return;
+                if (debutTool.CreateRunningData(bdp) == false) { debutTool = null; return; }
                 beamArea.Document.ToolStack.Push(debutTool, true);
                 try
                 {
