@@ -75,7 +75,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
           updatingDialogData = false;
           }
         }
-      catch { }
+      catch { updatingDialogData = false; }
 
       base.OnInitDialogPage(sender, e);
       }
@@ -151,7 +151,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
             foreach (RoofCrease rf in section.RoofCreases)
               {
               IxreTia.Crease c_crease = rf as IxreTia.Crease;
-              if (c_crease != null)
+              if (c_crease != null && c_crease.CorrugatedSheetCladding != null)
                 c_crease.CorrugatedSheetCladding.CopyValues(crease.CorrugatedSheetCladding);
               }
             }
@@ -167,7 +167,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
         updatingDialogData = false;
         return updateResult;
         }
-      catch { }
+      catch { updatingDialogData = false; }
       return UpdateDialogDataResult.None;
       }
 
