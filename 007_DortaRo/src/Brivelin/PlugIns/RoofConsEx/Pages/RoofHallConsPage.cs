@@ -74,6 +74,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
 			}
 			catch
 			{
+				updatingDialogData = false;
 				return UpdateDialogDataResult.Error;
 			}
 		}
