@@ -110,6 +110,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
                     // effect widths both read them from the properties.
                     pBaseProp.Automatic = cbAutomatic.Checked;
                     pBaseProp.MaxH = numH.Value;
+                    num2xH.Value = pBaseProp.MaxH * 2.0;
 
                     if (pBaseProp.Automatic == true)
                     {
@@ -189,8 +190,8 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
             }
             catch
             {
-                // After an exception the guard stays set, so later calls return None until it is
-                // reset.
+                // After an exception the guard is cleared, so later calls run again.
+                updatingDialogData = false;
                 return UpdateDialogDataResult.None;
             }
         }
