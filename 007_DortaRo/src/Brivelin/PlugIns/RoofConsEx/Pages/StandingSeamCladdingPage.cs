@@ -72,13 +72,14 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
           updatingDialogData = false;
           }
         }
-      catch { }
+      catch { updatingDialogData = false; }
 
       base.OnInitDialogPage(sender, e);
       }
 
     protected override UpdateDialogDataResult UpdateDialogData(bool updateDialogData)
       {
+      bool guardRaised = false;
       try
         {
         RoofShapeProperties roofStyle = this.Data as RoofShapeProperties;
@@ -95,6 +96,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
         if (updatingDialogData == true)
           return UpdateDialogDataResult.None;
         updatingDialogData = true;
+        guardRaised = true;
 
         UpdateDialogDataResult updateResult;
         if (updateDialogData == false)
@@ -144,7 +146,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
             foreach (RoofCrease rf in section.RoofCreases)
               {
               IxreTia.Crease c_crease = rf as IxreTia.Crease;
-              if (c_crease != null)
+              if (c_crease != null && c_crease.StandingSeamCladding != null)
                 c_crease.StandingSeamCladding.CopyValues(crease.StandingSeamCladding);
               }
             }
@@ -159,7 +161,11 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
         updatingDialogData = false;
         return updateResult;
         }
-      catch { }
+      catch
+        {
+        if (guardRaised)
+          updatingDialogData = false;
+        }
       return UpdateDialogDataResult.None;
       }
 
