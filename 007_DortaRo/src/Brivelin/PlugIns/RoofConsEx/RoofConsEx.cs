@@ -246,9 +246,8 @@ namespace Brivelin.PlugIns.RoofConsEx
             toolsResetSettings.ToolName = ResourceHelper.GetString("strInsertRoofHole");
             toolsResetSettings.ToolTipText = toolsResetSettings.ToolName;
             toolsResetSettings.ToolImageIndex = tools_bmpIndexHole;
-            // The roof hole tool is attached to the BeamBattens type, the same type used by the
-            // battens tool.
-            toolsResetSettings.AttachToBaseObjectType(typeof(BeamBattens));
+            // The roof hole tool is attached to the RoofOpening type.
+            toolsResetSettings.AttachToBaseObjectType(typeof(RoofOpening));
 
 
             Guid guid2 = new Guid("{2823C62A-BD99-48B2-87BC-826B9990F32E}");
