@@ -204,7 +204,8 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile
         m_crease.HallPurlins.CircaPurlinDistance = numEcirca.Value;
         m_crease.HallPurlins.PurlinDistance = numE.Value;
 
-        m_crease.HallPurlins.CntDivders = (int)numNparts.Value;
+        if ((int)(numNparts.Value + 0.001) != m_crease.HallPurlins.CntDivders)
+          m_crease.HallPurlins.SetDividerCount((int)(numNparts.Value + 0.001));
 
         m_crease.HallPurlins.CouplingOverlapping = numCoupelingOverlapping.Value;
         m_crease.HallPurlins.CouplingJoinDistance = numCoupelingJoinDistance.Value;
@@ -422,6 +423,8 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile
       try
       {
         HallPurlinsForm dlg = new HallPurlinsForm(roofProps, roofSide, creaseIndex);
+        try
+        {
         DialogResult okCancel = dlg.ShowDialog();
         if (okCancel == DialogResult.OK)
         {
@@ -450,6 +453,13 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile
         }
 
         return false;
+        }
+        finally
+        {
+          Image bmp = dlg.sketchStatic1.Image;
+          dlg.Dispose();
+          if (bmp != null) bmp.Dispose();
+        }
       }
       catch  {}
 
