@@ -229,7 +229,7 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile.Preview
 			}
 
 			_wallDrawOff = source._wallDrawOff;
-			_dormerOffset = source._dormerOffset.Clone() as Vector2;
+			_dormerOffset = source._dormerOffset != null ? source._dormerOffset.Clone() as Vector2 : null;
 			_setStandards = source._setStandards;
 			_checkProfileChange = source._checkProfileChange;
 			_GetHipProfileWidthFromSurface = source._GetHipProfileWidthFromSurface;
@@ -351,9 +351,9 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile.Preview
 			PreviewDrawingHelper.MirroringHor(sec.Mirroring, sec.MirrorPosition, topMark);
 			DrawObject(topMark, Color.Red, 1f, PenStyle.Dot, false, cPriCeilingText);
 
-			// Both points are the same, so this mark has zero length.
-			middleMark.Points.Add(new Vector2(topRight.x, (topRight.y - bottomRight.y) / 2 + 0.5));
-			middleMark.Points.Add(new Vector2(topRight.x, (topRight.y - bottomRight.y) / 2 + 0.5));
+			// The middle mark spans 0.5 above and below the midpoint between top and bottom.
+			middleMark.Points.Add(new Vector2(topRight.x, bottomRight.y + (topRight.y - bottomRight.y) / 2 + 0.5));
+			middleMark.Points.Add(new Vector2(topRight.x, bottomRight.y + (topRight.y - bottomRight.y) / 2 - 0.5));
 			PreviewDrawingHelper.MirroringHor(sec.Mirroring, sec.MirrorPosition, middleMark);
 			DrawObject(middleMark, Color.Red, 1f, PenStyle.Dot, false, cPriCeilingText);
 
@@ -420,11 +420,11 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile.Preview
 				else
 					return;
 
-				// When both sections exist, the right section alone decides multiCreases.
+				// multiCreases is set when either section has more than one crease.
 				if (_baseSection1 != null)
 					multiCreases = _baseSection1.RoofCreases.Count > 1;
 				if (_baseSection2 != null)
-					multiCreases = _baseSection2.RoofCreases.Count > 1;
+					multiCreases = multiCreases || _baseSection2.RoofCreases.Count > 1;
 
 				// With a single crease there is no per-crease dimension row, so every row moves up
 				// by half a row. Example: -0.6, -0.9, -1.2 become -0.3, -0.6, -0.9.
@@ -649,9 +649,8 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile.Preview
 
         tiePiecePoly = tp.CreateTiePiecePoly(sec.MirrorPosition, sec.Mirroring, tiePiecePolys, drillRafterPolys, drillPurlinPolys);
 
-        // && binds tighter than ||, so Inside clips regardless of PurlinIndex, while Middle clips
-        // only when PurlinIndex > -1.
-        if (tp.Location == eTiePieceLocation.Inside || tp.Location == eTiePieceLocation.Middle && tp.PurlinIndex > -1)
+        // Inside and Middle clip only when PurlinIndex > -1.
+        if ((tp.Location == eTiePieceLocation.Inside || tp.Location == eTiePieceLocation.Middle) && tp.PurlinIndex > -1)
         {
           TemplatePurlin crPurlin = null;
           TemplatePurlin crPurlin2 = null;
