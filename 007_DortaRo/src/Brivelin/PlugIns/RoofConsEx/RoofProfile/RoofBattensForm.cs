@@ -728,7 +728,7 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile
                 var vert = Util.Sin(CurrCrease.Pitch)*-CurrCrease.Battens.FirstLathingDistance;
                 
                 var p1 = new Vector2(firstPoly.Points[0]);
-                var p2 = new Vector2(p1.x + PreviewDrawingHelper.MirroringHor(false,0,hori) 
+                var p2 = new Vector2(p1.x + PreviewDrawingHelper.MirroringHor(CurrSection.Mirroring,0,hori) 
                                     ,p1.y + vert);
 
                 var edge = new Line2(p2, p1);
@@ -833,12 +833,12 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile
                     }
                 }
                 else if ((long)(numNumBricks.Value - 2) != CurrCrease.Battens.NumBricks &&
-                         CurrCrease.Battens.NumBricks > 0)
+                         CurrCrease.Battens.NumBricks > 0 && (int)(numNumBricks.Value - 2) > 0)
                 {
                     // Outside projection mode the division length stays fixed and the spacing
                     // follows the count, so 4.2 over 12 rows gives 0.35. This branch runs only
-                    // when the stored count was above zero. FixLathingDistance receives the
-                    // rounded spacing.
+                    // when both the stored and the entered count are above zero. FixLathingDistance
+                    // receives the rounded spacing.
                     CurrCrease.Battens.NumBricks = (int)(numNumBricks.Value - 2);
                     CurrCrease.Battens.LathingDistance = CurrCrease.Battens.ComputeDivisionLenght() /
                                                          CurrCrease.Battens.NumBricks;
@@ -1071,6 +1071,7 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile
 				// on any exception.
 				RoofBattensForm frmRoofBattensDlg = new RoofBattensForm(currSurface, roofProps, roofSide, creaseIndex);
 				DialogResult result = frmRoofBattensDlg.ShowDialog();
+				frmRoofBattensDlg.Dispose();
 				if (result == DialogResult.OK)
 				{
 					Section sectionChanged = frmRoofBattensDlg.ChangedProfil;
@@ -1123,6 +1124,7 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile
 				// target.
 				RoofBattensForm frmRoofBattensDlg = new RoofBattensForm(currSurface, dormerProps, roofSide, creaseIndex);
 				DialogResult result = frmRoofBattensDlg.ShowDialog();
+				frmRoofBattensDlg.Dispose();
 				if (result == DialogResult.OK)
 				{
 					Section sectionChanged = frmRoofBattensDlg.ChangedProfil;
