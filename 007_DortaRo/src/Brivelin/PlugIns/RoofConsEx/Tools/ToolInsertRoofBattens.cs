@@ -77,7 +77,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                             // DormerProperties hold the sections the dialog edits and the result
                             // is read back from.
                             BaseDormerShape dormerShape = roofElement as BaseDormerShape;
-                            roofShape = dormerShape.FindParent(typeof(BaseRoofShape)) as BaseRoofShape;
+                            roofShape = dormerShape != null ? dormerShape.FindParent(typeof(BaseRoofShape)) as BaseRoofShape : null;
                             if (dormerShape != null)
                             {
                                 if (roofShape.ShapeProps.TheRoofBuffer == null)
@@ -163,7 +163,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                 }
                 roofElement.UpdateTree(Document.UndoMode.AddToTree, null, false, true, false);
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 if (vmanDisabled) this.document.EnableAllViewMans(true);
