@@ -86,8 +86,8 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
 
         /// <summary>
         /// Builds the roof from the polygon, inserts the given walls first, then records one undo
-        /// group and puts the roof tree into the document. Errors are swallowed and views are
-        /// re-enabled only if disabled here.
+        /// group and puts the roof tree into the document. Errors are passed on to the caller and
+        /// views are re-enabled only if disabled here.
         /// </summary>
         private static void CreateAndInsertRoof(Document doc, BFoil foil, Poly3 newPoly, RoofShapeProperties roofProps, Brivelin.CyCore.Collections.BaseObjectCollList l, string undoText)
         {
@@ -124,7 +124,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                         foreach (IBaseObject i in l)
                         {
                             // A list item that is not a BaseWall makes this cast throw, which ends
-                            // insertion through the empty catch.
+                            // insertion and passes the error to the caller.
                             BaseWall wall = (BaseWall)(object)i;
                             if (wall != null)
                             {
@@ -137,7 +137,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                     roofShape.InsertTreeToDocument(TreeArgs.defaultTreeArgs, foil, true);
                 }
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 if (viewmansDisabled) doc.EnableAllViewMans(true);
