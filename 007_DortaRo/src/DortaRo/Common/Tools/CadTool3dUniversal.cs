@@ -1184,6 +1184,7 @@ namespace DortaRo.Common.Tools
 			CyMath.Vector3 nextIntersectionPoint = CollectSnapEdge(this.tempElementEdgeList , snapRay, currentPoint, ref smallestDistance);
 			if(nextIntersectionPoint != null && smallestDistance < WorldSnapRadius)
 			{
+				rrrr = true;
 				System.Diagnostics.Trace.WriteLine("Cursor3dUniversalFlags.crossWireBox");
 				targetPoint.CopyValuesFrom(nextIntersectionPoint);
 				this.UniversalCursor3D.CursorFlags |= Cursor3dUniversalFlags.crossWireBox;
@@ -1193,6 +1194,7 @@ namespace DortaRo.Common.Tools
 			nextIntersectionPoint = CollectSnapEdge(this.tempGuideList , snapRay, currentPoint, ref smallestDistance);
 			if(nextIntersectionPoint != null && smallestDistance < WorldSnapRadius)
 			{
+				rrrr = true;
 				System.Diagnostics.Trace.WriteLine("Cursor3dUniversalFlags.crossWireBox");
 				targetPoint.CopyValuesFrom(nextIntersectionPoint);
 				this.UniversalCursor3D.CursorFlags |= Cursor3dUniversalFlags.crossWireBox;
