@@ -143,7 +143,7 @@ namespace DortaRo.Common.Tools
             else
             {
                 // Is there an fixed count?
-                if (selectedPln.Count >= SelectionCount && multiSelect != false)
+                if (SelectionCount > 0 && selectedPln.Count >= SelectionCount && multiSelect != false)
                 {
                     selectedPln.RemoveAt(selectedPln.Count - 1);
                     selectedPln.Add(pln);
