@@ -185,13 +185,13 @@ namespace DortaRo.Common.Tools
                 if (surface != null)
                 {
                     BaseRoofShape shape = surface.FindParent(typeof(BaseRoofShape)) as BaseRoofShape;
-                    if (shape != null)
+                    if (shape != null && theTool.GlobalRoofSurfacesRep != null)
                     {
                         foreach (RepRoofSurface rep in theTool.GlobalRoofSurfacesRep)
                         {
                             bool bo = false;
                             BaseRoofSurface surfRep = rep.roofSurface.Tag as BaseRoofSurface;
-                            BaseRoofShape shaperep = surfRep.FindParent(typeof(BaseRoofShape)) as BaseRoofShape;
+                            BaseRoofShape shaperep = surfRep == null ? null : surfRep.FindParent(typeof(BaseRoofShape)) as BaseRoofShape;
                             bo = ReferenceEquals(shape, shaperep);
 
                             if (bo)
@@ -488,6 +488,7 @@ namespace DortaRo.Common.Tools
                         }
                         if (FlagSet.AnyFlagsSet(_cursorFlags, Cursor3dUniversalFlags.barEleArrowOnEnd))
                         {
+                            la = 0.2;
                             if (la > l + 0.1) la = 0.3 * l;
                             MatTransAll =
                                 Matrix34.Scaling(la, w + deltam, h + deltam)
@@ -572,6 +573,7 @@ namespace DortaRo.Common.Tools
 
                     if (FlagSet.AnyFlagsSet(_cursorFlags, Cursor3dUniversalFlags.barEleArrowOnEnd))
                     {
+                        la = 0.2;
                         if (la > l + 0.1) la = 0.3 * l;
                         MatTransAll =
                             Matrix34.Scaling(la, w + deltam, h + deltam)
