@@ -170,6 +170,22 @@ namespace Tests.RoofConsEx
 			Assert.Equal(outline.Width, bar.GetPoly2D(plan.ViewMan2D).GetBBox().Width, 2);
 		}
 
+		// Roof > Roof hole by polygon on the roof: its surface clicked, two corners, Return: the hole
+		// tool goes on drawing, as a click needs a third corner to close (Return put the two-corner
+		// outline into the roof and ended the tool).
+		[Fact]
+		public void AReturnAfterTwoCornersOfARoofHoleKeepsTheToolDrawing()
+		{
+			((ViewMap2D)view.ViewMap).ZoomRect(new BBox2(new Vector2(-15, -15), new Vector2(15, 15)));
+			global::FenviVan.MelvaTix.Elements.Roof.BaseRoofShape roof = Roof();
+			typeof(Brivelin.PlugIns.RoofConsEx.RoofConsEx).InvokeMember("ToolInsertRoofHolePoly_click", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance,
+				null, new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), new object[] { view, Guid.Empty });
+			Click(140, 110); Click(130, 115); Click(150, 115); Return();
+
+			Assert.Empty(roof.FindChildren(typeof(global::FenviVan.MelvaTix.Elements.Roof.RoofOpening), true));
+			Assert.IsType<DortaRo.Common.Tools.Roof.ToolRoofHolePoly>(doc.ToolStack.Peek());
+		}
+
 		// A hip roof over a rectangle of the plan, as the roof tools lay it
 		global::FenviVan.MelvaTix.Elements.Roof.BaseRoofShape Roof()
 		{

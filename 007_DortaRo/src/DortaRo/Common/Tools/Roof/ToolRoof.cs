@@ -274,13 +274,15 @@ namespace DortaRo.Common.Tools.Roof
         }
 
         /// <summary>
-        /// Enter finishes the outline at once. There is no check on the vertex count here, unlike
-        /// when closing by click.
+        /// Enter finishes the outline at once. As when closing by click, at least three vertices
+        /// are needed; with fewer, drawing continues.
         /// </summary>
         public override Tool.Result OnKeyDown(object sender, System.Windows.Forms.KeyEventArgs e, IViewMapGeo viewMap)
         {
             if (e.KeyData == System.Windows.Forms.Keys.Enter)
             {
+                if (Poly.Points.Count < 3)
+                    return Tool.Result.inProgress;
                 CreateAndInsertIntoRoof(currRoofSurfaceEle, holeProperties, Poly);
                 return Tool.Result.chooseSingle;
             }
