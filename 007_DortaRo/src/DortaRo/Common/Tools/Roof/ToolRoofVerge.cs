@@ -168,7 +168,7 @@ namespace DortaRo.Common.Tools.Roof
                 clickStep++;
 
                 base.TransferPoint(point);
-                if (Referenceplane == null)
+                if (Referenceplane == null || clickStep == 1)
                 {
                     CursorLineWidth = 1;
                     clickStep = 2;
