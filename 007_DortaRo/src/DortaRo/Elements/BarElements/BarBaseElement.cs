@@ -148,9 +148,9 @@ namespace DortaRo.Elements.BarElements {
       // x-axis; with axisLen 2.5 the two points lie 2.5 apart.
       localAxis.Add(globalMatrix.MultPointX(0.0));
       localAxis.Add(globalMatrix.MultPointX(axisLen));
-      // The name is always overwritten with "strBar" here, unlike the other constructors, which
-      // keep a non-empty name from the properties.
-      BarProperties.Name = ResourceHelper.GetString("strBar");
+      // Same fallback as the other constructors: an empty name becomes the localized "strBar" text.
+      if (properties.Name.Length < 1)
+        BarProperties.Name = ResourceHelper.GetString("strBar");
       // tree root node
       NcTree tr = new NcTree();
       // Only the first contour of crossSection is used; an empty list throws here, and any further
