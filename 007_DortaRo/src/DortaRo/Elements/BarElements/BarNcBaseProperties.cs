@@ -119,9 +119,10 @@ namespace DortaRo.Elements.BarElements {
 		#region operation overloading
 		// Brivelin copying
 		private static void CopyValues(BarNcBaseProperties a, BarNcBaseProperties b, bool copyRef) {
-			// lenXEditable is always copied; the node only when copyRef is set and the source has
-			// one, otherwise the destination keeps its own node.
+			// lenXEditable and the axis posture are always copied; the node only when copyRef is
+			// set and the source has one, otherwise the destination keeps its own node.
 			a.lenXEditable = b.lenXEditable;
+			a.mAxisPosture = b.mAxisPosture;
 			if (copyRef && b.mNode != null) {
 				// The node is cloned rather than shared so that editing the copy leaves the source
 				// geometry untouched, and the box-creation event announces the new element.
@@ -253,30 +254,30 @@ namespace DortaRo.Elements.BarElements {
 
 			CyConfigCategory cat = eventArgs.ConfigCategory;
 			if (cat != null) {
-				// Passing true to the indexer may create a missing option; a value is still
-				// written only when the option exists and already holds a non-null value.
+				// Passing true to the indexer may create a missing option; a value is written
+				// whenever the option exists.
 				CyConfigOption option = cat.Options["Width", true];
-				if (option != null && option.Value != null) {
+				if (option != null) {
 					option.Value = this.mNode.GetParaDouble("WY");
 				}
 
 				option = cat.Options["Height", true];
-				if (option != null && option.Value != null) {
+				if (option != null) {
 					option.Value = this.mNode.GetParaDouble("HZ");
 				}
 
 				option = cat.Options["Length", true];
-				if (option != null && option.Value != null) {
+				if (option != null) {
 					option.Value = this.mNode.GetParaDouble("LX");
 				}
 
 				option = cat.Options["Name", true];
-				if (option != null && option.Value != null) {
+				if (option != null) {
 					option.Value = this.mNode.Name;
 				}
 
 				option = cat.Options["AxisPos", true];
-				if (option != null && option.Value != null) {
+				if (option != null) {
 					option.Value = this.AxisPosture;
 				}
 			} else
@@ -602,9 +603,9 @@ namespace DortaRo.Elements.BarElements {
 					ref comment, ref useInList);
 			} catch (System.Exception e) {
 				Logging.Log(this, e.StackTrace, LoggingType.Error);
-				// On failure true is still returned, so callers cannot tell an error from success
-				// by the result alone.
-				return true;
+				// On failure false is returned, so callers can tell an error from success by the
+				// result.
+				return false;
 			}
 		}
 
