@@ -90,7 +90,7 @@ namespace DortaRo.Elements.BarTools
                 System.Diagnostics.Trace.WriteLine("LocalDir: " + localDir.ToString());
                 // The swapped components give a direction at right angles to the local edge
                 // direction in the XY plane; z is dropped.
-                Brivelin.CyMath.Vector3 locDir = Vector3.Normalize(new Brivelin.CyMath.Vector3(-localDir.y, -localDir.x, 0));
+                Brivelin.CyMath.Vector3 locDir = Vector3.Normalize(new Brivelin.CyMath.Vector3(-localDir.y, localDir.x, 0));
                 cv = ReferenceplaneMatrix.MultNormalNotNormalize(locDir);
             }
             catch
@@ -440,7 +440,7 @@ namespace DortaRo.Elements.BarTools
 					if (Util.Abs(widthDiffDivAxis)<1) {
 						dPhi = Util.ASin(widthDiffDivAxis);
 					} else {
-						dPhi = 0.5*Util.PI; // 90 Grad
+						dPhi = (widthDiffDivAxis < 0 ? -0.5 : 0.5)*Util.PI; // 90 Grad
 					}
 
 
