@@ -81,6 +81,12 @@ namespace DortaRo.Elements.Edit
 			}
 			this.isFreeCutting = source.isFreeCutting;
 			this.showChangeSideButton = source.showChangeSideButton;
+			this.distance = source.distance;
+			this.changeCutingSide = source.changeCutingSide;
+			if (source.buffer != null)
+			{
+				this.buffer = source.buffer.Clone() as BaseObjectCollList;
+			}
 		}
 		#endregion
 		
@@ -91,8 +97,8 @@ namespace DortaRo.Elements.Edit
 		/// </summary>
 		private static void copyValues(TrimCutProperties destination, TrimCutProperties source)
 		{
-			// The source buffer must not be null, or Clone will throw on the copy.
-			destination.buffer = source.buffer.Clone() as BaseObjectCollList;
+			// A null source buffer is copied as null.
+			destination.buffer = source.buffer == null ? null : source.buffer.Clone() as BaseObjectCollList;
 			destination.planes = source.planes;
 			destination.points = source.points;
 			destination.distance = source.distance;
