@@ -136,8 +136,9 @@ namespace DortaRo.Elements.Pages
 					}
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				Logging.Log(this, ex.StackTrace, LoggingType.Error);
 			}
 			base.OnInitDialogPage (sender, e);
 		}
