@@ -22,7 +22,7 @@ namespace DortaRo.Elements.Pages
             chkChangeCuttingSide.CheckedChanged += OnDialogPageChanged;
         }
 
-        private bool firstTime = false;
+        private bool firstTime = true;
         private System.ComponentModel.IContainer components;
         private Label label1;
         private NumericEditor numDistance;
