@@ -117,8 +117,8 @@ namespace TrapezoidalProfiles
             p.Poly_left.Points.Add(new Vector2(0,0.12));
             p.Poly_left.Points.Add(new Vector2(0, 0.08));// Letzter Punkt zeigt in negative Y Richtung.
 
-            // With this wave the period is 0.19. The ten copies are shifted by 0.19, 0.38, up to
-            // 1.90, and the right part is shifted by 2.09 (11 × 0.19).
+            // With this wave the period is 0.19. The ten copies are shifted by 0, 0.19, up to
+            // 1.71, and the right part is shifted by 1.90 (10 × 0.19).
             p.CntMiddSegs = 10;
 
             p.Poly_midd.Points.Add(new Vector2(0,0));
@@ -170,7 +170,7 @@ namespace TrapezoidalProfiles
 					// The period is the x of the last middle point. Only x is shifted and y is
 					// never changed.
 					double offsetX = this.poly_midd.Points[this.poly_midd.Points.Count - 1].x;
-					offset.x = offsetX;
+					offset.x = 0.0;
 					for (int i = 0; i < this.cntMiddSegs; i++)
 					{
 						// Mittlere Poly rein. Der Anfang ist immer (0,0), die übrigen sind einfach anzuhängen.        
