@@ -124,7 +124,7 @@ namespace Brivelin.PrilaZo
 			CheckableType r = obj as CheckableType;
 			if(r != null)
 			{
-				if(r.type.Equals(this.type) &&
+				if(object.Equals(r.type, this.type) &&
 				   r.checkedState == this.checkedState)
 				{
 					return true;
@@ -138,7 +138,7 @@ namespace Brivelin.PrilaZo
 
 		public override int GetHashCode()
 		{
-			return this.type.GetHashCode() ^
+			return (this.type == null ? 0 : this.type.GetHashCode()) ^
 				this.checkedState.GetHashCode();
 		}
 
