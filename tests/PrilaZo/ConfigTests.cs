@@ -113,6 +113,17 @@ namespace Tests.PrilaZo
 		}
 
 		[Fact]
+		public void IniFileReadsSpacedKeysAndBracketsInValues()
+		{
+			File.WriteAllText(fileName, "[Allgemeines]\nName = Door [left]\nBreite=1.2\n");
+			IniFile ini = new IniFile();
+			ini.Read(fileName);
+
+			Assert.Equal("Door [left]", ini.GetValue("Allgemeines", "Name", string.Empty));
+			Assert.Equal(1.2, ini.GetValue("Allgemeines", "Breite", 0.0));
+		}
+
+		[Fact]
 		public void CategoryIndexerReadsSubCategoryOptionsAsTheDefaultsType()
 		{
 			CyConfigCategory settings = new CyConfigCategory("Converter");

@@ -20,7 +20,7 @@ namespace Brivelin.PrilaZo.Configuration  {
         private readonly BaseList<IniFileSection> mSectionList;
         /// <summary>
         /// Cache for the private section indexer so repeated lookups of one section skip the linear
-        /// scan. It is not cleared when Read empties the list.
+        /// scan. It is reset whenever the list is emptied.
         /// </summary>
         private IniFileSection mLastAccessedSection;
 
@@ -38,9 +38,12 @@ namespace Brivelin.PrilaZo.Configuration  {
         /// <param name="source"></param>
         public IniFile(IniFile source) {
             mFileName = source.mFileName;
-            // The new list is built from the source list, so sections may be shared with the
-            // source rather than cloned; Clone relies on this constructor too.
-            mSectionList = new BaseList<IniFileSection>(source.mSectionList);
+            // Each section of the source is cloned, so no section is shared with the source;
+            // Clone relies on this constructor too.
+            mSectionList = new BaseList<IniFileSection>();
+            foreach(IniFileSection iniFileSection in source.mSectionList) {
+                mSectionList.Add((IniFileSection)iniFileSection.Clone());
+            }
         }
 
         #region ICloneable Members
@@ -78,6 +81,7 @@ namespace Brivelin.PrilaZo.Configuration  {
             // index, not by name.
             if(destFile.mSectionList.Count != mSectionList.Count) {
                 destFile.mSectionList.Clear();
+                destFile.mLastAccessedSection = null;
                 foreach(IniFileSection iniFileSection in mSectionList) {
                     destFile.mSectionList.Add((IniFileSection)iniFileSection.Clone());
                 }
@@ -133,19 +137,21 @@ namespace Brivelin.PrilaZo.Configuration  {
             // Clearing happens only once the file exists, so a read replaces all earlier content
             // instead of merging with it.
             mSectionList.Clear();
+            mLastAccessedSection = null;
 
             try {
                 using(StreamReader iniFile = new StreamReader(path, Encoding.Default)) {
                     string line;
                     IniFileSection section = null;
-                    // Lines starting with ';' are skipped. A '[' anywhere on the line, with a
+                    // Lines starting with ';' are skipped. A '[' before any '=', with a
                     // later ']', starts a new section.
                     while((line = iniFile.ReadLine()) != null) {
                         // If not commented...
                         if(!line.StartsWith(";")) {
                             // Find a section?
                             int index = line.IndexOf("[");
-                            if(index >= 0) {
+                            int equalsIndex = line.IndexOf("=");
+                            if(index >= 0 && (equalsIndex < 0 || index < equalsIndex)) {
                                 index ++;
 
                                 int lastIndex = line.LastIndexOf("]");
@@ -167,9 +173,9 @@ namespace Brivelin.PrilaZo.Configuration  {
                             // under "a".
                             if(section != null && index > 0) {
                                 string key = line.Substring(0, index);
-                                // Only leading whitespace is trimmed from the key. Trailing key
-                                // whitespace and all whitespace around the value are kept.
-                                key = key.TrimStart(null);
+                                // Whitespace around the key and before the value is trimmed.
+                                // Trailing value whitespace is kept.
+                                key = key.Trim(null);
 
                                 // Value begins AFTER the '=' character.
                                 index ++;
@@ -177,7 +183,7 @@ namespace Brivelin.PrilaZo.Configuration  {
                                 // A repeated key within a section overwrites the earlier value. A
                                 // repeated section header adds a second section with the same
                                 // name, and lookups find only the first one.
-                                section.SetValue(key, line.Substring(index, line.Length - index));
+                                section.SetValue(key, line.Substring(index, line.Length - index).TrimStart(null));
                             }
                         }
                     }
@@ -213,6 +219,7 @@ namespace Brivelin.PrilaZo.Configuration  {
             }
             catch(Exception ex) {
                 Logging.Log(this, "Write", ex.Message, LoggingType.ExceptionCaught);
+                throw;
             }
         }
 
@@ -324,8 +331,7 @@ namespace Brivelin.PrilaZo.Configuration  {
         /// </summary>
         private IniFileSection this[string section] {
             get {
-                // The cache is checked by name only, so a section from the cleared list can still
-                // answer until another name is looked up.
+                // The cache is checked by name only; it is reset whenever the list is cleared.
                 if(mLastAccessedSection != null && mLastAccessedSection.Name == section) {
                     return mLastAccessedSection;
                 }
