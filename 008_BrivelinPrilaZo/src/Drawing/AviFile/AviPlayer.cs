@@ -48,7 +48,14 @@ namespace Brivelin.PrilaZo.Drawing.AviFile
             // Delay per frame in milliseconds, with any fraction dropped. For example, 25 fps
             // gives 40 ms and 30 fps gives 33 ms.
             _PauseThreadMilliseconds = (int)(1000 / _videoStream.FrameRate);
-            Thread thrProcess = new Thread(new ThreadStart(ProcessStream));
+            Thread previous = _playThread;
+            Thread thrProcess = new Thread(new ThreadStart(delegate()
+            {
+                if (previous != null)
+                    previous.Join();
+                ProcessStream();
+            }));
+            _playThread = thrProcess;
             thrProcess.Start();
         }
 
@@ -76,28 +83,35 @@ namespace Brivelin.PrilaZo.Drawing.AviFile
         {
             _videoStream.GetFrameOpen();
 
-            _currentFrame = 0;
-
-            while (_currentFrame < _videoStream.FrameCount && _stopped)
+            try
             {
-                _targetImage = _videoStream.GetBitmap(_currentFrame);
-                // Invoke runs DisplayImage on the UI thread and blocks until it finishes, so
-                // _targetImage is not replaced before it is shown.
-                _picDisplay.Invoke(new NoParameterMethodInvoker(DisplayImage));
+                _currentFrame = 0;
 
-                _picDisplay.Invoke(new NoParameterMethodInvoker(_picDisplay.Refresh));
-                if (_ctlFrameIndexFeedback != null)
-                    _ctlFrameIndexFeedback.Invoke(new NoParameterMethodInvoker(UpdateFrameNumber));
-                Thread.Sleep(_PauseThreadMilliseconds);
-                _currentFrame++;
+                while (_currentFrame < _videoStream.FrameCount && _stopped && _playThread == Thread.CurrentThread)
+                {
+                    _targetImage = _videoStream.GetBitmap(_currentFrame);
+                    // Invoke runs DisplayImage on the UI thread and blocks until it finishes, so
+                    // _targetImage is not replaced before it is shown.
+                    _picDisplay.Invoke(new NoParameterMethodInvoker(DisplayImage));
+
+                    _picDisplay.Invoke(new NoParameterMethodInvoker(_picDisplay.Refresh));
+                    if (_ctlFrameIndexFeedback != null)
+                        _ctlFrameIndexFeedback.Invoke(new NoParameterMethodInvoker(UpdateFrameNumber));
+                    Thread.Sleep(_PauseThreadMilliseconds);
+                    _currentFrame++;
+                }
             }
-            _videoStream.GetFrameClose();
+            finally
+            {
+                _videoStream.GetFrameClose();
 
-            // Cleared here as well so IsRunning reads false after the last frame.
-            _stopped = false;
-            // Raised on the playback thread, so handlers must Invoke before touching controls.
-            if (Stopped != null)
-                Stopped(this, System.EventArgs.Empty);
+                // Cleared here as well so IsRunning reads false after the last frame.
+                if (_playThread == Thread.CurrentThread)
+                    _stopped = false;
+                // Raised on the playback thread, so handlers must Invoke before touching controls.
+                if (Stopped != null)
+                    Stopped(this, System.EventArgs.Empty);
+            }
         }
 
         /// <summary>
@@ -129,6 +143,11 @@ namespace Brivelin.PrilaZo.Drawing.AviFile
         /// Control flag to toggle image play
         /// </summary>
         private bool _stopped;
+
+        /// <summary>
+        /// Most recently started playback thread
+        /// </summary>
+        private volatile Thread _playThread;
 
         /// <summary>
         /// Time in miliseconds to pause the player thread to 
