@@ -61,12 +61,15 @@ namespace Brivelin.PrilaZo.Drawing
         /// </summary>
         public void ClearCache()
         {
-            foreach (var pen in this._cachedPens)
+            lock (this._cachedPens)
             {
-              pen.Value.Dispose();  
-            }
+                foreach (var pen in this._cachedPens)
+                {
+                  pen.Value.Dispose();  
+                }
 
-            this._cachedPens.Clear();
+                this._cachedPens.Clear();
+            }
         }
     }
 }
