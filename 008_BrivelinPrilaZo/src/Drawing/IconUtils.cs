@@ -44,8 +44,11 @@ namespace Brivelin.PrilaZo.Drawing {
 
         public static Image GetFileIconImage(string path, IconSize iconSize, bool selectedState, bool openState, bool linkOverlay) {
             Icon myIcon = GetIconGeneric(true, path, iconSize, selectedState, openState, linkOverlay);
-            // The icon from GetIconGeneric is not disposed here, unlike in GetFolderIconImage.
-            return InternalGetIconImage(myIcon, iconSize);
+            // The icon from GetIconGeneric is disposed here, as in GetFolderIconImage.
+            Image myImage = InternalGetIconImage(myIcon, iconSize);
+            myIcon.Dispose();
+
+            return myImage;
         }
 
         #endregion
@@ -114,8 +117,8 @@ namespace Brivelin.PrilaZo.Drawing {
             User32Api.GetIconInfo(icon.Handle, out iconInfo);
 
             Bitmap bitmap = Bitmap.FromHbitmap(iconInfo.hbmColor);
-            User32Api.DestroyIcon(iconInfo.hbmColor);
-            User32Api.DestroyIcon(iconInfo.hbmMask);
+            Gdi32Api.DeleteObject(iconInfo.hbmColor);
+            Gdi32Api.DeleteObject(iconInfo.hbmMask);
 
             Bitmap alphaBitmap = null;
             // Only 32-bit color data can carry per-pixel alpha. For other depths ToBitmap is used.
@@ -124,9 +127,11 @@ namespace Brivelin.PrilaZo.Drawing {
                 Rectangle rectangle = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
 
                 bitmapData = bitmap.LockBits(rectangle, ImageLockMode.ReadOnly, bitmap.PixelFormat);
-                // The new Bitmap wraps the locked buffer of `bitmap` instead of copying it, and
+                // The locked buffer of `bitmap` is wrapped and copied into a new Bitmap, and
                 // the reinterpretation as ARGB lets the alpha byte show.
-                alphaBitmap = new Bitmap(bitmapData.Width, bitmapData.Height, bitmapData.Stride, PixelFormat.Format32bppArgb, bitmapData.Scan0);
+                using(Bitmap wrappedBitmap = new Bitmap(bitmapData.Width, bitmapData.Height, bitmapData.Stride, PixelFormat.Format32bppArgb, bitmapData.Scan0)) {
+                    alphaBitmap = new Bitmap(wrappedBitmap);
+                }
                 // unlock
                 bitmap.UnlockBits(bitmapData);
 
@@ -153,6 +158,7 @@ namespace Brivelin.PrilaZo.Drawing {
                 alphaBitmap = icon.ToBitmap();
             }
 
+            bitmap.Dispose();
             return alphaBitmap;
         }
 
@@ -180,9 +186,11 @@ namespace Brivelin.PrilaZo.Drawing {
             }
 
             if(iconHandles[0] != IntPtr.Zero) {
-                // The returned Icon does not own the native handle, so the handle is not freed
-                // when the Icon is disposed.
-                return Icon.FromHandle(iconHandles[0]);
+                // The returned Icon is a clone that owns its own handle; the extracted native
+                // handle is destroyed here.
+                Icon icon = (Icon)Icon.FromHandle(iconHandles[0]).Clone();
+                User32Api.DestroyIcon(iconHandles[0]);
+                return icon;
             }
             else {
                 return null;
@@ -274,6 +282,7 @@ namespace Brivelin.PrilaZo.Drawing {
                 g.DrawImage(stretchedImage, 8, 8);
             }
             g.Dispose();
+            stretchedImage.Dispose();
 
             return targetImage;
         }
