@@ -102,7 +102,10 @@ namespace Brivelin.PrilaZo.Drawing
 
             if (cachedImageImpl != null)
             {
-                cachedImageImpl.ReferenceCount++;
+                lock (_cachedImages)
+                {
+                    cachedImageImpl.ReferenceCount++;
+                }
             }
 
             return cachedImage;
@@ -118,11 +121,11 @@ namespace Brivelin.PrilaZo.Drawing
 
             if (cachedImageImpl != null)
             {
-                cachedImageImpl.ReferenceCount--;
-
-                if (cachedImageImpl.ReferenceCount <= 0)
+                lock (_cachedImages)
                 {
-                    lock (_cachedImages)
+                    cachedImageImpl.ReferenceCount--;
+
+                    if (cachedImageImpl.ReferenceCount <= 0)
                     {
                         this._cachedImages.Remove(cachedImage.FileName);
                         cachedImage.Image.Dispose();
@@ -151,8 +154,12 @@ namespace Brivelin.PrilaZo.Drawing
 
                     // Don't keep images with no name.
                     // Images are cached by filename...
-                    var skipImage = string.IsNullOrEmpty(imageName)
+                    bool skipImage;
+                    lock (this._cachedImages)
+                    {
+                        skipImage = string.IsNullOrEmpty(imageName)
                                     || this._cachedImages.ContainsKey(imageName);
+                    }
 
                     var length = reader.ReadInt32();
 
@@ -170,7 +177,17 @@ namespace Brivelin.PrilaZo.Drawing
                         {
                             // Restored entries start at a count of 0; the first GetImageRef for
                             // the name raises it to 1.
-                            this._cachedImages.Add(imageName, new CachedImage(imageName, image));
+                            lock (this._cachedImages)
+                            {
+                                if (this._cachedImages.ContainsKey(imageName))
+                                {
+                                    image.Dispose();
+                                }
+                                else
+                                {
+                                    this._cachedImages.Add(imageName, new CachedImage(imageName, image));
+                                }
+                            }
                         }
                     }
                 }
