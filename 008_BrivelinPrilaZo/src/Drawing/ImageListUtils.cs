@@ -77,9 +77,11 @@ namespace Brivelin.PrilaZo.Drawing {
         }
 
         private static void AddImage(Bitmap sourceBitmap, ImageList destinationImageList) {
+            Bitmap resizedBitmap = null;
             if(sourceBitmap.Size != destinationImageList.ImageSize) {
-                // The resized copy is not disposed here.
-                sourceBitmap = new Bitmap(sourceBitmap, destinationImageList.ImageSize.Width, destinationImageList.ImageSize.Height);
+                // The resized copy is disposed once its pixels have been copied.
+                resizedBitmap = new Bitmap(sourceBitmap, destinationImageList.ImageSize.Width, destinationImageList.ImageSize.Height);
+                sourceBitmap = resizedBitmap;
             }
 
             Gdi32Api.BITMAPINFO imageInfo;
@@ -101,8 +103,8 @@ namespace Brivelin.PrilaZo.Drawing {
             imageInfo.colors = 0; // No palette, ignored.
 
             // Rotating 180 degrees and then flipping on X equals a vertical flip. This turns the
-            // top-down GDI+ rows into the bottom-up order of the DIB. It also changes the caller's
-            // bitmap when no resize took place.
+            // top-down GDI+ rows into the bottom-up order of the DIB. When no resize took place,
+            // the caller's bitmap is flipped back once its pixels have been copied.
             sourceBitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
 
             IntPtr newBitmapHBitMap;
@@ -113,9 +115,16 @@ namespace Brivelin.PrilaZo.Drawing {
             // matches the DIB row size exactly.
             Kernel32Api.RtlMoveMemory(imagePointer, imageData.Scan0, sourceBitmap.Height * imageData.Stride);
             sourceBitmap.UnlockBits(imageData);
+            if(resizedBitmap != null) {
+                resizedBitmap.Dispose();
+            }
+            else {
+                sourceBitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
+            }
 
             // The mask is null, so transparency comes only from the 32-bit alpha channel.
             ComCtl32Api.ImageList_Add(destinationImageList.Handle, newBitmapHBitMap, new IntPtr(0));
+            Gdi32Api.DeleteObject(newBitmapHBitMap);
         }
     }
 }
