@@ -9,10 +9,14 @@ namespace Brivelin.PrilaZo.Drawing {
         private WindowUtils() {}
 
         public static Bitmap CaptureScreen() {
-            // A null window gives the DC of the whole screen. Copying starts at 0,0, so on
-            // multi-monitor setups with negative virtual-screen origins only part of the desktop
-            // is captured.
-            return CaptureWindow(IntPtr.Zero, System.Windows.Forms.SystemInformation.VirtualScreen.Width, System.Windows.Forms.SystemInformation.VirtualScreen.Height);
+            // Copying starts at the virtual-screen origin, so on multi-monitor setups with
+            // negative virtual-screen origins the whole desktop is captured.
+            Rectangle virtualScreen = System.Windows.Forms.SystemInformation.VirtualScreen;
+            Bitmap outImage = new Bitmap(virtualScreen.Width, virtualScreen.Height);
+            using (Graphics g = Graphics.FromImage(outImage)) {
+                g.CopyFromScreen(virtualScreen.X, virtualScreen.Y, 0, 0, virtualScreen.Size);
+            }
+            return outImage;
         }
 
         public static Bitmap CaptureWindow(IntPtr windowHandle, int width, int height) {
