@@ -566,7 +566,7 @@ namespace Brivelin.PrilaZo
                     path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                     break;
                 case CyConfigStorageType.AllUsersAppData:
-                    StringBuilder text = new StringBuilder();
+                    StringBuilder text = new StringBuilder(260);
                     // The common documents folder is queried through the shell API; a non-zero
                     // result falls back to the user's Personal folder.
                     if ((Shell32Api.SHGetFolderPath(IntPtr.Zero, Shell32Api.CSIDL.CSIDL_COMMON_DOCUMENTS, IntPtr.Zero, 0, text) == 0))
@@ -674,6 +674,9 @@ namespace Brivelin.PrilaZo
             {
                 // Each unit type left without descriptions gets one built-in default so lookups
                 // never find an empty list.
+                if ((units[(int)unitType] == null))
+                    units[(int)unitType] = new Unit(unitType);
+
                 if ((units[(int)unitType].Descriptions.Count == 0))
                 {
                     UnitDescription unitDescription;
