@@ -515,7 +515,9 @@ namespace Brivelin.PrilaZo.Globalization
 
 				if (entryListFound) {
 					if (targetList != null) {
-						return targetList;
+						DictionaryEntryList copyList = new DictionaryEntryList();
+						copyList.AddRange(targetList);
+						return copyList;
 					}
 					return new DictionaryEntryList();
 				}
