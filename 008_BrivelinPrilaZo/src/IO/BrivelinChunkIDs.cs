@@ -208,6 +208,7 @@ namespace Brivelin.PrilaZo.IO
 			if(id == CYG_CHUNK_ID_BGROUP) return true;
 			if(id == CYG_CHUNK_ID_BASEOBJECT) return true;
 			if(id == CYG_CHUNK_ID_BASEPROPS) return true;
+			if(id == CYG_CHUNK_ID_IMAGECACHE) return true;
 			if(id == CYG_CHUNK_ID_IMAGEDB) return true;
 			if(id == CYG_CHUNK_ID_USERMATERIAL) return true;
 			if(id == CYG_CHUNK_ID_GEOHEAD) return true;
@@ -228,6 +229,10 @@ namespace Brivelin.PrilaZo.IO
 			if(id == CYG_CHUNK_ID_INFO) return true;
 			if(id == CYG_CHUNK_ID_OPENING) return true;
 			if(id == CYG_CHUNK_ID_OPENING_ELEMENT) return true;
+			if(id == CYG_CHUNK_ID_ROOF_PANEL) return true;
+			if(id == CYG_CHUNK_ID_SYSTEM_OBJECT) return true;
+			if(id == CYG_CHUNK_ID_OPENING_CONSTRUCTION) return true;
+			if(id == CYG_CHUNK_ID_BAR_ARRANGEMENT) return true;
 			// Anything not listed above is reported as unknown, and callers can use that to skip
 			// the chunk. A new identifier added as a field is only treated as known once it also
 			// gets a test here.
