@@ -79,5 +79,18 @@ namespace Tests.PrilaZo
 			Assert.False(raw.Read(new MemoryStream(bytes)));
 			Assert.False(new BrivelinFile().Read(new MemoryStream(bytes)));
 		}
+
+		[Fact]
+		public void FileWithAChunkCutOutIsNotRead()
+		{
+			byte[] bytes = Write(CreateFile(false));
+			int previewPos = Encoding.ASCII.GetString(bytes).IndexOf(BrivelinChunkIDs.CYG_CHUNK_ID_PREVIEW.CodeString);
+			MemoryStream cut = new MemoryStream();
+			cut.Write(bytes, 0, previewPos);
+			cut.Write(bytes, previewPos + 15, bytes.Length - previewPos - 15);
+			cut.Position = 0;
+
+			Assert.False(new BrivelinFile().Read(cut));
+		}
 	}
 }

@@ -161,7 +161,8 @@ public class BrivelinFile : ChunkedFile
                     {
                         Logging.Log(this, "File header check failed - wrong file length!",
                             LoggingType.Error);
-                        break;
+                        br.BaseStream.Position = Pos;
+                        return false;
                     }
                     // 2. check file tail CRC32
                     br.BaseStream.Position = Pos + 4 + 4 + 1 + 1 + 4 + 4;
@@ -175,7 +176,8 @@ public class BrivelinFile : ChunkedFile
                     {
                         Logging.Log(this, "File footer check failed - wrong checksum!",
                             LoggingType.Error);
-                        break;
+                        br.BaseStream.Position = Pos;
+                        return false;
                     }
                     Chunks.RemoveAt(0);
                     Chunks.RemoveAt(Chunks.Count - 1); // tail chunk
@@ -533,6 +535,7 @@ public class BrivelinFile : ChunkedFile
                 }
                 NameDict.Remove(Application.CurrentCulture.LCID);
             }
+            CygFile.Dispose();
             if (string.IsNullOrEmpty(logicalName))
             {
                 logicalName = Path.GetFileNameWithoutExtension(fileName);
@@ -678,7 +681,10 @@ public class BrivelinFile : ChunkedFile
                 Bitmap Result = null;
                 try
 				{
-					Result = new Bitmap(ms);
+					using (Bitmap StreamBitmap = new Bitmap(ms))
+					{
+						Result = new Bitmap(StreamBitmap);
+					}
 				}
 				catch (Exception Exc)
                 {
@@ -912,6 +918,12 @@ public class BrivelinFile : ChunkedFile
 			catch (Exception Exc)
 			{
 				Logging.Log(null, Exc);
+				if (Result != null)
+				{
+					Result.Close();
+					Result.Dispose();
+					Result = null;
+				}
 			}
 			return Result;
 		}
@@ -966,7 +978,7 @@ public class BrivelinFile : ChunkedFile
 		/// <returns>byte array containing chunk data, null on failure (no array returned ;-)</returns>
 		public static byte[] LoadChunkFromFile(string fileName, FourCC chunkID)
 		{
-			using (ChunkedFile CygFile = new ChunkedFile())
+			using (BrivelinFile CygFile = new BrivelinFile())
 			{
 				if (!CygFile.Read(fileName))
 				{
