@@ -13,7 +13,7 @@ namespace Brivelin.PrilaZo.IO
 		public static uint Encode(byte[] buf, uint len)
 		{
 			if (Crc32.crcTable == null) {
-				Crc32.crcTable = new uint[256];
+				uint[] table = new uint[256];
 				for (uint n = 0; n < 256; n ++) {
 					uint c = n;
 					for (uint k = 0; k < 8; k ++) {
@@ -22,8 +22,9 @@ namespace Brivelin.PrilaZo.IO
 						else
 							c = c >> 1;
 					}
-					crcTable[n] = c;
+					table[n] = c;
 				}
+				Crc32.crcTable = table;
 			}
 
 			uint crc = 0xffffffffu;
@@ -36,7 +37,7 @@ namespace Brivelin.PrilaZo.IO
 		public static uint Encode(Stream buf, uint len)
 		{
 			if (Crc32.crcTable == null) {
-				Crc32.crcTable = new uint[256];
+				uint[] table = new uint[256];
 				for (uint n = 0; n < 256; n ++) {
 					uint c = n;
 					for (uint k = 0; k < 8; k ++) {
@@ -45,8 +46,9 @@ namespace Brivelin.PrilaZo.IO
 						else
 							c = c >> 1;
 					}
-					crcTable[n] = c;
+					table[n] = c;
 				}
+				Crc32.crcTable = table;
 			}
 
 			uint crc = 0xffffffffu;
