@@ -30,6 +30,7 @@ namespace Brivelin.PrilaZo.IO
 			}
 
 			Stream stream = null;
+			Bitmap image = null;
 
 			try
 			{
@@ -37,7 +38,7 @@ namespace Brivelin.PrilaZo.IO
 
 				// The whole file is also loaded as a Bitmap, so it must be an image format
 				// System.Drawing can read. Otherwise the exception is logged and null is returned.
-				Bitmap image = new Bitmap(dirFile);
+				image = new Bitmap(dirFile);
 
 				// Bytes 2..5 hold a little-endian Int32 giving the title's offset.
 				stream.Seek(2, SeekOrigin.Begin);
@@ -78,6 +79,10 @@ namespace Brivelin.PrilaZo.IO
 			catch (Exception e)
 			{
 				Logging.Log(null, "DirFile.CreatePreviewInfo", e.Message, LoggingType.ExceptionCaught);
+				if (image != null)
+				{
+					image.Dispose();
+				}
 			}
 			finally
 			{
