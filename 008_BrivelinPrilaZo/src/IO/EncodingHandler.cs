@@ -46,7 +46,7 @@ namespace Brivelin.PrilaZo.IO
 				// serialize into memory stream
 				bf.Serialize(memoryStream, instance);
 				// convert memory buffer to base64 string
-				byte[] buffer = memoryStream.GetBuffer();
+				byte[] buffer = memoryStream.ToArray();
 
 				return ((base64String = Convert.ToBase64String(buffer)) != null);
 			}
