@@ -261,6 +261,7 @@ namespace Brivelin.PrilaZo.IO
 				}
 
 				// finally store data:
+				this.chunkID            = new FourCC();
 				this.chunkID.CodeValue  = chunkID;
 				this.chunkData          = chunkData;
 				this.chunkCheckSum      = storedCheckSum;
@@ -383,7 +384,13 @@ namespace Brivelin.PrilaZo.IO
 		{
 			if (this.chunkStream != null)
 				throw new BaseInvalidOperationException("FileChunk.Open(): This chunk is already open!"); // >>>
-			if (chunkData != null)
+			if (chunkData != null && writable)
+			{
+				chunkStream = new MemoryStream();
+				chunkStream.Write(chunkData, 0, chunkData.Length);
+				chunkStream.Position = 0;
+			}
+			else if (chunkData != null)
 				chunkStream = new MemoryStream(chunkData, 0, chunkData.Length, writable, writable);
 			else
 				chunkStream = new MemoryStream();
