@@ -62,8 +62,9 @@ namespace Brivelin.PrilaZo.IO
 		{
 			try 
 			{
-				FileStream inputFileStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read);
-				FileStream outputFileStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write);
+				using (FileStream inputFileStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read))
+				using (FileStream outputFileStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write))
+				{
 
 				CryptoStream cryptoStream = new CryptoStream(outputFileStream, encryptor, CryptoStreamMode.Write);
 
@@ -82,6 +83,7 @@ namespace Brivelin.PrilaZo.IO
 				inputFileStream.Close();
 
 				return true;
+				}
 			}
 			catch (Exception ex) 
 			{
@@ -101,8 +103,9 @@ namespace Brivelin.PrilaZo.IO
 		{
 			try 
 			{
-				FileStream inputFileStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read);
-				FileStream outputFileStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write);
+				using (FileStream inputFileStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read))
+				using (FileStream outputFileStream = new FileStream(outputFile, FileMode.Create, FileAccess.Write))
+				{
 
 				CryptoStream cryptoStream = new CryptoStream(outputFileStream, decryptor, CryptoStreamMode.Write);
 
@@ -121,6 +124,7 @@ namespace Brivelin.PrilaZo.IO
 				inputFileStream.Close();
 				
 				return true;
+				}
 			}
 			catch (Exception ex) 
 			{
