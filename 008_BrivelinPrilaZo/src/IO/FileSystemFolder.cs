@@ -105,7 +105,7 @@ namespace Brivelin.PrilaZo.IO
 						case ShellSpecialFolderType.Templates:
 							return Environment.GetFolderPath( Environment.SpecialFolder.Templates );
 						case ShellSpecialFolderType.UserProfile:
-							return Environment.GetFolderPath( Environment.SpecialFolder.Personal );
+							return Environment.GetFolderPath( Environment.SpecialFolder.UserProfile );
 						default:
 							return string.Empty;
 					}
@@ -411,7 +411,7 @@ namespace Brivelin.PrilaZo.IO
 				}
 				// The comparison ignores case, matching GetHashCode below, which also hashes
 				// ignoring case.
-				return string.Compare( _path, target._path, true ) == 0;
+				return !target._isVirtual && string.Compare( _path, target._path, true ) == 0;
 			}
 			
 			return false;
