@@ -1,5 +1,6 @@
 using System.IO;
 using Brivelin.PrilaZo;
+using Brivelin.PrilaZo.Configuration;
 using Brivelin.PrilaZo.IO;
 using Xunit;
 
@@ -54,6 +55,23 @@ namespace Tests.PrilaZo
 			// Each register is named whichever of its type's names it was made with.
 			foreach (IORegister register in IOManager.IORegistry)
 				Assert.NotNull(register.LocalizedFileTypeName);
+		}
+
+		[Fact]
+		public void RemovedFavoriteFolderIsNotLoadedAgain()
+		{
+			IOManager.Initialize();
+			PathList favorites = IOManager.IORegistry[CyFileType.Image].FavPaths;
+			CyConfigCategory category = new CyConfigCategory("MDIParent");
+			favorites.AddPath("/favorites/a");
+			favorites.AddPath("/favorites/b");
+			IOManager.WriteFavPaths(category);
+			favorites.RemovePath("/favorites/b");
+			IOManager.WriteFavPaths(category);
+
+			IOManager.LoadFavPaths(category);
+			Assert.Equal(1, favorites.Count);
+			favorites.Clear();
 		}
 
 		[Fact]

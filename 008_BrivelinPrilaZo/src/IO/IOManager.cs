@@ -405,6 +405,7 @@ namespace Brivelin.PrilaZo.IO
                             i++;
                         }
                     }
+                    favFolderC.SetValue(String.Format("FavPath{0}", i), String.Empty);
                 }
                 finally
                 {
