@@ -219,7 +219,7 @@ namespace Brivelin.PrilaZo.IO
         /// </returns>
         public override int GetHashCode()
         {
-            return nmeGuid.GetHashCode() ^ width.GetHashCode() ^ height.GetHashCode();
+            return (Name ?? String.Empty).GetHashCode();
         }
         
         /// <summary>
@@ -315,6 +315,8 @@ namespace Brivelin.PrilaZo.IO
                         imageDb.ImageDatabase.Add(filename, (ImageData)imageData.Clone());
                     }
                 }
+                else
+                    return;
             }
             else
             {
