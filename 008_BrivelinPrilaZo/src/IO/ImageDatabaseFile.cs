@@ -103,7 +103,13 @@ namespace Brivelin.PrilaZo.IO
                 foreach (FileChunk chunk in Chunks)
                 {
                     if (chunk.ChunkID == BrivelinChunkIDs.CYG_CHUNK_ID_IMAGEDB)
-                        imageDatabase = ReadImageDatabaseChunk(chunk);
+                    {
+                        ImageDatabase readDatabase = ReadImageDatabaseChunk(chunk);
+                        if (readDatabase != null)
+                            imageDatabase = readDatabase;
+                        else
+                            success = false;
+                    }
                     if (chunk.ChunkID == BrivelinChunkIDs.CYG_CHUNK_ID_STRINGS)
                     {
                         DictionaryEntryList deList = DecodeStringChunk(chunk);
