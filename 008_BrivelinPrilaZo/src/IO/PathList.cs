@@ -959,9 +959,12 @@ namespace Brivelin.PrilaZo.IO
 			string[] files = Directory.GetFiles(path, searchFilter);
 			foreach (string file in files)
 			{
-				// EndsWith on the full path, so searching for "a.txt" also matches "data.txt"; the
-				// first file found in listing order wins.
-				if (file.EndsWith(fileName, StringComparison.OrdinalIgnoreCase))
+				// EndsWith on the full path, matched only at a separator boundary, so "a.txt" does
+				// not match "data.txt"; the first file found in listing order wins.
+				int start = file.Length - fileName.Length;
+				if (file.EndsWith(fileName, StringComparison.OrdinalIgnoreCase)
+					&& (start == 0 || file[start - 1] == Path.DirectorySeparatorChar || file[start - 1] == Path.AltDirectorySeparatorChar
+						|| fileName[0] == Path.DirectorySeparatorChar || fileName[0] == Path.AltDirectorySeparatorChar))
 				{
 					return file;
 				}
