@@ -26,6 +26,8 @@ namespace Tests.PrilaZo
 				Assert.Null(list.GetAbsolutePath(GlobalConfig.RelativePathAsteriskChar + "missing.cyg"));
 				Assert.Equal("/abs/file.cyg", list.GetAbsolutePath("/abs/file.cyg"));
 				Assert.Null(list.GetRelativePath("/elsewhere/file.cyg"));
+				// A folder whose name only begins with the entry's name lies outside it.
+				Assert.Null(list.GetRelativePath(Path.Combine(second + "x", "wall.cyg")));
 				Assert.Equal(first, list.GetDefaultPath());
 			}
 			finally

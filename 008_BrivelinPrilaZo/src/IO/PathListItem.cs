@@ -169,12 +169,14 @@ namespace Brivelin.PrilaZo.IO
 		{
 			if(this._path == null || filePath == null)
 				return null;
-			// Plain prefix match with case ignored and no check for a folder boundary, so the base
-			// "C:\ab" also matches "C:\abc\x".
+			// Prefix match with case ignored that must end at a folder boundary, so the base
+			// "C:\ab" does not match "C:\abc\x".
 			if(filePath.Length < this._path.Length)
 				return null;
 			string basePath = filePath.Substring(0, this._path.Length);
-			if(String.Compare(basePath, this._path, true) == 0)
+			if(String.Compare(basePath, this._path, true) == 0 &&
+				(filePath.Length == this._path.Length || this._path.Length == 0 ||
+				IsSeparatorChar(this._path[this._path.Length - 1]) || IsSeparatorChar(filePath[this._path.Length])))
 			{
 				string subPath = filePath.Substring(this._path.Length, filePath.Length - this._path.Length);
 				try
@@ -189,6 +191,10 @@ namespace Brivelin.PrilaZo.IO
 				}
 			}
 			return null;
+		}
+		private static bool IsSeparatorChar(char c)
+		{
+			return c == System.IO.Path.DirectorySeparatorChar || c == System.IO.Path.AltDirectorySeparatorChar || c == '\\';
 		}
 		/// <summary>
 		/// Returns the sub path considering the _path property of this PathListItem
