@@ -53,7 +53,7 @@ namespace Brivelin.PrilaZo
 			get { return toolTipImage; }
 			set
 			{
-				if (toolTipImage != null)
+				if (toolTipImage != null && toolTipImage != value)
 				{
 					toolTipImage.Dispose();
 				}

@@ -235,7 +235,7 @@ namespace Brivelin.CyCore.Update
       get { return toolTipImage; }
       set
       {
-        if (toolTipImage != null)
+        if (toolTipImage != null && toolTipImage != value)
           toolTipImage.Dispose();
         toolTipImage = value;
       }

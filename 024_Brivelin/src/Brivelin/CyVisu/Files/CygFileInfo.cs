@@ -298,9 +298,9 @@ namespace Brivelin.CyVisu.Files
             get { return _toolTipImage; }
             set
             {
-                // This object owns the image: the old one is disposed even when the same instance
-                // is assigned again, which leaves that image disposed.
-                if (_toolTipImage != null)
+                // This object owns the image: the old one is disposed unless the same instance is
+                // assigned again.
+                if (_toolTipImage != null && _toolTipImage != value)
                     _toolTipImage.Dispose();
                 _toolTipImage = value;
             }
