@@ -95,7 +95,7 @@ namespace Brivelin.PrilaZo.Serialization
 				{
 					if (sie.Name == valueName)
 					{
-						return (TValue)info.GetValue(valueName, defaultValue.GetType());
+						return (TValue)info.GetValue(valueName, defaultValue == null ? typeof(TValue) : defaultValue.GetType());
 					}
 				}
 			}
@@ -123,9 +123,9 @@ namespace Brivelin.PrilaZo.Serialization
 				}
 				try
 				{
-					foreach (Type type in assembly.GetTypes())
+					foreach (Type type in GetLoadableTypes(assembly))
 					{
-						if (!type.IsClass ||
+						if (type == null || !type.IsClass ||
 							string.IsNullOrEmpty(type.Namespace) ||
 							!IsClassVersionedNamespace(type.Namespace))
 						{
@@ -135,7 +135,7 @@ namespace Brivelin.PrilaZo.Serialization
 						{
 							// Store it
 							version = attrib as ClassVersionAttribute;
-							if (version != null && !string.IsNullOrEmpty(type.FullName))
+							if (version != null && !string.IsNullOrEmpty(type.FullName) && !appClassVersion.ContainsKey(type.FullName))
 							{
 								appClassVersion.Add(type.FullName, version.Version);
 								break;
@@ -150,6 +150,18 @@ namespace Brivelin.PrilaZo.Serialization
 		}
 
 		private static readonly BaseSortedDictionary<string, int> appClassVersion = new BaseSortedDictionary<string, int>();
+
+		private static Type[] GetLoadableTypes(Assembly assembly)
+		{
+			try
+			{
+				return assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException e)
+			{
+				return e.Types;
+			}
+		}
 
 		public static int GetApplicationClassVersion(string typeFullName)
 		{
