@@ -508,14 +508,17 @@ namespace Brivelin.PrilaZo.Threading
             {
                 bool result = false;
 
-                foreach(ThreadSinkBase threadSink in threadSinks)
+                lock (threadSinks)
                 {
-                    // True if at least one tracked sink's last recorded state counts as running.
-                    // An empty list gives false.
-                    if (threadSink.LastStatus.IsRunning())
+                    foreach(ThreadSinkBase threadSink in threadSinks)
                     {
-                        result = true;
-                        break;
+                        // True if at least one tracked sink's last recorded state counts as running.
+                        // An empty list gives false.
+                        if (threadSink.LastStatus.IsRunning())
+                        {
+                            result = true;
+                            break;
+                        }
                     }
                 }
 
@@ -534,7 +537,10 @@ namespace Brivelin.PrilaZo.Threading
             threadSink.Done +=
                 new ThreadSinkEventHandler(OnStopAckHandler);
 
-            threadSinks.Add(threadSink);
+            lock (threadSinks)
+            {
+                threadSinks.Add(threadSink);
+            }
         }
         #endregion
 
@@ -544,7 +550,12 @@ namespace Brivelin.PrilaZo.Threading
         /// </summary>
         public void TerminateAllThreads(int timeout)
         {
-            foreach(ThreadSinkBase threadSink in threadSinks)
+            List<ThreadSinkBase> snapshot;
+            lock (threadSinks)
+            {
+                snapshot = new List<ThreadSinkBase>(threadSinks);
+            }
+            foreach(ThreadSinkBase threadSink in snapshot)
             {
                 threadSink.Terminate(timeout);
             }
@@ -569,7 +580,10 @@ namespace Brivelin.PrilaZo.Threading
             // This runs on whichever thread raised Done.
             localSink.Done -= new ThreadSinkEventHandler(OnStopAckHandler);
             localSink.Dispose();
-            threadSinks.Remove(localSink);
+            lock (threadSinks)
+            {
+                threadSinks.Remove(localSink);
+            }
         }
         #endregion
     }
@@ -977,31 +991,36 @@ namespace Brivelin.PrilaZo.Threading
         {
             data.WriteLock();
 
-            if (data.ownerForm != null)
+            try
             {
-                Form localForm = data.ownerForm as Form;
-                if (localForm != null)
+                if (data.ownerForm != null)
                 {
-                    // Only a visible Form is closed; any other control is just disposed.
-                    if (localForm.Visible == true)
+                    Form localForm = data.ownerForm as Form;
+                    if (localForm != null)
                     {
-                        localForm.Close();
+                        // Only a visible Form is closed; any other control is just disposed.
+                        if (localForm.Visible == true)
+                        {
+                            localForm.Close();
+                        }
                     }
+
+                    // Skipped if the control is already disposed or in the middle of disposing.
+                    if ((data.ownerForm.Disposing == false) &&
+                        (data.ownerForm.IsDisposed == false))
+                    {
+                        data.ownerForm.Dispose();
+                    }
+
+                    data.ownerForm = null;
                 }
 
-                // Skipped if the control is already disposed or in the middle of disposing.
-                if ((data.ownerForm.Disposing == false) &&
-                    (data.ownerForm.IsDisposed == false))
-                {
-                    data.ownerForm.Dispose();
-                }
-
-                data.ownerForm = null;
+                data.ownerDelegate = null;
             }
-
-            data.ownerDelegate = null;
-
-            data.WriteRelease();
+            finally
+            {
+                data.WriteRelease();
+            }
         }
         #endregion
 
