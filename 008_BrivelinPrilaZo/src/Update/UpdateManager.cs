@@ -333,9 +333,13 @@ namespace Brivelin.PrilaZo.Update
             }
             if (result == null)
             {
-                if (instance.news.News.Count > 0)
+                foreach (NewsInfo newsInfo in instance.news.News)
                 {
-                    nextInfo = instance.news.News[0];
+                    if (!newsInfo.DontShowAgain)
+                    {
+                        nextInfo = newsInfo;
+                        break;
+                    }
                 }
             }
             else
@@ -914,6 +918,9 @@ namespace Brivelin.PrilaZo.Update
                 else
                 {
                     Logging.Log(this, "DownloadComponent(UpdateInfo)", "Failed to launch BitsJob. Download failed!", LoggingType.Warning);
+                    job.Cancel();
+                    info.Status.UpdateStatus = UpdateStatusType.DownloadFailed;
+                    return;
                 }
             }
             catch (Exception error)
@@ -990,6 +997,7 @@ namespace Brivelin.PrilaZo.Update
             while (processes.Length > 0)
             {
                 processes[0].Kill();
+                processes[0].WaitForExit();
                 processes = Process.GetProcessesByName("UpdateTray");
             }
         }
