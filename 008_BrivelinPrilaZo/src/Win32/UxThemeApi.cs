@@ -15,7 +15,7 @@ namespace Brivelin.PrilaZo.Win32
 		public static extern void GetThemeColor(IntPtr hTheme, int partID, int stateID, int propID, 
 			out int color);
 
-		[DllImport("uxtheme.dll", EntryPoint="OpenThemeData")]
+		[DllImport("uxtheme.dll", EntryPoint="OpenThemeData", CharSet=CharSet.Unicode)]
 		public static extern IntPtr OpenThemeData(IntPtr hwnd, string classes);
 
 		[DllImport("uxtheme.dll", EntryPoint="CloseThemeData")]
