@@ -182,7 +182,7 @@ namespace Brivelin.PlugIns.DxfImport
             ImportAcadFile(parentDialog);
             // If the block or layer count changed, the fresh default selection from the new read
             // is kept and no saved flag is applied.
-            if ((blockStates.Length != m_blockList.Count)
+            if ((m_blockList == null) || (blockStates.Length != m_blockList.Count)
                 || (layerStates.Length != m_layerList.Count))
             {
                 Logging.Log(this, 
@@ -381,6 +381,7 @@ namespace Brivelin.PlugIns.DxfImport
                 destination.m_layerList = new AcadImportLayerList();
             foreach (AcadImportLayer layer in this.m_layerList)
                 destination.m_layerList.Add((AcadImportLayer)layer.Clone());
+            destination.m_blockList.RestoreReferences(destination.m_layerList);
             if (destination.m_importOptions == null)
                 destination.m_importOptions = new ImportOptions();
             this.m_importOptions.CopyValuesTo(destination.m_importOptions);
@@ -441,8 +442,11 @@ namespace Brivelin.PlugIns.DxfImport
                     {
                         if (block == null)
                             continue;
+                        Vector3 blockOrigin = ConvertArrayToVector3(block.Origin);
+                        if (blockOrigin != null)
+                            ScaleVector3(blockOrigin, m_importOptions.Scaling);
                         AcadImportBlock importBlock = new AcadImportBlock(block.ObjectID, 
-                            block.Name, ConvertArrayToVector3(block.Origin));
+                            block.Name, blockOrigin);
                         m_blockList.Add(importBlock);
                         foreach (TeighaX.IAcadEntity entity in block)
                         {
@@ -852,7 +856,7 @@ namespace Brivelin.PlugIns.DxfImport
                 // The referenced block's origin is removed first, then the insertion transform is
                 // applied.
                 Matrix4 finalTransform = 
-                    containerTransform * Matrix4.Translation(-importBlock.Origin);
+                    Matrix4.Translation(-importBlock.Origin) * containerTransform;
                 foreach (AcadImportEntity entity in importBlock.Entities)
                 {
                     if (entity.Layer != null && !entity.Layer.Selected)

@@ -77,6 +77,44 @@ namespace Tests.Exchange
 			Assert.Contains(lengths, length => Math.Abs(length - 10) < 1e-6);
 		}
 
+		/// <summary>
+		/// A block B (base point (5, 0), a line from (5, 0) to (6, 0)) inserted turned by 180 degrees
+		/// at (10, 0) into a block A that the model inserts at (100, 0), imported at the scale 2:
+		/// the line lies from (218, 0) to (220, 0).
+		/// </summary>
+		[Fact]
+		public void ALineOfANestedBlockIsImportedWhereItsInsertionsPlaceIt()
+		{
+			Directory.CreateDirectory(folder);
+			string file = Path.Combine(folder, "blocks.dxf");
+			File.WriteAllText(file, string.Join("\n", new[] {
+				"0", "SECTION", "2", "BLOCKS",
+				"0", "BLOCK", "2", "B", "70", "0", "10", "5", "20", "0", "30", "0",
+				"0", "LINE", "8", "0", "10", "5", "20", "0", "30", "0", "11", "6", "21", "0", "31", "0",
+				"0", "ENDBLK",
+				"0", "BLOCK", "2", "A", "70", "0", "10", "0", "20", "0", "30", "0",
+				"0", "INSERT", "8", "0", "2", "B", "10", "10", "20", "0", "30", "0", "50", "180",
+				"0", "ENDBLK", "0", "ENDSEC",
+				"0", "SECTION", "2", "ENTITIES",
+				"0", "INSERT", "8", "0", "2", "A", "10", "100", "20", "0", "30", "0",
+				"0", "ENDSEC", "0", "EOF", "" }));
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			ViewMap2D viewMap = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
+			Brivelin.PlugIns.DxfImport.AcadImportData import = new Brivelin.PlugIns.DxfImport.AcadImportData(file, viewMap.View);
+			import.Initialize();
+			import.ImportOptions.Scaling = 2;
+			import.ReImport(null);
+
+			V2DLine line = null;
+			foreach (V2DObject obj in import.CreateV2DObjectList(false))
+				line = line ?? obj as V2DLine;
+			Assert.NotNull(line);
+			Assert.Equal(220, line.Line.p1.x, 6);
+			Assert.Equal(0, line.Line.p1.y, 6);
+			Assert.Equal(218, line.Line.p2.x, 6);
+			Assert.Equal(0, line.Line.p2.y, 6);
+		}
+
 		[Fact]
 		public void TheTerrainOfADocumentGoesIntoTheDrawingWithItsFoil()
 		{
