@@ -44,7 +44,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 
 		private LineProperties _lineProps;
 		private readonly TextData _textData;
-		private readonly string _measureText;
+		private string _measureText;
 
 		private Font _measureTextFont;
 		private double _measureTextWorldHeight;
@@ -192,8 +192,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 
 			_lineProps = (LineProperties)source._lineProps.Clone();
 			_textData = (TextData)source._textData.Clone();
-			// Not copied by CopyValuesTo, since the field is readonly and can only be set in a
-			// constructor.
+			// Also copied by CopyValuesTo.
 			_measureText = source._measureText;
 
 			_measureTextFont = _textData.CreateFont();
@@ -375,6 +374,11 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 
 			destDimLine._lineProps.CopyValuesFrom(_lineProps);
 			destDimLine._textData.CopyValuesFrom(_textData);
+			destDimLine._measureText = _measureText;
+
+			if(destDimLine._measureTextFont != null)
+				destDimLine._measureTextFont.Dispose();
+			destDimLine._measureTextFont = destDimLine._textData.CreateFont();
 
 			destDimLine._measureTextWorldHeight = _measureTextWorldHeight;
 			destDimLine._measureTextWorldWidth = _measureTextWorldWidth;
