@@ -264,9 +264,9 @@ namespace Brivelin.PlugIns.DxfImport.Entities
     {
       // get the reference members
       this.point = (Vector3)info.GetValue("point", typeof(Vector3));
-      // lineCount is not stored, so after deserialization it stays 0 until it is set some other
-      // way.
+      // lineCount is not stored, so after deserialization it is recomputed from the text.
       this.text = info.GetString("text");
+      this.lineCount = this.text != null ? GetLineCount() : 0;
       this.textData = (TextData)info.GetValue("textData", typeof(TextData));
 
       // get the value members
@@ -655,10 +655,10 @@ namespace Brivelin.PlugIns.DxfImport.Entities
     /// </summary>
     public void UpdatePosition()
     {
-      // Returns early when there is no textData, and also for Center or Right text anchored at the
-      // top. For that combination neither horizontal nor vertical alignment is applied.
+      // Returns early when there is no textData, and also for Left text anchored at the top. For
+      // that combination neither horizontal nor vertical alignment is needed.
       if (this.textData == null ||
-        (this.textData.HAlign != HAlignment.Left &&
+        (this.textData.HAlign == HAlignment.Left &&
         this.textData.VAlign == VAlignment.Top))
       {
         // This moves the point to the top-left corner that AddBounds and the display assume. It
