@@ -469,10 +469,10 @@ namespace Brivelin.PlugIns.DxfImport.Entities
 					this.m_TextData.VAlign = VAlignment.Baseline;
 					break;
 
-				// Middle is mapped to a baseline alignment, the same as Center.
+				// Middle is centred in both directions, the same as MiddleCenter.
 				case TeighaX.AcAlignment.acAlignmentMiddle:
 					this.m_TextData.HAlign = HAlignment.Center;
-					this.m_TextData.VAlign = VAlignment.Baseline;
+					this.m_TextData.VAlign = VAlignment.Middle;
 					break;
 
 				case TeighaX.AcAlignment.acAlignmentMiddleCenter:
