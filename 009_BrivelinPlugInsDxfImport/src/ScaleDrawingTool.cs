@@ -57,7 +57,10 @@ namespace Brivelin.PlugIns.DxfImport
 					// Only drawings can be rescaled; any other object ends the tool without
 					// changes.
 					if(!(_objectToScale is BAcadDrawing))
+					{
+						dlg.Dispose();
 						return result;
+					}
 
 					// Changes are wrapped in InitializeUpdate and FinalizeUpdate, which always run
 					// as a pair once started.
@@ -82,6 +85,7 @@ namespace Brivelin.PlugIns.DxfImport
 					}
 					_objectToScale.FinalizeUpdate(updateEnabled);
 				}
+				dlg.Dispose();
 			}
 			return result;
 		}
