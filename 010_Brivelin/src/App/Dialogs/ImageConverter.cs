@@ -70,9 +70,9 @@ namespace App.Dialogs
 					// When the image folder does not already lie under the current directory, the
 					// path relative to the base directory is re-rooted under the current
 					// directory.
-					if ((data.CurrentDirectory.StartsWith(Path.GetDirectoryName(file)) == false))
+					if ((Path.GetDirectoryName(file).StartsWith(data.CurrentDirectory) == false))
 					{
-						targetPath = file.Replace(data.BaseDirectory, "");
+						targetPath = file.Replace(data.BaseDirectory, "").TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
 						targetPath = Path.Combine(data.CurrentDirectory, targetPath);
 					}
 					string materialFile = Path.ChangeExtension(targetPath, ".mat");
@@ -121,7 +121,6 @@ namespace App.Dialogs
 					progress.OverallValue = (progress.OverallValue + 1);
 					// The progress value only advances for written files, so skipped files leave
 					// the bar short of its maximum.
-					SceneManager.DisposeMaterial(material);
 				}
 			}
 			catch (Exception ex)
@@ -130,6 +129,7 @@ namespace App.Dialogs
 			}
 			finally
 			{
+				SceneManager.DisposeMaterial(material);
 				progress.Close();
 			}
 		}
@@ -158,6 +158,7 @@ namespace App.Dialogs
 				System.Drawing.Image image = System.Drawing.Image.FromFile(imageFile);
 				// Width divided by height; for example, a 1024x512 image gives 2.0.
 				double aspectRatio = ((double)(image.Width) / (double)(image.Height));
+				image.Dispose();
 				string nodeName = Path.GetFileNameWithoutExtension(imageFile);
 				progress.OverallText = string.Format(Brivelin.PlugIns.Converter.ResourceHelper.GetString("strCopyingFiles"), (index + 1), files.Count);
 				progress.SubText = imageFile;
