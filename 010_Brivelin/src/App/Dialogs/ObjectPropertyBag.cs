@@ -271,8 +271,7 @@ namespace App.Dialogs
 					double factor = value/height;
 
 					height = Util.Round(value,decimals);
-					scaleZ = height/initialSize.z;
-					Util.Round(value / initialSize.z,decimals);
+					scaleZ = Util.Round(value/initialSize.z,decimals);
 					// In proportional mode the object is first reset to its original extents by
 					// Fitz, then scaled uniformly from there. For example, if the initial z is 2
 					// and x is 4, a height of 3 gives scaleZ 1.5 and a width of 6.
@@ -446,17 +445,11 @@ namespace App.Dialogs
 		#endregion
 
 		/// <summary>
-		/// The ObjectChanged event fires before the switch below applies the new value to settings.
+		/// The ObjectChanged event fires after the switch below applies the new value to settings.
 		/// </summary>
 		public override void OnSetValue(PropertyDefinitionEventArgs e)
 		{
 			base.OnSetValue(e);
-
-			// Fire the event to send the new settings to the progress dialog.
-			if (ObjectChanged != null)
-			{
-				ObjectChanged(this);
-			}
 
 			switch(e.Property.Key)
 			{
@@ -523,6 +516,11 @@ namespace App.Dialogs
 			if(scaleX == scaleY && scaleX == scaleZ)
 				settings.ScaleFactor = scaleX;
 
+			// Fire the event to send the new settings to the progress dialog.
+			if (ObjectChanged != null)
+			{
+				ObjectChanged(this);
+			}
 		}
 
 		public override void OnGetValue(PropertyDefinitionEventArgs e)
@@ -599,7 +597,7 @@ namespace App.Dialogs
 
 		/// <summary>
 		/// Material tweaks are applied to the node tree before it is saved. The dirty flag is
-		/// cleared whether or not the save succeeds, and the return value reports the save.
+		/// cleared only when the save succeeds, and the return value reports the save.
 		/// </summary>
 		internal bool ApplyAndSave()
 		{
@@ -630,7 +628,8 @@ namespace App.Dialogs
 			bool suc = preview.SaveObject(preview.CurrentObject, filePath);
 
 			Cursor.Current = oldcursor;
-			dirty = false;
+			if (suc)
+				dirty = false;
 			return suc;
 		}
 
@@ -775,11 +774,12 @@ namespace App.Dialogs
 			{
 				pdfChunk = new FileChunk(BrivelinChunkIDs.CYG_CHUNK_ID_PDF);
 				FileInfo file = new FileInfo(fileName);
-				FileStream inStream = file.Open(FileMode.Open);
-				BinaryReader streamReader = new BinaryReader(inStream);
-				pdfChunk.ChunkData = new byte [(int)inStream.Length];
-				streamReader.Read(pdfChunk.ChunkData, 0, (int)inStream.Length); 
-				inStream.Close();
+				using (FileStream inStream = file.Open(FileMode.Open))
+				using (BinaryReader streamReader = new BinaryReader(inStream))
+				{
+					pdfChunk.ChunkData = new byte [(int)inStream.Length];
+					streamReader.Read(pdfChunk.ChunkData, 0, (int)inStream.Length); 
+				}
 			}
 			catch
 			{
