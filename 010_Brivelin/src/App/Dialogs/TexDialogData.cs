@@ -60,14 +60,14 @@ namespace App.Dialogs
         /// <returns></returns>
         public override object Clone()
         {
-            // Clone is only as complete as CopyValuesTo; fileHandling is not copied there, so a
-            // clone starts with FileHandling.Ask whatever the source holds.
+            // Clone is only as complete as CopyValuesTo; every field it copies, including
+            // fileHandling, is carried over to the clone.
             return new TexDialogData(this);
         }
 
         /// <summary>
-        /// Copies only the fields shared by all texture dialogs: search flag, both directories and
-        /// the material file. fileHandling is not among them. A null destination throws; copying to
+        /// Copies only the fields shared by all texture dialogs: search flag, file handling mode, both
+        /// directories and the material file. A null destination throws; copying to
         /// itself, or to something that is not a TexDialogData, does nothing.
         /// </summary>
         public override void CopyValuesTo(CyDialogData destination)
@@ -95,6 +95,7 @@ namespace App.Dialogs
             }
 
             testDestination.recursiveSearch = this.recursiveSearch;
+            testDestination.fileHandling = this.fileHandling;
             testDestination.baseDirectory = this.baseDirectory;
             testDestination.currentDirectory = this.currentDirectory;
             testDestination.materialFile = this.materialFile;
