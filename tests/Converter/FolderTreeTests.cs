@@ -185,6 +185,65 @@ namespace Tests.Converter
 			}
 		}
 
+		// Convert textures to materials, with a template material chosen and Replace clicked on the
+		// page, its choices handed to the data (as picking a folder there does), OK: the image's
+		// material already there is written anew without asking (the choice was dropped when the
+		// dialog copied its data back, so Ask asked).
+		[Fact]
+		public void ReplaceChosenOnTheTexturePageIsTaken()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "textures" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			string template = Path.Combine(Path.GetTempPath(), "template" + Guid.NewGuid().ToString("N") + ".mat");
+			string material = Path.Combine(folder, "Brick.mat");
+			System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+			EventHandler answer = delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+					if (form is Brivelin.CyGUI.Base.CyPageDialog)
+					{
+						Control page = ((Brivelin.CyGUI.Base.CyPageDialog)form).PageContainer.PageNodes[0].DialogPage;
+						((Brivelin.CyGUI.Controls.FilePicker)typeof(ConvertTexToMatSettingsPage).GetField("materialFilePicker", Private).GetValue(page)).Path = template;
+						((RadioButton)typeof(ConvertTexToMatSettingsPage).GetField("optReplace", Private).GetValue(page)).PerformClick();
+						typeof(Brivelin.CyGUI.Base.CyDialogPage).GetMethod("OnDialogPageChanged", Private).Invoke(page, new object[] { page, EventArgs.Empty });
+						form.AcceptButton.PerformClick();
+					}
+					else if (form.Modal)
+					{
+						messages.Add(form.Text);
+						form.DialogResult = DialogResult.No;
+					}
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+				IOManager.UpdateSupportedFileTypes();
+				using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(4, 4))
+					image.Save(Path.Combine(folder, "Brick.png"), System.Drawing.Imaging.ImageFormat.Png);
+				Brivelin.CyVisu.Public.IMaterial plain = Brivelin.CyVisu.Public.SceneManager.CreateBaseMaterial();
+				Brivelin.CyVisu.Public.SceneManager.WriteMaterial(plain, template);
+				Brivelin.CyVisu.Public.SceneManager.WriteMaterial(plain, material);
+				File.SetLastWriteTimeUtc(material, new DateTime(2000, 1, 1));
+				Application.Idle += answer;
+				try
+				{
+					ConvControl control = Open();
+					typeof(ConvControl).GetField("curDir", Private).SetValue(control, folder + Path.DirectorySeparatorChar);
+
+					typeof(ConvControl).GetMethod("mnuContextConvertTexToMat_Click", Private).Invoke(control, new object[] { null, EventArgs.Empty });
+
+					Assert.Empty(messages);
+					Assert.True(File.GetLastWriteTimeUtc(material).Year > 2000);
+				}
+				finally
+				{
+					Application.Idle -= answer;
+					Directory.Delete(folder, true);
+					File.Delete(template);
+				}
+			}
+		}
+
 		// Convert folder, with "Convert the subfolders too", "Keep the folder structure" and
 		// Replace clicked on the page, OK: the object in the subfolder is converted in its place
 		// without asking (the page's choices were dropped: the subfolder skipped, Replace asked).

@@ -105,9 +105,9 @@ namespace App.Dialogs
                 return;
             }
 
-            // The shared fields are copied here directly rather than through the base method, so
-            // fileHandling is again not carried over.
+            // The shared fields are copied here directly rather than through the base method.
             testDestination.recursiveSearch = this.recursiveSearch;
+            testDestination.fileHandling = this.fileHandling;
             testDestination.baseDirectory = this.baseDirectory;
             testDestination.currentDirectory = this.currentDirectory;
             testDestination.materialFile = this.materialFile;
