@@ -249,7 +249,7 @@ namespace Brivelin.PlugIns.Converter
 				ReplacementHandler.WorkingMode workingMode = ReplacementHandler.WorkingMode.Create;
 				ReplacementHandler replacementHandler = new ReplacementHandler(workingMode);
 
-				ReplacementDialog dialog = new ReplacementDialog(replacementHandler);
+				using (ReplacementDialog dialog = new ReplacementDialog(replacementHandler))
 				if (dialog.ShowDialog(Brivelin.CyCore.Application.MDIWindow) == DialogResult.OK)
 				{
 					// Chunks are processed only on OK; cancelling leaves files untouched.
@@ -269,7 +269,7 @@ namespace Brivelin.PlugIns.Converter
 				ReplacementHandler.WorkingMode workingMode = ReplacementHandler.WorkingMode.Remove;
 				ReplacementHandler replacementHandler = new ReplacementHandler(workingMode);
 
-				ReplacementDialog dialog = new ReplacementDialog(replacementHandler);
+				using (ReplacementDialog dialog = new ReplacementDialog(replacementHandler))
 				if (dialog.ShowDialog(Brivelin.CyCore.Application.MDIWindow) == DialogResult.OK)
 				{
 					replacementHandler.HandleReplacementChunks();
