@@ -20,8 +20,7 @@ namespace Brivelin.PlugIns.Converter
 {
 	/// <summary>
 	/// Fills the drive/folder tree and the file list view for the browser, and deletes, renames and
-	/// opens files. The drive list kept from FindDrives is later read by position in
-	/// AddFilesToView.
+	/// opens files. FindDrives also keeps the list of drives that pass the type filter.
 	/// </summary>
 	public class FileHandler
 	{		
@@ -116,8 +115,10 @@ namespace Brivelin.PlugIns.Converter
 		}
 
 		/// <summary>
-		/// The selected variants are also passed to shell32.dll as icon indexes when drive rows are
-		/// drawn in the list view. Any drive type not listed here gets the fixed-drive values.
+		/// The plain values index the tree's images (in ShellIcons.DefaultShellIcons order); the
+		/// selected variants are shell32.dll icon indexes (ShellIcons.Shell32Icons), passed when
+		/// drive rows are drawn in the list view. Any drive type not listed here gets the
+		/// fixed-drive values.
 		/// </summary>
 		private int GetDriveIconIndex(string path, bool selected)
 		{
@@ -131,9 +132,9 @@ namespace Brivelin.PlugIns.Converter
 				case Kernel32Api.DriveType.RAMDisk:
 					return selected == false ? 9 : 12;
 				case Kernel32Api.DriveType.Removable:
-					return selected == false ? 6 : 9;
-				case Kernel32Api.DriveType.Remote:
 					return selected == false ? 4 : 6;
+				case Kernel32Api.DriveType.Remote:
+					return selected == false ? 6 : 9;
 				default:
 					return selected == false ? 5 : 8;
 			}
@@ -147,10 +148,7 @@ namespace Brivelin.PlugIns.Converter
 			{
 				// Start returns false when no new process was started, for example when an
 				// existing one handles the document.
-				if(!p.Start())
-				{
-					MessageBox.Show(ResourceHelper.GetString("strExeFailed"));
-				}
+				p.Start();
 			}
 			catch
 			{
@@ -450,8 +448,10 @@ namespace Brivelin.PlugIns.Converter
 							}
 						}
 					}
-					catch
-					{}
+					catch(Exception excpt)
+					{
+						Logging.Log(this, excpt);
+					}
 					
 
 				}
@@ -536,10 +536,9 @@ namespace Brivelin.PlugIns.Converter
 					{
 						try
 						{
-							// This relies on the root's children being in the same order as
-							// _drives from the last FindDrives call. Removing the third character
-							// turns "C:\" into "C:", which is the form the WMI DeviceID uses.
-							string sDrive = _drives[iDir].Remove(2,1);
+							// The node text is the drive name without the backslash, such as
+							// "C:", which is the form the WMI DeviceID uses.
+							string sDrive = selNode.Nodes[iDir].Text;
 							string query = "win32_logicaldisk.deviceid=" + '"' + sDrive + '"';
 							ManagementObject disk = new ManagementObject(query);
 							disk.Get();
@@ -671,10 +670,10 @@ namespace Brivelin.PlugIns.Converter
 				if(child.Text.ToLower() == dirs[0].ToLower())	
 				{
 					tn = child;
-					// Components that have no matching child are skipped, and the walk continues
-					// from the deepest node found so far.
+					// A component that has no matching child ends the walk without a match.
 					for(int i = 1; i < dirs.Length; i++)
 					{
+						TreeNode parent = tn;
 						for(int j = 0; j < tn.Nodes.Count; j++)
 						{
 							if(tn.Nodes[j].Text.ToLower() == dirs[i].ToLower())
@@ -682,6 +681,11 @@ namespace Brivelin.PlugIns.Converter
 								tn = tn.Nodes[j];
 								break;
 							}
+						}
+						if(tn == parent)
+						{
+							tn = null;
+							break;
 						}
 					}
 					break;
@@ -699,6 +703,8 @@ namespace Brivelin.PlugIns.Converter
 				// This needs at least two components. For "C:\Temp\a\b", the base is "C:\Temp".
 				// That base is located first, then its subtree is loaded fully, and the search
 				// runs again.
+				if(pathComponents.Length < 2)
+					return null;
 				string baseDir = AddPathSeperator(pathComponents[0]) + pathComponents[1];
 				TreeNode baseNode = FindDirectory(rootNode.TreeView.Nodes[0], baseDir);
 				if(baseNode != null)
@@ -707,10 +713,13 @@ namespace Brivelin.PlugIns.Converter
 					tn = FindDirectory(rootNode.TreeView.Nodes[0], searchPath);
 					rootNode.TreeView.SelectedNode = tn;
 					// Loading and searching repeat until the node is found and attached to a
-					// TreeView.
+					// TreeView, or until a load adds no new nodes.
 					while(tn == null || tn.TreeView == null)
 					{
+						int nodeCount = rootNode.TreeView.GetNodeCount(true);
 						GetSubDirs(rootNode.TreeView.SelectedNode, true, "*.*");
+						if(rootNode.TreeView.GetNodeCount(true) == nodeCount)
+							break;
 						tn = FindDirectory(rootNode.TreeView.Nodes[0], searchPath);
 						rootNode.TreeView.SelectedNode = tn;
 					}
