@@ -388,6 +388,7 @@ namespace Brivelin.PlugIns.Converter
 				// dialog is open.
 				EditRule(clstCustomFilter.SelectedIndex, dlg.RuleName, dlg.RuleExtension);
 			}
+			dlg.Dispose();
 		}
 
 		private void cmnuCustomRulesRemoveRow_Click(object sender, EventArgs e)
@@ -488,8 +489,8 @@ namespace Brivelin.PlugIns.Converter
 				for(int i=0; i<pDesc.Extensions.Length; i++)
 				{
 					s += pDesc.Extensions[i];
-					if (i>0 && i < pDesc.Extensions.Length-1)
-						s += ";";
+					if (i < pDesc.Extensions.Length-1)
+						s += ";*";
 					else
 						s += ")";
 				}
@@ -564,6 +565,7 @@ namespace Brivelin.PlugIns.Converter
 				// An index equal to Count makes EditRule append rather than replace.
 				EditRule(clstCustomFilter.Items.Count, dlg.RuleName, dlg.RuleExtension);
 			}
+			dlg.Dispose();
 		}
 
 		private void EditRule(int index, string name, string extension)
