@@ -199,6 +199,8 @@ namespace Brivelin.PlugIns.Converter
 				var node = loader.Load(file);
 				if (node == null || node.NonVisualChunks == null)
 					return;
+				try
+				{
 				switch (mode)
 				{
 					case WorkingMode.Create:
@@ -230,8 +232,12 @@ namespace Brivelin.PlugIns.Converter
 				}
 				// pass the changed chunks to the writer and create the file
 				writer.Write(node, file);
-				// Skipped when Load or Write throws, since the catch only logs.
-				SceneManager.DisposeSceneNode(node);
+				}
+				finally
+				{
+					// Runs on every path once the node is loaded, including skips and exceptions.
+					SceneManager.DisposeSceneNode(node);
+				}
 			}
 			catch (System.Exception x) { Logging.Log(this, x); }
 		}
