@@ -24,9 +24,11 @@ namespace Brivelin.PlugIns.Converter
          
         public static System.Drawing.Bitmap LoadBitmap (String name)
         {
-            Image unscaledImage = (Image)m_IconsImagesTable.GetObject (name);
+            using (Image unscaledImage = (Image)m_IconsImagesTable.GetObject (name))
+            {
             // A fresh Bitmap is returned, so callers own it and must dispose of it.
             return new System.Drawing.Bitmap (unscaledImage);                       
+            }
 		}
 
 		public static string GetString(string name)
