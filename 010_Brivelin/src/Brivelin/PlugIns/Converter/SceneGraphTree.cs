@@ -504,7 +504,7 @@ namespace Brivelin.PlugIns.Converter
 		#endregion "adding temporarily disabled stuff"
     
 		/// <summary>
-		/// Rebuilds selectedNodes from the tree nodes in elements by matching FullPath against the
+		/// Rebuilds selectedNodes from the tree nodes in elements by matching each node itself against the
 		/// nodelist pairs. It then sets Selected on the scene nodes, redraws and raises
 		/// SelectionChanged.
 		/// </summary>
@@ -524,7 +524,7 @@ namespace Brivelin.PlugIns.Converter
 					{
 						foreach (TreeNode tempElement in prevelements)
 						{
-							if (tempElement.FullPath == tree_node.FullPath)
+							if (tempElement == tree_node)
 							{
 								((ISceneNode)nodelist[no + 1]).Selected = false;
 							}
@@ -536,7 +536,7 @@ namespace Brivelin.PlugIns.Converter
 						ISceneNode cm_node = (ISceneNode)nodelist[no + 1];
 						cm_node.Selected = false;
 
-						if (nodeElement.FullPath == tree_node.FullPath)
+						if (nodeElement == tree_node)
 						{
 							this.selectedNodes.Add(cm_node);
 						}
@@ -624,14 +624,14 @@ namespace Brivelin.PlugIns.Converter
 			this.selectedNodes.Clear();
 			bool removed_node = false;
 			// is shift down and is the selection a material?
-			if (Control.ModifierKeys == Keys.Shift &&  !(this.sceneTree.SelectedNode is IMaterial))
+			if (Control.ModifierKeys == Keys.Shift &&  !(this.sceneTree.SelectedNode.Tag is IMaterial))
 			{
 				//add the current item to the list
 				this.elements.Add(e.Node);
 			}
 			// Ctrl+Shift extends a range among the siblings of e.Node, from the index of the first
 			// element to just before e.Node. This needs at least one element already in the list.
-			if (Control.ModifierKeys == (Keys.Shift|Keys.Control))
+			if (Control.ModifierKeys == (Keys.Shift|Keys.Control) && elements.Count > 0 && e.Node.Parent != null)
 			{
 				//add all items up to this one in the list
 				for (int i = ((TreeNode)elements[0]).Index; i < e.Node.Index; i++)
@@ -645,7 +645,7 @@ namespace Brivelin.PlugIns.Converter
 			if (Control.ModifierKeys == (Keys.Control))
 			{
 				// is the selection a material?
-				if ( !(this.sceneTree.SelectedNode is IMaterial)) // if it is a material, just leave it in the selection
+				if ( !(this.sceneTree.SelectedNode.Tag is IMaterial)) // if it is a material, just leave it in the selection
 				{
 				  foreach (TreeNode tempElement in elements)
 				  {
@@ -665,7 +665,7 @@ namespace Brivelin.PlugIns.Converter
 			}
 
 			// is the selection a material?
-			if (this.sceneTree.SelectedNode is IMaterial)
+			if (this.sceneTree.SelectedNode.Tag is IMaterial)
 			{
 				// is the parent of this node already included?
 				bool is_parent_in = false;
@@ -684,7 +684,7 @@ namespace Brivelin.PlugIns.Converter
 				}
 			}
 			// add the node to the selection
-			if (!removed_node & !(this.sceneTree.SelectedNode is IMaterial))
+			if (!removed_node & !(this.sceneTree.SelectedNode.Tag is IMaterial) && !this.elements.Contains(e.Node))
 			{
 				elements.Add(e.Node);
 			}
@@ -870,7 +870,7 @@ namespace Brivelin.PlugIns.Converter
 		private void sceneTree_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// is CTRL and A pressed?
-			if (Control.ModifierKeys == Keys.Control && e.KeyChar == 1 && this.sceneTree.SelectedNode != null)
+			if (Control.ModifierKeys == Keys.Control && e.KeyChar == 1 && this.sceneTree.SelectedNode != null && this.sceneTree.SelectedNode.Parent != null)
 			{
 				this.elements.Clear();
 				foreach (TreeNode child_element in this.sceneTree.SelectedNode.Parent.Nodes)
