@@ -74,8 +74,8 @@ namespace Brivelin.PlugIns.Converter
 				foreach (Shell32Icons shelliconindex in Enum.GetValues(typeof(Shell32Icons)))
 				{
 					// The bitmaps are cloned so that each array keeps an image of its own.
-					smallicons[no] =(System.Drawing.Image) IconUtils.IconToAlphaBitmap(IconFromFile(iconlocation,IconUtils.IconSize.Small,(int)shelliconindex)).Clone();
-					largeicons[no++] =(System.Drawing.Image) IconUtils.IconToAlphaBitmap(IconFromFile(iconlocation,IconUtils.IconSize.Large,(int)shelliconindex)).Clone();
+					smallicons[no] = LoadShellImage(iconlocation,IconUtils.IconSize.Small,(int)shelliconindex);
+					largeicons[no++] = LoadShellImage(iconlocation,IconUtils.IconSize.Large,(int)shelliconindex);
 				}
 			}
 			else
@@ -86,6 +86,17 @@ namespace Brivelin.PlugIns.Converter
 		}
 
 		#endregion
+
+		private static System.Drawing.Image LoadShellImage(string fileName, IconUtils.IconSize size, int index)
+		{
+			System.Drawing.Icon icon = IconFromFile(fileName, size, index);
+			System.Drawing.Image bitmap = IconUtils.IconToAlphaBitmap(icon);
+			System.Drawing.Image image = (System.Drawing.Image) bitmap.Clone();
+			bitmap.Dispose();
+			User32Api.DestroyIcon(icon.Handle);
+			icon.Dispose();
+			return image;
+		}
 
 		/// <summary>
 		/// iconIndex is an array position, i.e. a DefaultShellIcons value, not a shell32 index. Any
@@ -124,8 +135,8 @@ namespace Brivelin.PlugIns.Converter
 		{
 			int count = ShellIcons.IconsCount(fileName);
 
-			// An index equal to count passes this check and goes on to extraction.
-			if (count < index || count == 0)
+			// An index equal to or above count falls back to the generic file icon.
+			if (count <= index || count == 0)
                 return IconUtils.GetFileExtensionIcon(Path.GetExtension(fileName), size);
 
 			IntPtr[] IconHandles = new IntPtr[1];
