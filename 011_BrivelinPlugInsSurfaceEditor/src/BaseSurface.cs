@@ -46,7 +46,7 @@ namespace Brivelin.PlugIns.SurfaceEditor
             var surfaceProperties = new SurfaceProperties();
             surfaceProperties.Contours.Add(new SurfaceContour(Guid.Empty));
 
-            objectProps.Add(new SurfaceProperties());
+            objectProps.Add(surfaceProperties);
             contours = new Poly3ExList();
             var sourcePoly = new Poly3();
             sourcePoly.Points.Add(new Vector3(0, 0, 0));
@@ -146,6 +146,7 @@ namespace Brivelin.PlugIns.SurfaceEditor
             }
             
             direction = source.direction;
+            oldTextureMatrix = source.oldTextureMatrix;
             rectangleThickness = source.rectangleThickness;
             plane = new Plane(source.plane);
             referencedObject = source.referencedObject;
@@ -401,6 +402,7 @@ namespace Brivelin.PlugIns.SurfaceEditor
 
             }
 
+            var contoursRestored = false;
             try
             {
                 var surfaceProperties = dv;
@@ -490,6 +492,7 @@ namespace Brivelin.PlugIns.SurfaceEditor
                     {
                         poly3A.Transform(transformation.Matrix);
                     }
+                    contoursRestored = true;
 
                     texturMatrix[0] = Contours[0][0].GetPointMin(Util.AxisType.AX_X);
                     texturMatrix[0].z = Contours[0][0].GetPointMin(Util.AxisType.AX_Z).z;
@@ -512,6 +515,7 @@ namespace Brivelin.PlugIns.SurfaceEditor
                     {
                         poly3A.Transform(transformation.Matrix);
                     }
+                    contoursRestored = true;
 
                     texturMatrix[0].Transform(pMat.Inverse());
                     texturMatrix[1].Transform(pMat.Inverse());
@@ -524,6 +528,14 @@ namespace Brivelin.PlugIns.SurfaceEditor
             catch (Exception ex)
             {
                 Logging.Log(this, ex.Message);
+                if (!contoursRestored)
+                {
+                    foreach (var restorePoly in contours)
+                    {
+                        restorePoly.Translate(new Vector3(trans.x, trans.y, 0));
+                        restorePoly.Transform(pMat.Inverse());
+                    }
+                }
             }
         }
 
@@ -742,8 +754,7 @@ namespace Brivelin.PlugIns.SurfaceEditor
                                         break;
                                     }
                                 }
-                                if (isNotInside)
-                                    break;
+                                break;
                                 }
                             // This runs when some outline vertex lies inside the opening, so the
                             // opening is taken over.
@@ -943,7 +954,7 @@ namespace Brivelin.PlugIns.SurfaceEditor
 
                         if (list.Count > 1)
                         {
-                            for (int i3 = 0; i3 < list.Count; i3++)
+                            for (int i3 = 1; i3 < list.Count; i3++)
                             {
                                 var aaaa = list[i3];
                                 // Each piece is reduced by the first piece, so that a single
