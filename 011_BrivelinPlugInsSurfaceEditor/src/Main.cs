@@ -76,7 +76,10 @@ namespace Brivelin.PlugIns.SurfaceEditor
         public static Bitmap LoadBitmap(string name)
         {
             // A new Bitmap is created, so each caller owns the returned image.
-            return new Bitmap((System.Drawing.Image)_images.GetObject(name));
+            using (System.Drawing.Image image = (System.Drawing.Image)_images.GetObject(name))
+            {
+                return new Bitmap(image);
+            }
         }
 
         // Get the resource string specified by name
