@@ -21,8 +21,7 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 	public class SurfaceElementsProperties : AECProperties, ICyDialogPageProvider {
 		#region Constructors
 		/// <summary>
-		/// Copies only dimensions and the texture transform; rabbet and the sub-element flag keep
-		/// their field defaults in the copy.
+		/// Copies dimensions, the texture transform, rabbet and the sub-element flag.
 		/// </summary>
 		internal SurfaceElementsProperties(SurfaceElementsProperties original) : base(original)
 		{
@@ -69,8 +68,8 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 			if (dest == null)
 				throw new BaseArgumentException("Parameter has not type 'SurfaceElementsProperties'.", "destination");		// use cast-operator to generate error message
 
-			// Base values are copied first, then the dimensions and texture transform are copied
-			// over them.
+			// Base values are copied first, then the dimensions, rabbet, sub-element flag and
+			// texture transform are copied over them.
 			base.CopyValuesTo((CyDialogData)dest);
 			CopyCtorCopyMembers(this, dest);
 		}
@@ -253,6 +252,8 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 			// A new vector is built so that later edits to the copy's dimensions do not reach the
 			// original.
 			duplicate.m_dimensions = new Vector3(original.m_dimensions.x, original.m_dimensions.y, original.m_dimensions.z);
+			duplicate.m_rabbet = original.m_rabbet;
+			duplicate.m_createSubElements = original.m_createSubElements;
 
 			// The list is emptied rather than appended to, so it keeps holding only the one
 			// current transform.
