@@ -424,7 +424,7 @@ namespace Brivelin.PlugIns.SurfaceEditor
               else
               {
                 heightFactor = Util.RoundToInt((sketchDynamic.Height - sketchDynamic.BaseSketch.Transformation.OffsetY * 2 - 4) / (bbox.max.y + 0.2) * 1 / scaleFactor.y);
-                widthFactor = Util.RoundToInt(heightFactor / (1 / scaleFactor.x) * (1 / scaleFactor.y));
+                widthFactor = Util.RoundToInt(heightFactor / (1 / scaleFactor.y) * (1 / scaleFactor.x));
               }
               // set tiling if texture is not empty
               if (widthFactor > 0 && heightFactor > 0)
@@ -442,6 +442,7 @@ namespace Brivelin.PlugIns.SurfaceEditor
                 sketch.ImageTiled = true;
                 sketch.Filling.Image = bitmap;
               }
+              image.Dispose();
             }
 
             // lineprops
