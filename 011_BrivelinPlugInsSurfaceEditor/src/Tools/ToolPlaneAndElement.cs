@@ -58,15 +58,14 @@ namespace Brivelin.PlugIns.SurfaceEditor.Tools
             // object; the selection then carries a null target.
             if (snapInfo != null && snapInfo.Count > 0)
             {
-                // The loop does not stop at the first match, so the last snap entry with a 3D
-                // object decides the target, and a later entry that resolves to nothing overwrites
-                // an earlier hit with null.
+                // The loop does not stop at the first match, so the last snap entry that resolves
+                // to a document object decides the target; entries that resolve to nothing are skipped.
                 for (int i = 0; i < snapInfo.Count; i++)
                 {
                     if (snapInfo[i].SnapObject3D != null)
                     {
-                        baseObject = document.FindBaseObjectByGuid(snapInfo[i].SnapObject3D.GUID) as BaseObject;
-                        if (baseObject == null)
+                        BaseObject candidate = document.FindBaseObjectByGuid(snapInfo[i].SnapObject3D.GUID) as BaseObject;
+                        if (candidate == null)
                         {
                             // Scene nodes such as faces or sub-meshes are often not document
                             // objects themselves, so the parent chain is walked up to the first
@@ -74,13 +73,15 @@ namespace Brivelin.PlugIns.SurfaceEditor.Tools
                             Brivelin.CyVisu.Public.ISceneNode parent = snapInfo[i].SnapObject3D.Parent;
                             while (parent != null)
                             {
-                                baseObject = document.FindBaseObjectByGuid(parent.GUID) as BaseObject;
-                                if (baseObject != null)
+                                candidate = document.FindBaseObjectByGuid(parent.GUID) as BaseObject;
+                                if (candidate != null)
                                     break;
 
                                 parent = parent.Parent;
                             }
                         }
+                        if (candidate != null)
+                            baseObject = candidate;
                     }
                 }
 
