@@ -52,8 +52,8 @@ namespace Brivelin.PlugIns.SurfaceEditor.Tools
             {
                 SnapInfo snapInfo = this.SnapInfo;
 
-                // SnapInfo is assumed non-null here, unlike in the base tool.
-                for (int i = 0; i < snapInfo.Count; i++)
+                // SnapInfo may be null here, as in the base tool; nothing is snapped then.
+                for (int i = 0; snapInfo != null && i < snapInfo.Count; i++)
                 {
                     if (snapInfo[i].SnapPlane != null)
                     {
@@ -139,7 +139,7 @@ namespace Brivelin.PlugIns.SurfaceEditor.Tools
                 }
 
                 // Get the BaseElement of the surface.
-                BaseObject parentElement = this.document.FindBaseObjectByGuid(item.Key.GUID) as AECElement;
+                BaseObject parentElement = this.document.FindBaseObjectByGuid(item.Key.GUID) as BaseObject;
 
                 if (parentElement == null)
                 {
