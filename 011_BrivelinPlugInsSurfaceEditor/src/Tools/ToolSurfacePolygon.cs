@@ -133,6 +133,9 @@ namespace Brivelin.PlugIns.SurfaceEditor.Tools
         {
             // Requires a reference plane to have been received; the polygon's normal follows its
             // winding, so reversing it makes the surface face the same way as the picked plane.
+            if (referencePlane == null)
+                return;
+
             Plane pl = new Plane(Poly);
             if (!referencePlane.Normal.NearEqual(pl.Normal))
                 Poly.Revert();
