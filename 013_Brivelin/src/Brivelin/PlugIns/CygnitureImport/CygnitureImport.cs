@@ -78,23 +78,23 @@ namespace Brivelin.PlugIns.CygnitureImport
 
 			// Zuerst gültige Pfade ermitteln
 			#region Get pathes from registry
-			Microsoft.Win32.RegistryKey hklmSubKeySoftware = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software");
+			using (Microsoft.Win32.RegistryKey hklmSubKeySoftware = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software"))
 			if (hklmSubKeySoftware != null)
 			{
-				Microsoft.Win32.RegistryKey hklmSubKeyCreativeQualero = hklmSubKeySoftware.OpenSubKey("Creative Qualero GmbH");
+				using (Microsoft.Win32.RegistryKey hklmSubKeyCreativeQualero = hklmSubKeySoftware.OpenSubKey("Creative Qualero GmbH"))
 				if (hklmSubKeyCreativeQualero != null)
 				{
-					Microsoft.Win32.RegistryKey hklmSubKeyCygniture = hklmSubKeyCreativeQualero.OpenSubKey("Pelmerel Home Designer");
+					using (Microsoft.Win32.RegistryKey hklmSubKeyCygniture = hklmSubKeyCreativeQualero.OpenSubKey("Pelmerel Home Designer"))
 					if (hklmSubKeyCygniture != null)
 					{
-						Microsoft.Win32.RegistryKey hklmSubKeyTargetDir = hklmSubKeyCygniture.OpenSubKey("TargetDir");
+						using (Microsoft.Win32.RegistryKey hklmSubKeyTargetDir = hklmSubKeyCygniture.OpenSubKey("TargetDir"))
 						if (hklmSubKeyTargetDir != null)
 						{
 							// The empty name reads the key's default value; the cast throws if
 							// that value is not a string.
 							homeDesignerPath = (string)hklmSubKeyTargetDir.GetValue("");
 						}
-						Microsoft.Win32.RegistryKey hklmSubKeyCatalogDir = hklmSubKeyCygniture.OpenSubKey("CatalogDir");
+						using (Microsoft.Win32.RegistryKey hklmSubKeyCatalogDir = hklmSubKeyCygniture.OpenSubKey("CatalogDir"))
 						if (hklmSubKeyCatalogDir != null)
 						{
 							catalogDirPath = (string)hklmSubKeyCatalogDir.GetValue("");
