@@ -101,7 +101,7 @@ namespace CygnitureLoading
 			m_ProgressBar.Show (Application.ActiveView as Form);
 			try
 			{
-				m_ProgressBar.Text = ResourceHelper.GetString (string.Format ("strImporting{0}", Path.GetFileName (file)));
+				m_ProgressBar.Text = string.Format (ResourceHelper.GetString ("strImporting"), Path.GetFileName (file));
 				m_ProgressBar.OverallText = ResourceHelper.GetString ("strLoadWalls");
 
 				// Load Walls From Project
@@ -226,6 +226,11 @@ namespace CygnitureLoading
 			catch (Exception e)
 			{
 				Logging.Log (this, e.Message);
+				AECManager.EnableClipping ();
+				if (viewManEnabledState)
+				{
+					document.EnableAllViewMans (true);
+				}
 			}
 			finally
 			{
