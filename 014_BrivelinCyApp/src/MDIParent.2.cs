@@ -488,7 +488,7 @@ namespace Brivelin.CyApp {
             ToolsDataList lCategoryTools = null;
             foreach (Object lDataCategoryTool in cp.Values) {
                 CategoryToolsData lMainCategoryToolData = lDataCategoryTool as CategoryToolsData;
-                if (lMainCategoryToolData != null) {
+                if (lMainCategoryToolData != null && lMainCategoryToolData.CategoryTools != null) {
                     // The search covers three levels: category tools, their SubOrHowTools, and one
                     // further SubOrHowTools level. lCategoryTools is set to the list that held the
                     // match and serves as the flag to leave every enclosing loop.
