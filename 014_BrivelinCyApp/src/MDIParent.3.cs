@@ -699,10 +699,12 @@ namespace Brivelin.CyApp
 				// Add new separator?
 				if (createNewMenuSeparator)
 				{
-					// newSubTool is null if the insert above failed. The code does not check for
-					// that here.
-					ToolBase newSubTool = parentMenuTool.Tools[menuEntry.Key];
-					newSubTool.InstanceProps.IsFirstInGroup = true;
+					// If the insert above failed, the entry is absent and no separator is set.
+					if (parentMenuTool.Tools.Exists(menuEntry.Key))
+					{
+						ToolBase newSubTool = parentMenuTool.Tools[menuEntry.Key];
+						newSubTool.InstanceProps.IsFirstInGroup = true;
+					}
 				}
 			}
 		}
