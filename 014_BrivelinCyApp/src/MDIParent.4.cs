@@ -217,8 +217,15 @@ namespace Brivelin.CyApp
 
                     // The position is -1, so every tool is appended at the end of the toolbar. If
                     // a tool has no usable image, toolImages stays empty and ToolbarAddTool
-                    // throws, which the catch below logs before the loop stops.
-                    ToolbarAddTool(toolbarToolsData.ApplicationToolbar, toolImages, tool, -1);
+                    // throws, which is logged before the loop goes on with the next tool.
+                    try
+                    {
+                        ToolbarAddTool(toolbarToolsData.ApplicationToolbar, toolImages, tool, -1);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logging.Log(this, ex);
+                    }
                 }
             }
             catch (Exception ex)
@@ -379,11 +386,11 @@ namespace Brivelin.CyApp
                     tool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
                 }
 
-                // save tool
-                this.df.Add(new KeyValuePair<string, ToolsData>(tool.Key, toolDescriptor));
-
                 // add tool to collection
                 this.MainToolbarsManager.Tools.Add(tool);
+
+                // save tool
+                this.df.Add(new KeyValuePair<string, ToolsData>(tool.Key, toolDescriptor));
 
                 // add tool to toolbar
                 ToolBase toolref = null;
@@ -463,7 +470,8 @@ namespace Brivelin.CyApp
         /// <param name="subTools">Sub tools</param>
         /// <param name="toolImages">Tool images</param>
         /// <param name="imageIndex">Index of the next image</param>
-        private void AddToolsData(
+        /// <returns>Index of the next image after the sub tools</returns>
+        private int AddToolsData(
             ToolBase parentTool,
             ToolsDataList subTools,
             List<Image> toolImages,
@@ -492,25 +500,26 @@ namespace Brivelin.CyApp
                     tool.SharedProps.Caption = subTool.ToolName;
                     Appearance toolAppearance = new Appearance();
                     // The shared index advances only when an image is consumed, and the advanced
-                    // value is passed into the recursion below. Siblings later in this loop still
-                    // start from this level's index, so the flat list lines up with the
-                    // depth-first order built in ToolbarAddTools only where each entry has an
-                    // image. Example: images [root, A, A1, B] give A the index 1 and A1 the index
-                    // 2, but B gets index 2 as well, not 3.
+                    // value is passed into the recursion below, which hands back the index after
+                    // the sub-tree's entries, so later siblings continue where the sub-tree ended.
+                    // The flat list lines up with the depth-first order built in ToolbarAddTools
+                    // only where each entry has an image. Example: images [root, A, A1, B] give A
+                    // the index 1, A1 the index 2 and B the index 3.
                     toolAppearance.Image = toolImages.Count > imageIndex ? toolImages[imageIndex++] : null;
                     tool.SharedProps.AppearancesSmall.Appearance = toolAppearance;
                     tool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 
+                    this.MainToolbarsManager.Tools.Add(tool);
+
                     // save tool
                     this.df.Add(new KeyValuePair<string, ToolsData>(tool.Key, subTool));
-
-                    this.MainToolbarsManager.Tools.Add(tool);
                     parentMenu.Tools.Add(tool);
 
                     // The recursion stops when a level has null SubOrHowTools.
-                    this.AddToolsData(tool, subTool.SubOrHowTools, toolImages, imageIndex);
+                    imageIndex = this.AddToolsData(tool, subTool.SubOrHowTools, toolImages, imageIndex);
                 }
             }
+            return imageIndex;
         }
 
         /// <param name="toolBar">Tool bar</param>
@@ -535,8 +544,8 @@ namespace Brivelin.CyApp
 
                 // obtain toolbar
                 UltraToolbar toolbar = null;
-                // Only Standard, Window and View3D can be resolved here, so tools on other
-                // toolbars cannot be removed through this method.
+                // The same five toolbars as in ToolbarAddTool can be resolved here, so tools on
+                // other toolbars cannot be removed through this method.
                 if (toolBar == ApplicationToolbars.Standard)
                 {
                     toolbar = MainToolbarsManager.Toolbars["Standard"];
@@ -548,6 +557,14 @@ namespace Brivelin.CyApp
                 else if (toolBar == ApplicationToolbars.View3D)
                 {
                     toolbar = MainToolbarsManager.Toolbars["View3D"];
+                }
+                else if (toolBar == ApplicationToolbars.Taskbar)
+                {
+                    toolbar = MainToolbarsManager.Toolbars["Taskbar"];
+                }
+                else if (toolBar == ApplicationToolbars.SimplePlugIn)
+                {
+                    toolbar = MainToolbarsManager.Toolbars["SimplePlugIn"];
                 }
 
                 // toolbar does not exist or toolKey not specified
@@ -621,7 +638,7 @@ namespace Brivelin.CyApp
 
                 // obtain toolbar
                 UltraToolbar toolbar = null;
-                // As with removal, only Standard, Window and View3D are resolved.
+                // As with removal, only the five toolbars known to ToolbarAddTool are resolved.
                 if (toolBar == ApplicationToolbars.Standard)
                 {
                     toolbar = MainToolbarsManager.Toolbars["Standard"];
@@ -633,6 +650,14 @@ namespace Brivelin.CyApp
                 else if (toolBar == ApplicationToolbars.View3D)
                 {
                     toolbar = MainToolbarsManager.Toolbars["View3D"];
+                }
+                else if (toolBar == ApplicationToolbars.Taskbar)
+                {
+                    toolbar = MainToolbarsManager.Toolbars["Taskbar"];
+                }
+                else if (toolBar == ApplicationToolbars.SimplePlugIn)
+                {
+                    toolbar = MainToolbarsManager.Toolbars["SimplePlugIn"];
                 }
 
                 // toolbar does not exist or toolKey not specified
