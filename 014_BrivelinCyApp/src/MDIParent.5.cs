@@ -276,7 +276,7 @@ namespace Brivelin.CyApp
                 }
 
                 // fullscreen mode
-                Screen screen = Screen.FromRectangle(ClientRectangle);
+                Screen screen = Screen.FromRectangle(RectangleToScreen(ClientRectangle));
                 if (screen == null)
                     screen = Screen.PrimaryScreen;
                 System.Drawing.Rectangle rect = screen.Bounds;
