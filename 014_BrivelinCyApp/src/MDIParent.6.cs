@@ -353,7 +353,7 @@ namespace Brivelin.CyApp
                 return;
             // Clears only this category's options. The MRUFile:n and Toolbar:n entries are
             // subcategories, so they are overwritten in place. Stale higher-index MRU entries from
-            // a longer earlier list are not removed here.
+            // a longer earlier list are blanked after the list is written.
             mdipCfg.Options.Clear(); // remove MRUFile:n as none is subcategory => we overwrite the file...
             int index = 0;
             foreach (ListToolItem item in merficonMRU.ListToolItems)
@@ -365,6 +365,15 @@ namespace Brivelin.CyApp
                 iceCfg.SetValue("Key", item.Key);
                 iceCfg.SetValue("Text", item.Text);
                 index++;
+            }
+            for (int j = index; j < merficonMRU.MaxItemsToDisplay; j++)
+            {
+                CyConfigCategory staleCfg = mdipCfg.Categories["MRUFile:" + j, false];
+                if (staleCfg != null)
+                {
+                    staleCfg.SetValue("Key", string.Empty);
+                    staleCfg.SetValue("Text", string.Empty);
+                }
             }
             // Serialize toolbars
             SerializeToolbars(mdipCfg);
