@@ -295,7 +295,7 @@ namespace Brivelin.CyApp
 					strSavedFiles = strSavedFiles + strFile + "\n";
 			}
 
-			string strTitle = ResourceHelper.GetString("strPostMortemMessage");
+			string strTitle = ResourceHelper.GetString("strFatalErrorTitle");
 			string strMessage = ResourceHelper.GetString("strPostMortemMessage");
 			strMessage += "\n\n";
 
