@@ -1443,7 +1443,7 @@ namespace Brivelin.CyApp
 					else
 					{
 						if (mb == MouseButtons.Right)
-							Brivelin.CyCore.Measurement.Measures.OnMeasureRightClick(view, "MeasurementHeight1");
+							Brivelin.CyCore.Measurement.Measures.OnMeasureHow1RightClick(view, "AngleMeasurement");
 						return;
 					}
 					// A left click first makes the How item visible and then starts the angle

@@ -1149,6 +1149,40 @@ namespace Tests.CyApp
 			}
 		}
 
+		// A right click on Angle dimension in the Measurement drop-down opens the angle dimension's
+		// defaults (it opened those of the height dimension).
+		[Fact]
+		public void RightClickOnAngleDimensionOpensTheAngleDefaults()
+		{
+			object shown = null;
+			int registered = Brivelin.CyCore.Application.BaseProps.Count;
+			// The dimensions' defaults, as the program's start registers them.
+			Brivelin.CyCore.Application.RegisterCoreBaseProperties();
+			try
+			{
+				using (Timer timer = new Timer { Interval = 100 })
+				{
+					timer.Tick += delegate
+					{
+						Form dialog = System.Windows.Forms.Application.OpenForms[System.Windows.Forms.Application.OpenForms.Count - 1];
+						if (!dialog.Modal)
+							return;
+						timer.Stop();
+						shown = ((Brivelin.CyGUI.Base.CyPageDialog)dialog).PageContainer.PageNodes[0].DialogPage.Data;
+						dialog.DialogResult = DialogResult.Cancel;
+					};
+					timer.Start();
+					Call("ToolMouseUp", Toolbars.Tools["AngleMeasurement"], MouseButtons.Right);
+				}
+			}
+			finally
+			{
+				while (Brivelin.CyCore.Application.BaseProps.Count > registered)
+					Brivelin.CyCore.Application.BaseProps.RemoveAt(registered);
+			}
+			Assert.Equal(Brivelin.CyCore.Measurement.MeasureType.Angle, Assert.IsType<Brivelin.CyCore.Measurement.MeasureProperties>(shown).MeasureType);
+		}
+
 		/// <summary>
 		/// The mouse moved to the point, the view painted (with the tool's cursor) and the mouse pressed there.
 		/// </summary>
