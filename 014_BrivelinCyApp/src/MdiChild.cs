@@ -203,8 +203,8 @@ namespace Brivelin.CyApp
             // If focus sits on a control that is not a view, or on a CyBaseChild, it is moved to
             // the active MDI child, or to this form if there is none. This lets key presses such
             // as PageUp and PageDown reach a view.
-            Type type = MdiParent.ActiveControl.GetType();
-			if (!type.IsSubclassOf(typeof (MDIChild)) || type.IsSubclassOf(typeof (CyBaseChild)))
+            Type type = MdiParent != null && MdiParent.ActiveControl != null ? MdiParent.ActiveControl.GetType() : null;
+			if (MdiParent != null && (type == null || !type.IsSubclassOf(typeof (MDIChild)) || type.IsSubclassOf(typeof (CyBaseChild))))
 			{
                 if (MdiParent.ActiveMdiChild != null)
                 {
