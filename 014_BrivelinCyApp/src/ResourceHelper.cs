@@ -24,7 +24,10 @@ namespace Brivelin.CyApp
         {
             // Each call returns a new Bitmap copied from the resource image, so the caller owns
             // and disposes it.
-            return new Bitmap((Image)resManagerImages.GetObject(name));
+            using (Image image = (Image)resManagerImages.GetObject(name))
+            {
+                return new Bitmap(image);
+            }
         }
 
 		public static string GetString(string name)
