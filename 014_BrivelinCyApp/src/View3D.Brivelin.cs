@@ -51,7 +51,6 @@ namespace Brivelin.CyApp
 			InitializeComponent();
 
             //make sure that windowless Activex is drawn correctly! paint over background and child controls! prevent flickering too!
-            this.CreateParams.ClassStyle |= 0x0002 | 0x0001 | 0x0020; //CS_HREDRAW | CS_VREDRAW | CS_OWNDC
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             this.SetStyle(ControlStyles.Opaque, true);
             this.SetStyle(ControlStyles.ResizeRedraw, true);
@@ -362,6 +361,16 @@ namespace Brivelin.CyApp
 
 		protected override void OnPaintBackground(PaintEventArgs e)
 		{} //will be painted in OnPaint!
+
+		protected override CreateParams CreateParams
+		{
+			get
+			{
+				CreateParams cp = base.CreateParams;
+				cp.ClassStyle |= 0x0002 | 0x0001 | 0x0020; //CS_HREDRAW | CS_VREDRAW | CS_OWNDC
+				return cp;
+			}
+		}
     }
 
 #endregion
