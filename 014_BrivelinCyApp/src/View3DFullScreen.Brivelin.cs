@@ -52,7 +52,6 @@ namespace Brivelin.CyApp
 			InitializeComponent();
 
             //make sure that windowless Activex is drawn correctly! paint over background and child controls! prevent flickering too!
-            this.CreateParams.ClassStyle |= 0x0002 | 0x0001 | 0x0020; //CS_HREDRAW | CS_VREDRAW | CS_OWNDC
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             this.SetStyle(ControlStyles.Opaque, true);
             this.SetStyle(ControlStyles.ResizeRedraw, true);
@@ -76,6 +75,16 @@ namespace Brivelin.CyApp
 
         public override bool IsGraphicView
         { get { return true; } }
+
+        protected override CreateParams CreateParams
+        {
+            get
+            {
+                CreateParams cp = base.CreateParams;
+                cp.ClassStyle |= 0x0002 | 0x0001 | 0x0020; //CS_HREDRAW | CS_VREDRAW | CS_OWNDC
+                return cp;
+            }
+        }
 
 		private void onLoad(object sender, EventArgs e)
 		{
