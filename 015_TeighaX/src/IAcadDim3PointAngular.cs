@@ -321,11 +321,11 @@ namespace TeighaX
         [DispId(0x42)]
         string Arrowhead2Block { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x42)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x42)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         /// <summary>
-        /// Only a setter is declared, so this value cannot be read back through this interface.
-        /// Adding a get accessor would add a vtable slot and shift every member declared after it.
+        /// Both a getter and a setter are declared, matching the native get and set slots.
+        /// Removing either accessor would drop a vtable slot and shift every member declared after it.
         /// </summary>
         [DispId(80)]
-        string DimensionLinetype { [DispId(80), MethodImpl(MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        string DimensionLinetype { [MethodImpl(MethodImplOptions.InternalCall), DispId(80)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(80), MethodImpl(MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         [DispId(0x51)]
         string ExtLine1Linetype { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x51)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x51)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         [DispId(0x52)]
