@@ -442,7 +442,7 @@ namespace TeighaX
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(38)]
-        void GetCellStyles([In] [MarshalAs(UnmanagedType.Struct)] ref object cellStylesArray);
+        void GetCellStyles([MarshalAs(UnmanagedType.Struct)] ref object cellStylesArray);
 
         
         /// <summary>
