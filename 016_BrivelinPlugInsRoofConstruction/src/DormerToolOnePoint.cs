@@ -52,9 +52,15 @@ namespace Brivelin.PlugIns.RoofConstruction
 		{
 			OnInitProperties();
 			properties = new BasePropertiesCollList();
-			// Type-specific properties are copied only when that list exists; wall and layout
+			// Type-specific properties come from that list, or from the defaults set up in
+			// OnInitProperties when it is missing; wall and layout
 			// properties are then added as clones so the tool never edits the shared defaults.
 			BasePropertiesCollList pc = Brivelin.CyCore.Application.BaseProps.FindBasePropertiesList(typeof(BaseDormerShape), (int)dtyp);
+			if (pc == null)
+			{
+				pc = new BasePropertiesCollList();
+				pc.Add(dormerProps);
+			}
 			if (pc != null)
 			{
 				foreach (BaseProperties props in pc)
@@ -261,6 +267,10 @@ namespace Brivelin.PlugIns.RoofConstruction
 								// The surface list is rebuilt after insertion so later picks see
 								// the new roof state.
 								CreateSufaceBuffer();
+							}
+							else
+							{
+								newDormer.Dispose();
 							}
 						}
 						finally
