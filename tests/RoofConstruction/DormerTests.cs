@@ -378,6 +378,21 @@ namespace Tests.RoofConstruction
 			Assert.Equal(3.0, front.p1.y, 6);
 		}
 
+		// A dormer with an eaves break opened in its Properties... dialog: the main page, loaded
+		// while its tab is not shown, shows the break ticked and its side overhang.
+		[Fact]
+		public void TheDormersMainPageShowsItsEavesBreak()
+		{
+			DormerShapeProperties props = new DormerShapeProperties(eDormerTypes.eGable) { EavesBreak = true, SideOverhang = 0.4 };
+			using (System.Windows.Forms.Panel tab = new System.Windows.Forms.Panel { Visible = false })
+			using (MainPage page = new MainPage { Parent = tab })
+			{
+				page.Open(props);
+				Assert.True(((Infragistics.Win.UltraWinEditors.UltraCheckEditor)page.Controls.Find("chkEavesBreak", true)[0]).Checked);
+				Assert.Equal(0.4, ((Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find("numSideOverhang", true)[0]).Value, 6);
+			}
+		}
+
 		private class WallPage : Brivelin.PlugIns.RoofConstruction.Dormers.DormerWallPage
 		{
 			// As the dormer's dialog shows its wall page.

@@ -72,6 +72,9 @@ namespace Brivelin.PlugIns.RoofConstruction.Dormers
 			this.lblEavesBreak.Visible = true;
 			this.chkEavesBreak.Visible = true;
 			this.boxEavesBreak.Visible = true;
+			// Visible reads false while the page or its parent tab is not displayed, so loading
+			// and storing do not depend on it.
+			bool eavesBreakShown = true;
 			UpdateDialogDataResult result;
 			if (updateDialogData == false)
 			{
@@ -84,7 +87,7 @@ namespace Brivelin.PlugIns.RoofConstruction.Dormers
 					this.chkWidthOnTop.Enabled = true;
 					this.editWidthTop.Enabled = true;
 				}
-				if (this.chkEavesBreak.Visible)
+				if (eavesBreakShown)
 				{
 					this.chkEavesBreak.Checked = _dormer.EavesBreak;
 					this.boxEavesBreak.Enabled = this.chkEavesBreak.Checked;
@@ -107,7 +110,7 @@ namespace Brivelin.PlugIns.RoofConstruction.Dormers
 					_dormer.WidthTop = editWidthTop.Value;
 				_dormer.LocalPosition.x = editPositionX.Value;
 				_dormer.LocalPosition.y = editPositionY.Value;
-				if (this.chkEavesBreak.Visible)
+				if (eavesBreakShown)
 				{
 					_dormer.EavesBreak = this.chkEavesBreak.Checked;
 					// The side overhang is only written while the eaves break is on.
