@@ -122,15 +122,17 @@ namespace Brivelin.PlugIns.RoofConstruction.Dormers
 				}
 				else
 				{
-					// Writing back assumes all three sections and their WallInfo exist; the load
-					// path tolerates them being null, but this path does not check, so a missing
-					// section throws here and is only logged, leaving the result as Error.
-					props.SecFront.WallInfo.Create = chkCreateFrontWall.Checked;
+					// Writing back skips the front section when it or its WallInfo is null, as the
+					// load path does; the left and right sections are not checked, so a missing
+					// one throws here and is only logged, leaving the result as Error.
+					if(props.SecFront!=null && props.SecFront.WallInfo!=null)
+						props.SecFront.WallInfo.Create = chkCreateFrontWall.Checked;
 					props.SecLeft.WallInfo.Create = chkCreateLeftWall.Checked;
 					props.SecRight.WallInfo.Create = chkCreateRightWall.Checked;
 
 					// An index other than 0 or 1 (e.g. -1 with nothing selected) leaves
 					// SupportingPointType unchanged.
+					if(props.SecFront!=null && props.SecFront.WallInfo!=null)
 					switch(optSupportingType.CheckedIndex)
 					{
 						case 0:
