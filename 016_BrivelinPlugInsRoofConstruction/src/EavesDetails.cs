@@ -295,9 +295,9 @@ namespace Brivelin.PlugIns.RoofConstruction
                 // the cut types keep the values cloned at load.
                 if (optCornice1.Checked)
                 {
-                    // Head distance is cornice height minus board width, read from the stored
-                    // cornice. For example, 0.19 - 0.02 gives 0.17.
-                    rafter.HeadDistance = data.DefaultCrease.Cornice.Height - data.DefaultCrease.Cornice.BoardWidth;
+                    // Head distance is cornice height minus board width, read from the edited
+                    // values. For example, 0.19 - 0.02 gives 0.17.
+                    rafter.HeadDistance = numHeight.Value - numBoardWidth.Value;
                     rafter.CutType1 = eRafterCutType.HorizontalPlane;
                     rafter.CutType2 = eRafterCutType.FullyHorizontalPlane;
                 }
