@@ -21,12 +21,8 @@ namespace Tests.CyCatalog
 		[Fact]
 		public void TheShippedDatabaseAnswersTheProducerProductAndAddressSearches()
 		{
-			string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
-			FieldInfo field = typeof(GlobalConfig).GetField("databasePath", BindingFlags.NonPublic | BindingFlags.Static);
-			object old = field.GetValue(null);
-			try
+			InTheShippedDatabase(delegate
 			{
-				field.SetValue(null, Path.Combine(root, "Database"));
 				using (Catalog catalog = new Catalog())
 				{
 					TreeView tree = (TreeView)Field(catalog, "producerCatalogTreeView");
@@ -48,11 +44,7 @@ namespace Tests.CyCatalog
 					ListView addresses = (ListView)Field(Field(catalog, "addressDataInfo"), "listViewAddresses");
 					Assert.Equal(new[] { "Elm Eric" }, addresses.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
 				}
-			}
-			finally
-			{
-				field.SetValue(null, old);
-			}
+			});
 		}
 
 		// Searches from the open producer database as a user types them: a producer name with
@@ -61,12 +53,8 @@ namespace Tests.CyCatalog
 		[Fact]
 		public void SearchesFromTheOpenDatabaseFindTheProducerAndKeepTheirResult()
 		{
-			string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
-			FieldInfo field = typeof(GlobalConfig).GetField("databasePath", BindingFlags.NonPublic | BindingFlags.Static);
-			object old = field.GetValue(null);
-			try
+			InTheShippedDatabase(delegate
 			{
-				field.SetValue(null, Path.Combine(root, "Database"));
 				using (Panel dock = new Panel())
 				using (Catalog catalog = new Catalog())
 				{
@@ -91,6 +79,20 @@ namespace Tests.CyCatalog
 					ComboBoxTool views = (ComboBoxTool)Field(catalog, "_cmbProducerOptions");
 					Assert.Contains(views.ValueList.ValueListItems, i => "CategorySearch".Equals(i.Tag));
 				}
+			});
+		}
+
+		// The producer and address database that ships with the catalog, as the catalog's database
+		// path while the job runs.
+		private static void InTheShippedDatabase(Action job)
+		{
+			string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
+			FieldInfo field = typeof(GlobalConfig).GetField("databasePath", BindingFlags.NonPublic | BindingFlags.Static);
+			object old = field.GetValue(null);
+			try
+			{
+				field.SetValue(null, Path.Combine(root, "Database"));
+				job();
 			}
 			finally
 			{
