@@ -1,5 +1,6 @@
 using System.IO;
 using Brivelin.PrilaZo;
+using Brivelin.PrilaZo.Configuration;
 using Brivelin.PrilaZo.IO;
 using Xunit;
 
@@ -25,6 +26,8 @@ namespace Tests.PrilaZo
 				Assert.Null(list.GetAbsolutePath(GlobalConfig.RelativePathAsteriskChar + "missing.cyg"));
 				Assert.Equal("/abs/file.cyg", list.GetAbsolutePath("/abs/file.cyg"));
 				Assert.Null(list.GetRelativePath("/elsewhere/file.cyg"));
+				// A folder whose name only begins with the entry's name lies outside it.
+				Assert.Null(list.GetRelativePath(Path.Combine(second + "x", "wall.cyg")));
 				Assert.Equal(first, list.GetDefaultPath());
 			}
 			finally
@@ -54,6 +57,23 @@ namespace Tests.PrilaZo
 			// Each register is named whichever of its type's names it was made with.
 			foreach (IORegister register in IOManager.IORegistry)
 				Assert.NotNull(register.LocalizedFileTypeName);
+		}
+
+		[Fact]
+		public void RemovedFavoriteFolderIsNotLoadedAgain()
+		{
+			IOManager.Initialize();
+			PathList favorites = IOManager.IORegistry[CyFileType.Image].FavPaths;
+			CyConfigCategory category = new CyConfigCategory("MDIParent");
+			favorites.AddPath("/favorites/a");
+			favorites.AddPath("/favorites/b");
+			IOManager.WriteFavPaths(category);
+			favorites.RemovePath("/favorites/b");
+			IOManager.WriteFavPaths(category);
+
+			IOManager.LoadFavPaths(category);
+			Assert.Equal(1, favorites.Count);
+			favorites.Clear();
 		}
 
 		[Fact]

@@ -383,6 +383,87 @@ namespace Tests.Terrain
 			doc.SelectObjects(null, true);
 		}
 
+		// A click of a point tool: the point handed to the tool, as the view does.
+		private static void Click(Tool tool, double x, double y)
+		{
+			Vector3 point = new Vector3(x, y, 0);
+			tool.SetCurrentPoint(point, false);
+			tool.CurrentTransferPoint = point;
+			tool.TransferPoint();
+		}
+
+		// Path by spline: three clicks and Enter make a path that runs up to the last click; one
+		// click more and the panel's Finish make none, and the tool ends as usual.
+		[Fact]
+		public void ASplinePathRunsToItsLastPointAndFinishWithOnePointMakesNone()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			BTerrain terrain = (BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject;
+			TerrainElementPathToolSpline tool = new TerrainElementPathToolSpline(doc, view.ActiveFoil, "Path", null, Tool.ExclusiveMode.Exclusive);
+			Click(tool, 0, 0);
+			Click(tool, 4, 0);
+			Click(tool, 4, 4);
+			tool.OnKeyDown(view, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Enter), (IViewMapGeo)view.ViewMap);
+
+			TerrainElementPath path = (TerrainElementPath)Assert.Single(terrain.Elements);
+			Vector3 end = path.Props.Poly.Points[path.Props.Poly.PointCount - 1];
+			Assert.Equal(4.0, end.x, 9);
+			Assert.Equal(4.0, end.y, 9);
+
+			Click(tool, 8, 8);
+			Assert.Equal(Tool.Result.Done, tool.Finish(false));
+			Assert.Single(terrain.Elements);
+		}
+
+		// Bed by polygon: two clicks and the panel's Finish make no bed, as no outline is drawn.
+		[Fact]
+		public void ABedFinishedWithTwoPointsIsNotInserted()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			TerrainElementBedToolPolygon tool = new TerrainElementBedToolPolygon(doc, view.ActiveFoil, "Bed", null, Tool.ExclusiveMode.Exclusive);
+			Click(tool, 0, 0);
+			Click(tool, 4, 0);
+			tool.Finish(false);
+			Assert.Empty(((BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject).Elements);
+		}
+
+		// A height point far out in the plan, its dialog (as Height point opens it after the click)
+		// with a height typed and OK: the point gets the height and stays where it was placed.
+		[Fact]
+		public void AHeightPointFarOutKeepsItsPlaceThroughItsDialog()
+		{
+			IView view = NewPlan();
+			TerrainFormHeightPoint point = new TerrainFormHeightPoint(view.Document, new TerrainFormHeightPointProperties(new Vector3(1500, 150, 1)));
+			bool pressed = false;
+			System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 200 };
+			user.Tick += delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (pressed || !form.Visible || form.Controls.Find("numX", true).Length == 0)
+						continue;
+					pressed = true;
+					Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)form.Controls.Find("numHeight", true)[0], "2");
+					((System.Windows.Forms.Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
+					return;
+				}
+			};
+			user.Start();
+			try
+			{
+				Assert.Equal(System.Windows.Forms.DialogResult.OK, point.ShowDialog());
+			}
+			finally
+			{
+				user.Dispose();
+			}
+			Assert.Equal(2.0, point.Props.Point.z, 9);
+			Assert.Equal(1500.0, point.Props.Point.x, 9);
+			Assert.Equal(150.0, point.Props.Point.y, 9);
+		}
+
 		[Fact]
 		public void SurfaceByRectangleIsInsertedIntoThePlanWithItsSolid()
 		{
