@@ -163,7 +163,6 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                 }
                 roofElement.UpdateTree(Document.UndoMode.AddToTree, null, false, true, false);
             }
-            catch { throw; }
             finally
             {
                 if (vmanDisabled) this.document.EnableAllViewMans(true);

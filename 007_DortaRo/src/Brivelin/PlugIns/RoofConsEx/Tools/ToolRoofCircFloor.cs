@@ -137,7 +137,6 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                     roofShape.InsertTreeToDocument(TreeArgs.defaultTreeArgs, foil, true);
                 }
             }
-            catch { throw; }
             finally
             {
                 if (viewmansDisabled) doc.EnableAllViewMans(true);
