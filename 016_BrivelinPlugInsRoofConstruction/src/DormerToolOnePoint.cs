@@ -61,20 +61,17 @@ namespace Brivelin.PlugIns.RoofConstruction
 				pc = new BasePropertiesCollList();
 				pc.Add(dormerProps);
 			}
-			if (pc != null)
+			foreach (BaseProperties props in pc)
 			{
-				foreach (BaseProperties props in pc)
-				{
-					properties.Add(props.Clone() as BaseProperties);
-				}
-				foreach (BaseProperties props in base.WallProps)
-				{
-					properties.Add(props.Clone() as BaseProperties);
-				}
-				foreach (BaseProperties props in base.LayoutProps)
-				{
-					properties.Add(props.Clone() as BaseProperties);
-				}
+				properties.Add(props.Clone() as BaseProperties);
+			}
+			foreach (BaseProperties props in base.WallProps)
+			{
+				properties.Add(props.Clone() as BaseProperties);
+			}
+			foreach (BaseProperties props in base.LayoutProps)
+			{
+				properties.Add(props.Clone() as BaseProperties);
 			}
 		}
 		#endregion
