@@ -74,7 +74,6 @@ namespace Brivelin.PlugIns.RoofConstruction.Dormers
 			this.boxEavesBreak.Visible = true;
 			// Visible reads false while the page or its parent tab is not displayed, so loading
 			// and storing do not depend on it.
-			bool eavesBreakShown = true;
 			UpdateDialogDataResult result;
 			if (updateDialogData == false)
 			{
@@ -87,12 +86,9 @@ namespace Brivelin.PlugIns.RoofConstruction.Dormers
 					this.chkWidthOnTop.Enabled = true;
 					this.editWidthTop.Enabled = true;
 				}
-				if (eavesBreakShown)
-				{
-					this.chkEavesBreak.Checked = _dormer.EavesBreak;
-					this.boxEavesBreak.Enabled = this.chkEavesBreak.Checked;
-					numSideOverhang.Value = _dormer.SideOverhang;
-				}
+				this.chkEavesBreak.Checked = _dormer.EavesBreak;
+				this.boxEavesBreak.Enabled = this.chkEavesBreak.Checked;
+				numSideOverhang.Value = _dormer.SideOverhang;
 				editWidth.Value = _dormer.Width;
 				chkWidthOnTop.Checked = _dormer.WithWidthTop;
 				editWidthTop.Value = _dormer.WidthTop;
@@ -110,13 +106,10 @@ namespace Brivelin.PlugIns.RoofConstruction.Dormers
 					_dormer.WidthTop = editWidthTop.Value;
 				_dormer.LocalPosition.x = editPositionX.Value;
 				_dormer.LocalPosition.y = editPositionY.Value;
-				if (eavesBreakShown)
-				{
-					_dormer.EavesBreak = this.chkEavesBreak.Checked;
-					// The side overhang is only written while the eaves break is on.
-					if (_dormer.EavesBreak)
-						_dormer.SideOverhang = numSideOverhang.Value;
-				}
+				_dormer.EavesBreak = this.chkEavesBreak.Checked;
+				// The side overhang is only written while the eaves break is on.
+				if (_dormer.EavesBreak)
+					_dormer.SideOverhang = numSideOverhang.Value;
 				result = UpdateDialogDataResult.ToBase;
 			}
 			// The top width is capped at Width. For example, WidthTop 3.0 with Width 2.5 becomes
