@@ -185,7 +185,7 @@ namespace Brivelin.CyCatalog.Addresses
                    (this.m_Phone ?? string.Empty).GetHashCode() ^
                    (this.m_Fax ?? string.Empty).GetHashCode() ^
                    (this.m_EMail ?? string.Empty).GetHashCode() ^
-                   StatesHashCode(this.m_WorkingRadius) ^
+                   BusinessSegmentInfo.ListHashCode(this.m_WorkingRadius) ^
                    (this.m_Logo != null ? this.m_Logo.GetHashCode() : 0) ^
                    this.m_BusinessInfo.GetHashCode() ^
                    (this.m_Url ?? string.Empty).GetHashCode() ^
@@ -246,15 +246,6 @@ namespace Brivelin.CyCatalog.Addresses
                 if (left[i] != right[i])
                     return false;
             return true;
-        }
-
-        private static int StatesHashCode(List<string> states)
-        {
-            int hash = 0;
-            if (states != null)
-                foreach (string state in states)
-                    hash = unchecked(hash * 31 + (state != null ? state.GetHashCode() : 0));
-            return hash;
         }
 
         /// <summary>

@@ -817,8 +817,13 @@ namespace Brivelin.CyCatalog.Addresses
                     this.id.GetHashCode());
         }
 
-        private static int ListHashCode(List<string> list)
+        /// <summary>
+        /// A hash of the items in order; a null list hashes as 0.
+        /// </summary>
+        internal static int ListHashCode(List<string> list)
         {
+            if (list == null)
+                return 0;
             unchecked
             {
                 int hash = list.Count;
