@@ -314,29 +314,9 @@ namespace Brivelin.CyApp
                 eloStated = this.BeginToolbarUpdate();
 
                 // obtain toolbar
-                UltraToolbar toolbar = null;
                 // Only these five toolbars are mapped. Any other value leaves toolbar null and
                 // returns quietly.
-                if (toolBar == ApplicationToolbars.Standard)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["Standard"];
-                }
-                else if (toolBar == ApplicationToolbars.Window)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["Window"];
-                }
-                else if (toolBar == ApplicationToolbars.View3D)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["View3D"];
-                }
-                else if (toolBar == ApplicationToolbars.Taskbar)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["Taskbar"];
-                }
-                else if (toolBar == ApplicationToolbars.SimplePlugIn)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["SimplePlugIn"];
-                }
+                UltraToolbar toolbar = ApplicationToolbar(toolBar);
 
                 // toolbar does not exist
                 if (toolbar == null)
@@ -420,6 +400,36 @@ namespace Brivelin.CyApp
                 // resume cache layouting
                 this.EndToolbarUpdate(eloStated);
             }
+        }
+
+        /// <summary>
+        /// The main window's toolbar for Standard, Window, View3D, Taskbar and SimplePlugIn; null
+        /// for any other value.
+        /// </summary>
+        /// <param name="toolBar">Tool bar</param>
+        private UltraToolbar ApplicationToolbar(ApplicationToolbars toolBar)
+        {
+            if (toolBar == ApplicationToolbars.Standard)
+            {
+                return MainToolbarsManager.Toolbars["Standard"];
+            }
+            else if (toolBar == ApplicationToolbars.Window)
+            {
+                return MainToolbarsManager.Toolbars["Window"];
+            }
+            else if (toolBar == ApplicationToolbars.View3D)
+            {
+                return MainToolbarsManager.Toolbars["View3D"];
+            }
+            else if (toolBar == ApplicationToolbars.Taskbar)
+            {
+                return MainToolbarsManager.Toolbars["Taskbar"];
+            }
+            else if (toolBar == ApplicationToolbars.SimplePlugIn)
+            {
+                return MainToolbarsManager.Toolbars["SimplePlugIn"];
+            }
+            return null;
         }
 
         /// <param name="toolkeys">Tool keys</param>
@@ -543,29 +553,9 @@ namespace Brivelin.CyApp
                 string toolKey = toolGuid.ToString();
 
                 // obtain toolbar
-                UltraToolbar toolbar = null;
                 // The same five toolbars as in ToolbarAddTool can be resolved here, so tools on
                 // other toolbars cannot be removed through this method.
-                if (toolBar == ApplicationToolbars.Standard)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["Standard"];
-                }
-                else if (toolBar == ApplicationToolbars.Window)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["Window"];
-                }
-                else if (toolBar == ApplicationToolbars.View3D)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["View3D"];
-                }
-                else if (toolBar == ApplicationToolbars.Taskbar)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["Taskbar"];
-                }
-                else if (toolBar == ApplicationToolbars.SimplePlugIn)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["SimplePlugIn"];
-                }
+                UltraToolbar toolbar = ApplicationToolbar(toolBar);
 
                 // toolbar does not exist or toolKey not specified
                 if (toolbar == null || string.IsNullOrEmpty(toolKey))
@@ -637,28 +627,8 @@ namespace Brivelin.CyApp
                 string toolKey = toolGuid.ToString();
 
                 // obtain toolbar
-                UltraToolbar toolbar = null;
                 // As with removal, only the five toolbars known to ToolbarAddTool are resolved.
-                if (toolBar == ApplicationToolbars.Standard)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["Standard"];
-                }
-                else if (toolBar == ApplicationToolbars.Window)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["Window"];
-                }
-                else if (toolBar == ApplicationToolbars.View3D)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["View3D"];
-                }
-                else if (toolBar == ApplicationToolbars.Taskbar)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["Taskbar"];
-                }
-                else if (toolBar == ApplicationToolbars.SimplePlugIn)
-                {
-                    toolbar = MainToolbarsManager.Toolbars["SimplePlugIn"];
-                }
+                UltraToolbar toolbar = ApplicationToolbar(toolBar);
 
                 // toolbar does not exist or toolKey not specified
                 if (toolbar == null || string.IsNullOrEmpty(toolKey))
