@@ -492,12 +492,9 @@ namespace Tests.CyApp
 			}
 		}
 
-		// The What toolbar's Text at a click: the click opens the text's dialog (its page sized from its
-		// resources), the text is typed and OK pressed.
-		Brivelin.CyCore.Text.BText PlaceText(IView view, int x, int y, string content)
+		// open shows a modal dialog; once it is up, answer gets it (to fill it and close it).
+		static void OnTheDialog(Action open, Action<Form> answer)
 		{
-			Click(Toolbars.Toolbars["What"].Tools["Text"]);
-			bool shown = false;
 			using (Timer timer = new Timer { Interval = 100 })
 			{
 				timer.Tick += delegate
@@ -506,13 +503,25 @@ namespace Tests.CyApp
 					if (!dialog.Modal)
 						return;
 					timer.Stop();
-					shown = true;
-					Find<RichTextBox>(dialog).Text = content;
-					((IButtonControl)dialog.AcceptButton).PerformClick();
+					answer(dialog);
 				};
 				timer.Start();
-				Press(view, x, y);
+				open();
 			}
+		}
+
+		// The What toolbar's Text at a click: the click opens the text's dialog (its page sized from its
+		// resources), the text is typed and OK pressed.
+		Brivelin.CyCore.Text.BText PlaceText(IView view, int x, int y, string content)
+		{
+			Click(Toolbars.Toolbars["What"].Tools["Text"]);
+			bool shown = false;
+			OnTheDialog(delegate { Press(view, x, y); }, delegate (Form dialog)
+			{
+				shown = true;
+				Find<RichTextBox>(dialog).Text = content;
+				((IButtonControl)dialog.AcceptButton).PerformClick();
+			});
 
 			Assert.True(shown, "dialog");
 			Brivelin.CyCore.Text.BText text = null;
@@ -1125,21 +1134,15 @@ namespace Tests.CyApp
 					.GetValue(Toolbars.Toolbars["What"].Tools[holeKey])).FindLast(item => item.Owner != null && !item.Owner.IsDisposed);
 
 				Control page = null;
-				using (Timer timer = new Timer { Interval = 100 })
+				OnTheDialog(delegate
 				{
-					timer.Tick += delegate
-					{
-						Form dialog = System.Windows.Forms.Application.OpenForms[System.Windows.Forms.Application.OpenForms.Count - 1];
-						if (!dialog.Modal)
-							return;
-						timer.Stop();
-						page = Find<Brivelin.PlugIns.ConstructionalParts.Openings.HolePropertiesPage>(dialog);
-						dialog.DialogResult = DialogResult.Cancel;
-					};
-					timer.Start();
 					typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(hole.Owner,
 						new object[] { new MouseEventArgs(MouseButtons.Right, 1, hole.Bounds.X + 5, hole.Bounds.Y + 5, 0) });
-				}
+				}, delegate (Form dialog)
+				{
+					page = Find<Brivelin.PlugIns.ConstructionalParts.Openings.HolePropertiesPage>(dialog);
+					dialog.DialogResult = DialogResult.Cancel;
+				});
 				Assert.NotNull(page);
 			}
 			finally
@@ -1160,20 +1163,11 @@ namespace Tests.CyApp
 			Brivelin.CyCore.Application.RegisterCoreBaseProperties();
 			try
 			{
-				using (Timer timer = new Timer { Interval = 100 })
+				OnTheDialog(delegate { Call("ToolMouseUp", Toolbars.Tools["AngleMeasurement"], MouseButtons.Right); }, delegate (Form dialog)
 				{
-					timer.Tick += delegate
-					{
-						Form dialog = System.Windows.Forms.Application.OpenForms[System.Windows.Forms.Application.OpenForms.Count - 1];
-						if (!dialog.Modal)
-							return;
-						timer.Stop();
-						shown = ((Brivelin.CyGUI.Base.CyPageDialog)dialog).PageContainer.PageNodes[0].DialogPage.Data;
-						dialog.DialogResult = DialogResult.Cancel;
-					};
-					timer.Start();
-					Call("ToolMouseUp", Toolbars.Tools["AngleMeasurement"], MouseButtons.Right);
-				}
+					shown = ((Brivelin.CyGUI.Base.CyPageDialog)dialog).PageContainer.PageNodes[0].DialogPage.Data;
+					dialog.DialogResult = DialogResult.Cancel;
+				});
 			}
 			finally
 			{
