@@ -561,8 +561,8 @@ namespace Brivelin.PlugIns.RoofConstruction
 
             SketchMeasureAngle angle = null;
             SketchMeasureLength length = null;
-            // Dimensions read poly[0], poly[1] and poly[2], which assumes the rafter outline has
-            // at least that many points.
+            // Dimensions read poly[0], poly[1] and poly[2]; the second-cut dimensions need a third
+            // point, which a verge outline lacks.
             switch (props.CutType1)
             {
                 case eRafterCutType.eRafter_cutRightAngled:
@@ -598,15 +598,18 @@ namespace Brivelin.PlugIns.RoofConstruction
                 case eRafterCutType.eRafter_cutHorizontal:
                     // With a horizontal first cut a horizontal second cut adds no extra edge, so
                     // no second length dimension is drawn.
-                    if (props.CutType1 != eRafterCutType.eRafter_cutHorizontal)
+                    if (props.CutType1 != eRafterCutType.eRafter_cutHorizontal && poly.PointCount > 2)
                     {
                         length = new SketchMeasureLength(sketchDynamic, new Line2(poly[1], poly[2]), 25);
                         sketchDynamic.AddPrimitive(length, sketchDynamic);
                     }
                     break;
                 case eRafterCutType.eRafter_cutSectionAngle:
-                    length = new SketchMeasureLength(sketchDynamic, new Line2(poly[1], poly[2]), 25);
-                    sketchDynamic.AddPrimitive(length, sketchDynamic);
+                    if (poly.PointCount > 2)
+                    {
+                        length = new SketchMeasureLength(sketchDynamic, new Line2(poly[1], poly[2]), 25);
+                        sketchDynamic.AddPrimitive(length, sketchDynamic);
+                    }
                     break;
                 case eRafterCutType.eRafter_cutNone:
                     break;
