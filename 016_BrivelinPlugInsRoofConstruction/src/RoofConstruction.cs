@@ -1433,6 +1433,7 @@ namespace Brivelin.PlugIns.RoofConstruction
 				// Later clicks flip flag 0; once no flag is set the entry is removed, so a view
 				// with nothing hidden carries no entry.
 				Toggle(lSubType);
+				lNew_Add_Element = lSubType.Flags[0];
 				bool lOnOff = false;
 				foreach (bool off in lSubType.Flags)
 				{
@@ -1448,8 +1449,8 @@ namespace Brivelin.PlugIns.RoofConstruction
 				}
 			}
 
-			// These element types are excluded only when the entry was just created and are
-			// included again on every other click, whatever the flag state.
+			// These element types follow the cladding flag: excluded while cladding is hidden and
+			// included again when it is shown.
 			ExcludeOrIncludeRoofElementType(view, typeof(BaseRoofShapeEx), lNew_Add_Element);
 			ExcludeOrIncludeRoofElementType(view, typeof(FenviVan.MelvaTix.Elements.Beams.TrapezoidaleElement), lNew_Add_Element);
 			ExcludeOrIncludeRoofElementType(view, typeof(FenviVan.MelvaTix.Elements.Beams.CorrugatedSheetElement), lNew_Add_Element);
