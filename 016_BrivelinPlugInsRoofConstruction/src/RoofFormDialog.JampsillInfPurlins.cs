@@ -484,12 +484,13 @@ namespace Brivelin.PlugIns.RoofConstruction
             roofProps_.StartFireUpdateDialog();
         }
         /// <summary>
-        /// This ValueChanged isn't in use.
+        /// Width is stored on the parent section as the inferior purlin width.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void numWidth_ValueChanged(object sender, EventArgs e)
         {
+            JampSillInfPurlin.ParentCrease.ParentSection.InferiorPurlinWidth = this.numWidth.Value;
         }
         private void numThickness_ValueChanged(object sender, EventArgs e)
         {
