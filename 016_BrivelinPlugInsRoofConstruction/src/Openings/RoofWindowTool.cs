@@ -137,6 +137,7 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 				return Result.Continue;
 			}
 			bool invokeActivate = document.DisableAllViewMans( ViewManEnableToggleFlags.DetectorState) ;
+			AECRoofElement removedRoof = null;
 			try
 			{
 				// Inserts a clone so the preview object stays reusable for the next placement.
@@ -151,7 +152,8 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 
 				// The roof is taken out of the view managers while the window is added, then
 				// reinserted so it is redrawn with the opening.
-				document.ViewManRemove(InsertionRoofCrease.ParentRoofElement, false);
+				removedRoof = InsertionRoofCrease.ParentRoofElement;
+				document.ViewManRemove(removedRoof, false);
 
 				tmpRoofWindow.Transformation.Reset();
 				tmpRoofWindow.Transformation.RotateZ(tmpRoofWindow.RefNormalRotationZ);
@@ -160,8 +162,6 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 				InsertionRoofCrease.ParentRoofElement.AddChildElement(tmpRoofWindow, false);
 
 				document.Insert(tmpRoofWindow, InsertionRoofCrease.ParentRoofElement.Foil, undoText);
-
-				document.ViewManInsert(InsertionRoofCrease.ParentRoofElement, false);
 			}
 			catch(Exception e)
 			{
@@ -169,6 +169,8 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 			}
 			finally
 			{
+				if(removedRoof != null)
+					document.ViewManInsert(removedRoof, false);
 				// Views are re-enabled only if this call disabled them.
 				if(invokeActivate)
 					 document.EnableAllViewMans(true);

@@ -338,7 +338,6 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 				this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Undo, this.undoText);
 				this.document.Insert(objList, this.InsertionRoofCrease.ParentRoofElement.Foil, CyCore.Document.UndoMode.UndoIgnoreAdd, true);
 				this.document.DocUndoManager.CloseEntry();
-				this.document.ViewManInsert( this.InsertionRoofCrease.ParentRoofElement, false );
 			}
 			catch (Brivelin.PrilaZo.BaseUserException bux)
 			{
@@ -352,6 +351,7 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 			}
 			finally
 			{
+				this.document.ViewManInsert( this.InsertionRoofCrease.ParentRoofElement, false );
 				if (bDisabled)
 					this.document.EnableAllViewMans( true );
 			}

@@ -172,6 +172,7 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 
 			// Insert a new solar panel object
 			bool savedUpdating = document.DisableAllViewMans(ViewManEnableToggleFlags.HandleWindows);
+			AECRoofElement removedRoof = null;
 			try {
 				// A clone is inserted so the cursor panel stays in place for the next click.
 				BaseSolarPanel clonedPanel = cursoringObject.Clone() as BaseSolarPanel;
@@ -183,7 +184,8 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 				clonedPanel.AutoValidateRoofCrease = true;
 
 				// Remove the roof from the display
-				document.ViewManRemove(InsertionRoofCrease.ParentRoofElement, false);
+				removedRoof = InsertionRoofCrease.ParentRoofElement;
+				document.ViewManRemove(removedRoof, false);
 
 				// Prepare the roof panel for insertion
 				clonedPanel.Transformation.Reset();
@@ -197,9 +199,6 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 				// The child link is made before the document insert, which records the step under
 				// the undo text.
 				document.Insert(clonedPanel, InsertionRoofCrease.ParentRoofElement.Foil, undoText);
-
-				// Display the roof again and clean up
-				document.ViewManInsert(InsertionRoofCrease.ParentRoofElement, false);
 			}
 			catch(BaseUserException base1) {
 				// A user exception is shown to the user; the tool still returns OK so it stays
@@ -212,6 +211,10 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 			}
 			finally
 			{
+				// Display the roof again and clean up
+				if(removedRoof != null) {
+					document.ViewManInsert(removedRoof, false);
+				}
 				// Re-enabling only what was disabled keeps an outer caller's own disable in place.
 				if(savedUpdating) {
 					document.EnableAllViewMans(true);
