@@ -114,10 +114,12 @@ namespace Brivelin.PlugIns.RoofConstruction
 				this.cboSectionType.SelectedIndex = cboSectionType.FindIndex(section.Type);
 
 				// Check correct index
-				if(cboCurrentCrease.Items.Count == 0)
+				if(cboCurrentCrease.Items.Count == 0 || creaseIndex >= section.RoofCreases.Count)
 					AddCreaseDefinitions(section.RoofCreases.Count);
-				// Crease items are only made on first fill, so a creaseIndex beyond the current
-				// items makes this throw.
+				// Crease items are rebuilt on first fill or when the crease index no longer fits the
+				// section; an index beyond the items falls back to the bottom crease.
+				if(creaseIndex >= cboCurrentCrease.Items.Count)
+					creaseIndex = 0;
 				cboCurrentCrease.SelectedIndex = creaseIndex;
 
 				// Fill in the masked edit fields
