@@ -31,7 +31,10 @@ namespace Brivelin.PlugIns.RoofConstruction
             {
                 this.defaultProperties.CreateDefaultMaterials();
             }
-            this.defaultProperties.Materials.InstantiateVisuMaterials(true);
+            if (this.defaultProperties.Materials != null)
+            {
+                this.defaultProperties.Materials.InstantiateVisuMaterials(true);
+            }
         }
 
         public override BasePropertiesCollList Properties

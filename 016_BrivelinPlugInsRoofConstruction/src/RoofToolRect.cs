@@ -27,7 +27,10 @@ namespace Brivelin.PlugIns.RoofConstruction
             {
                 this.defaultProperties.CreateDefaultMaterials();
             }
-            this.defaultProperties.Materials.InstantiateVisuMaterials(true);
+            if (this.defaultProperties.Materials != null)
+            {
+                this.defaultProperties.Materials.InstantiateVisuMaterials(true);
+            }
             if (cursor == null)
             {
                 base.CreateDefaultCursor(true);
