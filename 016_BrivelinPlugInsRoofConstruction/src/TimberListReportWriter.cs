@@ -138,8 +138,7 @@ namespace Brivelin.PlugIns.RoofConstruction
 		}
 
 		/// <summary>
-		/// Errors are logged and swallowed, so a failing roof leaves a part with whatever materials
-		/// were added before the failure.
+		/// Errors are logged and passed on, so a failing roof adds no part with partial materials.
 		/// </summary>
 		private void adjustMaterials2Part(FenviVan.MelvaTix.Elements.Roof.BaseRoofShape R, NcTree tree, WoodenListPart partstory)
 		{
@@ -197,6 +196,7 @@ namespace Brivelin.PlugIns.RoofConstruction
 			catch (Exception e)
 			{
 				Logging.Log(this, e.StackTrace);
+				throw;
 			}
 		}
 
