@@ -195,6 +195,11 @@ namespace Brivelin.PlugIns.RoofConstruction
 								this.Document.Insert(dormer, this.Foil, this.UndoText);
 								this.CreateSufaceBuffer();
 							}
+							else
+							{
+								dormer.Dispose();
+								return Tool.Result.eNone;
+							}
 						}
 						finally
 						{
