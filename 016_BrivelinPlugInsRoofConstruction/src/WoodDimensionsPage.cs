@@ -178,10 +178,8 @@ namespace Brivelin.PlugIns.RoofConstruction
 					RoofComponentType.CommonPurlin, false);
 				numCommonPurlinHeight.Value = crease.GetWoodDimension(
 					RoofComponentType.CommonPurlin, true);
-				numRidgePurlinWidth.Value = crease.GetWoodDimension(
-					RoofComponentType.RidgePurlin, false);
-				numRidgePurlinHeight.Value = crease.GetWoodDimension(
-					RoofComponentType.RidgePurlin, true);
+				numRidgePurlinWidth.Value = section.RidgePurlin.Size.x;
+				numRidgePurlinHeight.Value = section.RidgePurlin.Size.y;
 
 				// The valley board size shown in the collar board editors comes from the
 				// properties, not from a crease.
