@@ -943,8 +943,7 @@ namespace Brivelin.Plugins.C4DIO
 		/// <summary>
 		/// Returns false when there is no configuration category and applies built-in defaults.
 		/// Missing keys get per-key defaults, which differ from the field initialisers:
-		/// ExportSelected falls back to false, and LightsDefaultOn falls back to false for a
-		/// missing key but true when there is no category.
+		/// ExportSelected falls back to false.
 		/// </summary>
 		public bool ReadDefaults(CyDialogDefaultsEventArgs eventArgs)
 		{
@@ -1015,7 +1014,7 @@ namespace Brivelin.Plugins.C4DIO
 				}
 				else
 				{
-					myLightsDefaultOn = false;
+					myLightsDefaultOn = true;
 				}
 				availableOption = options.Options["UseFoils"];
 				if(availableOption != null && availableOption.Value != null)
