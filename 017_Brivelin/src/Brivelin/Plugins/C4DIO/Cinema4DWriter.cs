@@ -181,12 +181,11 @@ namespace Brivelin.Plugins.C4DIO
                 return;
             }
 
-            // The length prefix is the character count, and only that many encoded bytes are
-            // written. With a multi-byte default encoding, bytes past that count are dropped;
-            // strings longer than 32767 wrap the Int16 prefix negative.
-            WriteWORD(bw, (Int16)val.Length);
+            // The length prefix is the encoded byte count, and all encoded bytes are written;
+            // encodings longer than 32767 bytes wrap the Int16 prefix negative.
             Byte[] data = Encoding.Default.GetBytes(val);
-            bw.Write(data, 0, val.Length);
+            WriteWORD(bw, (Int16)data.Length);
+            bw.Write(data, 0, data.Length);
         }
 
         #endregion
@@ -247,6 +246,7 @@ namespace Brivelin.Plugins.C4DIO
         bool ISceneNodeWriter.Write(ISceneNode obj, Stream inStream, string ext)
         {
             Data.Scene = obj;
+            Data.SceneList = null;
             Data.FileStream = inStream;
             // Run returns 1 on success and 0 after any failure, so a nonzero result maps to true.
             int result = Run();
@@ -376,10 +376,10 @@ namespace Brivelin.Plugins.C4DIO
                 objs.Add(Data.Scene);
             }
             Stream inStream = Data.FileStream;
-            string dirPath = Path.GetDirectoryName(Data.FileName);
+            string dirPath = Path.GetDirectoryName(Data.FileName) ?? String.Empty;
             // Texture paths are built by plain string concatenation, so the folder must end in a
             // separator.
-            if (!dirPath.EndsWith("\\")) dirPath += "\\";
+            if (dirPath.Length > 0 && !dirPath.EndsWith("\\")) dirPath += "\\";
 
             if (objs == null) throw new BaseArgumentNullException("objs");
             if (inStream == null) throw new BaseArgumentNullException("inStream");
@@ -1209,9 +1209,9 @@ namespace Brivelin.Plugins.C4DIO
                     // caras
                     ms.SetLength(0);
                     Chunk resrchunk;
-                    // From 65536 faces on, 32-bit indices are used; below that, indices are cut to
-                    // 16 bits, so any vertex index above 65535 in a smaller mesh would wrap.
-                    if (node.DisplayList.FaceCount >= 65536)
+                    // From 65536 faces on, or when vertex indices exceed 65535, 32-bit indices are
+                    // used; otherwise indices are written as 16 bits.
+                    if (node.DisplayList.FaceCount >= 65536 || node.DisplayList.VertexCount > 65536)
                     {
                         resrchunk = new Chunk(0x1615, 0); // VariadoRas32
                         WriteLONG(bw, node.DisplayList.FaceCount); // Longitud

@@ -144,9 +144,9 @@ public class CYGObjectWriter : AsyncIoBase, ISceneNodeWriter, IWriter
 
    bool ISceneNodeWriter.Write(ISceneNode obj, Stream inStream, string ext)
    {
-      // Only Scene is set here, so a SceneList left in Data by an earlier call takes precedence in
-      // Run, which falls back to Scene only when SceneList is null.
+      // A SceneList left in Data by an earlier call is cleared, since Run prefers it to Scene.
       Data.Scene = obj;
+      Data.SceneList = null;
       Data.FileStream = inStream;
       // Run returns 1 on success and 0 on failure, so any nonzero value counts as written.
       return Run() != 0;
