@@ -81,20 +81,23 @@ namespace Brivelin.PlugIns.ItemList
             }
             
 
-            // Objects are gathered with the search option as it was before the dialog, so a scope
-            // changed in the dialog applies on the next run. The writer shares this settings
-            // object, so a changed DataFile applies now.
-            ItemListReportWriter createReport = new ItemListReportWriter ( dialog.GetObjectList(itemListReportData.SearchOptions), itemListReportData);
+            // Objects are gathered with the search option chosen in the dialog. The writer shares
+            // this settings object, so a changed DataFile applies now.
+            DialogResult result = itemListReportData.ShowDialog();
 
 
             // New settings are stored in the document only when the user confirms.
-            if (itemListReportData.ShowDialog() == DialogResult.OK && ask == false)
+            if (result == DialogResult.OK && ask == false)
             {
                 view.Document.DataObjects.Add(itemListReportData);
             }
 
-            // Runs whatever the dialog returned.
-            createReport.Write();
+            // Runs only when the dialog was confirmed.
+            if (result == DialogResult.OK)
+            {
+                ItemListReportWriter createReport = new ItemListReportWriter ( dialog.GetObjectList(itemListReportData.SearchOptions), itemListReportData);
+                createReport.Write();
+            }
 
         }
 
