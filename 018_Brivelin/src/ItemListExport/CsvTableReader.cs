@@ -45,9 +45,8 @@ namespace ItemListExport
 				        if (column.StartsWith("#"))
 				        {
 					        column = column.Remove(0, 1);
-					        // Needs at least two characters after "#", else Substring throws into
-					        // the outer catch.
-					        if (column.Substring(0, 2) == ".#")
+					        // Names shorter than two characters after "#" give an Int32 column.
+					        if (column.StartsWith(".#", StringComparison.Ordinal))
 					        {
 						        colType = typeof(double);
 						        column = column.Remove(0, 2);
