@@ -124,6 +124,7 @@ namespace ItemListExport
                 if (meshObj != null)
                 {
                     MeshObjectProperties prop = baseObj.Properties.GetTypedObject(typeof(MeshObjectProperties)) as MeshObjectProperties;
+                    dataDocRows = new DataRow[0];
 
                     if (dataDocument.Columns.Count > 0 && prop != null)
                     {
