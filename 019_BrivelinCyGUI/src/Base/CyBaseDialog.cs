@@ -173,8 +173,11 @@ namespace Brivelin.CyGUI.Base
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
+			{
 				if( components != null )
 					components.Dispose();
+				toolTips.Dispose();
+			}
 			base.Dispose( disposing );
 		}
 
