@@ -652,7 +652,11 @@ namespace Brivelin.CyGUI.Base
         {
           CyDialogData cyDialogData = dataObject as CyDialogData;
           if (cyDialogData != null)
+          {
+            if (cyDialogData == dialogData)
+              dialogData = null;
             cyDialogData.Dispose();
+          }
         }
       }
 
@@ -673,15 +677,21 @@ namespace Brivelin.CyGUI.Base
         bool suspendedUpdate = true;
         if (updateHost)
           suspendedUpdate = hostObject.InitializeUpdate();
-        bool dataApplied = hostObject.ApplyDataToObject(dialogData, null);
-        if (dataApplied)
+        try
         {
-          dialogData.Changing = false;
-          dialogData.Changed = false;
-          dialogData.AdjustBoundControlObject(hostObject);
+          bool dataApplied = hostObject.ApplyDataToObject(dialogData, null);
+          if (dataApplied)
+          {
+            dialogData.Changing = false;
+            dialogData.Changed = false;
+            dialogData.AdjustBoundControlObject(hostObject);
+          }
         }
-        if (updateHost)
-          hostObject.FinalizeUpdate(suspendedUpdate);
+        finally
+        {
+          if (updateHost)
+            hostObject.FinalizeUpdate(suspendedUpdate);
+        }
       }
     }
 
