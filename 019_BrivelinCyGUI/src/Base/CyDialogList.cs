@@ -722,6 +722,8 @@ namespace Brivelin.CyGUI.Base
         protected override void OnResize(System.EventArgs e)
         {
             base.OnResize(e);
+            if (splitter != null)
+                AdjustPageContainerSizeAndLocation();
         }
 
     }
