@@ -413,11 +413,11 @@ namespace Brivelin.CyGUI.Base
                     // page's design-time dpi.
                     if (!Util.NearEqual(SystemConfig.ScreenDpi, currentPageNode.DialogPage.DesignTimeDpi))
                     {
-                        // Both scale factors divide the horizontal screen dpi, one by the design
-                        // width dpi and one by the design height dpi. For example, 120 / 96 =
+                        // The horizontal screen dpi is divided by the design width dpi and the
+                        // vertical screen dpi by the design height dpi. For example, 120 / 96 =
                         // 1.25, so a 400x300 design size becomes 500x375.
                         float scaleX = SystemConfig.ScreenDpiX / currentPageNode.DialogPage.DesignTimeDpi.Width;
-                        float scaleY = SystemConfig.ScreenDpiX / currentPageNode.DialogPage.DesignTimeDpi.Height;
+                        float scaleY = SystemConfig.ScreenDpiY / currentPageNode.DialogPage.DesignTimeDpi.Height;
                         width = Util.RoundToInt(scaleX * ds.Width);
                         height = Util.RoundToInt(scaleY * ds.Height);
                     }
@@ -441,7 +441,7 @@ namespace Brivelin.CyGUI.Base
                         && !currentPageNode.pageScaled)
                     {
                         float scaleX = SystemConfig.ScreenDpiX / currentPageNode.DialogPage.DesignTimeDpi.Width;
-                        float scaleY = SystemConfig.ScreenDpiX / currentPageNode.DialogPage.DesignTimeDpi.Height;
+                        float scaleY = SystemConfig.ScreenDpiY / currentPageNode.DialogPage.DesignTimeDpi.Height;
                         width = Util.RoundToInt(scaleX * currentPageNode.DialogPage.Width);
                         height = Util.RoundToInt(scaleY * currentPageNode.DialogPage.Height);
                     }
@@ -618,6 +618,7 @@ namespace Brivelin.CyGUI.Base
             if (pageInstance.RefCount == 0)
             {
                 Controls.Remove(pageInstance.Instance);
+                pageInstance.Instance.Dispose();
                 sharedPagesTable.Remove(pageType);
             }
             else
