@@ -261,12 +261,16 @@ namespace Brivelin.CyGUI.Base
       {
         this.autoNavigate = value;
 
-        // Turning auto-navigation off clears the image list; UpdateNodes then returns at once
-        // because autoNavigate is already false.
+        // Turning auto-navigation off clears the image list and the per-node folder and arrow
+        // images.
         if (!value)
         {
           this.ImageList = null;
-          UpdateNodes();
+          foreach (UltraTreeNode treeNode in this.treeView.Nodes)
+          {
+            UpdateTreeNodeImage(treeNode);
+            UpdateChildrenImages(treeNode);
+          }
         }
         else
         {
@@ -803,8 +807,7 @@ namespace Brivelin.CyGUI.Base
         treeNodes = parentPageNode.TreeNode.Nodes;
       }
 
-      // An index of -1 means append. Insert below still passes pageNode.Index, not this adjusted
-      // value.
+      // An index of -1 means append at the end.
       if (index == -1)
       {
         index = treeNodes.Count;
@@ -828,7 +831,7 @@ namespace Brivelin.CyGUI.Base
                        : CheckState.Unchecked);
       }
 
-      treeNodes.Insert(pageNode.Index, apnew);
+      treeNodes.Insert(index, apnew);
       pageNode.TreeNode = apnew;
       // The table maps tree nodes back to page nodes, and every selection and event lookup uses
       // it.
