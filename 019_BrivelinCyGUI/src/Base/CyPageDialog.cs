@@ -259,6 +259,7 @@ namespace Brivelin.CyGUI.Base
                                 ResourceHelper.GetString("msgAbortBaseObjectDialogTitle"),
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Error);
+                dataObjectClone.Dispose();
                 return DialogResult.Abort;
             }
 
@@ -399,6 +400,10 @@ namespace Brivelin.CyGUI.Base
                                 ResourceHelper.GetString("msgAbortBaseObjectDialogTitle"),
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Error);
+                foreach (CyDialogData data in dataObjectClones)
+                {
+                    data.Dispose();
+                }
                 return DialogResult.Abort;
             }
 
@@ -778,6 +783,10 @@ namespace Brivelin.CyGUI.Base
             {
                 // Each fellow's data objects get their own sublist, so they see only their own
                 // group.
+                if (subList == null)
+                {
+                    continue;
+                }
                 foreach (CyDialogData data in subList)
                 {
                     if (data != null)
@@ -815,6 +824,10 @@ namespace Brivelin.CyGUI.Base
             }
             foreach (IList subList in secondaryObjectList)
             {
+                if (subList == null)
+                {
+                    continue;
+                }
                 foreach (CyDialogData data in subList)
                 {
                     if (data != null)
@@ -937,16 +950,20 @@ namespace Brivelin.CyGUI.Base
                         dataObject.Dispose();
                     }
                 }
-                // Clean up the data objects of the fellow objects.
-                foreach (IList subList in secondaryObjectList)
+            }
+            // Clean up the data objects of the fellow objects.
+            foreach (IList subList in secondaryObjectList)
+            {
+                if (subList == null)
                 {
-                    foreach (object data in subList)
+                    continue;
+                }
+                foreach (object data in subList)
+                {
+                    CyDialogData dataObject = data as CyDialogData;
+                    if (dataObject != null)
                     {
-                        CyDialogData dataObject = data as CyDialogData;
-                        if (dataObject != null)
-                        {
-                            dataObject.Dispose();
-                        }
+                        dataObject.Dispose();
                     }
                 }
             }
@@ -2536,6 +2553,10 @@ namespace Brivelin.CyGUI.Base
             {
                 foreach (IList dataList in eventArgs.DataLists)
                 {
+                    if (dataList == null)
+                    {
+                        continue;
+                    }
                     foreach (CyDialogData data in dataList)
                     {
                         if (data != null)
@@ -2572,6 +2593,10 @@ namespace Brivelin.CyGUI.Base
             {
                 foreach (IList dataList in eventArgs.DataLists)
                 {
+                    if (dataList == null)
+                    {
+                        continue;
+                    }
                     foreach (CyDialogData data in dataList)
                     {
                         if (data != null)
