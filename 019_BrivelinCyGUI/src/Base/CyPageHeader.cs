@@ -71,7 +71,8 @@ namespace Brivelin.CyGUI.Base
 		{
 			// OnPaintBackground paints nothing, so this fill must cover the whole control.
 			e.Graphics.FillRectangle(drawBrush, 0, 0, Width, Height);
-			e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), drawTextRect);
+			using (SolidBrush textBrush = new SolidBrush(ForeColor))
+				e.Graphics.DrawString(Text, Font, textBrush, drawTextRect);
 		}
 
 
@@ -87,6 +88,7 @@ namespace Brivelin.CyGUI.Base
 
 		protected override void OnTextChanged(EventArgs e)
 		{
+			base.OnTextChanged(e);
 			Invalidate(ClientRectangle, false);
 			// Forces the new text to paint immediately instead of waiting for the next paint
 			// cycle.
