@@ -245,7 +245,7 @@ namespace Brivelin.CyGUI.Base
 			} else if (initialFormProps != null) {
 				formProps.CopyValuesFrom(initialFormProps);
 				formProps.Validate(initialClientRect);
-				FormProps = initialFormProps;
+				FormProps = formProps;
 			}
 		}
 	}
