@@ -59,6 +59,12 @@ namespace Brivelin.CyGUI.Base
                 {
                     components.Dispose();
                 }
+                if (slideOwner != null)
+                {
+                    slideOwner.LocationChanged -= new System.EventHandler(this.OnOwnerChanged);
+                    slideOwner.Resize -= new System.EventHandler(this.OnOwnerResize);
+                    slideOwner.Closed -= new System.EventHandler(this.OnOwnerClosed);
+                }
             }
             base.Dispose(disposing);
         }
@@ -244,6 +250,7 @@ namespace Brivelin.CyGUI.Base
                 slideOwner.Resize += new System.EventHandler(this.OnOwnerResize);
                 slideOwner.Closed += new System.EventHandler(this.OnOwnerClosed);
             }
+            base.OnLoad(e);
         }
         #endregion
     }
