@@ -86,7 +86,7 @@ namespace Brivelin.CyGUI.Base
 		[Category("Page Selection"), Description("Fired before a page is activated.")]
 		public event CyWizard.PageSelectionEventHandler PageActivating
 		{
-			add { this.pageActivating = value; }
+			add { this.pageActivating += value; }
 			remove { this.pageActivating -= value; }
 		}
 		/// <summary>
@@ -95,7 +95,7 @@ namespace Brivelin.CyGUI.Base
 		[Category("Page Selection"), Description("Fired after a page is activated.")]
 		public event CyWizard.PageSelectionEventHandler PageActivated
 		{
-			add { this.pageActivated = value; }
+			add { this.pageActivated += value; }
 			remove { this.pageActivated -= value; }
 		}
 		/// <summary>
@@ -104,7 +104,7 @@ namespace Brivelin.CyGUI.Base
 		[Category("Page Selection"), Description("Fired before a page is deactivated.")]
 		public event CyWizard.PageSelectionEventHandler PageDeactivating
 		{
-			add { this.pageDeactivating = value; }
+			add { this.pageDeactivating += value; }
 			remove { this.pageDeactivating -= value; }
 		}
 		/// <summary>
@@ -113,7 +113,7 @@ namespace Brivelin.CyGUI.Base
 		[Category("Page Selection"), Description("Fired after a page is deactivated.")]
 		public event CyWizard.PageSelectionEventHandler PageDeactivated
 		{
-			add { this.pageDeactivated = value; }
+			add { this.pageDeactivated += value; }
 			remove { this.pageDeactivated -= value; }
 		}
 		#endregion
@@ -178,7 +178,7 @@ namespace Brivelin.CyGUI.Base
 		{
 			// The originals are kept for the write-back after OK. Pages work on clones so that
 			// Cancel leaves the originals untouched.
-			this.pages = originalDataObjects;
+			this.pages = originalDataObjects ?? new ArrayList();
 
 			ArrayList dataObjects = new ArrayList(this.pages.Count);
 	
@@ -890,7 +890,7 @@ namespace Brivelin.CyGUI.Base
 		{
 			get
 			{
-				if (this.currentPageIndex > 0 && this.currentPageIndex < this.wizardPages.Count)
+				if (this.currentPageIndex >= 0 && this.currentPageIndex < this.wizardPages.Count)
 				{
 					ICyDialogHelpProvider provider = this.wizardPages[this.currentPageIndex] as ICyDialogHelpProvider;
 
@@ -911,7 +911,7 @@ namespace Brivelin.CyGUI.Base
 		{
 			get
 			{
-				if (this.currentPageIndex > 0 && this.currentPageIndex < this.wizardPages.Count)
+				if (this.currentPageIndex >= 0 && this.currentPageIndex < this.wizardPages.Count)
 				{
 					ICyDialogHelpProvider provider = this.wizardPages[this.currentPageIndex] as ICyDialogHelpProvider;
 
