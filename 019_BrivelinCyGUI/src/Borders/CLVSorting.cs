@@ -173,6 +173,9 @@ namespace Borders
 			Sort(items,0,items.Count - 1);
 			// This pass also runs after a stop was requested.
 			InsertionSorter bs = new InsertionSorter();
+			bs.SortColumn = this.SortColumn;
+			bs.SortDirection = this.SortDirection;
+			bs.NumericCompare = this.NumericCompare;
 			bs.Sort(items);
 		}
 		#endregion
