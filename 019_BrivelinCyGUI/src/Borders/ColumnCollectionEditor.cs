@@ -37,11 +37,11 @@ namespace Borders {
         protected override object CreateInstance(Type itemType) {
             object[] arr;
             string name;
+            arr = GetItems(Context.PropertyDescriptor.GetValue(Context.Instance));
             do {
                 name = "Column" + nameCount;
-                arr = GetItems(name);
                 nameCount++;
-            } while (arr.Length != 0);
+            } while (HasColumnNamed(arr, name));
 
             object obj = base.CreateInstance(itemType);
             CLVColumn column = obj as CLVColumn;
@@ -50,5 +50,15 @@ namespace Borders {
             }
             return obj;
         }        
+
+        private static bool HasColumnNamed(object[] items, string name) {
+            foreach (object item in items) {
+                CLVColumn c = item as CLVColumn;
+                if (c != null && c.Name == name) {
+                    return true;
+                }
+            }
+            return false;
+        }
     }
 }
