@@ -54,6 +54,11 @@ namespace Brivelin.CyGUI.Sketches
 						this.components.Dispose();
 					}
 
+					if (this.drawingBitmap != null)
+					{
+						this.drawingBitmap.Dispose();
+					}
+
 					// free all resources, clone objects
 					foreach(SketchItem item in this.sketchItemList)
 					{
@@ -238,11 +243,8 @@ namespace Brivelin.CyGUI.Sketches
 			if(index < 0 || index >= this.sketchItemList.Count)
 				return false;
             
-			// An item with a null element stays in the list, but the call still returns true.
-			if(this.sketchItemList[index].Element != null)
-			{
-				this.sketchItemList.Remove(this.sketchItemList[index]);
-			}
+			// The item is removed whether or not it has an element.
+			this.sketchItemList.Remove(this.sketchItemList[index]);
 			this.Invalidate();
 			return true;
 		}
@@ -263,6 +265,7 @@ namespace Brivelin.CyGUI.Sketches
                     // Removing here is safe because the method returns straight after, before the
                     // loop goes on.
                     this.sketchItemList.Remove(this.sketchItemList[i]);
+                    this.Invalidate();
                     return true;
                 }
             }
@@ -342,8 +345,8 @@ namespace Brivelin.CyGUI.Sketches
 
             foreach (SketchItem item in this.ItemList)
             {
-                // Assumes every item has an element; an item with a null element throws here.
-                box = item.Element.GetBox();
+                // Items without an element have no box and are skipped.
+                box = item.Element != null ? item.Element.GetBox() : null;
                 if (box != null)
                 {
                     min.x = Math.Min(min.x, box.min.x);
@@ -384,7 +387,7 @@ namespace Brivelin.CyGUI.Sketches
 
             foreach (SketchItem item in this.ItemList)
             {
-                box = item.Element.GetBox();
+                box = item.Element != null ? item.Element.GetBox() : null;
                 if (box != null)
                 {
                     min.x = Math.Min(min.x, box.min.x);
@@ -447,7 +450,7 @@ namespace Brivelin.CyGUI.Sketches
             foreach (SketchItem item in this.sketchItemList)
             {
                 // Hit boxes are only known after an item has been drawn at least once.
-                if ((item.Element.SelectPoly != null) 
+                if (item.Element != null && (item.Element.SelectPoly != null) 
                     && (item.Element.SelectPoly.PointCount > 0) 
                     && (item.Element.SelectPoly.IsPointInside(pos, true, true)))
                 {
@@ -535,8 +538,8 @@ namespace Brivelin.CyGUI.Sketches
             this.sketchItemList.Add(item);
 
             this.Invalidate();
-            // Returns the capacity of the list, which can be larger than the number of items.
-            return this.sketchItemList.Capacity;
+            // Returns the number of items in the list.
+            return this.sketchItemList.Count;
         }
 
         /// <summary>
@@ -636,6 +639,7 @@ namespace Brivelin.CyGUI.Sketches
 
                 }
             }
+            g.Dispose();
         }
 
         /// <summary>
@@ -711,9 +715,10 @@ namespace Brivelin.CyGUI.Sketches
         /// </summary>
 		protected override void InitLayout()
         {
-            // Records the size at layout time as the virtual size and turns on frame
-            // recalculation.
-            this.sketchSize = this.Size;
+            // Records the size at layout time as the virtual size, unless one was set already, and
+            // turns on frame recalculation.
+            if (this.sketchSize.IsEmpty)
+                this.sketchSize = this.Size;
             this.bInitFinished = false;
 
             // my new recalc will be called in the initialisation process
@@ -725,7 +730,7 @@ namespace Brivelin.CyGUI.Sketches
             // max.y|---------
             //      |    min.x
             points.Add(new Vector2(0.0, 0.0));
-            points.Add(new Vector2(0.0, 1.0));
+            points.Add(new Vector2(1.0, 0.0));
             points.Add(new Vector2(1.0, 1.0));
             points.Add(new Vector2(0.0, 1.0));
 
@@ -747,15 +752,16 @@ namespace Brivelin.CyGUI.Sketches
             this.DrawBitmap();
             // Drawing at the negative scroll offset shifts the virtual surface to match the scroll
             // bars.
-            pe.Graphics.DrawImage(this.drawingBitmap, this.AutoScrollPosition.X, this.AutoScrollPosition.Y);
+            if (this.baseSketch != null && this.drawingBitmap != null)
+                pe.Graphics.DrawImage(this.drawingBitmap, this.AutoScrollPosition.X, this.AutoScrollPosition.Y);
 
             Rectangle rect;
 			if(this.lastPosDraw == this.AutoScrollPosition)
 			{
 				rect = new Rectangle(0 , 0, this.Size.Width, this.Size.Height);
 				ControlPaint.DrawBorder3D(pe.Graphics, rect, Border3DStyle.Flat);
-				this.lastPosDraw = this.AutoScrollPosition;
 			}
+			this.lastPosDraw = this.AutoScrollPosition;
         }
 
         /// <summary>
