@@ -302,11 +302,13 @@ namespace Brivelin.CyGUI.Controls
 			// AutoUpdate is cleared around the root change so that setting RootPath does not
 			// refresh the list. Setting CurrentPath afterwards, with AutoUpdate back on, triggers
 			// the single refresh.
+			bool autoUpdate = base.AutoUpdate;
 			base.AutoUpdate = false;
 			this.RootPath = path;
 			base.AutoUpdate = true;			
 
 			this.CurrentPath = path;
+			base.AutoUpdate = autoUpdate;
 		}
 		#endregion		 		
 	}
