@@ -150,7 +150,7 @@ namespace Brivelin.CyGUI.Controls
 			}
 			else
 			{
-				this.categoryListView.Height = this.Bottom - this.categoryListView.Top - 4;
+				this.categoryListView.Height = this.Height - this.categoryListView.Top - 4;
 			}
 			this.categoryListView.Width = this.Width - this.categoryListView.Left - 4;
 
