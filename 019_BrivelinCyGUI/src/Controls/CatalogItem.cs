@@ -201,7 +201,7 @@ namespace Brivelin.CyGUI.Controls
 			{
 				// The previous image is disposed on assignment, so this item owns the image. Do
 				// not assign an image that is shared elsewhere or is still in use.
-				if (this.previewImg != null)
+				if (this.previewImg != null && this.previewImg != value)
 				{
 					this.previewImg.Dispose();
 				}
