@@ -52,6 +52,7 @@ namespace Brivelin.CyGUI.Controls
 			{
 				if (disposing)
 				{
+					this.StopLoadThread();
 					this.smallIconsOverlay = null;
 					if (this.smallOverlayBrush != null)
 					{
@@ -100,7 +101,7 @@ namespace Brivelin.CyGUI.Controls
 			this.loadThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.ThreadLoadThumbs));
 			// The worker takes the UI culture so that text it creates matches the UI thread.
 			this.loadThread.CurrentCulture = System.Windows.Forms.Application.CurrentCulture;
-			this.loadThread.CurrentUICulture = System.Windows.Forms.Application.CurrentCulture;
+			this.loadThread.CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
 			this.loadThread.Start();
 		}
 
@@ -290,11 +291,10 @@ namespace Brivelin.CyGUI.Controls
 								return;
 							}
 
-							if (large)
+							if (large && this.smallOverlayBrush != null)
 							{
 								// Paints the overlay in the lower-left corner of large folder
-								// thumbnails. This throws if the state image list gave no overlay;
-								// the catch below logs it.
+								// thumbnails. It is skipped if the state image list gave no overlay.
 								Graphics g = Graphics.FromImage (img) ;
 								g.FillRectangle(this.smallOverlayBrush, 0, thumbHeight - this.smallIconsOverlay.Height, smallIconsOverlay.Width, smallIconsOverlay.Height);
 

@@ -111,7 +111,7 @@ namespace Brivelin.CyGUI.Controls.Private
             workerThread = new Thread(ExtractImages)
             {
                 CurrentCulture = System.Windows.Forms.Application.CurrentCulture,
-                CurrentUICulture = System.Windows.Forms.Application.CurrentCulture
+                CurrentUICulture = Thread.CurrentThread.CurrentUICulture
             };
             workerThread.Start();
         }
