@@ -50,7 +50,7 @@ namespace Brivelin.CyGUI.Controls {
         public const int LargeImageHeight = 48;
 
         // Values for index
-        private const int MIN_IMAGE_INDEX = 3;
+        private const int MIN_IMAGE_INDEX = 4;
 
         // Values for the extended list view style
         private const int LVM_SETEXTENDEDLISTVIEWSTYLE = 0x1036;
@@ -655,6 +655,7 @@ namespace Brivelin.CyGUI.Controls {
                 return;
             }
 
+            ImageDatabaseFile imgdbfile = null;
             try
             {
                 string filename = Path.Combine(path, "images.dat");
@@ -670,8 +671,6 @@ namespace Brivelin.CyGUI.Controls {
                     return;
                 }
 
-                ImageDatabaseFile imgdbfile;
-
                 // is the request coming from the owner of this instance?
                 if (isThisListView)
                 {
@@ -681,9 +680,11 @@ namespace Brivelin.CyGUI.Controls {
 
                         imgdbfile = new ImageDatabaseFile(path);
                         // The first edit in a folder with no loaded database builds one from the
-                        // folder and keeps a clone. That way the in-memory database and the file
-                        // written below start from the same content but are separate objects.
+                        // folder and keeps a clone. The file written below then wraps that clone,
+                        // so it holds the edits made to the in-memory database.
                         m_ImageDatabase = (ImageDatabase)imgdbfile.ImageDatabase.Clone();
+                        imgdbfile.Dispose();
+                        imgdbfile = new ImageDatabaseFile(m_ImageDatabase);
 
                     }
                     else
@@ -771,6 +772,13 @@ namespace Brivelin.CyGUI.Controls {
 
                 Logging.Log(this, "OnImageDataChanged", exc, LoggingType.Error);
             }
+            finally
+            {
+                if (imgdbfile != null)
+                {
+                    imgdbfile.Dispose();
+                }
+            }
         }
 
 
@@ -804,11 +812,10 @@ namespace Brivelin.CyGUI.Controls {
                 return;
             }
 
+            ImageDatabaseFile imgdbfile = null;
             try
             {
                 string filename = Path.Combine(path, "images.dat");
-
-                ImageDatabaseFile imgdbfile;
 
                 // is the request coming from the owner of this instance?
                 if (isThisListView)
@@ -870,6 +877,13 @@ namespace Brivelin.CyGUI.Controls {
             catch (Exception exc)
             {
                 Logging.Log(this, "OnImageDataAssign", exc, LoggingType.Error);
+            }
+            finally
+            {
+                if (imgdbfile != null)
+                {
+                    imgdbfile.Dispose();
+                }
             }
         }
         
