@@ -61,6 +61,9 @@ namespace Brivelin.CyGUI.Controls
 		/// </summary>
 		private void ClearCache()
 		{
+			lock (this.bigPreviewImages)
+			lock (this.smallPreviewImages)
+			{
 			// The cache owns every stored image and disposes it here, so images returned by
 			// GetImageRef become invalid after a clear.
 			foreach (KeyValuePair<string, Image> preview in this.bigPreviewImages)
@@ -80,6 +83,7 @@ namespace Brivelin.CyGUI.Controls
 				}
 			}
 			this.smallPreviewImages.Clear();
+			}
 		}
 
 		/// <summary>
