@@ -80,11 +80,11 @@ namespace Brivelin.CyGUI.Controls.CatalogTreeView
         /// </summary>
         public override int GetHashCode()
         {
-            // Throws a NullReferenceException if any of the string properties was set to null.
-            return this.iPreviewImageDescription.GetHashCode() ^
-                this.iRootDirectory.GetHashCode() ^
+            // String properties that were set to null contribute zero to the hash.
+            return (this.iPreviewImageDescription == null ? 0 : this.iPreviewImageDescription.GetHashCode()) ^
+                (this.iRootDirectory == null ? 0 : this.iRootDirectory.GetHashCode()) ^
                 this.iNodeType.GetHashCode() ^
-                this.iPreviewImagePath.GetHashCode();
+                (this.iPreviewImagePath == null ? 0 : this.iPreviewImagePath.GetHashCode());
         }
 
         /// <summary>
