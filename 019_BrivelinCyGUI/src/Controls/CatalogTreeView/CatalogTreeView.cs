@@ -459,6 +459,7 @@ namespace Brivelin.CyGUI.Controls.CatalogTreeView
         /// </summary>
         public CatalogTreeView() 
         {
+            InitializeComponent();
             ImageList = m_treeImages;
         }
 
@@ -534,8 +535,8 @@ namespace Brivelin.CyGUI.Controls.CatalogTreeView
                 this.Nodes.Clear();
                 foreach (TreeNode theNode in node.Nodes)
                 {
-                    // The same TreeNode objects are added, not copies.
-                    this.Nodes.Add(theNode);
+                    // Copies of the TreeNode objects are added, so the source nodes stay where they are.
+                    this.Nodes.Add((TreeNode)theNode.Clone());
                 }
                 
                 if (Sorted)
