@@ -26,13 +26,15 @@ namespace Brivelin.CyGUI.Controls.ComboListView {
         /// </summary>
         public ComboListViewControl() {
             InitializeComponent();
+            components = new System.ComponentModel.Container();
             ComboBox comboBoxCheck = new ComboBox();
-            ImageList imgList = new ImageList();
+            ImageList imgList = new ImageList(components);
             imgList.ImageSize = new Size(1, comboBoxCheck.Height + PADDING - 1);
             imgList.TransparentColor = Color.Transparent;
             comboListView.SmallImageList = imgList;
             comboListView.View = View.Details;
             width = comboBoxCheck.Width;
+            comboBoxCheck.Dispose();
             dropDownStyle = ComboBoxStyle.DropDown;
 
             comboListView.Scroll += ResizeComboBoxes;
@@ -100,7 +102,8 @@ namespace Brivelin.CyGUI.Controls.ComboListView {
 
             foreach (ColumnHeader header in comboListView.Columns) {
                 if (comboListView.Items.Count > 0) {
-                    if (comboListView.Items[0].SubItems[header.Index].Tag !=
+                    if (header.Index < comboListView.Items[0].SubItems.Count &&
+                        comboListView.Items[0].SubItems[header.Index].Tag !=
                         null) {
                         header.Width = width;
                     } else {
@@ -145,6 +148,7 @@ namespace Brivelin.CyGUI.Controls.ComboListView {
 
                     //Check if we need to resize combobox |[xxx] |
                     if (bounds.Left + comboListView.Columns[0].Width < 0) {
+                        box.Visible = false;
                         return;
                     }
                     //If part of the column still visible
