@@ -94,12 +94,22 @@ namespace Brivelin.CyGUI.Controls
             // language.
             countries.Sort((p1, p2) => p1.DisplayName.CompareTo(p2.DisplayName));
 
-            var current = new RegionInfo(System.Windows.Forms.Application.CurrentCulture.LCID);
+            RegionInfo current = null;
+            try
+            {
+                current = new RegionInfo(System.Windows.Forms.Application.CurrentCulture.Name);
+            }
+            catch (ArgumentException)
+            {
+            }
 
             DataSource = countries;
             DisplayMember = "DisplayName";
             // Runs after DataSource is set, because Items is empty until then.
-            SelectCountry(current.TwoLetterISORegionName);
+            if (current != null)
+            {
+                SelectCountry(current.TwoLetterISORegionName);
+            }
         }
     }
 }
