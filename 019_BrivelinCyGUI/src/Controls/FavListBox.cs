@@ -47,6 +47,8 @@ namespace Brivelin.CyGUI.Controls
 							_font.Dispose();
 							_font = null;
 						}
+						_stringFormat.Dispose();
+						_toolTip.Dispose();
 					}
 					_disposed = true;
 				}
