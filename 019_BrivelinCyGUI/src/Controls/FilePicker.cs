@@ -126,7 +126,7 @@ namespace Brivelin.CyGUI.Controls
 		public IFileTypeCategory FileTypeCategory
 		{
 			get { return _category; }
-			set { _category = value; }
+			set { _category = value; UpdateText(); }
 		}
 
 		[Browsable(true)]
@@ -142,6 +142,7 @@ namespace Brivelin.CyGUI.Controls
 			set
 			{
 				_useRelativePath = value;
+				UpdateText();
 			}
 		}
 
