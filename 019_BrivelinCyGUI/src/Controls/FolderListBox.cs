@@ -179,6 +179,11 @@ namespace Brivelin.CyGUI.Controls
 				{
 					components.Dispose();
 				}
+				if(sf != null)
+				{
+					sf.Dispose();
+					sf = null;
+				}
 			}
 			base.Dispose( disposing );
 		}
@@ -553,6 +558,7 @@ namespace Brivelin.CyGUI.Controls
 			this.listBox.TabIndex = ((int)(resources.GetObject("listBox.TabIndex")));
 			this.listBox.Visible = ((bool)(resources.GetObject("listBox.Visible")));
 			this.listBox.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.listBox_DrawItem);
+			this.listBox.DoubleClick += new System.EventHandler(this.listBox_DoubleClick);
 			this.listBox.SelectedIndexChanged += new System.EventHandler(this.listBox_SelectedIndexChanged);
 			// 
 			// FolderListBox
