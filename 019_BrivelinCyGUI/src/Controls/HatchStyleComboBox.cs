@@ -87,6 +87,7 @@ namespace Brivelin.CyGUI.Controls
 				if(hb != null)
 				{
 					e.Graphics.FillRectangle(hb, e.Bounds);
+					hb.Dispose();
 				}
 			} // if
 
