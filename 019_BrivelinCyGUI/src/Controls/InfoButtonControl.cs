@@ -101,6 +101,10 @@ namespace Brivelin.CyGUI.Controls
 				{
 					components.Dispose();
 				}
+				if(tt != null)
+				{
+					tt.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}
