@@ -193,6 +193,10 @@ namespace Brivelin.CyGUI.Controls
 				// rebuilding it.
 				if ( ! ReferenceEquals( material, value ) )
 				{
+					// A picture still cached on the previous material may be shared by other items,
+					// so it is only released here, not disposed.
+					if ( material != null && ReferenceEquals( material.Tag, image ) )
+						image = null;
 					material = value;
 
 					if ( parent != null )
