@@ -193,6 +193,7 @@ namespace Brivelin.CyGUI.Controls
 					if( !_isInitializing )
 					{
                         adjust_appearance();
+                        if( this.ContextMenu != null ) this.ContextMenu.Dispose();
                         this.ContextMenu = create_menu();
                         on_descriptor_switched();
 					}
@@ -327,10 +328,11 @@ namespace Brivelin.CyGUI.Controls
             get
             {
                 // Returns 16 when there is no text box or font yet. Otherwise it returns the
-                // family's cell ascent plus 3.
+                // font's cell ascent in pixels plus 3.
                 if (_txtNum == null || _txtNum.Font == null) return 16;
 
-                int fheight = _txtNum.Font.FontFamily.GetCellAscent(_txtNum.Font.Style) + 1;
+                Font font = _txtNum.Font;
+                int fheight = (int)(font.Height * font.FontFamily.GetCellAscent(font.Style) / (float)font.FontFamily.GetLineSpacing(font.Style)) + 1;
                 fheight += 2;
                 return fheight;
             }
@@ -354,6 +356,7 @@ namespace Brivelin.CyGUI.Controls
             if (!_isInitializing)
             {
                 adjust_appearance();
+                if (this.ContextMenu != null) this.ContextMenu.Dispose();
                 this.ContextMenu = create_menu();
                 on_descriptor_switched();
             }
@@ -404,6 +407,7 @@ namespace Brivelin.CyGUI.Controls
             // Runs the layout, menu and text updates that the property setters skipped while
             // initializing.
             adjust_appearance();
+            if (this.ContextMenu != null) this.ContextMenu.Dispose();
             this.ContextMenu = create_menu();
             on_descriptor_switched();
 		}
@@ -506,6 +510,7 @@ namespace Brivelin.CyGUI.Controls
 		private void retrieve_text()
 		{
             double value;
+            bool isFallback = false;
             TextCalculatorResult result = TextCalculatorResult.Ok;
             try
             {
@@ -518,7 +523,7 @@ namespace Brivelin.CyGUI.Controls
                 else
                 {
                     value = TextCalculator.Calculate(_txtNum.Text, out result);
-                    if (result != TextCalculatorResult.Ok) value = this._value; // just ignore the value set when there's an error
+                    if (result != TextCalculatorResult.Ok) { value = this._value; isFallback = true; } // just ignore the value set when there's an error
                 }
             }
             catch (System.Exception exc)
@@ -526,9 +531,10 @@ namespace Brivelin.CyGUI.Controls
                 // A parse failure is logged and falls back to the current value.
                 Logging.Log(this, "SetCurrentValue", exc.ToString(), LoggingType.Error);
                 value = this._value;
+                isFallback = true;
             }
 
-            if (_unitSettings != null)
+            if (_unitSettings != null && !isFallback)
             {
                 // Converts from the presentation unit to the default unit in which _value is
                 // stored.
