@@ -40,6 +40,7 @@ namespace Brivelin.CyGUI.Controls
 			e.Graphics.DrawString(this.Text, this.Font, textbrush, this.ClientRectangle, stringFormat);
 			backbrush.Dispose();
 			textbrush.Dispose();
+			stringFormat.Dispose();
 		}
 	}
 }
