@@ -58,8 +58,14 @@ namespace Brivelin.CyGUI.Controls
 					// handler. FileMode.Create overwrites any file already at that path.
 					string path = System.IO.Path.ChangeExtension( System.IO.Path.GetTempFileName(), ".pdf" );
 					System.IO.FileStream file = new System.IO.FileStream( path, System.IO.FileMode.Create );
-					file.Write( _chunk.ChunkData, 0, _chunk.ChunkData.Length );
-					file.Close();
+					try
+					{
+						file.Write( _chunk.ChunkData, 0, _chunk.ChunkData.Length );
+					}
+					finally
+					{
+						file.Close();
+					}
 					// Only failures to open the file are shown to the user. Write failures are
 					// only logged.
 					try
