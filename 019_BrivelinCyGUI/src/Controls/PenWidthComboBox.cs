@@ -197,7 +197,8 @@ namespace Brivelin.CyGUI.Controls
             // Only digits, separators and editing keys reach the text box; other keys are
             // swallowed, yet pasted text can still contain anything and is handled by the parse
             // failure path.
-            if (!IsKeyValidForInput(e.KeyCode))
+            if (!IsKeyValidForInput(e.KeyCode) &&
+                !(e.Control && (e.KeyCode == Keys.V || e.KeyCode == Keys.C || e.KeyCode == Keys.X)))
             {
                 e.SuppressKeyPress = true;
             }
