@@ -91,6 +91,7 @@ namespace Brivelin.CyGUI.Controls.Private
 
         public void Dispose()
         {
+            StopWorkerThread();
             Dispose(true);
         }
         ///<summary>
@@ -293,7 +294,7 @@ namespace Brivelin.CyGUI.Controls.Private
                             return;
                         }
 
-                        if (isLargeItems && _item.HasChildren)///特大图而且有儿子，加个药丸底图
+                        if (isLargeItems && _item.HasChildren && pillBrush != null)///特大图而且有儿子，加个药丸底图
                         {
                             graphics = System.Drawing.Graphics.FromImage(previewImage);
                             // The pill strip is drawn along the bottom edge: with height 48 and a
