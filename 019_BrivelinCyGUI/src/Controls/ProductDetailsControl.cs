@@ -33,8 +33,8 @@ namespace Brivelin.CyGUI.Controls
 		private System.ComponentModel.IContainer components;
 
         /// <summary>
-        /// These backing fields are only partly wired to the UI: Product, Company, the link texts
-        /// and PdfData are stored without updating any control.
+        /// These backing fields are only partly wired to the UI: the link texts
+        /// are stored without updating any control.
         /// </summary>
         private string product;
         private string productLink;
@@ -95,10 +95,14 @@ namespace Brivelin.CyGUI.Controls
         ///<param name="productDetails">The IProductDetails instance containing the product information.</param>
         public void SetProductDetails(IProductDetails productDetails)
         {
-            // Without PDF data the button keeps whatever chunk it had before.
+            // Without PDF data the button is cleared.
             if (productDetails.PdfData != null)
             {
 				btnPdf.PdfChunk = new FileChunk(BrivelinChunkIDs.CYG_CHUNK_ID_PDF, productDetails.PdfData);
+            }
+            else
+            {
+                btnPdf.PdfChunk = null;
             }
 
             this.lblProductValue.Text = productDetails.Product;
@@ -115,7 +119,7 @@ namespace Brivelin.CyGUI.Controls
         public string Product
         {
             get { return this.product; }
-            set { this.product = value; }
+            set { this.product = value; this.lblProductValue.Text = value; }
         }
         
         ///<summary>
@@ -126,10 +130,10 @@ namespace Brivelin.CyGUI.Controls
             get { return this.productLink; }
             set 
             {
+                string previousLink = this.productLink;
                 this.productLink = value;
-                // A link text that is null or empty is filled from the link, so later link changes
-                // keep the first link as the text until the text is set again.
-                if (this.productLinkText == null || this.productLinkText == string.Empty)
+                // A link text that is null, empty or still the previous link is filled from the link.
+                if (this.productLinkText == null || this.productLinkText == string.Empty || this.productLinkText == previousLink)
                 {
                     this.productLinkText = this.productLink;
                 }
@@ -158,7 +162,7 @@ namespace Brivelin.CyGUI.Controls
         public string Company
         {
             get { return this.company; }
-            set { this.company = value; }
+            set { this.company = value; this.lblCompanyValue.Text = value; }
         }
 
         ///<summary>
@@ -193,7 +197,11 @@ namespace Brivelin.CyGUI.Controls
         public byte[] PdfData
         {
             get { return this.pdfData; }
-            set { this.pdfData = value; }
+            set
+            {
+                this.pdfData = value;
+                btnPdf.PdfChunk = value != null ? new FileChunk(BrivelinChunkIDs.CYG_CHUNK_ID_PDF, value) : null;
+            }
         }
 
 		#endregion
