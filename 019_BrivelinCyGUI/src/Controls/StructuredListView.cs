@@ -34,7 +34,7 @@ namespace Brivelin.CyGUI.Controls
     /// UpdateUI starts its dispose loops at this index, so the slots below it are cleared from the
     /// list but their images are not disposed, since those come from the deco lists.
     /// </summary>
-    private const int _decoImageOfs = 3;
+    private const int _decoImageOfs = 4;
 
     /// <summary>
     /// OnNotifyMessage drops this message; AllPaintingInWmPaint already skips background erasing,
@@ -759,7 +759,7 @@ namespace Brivelin.CyGUI.Controls
     
     private void UpdateUI(bool addDecoImages)
     {
-      // remove old images first (3 first items are the designtime images))
+      // remove old images first (4 first items are the designtime images))
 
       for (int i = _decoImageOfs; i < _sizeLargeImageList.Images.Count; ++i)
       {
