@@ -165,8 +165,8 @@ namespace Brivelin.CyGUI.Controls
       set
       {
         // The item owns its preview image: setting a new one disposes the old, and setting the
-        // same instance again disposes it while keeping it.
-        if (_previewImage != null)
+        // same instance again keeps it undisposed.
+        if (_previewImage != null && !ReferenceEquals(_previewImage, value))
         {
           _previewImage.Dispose();
         }
