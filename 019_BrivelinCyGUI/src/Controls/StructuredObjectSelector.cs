@@ -58,13 +58,20 @@ namespace Brivelin.CyGUI.Controls
 
         #region Protected Method Overrides
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                toolTip.Dispose();
+            base.Dispose(disposing);
+        }
+
         ///显示下拉列表控件
         protected override void ShowDropDown()
         {
             if (ControlContainer == null)
             {
                 // The list view is created on the first drop-down with the root item current at
-                // that moment; a later RootItem set does not reach it.
+                // that moment; a later RootItem set is passed on to it.
                 listView = new StructuredListView { BorderStyle = BorderStyle.FixedSingle, Height = 480, Width = 200, RootItem = rootItem };
                 //这个控件的大小可以自定义
                 listView.KeyDown += new KeyEventHandler(OnStructuredListViewKeyDown);///键盘事件处理，escape退出
@@ -221,7 +228,12 @@ namespace Brivelin.CyGUI.Controls
         public StructuredListViewItem RootItem///得到list值
         {
             get { return rootItem; }
-            set { rootItem = value; }
+            set
+            {
+                rootItem = value;
+                if (listView != null)
+                    listView.RootItem = value;
+            }
         }
         #endregion
 
