@@ -95,8 +95,10 @@ namespace Brivelin.CyGUI.Controls
 					this.numWorldHeight.Value = this.m_textData.WorldHeight;
 					this.EnableWorldUnitText();
 
+					this.m_inUpdate = true;
 					this.OnDisplayHorizAlignment();
 					this.OnDisplayVertAlignment();
+					this.m_inUpdate = false;
 				}
 			}
 
