@@ -19,6 +19,7 @@ namespace Brivelin.CyGUI.Controls
 		private TextData					m_textData;
 		private TextDataControl				m_control;
 		private bool						m_textPosControlsEnabled	= true;
+		private Font						m_buttonFont;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="TextDataSelector"/> class.
@@ -72,7 +73,11 @@ namespace Brivelin.CyGUI.Controls
 
 				if (this.dropDownButton != null)
 				{
-					this.dropDownButton.Font = this.m_textData.CreateFont();
+					Font oldFont = this.m_buttonFont;
+					this.m_buttonFont = this.m_textData.CreateFont();
+					this.dropDownButton.Font = this.m_buttonFont;
+					if (oldFont != null)
+						oldFont.Dispose();
 					this.dropDownButton.Text = this.m_textData.CreateSampleText();
 				}
 
@@ -158,13 +163,12 @@ namespace Brivelin.CyGUI.Controls
 		}
 
 		/// <summary>
-		/// Going through the TextData setter refreshes the button sample on every edit.
+		/// Going through the TextData setter refreshes the button sample and raises
+		/// TextDataChanged on every edit.
 		/// </summary>
 		private void OnControlDataChanged(Object sender, TextDataChangedEventArgs e)
 		{
 			this.TextData = e.TextData;
-
-			this.FireTextDataChanged(e);
 		}
 
 		private void OnControlKeyDown(Object sender, KeyEventArgs e)
