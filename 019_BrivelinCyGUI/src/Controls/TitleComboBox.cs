@@ -19,8 +19,7 @@ namespace Brivelin.CyGUI.Controls
 		/// </summary>
 		public void BeginInit ()
 		{
-			// Clears the items during designer initialization, so titles serialized by the
-			// designer don't add to the defaults.
+			// Clears the items at the start of designer initialization.
 			this.Items.Clear ();
 		} // BeginInit ()
 
@@ -29,6 +28,8 @@ namespace Brivelin.CyGUI.Controls
 		/// </summary>
 		public void EndInit ()
 		{
+			// Clears titles serialized by the designer, so they don't add to the defaults.
+			this.Items.Clear ();
 			InitializeTitles ();
 		} // EndInit ()
 
