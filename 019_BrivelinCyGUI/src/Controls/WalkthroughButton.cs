@@ -140,6 +140,10 @@ namespace Brivelin.CyGUI.Controls
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			if (disposing && timer != null)
+			{
+				timer.Dispose();
+			}
 			if (disposing && components != null)
 			{
 				components.Dispose();
