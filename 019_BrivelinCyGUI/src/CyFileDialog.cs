@@ -144,7 +144,7 @@ namespace Brivelin.CyGUI
 
 			// A quoted or full path typed by the user is taken as is when it exists. Anything
 			// else, including a bare name, is resolved against the current folder of the list.
-			if (File.Exists(file))	//Pfad zur Datei sollte vollständig in einer gültigen Form vorhanden sein,
+			if (Path.IsPathRooted(file) && File.Exists(file))	//Pfad zur Datei sollte vollständig in einer gültigen Form vorhanden sein,
 				chosenFile = file;
 			else
 				chosenFile = Path.Combine(fileListView.CurrentPath, file); //dann Pfad über CurrentPath herstellen
