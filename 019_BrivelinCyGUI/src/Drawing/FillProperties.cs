@@ -206,6 +206,10 @@ namespace Brivelin.CyGUI.Drawing
                     // raw image.
                     _storeImagePath = _cachedImage != null;
                 }
+                else
+                {
+                    _storeImagePath = false;
+                }
             }
         }
 
@@ -420,6 +424,7 @@ namespace Brivelin.CyGUI.Drawing
                 }
 
                 lgb.Transform = matrix;
+                matrix.Dispose();
             }
 
             TextureBrush textureBrush = brush as TextureBrush;
@@ -437,6 +442,7 @@ namespace Brivelin.CyGUI.Drawing
                 matrix.Translate(drawingRect.Left, drawingRect.Top, MatrixOrder.Append);
 
                 textureBrush.Transform = matrix;
+                matrix.Dispose();
             }
         }
 
@@ -500,6 +506,11 @@ namespace Brivelin.CyGUI.Drawing
             if (obj == null)
             {
                 return false;
+            }
+
+            if (object.ReferenceEquals(this, obj))
+            {
+                return true;
             }
 
             FillProperties fillProps = obj as FillProperties;
@@ -576,8 +587,8 @@ namespace Brivelin.CyGUI.Drawing
                     {
                         return this.FillStyle.GetHashCode() ^
                                _storeImagePath.GetHashCode() ^
-                               (this.Image != null ? this.Image.GetHashCode() : 0) ^
-                               (_imagePath != null ? _imagePath.GetHashCode() : 0) ^
+                               (_storeImagePath ? (_imagePath != null ? StringComparer.CurrentCultureIgnoreCase.GetHashCode(_imagePath) : 0) :
+                                                  (this.Image != null ? this.Image.GetHashCode() : 0)) ^
                                (this.Transform != null ? this.Transform.GetHashCode() : 0) ^
                                this.WrapMode.GetHashCode();
                     }
@@ -801,6 +812,11 @@ namespace Brivelin.CyGUI.Drawing
                     // StoreImagePath is set before the lookup, so it stays true even if the cache
                     // throws. The failure is only logged and reading continues.
                     _storeImagePath = true;
+                    if (_cachedImage != null)
+                    {
+                        Singleton<ImageCache>.Instance.ReleaseImageRef(_cachedImage);
+                        _cachedImage = null;
+                    }
                     _cachedImage = Singleton<ImageCache>.Instance.GetImageRef(_imagePath);
                 }
                 catch (Exception e)
@@ -930,6 +946,18 @@ namespace Brivelin.CyGUI.Drawing
                         }
 
                         this.DisposeImage();
+
+                        if (_pageListImage != null)
+                        {
+                            _pageListImage.Dispose();
+                            _pageListImage = null;
+                        }
+
+                        if (_pageTreeImage != null)
+                        {
+                            _pageTreeImage.Dispose();
+                            _pageTreeImage = null;
+                        }
                     }
                 }
 
@@ -1031,6 +1059,12 @@ namespace Brivelin.CyGUI.Drawing
             }
             else
             {
+                if (dest._cachedImage != null)
+                {
+                    Singleton<ImageCache>.Instance.ReleaseImageRef(dest._cachedImage);
+                    dest._cachedImage = null;
+                }
+
                 // The destination's own image is disposed before being overwritten unless it is
                 // the very instance being copied. Without a source image the destination ends up
                 // with none.
