@@ -74,9 +74,9 @@ namespace Brivelin.CyGUI.Drawing
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            // Uses the clip rectangle, so a partial repaint draws the border around the
-            // invalidated region, not around the control bounds.
-            ControlPaint.DrawBorder3D(e.Graphics, e.ClipRectangle, this.borderStyle);
+            // Uses the client rectangle, so a partial repaint draws the border around the
+            // control bounds, not around the invalidated region.
+            ControlPaint.DrawBorder3D(e.Graphics, this.ClientRectangle, this.borderStyle);
         }
     }
 }
