@@ -58,6 +58,7 @@ namespace Brivelin.CyGUI.Sketches
 		private Font font = new Font(ResourceHelper.GetString("strSketchItemFontDefault"),
 																	10,
 																	FontStyle.Bold);
+		private bool ownsFont = true;
 		private Color color = Color.Transparent;
 		#endregion
 		#region constructor
@@ -68,9 +69,11 @@ namespace Brivelin.CyGUI.Sketches
 			this.control = control;
 			this.position = position;
 			this.text = text;
-			// This replaces the default font built in the field initializer. Control must be
-			// non-null here, or this line throws.
+			// This disposes and replaces the default font built in the field initializer. Control
+			// must be non-null here, or this line throws.
+			font.Dispose();
 			font = control.Font;
+			ownsFont = false;
 		}
 		public SketchItem(Control control,
 											Vector2 position,
@@ -80,6 +83,7 @@ namespace Brivelin.CyGUI.Sketches
 		{
 			this.font = new Font(control.Font.Name,
 													fontSize);
+			this.ownsFont = true;
 		}
 		public SketchItem(Control control,
 											Vector2 position,
@@ -150,6 +154,7 @@ namespace Brivelin.CyGUI.Sketches
 			position = (Vector2)sourceItem.Position.Clone();
 			size = (Vector2)sourceItem.Size.Clone();
 			text = sourceItem.Text;
+			font.Dispose();
 			font = (Font)sourceItem.Font.Clone();
 			color = sourceItem.Color;
 		}
@@ -205,11 +210,12 @@ namespace Brivelin.CyGUI.Sketches
 			}
 			set
 			{
-				// The item owns its font and disposes the old one on replace. A font passed to a
-				// constructor, or shared from control.Font, is disposed here too.
-				if (font != null)
+				// The old font is disposed on replace only if the item created it. A font passed to a
+				// constructor, or shared from control.Font, is left to its owner.
+				if (ownsFont && font != null)
 					font.Dispose();
 				font = value;
+				ownsFont = false;
 			}
 		}
 		public Color Color
@@ -227,10 +233,8 @@ namespace Brivelin.CyGUI.Sketches
 		{
 			set
 			{
-				// The text is stored only when it matches the control's current Text. Any other
-				// value is silently ignored, and a null control throws.
-				if (value == control.Text)
-					text = value;
+				// The text is stored as given.
+				text = value;
 			}
 			get
 			{
