@@ -1358,16 +1358,24 @@ namespace Brivelin.CyGUI.Sketches
 												SketchItem[] array,
 												int count)
 		{
-			// Bulk append used by the constructors and AddRange. Every entry of the array is
-			// checked for uniqueness, but only the first count are copied. Items that repeat
-			// inside the incoming block are not detected.
+			// Bulk append used by the constructors and AddRange. Each of the first count entries
+			// is checked for uniqueness against the list and the entries before it, and only
+			// those are copied.
 			if (count == 0)
 				return;
 
 			if (_data.IsUnique)
 			{
-				foreach (SketchItem value in array)
-					AssertUnique(value);
+				for (int i = 0; i < count; ++i)
+				{
+					AssertUnique(array[i]);
+					for (int j = 0; j < i; ++j)
+					{
+						if (array[j] == array[i])
+							throw new BaseNotSupportedException(
+								"Unique collections cannot contain duplicate elements.");
+					}
+				}
 			} // if
 
 			// The list grows once to fit the whole block, rather than once per item.
