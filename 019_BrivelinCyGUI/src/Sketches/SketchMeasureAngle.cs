@@ -145,6 +145,8 @@ namespace Brivelin.CyGUI.Sketches
             
             //Draw Angle Value
             g.Transform = orig;
+            orig.Dispose();
+            t_matrix.Dispose();
             // The displayed value is always positive in degrees. In radians it is recomputed from
             // the signed angle, so it can be negative there.
             double angleVal = Util.Abs(Util.Round(angle, angleProps.PresentationDescription.DecimalPlaces));
@@ -231,6 +233,7 @@ namespace Brivelin.CyGUI.Sketches
                 return;
 
             a.rotation = rotation;
+            a.offset = offset.Clone() as Vector2;
             a.angle = angle;
             a.line_length = line_length;
 
