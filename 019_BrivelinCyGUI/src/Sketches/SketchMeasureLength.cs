@@ -278,7 +278,7 @@ namespace Brivelin.CyGUI.Sketches
 
 
             // The original transform is kept so it can be restored once the label is drawn.
-            Matrix orig = g.Transform.Clone();
+            Matrix orig = g.Transform;
             Matrix t_matrix = new Matrix();
             // This rotates about p1 in device space: move p1 to the origin, rotate, then move it
             // back.
@@ -358,11 +358,14 @@ namespace Brivelin.CyGUI.Sketches
                 else
                     g.DrawString(text, t_font, brush, textCenter, yDist);
 
-                // The transform is restored only in this branch, so with drawLabel off the rotated
-                // transform stays set on g.
-                g.Transform = orig;
-                t_font.Dispose();
+                newM.Dispose();
             }
+
+            // The original transform is restored whether or not the label was drawn.
+            g.Transform = orig;
+            orig.Dispose();
+            t_matrix.Dispose();
+            t_font.Dispose();
 
             // Fill Select Poly 
             selectPoly.Points.Clear();
@@ -393,6 +396,9 @@ namespace Brivelin.CyGUI.Sketches
             a.border = border;
             a.resizeText = resizeText;
             a.adjustDistance = adjustDistance;
+            a.direction = direction;
+            a.drawLabel = drawLabel;
+            a.drawText = drawText;
         }
         #endregion Methods
 
