@@ -120,11 +120,11 @@ namespace Brivelin.CyGUI.Sketches
             Brush brush = filling.CreateBrush(DrawUtil.ComputeBounds(t_points));
             if (filling.Image != null)
             {
-                // Every point gets path type 1 (line), so the clip path is built from straight
-                // edges only.
+                // The first point starts the figure and every other point gets path type 1 (line),
+                // so the clip path is built from straight edges only.
                 byte[] t_bytes = new byte[points.PointCount];
                 t_bytes[0] = (byte)0;
-                for (int i = 0; i < t_bytes.Length; i++)
+                for (int i = 1; i < t_bytes.Length; i++)
                     t_bytes[i] = (byte)1;
 
                 // Saving the state lets both the clip and the transform set below be undone with
@@ -189,6 +189,8 @@ namespace Brivelin.CyGUI.Sketches
                 }
 
                 g.Restore(oldState);
+                path.Dispose();
+                m.Dispose();
 
             }
             else if (brush != null)
@@ -221,6 +223,10 @@ namespace Brivelin.CyGUI.Sketches
                 return;
 
             a.filling.CopyValuesFrom(filling);
+            a.tiled = tiled;
+            a.rotation = rotation;
+            a.offsetX = offsetX;
+            a.offsetY = offsetY;
         }
 
 
