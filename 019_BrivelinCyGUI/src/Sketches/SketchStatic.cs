@@ -53,6 +53,11 @@ namespace Brivelin.CyGUI.Sketches
             {
                 double itemx = item.Position.x;
                 double itemy = item.Position.y;
+                if (item.Text.IndexOf("#ELLIPSE#") >= 0)
+                {
+                    itemx -= (int)item.Size.x / 2;
+                    itemy -= (int)item.Size.y / 2;
+                }
                 if (dx >= itemx &&
                     dx <= itemx + item.Size.x &&
                     dy >= itemy &&
@@ -81,7 +86,7 @@ namespace Brivelin.CyGUI.Sketches
         public void AddControl(Control control, Vector2 position, string text)
         {
             // Every overload subscribes Enter and Leave; adding the same control twice subscribes
-            // twice, and Clear does not unsubscribe.
+            // twice, and Clear unsubscribes once per item.
             control.Enter += new EventHandler(ControlEnter);
             control.Leave += new EventHandler(ControlLeave);
             items.Add(new SketchItem(control, position, text));
@@ -141,6 +146,11 @@ namespace Brivelin.CyGUI.Sketches
         public void Clear()
         {
             // Refresh repaints at once, unlike the Invalidate used when adding.
+            foreach (SketchItem item in items)
+            {
+                item.Control.Enter -= new EventHandler(ControlEnter);
+                item.Control.Leave -= new EventHandler(ControlLeave);
+            }
             items.Clear();
             this.Refresh();
         }
@@ -175,9 +185,9 @@ namespace Brivelin.CyGUI.Sketches
         /// </summary>
         private void ControlLeave(object sender, EventArgs e)
         {
-            // No Invalidate here; the label drops its red highlight on the next Enter of another
-            // control or the next repaint.
+            // Repaint so the label drops its red highlight at once.
             active = null;
+            Invalidate();
         }
 
         private void PaintSketch(object sender, PaintEventArgs e)
@@ -192,15 +202,16 @@ namespace Brivelin.CyGUI.Sketches
                 if (i >= 0)
                 {
                     Rectangle rect = new Rectangle();
-                    // For ellipses Position is the centre, while NextItem treats it as the
-                    // top-left corner, so the clickable area is offset from the drawing.
+                    // For ellipses Position is the centre, and NextItem treats it the same way.
                     rect.X = (int)item.Position.x - (int)item.Size.x / 2;
                     rect.Y = (int)item.Position.y - (int)item.Size.y / 2;
                     rect.Width = (int)item.Size.x;
                     rect.Height = (int)item.Size.y;
-                    Pen p = new Pen(item.Color);
-                    e.Graphics.FillEllipse(new SolidBrush(Color.White), rect);
-                    e.Graphics.DrawEllipse(p, rect);
+                    using (Pen p = new Pen(item.Color))
+                    {
+                        e.Graphics.FillEllipse(Brushes.White, rect);
+                        e.Graphics.DrawEllipse(p, rect);
+                    }
                 }
                 else
                 {
@@ -215,8 +226,10 @@ namespace Brivelin.CyGUI.Sketches
                     // red for the focused control, blue for enabled and gray for disabled.
                     if (item.Color != Color.Transparent)
                     {
-                        SolidBrush backBrush = new SolidBrush(item.Color);
-                        e.Graphics.DrawString(item.Text, item.Font, backBrush, x, y);
+                        using (SolidBrush backBrush = new SolidBrush(item.Color))
+                        {
+                            e.Graphics.DrawString(item.Text, item.Font, backBrush, x, y);
+                        }
                     }
                     else if (item.Control.Enabled)
                     {
