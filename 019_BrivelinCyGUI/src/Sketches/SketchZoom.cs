@@ -61,9 +61,9 @@ namespace Brivelin.CyGUI.Sketches
         /// <returns>Created clone of this instance.</returns>
         public override Object Clone()
         {
-            // Clone passes the already shifted xPos and yPos to the int constructor, which shifts
-            // them again by diameter.
-            SketchZoom clone = new SketchZoom(parent, xPos, yPos, diameter);
+            // Clone adds diameter to xPos and yPos before calling the int constructor, which shifts
+            // them back by diameter.
+            SketchZoom clone = new SketchZoom(parent, xPos + diameter, yPos + diameter, diameter);
             CopyValues(clone);
 
             //Erstellung einer Kopie
@@ -110,7 +110,10 @@ namespace Brivelin.CyGUI.Sketches
             // CreateBrush may return null, which the null check below allows for.
             Brush brush = fillProps.CreateBrush();
             g.DrawEllipse(p, xPos, yPos, diameter, diameter);
-            g.FillEllipse(brush, xPos, yPos, diameter, diameter);
+            if (brush != null)
+            {
+                g.FillEllipse(brush, xPos, yPos, diameter, diameter);
+            }
             p.Dispose();
 
             if (brush != null)
@@ -169,11 +172,10 @@ namespace Brivelin.CyGUI.Sketches
                 for (int y = 0; y < diameter; y++)
                 {
                     Size size = sourceBitmap.Size;
-                    // Source pixels outside the bitmap become Color.Empty; the strict > 0 test
-                    // also blanks row and column 0 of the source.
+                    // Source pixels outside the bitmap become Color.Empty.
                     if (size.Width > x + xPos && 
                         size.Height > y + yPos &&
-                        y + yPos > 0 && x + xPos > 0)
+                        y + yPos >= 0 && x + xPos >= 0)
                     {
                         // GetPixel and SetPixel on each pixel are slow; the cost grows with
                         // diameter squared.
