@@ -445,8 +445,8 @@ namespace Brivelin.CyCore
                     Unit unit;
                     
                     // Index 1 of the units array is used as the default length unit, from the
-                    // settings when they hold units, otherwise from GlobalConfig.
-                    if (appSettings.Unit != null && appSettings.Unit.Units != null && appSettings.Unit.Units.Length >= 1)
+                    // settings when they hold at least two units, otherwise from GlobalConfig.
+                    if (appSettings.Unit != null && appSettings.Unit.Units != null && appSettings.Unit.Units.Length > 1)
                         unit = appSettings.Unit.Units[1];
                     else
                         unit = GlobalConfig.Units[1];
