@@ -785,6 +785,8 @@ namespace Brivelin.CyCore
                 Matrix4.Decompose(this.transformation.Matrix, loc, rot, sca, proj);
 
                 Transform3D posBackTrans = new Transform3D();
+                // Decompose fills scale, translation, skew and rotation in that order, so rot
+                // holds the translation here.
                 posBackTrans.Move(rot);
                 worldBounds.InverseTransform(posBackTrans);
 
@@ -964,8 +966,8 @@ namespace Brivelin.CyCore
                                     Logging.Log(this, e);
                                 }
                             }
-                            // Solids removed for the cut box are taken out of the list here but
-                            // not disposed, unlike those removed by the plane cut below.
+                            // Solids removed for the cut box are taken out of the list here and
+                            // disposed, like those removed by the plane cut below.
                             subtractionSolid.Dispose();
                             // alle zu löschenden solids
                             if (delSolids != null)
@@ -973,6 +975,7 @@ namespace Brivelin.CyCore
                                 foreach (Solid solid in delSolids)
                                 {
                                     this.solids.Remove(solid);
+                                    solid.Dispose();
                                 }
                             }
                         }
@@ -1063,6 +1066,7 @@ namespace Brivelin.CyCore
                     this.hasBeenMutated = true;
                     // die alte Visualisierung disposen, so dass die neue visualisierung erstellt wird
                     this.DisposeVisualizationObject(false);
+                    this.solidFacePolys.Clear();
                     this.objectDocument.ViewManInsert(this, false);
                 }
             }
