@@ -29,6 +29,9 @@ namespace Brivelin.CyCore
 
 		private bool disposed;
 
+		[NonSerialized]
+		private Stack<bool> updateEntryOpened = new Stack<bool>();
+
 		#endregion
 
 		#region Events
@@ -650,10 +653,11 @@ namespace Brivelin.CyCore
 				result = new FoilUpdateResult(objectDocument.DisableAllViewMans(ViewMan.DefaultViewManUpdateFlags));
 
 				// An entry is opened only when none is open yet, so the update joins an enclosing
-				// undo entry. FinalizeUpdate closes whatever entry is open, including an outer
-				// one.
-				if (objectDocument.DocUndoManager.CurrentEntry == null)
+				// undo entry. FinalizeUpdate closes only an entry opened here.
+				bool opened = objectDocument.DocUndoManager.CurrentEntry == null;
+				if (opened)
 					objectDocument.DocUndoManager.OpenEntry(UndoManager.UndoType.Changed, undoText, null, addUndoTypeText);
+				updateEntryOpened.Push(opened);
 
 				// objects must not be null here; unlike the other Initialize methods, this one
 				// does not check it.
@@ -677,9 +681,10 @@ namespace Brivelin.CyCore
 			if (objectDocument == null || objectDocument.DocUndoManager == null)
 				return;
 
-			// The undo entry is closed before the change events are raised, so handlers run after
-			// the entry is complete.
-			if (objectDocument.DocUndoManager.CurrentEntry != null)
+			// The undo entry opened by InitializeUpdate is closed before the change events are
+			// raised, so handlers run after the entry is complete.
+			bool opened = updateEntryOpened.Count > 0 && updateEntryOpened.Pop();
+			if (opened && objectDocument.DocUndoManager.CurrentEntry != null)
 				objectDocument.DocUndoManager.CloseEntry();
 
 			foreach (IBaseObject obj in objects)
