@@ -272,8 +272,8 @@ namespace Brivelin.CyCore
 		bool MatchesSettings(GridSettings gridSettings)
 		{
 			double gridSize = Util.Round(gridSettings.GridSize);
-			// This compares only distX; distY is assumed to equal distX after any settings update.
-			return enabled == gridSettings.Enabled && Util.NearEqual(distX, gridSize);
+			// Both distX and distY must equal the rounded size.
+			return enabled == gridSettings.Enabled && Util.NearEqual(distX, gridSize) && Util.NearEqual(distY, gridSize);
 		}
 		#endregion
 	}
