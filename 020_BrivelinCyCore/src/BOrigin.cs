@@ -20,8 +20,7 @@ namespace Brivelin.CyCore
 
 		private const string VISU_FILENAME						= "Origin.cyg";
 		/// <summary>
-		/// Only the copy constructor assigns this. A new origin has it null, so Insert3DRep draws
-		/// nothing until it is set.
+		/// Only the copy constructor assigns this. A new origin has it null.
 		/// </summary>
 		private readonly ISceneNode brivelinLogo;
 		private readonly FillProperties fillProps = new FillProperties(FillStyle.Solid, System.Drawing.Color.Black);
@@ -125,9 +124,9 @@ namespace Brivelin.CyCore
 		/// </summary>
 		public override void Insert3DRep(ViewMan3D viewMan)
 		{
-			if (brivelinLogo != null)
+			if (this.visualizationObject != null)
 			{
-				viewMan.InsertVisualizationObject(this, brivelinLogo);
+				viewMan.InsertVisualizationObject(this, this.visualizationObject);
 			}
 		}
 		#endregion
