@@ -270,17 +270,24 @@ namespace Brivelin.CyCore
 		/// </remarks>
 		public override void Insert2DRep(ViewMan2D viewMan)
 		{
+			// Going through the getter loads the model on first use. Without a model there is
+			// nothing to show.
+			ISceneNode node = this.GetVisualizationObject();
+			if (node == null)
+			{
+				return;
+			}
 			if (viewMan is ViewManSection)
 			{
 				ViewManSection vmSec = (ViewManSection)viewMan;
 				// Section views cut the mesh themselves. Every other view projects the mesh
 				// through the inverse of the view matrix.
-				vmSec.InsertMeshObject(this as BaseObject, visualizationObject, LineProperties.Default, FillProperties.Empty, V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Visible);
+				vmSec.InsertMeshObject(this as BaseObject, node, LineProperties.Default, FillProperties.Empty, V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Visible);
 			}
 			else
 			{
 				Matrix4 matrixVCtoWC = viewMan.Transform.Inverse();
-				V2DMeshObject v2DMeshObject = new V2DMeshObject(visualizationObject, visualizationObject.GetWorldPosition(), matrixVCtoWC, LineProperties.Default,
+				V2DMeshObject v2DMeshObject = new V2DMeshObject(node, node.GetWorldPosition(), matrixVCtoWC, LineProperties.Default,
 					V2DObjectBehaviorFlags.Snapable | V2DObjectBehaviorFlags.Selectable | V2DObjectBehaviorFlags.Visible, viewMan.RepresentationFlags);
 				viewMan.InsertV2DObject(this, v2DMeshObject);
 			}
