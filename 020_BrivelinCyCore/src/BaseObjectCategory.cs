@@ -194,8 +194,12 @@ namespace Brivelin.CyCore
         throw new BaseArgumentException("Given type is not registered yet!", "baseObjectType");
       }
 
-      // BaseObjectSubTypes is null when the category was built without mayHaveSubTypes, which
-      // makes this call throw.
+      // BaseObjectSubTypes is null when the category was built without mayHaveSubTypes.
+      if (category.BaseObjectSubTypes == null)
+      {
+        throw new BaseArgumentException("The category of the given type does not support sub-types!", "baseObjectType");
+      }
+
       if (category.BaseObjectSubTypes.ContainsKey(baseObjectType))
       {
         throw new BaseArgumentException("Given type already has registered sub-types!", "baseObjectType");
