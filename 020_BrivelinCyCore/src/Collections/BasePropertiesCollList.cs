@@ -549,7 +549,8 @@ namespace Brivelin.CyCore.Collections {
 		        Array.Copy(_data.Items, index, _data.Items, index + 1, count - index);
 
 		        for(int i = index +1; i < (count +1); i++)
-		            _data.Items[i].DataIndex = i;
+		            if (_data.Items[i] != null)
+		                _data.Items[i].DataIndex = i;
 		    }
 
 		    _data.Items[index] = value;
@@ -603,6 +604,10 @@ namespace Brivelin.CyCore.Collections {
 		
 		    if (index < newCount) {
 		        Array.Copy(items, index + 1, items, index, newCount - index);
+
+		        for (int i = index; i < newCount; i++)
+		            if (items[i] != null)
+		                items[i].DataIndex = i;
 		    }
 		    
 		    items[newCount] = null;
@@ -632,6 +637,10 @@ namespace Brivelin.CyCore.Collections {
 		                   _data.Items,
 		                   index,
 		                   _data.Count - index);
+
+		        for (int i = index; i < _data.Count; i++)
+		            if (_data.Items[i] != null)
+		                _data.Items[i].DataIndex = i;
 		    }
 		    
 		    Array.Clear(_data.Items, _data.Count, count);
