@@ -528,6 +528,7 @@ namespace Brivelin.CyCore.Collections
       #endregion
       #region Internal Types
 
+      [Serializable]
       private sealed class CollectionData
       {
          public const int DefaultCapacity = 16;
