@@ -122,10 +122,10 @@ namespace Brivelin.CyCore.Controls
 			// leaves the list empty.
 			foreach (KeyValuePair<string, bool> kvp in (Dictionary<string, bool>)m_states)
 			{
-				Items.Add (new AppMessagesListBoxItem (kvp.Key, kvp.Value));
-				// The index must be taken straight after Add, because Count - 1 is the row that
-				// was just added.
-				SetItemChecked (Items.Count - 1, kvp.Value);
+				int index = Items.Add (new AppMessagesListBoxItem (kvp.Key, kvp.Value));
+				// The index returned by Add is the row that was just added, even when the
+				// list is sorted.
+				SetItemChecked (index, kvp.Value);
 			}
 		}
 
