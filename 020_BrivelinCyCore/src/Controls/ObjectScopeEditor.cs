@@ -194,8 +194,11 @@ namespace Brivelin.CyCore.Controls
             {
                 case ObjectScopeType.OwnerFoil:
                     foilSelectionList.SetSelected(-1, false);
-                    foilSelectionList.SetSelected(ownerFoil, true);
-                    scopeObjectList.Add(ownerFoil);
+                    if (ownerFoil != null)
+                    {
+                        foilSelectionList.SetSelected(ownerFoil, true);
+                        scopeObjectList.Add(ownerFoil);
+                    }
                     break;
                 case ObjectScopeType.AllFoils:
                     foilSelectionList.SetSelected(-1, true);
