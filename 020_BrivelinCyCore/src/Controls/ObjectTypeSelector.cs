@@ -75,7 +75,7 @@ namespace Brivelin.CyCore.Controls
             {
                 // A null value keeps the current selection and only refreshes the text. Otherwise
                 // the items are copied, so the caller's list is not shared.
-                if (value != null)
+                if (value != null && !ReferenceEquals(value, selection))
                 {
                     selection.Clear();
                     selection.AddRange(value);
@@ -116,6 +116,7 @@ namespace Brivelin.CyCore.Controls
                 if (value == null)
                 {
                     // A null list excludes nothing, leaving every supported type selected.
+                    UpdateText();
                     return;
                 }
                 foreach (Type type in value)
@@ -195,7 +196,7 @@ namespace Brivelin.CyCore.Controls
                 {
                     Text = ResourceHelper.GetString("strObjectTypesNone");
                 }
-                else if (selection.Count == supportedCategories.GetTypeCount())
+                else if (selection.Count == (supportedCategories != null ? supportedCategories.GetTypeCount() : Application.Categories.GetTypeCount()))
                 {
                     Text = ResourceHelper.GetString("strObjectTypesAll");
                 }
