@@ -252,7 +252,7 @@ namespace Brivelin.CyCore.Cursors
                     // the segments collinear.
                     if (innerLine.Contains(dcPoint1) && innerLine.Contains(dcPoint2))
                     {
-                        // SectionIndicator places a point along innerLine: 0 is at p1 and 1 is at
+                        // SectionIndicator places a point along innerLine: 1 is at p1 and 0 is at
                         // p2. Ranges that do not touch [0, 1] within a 1e-05 tolerance are
                         // disjoint, so the search goes on with the next stored line.
                         double indicator1 = innerLine.SectionIndicator(dcPoint1);
@@ -805,11 +805,17 @@ namespace Brivelin.CyCore.Cursors
             }
             set
             {
-                // Assigning a new node disposes the old one. LockDispose is not cleared first,
-                // unlike in Dispose.
+                // Assigning a new node disposes the old one. The lock of the cursor's own node
+                // (CreateDefaultCursor3D, the one with visuFaces) is cleared first, as in Dispose;
+                // a node a tool assigned keeps its owner's lock.
                 if (visuObject != null && visuObject != value)
                 {
                     // release memory and dat stuff from the last cursor to avoid memory leaks!
+                    if (visuFaces != null)
+                    {
+                        visuObject.LockDispose = false;
+                        visuFaces = null;
+                    }
                     SceneManager.DisposeSceneNode(visuObject);
                 }
                 visuObject = value;
@@ -869,8 +875,8 @@ namespace Brivelin.CyCore.Cursors
         /// <param name="point">the point where the cursor should be placed at</param>
         public virtual void DrawSnap(Graphics graphics, IViewMapGeo viewMap, Vector3 point)
         {
-            // Snap markers need snap info from the tool, and nothing is drawn without it.
-            if (tool.SnapInfo == null)
+            // Snap markers need snap info from the tool. Without it, only an old marker is erased.
+            if (tool.SnapInfo == null && !drawOldCursor)
             {
                 return;
             }
@@ -1037,10 +1043,9 @@ namespace Brivelin.CyCore.Cursors
                 if (tool != null)
                 {
                     tool.ModifyCursorOnReplace(viewMap);
+                    // The cursor is placed again only when a tool is attached.
+                    Draw3D(viewMap, tool.CurrentPoint);
                 }
-                // tool is dereferenced here even when the earlier null check skipped
-                // ModifyCursorOnReplace, so a null tool throws at this point.
-                Draw3D(viewMap, tool.CurrentPoint);
             }
             else
             {
@@ -1054,9 +1059,9 @@ namespace Brivelin.CyCore.Cursors
                 if (tool != null)
                 {
                     tool.ModifyCursorOnReplace(viewMap);
+                    Draw(graphics, viewMap, tool.CurrentPoint);
+                    DrawSnap(graphics, viewMap, tool.CurrentPoint);
                 }
-                Draw(graphics, viewMap, tool.CurrentPoint);
-                DrawSnap(graphics, viewMap, tool.CurrentPoint);
             }
         }
 
@@ -1285,6 +1290,10 @@ namespace Brivelin.CyCore.Cursors
             /// Transparent background mode.
             /// </summary>
             private const int TRANSPARENT = 1;
+            /// <summary>
+            /// XOR pen mix mode.
+            /// </summary>
+            private const int R2_XORPEN = 7;
 
             #region Native methods
             [DllImport("gdi32.dll", EntryPoint = "SelectClipRgn")]
@@ -1323,6 +1332,8 @@ namespace Brivelin.CyCore.Cursors
             private static extern bool RestoreDC(IntPtr hdc, int nSavedDC);
             [DllImport("gdi32.dll", EntryPoint = "SetBkMode")]
             private static extern int SetBkMode(IntPtr hdc, int iBkMode);
+            [DllImport("gdi32.dll", EntryPoint = "SetROP2")]
+            private static extern int SetROP2(IntPtr hdc, int fnDrawMode);
 
             /// <summary>
             /// GDI pen styles.
@@ -1376,7 +1387,7 @@ namespace Brivelin.CyCore.Cursors
                 }
 
                 m_graphics = graphics;
-                Region clip = graphics.Clip;
+                using Region clip = graphics.Clip;
                 if (clip != null)
                 {
                     // GetHrgn returns a new region handle that this instance owns, and Dispose
@@ -1408,6 +1419,7 @@ namespace Brivelin.CyCore.Cursors
                 }
 
                 // the only thing of interest here!
+                m_iOldRop2 = SetROP2(m_hDC, R2_XORPEN);
                 // if you don't particulary need a pencil, choose any other changing hDC properties
                 m_hdPen = CreatePen(PenStyles.PS_SOLID, penWidth, penColorRGB);
                 // The previous pen is kept so Dispose can put it back before the created pen is
@@ -1434,6 +1446,7 @@ namespace Brivelin.CyCore.Cursors
             private IntPtr m_hNewBrush;
             private IntPtr m_hOldBrush;
             private readonly IntPtr m_hClipRgn;
+            private int m_iOldRop2;
 
             /// <summary>
             /// Contructor to be used manegeable only when you REALLY need it!!!
@@ -1494,6 +1507,11 @@ namespace Brivelin.CyCore.Cursors
                     // and, finally, put back the old brush
                     SelectObject(m_hDC, m_hOldBrush);
                     DeleteObject(m_hNewBrush);
+
+                    if (m_iOldRop2 != 0)
+                    {
+                        SetROP2(m_hDC, m_iOldRop2);
+                    }
 
                     // clip cleanup
                     DeleteObject(m_hClipRgn);
