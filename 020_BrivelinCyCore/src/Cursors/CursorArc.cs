@@ -167,15 +167,15 @@ namespace Brivelin.CyCore.Cursors
 						}
 						else
 						{
-							// Only the offsets use the midpoint; the ellipse itself is still
-							// centred on the first point.
+							// The offsets from the midpoint to the cursor give the half-axes, and
+							// the ellipse is centred on the midpoint.
 							Vector3 p01 = tool.Points[0].MidPoint(point).Transformed(t3d);
 							Vector3 p10 = point.Transformed(t3d);
 						
 							double a0 = Util.Abs(p10.x - p01.x);
 							double b0 = Util.Abs(p10.y - p01.y);
 
-							Poly3 arc = new Ellipse3(tool.Points[0], a0, b0, t3d.ZAxis).Discretize();
+							Poly3 arc = new Ellipse3(tool.Points[0].MidPoint(point), a0, b0, t3d.ZAxis).Discretize();
 							this.Lines3DAddPoly(arc);
 							base.Draw (graphics, viewMap, Vector3.zeroVector);
 						}
