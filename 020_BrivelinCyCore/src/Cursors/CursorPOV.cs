@@ -94,6 +94,8 @@ namespace Brivelin.CyCore.Cursors
                     arcLines.Points[i].z = a.z;
                     DrawLine3D(arcLines.Points[i - 1], arcLines.Points[i], (Color4)null);
                 }
+                b.z = a.z;
+                c.z = a.z;
                 DrawLine3D(a, b, (Color4)null);
                 DrawLine3D(a, c, (Color4)null);
             }
