@@ -434,9 +434,11 @@ namespace Brivelin.CyCore.Cursors
 			double num = (unit != null) ? unit.GetPresentationValue(ang) : ang;
 			string s = string.Format("{0:F1} {1}", num, "°");
 			Point point = new Point((int)a.x, (int)a.y);
-			StringFormat fmt = new StringFormat(StringFormat.GenericTypographic);
-			fmt.LineAlignment = StringAlignment.Near;
-			graphics.DrawString(s, this.font, Brushes.Black, (float)point.X, (float)point.Y, fmt);
+			using (StringFormat fmt = new StringFormat(StringFormat.GenericTypographic))
+			{
+				fmt.LineAlignment = StringAlignment.Near;
+				graphics.DrawString(s, this.font, Brushes.Black, (float)point.X, (float)point.Y, fmt);
+			}
 		}
 		#endregion
 	}
