@@ -234,9 +234,9 @@ namespace Brivelin.CyCore
                 IDocumentLoader docLoader = loader as IDocumentLoader;
                 if (docLoader != null && docLoader.SupportedFileTypes.IncludesExtension(extension))
                 {
-                    // The original fileName is passed to the loader, not absPath. A relative name
-                    // goes to the loader unresolved.
-                    LoadDocument(fileName, docLoader);
+                    // The resolved absPath is passed to the loader, so a relative name is
+                    // resolved before loading.
+                    LoadDocument(absPath, docLoader);
                     return;
                 }
             }
@@ -266,10 +266,10 @@ namespace Brivelin.CyCore
         }
         public bool SaveDocument(IWin32Window owner, Document doc, bool forceSaveAs)
         {
-            // SaveDocumentCore returns cancelled, so this returns true whenever the save was not
-            // cancelled, including when writing failed.
+            // SaveDocumentCore returns cancelled. A successful write clears the modified flag, so
+            // a document that is still modified afterwards counts as not saved.
             bool cancelled = SaveDocumentCore(owner, doc,forceSaveAs);
-            return !(cancelled);
+            return !(cancelled) && !doc.IsModified;
         }
         public bool SaveDocument(IWin32Window owner, bool forceSaveAs)
         {
@@ -292,14 +292,20 @@ namespace Brivelin.CyCore
                     previewInfo = BrivelinFile.CreatePreviewInfo(doc.DocumentFileName, CyFileType.Document);
                 }
                 #endregion
-                cancelled = SaveDocumentCore(owner, doc, false);
-                #region Release Preview
-                if (previewInfo != null)
+                try
                 {
-                    previewInfo.Dispose();
-                    previewInfo = null;
+                    cancelled = SaveDocumentCore(owner, doc, false);
                 }
-                #endregion
+                finally
+                {
+                    #region Release Preview
+                    if (previewInfo != null)
+                    {
+                        previewInfo.Dispose();
+                        previewInfo = null;
+                    }
+                    #endregion
+                }
                 // The loop stops at the first cancelled save and leaves any later documents
                 // unsaved.
                 if (cancelled)
