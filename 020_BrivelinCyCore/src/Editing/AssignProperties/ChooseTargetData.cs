@@ -63,6 +63,8 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 			this.foilSelection = new FoilSelectionList(source.foilSelection);
 			this.collAssignTargets = (source.collAssignTargets.Clone() as BaseObjectCollList);
 			this.optionsData = (source.optionsData != null ? (CyDialogData)source.optionsData.Clone() : null);
+			this.propsAssigned = source.propsAssigned;
+			this.utilizeAvailableTargetObjects = source.utilizeAvailableTargetObjects;
 		}
 		#endregion
 
