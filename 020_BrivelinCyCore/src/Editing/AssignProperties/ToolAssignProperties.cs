@@ -179,6 +179,8 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 				// Every change between InitializeUpdate and FinalizeUpdate becomes one undo step,
 				// so all assignments must happen inside this range.
 				BaseObjectCollList collUpdate = sourceProps.SourceObject.Document.InitializeUpdate(collInitialize, ResourceHelper.GetString("strAssignPropertiesUndo"), false);
+				try
+					{
 				ArrayList shared = new ArrayList(targetData.TargetObjects.Count);
 				foreach (IBaseObject baseObject in targetData.TargetObjects)
 					{
@@ -207,8 +209,12 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 					dlg.OverallValue++;
 					}
 
-				dlg.OverallText = ResourceHelper.GetString("strAssignPropertiesFinalizing");
-				sourceProps.SourceObject.Document.FinalizeUpdate(collInitialize, collUpdate);
+					}
+				finally
+					{
+					dlg.OverallText = ResourceHelper.GetString("strAssignPropertiesFinalizing");
+					sourceProps.SourceObject.Document.FinalizeUpdate(collInitialize, collUpdate);
+					}
 				if (source != null && source.Document != null)
 					{
 					var e1 = new ChangeObjectsEventArgs(source.Document, collInitialize);
@@ -359,7 +365,7 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 						sharedList = new ArrayList(targets.Count);
 						for (int i = 0; i < targets.Count; i++)
 							{
-							sharedList.Add(info.PropertyInfo.GetValue(targets[i], null));
+							sharedList.Add(targets[i] != null ? info.PropertyInfo.GetValue(targets[i], null) : null);
 							}
 						}
 					else if (info.FellowObject != null)
