@@ -95,7 +95,7 @@ namespace Brivelin.CyCore.Export
       int top = 0;
       foreach (Control ctl in grpFiles.Controls)
       {
-        if (top < ctl.Top + ctl.Height)
+        if (ctl != control && top < ctl.Top + ctl.Height)
           top = ctl.Top + ctl.Height;
       }
       control.Top = top + 4;
@@ -103,6 +103,11 @@ namespace Brivelin.CyCore.Export
 
     void btnStartDesigner_Click( object sender, EventArgs e )
     {
+      if (reportProps == null)
+      {
+        return;
+      }
+
       // Start Designer.
       ReportWriter writer = reportProps.Parent as ReportWriter;
       // Only runs when Parent is a ReportWriter, which sets itself as Parent in its constructor.
