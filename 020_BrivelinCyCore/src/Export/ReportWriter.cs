@@ -209,6 +209,10 @@ namespace Brivelin.CyCore.Export
 
     private ExportError InitializeLabel()
     {
+      if (mLabel != null)
+      {
+        mLabel.Dispose();
+      }
       mLabel = new ListLabel();
       String language = System.Windows.Forms.Application.CurrentCulture.Name;
       switch (language)
@@ -255,7 +259,11 @@ namespace Brivelin.CyCore.Export
 
     public virtual ExportError StartDesigner()
     {
-      InitializeLabel();
+      ExportError ret = InitializeLabel();
+      if (ret != ExportError.None)
+      {
+        return ret;
+      }
 
       string templateFile = Props.TemplateFile;
       bool useDefaultTemplate = false;
@@ -288,6 +296,7 @@ namespace Brivelin.CyCore.Export
         {
           return ExportError.UserAborted;
         }
+        return ExportError.PrintErrorUnKnown;
       }
 
       return ExportError.None;
