@@ -554,8 +554,8 @@ namespace Brivelin.CyCore
                 BFoil foil = foilSelection.GetFoil(i);
 
                 // Null foils are skipped, so after a null entry the item index and the
-                // foilSelection index no longer match, and HandleItemCheck uses the item index to
-                // address foilSelection.
+                // foilSelection index no longer match; HandleItemCheck maps the item index back
+                // to the foilSelection index.
                 if (foil != null)
                     Items.Add(foil.NameExtended, 
                         foilSelection.IsSelected(i));
@@ -566,10 +566,21 @@ namespace Brivelin.CyCore
         {
             // NewValue is the state the item is about to take; CheckedListBox raises ItemCheck
             // before the state changes.
-            foilSelection.SetSelected(ice.Index, ice.NewValue == CheckState.Checked);
+            int modelIndex = ModelIndexOf(ice.Index);
+            if (modelIndex >= 0)
+                foilSelection.SetSelected(modelIndex, ice.NewValue == CheckState.Checked);
             // The ItemCheckEventArgs is passed as the event data, so handlers can cast it to read
             // the item index and the new state.
             FireFoilSelectionChanged(ice);
+        }
+
+        private int ModelIndexOf(int itemIndex)
+        {
+            int item = -1;
+            for (int i = 0; i < foilSelection.Count; i++)
+                if (foilSelection.GetFoil(i) != null && ++item == itemIndex)
+                    return i;
+            return -1;
         }
 
         #endregion
