@@ -106,8 +106,11 @@ namespace Brivelin.CyCore.Graphics2D
 		/// <param name="source">Source-BaseObject we are eating</param>
 		public BSymbol(BSymbol source) : base(source)
 		{
-			this.v2dObjects = new V2DObjectList(source.v2dObjects.Count);
-			this.v2dObjects.AddRange(source.v2dObjects.Copy());
+			if (source.v2dObjects != null)
+			{
+				this.v2dObjects = new V2DObjectList(source.v2dObjects.Count);
+				this.v2dObjects.AddRange(source.v2dObjects.Copy());
+			}
 
 			this.fileName = source.fileName;
 			this.itemText = source.itemText;
@@ -126,8 +129,8 @@ namespace Brivelin.CyCore.Graphics2D
 		/// <returns>true if the Modification is permitted</returns>
 		public override bool IsMutableBy(Modifications modification)
 		{
-			// A rotation about X or Y is refused, even when it comes combined with other flags.
-			// This keeps the symbol in the drawing plane.
+			// A rotation about X, Y or Z is refused, even when it comes combined with other flags.
+			// This keeps the symbol in the drawing plane; it is turned there by RotateInViewPlane.
 			if (((modification & Modifications.RotateX) == (Modifications.RotateX)) ||
 				((modification & Modifications.RotateY) == (Modifications.RotateY)) ||
 				((modification & Modifications.RotateZ) == (Modifications.RotateZ))) return false;
@@ -649,7 +652,7 @@ namespace Brivelin.CyCore.Graphics2D
 		private void RescaleV2DObjects()
 		{
 			SymbolProperties sp = Props;
-			if (sp != null)
+			if (sp != null && this.v2dObjects != null)
 			{
 				V2DBoundingBox bbox = this.v2dObjects.GetBoundingBox();
 
@@ -723,7 +726,7 @@ namespace Brivelin.CyCore.Graphics2D
 		{
 			ViewMan2D viewMan = Application.ActiveViewMan as ViewMan2D;
 			ViewMap2D viewMap = Application.ActiveViewMap as ViewMap2D;
-			if (viewMan == null || viewMap == null) return;
+			if (viewMan == null || viewMap == null || v2dObjects == null) return;
 
 			//this action is a little bit tricky - we need to define an undo-range...
 			Document document = objectDocument;
@@ -842,6 +845,8 @@ namespace Brivelin.CyCore.Graphics2D
 				catch(Exception ex)
 				{
 					Logging.Log(this, ex);
+					document.DocUndoManager.CloseEntry();
+					return;
 				}
 			}
 			document.DocUndoManager.CloseEntry();
