@@ -258,11 +258,11 @@ namespace Brivelin.CyCore.Graphics2D {
 
     public CyMath.Vector3 StartPoint {
       get { return startPoint; }
-      set { startPoint = value; }
+      set { startPoint = value; this.UpdateTransformation(); }
     }
     public CyMath.Vector3 EndPoint {
       get { return endPoint; }
-      set { endPoint = value; }
+      set { endPoint = value; this.UpdateTransformation(); }
     }
 
     [CyUtil.Attributes.AssignablePropertyAttribute(typeof(ResourceHelper), "strLineProperties", CyUtil.Attributes.AssignablePropertyType.RangeMaps)]
