@@ -274,8 +274,9 @@ namespace Brivelin.CyCore.Graphics2D {
           newlist.Add(newobj);
         }
       }
-      // If no line was built, nothing is inserted, but the undo entry is still opened and closed
-      // and the group is still removed.
+      // If no line was built, nothing is inserted and the group is kept, but the undo entry is
+      // still opened and closed.
+      bool inserted = false;
       if (newlist.Count > 0) {
         try {
           // View-specific groups insert their lines into the active 2D view map only; others go
@@ -286,14 +287,16 @@ namespace Brivelin.CyCore.Graphics2D {
           else {
             doc.Insert(newlist, this.objectFoil, Document.UndoMode.CreateItem, true);
           }
+          inserted = true;
         }
         catch (System.Exception ex) {
           CyUtil.Logging.Log(this, ex);
         }
       }
       doc.DocUndoManager.CloseEntry();
-      // The group is removed after the undo entry is closed.
-      doc.Remove(this);
+      // The group is removed after the undo entry is closed, and only once its lines were inserted.
+      if (inserted)
+        doc.Remove(this);
     }
     #endregion //Internals
     #region Members
