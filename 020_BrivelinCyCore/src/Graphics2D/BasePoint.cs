@@ -41,7 +41,7 @@ namespace Brivelin.CyCore.Graphics2D
             bool cloneProps)
             : base(doc)
         {
-            point = p;
+            point = (Vector3)p.Clone();
             // The point's position is also applied to the transformation, so the point is stored
             // twice.
             transformation.Move(p);
