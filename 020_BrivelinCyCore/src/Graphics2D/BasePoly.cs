@@ -258,8 +258,8 @@ namespace Brivelin.CyCore.Graphics2D
                     // The centre is saved so the shape can be scaled in place and then moved back,
                     // since scaling can shift it.
                     var oldCenter   = this.poly.GetCenter();
-                    var ratioW      = props.Width  / w;
-                    var ratioH      = props.Height / h;
+                    var ratioW      = props.Width.NearZero()  ? 1.0 : props.Width  / w;
+                    var ratioH      = props.Height.NearZero() ? 1.0 : props.Height / h;
                     var view2d      = this.objectFoil as BView2D;
 
                     if (view2d != null)
@@ -273,10 +273,10 @@ namespace Brivelin.CyCore.Graphics2D
                                 // In a section view the entered width runs along the view plane,
                                 // so it is split into world X and Y by the plane normal. For
                                 // example, with a normal of (0, 1, 0), X scales to props.Width /
-                                // bbox.Width and Y gets a factor of 0. The entered height scales
+                                // bbox.Width and Y keeps a factor of 1. The entered height scales
                                 // Z.
-                                var scaleW      = props.Width * viewMan.ViewPlane.Normal.y.Abs() / bbox.Width;
-                                var scaleD      = props.Width * viewMan.ViewPlane.Normal.x.Abs() / bbox.Depth;
+                                var scaleW      = props.Width.NearZero() || viewMan.ViewPlane.Normal.y.NearZero() || bbox.Width.NearZero() ? 1.0 : props.Width * viewMan.ViewPlane.Normal.y.Abs() / bbox.Width;
+                                var scaleD      = props.Width.NearZero() || viewMan.ViewPlane.Normal.x.NearZero() || bbox.Depth.NearZero() ? 1.0 : props.Width * viewMan.ViewPlane.Normal.x.Abs() / bbox.Depth;
 
                                 this.poly.Scale(scaleW, scaleD, ratioH);
                             }
@@ -522,6 +522,7 @@ namespace Brivelin.CyCore.Graphics2D
                 }
             }
 
+            var inserted        = false;
             if (list.Count > 0)
             {
                 try
@@ -536,6 +537,8 @@ namespace Brivelin.CyCore.Graphics2D
                     {
                         doc.Insert(list, objectFoil, Document.UndoMode.CreateItem, true);
                     }
+
+                    inserted = true;
                 }
                 catch(Exception ex)
                 {
@@ -543,10 +546,13 @@ namespace Brivelin.CyCore.Graphics2D
                 }
             }
 
-            // The entry is closed before removal, and this object is removed even if no lines were
-            // inserted.
+            // The entry is closed before removal, and this object is removed only once its lines
+            // were inserted.
             doc.DocUndoManager.CloseEntry();
-            doc.Remove(this);
+            if (inserted)
+            {
+                doc.Remove(this);
+            }
         }
         
         void OnSaveAsProfile(object sender, EventArgs args)

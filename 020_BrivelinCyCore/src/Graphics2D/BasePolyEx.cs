@@ -216,8 +216,8 @@ namespace Brivelin.CyCore.Graphics2D
                                 var bbox        = this.poly.GetBBox();
                                 // The section-view factors come from the bounding box of the whole
                                 // shape, while ratioH comes from the first contour.
-                                var scaleW      = props.Width * viewMan.ViewPlane.Normal.y.Abs() / bbox.Width;
-                                var scaleD      = props.Width * viewMan.ViewPlane.Normal.x.Abs() / bbox.Depth;
+                                var scaleW      = props.Width.NearZero() || viewMan.ViewPlane.Normal.y.NearZero() || bbox.Width.NearZero() ? 1.0 : props.Width * viewMan.ViewPlane.Normal.y.Abs() / bbox.Width;
+                                var scaleD      = props.Width.NearZero() || viewMan.ViewPlane.Normal.x.NearZero() || bbox.Depth.NearZero() ? 1.0 : props.Width * viewMan.ViewPlane.Normal.x.Abs() / bbox.Depth;
 
                                 // Each contour is scaled about its own reference, and the shape is
                                 // not recentred afterwards, unlike the single-outline kind.
