@@ -202,8 +202,8 @@ namespace Brivelin.CyCore.Graphics2D
                 // size. Every contour is then scaled by ratios taken from that first contour.
                 if (!props.Width.NearZero() && !w.NearEqual(props.Width) || !props.Height.NearZero() && !h.NearEqual(props.Height))
                 {
-                    var ratioW      = props.Width  / w;
-                    var ratioH      = props.Height / h;
+                    var ratioW      = props.Width.NearZero()  ? 1.0 : props.Width  / w;
+                    var ratioH      = props.Height.NearZero() ? 1.0 : props.Height / h;
                     var view2d      = this.objectFoil as BView2D;
 
                     if (view2d != null)
