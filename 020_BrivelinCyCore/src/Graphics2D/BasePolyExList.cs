@@ -441,6 +441,8 @@ namespace Brivelin.CyCore.Graphics2D
                 catch (Exception exc)
                 {
                     Logging.Log(this, exc);
+                    doc.DocUndoManager.CloseEntry();
+                    return;
                 }
 
             }
