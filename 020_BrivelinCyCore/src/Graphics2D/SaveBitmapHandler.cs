@@ -112,6 +112,8 @@ namespace Brivelin.CyCore.Graphics2D
                 return false;
             }
 
+			try
+			{
 			// draw to the bitmap
 			if (!this.viewMap.DrawAllToImage(image))
 				return false;
@@ -151,6 +153,11 @@ namespace Brivelin.CyCore.Graphics2D
             }
 
             return true;
+			}
+			finally
+			{
+				image.Dispose();
+			}
         }
 
     }
