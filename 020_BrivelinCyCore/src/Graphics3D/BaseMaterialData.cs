@@ -578,6 +578,7 @@ namespace Brivelin.CyCore.Graphics3D
 				// Goes through the property setter on purpose: the setter resolves the name to an
 				// absolute path and leaves the stored file unchanged when no such file exists, so
 				// the test below reads the setter's result, not the raw texture name.
+				this.BaseTextureFile = string.Empty;
 				this.BaseTextureFile = source.BaseTexture.Name;
 
 				//
@@ -598,6 +599,7 @@ namespace Brivelin.CyCore.Graphics3D
 			{
 				// Same pattern as the base texture: the setter resolves the path through
 				// FilenameHelper and only stores names that exist as files.
+				this.NormalMapFile = string.Empty;
 				this.NormalMapFile = source.NormalMap.Name;
 
 				//
