@@ -534,9 +534,15 @@ namespace Brivelin.CyCore.Graphics3D
 			}
 			set
 			{
+				if ( mPreview3D != null )
+				{
+					mPreview3D.ObjectBeginMove -= OnObjectBeginMove;
+					mPreview3D.ObjectEndMove -= OnObjectEndMove;
+					mPreview3D.ObjectMoved -= OnObjectMoved;
+				}
 				mPreview3D = value;
-                // Move handlers are attached each time a non-null preview is assigned, so
-                // assigning the same preview twice subscribes twice.
+                // Move handlers are detached from the previous preview and attached to each
+                // non-null preview assigned.
                 if ( mPreview3D != null )
                 {
                     mPreview3D.ObjectBeginMove += OnObjectBeginMove;
