@@ -165,6 +165,8 @@ namespace Brivelin.CyCore.Graphics3D
 			progressData.OverallMaximum=viewPoints.Count*100;
 			progressData.OverallText=ResourceHelper.GetString("strRenderPictures");
 			ICameraNode camera=SceneManager.CreateCameraNode();
+			try
+			{
 			foreach(BViewPoint viewPoint in viewPoints)
 			{
 				// Abort the thread?
@@ -206,7 +208,17 @@ namespace Brivelin.CyCore.Graphics3D
                 Bitmap theImage = new Bitmap(this.renderer.Target);
 				// A refused save still counts the viewpoint as processed so the overall progress
 				// advances.
-				if(!SaveImage(viewPoint,theImage))
+				bool saved;
+				try
+				{
+					saved=SaveImage(viewPoint,theImage);
+				}
+				catch
+				{
+					theImage.Dispose();
+					throw;
+				}
+				if(!saved)
 				{
 					theImage.Dispose();
 					processedViewPoints++;
@@ -216,7 +228,11 @@ namespace Brivelin.CyCore.Graphics3D
 				theImage.Dispose();
 				processedViewPoints++;
 			}
-			SceneManager.DisposeSceneNode(camera);
+			}
+			finally
+			{
+				SceneManager.DisposeSceneNode(camera);
+			}
 			FireStatusTick(ThreadBaseState.Finished);
 			return 0;
 		}
