@@ -71,14 +71,13 @@ namespace Brivelin.CyCore.Graphics3D
 				return false;
 
 			var sd = obj as SaveVideoData;
-			// Path case is ignored here but not in GetHashCode, so two equal instances can hash
-			// differently.
+			// Path case is ignored here and in GetHashCode, so two equal instances hash the same.
 			return sd != null && (frameRate.Equals(sd.frameRate) && String.Compare(savePath, sd.savePath, true) == 0);
 			}
 
 		public override int GetHashCode()
 			{
-			return frameRate.GetHashCode() ^ savePath.GetHashCode();
+			return frameRate.GetHashCode() ^ StringComparer.CurrentCultureIgnoreCase.GetHashCode(savePath);
 			}
 
 		public override string DialogTitle
