@@ -118,11 +118,13 @@ namespace Brivelin.CyCore.Graphics3D
 			}
 
 			// Remembered so the drop-down button can reset the sun time to where the tool started.
-			startTime = sunAndMoonProps.Time;
+			if (sunAndMoonProps != null)
+				startTime = sunAndMoonProps.Time;
 		}
 
 		public override void OnDeactivate(Result result)
 		{
+			timer.Stop();
 			base.OnDeactivate(result);
 
 			// The true argument creates the category when missing, unlike the read in OnActivate.
@@ -229,7 +231,7 @@ namespace Brivelin.CyCore.Graphics3D
 
 				// Checked after the redraw, so the last step is still shown before the timer
 				// stops.
-				if (timeSpan > lengthSpan)
+				if (timeSpan >= lengthSpan)
 					OnStop(null, EventArgs.Empty);
 			}
 			catch (Exception ex)
@@ -322,7 +324,7 @@ namespace Brivelin.CyCore.Graphics3D
 				timeSpan = new TimeSpan();
 				deltaTimeSpan = new TimeSpan(0, 0, 0, (int)(deltaTime / deltaIntervals));
 				lengthSpan = new TimeSpan(0, 0, 0, (int)(timerLength));
-				intervalSpan = new TimeSpan(0, 0, 0, 0, (int)timerInterval);
+				intervalSpan = new TimeSpan((long)(TimeSpan.TicksPerSecond / (double)dlgData.FrameRate));
 
 				ShadowSimControl	control = optionsControl as ShadowSimControl;
 				if (control != null)
