@@ -353,14 +353,12 @@ namespace Brivelin.CyCore.Graphics3D
                 this.numPositionZ.Value = data.Position.z;
                 // Reading back picks quadratic over linear over constant; a light with both terms
                 // set shows only the quadratic one, and saving it again zeroes the linear term.
-                // Quadratic is tested against 0.0001 but linear against 0.001, so a linear value
-                // of 0.0005 falls through to constant.
                 if (data.QuadraticAttenuation > 0.0001)
                 {
                     this.radioQuadratic.Checked = true;
                     this.numAttStrength.Value = data.QuadraticAttenuation;
                 }
-                else if (data.LinearAttenuation > 0.001)
+                else if (data.LinearAttenuation > 0.0001)
                 {
                     this.radioLinear.Checked = true;
                     this.numAttStrength.Value = data.LinearAttenuation;

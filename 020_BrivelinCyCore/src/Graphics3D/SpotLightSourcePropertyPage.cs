@@ -601,7 +601,7 @@ namespace Brivelin.CyCore.Graphics3D
 					radioQuadratic.Checked = true;
 					numAttStrength.Value   = light.QuadraticAttenuation;
 				}
-				else if(light.LinearAttenuation>0.001)
+				else if(light.LinearAttenuation>0.0001)
 				{
 					radioLinear.Checked 	= true;
 					numAttStrength.Value  = light.LinearAttenuation;
