@@ -556,9 +556,9 @@ namespace Brivelin.CyCore.Graphics3D
             node.CastsShadows = moonCastsShadow;
             node.Direction = moonDirection.Inverted();
             
-            // The test has the opposite sign to the sun lights: the moon is switched off when its
-            // inverted direction has z < 0.
-            if ( moonAutoOff && node.Direction.z < 0.0 )
+            // The test has the same sign as the sun lights: the moon is switched off when its
+            // inverted direction has z > 0.
+            if ( moonAutoOff && node.Direction.z > 0.0 )
                 node.Enabled = false;
 
             // LightSource3: ungenutzt
@@ -582,7 +582,7 @@ namespace Brivelin.CyCore.Graphics3D
                 ( 0.129 * ( Util.Sin( 2.0 * Math.PI * ( numberOfDay - 8.0 ) / 355.0 ) ) );
 
             // This is the mean star time in hours based on the time of the day.
-            double meanStarTime = localMeanTime + meanStarTimeZero - longitude / 15.0;
+            double meanStarTime = localMeanTime + meanStarTimeZero - ( longitude * 180.0 / Math.PI ) / 15.0;
 
             // This is the declination (the declination angle between the rays of the star and the surface
             // of the earth) expressed in angular measures and gives the height of the star above the horizon
