@@ -324,11 +324,11 @@ namespace Brivelin.CyCore.Graphics3D
 							if (!string.IsNullOrEmpty(rendSettings.FileName))
 								fileName = System.IO.Path.GetFileNameWithoutExtension(rendSettings.FileName);
 							// A render path that has no file part gets the new name;
-							// GetDirectoryName is joined without a separator on this branch.
+							// it is combined with GetDirectoryName on this branch.
 							if (string.IsNullOrEmpty(fileName))
 							{
 								string extension = Path.GetExtension(rendSettings.FileName);
-								rendSettings.FileName = Path.GetDirectoryName(rendSettings.FileName) + newName + extension;
+								rendSettings.FileName = Path.Combine(Path.GetDirectoryName(rendSettings.FileName) ?? string.Empty, newName + extension);
 							}
 							else if (fileName == oldName)
 							{
