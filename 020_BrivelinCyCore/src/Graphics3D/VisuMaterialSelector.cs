@@ -132,6 +132,7 @@ namespace Brivelin.CyCore.Graphics3D
                     ddbMaterial.Text = _material.Name;
                     FireMaterialChanged(null);
                 }
+                dlg.Dispose();
             }
         }
 
