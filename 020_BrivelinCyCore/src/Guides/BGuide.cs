@@ -46,6 +46,9 @@ namespace Brivelin.CyCore.Guides
 		{
 			ObjectVersion = 1;
 
+			// Type and LineType are stored in Props, so default properties must be added first.
+			objectProps.Add( new GuideProperties() );
+
 			Type = GuideType.Line;
 			m_startPoint = new Vector3();
 			m_endPoint = new Vector3();
