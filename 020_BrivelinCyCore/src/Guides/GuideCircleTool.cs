@@ -127,13 +127,17 @@ namespace Brivelin.CyCore.Guides
 
 				case CircleType.ThreePoints:
 				{
-					Vector2 p = new Vector2(Points[2]);
+					// The points are taken into view coordinates, and the centre back at the first
+					// point's depth.
+					Vector3 v0 = view.WCtoViewManC(Points[0]);
+					Vector2 p = new Vector2(view.WCtoViewManC(Points[2]));
 					Vector2 rectWPoint = new Vector2();
 					Vector2 rectEPoint = new Vector2();
 						
-					if (ToolCircle.GetCornersFromThreePoints(p, new Vector2(Points[0]), new Vector2(Points[1]), rectWPoint, rectEPoint))
+					if (ToolCircle.GetCornersFromThreePoints(p, new Vector2(v0), new Vector2(view.WCtoViewManC(Points[1])), rectWPoint, rectEPoint))
 					{
-						Vector3 midpoint = new Vector3(Vector2.MidPoint(rectWPoint, rectEPoint));
+						Vector2 mid2 = Vector2.MidPoint(rectWPoint, rectEPoint);
+						Vector3 midpoint = view.ViewManCtoWC(new Vector3(mid2.x, mid2.y, v0.z));
 						// The corners lie one diameter apart in x, so half their x distance is the
 						// radius.
 						double radius = 0.5 * Util.Abs(rectEPoint.x - rectWPoint.x); // Calculate from Corners using x-coords
