@@ -98,9 +98,8 @@ namespace Brivelin.CyCore.Guides
 				ellipseType = eType;
 			}
 
-			// Always built with two points, even for ThreePoints, so the input tool ends before a
-			// third point exists.
-			inputTool = new GuideEllipseTool(doc, foil, undoText, 2, ellipseType, false);
+			// Only the three-point ellipse needs three clicks; all other ellipse types take two.
+			inputTool = new GuideEllipseTool(doc, foil, undoText, ellipseType == ToolEllipse.EllipseType.ThreePoints ? 3 : 2, ellipseType, false);
 
 			cursor = null;
 		}
