@@ -350,10 +350,7 @@ namespace Brivelin.CyCore.Guides {
 				// Start new guide session
 				p1 = null;
 				p2 = null;
-				// Unlike the other plane modes, only the plane is cleared here and no
-				// plane-choosing tool is pushed; referenceLine is left as is.
-				this.Count = 0;
-				referencePlane = null;
+				DisableReferencePlaneConstraint();
 			}
 		}
 
@@ -588,7 +585,7 @@ namespace Brivelin.CyCore.Guides {
 		/// Version 2 and older data held only the distance, so RememberDistance is read only from
 		/// later versions.
 		/// </summary>
-		public GuideToolData(SerializationInfo info, StreamingContext context) {
+		public GuideToolData(SerializationInfo info, StreamingContext context) : base(info, context) {
 			parallelDistance = (double)info.GetValue("ParallelDistance", typeof(double));
 			if (DataVersion <= 2) {
 				return;
