@@ -579,7 +579,7 @@ public class BMeasure : BaseObject, IChildTextProvider, ICustomTaskProvider, ITo
 		  V2DObjectBehaviorFlags.Visible | V2DObjectBehaviorFlags.Selectable);
 
 		line2.Extend(0.0, -line2.Length * 0.75);
-		line1.Extend(0.0, -line2.Length * 0.75);
+		line1.Extend(0.0, -line1.Length * 0.75);
 		double length = poly.Points[1].GetDistanceTo(poly.Points[0]) * 0.25;
 		Arc3 arc = new Arc3(Points[1] + intersection, length, length,
 		  viewMan2D is ViewManSection ? line1.p2 : line2.p2,
@@ -2309,8 +2309,8 @@ public class BMeasure : BaseObject, IChildTextProvider, ICustomTaskProvider, ITo
 		// A saved measure whose ends coincide takes its ends from the first and last stored point.
 		if (p1.NearEqual(p2) && points != null && points.Count > 0)
 		{
-			p1 = points[0];
-			p2 = points[points.Count - 1];
+			p1 = new Vector3(points[0]);
+			p2 = new Vector3(points[points.Count - 1]);
 		}
 	}
 
