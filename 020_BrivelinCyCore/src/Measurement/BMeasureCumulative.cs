@@ -47,6 +47,9 @@ namespace Brivelin.CyCore.Measurement {
 
             // set measurement representation on a 2D or Section view
             ViewMap2D vm = view.ViewMap as ViewMap2D;
+            if (vm == null) {
+                return;
+            }
 
             this.CreateLines(vm.ViewMan2D);
             this.CreateChildTexts();
@@ -74,6 +77,9 @@ namespace Brivelin.CyCore.Measurement {
 
             // set measurement representation on a 2D or Section view
             ViewMap2D vm = view.ViewMap as ViewMap2D;
+            if (vm == null) {
+                return;
+            }
 
             this.CreateLines(vm.ViewMan2D);
             this.CreateChildTexts();
@@ -253,7 +259,7 @@ namespace Brivelin.CyCore.Measurement {
         public override Vector3 GetAutoPosition(int childTextIndex) {
             // Building lines on demand needs a 2D view. Without one, labelPositions stays null and
             // the exception below is thrown.
-            if ((object)this.measuredPoints == null) {
+            if ((object)this.measuredPoints == null || (object)this.labelPositions == null) {
                 this.CreateLines(null);
             }
             if ((object)this.labelPositions == null) {
@@ -456,8 +462,7 @@ namespace Brivelin.CyCore.Measurement {
             while (measurePoints.Count > 0) {
                 bool bEdge = false;
                 // The starting bound is the full length of the line, so a point farther than that
-                // from uv1 is never picked. If no point qualifies, ind stays -1 and nothing is
-                // removed.
+                // from uv1 is never picked. If no point qualifies, the rest are left out.
                 double dist = p1.GetDistanceTo(p2);
                 int ind = -1;
                 int i;
@@ -478,6 +483,8 @@ namespace Brivelin.CyCore.Measurement {
                         cuttingPoints1.Add(measurePoints[ind]);
                     }
                     measurePoints.RemoveAt(ind);
+                } else {
+                    break;
                 }
             }
             // Several objects can meet the line at the same point. Duplicates would give
