@@ -111,7 +111,7 @@ namespace Brivelin.CyCore.Measurement
                  (propertiesClone.TextProps.Angle > Math.PI / 2) &&
                  (propertiesClone.TextProps.Angle <= Math.PI)
                )
-                this.Props.TextProps.Angle += Math.PI;
+                propertiesClone.TextProps.Angle += Math.PI;
 
             // Copies the view-specific flag from the parent. Insert2DRep only draws into view
             // managers whose PrefersViewSpecific matches the parent's IsViewSpecific.
@@ -131,9 +131,10 @@ namespace Brivelin.CyCore.Measurement
             : base(source)
         {
             this.parentMeasure = source.parentMeasure;
-            // The GUID is read from the source's parent, so a source without a parent throws here.
-            // Height, text position and rect width are not copied and keep their defaults.
-            this.parentGuid = source.parentMeasure.ObjectGuid;
+            // The GUID is read from the source's parent, or from the stored GUID if there is none.
+            // Text position and rect width are not copied and keep their defaults.
+            this.parentGuid = source.parentMeasure != null ? source.parentMeasure.ObjectGuid : source.parentGuid;
+            this.height = source.height;
             this.point1 = (Vector3)source.point1.Clone();
             this.point2 = (Vector3)source.point2.Clone();
 
