@@ -243,9 +243,9 @@ namespace Brivelin.CyCore.Measurement
 								}
 								else
 								{
-									Vector2 mgPos0 = new Vector2(measureTool.MeasurePoints[0]);
-									Vector2 mgPos1 = new Vector2(measureTool.MeasurePoints[measureTool.MeasurePoints.Count - 1]);
-									Vector2 wmPos = new Vector2(point);
+									Vector2 mgPos0 = viewMap2D.VD(measureTool.MeasurePoints[0]);
+									Vector2 mgPos1 = viewMap2D.VD(measureTool.MeasurePoints[measureTool.MeasurePoints.Count - 1]);
+									Vector2 wmPos = viewMap2D.VD(point);
 
 									Vector2 directionVec = mgPos1.SubtractNormalized(mgPos0);
 									Vector2 movedViewManPoint = wmPos.AddedToPoint(1.0, directionVec);
@@ -273,8 +273,8 @@ namespace Brivelin.CyCore.Measurement
 										wmPos = mgPos0.AddedToPoint(shift, perpendicularVec);
 										movedViewManPoint = mgPos1.AddedToPoint(shift, perpendicularVec);
 
-										measureTool.P1 = new Vector3(wmPos);
-										measureTool.P2 = new Vector3(movedViewManPoint);
+										measureTool.P1 = viewMap2D.Ve(wmPos);
+										measureTool.P2 = viewMap2D.Ve(movedViewManPoint);
 										// The WCtoDC result is discarded here.
 										viewMap.WCtoDC(measureTool.P1);
 										viewMap.WCtoDC(measureTool.P2);
