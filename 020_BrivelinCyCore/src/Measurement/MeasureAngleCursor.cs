@@ -112,14 +112,11 @@ namespace Brivelin.CyCore.Measurement
 
 						Point endpoint2VMDCPos = viewMap2D.ViewManCtoDC(endpoint2VDPos);
 
-						// Only section views convert the leg start points through VD. Other views
-						// use the raw coordinates.
-						Vector2 l1p1VD = view2D.IsSectionView ?
-							viewMap2D.VD(line1.p1) : new Vector2(line1.p1);
+						// The leg start points are converted through VD like the other display points.
+						Vector2 l1p1VD = viewMap2D.VD(line1.p1);
 						Point l1Pos = viewMap2D.ViewManCtoDC(l1p1VD);
 
-						Vector2 l2p1VD = view2D.IsSectionView ?
-							viewMap2D.VD(line2.p1) : new Vector2(line2.p1);
+						Vector2 l2p1VD = viewMap2D.VD(line2.p1);
 						Point l2Pos = viewMap2D.ViewManCtoDC(l2p1VD);
 
 						Point origin_absTo_l1 = endpoint2VMDCPos - (Size)l1Pos;

@@ -78,13 +78,11 @@ namespace Brivelin.CyCore.Measuring
                     gdiXorDrawing.DrawLine(p1, p2);
 
                     // Angle line 1
-                    BView2D view2D = viewMap2D.ViewFoil as BView2D;
                     Vector2 sVM = viewMap2D.VD(angle.StartPoint);
                     Vector2 pointVM = viewMap2D.VD(point);
                     Point p1VM = viewMap2D.ViewManCtoDC(sVM);
-                    // Section views project the stored second point through VD like the start
-                    // point; other views use its x and y directly.
-                    Point p2VM = viewMap2D.ViewManCtoDC(view2D.IsSectionView ? viewMap2D.VD(angle.Points[1]) : new Vector2(angle.Points[1]));
+                    // The stored second point is projected through VD like the start point.
+                    Point p2VM = viewMap2D.ViewManCtoDC(viewMap2D.VD(angle.Points[1]));
                     line1 = new Line2(new Vector2(p1VM.X, p1VM.Y), new Vector2(p2VM.X, p2VM.Y));
 
                     Point pointDC = viewMap2D.ViewManCtoDC(pointVM);
