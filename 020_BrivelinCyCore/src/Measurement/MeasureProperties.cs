@@ -1142,10 +1142,10 @@ namespace Brivelin.CyCore.Measurement
 
 			if (ShowMeasureUnit)
 			{
-				// Below one metre the metre-and-centimetre format printed centimetres, so the
-				// token shown must be "cm".
+				// Below one metre the metre-and-centimetre format printed centimetres for values
+				// that are not heights, so the token shown must be "cm".
 				if (t == "m" && mConformDIN1356 &&
-					MeterAndCentimeter && Util.Abs(v) < 1.0)
+					MeterAndCentimeter && Util.Abs(v) < 1.0 && !height)
 				{
 					t = "cm";
 				}
