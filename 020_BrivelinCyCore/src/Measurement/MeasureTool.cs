@@ -248,6 +248,9 @@ namespace Brivelin.CyCore.Measurement
 					{
 						// After the line position is picked, the preview is shown. Its end points
 						// become the snap candidates for the reference point.
+						Line3 baseLine = new Line3(this.Points[0], this.Points[1]);
+						this.measurePoints.Clear();
+						this.measurePoints.Add(this.Points[0].Translated(this.Points[2] - baseLine.Project(this.Points[2])));
 						ShowPreview();
 						Application.StatusbarText = ResourceHelper.GetString("strMeasurementPoint4");
 					}
@@ -337,9 +340,9 @@ namespace Brivelin.CyCore.Measurement
 							// than a measured point, so it is removed.
 							Points.RemoveAt(Points.Count - 1);
 						}
-						// This pops the constraint that was pushed for this dimension before the
-						// measure is inserted.
-						ToolConstraintStack.Pop();
+						// This removes the constraint of this dimension, if one was pushed, before
+						// the measure is inserted.
+						RemovePreview();
 						InsertMeasure(); // Insert The Measure.
 						Points.Clear();
 						measurePoints.Clear();
@@ -513,9 +516,10 @@ namespace Brivelin.CyCore.Measurement
 						{
 							if (measurePoints[0].NearEqual(this.currentPoint))
 							{
-								// This branch removes the duplicate point but leaves Count
-								// unchanged. Count is set to 1 whenever a point is accepted.
+								// This branch removes the duplicate point and undoes the click,
+								// as the multi branch does.
 								this.Points.RemoveAt(this.measurePoints.Count);
+								this.Count -= 1;
 								return Result.GoOn;
 							}
 							this.Points[this.measurePoints.Count] = this.currentPoint;
@@ -550,15 +554,15 @@ namespace Brivelin.CyCore.Measurement
 						this.Points.Clear();
 						this.Count = 0;
 					}
-					// In a section, two points define the height line. The third click only
-					// chooses the side on which the text appears.
+					// In a section, the second click ends the height line, and its place beside the
+					// first point chooses the side on which the text appears (as the cursor shows).
 					if (viewMan is ViewManSection && this.Count >= 2)
 					{
 						Vector2 p0 = viewMap.VD(this.Points[0]);
 						Vector2 p1 = viewMap.VD(this.Points[1]);
 						Vector2 p2 = viewMap.VD(point);
 						bool flag = true;
-						// The text sits left unless the third click is below p0 while the line
+						// The text sits left unless the second click is below p0 while the line
 						// runs right, or above p0 while it runs left.
 						if (p1.x > p0.x && p2.y < p0.y)
 						{
