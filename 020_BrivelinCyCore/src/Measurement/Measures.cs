@@ -142,10 +142,10 @@ namespace Brivelin.CyCore.Measurement
                 case "MultiMeasurement":
                     properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 1);
                     break;
-                case "MeasurementHeight1":
+                case "HeightMeasurement1":
                     properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 3);
                     break;
-                case "MeasurementHeight2":
+                case "HeightMeasurement2":
                     properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 4);
                     break;
                 case "CumulativeMeasurement":
