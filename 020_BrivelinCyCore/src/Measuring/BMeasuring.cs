@@ -117,6 +117,7 @@ namespace Brivelin.CyCore.Measuring
             bool closed = m_Poly.Closed;
             m_Poly.Closed = false;
             Poly2 p2a = new Poly2 (viewMan.WCtoViewManC (m_Poly));
+            m_Poly.Closed = closed;
             viewMan.InsertPoly2
             (
                 this, p2a,
@@ -346,8 +347,9 @@ namespace Brivelin.CyCore.Measuring
                         // Both legs are shortened by a quarter of the first leg's length. Their
                         // new end points set where the angle label sits and where the arc starts
                         // and ends.
-                        l.Extend (0.0, -l.Length * 0.25);
-                        l2.Extend (0.0, -l.Length * 0.25);
+                        double legCut = -l.Length * 0.25;
+                        l.Extend (0.0, legCut);
+                        l2.Extend (0.0, legCut);
 
                         cv = new Vector2
                             (
