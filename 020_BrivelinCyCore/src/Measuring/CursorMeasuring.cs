@@ -118,9 +118,11 @@ namespace Brivelin.CyCore.Measuring
 			int xOf = 0, yOf = 0;
 			if (matrix != null)
 			{
-				xOf = (int)graphics.Transform.OffsetX;
-				yOf =   (int)graphics.Transform.OffsetY;
+				xOf = (int)matrix.OffsetX;
+				yOf =   (int)matrix.OffsetY;
+				matrix.Dispose();
 			}
+			StringFormat stringFormat = null;
 			try
 			{
                 Vector3 p1, p2, diff;
@@ -174,7 +176,6 @@ namespace Brivelin.CyCore.Measuring
 				Vector2 pc2 = viewMap2D.VD (contPoint);
 				Vector2 pcCenter = pc1.MidPoint (pc2);
 
-				StringFormat stringFormat;
 				stringFormat = new StringFormat (StringFormat.GenericTypographic);
 				stringFormat.Alignment = StringAlignment.Center;
 
@@ -228,7 +229,7 @@ namespace Brivelin.CyCore.Measuring
 				pc2     = viewMap2D.VD (contPoint);
 				pcCenter = pc1.MidPoint (pc2);
 
-				distance = unit != null ? unit.GetPresentationValue(Util.RadiansToDegrees(diff.Angle)) : diff.Angle;
+				distance = Util.RadiansToDegrees(diff.Angle);
 				distanceString = String.Format
 				(
 					"{0:F1} {1}",
@@ -248,6 +249,10 @@ namespace Brivelin.CyCore.Measuring
 			finally
 			{
 				graphics.Restore (state);
+				if (stringFormat != null)
+					stringFormat.Dispose();
+				if (matrix != null)
+					matrix.Dispose();
 			}
 		}
 	}
