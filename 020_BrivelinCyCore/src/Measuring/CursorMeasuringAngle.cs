@@ -92,8 +92,9 @@ namespace Brivelin.CyCore.Measuring
                     // no direction.
                     if (line1.Length > 0) line1.Extend(0, line2.Length - line1.Length);
                     // The stretched end is written back into the tool's second point, so each
-                    // mouse move changes the stored point that TransferPoint later uses.
-                    angle.Points[1] = viewMap2D.DCtoWC(new Point((int)line1.p2.x, (int)line1.p2.y));
+                    // mouse move changes the stored point that TransferPoint later uses, unless the
+                    // end would fall onto the start point.
+                    if (new Point((int)line1.p2.x, (int)line1.p2.y) != p1VM) angle.Points[1] = viewMap2D.DCtoWC(new Point((int)line1.p2.x, (int)line1.p2.y));
 
                     p1VM = new Point((int)line1.p1.x, (int)line1.p1.y);
                     p2VM = new Point((int)line1.p2.x, (int)line1.p2.y);
@@ -121,15 +122,14 @@ namespace Brivelin.CyCore.Measuring
                 // midpoint.
                 line3.Extend(0, -line3.Length / 2);
                 if (angleRAD < 0) angleRAD = angleRAD + (Math.PI * 2);
-                // Without a configured angle unit the raw radian value is shown, but still with a
-                // degree sign.
-                double quot = (Application.Settings.Unit.Units[(int)U.GlobalUnits.Angle] as U.Unit) != null ? (Application.Settings.Unit.Units[(int)U.GlobalUnits.Angle] as U.Unit).GetPresentationValue(Util.RadiansToDegrees(angleRAD)) : angleRAD;
+                // Without a configured angle unit the value is shown in degrees.
+                double quot = (Application.Settings.Unit.Units[(int)U.GlobalUnits.Angle] as U.Unit) != null ? (Application.Settings.Unit.Units[(int)U.GlobalUnits.Angle] as U.Unit).GetPresentationValue(Util.RadiansToDegrees(angleRAD)) : Util.RadiansToDegrees(angleRAD);
                 string s = String.Format("{0:F1} {1}", quot, "°");
 
                 Point displayPoint = new Point((int)line3.p2.x, (int)line3.p2.y);
                 StringFormat format = new StringFormat(StringFormat.GenericTypographic);
                 format.Alignment = StringAlignment.Center;
-                foFont = new Font("Arial", 12);
+                if (foFont == null) foFont = new Font("Arial", 12);
                 format.LineAlignment = StringAlignment.Near;
 
                 // draw string
@@ -162,6 +162,7 @@ namespace Brivelin.CyCore.Measuring
 
                 format.LineAlignment = StringAlignment.Near;
                 graphics.DrawString(s, foFont, Brushes.Black, displayPoint.X, displayPoint.Y, format);
+                format.Dispose();
 
                 tPointDC = viewMap2D.DCtoViewManC(new Point(0, 0));
                 tPointNull = viewMap2D.DCtoViewManC(new Point(12, 0));
