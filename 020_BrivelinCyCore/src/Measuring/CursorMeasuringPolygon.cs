@@ -116,8 +116,10 @@ namespace Brivelin.CyCore.Measuring
             graphics.FillPolygon(Brushes.Blue, softTriangle);
             // The current translation is captured before the transform is replaced, so the rotated
             // label keeps the view's scroll offset.
-            int offX = (int)graphics.Transform.OffsetX;
-            int offY = (int)graphics.Transform.OffsetY;
+            Matrix current = graphics.Transform;
+            int offX = (int)current.OffsetX;
+            int offY = (int)current.OffsetY;
+            current.Dispose();
             Line3 lineN = this.Lines3D[this.Lines3D.Count - 1];
 
             Vector2 poInt = viewMap2D.VD(lineN.p1);
@@ -158,6 +160,7 @@ namespace Brivelin.CyCore.Measuring
             }
             m.Translate(offX, offY, MatrixOrder.Append);
             graphics.Transform = m;
+            m.Dispose();
             format.LineAlignment = StringAlignment.Far;
             graphics.DrawString(s, foFont, Brushes.Black, dispPoint.X, dispPoint.Y, format);
             // The area uses only the picked points, not the mouse point, and is drawn under the
@@ -165,9 +168,8 @@ namespace Brivelin.CyCore.Measuring
             if (polygon.Poly.PointCount > 2)
             {
                 p12middleConture = poInt.MidPoint(p1);
-                // The area is first converted with the length unit and then formatted with the
-                // area unit.
-                a = lengthUnit != null ? lengthUnit.GetPresentationValue(polygon.Poly.Area) : polygon.Poly.Area;
+                // The area is formatted with the area unit.
+                a = polygon.Poly.Area;
 
                 s = String.Format("{0:F1} {1}", a, "m²");
                 U.Unit areaUnit = Application.Settings.Unit.Units[(int)U.GlobalUnits.Area];
@@ -177,6 +179,7 @@ namespace Brivelin.CyCore.Measuring
                 format.LineAlignment = StringAlignment.Near;
                 graphics.DrawString(s, foFont, Brushes.Black, dispPoint.X, dispPoint.Y, format);
             }
+            format.Dispose();
         }
     }
 }
