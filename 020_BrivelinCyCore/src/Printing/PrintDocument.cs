@@ -37,8 +37,9 @@ namespace Brivelin.CyCore.Printing
       }
       catch(Exception ex)
       {
-        // Exceptions are logged and not rethrown; the caller gets no failure signal.
+        // Exceptions are logged and rethrown so the caller learns of the failure.
         Logging.Log(this, ex.Message + ex.StackTrace);
+        throw;
       }
       finally
       {
