@@ -178,6 +178,7 @@ namespace Brivelin.CyCore.Quantities
       AreaPolyInfo info ;
 
       DissectionResult3 dr ;
+      bool hasPart = false ;
       for (int i = 0; i < this.m_DissectionResult.Count; ++i)
       {
         dr = this.m_DissectionResult[i] ;
@@ -189,6 +190,15 @@ namespace Brivelin.CyCore.Quantities
           // Area.
           if (Util.NearZero(info.ContributionFactor))
             continue ;
+        }
+
+        // separation sign
+        if (hasPart)
+          builder.AppendFormat(" {0} ", settings.Add) ;
+        hasPart = true ;
+
+        if (info != null)
+        {
           if (!Util.NearEqual(info.ContributionFactor, 1.0))
             builder.AppendFormat("{0} {1} (", info.ContributionFactor.ToString("f2"), settings.Multiply) ;
         }
@@ -290,10 +300,6 @@ namespace Brivelin.CyCore.Quantities
         if (info != null)
           if (!Util.NearEqual(info.ContributionFactor, 1.0))
             builder.Append(")") ;
-
-        // separation sign
-        if (i < this.m_DissectionResult.Count - 1)
-          builder.AppendFormat(" {0} ", settings.Add) ;
       }
 
       // close contribution factor
