@@ -92,9 +92,10 @@ namespace Brivelin.CyCore.Quantities {
 			StringBuilder sb = new StringBuilder();
 			for (int i = 0; i < this.result.Count; i++) {
 				Solid curSolid = this.result[i];
+				int termStart = sb.Length;
 				double volume = curSolid.Volume();
-				// Skipped parts add no term, but the separator below is still decided by index,
-				// not by whether a term was written.
+				// Skipped parts add no term, and the separator below is only added when a term
+				// was written.
 				if (volume < settings.VolumeThreshold) {
 					continue;
 				}
@@ -365,10 +366,10 @@ namespace Brivelin.CyCore.Quantities {
 					}
 				}
 
-				// The separator follows every part except the last by index, including parts that
-				// added no term.
-				if (i < this.result.Count - 1) {
-					_ = sb.AppendFormat(" {0} ", settings.Add);
+				// The separator precedes every written term except the first, so parts that
+				// added no term add no separator.
+				if (termStart > 0 && sb.Length > termStart) {
+					_ = sb.Insert(termStart, " " + settings.Add + " ");
 				}
 			}
 			this.formula = sb.ToString();
