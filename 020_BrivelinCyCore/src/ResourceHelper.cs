@@ -27,8 +27,10 @@ namespace Brivelin.CyCore {
 		public static Bitmap LoadBitmap(string name) {
 			// Returns a new Bitmap each call, so the caller owns and disposes it. A missing name
 			// gives a null image, which the Bitmap constructor rejects.
-			Bitmap bitmap = new Bitmap((Image)imagesManager.GetObject(name));
-			return bitmap;
+			using (Image image = (Image)imagesManager.GetObject(name)) {
+				Bitmap bitmap = new Bitmap(image);
+				return bitmap;
+			}
 		}
 
 		/// <summary>
