@@ -264,7 +264,7 @@ namespace Brivelin.CyCore.Sections
 			}
 
 			// Color type
-			CyConfigOption option = cat.Options["symbolColor"];
+			CyConfigOption option = cat.Options["SymbolColor"];
 			// A missing or null option resets the colour to black, so reading defaults always
 			// overwrites the current value. The stored value must be a Color, or the cast throws.
 			if ((option != null) && (option.Value != null))
