@@ -62,14 +62,15 @@ namespace Brivelin.CyCore.Sections
 				this.sectionData = sectionData;
 
 			// Given properties are cloned only when they were made for BSection. Properties for
-			// another type are dropped and nothing is added in their place, so Insert2DRep then
-			// falls back to default SectionProperties.
+			// another type are dropped and default SectionProperties are added in their place.
 			if( sectionProps != null )
 			{
 				if( sectionProps.BaseObjectType == typeof( BSection ) )
 				{
 					objectProps.Add( sectionProps.Clone() as SectionProperties );
 				}
+				else
+					objectProps.Add( new SectionProperties( typeof( BSection ) ) );
 			}
 			else
 				objectProps.Add( new SectionProperties( typeof( BSection ) ) );
@@ -98,6 +99,7 @@ namespace Brivelin.CyCore.Sections
 			objectViewSpecific	= true;
 
 			childTextAngle		= source.childTextAngle;
+			bFoilGuid			= source.bFoilGuid;
 
 			childTextPos		= new Vector3[2];
 			childTextPos[0]		= new Vector3( source.childTextPos[0] );
@@ -549,29 +551,26 @@ namespace Brivelin.CyCore.Sections
 
 			if( foil != null )
 			{
-				foreach( BaseObject obj in foil.BaseObjectList )
+				// The candidate is raised and all other sections are checked again until no
+				// other section uses it. The upper bound of 92 caps the counter.
+				bool used = true;
+				while( used && number < 92 )
 				{
-					BSection aSection = obj as BSection;
-					
-					if( aSection != null && aSection != this )
+					used = false;
+					foreach( BaseObject obj in foil.BaseObjectList )
 					{
-						// The loop scans upward from the current candidate and stops at the first
-						// value this other section does not use. The upper bound of 92 caps the
-						// counter.
-						for( int i = number; i < 92; i++ )
+						BSection aSection = obj as BSection;
+						
+						if( aSection != null && aSection != this )
 						{
-							if( Props.DisplayFormat == SectionDisplayFormat.Letter )
-							{
-								if( aSection.Props.ObjectName != number.ToString() )
-									break;
-							}
-							else
-							{
-								if( aSection.Props.ObjectName != ((int) number).ToString() )
-									break;
-							}
+							string candidate = Props.DisplayFormat == SectionDisplayFormat.Letter ? number.ToString() : ((int) number).ToString();
 
-							number = (char) i;
+							if( aSection.Props.ObjectName == candidate )
+							{
+								used = true;
+								number++;
+								break;
+							}
 						}
 					}
 				}
