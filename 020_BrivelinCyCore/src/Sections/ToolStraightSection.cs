@@ -241,8 +241,9 @@ namespace Brivelin.CyCore.Sections
                     }
                 }
             }
-			catch (BaseException)
+			catch (BaseException e)
 			{
+				Logging.Log(null, "CreateAndInsertSection", e, LoggingType.Error);
 			} 
 			catch(Exception e)
 			{
