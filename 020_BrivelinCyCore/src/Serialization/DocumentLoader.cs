@@ -350,6 +350,7 @@ namespace Brivelin.CyCore.Serialization
 						}
 						else if(chunk.ChunkID == BrivelinChunkIDs.CYG_CHUNK_ID_BASEOBJECT)
 						{
+							int nBugCount = this.m_BugStack.Exceptions.Count;
 							currObject = ReadBaseObjectChunk(chunk);
 
 							if((currObject != null) && (currFoil != null))
@@ -368,7 +369,7 @@ namespace Brivelin.CyCore.Serialization
 
 								FileChunk objChunk = (FileChunk)chunk.Clone();
 
-								if(this.m_BugStack.HasErrors)
+								if(this.m_BugStack.HasErrors && (this.m_BugStack.Exceptions.Count > nBugCount))
 								{
 									IDocumentException docEx = this.m_BugStack.Exceptions.Peek() as IDocumentException;
 
