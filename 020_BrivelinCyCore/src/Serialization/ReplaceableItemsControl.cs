@@ -108,6 +108,13 @@ namespace Brivelin.CyCore.Serialization {
             toolTipRow = -1;
             this.toolTip.SetToolTip(this, null);
         }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing) {
+                this.toolTip.Dispose();
+            }
+            base.Dispose(disposing);
+        }
         #endregion Methods
         
         #region Component Designer generated code
