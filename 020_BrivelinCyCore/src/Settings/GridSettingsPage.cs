@@ -303,6 +303,7 @@ namespace Brivelin.CyCore.Settings
             // 
             resources.ApplyResources(this.chkEnableRadialGrid, "chkEnableRadialGrid");
             this.chkEnableRadialGrid.Name = "chkEnableRadialGrid";
+            this.chkEnableRadialGrid.CheckedChanged += new System.EventHandler(this.OnValueChanged);
             // 
             // GridSettingsPage
             // 
