@@ -203,7 +203,7 @@ namespace Brivelin.CyCore.Settings
                     if (!item.IsReadOnly)
                     {
                         option = configCategory.Options[String.Format("MaterialPath#{0}", i), true];
-                        if (option != null && option.Value != null)
+                        if (option != null)
                         {
                             option.Value = item.Path;
                             i++;
@@ -217,7 +217,7 @@ namespace Brivelin.CyCore.Settings
                     if (!item.IsReadOnly)
                     {
                         option = configCategory.Options[String.Format("ObjectPath#{0}", i), true];
-                        if (option != null && option.Value != null)
+                        if (option != null)
                         {
                             option.Value = item.Path;
                             i++;
@@ -231,7 +231,7 @@ namespace Brivelin.CyCore.Settings
                     if (!item.IsReadOnly)
                     {
                         option = configCategory.Options[String.Format("TexturePath#{0}", i), true];
-                        if (option != null && option.Value != null)
+                        if (option != null)
                         {
                             option.Value = item.Path;
                             i++;
