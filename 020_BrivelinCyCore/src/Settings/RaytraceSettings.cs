@@ -93,10 +93,10 @@ namespace Brivelin.CyCore.Settings
 			ambientOcclusionDistance = Util.Deserialize<double>(info, "ambientOcclusionDistance", 1e+30);
 			ambientOcclusionSamples = Util.Deserialize<int>(info, "ambientOcclusionSamples", 10);
 			environmentLighting = Util.Deserialize<bool>(info, "environmentLighting", false);
-			// The fallback intensity when the key is missing is 2, while the constructor and
-			// ReadDefaults use 1. Data serialized without this key therefore loads with a
-			// different brightness than a new instance.
-			environmentLightingIntensity = Util.Deserialize<double>(info, "environmentLightingIntensity", 2);
+			// The fallback intensity when the key is missing is 1, as in the constructor and
+			// ReadDefaults. Data serialized without this key therefore loads with the same
+			// brightness as a new instance.
+			environmentLightingIntensity = Util.Deserialize<double>(info, "environmentLightingIntensity", 1);
 			environmentLightingSamples = Util.Deserialize<int>(info, "environmentLightingSamples", 20);
 			environmentLightingShadows = Util.Deserialize<bool>(info, "environmentLightingShadows", true);
 			priority = Util.Deserialize<ThreadPriority>(info, "priority", ThreadPriority.Normal);
