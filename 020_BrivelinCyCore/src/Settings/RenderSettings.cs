@@ -581,8 +581,8 @@ namespace Brivelin.CyCore.Settings
 		}
 
 		/// <summary>
-		/// This also sets the current format as a side effect. Unknown extensions, including
-		/// ".tif", fall back to Bmp even though Tiff is in the format list. A null extension
+		/// This also sets the current format as a side effect. Unknown extensions fall back to
+		/// Bmp. A null extension
 		/// throws.
 		/// </summary>
 		public ImageFormat GetFileFormat(string extension)
@@ -606,6 +606,10 @@ namespace Brivelin.CyCore.Settings
 					break;
 				case ".png":
 					currentFormat = ImageFormat.Png;
+					break;
+				case ".tif":
+				case ".tiff":
+					currentFormat = ImageFormat.Tiff;
 					break;
 				default:
 					currentFormat = ImageFormat.Bmp;
