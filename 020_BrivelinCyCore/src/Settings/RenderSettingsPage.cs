@@ -267,7 +267,9 @@ namespace Brivelin.CyCore.Settings
 			if(data==null) return;
 			CySaveFileDialog dlg=new CySaveFileDialog(Brivelin.PrilaZo.IO.CyFileType.Picture);
 			// The dialog starts in the folder of the current file name.
-			dlg.InitialFolder=new Brivelin.PrilaZo.IO.FileSystemFolder(Path.GetDirectoryName(edtFileName.Text));
+			string folder=edtFileName.Text!=string.Empty?Path.GetDirectoryName(edtFileName.Text):null;
+			if(!string.IsNullOrEmpty(folder))
+				dlg.InitialFolder=new Brivelin.PrilaZo.IO.FileSystemFolder(folder);
 			dlg.InitialFile=edtFileName.Text;
 			DialogResult result=dlg.ShowDialog(this);
 			if(result==DialogResult.OK)
@@ -285,7 +287,7 @@ namespace Brivelin.CyCore.Settings
 		private void numWidth_ValueChanging(object sender,EventArgs e)
 		{
 			RenderSettings data=Data as RenderSettings;
-			if(data==null) return;
+			if(data==null||updatingDialogData) return;
 			if(chkPreserveAspectRatio.Checked)
 				numHeight.Value=numWidth.Value*m_aspect;
 		}
@@ -297,7 +299,7 @@ namespace Brivelin.CyCore.Settings
 		private void numHeight_ValueChanging(object sender,EventArgs e)
 		{
 			RenderSettings data=Data as RenderSettings;
-			if(data==null) return;
+			if(data==null||updatingDialogData) return;
 			if(chkPreserveAspectRatio.Checked)
 				numWidth.Value=numHeight.Value/m_aspect;
 		}
