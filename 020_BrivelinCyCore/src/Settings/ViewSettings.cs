@@ -295,9 +295,9 @@ namespace Brivelin.CyCore.Settings
                 IORegister ioReg = IOManager.IORegistry[CyFileType.Texture];
                 if(ioReg != null)
                 {
-                    // This branch calls GetAbsolutePath, so for an absolute input and no texture
-                    // category the result is not made relative.
-                    relativeImgFilePath = ioReg.DefaultPaths.GetAbsolutePath(imageFilePath);
+                    // For an absolute input and no texture category the result is made relative
+                    // to the register's default paths.
+                    relativeImgFilePath = ioReg.DefaultPaths.GetRelativePath(imageFilePath);
                 }
             }
 
