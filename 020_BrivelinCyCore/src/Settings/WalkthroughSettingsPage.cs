@@ -375,13 +375,13 @@ namespace Brivelin.CyCore.Settings {
 				}
 				// Data <- UI
 				else {
-					// SelectedItem is unboxed to int, so the combo items must be boxed ints; a
-					// null or differently typed item throws InvalidCastException or
-					// NullReferenceException.
-					data.MoveForwardKey = (int)this.cboKeyForward.SelectedItem;
-					data.MoveBackKey = (int)this.cboKeyBack.SelectedItem;
-					data.MoveLeftKey = (int)this.cboKeyLeft.SelectedItem;
-					data.MoveRightKey = (int)this.cboKeyRight.SelectedItem;
+					// SelectedItem is unboxed to int, so the combo items must be boxed ints; with
+					// nothing selected the stored key is kept, and a differently typed item throws
+					// InvalidCastException.
+					data.MoveForwardKey = this.cboKeyForward.SelectedItem != null ? (int)this.cboKeyForward.SelectedItem : data.MoveForwardKey;
+					data.MoveBackKey = this.cboKeyBack.SelectedItem != null ? (int)this.cboKeyBack.SelectedItem : data.MoveBackKey;
+					data.MoveLeftKey = this.cboKeyLeft.SelectedItem != null ? (int)this.cboKeyLeft.SelectedItem : data.MoveLeftKey;
+					data.MoveRightKey = this.cboKeyRight.SelectedItem != null ? (int)this.cboKeyRight.SelectedItem : data.MoveRightKey;
 					data.ElevationPerPixel = this.numElevationPerPixel.Value;
 					data.InitialEyeHeight = this.numInitialEyeHeight.Value;
 					data.MovementSpeed = this.numMovementSpeed.Value;
