@@ -138,18 +138,16 @@ namespace Brivelin.CyCore
             {
                 for (int i = 0; i < dl.FaceCount; ++i)
                 {
-                    dl.GetFaceNormal(i, n);
-                    // The face normal is compared as stored, before the world transform, while the
-                    // plane test below uses the transformed vertex. A rotated node may fail this
-                    // match even when the face is coplanar.
-                    if (n.NearEqual(snapPlane.Normal))
+                    dl.GetFace(i, ref iv1, ref iv2, ref iv3);
+                    dl.GetVertex(iv1, v1);
+                    dl.GetVertex(iv2, v2);
+                    dl.GetVertex(iv3, v3);
+                    Triangle3 t2 = new Triangle3(v1, v2, v3);
+                    t2.Transform(snapObject3D.WorldTransform.Matrix);
+                    // The face normal is taken from the transformed face, so it is compared in the
+                    // same world coordinates as the plane.
+                    if (t2.Normal.NearEqual(snapPlane.Normal))
                     {
-                        dl.GetFace(i, ref iv1, ref iv2, ref iv3);
-                        dl.GetVertex(iv1, v1);
-                        dl.GetVertex(iv2, v2);
-                        dl.GetVertex(iv3, v3);
-                        Triangle3 t2 = new Triangle3(v1, v2, v3);
-                        t2.Transform(snapObject3D.WorldTransform.Matrix);
                         Vector3
                             pj = snapPlane.Project(t2.p1);
                         // Equal normals alone admit parallel faces at other offsets. Projecting
