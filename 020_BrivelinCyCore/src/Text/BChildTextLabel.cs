@@ -390,8 +390,8 @@ namespace Brivelin.CyCore.Text
 
 			if (lblProps.ShowItemDescription)
 			{
-				// Unlike ItemText, this uses parent without a null or type check.
-				if (lblProps.AutoItemDescription)
+				// Unlike ItemText, this uses parent without a type check.
+				if (lblProps.AutoItemDescription && parent != null)
 					text += parent.ItemDescription;
 				else
 					text += lblProps.ItemDescription;
