@@ -254,6 +254,7 @@ namespace Brivelin.CyCore.Tools.MultiCopy
 							this.visuObject = group;
 							return;
 						}
+						SceneManager.DisposeSceneNode(group);
 					}
 				}
 				else
