@@ -446,6 +446,7 @@ namespace Brivelin.CyCore.Tools.MultiCopy
 
 			//	Disable all viewMans if baseObject should redraw all view man.
 			bool refreshAllViews = document.DisableAllViewMans(baseObjectDuplicated.ViewManUpdateFlags);
+			bool undoOpen = false;
 
 			try
 			{
@@ -459,6 +460,7 @@ namespace Brivelin.CyCore.Tools.MultiCopy
 				
 				//	Open undo, pass undo text
 				document.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted, ResourceHelper.GetString("strMultiCopy"), null, false);
+				undoOpen = true;
 
 				//	Loop over transformations
 				foreach (Vector3 transformation in transformations)	{
@@ -472,10 +474,11 @@ namespace Brivelin.CyCore.Tools.MultiCopy
 				
 				//	Close undo
 				document.DocUndoManager.CloseEntry();
+				undoOpen = false;
 			}
 			catch (BaseUserException exc)
 			{
-				// On a user error, the undo entry opened here is never closed.
+				// On a user error, the undo entry opened here is closed in finally.
 				MessageBox.Show (exc.LocalizedUserMessage, undoText, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			catch (System.Exception exc)
@@ -484,6 +487,11 @@ namespace Brivelin.CyCore.Tools.MultiCopy
 			}
 			finally
 			{
+				if (undoOpen)
+				{
+					document.DocUndoManager.CloseEntry();
+				}
+
 				//	Don't forget this...
 				if (refreshAllViews)
 				{
