@@ -27,7 +27,7 @@ namespace Brivelin.CyCore.Tools.MultiSelection
 			{
 				// The 3D scene node is delegated to the first modification's cursor; with an empty
 				// list the base node is used.
-				if (this.modificationList != null && this.modificationList.Count > 0)
+				if (this.modificationList != null && this.modificationList.Count > 0 && this.modificationList[0].Cursor != null)
 				{
 					return this.modificationList[0].Cursor.Cursor3D;
 				}
@@ -36,7 +36,7 @@ namespace Brivelin.CyCore.Tools.MultiSelection
 			}
 			set
 			{
-				if (this.modificationList != null && this.modificationList.Count > 0)
+				if (this.modificationList != null && this.modificationList.Count > 0 && this.modificationList[0].Cursor != null)
 				{
 					this.modificationList[0].Cursor.Cursor3D = value;
 					return;
