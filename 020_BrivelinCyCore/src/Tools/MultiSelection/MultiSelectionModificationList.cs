@@ -536,12 +536,13 @@ namespace Brivelin.CyCore.Tools.MultiSelection
             }
             if (_data.IsUnique)
             {
-                // Every slot of the array is checked, including capacity slots past length.
+                // Only the first length slots of the array are checked; capacity slots past length
+                // are skipped.
                 // Duplicates inside the incoming array are not checked against each other, because
                 // nothing is added until after the loop.
-                foreach (MultiSelectionModification value in array)
+                for (int i = 0; i < length; i++)
                 {
-                    VerifyUnique(value);
+                    VerifyUnique(array[i]);
                 }
             }
             // Growth happens only when the new total would exceed the array. For example, with
