@@ -195,5 +195,51 @@ namespace Tests.CyGUI
 			}
 			Directory.Delete(dir, true);
 		}
+
+		private static Control FileNameBox(Control parent)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				Control box = c is AutoCompleteComboBox ? c : FileNameBox(c);
+				if (box != null) return box;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void ANameTypedInTheOpenDialogIsTheFileOfTheListedFolder()
+		{
+			// The image tool's open dialog: a name typed without a folder is the file in the
+			// folder the list shows, though the working folder has a file of that name too.
+			Tests.CyAEC.ProgramStart.Run();
+			string root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			string listed = Path.Combine(root, "listed"), working = Path.Combine(root, "working");
+			foreach (string dir in new[] { listed, working })
+			{
+				Directory.CreateDirectory(dir);
+				File.WriteAllText(Path.Combine(dir, "plan.png"), "");
+			}
+			string current = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = working;
+			try
+			{
+				using (CyOpenFileDialog dialog = new CyOpenFileDialog(Brivelin.PrilaZo.IO.CyFileType.RasterGraphicsImage))
+				{
+					dialog.InitialFolder = new Brivelin.PrilaZo.IO.FileSystemFolder(listed);
+					dialog.Shown += (s, e) =>
+					{
+						FileNameBox(dialog).Text = "plan.png";
+						dialog.AcceptButton.PerformClick();
+					};
+					Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+					Assert.Equal(Path.Combine(listed, "plan.png"), dialog.ChosenFile);
+				}
+			}
+			finally
+			{
+				Environment.CurrentDirectory = current;
+				Directory.Delete(root, true);
+			}
+		}
 	}
 }
