@@ -1,11 +1,13 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
+using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Threading;
 using Xunit;
 
@@ -240,6 +242,28 @@ namespace Tests.CyGUI
 				Environment.CurrentDirectory = current;
 				Directory.Delete(root, true);
 			}
+		}
+
+		[Fact]
+		public void TheFirstTextureSizeChangeInAFolderIsWrittenToItsImages()
+		{
+			// Texture info, OK with a new size: the catalog list writes it beside the texture, and
+			// the info dialog reads it back from there.
+			IOManager.Initialize();
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string texture = Path.Combine(dir, "brick.png");
+			using (Bitmap image = new Bitmap(4, 4))
+				image.Save(texture, System.Drawing.Imaging.ImageFormat.Png);
+			using (CatalogListView list = new CatalogListView())
+			{
+				list.CurrentPath = dir;
+				ImageData size = new ImageData();
+				size.Width = 2.5;
+				list.OnImageDataChanged(list, texture, size);
+			}
+			Assert.Equal(2.5, ImageData.ReadImageData(texture, false).Width);
+			Directory.Delete(dir, true);
 		}
 	}
 }
