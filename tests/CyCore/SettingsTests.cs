@@ -33,6 +33,21 @@ namespace Tests.CyCore
 			Assert.Equal(42, read.MaxCursorLineCount);
 		}
 
+		// Program settings, Paths: a texture folder added there is read at the next start.
+		[Fact]
+		public void APathAddedInProgramSettingsIsReadBack()
+		{
+			string folder = Path.GetTempPath();
+			PathSettings written = new PathSettings(new PathSettings());
+			written.TexturePaths.AddPath(folder);
+			Assert.True(written.WriteDefaults(new CyDialogDefaultsEventArgs(new CyConfig(fileName).Categories["Paths", true])));
+
+			PathSettings read = new PathSettings(new PathSettings());
+			read.TexturePaths.Clear();
+			Assert.True(read.ReadDefaults(new CyDialogDefaultsEventArgs(new CyConfig(fileName).Categories["Paths"])));
+			Assert.True(read.TexturePaths.ContainsPath(folder));
+		}
+
 		[Fact]
 		public void CommonSettingsShowTheToolGridAndSelectionPagesAndProgramSettingsTheOthers()
 		{
@@ -160,14 +175,19 @@ namespace Tests.CyCore
 			Assert.False(visuStart.Snap3d.ShowMeasurements);
 		}
 
-		// Common settings, Selection settings: the page builds its controls when it is chosen.
+		// Common settings, Selection settings: the page builds its controls when it is chosen. Grid:
+		// the radial grid switched alone.
 		[Fact]
-		public void ASelectionRadiusTypedInCommonSettingsIsKept()
+		public void ChangesOnTheCommonSettingsPagesAreKept()
 		{
 			Tests.CyAEC.ProgramStart.InitializeApplication();
 			AppSettings settings = new AppSettings { ShowCommon = true };
 			ChangeOnPage(settings, 2, page => Type(Find<NumericEditor>(page, "numSelectionRadius"), "7"));
 			Assert.Equal(7, settings.Selection.SelectionRadius);
+
+			bool radial = !settings.Grid.RadialGridEnabled;
+			ChangeOnPage(settings, 1, page => Find<CheckBox>(page, "chkEnableRadialGrid").Checked = radial);
+			Assert.Equal(radial, settings.Grid.RadialGridEnabled);
 		}
 
 		// 3D settings: measurements switched off on the 3D snap page, a walkthrough key chosen.
