@@ -408,6 +408,55 @@ namespace Tests.CyApp
 		}
 
 		[Fact]
+		public void TheSunStandsStillOnceTheShadowSimulationIsLeftWithEscape()
+		{
+			Document doc = NewDocument();
+			Click(Menu("Window"), "New 3D view");
+			IView view = (IView)window.ActiveMdiChild;
+			SunAndMoonData sun = ((BView3D)view.ViewMap.ViewFoil).SunAndMoonProps;
+			Click(Strip("3D view").Items, "Shadow simulation...");
+			foreach (Control control in All(doc.ToolStack.Peek().OptionsControl))
+				if (control.Name == "btnPlay")
+					((Button)control).PerformClick();
+
+			doc.ToolStack.OnKeyDown(view, new KeyEventArgs(Keys.Escape), (IViewMapGeo)view.ViewMap);
+			DateTime left = sun.Time;
+			DateTime until = DateTime.Now.AddMilliseconds(500);
+			while (DateTime.Now < until)
+				System.Windows.Forms.Application.DoEvents();
+
+			Assert.Equal(left, sun.Time);
+		}
+
+		// The shadow simulation's sky: the sun light follows the place's longitude (90 degrees
+		// east is six hours of the sun's path away), and the moon light shines only while the
+		// moon is above the horizon.
+		[Fact]
+		public void TheSunAndMoonLightsFollowThePlaceAndTheSky()
+		{
+			NewDocument();
+			Click(Menu("Window"), "New 3D view");
+			ViewMap3D map = (ViewMap3D)((IView)window.ActiveMdiChild).ViewMap;
+			SunAndMoonData sky = ((BView3D)map.ViewFoil).SunAndMoonProps;
+			sky.UseSunAndMoon = true;
+			sky.MoonAutoOff = true;
+			sky.Time = new DateTime(2026, 6, 21, 12, 0, 0);
+			sky.Longitude = 0;
+			sky.ApplyToViewMap(map);
+			Vector3 greenwich = new Vector3(map.LightSource0.Direction);
+			sky.Longitude = Math.PI / 2;
+			sky.ApplyToViewMap(map);
+			Assert.True(greenwich.GetAngleTo(map.LightSource0.Direction) > Math.PI / 4);
+
+			for (int hour = 0; hour < 24; hour += 6)
+			{
+				sky.Time = new DateTime(2026, 6, 21, hour, 0, 0);
+				sky.ApplyToViewMap(map);
+				Assert.Equal(Brivelin.CyMath.Util.GetMoonDirection(sky.Time, sky.Longitude, sky.Latitude).z > 0, map.LightSource2.Enabled);
+			}
+		}
+
+		[Fact]
 		public void SetPointOfViewOpensItsOptionsAndMakesA3DView()
 		{
 			Document doc = NewDocument();
