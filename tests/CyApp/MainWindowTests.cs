@@ -1153,9 +1153,12 @@ namespace Tests.CyApp
 		}
 
 		// A right click on Angle dimension in the Measurement drop-down opens the angle dimension's
-		// defaults (it opened those of the height dimension).
-		[Fact]
-		public void RightClickOnAngleDimensionOpensTheAngleDefaults()
+		// defaults (it opened those of the height dimension), and one on the How entry of the height
+		// dimension opens the height dimension's (it opened none).
+		[Theory]
+		[InlineData("AngleMeasurement", Brivelin.CyCore.Measurement.MeasureType.Angle)]
+		[InlineData("MeasurementHeight1How1", Brivelin.CyCore.Measurement.MeasureType.Height1)]
+		public void RightClickOnAngleOrHeightDimensionOpensItsOwnDefaults(string key, Brivelin.CyCore.Measurement.MeasureType type)
 		{
 			object shown = null;
 			int registered = Brivelin.CyCore.Application.BaseProps.Count;
@@ -1163,7 +1166,7 @@ namespace Tests.CyApp
 			Brivelin.CyCore.Application.RegisterCoreBaseProperties();
 			try
 			{
-				OnTheDialog(delegate { Call("ToolMouseUp", Toolbars.Tools["AngleMeasurement"], MouseButtons.Right); }, delegate (Form dialog)
+				OnTheDialog(delegate { Call("ToolMouseUp", Toolbars.Tools[key], MouseButtons.Right); }, delegate (Form dialog)
 				{
 					shown = ((Brivelin.CyGUI.Base.CyPageDialog)dialog).PageContainer.PageNodes[0].DialogPage.Data;
 					dialog.DialogResult = DialogResult.Cancel;
@@ -1174,7 +1177,7 @@ namespace Tests.CyApp
 				while (Brivelin.CyCore.Application.BaseProps.Count > registered)
 					Brivelin.CyCore.Application.BaseProps.RemoveAt(registered);
 			}
-			Assert.Equal(Brivelin.CyCore.Measurement.MeasureType.Angle, Assert.IsType<Brivelin.CyCore.Measurement.MeasureProperties>(shown).MeasureType);
+			Assert.Equal(type, Assert.IsType<Brivelin.CyCore.Measurement.MeasureProperties>(shown).MeasureType);
 		}
 
 		/// <summary>
