@@ -21,13 +21,7 @@ namespace Tests.C4DIO
         {
             IOManager.Initialize();
             SceneManager.StartupInitialize();
-            IGeometryNode node = SceneManager.CreateGeometryNode();
-            node.Name = "Plate";
-            node.AddVertex(0, 0, 0, 0, 0, 1, 0, 0);
-            node.AddVertex(2, 0, 0, 0, 0, 1, 1, 0);
-            node.AddVertex(2, 1, 0, 0, 0, 1, 1, 1);
-            node.AddVertex(0, 1, 0, 0, 0, 1, 0, 1);
-            node.AddFace();
+            IGeometryNode node = Plate("Plate");
             node.LocalTransform.Move(1, 2, 3);
             SceneNodeList scene = new SceneNodeList();
             scene.Add(node);
@@ -65,6 +59,41 @@ namespace Tests.C4DIO
                 }
             }
             finally { File.Delete(file); }
+        }
+
+        // The plug-in registers one writer and every export of the session goes through it: an export
+        // of the document group (foils on) after one of a node list (foils off) writes the group.
+        [Fact]
+        public void AnExportOfOneNodeAfterOneOfANodeListWritesThatNode()
+        {
+            IOManager.Initialize();
+            SceneManager.StartupInitialize();
+            ISceneNodeWriter writer = new Cinema4DWriter();
+            SceneNodeList first = new SceneNodeList();
+            first.Add(Plate("Plate"));
+
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".c4d");
+            try
+            {
+                Assert.True(writer.Write(first, file));
+                Assert.True(writer.Write(Plate("Roofs"), file));
+                byte[] b = File.ReadAllBytes(file);
+                int place = Find(b, Find(b, 16, 0x139C), 0x139D);
+                Assert.Equal("Roofs", Encoding.ASCII.GetString(b, place + 94, 5));
+            }
+            finally { File.Delete(file); }
+        }
+
+        private static IGeometryNode Plate(string name)
+        {
+            IGeometryNode node = SceneManager.CreateGeometryNode();
+            node.Name = name;
+            node.AddVertex(0, 0, 0, 0, 0, 1, 0, 0);
+            node.AddVertex(2, 0, 0, 0, 0, 1, 1, 0);
+            node.AddVertex(2, 1, 0, 0, 0, 1, 1, 1);
+            node.AddVertex(0, 1, 0, 0, 0, 1, 0, 1);
+            node.AddFace();
+            return node;
         }
 
         private static int Long(byte[] b, int at)

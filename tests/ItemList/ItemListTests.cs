@@ -53,6 +53,39 @@ namespace Tests.ItemList
 			File.Delete(dataFile);
 		}
 
+		// "Item list..." with its dialog cancelled: no list is made, so no export file is asked for.
+		[Fact]
+		public void ACancelledItemListDialogMakesNoList()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			SceneManager.StartupInitialize();
+			doc.Insert(Placed(doc, "chair.cyg"), doc.Views[0].ActiveFoil, "Chair");
+			// Each window that opens is closed: the item list dialog first, then any that follows.
+			System.Collections.Generic.List<System.Windows.Forms.Form> shown = new System.Collections.Generic.List<System.Windows.Forms.Form>();
+			int open = System.Windows.Forms.Application.OpenForms.Count;
+			EventHandler idle = delegate
+			{
+				System.Windows.Forms.FormCollection forms = System.Windows.Forms.Application.OpenForms;
+				if (forms.Count > open)
+				{
+					shown.Add(forms[forms.Count - 1]);
+					forms[forms.Count - 1].Close();
+				}
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				typeof(Brivelin.PlugIns.ItemList.ItemList).GetMethod("ItemsList_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(new Brivelin.PlugIns.ItemList.ItemList(), new object[] { doc.Views[0], null });
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+			}
+
+			Assert.IsType<Brivelin.CyGUI.Base.CyListDialog>(Assert.Single(shown));
+		}
+
 		// The item list dialog's page: the data file the user picks is the one the list then reads.
 		[Fact]
 		public void TheDataFilePickedOnThePageIsTheOneTheListReads()
