@@ -253,6 +253,34 @@ namespace Tests.CyApp
 			Assert.True(section.Visible);
 		}
 
+		// Sections are lettered by the first letter that no other section on the plan has: with B
+		// left after A was deleted, the next two sections drawn are A and C, not a second B.
+		[Fact]
+		public void SectionsDrawnAfterOneWasDeletedGetLettersNoOtherSectionHas()
+		{
+			Document doc = NewDocument();
+			IView plan = (IView)window.ActiveMdiChild;
+			Brivelin.CyCore.Sections.BSection first = DrawSection(plan, 60);
+			DrawSection(plan, 120);
+			doc.SelectObject(first, true);
+			using (Answer(form => PressButton(form, DialogResult.Yes)))
+				doc.DeleteSelectedObjects();
+
+			Assert.Equal("A", DrawSection(plan, 180).Props.ObjectName);
+			Assert.Equal("C", DrawSection(plan, 240).Props.ObjectName);
+		}
+
+		static Brivelin.CyCore.Sections.BSection DrawSection(IView plan, int y)
+		{
+			Brivelin.CyCore.Sections.Sections.StartStraightSectionTool(plan);
+			foreach (int[] p in new[] { new[] { 100, y }, new[] { 250, y }, new[] { 250, y + 30 } })
+				Press(plan, p[0], p[1]);
+			Brivelin.CyCore.Sections.BSection drawn = null;
+			foreach (object o in ((BFoil)plan.ViewMap.ViewFoil).BaseObjectList)
+				drawn = o as Brivelin.CyCore.Sections.BSection ?? drawn;
+			return drawn;
+		}
+
 		// File > Exit with two changed documents, Cancel at the first save question: no more
 		// questions, and the program and both documents stay as they were.
 		[Fact]
