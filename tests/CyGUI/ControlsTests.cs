@@ -1,11 +1,13 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Brivelin.CyGUI;
 using Brivelin.CyGUI.Base;
 using Brivelin.CyGUI.Controls;
+using Brivelin.PrilaZo.IO;
 using Brivelin.PrilaZo.Threading;
 using Xunit;
 
@@ -193,6 +195,74 @@ namespace Tests.CyGUI
 				Assert.Equal(new[] { "..", "a.txt", "b.txt", "c.txt", "d.txt", "e.txt", "f.txt" },
 					list.Items.Cast<ListViewItem>().Select(item => item.Text));
 			}
+			Directory.Delete(dir, true);
+		}
+
+		private static Control FileNameBox(Control parent)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				Control box = c is AutoCompleteComboBox ? c : FileNameBox(c);
+				if (box != null) return box;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void ANameTypedInTheOpenDialogIsTheFileOfTheListedFolder()
+		{
+			// The image tool's open dialog: a name typed without a folder is the file in the
+			// folder the list shows, though the working folder has a file of that name too.
+			Tests.CyAEC.ProgramStart.Run();
+			string root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			string listed = Path.Combine(root, "listed"), working = Path.Combine(root, "working");
+			foreach (string dir in new[] { listed, working })
+			{
+				Directory.CreateDirectory(dir);
+				File.WriteAllText(Path.Combine(dir, "plan.png"), "");
+			}
+			string current = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = working;
+			try
+			{
+				using (CyOpenFileDialog dialog = new CyOpenFileDialog(Brivelin.PrilaZo.IO.CyFileType.RasterGraphicsImage))
+				{
+					dialog.InitialFolder = new Brivelin.PrilaZo.IO.FileSystemFolder(listed);
+					dialog.Shown += (s, e) =>
+					{
+						FileNameBox(dialog).Text = "plan.png";
+						dialog.AcceptButton.PerformClick();
+					};
+					Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+					Assert.Equal(Path.Combine(listed, "plan.png"), dialog.ChosenFile);
+				}
+			}
+			finally
+			{
+				Environment.CurrentDirectory = current;
+				Directory.Delete(root, true);
+			}
+		}
+
+		[Fact]
+		public void TheFirstTextureSizeChangeInAFolderIsWrittenToItsImages()
+		{
+			// Texture info, OK with a new size: the catalog list writes it beside the texture, and
+			// the info dialog reads it back from there.
+			IOManager.Initialize();
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string texture = Path.Combine(dir, "brick.png");
+			using (Bitmap image = new Bitmap(4, 4))
+				image.Save(texture, System.Drawing.Imaging.ImageFormat.Png);
+			using (CatalogListView list = new CatalogListView())
+			{
+				list.CurrentPath = dir;
+				ImageData size = new ImageData();
+				size.Width = 2.5;
+				list.OnImageDataChanged(list, texture, size);
+			}
+			Assert.Equal(2.5, ImageData.ReadImageData(texture, false).Width);
 			Directory.Delete(dir, true);
 		}
 	}
