@@ -95,7 +95,7 @@ namespace Infragistics.Win.Misc
 
         public void Show() => Show(null, Cursor.Position);
         public void Show(Control owner, Point screenLocation) => Show(owner, () => screenLocation);
-        /// <summary>Opening comes first: its handler may make the control on the first opening.</summary>
+        /// <summary>Opening comes first: its handler may make the control, on the first opening or anew on each.</summary>
         internal void Show(Control owner, Func<Point> screenLocation)
         {
             var e = new CancelEventArgs();
@@ -103,8 +103,10 @@ namespace Infragistics.Win.Misc
             if (e.Cancel || PopupControl == null) return;
             this.owner = owner;
             if (popup == null)
-            {
                 popup = new Form { FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual };
+            if (PopupControl.Parent != popup)
+            {
+                popup.Controls.Clear();
                 popup.Controls.Add(PopupControl);
             }
             popup.ClientSize = PopupControl.Size;
