@@ -99,6 +99,17 @@ namespace Brivelin.CyApp
 				State("GuideHow3", "Two points", false), State("GuideHow4", "Perpendicular", false),
 				State("GuideHow5", "Angle", false), State("GuideHow6", "Parallel", false),
 				State("GuideHow7", "Centre line", false), State("GuideHow8", "Parallel at distance", false),
+				State("GuideCircleHow1", "Circle by two points of the diameter", true), State("GuideCircleHow2", "Circle by centre and radius", false),
+				State("GuideCircleHow3", "Circle by two corners", false), State("GuideCircleHow4", "Circle by three points", false),
+				State("GuideCircleHow5", "Arc by three points", false), State("GuideCircleHow6", "Arc by centre, start and end", false),
+				State("GuideEllipseHow1", "Ellipse by centre and corner", true), State("GuideEllipseHow2", "Ellipse by two corners", false),
+				State("GuideEllipseHow3", "Ellipse arc by centre, start and end", false),
+				State("Guide3DHow1", "Along X", true), State("Guide3DHow2", "Along Y", false), State("Guide3DHow3", "Along Z", false),
+				State("Guide3DHow4", "Two points", false), State("Guide3DHow5", "Two points, endless", false),
+				State("Guide3DHow6", "Along an edge", false), State("Guide3DHow7", "Parallel to an edge", false),
+				State("Guide3DHow8", "Parallel to an edge at distance", false), State("Guide3DHow9", "Two points in a plane", false),
+				State("Guide3DHow10", "Normal to a line", false), State("Guide3DHow11", "Normal to a plane", false),
+				State("Guide3DHow12", "Horizontal in a plane", false),
 				State("SingleMeasurement", "Single dimension", true), State("MultiMeasurement", "Chained dimension", false),
 				State("CumulativeMeasurement", "Cumulative dimension", false), State("AngleMeasurement", "Angle dimension", false),
 				State("AngleMeasurementHow1", "Angle from three points", false),
@@ -161,6 +172,10 @@ namespace Brivelin.CyApp
 			OptionSet("Text", "TextTool", "TextLabelTool");
 			OptionSet("Guides", "GuideLine", "GuideRange", "GuideRect", "GuideCircle", "GuideEllipse", "GuideLine3D");
 			OptionSet("GuideHow", "GuideHow1", "GuideHow2", "GuideHow3", "GuideHow4", "GuideHow5", "GuideHow6", "GuideHow7", "GuideHow8");
+			OptionSet("GuideCircleHow", "GuideCircleHow1", "GuideCircleHow2", "GuideCircleHow3", "GuideCircleHow4", "GuideCircleHow5", "GuideCircleHow6");
+			OptionSet("GuideEllipseHow", "GuideEllipseHow1", "GuideEllipseHow2", "GuideEllipseHow3");
+			OptionSet("Guide3DHow", "Guide3DHow1", "Guide3DHow2", "Guide3DHow3", "Guide3DHow4", "Guide3DHow5", "Guide3DHow6", "Guide3DHow7",
+				"Guide3DHow8", "Guide3DHow9", "Guide3DHow10", "Guide3DHow11", "Guide3DHow12");
 			OptionSet("Measurement", "SingleMeasurement", "MultiMeasurement", "CumulativeMeasurement", "AngleMeasurement",
 				"MeasurementHeight1", "MeasurementHeight2");
 			OptionSet("SingleMeasurementHow", "SingleMeasurementHow1", "SingleMeasurementHow2", "SingleMeasurementHow3");
@@ -183,7 +198,11 @@ namespace Brivelin.CyApp
 			UltraToolbar how = AddToolbar("How", "How", DockedPosition.Left, "SelectHow1", "SectionViewHow1",
 				"MeasuringDistance", "MeasuringLinePoint", "MeasuringDistancePolygon", "MeasuringAngle", "|GuideLine",
 				"GuideRect", "GuideCircle", "GuideEllipse", "GuideLine3D", "GuideRange", "GuideHow1", "GuideHow2", "GuideHow3",
-				"GuideHow4", "GuideHow5", "GuideHow6", "GuideHow7", "GuideHow8", "|SingleMeasurement", "MultiMeasurement",
+				"GuideHow4", "GuideHow5", "GuideHow6", "GuideHow7", "GuideHow8", "GuideCircleHow1", "GuideCircleHow2",
+				"GuideCircleHow3", "GuideCircleHow4", "GuideCircleHow5", "GuideCircleHow6", "GuideEllipseHow1", "GuideEllipseHow2",
+				"GuideEllipseHow3", "Guide3DHow1", "Guide3DHow2", "Guide3DHow3", "Guide3DHow4", "Guide3DHow5", "Guide3DHow6",
+				"Guide3DHow7", "Guide3DHow8", "Guide3DHow9", "Guide3DHow10", "Guide3DHow11", "Guide3DHow12",
+				"|SingleMeasurement", "MultiMeasurement",
 				"CumulativeMeasurement", "AngleMeasurement", "AngleMeasurementHow1", "MeasurementHeight1", "MeasurementHeight2",
 				"SingleMeasurementHow1", "SingleMeasurementHow2", "SingleMeasurementHow3", "MultiMeasurementHow1",
 				"MultiMeasurementHow2", "MultiMeasurementHow3", "CumulativeMeasurementHow1", "CumulativeMeasurementHow2",

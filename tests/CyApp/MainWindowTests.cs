@@ -765,15 +765,23 @@ namespace Tests.CyApp
 			Press(view, 100, 120);
 			Press(view, 200, 120);
 			Press(view, 150, 160);
+			// Guide circle ticked in the Guides drop-down: its How entries are offered, the first ticked.
+			((StateButtonTool)Toolbars.Tools["GuideCircle"]).Checked = true;
+			Click(what.Tools["Guides"]);
+			Assert.IsType<Brivelin.CyCore.Guides.GuideCircleTool>(doc.ToolStack.Peek());
+			Press(view, 100, 200);
+			Press(view, 160, 200);
 
-			bool guide = false, dimension = false;
+			bool guide = false, dimension = false, circle = false;
 			foreach (IBaseObject obj in view.ActiveFoil.BaseObjectList)
 			{
 				guide |= obj is Brivelin.CyCore.Guides.BGuide;
 				dimension |= obj is Brivelin.CyCore.Measurement.BMeasure;
+				circle |= obj is Brivelin.CyCore.Guides.BGuide && ((Brivelin.CyCore.Guides.BGuide)obj).Type == Brivelin.CyCore.Guides.GuideType.Circle;
 			}
 			Assert.True(guide, "guide");
 			Assert.True(dimension, "dimension");
+			Assert.True(circle, "guide circle");
 		}
 
 		[Fact]
