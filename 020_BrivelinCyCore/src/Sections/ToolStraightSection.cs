@@ -241,10 +241,6 @@ namespace Brivelin.CyCore.Sections
                     }
                 }
             }
-			catch (BaseException e)
-			{
-				Logging.Log(null, "CreateAndInsertSection", e, LoggingType.Error);
-			} 
 			catch(Exception e)
 			{
 				Logging.Log(null, "CreateAndInsertSection", e, LoggingType.Error);
