@@ -204,10 +204,11 @@ namespace Brivelin.CyCore.Tools.Relative
 			// rotated label transform is built.
 			if (matrix != null)
 			{
-				Offsetx = (int)graphics.Transform.OffsetX;
-				Offsety = (int)graphics.Transform.OffsetY;
+				Offsetx = (int)matrix.OffsetX;
+				Offsety = (int)matrix.OffsetY;
 			}
 
+			StringFormat lableFormat = null;
 			try
 			{
 				Vector3 vm2d_v1 = vm2d.WCtoViewManC(v1);
@@ -254,7 +255,7 @@ namespace Brivelin.CyCore.Tools.Relative
 				Vector2 vp2 = viewMap.VD(v2);
 
 				Vector2 vMiddle = vp1.MidPoint(vp2);
-				StringFormat lableFormat = new StringFormat(StringFormat.GenericTypographic);
+				lableFormat = new StringFormat(StringFormat.GenericTypographic);
 				lableFormat.Alignment = StringAlignment.Center;
 
 				double distanceX = v1.GetDistanceTo(v2);
@@ -270,6 +271,8 @@ namespace Brivelin.CyCore.Tools.Relative
 
 				Point dist = viewMap.ViewManCtoDC(vMiddle);
 
+				if (matrix != null)
+					matrix.Dispose();
 				matrix = new System.Drawing.Drawing2D.Matrix();
 				PointF PF = new PointF(dist.X, dist.Y);
 				// The rotation keeps the label text upright. Lines pointing left use π minus the
@@ -309,6 +312,10 @@ namespace Brivelin.CyCore.Tools.Relative
 			finally
 			{
 				graphics.Restore(gs);
+				if (lableFormat != null)
+					lableFormat.Dispose();
+				if (matrix != null)
+					matrix.Dispose();
 			}
 
 
