@@ -702,9 +702,9 @@ namespace Brivelin.CyCore.Tools.Relative
             {
                 if (plane.Normal.z < -1e-8)
                 {
-                    // With cos 1 and sin 0 this rotation leaves the matrix unchanged, so a
-                    // downward normal gets no turn here.
-                    result *= Matrix34.RotationX(1.0, 0.0);
+                    // With cos -1 and sin 0 this is a half turn about X, which brings a
+                    // downward normal up onto +Z like the upward case.
+                    result *= Matrix34.RotationX(-1.0, 0.0);
                 }
 
                 return result;
