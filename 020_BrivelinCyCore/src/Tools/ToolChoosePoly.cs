@@ -166,10 +166,13 @@ namespace Brivelin.CyCore.Tools
 			if (viewMap != null && this.currentObject != null)
 			{
 				Poly2 p = this.currentObject.GetPoly2D(viewMap.ViewMan2D);
-				this.chosenPoly = viewMap.Ve(p);
-				this.chosenPoly.Tag = viewMap.ViewMan2D.ViewPlane;
-				this.ResultingObject = this.chosenPoly;
-				return Result.Object;				
+				if (p != null)
+				{
+					this.chosenPoly = viewMap.Ve(p);
+					this.chosenPoly.Tag = viewMap.ViewMan2D.ViewPlane;
+					this.ResultingObject = this.chosenPoly;
+					return Result.Object;
+				}
 			}
 
 			// Nothing is chosen, so the tool keeps waiting for another point.
