@@ -62,6 +62,10 @@ namespace Brivelin.CyCore.Tools
 			}
 			if (toolConstraintCollStack.Count > 1)
 			{
+				if (point == null)
+				{
+					return false;
+				}
 				var toolConstraintResult = false;
 				var pointCopy = new Brivelin.CyMath.Vector3(point);
 				foreach (ToolConstraint toolConstraint in toolConstraintCollStack)
