@@ -94,6 +94,7 @@ namespace Brivelin.CyCore.Tools
 				// the same result.
 				SetTranslation(0, numDX.Value);
 			}
+			SetTranslation(0, numDX.Value);
 		}
 
 		private void numDX_ValueChanged(object a, System.EventArgs b)
@@ -114,6 +115,7 @@ namespace Brivelin.CyCore.Tools
 				numDY.Value = 0d;
 				SetTranslation(1, numDY.Value);
 			}
+			SetTranslation(1, numDY.Value);
 		}
 
 		void numDY_ValueChanged(object a, System.EventArgs b)
@@ -134,6 +136,7 @@ namespace Brivelin.CyCore.Tools
 				numDZ.Value = 0d;
 				SetTranslation(2, numDZ.Value);
 			}
+			SetTranslation(2, numDZ.Value);
 		}
 
 		void numDZ_ValueChanging(object a, System.EventArgs b)
