@@ -128,11 +128,11 @@ namespace Brivelin.CyCore.Tools
 				{
 					data.TargetViewMap = null;
 				}
-				else
+				else if (comboViews.SelectedIndex >= 0)
 				{
 					// This relies on comboViews holding one item per view map in the same order;
-					// when no item is selected SelectedIndex is -1 and the indexer receives an
-					// out-of-range index.
+					// when no item is selected SelectedIndex is -1 and the current target view
+					// map is kept.
 					data.TargetViewMap = data.ViewMaps[comboViews.SelectedIndex];
 				}
 				retVal = UpdateDialogDataResult.WrittenSuccessful;
