@@ -500,12 +500,6 @@ namespace Brivelin.CyCore.Tools
 				opt.CurrentAngle = this.angle;
 				opt.CurrentAngleStep = this.angleStep;
 			}
-			else
-			{
-				// Without an options control the angle has still changed, but the cursor is not
-				// told and the views are not redrawn.
-				return base.OnMouseWheel(sender, e, viewMap);
-			}
 
 			CursorBaseObject cursorDrag = this.cursor as CursorBaseObject;
 			if (cursorDrag != null)
