@@ -38,12 +38,17 @@ namespace Brivelin.CyCore.Tools
             isUpdateInstantInsertion = true;
             
             // update to tool object's values
+            if (this.ToolPlaceObject != null)
+            {
             this.numAngle.Value = this.ToolPlaceObject.Angle;
 			this.numAngleStep.Value = this.ToolPlaceObject.AngleStep;
             // The option set's item order must match the DropMode enum values, because the index
             // and the enum are cast to each other.
             this.optObjectLocation.CheckedIndex = (int)this.ToolPlaceObject.CurrentDropMode;
             this.numHeightFloor.Value = this.ToolPlaceObject.CurrentHeightFloor;
+            }
+            // Floor height can only be edited for the AboveObject mode.
+            this.numHeightFloor.Enabled = this.optObjectLocation.CheckedIndex == (int)DropMode.AboveObject;
 
             isUpdateInstantInsertion = false;
         }
