@@ -474,10 +474,15 @@ namespace Brivelin.CyCore.Tools
          if (currentViewMap.ViewMan is ViewManTopView && polyPlane.Normal.NearEqual (Vector3.negativeUnitZ))
             distance *= -1;
 
-         // In-plane mode ignores the passed value and uses Distance, which is not negated for the
-         // top view.
+         // In-plane mode converts the passed in-plane value to the polygon plane using the ratio
+         // of Distance to DistanceInPlane at the current point.
          if (inPlane && reshapePlane != null)
-            distance = Distance;
+         {
+            double distInPlane = DistanceInPlane;
+
+            if (distInPlane != 0)
+               distance *= Distance / distInPlane;
+         }
 
          Plane pPlane = poly.GetPolygonPlane();
          // The polygon is moved into the XY plane so the 2D edge offset can be used, then
