@@ -236,7 +236,7 @@ namespace Brivelin.CyCore.Tools {
 
 		/// <summary>
 		/// Same projection steps as ComputeGeometryFromPoint, but no geometry is built. With a
-		/// reshape plane it always projects onto that plane.
+		/// reshape plane it projects onto that plane, except for a plane-compatible object in top view.
 		/// </summary>
 		private Vector3 ComputeNextHookPointDifference(Vector3 point) {
 			if ((point == null) || (this.mHookInformation == null))
@@ -274,9 +274,15 @@ namespace Brivelin.CyCore.Tools {
 			Vector3 wpPointWhereHookWas;
 			Vector3 actualHookPoint;
 			if (reshapePlane != null) {
-				// project hooks onto the reshape plane
-				wpPointWhereHookWas = reshapePlane.Project(pointWhereHookWas);
-				actualHookPoint = reshapePlane.Project(point);
+				if (reshapeable.IsModifiableBy(ReshapeModifications.CompatiblePlane) && viewMan2D.ViewPlane.Normal.NearEqual(Vector3.unitZ)) {
+					wpPointWhereHookWas = new Vector3(pointWhereHookWas.x, pointWhereHookWas.y, 0);
+					actualHookPoint = new Vector3(point.x, point.y, 0);
+				}
+				else {
+					// project hooks onto the reshape plane
+					wpPointWhereHookWas = reshapePlane.Project(pointWhereHookWas);
+					actualHookPoint = reshapePlane.Project(point);
+				}
 			}
 			else {
 				if (viewMan2D.ViewPlane.Normal.NearEqual(Vector3.unitZ)) {
