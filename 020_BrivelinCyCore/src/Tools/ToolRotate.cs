@@ -108,7 +108,7 @@ namespace Brivelin.CyCore.Tools {
             // In 3D the base axis defaults to the fixed one, so the angle phase starts at once; 2D
             // views still ask for a base axis click.
             if (startViewMap is ViewMap3D) {
-                if (!withReferencePoint) {
+                if (!withReferencePoint && startPoint != null) {
                     baseAxisPoint = startPoint + baseAxis;
                     this.cursor = new CursorRotate(this, transformableObjects, startPoint);
 
