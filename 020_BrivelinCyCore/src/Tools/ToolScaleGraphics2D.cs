@@ -149,12 +149,12 @@ namespace Brivelin.CyCore.Tools
 							if (CyMath.Util.Abs(realHeight) < CyMath.Util.Abs(realWidth))
 							{
 								props.Width = basePoly.Width*factor;
-								props.Height = props.Width/aspectRatio;
+								props.Height = basePoly.Height*factor;
 							}
 							else
 							{
 								props.Height = basePoly.Height*factor;
-								props.Width = props.Height*aspectRatio;
+								props.Width = basePoly.Width*factor;
 							}
               
 							basePoly.FireAppliedData(null);
