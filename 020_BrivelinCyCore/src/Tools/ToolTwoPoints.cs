@@ -98,6 +98,7 @@ namespace Brivelin.CyCore.Tools
 			if (aborted && (count == 1))
 			{
 				count = 0;
+				startPoint = null;
 				ret = Tool.Result.GoOn;
 			}
 			
@@ -193,6 +194,7 @@ namespace Brivelin.CyCore.Tools
 			{
 				// Reset to start of process
 				count = 0;
+				startPoint = null;
 				
 				// Close options
 				if (ShouldCloseToolOptionsWindow)
