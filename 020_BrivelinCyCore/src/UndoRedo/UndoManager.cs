@@ -180,6 +180,14 @@ namespace Brivelin.CyCore.UndoRedo
                 entry.Clear(true, false);
             }
             redoStack.Clear();
+
+            // Only the active document's rows are in the list boxes; a document closed after
+            // another one was activated leaves that one's rows alone.
+            if (!_document.IsEmbedded && ReferenceEquals(Application.ActiveDocument, _document))
+            {
+                Application.ClearUndoListBox();
+                Application.ClearRedoListBox();
+            }
         }
 
         #endregion UndoStorage
