@@ -82,13 +82,14 @@ namespace Brivelin.CyCore.UndoRedo
 
 		/// <summary>
 		/// Rebuilds the stack without entries for pObj, matched by ObjectGuid. Entries are copied
-		/// top first and pushed back in that order, so the surviving order ends up reversed. Any
+		/// top first and pushed back bottom first, so the surviving order is kept. Any
 		/// entry that is neither a BaseObject nor a Guid makes the unboxing cast throw.
 		/// </summary>
 		static void	RemoveEntriesOf( Stack pStack, IBaseObject pObj, out bool isEmpty )
 		{
 			object [ ]	a	=	new	object [ pStack.Count ] ;
 			pStack.CopyTo( a, 0 ) ;
+			Array.Reverse( a ) ;
 			pStack.Clear() ;
 			foreach( object o in a )
 			{
@@ -292,7 +293,7 @@ namespace Brivelin.CyCore.UndoRedo
 						Guid pop_guid_obj = (Guid)objStack.Pop ();
 						Guid guid = (Guid) clonedStack.Pop ();
 						realObj	=	document.FindBaseObjectByGuid( guid ) as BaseObject ;
-						if (realObj == null)	continue;
+						if (realObj == null)	{ reverseCounter --; continue; }
 					}
 					else
 					{
