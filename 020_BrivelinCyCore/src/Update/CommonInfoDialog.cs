@@ -67,6 +67,7 @@ namespace Brivelin.CyCore.Update
             {
                 if (disposing)
                 {
+                    ReleaseToolTipFiles();
                     if (components != null)
                     {
                         components.Dispose();
@@ -194,9 +195,15 @@ namespace Brivelin.CyCore.Update
 
             infoListBox.Items.Clear();
             InitCommonInfoList();
-            infoListBox.SelectedIndex = 0;
+            if (infoListBox.Items.Count > 0)
+            {
+                infoListBox.SelectedIndex = 0;
+            }
 
-            mUpdateDownloadStatusTimer.Start();
+            if (mDialogScenario == DialogScenario.ShowUpdateStatus)
+            {
+                mUpdateDownloadStatusTimer.Start();
+            }
         }
 
         protected override void OnFinishingDialog(object sender, CyFinishDialogEventArgs e)
@@ -235,20 +242,20 @@ namespace Brivelin.CyCore.Update
                     }
                     if (selectedInfo != null)
                     {
-                        // InstallNowId is set before the shutdown warning is shown.
-                        mInstallNowId = selectedInfo.UniqueStatusID;
-                        selectedInfo.Status.UpdateStatus = UpdateStatusType.InstallAfterDownload;
                         if (selectedInfo.ShutDownAppToInstall == true)
                         {
                             if (MessageBox.Show(Application.MDIWindow, ResourceHelper.GetString("msgWarningApplicationExit"),
                                 ResourceHelper.GetString("strUpdateManager"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                             {
-                                // Cancelling the warning keeps the dialog open. The status already
-                                // set above remains.
+                                // Cancelling the warning keeps the dialog open. No status has been
+                                // set yet.
                                 e.Cancel = true;
                                 return;
                             }
                         }
+                        // InstallNowId is set after the shutdown warning was accepted.
+                        mInstallNowId = selectedInfo.UniqueStatusID;
+                        selectedInfo.Status.UpdateStatus = UpdateStatusType.InstallAfterDownload;
                     }
                     mUpdateDownloadStatusTimer.Stop();
                 }
@@ -493,6 +500,39 @@ namespace Brivelin.CyCore.Update
         }
 
         /// <summary>
+        /// Disposes the loaded previews and deletes their temp files for all listed items, and
+        /// drops items still waiting for a preview.
+        /// </summary>
+        private void ReleaseToolTipFiles()
+        {
+            mWebClientItemQueue.Clear();
+            foreach (CommonInfoListBoxItem item in infoListBox.Items)
+            {
+                if (item == null)
+                {
+                    continue;
+                }
+                IDisposable image = item.ToolTipImage as IDisposable;
+                if (image != null)
+                {
+                    item.ToolTipImage = null;
+                    image.Dispose();
+                }
+                if (String.IsNullOrEmpty(item.ToolTipFile) == false)
+                {
+                    try
+                    {
+                        File.Delete(item.ToolTipFile);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logging.Log(this, ex);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// True when no listed UpdateInfo still lacks an installable download. Rows without an
         /// UpdateInfo are ignored, and an empty list also yields true.
         /// </summary>
@@ -525,9 +565,8 @@ namespace Brivelin.CyCore.Update
             if (e.Error != null)
             {
                 Logging.Log(this, e.Error);
-                return;
             }
-            CommonInfoListBoxItem item = e.UserState as CommonInfoListBoxItem;
+            CommonInfoListBoxItem item = e.Error == null ? e.UserState as CommonInfoListBoxItem : null;
             if (item != null)
             {
                 try
@@ -728,6 +767,7 @@ namespace Brivelin.CyCore.Update
             UpdateManager.WriteUpdateStatus();
             UpdateManager.CancelDownloadJob(mDownloadJob);
 
+            ReleaseToolTipFiles();
             infoListBox.Items.Clear();
             InitCommonInfoList();
             // The rebuilt list may be empty, and then there is nothing to select.
