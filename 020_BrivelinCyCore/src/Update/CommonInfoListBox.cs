@@ -298,6 +298,7 @@ namespace Brivelin.CyCore.Update
             Rectangle bounds = e.Bounds;
             Rectangle padding = new Rectangle(bounds.Left, e.Bounds.Top + 5, e.Bounds.Width, e.Bounds.Height - 5);
             g.DrawString(download, statusFont, statusBrush, padding, sf);
+            sf.Dispose();
           }
 
         }
