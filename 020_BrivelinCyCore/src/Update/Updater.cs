@@ -125,7 +125,7 @@ namespace Brivelin.CyCore.Update
         }
         installDlg.Dispose( );
       }
-      if( anyDownloadsInProgress )
+      if( anyDownloadsInProgress && !UpdateManager.ShutDownApp )
       {
         showedDialog = true;
         CommonInfoDialog infoDlg = new CommonInfoDialog( CommonInfoDialog.DialogScenario.ShowUpdateStatus );
