@@ -129,6 +129,8 @@ namespace Brivelin.CyCore.V2D
       p1.Clamp(minVal, maxVal);
       p2.Clamp(minVal, maxVal);
       pos.Clamp(minVal, maxVal);
+      RecalculateInternal();
+      lastDrawingRect = null;
     }
 
     //
@@ -157,7 +159,7 @@ namespace Brivelin.CyCore.V2D
     /// <returns>The V2DBBox fitting this V2DObject while drawn to the specified ViewMap2D, with drawing flags applied.</returns>
     public override V2DBoundingBox GetDrawingRect(ViewMan2D viewMan, ViewMap2D viewMap)
     {
-      // The result is cached; Transform resets it, but ClipBounds and LineProps changes do not.
+      // The result is cached; Transform and ClipBounds reset it, but LineProps changes do not.
       if (lastDrawingRect == null)
       {
         lastDrawingRect = GetBoundingBox(viewMan, viewMap);
@@ -364,6 +366,7 @@ namespace Brivelin.CyCore.V2D
       // scaling; e.g. a row (2,0,0) doubles all lengths.
       Vector3 v0 = new Vector3(matrix[0, 0], matrix[0, 1], matrix[0, 2]);
       double scale = v0.Length;
+      lastDrawingRect = null;
       if (Util.NearEqual(scale, 1d))
         return;
       marginLength *= scale;
@@ -371,8 +374,7 @@ namespace Brivelin.CyCore.V2D
       extLineExtend *= scale;
       extLineOffset *= scale;
       offset *= scale;
-      // The cached rect is only cleared when the scale changes, although the points move on every
-      // transform.
+      // The cached rect is cleared on every transform, since the points move on every transform.
       lastDrawingRect = null;
     }
 
