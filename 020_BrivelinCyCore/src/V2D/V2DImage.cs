@@ -33,6 +33,7 @@ namespace Brivelin.CyCore.V2D
 		//##ModelId=3CAC890D0331
 		protected V2DImage(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
 		{
+			CIInitDrawings();
 		}
 
 		/// <summary>
@@ -100,6 +101,7 @@ namespace Brivelin.CyCore.V2D
 		//##ModelId=3CAC89670367
 		public V2DImage(V2DImage source) : base(source)
 		{
+			_angle2 = source._angle2;
 		}
 
 		//##ModelId=3CACF0BB021F
@@ -189,7 +191,7 @@ namespace Brivelin.CyCore.V2D
 				// The image is then rotated by _angle2 and moved to corner 0. The order of the
 				// steps matters: scale first, then rotate, then translate.
 				TextureBrush tb = _brush as TextureBrush;
-				if (tb != null)
+				if (tb != null && screenPts != null)
 				{
 					// This needs at least three screen points, which are set only when the first
 					// contour has more than two points.
@@ -207,8 +209,10 @@ namespace Brivelin.CyCore.V2D
 					transform.Rotate(_angle2, MatrixOrder.Append);
 					transform.Translate(screenPts[0].X, screenPts[0].Y, MatrixOrder.Append);
 					tb.Transform = transform;
+					transform.Dispose();
 				}
 				graphics.FillPath(_brush, graphicsPath);
+				graphicsPath.Dispose();
 			}
 
 			Pen pen = viewMap.CreateScaledPen( lineProperties, graphics, lineColor );
