@@ -84,7 +84,10 @@ namespace Brivelin.CyCore.V2D
 				// An empty box throws, so construction fails when neither line method nor the
 				// bounds give anything.
 				if (bounds.Empty) 
+				{
+					meshObject.TransformControl.SetTransform(tempTransform);
 					throw new BaseInvalidOperationException("meshObject has empty bounding box");
+				}
 				Vector3	min			= bounds.BoxMin;
 				Vector3	max			= bounds.BoxMax;
 				min.Transform(viewTrans);
@@ -203,12 +206,11 @@ namespace Brivelin.CyCore.V2D
 		}
 		public override V2DBoundingBox GetDrawingRect(ViewMan2D viewMan, ViewMap2D viewMap)
 		{
-			// The drawing rect is cached until Transform clears it. It is the bounding box object
-			// itself, so Inflate widens the stored boundingBox as well, by the line width divided
-			// by 1000.
+			// The drawing rect is cached until Transform clears it. It is a copy of the bounding
+			// box, widened by the line width divided by 1000.
 			if (this.lastDrawingRect == null) 
 			{
-				this.lastDrawingRect = GetBoundingBox(viewMan, viewMap);
+				this.lastDrawingRect = new V2DBoundingBox(GetBoundingBox(viewMan, viewMap));
 				this.lastDrawingRect.Inflate(this.lineProperties.Width/1000.0);
 			}
 			return this.lastDrawingRect;

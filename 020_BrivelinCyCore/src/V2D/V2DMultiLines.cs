@@ -105,9 +105,8 @@ namespace Brivelin.CyCore.V2D {
             // Cached until Transform clears it. Inflates by the line width divided by 1000, so a
             // width of 2 adds 0.002 on each side.
             if (this.lastDrawingRect == null) {
-                // This is the bounding box field itself, so the inflate below also grows the
-                // stored bounding box.
-                this.lastDrawingRect = this.GetBoundingBox(viewMan, viewMap);
+                // A copy of the bounding box, so the inflate below leaves the stored box alone.
+                this.lastDrawingRect = new V2DBoundingBox(this.GetBoundingBox(viewMan, viewMap));
                 this.lastDrawingRect.Inflate(this.lineProperties.Width / 1000d);
             }
             return this.lastDrawingRect;

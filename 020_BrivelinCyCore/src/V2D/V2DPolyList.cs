@@ -124,11 +124,11 @@ namespace Brivelin.CyCore.V2D
 		
 		public override V2DBoundingBox GetDrawingRect(ViewMan2D viewMan, ViewMap2D viewMap)
 		{
-			// The result is cached in lastDrawingRect until Transform clears it. Because the
-			// cached box is the same instance as boundingBox, Inflate also grows that box.
+			// The result is cached in lastDrawingRect until Transform clears it. The cached box
+			// is a copy of boundingBox, so Inflate leaves that box alone.
 			if (lastDrawingRect == null)
 			{
-				lastDrawingRect = GetBoundingBox(viewMan, viewMap);
+				lastDrawingRect = new V2DBoundingBox(GetBoundingBox(viewMan, viewMap));
 
 				if (lastDrawingRect.IsEmpty)
 				{
