@@ -235,6 +235,7 @@ namespace Brivelin.CyCore.V2D
 					disposeableObj.Dispose();
 				}
 			}
+			this.Clear();
 		}
 		#endregion API for Manipulation
 
