@@ -6,7 +6,7 @@ using CyUtil = Brivelin.PrilaZo;
 
 namespace Brivelin.CyCore.V2D {
 	/// <summary>
-	/// Orders lists by the priority of the first object's owner. Equal priorities return -1, not 0.
+	/// Orders lists by the priority of the first object's owner. Equal priorities return 0.
 	/// </summary>
 	public class V2DObjectListComparer : IComparer {
 		#region IComparer Members
@@ -38,7 +38,7 @@ namespace Brivelin.CyCore.V2D {
 				return +1;
 			}
 
-			return -1;
+			return 0;
 		}
 		#endregion IComparer Members
 	}
