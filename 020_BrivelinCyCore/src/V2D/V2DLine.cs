@@ -93,6 +93,7 @@ namespace Brivelin.CyCore.V2D
       // direction of the line.
       line.p1.Clamp(minVal, maxVal);
       line.p2.Clamp(minVal, maxVal);
+      lastDrawingRect = null;
     }
 
     public override V2DBoundingBox GetBoundingBox(ViewMan2D viewMan,

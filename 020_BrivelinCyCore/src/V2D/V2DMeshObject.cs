@@ -194,11 +194,12 @@ namespace Brivelin.CyCore.V2D
 		{
 			foreach (Line2 line in meshLines)
 			{
-				// Endpoints are clamped in place; boundingBox and lastDrawingRect are not updated
-				// here.
+				// Endpoints are clamped in place; the box is rebuilt below, as in Transform.
 				line.p1.Clamp(minVal, maxVal);
 				line.p2.Clamp(minVal, maxVal);
 			}
+			boundingBox				= new V2DBoundingBox(meshLines.GetBBox());
+			lastDrawingRect			= null;
 		}
 		public override V2DBoundingBox GetBoundingBox(ViewMan2D viewMan, ViewMap2D viewMap)
 		{

@@ -87,14 +87,16 @@ namespace Brivelin.CyCore.V2D {
 
 		#region General
 		/// <summary>
-		/// Clamps the points in place but leaves the bounding box and the cached drawing rect as
-		/// they were.
+		/// Clamps the points in place; the bounding box is rebuilt and the cached drawing rect
+		/// dropped, as in Transform.
 		/// </summary>
 		public override void ClipBounds(double minVal, double maxVal) {
 			foreach (Line2 line in this.lines) {
 				line.p1.Clamp(minVal, maxVal);
 				line.p2.Clamp(minVal, maxVal);
 			}
+			this.boundingBox = new V2DBoundingBox(this.lines.GetBBox());
+			this.lastDrawingRect = null;
 		}
 
 		public override V2DBoundingBox GetBoundingBox(ViewMan2D viewMan, ViewMap2D viewMap) {

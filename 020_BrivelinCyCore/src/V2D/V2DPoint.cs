@@ -58,6 +58,9 @@ namespace Brivelin.CyCore.V2D {
 		#region General
 		public override void ClipBounds(double minVal, double maxVal) {
 			this.point.Clamp(minVal, maxVal);
+
+			//	invalidate our drawingrect
+			this.lastDrawingRect = null;
 		}
 
 		public override V2DBoundingBox GetBoundingBox(ViewMan2D viewMan, ViewMap2D viewMap) {

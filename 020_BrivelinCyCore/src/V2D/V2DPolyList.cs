@@ -97,7 +97,8 @@ namespace Brivelin.CyCore.V2D
 		#region V2DObject Overrides
 		
 		/// <summary>
-		/// Clamps every point of every contour in place. The cached bounding box is not recomputed.
+		/// Clamps every point of every contour in place. The cached bounding box is not recomputed;
+		/// the cached drawing rect is dropped, as in Transform.
 		/// </summary>
 		public override void ClipBounds(double minVal, double maxVal)
 		{
@@ -111,6 +112,7 @@ namespace Brivelin.CyCore.V2D
 					}
 				}
 			}
+			lastDrawingRect = null;
 		}
 
 		/// <summary>

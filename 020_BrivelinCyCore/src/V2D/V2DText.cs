@@ -22,7 +22,7 @@ namespace Brivelin.CyCore.V2D
         /// <summary>
         /// The conversion constant used by GetTextBoxDIN for millimetres per inch.
         /// </summary>
-        private const float MilliMetersPerInch = 25.41045f;
+        private const float MilliMetersPerInch = 25.4f;
         private const int currentObjectVersion = 3;
 
 		protected Vector2			position;
@@ -326,7 +326,7 @@ namespace Brivelin.CyCore.V2D
 
 			// The measured pixels are turned into millimetres through the device DPI, then
 			// multiplied by line spacing over ascent, and finally multiplied by 0.001. Example: 96
-			// px at 96 DPI gives 25.41 mm, then with a factor of 1.2 gives 30.49, and the result
+			// px at 96 DPI gives 25.4 mm, then with a factor of 1.2 gives 30.48, and the result
 			// is 0.0305.
 			width	= ( size.Width  / g.DpiX ) * MilliMetersPerInch;
 			height	= ( size.Height / g.DpiY ) * MilliMetersPerInch;
@@ -594,6 +594,7 @@ namespace Brivelin.CyCore.V2D
             }
 
             CreateRect();
+            lastDrawingRect = null;
         }
 
         /// <summary>
@@ -640,6 +641,7 @@ namespace Brivelin.CyCore.V2D
 			{
 				v.Clamp( minVal, maxVal );
 			}
+			lastDrawingRect = null;
 		}
 
 
@@ -659,8 +661,8 @@ namespace Brivelin.CyCore.V2D
         }
         public override V2DBoundingBox GetDrawingRect( ViewMan2D viewMan,  ViewMap2D viewMap  )
         {
-            // The cached box is reset only in Transform, so a change of the view scale does not
-            // refresh it here.
+            // The cached box is reset only in Transform, Scale and ClipBounds, so a change of the
+            // view scale does not refresh it here.
             if ( lastDrawingRect == null )
             {
                 lastDrawingRect = GetBoundingBox( viewMan,viewMap );
@@ -870,7 +872,6 @@ namespace Brivelin.CyCore.V2D
 							xf.Translate( pos.X + offX, pos.Y + offY, MatrixOrder.Append );
 			
 							graphics.Transform			= xf;
-							xf.Dispose();
 							graphics.TextRenderingHint	= TextRenderingHint.AntiAliasGridFit;
 
 							IView view = tag as IView;
@@ -952,6 +953,7 @@ namespace Brivelin.CyCore.V2D
 										}
 
 										graphics.DrawString( s2, f, br,loc.X, yOffset, format );
+										f.Dispose();
 									}
 									if ( s3 != null )
 									{
@@ -972,6 +974,7 @@ namespace Brivelin.CyCore.V2D
 						finally
 						{
 							graphics.Restore( oldGS );
+							format.Dispose();
 						}
 					}
 				}
@@ -1072,12 +1075,12 @@ namespace Brivelin.CyCore.V2D
 			Vector3 r	= new Vector3();
 			Vector3 s	= new Vector3();
 			Vector3 p	= new Vector3();
-			Matrix4.Decompose( matrix, t, s, r, p );
-			// Only the z rotation from the matrix changes the angle. The sign is mirrored in the
-			// same way as in Draw.
+			// Decompose hands the rotation angles in its last argument.
+			Matrix4.Decompose( matrix, t, s, p, r );
+			// Only the z rotation from the matrix changes the angle.
 			if ( !Brivelin.CyMath.Util.NearZero( r.z ) )
 			{
-				angle += 2 * Math.PI - r.z;
+				angle += r.z;
 			}
 
 			lastDrawingRect = null;			
@@ -1185,7 +1188,7 @@ namespace Brivelin.CyCore.V2D
 							        lowerThanNormal		= true;
                                     // A character enlarged beyond 1 grows both up and down, each
                                     // by half its extra line height.
-                                    scaleFactor = Brivelin.CyMath.Util.Max( scaleFactor, lineHeight * mod.Scale * 0.5 );
+                                    scaleFactor = Brivelin.CyMath.Util.Max( scaleFactor, lineHeight * ( mod.Scale - 1.0 ) * 0.5 );
                                 }
                             }
 						}
