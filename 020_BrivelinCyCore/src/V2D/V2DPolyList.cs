@@ -597,6 +597,7 @@ namespace Brivelin.CyCore.V2D
 						}
 
 						graphics.FillPath(fillBrush, path);
+						path.Dispose();
 					}
 				}
 				finally

@@ -71,6 +71,8 @@ namespace Brivelin.CyCore.V2D
 			foreach (Poly2 contour in poly.Contours)
 				foreach (Vector2 point in contour.Points)
 					point.Clamp(minVal, maxVal);
+
+			this.lastDrawingRect = null;
 		}
 
 		public override V2DBoundingBox GetBoundingBox(ViewMan2D viewMan, ViewMap2D viewMap)
@@ -506,6 +508,7 @@ namespace Brivelin.CyCore.V2D
 					}
 
 					graphics.FillPath(brush, path);
+					path.Dispose();
 				}
 
 			using (Pen pen = viewMap.CreateScaledPen(this.lineProperties, graphics, lineColor))
@@ -616,6 +619,7 @@ namespace Brivelin.CyCore.V2D
 					}
 
 					graphics.FillPath(brush, path);
+					path.Dispose();
 				}
 
 			using (Pen pen = viewMap.CreateScaledPen(this.lineProperties, graphics, lineColor))
