@@ -872,6 +872,7 @@ namespace Brivelin.CyCore.V2D
 							xf.Translate( pos.X + offX, pos.Y + offY, MatrixOrder.Append );
 			
 							graphics.Transform			= xf;
+							xf.Dispose();
 							graphics.TextRenderingHint	= TextRenderingHint.AntiAliasGridFit;
 
 							IView view = tag as IView;
