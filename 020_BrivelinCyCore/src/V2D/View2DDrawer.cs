@@ -74,6 +74,7 @@ namespace Brivelin.CyCore.V2D
             }
             catch
             {
+                throw;
             }
         }
 
@@ -123,6 +124,7 @@ namespace Brivelin.CyCore.V2D
             }
             catch
             {
+                throw;
             }
         }
 
@@ -167,6 +169,7 @@ namespace Brivelin.CyCore.V2D
             }
             catch
             {
+                throw;
             }
         }
 
