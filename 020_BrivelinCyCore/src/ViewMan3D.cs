@@ -32,6 +32,8 @@ namespace Brivelin.CyCore
         public ViewMan3D(ViewMan3D source)
             : base(source)
         {
+            // The mapping is copied, so removals from the clone leave the source's mapping alone.
+            baseObjISceneNodeDict = (BaseObjectISceneNodeDictionary)source.baseObjISceneNodeDict.Clone();
         }
 
         protected ViewMan3D(SerializationInfo info, StreamingContext context)
