@@ -470,6 +470,7 @@ namespace Brivelin.CyCore
 								Poly2Ex poly = image.Poly;
 								if (poly == null ||
 									poly.Contours == null ||
+									poly.Contours.Count == 0 ||
 									poly.Contours[0] == null)
 								{
 									continue;
