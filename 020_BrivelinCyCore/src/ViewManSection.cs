@@ -1015,8 +1015,10 @@ namespace Brivelin.CyCore
 			planePoints.Add(point4);
 			Poly3 plane = new Poly3(planePoints, true);
 
-			// ClipPoly3 returns null for an open poly, which would throw in the loop below.
+			// ClipPoly3 returns null for an open poly or a rectangle outside a plane.
 			Poly3 clippedPlane = ClipPoly3(plane, clippingPlanes);
+			if (clippedPlane == null)
+				return null;
 
 			vertecies = new Vector2List();
 			foreach (Vector3 ptB in clippedPlane.Points)
@@ -1105,6 +1107,11 @@ namespace Brivelin.CyCore
 					// Success weight to true to know that some(at least one)
 					// clipping was necessary
 					success = true;
+				}
+				else if (!sdA.IsEmpty)
+				{
+					// Nothing remains inside this clipping plane
+					return null;
 				}
 			} // foreach clippingPlanes ...
 
