@@ -3844,7 +3844,8 @@ namespace Brivelin.CyCore
 				Matrix4 tempTranslateMatrix = Matrix4.Scaling(scale.x, scale.y, scale.z);
  
 				Matrix4 tempRotateMatrix = new Matrix4(); 
-				tempRotateMatrix.InitZRotated(position.z);
+				// Decompose hands the rotation angles in its last argument.
+				tempRotateMatrix.InitZRotated(shear.z);
  
 				tempTranslateMatrix.PostConcat(tempRotateMatrix);
 
