@@ -2251,7 +2251,13 @@ namespace Brivelin.CyCore
 
             BView3D fv = viewFoil as BView3D;
             if (fv == null)
+            {
+                this.raytracing = false;
+                saveRenderer.LostWindow();
+                SceneManager.DisposeRenderer(saveRenderer);
+                viewForm.Cursor = oldCursor;
                 return null;
+            }
 
             RaytraceSettings rs = fv.RaytraceProps;
             rs.ApplyToRenderer(saveRenderer);
@@ -2300,7 +2306,13 @@ namespace Brivelin.CyCore
 
             BView3D fv = viewFoil as BView3D;
             if (fv == null)
+            {
+                this.raytracing = false;
+                saveRenderer.LostWindow();
+                SceneManager.DisposeRenderer(saveRenderer);
+                viewForm.Cursor = oldCursor;
                 return;
+            }
             RaytraceSettings rs = fv.RaytraceProps;
             rs.ApplyToRenderer(saveRenderer);
 
