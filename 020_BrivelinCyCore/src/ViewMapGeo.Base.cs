@@ -1153,12 +1153,12 @@ namespace Brivelin.CyCore
 			}
 			else   // try inserting object
 			{
+				ISceneNode node = null;
 				try
 				{
 					// first try our specialized tools line up:
 					Type specToolType = typeof(ToolPlaceObject); // standard/default
 
-					ISceneNode node = null;
 
                     if ( fileType == CyFileType.CyCygFile)
                     {
@@ -1279,17 +1279,20 @@ namespace Brivelin.CyCore
 						} // if
 					} // if
 
+				} 
+				catch (Exception ex)
+				{
+					Logging.Log(this, "OnDragDrop", ex.Message, LoggingType.Error);
+				}
+				finally
+				{
 					// The scene node is disposed once the tool is built; whatever BMeshObject or
 					// the tool keeps from it must not depend on the node staying alive.
 					if (node != null)
 					{
 						SceneManager.DisposeSceneNode(node);
 					} // if
-				} 
-				catch (Exception ex)
-				{
-					Logging.Log(this, "OnDragDrop", ex.Message, LoggingType.Error);
-				} // try - catch
+				} // try - catch - finally
 
 				if (wasReportError)	// Report error exit
 				{
