@@ -321,9 +321,7 @@ namespace Brivelin.CyCore.Views
         }
 
         /// <summary>
-        /// Options are created when missing. SectionHiddenLine and the clip line and fill are not
-        /// written, and ReadDefaults therefore reads SectionHiddenLine back as false unless it was
-        /// stored elsewhere.
+        /// Options are created when missing. The clip line and fill are not written.
         /// </summary>
         public bool WriteDefaults(CyDialogDefaultsEventArgs eventArgs)
         {
@@ -351,6 +349,11 @@ namespace Brivelin.CyCore.Views
             if (cyConfigOption != null)
             {
                 cyConfigOption.Value = this.contour3DObjects;
+            }
+            cyConfigOption = configCategory.Options["SectionHiddenLine", true];
+            if (cyConfigOption != null)
+            {
+                cyConfigOption.Value = this.sectionHiddenLine;
             }
             cyConfigOption = configCategory.Options["ApplyClipFillPropsGenerally", true];
             if (cyConfigOption != null)
