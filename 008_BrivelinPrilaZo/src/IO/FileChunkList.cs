@@ -501,9 +501,9 @@ namespace Brivelin.PrilaZo.IO
 		private void AddRange(FileChunk[] array, int count)
 		{
 			if (count == 0) return;
-			// Every element of array is checked against the current contents, not only the first
-			// count elements. Elements within array are not checked against each other.
-			if (_data.IsUnique) foreach (FileChunk value in array) ThrowDuplicates(value);
+			// The first count elements of array are checked against the current contents.
+			// Elements within array are not checked against each other.
+			if (_data.IsUnique) for (int i = 0; i < count; i++) ThrowDuplicates(array[i]);
 			// Grows at most once per range. For example, with Count 10, capacity 16 and 20
 			// incoming, doubling gives 32, which covers the needed 30.
 			if (_data.Count + count > _data.Items.Length) _data.EnsureCapacity(_data.Count + count);

@@ -800,9 +800,9 @@ namespace Brivelin.PrilaZo.IO
 			// unchanged.
 			if (_data.IsUnique)
 			{
-				foreach (IFileTypeDescription value in array)
+				for (int i = 0; i < arrayCount; i++)
 				{
-					ValidateUniqueness(value);
+					ValidateUniqueness(array[i]);
 				}
 			}
 

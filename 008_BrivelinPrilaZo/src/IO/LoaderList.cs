@@ -1005,8 +1005,8 @@ namespace Brivelin.PrilaZo.IO
 			// to make it safe for usage by other constructors.
 			if (_data.IsUnique)
 			{
-				foreach (ILoader value in array)
-					EnsureItemIsUnique(value);
+				for (int i = 0; i < count; i++)
+					EnsureItemIsUnique(array[i]);
 			}
 
 			// Capacity is grown once for the whole batch, not one item at a time.

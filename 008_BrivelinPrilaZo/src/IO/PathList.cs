@@ -874,8 +874,8 @@ namespace Brivelin.PrilaZo.IO
 
 		/// <summary>
 		/// With uniqueness on, each incoming item is only compared against what is already stored,
-		/// not against the other incoming items. The foreach walks the whole array, including slots
-		/// past count.
+		/// not against the other incoming items. The loop walks only the first count slots of the
+		/// array.
 		/// </summary>
 		void AddItems(PathListItem[] items, int count)
 		{
@@ -883,9 +883,9 @@ namespace Brivelin.PrilaZo.IO
 				return;
 			if (_data.IsUnique)
 			{
-				foreach (PathListItem value in items)
+				for (int i = 0; i < count; i++)
 				{
-					VerifyValue(value);
+					VerifyValue(items[i]);
 				}
 			}
 			if (_data.Count + count > _data.Items.Length)

@@ -801,8 +801,8 @@ namespace Brivelin.CyCore.Collections {
 		    }
 		
 		    if (_data.IsUnique) {
-		        foreach (BaseProperties value in array) {
-		            CheckUnique(value);
+		        for (int i = 0; i < arrayCount; i++) {
+		            CheckUnique(array[i]);
 		        }
 		    }
 		

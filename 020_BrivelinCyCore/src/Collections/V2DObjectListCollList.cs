@@ -434,8 +434,8 @@ namespace Brivelin.CyCore.Collections
 			if ( count == 0 )
 				return;
 			if ( this._data.IsUnique )
-				foreach( V2DObjectList value in array )
-					this.CheckUnique( value );
+				for( int i = 0; i < count; i++ )
+					this.CheckUnique( array[i] );
 			if ( this._data.Count + count > this._data.Items.Length )
 				this._data.EnsureCapacity( this._data.Count + count );
 			Array.Copy( array, 0, this._data.Items, this._data.Count, count );

@@ -719,12 +719,12 @@ namespace Brivelin.CyCore.Collections
 			}
 			if (_data.IsUnique)
 			{
-				// This loops over the whole source array, not just the first count items. Each
+				// This loops over the first count items of the source array only. Each
 				// item is only checked against the items already in the list, not against the
 				// others in the same batch.
-				foreach (ViewMan val in value)
+				for (int i = 0; i < count; i++)
 				{
-					this.CheckUnique( val );
+					this.CheckUnique( value[i] );
 				}
 			}
 			if (_data.Count + count > _data.Items.Length)

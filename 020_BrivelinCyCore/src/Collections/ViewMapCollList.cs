@@ -584,11 +584,10 @@ namespace Brivelin.CyCore.Collections
             if (count == 0) return;
 
             // Each source item is checked against the existing items only, not against the other
-            // items in the same batch. Every slot of the array is checked, not only the first
-            // count.
+            // items in the same batch. Only the first count slots of the array are checked.
             if (_data.IsUnique)
-                foreach (IViewMap item in items)
-                    this.EnsureUnique(item);
+                for (int i = 0; i < count; i++)
+                    this.EnsureUnique(items[i]);
 
             // Grows once for the whole batch, to at least Count plus the batch size.
             if (_data.Count + count > _data.Items.Length) _data.EnsureCapacity(_data.Count + count);

@@ -534,8 +534,8 @@ namespace Brivelin.CyCore.PlugIn
 
 			// In a unique list, no incoming item may already be present.
 			if (this._data.IsUnique) 
-				foreach (ToolsData v in array)
-					this.CheckUnique(v);
+				for (int i = 0; i < count; i++)
+					this.CheckUnique(array[i]);
 
 			if (this._data.Count + count > this._data.Items.Length) 
 				this._data.EnsureCapacity(this._data.Count + count);

@@ -1018,8 +1018,8 @@ namespace Brivelin.CySolid.Collections
 			if (count == 0)
 				return;
 			if (_data.IsUnique)
-				foreach (Solid item in items)
-					ValidateUnique(item);
+				for (int i = 0; i < count; i++)
+					ValidateUnique(items[i]);
 			// The array grows before the copy so the appended block fits at once, rather than
 			// doubling once per element.
 			if (_data.Count + count > _data.Items.Length)

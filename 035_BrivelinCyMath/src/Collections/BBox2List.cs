@@ -493,9 +493,9 @@ namespace Brivelin.CyMath.Collections {
             {
                 // Each element is checked only against entries already in the list, not against
                 // the other elements of the same batch.
-                foreach (BBox2 element in array)
+                for (int i = 0; i < count; i++)
                 {
-                    VerifyUnique(element);
+                    VerifyUnique(array[i]);
                 }
             }
             // Ensures room for all elements at once, so at most one reallocation happens per

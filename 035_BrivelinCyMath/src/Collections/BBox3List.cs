@@ -566,7 +566,7 @@ namespace Brivelin.CyMath.Collections {
       if (count == 0) return;
 
       if (this._data.IsUnique) {
-        foreach (BBox3 value in array) CheckIsUnique(value);
+        for (int i = 0; i < count; i++) CheckIsUnique(array[i]);
       }
 
       // Example: with Count 10, length 16 and count 10, the required size is 20, so the capacity

@@ -597,10 +597,9 @@ namespace Brivelin.CyMath.Collections
 		private void AddCollection(DissectionResult3[] items, int count)
 		{
 			if (count == 0) {return;}
-			// Every slot of the source array is checked, not only the first count; when the source
-			// is another list its unused slots are null, so a null already held here makes the add
-			// throw.
-			if (_data.IsUnique) {foreach (DissectionResult3 item in items) {RejectDuplicate(item);}}
+			// Only the first count slots of the source array are checked; when the source is
+			// another list its unused slots are not.
+			if (_data.IsUnique) {for (int i = 0; i < count; i++) {RejectDuplicate(items[i]);}}
 			// Capacity is grown once for the whole batch rather than per item.
 			if (_data.Count + count > _data.Items.Length) {_data.EnsureCapacity(_data.Count + count);}
 			Array.Copy(items, 0, _data.Items, _data.Count, count);

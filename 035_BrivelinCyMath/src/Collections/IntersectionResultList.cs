@@ -810,8 +810,8 @@ namespace Brivelin.CyMath.Collections
 
         // Detect duplicates
         if (_data.IsUnique) {
-          foreach (IntersectionResult item in items) {
-            CheckUnique(item);
+          for (int i = 0; i < count; i++) {
+            CheckUnique(items[i]);
           }
         }
 

@@ -871,8 +871,8 @@ namespace Brivelin.CyMath.Collections
 
             if (_data.IsUnique)
             {
-                foreach (Line2 val in array)
-                    DoCheckDuplicates(val);
+                for (int i = 0; i < count; i++)
+                    DoCheckDuplicates(array[i]);
             }
 
             // Growth happens at most once per bulk insert, and it reaches at least Count + count.

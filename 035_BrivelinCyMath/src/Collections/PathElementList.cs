@@ -866,11 +866,11 @@ namespace Brivelin.CyMath.Collections
             }
 
             // In unique mode the duplicate checks run before anything is copied, so a rejected
-            // range leaves the list unchanged. The loop walks the whole source array rather than
-            // only its first count entries.
+            // range leaves the list unchanged. The loop walks only the first count entries of the
+            // source array.
             if (_data.IsUnique) {
-                foreach (PathElement item in items) {
-                    CheckDuplicateOnAdd(item);
+                for (int i = 0; i < count; i++) {
+                    CheckDuplicateOnAdd(items[i]);
                 }
             }
 

@@ -1088,8 +1088,8 @@ namespace Brivelin.CyMath.Collections
 			}
 			if (this.m_data.IsUnique) {
 				// Throw an exception if the array contains a double.
-				foreach (Poly3 entry in array) {
-					CheckForUnique(entry);
+				for (int i = 0; i < elementCount; i++) {
+					CheckForUnique(array[i]);
 				}
 			}
 			if (this.m_data.Count + elementCount > this.m_data.Items.Length) {

@@ -1016,9 +1016,9 @@ namespace Brivelin.CyMath.Collections
       {
         // Each incoming item is checked only against items already in the list, before anything is
         // copied. Duplicates inside the incoming array itself are not detected here.
-        foreach (Rect2 currentValue in array)
+        for (int i = 0; i < count; i++)
         {
-          this.EnsureIsUnique(currentValue);
+          this.EnsureIsUnique(array[i]);
         }
       }
 

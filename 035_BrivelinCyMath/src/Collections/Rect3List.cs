@@ -273,7 +273,7 @@ namespace Brivelin.CyMath.Collections {
 			if (givenCount == 0) { return; }
 			// Each incoming item is checked against the items already in the list before anything
 			// is copied, so a duplicate throws and leaves the list unchanged.
-			if (_data.IsUnique) { foreach(var i in a) { __CheckDuplicate(i); } }
+			if (_data.IsUnique) { for(int i = 0; i < givenCount; i++) { __CheckDuplicate(a[i]); } }
 			// Grows at most once for the whole batch, not once per item.
 			if (_data.Count + givenCount > _data.Items.Length) { _data.EnsureCapacity(_data.Count + givenCount); }
 			Array.Copy(a, 0, _data.Items, _data.Count, givenCount);

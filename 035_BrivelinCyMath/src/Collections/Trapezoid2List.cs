@@ -581,7 +581,7 @@ namespace Brivelin.CyMath.Collections
 			if ( count == 0 ) return;
 			// Each incoming item is checked only against the existing contents. Duplicates within
 			// the incoming array itself are not compared with each other.
-			if ( data.IsUnique ) { foreach ( Trapezoid2 item in array ) CheckUnique( item ); }
+			if ( data.IsUnique ) { for ( int i = 0; i < count; i++ ) CheckUnique( array[i] ); }
 			// Capacity is grown once for the whole batch rather than once per item.
 			if ( data.Count + count > data.Items.Length ) data.EnsureCapacity( data.Count + count );
 			Array.Copy( array, 0, data.Items, data.Count, count );

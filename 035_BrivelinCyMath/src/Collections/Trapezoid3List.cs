@@ -1043,11 +1043,11 @@ namespace Brivelin.CyMath.Collections
 				return;
 			}
 			if (this._data.IsUnique) {
-				// Only the first count entries are copied below, yet this loop checks every
-				// element of the source array. It also tests each value only against the existing
-				// list, not against the other values in the same batch.
-				foreach (Trapezoid3 value in collection) {
-					this.InsureUnique(value);
+				// Only the first count entries are copied below, and only they are checked. It
+				// also tests each value only against the existing list, not against the other
+				// values in the same batch.
+				for (int i = 0; i < count; i++) {
+					this.InsureUnique(collection[i]);
 				}
 			}
 

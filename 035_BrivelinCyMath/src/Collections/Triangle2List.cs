@@ -407,8 +407,8 @@ namespace Brivelin.CyMath.Collections
 			if (_data.IsUnique)
 			{
 				// BEWARE O(N*k)
-				foreach (var v in a)
-					CheckDuplicity(v);
+				for (int i = 0; i < k; i++)
+					CheckDuplicity(a[i]);
 			}
 			// Growing happens once for the whole batch, not once per item.
 			if (_data.Count + k > _data.Items.Length)

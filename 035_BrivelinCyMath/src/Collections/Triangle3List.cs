@@ -603,11 +603,11 @@ namespace Brivelin.CyMath.Collections {
 			if (count == 0)
 				return;
 			// Each incoming item is checked only against existing elements, not against other
-			// items in the batch, so duplicates inside the batch are accepted. The whole items
-			// array is scanned, including slots past count.
+			// items in the batch, so duplicates inside the batch are accepted. Only the first
+			// count slots of items are scanned.
 			if (_data.IsUnique)
-				foreach (var item in items)
-					CheckUnique(item);
+				for (int i = 0; i < count; i++)
+					CheckUnique(items[i]);
 			// constraint: count small enough such that addition does not overflow
 			if ((_data.Count + count) > _data.Items.Length)
 				_data.EnsureCapacity(_data.Count + count);

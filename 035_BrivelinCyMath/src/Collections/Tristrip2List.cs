@@ -673,12 +673,11 @@ namespace Brivelin.CyMath.Collections
 
             if (_data.IsUnique)
             {
-                // Checks every element of the array, not only the first size elements, against
-                // existing items only. Duplicates within the incoming array itself are not
-                // detected.
-                foreach (var elem in array)
+                // Checks the first size elements of the array against existing items only.
+                // Duplicates within the incoming array itself are not detected.
+                for (int i = 0; i < size; i++)
                 {
-                    this.CheckUnique(elem);
+                    this.CheckUnique(array[i]);
                 }
             }
 

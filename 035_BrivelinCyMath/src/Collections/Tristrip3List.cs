@@ -860,9 +860,9 @@ namespace Brivelin.CyMath.Collections
 				// Every incoming item is checked before anything is copied, so a duplicate leaves
 				// the collection unchanged. The check compares only with existing items, so
 				// duplicates within the incoming array are not caught here.
-				foreach(Tristrip3 item in incoming)
+				for(int i = 0; i < incomingCount; i++)
 				{
-					AssertDuplicate(item);
+					AssertDuplicate(incoming[i]);
 				}
 			}
 

@@ -1166,8 +1166,8 @@ namespace Brivelin.CyMath.Collections
             {
                 // The values are checked against the current list before anything is copied, so a
                 // rejected value leaves the list unchanged.
-                foreach (Vector2 value in array)
-                    EnsureUnique(value);
+                for (int i = 0; i < count; i++)
+                    EnsureUnique(array[i]);
             }
 
             // Grows once for the whole batch; e.g. 16 slots with Count 10 and 20 incoming become

@@ -1263,9 +1263,9 @@ namespace Brivelin.CyMath.Collections
             // leaves the list unchanged.
             if (_data.IsUnique)
             {
-                foreach (Vertex3 elem in array)
+                for (int i = 0; i < count; i++)
                 {
-                    AssertUnique(elem);
+                    AssertUnique(array[i]);
                 }
             }
 

@@ -225,9 +225,9 @@ namespace Brivelin.CyMath.Collections
 			}
 			if (_data.IsUnique)
 			{
-				foreach (VertexPoly3 value in array)
+				for (int i = 0; i < length; i++)
 				{
-					EnsureUnique(value);
+					EnsureUnique(array[i]);
 				}
 			}
 			if (_data.Count + length > _data.Items.Length)

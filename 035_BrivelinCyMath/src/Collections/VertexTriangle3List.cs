@@ -1036,8 +1036,8 @@ namespace Brivelin.CyMath.Collections {
 			if (this._data.IsUnique) {
 				// Each incoming value is checked against the current contents. The check runs
 				// before any copy, so a failure leaves the list unchanged.
-				foreach (VertexTriangle3 value in array)
-					VerifyContainsNone(value);
+				for (int i = 0; i < length; i++)
+					VerifyContainsNone(array[i]);
 			}
 
 			// Growth goes to at least Count + length. EnsureCapacity may double past that.

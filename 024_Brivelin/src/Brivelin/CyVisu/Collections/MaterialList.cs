@@ -616,8 +616,8 @@ namespace Brivelin.CyVisu.Collections
 				// Each incoming value is checked against the current list only, not against the
 				// other values in the same array, so a batch holding the same material twice still
 				// goes in while IsUnique is set.
-				foreach(IMaterial value in array) {
-					EnsureUnique(value);
+				for(int i = 0; i < count; i++) {
+					EnsureUnique(array[i]);
 				}
 			}
 			if(_data.Count + count > _data.Items.Length) {

@@ -424,11 +424,10 @@ namespace Brivelin.CyVisu.Collections
 
             if ( _data.IsUnique )
             {
-                // This walks the whole source array, not just its first collCount items, so for a
-                // list source the unused slots beyond its Count (nulls) are checked too, and one
-                // null already stored here makes the call fail.
-                foreach ( Measurement3D item in collArray )
-                    CheckItemDuplication(item);
+                // This walks only the first collCount items of the source array, so for a list
+                // source the unused slots beyond its Count are not checked.
+                for ( int i = 0; i < collCount; i++ )
+                    CheckItemDuplication(collArray[i]);
             }
 
             // Capacity is grown once to cover the whole range rather than item by item.

@@ -800,10 +800,10 @@ namespace Brivelin.CyVisu.Collections
 			if (_data.IsUnique)
 			{
 				// Each value is checked only against existing items, not against the other values
-				// in the same batch. The loop covers the whole array even when count is smaller.
-				foreach (ISceneGraph value in array)
+				// in the same batch. The loop covers only the first count values of the array.
+				for (int i = 0; i < count; i++)
 				{
-					enforceUnique(value);
+					enforceUnique(array[i]);
 				}
 			}
 

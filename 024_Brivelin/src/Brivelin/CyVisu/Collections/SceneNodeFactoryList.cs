@@ -738,9 +738,9 @@ namespace Brivelin.CyVisu.Collections
 
 			if (this._data.IsUnique)
 			{	// Ensure that elements are unique
-				foreach (var item in items)
+				for (int i = 0; i < count; i++)
 				{
-					this.EnsureUniqueElements(item);
+					this.EnsureUniqueElements(items[i]);
 				}
 			}
 

@@ -745,10 +745,10 @@ namespace Brivelin.Plugins.Export3D.Collections
             // checks run before any copy, so a rejection leaves the list unchanged.
             if (_data.IsUnique)
             {
-                // This loop walks the whole array, including any slots past count.
-                foreach (Export3DMenuEntry item in array)
+                // This loop checks only the first count slots of the array.
+                for (int i = 0; i < count; i++)
                 {
-                    CheckItemIsNotPresent(item);
+                    CheckItemIsNotPresent(array[i]);
                 }
             }
             if (_data.Count + count > _data.Items.Length)
