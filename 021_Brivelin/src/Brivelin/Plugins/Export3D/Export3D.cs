@@ -250,11 +250,12 @@ namespace Brivelin.Plugins.Export3D
                         }
                         finally
                         {
-                            // Disposes the written root, or the group holding the clones. When
+                            // Disposes the single cloned root with its children, or the group
+                            // holding the clones. When
                             // nothing was chosen to write, clones already in the list are not
                             // disposed here.
                             if (nodeToWrite != null)
-                                SceneManager.DisposeSceneNode(nodeToWrite);
+                                SceneManager.DisposeSceneNode(nodes.Count == 1 ? nodes[0] : nodeToWrite);
                         }
                     }
                     catch (Exception exception)
