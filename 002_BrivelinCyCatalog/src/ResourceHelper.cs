@@ -29,9 +29,11 @@ namespace Brivelin.CyCatalog {
       rz = new ResourceManager("Brivelin.CyCatalog.Resources.Guids", typeof(ResourceHelper).Assembly);
     }
     public static Bitmap LoadBitmap(string name) {
-      // Copies the resource image into a new Bitmap, so callers own and may dispose the result
-      // independently of the cached resource object.
-      return new Bitmap((Image)ry.GetObject(name));
+      // Copies the resource image into a new Bitmap, so callers own and may dispose the result;
+      // the image read from the resources is disposed here.
+      using (Image image = (Image)ry.GetObject(name)) {
+        return new Bitmap(image);
+      }
     }
     public static string GetString(string name) { return rx.GetString(name); }    
     /// <summary>

@@ -42,9 +42,12 @@ namespace Brivelin.PlugIns.DxfImport
 		/// <returns>The requested <see cref="Bitmap"/> icon.</returns>
 		public static Bitmap LoadBitmap(string name)
 		{
-			// Copies the image into a new Bitmap, so the caller owns and disposes it separately
-			// from the cached resource.
-			return new Bitmap( (Image)_resManImages.GetObject(name));
+			// Copies the image into a new Bitmap, so the caller owns and disposes it; the image
+			// read from the resources is disposed here.
+			using (Image image = (Image)_resManImages.GetObject(name))
+			{
+				return new Bitmap(image);
+			}
 		}
 	}
 }

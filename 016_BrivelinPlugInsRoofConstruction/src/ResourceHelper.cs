@@ -35,7 +35,10 @@ namespace Brivelin.PlugIns.RoofConstruction
         {
             // A new Bitmap is made from the resource image, so the caller owns and can dispose its
             // copy independently of the resource manager.
-            return new Bitmap((Image)imagesResourceManager.GetObject(name));
+            using (Image image = (Image)imagesResourceManager.GetObject(name))
+            {
+                return new Bitmap(image);
+            }
         }
 
         /// <summary>

@@ -33,7 +33,10 @@ namespace Brivelin.PlugIns.StairConstruction
 		{
 			// The image is copied into a new Bitmap; a missing name gives null to the constructor,
 			// which throws.
-			return new Bitmap((Image)mImageManager.GetObject(name));
+			using (Image image = (Image)mImageManager.GetObject(name))
+			{
+				return new Bitmap(image);
+			}
 		}
 
 		public static string GetString(string name)

@@ -27,9 +27,11 @@ public sealed class ResourceHelper {
 
   /// <summary>Returns a resource image within a bitmap.</summary>
   public static Bitmap LoadBitmap(string name) {
-    // The image is copied into a new Bitmap, so the caller owns and may dispose the result
-    // independently of the cached resource.
-    return new Bitmap((Image)imagemgr.GetObject(name));
+    // The image is copied into a new Bitmap, so the caller owns and may dispose the result;
+    // the image read from the resources is disposed here.
+    using (Image image = (Image)imagemgr.GetObject(name)) {
+      return new Bitmap(image);
+    }
   }
 
   /// <summary>Returns an icon resource in a specific size.</summary>

@@ -22,7 +22,9 @@ namespace Brivelin.PlugIns.Diagnostics {
 
     public static Bitmap LoadBitmap(string name) {
       // Returns a new Bitmap, which the caller owns and may dispose.
-      return new Bitmap((Image)m_rmImages.GetObject(name));
+      using (Image image = (Image)m_rmImages.GetObject(name)) {
+        return new Bitmap(image);
+      }
     }
 
     public static string GetString(string name) {

@@ -13,7 +13,9 @@ namespace Brivelin.PlugIns.Quantities {
 		public static Bitmap LoadBitmap(string name) {
 			// Wraps the stored image in a new Bitmap so the caller gets its own object to change
 			// or dispose.
-			return new Bitmap((Image) imgMgr.GetObject(name));
+			using (Image image = (Image)imgMgr.GetObject(name)) {
+				return new Bitmap(image);
+			}
 		}
 
 		public static string GetString(string name) {

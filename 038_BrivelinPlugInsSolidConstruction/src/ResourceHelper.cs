@@ -40,8 +40,11 @@ namespace Brivelin.PlugIns.SolidConstruction
         public Bitmap ReadBitmap(string name)
         {
             // Returns a new bitmap copied from the resource image, so callers own it and may
-            // dispose it without touching the manager's cached object.
-            return new Bitmap((Image)rmImages.GetObject(name));
+            // dispose it; the image read from the resources is disposed here.
+            using (Image image = (Image)rmImages.GetObject(name))
+            {
+                return new Bitmap(image);
+            }
         }
         public static string GetString(string name)
         {

@@ -24,8 +24,9 @@ namespace Brivelin.CyAEC {
 		/// <param name="name">The name of the bitmap to load.</param>
 		/// <returns>The loaded bitmap.</returns>
 		public static Bitmap LoadBitmap(string name) {
-			Bitmap bitmap = new Bitmap((Image)imagesManager.GetObject(name));
-			return bitmap;
+			using (Image image = (Image)imagesManager.GetObject(name)) {
+				return new Bitmap(image);
+			}
 		}
 
 		/// <summary>

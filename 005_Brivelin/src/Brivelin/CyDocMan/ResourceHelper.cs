@@ -27,7 +27,10 @@ namespace Brivelin.CyDocMan
         {
             // Copies the resource image into a new Bitmap the caller owns and may dispose. An
             // unknown name yields null, which the Bitmap constructor rejects with an exception.
-            return new Bitmap((Image)imageResources.GetObject(name));
+            using (Image image = (Image)imageResources.GetObject(name))
+            {
+                return new Bitmap(image);
+            }
         }
 
         public static string GetString(string name)

@@ -51,8 +51,11 @@ namespace Brivelin.CyGUI
 		public static Bitmap LoadBitmap(string name)
 		{
 			// Copies the resource image into a new bitmap, so the caller owns the result and may
-			// dispose it without touching the cached resource object.
-			return new Bitmap((Image)imageResources.GetObject(name));
+			// dispose it; the image read from the resources is disposed here.
+			using (Image image = (Image)imageResources.GetObject(name))
+			{
+				return new Bitmap(image);
+			}
 		}
 
 		/// <summary>

@@ -21,7 +21,10 @@ namespace Brivelin.PlugIns.CygnitureExport
 		{
 			// The Bitmap constructor copies the resource image, so each caller gets its own bitmap
 			// to dispose. An unknown name fails here instead of returning null.
-			return new Bitmap((Image) imageManager.GetObject(name));
+			using (Image image = (Image)imageManager.GetObject(name))
+			{
+				return new Bitmap(image);
+			}
 		}
 
 		public static string GetString(string name)

@@ -29,7 +29,10 @@ namespace Brivelin.PlugIns.RoofConsEx
         /// </summary>
         public static Bitmap LoadBitmap(string name)
         {
-            return new Bitmap((Image)imagesResourceManager.GetObject(name));
+            using (Image image = (Image)imagesResourceManager.GetObject(name))
+            {
+                return new Bitmap(image);
+            }
         }
 
         /// <summary>
@@ -38,7 +41,10 @@ namespace Brivelin.PlugIns.RoofConsEx
         /// </summary>
         public static Bitmap LoadBitmap(string name, int size)
         {
-            return new Bitmap((Image)imagesResourceManager.GetObject(name), size, size);
+            using (Image image = (Image)imagesResourceManager.GetObject(name))
+            {
+                return new Bitmap(image, size, size);
+            }
         }
 
         /// <summary>

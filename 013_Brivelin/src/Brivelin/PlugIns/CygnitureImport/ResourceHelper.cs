@@ -25,7 +25,10 @@ namespace Brivelin.PlugIns.CygnitureImport
 		public static Bitmap LoadBitmap(string name)
 		{
 			// The image is copied into a new Bitmap, so callers get their own instance.
-			return new Bitmap((Image)bitmapResManager.GetObject(name));
+			using (Image image = (Image)bitmapResManager.GetObject(name))
+			{
+				return new Bitmap(image);
+			}
 		}
 
 		public static string GetString(string name)

@@ -18,7 +18,10 @@ namespace Brivelin.Plugins.C4DIO
         }
         public static Bitmap LoadBitmap(string name)
         {
-            return new Bitmap((Image)imageResMan.GetObject(name));
+            using (Image image = (Image)imageResMan.GetObject(name))
+            {
+                return new Bitmap(image);
+            }
         }
         public static string GetString(string name)
         {

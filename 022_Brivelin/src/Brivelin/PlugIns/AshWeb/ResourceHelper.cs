@@ -29,7 +29,10 @@ namespace Brivelin.PlugIns.AshWeb
         {
             // Returns a new copy of the bitmap; a missing name makes the cast yield null and the
             // Bitmap constructor throw.
-            return new Bitmap((Image)resourceImages.GetObject(name));
+            using (Image image = (Image)resourceImages.GetObject(name))
+            {
+                return new Bitmap(image);
+            }
         }
 
         public static string GetString(string name)

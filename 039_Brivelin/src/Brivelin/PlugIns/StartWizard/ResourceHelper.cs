@@ -30,7 +30,10 @@ namespace Brivelin.PlugIns.StartWizard
 		{
 			// Returns a new Bitmap copy of the stored image; a missing name makes the cast yield
 			// null and the constructor throw.
-			return new Bitmap( (Image)resourceManagerImages.GetObject(name) );
+			using (Image image = (Image)resourceManagerImages.GetObject(name))
+			{
+				return new Bitmap( image );
+			}
 		}
 
 		public static string GetString(string name)
