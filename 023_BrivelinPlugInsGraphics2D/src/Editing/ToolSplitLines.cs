@@ -86,9 +86,8 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 		{
 			base.OnActivate();
 
-			// On activation the tool follows the now active view map, so the view manager is
-			// fetched again from it.
-			this.startViewMap = Brivelin.CyCore.Application.ActiveViewMap;
+			// On activation the tool keeps working in the view it started in, because the stored
+			// pieces use that view's coordinates; the view manager is fetched again from it.
 			this.currentViewMap = this.startViewMap;
 			this.m_ViewMan = this.startViewMap.ViewMan as ViewMan2D;
 
@@ -355,10 +354,11 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 				{
 					// Get Closest intersecting point.
 					IntersectionResult result = line2.Intersection(lineOther);
-					// Only crossings that lie within both segments (both lambdas in 0..1) count as
-					// cut points; crossings on the extension of either line are ignored.
+					// Only crossings that lie within both segments (lambda of this line strictly
+					// between 0 and 1, of the other line in 0..1) count as cut points; crossings on
+					// the extension of either line or at this line's endpoints are ignored.
 					if (result.IsIntersecting &&
-						result.LambdaA >= 0.0 && result.LambdaA <= 1.0 &&
+						result.LambdaA > 0.0 && result.LambdaA < 1.0 &&
 						result.LambdaB >= 0.0 && result.LambdaB <= 1.0)
 					{
 						intersections.Add(result.Intersection2);
@@ -399,10 +399,11 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 					Vector2List intersections = new Vector2List();
 					foreach (Line2 lineOther in otherLines)
 					{
-						// Get intersecting point.
+						// Get intersecting point. As for a line, a crossing at an end of the edge
+						// is no cut point.
 						IntersectionResult result = line2.Intersection(lineOther);
 						if (result.IsIntersecting &&
-							result.LambdaA >= 0.0 && result.LambdaA <= 1.0 &&
+							result.LambdaA > 0.0 && result.LambdaA < 1.0 &&
 							result.LambdaB >= 0.0 && result.LambdaB <= 1.0)
 						{
 							intersections.Add(result.Intersection2);
