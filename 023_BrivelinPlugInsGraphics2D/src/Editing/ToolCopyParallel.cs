@@ -87,12 +87,15 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
     {
       base.OnActivate();
       
-      // The start view is taken again at activation, because the active view may differ from the
-      // one seen when the tool was built.
-      startViewMap = Application.ActiveViewMap;
-      currentViewMap = startViewMap;
-      this.viewMan2D = 
-        (startViewMap.ViewMan as ViewMan2D);
+      // The start view is taken again at activation in a 2D view, because the active view may
+      // differ from the one seen when the tool was built.
+      if (Application.ActiveViewMap.ViewMan is ViewMan2D)
+      {
+        startViewMap = Application.ActiveViewMap;
+        currentViewMap = startViewMap;
+        this.viewMan2D = 
+          (startViewMap.ViewMan as ViewMan2D);
+      }
 
       UpdateAllViews(ViewUpdateReason.ToolActivated);
     }

@@ -51,11 +51,14 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         public override void OnActivate()
         {
             base.OnActivate();
-            // The start view is re-read on activation because the active view map may differ from
-            // the one seen in the constructor.
-            this.startViewMap = Brivelin.CyCore.Application.ActiveViewMap;
-            this.currentViewMap = this.startViewMap;
-            this.viewMan2D = this.startViewMap.ViewMan as ViewMan2D;
+            // The start view is re-read on activation in a 2D view because the active view map may
+            // differ from the one seen in the constructor.
+            if (Brivelin.CyCore.Application.ActiveViewMap.ViewMan is ViewMan2D)
+            {
+                this.startViewMap = Brivelin.CyCore.Application.ActiveViewMap;
+                this.currentViewMap = this.startViewMap;
+                this.viewMan2D = this.startViewMap.ViewMan as ViewMan2D;
+            }
         }
 
         /// <summary>

@@ -43,11 +43,15 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
     public override void OnActivate()
     {
       base.OnActivate();
-      // The view map is taken again on every activation, because the tool can be reactivated in a
-      // different view.
-      this.startViewMap = Brivelin.CyCore.Application.ActiveViewMap;
-      this.currentViewMap = this.startViewMap;
-      this.mViewManBase2D = this.startViewMap.ViewMan as ViewMan2D;
+      // The view map is taken again on every activation that happens in a 2D view, because the
+      // tool can be reactivated in a different view.
+      ViewMan2D activeViewMan2D = Brivelin.CyCore.Application.ActiveViewMap.ViewMan as ViewMan2D;
+      if (activeViewMan2D != null)
+      {
+        this.startViewMap = Brivelin.CyCore.Application.ActiveViewMap;
+        this.currentViewMap = this.startViewMap;
+        this.mViewManBase2D = activeViewMan2D;
+      }
       this.UpdateAllViews(ViewUpdateReason.Repaint);
     }
 

@@ -39,9 +39,12 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         public override void OnActivate()
         {
             base.OnActivate();
-            this.startViewMap = Application.ActiveViewMap;
-            this.currentViewMap = this.startViewMap;
-            this.viewMan = this.startViewMap.ViewMan as ViewMan2D;
+            if (Application.ActiveViewMap.ViewMan is ViewMan2D)
+            {
+                this.startViewMap = Application.ActiveViewMap;
+                this.currentViewMap = this.startViewMap;
+                this.viewMan = this.startViewMap.ViewMan as ViewMan2D;
+            }
             if (!this.isFirstActivation)
                 return;
             this.isFirstActivation = false;
