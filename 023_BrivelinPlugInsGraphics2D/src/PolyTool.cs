@@ -89,15 +89,13 @@ namespace Brivelin.PlugIns.Graphics2D
 				specific = man.PrefersViewSpecific;
 			}
 
-			if (!this.Poly.Closed)
+			// An outline of more than two points whose last point nearly equals its first is
+			// closed without that last point. For example, A, B, C, A' with A' close to A becomes
+			// the closed triangle A, B, C, also when a closed area was ended by picking A again.
+			if (this.Poly.Points.Count > 2 && this.Poly.Points[0].NearEqual(this.Poly.Points[this.Poly.PointCount - 1]))
 			{
-				// An open outline of more than two points whose last point nearly equals its first
-				// is closed. For example, A, B, C, A' with A' close to A becomes the closed
-				// triangle A, B, C.
-				if (this.Poly.Points.Count > 2 && this.Poly.Points[0].NearEqual(this.Poly.Points[this.Poly.PointCount - 1]))
-				{
-					this.Poly.Closed = true;
-				}
+				this.Poly.Points.RemoveAt(this.Poly.Points.Count - 1);
+				this.Poly.Closed = true;
 			}
 
 			BasePoly poly = new BasePoly(document, specific, this.Poly, props, true, true);
