@@ -107,6 +107,7 @@ namespace Brivelin.PlugIns.Graphics2D
       {
         this.createParallel();
         this.optionsControl = null;
+        this.Poly.Points.Clear();
         // Continue keeps the tool on the stack after the polygon was made.
         res = Tool.Result.Continue;
       }
