@@ -17,11 +17,11 @@ namespace App.Cameras {
     /// </summary>
     public virtual Vector3 Position { get { return this.position; } set { if (this.target.GetDistanceTo(value) < 0.001D) { return; }this.position.CopyValuesFrom(value); }  }
     /// <summary>
-    /// The check compares against the current position, so a change of less than 0.001 is dropped.
+    /// Rejected when the new position would come within 0.001 of the target.
     /// </summary>
-    public virtual double PositionX { get { return this.position.x; } set { Vector3 oldPos = new Vector3(value, this.position.y, this.position.z); if (oldPos.GetDistanceTo(this.position) < 0.001D) {  return;}this.position.x = value; }  }
-    public virtual double PositionY { get { return this.position.y; } set { Vector3 oldPos = new Vector3(this.position.x, value, this.position.z); if (oldPos.GetDistanceTo(this.position) < 0.001D) { return;}this.position.y = value; }  }
-    public virtual double PositionZ { get { return this.position.z; } set { Vector3 oldPos = new Vector3(this.position.x, this.position.y, value); if (oldPos.GetDistanceTo(this.position) < 0.001D) { return;}this.position.z = value; }  }
+    public virtual double PositionX { get { return this.position.x; } set { Vector3 oldPos = new Vector3(value, this.position.y, this.position.z); if (oldPos.GetDistanceTo(this.target) < 0.001D) {  return;}this.position.x = value; }  }
+    public virtual double PositionY { get { return this.position.y; } set { Vector3 oldPos = new Vector3(this.position.x, value, this.position.z); if (oldPos.GetDistanceTo(this.target) < 0.001D) { return;}this.position.y = value; }  }
+    public virtual double PositionZ { get { return this.position.z; } set { Vector3 oldPos = new Vector3(this.position.x, this.position.y, value); if (oldPos.GetDistanceTo(this.target) < 0.001D) { return;}this.position.z = value; }  }
     public virtual Vector3 Target { get { return this.target; } set { if (this.position.GetDistanceTo(value) < 0.001D) { return; }this.target.CopyValuesFrom(value); }  }
     /// <summary>
     /// Rejected when the new target would come within 0.001 of the position.
@@ -36,12 +36,11 @@ namespace App.Cameras {
     public virtual Vector3 Direction { get { Vector3 direction = (this.target - this.position); direction.Normalize(); return direction; } set { Vector3 direction = new Vector3(value); if (direction.Normalize() < Double.Epsilon) { return; } double distance = this.position.GetDistanceTo(this.target); Vector3 newTarget = (this.position + (direction * distance)); this.target = newTarget; }  }
     public virtual Vector3 Up { get { return this.up; } set { Vector3 newUp = new Vector3(value); if (newUp.Normalize() < Double.Epsilon) { return; } this.up.CopyValuesFrom(newUp); }  }
     /// <summary>
-    /// Only this component of the renormalised vector is stored, so the other two stay as they
-    /// were.
+    /// The whole renormalised vector is stored, so the other two components may change as well.
     /// </summary>
-    public virtual double UpX { get { return this.up.x; } set { Vector3 newUp = new Vector3(value, this.up.y, this.up.z); if (newUp.Normalize() < Double.Epsilon) { return;}this.up.x = newUp.x; }  }
-    public virtual double UpY { get { return this.up.y; } set { Vector3 newUp = new Vector3(this.up.x, value, this.up.z); if (newUp.Normalize() < Double.Epsilon) { return;}this.up.y = newUp.y; }  }
-    public virtual double UpZ { get { return this.up.z; } set { Vector3 newUp = new Vector3(this.up.x, this.up.y, value); if (newUp.Normalize() < Double.Epsilon) { return;}this.up.z = newUp.z; }  }
+    public virtual double UpX { get { return this.up.x; } set { Vector3 newUp = new Vector3(value, this.up.y, this.up.z); if (newUp.Normalize() < Double.Epsilon) { return;}this.up.CopyValuesFrom(newUp); }  }
+    public virtual double UpY { get { return this.up.y; } set { Vector3 newUp = new Vector3(this.up.x, value, this.up.z); if (newUp.Normalize() < Double.Epsilon) { return;}this.up.CopyValuesFrom(newUp); }  }
+    public virtual double UpZ { get { return this.up.z; } set { Vector3 newUp = new Vector3(this.up.x, this.up.y, value); if (newUp.Normalize() < Double.Epsilon) { return;}this.up.CopyValuesFrom(newUp); }  }
     public virtual bool Ortho { get {return this.ortho;} set {this.ortho = value; } }
     /// <summary>
     /// Horizontal angle in degrees, 0 to 360, taken from the side vector (direction cross up).
