@@ -188,10 +188,10 @@ namespace App.Cameras
 					AddVertex(sa * (r + rDelta), ca * (r + rDelta), z1, -ca, -sa, 0, (r + rDelta), z1);
 					AddFace();
 
-					AddVertex(_sa * (r + rDelta), _ca * (r + rDelta), z1, -_ca, -_sa, 0, (r + rDelta), z1);
-					AddVertex(0, 0, z1, -_ca, -_sa, 0, 0, z1);
-					AddVertex(0, 0, z0, -_ca, -_sa, 0, 0, z0);
-					AddVertex(_sa * r, _ca * r, z0, -_ca, -_sa, 0, r, z0);
+					AddVertex(_sa * (r + rDelta), _ca * (r + rDelta), z1, _ca, -_sa, 0, (r + rDelta), z1);
+					AddVertex(0, 0, z1, _ca, -_sa, 0, 0, z1);
+					AddVertex(0, 0, z0, _ca, -_sa, 0, 0, z0);
+					AddVertex(_sa * r, _ca * r, z0, _ca, -_sa, 0, r, z0);
 					AddFace();
 				}
 
