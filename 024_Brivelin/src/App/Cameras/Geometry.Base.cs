@@ -210,6 +210,7 @@ namespace App.Cameras
 			localBounds.Reset();
 			vertices.Clear();
 			deferVertices.Reset();
+			fullPoly = null;
 			indexCount = 0;
 			indices = null;
             edgeCount = 0;
@@ -544,6 +545,7 @@ namespace App.Cameras
 			if ( deferVertices.Count < 3 )
 			{
 				deferVertices.Reset();
+				fullPoly = null;
 				return;
 			}
             
@@ -557,6 +559,7 @@ namespace App.Cameras
 			}
             if( fullPoly.ContourCount == 0 )
             {
+                deferVertices.Reset();
                 return;
             }
 
@@ -1338,6 +1341,10 @@ namespace App.Cameras
             : base( creator )
         {
             material = SceneManager.DefaultMaterial;
+            if( material != null )
+            {
+                material.ReferenceCount++;
+            }
 
             this.localBounds = new BoundingBox();
             this.localBounds.Reset();
