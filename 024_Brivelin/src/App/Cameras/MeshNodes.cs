@@ -139,12 +139,12 @@ namespace App.Cameras
             // build vertices
             for(int i = 0; i < nn; i++)
             {
-                // phi runs from -Pi/2 (one pole) upward in steps of 2Pi/RotationSteps, so nn bands
+                // phi runs from -Pi/2 (one pole) upward in steps of Pi/nn, so nn bands
                 // cover Pi. With 32 steps, band 0 spans -Pi/2 .. -Pi/2+Pi/16.
-                double phi = i*Math.PI*2.0/_rotationSteps-Math.PI/2.0;
+                double phi = i*Math.PI/nn-Math.PI/2.0;
                 double phiCos = Math.Cos(phi);
                 double phiSin = Math.Sin(phi);
-                double phi2 = (i+1)*Math.PI*2.0/_rotationSteps-Math.PI/2.0;
+                double phi2 = (i+1)*Math.PI/nn-Math.PI/2.0;
                 double phi2Cos = Math.Cos(phi2);
                 double phi2Sin = Math.Sin(phi2);
 
