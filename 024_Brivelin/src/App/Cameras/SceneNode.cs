@@ -120,6 +120,7 @@ namespace App.Cameras
 				// returns at once. AddChild's FindChild check also keeps the node from being added
 				// twice.
 				m_parent = value;
+				InvalidateTransform(true);
 				
 				if(m_parent != null) {
 					m_parent.AddChild(this);
@@ -1015,8 +1016,11 @@ namespace App.Cameras
 				return false;
 			}
 
-			// Only the bounds are refreshed here. m_worldTransform is used below as it stands,
-			// while the WorldBounds property refreshes it first.
+			// The transform is refreshed before the bounds, because both the bounds and the
+			// code below read m_worldTransform directly.
+			if(m_dirtyWorldTransform) {
+				CalculateWorldTransform();
+			}
 			if(m_dirtyWorldBounds) {
 				CalculateWorldBounds();
 			}
