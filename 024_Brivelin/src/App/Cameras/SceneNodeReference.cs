@@ -37,7 +37,7 @@ namespace App.Cameras
 				// The previous target is disposed, so it is owned by this reference; sharing one
 				// target between several references therefore disposes it when any one of them
 				// retargets.
-				if (this.referencedNode != null)
+				if (this.referencedNode != null && !(value is ISceneNodeReference && ((ISceneNodeReference)value).ReferencedNode == this.referencedNode))
 				{
 				    ISceneNode old = this.referencedNode;
 				    this.referencedNode = null;
