@@ -1265,6 +1265,9 @@ namespace App.Rendering
                 if (result.hit)
                 {
                     result.SnappedOn = SnapFlags.SnapOnFaces;
+                }
+                if (result.hit && result.FaceHit >= 0)
+                {
                     int v1 = 0;
                     int v2 = 0;
                     int v3 = 0;
@@ -1287,6 +1290,10 @@ namespace App.Rendering
             if ((snapsOn & SnapFlags.SnapOnFaces) != SnapFlags.SnapOnFaces)
             {
                 result.hit = false;
+            }
+            else if (result.hit)
+            {
+                result.SnappedOn = SnapFlags.SnapOnFaces;
             }
             // check for point/edge snapping on measurements
             if ((snapsOn & SnapFlags.SnapOnLines) == SnapFlags.SnapOnLines)
