@@ -162,12 +162,12 @@ namespace App.Rendering
 
             /// <summary>
             /// Scans from slot 0, so the sentinel is checked but never matches a real object ID.
-            /// The entry at maxIndex itself is not checked, so the innermost medium is never
-            /// reported as containing the ray.
+            /// The entry at maxIndex itself is included, so the innermost medium is reported as
+            /// containing the ray too.
             /// </summary>
             public bool Contains(int objID)
             {
-                for (int i = 0; i < maxIndex; i++)
+                for (int i = 0; i <= maxIndex; i++)
                     if (objIDs[i] == objID)
                         return true;
                 return false;
@@ -586,6 +586,7 @@ namespace App.Rendering
             }
             catch
             {
+                rendering = false;
             }
             finally
             {
@@ -702,7 +703,8 @@ namespace App.Rendering
             }
 
             renderAbort = false;
-            renderMutex = new Mutex(false);
+            if (renderMutex == null)
+                renderMutex = new Mutex(false);
 
             //Start rendering threads.
             RenderWorker[] workers = new RenderWorker[numProcs];
@@ -762,8 +764,9 @@ namespace App.Rendering
             int oldHeight = Height;
             Resize(imageWidth, imageHeight);
             Render(theScene, theCamera);
+            Bitmap image = new Bitmap(Target);
             Resize(oldWidth, oldHeight);
-            return resultImage;
+            return image;
         }
 
         #endregion
@@ -1125,14 +1128,14 @@ namespace App.Rendering
             if (bm == BackgroundMode.ImageEnvMap)
             {
                 // Spherical mapping. ny is the polar angle scaled to 0..1, and nx is the azimuth
-                // scaled to 0..0.5, mirrored to the other half when y >= 0. This shares the exact
-                // formula with the environment light sampling further down, so both read the same
+                // scaled to 0..0.5, mirrored to the other half when y >= 0. This follows the
+                // formula of the environment light sampling further down, so both read the same
                 // texel for the same direction.
-                ny = Math.Acos(ray.direction.z) / System.Math.PI;
+                ny = Math.Acos(System.Math.Max(-1.0, System.Math.Min(1.0, ray.direction.z))) / System.Math.PI;
                 nx = Math.Sin(ny * System.Math.PI);
-                if (nx < double.MaxValue || nx > double.MinValue)
+                if (nx > 0.0)
                 {
-                    nx = Math.Acos(ray.direction.x / nx) / (2.0 * System.Math.PI);
+                    nx = Math.Acos(System.Math.Max(-1.0, System.Math.Min(1.0, ray.direction.x / nx))) / (2.0 * System.Math.PI);
                 }
                 if (ray.direction.y >= 0.0)
                     nx = 1.0 - nx;
@@ -1894,14 +1897,21 @@ namespace App.Rendering
                                     lsz *= lsl;
 
                                     // Builds a basis around dir to rotate the disk sample onto it.
-                                    // lsk is 0 when dir lies along x; the resulting NaN fails the
-                                    // Normalize test and the sample is drawn again. If dir is
-                                    // exactly along x, every redraw gives NaN and the loop never
-                                    // ends.
+                                    // When dir lies exactly along x (lsk is 0), the y and z axes
+                                    // serve as the basis instead.
                                     double lsk = Math.Sqrt(dirY * dirY + dirZ * dirZ);
-                                    R.direction.x = lsk * lsx + dirX * lsz;
-                                    R.direction.y = -dirX * dirY * lsx / lsk + dirZ * lsy / lsk + dirY * lsz;
-                                    R.direction.z = -dirX * dirZ * lsx / lsk - dirY * lsy / lsk + dirZ * lsz;
+                                    if (lsk > 0.0)
+                                    {
+                                        R.direction.x = lsk * lsx + dirX * lsz;
+                                        R.direction.y = -dirX * dirY * lsx / lsk + dirZ * lsy / lsk + dirY * lsz;
+                                        R.direction.z = -dirX * dirZ * lsx / lsk - dirY * lsy / lsk + dirZ * lsz;
+                                    }
+                                    else
+                                    {
+                                        R.direction.x = dirX * lsz;
+                                        R.direction.y = lsx;
+                                        R.direction.z = lsy;
+                                    }
                                 }
                                 while (!(R.direction.Normalize() > double.Epsilon));
 
@@ -2006,11 +2016,11 @@ namespace App.Rendering
                         /**
                          * Calculate current direction in spherical coordinates.
                          */
-                        xx = Math.Acos(dirZ) / System.Math.PI;
+                        xx = Math.Acos(System.Math.Max(-1.0, System.Math.Min(1.0, dirZ))) / System.Math.PI;
                         zz = Math.Sin(xx * System.Math.PI);
-                        if (zz < double.MaxValue || zz > double.MinValue)
+                        if (zz > 0.0)
                         {
-                            zz = Math.Acos(dirX / zz) / (2.0 * System.Math.PI);
+                            zz = Math.Acos(System.Math.Max(-1.0, System.Math.Min(1.0, dirX / zz))) / (2.0 * System.Math.PI);
                         }
                         if (dirY >= 0)
                             zz = 1.0 - zz;
