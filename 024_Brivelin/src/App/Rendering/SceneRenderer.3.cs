@@ -6,6 +6,18 @@ using Tao.OpenGl;
 
 namespace App.Rendering {
         internal partial class SceneRenderer : DefaultRenderer {
+                private bool cachedLightIsPoint;
+
+                private Vector3 ExtrusionDirection(Vector3 vert) {
+                        if(!cachedLightIsPoint) return cachedBoundsCenter;
+                        Vector3 dir = new Vector3();
+                        dir.x = vert.x - cachedBoundsCenter.x;
+                        dir.y = vert.y - cachedBoundsCenter.y;
+                        dir.z = vert.z - cachedBoundsCenter.z;
+                        dir.Normalize();
+                        return dir;
+                }
+
                 #region Drawing Methods
                 /// <summary>
                 /// Draws the scene node as white faces with black outlines.
@@ -24,12 +36,13 @@ namespace App.Rendering {
                                         // entirely, including the annotations below, because this
                                         // return leaves the whole method.
                                         if(matf.HasTransparency) return;
+                                        Gl.glColor3d(1, 1, 1);
                                         if((SelectionMethod == SelectionMode.Material) && (node.IsSelected)) {
                                                 matf = SceneManager.SelectionMaterial;
-                                                // Only the selection case sets a colour here;
+                                                // Only the selection case picks another colour here;
                                                 // transparent, highlighted and customized nodes swap
-                                                // the material but keep the white colour already set
-                                                // by the caller.
+                                                // the material but keep the white colour set just
+                                                // above.
                                                 Gl.glColor3d(matf.BaseColor.r, matf.BaseColor.g, matf.BaseColor.b);
                                         }
                                         else if(node.IsTransparent) matf = SceneManager.TransparentMaterial;
@@ -398,8 +411,8 @@ namespace App.Rendering {
                                         // stay perpendicular to faces under non-uniform scaling.
                                         Matrix4 invTransMat = node.WorldTransform.InverseMatrix.Transposed();
                                         // The field holds either a light position or a direction,
-                                        // depending on the light type set in the caller, and is
-                                        // used as the extrusion vector in both cases.
+                                        // depending on the light type set in the caller; the
+                                        // extrusion vector is derived from it for each vertex.
                                         Vector3 lightDir = cachedBoundsCenter;
 
                                         Gl.glBegin(Gl.GL_QUADS);
@@ -408,6 +421,9 @@ namespace App.Rendering {
                                                 // An edge without any face cannot bound a shadow
                                                 // volume and is skipped.
                                                 if(edge.f1 < 0 && edge.f2 < 0) continue;
+                                                dispList.GetVertex(edge.v1, vert1);
+                                                vert1.Transform(node.WorldTransform.Matrix);
+                                                lightDir = ExtrusionDirection(vert1);
                                                 // Border edges get the opposite normal on the missing side
                                                 if(edge.f1 < 0) {
                                                         dispList.GetFaceNormal(edge.f2, faceNormal1);
@@ -452,9 +468,11 @@ namespace App.Rendering {
                                                 // vector by twice the scene's bounding-sphere
                                                 // radius, so the wall reaches past the whole scene
                                                 // when the vector has unit length.
-                                                extruded2.Translate(lightDir.x * extrusionDistance, lightDir.y * extrusionDistance, lightDir.z * extrusionDistance);
+                                                Vector3 dir2 = ExtrusionDirection(vert2);
+                                                extruded2.Translate(dir2.x * extrusionDistance, dir2.y * extrusionDistance, dir2.z * extrusionDistance);
                                                 extruded1.CopyValuesFrom((IGeo3D)vert1);
-                                                extruded1.Translate(lightDir.x * extrusionDistance, lightDir.y * extrusionDistance, lightDir.z * extrusionDistance);
+                                                Vector3 dir1 = ExtrusionDirection(vert1);
+                                                extruded1.Translate(dir1.x * extrusionDistance, dir1.y * extrusionDistance, dir1.z * extrusionDistance);
                                                 // The quad order vert1, vert2, extruded2, extruded1
                                                 // fixes the winding, which decides whether a wall is
                                                 // culled in the front-face or back-face stencil
@@ -576,7 +594,7 @@ namespace App.Rendering {
                         extrusionDistance = graph.WorldBounds.SphereRadius * 2.0;
 
                         // Render each light additively
-                        for(int i = 0; i < 2; ++i) {
+                        for(int i = 0; i < graph.Lights.Count; ++i) {
                                 ILightNode node = (ILightNode)graph.Lights[i];
                                 if(node == null) continue;
                                 if(!node.Enabled) continue;
@@ -603,6 +621,7 @@ namespace App.Rendering {
                                         lightDirectionBuffer[3] = 0;
                                         Gl.glLightfv(Gl.GL_LIGHT0, Gl.GL_SPOT_DIRECTION, lightDirectionBuffer);
                                         cachedBoundsCenter = nodeLightPos;
+                                        cachedLightIsPoint = true;
                                 }
                                 else if(node.HasDirection) {
                                         Matrix4 lightMatrixOrient = new Matrix4(node.WorldTransform.Matrix);
@@ -623,6 +642,7 @@ namespace App.Rendering {
                                         // normalized beam direction, so the extrusion length
                                         // equals the extrusion distance.
                                         cachedBoundsCenter = nodeLightDir;
+                                        cachedLightIsPoint = false;
                                 }
                                 else if(node.HasPosition) {
                                         Matrix4 lightMatrix = new Matrix4(node.WorldTransform.Matrix);
@@ -633,6 +653,7 @@ namespace App.Rendering {
                                         lightPositionBuffer[3] = 1;
                                         Gl.glLightfv(Gl.GL_LIGHT0, Gl.GL_POSITION, lightPositionBuffer);
                                         cachedBoundsCenter = nodeLightPos;
+                                        cachedLightIsPoint = true;
                                 }
                                 else {
                                         continue;
@@ -739,6 +760,8 @@ namespace App.Rendering {
                         Gl.glDisable(Gl.GL_STENCIL_TEST);
 
                         Gl.glCullFace(Gl.GL_BACK);
+                        Gl.glDisable(Gl.GL_CULL_FACE);
+                        Gl.glDisable(Gl.GL_BLEND);
                         renderPass = 5;
                         RenderObjects(graph);
 
