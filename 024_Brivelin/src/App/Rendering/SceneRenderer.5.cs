@@ -36,14 +36,14 @@ namespace App.Rendering
 				{
 					if (light.HasPosition)
 					{
-						// The comparison uses the untransformed light values, because those are
-						// what the map stores. A change only in the light's world transform
-						// therefore does not mark the map for update.
-						if (!light.Position.NearEqual(map.position)) map.needsUpdate = true;
+						// The comparison uses the world-space light values, because those are
+						// what the map stores. A change in the light's world transform
+						// therefore marks the map for update.
+						if (!light.Position.Transformed(light.WorldTransform.Matrix).NearEqual(map.position)) map.needsUpdate = true;
 					}
 					if (light.HasDirection)
 					{
-						if (!light.Direction.NearEqual(map.direction)) map.needsUpdate = true;
+						if (!WorldLightDirection(light).NearEqual(map.direction)) map.needsUpdate = true;
 					}
 				}
 				// If nothing has changed just return the cached data
@@ -134,6 +134,7 @@ namespace App.Rendering
 				if (!openGlProperties.CanDoShadowMapping) return -1;
 			}
 
+			bool rendered = false;
 			try
 			{
 				// Prepare the FBO for rendering the light's depth map.
@@ -569,6 +570,7 @@ namespace App.Rendering
 					Gl.glMatrixMode(Gl.GL_MODELVIEW);
 					Gl.glPopMatrix();
 				}
+				rendered = true;
 			}
 			catch
 			{
@@ -588,15 +590,25 @@ namespace App.Rendering
 				Gl.glBindFramebufferEXT(Gl.GL_FRAMEBUFFER_EXT, previousFramebuffer);
 
 				// Update the parameters of the light's shadow map
-				if (light.HasDirection) map.direction = new Vector3(light.Direction);
-				if (light.HasPosition) map.position = new Vector3(light.Position);
+				if (light.HasDirection) map.direction = WorldLightDirection(light);
+				if (light.HasPosition) map.position = light.Position.Transformed(light.WorldTransform.Matrix);
 				map.lightView = lightView;
 				map.lightProjection = lightProjection;
 				map.lightFarPlane = lightFarPlane;
-				map.needsUpdate = false;
+				map.needsUpdate = !rendered;
 			}
 
 			return texNr;
+		}
+
+		/// <summary>
+		/// Returns the light direction transformed into world space.
+		/// </summary>
+		private static Vector3 WorldLightDirection(ILightNode light)
+		{
+			Vector3 dir = new Vector3(light.Direction);
+			dir.TransformDirection(light.WorldTransform.Matrix);
+			return dir;
 		}
 
 		/// <summary>
@@ -668,9 +680,9 @@ namespace App.Rendering
 			// later cancels the perspective divide, so disks keep a constant screen size.
 			double radius = (1.0 / (double)this.Height) * (double)SnapPointRadius;
 
-			// The number of fan segments grows with the pixel radius. A radius of 1 gives zero,
-			// which makes the angle divide by zero.
-			int sampling = SnapPointRadius / 2;
+			// The number of fan segments grows with the pixel radius. At least one segment is
+			// used, so the angle never divides by zero.
+			int sampling = Math.Max(SnapPointRadius / 2, 1);
 
 			// Starting from the opposite of the first item's selection state forces the color to
 			// be set on the first iteration.
@@ -815,6 +827,8 @@ namespace App.Rendering
 
 			// The line batch is closed and reopened whenever the width, on-top state or color
 			// changes, because these states cannot change inside glBegin/glEnd.
+			Gl.glLineWidth(lastLineWidth);
+			SetUniform(prg, "fixedColor", new Color4(lastColor));
 			Gl.glBegin(Gl.GL_LINES);
 			foreach (ColoredLine3 line in graph.Lines3D)
 			{
@@ -834,8 +848,8 @@ namespace App.Rendering
 				Color color;
 				if (line.Selected) line.SelectedColor.CopyValuesTo(out color);
 				else line.Color.CopyValuesTo(out color);
-				// The initial lastColor is opaque white, so a white first line uses whatever color
-				// uniform is already set.
+				// The initial lastColor is opaque white, which is set as the color uniform before
+				// the first batch.
 				if (color != lastColor)
 				{
 					Gl.glEnd();
