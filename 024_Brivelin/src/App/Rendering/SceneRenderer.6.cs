@@ -740,6 +740,7 @@ namespace App.Rendering {
 						Gl.glTranslated(-ghostOffset.x, -ghostOffset.y, -ghostOffset.z);
 						SetUniform(program, "transparency", opacity * 0.5);
 						Gl.glDrawArrays(Gl.GL_TRIANGLES, 0, item.FaceCount * 3);
+						SetUniform(program, "transparency", opacity);
 					}
 					Gl.glPopMatrix();
 				}
