@@ -233,6 +233,9 @@ namespace App.Rendering
                     // that only the sign of each dot product matters.
                     Matrix4 tm = displayList.SceneNode.WorldTransform.Matrix;
                     Matrix4 inv = tm.Inverse();
+                    inv[3, 0] = 0.0;
+                    inv[3, 1] = 0.0;
+                    inv[3, 2] = 0.0;
                     Vector3 look2 = look.Transformed(inv);
                     look2.Normalize();
 
@@ -323,6 +326,9 @@ namespace App.Rendering
                 {
                     Matrix4 tm = displayList.SceneNode.WorldTransform.Matrix;
                     Matrix4 inv = tm.Inverse();
+                    inv[3, 0] = 0.0;
+                    inv[3, 1] = 0.0;
+                    inv[3, 2] = 0.0;
                     Vector3 look2 = look.Transformed(inv);
                     look2.Normalize();
 
@@ -533,10 +539,14 @@ namespace App.Rendering
                 Gl.glDisable(Gl.GL_LIGHTING);
                 return;
             }
-            // With no lights in the graph, GL_LIGHTING stays enabled and the light slots are not
-            // reset.
+            // With no lights in the graph, GL_LIGHTING stays enabled and every light slot is
+            // turned off.
             if (sceneGraph.Lights.Count <= 0) 
             {
+                for (int j = 0; j < openGlProperties.MaxLights; j++)
+                {
+                    Gl.glDisable(Gl.GL_LIGHT0 + j);
+                }
                 return;
             }
             Gl.glLightModeli(Gl.GL_LIGHT_MODEL_LOCAL_VIEWER, 1);
