@@ -20,7 +20,8 @@ namespace App.Rendering
 		/// </summary>
 		private void ApplyMaterial(IMaterial a, bool g, Matrix4 i)
 		{
-			// Skips all state changes only when the same material was applied last and g is false.
+			// Skips all state changes only when the same material was applied last without g or a
+			// texture matrix, and g is false.
 			if (currentMaterial == a && !g)
 			{
 				return;
@@ -275,7 +276,7 @@ namespace App.Rendering
 			{
 				Gl.glEnable(2884);
 			}
-			currentMaterial = a;
+			currentMaterial = (g || i != (Matrix4)null) ? null : a;
 		}
 
 		private void CollectSceneNode(ISceneNode a)
