@@ -167,7 +167,7 @@ namespace App.Rendering
         // 256 display lists are reserved, one per character code 0–255, matching the 256 glyph
         // metrics slots and the 256 lists deleted in LostWindow.
         fontDisplayListBase = Gl.glGenLists(256);
-        Wgl.UseFontOutlinesW(windowDC, 0, 255, fontDisplayListBase, 0.0f, 0.0f, Wgl.WGL_FONT_POLYGONS, glyphMetrics);
+        Wgl.UseFontOutlinesW(windowDC, 0, 256, fontDisplayListBase, 0.0f, 0.0f, Wgl.WGL_FONT_POLYGONS, glyphMetrics);
         Gdi32Api.DeleteObject(Gdi32Api.SelectObject(windowDC, oldfont));
 
         SetupOpenGL();
@@ -829,8 +829,8 @@ namespace App.Rendering
     private void DrawDisplayList(IDisplayList dspList)
       {
       // First choice is buffer objects; if any call throws, buffer objects are turned off for the
-      // rest of the session and the method recurses, then continues into the client-array path
-      // below.
+      // rest of the session and the method recurses into the client-array path below, then
+      // returns.
       if (openGlProperties.CanDoVertexBufferObjects)
         {
         try
@@ -874,6 +874,7 @@ namespace App.Rendering
           {
           openGlProperties.CanDoVertexBufferObjects = false;
           DrawDisplayList(dspList);
+          return;
           }
         }
 
@@ -907,6 +908,7 @@ namespace App.Rendering
           // Disable Arrays
           useVertexArrays = false;
           DrawDisplayList(dspList);       // call it another time in the new mode
+          return;
           }
         }
 
