@@ -75,15 +75,17 @@ namespace Brivelin.CyVisu.Files
 					// Two seconds, in milliseconds; a slow server makes GetResponse throw, and the
 					// catch below turns that into null.
 					req.Timeout = 2000;
-					WebResponse resp = req.GetResponse();
-					inStream = new MemoryStream();
-					Stream respStream = resp.GetResponseStream();
-					byte[] _buffer = new byte[4096];
-					int readBytes = 0;
-					do {
-						readBytes = respStream.Read(_buffer, 0, 4096);
-						inStream.Write(_buffer, 0, readBytes);
-					} while (readBytes > 0);
+					using (WebResponse resp = req.GetResponse()) {
+						inStream = new MemoryStream();
+						using (Stream respStream = resp.GetResponseStream()) {
+							byte[] _buffer = new byte[4096];
+							int readBytes = 0;
+							do {
+								readBytes = respStream.Read(_buffer, 0, 4096);
+								inStream.Write(_buffer, 0, readBytes);
+							} while (readBytes > 0);
+						}
+					}
 					inStream.Seek(0, SeekOrigin.Begin);
 				}
 				else {
