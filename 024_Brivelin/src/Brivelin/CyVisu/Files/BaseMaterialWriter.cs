@@ -156,8 +156,9 @@ namespace Brivelin.CyVisu.Files
 					// Failures while making the preview are swallowed on purpose, so a material
 					// still saves without a preview.
 					if (this._withPreview) {
+						Bitmap bmp = null;
 						try {
-							Bitmap bmp = SceneManager.CreatePreviewForMaterial(
+							bmp = SceneManager.CreatePreviewForMaterial(
 								mat, this._previewWidth, this._previewHeight);
 							if (bmp == null) {
 								throw (new CygFileInvalidException("strCouldntCreatePreviewImage"));
@@ -190,11 +191,15 @@ namespace Brivelin.CyVisu.Files
 
 							mfile.Chunks.Add(chunk);
 
-							// Not reached when an exception is thrown above, so the bitmap then
-							// stays undisposed.
+							// When an exception is thrown above, the finally block disposes
+							// the bitmap instead.
 							bmp.Dispose();
 						}
 						catch {
+						}
+						finally {
+							if (bmp != null)
+								bmp.Dispose();
 						}
 					}
 

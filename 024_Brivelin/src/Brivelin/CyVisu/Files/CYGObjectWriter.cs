@@ -485,17 +485,21 @@ public class CYGObjectWriter : AsyncIoBase, ISceneNodeWriter, IWriter
             {
                // A failed preview is ignored so that it never aborts the save; the file is simply
                // written without a preview.
+               Bitmap previewImage = null;
                try
                {
-                  Bitmap previewImage = SceneManager.CreatePreviewForObject(objs, (int)ExtendedOptions["PreviewWidth"], (int)ExtendedOptions["PreviewHeight"]);
+                  previewImage = SceneManager.CreatePreviewForObject(objs, (int)ExtendedOptions["PreviewWidth"], (int)ExtendedOptions["PreviewHeight"]);
                   chunk = BrivelinFile.CreatePreviewChunk(previewImage, name);
                   file.Chunks.Add(chunk);
-                  // The bitmap is disposed only after the chunk has been created from it; an
-                  // exception before this point leaves it undisposed.
-                  previewImage.Dispose();
                }
                catch
                {
+               }
+               finally
+               {
+                  // The bitmap is disposed once the chunk has been made from it, or when that fails.
+                  if (previewImage != null)
+                     previewImage.Dispose();
                }
             }
 
