@@ -72,20 +72,22 @@ namespace Brivelin.CyVisu.Files
                     WebRequest webRequest = WebRequest.Create(fileName);
                     // Milliseconds; a slow server makes the load fail and return null.
                     webRequest.Timeout = 2000;
-                    WebResponse response = webRequest.GetResponse();
                     fileStream = new MemoryStream();
                     const int copyBufSize = 4096;
-                    Stream responseStream = response.GetResponseStream();
-                    byte[] copyBuf = new byte[copyBufSize];
-                    int readByte;
-                    do
+                    using (WebResponse response = webRequest.GetResponse())
+                    using (Stream responseStream = response.GetResponseStream())
                     {
-                        readByte = responseStream.Read(copyBuf, 0, copyBufSize);
-                        // The last Read returns 0, so the final Write adds nothing and the loop
-                        // stops.
-                        fileStream.Write(copyBuf, 0, readByte);
+                        byte[] copyBuf = new byte[copyBufSize];
+                        int readByte;
+                        do
+                        {
+                            readByte = responseStream.Read(copyBuf, 0, copyBufSize);
+                            // The last Read returns 0, so the final Write adds nothing and the loop
+                            // stops.
+                            fileStream.Write(copyBuf, 0, readByte);
+                        }
+                        while (readByte > 0);
                     }
-                    while (readByte > 0);
                     // Rewind so parsing starts at the first byte copied.
                     fileStream.Seek(0, SeekOrigin.Begin);
                 }
@@ -524,8 +526,8 @@ namespace Brivelin.CyVisu.Files
                     ISceneNode so = state.lights[i].obj;
                     Guid pid = state.lights[i].parentID;
                     bool parentFound = false;
-                    // Unlike the object loop, there is no self-check, so a light whose parent ID
-                    // is its own ID becomes its own parent.
+                    // As in the object loop, skipping i keeps a light that names itself from
+                    // becoming its own parent.
                     for (int j = 0; j < state.objectCount; j++)
                     {
                         if (pid == state.objects[j].objID)
@@ -539,7 +541,7 @@ namespace Brivelin.CyVisu.Files
                     {
                         for (int j = 0; j < state.lightCount; j++)
                         {
-                            if (pid == state.lights[j].objID)
+                            if (i != j && pid == state.lights[j].objID)
                             {
                                 so.Parent = state.lights[j].obj;
                                 parentFound = true;
@@ -582,41 +584,44 @@ namespace Brivelin.CyVisu.Files
                     return null;
                 }
                 int parentCount = 0;
+                int rootIndex = 0;
                 // Only objects count as roots; lights without a parent are not attached to any
                 // group.
                 for (int i = 0; i < state.objectCount; i++)
                 {
                     if (state.objects[i].obj.Parent == null)
+                    {
                         parentCount++;
+                        rootIndex = i;
+                    }
                 }
                 // Every object has a parent, so there is no root.
                 if (parentCount == 0)
                     throw new Exception(); // there is no root object
                 else if (parentCount == 1)
                 {
-                    // With one root the settings go to objects[0], which is the first object in
-                    // file order and not necessarily the root that was found.
-                    state.objects[0].obj.DefaultZ = state.defaultZ;
+                    // With one root the settings go to the root that was found.
+                    state.objects[rootIndex].obj.DefaultZ = state.defaultZ;
                     // The first set bit decides, in this order: 0x1 Fixed, 0x2 Floor, 0x4 Ceiling,
                     // 0x8 None. With no bit set the node keeps its default.
                     if ((state.featureFlags & 0x00000001) == 0x00000001) // fest
-                        state.objects[0].obj.DropMode = DropMode.Fixed;
+                        state.objects[rootIndex].obj.DropMode = DropMode.Fixed;
                     else if ((state.featureFlags & 0x00000002) == 0x00000002) // Fußboden
-                        state.objects[0].obj.DropMode = DropMode.Floor;
+                        state.objects[rootIndex].obj.DropMode = DropMode.Floor;
                     else if ((state.featureFlags & 0x00000004) == 0x00000004) // Decke
-                        state.objects[0].obj.DropMode = DropMode.Ceiling;
+                        state.objects[rootIndex].obj.DropMode = DropMode.Ceiling;
                     else if ((state.featureFlags & 0x00000008) == 0x00000008) // Keinen Fußboden benutzen
-                        state.objects[0].obj.DropMode = DropMode.None;
+                        state.objects[rootIndex].obj.DropMode = DropMode.None;
                     if (state.NonVisualChunks != null)
                     {
                         foreach (FileChunk nonVisualChunk in state.NonVisualChunks)
                         {
                             // Cloned again so each scene gets its own copy of every chunk.
-                            state.objects[0].obj.NonVisualChunks.Add((FileChunk)nonVisualChunk.Clone());
+                            state.objects[rootIndex].obj.NonVisualChunks.Add((FileChunk)nonVisualChunk.Clone());
                         }
                     }
                     if (streamFromFile) inStream.Close();
-                    Data.Scene = state.objects[0].obj;
+                    Data.Scene = state.objects[rootIndex].obj;
                 }
                 else
                 {
