@@ -96,8 +96,11 @@ namespace Brivelin.CyVisu.Files
          CachedSceneNode internalNode = cachedSceneNode as CachedSceneNode;
          if (internalNode != null)
          {
-            // This increment runs outside the lock, unlike the one in GetSceneNodeRef.
-            internalNode.ReferenceCount += 1;
+            // This increment runs inside the lock, like the one in GetSceneNodeRef.
+            lock (ReferencedSceneNodes)
+            {
+               internalNode.ReferenceCount += 1;
+            }
          }
          return cachedSceneNode;
       }
@@ -113,13 +116,13 @@ namespace Brivelin.CyVisu.Files
          if (internalNode != null)
          {
 
-            // The count is lowered outside the lock; when it reaches zero or below, the entry is
+            // The count is lowered inside the lock; when it reaches zero or below, the entry is
             // removed and its node disposed.
-            internalNode.ReferenceCount -= 1;
-
-            if (internalNode.ReferenceCount <= 0)
+            lock (ReferencedSceneNodes)
             {
-               lock (ReferencedSceneNodes)
+               internalNode.ReferenceCount -= 1;
+
+               if (internalNode.ReferenceCount <= 0)
                {
                   // The entry is removed by its FileName, which must match the name used as the
                   // key in GetSceneNodeRef.
