@@ -249,11 +249,9 @@ namespace Brivelin.CyVisu.Geometry
         /// </summary>
         public override int GetHashCode()
         {
-            // The hash uses exact values while == applies a tolerance; two vertices that compare
-            // equal can therefore have different hashes.
-            return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode() ^
-                u.GetHashCode() ^ v.GetHashCode() ^ nx.GetHashCode() ^
-                ny.GetHashCode() ^ nz.GetHashCode();
+            // == applies a tolerance that is not transitive, so no value-based hash can agree
+            // with it; all vertices share one hash so that equal vertices hash equally.
+            return 0;
         }
         /// <summary>
         /// checks if object equals this instance
