@@ -384,9 +384,9 @@ namespace Brivelin.CyVisu.Geometry
         /// <returns>the index, otherwise ~index of next smaller element</returns>
         public int IndexOfSorted(ref Vertex vtx)
         {
-            // Lower-bound search; with an empty array low = 0 is checked, which reads into
-            // unallocated memory. Requires an array sorted with Compare.
-            int low = 0, high = _vertexCount-1;
+            // Lower-bound search; with an empty array ~0 is returned without reading any
+            // element. Requires an array sorted with Compare.
+            int low = 0, high = _vertexCount;
             while(low < high)
             {
                 int mid = (low+high) >> 1;
@@ -396,7 +396,7 @@ namespace Brivelin.CyVisu.Geometry
                 else
                     low = mid+1;
             }
-            if(Compare(low, ref vtx) == 0)
+            if(low < _vertexCount && Compare(low, ref vtx) == 0)
                 return low;
             else // not found
                 return ~low;
