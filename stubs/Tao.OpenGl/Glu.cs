@@ -23,6 +23,7 @@ namespace Tao.OpenGl
 		public const int GLU_TESS_ERROR = 100103;
 		public const int GLU_TESS_COMBINE = 100105;
 		public const int GLU_TESS_WINDING_RULE = 100140;
+		public const int GLU_TESS_WINDING_ODD = 100130;
 		public const int GLU_TESS_COORD_TOO_LARGE = 100155;
 		private const double GLU_TESS_MAX_COORD = 1.0e150;
 

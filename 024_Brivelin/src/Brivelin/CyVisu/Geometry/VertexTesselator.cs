@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Collections.Generic;
 using Tao.OpenGl;
 using Brivelin.PrilaZo;
 using Brivelin.CyMath;
@@ -102,6 +103,9 @@ namespace Brivelin.CyVisu.Geometry
             
             // Create a new tesselator
             Glu.GLUtesselator tess = Glu.gluNewTess();
+            List<GCHandle> pinnedData = new List<GCHandle>();
+            try
+            {
 
             // Create the callbacks
             myTessCombineCallback myCombineCB = new myTessCombineCallback( TessCombineCB );
@@ -122,7 +126,7 @@ namespace Brivelin.CyVisu.Geometry
             Glu.gluTessCallback( tess, Glu.GLU_TESS_ERROR, erroCB );
             
             // Set face winding rule
-            Glu.gluTessProperty( tess, Glu.GLU_TESS_WINDING_RULE, 0.0 );
+            Glu.gluTessProperty( tess, Glu.GLU_TESS_WINDING_RULE, Glu.GLU_TESS_WINDING_ODD );
 
             // Tesselate polygon
             Glu.gluTessBeginPolygon( tess, IntPtr.Zero );
@@ -165,6 +169,7 @@ namespace Brivelin.CyVisu.Geometry
                         // The same array serves as coordinates (GLU reads the first three doubles)
                         // and as the data handed back to TessVertexCB. A new array is made per
                         // vertex so earlier vertices are not overwritten.
+                        pinnedData.Add( GCHandle.Alloc( vertexData, GCHandleType.Pinned ) );
                         Glu.gluTessVertex( tess, vertexData, vertexData );
                     }
                 }
@@ -174,9 +179,16 @@ namespace Brivelin.CyVisu.Geometry
             // The begin, vertex and end callbacks run inside this call, so m_resultVertices is
             // complete once it returns.
             Glu.gluTessEndPolygon( tess );
-            
-            // Clean up the tesselator
-            Glu.gluDeleteTess( tess );
+            }
+            finally
+            {
+                // Clean up the tesselator
+                Glu.gluDeleteTess( tess );
+                foreach( GCHandle h in pinnedData )
+                {
+                    h.Free();
+                }
+            }
         }
 
         /// <summary>
