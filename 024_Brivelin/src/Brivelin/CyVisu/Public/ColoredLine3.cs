@@ -26,7 +26,7 @@ namespace Brivelin.CyVisu.Public {
 			// A null reference plane is allowed and stays null; otherwise the copy gets its own
 			// plane.
 			_referencePlane = (l2.ReferencePlane != null) ? new Plane(l2.ReferencePlane) : null;
-			_stayOnTop = false;
+			_stayOnTop = l2._stayOnTop;
 			_width = l2._width;
 		}
 
@@ -136,9 +136,10 @@ namespace Brivelin.CyVisu.Public {
 			_color = (Color4)info.GetValue("Color", typeof(Color4));
 			_selectedColor = (Color4)info.GetValue("SelectedColor", typeof(Color4));
 			_selected = (Boolean)info.GetValue("Selected", typeof(Boolean));
-			// The HasPlane flag decides whether a ReferencePlane entry is read at all. When it is
-			// false, the plane is null.
-			Boolean f = (Boolean)info.GetValue("HasPlane", typeof(Boolean));
+			// The presence of a ReferencePlane entry decides whether it is read at all. When it is
+			// absent, the plane is null.
+			Boolean f = false;
+			foreach (SerializationEntry e in info) { if (e.Name == "ReferencePlane") { f = true; } }
 			_referencePlane = f ? (Plane)info.GetValue("ReferencePlane", typeof(Plane)) : null;
 			_stayOnTop = (Boolean)info.GetValue("StayOnTop", typeof(Boolean));
 			// GetValue throws when an entry is absent, so a stream without Width keeps the field's
