@@ -53,6 +53,8 @@ namespace Brivelin.CyVisu.Public {
 			Label = other.Label;
 			Factor = other.Factor;
 			Selected = other.Selected;
+			Color = other.Color;
+			TextHeight = other.TextHeight;
 			Position1.CopyValuesFrom(other.Position1);
 			Position2.CopyValuesFrom(other.Position2);
 		}
