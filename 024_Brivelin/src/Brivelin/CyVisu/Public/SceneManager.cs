@@ -703,6 +703,7 @@ namespace Brivelin.CyVisu.Public
 			{
 				if( PathListItem.IsRelativePath( fileName ) )
 				{
+					string relName = fileName;
 					if( fileTypeCategory == FileTypeCategoryType.Texture )
 						fileName = IOManager.IOCategories[ FileTypeCategoryType.Texture ].DefaultPaths.GetAbsolutePath( fileName );
 					else if( fileTypeCategory == FileTypeCategoryType.GlslShader )
@@ -711,7 +712,7 @@ namespace Brivelin.CyVisu.Public
 					// The texture-registry default paths are the fallback when no category is
 					// given, or when the category lookup produced no path.
 					if( ( fileTypeCategory == FileTypeCategoryType.None ) || ( fileName == null ) )
-						fileName = IOManager.IORegistry[ CyFileType.Texture ].DefaultPaths.GetAbsolutePath( fileName );
+						fileName = IOManager.IORegistry[ CyFileType.Texture ].DefaultPaths.GetAbsolutePath( relName );
 				}
 
 				// A texture is reused when an existing one's name matches the absolute path,
@@ -1898,16 +1899,16 @@ namespace Brivelin.CyVisu.Public
 				{
 					cam.Target = sphereCenter;
 
-					// The aspect factor is folded into (0, 1], so the camera distance never
-					// exceeds the 1:1 case. With 200x100 the factor is 0.5, which gives the same
+					// The aspect factor is folded into (0, 1], so the camera distance is never
+					// below the 1:1 case. With 200x100 the factor is 0.5, which gives the same
 					// distance as 100x200. A height of zero gives infinity or NaN here; the outer
 					// catch does not guard that arithmetic.
 					double wForH = ( double )width / ( double )height;
 					if( wForH > 1.0 )
 						wForH = 1.0 / wForH;
-					// The distance is factor * r * sqrt(5.5), which is about 2.345 * r at a square
-					// size. For example, r = 2 at 200x100 gives 0.5 * 2 * 2.345, about 2.35.
-					double camDist = wForH * Math.Sqrt( sphereRadius * sphereRadius * 5.5 );
+					// The distance is r * sqrt(5.5) / factor, which is about 2.345 * r at a square
+					// size. For example, r = 2 at 200x100 gives 2 * 2.345 / 0.5, about 9.38.
+					double camDist = Math.Sqrt( sphereRadius * sphereRadius * 5.5 ) / wForH;
 					// The camera sits on the +Y axis relative to the centre, and SetPhiPsi then
 					// sets its angles. Its Target was already set to the sphere centre.
 					cam.Position = new Vector3( sphereCenter.x, sphereCenter.y + camDist, sphereCenter.z );
@@ -1929,6 +1930,13 @@ namespace Brivelin.CyVisu.Public
 				{
 					sg.RemoveObject( node );
 				}
+
+				// Remove lights and camera
+				foreach( ISceneNode node in sg.Objects )
+				{
+					SceneManager.DisposeSceneNode( node );
+				}
+				nodeList.Remove( cam.GUID );
 
 				return pic;
 			}
@@ -1994,6 +2002,8 @@ namespace Brivelin.CyVisu.Public
 
 				// Remove node from scene graph
 				sg.RemoveObject( node );
+				SceneManager.DisposeSceneNode( node );
+				nodeList.Remove( cam.GUID );
 
 				return pic;
 			}
@@ -2063,6 +2073,8 @@ namespace Brivelin.CyVisu.Public
 
 				// Remove node from scene graph
 				sg.RemoveObject( node );
+				SceneManager.DisposeSceneNode( node );
+				nodeList.Remove( cam.GUID );
 
 				return images;
 			}
