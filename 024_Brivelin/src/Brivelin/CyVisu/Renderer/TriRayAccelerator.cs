@@ -769,9 +769,9 @@ namespace Brivelin.CyVisu.Renderer {
             }
 
             m_nAllocatedTreeNodeCount = 1;
-            // Initial capacity equals the triangle count, and allocTreeNode grows it as needed.
-            // The root is node 0.
-            m_nTreeNodeCount = m_nTriaCount;
+            // Initial capacity equals the triangle count, but at least one, and allocTreeNode grows
+            // it as needed. The root is node 0.
+            m_nTreeNodeCount = Math.Max(m_nTriaCount, 1);
             m_Tree = new TreeNode[m_nTreeNodeCount];
             m_Tree[0] = new TreeNode(3); // start building
             m_Tree[0].trias = 0;
@@ -931,7 +931,7 @@ namespace Brivelin.CyVisu.Renderer {
             }
 
             m_nAllocatedTreeNodeCount = 1;
-            m_nTreeNodeCount = m_nTriaCount;
+            m_nTreeNodeCount = Math.Max(m_nTriaCount, 1);
             m_Tree = new TreeNode[m_nTreeNodeCount];
             m_Tree[0] = new TreeNode(3); // start building
             m_Tree[0].trias = 0;
