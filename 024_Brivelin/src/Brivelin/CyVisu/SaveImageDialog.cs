@@ -174,7 +174,7 @@ namespace Brivelin.CyVisu
                 // The ratio comes from the preview, not from the previous width and height. E.g.
                 // preview 800x600 and width 1001 give 0.75 * 1001 = 750.75, truncated to 750.
                 float ratio = (float)preview.Height / (float)preview.Width;
-                this.height = (int)(ratio * (float)width);
+                this.height = (int)Math.Min(this.numHeight.Maximum, Math.Max(this.numHeight.Minimum, (int)(ratio * (float)width)));
                 this.numHeight.Value = this.height;
             }
             this.ignoreEvents = false;
@@ -190,7 +190,7 @@ namespace Brivelin.CyVisu
                 // Mirror of the width case: preview 800x600 and height 601 give 1.3333 * 601 =
                 // 801.33, truncated to 801.
                 float ratio = (float)preview.Width / (float)preview.Height;
-                this.width = (int)(ratio * (float)height);
+                this.width = (int)Math.Min(this.numWidth.Maximum, Math.Max(this.numWidth.Minimum, (int)(ratio * (float)height)));
                 this.numWidth.Value = this.width;
             }
             this.ignoreEvents = false;
