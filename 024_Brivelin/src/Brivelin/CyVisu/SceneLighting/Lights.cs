@@ -47,9 +47,9 @@ namespace Brivelin.CyVisu.SceneLighting
             base.CopyFrom( sourceNode, cloneMaterials, cloneTextures );
             
             // Copy member properties
-            m_Enabled                = ((ILightNode)sourceNode).Enabled;
-            // The Enabled getter also reports false for an invisible node. Copying from an
-            // invisible source therefore leaves this light disabled even if its flag was set.
+            m_Enabled                = ( sourceNode is LightNode ) ? ((LightNode)sourceNode).m_Enabled : ((ILightNode)sourceNode).Enabled;
+            // The Enabled getter also reports false for an invisible node, so the stored flag is
+            // read directly from a LightNode source.
             m_Intensity              = ((ILightNode)sourceNode).Intensity;
             m_AmbientIntensity       = ((ILightNode)sourceNode).AmbientIntensity;
             // Position and Direction are cloned so the two nodes never share a vector instance.
