@@ -282,12 +282,15 @@ namespace Brivelin.CyVisu.SceneMaterials
 				unsafe
 				{
 					byte* scan0 = (byte*)(void*)iPtr;
-					for(int i = 0; i < pixels; i++)
+					for(int i = 0, j = 0; i < imageHeight; i++)
 					{
-						// This loop has no stride handling, so it assumes that each row has no
-						// padding.
-						m_pixels[i] = newPalette[scan0[0]];
-						scan0++;
+						// Each row starts Stride bytes after the previous one, which skips the
+						// padding at the end of the row.
+						for(int x = 0; x < imageWidth; x++, j++)
+						{
+							m_pixels[j] = newPalette[scan0[x]];
+						}
+						scan0 += data.Stride;
 					}
 				}
 
