@@ -97,26 +97,28 @@ namespace Brivelin.CyVisu.SceneMaterials
 					request.Timeout = 2000;
 
 					// Query the file via HTTP or FTP request
-					WebResponse response = request.GetResponse();
-
-					// The response is buffered into memory because the Bitmap loader needs a
-					// stream it can seek in.
-					stream = new MemoryStream();
-					
-					// Write image to memory stream to allow seeking within it
-					Stream networkStream = response.GetResponseStream();
-					
-					// We retrieve 4096 blocks of data to write within the
-					// memory stream
-					byte[] buffer = new byte[4096];
-					int nRead = 0;
-
-					do 
+					using(WebResponse response = request.GetResponse())
 					{
-						nRead = networkStream.Read(buffer, 0, 4096);
-						stream.Write(buffer, 0, nRead);
-					} 
-					while(nRead > 0);
+						// The response is buffered into memory because the Bitmap loader needs a
+						// stream it can seek in.
+						stream = new MemoryStream();
+						
+						// Write image to memory stream to allow seeking within it
+						using(Stream networkStream = response.GetResponseStream())
+						{
+							// We retrieve 4096 blocks of data to write within the
+							// memory stream
+							byte[] buffer = new byte[4096];
+							int nRead = 0;
+
+							do 
+							{
+								nRead = networkStream.Read(buffer, 0, 4096);
+								stream.Write(buffer, 0, nRead);
+							} 
+							while(nRead > 0);
+						}
+					}
 						
 					// Rewind it just to prepare it for the loading stage
 					stream.Seek(0, SeekOrigin.Begin);
@@ -162,17 +164,18 @@ namespace Brivelin.CyVisu.SceneMaterials
 			{
 				// Any decode failure, or a failure inside CreateFromImage, is caught below and
 				// results in a null return.
-				Bitmap newBitmap = new Bitmap(inStream);
-
-				if(loadOk)
+				using(Bitmap newBitmap = new Bitmap(inStream))
 				{
-					tex = SceneManager.CreateBaseTexture();
-					if(tex == null || !loadOk)
+					if(loadOk)
 					{
-						return null;
+						tex = SceneManager.CreateBaseTexture();
+						if(tex == null || !loadOk)
+						{
+							return null;
+						}
+						tex.CreateFromImage(newBitmap);
+						newBitmap.Dispose();
 					}
-					tex.CreateFromImage(newBitmap);
-					newBitmap.Dispose();
 				}
 			}
 			catch
