@@ -85,12 +85,17 @@ namespace Brivelin.CyVisu.SceneMaterials
 				return false;
 			}
 
+			if(ext != ".bmp" && ext != ".jpg" && ext != ".jpeg" && ext != ".png" && ext != ".gif")
+			{
+				return false;
+			}
+
 			Stream fs = null;
 			
 			try
 			{
-				// FileMode.Create overwrites an existing file. For an unsupported extension, the
-				// empty file is still created.
+				// FileMode.Create overwrites an existing file. Unsupported extensions are rejected
+				// before the file is opened.
 				fs = new FileStream(fileName, FileMode.Create);
 
 				bool result = ((ITextureWriter)this).Write(tex, fs, ext);
@@ -122,10 +127,11 @@ namespace Brivelin.CyVisu.SceneMaterials
 			}
 			
 			bool loadOk = true;
+			Bitmap theBitmap = null;
 			
 			try
 			{
-				Bitmap theBitmap = tex.CreateBitmap();
+				theBitmap = tex.CreateBitmap();
 
 				if(theBitmap == null)
 				{
@@ -154,13 +160,17 @@ namespace Brivelin.CyVisu.SceneMaterials
 						loadOk = false;
 					}
 					
-					// The bitmap is disposed only when Save succeeds. If Save throws, execution
-					// jumps to the catch block and the bitmap is not disposed.
+					// The bitmap is disposed here when Save succeeds. If Save throws, execution
+					// jumps to the catch block, which disposes the bitmap.
 					theBitmap.Dispose();
 				}
 			}
 			catch
 			{
+				if(theBitmap != null)
+				{
+					theBitmap.Dispose();
+				}
 				loadOk = false;
 			}
 			
