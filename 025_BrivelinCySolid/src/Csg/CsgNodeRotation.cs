@@ -220,9 +220,9 @@ namespace Brivelin.CySolid.Csg {
 		/// <returns>The cutting solid.</returns>
 		private Solid CreateCuttingSolid() {
 			BBox2 bbox = poly.GetBBox();
-			// k is twice the outline's larger extent, so the wedge reaches past the turned
-			// profile; a 1 by 0.5 outline gives k = 2.
-			double k = 2 * Math.Max(bbox.Width, bbox.Height);
+			// k is twice the larger of the outline's extent and its farthest distance from the
+			// axis, so the wedge reaches past the turned profile.
+			double k = 2 * Math.Max(Math.Max(bbox.Width, bbox.Height), Math.Max(Math.Abs(bbox.min.y), Math.Abs(bbox.max.y)));
 			// The wedge is swept along X from one unit before to one unit past the outline, so it
 			// covers the whole axis length.
 			double xMin = bbox.min.x - 1;
