@@ -170,7 +170,7 @@ namespace Brivelin.CySolid.Csg {
 			// end point, so a point is never listed twice.
 			if (poly != null && poly.FirstPoint.NearEqual(poly.LastPoint)) {
 				poly.Closed = true;
-				poly.Points.Remove(poly.LastPoint);
+				poly.Points.RemoveAt(poly.PointCount - 1);
 			}
 		}
 
