@@ -122,7 +122,7 @@ namespace Brivelin.CySolid.Csg
 					// winding copies backwards.
 					int dstIndex = GetVertexIndex(myFace.loops[i], sourceFace.myFace.loops[i].vertices[0]);
 					int srcProceedingVertexIndex = GetVertexIndex(myFace.loops[i], sourceFace.myFace.loops[i].vertices[1]);
-					bool forward = srcProceedingVertexIndex == dstIndex + 1;
+					bool forward = srcProceedingVertexIndex == (dstIndex + 1) % myFace.loops[i].vertexCount;
 					if (dstIndex < 0 || srcProceedingVertexIndex < 0)
 					{
 						continue;
@@ -140,10 +140,9 @@ namespace Brivelin.CySolid.Csg
 						}
 						else
 						{
-							// In C# the remainder keeps the sign of the dividend, so going back
-							// from index 0 gives -1 rather than wrapping. The check that follows
-							// then ends the copy early.
-							dstIndex = (dstIndex - 1) % sourceFace.myFace.loops[i].vertexCount;
+							// In C# the remainder keeps the sign of the dividend, so the count is
+							// added first to wrap from index 0 to the last index.
+							dstIndex = (dstIndex - 1 + sourceFace.myFace.loops[i].vertexCount) % sourceFace.myFace.loops[i].vertexCount;
 						}
 						if (dstIndex < 0 || srcProceedingVertexIndex < 0)
 						{
