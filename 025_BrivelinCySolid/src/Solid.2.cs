@@ -202,7 +202,7 @@ namespace Brivelin.CySolid
                 // The solid is rotated so that this edge lies on the X axis and then shifted so
                 // the bounding box minimum sits at the origin. The same offsets are undone at the
                 // end.
-                angle = -edge.Angle;
+                angle = edge.Angle;
 
                 // Calculate point to point bounding box diagonals (point - zero space origin).
                 polys.Translate(-boundsOffsetStart);
@@ -391,6 +391,7 @@ namespace Brivelin.CySolid
                     if (recursiveChildSolids != null && recursiveChildSolids.Count > 0)
                     {
                         childSolids.AddRange(recursiveChildSolids);
+                        item.Dispose();
                     }
                     else
                     {
@@ -479,6 +480,9 @@ namespace Brivelin.CySolid
                     {
                         continue;
                     }
+
+                    upperResidue = null;
+                    lowerResidue = null;
 
                     foreach (Solid item2 in solids)
                     {
@@ -772,9 +776,10 @@ namespace Brivelin.CySolid
                 Solid newSolid = new Solid();
                 newSolid.Construct(sweeps);
 
-                // On failure the original stays in place and newSolid is not disposed.
+                // On failure the original stays in place and newSolid is disposed.
                 if (!newSolid.IsComputable)
                 {
+                    newSolid.Dispose();
                     return;
                 }
 
@@ -908,9 +913,9 @@ namespace Brivelin.CySolid
                         if (!above.IsEmpty)
                         {
                             current.Dispose();
-                            // The part above becomes the next working piece; the Solid named above
-                            // itself is not disposed.
+                            // A clone of the part above becomes the next working piece.
                             current = (Solid)above.Clone();
+                            above.Dispose();
                         }
                         else
                         {
