@@ -92,7 +92,7 @@ namespace Brivelin.CySolid
                     // For horizontal faces the texture is mirrored when exactly one of two things
                     // is true: the face points against the texture Z, or the transformed normal
                     // has negative z. Two flips cancel each other.
-                    int flipped = 1;
+                    int flipped = 0;
 
                     if (team < 0)
                     {
