@@ -629,13 +629,24 @@ namespace Brivelin.CySolid
 
             try
             {
-                // The handle already held by this solid is replaced without being released. The
-                // temporary solids in both lists are never disposed here.
+                // The handle already held by this solid is replaced by a copy of the result and
+                // then released. The temporary solids in both lists are disposed below.
+                IntPtr previous = this.solid;
                 this.solid = Adapter.CopySolid(addSolids[0].solid);
+                Adapter.DisposeSolid(ref previous);
             }
             catch (Exception e)
             {
                 Logging.Log(this, "PolyBoxWithHoles", e.Message, LoggingType.Error);
+            }
+
+            foreach (Solid item in addSolids)
+            {
+                item.Dispose();
+            }
+            foreach (Solid item in subtractSolids)
+            {
+                item.Dispose();
             }
 
             if (this.solid == IntPtr.Zero)
@@ -1119,11 +1130,12 @@ namespace Brivelin.CySolid
                 }
 
                 // The previous content is discarded. The trimmed pieces are then combined with
-                // Merge rather than Union, and the pieces themselves are never disposed.
+                // Merge rather than Union, and each piece is disposed once merged.
                 this.Clear();
                 for (int i = 0; i < edgeCount; ++i)
                 {
                     this.Merge(solidArray[i]);
+                    solidArray[i].Dispose();
                 }
             }		
 		}
@@ -1346,11 +1358,13 @@ namespace Brivelin.CySolid
                 }
             }
 
-            // Unlike the Poly3 overload, this one combines the pieces with Union.
+            // Unlike the Poly3 overload, this one combines the pieces with Union; each piece is
+            // disposed once united.
             this.Clear();
             for (int i = 0; i < edgeCount; ++i)
             {
                 this.Union(solidArray[i]);
+                solidArray[i].Dispose();
             }
         }
 
@@ -1877,8 +1891,9 @@ namespace Brivelin.CySolid
                     clipSolidCopy.Dispose();
                 }
             }
-            catch (BaseException)
+            catch (BaseException e)
             {
+                Logging.Log(this, e);
             }
             catch (Exception e)
             {
@@ -1933,8 +1948,9 @@ namespace Brivelin.CySolid
                         lowerSolidCopy.Dispose();
                     }
                 }
-                catch (BaseException)
+                catch (BaseException e)
                 {
+                    Logging.Log(this, e);
                 }
                 catch (Exception e)
                 {
@@ -2816,10 +2832,9 @@ namespace Brivelin.CySolid
                         // compares the orientation too, not just parallelism.
                         if (plane.EqualsEx(poly.Contours[0].GetPolygonPlane(), 1e-05))
                         {
-                            // The face is converted a second time instead of adding poly.
-                            // PolyExFromExternalFace reverses the loops in place, so this second
-                            // result has the reversed winding.
-                            result.Add(Solid.PolyExFromExternalFace(item));
+                            // The already converted face is added, so its winding matches the
+                            // other face queries.
+                            result.Add(poly);
                         }
                     }
                 }
@@ -3213,8 +3228,9 @@ namespace Brivelin.CySolid
             {
                 foreach (Solid item in addPlanes)
                 {
-                    // The extrusion solids are never disposed after the union.
+                    // Each extrusion solid is disposed after the union.
                     this.Union(item);
+                    item.Dispose();
                 }
 
                 return true;
