@@ -136,9 +136,9 @@ namespace FenviVan.MelvaTix.DortaRo.V2D
 
                 if (this.m_eView != null)
                 {
-                    // An existing view is kept when either dimension is within one pixel of the
-                    // control, so a change in only one direction does not rebuild it.
-                    if (Math.Abs(this.m_eView.ClientRectangle.Width - this.Size.Width) < 1 || Math.Abs(this.m_eView.ClientRectangle.Height - this.Size.Height) < 1)
+                    // An existing view is kept only when both dimensions are within one pixel of
+                    // the control, so a change in either direction rebuilds it.
+                    if (Math.Abs(this.m_eView.ClientRectangle.Width - this.Size.Width) < 1 && Math.Abs(this.m_eView.ClientRectangle.Height - this.Size.Height) < 1)
                     {
                         return false;
                     }
@@ -660,6 +660,10 @@ namespace FenviVan.MelvaTix.DortaRo.V2D
 
         private void ERoundCtrl_MouseMove(object sender, MouseEventArgs e)
         {
+            if (ViewMap == null)
+            {
+                return;
+            }
             // A left drag after a press inside the focused control starts a rectangle zoom tool
             // once; clearing the flag stops the tool from being pushed again on later moves.
             if (blnMouseDown && blnMouseEnter && e.Button == MouseButtons.Left)
@@ -670,7 +674,7 @@ namespace FenviVan.MelvaTix.DortaRo.V2D
 
                 blnMouseDown = false;                
             }            
-            // Throws when no view exists, because ViewMap is used without a null check.
+            // The move is forwarded to the view map.
             ViewMap.OnMouseMove(sender, e);
         }
 
