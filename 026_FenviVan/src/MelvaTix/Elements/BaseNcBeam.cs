@@ -87,7 +87,10 @@ namespace FenviVan.MelvaTix.Elements
 			Vector3List axisPoints = new Vector3List();
 			axisPoints.Add(globalMatrix.MultPointX(0));
 			axisPoints.Add(globalMatrix.MultPointX(axisLen));
-			this.BeamProperties.Name = ResourceHelper.GetString("strBeam");
+			if (properties.Name.Length < 1)
+			{
+				this.BeamProperties.Name = ResourceHelper.GetString("strBeam");
+			}
 			NcTree tree = new NcTree();
 			this.Bough = tree.Root.CreateBeamNode(true,properties.Name,globalMatrix,axisLen,axisPoints,crossSection[0],1);
 		}
