@@ -52,6 +52,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 			// add BaseMaterials to geometry nodes
 			this.nodeGeoTargetFaces.Material = SceneManager.CreateBaseMaterial();
 			this.nodeGeoArrow.Material = SceneManager.CreateBaseMaterial();
+			this.nodeGeoTransparentBeams.Material = SceneManager.CreateBaseMaterial();
 			this.nodeGeoBeamBorders.Material = SceneManager.CreateBaseMaterial();
 			this.nodeGeoTargetFacesWithLine.Material = SceneManager.CreateBaseMaterial();
 
@@ -815,6 +816,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 
 				foreach (Object o in theObjects)
 				{
+					offset = 0.02;
 					AECNcNodeElement beam = null;
 					TargetBeam tBeam = null;
 					TransparentBeam tpBeam = null;
@@ -837,9 +839,8 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 						}
 					}
 
-					// The offset set by a previous TransparentBeam stays at 0.0 for all later
-					// objects in the list, so the order of theObjects decides whether later beams
-					// get the 0.02 enlargement.
+					// The offset is reset for every object, so only TransparentBeams are drawn
+					// without the 0.02 enlargement.
 					if (beam != null && beam.GetBoxParameter(out beamMat, out beamDim, ((NcBaseNode)beam.Bough).Tag as Vector3, ref bChange))
 					{
 						beamDim.x += offset;
