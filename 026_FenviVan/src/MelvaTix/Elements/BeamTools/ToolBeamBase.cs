@@ -135,7 +135,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 				Trace.WriteLine("LocalDir: " + dirP.ToString());
 
 				Vector3 normalP = 
-					Vector3.Normalize(new Vector3(-dirP.y, -dirP.x,0.0));
+					Vector3.Normalize(new Vector3(-dirP.y, dirP.x,0.0));
 				this.dirOrthogonal = 
 					referencePlaneMatrix.MultNormalNotNormalize(normalP);
  
@@ -324,6 +324,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 		protected bool InsertRafter()
 		{	
 			bool bok = false;
+			BaseRoofCrease removedCrease = null;
 			try
 			{
 				// View updates are paused during insertion. The finally block restores them only
@@ -422,6 +423,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 							undoEntry.CloseEntry();
 							rafterCrease.RemoveTreeFromDocument(
 								TreeArgs.defaultTreeArgs);
+							removedCrease = rafterCrease;
 
 							BaseObjectCollList oldBeams =
 								ComponentBaseUtils.FindChildrenOnlyNotGeometricManuel(
@@ -484,6 +486,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 								TreeArgs.defaultTreeArgs,
 								foil,
 								true);
+							removedCrease = null;
 						}
 						//	copy props for next time
 						mBeamProperties.CopyValuesFrom(beam.BeamProperties);
@@ -492,8 +495,16 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 				}
 				return false;
 			}
-			catch
+			catch(Exception ex)
 			{
+				Logging.Log(this, ex.StackTrace, LoggingType.Fatal );
+				if(removedCrease != null)
+				{
+					removedCrease.InsertTreeToDocument(
+						TreeArgs.defaultTreeArgs,
+						foil,
+						true);
+				}
 				return false;
 			}
 			finally
