@@ -139,10 +139,15 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
     //---------------------------------------------------------------------------
     public override void FillMenu()
     {
-      // Removing index 2 twice drops the two entries that were at positions 2 and 3, so the base
-      // menu must have at least four items.
-      menu.MenuItems.RemoveAt(2);
-      menu.MenuItems.RemoveAt(2);
+      base.FillMenu();
+
+      // The base puts the line selection and its separator at positions 2 and 3 only when more
+      // than one beam may be picked; removing index 2 twice drops those two entries.
+      if (this.SelectionCount != 1)
+      {
+        menu.MenuItems.RemoveAt(2);
+        menu.MenuItems.RemoveAt(2);
+      }
     }
   }
 }
