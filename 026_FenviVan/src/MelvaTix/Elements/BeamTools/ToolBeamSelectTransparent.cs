@@ -43,10 +43,8 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
       {
         CursorBeamSelect curBSel = Cursor as CursorBeamSelect;
 
-        if (curBSel == null)
-          return;
-
-        curBSel.ClearTransparentBeams(Document);
+        if (curBSel != null)
+          curBSel.ClearTransparentBeams(Document);
       }
 
       base.OnDeactivate(result);
