@@ -95,7 +95,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
                                 // Accept only crossings strictly after the start, before the axis
                                 // end, and within the drawn segment; 0.00001 excludes hits at the
                                 // start itself.
-                                if (lambda > 0.00001 && lambda < rayTop.Dir.Length && line.OnLineSegment(p))
+                                if (lambda > 0.00001 && lambda < 1.0 && line.OnLineSegment(p))
                                 {
                                     elBeam.Bough.Tag = p;
                                     collRet.Add(elBeam);
