@@ -525,7 +525,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
             // surface's plane.
             referencePlane = new PlanePN(plane.Normal * plane.D, plane.Normal);
             mTheRoofSurface = curSurface;
-            mAecParent = dummy;
+            mAecParent = arePa;
 
             referencePlaneMatrix = mBaseRoofCrease.GetGlobalMatrix();
             referencePlaneMatrixInvers = Matrix34.Invert(referencePlaneMatrix);
