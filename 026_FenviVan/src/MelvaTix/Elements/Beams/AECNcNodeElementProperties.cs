@@ -184,6 +184,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
         static void CopyValuesWithoutFiringEvent(AECNcNodeElementProperties destination, AECNcNodeElementProperties source, bool fireEvent)
         {
             destination.lenXEditable = source.lenXEditable;
+            destination.mAxisPosture = source.mAxisPosture;
 
             // When fireEvent is false, or the source has no node, the destination keeps its
             // current node.
@@ -369,30 +370,30 @@ namespace FenviVan.MelvaTix.Elements.Beams
             CyConfigCategory category = eventArgs.ConfigCategory;
             if (category != null)
             {
-                // The second argument is passed as true in every lookup below. Even so, an option
-                // is only overwritten when it already holds a non-null value.
+                // The second argument is passed as true in every lookup below, and every option
+                // that is returned is overwritten.
                 CyConfigOption option = category.Options["Width", true];
-                if (option != null && option.Value != null)
+                if (option != null)
                 {
                     option.Value = mNode.GetParaDouble("WY");
                 }
                 option = category.Options["Height", true];
-                if (option != null && option.Value != null)
+                if (option != null)
                 {
                     option.Value = mNode.GetParaDouble("HZ");
                 }
                 option = category.Options["Length", true];
-                if (option != null && option.Value != null)
+                if (option != null)
                 {
                     option.Value = mNode.GetParaDouble("LX");
                 }
                 option = category.Options["Name", true];
-                if (option != null && option.Value != null)
+                if (option != null)
                 {
                     option.Value = mNode.Name;
                 }
                 option = category.Options["AxisPos", true];
-                if (option != null && option.Value != null)
+                if (option != null)
                 {
                     option.Value = AxisPosture;
                 }
@@ -822,9 +823,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
             catch (Exception exc)
             {
                 Logging.Log(this, exc.StackTrace, LoggingType.Error);
-                // If reading fails, this still returns true, and comment and useInList keep
+                // If reading fails, this returns false, and comment and useInList keep
                 // whatever the caller passed in.
-                return true;
+                return false;
             }
         }
 

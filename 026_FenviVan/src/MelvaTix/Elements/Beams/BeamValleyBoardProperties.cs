@@ -154,9 +154,8 @@ namespace FenviVan.MelvaTix.Elements.Beams
         }
 
         /// <summary>
-        /// Options are asked for with the flag set to true. A value is written only when the option
-        /// comes back with a value already present. Returns false with no category or after a
-        /// logged exception.
+        /// Options are asked for with the flag set to true, so a missing option is created and
+        /// written. Returns false with no category or after a logged exception.
         /// </summary>
         public override bool WriteDefaults(CyDialogDefaultsEventArgs eventArgs)
         {
@@ -168,12 +167,12 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 if (configCategory != null)
                 {
                     CyConfigOption option = configCategory.Options["CutAlong", true];
-                    if ((option != null) && (option.Value != null))
+                    if (option != null)
                     {
                         option.Value = this.CutAlong;
                     }
                     option = configCategory.Options["EditionHeight", true];
-                    if ((option != null) && (option.Value != null))
+                    if (option != null)
                     {
                         option.Value = this.EditionHeight;
                     }
