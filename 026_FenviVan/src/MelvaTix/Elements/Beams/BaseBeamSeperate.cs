@@ -135,6 +135,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
             // View updates are turned off during the whole split and turned back on in finally,
             // but only if this call was the one that disabled them.
             Boolean wasEnabled = theDocument.DisableAllViewMans(ViewManEnableToggleFlags.selectionCounter);
+            List<AECElement> removedRoots = new List<AECElement>();
 
             try
             {
@@ -208,6 +209,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
                                 if (baum2 != null)
                                 {
                                     baum2.RemoveTreeFromDocument(TreeArgs.defaultTreeArgs);
+                                    removedRoots.Add(baum2);
                                 }
                             }
 
@@ -286,6 +288,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
                                 if (baum2 != null)
                                 {
                                     baum2.InsertTreeToDocument(TreeArgs.defaultTreeArgs, theTool.Foil, true);
+                                    removedRoots.Remove(baum2);
                                 }
                             }
 
@@ -304,9 +307,13 @@ namespace FenviVan.MelvaTix.Elements.Beams
             }
             catch (Exception ex)
             {
-                // Only the stack trace is logged; the document may be left with trees taken out
-                // but not put back, and the view is still turned back on in finally.
-                Logging.Log(null, ex.StackTrace, LoggingType.Debug);
+                // Trees taken out but not yet put back are reinserted and the stack trace is
+                // logged as an error; the view is still turned back on in finally.
+                foreach (AECElement root in removedRoots)
+                {
+                    root.InsertTreeToDocument(TreeArgs.defaultTreeArgs, theTool.Foil, true);
+                }
+                Logging.Log(null, ex.StackTrace, LoggingType.Error);
             }
             finally
             {
