@@ -455,18 +455,17 @@ namespace FenviVan.MelvaTix.Elements.Beams
 
                 if (configCategory != null)
                 {
-                    // The option is created if absent, but is only written when it already holds a
-                    // value, so a freshly created empty option stays unset.
+                    // The option is created if absent and then written with the current value.
                     CyConfigOption option = configCategory.Options["GroundMove", true];
-                    if (option != null && option.Value != null)
+                    if (option != null)
                         option.Value = GroundMove;
 
                     option = configCategory.Options["DeepMove", true];
-                    if (option != null && option.Value != null)
+                    if (option != null)
                         option.Value = DeepMove;
 
                     option = configCategory.Options["BotGroove", true];
-                    if (option != null && option.Value != null)
+                    if (option != null)
                         option.Value = BotGroove;
 
                 }
