@@ -225,9 +225,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 return;
             }
 
-            // This is a direct cast, so a destination of the wrong type throws
-            // InvalidCastException before the null check below can run.
-            AECNcNodeElementProperties ocs = (AECNcNodeElementProperties)destination;
+            // A destination of the wrong type yields null and leads to the argument
+            // exception below.
+            AECNcNodeElementProperties ocs = destination as AECNcNodeElementProperties;
             if (ocs == null)
             {
                 throw new BaseArgumentException("Parameter has not type 'AECNcNodeElementProperties'.", "destination");

@@ -317,9 +317,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
             else if (object.ReferenceEquals(destination, this))
                 return;
 
-            // A direct cast throws InvalidCastException for a wrong type, so the null check below
-            // only catches a null reference.
-            BeamAngleValleyProperties destinationAs = (BeamAngleValleyProperties)destination;
+            // A destination of the wrong type yields null and leads to the argument exception
+            // below.
+            BeamAngleValleyProperties destinationAs = destination as BeamAngleValleyProperties;
             if (destinationAs == null)
                 throw new BaseArgumentException("Parameter has not type 'BeamAngleValleyProperties'.", "destination");
 

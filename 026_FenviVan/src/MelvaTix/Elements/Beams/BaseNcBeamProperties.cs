@@ -120,9 +120,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 return;
             }
 
-            // This is a direct cast, so a destination of the wrong type throws
-            // InvalidCastException and the argument exception below is never reached.
-            BaseNcBeamProperties ocs = (BaseNcBeamProperties)destination;
+            // A destination of the wrong type yields null and leads to the argument
+            // exception below.
+            BaseNcBeamProperties ocs = destination as BaseNcBeamProperties;
             if (ocs == null)
             {
                 throw new BaseArgumentException("Parameter has not type 'BaseNcBeamProperties'.", "destination");
@@ -297,9 +297,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 return;
             }
 
-            // This is a direct cast, so a destination of the wrong type throws
-            // InvalidCastException rather than the argument exception below.
-            CorrugatedProperties ocs = (CorrugatedProperties)destination;
+            // A destination of the wrong type yields null and leads to the argument
+            // exception below.
+            CorrugatedProperties ocs = destination as CorrugatedProperties;
             if (ocs == null)
             {
                 throw new BaseArgumentException("Parameter has not type 'CorrugatedProperties'.", "destination");
@@ -355,13 +355,13 @@ namespace FenviVan.MelvaTix.Elements.Beams
         {
             try
             {
-                // The base call loads all five values. The result here depends only on whether a
-                // category exists, and the base return value is ignored.
-                base.ReadDefaults(eventArgs);
+                // The base call loads all five values. The result here depends on the base
+                // return value and on whether a category exists.
+                bool result = base.ReadDefaults(eventArgs);
 
                 CyConfigCategory category = eventArgs.ConfigCategory;
 
-                return (null != category);
+                return result && (null != category);
             }
             catch (Exception exc)
             {
@@ -385,9 +385,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
             {
                 // The base call writes all five values. Here an exception is logged and turned
                 // into false instead of being passed to the caller.
-                base.WriteDefaults(eventArgs);
+                bool baseResult = base.WriteDefaults(eventArgs);
 
-                bool result = true;
+                bool result = baseResult;
 
                 CyConfigCategory category = eventArgs.ConfigCategory;
 

@@ -145,8 +145,8 @@
       if (ReferenceEquals(destination, this))
         return;
 
-      // A direct cast throws for a wrong type before the null check is reached.
-      BaseSteelGirderProperties destProperties = (BaseSteelGirderProperties)destination;
+      // A destination of the wrong type yields null and leads to the argument exception below.
+      BaseSteelGirderProperties destProperties = destination as BaseSteelGirderProperties;
       if (destProperties == null)
         throw new BaseArgumentException("Parameter has not type 'BaseSteelGirderProperties'.", "destination");
       base.CopyValuesTo(destination);

@@ -155,9 +155,8 @@
       if (ReferenceEquals(destination, this))
         return;
 
-      // A direct cast throws InvalidCastException for a wrong type, so the null check below only
-      // catches what the cast lets through.
-      BeamDivideProperties destinationProperties = (BeamDivideProperties)destination;
+      // A destination of the wrong type yields null and leads to the argument exception below.
+      BeamDivideProperties destinationProperties = destination as BeamDivideProperties;
       if (destinationProperties == null)
         throw new BaseArgumentException("Parameter has not type 'BaseNcBeamProperties'.", "destination");
       base.CopyValuesTo(destination);

@@ -87,8 +87,8 @@ namespace FenviVan.MelvaTix.Elements.Beams
             if (ReferenceEquals(destination, null)) throw new BaseArgumentNullException("destination");
             if (ReferenceEquals(destination, this)) return;
     
-            // A wrong type throws InvalidCastException here, so the null check below is never hit.
-            TrapezoidaleProperties d = (TrapezoidaleProperties)destination;
+            // A wrong type yields null here and leads to the argument exception below.
+            TrapezoidaleProperties d = destination as TrapezoidaleProperties;
             if (d == null) throw new BaseArgumentException("Parameter has not type 'TrapezoidaleProperties'.", "destination");
             
             base.CopyValuesTo(destination);
