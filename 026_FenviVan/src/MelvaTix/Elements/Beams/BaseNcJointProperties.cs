@@ -101,7 +101,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			if (Object.ReferenceEquals(destination, this))
 				return;
 			
-			BaseNcJointProperties f = (BaseNcJointProperties)destination;
+			BaseNcJointProperties f = destination as BaseNcJointProperties;
 			if (f == null )
 				throw new BaseArgumentException("Parameter has not type 'BaseNcJointProperties'.", "destination");
 
