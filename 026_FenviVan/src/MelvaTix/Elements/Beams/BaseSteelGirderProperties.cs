@@ -226,11 +226,16 @@
         }
 
         // Looks up a user material stored for this item name and subtype; if none exists, the
-        // default steel material is added.
+        // default steel material is used. It replaces the current materials.
         Brivelin.CyAEC.Materials.AECMaterial m = AECManager.UserMaterials[category.ItemName, this.BaseObjectSubType, 0];
         if (m == null)
         {
           m = AECManager.MaterialDatabase.CreateMaterial(AECManager.MaterialDatabase.GetDefaultMaterialName("aecMatSteel"), false, true);
+        }
+        if (m != null)
+        {
+          this.materials.DisposeVisuMaterials();
+          this.materials.Clear();
           this.materials.Add(m);
         }
       }
@@ -258,16 +263,15 @@
       CyConfigCategory category = eventArgs.ConfigCategory;
       if (!ReferenceEquals(category, null))
       {
-        // The second argument presumably creates the option, but it is only written when it
-        // already holds a non-null value.
+        // The second argument presumably creates the option if it is missing.
         CyConfigOption option = category.Options["Series", true];
-        if (option != null && option.Value != null)
+        if (option != null)
         {
           option.Value = this.m_series;
         }
 
         option = category.Options["Size", true];
-        if (option != null && option.Value != null)
+        if (option != null)
         {
           option.Value = this.m_size;
         }

@@ -79,18 +79,21 @@ namespace FenviVan.MelvaTix.Elements.Common
 		{
 			CyConfigCategory category = eventArgs.ConfigCategory;
 			bool result = true;
-			// Looks up a user material by category item name and sub type. If there is none, a
-			// material is created from the default beam material name and appended.
+			// Looks up a user material by category item name and sub type. One found takes the
+			// first slot, the one WriteDefaults stores.
 			if (category != null)
 			{
 				AECMaterial mat = AECManager.UserMaterials[category.ItemName, 
 				                                            BaseObjectSubType, 0];
-				if (mat == null)
+				if (mat != null)
 				{
-					mat = AECManager.MaterialDatabase.CreateMaterial(
-						AECManager.MaterialDatabase.GetDefaultMaterialName("aecMatBeam"),
-						false, true );
-					materials.Add(mat);
+					if (materials.Count > 0)
+					{
+						materials[0].DisposeVisuMaterial();
+						materials[0] = mat;
+					}
+					else
+						materials.Add(mat);
 				}
 			}
 			else
