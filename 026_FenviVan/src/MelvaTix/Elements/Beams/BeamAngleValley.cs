@@ -576,7 +576,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 					}
 
 					// only with cutting/beveling
-					if (Util.Abs(mt2) > 0.001 && Util.Abs(mt2) > 0.001)
+					if (Util.Abs(mt1) > 0.001 && Util.Abs(mt2) > 0.001)
 					{
 						ap2 = PlanePN.Pitch(this.plane1.Normal);
 						ap1 = PlanePN.Pitch(this.plane2.Normal);
@@ -661,7 +661,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 					}
 
 					// only with cutting/beveling
-					if (Util.Abs(mt2) > 0.001 && Util.Abs(mt2) > 0.001)
+					if (Util.Abs(mt1) > 0.001 && Util.Abs(mt2) > 0.001)
 					{
 						ap2 = PlanePN.Pitch(this.plane1.Normal);
 						ap1 = PlanePN.Pitch(this.plane2.Normal);
