@@ -662,8 +662,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
 						}
 					}
 				}
-				catch
+				catch( Exception ex )
 				{
+					Logging.Log( this, ex.StackTrace, LoggingType.Fatal );
 				}
 
 				//Fensterachsen entfernen, die auf einer Pfettenachse liegen
@@ -867,7 +868,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			RayXYZArray axisInfo = axLine.Tag as RayXYZArray;
 			// With no clip record, or a single clip ray, the pieces are kept as they are;
 			// otherwise they are cut again to the clip rays.
-			if( axisInfo == null || axisInfo.Rays.Count == 1 )
+			if( axisInfo == null || axisInfo.Rays.Count <= 1 )
 			{
 				axisList.AddRange( tmpList );
 				return;
@@ -928,16 +929,17 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				// -half, so successive coupling pieces sit on opposite sides of the axis; with
 				// width 0.1 the x shifts run +0.05, -0.05, +0.05.
 				double translation = DivideProperties.Divider.mBeamWidth * 0.5 * ( 1.0 - 2.0 * ( i % 2 ) );
-				// index1 adds the ray index to the first crossing point index, so this relies on
-				// the sorted crossing points lining up with the ray order in rays.
-				int index1 = firstNonNullPoint + i;
+				// index1 adds the offset from the first crossed ray to the first crossing point
+				// index, so this relies on the sorted crossing points lining up with the ray order
+				// in rays.
+				int index1 = firstNonNullPoint + i - indOfFirstRay;
 				int index2 = index1 + 1;
 				Vector3 p1 = new Vector3( clippedVerticalAxis[index1].x + translation, clippedVerticalAxis[index1].y, z );
 				Vector3 p2 = new Vector3( clippedVerticalAxis[index2].x + translation, clippedVerticalAxis[index2].y, z );
 
 				// The first piece starts at the axis start and the last piece ends at the axis
 				// end, not at the first or last crossing ray.
-				if( i == 0 )
+				if( i == indOfFirstRay )
 					p1.y = clippedVerticalAxis[0].y;
 				if( i == indOfLastRay - 1 )
 					p2.y = clippedVerticalAxis[clippedVerticalAxis.Count - 1].y;
@@ -946,7 +948,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				// neighbouring pieces overlap; the first start and the last end stay on the axis
 				// end points.
 				if( i < indOfLastRay - 1 ) p2.y += hallPurlin.CouplingOverlapping;
-				if( i > 0 ) p1.y -= hallPurlin.CouplingOverlapping;
+				if( i > indOfFirstRay ) p1.y -= hallPurlin.CouplingOverlapping;
 				p1.Tag = axis2.p1.Tag;
 				axis8.Add( new Line3( p1, p2 ) );
 			}
@@ -1391,11 +1393,16 @@ namespace FenviVan.MelvaTix.Elements.Beams
 
 				double size = 0.25;
 				double recSize = 0.5;
-				// The symbol is only drawn when the area and the field are both wider than 0.5.
+				// The symbol is only drawn when the area and the field are both wider than 0.5;
+				// otherwise the list is emptied.
 				if( Util.Abs( botLeft - topRight ) > recSize && divider.Fieldbroad > recSize )
+				{
 					symbolPolyList = BaseBeamArea.CreateSymbolPolys( size, recSize, topLeft, botRight, topRight, botLeft, height, lstCreaseSurfaces );
 
-				symbolPolyList.Transform( base.Transformation.Matrix );
+					symbolPolyList.Transform( base.Transformation.Matrix );
+				}
+				else
+					symbolPolyList.Clear();
 			}
 			catch( Exception ex )
 			{
