@@ -313,10 +313,10 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 // stops two crossings at the same spot from yielding a zero-length piece.
                 for (;x_ < otherOrdered.Count; x_++)
                 {
-                    tmp_interSectPt tp1 = otherOrdered[w_] as tmp_interSectPt;
+                    tmp_interSectPt tp1 = sortRet[w_] as tmp_interSectPt;
                     tmp_interSectPt tp2 = otherOrdered[x_] as tmp_interSectPt;
 
-                    if (tp2.lambda > tp1.lambda - epsilon)
+                    if (tp2.lambda > tp1.lambda + epsilon)
                     {
                         sortRet.Add(tp2);
                         w_++;
