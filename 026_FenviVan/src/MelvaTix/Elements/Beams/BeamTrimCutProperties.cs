@@ -105,8 +105,8 @@ namespace FenviVan.MelvaTix.Elements.Beams
         private static void DoCopyValues(BeamTrimCutProperties target, BeamTrimCutProperties source)
         {
             // Only the buffer of cut results is copied into the target; the source beam list
-            // theObjects is not, and this throws if the source buffer is still null.
-            target.theObjectsBuffer = source.theObjectsBuffer.Clone() as BaseObjectCollList;
+            // theObjects is not, and a null source buffer is copied as null.
+            target.theObjectsBuffer = source.theObjectsBuffer == null ? null : source.theObjectsBuffer.Clone() as BaseObjectCollList;
 
             // Planes and reference points are shared by reference, so a later change to the list
             // is seen by both instances.
