@@ -499,12 +499,11 @@ namespace FenviVan.MelvaTix.Elements.Beams
                             parentRoof.FindRootElementsInside(ref nearBy);
                             if (nearBy != null && nearBy.Count > 0)
                             {
-                                // The foreach casts each root element to BaseChimney, so a root
-                                // element of any other type throws; the catch below then logs it
-                                // and the rest of the loop is skipped.
-                                foreach (BaseChimney bc in nearBy)
+                                // Root elements that are not chimneys are skipped.
+                                foreach (object rootItem in nearBy)
                                 {
-                                    if (HasReferenceTo(bc))
+                                    BaseChimney bc = rootItem as BaseChimney;
+                                    if (bc != null && HasReferenceTo(bc))
                                     {
                                         TimberReplacementProperties tmp_Prop = null;
                                         foreach (BaseProperties o in bc.Properties)
