@@ -75,7 +75,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
             }
             if (!object.ReferenceEquals(destination, this))
             {
-                BeamValleyBoardProperties target = (BeamValleyBoardProperties) destination;
+                BeamValleyBoardProperties target = destination as BeamValleyBoardProperties;
                 if (target == null)
                 {
                     throw new BaseArgumentException("Parameter has not type 'BeamValleyBoardProperties'.", "destination");
