@@ -162,9 +162,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
             {
                 // Wraps to the first point, so the last edge is also tested.
                 int kp1 = (k + 1) % p3.Points.Count;
-                // Only the first point of each edge is compared with the ledge height; the line is
+                // Both points of each edge are compared with the ledge height; the line is
                 // placed at the edge's midpoint, e.g. points at y 0.10 and 0.14 give y 0.12.
-                if (Math.Abs(p3.Points[k].z - ledgeHeight) < 0.00001)
+                if (Math.Abs(p3.Points[k].z - ledgeHeight) < 0.00001 && Math.Abs(p3.Points[kp1].z - ledgeHeight) < 0.00001)
                     ol.Add((p3.Points[k] + p3.Points[kp1]) * 0.5);
             }
             Matrix34 lm = null; Vector3 bl = null;

@@ -104,7 +104,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
             for (int k = 0; k < p3.Points.Count; k++)
             {
                 int kp1 = (k + 1) % p3.Points.Count;
-                // Unlike the corrugated version, both ends of the edge must lie at ridge height,
+                // As in the corrugated version, both ends of the edge must lie at ridge height,
                 // so only flat ridge edges give a line.
                 if (Math.Abs(p3.Points[k].z - z) < 0.00001 && Math.Abs(p3.Points[kp1].z - z) < 0.00001)
                     ol.Add((p3.Points[k] + p3.Points[kp1]) * 0.5);
