@@ -175,17 +175,17 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			CyConfigCategory category = eventArgs.ConfigCategory;
 			if( category != null )
 			{
-				// An option is updated only when it already holds a non-null value.
+				// An option is written whether it is new or already holds a value.
 				CyConfigOption option = category.Options["Width", true];
-				if (option!=null && option.Value!=null)
+				if (option!=null)
 					option.Value = mNode.GetParaDouble("WY");
 				
 				option = category.Options["Height", true];
-				if (option!=null && option.Value!=null)
+				if (option!=null)
 					option.Value = mNode.GetParaDouble("HZ");
 
 				option = category.Options["Name", true];
-				if (option!=null && option.Value!=null)
+				if (option!=null)
 					option.Value = mNode.Name;
 			}
 			else

@@ -335,8 +335,8 @@ namespace FenviVan.MelvaTix.Elements.Beams
         }
 
         /// <summary>
-        /// Options are asked for with the flag set to true. A value is written only when the option
-        /// already holds one. BeamRotX and the border values are not written.
+        /// Options are asked for with the flag set to true. A value is written to every option that
+        /// is returned. BeamRotX and the border values are not written.
         /// </summary>
         public bool WriteDefaults(CyDialogDefaultsEventArgs eventArgs)
         {
@@ -345,92 +345,92 @@ namespace FenviVan.MelvaTix.Elements.Beams
             if (configCategory != null)
             {
                 CyConfigOption conigOption = configCategory.Options["BeamHeightOrientation", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mBeamHeightOrientation;
                 }
                 conigOption = configCategory.Options["FixStart", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mFixStart;
                 }
                 conigOption = configCategory.Options["FixEnd", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mFixEnd;
                 }
                 conigOption = configCategory.Options["CntSep", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mCntSep;
                 }
                 conigOption = configCategory.Options["CntBeams", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mCntBeams;
                 }
                 conigOption = configCategory.Options["BeamWidth", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mBeamWidth;
                 }
                 conigOption = configCategory.Options["BeamWidthLeft", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mBeamWidthLeft;
                 }
                 conigOption = configCategory.Options["BeamWidthRight", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mBeamWidthRight;
                 }
                 conigOption = configCategory.Options["BeamHeight", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mBeamHeight;
                 }
                 conigOption = configCategory.Options["SuppHeight", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mSuppHeight;
                 }
                 conigOption = configCategory.Options["Overhang1", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mOverhang1;
                 }
                 conigOption = configCategory.Options["Overhang2", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mOverhang2;
                 }
                 conigOption = configCategory.Options["StartPos", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mStartPos;
                 }
                 conigOption = configCategory.Options["EndPos", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mEndPos;
                 }
                 conigOption = configCategory.Options["AreaLen", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mAreaLen;
                 }
                 conigOption = configCategory.Options["AxisMeasure", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mAxisMeasure;
                 }
                 conigOption = configCategory.Options["AxisMeasure", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mAxisMeasure;
                 }
                 conigOption = configCategory.Options["AngleZ", true];
-                if ((conigOption != null) && (conigOption.Value != null))
+                if (conigOption != null)
                 {
                     conigOption.Value = this.mAngleZ;
                 }
