@@ -63,8 +63,8 @@ namespace FenviVan.MelvaTix.Elements.Beams
             if (ReferenceEquals(destination, null)) throw new BaseArgumentNullException("destination");
             if (ReferenceEquals(destination, this)) return;
 
-            // A wrong type throws InvalidCastException here, so the null check below is never hit.
-            StandingSeamProperties s = (StandingSeamProperties)destination;
+            // A wrong type yields null here, so the null check below throws the argument exception.
+            StandingSeamProperties s = destination as StandingSeamProperties;
             // The message names the parent type, though the check is for StandingSeamProperties.
             if (s == null) throw new BaseArgumentException("Parameter has not type 'TrapezoidaleProperties'.", "destination");
 
@@ -76,7 +76,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
             if (ReferenceEquals(source, null)) throw new BaseArgumentNullException("source");
             if (ReferenceEquals(source, this)) return;
 
-            // Unlike CopyValuesTo, a wrong type reaches the null check and throws the argument
+            // As in CopyValuesTo, a wrong type reaches the null check and throws the argument
             // exception.
             StandingSeamProperties s = source as StandingSeamProperties;
             if (s == null) throw new BaseArgumentException("Parameter has not type 'TrapezoidaleProperties'.", "source");

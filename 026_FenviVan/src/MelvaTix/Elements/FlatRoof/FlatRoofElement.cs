@@ -826,7 +826,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
                 {
                 return;
                 }
-            FlatRoofProperties dest = (FlatRoofProperties)destination;
+            FlatRoofProperties dest = destination as FlatRoofProperties;
             if (dest == null)
                 {
                 throw new BaseArgumentException("Parameter has not type 'FlatRoofProperties'.", "destination");

@@ -85,9 +85,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
       {	// Exclude selfassignment
         return;
       }
-      // A direct cast throws InvalidCastException for a wrong type, so the null check below only
-      // catches nothing new here.
-      RoofOpeningProperties prop = (RoofOpeningProperties)destination;
+      // A wrong type yields null here, so the null check below throws the argument exception.
+      RoofOpeningProperties prop = destination as RoofOpeningProperties;
       if (prop == null)
       {
         throw new BaseArgumentException("Parameter has not type 'RoofDraggingProperties'.", "destination");

@@ -75,9 +75,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
             {	// Exclude selfassignment
                 return;
             }
-            // A direct cast throws InvalidCastException for a wrong type, so the null check below
-            // cannot trigger.
-            RoofSurfacePlateProperties prop = (RoofSurfacePlateProperties)destination;
+            // A wrong type yields null here, so the null check below throws the argument exception.
+            RoofSurfacePlateProperties prop = destination as RoofSurfacePlateProperties;
             if (prop == null)
             {
                 throw new BaseArgumentException("Parameter has not type 'RoofSurfacePlateProperties'.", "destination");
@@ -204,9 +203,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
             {	// Exclude selfassignment
                 return;
             }
-            // A direct cast throws InvalidCastException for a wrong type rather than reaching the
-            // null check.
-            RoofLivingSurfaceProperties prop = (RoofLivingSurfaceProperties)destination;
+            // A wrong type yields null here, so the null check below throws the argument exception.
+            RoofLivingSurfaceProperties prop = destination as RoofLivingSurfaceProperties;
             if (prop == null)
             {
                 throw new BaseArgumentException("Parameter has not type 'RoofSurfaceLivingProperties'.", "destination");
@@ -330,9 +328,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
             {	// Exclude selfassignment
                 return;
             }
-            // A direct cast throws InvalidCastException for a wrong type rather than reaching the
-            // null check.
-            RoofOuterSurfaceProperties prop = (RoofOuterSurfaceProperties)destination;
+            // A wrong type yields null here, so the null check below throws the argument exception.
+            RoofOuterSurfaceProperties prop = destination as RoofOuterSurfaceProperties;
             if (prop == null)
             {
                 throw new BaseArgumentException("Parameter has not type 'RoofSurfaceOuterProperties'.", "destination");

@@ -131,7 +131,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 return;
             }
 
-            var baseRoofTileSeperate = (RoofTileSeperateProperties)destination;
+            var baseRoofTileSeperate = destination as RoofTileSeperateProperties;
             if (baseRoofTileSeperate == null) 
             {
                 throw new BaseArgumentException("Parameter has not type 'RoofTileSeperateProperties'.", "destination");
