@@ -240,7 +240,7 @@ bNCP.Length = this.numLenX.Value;
 bNCP.Width = this.numWidth.Value;
 bNCP.Height = this.numHeight.Value;
 //Valley-Boards restaurieren
-if ((bNCP is Beams.BeamValleyBoardProperties) && (!bNCP.WithCurvedAxis))
+if (bNCP is Beams.BeamValleyBoardProperties)
 {
 bNCP.Height = this.numWidth.Value;
 bNCP.Width = this.numHeight.Value;
@@ -304,7 +304,7 @@ return;
 if (current.Checked)
 {
 Beams.AECNcNodeElementProperties bNCP = this.Data as Beams.AECNcNodeElementProperties;
-if (bNCP != null && this.groupBox.Enabled)
+if (bNCP != null && this.groupBox.Enabled && this.GetCheckedPosition() != this.crossSectionPosition)
 {
 int checkedValue = this.GetCheckedPosition();
 // Because a button is checked here, GetCheckedPosition returns 0 to 8, and the array index is in
@@ -314,6 +314,7 @@ Vector3 offset = this.crossSectionCenterMovements[checkedValue];
 Matrix34 transformation = (Matrix34.Translation(0, offset.y, offset.z) * crossSectionPage.matrix);
 bNCP.Bough.TransformCoordinates(true, transformation);
 Beams.AECNcNodeElement.MoveAxis(bNCP.Bough, checkedValue);
+this.crossSectionPosition = checkedValue;
 }
 this.OnDialogPageChanged(sender, e);
 }
