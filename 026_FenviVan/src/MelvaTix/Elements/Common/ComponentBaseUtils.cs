@@ -52,7 +52,7 @@ namespace FenviVan.MelvaTix.Elements.Common
             {
                 // Any failure is logged and gives an empty list, so callers never see an
                 // exception, only no matches.
-                Logging.Log(null, e.StackTrace, LoggingType.Error);
+                Logging.Log(null, e.ToString(), LoggingType.Error);
                 return new BaseObjectCollList();
             }
         }
