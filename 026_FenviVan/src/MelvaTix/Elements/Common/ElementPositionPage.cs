@@ -623,7 +623,7 @@ namespace FenviVan.MelvaTix.Elements.Common
             }
 
             //Needed to know, which options are checked.
-            base.UpdateDialogData(true);
+            this.UpdateDialogData(true);
             base.OnFinishingDialogPage(sender, e);
         }
     }
