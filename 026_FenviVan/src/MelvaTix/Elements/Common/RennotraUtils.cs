@@ -127,16 +127,12 @@ namespace FenviVan.MelvaTix.Elements.Common
         public static void WriteDef(CyConfigCategory configCategory, string name, string defVal)
         {
             // The second indexer argument asks for the option to be created if absent. The value
-            // is written only when the option already holds a non-null value, so a new or empty
-            // option is left as it is.
+            // is written to the option whether it is new or already holds a value.
             CyConfigOption option = configCategory.Options[name, true];
             if (option != null)
             {
-                if (option.Value != null)
-                {
-                    option.Value = defVal;
-                    return;
-                }
+                option.Value = defVal;
+                return;
             }
         }
 
@@ -151,11 +147,8 @@ namespace FenviVan.MelvaTix.Elements.Common
             CyConfigOption option = configCategory.Options[name, true];
             if (option != null)
             {
-                if (option.Value != null)
-                {
-                    option.Value = defVal;
-                    return;
-                }
+                option.Value = defVal;
+                return;
             }
         }
 
@@ -170,11 +163,8 @@ namespace FenviVan.MelvaTix.Elements.Common
             CyConfigOption option = configCategory.Options[name, true];
             if (option != null)
             {
-                if (option.Value != null)
-                {
-                    option.Value = defVal;
-                    return;
-                }
+                option.Value = defVal;
+                return;
             }
         }
 
@@ -190,11 +180,8 @@ namespace FenviVan.MelvaTix.Elements.Common
             CyConfigOption option = configCategory.Options[name, true];
             if (option != null)
             {
-                if (option.Value != null)
-                {
-                    option.Value = defVal;
-                    return;
-                }
+                option.Value = defVal;
+                return;
             }
         }
         #endregion
@@ -244,14 +231,18 @@ namespace FenviVan.MelvaTix.Elements.Common
                 }
 
                 // Surfaces are rebuilt in schematic mode to get the outline polygons, then the
-                // user's display flag is restored. The surfaces themselves stay as rebuilt
-                // schematically.
+                // user's display flag is restored and the surfaces are rebuilt to match it.
                 bool isShowSchematically = ((AECRoofElement)roof).RoofProps.ShowSchematically;
                 ((AECRoofElement)roof).RoofProps.ShowSchematically = true;
                 ((AECRoofElement)roof).RebuildSurfaces(false);
+                Brivelin.CyMath.Collections.Poly3List polys = ((AECRoofElement)roof).Roof.GetRoofPolygons();
                 ((AECRoofElement)roof).RoofProps.ShowSchematically = isShowSchematically;
+                if (!isShowSchematically)
+                {
+                    ((AECRoofElement)roof).RebuildSurfaces(false);
+                }
 
-                return ((AECRoofElement)roof).Roof.GetRoofPolygons();
+                return polys;
             }
 
             catch (System.Exception ex)
