@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
@@ -206,12 +207,12 @@ namespace FenviVan.MelvaTix.Elements.Common
                                 XmlNode attributeX = xmlnode.Attributes.GetNamedItem("x");
                                 if (attributeX != null)
                                 {
-                                    x = Double.Parse(attributeX.Value);
+                                    x = Double.Parse(attributeX.Value, CultureInfo.InvariantCulture);
                                 }
                                 XmlNode attributeY = xmlnode.Attributes.GetNamedItem("y");
                                 if (attributeY != null)
                                 {
-                                    y = Double.Parse(attributeY.Value);
+                                    y = Double.Parse(attributeY.Value, CultureInfo.InvariantCulture);
                                 }
 
                                 polygon.Points.Add(new Vector3(x, y, z));
@@ -306,28 +307,28 @@ namespace FenviVan.MelvaTix.Elements.Common
                 XmlNode attributeX1 = wall.Attributes.GetNamedItem("x1");
                 if (attributeX1 != null)
                 {
-                    p1.x = Double.Parse(attributeX1.Value);
+                    p1.x = Double.Parse(attributeX1.Value, CultureInfo.InvariantCulture);
                 }
                 XmlNode attributeY1 = wall.Attributes.GetNamedItem("y1");
                 if (attributeY1 != null)
                 {
-                    p1.y = Double.Parse(attributeY1.Value);
+                    p1.y = Double.Parse(attributeY1.Value, CultureInfo.InvariantCulture);
                 }
                 XmlNode attributeX2 = wall.Attributes.GetNamedItem("x2");
                 if (attributeX2 != null)
                 {
-                    p2.x = Double.Parse(attributeX2.Value);
+                    p2.x = Double.Parse(attributeX2.Value, CultureInfo.InvariantCulture);
                 }
                 XmlNode attributeY2 = wall.Attributes.GetNamedItem("y2");
                 if (attributeY2 != null)
                 {
-                    p2.y = Double.Parse(attributeY2.Value);
+                    p2.y = Double.Parse(attributeY2.Value, CultureInfo.InvariantCulture);
                 }
 
                 XmlNode attributeWidth = wall.Attributes.GetNamedItem("width");
                 if (attributeWidth != null)
                 {
-                    Double.Parse(attributeWidth.Value);
+                    Double.Parse(attributeWidth.Value, CultureInfo.InvariantCulture);
                 }
 
                 XmlNode attributeOrientation = wall.Attributes.GetNamedItem("orientation");
@@ -486,17 +487,17 @@ namespace FenviVan.MelvaTix.Elements.Common
                 XmlNode attributeOverhang = crease.Attributes.GetNamedItem("overhang");
                 if (attributeOverhang != null)
                 {
-                    overhang = Double.Parse(attributeOverhang.Value);
+                    overhang = Double.Parse(attributeOverhang.Value, CultureInfo.InvariantCulture);
                 }
                 XmlNode attributePitch = crease.Attributes.GetNamedItem("pitch");
                 if (attributePitch != null)
                 {
-                    pitch = Double.Parse(attributePitch.Value);
+                    pitch = Double.Parse(attributePitch.Value, CultureInfo.InvariantCulture);
                 }
                 XmlNode attributeHeight = crease.Attributes.GetNamedItem("height");
                 if (attributeHeight != null)
                 {
-                    height = Double.Parse(attributeHeight.Value);
+                    height = Double.Parse(attributeHeight.Value, CultureInfo.InvariantCulture);
                 }
 
                 Crease newCrease = new Crease(section);
@@ -597,17 +598,17 @@ namespace FenviVan.MelvaTix.Elements.Common
                 XmlNode attributeX = pointData.Attributes.GetNamedItem("x");
                 if (attributeX != null)
                 {
-                    x = Double.Parse(attributeX.Value);
+                    x = Double.Parse(attributeX.Value, CultureInfo.InvariantCulture);
                 }
                 XmlNode attributeY = pointData.Attributes.GetNamedItem("y");
                 if (attributeY != null)
                 {
-                    y = Double.Parse(attributeY.Value);
+                    y = Double.Parse(attributeY.Value, CultureInfo.InvariantCulture);
                 }
                 XmlNode attributeZ = pointData.Attributes.GetNamedItem("z");
                 if (attributeZ != null)
                 {
-                    z = Double.Parse(attributeZ.Value);
+                    z = Double.Parse(attributeZ.Value, CultureInfo.InvariantCulture);
                 }
                 XmlNode attributeType = pointData.Attributes.GetNamedItem("type");
                 if (attributeType != null)
