@@ -362,13 +362,13 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
                             int index1 = -1;
                             for (int j = 0; j < oldGeo.Points.Count && index1 < 0; j++)
                                 {
-                                // The edge end point is matched first, with a 1e-5 tolerance; its
-                                // old index is taken as the old edge index, the same convention
-                                // the start-point search uses below.
+                                // The edge end point is matched first, with a 1e-5 tolerance; the
+                                // old edge ending at that point, one index before it, is taken as
+                                // the old edge index.
                                 if(refP2.GetDistanceTo(oldGeo.Points[j])<1e-5)
                                     {
                                     // found: reuse old value
-                                    index1 = j;
+                                    index1 = (j + oldGeo.Points.Count - 1) % oldGeo.Points.Count;
                                     }
                                 }
 
@@ -379,6 +379,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
                                 int k = i - 1;
                                 for (int n = 0; n < oldGeo.Points.Count && index1 < 0; n++)
                                     {
+                                    k %= oldGeo.Points.Count;
                                     if (k < 0)
                                         {
                                         k += oldGeo.Points.Count;
