@@ -289,6 +289,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
 			}
 			catch(Exception )
 			{
+				this.updatingDialogData = false;
 				return UpdateDialogDataResult.eUpdateNone;
 			}
 		}
@@ -319,8 +320,10 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
 					}
 				}
 				catch(Exception){}
+				if (this.roofEle == null) return;
 				FlatRoofProperties windZoneRoofProps = this.roofEle.FlatRoofProps;
 				// check for overhang midification:
+				if (roofProps.OverhangList.Length != windZoneRoofProps.OverhangList.Length) change = true;
 				
 				for (int i = 0; i < roofProps.OverhangList.Length && !change; i++)
 				{
@@ -345,6 +348,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
 			{
 				if (this.updatingDialogData) return;
 				FlatRoofWindZoneProperties dlgProps = this.Data as FlatRoofWindZoneProperties;
+				if (this.windZoneEle == null) return;
 				int prevSeg = segmentNr - 1;
 				if (prevSeg < 0)
 				{
@@ -368,6 +372,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
 			{
 				if (this.updatingDialogData) return;
 				FlatRoofWindZoneProperties dlgProps = this.Data as FlatRoofWindZoneProperties;
+				if (this.windZoneEle == null) return;
 				int nextSeg = (this.segmentNr + 1) % this.windZoneEle.RoofSurface.Points.Count;
 				this.segmentNr = nextSeg;
 				this.UpdateDialogData(false);
@@ -396,7 +401,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
 				}
 				else
 				{
-					this.numE0.Value = wzItem.Width_0;
+					this.numE0.Value = wzItem.EffectWidth_0;
 				}
 			}
 			finally
