@@ -63,7 +63,7 @@ namespace FenviVan.MelvaTix.Elements.Panels
 			NcTree tree = new NcTree();
 			Poly2List xP = this.GetCrossSection();
 			// Only the first cross-section polygon is used as the beam profile.
-			Bough = tree.Root.CreateBeamNode(true, properties.Name, globalMatrix, axisLen, pts, xP[0], 1);
+			Bough = tree.Root.CreateBeamNode(true, properties.Name, globalMatrix, axisLen, pts, xP.Count > 0 ? xP[0] : GetPoly(), 1);
 			Bough.Typ = 10401;
 		}
 		#endregion
@@ -559,7 +559,7 @@ namespace FenviVan.MelvaTix.Elements.Panels
 				{
 					# region version2
 					Poly2List result = this.GetCrossSection();
-					solidPolyAlongSpline.SetCrossPolyKoords(result[0]);
+					solidPolyAlongSpline.SetCrossPolyKoords(result.Count > 0 ? result[0] : GetPoly());
 					#endregion
 				}
 			}
