@@ -170,10 +170,10 @@ namespace FenviVan.MelvaTix.Elements.Panels
 		{
 			try
 			{
-				// The second indexer argument is passed as true, and the value is only written
-				// when the option comes back with a non-null value.
+				// The second indexer argument is passed as true, and the value is written
+				// whenever the option comes back, even if it was just created without a value.
 				CyConfigOption op = cat.Options[ name, true ];
-				if ( op != null && op.Value != null )
+				if ( op != null )
 				{
 					op.Value = val;
 					return true;
