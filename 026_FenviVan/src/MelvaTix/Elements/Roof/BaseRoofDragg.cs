@@ -424,7 +424,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
         /// <summary>
         /// Snaps pos to the nearest tile axis. A match within 0.0001 is returned as it is, and a
         /// tie goes to the lower axis. Example: axes 0, 30, 60 and pos 44 give 30; pos 46 gives 60.
-        /// If no axis lies above pos, the neighbour above counts as 0, so the axis below is
+        /// If no axis lies above pos, the axis below is
         /// returned. The loops assume the axis distances are in ascending order.
         /// </summary>
         public static double NextTileRow(BaseRoofTileSeperate tileSep, double pos)
@@ -460,7 +460,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     break;
                 }
             }
-            if (pos - prevPos > nextPos - pos)
+            if (nextPos > pos && pos - prevPos > nextPos - pos)
             {
                 return nextPos;
             }
