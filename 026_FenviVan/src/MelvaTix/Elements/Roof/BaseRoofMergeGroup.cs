@@ -533,9 +533,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
         progressDialog.Show(Application.MDIWindow);
 
         // The maximum counts remove, replace, surfaces (2), solids (2), insert (2), walls (2) and
-        // view managers, which adds up to 10. If computeSurfaces is false the bar does not reach
+        // view managers, which adds up to 11. If computeSurfaces is false the bar does not reach
         // the end.
-        Int32 max = 1 + 2 + 2 + 1 + 1 + 1 + 1;
+        Int32 max = 1 + 1 + 2 + 2 + 2 + 2 + 1;
         progressDialog.OverallMaximum = max;
 
         Boolean disableAllViewMans = RennotraUtils.GetDisableAllViewMans(this.Document);
@@ -663,12 +663,12 @@ namespace FenviVan.MelvaTix.Elements.Roof
         this.construct_progressDialog.ShowBothBars = false;
         this.construct_progressDialog.Show(Application.MDIWindow);
         // One unit per child for styles and one per child for merging, plus one for the edge pass.
-        // With all layers, two more units cover the cladding merges.
+        // With all layers, each cladding merge adds one unit per child plus one.
         this.construct_progressDialog.OverallMaximum = 1 + this.Children.Count * 2;
 
         if (all)
         {
-          this.construct_progressDialog.OverallMaximum = 3 + this.Children.Count * 2;
+          this.construct_progressDialog.OverallMaximum = 3 + this.Children.Count * 4;
         }
       }
     }
@@ -1257,7 +1257,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
           // the style minimum.
           Vector3 boden_size = new Vector3(40 + mBBox.Width, 40 + mBBox.Depth, 40);
           pBoden.Box(boden_size);
-          pBoden.Translate(new Vector3(-mBBox.min.x - 20, -mBBox.min.y - 20, cyroof.Min.z - 1));
+          pBoden.Translate(new Vector3(mBBox.min.x - 20, mBBox.min.y - 20, cyroof.Min.z - 1));
 
           Vector3 createLift = new Vector3(0, 0, 42);
           Solid liftDummy = new Solid();
