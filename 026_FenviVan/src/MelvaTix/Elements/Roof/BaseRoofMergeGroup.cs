@@ -510,6 +510,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
       }
 
       CyProgressDialog progressDialog = null;
+      Boolean disableAllViewMans = false;
       try
       {
         BaseRoofShape oldBaseRoof = null;
@@ -538,7 +539,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
         Int32 max = 1 + 1 + 2 + 2 + 2 + 2 + 1;
         progressDialog.OverallMaximum = max;
 
-        Boolean disableAllViewMans = RennotraUtils.GetDisableAllViewMans(this.Document);
+        disableAllViewMans = RennotraUtils.GetDisableAllViewMans(this.Document);
         progressDialog.OverallValue += 1;
         BFoil oldFoil = this.Foil;
         // The tree comes out of the document before children are changed, and it is reinserted
@@ -585,11 +586,6 @@ namespace FenviVan.MelvaTix.Elements.Roof
         this.UpdateDormerWalls();
         progressDialog.OverallValue += 1;
 
-        // View managers are enabled again only if they were disabled before the rebuild.
-        if (disableAllViewMans)
-        {
-          this.Document.EnableAllViewMans(true);
-        }
         progressDialog.OverallValue += 1;
 
         return true;
@@ -605,6 +601,12 @@ namespace FenviVan.MelvaTix.Elements.Roof
         {
           progressDialog.Close();
           progressDialog = null;
+        }
+
+        // View managers are enabled again only if they were disabled before the rebuild.
+        if (disableAllViewMans)
+        {
+          this.Document.EnableAllViewMans(true);
         }
       }
     }

@@ -797,6 +797,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
             CyProgressDialog pgDialog = null;
             bool releaseDisable = AECManager.DisableClipping();
+            bool disableAllViewMans = false;
             try
             {
                 BaseRoofMergeGroup theGroup = Parent as BaseRoofMergeGroup;
@@ -827,7 +828,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 }
                 pgDialog.OverallMaximum = progressCounterMax;
 
-                bool disableAllViewMans = RennotraUtils.GetDisableAllViewMans(Document);
+                disableAllViewMans = RennotraUtils.GetDisableAllViewMans(Document);
                 pgDialog.OverallValue++;
 
                 // Remove the tree from the document
@@ -859,10 +860,6 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 UpdateRoofDormerWalls();
                 pgDialog.OverallValue++;
 
-                if (disableAllViewMans)
-                {
-                    Document.EnableAllViewMans(true);
-                }
                 pgDialog.OverallValue++;
 
                 return true;
@@ -878,6 +875,11 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 {
                     pgDialog.Close();
                     pgDialog = null;
+                }
+
+                if (disableAllViewMans)
+                {
+                    Document.EnableAllViewMans(true);
                 }
 
                 if (releaseDisable)
@@ -2333,10 +2335,13 @@ namespace FenviVan.MelvaTix.Elements.Roof
                                 BaseRoofShape newRoof = eventArgs.Data as BaseRoofShape;
                                 if (newRoof != null)
                                 {
+                                    bool releaseDisable = AECManager.DisableClipping();
                                     Replace(eventArgs.Data as BaseRoofShape);
-                                    // Clipping is enabled without checking whether it was
-                                    // disabled.
-                                    AECManager.EnableClipping();
+                                    // Clipping is enabled again only if this call disabled it.
+                                    if (releaseDisable)
+                                    {
+                                        AECManager.EnableClipping();
+                                    }
                                     AECManager.ChangeElement(this, false);
                                 }
 
@@ -2509,8 +2514,10 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
                     if (solObjMem != null)
                     {
-                        FormTimberPartsListExample dlg = new FormTimberPartsListExample(tree);
-                        dlg.ShowDialog();
+                        using (FormTimberPartsListExample dlg = new FormTimberPartsListExample(tree))
+                        {
+                            dlg.ShowDialog();
+                        }
                     }
                 }
             }
@@ -2739,8 +2746,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
             try
             {
                 // The bottom layer uses offsets of zero thickness. The top layer uses the cladding
-                // thickness and the sheet ledge heights. Any exception makes the method return
-                // false without logging.
+                // thickness and the sheet ledge heights. Any exception is logged and makes the
+                // method return false.
                 ComputeRoofCladdingBottom();
 
                 {
@@ -2754,8 +2761,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
                 return true;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Logging.Log(this, e);
                 return false;
             }
         }
