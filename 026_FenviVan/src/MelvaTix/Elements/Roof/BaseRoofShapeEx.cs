@@ -259,8 +259,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
           }
         }
       }
-      catch
+      catch (Exception ex)
       {
+        Logging.Log(this, ex);
       }
     }
 
@@ -849,7 +850,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
       BaseObjectCollList baseObjectCollList = FindChildren(null, true);
       foreach (IBaseObject baseObject in baseObjectCollList)
       {
-        IBarNcBaseElement barNcBaseElement = (IBarNcBaseElement)baseObject;
+        IBarNcBaseElement barNcBaseElement = baseObject as IBarNcBaseElement;
       }
       return visualizationObject;
     }
