@@ -185,6 +185,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                                     {
                                         solidSub.Sweep(mCyRoofSurfaceCopy, volSub);
                                         solidSub.Translate(volSub * -0.5);
+                                        solidSub.Transform(Matrix4.Translation(0, 0, zbase));
                                         solid.Difference(solidSub);
                                     }
                                 }
@@ -343,7 +344,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                                 foreach (Poly2 mCyRoof2Hole in roofSurfaceListData)
                                 {
                                     Poly2List clipHoleList = Poly2Clipper.Clip(Poly2Clipper.OperationType.ctIntersection, mCyRoofPoly, mCyRoof2Hole);
-                                    if (clipHoleList == null)
+                                    if (clipHoleList == null || clipHoleList.Count == 0)
                                     {
                                         iContour++;
                                         continue;
