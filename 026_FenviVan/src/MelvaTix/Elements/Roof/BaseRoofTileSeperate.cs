@@ -262,8 +262,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
             {
                 return;
             }
-            // The scene node is built once and reused; it is dropped only in Dispose, so lines
-            // rebuilt later do not reach an already built node.
+            // The scene node is built once per set of lines; it is dropped when the lines are
+            // rebuilt and in Dispose, so a later call builds it from the current lines.
             if (m_SceneNode == null)
 			{
 				m_SceneNode = SceneManager.CreateGroupNode();
@@ -293,6 +293,12 @@ namespace FenviVan.MelvaTix.Elements.Roof
 				if (this.visualizationObject != null)
 				{
 					DisposeVisualizationObject(false);
+				}
+				if (m_SceneNode != null)
+				{
+					m_SceneNode.LockDispose = false;
+					SceneManager.DisposeSceneNode(this.m_SceneNode);
+					m_SceneNode = null;
 				}
 				base.ClearSolidGeometry();
 
