@@ -249,9 +249,10 @@ namespace FenviVan.MelvaTix.Elements.Roof.Cladding
             base.ConstructSolidGeometry();
             //Metalldach.20110516.begin
             ClipSolids();
-            // Top faces are only gathered for clipped sheets, so an unclipped sheet keeps whatever
-            // list it had and draws nothing new in plan.
+            // Top faces are only gathered for clipped sheets, so an unclipped sheet drops its list
+            // and draws nothing in plan.
             if (isClipped) CollectTopFaces();
+            else topFaces = null;
             //Metalldach.20110516.end
         }
 
