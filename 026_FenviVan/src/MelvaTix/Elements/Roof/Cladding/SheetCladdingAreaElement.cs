@@ -230,7 +230,7 @@ namespace FenviVan.MelvaTix.Elements.Roof.Cladding
 				// 2 = standing seam
 				BaseNcBeamProperties creaseProps = null ;
 				if ( creaseProps == null )
-					creaseProps = ( StandingSeamProperties ) Brivelin.CyCore.Application.BaseProps.FindBaseProperties ( typeof ( StandingSeamProperties ), 0, typeof ( StandingSeamProperties ) ) ;
+					creaseProps = ( StandingSeamProperties ) Brivelin.CyCore.Application.BaseProps.FindBaseProperties ( typeof ( StandingSeamElement ), 0, typeof ( StandingSeamProperties ) ) ;
 				if ( creaseProps == null ) {
 					creaseProps = new StandingSeamProperties ( typeof ( StandingSeamElement ), true ) ;
 				}
@@ -286,7 +286,7 @@ namespace FenviVan.MelvaTix.Elements.Roof.Cladding
 				}
 
 				// prepare a global surface, rotated to the 0 - level of the roof
-				CyRoofSurface globalVisibleSurface = PrepareSurface ( roofShape, mCyRoofSurface, globalToCrease ) ;
+				CyRoofSurface globalVisibleSurface = PrepareSurface ( roofShape, RoofSurface, globalToCrease ) ;
 
 				// apply a rotation matrix to align the sheets with the first crease - section
 				// the sheet moves along: (refSheete + k*width) where k * length covers the
