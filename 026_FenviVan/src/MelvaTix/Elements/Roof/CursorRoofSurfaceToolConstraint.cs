@@ -109,6 +109,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 					colLine.StayOnTop = true ;
 					colLine.ParentNode = visuObject ;
 					colLine.Width = 2 ;
+					colLine.Color = color ;
 
 					visuObject.Lines3D.Add ( colLine ) ;
 				}
