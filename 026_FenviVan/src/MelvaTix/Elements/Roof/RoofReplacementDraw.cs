@@ -48,6 +48,23 @@ namespace FenviVan.MelvaTix.Elements.Roof
         }
 
         /// <summary>
+        /// Returns the segment spanning the two farthest apart end points of two collinear rays.
+        /// </summary>
+        private static RayXYZ MergeCollinear(RayXYZ a, RayXYZ b)
+        {
+            Vector3[] pts = { a.Org, a.End, b.Org, b.End };
+            int bi = 0, bj = 1;
+            double best = -1.0;
+            for (int i = 0; i < 4; i++)
+                for (int j = i + 1; j < 4; j++)
+                {
+                    double d = pts[i].GetDistanceTo(pts[j]);
+                    if (d > best) { best = d; bi = i; bj = j; }
+                }
+            return new RayXYZ(true, pts[bi], pts[bj]);
+        }
+
+        /// <summary>
         /// Collects the faces of every crease below the section, skipping creases inside dormer
         /// shapes. For a double roof with an outer crease, only the outer crease's faces are taken,
         /// so a face is never drawn twice.
@@ -139,15 +156,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
                                                     cutRays.Add(cutRay);
                                                 }
                                                 else{
-                                                    // When an edge lies on a stored line, the longer of
-                                                    // the two is kept. For example, a new edge of length
-                                                    // 3 replaces a stored one of length 2.
-                                                    double t1 = cutRay.Org.GetDistanceTo(cutRay.End);
-                                                    double t2 = editRay.Org.GetDistanceTo(editRay.End);
-
-                                                    if(t1>t2){
-                                                        editRay.CopyValuesFrom(cutRay); 
-                                                    }
+                                                    // When an edge overlaps a stored one on the same line,
+                                                    // the stored one is widened to cover both.
+                                                    editRay.CopyValuesFrom(MergeCollinear(editRay, cutRay));
                                                 }
                                             }
                                         }
@@ -268,7 +279,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 maxPitchAxisValue -= 0.01;
                 RayXYZArray pitchAxisList = new RayXYZArray();
                 // A spacing of zero or less would never end this loop.
-                for(double lineAxisValue = minPitchAxisValue; lineAxisValue < maxPitchAxisValue; lineAxisValue +=  vProp.RoofPitchLineDistance)
+                for(double lineAxisValue = minPitchAxisValue; vProp.RoofPitchLineDistance > 0 && lineAxisValue < maxPitchAxisValue; lineAxisValue +=  vProp.RoofPitchLineDistance)
                 {
                     Vector3 axisPt = ray.Org + lineDir * lineAxisValue;
                     RayXYZ hatchRay = new RayXYZ(false, axisPt, hatchDir);
