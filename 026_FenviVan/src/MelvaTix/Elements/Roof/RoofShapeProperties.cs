@@ -237,6 +237,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
             {
                 // The roof buffer is shared by reference, not cloned, so both objects then point
                 // to the same roof shape.
+                bool sectionSourceChanged = target.m_theRoofBuffer != source.m_theRoofBuffer
+                    || target.m_saveRoofSectionsToBuffer != source.m_saveRoofSectionsToBuffer;
                 target.m_theRoofBuffer = source.m_theRoofBuffer;
                 target.m_isMergeGroupElement = source.m_isMergeGroupElement;
                 target.m_isFreeTimberWork = source.m_isFreeTimberWork;
@@ -246,9 +248,13 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 target.trussPitchTopEdge = source.trussPitchTopEdge;
                 target.trussE1 = source.trussE1;
                 target.trussE = source.trussE;
-                // The buffer flag is copied but the section cache is left as is; the setter, which
-                // clears the cache, is bypassed here.
+                // The buffer flag is copied directly; the section cache is cleared only when the
+                // buffer or the flag differ.
                 target.m_saveRoofSectionsToBuffer = source.m_saveRoofSectionsToBuffer;
+                if (sectionSourceChanged)
+                {
+                    target.ClearBuffer();
+                }
             }
         }
 
