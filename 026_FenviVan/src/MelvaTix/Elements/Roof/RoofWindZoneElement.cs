@@ -504,7 +504,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     return;
 
                 BaseRoofShape brs = bis.FindParent(typeof(BaseRoofShape)) as BaseRoofShape;
-                FlatRoofElement fre;
+                FlatRoofElement fre = null;
                 if (brs == null)
                 {
                     fre = bis.FindParent(typeof(FlatRoofElement)) as FlatRoofElement;
@@ -533,6 +533,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 }
 
                 BaseObjectCollList creases = null;
+                if (brs == null)
+                    creases = fre.FindChildren(typeof(BaseRoofCrease), true);
                 //Gets surface's edge
                 RayXYZArray edges = RoofSurface.GetEdges(true);
 
