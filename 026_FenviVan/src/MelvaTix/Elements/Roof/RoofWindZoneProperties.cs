@@ -212,8 +212,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
         }
 
 		/// <summary>
-		/// Quadrants 1 and 3 use the 0° effect width and quadrant 4 uses the 90° one, each divided
-		/// by 10, so 10 gives 1. Quadrant 2 and any other value return 0.
+		/// Quadrants 1 and 3 use the 0° effect width and quadrants 2 and 4 use the 90° one, each divided
+		/// by 10, so 10 gives 1. Any other value returns 0.
 		/// </summary>
 		internal double GetLenFromQuadrant(int angleSumQuadrant)
 		{
@@ -222,6 +222,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 case 1:
 				case 3:
 					return _length_0/10;
+                case 2:
                 case 4:
 					return _length_90/10;
 			}
