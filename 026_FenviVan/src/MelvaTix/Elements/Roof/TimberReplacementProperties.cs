@@ -27,8 +27,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
         #region private Eigenschaften
         /// <summary>
         /// Defaults are in metres, e.g. 0.08 x 0.16 for the trimmer joist. ReadDefaults falls back
-        /// to these same values, except lathDistanceVariable, which falls back to false there but
-        /// starts as true here.
+        /// to these same values.
         /// </summary>
         private eReplacementTypes _type;
         private Type _objectType;
@@ -380,7 +379,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
             if (option != null && option.Value != null)
                 this._lathDistanceVariable = (bool)option.Value;
             else
-                this._lathDistanceVariable = false;
+                this._lathDistanceVariable = true;
 
             return true;
         }
