@@ -155,7 +155,7 @@ namespace FenviVan.MelvaTix.GeoTools
 
                             Poly3List cpList = Poly3W.Intersection(holeList, boundaryList);
                             if (cpList == null ||
-                                cpList.Count < 0)
+                                cpList.Count < 1)
                             {
                                 continue;
                             }
