@@ -70,9 +70,9 @@ namespace FenviVan.MelvaTix.GlobalSettings
                     }
                 }
                 
-                // This returns false even after a successful read, so ReadXmlSettings reports
-                // false in that case too. Callers should read the switches instead.
-                return false;
+                // This returns true after a successful read, so ReadXmlSettings reports
+                // true in that case too.
+                return true;
             }
             catch (Exception ex)
             {
