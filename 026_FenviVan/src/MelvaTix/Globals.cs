@@ -19,8 +19,8 @@ namespace FenviVan.MelvaTix
         /// </summary>
         public static void ShowError(Exception ex)
         {
-            // Only the stack trace is logged, not the message.
-            Logging.Log(null, ex.StackTrace, LoggingType.Error);
+            // The message and the stack trace are logged.
+            Logging.Log(null, ex.Message + Environment.NewLine + ex.StackTrace, LoggingType.Error);
         }        
     }
 }
