@@ -1162,8 +1162,7 @@ namespace FenviVan.MelvaTix.IxreTia
 			}
 			// CreateRafterView branches on mWithDoubleRoof and trims the profile to the
 			// double-roof cut; clearing the field first makes it draw the plain rafter, and both
-			// the flag and Rafter.Height are restored only on the success path below, so an early
-			// return leaves them changed.
+			// the flag and Rafter.Height are restored before every return below.
 			mWithDoubleRoof = false; // switch it off to avoid endless loop
 			// Rafter.Height is swapped for DoubleRoofHeight so the borrowed rafter profile gets
 			// the double-roof section depth; tmp holds the original for the restore.
@@ -1182,22 +1181,26 @@ namespace FenviVan.MelvaTix.IxreTia
 			Line2 cutLine = new Line2(LayerDistance + DoubleRoofGroundDistance, 0.0, LayerDistance + DoubleRoofGroundDistance, 100.0);
 			if (botLine.IntersectLine(cutLine,untenFusspunktBase) == Line2.IntersectLineResult.NoIntersect)
 			{
+				mWithDoubleRoof = true;
+				Rafter.Height = tmp;
 				return false;
 			}
 			// The second cut line starts at the bottom foot point and leans perpendicular to the
 			// pitch, so the top foot point lands square across the section from the bottom one.
 			cutLine.p1 = untenFusspunktBase;
-			cutLine.p2.x = -100 * Util.Sin(Pitch);
-			cutLine.p2.y = 100 * Util.Cos(Pitch);
+			cutLine.p2.x = untenFusspunktBase.x - 100 * Util.Sin(Pitch);
+			cutLine.p2.y = untenFusspunktBase.y + 100 * Util.Cos(Pitch);
 			if (pitchLine.IntersectLine(cutLine,oberFusspunktBase) == Line2.IntersectLineResult.NoIntersect)
 			{
+				mWithDoubleRoof = true;
+				Rafter.Height = tmp;
 				return false;
 			}
 			poly.Points[poly.Points.Count - 1] = oberFusspunktBase;
 			poly.Points[poly.Points.Count - 2] = untenFusspunktBase;
 			poly.Points[0].Tag = null;
 			poly.Points[1].Tag = null;
-			if (Tag is CyDialogPage)
+			if (Tag is CyDialogPage && this.Rafter.Tag is CyDialogPage)
 			{
 				poly.Points[1].Tag = (this.Rafter.Tag as CyDialogPage).PageNodes[0].DialogPage;
 			}
@@ -1902,19 +1905,19 @@ namespace FenviVan.MelvaTix.IxreTia
 			// The solver starts with a plumb term of 0.01 and repeatedly adds the gap between the
 			// wanted plumb distance and cos(pitch) times the term, redoing the angle each pass; it
 			// stops at 1E-05 or after 999 passes.
-			pitch = ComputeVarAngle(RotPoint2, RotPoint1, templatePurlin, p, NewGroundDisOrNewSuppHeight);
 			// With a zero plumb distance the term is reset to zero so the solver looks at the bare
 			// purlin point.
 			if (Util.Abs(plumbDis) < 1E-05)
 			{
 				p = 0.0;
 			}
+			pitch = ComputeVarAngle(RotPoint2, RotPoint1, templatePurlin, p, NewGroundDisOrNewSuppHeight);
 			plumbDistance = CalcPlumbDistance(pitch, p);
-			// If the first guess already matches, the current pitch is kept and the computed angle
-			// is discarded.
+			// If the first guess already matches, the computed angle is used unless it is near
+			// zero.
 			if (Util.Abs(plumbDistance - plumbDis) < 1E-05)
 			{
-				return Pitch;
+				return pitch < 1E-05 ? Pitch : pitch;
 			}
 			for (int i = 1; i < 1000; i++)
 			{
@@ -2158,6 +2161,7 @@ namespace FenviVan.MelvaTix.IxreTia
 			set
 			{
 				this.mDoubleRoofCreaseReference = value;
+				this.mDoubleRoofSectionMatrix = null;
 			}
 		}
 		public CyRoofCreaseBase DoubleRoofCreaseReferenceBottom
