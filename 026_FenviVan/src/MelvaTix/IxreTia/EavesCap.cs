@@ -56,7 +56,8 @@ namespace FenviVan.MelvaTix.IxreTia
         }
 
         /// <summary>
-        /// The base copy takes the Crease values; CopyValues then adds only CreateEavesCap and Tag.
+        /// The base copy takes the Crease values; CopyValues then adds CreateEavesCap, the relative
+        /// eaves height and overhang, and Tag.
         /// </summary>
         public EavesCap(EavesCap source)
             : base((Crease)source)
@@ -247,6 +248,8 @@ namespace FenviVan.MelvaTix.IxreTia
                 return;
             }
             a.CreateEavesCap = b.CreateEavesCap;
+            a.m_EavesHeight = b.m_EavesHeight;
+            a.m_Overhang = b.m_Overhang;
             a.Tag = b.Tag;
         }
 
