@@ -137,7 +137,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
             if (category != null)
             {
-                CyConfigCategory subCategory = category.FindCategory("BattensProperties");
+                CyConfigCategory subCategory = category.FindCategory("HallPurlinsProperties");
                 if (subCategory != null)
                 {
                     CyConfigOption option;
@@ -168,7 +168,8 @@ namespace FenviVan.MelvaTix.IxreTia
                     option = subCategory.Options["mCreate"];
                     mCreate = (option == null || option.Value == null) ? true : (bool)option.Value;
 
-                    option = subCategory.Options["couplingOverlapping"];
+                    // stored by WriteDefaults under its key with a leading space
+                    option = subCategory.Options[" couplingOverlapping"];
                     mCouplingOverlapping = (option == null || option.Value == null) ? 0.2 : (double)option.Value;
 
                     option = subCategory.Options["couplingJoinDistance"];
