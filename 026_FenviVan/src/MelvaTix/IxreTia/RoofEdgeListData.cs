@@ -92,9 +92,11 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 if(preview)
                 {
-                    RoofEdgeListPreviewDlg dlg = new RoofEdgeListPreviewDlg(list);
-                    // Blocks until the user closes the dialog.
-                    dlg.ShowDialog();
+                    using(RoofEdgeListPreviewDlg dlg = new RoofEdgeListPreviewDlg(list))
+                    {
+                        // Blocks until the user closes the dialog.
+                        dlg.ShowDialog();
+                    }
                 }
 
                 return true;

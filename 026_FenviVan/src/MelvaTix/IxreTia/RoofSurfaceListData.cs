@@ -113,8 +113,10 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 if (preview)
                 {
-                    RoofSurfaceListPreviewDlg dlg = new RoofSurfaceListPreviewDlg(roofInfoAry);
-                    dlg.ShowDialog();
+                    using(RoofSurfaceListPreviewDlg dlg = new RoofSurfaceListPreviewDlg(roofInfoAry))
+                    {
+                        dlg.ShowDialog();
+                    }
                 }
                 
 

@@ -155,8 +155,10 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				if (preview)
 				{
-					WoodenPartListPreviewDlg lDlg = new WoodenPartListPreviewDlg(wp);
-					lDlg.ShowDialog();
+					using (WoodenPartListPreviewDlg lDlg = new WoodenPartListPreviewDlg(wp))
+					{
+						lDlg.ShowDialog();
+					}
 				}
 				return true;
 			}
