@@ -118,9 +118,9 @@ namespace FenviVan.MelvaTix.IxreTia
             if (updatingDialogData)
                 return UpdateDialogDataResult.NoValidationNeeded;
 
-            // Without WoodenPartListData behind the page, no result other than
+            // Without RoofEdgeListData behind the page, no result other than
             // NoValidationPossible is returned.
-            WoodenPartListData data = Data as WoodenPartListData;
+            RoofEdgeListData data = Data as RoofEdgeListData;
             if (data == null)
                 return UpdateDialogDataResult.NoValidationPossible;
 
