@@ -82,7 +82,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                 // The tie piece's top sits inside the purlin's height band; dh1 is
                                 // how far it rises above the purlin underside. Example: purlin top
                                 // 3.20, height 0.20, tie top 3.10 gives dh1 = 0.10.
-                                if (thiscentr.z > aheight - eps && thiscentr.z < bheight - eps)
+                                if (thiscentr.z > aheight - eps && thiscentr.z < bheight + eps)
                     {
 
                         dh1 = thiscentr.z-aheight;
