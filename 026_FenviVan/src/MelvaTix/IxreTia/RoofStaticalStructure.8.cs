@@ -586,6 +586,23 @@ namespace FenviVan.MelvaTix.IxreTia
 				BaseObjectCollList bs = roof.FindChildren(typeof(BaseRoofSurface), true);
 				BaseRoofSurface surss;
 				CyRoofSurface crs;
+				// With no floating-ray filter, every edge component is reset, so every
+				// active edge is rebuilt from scratch.
+				if (floatingRays == null)
+				{
+					foreach (IBaseObject ib in bs)
+					{
+						surss = ib as BaseRoofSurface;
+						if (surss.RoofSurface != null)
+						{
+							foreach (RayXYZ rxz in surss.RoofSurface.GetEdges(true).Rays)
+							{
+								CyRoofEdge cre = rxz.Tag as CyRoofEdge;
+								cre.Info.NcComponent = null;
+							}
+						}
+					}
+				}
 				foreach (IBaseObject ib in bs)
 				{
 					surss = ib as BaseRoofSurface;
@@ -636,12 +653,6 @@ namespace FenviVan.MelvaTix.IxreTia
 						{
 							CyRoofEdge cre = rxz.Tag as CyRoofEdge;
 							CyRoofEdgeInfo triee = cre.Info;
-							// With no floating-ray filter, every edge component is reset, so every
-							// active edge is rebuilt from scratch.
-							if (floatingRays == null)
-							{
-								triee.NcComponent = null;
-							}
 							if (triee.IsActive && triee.NcComponent == null)
 							{
 								switch (triee.TypeID)
