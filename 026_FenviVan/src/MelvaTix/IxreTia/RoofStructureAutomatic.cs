@@ -233,8 +233,8 @@ namespace FenviVan.MelvaTix.IxreTia
 				{
 					divideX1.useBorderMeasures = false;
 					// The span between the outer edges, less one beam width, is split by the axis
-					// count. With start -4, end 244, width 8 and 4 axes: (244 + 4 - 8) / 4 = 60.
-					divideX1.AxisMeasure = ( end - start - keamLeft ) / axeX.Count;
+					// count less one. With start -4, end 244, width 8 and 4 axes: (244 + 4 - 8) / 3 = 80.
+					divideX1.AxisMeasure = ( end - start - keamLeft ) / ( axeX.Count - 1 );
 
 					divideX1.mStartPos = start;
 					divideX1.mEndPos = end;
@@ -332,8 +332,22 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				if( beamAreaCollection.Count < 1 )
 				{
+					// The area spans the crease's axes that reach into this surface, each once (an
+					// axis that a hole cuts in two is clipped to two parts).
+					RayXYZArray surfaceAxes = new RayXYZArray();
+					foreach( RayXYZ axis in arrX.Rays )
+					{
+						foreach( RayXYZ part in arrTax.Rays )
+						{
+							if( Math.Abs( part.Org.x - axis.Org.x ) < 0.001 )
+							{
+								surfaceAxes.Add( axis );
+								break;
+							}
+						}
+					}
 					// 64 is passed on as the manual status of the new area.
-					BaseBeamArea col = AddCreaseTiePieces( arrX, rafter, poly, 64 );
+					BaseBeamArea col = AddCreaseTiePieces( surfaceAxes, rafter, poly, 64 );
 
 					return col;
 				}
@@ -504,8 +518,9 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				return null;
 			}
-			catch
+			catch( Exception ex )
 			{
+				Logging.Log( this, ex );
 				return null;
 			}
 		}
@@ -936,8 +951,9 @@ namespace FenviVan.MelvaTix.IxreTia
 					( roof as BaseRoofShape ).InsertTiePieces( this );
 				}
 			}
-			catch
+			catch( Exception ex )
 			{
+				Logging.Log( this, ex );
 			}
 			finally
 			{
