@@ -33,6 +33,18 @@ namespace Tests.CyCore
 			Assert.Equal(42, read.MaxCursorLineCount);
 		}
 
+		// 2D view properties saved as defaults with hidden lines in sections are read back so.
+		[Fact]
+		public void SectionHiddenLineWrittenAsDefaultIsReadBack()
+		{
+			Brivelin.CyCore.Views.View2DProperties written = new Brivelin.CyCore.Views.View2DProperties(true) { SectionHiddenLine = true };
+			Assert.True(written.WriteDefaults(new CyDialogDefaultsEventArgs(new CyConfig(fileName).Categories["View2D", true])));
+
+			Brivelin.CyCore.Views.View2DProperties read = new Brivelin.CyCore.Views.View2DProperties(true);
+			Assert.True(read.ReadDefaults(new CyDialogDefaultsEventArgs(new CyConfig(fileName).Categories["View2D"])));
+			Assert.True(read.SectionHiddenLine);
+		}
+
 		// Program settings, Paths: a texture folder added there is read at the next start.
 		[Fact]
 		public void APathAddedInProgramSettingsIsReadBack()

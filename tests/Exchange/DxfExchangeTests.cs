@@ -115,6 +115,33 @@ namespace Tests.Exchange
 			Assert.Equal(0, line.Line.p2.y, 6);
 		}
 
+		// A text at the base point of a block that the model inserts turned by 90 degrees is
+		// imported turned with it.
+		[Fact]
+		public void ATextOfABlockInsertedTurnedIsImportedTurnedWithIt()
+		{
+			Directory.CreateDirectory(folder);
+			string file = Path.Combine(folder, "text.dxf");
+			File.WriteAllText(file, string.Join("\n", new[] {
+				"0", "SECTION", "2", "BLOCKS",
+				"0", "BLOCK", "2", "T", "70", "0", "10", "0", "20", "0", "30", "0",
+				"0", "TEXT", "8", "0", "10", "0", "20", "0", "30", "0", "40", "1", "1", "Room",
+				"0", "ENDBLK", "0", "ENDSEC",
+				"0", "SECTION", "2", "ENTITIES",
+				"0", "INSERT", "8", "0", "2", "T", "10", "10", "20", "0", "30", "0", "50", "90",
+				"0", "ENDSEC", "0", "EOF", "" }));
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			ViewMap2D viewMap = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
+			Brivelin.PlugIns.DxfImport.AcadImportData import = new Brivelin.PlugIns.DxfImport.AcadImportData(file, viewMap.View);
+			import.Initialize();
+
+			V2DText text = null;
+			foreach (V2DObject obj in import.CreateV2DObjectList(false))
+				text = text ?? obj as V2DText;
+			Assert.NotNull(text);
+			Assert.Equal(Math.PI / 2, text.Angle, 6);
+		}
+
 		[Fact]
 		public void TheTerrainOfADocumentGoesIntoTheDrawingWithItsFoil()
 		{
