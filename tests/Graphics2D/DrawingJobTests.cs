@@ -167,6 +167,30 @@ namespace Tests.Graphics2D
 			Assert.Equal(20.0, shortLine.EndPoint.x, 3);
 		}
 
+		// Reactivated while a 3D view is the active one (a tool above it ended there), Trim lines
+		// keeps its plan and trims there (it took the 3D view, without a 2D view manager).
+		[Fact]
+		public void TrimLinesReactivatedWhileA3DViewIsActiveStillTrimsInItsPlan()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			BaseLine line = Line(view, 0, 40, 0);
+			doc.Insert(new BaseLine(doc, false, new Vector3(20, -10, 0), new Vector3(20, 10, 0), new Line2DProperties(typeof(BaseLine), 0), true), view.ActiveFoil, Document.UndoMode.None, false);
+			doc.ToolStack.Push(new ToolTrimLines(doc, view.ActiveFoil, line), true);
+
+			// As MDIParent.Main: the scene manager that the 3D views draw with.
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			Brivelin.CyCore.Application.DocManager.New3DView();
+			doc.ToolStack.Push(new ToolChooseObject(doc, view.ActiveFoil, string.Empty), true);
+			doc.ToolStack.Pop(Tool.Result.Abort);
+
+			System.Drawing.Point onEdge = map.WCtoDC(new Vector3(20, 5, 0)), right = map.WCtoDC(new Vector3(30, 5, 0));
+			Press(view, onEdge.X, onEdge.Y);
+			Press(view, right.X, right.Y);
+			Assert.Equal(20.0, line.EndPoint.x, 3);
+		}
+
 		[Fact]
 		public void TrimmedPolygonLosesItsSideParallelToTheCuttingEdgeOnThePickedSide()
 		{
@@ -271,6 +295,24 @@ namespace Tests.Graphics2D
 				last |= piece != null && Math.Abs(piece.StartPoint.x - 30) < 1e-3 && Math.Abs(piece.EndPoint.x - 40) < 1e-3;
 			}
 			Assert.True(last);
+		}
+
+		// A line touched only at its end by a line joined to it has nothing to split: a click leaves
+		// it whole (the touch made a piece of no length there, and the click cut the line to it).
+		[Fact]
+		public void SplitLineTouchedOnlyAtItsEndByAJoinedLineStaysWhole()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			BaseLine line = Line(view, 0, 40, 0);
+			doc.Insert(new BaseLine(doc, false, new Vector3(40, 0, 0), new Vector3(40, 10, 0), new Line2DProperties(typeof(BaseLine), 0), true), view.ActiveFoil, Document.UndoMode.None, false);
+
+			doc.ToolStack.Push(new ToolSplitLines(doc, view.ActiveFoil, line), true);
+			System.Drawing.Point middle = ((ViewMap2D)view.ViewMap).WCtoDC(new Vector3(20, 0, 0));
+			Press(view, middle.X, middle.Y);
+
+			Assert.Equal(0.0, line.StartPoint.x, 3);
+			Assert.Equal(40.0, line.EndPoint.x, 3);
 		}
 
 		[Fact]

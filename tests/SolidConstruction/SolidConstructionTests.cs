@@ -149,6 +149,20 @@ namespace Tests.SolidConstruction
 			Assert.Equal(0.75, ring.Solids[0].GetBounds().SphereCenter.z, 6);
 		}
 
+		// A profile farther from the axis than its own size (y 3 to 3.5): half a turn keeps half
+		// the ring (the cutting wedge, sized from the profile alone, lay inside the ring's hole).
+		[Fact]
+		public void HalfATurnOfAProfileFarFromTheAxisKeepsHalfTheRing()
+		{
+			SolidConstructionProperties props = new SolidConstructionProperties(PrimitiveType.Rotation);
+			CsgNodeRotation root = (CsgNodeRotation)props.SolidTree.Root;
+			root.Poly.Translate(0, 2);
+			root.Angle = Math.PI;
+			BaseSolidConstruction ring = new BaseSolidConstruction(doc, new BasePropertiesCollList { props }, false);
+			ring.ConstructSolidGeometry();
+			Assert.Equal(4 * Math.Sin(Math.PI / 8) * (3.5 * 3.5 - 9), Volume(ring), 6);
+		}
+
 		[Fact]
 		public void SubtractionBodyCutsTheSolidsInItsScopeUntilItIsRemoved()
 		{
