@@ -173,6 +173,56 @@ namespace Tests.CyVisu
             Assert.Equal(11, area, 9);
         }
 
+        // A face of two corners is dropped and leaves nothing behind: the next face, a pentagon,
+        // was split together with the two stale corners.
+        [Fact]
+        public void AFaceOfTwoCornersLeavesTheNextPentagonWhole()
+        {
+            IGeometryNode node = SceneManager.CreateGeometryNode();
+            node.AddVertex(5, 5, 0, 0, 0, 1, 0, 0);
+            node.AddVertex(6, 5, 0, 0, 0, 1, 0, 0);
+            node.AddFace();
+            double[,] pentagon = { { 0, 0 }, { 2, 0 }, { 3, 1 }, { 2, 2 }, { 0, 2 } };
+            for (int i = 0; i < 5; i++)
+                node.AddVertex(pentagon[i, 0], pentagon[i, 1], 0, 0, 0, 1, 0, 0);
+            node.AddFace();
+
+            IDisplayList list = node.DisplayList;
+            double area = 0;
+            int a = 0, b = 0, c = 0;
+            Vector3 p1 = new Vector3(), p2 = new Vector3(), p3 = new Vector3();
+            for (int f = 0; f < list.FaceCount; f++)
+            {
+                list.GetFace(f, ref a, ref b, ref c);
+                list.GetVertex(a, p1);
+                list.GetVertex(b, p2);
+                list.GetVertex(c, p3);
+                area += Math.Abs((p2.x - p1.x) * (p3.y - p1.y) - (p2.y - p1.y) * (p3.x - p1.x)) / 2;
+            }
+            Assert.Equal(5, area, 9);
+        }
+
+        // A node moved under another group is placed by that group: it kept the world placement
+        // it had under the first one.
+        [Fact]
+        public void ANodeMovedToAnotherGroupTakesThatGroupsPlace()
+        {
+            IGroupNode upper = SceneManager.CreateGroupNode();
+            upper.LocalTransform.Move(0, 0, 3);
+            IGroupNode lower = SceneManager.CreateGroupNode();
+            IGeometryNode plate = SceneManager.CreateGeometryNode();
+            plate.AddVertex(0, 0, 0, 0, 0, 1, 0, 0);
+            plate.AddVertex(2, 0, 0, 0, 0, 1, 1, 0);
+            plate.AddVertex(2, 1, 0, 0, 0, 1, 1, 1);
+            plate.AddFace();
+            plate.Parent = upper;
+            Assert.Equal(3, plate.WorldBounds.BoxMax.z, 9);
+
+            plate.Parent = lower;
+            Assert.Equal(0, plate.WorldBounds.BoxMax.z, 9);
+            Assert.Equal(0, plate.WorldTransform.Matrix[3, 2], 9);
+        }
+
         private static ISceneNode FirstDrawable(ISceneNode node)
         {
             for (int i = 0; i < node.ChildCount; i++)
