@@ -103,12 +103,13 @@ namespace Brivelin.CyVisu.Files
             if (deserializeOldInfo && _infoVersion >= 1)
             {
                 _toolTipImage = (Image)info.GetValue("toolTipImage", typeof(Image));
-                // Versions 1 and 2 held one tooltip title and text, filed under the stored
-                // culture. Version 3 reads them from the dictionaries below.
+                // Versions 1 and 2 held one tooltip title and text, filed under
+                // Dictionary.CurrentCultureLCID as the other single strings below. Version 3 reads
+                // them from the dictionaries below.
                 if (_infoVersion < 3)
                 {
-                    _toolTipTitle.Add(_cultureLCID, info.GetString("toolTipTitle"));
-                    _toolTipText.Add(_cultureLCID, info.GetString("toolTipText"));
+                    _toolTipTitle.Add(Dictionary.CurrentCultureLCID, info.GetString("toolTipTitle"));
+                    _toolTipText.Add(Dictionary.CurrentCultureLCID, info.GetString("toolTipText"));
                 }
             }
             else
@@ -117,13 +118,12 @@ namespace Brivelin.CyVisu.Files
             }
             if (_infoVersion < 3)
             {
-                // Before version 3 each field was a single string. The product goes under
-                // _cultureLCID, the other fields under Dictionary.CurrentCultureLCID, so the two
-                // keys can differ. Empty strings are left out so the getter returns String.Empty
-                // for them.
+                // Before version 3 each field was a single string. All fields go under
+                // Dictionary.CurrentCultureLCID, the key the getters read. Empty strings are left
+                // out so the getter returns String.Empty for them.
                 string text = info.GetString("product");
                 if (!String.IsNullOrEmpty(text))
-                    _product.Add(_cultureLCID, text);
+                    _product.Add(Dictionary.CurrentCultureLCID, text);
                 text = info.GetString("productLink");
                 if (!String.IsNullOrEmpty(text))
                     _productLink.Add(Dictionary.CurrentCultureLCID, text);
