@@ -223,6 +223,32 @@ namespace Tests.CyVisu
             Assert.Equal(0, plate.WorldTransform.Matrix[3, 2], 9);
         }
 
+        // An 8-bit texture (a GIF) 5 pixels wide has rows padded to 8 bytes: each row is read from
+        // its own start, not from the padding of the row before.
+        [Fact]
+        public void IndexedTextureWithPaddedRowsIsReadRowByRow()
+        {
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(5, 2, System.Drawing.Imaging.PixelFormat.Format8bppIndexed))
+            {
+                System.Drawing.Imaging.ColorPalette palette = bmp.Palette;
+                palette.Entries[0] = System.Drawing.Color.Black;
+                palette.Entries[1] = System.Drawing.Color.White;
+                bmp.Palette = palette;
+                System.Drawing.Imaging.BitmapData data = bmp.LockBits(new System.Drawing.Rectangle(0, 0, 5, 2),
+                    System.Drawing.Imaging.ImageLockMode.WriteOnly, bmp.PixelFormat);
+                byte[] rows = new byte[data.Stride * 2];
+                for (int x = 0; x < 5; x++)
+                    rows[data.Stride + x] = 1; // the second row is white
+                System.Runtime.InteropServices.Marshal.Copy(rows, 0, data.Scan0, rows.Length);
+                bmp.UnlockBits(data);
+
+                ITexture tex = SceneManager.CreateBaseTexture();
+                Assert.True(tex.CreateFromImage(bmp));
+                for (int i = 0; i < 10; i++)
+                    Assert.Equal(i < 5 ? 0xff000000u : 0xffffffffu, tex.Pixels[i]);
+            }
+        }
+
         private static ISceneNode FirstDrawable(ISceneNode node)
         {
             for (int i = 0; i < node.ChildCount; i++)
