@@ -31,6 +31,19 @@ namespace Tests.RoofConsEx
 			Assert.True(foil.BaseObjectList.OfType<BaseNcBeam>().Count() > beams);
 		}
 
+		// Hall purlins of the type "middle", laid between the purlins, on a roof without windows:
+		// the side gets its coupling purlins (they all vanished, cut to no window pieces).
+		[Fact]
+		public void HallPurlinsLaidBetweenThePurlinsAreLaid()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			int beams;
+			LayHallPurlinsOnOneSurface(doc, foil, out beams, 2);
+
+			Assert.NotEmpty(foil.BaseObjectList.OfType<global::FenviVan.MelvaTix.Elements.Beams.BeamCouplingPurlin>());
+		}
+
 		// Undo of the hall purlins gives the roof back as it was before the dialog: the values the
 		// dialog opens with again (the roof's sections) have no hall purlins.
 		[Fact]
@@ -70,7 +83,7 @@ namespace Tests.RoofConsEx
 		/// <summary>
 		/// A roof, one of its surfaces picked by the hall purlins tool, "With hall purlins" ticked and OK.
 		/// </summary>
-		static BaseRoofSurface LayHallPurlinsOnOneSurface(Document doc, BFoil foil, out int beams)
+		static BaseRoofSurface LayHallPurlinsOnOneSurface(Document doc, BFoil foil, out int beams, int type = 0)
 		{
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
 			BaseRoofShapeEx shape = new BaseRoofShapeEx(doc, story, Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
@@ -80,14 +93,14 @@ namespace Tests.RoofConsEx
 			story.AddRoof(shape);
 			doc.Insert(shape, foil, "Roof");
 			beams = foil.BaseObjectList.OfType<BaseNcBeam>().Count();
-			return HallPurlinsDialogOnOneSurface(doc, foil, shape, DialogResult.OK);
+			return HallPurlinsDialogOnOneSurface(doc, foil, shape, DialogResult.OK, type);
 		}
 
 		/// <summary>
 		/// One surface of the roof picked by the hall purlins tool, and its dialog answered: OK with
-		/// "With hall purlins" ticked, or Cancel.
+		/// "With hall purlins" ticked (and the type chosen), or Cancel.
 		/// </summary>
-		static BaseRoofSurface HallPurlinsDialogOnOneSurface(Document doc, BFoil foil, BaseRoofShapeEx shape, DialogResult answer)
+		static BaseRoofSurface HallPurlinsDialogOnOneSurface(Document doc, BFoil foil, BaseRoofShapeEx shape, DialogResult answer, int type = 0)
 		{
 			Brivelin.PlugIns.RoofConsEx.Tools.ToolInsertHallPurlins tool = new Brivelin.PlugIns.RoofConsEx.Tools.ToolInsertHallPurlins(doc, foil, "Hall purlins", null, Brivelin.CyCore.Tools.Tool.ExclusiveMode.SingleExclusiveHandler);
 			// the pick of one roof surface as a click over it leaves it (no view here)
@@ -107,6 +120,7 @@ namespace Tests.RoofConsEx
 						continue;
 					System.Windows.Forms.Application.Idle -= idle;
 					((Infragistics.Win.UltraWinEditors.UltraCheckEditor)form.GetType().GetField("ckWithHallPurlins", field).GetValue(form)).Checked = answer == DialogResult.OK;
+					((ComboBox)form.GetType().GetField("comboConsType", field).GetValue(form)).SelectedIndex = type;
 					form.DialogResult = answer;
 					return;
 				}
