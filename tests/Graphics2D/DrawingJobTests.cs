@@ -676,5 +676,41 @@ namespace Tests.Graphics2D
 			Assert.True(after.RightBottom.NearEqual(new Vector3(10, 0, 0)));
 			Assert.True(after.leftTop.NearEqual(map.DCtoWC(to)));
 		}
+
+		// Adjust scaling of a flat polyline (no height), its span taken upright beside it and a
+		// doubled length typed: the polyline is twice as long and stays flat.
+		[Fact]
+		public void AdjustScalingOfAFlatPolylineByAnUprightSpanDoublesItsLength()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ViewMap2D map = (ViewMap2D)view.ViewMap;
+			Vector3List flat = new Vector3List { new Vector3(0, 0, 0), new Vector3(40, 0, 0) };
+			BasePoly poly = new BasePoly(doc, false, new Poly3(flat, false), new Filled2DProperties(typeof(BasePoly), 0), true, true);
+			doc.Insert(poly, view.ActiveFoil, Document.UndoMode.None, false);
+
+			doc.ToolStack.Push(new ToolScaleGraphics2D(poly, "Scale"), true);
+			Timer timer = new Timer { Interval = 200 };
+			timer.Tick += delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+					if (form is Brivelin.CyGUI.EditValueDialog)
+					{
+						timer.Stop();
+						Brivelin.CyGUI.Controls.NumericEditor value = (Brivelin.CyGUI.Controls.NumericEditor)form.Controls.Find("numValue", true)[0];
+						Tests.CyCore.SettingsTests.Type(value, (2 * value.Value).ToString(System.Globalization.CultureInfo.InvariantCulture));
+						form.AcceptButton.PerformClick();
+						return;
+					}
+			};
+			timer.Start();
+			System.Drawing.Point from = map.WCtoDC(new Vector3(20, 10, 0)), to = map.WCtoDC(new Vector3(20, 30, 0));
+			Press(view, from.X, from.Y);
+			Press(view, to.X, to.Y);
+			timer.Dispose();
+
+			Assert.Equal(80, poly.Width, 6);
+			Assert.Equal(0, poly.Height, 6);
+		}
 	}
 }
