@@ -67,6 +67,30 @@ namespace Tests.RoofConsEx
 			Assert.Equal(roof.ObjectGuid, back.ObjectGuid);
 		}
 
+		// A verge side snapped to the tile rows (NextTileRow) past the last tile axis of the
+		// crease's tile separation goes to that axis, not to 0.
+		[Fact]
+		public void ASideBeyondTheLastTileAxisSnapsToTheAxisBelow()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShape roof;
+			BaseRoofCrease crease;
+			double area;
+			GableRoofWithVerge(doc, foil, out roof, out crease, out area);
+			// as the tile separation tool lays it out on the picked surface (CreateAndInsert)
+			BaseRoofSurface surface = (BaseRoofSurface)crease.FindChildren(typeof(BaseRoofSurface), false)[0];
+			RoofTileSeperateProperties props = new RoofTileSeperateProperties();
+			Assert.True(props.InitLayerDistances(surface));
+			BaseRoofTileSeperate tiles = new BaseRoofTileSeperate(doc, surface, props);
+
+			var axes = tiles.TileProperties.GetAxisDists();
+			Assert.NotEmpty(axes);
+			double last = axes[axes.Count - 1].Value;
+			Assert.True(last > 1.0);
+			Assert.Equal(last, BaseRoofDragg.NextTileRow(tiles, last + 0.05), 6);
+		}
+
 		private static BaseRoofDragg GableRoofWithVerge(Document doc, BFoil foil, out BaseRoofShape roof, out BaseRoofCrease crease, out double area)
 		{
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
