@@ -87,14 +87,16 @@ namespace Brivelin.CyCore.V2D {
 
 		#region General
 		/// <summary>
-		/// Clamps the points in place but leaves the bounding box and the cached drawing rect as
-		/// they were.
+		/// Clamps the points in place; the bounding box is rebuilt and the cached drawing rect
+		/// dropped, as in Transform.
 		/// </summary>
 		public override void ClipBounds(double minVal, double maxVal) {
 			foreach (Line2 line in this.lines) {
 				line.p1.Clamp(minVal, maxVal);
 				line.p2.Clamp(minVal, maxVal);
 			}
+			this.boundingBox = new V2DBoundingBox(this.lines.GetBBox());
+			this.lastDrawingRect = null;
 		}
 
 		public override V2DBoundingBox GetBoundingBox(ViewMan2D viewMan, ViewMap2D viewMap) {
@@ -105,9 +107,8 @@ namespace Brivelin.CyCore.V2D {
             // Cached until Transform clears it. Inflates by the line width divided by 1000, so a
             // width of 2 adds 0.002 on each side.
             if (this.lastDrawingRect == null) {
-                // This is the bounding box field itself, so the inflate below also grows the
-                // stored bounding box.
-                this.lastDrawingRect = this.GetBoundingBox(viewMan, viewMap);
+                // A copy of the bounding box, so the inflate below leaves the stored box alone.
+                this.lastDrawingRect = new V2DBoundingBox(this.GetBoundingBox(viewMan, viewMap));
                 this.lastDrawingRect.Inflate(this.lineProperties.Width / 1000d);
             }
             return this.lastDrawingRect;

@@ -97,7 +97,8 @@ namespace Brivelin.CyCore.V2D
 		#region V2DObject Overrides
 		
 		/// <summary>
-		/// Clamps every point of every contour in place. The cached bounding box is not recomputed.
+		/// Clamps every point of every contour in place. The cached bounding box is not recomputed;
+		/// the cached drawing rect is dropped, as in Transform.
 		/// </summary>
 		public override void ClipBounds(double minVal, double maxVal)
 		{
@@ -111,6 +112,7 @@ namespace Brivelin.CyCore.V2D
 					}
 				}
 			}
+			lastDrawingRect = null;
 		}
 
 		/// <summary>
@@ -124,11 +126,11 @@ namespace Brivelin.CyCore.V2D
 		
 		public override V2DBoundingBox GetDrawingRect(ViewMan2D viewMan, ViewMap2D viewMap)
 		{
-			// The result is cached in lastDrawingRect until Transform clears it. Because the
-			// cached box is the same instance as boundingBox, Inflate also grows that box.
+			// The result is cached in lastDrawingRect until Transform clears it. The cached box
+			// is a copy of boundingBox, so Inflate leaves that box alone.
 			if (lastDrawingRect == null)
 			{
-				lastDrawingRect = GetBoundingBox(viewMan, viewMap);
+				lastDrawingRect = new V2DBoundingBox(GetBoundingBox(viewMan, viewMap));
 
 				if (lastDrawingRect.IsEmpty)
 				{
@@ -595,6 +597,7 @@ namespace Brivelin.CyCore.V2D
 						}
 
 						graphics.FillPath(fillBrush, path);
+						path.Dispose();
 					}
 				}
 				finally

@@ -317,9 +317,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
             else if (object.ReferenceEquals(destination, this))
                 return;
 
-            // A direct cast throws InvalidCastException for a wrong type, so the null check below
-            // only catches a null reference.
-            BeamAngleValleyProperties destinationAs = (BeamAngleValleyProperties)destination;
+            // A destination of the wrong type yields null and leads to the argument exception
+            // below.
+            BeamAngleValleyProperties destinationAs = destination as BeamAngleValleyProperties;
             if (destinationAs == null)
                 throw new BaseArgumentException("Parameter has not type 'BeamAngleValleyProperties'.", "destination");
 
@@ -455,18 +455,17 @@ namespace FenviVan.MelvaTix.Elements.Beams
 
                 if (configCategory != null)
                 {
-                    // The option is created if absent, but is only written when it already holds a
-                    // value, so a freshly created empty option stays unset.
+                    // The option is created if absent and then written with the current value.
                     CyConfigOption option = configCategory.Options["GroundMove", true];
-                    if (option != null && option.Value != null)
+                    if (option != null)
                         option.Value = GroundMove;
 
                     option = configCategory.Options["DeepMove", true];
-                    if (option != null && option.Value != null)
+                    if (option != null)
                         option.Value = DeepMove;
 
                     option = configCategory.Options["BotGroove", true];
-                    if (option != null && option.Value != null)
+                    if (option != null)
                         option.Value = BotGroove;
 
                 }
