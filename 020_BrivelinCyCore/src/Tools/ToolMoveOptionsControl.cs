@@ -90,10 +90,9 @@ namespace Brivelin.CyCore.Tools
 			if (!((System.Windows.Forms.Control)this.numDX).Enabled)
 			{
 				numDX.Value = 0d;
-				// Setting the value may raise ValueChanged too; setting translation again gives
-				// the same result.
-				SetTranslation(0, numDX.Value);
 			}
+			// Setting the value may raise ValueChanged too; setting translation again gives the
+			// same result.
 			SetTranslation(0, numDX.Value);
 		}
 
@@ -113,7 +112,6 @@ namespace Brivelin.CyCore.Tools
 			if (!((System.Windows.Forms.Control)numDY).Enabled)
 			{
 				numDY.Value = 0d;
-				SetTranslation(1, numDY.Value);
 			}
 			SetTranslation(1, numDY.Value);
 		}
@@ -134,7 +132,6 @@ namespace Brivelin.CyCore.Tools
 			if (!((System.Windows.Forms.Control)numDZ).Enabled)
 			{
 				numDZ.Value = 0d;
-				SetTranslation(2, numDZ.Value);
 			}
 			SetTranslation(2, numDZ.Value);
 		}

@@ -135,27 +135,13 @@ namespace Brivelin.CyCore.Tools
 					{
 						bool recalc = objectToScale.InitializeUpdate();
           
-						double realWidth = CurrentPoint.x - StartPoint.x;
-						double realHeight = CurrentPoint.y - StartPoint.y;
-          
 						Filled2DProperties props = basePoly.Props2D;
 						if (props != null)
 						{
-							// The aspect ratio is taken from the current polygon before its
-							// properties change.
-							double aspectRatio = basePoly.Width/basePoly.Height;
+							// Both sides scale by the same factor, so a side of zero length stays zero.
 							double factor = valDlg.CurrentValue/currDist;
-              
-							if (CyMath.Util.Abs(realHeight) < CyMath.Util.Abs(realWidth))
-							{
-								props.Width = basePoly.Width*factor;
-								props.Height = basePoly.Height*factor;
-							}
-							else
-							{
-								props.Height = basePoly.Height*factor;
-								props.Width = basePoly.Width*factor;
-							}
+							props.Width = basePoly.Width*factor;
+							props.Height = basePoly.Height*factor;
               
 							basePoly.FireAppliedData(null);
 						}

@@ -366,6 +366,7 @@ namespace Brivelin.CyCore.V2D
       // scaling; e.g. a row (2,0,0) doubles all lengths.
       Vector3 v0 = new Vector3(matrix[0, 0], matrix[0, 1], matrix[0, 2]);
       double scale = v0.Length;
+      // The cached rect is cleared on every transform, since the points move on every transform.
       lastDrawingRect = null;
       if (Util.NearEqual(scale, 1d))
         return;
@@ -374,8 +375,6 @@ namespace Brivelin.CyCore.V2D
       extLineExtend *= scale;
       extLineOffset *= scale;
       offset *= scale;
-      // The cached rect is cleared on every transform, since the points move on every transform.
-      lastDrawingRect = null;
     }
 
     //

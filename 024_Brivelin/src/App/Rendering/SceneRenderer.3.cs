@@ -459,9 +459,9 @@ namespace App.Rendering {
                                                 // walls of the shadow volume.
                                                 if(!vis1 && !vis2) continue;
 
-                                                dispList.GetVertex(edge.v1, vert1);
+                                                // vert1 and its extrusion vector lightDir are
+                                                // already in world space from above.
                                                 dispList.GetVertex(edge.v2, vert2);
-                                                vert1.Transform(node.WorldTransform.Matrix);
                                                 vert2.Transform(node.WorldTransform.Matrix);
                                                 extruded2.CopyValuesFrom((IGeo3D)vert2);
                                                 // Each silhouette vertex is pushed along the light
@@ -471,8 +471,7 @@ namespace App.Rendering {
                                                 Vector3 dir2 = ExtrusionDirection(vert2);
                                                 extruded2.Translate(dir2.x * extrusionDistance, dir2.y * extrusionDistance, dir2.z * extrusionDistance);
                                                 extruded1.CopyValuesFrom((IGeo3D)vert1);
-                                                Vector3 dir1 = ExtrusionDirection(vert1);
-                                                extruded1.Translate(dir1.x * extrusionDistance, dir1.y * extrusionDistance, dir1.z * extrusionDistance);
+                                                extruded1.Translate(lightDir.x * extrusionDistance, lightDir.y * extrusionDistance, lightDir.z * extrusionDistance);
                                                 // The quad order vert1, vert2, extruded2, extruded1
                                                 // fixes the winding, which decides whether a wall is
                                                 // culled in the front-face or back-face stencil

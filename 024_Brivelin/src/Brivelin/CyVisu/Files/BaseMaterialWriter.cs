@@ -190,14 +190,12 @@ namespace Brivelin.CyVisu.Files
 							}
 
 							mfile.Chunks.Add(chunk);
-
-							// When an exception is thrown above, the finally block disposes
-							// the bitmap instead.
-							bmp.Dispose();
 						}
 						catch {
 						}
 						finally {
+							// The bitmap is disposed once the chunk has been made from it, or
+							// when that fails.
 							if (bmp != null)
 								bmp.Dispose();
 						}

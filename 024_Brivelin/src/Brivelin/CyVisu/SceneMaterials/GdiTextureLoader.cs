@@ -174,7 +174,6 @@ namespace Brivelin.CyVisu.SceneMaterials
 							return null;
 						}
 						tex.CreateFromImage(newBitmap);
-						newBitmap.Dispose();
 					}
 				}
 			}
