@@ -24,9 +24,8 @@ using System.Collections.Generic;
 
 namespace FenviVan.MelvaTix.IxreTia {
     /// <summary>
-    /// Groups roof and dormer surface values by storey. Each call adds to the same story list, so a
-    /// second call on one instance finds the stories already present and appends every roof a
-    /// second time.
+    /// Groups roof and dormer surface values by storey. Each call builds a fresh story list, so
+    /// repeated calls on one instance do not append roofs a second time.
     /// </summary>
     public class RoofSurfaceListElements {
         #region Private Member
@@ -46,6 +45,7 @@ namespace FenviVan.MelvaTix.IxreTia {
         /// </summary>
         public List<ValueSurStory> GetRoofSurfaceList() {
             try {
+                m_astories = new List<ValueSurStory>();
                 #region Build the Collection of Roofs
                 ArrayList rooflist = new ArrayList();
                 int roofCounter = 0;
@@ -68,6 +68,7 @@ namespace FenviVan.MelvaTix.IxreTia {
                 // Storeys are matched by display title, not by object. Two storeys with the same
                 // title merge into one entry, and their roofs are listed together.
                 foreach( ValueSurRoof roof in rooflist ) {
+                    if( null == roof ) continue;
                     ValueSurStory vss = new ValueSurStory( roof.story );
                     // Keeps the first storey with a given name, so the storey order follows the
                     // order in which roofs first appear.
@@ -81,7 +82,7 @@ namespace FenviVan.MelvaTix.IxreTia {
                 // roof whose storey title matches no entry is never attached.
                 foreach( ValueSurStory story in m_astories ) {
                     foreach( ValueSurRoof roof in rooflist ) {
-                        if( story.name == roof.story ) {
+                        if( null != roof && story.name == roof.story ) {
                             story.roofs.Add( roof );
                         }
                     }
@@ -125,11 +126,12 @@ namespace FenviVan.MelvaTix.IxreTia {
                 // of the roof, so index 0 is the whole set.
                 ArrayList areaCladding = ReplacedSurfaceList( roof, parentOutline, eFinishRoofSurfaceTyp.claddingArea );
                 int roofSurfaceCount = 0;
-                // roofSurfaceCount indexes the living and outside lists. Those lists hold one
-                // entry per roof polygon, verges included, but the counter only advances on
-                // non-verge surfaces. The two line up only while no verge comes before a kept
-                // surface.
+                int polygonIndex = -1;
+                // polygonIndex indexes the living and outside lists. Those lists hold one
+                // entry per roof polygon, verges included, so it advances on every polygon,
+                // while roofSurfaceCount only numbers non-verge surfaces.
                 foreach( CyRoofSurface claddingArea in (Poly3List)areaCladding[0] ) { // only one
+                    polygonIndex++;
                     if( claddingArea.Crease.IsVerge )
                         continue;
                     // These two lists do not depend on the current surface, yet they are rebuilt
@@ -147,8 +149,8 @@ namespace FenviVan.MelvaTix.IxreTia {
                     valroofSurface.valCompArea = claddingArea.Area;
                     // The inner area is the sum of every clipped piece of this surface that lies
                     // over the storey outline. A null piece list counts as 0.
-                    valroofSurface.valInnrArea = CalcArea( (Poly3List)areaLiving[roofSurfaceCount] );
-                    valroofSurface.valOutrArea = CalcArea( (Poly3List)areaOutside[roofSurfaceCount] );
+                    valroofSurface.valInnrArea = CalcArea( (Poly3List)areaLiving[polygonIndex] );
+                    valroofSurface.valOutrArea = CalcArea( (Poly3List)areaOutside[polygonIndex] );
                     valroofSurface.parent = rooftxt;
                     #region Roof Main Image
                     // The overview shows all cladding in grey, with the current surface added last
@@ -169,8 +171,8 @@ namespace FenviVan.MelvaTix.IxreTia {
                     #region Roof Outside Area Image
                     // These stay null when the clip result is null. The outline helper then
                     // returns an empty list, and the hole previews below are skipped.
-                    Poly2List INNER_areaLiving = GetCladdingOutline( (Poly3List)areaLiving[roofSurfaceCount] );
-                    Poly2List INNER_areaOutside = GetCladdingOutline( (Poly3List)areaOutside[roofSurfaceCount] );
+                    Poly2List INNER_areaLiving = GetCladdingOutline( (Poly3List)areaLiving[polygonIndex] );
+                    Poly2List INNER_areaOutside = GetCladdingOutline( (Poly3List)areaOutside[polygonIndex] );
                     // Despite the region name, this image shows the living part neutral and the
                     // outside part highlighted. The next image swaps the two.
                     Poly2List inarea = CalcReplacedOutline( INNER_areaLiving, SD.Color.White, SD.Color.DarkGray );
@@ -197,8 +199,8 @@ namespace FenviVan.MelvaTix.IxreTia {
                             // Matches by the zero-based hole index written during clipping. A hole
                             // that misses a piece adds nothing, so inner plus outer can be less
                             // than the full opening area.
-                            valdRoofHole.valInnrArea = GetHoleArea( (Poly3List)areaLiving[roofSurfaceCount], hole_count );
-                            valdRoofHole.valOutrArea = GetHoleArea( (Poly3List)areaOutside[roofSurfaceCount], hole_count );
+                            valdRoofHole.valInnrArea = GetHoleArea( (Poly3List)areaLiving[polygonIndex], hole_count );
+                            valdRoofHole.valOutrArea = GetHoleArea( (Poly3List)areaOutside[polygonIndex], hole_count );
                             valdRoofHole.parent = roofSurfacetxt;
                             #region Hole Main Image
                             Poly2List localHoleOutline = new CyMath.Collections.Poly2List();
@@ -425,17 +427,16 @@ namespace FenviVan.MelvaTix.IxreTia {
                         foreach( Poly2 sham in calcedHoles ) {
                             CyMath.Collections.Poly2List bababooey = Poly2Clipper.Clip( Poly2Clipper.OperationType.Intersection, cutoffcurve, sham );
                             if( null != bababooey ) {
-                                CyRoofSurface nuevos = new CyRoofSurface();
-                                // All result polygons of the clip are merged into one hole. If a
-                                // hole is split into several pieces, their points are joined into
-                                // a single ring.
+                                // Each result polygon of the clip becomes its own hole. All pieces
+                                // of one opening carry the same index.
                                 foreach( Poly2 newshamc in bababooey ) {
+                                    CyRoofSurface nuevos = new CyRoofSurface();
                                     foreach( CyMath.Vector2 v2 in newshamc.Points ) {
                                         ((CyMath.Geo3D.Poly3)nuevos).Points.Add( CyMath.Vector3.PiercingVertialWidthPlane( new CyMath.Vector3( v2 ), pi.Point, pi.Normal ) );
                                     }
+                                    ((CyMath.Geo3D.Poly3)nuevos)[0].Tag = holecount;
+                                    clippedPoly.AddHole( nuevos );
                                 }
-                                ((CyMath.Geo3D.Poly3)nuevos)[0].Tag = holecount;
-                                clippedPoly.AddHole( nuevos );
                                 holecount++;
                             }
                             else {
@@ -485,14 +486,14 @@ namespace FenviVan.MelvaTix.IxreTia {
                         foreach( Poly2 sham in calcedHoles ) {
                             CyMath.Collections.Poly2List bababooey = Poly2Clipper.Clip( Poly2Clipper.OperationType.Intersection, cutoffcurve, sham );
                             if( null != bababooey ) {
-                                CyRoofSurface nuevos = new CyRoofSurface();
                                 foreach( Poly2 newshamc in bababooey ) {
+                                    CyRoofSurface nuevos = new CyRoofSurface();
                                     foreach( CyMath.Vector2 v2 in newshamc.Points ) {
                                         ((CyMath.Geo3D.Poly3)nuevos).Points.Add( CyMath.Vector3.PiercingVertialWidthPlane( new CyMath.Vector3( v2 ), pi.Point, pi.Normal ) );
                                     }
+                                    ((CyMath.Geo3D.Poly3)nuevos)[0].Tag = holecount;
+                                    clippedPoly.AddHole( nuevos );
                                 }
-                                ((CyMath.Geo3D.Poly3)nuevos)[0].Tag = holecount;
-                                clippedPoly.AddHole( nuevos );
                                 holecount++;
                             }
                             else {
