@@ -43,8 +43,14 @@ namespace FenviVan.MelvaTix.IxreTia
         protected override void Dispose(bool disposing)
         {
             if (disposing)
+            {
+                foreach (Bitmap thumbnail in thumbnails)
+                    if (thumbnail != null)
+                        thumbnail.Dispose();
+                thumbnails.Clear();
                 if (components != null)
                     components.Dispose();
+            }
 
             base.Dispose (disposing);
         }
@@ -151,6 +157,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
         #region Data
         private ArrayList roofSurValColl;
+        private ArrayList thumbnails = new ArrayList();
         private ListView listView1;
         internal ColumnHeader title;
         internal ColumnHeader roofCladding;
@@ -171,6 +178,7 @@ namespace FenviVan.MelvaTix.IxreTia
             try
             {
                 this.Text = Brivelin.PrilaZo.ResourceHelper.GetString("strRoofSurfaceList");
+                this.ultraListView.Items.Clear();
 
                 foreach (RoofInfo roofSurfaceValue in roofSurValColl)
                 {
@@ -225,7 +233,9 @@ namespace FenviVan.MelvaTix.IxreTia
                         temp_cladHMas.Add(clad2D);
 
                         Bitmap areaImage = RoofSurfaceListData.DrawIt(temp_cladHMas, Color.Transparent, 64, 64);
+                        thumbnails.Add(areaImage);
                         Bitmap cladImage = RoofSurfaceListData.DrawIt(cladHMas, Color.Red, 64, 64);
+                        thumbnails.Add(cladImage);
 
                         CyMath.Collections.Poly2List roofLivingAreasMas = this.CloadPoly3List(
                             (Poly3List)roofSurfaceValue.livingAreas[indexCladding]);
@@ -239,6 +249,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         tempLiving.AddRange(this.CloneReColorPoly2List(roofOuterAreasMas,Color.LightSkyBlue));
 
                         Bitmap outerImage = RoofSurfaceListData.DrawIt(tempLiving, Color.Transparent, 64, 64);
+                        thumbnails.Add(outerImage);
 
                         // Living-area thumbnail: the opposite of the outer one. Outer areas are
                         // dimmed and the living areas are highlighted in chartreuse.
@@ -247,6 +258,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         tempOuter.AddRange(this.CloneReColorPoly2List(roofLivingAreasMas,Color.Chartreuse));
                         
                         Bitmap livingImage = RoofSurfaceListData.DrawIt(tempOuter, Color.Transparent, 64, 64);
+                        thumbnails.Add(livingImage);
                         
                         double livingArea = this.GetArea((Poly3List)roofSurfaceValue.livingAreas[indexCladding]);
                         double outerArea = this.GetArea((Poly3List)roofSurfaceValue.outerAreas[indexCladding]);
@@ -308,6 +320,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                 temp_cladHMas0.AddRange(this.CloneReColorPoly2List(cladHHole, Color.Red));
 
                                 Bitmap cladImage0 = RoofSurfaceListData.DrawIt(temp_cladHMas0, Color.Transparent, 64, 64);
+                                thumbnails.Add(cladImage0);
 
                                 CyMath.Collections.Poly2List temp_cladHMas1= new CyMath.Collections.Poly2List() ;
                                 // Cladding-column thumbnail: only the current surface in gray,
@@ -315,6 +328,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                 temp_cladHMas1.AddRange(this.CloneReColorPoly2List(cladHMas, Color.LightGray));
                                 temp_cladHMas1.AddRange(this.CloneReColorPoly2List(cladHHole, Color.Red));
                                 Bitmap cladImage1 = RoofSurfaceListData.DrawIt(temp_cladHMas1, Color.Transparent, 64, 64);
+                                thumbnails.Add(cladImage1);
                                 // If there are no outer areas, outerImage keeps the image built
                                 // for the surface row, and the opening row shows that image.
                                 if (roofOuterAreasMas != null && roofOuterAreasMas.Count > 0)
@@ -329,6 +343,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                     tempOuter0.AddRange(this.CloneReColorPoly2List(intersectPoly, Color.Red));
 
                                     outerImage = RoofSurfaceListData.DrawIt(tempOuter0, Color.Transparent, 64, 64);
+                                    thumbnails.Add(outerImage);
                                 }
                                 // If there are no living areas, livingImage keeps the image built
                                 // for the surface row.
@@ -342,6 +357,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                     tempLiving1.AddRange(this.CloneReColorPoly2List(intersectPoly1, Color.Red));
 
                                     livingImage = RoofSurfaceListData.DrawIt(tempLiving1, Color.Transparent, 64, 64);
+                                    thumbnails.Add(livingImage);
                                 }
 
                                 sub0 = new UltraListViewSubItem("" ,null);
