@@ -201,7 +201,8 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
 		{
 			// Differences of 0.0001 or less count as equal and change nothing, which also avoids
 			// moving anything on a no-op refresh.
-			if (Brivelin.CyMath.Util.NearEqual(Crease.EavesHeight, numEavesHeight.Value, 0.0001) == false)
+			if (Brivelin.CyMath.Util.NearEqual(Crease.EavesHeight, numEavesHeight.Value, 0.0001) == false ||
+				(crease2 != null && Brivelin.CyMath.Util.NearEqual(crease2.EavesHeight, numEavesHeight.Value, 0.0001) == false))
 			{
 				// adjDist is current minus target, so it is positive when the eaves are lowered.
 				double adjDist = Crease.EavesHeight - numEavesHeight.Value;
@@ -211,7 +212,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                         Crease.MoveInfPurlinSuppHeight(adjDist);
 
 					if (crease2 != null)
-						crease2.MoveInfPurlinSuppHeight(adjDist);
+						crease2.MoveInfPurlinSuppHeight(crease2.EavesHeight - numEavesHeight.Value);
 
 				}
 				else if (creaseAdjust == eEavesHeightAdjustPoint.eChangeProjection)
@@ -220,7 +221,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                         Crease.CalcOverhangOnEaveMove(adjDist);
 
 					if (crease2 != null)
-						crease2.CalcOverhangOnEaveMove(adjDist);
+						crease2.CalcOverhangOnEaveMove(crease2.EavesHeight - numEavesHeight.Value);
 				}
 				else 
 				{
@@ -330,7 +331,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
 					break;
 
 				case eEavesHeightAdjustPoint.eChangeProjection:
-					if (Crease.InfPurlin != null)
+					if (Crease != null)
 						DrawArrow(new Vector2(Crease.LayerDistance - Crease.Projection/2, 
 											  Crease.GetCutPointHeight - 
 											 (Crease.LayerHeight - Crease.EavesHeight)/2),
@@ -340,7 +341,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
 							CurrSection.Mirroring, CurrSection.MirrorPosition, 
 							Crease.Pitch);
 					
-					if (crease2 != null && crease2.InfPurlin != null)
+					if (crease2 != null)
 						DrawArrow(new Vector2(crease2.LayerDistance - crease2.Projection/2, 
 												crease2.GetCutPointHeight - 
 											   (crease2.LayerHeight - crease2.EavesHeight)/2), 
