@@ -253,8 +253,8 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                 p1.Points.Add(new Vector2(vector4.x, vector4.y - 0.5));
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, p1);
                 this.DrawPrimitive(p1, Color.Red, 1f, PenStyle.Dot, false);
-                p2.Points.Add(new Vector2(vector4.x, (vector4.y - vector3.y) / 2.0 + 0.5));
-                p2.Points.Add(new Vector2(vector4.x, (vector4.y - vector3.y) / 2.0 + 0.5));
+                p2.Points.Add(new Vector2(vector4.x, (vector4.y + vector3.y) / 2.0 + 0.5));
+                p2.Points.Add(new Vector2(vector4.x, (vector4.y + vector3.y) / 2.0 - 0.5));
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, p2);
                 this.DrawPrimitive(p2, Color.Red, 1f, PenStyle.Dot, false);
                 p3.Points.Add(new Vector2(vector3.x, vector3.y + 0.5));
@@ -341,8 +341,8 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                 double measureFaktor = PairMath.GetMeasureFaktor(len);
 
                 Line2 l = new Line2(new Vector2(xOffset, 0.0), new Vector2(len + xOffset, 0.0));
-                // This line reads the left section's tag even when only a right section exists.
-                PairMath.DrawMeasureLength(sketchDynamic, l, -1.4 * measureFaktor, false, (mSecLeft.Tag as CyUserDialogPage));
+                // This line reads the tag of the section the ceiling width was taken from.
+                PairMath.DrawMeasureLength(sketchDynamic, l, -1.4 * measureFaktor, false, ((mSecLeft != null ? mSecLeft : mSecRight).Tag as CyUserDialogPage));
 
                 if (mSecLeft != null)
                 {
@@ -1068,7 +1068,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
 
             try
             {
-                BaseRoofSection baseRoofSection = this.mTheRoofBuffer.FindRoofSection(this.mSecLeft.BaseObjectReference);
+                BaseRoofSection baseRoofSection = this.mTheRoofBuffer.FindRoofSection((this.mSecLeft != null ? this.mSecLeft : this.mSecRight).BaseObjectReference);
                 if (baseRoofSection == null)
                 {
                     return result;
