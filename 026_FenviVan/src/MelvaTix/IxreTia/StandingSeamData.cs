@@ -111,8 +111,8 @@ namespace FenviVan.MelvaTix.IxreTia
             }
             catch
             {
-                // Same fallback rectangle as the base class: each side at least 0.001, shifted by
-                // plus half its size.
+                // Same fallback rectangle as the base class: each side at least 0.001, centred
+                // like the main path.
                 Poly2 r = new Poly2();
                 double h = Math.Max(0.001, this.LedgeHeight);
                 double w = Math.Max(0.001, this.SegmentWidth);
@@ -120,7 +120,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 r.AddPoint(new Vector2(w, 0.0));
                 r.AddPoint(new Vector2(w, h));
                 r.AddPoint(new Vector2(0.0, h));
-                r.Translate(0.5 * w, 0.5 * h);
+                r.Translate(0.5 * -w, 0.5 * -h);
                 return r;
             }
         }
