@@ -121,6 +121,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 r.AddPoint(new Vector2(w, h));
                 r.AddPoint(new Vector2(0.0, h));
                 r.Translate(0.5 * -w, 0.5 * -h);
+                r.Closed = true;
                 return r;
             }
         }

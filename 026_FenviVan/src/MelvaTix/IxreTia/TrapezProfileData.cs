@@ -349,8 +349,8 @@ namespace FenviVan.MelvaTix.IxreTia
             }
             catch
             {
-                // Fallback rectangle of SegmentWidth by LedgeHeight, each at least 0.001, shifted
-                // by plus half its size.
+                // Fallback rectangle of SegmentWidth by LedgeHeight, each at least 0.001, centred
+                // on the origin.
                 Poly2 r = new Poly2();
                 double h = Math.Max(0.001, this.LedgeHeight);
                 double w = Math.Max(0.001, this.SegmentWidth);
@@ -358,7 +358,8 @@ namespace FenviVan.MelvaTix.IxreTia
                 r.AddPoint(new Vector2(w, 0.0));
                 r.AddPoint(new Vector2(w, h));
                 r.AddPoint(new Vector2(0.0, h));
-                r.Translate(0.5 * w, 0.5 * h);
+                r.Translate(0.5 * -w, 0.5 * -h);
+                r.Closed = true;
                 return r;
             }
 
