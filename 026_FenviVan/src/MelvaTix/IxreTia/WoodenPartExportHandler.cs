@@ -138,8 +138,9 @@ namespace FenviVan.MelvaTix.IxreTia
             }
             catch(System.Exception ex)
             {
-                // Only the stack trace is logged, and the table may be left partly filled.
+                // Only the stack trace is logged before the exception is passed on to the caller.
                 Logging.Log(this, ex.StackTrace, LoggingType.Error);
+                throw;
             }
         }
 
