@@ -33,23 +33,27 @@ namespace FenviVan.MelvaTix
 
 		public static Bitmap LoadBitmap(string name, int size)
 		{
-			Bitmap bmp = new Bitmap(typeof(AECEvents), "Images." + name);	//Image file should be declared as the EmbeddedResource to the assembly
-			// The size overload resizes to a square of size by size pixels without keeping the
-			// aspect ratio.
-			return new Bitmap(bmp, size, size);								//resize bmp
+			using (Bitmap bmp = new Bitmap(typeof(AECEvents), "Images." + name))	//Image file should be declared as the EmbeddedResource to the assembly
+			{
+				// The size overload resizes to a square of size by size pixels without keeping the
+				// aspect ratio.
+				return new Bitmap(bmp, size, size);								//resize bmp
+			}
 		}
 
 		public static Bitmap LoadBitmap(string name, int x, int y)
 		{
-			Bitmap bmp = new Bitmap(typeof(AECEvents), "Images." + name);	//Image file should be declared as the EmbeddedResource to the assembly
-			return new Bitmap(bmp, x, y);									//resize bmp
+			using (Bitmap bmp = new Bitmap(typeof(AECEvents), "Images." + name))	//Image file should be declared as the EmbeddedResource to the assembly
+			{
+				return new Bitmap(bmp, x, y);									//resize bmp
+			}
 		}
 
 		public static string GetString(string name)
 		{
 			try
 			{
-				return m_StringResMngr.GetString(name);
+				return m_StringResMngr.GetString(name) ?? name;
 			}
 			catch
 			{
