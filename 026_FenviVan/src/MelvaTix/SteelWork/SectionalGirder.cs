@@ -159,10 +159,10 @@ namespace FenviVan.MelvaTix.SteelWork
 				// dx and dy span the sloped inner flange face from the edge-fillet end to the
 				// root-fillet end; slopeAngle is its inclination and shortens every fillet arc
 				// below a quarter turn.
-				dx = halfWidth - 0.5000 * webThickness - rootRadius - edgeRadius ;
+				dx = halfWidth - webThickness - rootRadius - edgeRadius ;
 				dy = halfHeight - 2.0000 * edgeRadius  - 0.5000 * webHeight - rootRadius ;
 				slopeAngle = Brivelin.CyMath.Util.Atan2 ( dy , dx ) ;
-				rootX = 0.5000 * webThickness + rootRadius ;
+				rootX = webThickness + rootRadius ;
 				rootY = -0.5000 * webHeight ;
 				edgeX = halfWidth - edgeRadius ;
 				edgeY = -halfHeight + edgeRadius ;
@@ -433,9 +433,8 @@ namespace FenviVan.MelvaTix.SteelWork
 				}
 				else
 				{
-					// This keeps the -radius term even without segments, unlike the right side
-					// which ends at the flange underside.
-					poly.Points.Add ( new Vector2 ( ( -halfWeb ) , ( halfHeight - flangeThickness - radius ))) ;
+					// Like the right side, this ends at the flange underside.
+					poly.Points.Add ( new Vector2 ( ( -halfWeb ) , ( halfHeight - flangeThickness ))) ;
 				}
 				polys.Add ( poly )  ;
 				return polys ;
@@ -772,8 +771,8 @@ namespace FenviVan.MelvaTix.SteelWork
 				double edgeOffsetX ;
 				double edgeOffsetY ;
 				index = 0 ;
-				// Computed before halving, so this uses the full height h minus h1.
-				flangeDepth = halfHeight - webHeight ;
+				// Computed before halving, so this is half of the full height h minus h1.
+				flangeDepth = 0.5 * ( halfHeight - webHeight ) ;
 				edgeOffsetX = flangeWidth - edgeRadius ;
 				edgeOffsetY = flangeThickness - edgeRadius ;
 				halfHeight = halfHeight * 0.5 ;
@@ -958,9 +957,9 @@ namespace FenviVan.MelvaTix.SteelWork
 
 				double diameter = ( sizeArray[0] * 0.001 ) ;
 				double wall = ( sizeArray[1] * 0.001 ) ;
-				// This subtracts one wall only, so for 100 x 5 the inner diameter is 95 mm and the
-				// inner radius 47.5 mm.
-				double innerDiameter = diameter - wall ;
+				// This subtracts the wall on both sides, so for 100 x 5 the inner diameter is 90 mm
+				// and the inner radius 45 mm.
+				double innerDiameter = diameter - 2.000 * wall ;
 				// Four quarters per full circle; segments = 10 gives 40 points. Fewer than 3
 				// points would not enclose an area, so at least 3 are used.
 				int pointCount = segments * 4 ; // 4 = karenin bölümleri 
