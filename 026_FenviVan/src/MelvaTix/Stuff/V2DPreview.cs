@@ -405,10 +405,10 @@ namespace FenviVan.MelvaTix.Stuff
             else
             {
                 // No view form exists because Init failed, and a blue cross is drawn over whatever
-                // the caller already painted. ClientRectangle reads viewForm, which is null here,
-                // so this throws.
-                g.DrawLine(System.Drawing.Pens.Blue, 0, 0, ClientRectangle.Width, ClientRectangle.Height);
-                g.DrawLine(System.Drawing.Pens.Blue, 0, ClientRectangle.Height, ClientRectangle.Width, 0);
+                // the caller already painted. The cross is sized from the graphics clip bounds.
+                RectangleF bounds = g.VisibleClipBounds;
+                g.DrawLine(System.Drawing.Pens.Blue, 0, 0, bounds.Width, bounds.Height);
+                g.DrawLine(System.Drawing.Pens.Blue, 0, bounds.Height, bounds.Width, 0);
             }
         }
 
@@ -489,9 +489,8 @@ namespace FenviVan.MelvaTix.Stuff
         public Rectangle ClientRectangle
         {
             get { return viewForm.ClientRectangle; }
-            // Only the form's outer size is set, so the client area ends up smaller by the border
-            // size.
-            set { viewForm.Size = new System.Drawing.Size(value.Width, value.Height); }
+            // The form's client size is set, so the client area matches the given size.
+            set { viewForm.ClientSize = new System.Drawing.Size(value.Width, value.Height); }
         }
 
         public System.Windows.Forms.Form ViewForm
