@@ -773,11 +773,12 @@ namespace FenviVan.MelvaTix.Tools
 
 				// The unit box is tesselated once and each triangle is transformed per axis, which
 				// avoids cloning and tesselating a box for every axis. tempTri stays null when
-				// neither beam nor beamTwoPoints is set, and then nothing is drawn per axis, the
-				// wireframe included.
+				// neither beam, beamTwoPoints nor beamWireframe is set, and then nothing is drawn
+				// per axis.
 				Triangle3List tempTri = null;
 				if (FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beam) ||
-                    FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamTwoPoints))
+                    FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamTwoPoints) ||
+                    FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamWireframe))
 				{
 					// draw the surfaces of the beam
 					tempTri = new Triangle3List();
@@ -816,6 +817,8 @@ namespace FenviVan.MelvaTix.Tools
 							matBeam;
 
 						// transformation from local world dimensions
+						if (FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beam) ||
+							FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamTwoPoints))
 						foreach (Triangle3 tr in tempTri)
 						{
 							Triangle3 tria = new Triangle3(mat.MultPoint(tr.p1), mat.MultPoint(tr.p2), mat.MultPoint(tr.p3));
@@ -849,8 +852,9 @@ namespace FenviVan.MelvaTix.Tools
 												
                         if (FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamArrowOnEnd))
 						{
-							// textWidth is declared outside the loop, so once shortened for one
-							// axis it stays shortened for every later axis in the list.
+							// textWidth is reset for each axis, so a shortened marker does not
+							// carry over to later axes in the list.
+							textWidth = percentageTextWidth;
 							if (textWidth > (length + 0.1))
 								textWidth = 0.3 * length;
 
@@ -943,8 +947,9 @@ namespace FenviVan.MelvaTix.Tools
 
                 if (FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamArrowOnEnd))
 				{
-					// textWidth persists across loop iterations, so a short axis also shortens the
-					// marker on all following axes.
+					// textWidth is reset for each axis, so a short axis does not shorten the
+					// marker on the following axes.
+					textWidth = percentageTextWidth;
 					if (textWidth > (length + 0.1))
 						textWidth = 0.3 * length;
 
