@@ -325,7 +325,7 @@ namespace FenviVan.MelvaTix.Tools {
 				);
 
 			Triangle3 t3 = new Triangle3(
-				new Vector3(-2, 0, -0.25),
+				new Vector3(2, 0, -0.25),
 				new Vector3(2, 0, 0.25),
 				new Vector3(-2, 0, 0.25)
 				);
