@@ -273,7 +273,7 @@ namespace FenviVan.MelvaTix.Tools.VisualSurfaceDectetion
 			}
 			catch (Exception e)
 			{
-				return new List<Poly2Ex>();
+				return toUnion2D;
 			}
 		}
 	}
