@@ -63,9 +63,9 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Dovetail
                 tNcDiff.Parameter.Add(new NcPara("Dicke", 0, "&Tie+0.028*(&Tie==0)"));
 
                 tNcDiff.Movements.Add(new NcMovementRotationGRAD("0", "-90", "0"));
-                // With zero Tie the X offset becomes 1.4 rather than half the thickness; with zero
+                // With zero Tie the X offset becomes half the fallback thickness; with zero
                 // ZL the Z offset becomes a quarter cube size.
-                tNcDiff.Movements.Add(new NcMovementTranslation("0.5*&Tie+1.4*(&Tie==0)", "0", "(0.5*&ZL)+0.25*&DSize*(&ZL==0)"));
+                tNcDiff.Movements.Add(new NcMovementTranslation("0.5*&Tie+0.014*(&Tie==0)", "0", "(0.5*&ZL)+0.25*&DSize*(&ZL==0)"));
                 tNcDiff.Movements.Add(new NcMovementRotationGRAD("0", "0", "&Wi-90"));
                 tNcDiff.Movements.Add(new NcMovementTranslation("0", "-0.5*&WY", "&Abs"));
                 // Mirrors in X when RL is nonzero.
