@@ -44,9 +44,10 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Drilling
 
                 return tNcNode;
             }
-            catch
+            catch (Exception ex)
             {
-                // Any exception yields null without logging.
+                // Any exception is logged and yields null.
+                Logging.Log(this, ex);
                 return null;
             }
         }

@@ -46,7 +46,7 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Drilling
 
                 return nCNC;
             }
-            catch { return null; }
+            catch (System.Exception ex) { Logging.Log(this, ex); return null; }
         }
     }
 }
