@@ -106,8 +106,9 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Drilling
 
                 return tNcNode;
             }
-            catch
+            catch (Exception ex)
             {
+                Logging.Log(this, ex);
                 return null;
             }
         }
