@@ -43,7 +43,7 @@ namespace FenviVan.MiviLio.NcStruct.CAM.HouseLapJoints
                 nCNC.RefPageTyp = refPage;
 
                 //Solid//
-                SolidBrick brick = new SolidBrick(nCNC, "BRICK", "&DSize", "&DSize,&DSize*(&L==0)+&L", "&DSize*(&B==0)+&B");
+                SolidBrick brick = new SolidBrick(nCNC, "BRICK", "&DSize", "&DSize*(&L==0)+&L", "&DSize*(&B==0)+&B");
                 // Shifts by half DSize, then by the shoulder T, before the angle rotation so that
                 // the tilt happens about the shifted position.
                 brick.Movements.Add(new NcMovementTranslation("-&DSize*0.5", "0", "0"));
