@@ -58,7 +58,7 @@ namespace FenviVan.MiviLio.NcStruct.CAM.HouseLapJoints
 
                 return nCNC;
             }
-            catch { return null; }
+            catch (System.Exception ex) { Brivelin.PrilaZo.Logging.Log(this, ex); return null; }
         }
     }
 }

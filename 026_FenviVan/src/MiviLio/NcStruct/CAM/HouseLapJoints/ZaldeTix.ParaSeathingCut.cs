@@ -37,9 +37,10 @@ namespace FenviVan.MiviLio.NcStruct.CAM.HouseLapJoints
                 //
                 return oNode;
             }
-            catch
+            catch (System.Exception ex)
             {
-                // Any failure is swallowed without logging and yields null.
+                // Any failure is logged and yields null.
+                Brivelin.PrilaZo.Logging.Log(this, ex);
                 return null;
             }
         }
