@@ -134,7 +134,7 @@ namespace FenviVan.MiviLio.NcStruct.CAM.MortiseTenon
     {
         /// <summary>
         /// Unlike the other builders, this one puts the tenon solid directly on the top node,
-        /// without a child group, and a failure returns null without being logged.
+        /// without a child group; a failure is logged and returns null.
         /// </summary>
         public NcNode New_CNC()
         {
@@ -174,8 +174,9 @@ namespace FenviVan.MiviLio.NcStruct.CAM.MortiseTenon
 
                 return GpCN;
             }
-            catch
+            catch (Exception ex)
             {
+                Logging.Log(this, ex);
                 return null;
             }
         }

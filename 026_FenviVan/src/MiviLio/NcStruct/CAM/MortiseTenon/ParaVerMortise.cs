@@ -49,9 +49,10 @@ namespace FenviVan.MiviLio.NcStruct.CAM.MortiseTenon
                 node.Solids.Add(tv);
                 return node;
             }
-            catch
+            catch (System.Exception ex)
             {
-                // Any exception yields null without logging.
+                // Any exception is logged and yields null.
+                Logging.Log(this, ex);
                 return null;
             }
 
