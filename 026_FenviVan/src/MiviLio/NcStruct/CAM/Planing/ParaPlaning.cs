@@ -135,8 +135,8 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Planing
 
                 dif1.Parameter.Add(new Brivelin.CyNcStruct.NcPara("HZ", 0, "&HZ"));
                 dif1.Parameter.Add(new Brivelin.CyNcStruct.NcPara("WY", 0, "&WY"));
-                // The whole difference node is combined with SCHNITT rather than DIFFERENZ.
-                dif1.BooleanOperation = Brivelin.CyNcStruct.eBooleanOperation.SCHNITT;
+                // The whole difference node is combined with DIFFERENZ.
+                dif1.BooleanOperation = Brivelin.CyNcStruct.eBooleanOperation.DIFFERENZ;
 
                 nc.Clients.Add(dif1);
 
