@@ -10,7 +10,7 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Birdmouths
     public double dSawBevel = 28.02;
     public double dBaseAngleRight = 70.0;
     public double dSawAngle = 67.2;
-    public double dBmthDpthPlb = 120.0;
+    public double dBmthDpthPlb = 0.120;
 
     public NcNode New_CNC()
     {

@@ -8,8 +8,8 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Birdmouths
   {
     public double dBevel = 30.0;
     public double dAngle = 70.0;
-    public double dHipHeight = 200.0;
-    public double dBmthDpthPlb = 180.0;
+    public double dHipHeight = 0.200;
+    public double dBmthDpthPlb = 0.180;
     public int iLocation;
 
     public NcNode New_CNC()

@@ -13,8 +13,8 @@ namespace FenviVan.MiviLio.NcStruct.CAM.BlockingGroove
         public int iGrvOpp = 1;
         public double dAngle = 25;
         public double dBevel;
-        public double dDepth = 15;
-        public double dWidth = 20;
+        public double dDepth = 0.015;
+        public double dWidth = 0.020;
 
         /// <summary>
         /// Length and the cross properties read and write locPt directly, so setting them moves the

@@ -15,8 +15,8 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Slot
         /// the origin by shifting it -0.5*L.
         /// </summary>
         public double dMrtseLngth = 0.100;
-        public double dDepth = 40;
-        public double dWidth = 20;
+        public double dDepth = 0.040;
+        public double dWidth = 0.020;
         public int RL = 0;
         public int splinterFree = 0;
 
