@@ -71,10 +71,10 @@ namespace FenviVan.MiviLio.NcStruct.Solids
         // before any geometry is built.
         if (Util.Abs(len_z) < 0.00000001) return false;
         if (Util.Abs(lenProfil) < 0.00000001) return false;
-        if (Util.Abs(tieEnde) < -0.00000001) return false;
-        if (Util.Abs(tieAnf) < -0.00000001) return false;
+        if (tieEnde < -0.00000001) return false;
+        if (tieAnf < -0.00000001) return false;
         if (Util.Abs(maxTie) < 0.00000001) return false;
-        if (Util.Abs(minTie) < -0.00000001) return false;
+        if (minTie < -0.00000001) return false;
 
         // Winkel begrenzen auf 0 bis 180
         if (wi > 180.0)
