@@ -198,6 +198,12 @@ namespace FenviVan
               else
                 mCreateDrillRafter = false;
 
+              opt = tpCategory.Options["mCreateDrillPurlin"];
+              if(opt != null && opt.Value != null)
+                mCreateDrillPurlin = (bool)opt.Value;
+              else
+                mCreateDrillPurlin = false;
+
               opt = tpCategory.Options["mDrillDiameterRafter"];
               if(opt != null && opt.Value != null)
                 mDrillDiameterRafter = (double)opt.Value;
@@ -273,6 +279,9 @@ namespace FenviVan
             opt = tpCategory.Options["mCreateDrillRafter",true];
             if(opt != null)
               opt.Value = mCreateDrillRafter;
+            opt = tpCategory.Options["mCreateDrillPurlin",true];
+            if(opt != null)
+              opt.Value = mCreateDrillPurlin;
             opt = tpCategory.Options["mDrillDiameterRafter",true];
             if(opt != null)
               opt.Value = mDrillDiameterRafter;
