@@ -166,7 +166,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			if (Util.Abs(val) > 0.0001)
 			{
 				// show dialog with options
-				StairLenChangeDlg dlg = new StairLenChangeDlg();
+				using (StairLenChangeDlg dlg = new StairLenChangeDlg())
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					// The index of the chosen option is passed to the model as the change type.
@@ -209,7 +209,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			// for axis stairs  & rampes
 			if (props.StairType == eStairType.Rampe || props.StairType == eStairType.Rotated)
 			{
-				StairLenChangeDlg dlg = new StairLenChangeDlg();
+				using (StairLenChangeDlg dlg = new StairLenChangeDlg())
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					int changeType = dlg.opt.CheckedIndex;
@@ -268,7 +268,7 @@ namespace Brivelin.PlugIns.StairConstruction
 			if (Util.Abs(val) > 0.0001)
 			{
 				// show dialog with options
-				StairLenChangeDlg dlg = new StairLenChangeDlg();
+				using (StairLenChangeDlg dlg = new StairLenChangeDlg())
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					int changeType = dlg.opt.CheckedIndex;
@@ -331,7 +331,7 @@ namespace Brivelin.PlugIns.StairConstruction
 		{
 
 			// adjusting num fields
-			var levelEnd = this.numStairHeight.Value;
+			var levelEnd = this.numLevelEnd.Value;
 			var levelStart = this.numLevelStart.Value;
 			
 			var levelDiff = levelEnd - levelStart;
