@@ -202,6 +202,7 @@ namespace Brivelin.PlugIns.StairConstruction
 				cpHandrail.StavesThickness=numStavesThickness.Value;
 
 				cpHandrail.StavesDisplacement=numStavesDisplacement.Value;
+				cpHandrail.StavesDistance=numStavesDistance.Value;
 
 				cpHandrail.FoodrailHeight=numFoodrailHeight.Value;
 				cpHandrail.FoodrailWidth=numFoodrailWidth.Value;
