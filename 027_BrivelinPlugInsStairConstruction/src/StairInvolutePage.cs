@@ -243,10 +243,10 @@ namespace Brivelin.PlugIns.StairConstruction
                 foreach (StepPoint sp in stairs)
                 {
                     // Zeichne lower
-                    Line2 lower = new Line2(lastDist2, lastDist, sp.mDistance * 100, sp.mKoord.z * 100);
+                    Line2 lower = new Line2(lastDist2, lastDist, sp.mDistance, sp.mKoord.z);
                     DrawStair(sketchDynamic, lower);
-                    lastDist2 = sp.mDistance * 100;
-                    lastDist = sp.mKoord.z * 100;
+                    lastDist2 = sp.mDistance;
+                    lastDist = sp.mKoord.z;
 
                     
 
