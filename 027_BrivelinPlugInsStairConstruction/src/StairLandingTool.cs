@@ -99,13 +99,13 @@ namespace Brivelin.PlugIns.StairConstruction
         }
 
         /// <summary>
-        /// On a normal finish a stair is built and Finished is returned whatever the base reported;
-        /// on abort the points are still cleared so the next input starts empty.
+        /// On a normal finish with at least two points a stair is built and Finished is returned whatever the base reported;
+        /// otherwise the points are still cleared so the next input starts empty.
         /// </summary>
         public override Result Finish(bool aborted)
         {
             Result ret = base.Finish(aborted);
-            if (aborted == false)
+            if (aborted == false && Poly.Points.Count >= 2)
             {
                 CreateStair();
                 Poly.Points.Clear();

@@ -156,9 +156,10 @@ namespace Brivelin.PlugIns.StairConstruction
         {
             Result ret = base.Finish(aborted);
 
-            // A completed trace creates the stair and reports Finish whatever the base class
-            // returned. In both branches the points are cleared so the next trace starts empty.
-            if (!aborted)
+            // A completed trace of at least two points creates the stair and reports Finish
+            // whatever the base class returned. In both branches the points are cleared so the
+            // next trace starts empty.
+            if (!aborted && this.Poly.Points.Count >= 2)
             {
                 this.CreateObject();
 
