@@ -730,6 +730,10 @@ namespace Brivelin.PlugIns.StairConstruction
 
 		private void numStepShoulder_ValueChanged(object sender, EventArgs e)
 		{
+			if (this.updatingDialogData)
+			{
+				return;
+			}
 			this.OnDialogPageChanged(this, null);
 		}
 
