@@ -205,6 +205,8 @@ namespace Brivelin.PlugIns.StairConstruction
             // only if this call reported disabling them.
             bool vmManEnableToggle = document.DisableAllViewMans((ViewManEnableToggleFlags.UpdateTool)
                 | (ViewManEnableToggleFlags.SetCrosshair));
+            BaseStair stair = null;
+            bool inserted = false;
 
             try
             {
@@ -231,7 +233,7 @@ namespace Brivelin.PlugIns.StairConstruction
                 BStory Story = AECManager.GetStoryFromFoil(Document, Foil);
 
                 props.StairSteps = 0;
-                BaseStair stair = new BaseStair(Document, Story, props);
+                stair = new BaseStair(Document, Story, props);
 
                 BEnvironment Env = AECManager.GetEnvironment(Document);
                 BBuilding Building = Env.CurrentBuilding;
@@ -250,6 +252,7 @@ namespace Brivelin.PlugIns.StairConstruction
                     BStairText text = new BStairText(Document, stair, currentViewMap.View, textProps);
 
                     Document.Insert(stair, Foil, undoText);
+                    inserted = true;
 
                     stair.CreateAndInsertAperture();
                 }
@@ -264,6 +267,11 @@ namespace Brivelin.PlugIns.StairConstruction
                 // Errors are logged, not rethrown, so callers still clear the points and return
                 // Finished.
                 Logging.Log(this, exc);
+
+                if (stair != null && !inserted)
+                {
+                    stair.Dispose();
+                }
             }
             finally
             {

@@ -238,6 +238,8 @@ namespace Brivelin.PlugIns.StairConstruction
             // is open; they are re-enabled in the finally block only if this call was the one that
             // disabled them.
             bool viewManWasEnabled = this.document.DisableAllViewMans(ViewManEnableToggleFlags.Back3D);
+            BaseStair gObj = null;
+            bool inserted = false;
 
             try
             {
@@ -249,7 +251,7 @@ namespace Brivelin.PlugIns.StairConstruction
                 stairProps.InputMode = this.stairMode;
 
                 BStory story = AECManager.GetStoryFromFoil(this.document, this.foil);
-                BaseStair gObj = new BaseStair(document, story, stairProps);
+                gObj = new BaseStair(document, story, stairProps);
 
                 BEnvironment env = AECManager.GetEnvironment(this.document);
                 BBuilding building = env.CurrentBuilding;
@@ -287,6 +289,7 @@ namespace Brivelin.PlugIns.StairConstruction
                     new BStairText(this.document, gObj, this.currentViewMap.View, textProps);
 
                     this.document.Insert(gObj, foil, this.undoText);
+                    inserted = true;
                     gObj.CreateAndInsertAperture();
                 }
                 else
@@ -297,6 +300,11 @@ namespace Brivelin.PlugIns.StairConstruction
             catch (Exception e)
             {
                 CyUtil.Logging.Log(this, e);
+
+                if (gObj != null && !inserted)
+                {
+                    gObj.Dispose();
+                }
             }
             finally
             {
