@@ -692,7 +692,7 @@ namespace Brivelin.PlugIns.OpeningConstruction
 		/// <param name="e">Event args (not used).</param>
 		private void OnEditConstructionClick(object sender, EventArgs e)
 		{
-			ConstructionProperties dlg = new ConstructionProperties(construction);
+			using (ConstructionProperties dlg = new ConstructionProperties(construction))
 			if (dlg.ShowDialog(CyCore.Application.MDIWindow) == DialogResult.OK)
 			{
 				// InitializeUpdate and FinalizeUpdate bracket the whole edit; FinalizeUpdate
