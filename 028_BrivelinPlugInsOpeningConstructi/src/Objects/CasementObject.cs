@@ -316,6 +316,9 @@ namespace Brivelin.PlugIns.OpeningConstruction.Objects
 		/// </summary>
 		private void OnEditBars (Object sender, EventArgs e)
 		{
+			if (casement.Filling == null)
+				return;
+
 			bool didInitialize = InitializeUpdate ();
 
 			BarArrangementData barArrangementData = new BarArrangementData (casement.Filling.BarArrangement);
