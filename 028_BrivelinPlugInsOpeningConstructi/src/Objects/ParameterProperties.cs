@@ -27,7 +27,7 @@ namespace Brivelin.PlugIns.OpeningConstruction.Objects
 			this.parameter = (Parameter)parameter.Clone();
 		}
 
-		internal ParameterProperties(Construction construction, int subType): base(typeof(ElementObject), subType)
+		internal ParameterProperties(Construction construction, int subType): base(typeof(ParameterObject), subType)
 		{
 			// Each subtype gets its own constructor argument set. Refined raster differs from
 			// plain raster in the arguments 2, 0, 0, 2 and a first double of 2.0.
