@@ -189,15 +189,33 @@ namespace Brivelin.PlugIns.OpeningConstruction.Objects
             }
 
             //...and all the profiles...
+            if (profileCount > 0)
+            {
+                mConstruction.Profiles.Clear();
+            }
             for (int pc = 0; pc < profileCount; pc++)
             {
                 co = config.Options[String.Format(@"Profile{0}", pc)];
                 if (co != null && co.Value != null)
                 {
-                    // Profiles are appended to the list the construction already holds; nothing is
-                    // cleared first. Missing Profile{n} entries are skipped, so fewer profiles
+                    // Stored profiles replace the ones the construction held when a positive count
+                    // was stored. Missing Profile{n} entries are skipped, so fewer profiles
                     // than ProfileCount may be added.
-                    mConstruction.Profiles.Add(new Profile((string)co.Value));
+                    Profile profile = new Profile((string)co.Value);
+
+                    CyConfigOption subOpt = co.SubOptions[@"Width"];
+                    if (subOpt != null && subOpt.Value != null)
+                    {
+                        profile.Width = (double)subOpt.Value;
+                    }
+
+                    subOpt = co.SubOptions[@"Depth"];
+                    if (subOpt != null && subOpt.Value != null)
+                    {
+                        profile.Depth = (double)subOpt.Value;
+                    }
+
+                    mConstruction.Profiles.Add(profile);
                 }
             }
 
