@@ -869,11 +869,12 @@ namespace Brivelin.PlugIns.OpeningConstruction {
 				else
 					dlg.InitialFolder = new FileSystemFolder(registry.DefaultPaths.GetDefaultPath());
 				// On OK, the chosen writer replaces the default and the foil remembers the chosen
-				// path for later saves. On cancel, both stay as they were.
+				// path for later saves. On cancel, both stay as they were and nothing is written.
 				if (DialogResult.OK == dlg.ShowDialog(Application.MDIWindow)) {
 					writer = dlg.ChosenWriter as IConstructionWriter;
 					view.Path = dlg.ChosenFile;
-				}
+				} else
+					return;
 			}
 			// A false result from Write shows a warning. When no writer is available, nothing is
 			// written and no message appears.
