@@ -21,12 +21,12 @@ public class ConstructionRasterToolConstraint : ToolConstraint {
     if (viewFoil == null) {
       throw new BaseArgumentNullException("viewFoil");
     }
-    // The loop handles only the first object; if that is not a raster object no points are built
+    // The loop handles only the first raster object; if there is none no points are built
     // and snapping is off.
     foreach (IBaseObject bObj in viewFoil.BaseObjectList) {
       Objects.RasterObject rasterObj = bObj as Objects.RasterObject;
       if (rasterObj == null) {
-        break;
+        continue;
       }
       int nFieldsX = rasterObj.RasterReference.FieldsX.Count;
       int nFieldsY = rasterObj.RasterReference.FieldsY.Count;
@@ -93,6 +93,9 @@ public class CursorPlaceParameter : CursorStandard {
     if (ptool == null) {
       return;
     }
+    if (ptool.Points.Count < 2) {
+      return;
+    }
     // Only the view where the tool started draws the preview.
     if(!ReferenceEquals(viewMap, tool.StartViewMap)) {
       return;
@@ -108,7 +111,7 @@ public class CursorPlaceParameter : CursorStandard {
       }
       Vector2 p1 = new Vector2(viewMan.WCtoViewManC(ptool.Points[0]));
       Vector2 p2 = new Vector2(viewMan.WCtoViewManC(ptool.Points[1]));
-      // Needs at least two tool points; Points[1] is read without a count check.
+      // Needs at least two tool points; fewer return early above.
       Vector2 newPt = p2.SubtractNormalized(p1);
       Vector2 pt = new Vector2(viewMan.WCtoViewManC(point));
       Vector2 normal = newPt.Perpendiculared();
