@@ -270,9 +270,11 @@ namespace Brivelin.PlugIns.OpeningConstruction.Tools
             Result result = base.OnKeyDown(sender, e, viewMap);
 
             // A key such as the one that removes the last point can bring Count back to 0, and
-            // then the standard cursor is restored.
+            // then the grid constraint and the standard cursor are restored.
             if (Count == 0)
             {
+                ToolConstraintStack.Clear();
+                ToolConstraintStack.Push(mStandardConstraint);
                 cursor = mStandardCursor;
             }
 
