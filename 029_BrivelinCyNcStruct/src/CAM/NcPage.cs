@@ -235,9 +235,9 @@ namespace Brivelin.CyNcStruct.CAM
             }
             catch (System.Exception ex)
             {
-                // On failure mat becomes null, and init then fails when it inverts it.
-                Logging.Log(this, ex.StackTrace, LoggingType.eError);
-                return (null);
+                // On failure the error is logged and passed on to the caller.
+                Logging.Log(this, ex.ToString(), LoggingType.eError);
+                throw;
             }
         }
 
