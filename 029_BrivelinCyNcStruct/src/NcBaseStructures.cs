@@ -147,7 +147,7 @@ namespace Brivelin.CyNcStruct
                 {
                     // The existing object is kept and its fields overwritten, so references to it
                     // see the new value; obj itself is only added when no match exists.
-                    a.mVal = obj.mVal.Clone() as string;
+                    a.mVal = obj.mVal;
                     a.mIsForCompare = obj.mIsForCompare;
                     return a;
                 }
@@ -918,7 +918,12 @@ namespace Brivelin.CyNcStruct
                     #endregion go through all movements
                 }
             }
-            catch { }
+            catch
+            {
+                mat = null;
+                cntMirrow = 0;
+                throw;
+            }
         }
         /// <summary>
         /// return result from local movements and mirror count of local movements
