@@ -118,9 +118,11 @@ namespace Brivelin.CyNcStruct
 
         for (int i = 0; i < root.ChildrenCount; i++)
         {
-          // A child that is not an NcNode comes back as null, and the recursion then searches from
-          // the tree root again.
-          FindNodes(root.GetChildNode(i), filter, ref nodeList);
+          // A child that is not an NcNode comes back as null and is skipped.
+          NcNode child = root.GetChildNode(i);
+          if (child != null && !FindNodes(child, filter, ref nodeList)) {
+            return false;
+          }
         }
         return true;
       }
