@@ -55,17 +55,15 @@ namespace Brivelin.CyNcStruct
     /// <param name="parentParaList">The numeric parameter list of the parent to enable parameter transfer.</param>
     public override void ComputeValues(NcBaseObj baseObj, NcParaCollection parentParaList)
     {
-      try {
-        // Converts degrees to radians; for example 90 becomes about 1.5708. This must happen right
-        // after each axis is computed, or the matrix would read degrees as radians.
-        double conv = System.Math.PI / 180.0;
-        // Convert only after Compute, because Compute replaces dVal with the evaluated value.
-        mValX.ComputeValue(baseObj, parentParaList); mValX.dVal *= conv;
-        mValY.ComputeValue(baseObj, parentParaList); mValY.dVal *= conv;
-        mValZ.ComputeValue(baseObj, parentParaList); mValZ.dVal *= conv;
-      }
-      catch {
-      }
+      // Converts degrees to radians; for example 90 becomes about 1.5708. This must happen right
+      // after each axis is computed, or the matrix would read degrees as radians.
+      double conv = System.Math.PI / 180.0;
+      // Convert only after Compute, because Compute replaces dVal with the evaluated value. dVal
+      // still holds the radians of the last compute, so it is turned back into degrees first: a
+      // formula that fails to evaluate keeps its last angle instead of being converted again.
+      mValX.dVal /= conv; mValX.ComputeValue(baseObj, parentParaList); mValX.dVal *= conv;
+      mValY.dVal /= conv; mValY.ComputeValue(baseObj, parentParaList); mValY.dVal *= conv;
+      mValZ.dVal /= conv; mValZ.ComputeValue(baseObj, parentParaList); mValZ.dVal *= conv;
     }
   }
 }
