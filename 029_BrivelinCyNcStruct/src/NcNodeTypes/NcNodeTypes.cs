@@ -230,6 +230,6 @@ namespace Brivelin.CyNcStruct.NcNodeTypes
 		public const int eCNC = 20002;
 
 		//-----------------------------------------------
-		public const int eEND = 9999;
+		public const int eEND = 29999;
 	}
 }
