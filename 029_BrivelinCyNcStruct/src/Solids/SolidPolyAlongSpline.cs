@@ -303,6 +303,7 @@ namespace Brivelin.CyNcStruct.Solids
 		  ls[n] = new Line3(p1[n] , p2[n]);
 	       }
 
+	       cutnormP2 = mp1.MultNormalNotNormalize(e2);
 	       Vector3 cutnormP1 = mp2.MultNormalNotNormalize(e2);
 	       Vector3 closeFac = Vector3.CrossProduct(cutnormP2, cutnormP1);
 
