@@ -111,8 +111,8 @@ namespace Brivelin.CyNcStruct.Solids
 				double dHoehe = 0.5 * hoeheP;
 				// The width is widened so the V bottom's top and bottom points, plus 0.5, stay
 				// inside the outer side faces.
-				dBreite = Util.Max( Util.Abs( vP[0].y + 0.5 ), dBreite );
-				dBreite = Util.Max( Util.Abs( vP[5].y + 0.5 ), dBreite );
+				dBreite = Util.Max( Util.Abs( vP[0].y ) + 0.5, dBreite );
+				dBreite = Util.Max( Util.Abs( vP[5].y ) + 0.5, dBreite );
 
 				// Each cut plane is intersected with an X-parallel edge line at the outer side and
 				// top or bottom height, which gives the corners where the V meets the box sides.
