@@ -745,8 +745,7 @@ namespace Infragistics.Win.AppStyling
 						// are handled. Any other state has no slot in stateFlags.
 						long remainingStates = (long)roleStyle.StateFlags & (long)mergedStates;
 
-						// This counter advances once for each state handled here, and picks the
-						// entry of roleStyle.States that is merged.
+						// This counter advances once for each state handled here.
 						int index = 0;
 
 						while (0 != remainingStates)
@@ -763,7 +762,7 @@ namespace Infragistics.Win.AppStyling
 								// and add each of the properties set by the 
 								// state and any properties set by resources 
 								// to the final combined flags
-								StateInfo state = roleStyle.States[index];
+								StateInfo state = roleStyle.States[StyleUtilities.IndexOfBit(stateFlag, (long)roleStyle.StateFlags)];
 
 								// The flags are ORed together across every set and ancestor. The
 								// value array built from them must therefore be large enough for
@@ -860,7 +859,7 @@ namespace Infragistics.Win.AppStyling
 
 								// get info for the state so we can 
 								// merge it into our state info
-								StateInfo state = roleStyle.States[index];
+								StateInfo state = roleStyle.States[StyleUtilities.IndexOfBit(stateFlag, (long)roleStyle.StateFlags)];
 
 								// then merge the props for the category into the combined 
 								// properties - the indexes should match
@@ -2353,10 +2352,13 @@ namespace Infragistics.Win.AppStyling
 				Assembly assembly = type.Assembly;
 
 				// Each assembly is queued at most once, however many of its types are passed in.
-				if (!StyleManager.reviewedAssemblies.ContainsKey(assembly))
+				lock (StyleManager.reviewedAssemblies)
 				{
-					StyleManager.reviewedAssemblies.Add(assembly, null);
-					StyleManager.OnAssemblyLoaded(assembly);
+					if (!StyleManager.reviewedAssemblies.ContainsKey(assembly))
+					{
+						StyleManager.reviewedAssemblies.Add(assembly, null);
+						StyleManager.OnAssemblyLoaded(assembly);
+					}
 				}
 			}
 		}
