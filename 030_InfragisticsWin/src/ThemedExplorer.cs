@@ -1123,12 +1123,18 @@ namespace Infragistics.Win
                     // alpha is kept. The other path, through FromHbitmap, would lose it.
                     if (result != 0 && bmp.bmBitsPixel == 32 && bmp.bmWidth > 0 && bmp.bmHeight > 0)
                     {
-                        Bitmap bitmap = new Bitmap(bmp.bmWidth, bmp.bmHeight, bmp.bmWidthBytes,
-                            System.Drawing.Imaging.PixelFormat.Format32bppArgb, bmp.bmBits);
+                        Bitmap bitmap;
+                        using (Bitmap dibBitmap = new Bitmap(bmp.bmWidth, bmp.bmHeight, bmp.bmWidthBytes,
+                            System.Drawing.Imaging.PixelFormat.Format32bppArgb, bmp.bmBits))
+                        {
+                            bitmap = new Bitmap(dibBitmap);
+                        }
+
+                        NativeWindowMethods.DeleteObject(ptrBitmapResource);
 
                         // DIB rows are stored bottom-up, so the image is flipped vertically to be
-                        // upright. The handle is not deleted on this path, because the Bitmap
-                        // wraps the DIB's own pixel memory.
+                        // upright. The pixels were copied out of the DIB's memory above, so the
+                        // handle has already been deleted on this path.
                         bitmap.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipX);
 
                         this.CachedImages.Add(attribute, bitmap);
