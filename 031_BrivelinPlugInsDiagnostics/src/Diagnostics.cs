@@ -248,8 +248,8 @@ namespace Brivelin.PlugIns.Diagnostics
         {
             try
             {
-                LogfileDialog dlgLogfile = new LogfileDialog();
-                dlgLogfile.ShowDialog(Application.MDIWindow);
+                using (LogfileDialog dlgLogfile = new LogfileDialog())
+                    dlgLogfile.ShowDialog(Application.MDIWindow);
             }
             catch (Exception e1)
             {
@@ -262,8 +262,8 @@ namespace Brivelin.PlugIns.Diagnostics
         {
             try
             {
-                HardwareDialog dlgDiag = new HardwareDialog();
-                dlgDiag.ShowDialog(Application.MDIWindow);
+                using (HardwareDialog dlgDiag = new HardwareDialog())
+                    dlgDiag.ShowDialog(Application.MDIWindow);
             }
             catch (Exception e1)
             {
@@ -276,8 +276,8 @@ namespace Brivelin.PlugIns.Diagnostics
         {
             try
             {
-                TestDialog dlgTest = new TestDialog();
-                dlgTest.ShowDialog(Application.MDIWindow);
+                using (TestDialog dlgTest = new TestDialog())
+                    dlgTest.ShowDialog(Application.MDIWindow);
             }
             catch (Exception e1)
             {
