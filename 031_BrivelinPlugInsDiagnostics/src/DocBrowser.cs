@@ -48,8 +48,8 @@ namespace Brivelin.PlugIns.Diagnostics
             this.chkTextures.Checked = m_texts;
             // This is set after the Checked assignments, which may already have raised
             // chkSceneManager_CheckedChanged and set Enabled from the scene manager box.
-            chkMaterials.Enabled = chkShowInternals.Checked;
-            chkTextures.Enabled = chkShowInternals.Checked;
+            chkMaterials.Enabled = chkSceneManager.Checked;
+            chkTextures.Enabled = chkSceneManager.Checked;
             UpdateTree();
         }
 
@@ -137,9 +137,8 @@ namespace Brivelin.PlugIns.Diagnostics
         private void chkSceneManager_CheckedChanged(object sender, EventArgs e)
         {
             this.btnRefresh.ForeColor = Color.Red;
-            // Materials and textures are usable only with the scene manager, but DocBrowser_Load
-            // enables them from the internals box instead. That start state lasts until the scene
-            // manager box is toggled.
+            // Materials and textures are usable only with the scene manager, and DocBrowser_Load
+            // enables them from the scene manager box as well.
             chkMaterials.Enabled = chkSceneManager.Checked;
             chkTextures.Enabled = chkSceneManager.Checked;
         }
