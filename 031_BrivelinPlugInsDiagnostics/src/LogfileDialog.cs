@@ -34,7 +34,9 @@ namespace Brivelin.PlugIns.Diagnostics {
     #region event handling
 
     private void btnClipboard_Click(object sender, System.EventArgs e) {
-      Clipboard.SetText(txtReport.Text);
+      if (!string.IsNullOrEmpty(txtReport.Text)) {
+        Clipboard.SetText(txtReport.Text);
+      }
     }
 
     private void btnMail_Click(object sender, System.EventArgs e) {
