@@ -255,9 +255,9 @@ namespace Brivelin.PlugIns.Diagnostics
 						// We have a procedural texture, no need to check it on the file system.
 						sb.AppendLine(@".. ok!");
 					}
-					else
+					else if (Path.IsPathRooted(material.BaseTexture.Name))
 					{
-						// A null index means auto-correction is off, so any non-procedural texture
+						// A null index means auto-correction is off, so any rooted texture path
 						// is only reported, never rewritten.
 						if (paths != null)
 						{
@@ -317,6 +317,10 @@ namespace Brivelin.PlugIns.Diagnostics
 							sb.Append(@" !!!");
 							sb.Append(Environment.NewLine);
 						}
+					}
+					else
+					{
+						sb.AppendLine(@".. ok!");
 					}
 				}
 				else
@@ -404,7 +408,10 @@ namespace Brivelin.PlugIns.Diagnostics
             }
             var cedit = new EditValueDialog(0d);
             cedit.ValueType = NumericValueType.Length;
-		    if (cedit.ShowDialog() != DialogResult.OK)
+		    var dialogResult = cedit.ShowDialog();
+		    var newThickness = cedit.CurrentValue;
+		    cedit.Dispose();
+		    if (dialogResult != DialogResult.OK)
 		    {
 		        return;
 		    }
@@ -419,7 +426,7 @@ namespace Brivelin.PlugIns.Diagnostics
                         count++;
                         for (var i = 0; i < wall.Props.PanelingThickness.Count; i++)
                         {
-                            wall.Props.PanelingThickness[i] = cedit.CurrentValue;
+                            wall.Props.PanelingThickness[i] = newThickness;
                         }
 		            }
 		        }
@@ -523,6 +530,7 @@ namespace Brivelin.PlugIns.Diagnostics
                                 collToDelete = new BaseObjectCollList();
                             }
                             collToDelete.Add(child);
+                            continue;
                         }
 
                     }
