@@ -99,11 +99,12 @@ namespace Brivelin.PlugIns.Diagnostics
                     if (Object.ReferenceEquals(material.BaseTexture, _Texture))
                     {
                         _Users.Add(material);
+                        continue;
                     }
                 }
 
-                // Both slots are checked independently; a material using the texture as both base
-                // texture and normal map is added twice.
+                // The normal map is checked only if the base texture did not match; a material using
+                // the texture as both base texture and normal map is added once.
                 if ((material.HasNormalMap))
                 {
                     if (Object.ReferenceEquals(material.NormalMap, _Texture))
