@@ -309,7 +309,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Bearer
                 }
 
                 Vector2 deltaPerp, deltaRight;
-                switch (tool.Mode)
+                switch (new Vector3(p1).NearEqual(new Vector3(p2)) ? WallTool.InputMode.Axis : tool.Mode)
                 {
                     case WallTool.InputMode.Axis:
                         // The preview always uses the pointer's z for both ends. The start point's
@@ -345,9 +345,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Bearer
                         Vector3 wp = this.Cursor3D.GetWorldPosition();
                         wp.z = point.z;
                         // In Left and Right modes p1 has already been offset, so the surface level
-                        // is sampled at the shifted start, not the picked one.
+                        // is sampled at the picked start, as in the plan view.
                         if (tool.WallProps.WallType == WallType.Bearer)
-                            wp.z = tool.Story.LevelAtPos(p1, StoryLevelType.Surface, false) - tool.WallProps.Height;
+                            wp.z = tool.Story.LevelAtPos(new Vector2(tool.StartPoint), StoryLevelType.Surface, false) - tool.WallProps.Height;
                         base.Draw3D(viewMap, wp);
 
                 }
