@@ -321,6 +321,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Building
 						measure.InsertLines(Document.UndoMode.WithoutUndo);
 					}
 				}
+
+				// Die Objekte des Quellgebaeudes fuer weitere Kopien wieder sammeln
+				GetMutableObjects(aBuilding, false);
 			}
 			finally
 			{
