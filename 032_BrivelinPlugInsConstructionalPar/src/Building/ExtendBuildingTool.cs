@@ -125,7 +125,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Building {
 					}
 					CreateCursor();
 					// Zero-length translation at the moment the reference point is set.
-					_translation.CopyValuesFrom(point);
+					_translation.CopyValuesFrom(new Vector3());
 				}
 				if (Count == 5) {
 
