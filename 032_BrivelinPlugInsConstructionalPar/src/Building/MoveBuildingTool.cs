@@ -272,6 +272,10 @@ namespace Brivelin.PlugIns.ConstructionalParts.Building
                             contour.Add(new Poly3(foilComponent.GetPoly2D(viewMan)));
                         }
                     }
+                    if (contour.Count == 0)
+                    {
+                        contour = null;
+                    }
                 }
             }
         }
