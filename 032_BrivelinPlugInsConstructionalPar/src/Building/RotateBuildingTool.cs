@@ -267,8 +267,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Building
 			if (angle < double.Epsilon)
 				return 0.0;
 
-			// Points on the -X side get 2π minus the angle, giving a full 0..2π range: (1,0) gives
-			// π/2, (-1,0) gives 3π/2.
+			// Points on the +X side get 2π minus the angle, giving a full 0..2π range: (-1,0) gives
+			// π/2, (1,0) gives 3π/2.
 			if (cross.DotProduct(pnt) < 0.0)
 				angle = (2 * Math.PI) - angle;
 
