@@ -129,9 +129,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Chimney
 
 		private void UpdateToolbarActions()
 		{
-			// The fixed option is always written as the inverse of the ridge option, and only the
+			// The ridge option is always written as the inverse of the fixed option, and only the
 			// chosen height editor stays enabled.
-			optHeightFixed.Checked = !optHeightAboveRidge.Checked;
+			optHeightAboveRidge.Checked = !optHeightFixed.Checked;
 			edtHeightAboveRidge.Enabled = optHeightAboveRidge.Checked;
 			edtHeightFixed.Enabled = optHeightFixed.Checked;
 
@@ -318,13 +318,25 @@ namespace Brivelin.PlugIns.ConstructionalParts.Chimney
 				cyOpenFileDlg.InitialFolder = new FileSystemFolder(IOManager.IORegistry[CyFileType.ChimneyFileType].DefaultPaths.GetDefaultPath());
 				if((cyOpenFileDlg.ShowDialog() == DialogResult.OK))
 				{
+					var previousFile = chimneyProps.SymbolFile;
 					chimneyProps.SymbolFile = cyOpenFileDlg.ChosenFile;
 
-					view2DControl.Visible = true;
-					view2DControl.ClearView();
-					// The symbol is read after SymbolFile is assigned, so it reflects the chosen
-					// file.
-					view2DControl.Add(chimneyProps.Symbol, true);
+					try
+					{
+						// The symbol is read after SymbolFile is assigned, so it reflects the chosen
+						// file; one that cannot be read leaves the data and the preview unchanged.
+						var symbol = chimneyProps.Symbol;
+						if (symbol == null)
+							throw new CyUtil.BaseInvalidOperationException("The symbol file could not be read.");
+						view2DControl.Visible = true;
+						view2DControl.ClearView();
+						view2DControl.Add(symbol, true);
+					}
+					catch
+					{
+						chimneyProps.SymbolFile = previousFile;
+						throw;
+					}
 					view2DControl.BackColor = this.BackColor;
 
 					OnDialogPageChanged(sender, e);
