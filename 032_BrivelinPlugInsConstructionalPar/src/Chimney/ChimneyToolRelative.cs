@@ -191,7 +191,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Chimney
 			// through the initial nesting.
 			if (!firstTime && !nest)
 			{
-				Tool tool = new NestToolPointRelativeTo(this, Document, Foil, "Punkt relativ zu", null);
+				NestToolPointRelativeTo tool = new NestToolPointRelativeTo(this, Document, Foil, "Punkt relativ zu", null);
+				tool.OnSurfaceUnderCursor += SurfaceUnderCursor;
 				Document.ToolStack.Push(tool, true);
 			}
 			return Result.RESULT_CONTINUE;
