@@ -643,8 +643,8 @@ namespace Brivelin.PlugIns.ConstructionalParts
       ToolsData bearerUnderBeamToolData = new ToolsData(ResourceHelper.GetGuid("BearerUnderBeam"));
       bearerUnderBeamToolData.ToolType = ToolsData.TypeOfTool.Attachable;
       bearerUnderBeamToolData.ToolName = ResourceHelper.GetString("strBearerUnderBeam");
-      // The tooltip is taken from the divide-room wall tool, not from this tool's own name.
-      bearerUnderBeamToolData.ToolTipText = wallDivideRoomToolData.ToolName;
+      // The tooltip is taken from this tool's own name.
+      bearerUnderBeamToolData.ToolTipText = bearerUnderBeamToolData.ToolName;
       bearerUnderBeamToolData.ToolImageIndex = ConstructionalParts.ImageIndexBearerUnderBeam;
       // Bearers reuse the WallType enum; EventhandlerAddingTab relies on values from UnderBeam
       // upward to pick the bearer page.
@@ -654,8 +654,8 @@ namespace Brivelin.PlugIns.ConstructionalParts
       ToolsData bearerUpstandBeamToolData = new ToolsData(ResourceHelper.GetGuid("BearerUpstandBeam"));
       bearerUpstandBeamToolData.ToolType = ToolsData.TypeOfTool.Attachable;
       bearerUpstandBeamToolData.ToolName = ResourceHelper.GetString("strBearerUpstandBeam");
-      // The tooltip is taken from the divide-room wall tool, as with the under beam.
-      bearerUpstandBeamToolData.ToolTipText = wallDivideRoomToolData.ToolName;
+      // The tooltip is taken from this tool's own name, as with the under beam.
+      bearerUpstandBeamToolData.ToolTipText = bearerUpstandBeamToolData.ToolName;
       bearerUpstandBeamToolData.ToolImageIndex = ConstructionalParts.ImageIndexBearerUpstandBeam;
       bearerUpstandBeamToolData.AttachToBaseObjectType(typeof(BaseBearer), (int)WallType.UpstandBeam);
       bearerToolData.SubOrHowTools.Add(bearerUpstandBeamToolData);
@@ -663,8 +663,8 @@ namespace Brivelin.PlugIns.ConstructionalParts
       ToolsData bearerHow1ToolData = new ToolsData(ResourceHelper.GetGuid("BearerHow1"));
       bearerHow1ToolData.ToolType = ToolsData.TypeOfTool.Attachable;
       bearerHow1ToolData.ToolName = ResourceHelper.GetString("strBearerHow1");
-      // The tooltip is taken from the closed-building wall how-tool.
-      bearerHow1ToolData.ToolTipText = wallHow4ToolData.ToolName;
+      // The tooltip is taken from this tool's own name.
+      bearerHow1ToolData.ToolTipText = bearerHow1ToolData.ToolName;
       bearerHow1ToolData.ToolImageIndex = ConstructionalParts.ImageIndexBearerHow1;
       bearerHow1ToolData.ToolClickHandler = new ToolClickEventHandler(this.EventhandlerBearerHow1);
       foreach (ToolsData toolData in bearerToolData.SubOrHowTools)
@@ -679,7 +679,7 @@ namespace Brivelin.PlugIns.ConstructionalParts
       ToolsData bearerHow2ToolData = new ToolsData(ResourceHelper.GetGuid("BearerHow2"));
       bearerHow2ToolData.ToolType = ToolsData.TypeOfTool.Attachable;
       bearerHow2ToolData.ToolName = ResourceHelper.GetString("strBearerHow2");
-      bearerHow2ToolData.ToolTipText = wallHow4ToolData.ToolName;
+      bearerHow2ToolData.ToolTipText = bearerHow2ToolData.ToolName;
       bearerHow2ToolData.ToolImageIndex = ConstructionalParts.ImageIndexBearerHow2;
       bearerHow2ToolData.ToolClickHandler = new ToolClickEventHandler(this.EventhandlerBearerHow2);
       foreach (ToolsData toolData in bearerToolData.SubOrHowTools)
@@ -794,8 +794,8 @@ namespace Brivelin.PlugIns.ConstructionalParts
       chimneyToolData.ToolName = ResourceHelper.GetString("ChimneyTool");
       chimneyToolData.ToolType = ToolsData.TypeOfTool.Attachable;
       chimneyToolData.ToolImageIndex = ConstructionalParts.ImageIndexChimney;
-      // The tooltip is taken from the support group tool's name.
-      chimneyToolData.ToolTipText = supportToolsData.ToolName;
+      // The tooltip is taken from the chimney tool's own name.
+      chimneyToolData.ToolTipText = chimneyToolData.ToolName;
       // The chimney is a top-level attachable tool and also the parent of its how-tool, so
       // EventhandlerChimneyHow1 receives the ChimneyTool GUID.
       chimneyToolData.AttachToBaseObjectType(typeof(BaseChimney), (int)ChimneyType.Ellipticall);
@@ -805,8 +805,8 @@ namespace Brivelin.PlugIns.ConstructionalParts
       ToolsData chimneyHow1ToolData = new ToolsData(ResourceHelper.GetGuid("Chimney1"));
       chimneyHow1ToolData.ToolType = ToolsData.TypeOfTool.Attachable;
       chimneyHow1ToolData.ToolName = ResourceHelper.GetString("strHowPlaceFree");
-      // The tooltip is taken from the rectangular support tool's name.
-      chimneyHow1ToolData.ToolTipText = supportRectToolData.ToolName;
+      // The tooltip is taken from the placement tool's own name.
+      chimneyHow1ToolData.ToolTipText = chimneyHow1ToolData.ToolName;
       chimneyHow1ToolData.ToolImageIndex = ConstructionalParts.ImageIndexDefaultHowFree;
       chimneyHow1ToolData.ToolClickHandler = new ToolClickEventHandler(this.EventhandlerChimneyHow1);
       chimneyToolData.SubOrHowTools.Add(chimneyHow1ToolData);
@@ -1017,10 +1017,10 @@ namespace Brivelin.PlugIns.ConstructionalParts
       editWallHow1ToolData.ToolImageIndex = ConstructionalParts.ImageIndexEditWallHow1;
       editWallHow1ToolData.ToolClickHandler = new ToolClickEventHandler(this.EventhandlerEditWallHow1);
       // Modification tools go to the host's modification toolbar, grouped under the edit-wall name
-      // and using the outer-wall image; they are not added to this category.
+      // and using the edit-wall image; they are not added to this category.
       plugInHost.ModificationToolbarAddTool(
         ResourceHelper.GetString("strEditWallToolName"),
-        ConstructionalParts.ImageIndexWallOuter,
+        ConstructionalParts.ImageIndexEditWall,
         categoryAndToolsImageList,
         editWallHow1ToolData);
   
@@ -1032,7 +1032,7 @@ namespace Brivelin.PlugIns.ConstructionalParts
       editWallHow2ToolData.ToolClickHandler = new ToolClickEventHandler(this.EventhandlerEditWallHow2);
       plugInHost.ModificationToolbarAddTool(
         ResourceHelper.GetString("strEditWallToolName"),
-        ConstructionalParts.ImageIndexWallOuter,
+        ConstructionalParts.ImageIndexEditWall,
         categoryAndToolsImageList, 
         editWallHow2ToolData);
 
@@ -1044,7 +1044,7 @@ namespace Brivelin.PlugIns.ConstructionalParts
       editWallHow3ToolData.ToolClickHandler = new ToolClickEventHandler(this.EventhandlerEditWallHow3);
       plugInHost.ModificationToolbarAddTool(
         ResourceHelper.GetString("strEditWallToolName"),
-        ConstructionalParts.ImageIndexWallOuter,
+        ConstructionalParts.ImageIndexEditWall,
         categoryAndToolsImageList, 
         editWallHow3ToolData);
 
@@ -1056,7 +1056,7 @@ namespace Brivelin.PlugIns.ConstructionalParts
       editWallHow4ToolData.ToolClickHandler = new ToolClickEventHandler(this.EventhandlerEditWallHow4);
       plugInHost.ModificationToolbarAddTool(
         ResourceHelper.GetString("strEditWallToolName"),
-        ConstructionalParts.ImageIndexWallOuter,
+        ConstructionalParts.ImageIndexEditWall,
         categoryAndToolsImageList,
         editWallHow4ToolData);
 
@@ -1068,7 +1068,7 @@ namespace Brivelin.PlugIns.ConstructionalParts
       editWallHow5ToolData.ToolClickHandler = new ToolClickEventHandler(this.EventhandlerEditWallHow5);
       plugInHost.ModificationToolbarAddTool(
         ResourceHelper.GetString("strEditWallToolName"),
-        ConstructionalParts.ImageIndexWallOuter,
+        ConstructionalParts.ImageIndexEditWall,
         categoryAndToolsImageList,
         editWallHow5ToolData);
       
