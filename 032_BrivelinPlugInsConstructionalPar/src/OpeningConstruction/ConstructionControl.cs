@@ -924,10 +924,23 @@ namespace Brivelin.PlugIns.ConstructionalParts.OpeningConstruction
             // material.
             this.constructionProperties.Materials.RemoveAt(materialIndex);
             this.constructionProperties.TexTransformations.RemoveAt(materialIndex);
+            // Profiles store material positions, so positions after the removed one move down by
+            // one, and profiles using the removed material fall back to the first material.
+            foreach (Profile profile in this.constructionProperties.Construction.Profiles)
+            {
+                if (profile.MaterialIndexInside == materialIndex) profile.MaterialIndexInside = 0;
+                else if (profile.MaterialIndexInside > materialIndex) profile.MaterialIndexInside--;
+                if (profile.MaterialIndexOutside == materialIndex) profile.MaterialIndexOutside = 0;
+                else if (profile.MaterialIndexOutside > materialIndex) profile.MaterialIndexOutside--;
+            }
 
             // This is done after the model lists shrink, so the combo items and the materials are
             // again aligned one to one.
             RemoveMaterialName(materialIndex);
+            if (this.CurrentProfile != null)
+            {
+                this.cboProfile_SelectedIndexChanged(this.cboProfile, EventArgs.Empty);
+            }
 
             // The selection goes back to 0, which always exists because the first two entries
             // cannot be removed. This also reloads the selector and texture transform for a valid
