@@ -280,6 +280,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 
 		private void updateWidth(BaseOpeningProperties openingprop)
 		{
+			if (openingprop == null) return;
 			// Save and restore the flag rather than clearing it, so a call made inside
 			// UpdateDialogData leaves the outer guard set. Writing edtWidth raises ValueChanged
 			// again, and the flag keeps that echo from starting another data update.
@@ -297,6 +298,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 
 		private void updateHeight(BaseOpeningProperties openingprop)
 		{
+			if (openingprop == null) return;
 			bool f = this.updatingDialogData;
 			this.updatingDialogData = true;
 			if (openingprop.RabbetType != RabbetType.None)
