@@ -143,12 +143,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 			this.updatingDialogData = true;
 
 			UpdateDialogDataResult returnValue;
-			// Nothing is copied back to Data here; the result depends only on the flag, with OK
-			// when true and ERROR_NOT_OK when false.
-			if( updateDialogData )
-				returnValue = UpdateDialogDataResult.OK;
-			else
-				returnValue = UpdateDialogDataResult.ERROR_NOT_OK;
+			// The preview edits Data's own section line settings in place (its dialog writes back
+			// into the same instance), so nothing is copied; the result is OK in both cases.
+			returnValue = UpdateDialogDataResult.OK;
 
 			this.updatingDialogData = false;
 
