@@ -95,8 +95,11 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 				BaseOpeningProperties opProps = GetOpeningProperties();
 				// The inner size is refreshed after the numElement values are loaded, because it
 				// is computed from them.
-				UpdateWidthFromHole(opProps);
-				UpdateHeightFromHole(opProps);
+				if (opProps != null)
+				{
+					UpdateWidthFromHole(opProps);
+					UpdateHeightFromHole(opProps);
+				}
 				optContourType.CheckedIndex = (Int32)holeProps.ContourShape;
 				result = UpdateDialogDataResult.VisualUpdateNeeded;
 			}
@@ -195,8 +198,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 		}
 
 		/// <summary>
-		/// Returns null when no opening data is attached; callers in UpdateDialogData pass it on
-		/// without a check.
+		/// Returns null when no opening data is attached; callers check for it before passing it
+		/// on.
 		/// </summary>
 		private BaseOpeningProperties GetOpeningProperties()
 		{
