@@ -53,7 +53,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 			{
 				Logging.Log(this, "HoleToolCircle", "No base properties registered!", LoggingType.Warning);
 				// A fallback is added so that Properties is never empty for CreateAndInsertHole.
-				holeProperties.Add(new BaseHoleProperties(HoleType.Door));
+				holeProperties.Add(new BaseHoleProperties(holeType));
 			}
 			insertionObject = null;
 			curInsertionObject = null;
