@@ -65,7 +65,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 
 			if (!aborted)
 			{
-				HandleHole();
+				if (Poly.Points.Count > 0)
+					HandleHole();
 				Poly.Points.Clear();
 				// After a hole is made the outline is cleared and None is returned so the tool
 				// stays active for the next hole.
