@@ -305,6 +305,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 			// reinserting the wall does not trigger redraws; they are enabled again only if this
 			// call disabled them.
 			bool viewManSetToggled = document.DisableAllViewMans(ViewManEnableToggleFlags.ViewMans);
+			bool wallRemoved = false;
 
 			try
 			{
@@ -321,6 +322,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 				// The wall is taken out of its view manager before the cut-out is added as a child
 				// and put back afterwards, so it is rebuilt once with the new opening.
 				document.ViewManRemove(InsertionWall, false);
+				wallRemoved = true;
 				// Reset before rotating and moving, so the placement is rotation about Z followed
 				// by a move to the picked point plus the toggle offset.
 				baseCutOut.Transformation.Reset();
@@ -333,6 +335,13 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
 			catch (System.Exception e)
 			{
 				Logging.Log(this, e);
+
+				if (wallRemoved)
+				{
+					document.ViewManInsert(InsertionWall, false);
+				}
+
+				return Tool.Result.Cancel;
 			}
 			finally
 			{
