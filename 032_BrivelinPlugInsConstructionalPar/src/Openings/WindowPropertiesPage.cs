@@ -122,11 +122,14 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
                 numElementHeight.Value = winProps.Height;
                 edtParapetHeight.Value = winProps.ParapetHeight;
 
-                // UpdateWidth and UpdateHeight dereference openProps, so this path requires
-                // opening properties among the dialog data.
+                // UpdateWidth and UpdateHeight dereference openProps, so they only run when
+                // opening properties are among the dialog data.
                 BaseOpeningProperties openProps = FindOpeningProperties();
-                UpdateWidth(openProps);
-                UpdateHeight(openProps);
+                if (openProps != null)
+                {
+                    UpdateWidth(openProps);
+                    UpdateHeight(openProps);
+                }
 
                 optHinge.CheckedIndex = winProps.LeftHinge ? 0 : 1;
                 catalogFileSelector.File = winProps.ObjectFile;
@@ -236,8 +239,11 @@ namespace Brivelin.PlugIns.ConstructionalParts.Openings
                         // This result can be null, but UpdateWidth and UpdateHeight require a
                         // non-null argument.
                         BaseOpeningProperties props = FindOpeningProperties();
-                        UpdateWidth(props);
-                        UpdateHeight(props);
+                        if (props != null)
+                        {
+                            UpdateWidth(props);
+                            UpdateHeight(props);
+                        }
                     }
                 }
             }
