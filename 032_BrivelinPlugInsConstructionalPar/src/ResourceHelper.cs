@@ -37,7 +37,10 @@ namespace Brivelin.PlugIns.ConstructionalParts
 			}
 
 			// Return image as bitmap.
-			return new Bitmap( img );
+			using( img )
+			{
+				return new Bitmap( img );
+			}
 		}
 		
 		public static string GetString( string name )
