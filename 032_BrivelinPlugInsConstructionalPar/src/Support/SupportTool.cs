@@ -84,6 +84,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Support
             catch ( Exception e )
             {
                 Logging.Log( this, e );
+                // Cancelled drops the point: the tool stays for the next column.
+                return Result.Cancelled;
             }
             finally
             {
