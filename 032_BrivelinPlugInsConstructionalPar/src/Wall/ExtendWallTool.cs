@@ -149,9 +149,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 			if (optionsView != null)
 			{
 				Vector3 Perp = CurrentWall.CenterLine.PerpendicularPoint(currentPoint);
-				// Panel length is measured from p1 to the pointer projected on the centre line,
-				// not to the raw pointer.
-				optionsView.CurrentLength = CurrentWall.CenterLine.p1.GetDistanceTo(Perp);
+				// Panel length is measured from the fixed end (p1 until a wall is chosen) to the
+				// pointer projected on the centre line, not to the raw pointer.
+				optionsView.CurrentLength = (wallStartPoint != null ? wallStartPoint : CurrentWall.CenterLine.p1).GetDistanceTo(Perp);
 			}
 
 			double tmpLength1 = CurrentWall.CenterLine.p1.GetDistanceTo(currentPoint);
@@ -433,6 +433,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 				wall = null;
 				wallStartPoint = null;
 				wallDirection = null;
+				wallPoint2 = null;
 				SetAllWallTopEdges(false);
 				ChangeCursorAndUpdateViews();
 			}
