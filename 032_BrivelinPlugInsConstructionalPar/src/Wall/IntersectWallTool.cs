@@ -172,7 +172,6 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
           document.DocUndoManager.OpenEntry(UndoManager.UndoType.Modify, ResourceHelper.GetString("strFixedIntersectionInserted"), null, false);
           document.DocUndoManager.AddElement(wall1);
           document.DocUndoManager.AddElement(wall2);
-          document.DocUndoManager.CloseEntry();
 
           if (wall1.HasFixedIntersection(wall2))
           {
@@ -199,6 +198,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             {
               BaseWall w = wall1Loc == IntersectionLocation.BeginWall ? wall1.FixedIntersectedWallBeginning : wall1.FixedIntersectedWallEnd;
 
+              document.DocUndoManager.AddElement(w);
               wall1.DisconnectFixedIntersection(wall1Loc);
 
               wall1.Reset();
@@ -212,6 +212,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             {
               BaseWall w = wall2Loc == IntersectionLocation.BeginWall ? wall2.FixedIntersectedWallBeginning : wall2.FixedIntersectedWallEnd;
 
+              document.DocUndoManager.AddElement(w);
               wall2.DisconnectFixedIntersection(wall2Loc);
 
               wall2.Reset();
@@ -247,6 +248,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             // Only wall1 is passed to ChangeElement; this relies on the fixed corner just made
             // between the two walls.
             AECManager.ChangeElement(wall1, false);
+
+            foreach (BaseWall sw in switchedWalls)
+              AECManager.ChangeElement(sw, false);
           }
 
           // Both picks are cleared only when no exception is thrown, so after a failure the chosen
@@ -260,6 +264,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
         }
         finally
         {
+          if (document.DocUndoManager.CurrentEntry != null)
+            document.DocUndoManager.CloseEntry();
+
           if (regenLocked)
             document.EnableAllViewMans(true);
         }
@@ -291,15 +298,12 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
     {
       base.OnDeactivate(result);
 
-      // A disposed document or one with no open views has nothing to redraw, so the outline reset
-      // is skipped.
+      // A disposed document is skipped; one with no open views has nothing to redraw, so only
+      // the view update is skipped.
       if (document.IsDisposed)
         return;
-      if (document.VisibleViewCount == 0)
-        return;
-
-
-      this.UpdateAllViews(ViewUpdateReason.Default);
+      if (document.VisibleViewCount != 0)
+        this.UpdateAllViews(ViewUpdateReason.Default);
 
       // wall1 may still be drawn see-through from choosing; it is reinserted in the views so the
       // normal look is restored.
