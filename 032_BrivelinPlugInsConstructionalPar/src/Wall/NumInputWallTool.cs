@@ -240,13 +240,15 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
         }
 
         /// <summary>
-        /// Closes the chain by joining the first and last walls. This works only when the current
-        /// wall is one of the two ends; otherwise the call does nothing.
+        /// Closes the chain by joining the first and last walls. This works only when the chain has
+        /// at least two walls and the current wall is one of the two ends; otherwise the call does
+        /// nothing.
         /// </summary>
         public void ConnectLastWithFirst()
         {
             if ((_currentIndex != 0
-                && (_currentIndex != OwnerTool.Walls.Count - 1)))
+                && (_currentIndex != OwnerTool.Walls.Count - 1))
+                || OwnerTool.Walls.Count < 2)
             {
                 return;
             }
