@@ -47,9 +47,12 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             // The wall side enum is one-based and the option index zero-based. The items are Left,
             // Center and Right, so side 2 gives index 1, which is Center. The same offset is
             // applied in reverse in optWallSide_ValueChanged.
-            int wallIndex = (int)parentTool.CurrentWallSide;
-            optWallSide.CheckedIndex = wallIndex - 1;
-            ConstraintButtonVisibility();
+            if (parentTool != null)
+            {
+                int wallIndex = (int)parentTool.CurrentWallSide;
+                optWallSide.CheckedIndex = wallIndex - 1;
+                ConstraintButtonVisibility();
+            }
             bInit = false;
         }
 
