@@ -116,25 +116,26 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 			{
 				// Walls with a fixed joint cannot be trimmed; the second choice is dropped and the
 				// user must pick again.
-				if (wallToTrim.HasFixedIntersection(trimmingWall))
+				if (wallToTrim.HasFixedIntersection(trimmingWall) ||
+					trimmingWall.HasFixedIntersection(wallToTrim))
 				{
 					trimmingWall = null;
 					return Tool.Result.Continue;
 				} // if
 
-				// The undo entry is recorded before the centre line is edited, so undo restores
-				// the untrimmed geometry; it is closed before the geometry is changed.
-				document.DocUndoManager.OpenEntry(UndoManager.UndoType.ElementChange, wallToTrim.GetTypeName(TypeNameCase.Lower));
-				document.DocUndoManager.AddElement(wallToTrim);
-				document.DocUndoManager.CloseEntry();
-
 				Line2 line1 = new Line2(wallToTrim.CenterLine);
 				Line2 line2 = new Line2(trimmingWall.CenterLine);
 				Intersection2.LineIntersectionResult liR = Intersection2.IntersectionTwoLines(line1, line2);
 				// When the centre lines do not intersect nothing is changed and the selection is
-				// kept, but the undo entry above has already been recorded.
+				// kept.
 				if (liR.Hit == true)
 				{
+					// The undo entry is recorded before the centre line is edited, so undo restores
+					// the untrimmed geometry; it is closed before the geometry is changed.
+					document.DocUndoManager.OpenEntry(UndoManager.UndoType.ElementChange, wallToTrim.GetTypeName(TypeNameCase.Lower));
+					document.DocUndoManager.AddElement(wallToTrim);
+					document.DocUndoManager.CloseEntry();
+
 					bool disabled = document.DisableAllViewMans(ViewManEnableToggleFlags.TriggeredDraw);
 					try
 					{
@@ -236,8 +237,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 				return;
 			} // if trimmingWall == null
 
-			// The check is made in both directions here, while the click handler tests only
-			// wallToTrim against trimmingWall.
+			// The check is made in both directions, as in the click handler.
 			if (wallToTrim.HasFixedIntersection(trimmingWall) ||
 				trimmingWall.HasFixedIntersection(wallToTrim))
 			{
