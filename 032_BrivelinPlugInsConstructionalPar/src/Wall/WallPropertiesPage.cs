@@ -115,8 +115,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 				props.IntersectionMode = optProps.IntersectionMode;
             
             // The width follows the layout defaults of the new type.
-            sourceLayoutProps.CopyValuesFrom(layoutProfile);
-            edtWidth.Value = sourceLayoutProps.Thickness;
+            if (sourceLayoutProps != null)
+                sourceLayoutProps.CopyValuesFrom(layoutProfile);
+            edtWidth.Value = layoutProfile.Thickness;
 
 			OnDialogPageChanged( this, e );
 		}
@@ -183,7 +184,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
                     materialIndex = i;
             }
 			// current wall side
-            if (isInnerWall)
+            if (isInnerWall && materialIndex >= 2)
                 cboWallFace.SelectedIndex = materialIndex - 1;
             else
                 cboWallFace.SelectedIndex = materialIndex;
@@ -890,7 +891,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 				return;
             textureTransformSubParamIndex = cboWallFace.SelectedIndex;
 			// Undo the skipped entry. On an inner wall, combobox position 2 refers to material 3.
-			if( isInnerWall )
+			if( isInnerWall && cboWallFace.SelectedIndex >= 2 )
 				textureTransformSubParamIndex = cboWallFace.SelectedIndex + 1;
             // paneling thickness and line properties only for the outer wall faces
             edtPanelingThickness.Value = 0;
