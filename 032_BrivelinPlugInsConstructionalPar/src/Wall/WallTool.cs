@@ -567,7 +567,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
                     this.document.Insert(baseWall, foil, Document.UndoMode.Off);
                     BaseObjectCollList list = new BaseObjectCollList();
 
-                    WallIntersector.AddOneWall(baseWall, this.foil, IntersectionMode.Layout, true, false, list);
+                    WallIntersector.AddOneWall(baseWall, foil, IntersectionMode.Layout, true, false, list);
 
                     foreach (IBaseObject obj in list)
                     {
@@ -597,14 +597,17 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
                 // Delete in case of exception.
                 if (baseWall != null)
                 {
-                    // Clean-up runs only if the wall actually reached the document. Its undo entry
-                    // is dropped before it is removed, so no undo step points to a removed wall.
+                    // Clean-up runs only if the wall actually reached the document. Any undo entry
+                    // it created is dropped before it is removed, so no undo step points to a removed wall.
                     // In chain mode the failed end point becomes the next start point.
                     IBaseObject scr = this.document.FindBaseObjectByGuid(baseWall.ObjectGuid);
 
                     if (scr != null)
                     {
-                        this.document.DocUndoManager.RemoveOneEntry();
+                        if (this.numericRefinish == false)
+                        {
+                            this.document.DocUndoManager.RemoveOneEntry();
+                        }
                         this.document.Remove(baseWall, Document.UndoMode.Off);
 
                         if (this.theCursorType == CursorType.TwoPointsSequenced)
