@@ -28,6 +28,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
         }
 
         public WallToolData(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
             aba = (double)info.GetValue("ParallelDistance", typeof(double));
         }
