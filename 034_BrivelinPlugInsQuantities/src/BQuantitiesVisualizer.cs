@@ -100,6 +100,7 @@ namespace Brivelin.PlugIns.Quantities
 		/// <param name="source">The source object to copy.</param>
 		public BQuantitiesVisualizer( BQuantitiesVisualizer source ) : base( source )
 		{
+			InitFonts();
 		}
 
 		/// <summary>
@@ -514,7 +515,8 @@ namespace Brivelin.PlugIns.Quantities
 																// The undissected volume is drawn as a single light
 																// green solid.
 																visNode = volResult.Solid.VisualizationObject( null );
-																visNode.Material.BaseColor.CopyValuesFrom( _claColor );
+																if ( visNode != null )
+																	visNode.Material.BaseColor.CopyValuesFrom( _claColor );
 															}
 														}
 													}
