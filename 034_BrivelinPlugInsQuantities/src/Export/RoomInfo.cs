@@ -58,9 +58,8 @@ namespace Brivelin.PlugIns.Quantities.Export
                 this.volumeFormulaDin277 = vr.Formula;
             }
 			CyConfigCategory cacategory = AECManager.AecTables.FindCategory(room.AreaProps.AreaTypeEntry);
-			// cacategory is used without a null check; a room whose area type has no category
-			// throws here.
-			CyConfigOption option = cacategory.Options["LocalizedName"];
+			// A room whose area type has no category gets an empty room type.
+			CyConfigOption option = (cacategory != null) ? cacategory.Options["LocalizedName"] : null;
 			this.roomBound = room.AreaProps.Bounds;
             ar = room.GetAreaResult(new object[] {BRoom.AreaType.FloorWoFlVWoV});
 			if (ar != null)
@@ -82,13 +81,13 @@ namespace Brivelin.PlugIns.Quantities.Export
 					}
 				}
 			} 
-			this.roomType = option.Value.ToString();
+			this.roomType = (option != null) ? option.Value.ToString() : string.Empty;
 			this.roomName = room.Props.ObjectName;
         }
 
         public string AreaFormulaDin277
         {
-            get { return this.areaFormulaDin277; }
+            get { if (this.areaFormulaDin277 == null) { return string.Empty; } return this.areaFormulaDin277; }
             set { this.areaFormulaDin277 = value; }
         }
 
