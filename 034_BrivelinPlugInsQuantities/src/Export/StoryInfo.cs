@@ -32,7 +32,7 @@ namespace Brivelin.PlugIns.Quantities.Export
 		    if (vR != null && vR.Solid != null)
 			{
 				this.volume = vR.Solid.Volume();
-                this.volumeFormula = vR.Formula;
+                this.volumeFormula = (vR.Formula != null) ? vR.Formula : string.Empty;
 			}
             else
             {
