@@ -275,6 +275,7 @@ namespace Brivelin.PlugIns.Quantities
             // The dialog is modal to the main window. An empty text is shown when the document has
             // no visualizer.
             form.ShowDialog(CyCore.Application.MDIWindow);
+            form.Dispose();
         }
 
         void quantitiesVisibilityTree_VisibilitiesChanged(object sender, EventArgs e)
@@ -456,8 +457,9 @@ namespace Brivelin.PlugIns.Quantities
                     {
                         Type t = subObj.GetType();
 
-                        // Objects of a type to be made transparent are removed from the view
-                        // manager and not reinserted, so they disappear from the views.
+                        // transparentTypes holds the types to be made invisible (see
+                        // GetTypesToMakeTransparent): they are removed from the view manager and
+                        // not reinserted, so they disappear from the views.
                         if (transparentTypes.Contains(t))
                         {
                             document.ViewManRemove(subObj as BaseObject, false);
@@ -472,6 +474,8 @@ namespace Brivelin.PlugIns.Quantities
                             // change.
                             document.ViewManRemove(subObj as BaseObject, false);
 
+                            // opaqueTypes holds the types to be made transparent (see
+                            // GetTypesToMakeOpaque).
                             if (opaqueTypes.Contains(t))
                                 ce.TransparentVisualization = true;
                             else
