@@ -52,8 +52,9 @@ namespace Brivelin.PlugIns.Quantities
 		}
 
         /// <summary>
-        /// DataVersion and DrawingFlags are read only when a DocumentLoader loads a file version of
-        /// at least 0.2; otherwise they keep default values, so drawingFlags is then None.
+        /// DataVersion and DrawingFlags are read unless a loader (document or symbol) loads a file
+        /// version below 0.2, which lacks them; then they keep default values, so drawingFlags
+        /// then draws in all views.
         /// </summary>
         protected QuantitiesVisibility(SerializationInfo info, StreamingContext context)
 		{
@@ -68,14 +69,13 @@ namespace Brivelin.PlugIns.Quantities
 
 			this.qType=(QuantitiesType)info.GetValue("QuantitiesType", typeof(QuantitiesType));
 
+			this.drawingFlags = DrawingFlags.DrawInTopViews | DrawingFlags.DrawInSections | DrawingFlags.DrawIn3DViews;
 			SerializationContext sCntx = context.Context as SerializationContext;
-			if (sCntx != null && sCntx.CurrentLoader is DocumentLoader)
-			{
-                if (sCntx.FileVersionHigh > 0 || sCntx.FileVersionLow >= 2)
-                {
-                    this.dataVersion = info.GetInt32("DataVersion");
-                    this.drawingFlags = (DrawingFlags)info.GetValue("DrawingFlags", typeof(DrawingFlags));
-                }
+			bool isFileLoad = sCntx != null && sCntx.CurrentLoader != null;
+            if (!isFileLoad || sCntx.FileVersionHigh > 0 || sCntx.FileVersionLow >= 2)
+            {
+                this.dataVersion = info.GetInt32("DataVersion");
+                this.drawingFlags = (DrawingFlags)info.GetValue("DrawingFlags", typeof(DrawingFlags));
             }
         }
         #endregion
@@ -177,9 +177,8 @@ namespace Brivelin.PlugIns.Quantities
         {
             if (obj == null) return false;
             QuantitiesVisibility qV = obj as QuantitiesVisibility;
-            // Two objects are equal only when both are visible; two invisible ones with the same
-            // type and sub-type compare unequal.
-            return qV != null && this.baseObjectType == qV.baseObjectType && this.subTypeIndex == qV.subTypeIndex && this.visible && qV.visible;
+            // Two objects are equal when type, sub-type and visibility all match.
+            return qV != null && this.baseObjectType == qV.baseObjectType && this.subTypeIndex == qV.subTypeIndex && this.visible == qV.visible;
         }
 
         public override int GetHashCode()
