@@ -153,8 +153,8 @@ namespace Brivelin.PlugIns.Quantities {
 		}
 
 		/// <summary>
-		/// Grouping nodes carry a Type in Tag, while leaves carry a QuantitiesVisibility; the cast
-		/// below assumes every node at this level is a grouping node.
+		/// Grouping nodes carry a Type in Tag, while leaves carry a QuantitiesVisibility; leaves
+		/// at this level are skipped when looking for a grouping node.
 		/// </summary>
 		private static TreeNode GetGroupingNode(TreeNodeCollection coll, string name, System.Type baseObjectType) {
 			if(string.IsNullOrEmpty(name)) return null;
@@ -162,6 +162,7 @@ namespace Brivelin.PlugIns.Quantities {
 				// Text must match case-sensitively and the base object type must match too, so
 				// equal names with different types get separate nodes.
 				if((	string.Compare(node.Text, name, false) == 0) &&
+						!(node.Tag is QuantitiesVisibility) &&
 						((System.Type)node.Tag == baseObjectType)) {
 					return node;
 				}
@@ -204,17 +205,17 @@ namespace Brivelin.PlugIns.Quantities {
 		private static void ApplyVisibilitiesToTree(TreeNodeCollection coll) {
 			QuantitiesVisibility visibility;
 			foreach(TreeNode node in coll) {
+				ApplyVisibilitiesToTree(node.Nodes);
 				visibility = node.Tag as QuantitiesVisibility;
 				if(visibility != null) {
 					node.Checked = visibility.Visible;
 				}
 				else {
-					// Nodes without a visibility (groups) are set from their descendants' current
-					// Checked state before those descendants are updated, so a group reflects the
-					// previous state of its children.
+					// Nodes without a visibility (groups) are set from their descendants'
+					// Checked state after those descendants are updated, so a group reflects the
+					// current state of its children.
 					node.Checked = CheckExistenceOfCheckedNode(node.Nodes);
 				}
-				ApplyVisibilitiesToTree(node.Nodes);
 			}
 		}
 
