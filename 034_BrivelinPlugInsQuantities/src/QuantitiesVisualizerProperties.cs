@@ -97,7 +97,7 @@ namespace Brivelin.PlugIns.Quantities {
 			m_lstCheckedModelNodes	= new AECModelNodeList(m_checkedModelNodes.Count);
 
 			// Each version block falls back to defaults if its entries are missing; files older
-			// than version 1 leave these fields unset here.
+			// than version 1 get default text data and leave the other fields unset here.
 			if(DataVersion >= 1) {
 				try {
 					m_bShowDissectedAreas	= info.GetBoolean("ShowDissectedAreas");
@@ -114,6 +114,12 @@ namespace Brivelin.PlugIns.Quantities {
 					m_AreaFormulaTextData.HAlign		= HAlignment.Center;
 					m_AreaFormulaTextData.VAlign		= VAlignment.Center;
 				}
+			}
+			else {
+				m_AreaFormulaTextData			= new TextData();
+				m_AreaFormulaTextData.WorldHeight	= 2.5;
+				m_AreaFormulaTextData.HAlign		= HAlignment.Center;
+				m_AreaFormulaTextData.VAlign		= VAlignment.Center;
 			}
 			if(DataVersion >= 2) {
 				try {
@@ -132,6 +138,10 @@ namespace Brivelin.PlugIns.Quantities {
 					m_MinDissectionVolume = Default_MinDissectionVolume;
 					m_dMinVolume = Default_MinVolume;
 				}
+			}
+			else {
+				m_MinDissectionVolume = Default_MinDissectionVolume;
+				m_dMinVolume = Default_MinVolume;
 			}
 		}
 		
