@@ -65,7 +65,7 @@ namespace Brivelin.PlugIns.Quantities {
 				return;
 			}
 			this.chkShowAreaFormula.Enabled = this.chkShowDissectedAreas.Checked;
-			this.textDataSelector.Enabled = this.chkShowAreaFormula.Checked;
+			this.textDataSelector.Enabled = this.chkShowAreaFormula.Enabled && this.chkShowAreaFormula.Checked;
 			this.lblDissectionThreshold.Enabled = this.chkShowDissectedVolumes.Checked;
 			this.numDissectionThreshold.Enabled = this.chkShowDissectedVolumes.Checked;
 			this.lblOutputThreshold.Enabled = this.chkShowDissectedVolumes.Checked;
