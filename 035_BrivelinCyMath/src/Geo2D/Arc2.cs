@@ -118,8 +118,9 @@ namespace Brivelin.CyMath.Geo2D {
       // The points are cloned so the copy and the source never share point vectors.
       this.m_startPoint = (Vector2)source.m_startPoint.Clone ();
       this.m_endPoint = (Vector2)source.m_endPoint.Clone ();
-      // The angles are recomputed from the copied points instead of being copied.
-      calculateParameters ();
+      // The angles are copied, not recomputed from the copied points.
+      this.m_startAngle = source.m_startAngle;
+      this.m_sweepAngle = source.m_sweepAngle;
     }
 
     /// <summary>
@@ -202,15 +203,19 @@ namespace Brivelin.CyMath.Geo2D {
     /// <param name="angle">Amount of rotation in radians.</param>
     /// <exception cref="ArgumentNullException"><paramref name="center"/> is a reference to null.</exception>
     public void Rotate (Vector2 center, double angle) {
-      // Sine and cosine are computed once and reused for all four vectors.
+      // Sine and cosine are computed once and reused for the vectors.
       double sinValue = Util.Sin (angle);
       double cosValue = Util.Cos (angle);
       if (m_circle != null)
         m_circle.Center.Rotate (center, sinValue, cosValue);
+      // An ellipse turns its orientation with the arc, so its start angle stays; a circle has no
+      // orientation, so its start angle turns instead.
       if (m_ellipse != null)
-        m_ellipse.Center.Rotate (center, sinValue, cosValue);
+        m_ellipse.Rotate (center, angle);
       m_startPoint.Rotate (center, sinValue, cosValue);
       m_endPoint.Rotate (center, sinValue, cosValue);
+      if (m_circle != null)
+        m_startAngle = Util.NormalizeAngle (m_startAngle + angle);
     }
 
     /// <summary>
@@ -228,12 +233,13 @@ namespace Brivelin.CyMath.Geo2D {
     /// <param name="sx">Scaling factor for x.</param>
     /// <param name="sy">Scaling factor for y.</param>
     public void Scale (double sx, double sy) {
-      // Only the underlying curve is scaled. The stored start and end points and the angles stay
-      // as they are.
+      // The underlying curve is scaled. The angles stay as they are and the start and end points
+      // are recalculated from them.
       if (m_circle != null)
         m_circle.Scale (sx, sy);
       if (m_ellipse != null)
         m_ellipse.Scale (sx, sy);
+      calculatePoints ();
     }
 
     /// <summary>
@@ -260,6 +266,8 @@ namespace Brivelin.CyMath.Geo2D {
         else
           m_circle.CopyValuesTo (destinationObject.m_circle);
       }
+      else
+        destinationObject.m_circle = null;
       // Same rule as for the circle: create the ellipse when missing, otherwise overwrite it in
       // place.
       if (m_ellipse != null) {
@@ -268,6 +276,8 @@ namespace Brivelin.CyMath.Geo2D {
         else
           m_ellipse.CopyValuesTo (destinationObject.m_ellipse);
       }
+      else
+        destinationObject.m_ellipse = null;
       // Values are copied into the destination's existing point vectors, which must not be null.
       m_startPoint.CopyValuesTo (destinationObject.m_startPoint);
       m_endPoint.CopyValuesTo (destinationObject.m_endPoint);
