@@ -154,10 +154,28 @@ namespace Brivelin.CyMath.Geo2D {
     /// </summary>
     /// <param name="mat">Transformation matrix.</param>
     public void Transform (Matrix4 mat) {
-      // Only the two corners are transformed. A rotation or a mirroring can leave min above max on
-      // an axis, and IsEmpty then reports the box as empty.
+      // All four corners are transformed and the box is set to enclose them. An empty box
+      // stays as it is.
+      if (min.x > max.x || min.y > max.y)
+        return;
+      Vector2 c1 = new Vector2 (min.x, max.y);
+      Vector2 c2 = new Vector2 (max.x, min.y);
       min.Transform (mat);
       max.Transform (mat);
+      c1.Transform (mat);
+      c2.Transform (mat);
+      SetFromCorners (min, max, c1, c2);
+    }
+
+    private void SetFromCorners (Vector2 a, Vector2 b, Vector2 c, Vector2 d) {
+      double minX = Math.Min (Math.Min (a.x, b.x), Math.Min (c.x, d.x));
+      double minY = Math.Min (Math.Min (a.y, b.y), Math.Min (c.y, d.y));
+      double maxX = Math.Max (Math.Max (a.x, b.x), Math.Max (c.x, d.x));
+      double maxY = Math.Max (Math.Max (a.y, b.y), Math.Max (c.y, d.y));
+      min.x = minX;
+      min.y = minY;
+      max.x = maxX;
+      max.y = maxY;
     }
 
     /// <summary>
@@ -205,9 +223,17 @@ namespace Brivelin.CyMath.Geo2D {
     /// <param name="angle">Amount of rotation in radians.</param>
     /// <exception cref="ArgumentNullException"><paramref name="center"/> is a reference to null.</exception>
     public void Rotate (Vector2 center, double angle) {
-      // Only the two corners move, so after rotating by pi, min lies above max on both axes.
+      // All four corners are rotated and the box is set to enclose them. An empty box stays as
+      // it is.
+      if (min.x > max.x || min.y > max.y)
+        return;
+      Vector2 c1 = new Vector2 (min.x, max.y);
+      Vector2 c2 = new Vector2 (max.x, min.y);
       min.Rotate (center, angle);
       max.Rotate (center, angle);
+      c1.Rotate (center, angle);
+      c2.Rotate (center, angle);
+      SetFromCorners (min, max, c1, c2);
     }
 
     /// <summary>
