@@ -182,10 +182,9 @@ namespace Brivelin.CyMath.Geo2D
 				// exactly the three points given; further points are appended.
 				if (contours.Contours[0].Points[0] == contours.Contours[0].Points[1])  // if our degenerate is still there remove it
 					contours.Contours[0].Points[1] = p;
-				// Runs even when the slot before it was just overwritten, so the second Add fills
-				// both slot 1 and slot 2 with the same point, and the third Add replaces slot 2
-				// only.
-				if (contours.Contours[0].Points[0] == contours.Contours[0].Points[2])
+				// Runs only when slot 1 was not just overwritten, so the second Add fills slot 1
+				// and the third Add replaces slot 2.
+				else if (contours.Contours[0].Points[0] == contours.Contours[0].Points[2])
 					contours.Contours[0].Points[2] = p;
 				else
 					contours.Contours[0].Points.Add(p);
@@ -252,7 +251,10 @@ namespace Brivelin.CyMath.Geo2D
 		/// <param name="contributes"></param>
 		public void IsContributing(int polyIndex, bool contributes)
 		{
-			((ContourInfo)contourInfos[polyIndex]).IsContributing = contributes;
+			if (isSimple)
+				simpleContributes = contributes;
+			else
+				((ContourInfo)contourInfos[polyIndex]).IsContributing = contributes;
 		}
 
 		public override bool Equals(object obj)
