@@ -133,8 +133,8 @@ namespace Brivelin.CyMath.Geo2D {
     /// <param name="sy">Scaling factor for y.</param>
     public void Scale (double sx, double sy) {
       m_center.Scale (sx, sy);
-      // The radius follows sx alone, while sy affects only the center.
-      m_radius *= sx;
+      // The radius follows the magnitude of sx alone, while sy affects only the center.
+      m_radius *= Util.Abs (sx);
     }
 
     /// <summary>

@@ -160,10 +160,10 @@ namespace Brivelin.CyMath.Geo2D {
     /// <param name="sy">Scaling factor for y.</param>
     public void Scale (double sx, double sy) {
       m_center.Scale (sx, sy);
-      m_radiusX *= sx;
-      // Each radius takes its own factor, so scaling a circle-shaped ellipse by (2, 1) doubles
-      // only RadiusX.
-      m_radiusY *= sy;
+      m_radiusX *= Util.Abs (sx);
+      // Each radius takes the magnitude of its own factor, so scaling a circle-shaped ellipse by
+      // (2, 1) doubles only RadiusX.
+      m_radiusY *= Util.Abs (sy);
     }
 
     /// <summary>
