@@ -140,8 +140,9 @@ namespace Brivelin.CyMath.Geo2D {
     /// <param name="angle">Amount of rotation in radians.</param>
     /// <exception cref="ArgumentNullException"><paramref name="center"/> is a reference to null.</exception>
     public void Rotate (Vector2 center, double angle) {
-      // Only the center moves. m_angle is unchanged, so the ellipse keeps its orientation.
+      // The center moves and the orientation turns by the same angle.
       m_center.Rotate (center, angle);
+      m_angle += angle;
     }
 
     /// <summary>
