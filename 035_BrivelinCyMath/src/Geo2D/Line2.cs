@@ -202,7 +202,8 @@ namespace Brivelin.CyMath.Geo2D
                     return 0;
                 }
 
-                return Util.Atan2(dy, dx);
+                double angle = Util.Atan2(dy, dx);
+                return angle < 0 ? angle + 2 * Math.PI : angle;
             }
         }
 
