@@ -79,7 +79,7 @@ namespace Brivelin.CyMath.Geo2D
 			// circle placed after another element, so bp can be null here.
 			Poly2 bp = GetPolygon();
 
-			if (!bp.IsValid)
+			if (bp == null || !bp.IsValid)
 			{
 				// An invalid polygon gives an empty box rather than an exception, so callers such
 				// as ScaleTo and GetCenter have to handle an empty box.
@@ -390,7 +390,8 @@ namespace Brivelin.CyMath.Geo2D
 
 			// The factors are the ratio of the requested size to the current size, for example a
 			// width of 50 on a 100 wide box gives sx = 0.5.
-			Scale(width/bb.Width, height/bb.Height);
+			// A side with no extent keeps its size, since no factor can reach the requested size.
+			Scale(bb.Width == 0.0 ? 1.0 : width/bb.Width, bb.Height == 0.0 ? 1.0 : height/bb.Height);
 		}
 
 		#endregion
