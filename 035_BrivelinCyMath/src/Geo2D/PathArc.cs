@@ -160,10 +160,10 @@ namespace Brivelin.CyMath.Geo2D
 			else if (ellipse != null)
 			{
 				// The offset is taken on the unrotated ellipse, rotated by the ellipse angle, then
-				// moved to the start point. The Center is then the start point plus that offset,
-				// not minus.
-				ellipse.Center.x = Util.Cos(startAngle) * ellipse.RadiusX;
-				ellipse.Center.y = Util.Sin(startAngle) * ellipse.RadiusY;
+				// moved to the start point. The Center is then the start point minus that offset,
+				// not plus.
+				ellipse.Center.x = -Util.Cos(startAngle) * ellipse.RadiusX;
+				ellipse.Center.y = -Util.Sin(startAngle) * ellipse.RadiusY;
 				ellipse.Center.Rotate(ellipse.Angle);
 				ellipse.Center.Translate(v);
 				Poly2 bp = ellipse.Discretize(numberOfSegments, startAngle, sweepAngle);
@@ -250,15 +250,14 @@ namespace Brivelin.CyMath.Geo2D
 			else if (circle != null)
 			{
 				// Unequal scaling cannot keep a circle, so the arc becomes an ellipse arc with the
-				// old radius in both directions. The scale factors themselves are not applied in
-				// that step.
+				// old radius scaled by sx in the x direction and by sy in the y direction.
 				if (Util.NearEqual(sx, sy))
 				{
 					circle.Radius *= sx;
 				}
 				else
 				{
-					ellipse = new Ellipse2(circle.Center, circle.Radius, circle.Radius, 0.0);
+					ellipse = new Ellipse2(circle.Center, circle.Radius * sx, circle.Radius * sy, 0.0);
 					circle = null;
 				}
 			}
