@@ -136,9 +136,15 @@ namespace Brivelin.CyMath.Geo2D
 		/// <param name="sy">The amount to scale the 2D path element in the y direction. </param>
 		public override void Scale(double sx, double sy)
 		{
-			// Length is scaled by the factor projected on the line direction. For example, at
-			// angle 0 only sx counts, and at 90 degrees only sy counts.
-			length *= Util.Cos(angle) * sx + Util.Sin(angle) * sy;
+			// The line's direction vector is scaled per axis, and length and angle are taken from
+			// the result. For example, at angle 0 only sx counts, and at 90 degrees only sy counts.
+			double dx = Util.Cos(angle) * length * sx;
+			double dy = Util.Sin(angle) * length * sy;
+			length = Math.Sqrt(dx * dx + dy * dy);
+			if (length > 0)
+			{
+				angle = Math.Atan2(dy, dx);
+			}
 		}
 
 		#endregion
