@@ -106,10 +106,12 @@ namespace Brivelin.CyMath.Geo2D
 			{
 				return false;
 			}
-			// The bounds use the quadrangle's size measured from the origin, while its points
-			// ignore the origin, so the two can disagree.
-			Vector2 v = new Vector2(points[points.Count - 1]);
+			// The bounds start at the quadrangle's lowest corner, since its points
+			// ignore the origin.
 			BBox2 bb = quadrangle.GetBBox();
+			Vector2 v = new Vector2(bb.min);
+			points.RemoveAt(0);
+			points.Add(v);
 
 			points.Add(new Vector2(v.x + bb.Width, v.y));
 			points.Add(new Vector2(v.x + bb.Width, v.y + bb.Height));
