@@ -1610,13 +1610,13 @@ namespace Brivelin.CyMath.Geo2D
 			else
 			{
 				// GET PREVIOUS EDGE
-				Line2 liPrev = this.GetEdge (Util.NormalizeIndex (index-1, this.EdgeCount));
+				Line2 liPrev = (!isClosed && index == 0) ? null : this.GetEdge (Util.NormalizeIndex (index-1, this.EdgeCount));
 
 				// GET EDGE
 				Line2 liAct = this.GetEdge (index);
 
 				// GET NEXT EDGE
-				Line2 liNext = this.GetEdge (Util.NormalizeIndex (index+1, this.EdgeCount));
+				Line2 liNext = (!isClosed && index == this.EdgeCount - 1) ? null : this.GetEdge (Util.NormalizeIndex (index+1, this.EdgeCount));
 
 				// CREATE PARALLEL EDGE
 				Line2 li = liAct.CreateParallel (xy);
@@ -2325,7 +2325,7 @@ namespace Brivelin.CyMath.Geo2D
 		{
 			Vector2List vectors = new Vector2List();
 
-			for (int i=0;i<pointList.Count;i++)
+			for (int i=0;i<EdgeCount;i++)
 			{
 				int j = i+1;
 				if (j >= pointList.Count)
