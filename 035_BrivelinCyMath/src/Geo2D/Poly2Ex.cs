@@ -102,7 +102,7 @@ namespace Brivelin.CyMath.Geo2D {
 				throw new BaseArgumentNullException("polys");
 
 			// Sorting puts every counter-clockwise contour before every clockwise one, so outer
-			// contours come first and holes follow; Area treats index 0 as the outer contour.
+			// contours come first and holes follow.
 			if (sortPolygons) {
 				contours = new Poly2List(polys.Count);
 
@@ -369,15 +369,18 @@ namespace Brivelin.CyMath.Geo2D {
 		/// </summary>
 		public double Area {
 			get {
-				// The first contour is taken as the outer contour and every later contour is
-				// subtracted as a hole. For example, an outer area of 100 with holes of 10 and 5
-				// gives 85. With more than one outer contour the result is not their sum.
+				// Outer contours are added and holes, told apart by their winding, are
+				// subtracted. For example, an outer area of 100 with holes of 10 and 5
+				// gives 85.
 				if (contours == null || contours.Count < 1)
 					return 0.0;
 				
-				double result = contours[0].Area;
-				for (int i=1; i<contours.Count; i++) {
-					result -= contours[i].Area;
+				double result = 0.0;
+				for (int i=0; i<contours.Count; i++) {
+					if (ContourIsHole(i))
+						result -= contours[i].Area;
+					else
+						result += contours[i].Area;
 				}
 
 				return result;
@@ -602,10 +605,10 @@ namespace Brivelin.CyMath.Geo2D {
 			//Rotate mass back to origin
 			result.Rotate(Vector2.zeroVector, angle);
 			result.Translate(offset);
-			// This polygon is restored in the order translate, then rotate. The earlier steps were
+			// This polygon is restored in the order rotate, then translate. The earlier steps were
 			// translate by -offset, then rotate by -angle.
-			this.Translate(offset);
 			this.Rotate(Vector2.zeroVector, angle);
+			this.Translate(offset);
 			return result;
 		}
 
@@ -625,9 +628,9 @@ namespace Brivelin.CyMath.Geo2D {
 				return false;
 			
 			for (int i=0; i<count; i++) {
-				// The tolerance argument is not passed on; each contour is compared with
-				// Poly2.NearEqual using its own default. poly must not be null.
-				if (!this[i].NearEqual(poly[i]))
+				// Each contour is compared with Poly2.NearEqual using the given tolerance.
+				// poly must not be null.
+				if (!this[i].NearEqual(poly[i], tolerance))
 					return false;
 			}
 
