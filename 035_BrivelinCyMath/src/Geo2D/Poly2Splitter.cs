@@ -85,17 +85,20 @@ namespace Brivelin.CyMath.Geo2D {
 			//create two new contours
 			if (TryFindIntersection(contour)) {
 				//split
+				int countBefore = resultContours.Count;
 				bool splitted = SplitInTwoContours(contour, resultContours);
 
 				//if something has been split, check both results for further knots, recursively
-				if (splitted && resultContours.Count >= 2) {
+				if (splitted && resultContours.Count - countBefore >= 2) {
 					// The two newest entries are taken before recursing, because the recursive
-					// calls append further entries to the same list. A split part is kept in the
-					// list along with its own sub-parts, not replaced by them.
+					// calls append further entries to the same list. A split part is replaced in the
+					// list by its own sub-parts.
 					Poly2 sub2 = resultContours[resultContours.Count-1]; //recent poly
 					Poly2 sub1 = resultContours[resultContours.Count-2]; //poly before
-					SplitContour(sub2, resultContours);
-					SplitContour(sub1, resultContours);
+					if (SplitContour(sub2, resultContours))
+						resultContours.Remove(sub2);
+					if (SplitContour(sub1, resultContours))
+						resultContours.Remove(sub1);
 				}
 				
 				return splitted;
