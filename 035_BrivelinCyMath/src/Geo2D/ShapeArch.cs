@@ -478,8 +478,8 @@ namespace Brivelin.CyMath.Geo2D
 
               double adjH = 0.5 * shapeWidth - (shapeWidth - a);
               double w = 0.0;
-              // adjH of zero would divide by zero inside Atan, so 45° is used instead.
-              double beta = adjH == 0.0 ? 0.25 * Math.PI : Util.Atan(T / Util.Abs(adjH));
+              // adjH of zero would divide by zero inside Atan, so 90° is used instead.
+              double beta = adjH == 0.0 ? 0.5 * Math.PI : Util.Atan(T / Util.Abs(adjH));
               double dw = beta / sgFront;
               for (int i = 0; i < sgFront; ++i)
               {
