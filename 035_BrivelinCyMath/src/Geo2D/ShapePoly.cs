@@ -81,8 +81,9 @@ namespace Brivelin.CyMath.Geo2D
                 // The steps run in order: move the minimum corner to the origin, scale about the
                 // origin, then move to leftBottom; any other order would shift the result.
                 contour.Translate(-bb.min);
-                // A contour with zero width or height divides by zero here.
-                contour.Scale(width / bb.Width, height / bb.Height);
+                // A contour with zero width or height keeps a factor of one on that axis.
+                contour.Scale(Util.NearEqual(bb.Width, 0.0) ? 1.0 : width / bb.Width,
+                    Util.NearEqual(bb.Height, 0.0) ? 1.0 : height / bb.Height);
                 contour.Translate(leftBottom);
             }
             else if (!leftBottom.NearEqual(bb.min))
