@@ -299,9 +299,8 @@ namespace Brivelin.CyMath.Geo2D
         /// </summary>
         public double SignedArea
         {
-            // Because the angle difference is made positive with Abs, this value carries no
-            // clockwise or counterclockwise sign from ordering alone. Its sign comes only from the
-            // sine of that angle.
+            // The angle difference keeps its sign, so the sine carries the clockwise or
+            // counterclockwise ordering of the vertices.
             get
             {
                 // Edgevectors
@@ -309,7 +308,7 @@ namespace Brivelin.CyMath.Geo2D
                 Vector2 v12 = p2 - p1;
 
                 // Angle between the vectors
-                double angle = Util.Abs(v13.Angle - v12.Angle);
+                double angle = v13.Angle - v12.Angle;
 
                 // A = 1/2 * |v13| * |v12| * sin(angle)
                 return (0.5d * v13.Length * v12.Length * Util.Sin(angle));
