@@ -113,9 +113,10 @@ namespace Brivelin.CyMath.Geo3D
 		public Arc3(Vector3 center, double r1, double r2, Vector3 p1, Vector3 p2, Vector3 normal, double phi) 
 			: this(center, r1, r2, p1, p2, normal)
 		{
-			// The angle is set after the chained constructor has already derived the start and
-			// sweep angles, so those angles are computed with the default angle of zero.
+			// The angle is set after the chained constructor, so the start and sweep angles are
+			// derived again with it.
 			this.angle = phi;
+			this.CalculateAngles();
 		}      
         
         /// <summary>
@@ -206,11 +207,18 @@ namespace Brivelin.CyMath.Geo3D
 		/// <param name="matrix">The transformation matrix to apply.</param>
 		public void Transform(Matrix4 matrix)
 		{
-			// Only the center and the two points are transformed; radii, angle, normal and the
+			// The center, the two points and the normal are transformed; radii, angle and the
 			// stored start and sweep angles keep their old values.
 			this.center.Transform(matrix);
 			this.p1.Transform(matrix);
             this.p2.Transform(matrix);
+            Vector3 origin = new Vector3(0, 0, 0);
+            origin.Transform(matrix);
+            Matrix4 shift = new Matrix4();
+            shift.PostTranslate(origin);
+            this.normal.Transform(matrix);
+            this.normal.Transform(shift.Inverse());
+            this.normal.Normalize();
         }
 
 		#endregion
@@ -259,7 +267,7 @@ namespace Brivelin.CyMath.Geo3D
 			// would not change it.
 			if(this.normal.NearEqual(axis) == false)
 			{
-				normal.Rotate(center, axis, s, c);
+				normal.Rotate(new Vector3(0, 0, 0), axis, s, c);
 				// The normal is normalized again after rotation so that later plane construction
 				// gets a unit vector.
 				normal.Normalize();
@@ -399,6 +407,12 @@ namespace Brivelin.CyMath.Geo3D
             Matrix4 m = new Matrix4();
             Arc2 a = this.CreateArc2(m );
             Poly3 p = new Poly3( a.Discretize(closePolygon, numberOfSegments) );
+            Vector3 local = this.center.Transformed(m);
+            Matrix4 lift = new Matrix4();
+            lift.PostTranslate(new Vector3(new Vector2(local)));
+            lift = lift.Inverse();
+            lift.PostTranslate(local);
+            p.Transform(lift);
 			p.Transform(m.Inverse());
 			return p;
         }
