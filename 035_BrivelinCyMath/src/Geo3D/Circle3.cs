@@ -167,7 +167,7 @@ namespace Brivelin.CyMath.Geo3D
 			if(this.normal.NearEqual(axis) == false)
 			{
 				// Unlike the arc, the rotated normal is not normalized again here.
-				this.normal.Rotate(center, axis, s, c);
+				this.normal.Rotate(new Vector3(0, 0, 0), axis, s, c);
 			}
 		}
 
@@ -274,10 +274,12 @@ namespace Brivelin.CyMath.Geo3D
             Plane p = new Plane(this.normal, 0);
             Matrix4 m = p.CreateInverseMatrix();
 
-            Vector2 center2 = new Vector2(this.center.Transformed(m));
+            Vector3 localCenter = this.center.Transformed(m);
+            Vector2 center2 = new Vector2(localCenter);
             Circle2 c = new Circle2(center2, this.radius);
 
             Poly3 poly = new Poly3(c.Discretize(numberOfSegments));
+			poly.Translate(new Vector3(0, 0, localCenter.z));
 			poly.Transform(m.Inverse());
 
 			return poly;
