@@ -227,10 +227,11 @@ namespace Brivelin.CyMath.Geo2D {
     /// A hash code for this instance, suitable for use in hashing algorithms and data structures like a hash table. 
     /// </returns>
     public override int GetHashCode () {
-      // Polygons are left out here as in Equals.
-      return m_triangles.GetHashCode () ^ 
-             m_rectangles.GetHashCode () ^ 
-             m_trapezoids.GetHashCode ();
+      // Polygons are left out here as in Equals; areas are only compared approximately, so
+      // only the counts are combined.
+      return m_triangles.Count ^ 
+             (m_rectangles.Count << 10) ^ 
+             (m_trapezoids.Count << 20);
     }
 
     /// <summary>

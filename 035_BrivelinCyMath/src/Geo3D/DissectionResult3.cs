@@ -246,10 +246,10 @@ namespace Brivelin.CyMath.Geo3D
 			/// <returns>A 32-bit signed integer hash code.</returns>
 			public override int GetHashCode()
 			{
-				// The hash combines the hash codes of the lists and not the counts and areas that
-				// Equals compares.
-				return this.triangles.GetHashCode() ^
-					this.rectangles.GetHashCode() ^ this.trapezoids.GetHashCode();
+				// The hash combines the counts that Equals compares; areas are only compared
+				// approximately, so they are left out.
+				return this.triangles.Count ^
+					(this.rectangles.Count << 10) ^ (this.trapezoids.Count << 20);
 			}
 
 			/// <summary>
