@@ -132,9 +132,9 @@ namespace Brivelin.CyMath.Geo3D
             }
 
             this.p1 = (Vector3)p1.Clone();
-            // dir is not normalized, so the segment length is length times |dir|. For example, dir
-            // = (2,0,0) and length = 3 give p2 = p1 + (6,0,0).
-            p2 = p1 + (dir * length);
+            // dir is normalized, so the segment length equals length. For example, dir = (2,0,0)
+            // and length = 3 give p2 = p1 + (3,0,0).
+            p2 = p1 + (Vector3.Normalize(dir) * length);
             ps = null;            
         }
 
@@ -624,7 +624,7 @@ namespace Brivelin.CyMath.Geo3D
         /// </returns>
         public Line3 CreateParallel(double distance, Plane plane)
         {
-            Line3 result = new Line3();
+            Line3 result;
             if (plane != null)
             {
                 // The offset is computed in the plane's local XY and then mapped back with the
@@ -632,12 +632,12 @@ namespace Brivelin.CyMath.Geo3D
                 Matrix4 matrix = plane.CreateInverseMatrix();
                 Line3 local = new Line3(this);
                 local.Transform(matrix);
-                local.CreateParallel(distance, result);
+                result = local.CreateParallel(distance);
                 result.Transform(matrix.Inverse());
             }
             else
             {
-                this.CreateParallel(distance, result);
+                result = this.CreateParallel(distance);
             }
             return result;
         }
@@ -653,7 +653,7 @@ namespace Brivelin.CyMath.Geo3D
         /// </returns>
         public Line3 CreateParallel(double distance)
         {
-            Line3 result = new Line3();
+            Line3 result = new Line3(this.p1, this.p2);
             this.CreateParallel(distance, result);
             return result;
         }
