@@ -821,9 +821,11 @@ namespace Brivelin.CyMath.Geo3D
 		public static Poly3 CreateShapeRectangular(Vector3 p1, Vector3 p2, Vector3 planeNormal)
 		{
 			// The corner points are moved into the plane's local system, built flat in xy there,
-			// and the result is moved back. p1 and p2 are transformed in place.
+			// and the result is moved back. Copies of p1 and p2 are transformed.
 			Plane vPlaneWork = new Plane(planeNormal, p1);
 			Matrix4 vMat = vPlaneWork.CreateInverseMatrix();
+			p1 = new Vector3(p1);
+			p2 = new Vector3(p2);
 			p1.Transform(vMat);
 			p2.Transform(vMat);
 			Poly3 poly = CreateShapeRectangular(p1, p2);
@@ -1573,10 +1575,12 @@ namespace Brivelin.CyMath.Geo3D
 			else
 			{
 				Line3 l1 = null;
-				if (index == 0 && pu) l1 = GetEdge(EdgeCount - 1);
+				if (index > 0) l1 = GetEdge(index - 1);
+				else if (pu) l1 = GetEdge(EdgeCount - 1);
 				Line3 l2 = GetEdge(index);
 				Line3 l3 = null;
-				if (index == EdgeCount - 1 && pu) l3 = GetEdge(0);
+				if (index < EdgeCount - 1) l3 = GetEdge(index + 1);
+				else if (pu) l3 = GetEdge(0);
 	
 				// The new end points are where the offset line meets the neighbouring edges. Where
 				// there is no intersection, the plain ends of the offset line are used.
