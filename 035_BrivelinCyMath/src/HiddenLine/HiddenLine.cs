@@ -146,10 +146,10 @@ namespace Brivelin.CyMath.HiddenLine
 			double scale;
 			switch (unit)
 			{
-				// Tolerances are scaled from a base tuned for cm: mm gives 1e-3 and m gives 1e-2,
-				// so in mm rj becomes 1e-7.
+				// Tolerances are scaled from a base tuned for cm: mm gives 10 and m gives 1e-2,
+				// so in mm rj becomes 1e-3.
 				case eUnitOfMeasurement.mm:
-					scale = 1e-3;
+					scale = 10;
 					break;
 				case eUnitOfMeasurement.cm:
 					scale = 1;
