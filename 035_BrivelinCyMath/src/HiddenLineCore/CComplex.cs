@@ -426,9 +426,9 @@ namespace Brivelin.CyMath.HiddenLine
                         d[n2][c[n2]++] = n1;
                     }
                 }
-                // Twice the point count bounds the path length, since each step adds at most one
-                // point.
-                int[] pOrderNew = new int[planeCoords.Count * 2];
+                // The edge count plus one bounds the path length, since each step uses one edge
+                // and adds at most one point.
+                int[] pOrderNew = new int[indexes.Count + 1];
                 Poly2List polyls;
                 polyls = new Poly2List();
                 for (i = 0; i < planeCoords.Count; i++)
