@@ -561,9 +561,9 @@ namespace Brivelin.CyMath.Interpolation
                 // and target 3.5, running total 10, 3.5 - 10 + 7 = 0.5.
                 i1 -= arcLength;
                 i1 += i; // length of this interval
-                // Local percent within the interval, here 0.5 / 7; a zero-length interval would
-                // divide by zero.
-                percent = i1 / i;
+                // Local percent within the interval, here 0.5 / 7; a zero-length interval uses
+                // its start point.
+                percent = i > 0 ? i1 / i : 0;
             }
 
             // endIndex is an absolute array index, so no Offset is added here.
