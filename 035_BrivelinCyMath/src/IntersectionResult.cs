@@ -314,20 +314,9 @@ namespace Brivelin.CyMath
         /// </returns>
         public override int GetHashCode()
         {
-            // Near-equal points may hash differently, so equal results need not share a hash code.
-            int re = this.isIntersecting.GetHashCode();
-
-            if (this.intersection2 != null)
-            {
-                re ^= this.intersection2.GetHashCode();
-            }
-
-            if (this.intersection3 != null)
-            {
-                re ^= this.intersection3.GetHashCode();
-            }
-
-            return re;
+            // Points are compared by near-equality and may be absent on one side, so only
+            // isIntersecting gives the hash code.
+            return this.isIntersecting.GetHashCode();
         }
 
         /// <summary>
