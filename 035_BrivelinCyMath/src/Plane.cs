@@ -326,9 +326,9 @@ namespace Brivelin.CyMath
 				this.normal.x = point0.y * (point1.z - point2.z) + point1.y * (point2.z - point0.z) + point2.y * (point0.z - point1.z);
 				this.normal.y = point0.z * (point1.x - point2.x) + point1.z * (point2.x - point0.x) + point2.z * (point0.x - point1.x);
 				this.normal.z = point0.x * (point1.y - point2.y) + point1.x * (point2.y - point0.y) + point2.x * (point0.y - point1.y);
-				// The determinant is negated here to match this class's sign of distance; for
+				// The determinant equals normal·point0, matching this class's sign of distance; for
 				// points (0,0,1),(1,0,1),(0,1,1) the normal is (0,0,1) and distance comes out 1.
-				this.distance = -(point0.x * (point1.y * point2.z - point2.y * point1.z) + point1.x * (point2.y * point0.z - point0.y * point2.z) + point2.x * (point0.y * point1.z - point1.y * point0.z));
+				this.distance = (point0.x * (point1.y * point2.z - point2.y * point1.z) + point1.x * (point2.y * point0.z - point0.y * point2.z) + point2.x * (point0.y * point1.z - point1.y * point0.z));
 				double vectorLength = normal.Length;
 				// Below 1e-8 the points are treated as degenerate and the plane falls back to
 				// horizontal through point0's height.
@@ -542,11 +542,11 @@ namespace Brivelin.CyMath
 		/// <returns>The reflection matrix.</returns>
 		public Matrix4 CreateReflectionMatrix()
 		{
-			// Standard reflection I - 2nnᵀ with translation -2nd; assumes a unit normal.
+			// Standard reflection I - 2nnᵀ with translation 2nd; assumes a unit normal.
 			return new Matrix4(
-				-2 * normal.x * normal.x + 1, -2 * normal.x * normal.y, -2 * normal.x * normal.z, -2 * normal.x * distance,
-				-2 * normal.y * normal.x, -2 * normal.y * normal.y + 1, -2 * normal.y * normal.z, -2 * normal.y * distance,
-				-2 * normal.z * normal.x, -2 * normal.z * normal.y, -2 * normal.z * normal.z + 1, -2 * normal.z * distance,
+				-2 * normal.x * normal.x + 1, -2 * normal.x * normal.y, -2 * normal.x * normal.z, 2 * normal.x * distance,
+				-2 * normal.y * normal.x, -2 * normal.y * normal.y + 1, -2 * normal.y * normal.z, 2 * normal.y * distance,
+				-2 * normal.z * normal.x, -2 * normal.z * normal.y, -2 * normal.z * normal.z + 1, 2 * normal.z * distance,
 				0, 0, 0, 1);
 		}
 
@@ -627,7 +627,7 @@ namespace Brivelin.CyMath
 				return new IntersectionResult(false, 0, null);
 			}
 
-			double dNumerator = normal.DotProduct(line.p1) + distance;
+			double dNumerator = distance - normal.DotProduct(line.p1);
 			// dScale is the parameter along p1→p2: 0 at p1, 1 at p2, and it may fall outside that
 			// range.
 			double dScale = dNumerator / dDenominator;
