@@ -151,10 +151,10 @@ namespace Brivelin.CyMath
                     return new IntersectResult(false, -1.0);
                 }
             }
-            // When direction.x is exactly zero and the origin lies strictly between the bounds,
-            // these divisions give -infinity and +infinity, so this axis places no limit on t.
-            t1 = (BoxMin.x - origin.x) / direction.x;
-            t2 = (BoxMax.x - origin.x) / direction.x;
+            // When direction.x is exactly zero and the origin lies within the bounds,
+            // t1 and t2 are -infinity and +infinity, so this axis places no limit on t.
+            t1 = direction.x == 0 ? double.NegativeInfinity : (BoxMin.x - origin.x) / direction.x;
+            t2 = direction.x == 0 ? double.PositiveInfinity : (BoxMax.x - origin.x) / direction.x;
 
             // Swap so t1 is where the ray enters this slab and t2 where it leaves. A negative
             // direction component produces them in reverse order.
@@ -187,8 +187,8 @@ namespace Brivelin.CyMath
                     return new IntersectResult(false, -1.0);
                 }
             }
-            t1 = (BoxMin.y - origin.y) / direction.y;
-            t2 = (BoxMax.y - origin.y) / direction.y;
+            t1 = direction.y == 0 ? double.NegativeInfinity : (BoxMin.y - origin.y) / direction.y;
+            t2 = direction.y == 0 ? double.PositiveInfinity : (BoxMax.y - origin.y) / direction.y;
 
             if (t1 > t2)
             {
@@ -217,8 +217,8 @@ namespace Brivelin.CyMath
                 }
             }
 
-            t1 = (BoxMin.z - origin.z) / direction.z;
-            t2 = (BoxMax.z - origin.z) / direction.z;
+            t1 = direction.z == 0 ? double.NegativeInfinity : (BoxMin.z - origin.z) / direction.z;
+            t2 = direction.z == 0 ? double.PositiveInfinity : (BoxMax.z - origin.z) / direction.z;
 
             if (t1 > t2)
             {
