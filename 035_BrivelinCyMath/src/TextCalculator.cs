@@ -202,10 +202,10 @@ namespace Brivelin.CyMath
 								d2 = Math.Exp(ex*d1);
 							}
 							else d2 = 0.0;
-							_exp[i].val = d2;
+							_exp[i+is0].val = d2;
+							_exp[i].type = EXP_TOK_BAD;
 							_exp[i+1].type = EXP_TOK_BAD;
-							_exp[i+2].type = EXP_TOK_BAD;
-							if (is0 == 3) _exp[i+3].type = EXP_TOK_BAD;
+							if (is0 == 3) _exp[i+2].type = EXP_TOK_BAD;
 						}
 					}
 					if (_exp[i+1].type == EXP_TOK_E)
@@ -601,6 +601,7 @@ namespace Brivelin.CyMath
 								ExpData exp2 = new ExpData();
 								exp2.type = j;
 								_exp.Add(exp2);
+								if (j == EXP_TOK_PI) numCount++;
 								exp_cmp = true;
 								j = sa.Length;		/*  break	j		*/
 							}
