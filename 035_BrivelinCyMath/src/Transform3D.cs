@@ -123,12 +123,12 @@ namespace Brivelin.CyMath {
                 _dirty = value;
                 if (value) {
                     _dirtyInverse = true;
-                    // The delegate is read twice here, so a handler removed on another thread
-                    // between the check and the call may still be invoked, or the call may see
-                    // null.
-                    if (_changedDelegate != null) {
+                    // The delegate is read once into a local, so a handler removed on another
+                    // thread may still be invoked once, but the call never sees null.
+                    EventHandler handler = _changedDelegate;
+                    if (handler != null) {
                         // Fire change event.
-                        _changedDelegate(this, new EventArgs());
+                        handler(this, new EventArgs());
                     }
                 }
             }
@@ -638,9 +638,8 @@ namespace Brivelin.CyMath {
             // Identity is its own inverse, so the inverse stays valid and _dirtyInverse can be
             // false.
             _matrixInv.InitIdentity();
-            // The field is set directly, so Reset raises no Changed event even though the matrix
-            // changed.
-            _dirty = true;
+            // Set through Dirty so Reset raises the Changed event.
+            Dirty = true;
             _dirtyInverse = false;
         }
 
@@ -677,7 +676,7 @@ namespace Brivelin.CyMath {
         public bool NearEqual(Transform3D trans, double tolerance) {
             // Compares only the forward matrices; the cached inverse and the dirty flags are not
             // considered.
-            return _matrix.NearEqual(trans._matrix);
+            return _matrix.NearEqual(trans._matrix, tolerance);
         }
     }
 }
