@@ -343,9 +343,8 @@ namespace Brivelin.CyMath {
         /// <param name="number">A number that is greater than or equal to 0</param>
         /// <returns>A single precision floating point number.</returns>
         public static float Sqrt(float number) {
-            // The float is first rounded to 5 decimal places by Round(float), so tiny inputs below
-            // 0.000005 give 0; for example Sqrt(0.000004f) returns 0.
-            return (float)Sqrt(Round(number));
+            // The float is widened to double without rounding, so tiny inputs keep their precision.
+            return (float)Sqrt((double)number);
         }
 
         /// <summary>
@@ -597,12 +596,12 @@ namespace Brivelin.CyMath {
         /// <param name="number">A real number</param>
         /// <returns>The rouded up value of number. If inside tolereance the the value of number.</returns>
         public static double RoundUp(double number) {
-            // Truncation toward zero; for negative numbers not near an integer the +1 moves toward
-            // zero, for example -2.5 gives -1.
+            // Truncation toward zero; for negative numbers this is already the ceiling, so no one is
+            // added, for example -2.5 gives -2.
             double num = Round((int)number, 0);
             // Within EpsDefault of the truncated value the number counts as whole and is returned
             // unchanged, for example 3.000000001 gives 3.
-            return NearEqual(num, number) ? num : num + 1;
+            return (NearEqual(num, number) || number < 0) ? num : num + 1;
         }
 
         /// <summary>
@@ -612,8 +611,9 @@ namespace Brivelin.CyMath {
         /// <returns>The rouded up value of number. If inside tolereance the the value of number.</returns>
         public static float RoundUp(float number) {
             float num = RoundF((int)number);
-            // The float overload compares with the float default tolerance 0.00001.
-            return NearEqual(num, number) ? num : num + 1;
+            // The float overload compares with the float default tolerance 0.00001; as above, a
+            // negative number's truncation is already its ceiling.
+            return (NearEqual(num, number) || number < 0) ? num : num + 1;
         }
         #endregion
 
