@@ -307,10 +307,8 @@ namespace Brivelin.CyMath
 		/// <returns></returns>
 		public string ValuesToString()
 		{
-			// Formats with the current culture while InitializeWithString parses invariant XML
-			// syntax. Under a culture that uses a comma as the decimal separator, the output
-			// cannot be read back.
-			return string.Format( "{0}{1}{2}{1}{3}", x, ",", y, z );
+			// Formats with invariant XML number syntax, matching what InitializeWithString parses.
+			return string.Format( "{0}{1}{2}{1}{3}", XmlConvert.ToString( x ), ",", XmlConvert.ToString( y ), XmlConvert.ToString( z ) );
 		}
 
 		#region IGeoObject Members
@@ -1538,11 +1536,22 @@ namespace Brivelin.CyMath
 
 			double d = v0.DotProduct(v1);
 			// Parallel directions need no rotation, and this check also stops 1 + d from rounding
-			// slightly above the exact value. For directions exactly opposite, d = -1, so s = 0
-			// and invs is infinite.
+			// slightly above the exact value. Directions exactly opposite, d = -1, are turned by
+			// 180 degrees about a perpendicular axis.
 			if( d >= 1 )
 			{
 				return Quaternion.identityQuat;
+			}
+
+			if( d <= -1 )
+			{
+				Vector3 axis = v0.Perpendicular();
+				axis.Normalize();
+				q.x = axis.x;
+				q.y = axis.y;
+				q.z = axis.z;
+				q.w = 0;
+				return q;
 			}
 
 			// This uses the half-angle form. s = sqrt(2(1+d)) = 2cos(θ/2), and because |c| = sin
