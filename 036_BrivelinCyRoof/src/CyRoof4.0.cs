@@ -1187,6 +1187,11 @@ namespace Brivelin.CyRoof
                     cyRoofSection.GetCrease(creaseIndex);
                 }
             }
+            if (edgeNet != null)
+            {
+                Module1.dM(edgeNet);
+                Module1.c3((void*)edgeNet);
+            }
             // The result is true even when the edge net could not be allocated.
             return true;
         }
