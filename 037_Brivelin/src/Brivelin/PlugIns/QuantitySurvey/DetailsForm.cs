@@ -78,6 +78,8 @@ namespace Brivelin.PlugIns.QuantitySurvey {
 				// The button ends up reflecting only the last result; with no results it stays
 				// disabled from line 44.
 				this.btnExportResults.Enabled = result.FeatureList.Count > 0;
+				if (result.FeatureList.Count == 0)
+					continue;
 
 				//Se crea la estructura de BuildingQuantityInformation i StoryQuantityInformation.
 				switch (result.FeatureList[0]) {
