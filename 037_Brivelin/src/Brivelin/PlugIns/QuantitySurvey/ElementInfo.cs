@@ -71,8 +71,9 @@ namespace Brivelin.PlugIns.QuantitySurvey
         ///<param name="text">The element text</param>
         public ElementInfo(string text)
         {
-            // Here content stays null and the unit is the enum's default value, not UnitType.None.
+            // Here content stays null and the unit is UnitType.None.
             this._Text = text;
+            this._UnitType = global::Brivelin.PrilaZo.UnitType.None;
         }
 
         #endregion
