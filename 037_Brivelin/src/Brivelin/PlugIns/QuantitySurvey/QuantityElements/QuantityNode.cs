@@ -159,7 +159,11 @@ namespace Brivelin.PlugIns.QuantitySurvey.QuantityElements
 			if (tmpX != null)
 			{
 				length = tmpX.GetLength();
-				tmpX.GetLengthResult();
+				var tmpLRes = tmpX.GetLengthResult();
+				if (tmpLRes != null)
+				{
+					lengthFormula = tmpLRes.Formula;
+				}
 			}
 			var tmpY = element as IAreaProvider;
 			if (tmpY != null)
