@@ -440,6 +440,15 @@ namespace NodeBindings
             this.ResumeLayout(false);
         }
         //----------------------------------------
+        protected override void Dispose(bool disposing)
+        {
+            // The static document event would otherwise keep a disposed tree alive and handling
+            // selections.
+            if (disposing)
+                Document.SelectedObjectsChanged -= new Brivelin.CyCore.DocumentEventHandler(Document_SelectedObjectsChanged);
+            base.Dispose(disposing);
+        }
+        //----------------------------------------
         void Document_SelectedObjectsChanged(DocumentEventArgs e)
         {
             // With nothing selected the current tree selection is kept.

@@ -279,6 +279,7 @@ namespace Brivelin.PlugIns.QuantitySurvey
 
 			ShowDetails();
 			this.elementInfoList.Clear();
+			tmpTree.Dispose();
 			
 		}
 
@@ -286,6 +287,7 @@ namespace Brivelin.PlugIns.QuantitySurvey
 		{
 			DetailsForm detailsForm = new DetailsForm(this.elementInfoList);
 			detailsForm.ShowDialog(Brivelin.CyCore.Application.MDIWindow);
+			detailsForm.Dispose();
 		}
 
 		internal void CollectQuantities(IBaseObject bo)
