@@ -1450,8 +1450,7 @@ namespace Brivelin.PlugIns.QuantitySurvey
         }
 
         /// <summary>
-        /// Unlike the default constructor, this one does not create StoryQuantityInfoList, so it
-        /// stays null until a list is assigned.
+        /// Like the default constructor, this one creates an empty StoryQuantityInfoList.
         /// </summary>
         public BuildingQuantityInformation(AnyBaseInformation anyInfo)
         {
@@ -1460,6 +1459,8 @@ namespace Brivelin.PlugIns.QuantitySurvey
             this.m_buildHeight = anyInfo.FeatureList[2];
             this.m_buildArea = anyInfo.FeatureList[3];
             this.m_buildVolume = anyInfo.FeatureList[4];
+
+            this.m_storyList = new List<StoryQuantityInformation>();
         }
 
         #region "QuantitySurveyBuildingInformation Property"
