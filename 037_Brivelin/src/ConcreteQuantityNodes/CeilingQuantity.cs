@@ -71,7 +71,7 @@ namespace ConcreteQuantityNodes
 					layerText += ResourceHelper.GetString("strVolume") + " = ";
 					layerText += 	CreateUnitFromValue(layerVolume, UnitType.Volume, addUnit) + ")";
 					AppendElementInfo("",layerText);
-					formula += CreateUnitFromValue(layerThickness, UnitType.Area, true);
+					formula += CreateUnitFromValue(layerThickness, UnitType.Length, true);
 					formula += abc == 1? " x ": (i < abc-1? " + ": ") x ");
 					
 					detInfo = new AnyBaseInformation();
