@@ -576,6 +576,23 @@ namespace Tests.ConstructionalParts
 			Assert.NotEqual(roofX, ((BaseRoofSection)sections[0]).SectionProperties.Data.ReferenceEdge.p1.x, 6);
 		}
 
+		// The tool stays after a copy: a second click makes a second copy of the original's wall
+		// (the second copy was empty).
+		[Fact]
+		public void SecondCopyOfTheBuildingGetsTheWallAsTheFirst()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Wall(At(100, 120), At(200, 120));
+			doc.ToolStack.Push(new CopyBuildingTool(view.ViewMap, doc, foil, "Building", null, Tool.ExclusiveMode.Exclusive, false), true);
+			Press(400, 300);
+			Press(400, 500);
+
+			BuildingList buildings = AECManager.GetEnvironment(doc).Buildings;
+			Assert.Equal(3, buildings.Count);
+			for (int i = 1; i < 3; i++)
+				Assert.Single(System.Linq.Enumerable.OfType<BaseWall>(((BFoil)buildings[i].Stories[0].Foils.BaseObjectList[0]).BaseObjectList));
+		}
+
 		// The copied walls keep the joins of their corners: each outline is the original's, moved.
 		[Fact]
 		public void CopiedBuildingKeepsTheCornerJoinsOfItsWalls()
