@@ -491,11 +491,13 @@ namespace Brivelin.CyMath.Collections {
             }
             if (_data.IsUnique) 
             {
-                // Each element is checked only against entries already in the list, not against
-                // the other elements of the same batch.
+                // Each element is checked against entries already in the list and against the
+                // earlier elements of the same batch.
                 for (int i = 0; i < count; i++)
                 {
                     VerifyUnique(array[i]);
+                    for (int j = 0; j < i; j++)
+                        if (array[j] == array[i]) throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
                 }
             }
             // Ensures room for all elements at once, so at most one reallocation happens per

@@ -566,7 +566,11 @@ namespace Brivelin.CyMath.Collections {
       if (count == 0) return;
 
       if (this._data.IsUnique) {
-        for (int i = 0; i < count; i++) CheckIsUnique(array[i]);
+        for (int i = 0; i < count; i++) {
+          CheckIsUnique(array[i]);
+          for (int j = 0; j < i; j++)
+            if ((object)array[j] == (object)array[i]) throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+        }
       }
 
       // Example: with Count 10, length 16 and count 10, the required size is 20, so the capacity

@@ -597,9 +597,11 @@ namespace Brivelin.CyMath.Collections
 		private void AddCollection(DissectionResult3[] items, int count)
 		{
 			if (count == 0) {return;}
-			// Only the first count slots of the source array are checked; when the source is
-			// another list its unused slots are not.
-			if (_data.IsUnique) {for (int i = 0; i < count; i++) {RejectDuplicate(items[i]);}}
+			// Only the first count slots of the source array are checked (when the source is
+			// another list its unused slots are not), against the items held here and against the
+			// earlier items of the same batch.
+			if (_data.IsUnique) {for (int i = 0; i < count; i++) {RejectDuplicate(items[i]);
+				for (int j = 0; j < i; j++) {if (items[j] == items[i]) {throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");}}}}
 			// Capacity is grown once for the whole batch rather than per item.
 			if (_data.Count + count > _data.Items.Length) {_data.EnsureCapacity(_data.Count + count);}
 			Array.Copy(items, 0, _data.Items, _data.Count, count);

@@ -540,14 +540,16 @@ namespace Brivelin.CyMath.Collections
         {
             if (count != 0)
             {
-                // Every incoming value is checked against the existing items before anything is
-                // copied, so a rejected range adds nothing.
+                // Every incoming value is checked against the existing items and the earlier
+                // incoming values before anything is copied, so a rejected range adds nothing.
                 if (this._data.IsUnique)
                 {
                     for (int i = 0; i < count; i++)
                     {
                         double value = array[i];
                         this.CheckIsUnique(value);
+                        for (int j = 0; j < i; j++)
+                            if (array[j] == value) throw new NotSupportedException("Unique collections cannot contain duplicate elements.");
                     }
                 }
                 // The array grows once for the whole range, not once per item.

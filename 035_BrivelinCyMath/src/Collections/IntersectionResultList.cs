@@ -812,6 +812,9 @@ namespace Brivelin.CyMath.Collections
         if (_data.IsUnique) {
           for (int i = 0; i < count; i++) {
             CheckUnique(items[i]);
+            for (int j = 0; j < i; j++) {
+              if (items[j] == items[i]) throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+            }
           }
         }
 

@@ -872,7 +872,11 @@ namespace Brivelin.CyMath.Collections
             if (_data.IsUnique)
             {
                 for (int i = 0; i < count; i++)
+                {
                     DoCheckDuplicates(array[i]);
+                    for (int j = 0; j < i; j++)
+                        if (array[j] == array[i]) throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+                }
             }
 
             // Growth happens at most once per bulk insert, and it reaches at least Count + count.

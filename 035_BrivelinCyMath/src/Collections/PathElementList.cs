@@ -867,10 +867,15 @@ namespace Brivelin.CyMath.Collections
 
             // In unique mode the duplicate checks run before anything is copied, so a rejected
             // range leaves the list unchanged. The loop walks only the first count entries of the
-            // source array.
+            // source array, each checked against the list and the earlier entries.
             if (_data.IsUnique) {
                 for (int i = 0; i < count; i++) {
                     CheckDuplicateOnAdd(items[i]);
+                    for (int j = 0; j < i; j++) {
+                        if (items[j] == items[i]) {
+                            throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+                        }
+                    }
                 }
             }
 

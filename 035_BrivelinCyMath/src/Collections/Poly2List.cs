@@ -109,7 +109,8 @@ public interface IPoly2List : IPoly2Collection, IList {
 		[NotObfuscate] private readonly Data _data;
 		private Poly2List(Data data) {_data = data;}
 		private void AddItems(Poly2[] items, int count) {if (count == 0) return;
-			if (_data.IsUnique) {for (int i = 0; i < count; i++) CheckUnique(items[i]);}
+			if (_data.IsUnique) {for (int i = 0; i < count; i++) {CheckUnique(items[i]);
+					for (int j = 0; j < i; j++) {if (ReferenceEquals(items[j], items[i])) throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");}}}
 			if((_data.Count + count) > _data.Items.Length) {_data.EnsureCapacity(_data.Count + count);}
 			Array.Copy(items, 0, _data.Items, _data.Count, count); _data.Count += count;}
 		private void CheckUnique() {var items = _data.Items;

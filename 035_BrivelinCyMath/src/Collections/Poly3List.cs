@@ -1090,6 +1090,11 @@ namespace Brivelin.CyMath.Collections
 				// Throw an exception if the array contains a double.
 				for (int i = 0; i < elementCount; i++) {
 					CheckForUnique(array[i]);
+					for (int j = 0; j < i; j++) {
+						if (object.ReferenceEquals(array[j], array[i])) {
+							throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+						}
+					}
 				}
 			}
 			if (this.m_data.Count + elementCount > this.m_data.Items.Length) {

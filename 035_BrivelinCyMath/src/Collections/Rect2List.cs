@@ -1014,11 +1014,16 @@ namespace Brivelin.CyMath.Collections
 
       if (this._data.IsUnique)
       {
-        // Each incoming item is checked only against items already in the list, before anything is
-        // copied. Duplicates inside the incoming array itself are not detected here.
+        // Each incoming item is checked against items already in the list and against earlier
+        // incoming items, before anything is copied.
         for (int i = 0; i < count; i++)
         {
           this.EnsureIsUnique(array[i]);
+          for (int j = 0; j < i; j++)
+          {
+            if ((object)array[j] == (object)array[i])
+              throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+          }
         }
       }
 

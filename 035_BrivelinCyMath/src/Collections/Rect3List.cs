@@ -271,9 +271,11 @@ namespace Brivelin.CyMath.Collections {
 		}
 		private void __AddItems(Rect3[] a, Int32 givenCount) {
 			if (givenCount == 0) { return; }
-			// Each incoming item is checked against the items already in the list before anything
-			// is copied, so a duplicate throws and leaves the list unchanged.
-			if (_data.IsUnique) { for(int i = 0; i < givenCount; i++) { __CheckDuplicate(a[i]); } }
+			// Each incoming item is checked against the items already in the list and against the
+			// earlier incoming items before anything is copied, so a duplicate throws and leaves the
+			// list unchanged.
+			if (_data.IsUnique) { for(int i = 0; i < givenCount; i++) { __CheckDuplicate(a[i]);
+				for(int j = 0; j < i; j++) { if ((Object)a[j] == (Object)a[i]) { throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements."); } } } }
 			// Grows at most once for the whole batch, not once per item.
 			if (_data.Count + givenCount > _data.Items.Length) { _data.EnsureCapacity(_data.Count + givenCount); }
 			Array.Copy(a, 0, _data.Items, _data.Count, givenCount);

@@ -579,9 +579,10 @@ namespace Brivelin.CyMath.Collections
 		private void AddRange( Trapezoid2[] array, int count )
 		{
 			if ( count == 0 ) return;
-			// Each incoming item is checked only against the existing contents. Duplicates within
-			// the incoming array itself are not compared with each other.
-			if ( data.IsUnique ) { for ( int i = 0; i < count; i++ ) CheckUnique( array[i] ); }
+			// Each incoming item is checked against the existing contents and against the earlier
+			// items of the incoming array.
+			if ( data.IsUnique ) { for ( int i = 0; i < count; i++ ) { CheckUnique( array[i] );
+				for ( int j = 0; j < i; j++ ) if ( ReferenceEquals( array[ j ], array[ i ] ) ) throw new BaseNotSupportedException( "Unique collections cannot contain duplicate elements." ); } }
 			// Capacity is grown once for the whole batch rather than once per item.
 			if ( data.Count + count > data.Items.Length ) data.EnsureCapacity( data.Count + count );
 			Array.Copy( array, 0, data.Items, data.Count, count );

@@ -1043,11 +1043,15 @@ namespace Brivelin.CyMath.Collections
 				return;
 			}
 			if (this._data.IsUnique) {
-				// Only the first count entries are copied below, and only they are checked. It
-				// also tests each value only against the existing list, not against the other
-				// values in the same batch.
+				// Only the first count entries are copied below, and only they are checked, both
+				// against the existing list and against the earlier values in the same batch.
 				for (int i = 0; i < count; i++) {
 					this.InsureUnique(collection[i]);
+					for (int j = 0; j < i; j++) {
+						if ((object)collection[j] == (object)collection[i]) {
+							throw new CyU.BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+						}
+					}
 				}
 			}
 

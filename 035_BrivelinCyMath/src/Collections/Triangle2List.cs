@@ -402,13 +402,18 @@ namespace Brivelin.CyMath.Collections
 			if (k == 0)
 				return;
 
-			// The check runs over all of a, even past k, and it checks only against items already
-			// in the list; duplicates inside a itself are not caught.
+			// The check covers the first k items of a, against items already in the list and
+			// against earlier items of a itself.
 			if (_data.IsUnique)
 			{
 				// BEWARE O(N*k)
 				for (int i = 0; i < k; i++)
+				{
 					CheckDuplicity(a[i]);
+					for (int j = 0; j < i; j++)
+						if ((object)a[j] == (object)a[i])
+							throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+				}
 			}
 			// Growing happens once for the whole batch, not once per item.
 			if (_data.Count + k > _data.Items.Length)

@@ -602,12 +602,15 @@ namespace Brivelin.CyMath.Collections {
 		private void AppendItems(Triangle3[] items, Int32 count) {
 			if (count == 0)
 				return;
-			// Each incoming item is checked only against existing elements, not against other
-			// items in the batch, so duplicates inside the batch are accepted. Only the first
-			// count slots of items are scanned.
+			// Each incoming item within count is checked against existing elements and against
+			// earlier items in the batch.
 			if (_data.IsUnique)
-				for (int i = 0; i < count; i++)
+				for (int i = 0; i < count; i++) {
 					CheckUnique(items[i]);
+					for (int k = 0; k < i; k++)
+						if (object.ReferenceEquals(items[k], items[i]))
+							throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+				}
 			// constraint: count small enough such that addition does not overflow
 			if ((_data.Count + count) > _data.Items.Length)
 				_data.EnsureCapacity(_data.Count + count);

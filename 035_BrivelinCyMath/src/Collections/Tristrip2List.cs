@@ -673,11 +673,13 @@ namespace Brivelin.CyMath.Collections
 
             if (_data.IsUnique)
             {
-                // Checks the first size elements of the array against existing items only.
-                // Duplicates within the incoming array itself are not detected.
+                // Checks the first size elements of the array against existing items and
+                // against the earlier elements of the array.
                 for (int i = 0; i < size; i++)
                 {
                     this.CheckUnique(array[i]);
+                    for (int j = 0; j < i; j++)
+                        if (((object)array[j]) == ((object)array[i])) throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
                 }
             }
 

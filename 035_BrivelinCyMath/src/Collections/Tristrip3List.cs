@@ -857,12 +857,15 @@ namespace Brivelin.CyMath.Collections
 
 			if(_data.IsUnique)
 			{
-				// Every incoming item is checked before anything is copied, so a duplicate leaves
-				// the collection unchanged. The check compares only with existing items, so
-				// duplicates within the incoming array are not caught here.
+				// Every incoming item is checked, against the existing items and the earlier
+				// incoming ones, before anything is copied, so a duplicate leaves the collection
+				// unchanged.
 				for(int i = 0; i < incomingCount; i++)
 				{
 					AssertDuplicate(incoming[i]);
+					for(int j = 0; j < i; j++)
+						if((object)incoming[j] == incoming[i])
+							throw new Brivelin.PrilaZo.BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
 				}
 			}
 

@@ -1164,10 +1164,16 @@ namespace Brivelin.CyMath.Collections
 
             if (_data.IsUnique)
             {
-                // The values are checked against the current list before anything is copied, so a
-                // rejected value leaves the list unchanged.
+                // The values are checked against the current list and against the earlier values
+                // of the batch before anything is copied, so a rejected value leaves the list
+                // unchanged.
                 for (int i = 0; i < count; i++)
+                {
                     EnsureUnique(array[i]);
+                    for (int j = 0; j < i; j++)
+                        if (array[j] == array[i])
+                            throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+                }
             }
 
             // Grows once for the whole batch; e.g. 16 slots with Count 10 and 20 incoming become

@@ -1259,13 +1259,20 @@ namespace Brivelin.CyMath.Collections
                 return;
             }
 
-            // Every incoming element is checked before anything is copied, so a rejected element
-            // leaves the list unchanged.
+            // Every incoming element is checked, against the list and the earlier elements of the
+            // batch, before anything is copied, so a rejected element leaves the list unchanged.
             if (_data.IsUnique)
             {
                 for (int i = 0; i < count; i++)
                 {
                     AssertUnique(array[i]);
+                    for (int j = 0; j < i; j++)
+                    {
+                        if (array[j] == array[i])
+                        {
+                            throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+                        }
+                    }
                 }
             }
 

@@ -228,6 +228,13 @@ namespace Brivelin.CyMath.Collections
 				for (int i = 0; i < length; i++)
 				{
 					EnsureUnique(array[i]);
+					for (int j = 0; j < i; j++)
+					{
+						if ((Object)array[j] == (Object)array[i])
+						{
+							throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+						}
+					}
 				}
 			}
 			if (_data.Count + length > _data.Items.Length)

@@ -1034,10 +1034,15 @@ namespace Brivelin.CyMath.Collections {
 
 			// check for duplicates when preventing duplicates
 			if (this._data.IsUnique) {
-				// Each incoming value is checked against the current contents. The check runs
-				// before any copy, so a failure leaves the list unchanged.
-				for (int i = 0; i < length; i++)
+				// Each incoming value is checked against the current contents and the earlier
+				// incoming values. The check runs before any copy, so a failure leaves the list
+				// unchanged.
+				for (int i = 0; i < length; i++) {
 					VerifyContainsNone(array[i]);
+					for (int j = 0; j < i; j++)
+						if (array[j] == array[i])
+							throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+				}
 			}
 
 			// Growth goes to at least Count + length. EnsureCapacity may double past that.
