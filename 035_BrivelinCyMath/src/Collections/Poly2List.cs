@@ -355,10 +355,11 @@ public interface IPoly2List : IPoly2Collection, IList {
 			// The loops only collect into polysToRemove and polysToAdd, because changing Count
 			// while enumerating makes the enumerator throw on its next MoveNext.
 			foreach (var poly2A in this) {
+				// A polygon already consumed by an earlier merge is not used again as either
+				// partner.
+				if (polysToRemove != null && polysToRemove.Contains(poly2A)) {continue;}
 				foreach (var poly2B in this) {
 					if(ReferenceEquals(poly2A, poly2B)) {continue;}//same
-					// A polygon already consumed by an earlier merge is not used again as the
-					// second partner.
 					if (polysToRemove != null && polysToRemove.Contains(poly2B)) {continue;}
 					var edgesA = poly2A.Tag as Line2List; var edgesB = poly2B.Tag as Line2List;
 					if (edgesA == null || edgesB == null) {continue;} Line2 edge = null;
