@@ -359,7 +359,8 @@ namespace Brivelin.CyMath.Collections
 				// check above skips the second visit once i was approved.
 				for (int j = 0; j < l; ++j)
 				{
-					if (j == i) continue;
+					// A triangle already used in a rectangle is not paired again.
+					if (j == i || approvedTriangles.IndexOf(this[j]) >= 0) continue;
 
 					int ijc = this[i].CountSharedVertices(this[j]);
 					// Only a comparison result of 2 moves on to the rectangle search.
@@ -373,9 +374,8 @@ namespace Brivelin.CyMath.Collections
 					// thisi and thisj will be removed later
 					// so they will lost reference to the rect
 					approvedTriangles.Add(this[i]);
-					// One triangle can be added more than once when it pairs with several others;
-					// the Remove loop below then does nothing for the repeats.
 					approvedTriangles.Add(this[j]);
+					break;
 				}
 			}
 

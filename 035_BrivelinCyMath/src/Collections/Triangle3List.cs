@@ -640,9 +640,8 @@ namespace Brivelin.CyMath.Collections {
 		#region Polygons
 		/// <summary>
 		/// Pairs valid triangles that share a full edge (SharesEdgeWith returns 2) into rectangles,
-		/// and removes every paired triangle from this list. Pairing is found from each side, so a
-		/// pair can be added twice to the result and both triangles added twice to chunk; the
-		/// second Remove of a triangle finds nothing and does nothing.
+		/// and removes every paired triangle from this list. Each triangle is used in at most one
+		/// rectangle.
 		/// </summary>
 		public Rect3List ExtractRectangles() {
 			var res = new Rect3List();
@@ -652,8 +651,7 @@ namespace Brivelin.CyMath.Collections {
 			{
 				if (!this[i].IsValid)
 					continue;
-				// A triangle already used in a rectangle is skipped as the first member of a pair,
-				// but it can still be matched again as the second member j.
+				// A triangle already used in a rectangle is skipped as either member of a pair.
 				bool alreadyOk = false;
 				foreach (var t in chunk)
 					if (object.ReferenceEquals(t, this[i]))
@@ -664,7 +662,7 @@ namespace Brivelin.CyMath.Collections {
 
 				if (!alreadyOk)
 					for (int j = 0; j < n; j++)
-						if (j != i) {
+						if (j != i && chunk.IndexOf(this[j]) < 0) {
 							// Only a count of 2 shared vertices means a whole shared edge; 0 or 1
 							// means the triangles touch at most at a point.
 							int cnt = this[i].SharesEdgeWith(this[j]);
@@ -677,6 +675,7 @@ namespace Brivelin.CyMath.Collections {
 									res.Add(rect);
 									chunk.Add(this[i]);
 									chunk.Add(this[j]);
+									break;
 								}
 							}
 						}
