@@ -1001,6 +1001,9 @@ namespace Brivelin.CyMath.Collections
         /// </summary>
         public void Quicksort()
         {
+            if (IsReadOnly)
+                throw new BaseNotSupportedException("Read-only collections cannot be modified.");
+
             // On an empty list highIndex is -1, so the helper returns at once.
             Sort(_data.Items, 0, this.Count - 1);
         }
