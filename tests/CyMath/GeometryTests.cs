@@ -59,6 +59,19 @@ namespace Tests.CyMath
         }
 
         [Fact]
+        public void CombinePolygonsMergesTheMiddleOfThreeSquaresOnlyOnce()
+        {
+            // Three unit squares in a row: the middle one shares an edge with each neighbour.
+            Poly2List row = new Poly2List();
+            row.Add(Poly(0, 0, 1, 0, 1, 1, 0, 1));
+            row.Add(Poly(2, 0, 2, 1, 1, 1, 1, 0));
+            row.Add(Poly(3, 0, 3, 1, 2, 1, 2, 0));
+            row.CombinePolygons();
+            Assert.Equal(2, row.Count);
+            Assert.Equal(3, row.Cast<Poly2>().Sum(p => p.Area), 9);
+        }
+
+        [Fact]
         public void ClipperDifferenceCutsAHoleWorthOfArea()
         {
             Poly2List result = Poly2Clipper.Clip(Poly2Clipper.OperationType.Difference,
