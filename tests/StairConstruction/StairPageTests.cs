@@ -45,6 +45,15 @@ namespace Tests.StairConstruction
 			Assert.Equal(1.1, stair.StairProps.HandrailLeft.HandrailHeight, 6);
 		}
 
+		// The same Railing page: the baluster distance typed there is kept on OK (the page never
+		// wrote it back, so the stair kept its 0.12 m).
+		[Fact]
+		public void AStairKeepsTheBalusterDistanceTypedOnItsRailingPage()
+		{
+			BaseStair stair = TypeOnAStairPage(eStairType.StairType01, typeof(Brivelin.PlugIns.StairConstruction.StairHandrailPage), "numStavesDistance", "0.15");
+			Assert.Equal(0.15, stair.StairProps.HandrailLeft.StavesDistance, 6);
+		}
+
 		// Opens the Properties of a stair of the given kind with the plug-in's pages, types the text
 		// into the numeric field of the page and presses OK.
 		private static BaseStair TypeOnAStairPage(eStairType stairType, Type pageType, string field, string text)
