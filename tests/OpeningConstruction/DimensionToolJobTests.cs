@@ -118,6 +118,45 @@ namespace Tests.OpeningConstruction
 			Assert.Equal(1, foil.Construction.Casements[0].Filling.BarArrangement.Rows);
 		}
 
+		// A construction with a file, Save as, and the file dialog cancelled: the file keeps what it
+		// held (the cancel went on and wrote the construction over it).
+		[Fact]
+		public void SaveAsCancelledLeavesTheFileAsItWas()
+		{
+			IView view = NewWindowConstruction();
+			BViewConstruction foil = (BViewConstruction)view.ViewMap.ViewFoil;
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "opening" + Guid.NewGuid().ToString("N") + ".afm");
+			System.IO.File.WriteAllText(file, "kept");
+			foil.Path = file;
+
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					Brivelin.CyGUI.CySaveFileDialog dialog = form as Brivelin.CyGUI.CySaveFileDialog;
+					if (dialog == null)
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					dialog.DialogResult = DialogResult.Cancel;
+					return;
+				}
+			};
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				Handler("SaveAsConstruction", view, "ToolSave");
+				Assert.Equal("kept", System.IO.File.ReadAllText(file));
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+				System.IO.File.Delete(file);
+				// The save handed the construction's name to the shared writer.
+				Brivelin.PrilaZo.IO.IOManager.IORegistry[Brivelin.CyAEC.AECManager.CustomOpeningConstructionFileTypeID].Writers[0].WriterOptions["Name"] = null;
+			}
+		}
+
 		// Each point of the dimension answers Success (the name of Done): the tool takes it and
 		// waits for the next point instead of ending.
 		[Fact]
