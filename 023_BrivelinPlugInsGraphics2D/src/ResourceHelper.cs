@@ -25,7 +25,10 @@ namespace Brivelin.PlugIns.Graphics2D
 		public static System.Drawing.Bitmap LoadBitmap(string name)
 		{
 			// The stored image is copied into a new Bitmap, which the caller owns.
-			return new System.Drawing.Bitmap((Image)images.GetObject(name));
+			using (Image image = (Image)images.GetObject(name))
+			{
+				return new System.Drawing.Bitmap(image);
+			}
 		}
 
 		public static string GetString(string name)

@@ -27,11 +27,13 @@ namespace Brivelin.PlugIns.PlanComposition
 
 		static public Bitmap LoadBitmap(string resourceName)
 		{
-			Image image = (Image)(rmImages.GetObject(resourceName));
-			// Returns a new Bitmap copy; the caller owns and disposes it.
-			Bitmap bitmap = new Bitmap(image);
+			using (Image image = (Image)(rmImages.GetObject(resourceName)))
+			{
+				// Returns a new Bitmap copy; the caller owns and disposes it.
+				Bitmap bitmap = new Bitmap(image);
 
-			return bitmap;
+				return bitmap;
+			}
 		}
 
 		static public Icon LoadIcon(string resourceName, int width, int height)

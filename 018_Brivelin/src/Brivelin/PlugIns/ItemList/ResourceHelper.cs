@@ -15,7 +15,10 @@ namespace Brivelin.PlugIns.ItemList
         public static System.Drawing.Bitmap LoadBitmap(string name)
         {
             // Each call returns a new Bitmap copied from the resource image. The caller owns it.
-            return new System.Drawing.Bitmap( imageManager.GetObject(name) as System.Drawing.Image);
+            using (System.Drawing.Image image = imageManager.GetObject(name) as System.Drawing.Image)
+            {
+                return new System.Drawing.Bitmap(image);
+            }
         }
 
         public static string GetString(string name)

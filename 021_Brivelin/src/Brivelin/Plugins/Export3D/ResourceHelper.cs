@@ -25,7 +25,10 @@ namespace Brivelin.Plugins.Export3D
 		{
 			// Copies the resource image into a new Bitmap, so callers own and may dispose the
 			// result; a missing name yields null and the constructor throws.
-			return new System.Drawing.Bitmap((Image)ResourceHelper.ImageResourceManager.GetObject(name));
+			using (Image image = (Image)ResourceHelper.ImageResourceManager.GetObject(name))
+			{
+				return new System.Drawing.Bitmap(image);
+			}
 		}
 
 		public static string GetString(string name)

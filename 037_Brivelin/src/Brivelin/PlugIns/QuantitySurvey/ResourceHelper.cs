@@ -25,10 +25,10 @@ namespace Brivelin.PlugIns.QuantitySurvey {
 		/// </summary>
 		public static Bitmap LoadBitmap(string name) {
 			// get icon from resources
-			Image bmp = (Image) m_resImages.GetObject (name);
-			
-			// return new instance of the bitmap
-			return new Bitmap (bmp);
+			using (Image bmp = (Image) m_resImages.GetObject (name)) {
+				// return new instance of the bitmap
+				return new Bitmap (bmp);
+			}
 		}
 
 		/// <summary>
