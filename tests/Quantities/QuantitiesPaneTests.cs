@@ -98,6 +98,28 @@ namespace Tests.Quantities
 			Assert.Equal(wall.GetArea(WallAreaType.ContactArea), drawn, 6);
 		}
 
+		// After an undo the visualizer's copy draws its area formulas, like the original (the copy
+		// had no font, so drawing it threw and it showed nothing).
+		[Fact]
+		public void AnUndoCopyOfTheVisualizerDrawsItsAreaFormulasWithAFont()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
+			OuterWall(doc, story);
+			QuantitiesVisualizerProperties visProps = new QuantitiesVisualizerProperties();
+			visProps.CheckedModelNodes.Add(story);
+			foreach (QuantitiesVisibility visibility in visProps.Visibilities)
+				visibility.Visible = visibility is WallVisibility && visibility.QuantitiesType == QuantitiesType.Area && visibility.SubTypeIndex == 0;
+			BQuantitiesVisualizer copy = (BQuantitiesVisualizer)new BQuantitiesVisualizer(doc, visProps).CloneUndo();
+			doc.InsertInternally(copy, "Quantities");
+
+			ViewMan2D plan = (ViewMan2D)doc.Views[0].ViewMap.ViewMan;
+			V2DText[] texts = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<V2DText>(plan.ObjectV2DDictionary[copy]));
+			Assert.NotEmpty(texts);
+			foreach (V2DText text in texts)
+				Assert.NotNull(text.TheFont);
+		}
+
 		// Details with a story's ceilings' area and volume checked list a ceiling under Volume too
 		// (they listed only the story's heading there).
 		[Fact]
