@@ -191,6 +191,22 @@ namespace Tests.Quantities
 			return details;
 		}
 
+		// The pane's tree ticks the groups over a chosen quantity (they took the state their
+		// children had before the list was applied).
+		[Fact]
+		public void TheTreeTicksTheGroupsOverAChosenQuantity()
+		{
+			QuantitiesVisibilityCollList visibilities = new QuantitiesVisualizerProperties().Visibilities;
+			visibilities[0].Visible = true;
+			using (QuantitiesVisibilityTree tree = new QuantitiesVisibilityTree())
+			{
+				tree.Visibilities = visibilities;
+				System.Windows.Forms.TreeNode node = tree.Nodes.Find(visibilities[0].VisibilityID, true)[0];
+				Assert.True(node.Checked);
+				Assert.True(node.Parent.Checked);
+			}
+		}
+
 		// Each tick of the pane's tree reaches its own visibility of the visualizer (the ceilings'
 		// and floors' Volume took the tick of their Area, which has the same sub-type index).
 		[Fact]
