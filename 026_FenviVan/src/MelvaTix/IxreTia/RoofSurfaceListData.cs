@@ -81,9 +81,8 @@ namespace FenviVan.MelvaTix.IxreTia
                     {
                         RoofInfo dormerInfo = new RoofInfo(ResourceHelper.GetString("strDormer") + " " + dormerIndex.ToString(), dormer.ParentStory.DialogTitle, true);
                         // A dormer with a base polygon is cut against that polygon instead of the
-                        // story outline. The reassignment also carries over to later dormers of
-                        // the same roof that have no base polygon, so the contour each dormer uses
-                        // depends on the order of the loop.
+                        // story outline.
+                        Poly2List dormerContours = outerContours;
                         Poly3List dormerBasePolys3 = dormer.GetBasePolygon(dormer.Roof, 0);
                         if (dormerBasePolys3 != null)
                         {           
@@ -94,12 +93,12 @@ namespace FenviVan.MelvaTix.IxreTia
                                 // recovered later by projecting onto each roof plane.
                                 dormerBasePolys2.Add(new Poly2(p3));
                             }
-                            outerContours = dormerBasePolys2;
+                            dormerContours = dormerBasePolys2;
                         }
 
-                        dormerInfo.claddings = GetMakings(dormer, outerContours, eFinishRoofSurfaceTyp.claddingArea);
-                        dormerInfo.livingAreas = GetMakings(dormer, outerContours, eFinishRoofSurfaceTyp.livingArea);
-                        dormerInfo.outerAreas = GetMakings(dormer, outerContours, eFinishRoofSurfaceTyp.outsideArea);
+                        dormerInfo.claddings = GetMakings(dormer, dormerContours, eFinishRoofSurfaceTyp.claddingArea);
+                        dormerInfo.livingAreas = GetMakings(dormer, dormerContours, eFinishRoofSurfaceTyp.livingArea);
+                        dormerInfo.outerAreas = GetMakings(dormer, dormerContours, eFinishRoofSurfaceTyp.outsideArea);
                         // Links the dormer row to the roof row it belongs to, for grouping in the
                         // preview.
                         dormerInfo.parentName = roofInfo.roofName;
@@ -230,25 +229,24 @@ namespace FenviVan.MelvaTix.IxreTia
                                 continue;
                             }
 
-                            CyRoofSurface partialSurface = new CyRoofSurface();
-
                             foreach (Poly2 partialPolygon in partialPolygsons)
                             {
-                                // All clipped parts of one hole are joined into a single point
-                                // list, so a hole split into several parts becomes one polygon.
+                                // Each clipped part of one hole becomes a hole of its own; all
+                                // parts carry the same index.
+                                CyRoofSurface partialSurface = new CyRoofSurface();
                                 foreach (Vector2 pt in partialPolygon.Points)
                                 {
                                     Vector3 p3 = Vector3.PiercingVertialWidthPlane(new Vector3(pt), cuttingPlane.Point, cuttingPlane.Normal);
                                     partialSurface.Points.Add(new CyRoofEdge(p3.x, p3.y, p3.z, new CyRoofEdgeInfo(roofSurface)));
                                 }
-                            }
 
-                            partialSurface[0].Tag = PolyIndex;
-                            // Slivers of area 0.0001 or less and polygons with fewer than 3 points
-                            // are dropped.
-                            if (partialSurface != null && partialSurface.PointCount > 2 && partialSurface.Area > 0.0001)
-                            {
-                                polySurface.AddHole(partialSurface);
+                                // Slivers of area 0.0001 or less and polygons with fewer than 3 points
+                                // are dropped.
+                                if (partialSurface != null && partialSurface.PointCount > 2 && partialSurface.Area > 0.0001)
+                                {
+                                    partialSurface[0].Tag = PolyIndex;
+                                    polySurface.AddHole(partialSurface);
+                                }
                             }
                             PolyIndex++;
                         }
@@ -311,21 +309,20 @@ namespace FenviVan.MelvaTix.IxreTia
                                 continue;
                             }
 
-                            CyRoofSurface partialSurface = new CyRoofSurface();
-
                             foreach (Poly2 partialPolygon in partialPolygsons)
                             {
+                                CyRoofSurface partialSurface = new CyRoofSurface();
                                 foreach (Vector2 pt in partialPolygon.Points)
                                 {
                                     Vector3 p3 = Vector3.PiercingVertialWidthPlane(new Vector3(pt), cuttingPlane.Point, cuttingPlane.Normal);
                                     partialSurface.Points.Add(new CyRoofEdge(p3.x, p3.y, p3.z, new CyRoofEdgeInfo(roofSurface)));
                                 }
-                            }
 
-                            partialSurface[0].Tag = PolyIndex;
-                            if (partialSurface != null && partialSurface.PointCount > 2 && partialSurface.Area > 0.0001)
-                            {
-                                polySurface.AddHole(partialSurface);
+                                if (partialSurface != null && partialSurface.PointCount > 2 && partialSurface.Area > 0.0001)
+                                {
+                                    partialSurface[0].Tag = PolyIndex;
+                                    polySurface.AddHole(partialSurface);
+                                }
                             }
                             PolyIndex++;
                         }
@@ -477,6 +474,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
      
                 RoofSurfaceListData.DrawElements(g, eleCopy, clr);
+                g.Dispose();
                 // Flipping turns screen Y, which points down, into model Y, which points up.
                 bmp.RotateFlip(RotateFlipType.Rotate180FlipX);
 
@@ -516,17 +514,20 @@ namespace FenviVan.MelvaTix.IxreTia
                         Bitmap bmp = p[0].Tag as Bitmap;
                         if (bmp != null)
                         {
-                            g.FillPolygon(new TextureBrush(bmp), dpnts);
+                            using (Brush brush = new TextureBrush(bmp))
+                                g.FillPolygon(brush, dpnts);
                         }
                         else
                         {
                             if (alwaysThisColor == Color.Transparent)
                             {
-                                g.FillPolygon(new SolidBrush((Color)p[0].Tag), dpnts);
+                                using (Brush brush = new SolidBrush((Color)p[0].Tag))
+                                    g.FillPolygon(brush, dpnts);
                             }
                             else
                             {
-                                g.FillPolygon(new SolidBrush(alwaysThisColor), dpnts);
+                                using (Brush brush = new SolidBrush(alwaysThisColor))
+                                    g.FillPolygon(brush, dpnts);
                             }
                         }
                     }
@@ -535,21 +536,25 @@ namespace FenviVan.MelvaTix.IxreTia
                     {
                         if (!alwaysThisColor.IsEmpty)
                         {
-                            g.FillPolygon(new SolidBrush(alwaysThisColor), dpnts);
+                            using (Brush brush = new SolidBrush(alwaysThisColor))
+                                g.FillPolygon(brush, dpnts);
                         }
                         else
                         {
-                            g.FillPolygon(new SolidBrush(Color.White), dpnts);
+                            using (Brush brush = new SolidBrush(Color.White))
+                                g.FillPolygon(brush, dpnts);
                         }
                     }
 
                     if (p[1].Tag is Color)
                     {
-                        g.DrawPolygon(new Pen((Color)p[1].Tag), dpnts);
+                        using (Pen pen = new Pen((Color)p[1].Tag))
+                            g.DrawPolygon(pen, dpnts);
                     }
                     else
                     {
-                        g.DrawPolygon(new Pen(Color.Black), dpnts);
+                        using (Pen pen = new Pen(Color.Black))
+                            g.DrawPolygon(pen, dpnts);
                     }
                 }
             }
