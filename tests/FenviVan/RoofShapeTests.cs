@@ -14,6 +14,7 @@ using Brivelin.CyNcStruct;
 using Brivelin.CyNcStruct.PartsList;
 using FenviVan.MelvaTix.Elements.Beams;
 using FenviVan.MelvaTix.Elements.Roof;
+using FenviVan.MelvaTix.IxreTia;
 using Xunit;
 
 namespace Tests.FenviVan
@@ -432,5 +433,49 @@ namespace Tests.FenviVan
 			Assert.NotEmpty(((BaseRoofSection)shape.FindChildren(typeof(BaseRoofSection), false)[3]).FindChildren(typeof(BeamRafter), true));
 			Assert.Equal(shape.FindChildren(typeof(BeamRafter), true).Count, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList)));
 		}
+
+		// As the roof surface list (RoofSurfaceListExport) reads a roof over walls with an
+		// opening: the overhang outside the walls is the outside area of each surface, the one
+		// with the opening (which lies over the rooms) included.
+		[Fact]
+		public void TheRoofSurfaceListKeepsTheOverhangOfASurfaceWithAnOpening()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BStory story = AECManager.GetStoryFromFoil(doc, foil);
+			double[][] sides = { new double[] { 0, 0, 10, 0 }, new double[] { 10, 0, 10, 6 }, new double[] { 10, 6, 0, 6 }, new double[] { 0, 6, 0, 0 } };
+			foreach (double[] w in sides)
+			{
+				BasePropertiesCollList props = new BasePropertiesCollList();
+				props.Add(new Brivelin.CyAEC.Elements.Wall.BaseWallProperties(typeof(Brivelin.CyAEC.Elements.BaseWall), (int)Brivelin.CyAEC.Elements.WallType.Outer, true));
+				props.Add(new Brivelin.CyAEC.Elements.Layer.BaseLayoutProperties(typeof(Brivelin.CyAEC.Elements.BaseWall), (int)Brivelin.CyAEC.Elements.WallType.Outer, true));
+				doc.Insert(new Brivelin.CyAEC.Elements.BaseWall(doc, story, new Vector3(w[0], w[1], 0), new Vector3(w[2], w[3], 0), 0.0, 0.0, props), foil, Document.UndoMode.None, false);
+			}
+			BaseRoofShape shape = InsertedRoofShape(doc, foil);
+			Assert.NotEmpty(story.GetOutlineContours());
+
+			RoofOpeningProperties openingProps = new RoofOpeningProperties();
+			openingProps.ConturPolygon = new Poly3(new Brivelin.CyMath.Collections.Vector3List { new Vector3(4, 1, 0), new Vector3(6, 1, 0), new Vector3(6, 2, 0), new Vector3(4, 2, 0) }, true);
+			RoofOpening opening = new RoofOpening(doc, openingProps);
+			RoofCrease data = shape.GetRoofCreaseAtPos(new Vector3(5, 1.5, 0));
+			foreach (object obj in shape.FindChildren(typeof(BaseRoofCrease), true))
+				if (((BaseRoofCrease)obj).CreaseProperties.Data == data)
+				{
+					opening.Parent = (BaseRoofCrease)obj;
+					opening.InitDelegates(TreeMutationReason.CreateNewElement);
+					((BaseRoofCrease)obj).InitDelegates(TreeMutationReason.CreateNewElement);
+					((BaseRoofCrease)obj).InsertBough(opening);
+				}
+
+			BaseObjectCollList roofs = new BaseObjectCollList();
+			roofs.Add(shape);
+			ValueSurRoof roof = Assert.Single(Assert.Single(new RoofSurfaceListElements(roofs).GetRoofSurfaceList()).roofs);
+			Assert.Equal(4, roof.surfaces.Count);
+			ValueSurCommon withOpening = Assert.Single(roof.surfaces, s => s.holes.Count == 1);
+			// The opening misses the overhang, which stays the surface's outside area.
+			Assert.True(withOpening.valOutrArea > 1.0);
+			Assert.Equal(withOpening.valCompArea - withOpening.valOutrArea, withOpening.valInnrArea, 6);
+		}
+
 	}
 }
