@@ -190,6 +190,15 @@ namespace Tests.CyMath
             Assert.Equal(new[] { 0.0, 4.0 }, hits.Cast<Vector2>().Select(v => Math.Round(v.x, 9)).OrderBy(x => x));
             Assert.False(square.IsIntersecting(new Line2(-1, 5, 5, 5)));
         }
+
+        [Fact]
+        public void UprightSegmentMeetsARaisedPlaneAtThePlanesHeight()
+        {
+            Plane raised = new Plane(new Vector3(0, 0, 1), 2.0);
+            IntersectionResult hit = new Brivelin.CyMath.Geo3D.Line3(new Vector3(1, 1, 1), new Vector3(1, 1, 5)).Intersection(raised);
+            Assert.True(hit.IsIntersecting);
+            Assert.Equal(2, hit.Intersection3.z, 9);
+        }
     }
 
     public class MatrixTests
