@@ -127,6 +127,17 @@ namespace Tests.CyMath
             Assert.Equal(2, across[0].Area + across[1].Area, 6);
             Assert.Empty(Poly2Clipper.Clip(Poly2Clipper.OperationType.Intersection, surface, Poly(4.5, 3.5, 5.5, 3.5, 5.5, 4.5, 4.5, 4.5)));
         }
+
+        [Fact]
+        public void ACircleAtAHeightIsDiscretizedAtThatHeight()
+        {
+            var circle = new Brivelin.CyMath.Geo3D.Circle3(new Vector3(3, 4, 5), 2, new Vector3(0, 0, 1));
+            foreach (Vector3 p in circle.Discretize(8).Points)
+            {
+                Assert.Equal(5, p.z, 9);
+                Assert.Equal(2, Math.Sqrt((p.x - 3) * (p.x - 3) + (p.y - 4) * (p.y - 4)), 9);
+            }
+        }
     }
 
     public class UserValidationTests
