@@ -135,6 +135,17 @@ namespace Tests.OpeningConstruction
 			Assert.Equal(0.0, sash.Shape.Contour.GetBBox().min.x, 6);
 		}
 
+		// A pointed arch whose rise is half its width is a half circle, and its top reaches the rise.
+		[Fact]
+		public void PointedArchRisingHalfItsWidthReachesItsTop()
+		{
+			ShapeArch arch = new ShapeArch();
+			arch.Type = ArchType.Pointed;
+			arch.ArchRiseTop = 0.5;
+			arch.Compute(new Vector2(0, 0), new Vector2(1, 2));
+			Assert.Equal(2.0, arch.Contour.GetBBox().max.y, 6);
+		}
+
 		[Fact]
 		public void FrameIsShownAsItsProfilePiecesAndLeavesTheOpeningFree()
 		{
