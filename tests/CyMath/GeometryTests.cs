@@ -58,6 +58,19 @@ namespace Tests.CyMath
             Assert.False(u.IsPointInside(new Vector2(4, 1)));
         }
 
+        // Moving the first edge of an open polyline: its start moves across, its end slides on the next edge.
+        [Fact]
+        public void MovingTheFirstEdgeOfAnOpenPolylineKeepsItsStartAtItsEnd()
+        {
+            Poly2 p = Poly(0, 0, 4, 0, 4, 4);
+            p.Closed = false;
+            Assert.True(p.MoveEdgeParallel(0, 1));
+            Assert.Equal(0, p.Points[0].x, 9);
+            Assert.Equal(4, p.Points[1].x, 9);
+            Assert.Equal(1, Math.Abs(p.Points[0].y), 9);
+            Assert.Equal(p.Points[0].y, p.Points[1].y, 9);
+        }
+
         [Fact]
         public void CombinePolygonsMergesTheMiddleOfThreeSquaresOnlyOnce()
         {
