@@ -501,9 +501,9 @@ namespace Brivelin.PrilaZo.IO
 		private void AddRange(FileChunk[] array, int count)
 		{
 			if (count == 0) return;
-			// The first count elements of array are checked against the current contents.
-			// Elements within array are not checked against each other.
-			if (_data.IsUnique) for (int i = 0; i < count; i++) ThrowDuplicates(array[i]);
+			// The first count elements of array are checked against the current contents and
+			// against the earlier elements of array.
+			if (_data.IsUnique) for (int i = 0; i < count; i++) { ThrowDuplicates(array[i]); for (int j = 0; j < i; j++) if (ReferenceEquals(array[j], array[i])) throw new System.NotSupportedException("Unique collections cannot contain duplicate elements."); }
 			// Grows at most once per range. For example, with Count 10, capacity 16 and 20
 			// incoming, doubling gives 32, which covers the needed 30.
 			if (_data.Count + count > _data.Items.Length) _data.EnsureCapacity(_data.Count + count);

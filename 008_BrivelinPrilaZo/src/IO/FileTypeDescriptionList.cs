@@ -803,6 +803,13 @@ namespace Brivelin.PrilaZo.IO
 				for (int i = 0; i < arrayCount; i++)
 				{
 					ValidateUniqueness(array[i]);
+					for (int j = 0; j < i; j++)
+					{
+						if (array[j] == array[i])
+						{
+							throw new NotSupportedException("Unique collections cannot contain duplicate elements.");
+						}
+					}
 				}
 			}
 

@@ -1006,7 +1006,12 @@ namespace Brivelin.PrilaZo.IO
 			if (_data.IsUnique)
 			{
 				for (int i = 0; i < count; i++)
+				{
 					EnsureItemIsUnique(array[i]);
+					for (int j = 0; j < i; j++)
+						if (array[j] == array[i])
+							throw new NotSupportedException("Unique collections cannot contain duplicate elements.");
+				}
 			}
 
 			// Capacity is grown once for the whole batch, not one item at a time.

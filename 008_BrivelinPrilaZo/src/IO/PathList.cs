@@ -873,8 +873,8 @@ namespace Brivelin.PrilaZo.IO
 		}
 
 		/// <summary>
-		/// With uniqueness on, each incoming item is only compared against what is already stored,
-		/// not against the other incoming items. The loop walks only the first count slots of the
+		/// With uniqueness on, each incoming item is compared against what is already stored and
+		/// against the earlier incoming items. The loop walks only the first count slots of the
 		/// array.
 		/// </summary>
 		void AddItems(PathListItem[] items, int count)
@@ -886,6 +886,13 @@ namespace Brivelin.PrilaZo.IO
 				for (int i = 0; i < count; i++)
 				{
 					VerifyValue(items[i]);
+					for (int j = 0; j < i; j++)
+					{
+						if (object.ReferenceEquals(items[j], items[i]))
+						{
+							throw new System.NotSupportedException("Unique collections cannot contain duplicate elements.");
+						}
+					}
 				}
 			}
 			if (_data.Count + count > _data.Items.Length)

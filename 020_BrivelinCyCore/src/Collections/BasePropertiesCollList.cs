@@ -803,6 +803,11 @@ namespace Brivelin.CyCore.Collections {
 		    if (_data.IsUnique) {
 		        for (int i = 0; i < arrayCount; i++) {
 		            CheckUnique(array[i]);
+		            for (int j = 0; j < i; j++) {
+		                if (Equals(array[i], array[j])) {
+		                    throw new NotSupportedException("Unique collections cannot contain duplicate elements.");
+		                }
+		            }
 		        }
 		    }
 		

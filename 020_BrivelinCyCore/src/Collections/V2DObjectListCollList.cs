@@ -435,7 +435,12 @@ namespace Brivelin.CyCore.Collections
 				return;
 			if ( this._data.IsUnique )
 				for( int i = 0; i < count; i++ )
+				{
 					this.CheckUnique( array[i] );
+					for( int j = 0; j < i; j++ )
+						if ( (object)array[j] == (object)array[i] )
+							throw new NotSupportedException( "Unique collections cannot contain duplicate elements." );
+				}
 			if ( this._data.Count + count > this._data.Items.Length )
 				this._data.EnsureCapacity( this._data.Count + count );
 			Array.Copy( array, 0, this._data.Items, this._data.Count, count );

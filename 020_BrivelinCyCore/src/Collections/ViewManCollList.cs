@@ -720,11 +720,18 @@ namespace Brivelin.CyCore.Collections
 			if (_data.IsUnique)
 			{
 				// This loops over the first count items of the source array only. Each
-				// item is only checked against the items already in the list, not against the
-				// others in the same batch.
+				// item is checked against the items already in the list and against the
+				// earlier ones in the same batch.
 				for (int i = 0; i < count; i++)
 				{
 					this.CheckUnique( value[i] );
+					for (int j = 0; j < i; j++)
+					{
+						if (Equals( value[i], value[j] ))
+						{
+							throw new NotSupportedException( "Unique collections cannot contain duplicate elements." );
+						}
+					}
 				}
 			}
 			if (_data.Count + count > _data.Items.Length)

@@ -583,11 +583,14 @@ namespace Brivelin.CyCore.Collections
             // An empty source returns before the uniqueness check and before any growth.
             if (count == 0) return;
 
-            // Each source item is checked against the existing items only, not against the other
+            // Each source item is checked against the existing items and against the earlier
             // items in the same batch. Only the first count slots of the array are checked.
             if (_data.IsUnique)
-                for (int i = 0; i < count; i++)
+                for (int i = 0; i < count; i++) {
                     this.EnsureUnique(items[i]);
+                    for (int j = 0; j < i; j++)
+                        if (Equals(items[i], items[j])) throw new NotSupportedException("Unique collections cannot contain duplicate elements.");
+                }
 
             // Grows once for the whole batch, to at least Count plus the batch size.
             if (_data.Count + count > _data.Items.Length) _data.EnsureCapacity(_data.Count + count);

@@ -532,10 +532,15 @@ namespace Brivelin.CyCore.PlugIn
 			if (count == 0)
 				return;
 
-			// In a unique list, no incoming item may already be present.
+			// In a unique list, no incoming item may already be present or come twice.
 			if (this._data.IsUnique) 
 				for (int i = 0; i < count; i++)
+				{
 					this.CheckUnique(array[i]);
+					for (int j = 0; j < i; j++)
+						if (Equals(array[i], array[j]))
+							throw new NotSupportedException("Unique collections cannot contain duplicate elements.");
+				}
 
 			if (this._data.Count + count > this._data.Items.Length) 
 				this._data.EnsureCapacity(this._data.Count + count);

@@ -1018,8 +1018,12 @@ namespace Brivelin.CySolid.Collections
 			if (count == 0)
 				return;
 			if (_data.IsUnique)
-				for (int i = 0; i < count; i++)
+				for (int i = 0; i < count; i++) {
 					ValidateUnique(items[i]);
+					for (int j = 0; j < i; j++)
+						if (Equals(items[i], items[j]))
+							throw new System.NotSupportedException("Unique collections cannot contain duplicate elements.");
+				}
 			// The array grows before the copy so the appended block fits at once, rather than
 			// doubling once per element.
 			if (_data.Count + count > _data.Items.Length)

@@ -538,11 +538,19 @@ namespace Brivelin.CyCore.Tools.MultiSelection
             {
                 // Only the first length slots of the array are checked; capacity slots past length
                 // are skipped.
-                // Duplicates inside the incoming array are not checked against each other, because
+                // Each is checked against the list and against the earlier incoming items, because
                 // nothing is added until after the loop.
                 for (int i = 0; i < length; i++)
                 {
                     VerifyUnique(array[i]);
+                    for (int j = 0; j < i; j++)
+                    {
+                        if (Equals(array[i], array[j]))
+                        {
+                            throw new NotSupportedException(
+                                "Unique collections cannot contain duplicate elements.");
+                        }
+                    }
                 }
             }
             // Growth happens only when the new total would exceed the array. For example, with

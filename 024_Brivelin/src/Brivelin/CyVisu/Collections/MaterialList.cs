@@ -613,11 +613,16 @@ namespace Brivelin.CyVisu.Collections
 				return;
 			}
 			if(_data.IsUnique == true) {
-				// Each incoming value is checked against the current list only, not against the
-				// other values in the same array, so a batch holding the same material twice still
-				// goes in while IsUnique is set.
+				// Each incoming value is checked against the current list and against the earlier
+				// values in the same array, so a batch holding the same material twice is refused
+				// while IsUnique is set.
 				for(int i = 0; i < count; i++) {
 					EnsureUnique(array[i]);
+					for(int j = 0; j < i; j++) {
+						if((object)array[j] == (object)array[i]) {
+							throw new System.NotSupportedException("Unique collections cannot contain duplicate elements.");
+						}
+					}
 				}
 			}
 			if(_data.Count + count > _data.Items.Length) {

@@ -425,9 +425,15 @@ namespace Brivelin.CyVisu.Collections
             if ( _data.IsUnique )
             {
                 // This walks only the first collCount items of the source array, so for a list
-                // source the unused slots beyond its Count are not checked.
+                // source the unused slots beyond its Count are not checked. Each item is also
+                // checked against the earlier items of the source.
                 for ( int i = 0; i < collCount; i++ )
+                {
                     CheckItemDuplication(collArray[i]);
+                    for ( int j = 0; j < i; j++ )
+                        if ( (object)collArray[j] == (object)collArray[i] )
+                            throw new NotSupportedException( "Unique collections cannot contain duplicate elements." );
+                }
             }
 
             // Capacity is grown once to cover the whole range rather than item by item.

@@ -799,11 +799,19 @@ namespace Brivelin.CyVisu.Collections
 
 			if (_data.IsUnique)
 			{
-				// Each value is checked only against existing items, not against the other values
-				// in the same batch. The loop covers only the first count values of the array.
+				// Each value is checked against existing items and against the earlier values in
+				// the same batch. The loop covers only the first count values of the array.
 				for (int i = 0; i < count; i++)
 				{
 					enforceUnique(array[i]);
+					for (int j = 0; j < i; j++)
+					{
+						if (array[j] == array[i])
+						{
+							throw new NotSupportedException(
+								"Unique collections cannot contain duplicate elements.");
+						}
+					}
 				}
 			}
 

@@ -737,10 +737,17 @@ namespace Brivelin.CyVisu.Collections
 			}
 
 			if (this._data.IsUnique)
-			{	// Ensure that elements are unique
+			{	// Ensure that elements are unique, also within the batch
 				for (int i = 0; i < count; i++)
 				{
 					this.EnsureUniqueElements(items[i]);
+					for (int j = 0; j < i; j++)
+					{
+						if (object.ReferenceEquals(items[j], items[i]))
+						{
+							throw new NotSupportedException("Unique collections cannot contain duplicate elements.");
+						}
+					}
 				}
 			}
 

@@ -741,14 +741,22 @@ namespace Brivelin.Plugins.Export3D.Collections
             {
                 return;
             }
-            // In a unique list each item is checked only against the entries already present. All
-            // checks run before any copy, so a rejection leaves the list unchanged.
+            // In a unique list each item is checked against the entries already present and the
+            // earlier items of the array. All checks run before any copy, so a rejection leaves
+            // the list unchanged.
             if (_data.IsUnique)
             {
                 // This loop checks only the first count slots of the array.
                 for (int i = 0; i < count; i++)
                 {
                     CheckItemIsNotPresent(array[i]);
+                    for (int j = 0; j < i; j++)
+                    {
+                        if (object.ReferenceEquals(array[j], array[i]))
+                        {
+                            throw new NotSupportedException("Unique collections cannot contain duplicate elements.");
+                        }
+                    }
                 }
             }
             if (_data.Count + count > _data.Items.Length)
