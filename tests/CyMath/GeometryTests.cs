@@ -58,6 +58,32 @@ namespace Tests.CyMath
             Assert.False(u.IsPointInside(new Vector2(4, 1)));
         }
 
+        // Moving the first edge of an open polyline: its start moves across, its end slides on the next edge.
+        [Fact]
+        public void MovingTheFirstEdgeOfAnOpenPolylineKeepsItsStartAtItsEnd()
+        {
+            Poly2 p = Poly(0, 0, 4, 0, 4, 4);
+            p.Closed = false;
+            Assert.True(p.MoveEdgeParallel(0, 1));
+            Assert.Equal(0, p.Points[0].x, 9);
+            Assert.Equal(4, p.Points[1].x, 9);
+            Assert.Equal(1, Math.Abs(p.Points[0].y), 9);
+            Assert.Equal(p.Points[0].y, p.Points[1].y, 9);
+        }
+
+        [Fact]
+        public void CombinePolygonsMergesTheMiddleOfThreeSquaresOnlyOnce()
+        {
+            // Three unit squares in a row: the middle one shares an edge with each neighbour.
+            Poly2List row = new Poly2List();
+            row.Add(Poly(0, 0, 1, 0, 1, 1, 0, 1));
+            row.Add(Poly(2, 0, 2, 1, 1, 1, 1, 0));
+            row.Add(Poly(3, 0, 3, 1, 2, 1, 2, 0));
+            row.CombinePolygons();
+            Assert.Equal(2, row.Count);
+            Assert.Equal(3, row.Cast<Poly2>().Sum(p => p.Area), 9);
+        }
+
         [Fact]
         public void ClipperDifferenceCutsAHoleWorthOfArea()
         {
@@ -113,6 +139,17 @@ namespace Tests.CyMath
             Assert.Equal(2, across.Count);
             Assert.Equal(2, across[0].Area + across[1].Area, 6);
             Assert.Empty(Poly2Clipper.Clip(Poly2Clipper.OperationType.Intersection, surface, Poly(4.5, 3.5, 5.5, 3.5, 5.5, 4.5, 4.5, 4.5)));
+        }
+
+        [Fact]
+        public void ACircleAtAHeightIsDiscretizedAtThatHeight()
+        {
+            var circle = new Brivelin.CyMath.Geo3D.Circle3(new Vector3(3, 4, 5), 2, new Vector3(0, 0, 1));
+            foreach (Vector3 p in circle.Discretize(8).Points)
+            {
+                Assert.Equal(5, p.z, 9);
+                Assert.Equal(2, Math.Sqrt((p.x - 3) * (p.x - 3) + (p.y - 4) * (p.y - 4)), 9);
+            }
         }
     }
 
@@ -176,6 +213,15 @@ namespace Tests.CyMath
             Vector2List hits = square.IntersectLine(line, true);
             Assert.Equal(new[] { 0.0, 4.0 }, hits.Cast<Vector2>().Select(v => Math.Round(v.x, 9)).OrderBy(x => x));
             Assert.False(square.IsIntersecting(new Line2(-1, 5, 5, 5)));
+        }
+
+        [Fact]
+        public void UprightSegmentMeetsARaisedPlaneAtThePlanesHeight()
+        {
+            Plane raised = new Plane(new Vector3(0, 0, 1), 2.0);
+            IntersectionResult hit = new Brivelin.CyMath.Geo3D.Line3(new Vector3(1, 1, 1), new Vector3(1, 1, 5)).Intersection(raised);
+            Assert.True(hit.IsIntersecting);
+            Assert.Equal(2, hit.Intersection3.z, 9);
         }
     }
 

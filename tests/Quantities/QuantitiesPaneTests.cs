@@ -98,6 +98,28 @@ namespace Tests.Quantities
 			Assert.Equal(wall.GetArea(WallAreaType.ContactArea), drawn, 6);
 		}
 
+		// After an undo the visualizer's copy draws its area formulas, like the original (the copy
+		// had no font, so drawing it threw and it showed nothing).
+		[Fact]
+		public void AnUndoCopyOfTheVisualizerDrawsItsAreaFormulasWithAFont()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
+			OuterWall(doc, story);
+			QuantitiesVisualizerProperties visProps = new QuantitiesVisualizerProperties();
+			visProps.CheckedModelNodes.Add(story);
+			foreach (QuantitiesVisibility visibility in visProps.Visibilities)
+				visibility.Visible = visibility is WallVisibility && visibility.QuantitiesType == QuantitiesType.Area && visibility.SubTypeIndex == 0;
+			BQuantitiesVisualizer copy = (BQuantitiesVisualizer)new BQuantitiesVisualizer(doc, visProps).CloneUndo();
+			doc.InsertInternally(copy, "Quantities");
+
+			ViewMan2D plan = (ViewMan2D)doc.Views[0].ViewMap.ViewMan;
+			V2DText[] texts = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<V2DText>(plan.ObjectV2DDictionary[copy]));
+			Assert.NotEmpty(texts);
+			foreach (V2DText text in texts)
+				Assert.NotNull(text.TheFont);
+		}
+
 		// Details with a story's ceilings' area and volume checked list a ceiling under Volume too
 		// (they listed only the story's heading there).
 		[Fact]
@@ -167,6 +189,22 @@ namespace Tests.Quantities
 				System.Windows.Forms.Application.Idle -= read;
 			}
 			return details;
+		}
+
+		// The pane's tree ticks the groups over a chosen quantity (they took the state their
+		// children had before the list was applied).
+		[Fact]
+		public void TheTreeTicksTheGroupsOverAChosenQuantity()
+		{
+			QuantitiesVisibilityCollList visibilities = new QuantitiesVisualizerProperties().Visibilities;
+			visibilities[0].Visible = true;
+			using (QuantitiesVisibilityTree tree = new QuantitiesVisibilityTree())
+			{
+				tree.Visibilities = visibilities;
+				System.Windows.Forms.TreeNode node = tree.Nodes.Find(visibilities[0].VisibilityID, true)[0];
+				Assert.True(node.Checked);
+				Assert.True(node.Parent.Checked);
+			}
 		}
 
 		// Each tick of the pane's tree reaches its own visibility of the visualizer (the ceilings'

@@ -109,7 +109,8 @@ public interface IPoly2List : IPoly2Collection, IList {
 		[NotObfuscate] private readonly Data _data;
 		private Poly2List(Data data) {_data = data;}
 		private void AddItems(Poly2[] items, int count) {if (count == 0) return;
-			if (_data.IsUnique) {for (int i = 0; i < count; i++) CheckUnique(items[i]);}
+			if (_data.IsUnique) {for (int i = 0; i < count; i++) {CheckUnique(items[i]);
+					for (int j = 0; j < i; j++) {if (ReferenceEquals(items[j], items[i])) throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");}}}
 			if((_data.Count + count) > _data.Items.Length) {_data.EnsureCapacity(_data.Count + count);}
 			Array.Copy(items, 0, _data.Items, _data.Count, count); _data.Count += count;}
 		private void CheckUnique() {var items = _data.Items;
@@ -354,10 +355,11 @@ public interface IPoly2List : IPoly2Collection, IList {
 			// The loops only collect into polysToRemove and polysToAdd, because changing Count
 			// while enumerating makes the enumerator throw on its next MoveNext.
 			foreach (var poly2A in this) {
+				// A polygon already consumed by an earlier merge is not used again as either
+				// partner.
+				if (polysToRemove != null && polysToRemove.Contains(poly2A)) {continue;}
 				foreach (var poly2B in this) {
 					if(ReferenceEquals(poly2A, poly2B)) {continue;}//same
-					// A polygon already consumed by an earlier merge is not used again as the
-					// second partner.
 					if (polysToRemove != null && polysToRemove.Contains(poly2B)) {continue;}
 					var edgesA = poly2A.Tag as Line2List; var edgesB = poly2B.Tag as Line2List;
 					if (edgesA == null || edgesB == null) {continue;} Line2 edge = null;

@@ -602,12 +602,15 @@ namespace Brivelin.CyMath.Collections {
 		private void AppendItems(Triangle3[] items, Int32 count) {
 			if (count == 0)
 				return;
-			// Each incoming item is checked only against existing elements, not against other
-			// items in the batch, so duplicates inside the batch are accepted. Only the first
-			// count slots of items are scanned.
+			// Each incoming item within count is checked against existing elements and against
+			// earlier items in the batch.
 			if (_data.IsUnique)
-				for (int i = 0; i < count; i++)
+				for (int i = 0; i < count; i++) {
 					CheckUnique(items[i]);
+					for (int k = 0; k < i; k++)
+						if (object.ReferenceEquals(items[k], items[i]))
+							throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
+				}
 			// constraint: count small enough such that addition does not overflow
 			if ((_data.Count + count) > _data.Items.Length)
 				_data.EnsureCapacity(_data.Count + count);
@@ -637,9 +640,8 @@ namespace Brivelin.CyMath.Collections {
 		#region Polygons
 		/// <summary>
 		/// Pairs valid triangles that share a full edge (SharesEdgeWith returns 2) into rectangles,
-		/// and removes every paired triangle from this list. Pairing is found from each side, so a
-		/// pair can be added twice to the result and both triangles added twice to chunk; the
-		/// second Remove of a triangle finds nothing and does nothing.
+		/// and removes every paired triangle from this list. Each triangle is used in at most one
+		/// rectangle.
 		/// </summary>
 		public Rect3List ExtractRectangles() {
 			var res = new Rect3List();
@@ -649,8 +651,7 @@ namespace Brivelin.CyMath.Collections {
 			{
 				if (!this[i].IsValid)
 					continue;
-				// A triangle already used in a rectangle is skipped as the first member of a pair,
-				// but it can still be matched again as the second member j.
+				// A triangle already used in a rectangle is skipped as either member of a pair.
 				bool alreadyOk = false;
 				foreach (var t in chunk)
 					if (object.ReferenceEquals(t, this[i]))
@@ -661,7 +662,7 @@ namespace Brivelin.CyMath.Collections {
 
 				if (!alreadyOk)
 					for (int j = 0; j < n; j++)
-						if (j != i) {
+						if (j != i && chunk.IndexOf(this[j]) < 0) {
 							// Only a count of 2 shared vertices means a whole shared edge; 0 or 1
 							// means the triangles touch at most at a point.
 							int cnt = this[i].SharesEdgeWith(this[j]);
@@ -674,6 +675,7 @@ namespace Brivelin.CyMath.Collections {
 									res.Add(rect);
 									chunk.Add(this[i]);
 									chunk.Add(this[j]);
+									break;
 								}
 							}
 						}

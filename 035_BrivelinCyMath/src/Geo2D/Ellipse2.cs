@@ -140,8 +140,9 @@ namespace Brivelin.CyMath.Geo2D {
     /// <param name="angle">Amount of rotation in radians.</param>
     /// <exception cref="ArgumentNullException"><paramref name="center"/> is a reference to null.</exception>
     public void Rotate (Vector2 center, double angle) {
-      // Only the center moves. m_angle is unchanged, so the ellipse keeps its orientation.
+      // The center moves and the orientation turns by the same angle.
       m_center.Rotate (center, angle);
+      m_angle += angle;
     }
 
     /// <summary>
@@ -160,10 +161,10 @@ namespace Brivelin.CyMath.Geo2D {
     /// <param name="sy">Scaling factor for y.</param>
     public void Scale (double sx, double sy) {
       m_center.Scale (sx, sy);
-      m_radiusX *= sx;
-      // Each radius takes its own factor, so scaling a circle-shaped ellipse by (2, 1) doubles
-      // only RadiusX.
-      m_radiusY *= sy;
+      m_radiusX *= Util.Abs (sx);
+      // Each radius takes the magnitude of its own factor, so scaling a circle-shaped ellipse by
+      // (2, 1) doubles only RadiusX.
+      m_radiusY *= Util.Abs (sy);
     }
 
     /// <summary>
