@@ -102,9 +102,10 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Birdmouths
 				mainNode.Solids.Add( mainSolid );
 				return mainNode;
 			}
-			catch
+			catch (System.Exception ex)
 			{
 				// Any failure returns null, so callers must check before use.
+				Brivelin.PrilaZo.Logging.Log(this, ex);
 				return null;
 			}
 		}

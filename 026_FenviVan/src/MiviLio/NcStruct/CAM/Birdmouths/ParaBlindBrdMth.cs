@@ -68,8 +68,9 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Birdmouths
 				mainNode.Solids.Add( mainSolid );
 				return mainNode;
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Brivelin.PrilaZo.Logging.Log(this, ex);
 				return null;
 			}
 		}

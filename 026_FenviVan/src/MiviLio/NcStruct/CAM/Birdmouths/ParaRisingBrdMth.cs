@@ -49,9 +49,10 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Birdmouths
 
         return nNode;
       }
-      catch
+      catch (System.Exception ex)
       {
         // Any exception yields null instead of a node, so callers must check for null.
+        Brivelin.PrilaZo.Logging.Log(this, ex);
         return null;
       }
     }

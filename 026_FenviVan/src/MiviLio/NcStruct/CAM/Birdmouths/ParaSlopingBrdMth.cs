@@ -53,9 +53,10 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Birdmouths
 
         return nNode;
       }
-      catch
+      catch (System.Exception ex)
       {
-        // Failures are swallowed without logging, and null is returned.
+        // Failures are logged, and null is returned.
+        Brivelin.PrilaZo.Logging.Log(this, ex);
         return null;
       }
     }

@@ -51,9 +51,10 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Birdmouths
         nNode.Solids.Add(oSB);
         return nNode;
       }
-      catch
+      catch (System.Exception ex)
       {
-        // Failures return null without logging.
+        // Failures are logged and return null.
+        Brivelin.PrilaZo.Logging.Log(this, ex);
         return null;
       }
     }

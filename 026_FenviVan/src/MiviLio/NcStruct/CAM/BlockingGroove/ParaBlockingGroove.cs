@@ -110,9 +110,10 @@ namespace FenviVan.MiviLio.NcStruct.CAM.BlockingGroove
                 node.Clients.Add(nBoolean1);
                 return node;
             }
-            catch
+            catch (System.Exception ex)
             {
-                // Any exception yields null without logging.
+                // Any exception is logged and yields null.
+                Brivelin.PrilaZo.Logging.Log(this, ex);
                 return null;
             }
         }

@@ -340,7 +340,7 @@ namespace FenviVan.MiviLio.NcStruct.CAM.LengthProcessing
                 Client.Clients.Add((NcBaseObj)cncDiffChamfer);
                 return Client;
             }
-            catch { return null; }         
+            catch (System.Exception ex) { Brivelin.PrilaZo.Logging.Log(this, ex); return null; }         
         }
     }
 }

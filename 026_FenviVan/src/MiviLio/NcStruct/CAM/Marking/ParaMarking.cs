@@ -71,9 +71,10 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Marking
                 }
                 return node;
             }
-            catch
+            catch (System.Exception ex)
             {
-                // Any exception yields null without logging.
+                // Any exception is logged and yields null.
+                Brivelin.PrilaZo.Logging.Log(this, ex);
                 return null;
             }
         }

@@ -142,8 +142,9 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Planing
 
                 return nc;
             }
-            catch
+            catch (System.Exception ex)
             {
+				Brivelin.PrilaZo.Logging.Log(this, ex);
 				return null;
             }
         }

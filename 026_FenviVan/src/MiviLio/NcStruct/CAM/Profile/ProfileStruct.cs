@@ -85,8 +85,9 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Profile
 				nc.Solids.Add(ComplexProf);
 				return nc;
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Brivelin.PrilaZo.Logging.Log(this, ex);
 				return null;
 			}
 		}
@@ -159,8 +160,6 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Profile
             }
             catch (Exception ex)
             {
-                // Unlike planing and slot, the profile methods log the exception before returning
-                // null.
                 Brivelin.PrilaZo.Logging.Log(this, ex);
                 return null;
             }

@@ -105,9 +105,10 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Saw
 
                 return xCnc;
             }
-            catch
+            catch (System.Exception ex)
             {
                 // Any failure while building yields null, so callers must check the result.
+                Brivelin.PrilaZo.Logging.Log(this, ex);
                 return null;
             }
         }

@@ -37,8 +37,9 @@ namespace FenviVan.MiviLio.NcStruct.CAM.ScarfJointSimpleScarf
 
                 return xCnc;
             }
-            catch
+            catch (System.Exception ex)
             {
+                Brivelin.PrilaZo.Logging.Log(this, ex);
                 return null;
             }
         }

@@ -68,8 +68,9 @@ namespace FenviVan.MiviLio.NcStruct.CAM.Slot
 
 				return nc;
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Brivelin.PrilaZo.Logging.Log(this, ex);
 				return null;
 			}
 		}
