@@ -212,12 +212,7 @@ namespace Brivelin.CyMath.Geo3D
 			this.center.Transform(matrix);
 			this.p1.Transform(matrix);
             this.p2.Transform(matrix);
-            Vector3 origin = new Vector3(0, 0, 0);
-            origin.Transform(matrix);
-            Matrix4 shift = new Matrix4();
-            shift.PostTranslate(origin);
-            this.normal.Transform(matrix);
-            this.normal.Transform(shift.Inverse());
+            this.normal.TransformDirection(matrix);
             this.normal.Normalize();
         }
 
@@ -407,12 +402,7 @@ namespace Brivelin.CyMath.Geo3D
             Matrix4 m = new Matrix4();
             Arc2 a = this.CreateArc2(m );
             Poly3 p = new Poly3( a.Discretize(closePolygon, numberOfSegments) );
-            Vector3 local = this.center.Transformed(m);
-            Matrix4 lift = new Matrix4();
-            lift.PostTranslate(new Vector3(new Vector2(local)));
-            lift = lift.Inverse();
-            lift.PostTranslate(local);
-            p.Transform(lift);
+            p.Translate(new Vector3(0, 0, this.center.Transformed(m).z));
 			p.Transform(m.Inverse());
 			return p;
         }
