@@ -773,12 +773,11 @@ namespace FenviVan.MelvaTix.Tools
 
 				// The unit box is tesselated once and each triangle is transformed per axis, which
 				// avoids cloning and tesselating a box for every axis. tempTri stays null when
-				// neither beam, beamTwoPoints nor beamWireframe is set, and then nothing is drawn
-				// per axis.
+				// neither beam nor beamTwoPoints is set; without beamWireframe either, nothing is
+				// drawn per axis.
 				Triangle3List tempTri = null;
 				if (FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beam) ||
-                    FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamTwoPoints) ||
-                    FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamWireframe))
+                    FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamTwoPoints))
 				{
 					// draw the surfaces of the beam
 					tempTri = new Triangle3List();
@@ -809,7 +808,7 @@ namespace FenviVan.MelvaTix.Tools
 						height = ext.z;	// beamheight
 					}
 
-					if (tempTri != null)
+					if (tempTri != null || FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamWireframe))
 					{
 						// transformation from local world dimensions
 						Matrix34 mat = Matrix34.Scaling(length, width, height) *
@@ -817,8 +816,7 @@ namespace FenviVan.MelvaTix.Tools
 							matBeam;
 
 						// transformation from local world dimensions
-						if (FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beam) ||
-							FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamTwoPoints))
+						if (tempTri != null)
 						foreach (Triangle3 tr in tempTri)
 						{
 							Triangle3 tria = new Triangle3(mat.MultPoint(tr.p1), mat.MultPoint(tr.p2), mat.MultPoint(tr.p3));
