@@ -174,18 +174,16 @@ namespace ConcreteQuantityNodes {
 				return;
 			}
 
-			// Area pairs are only aligned as inner, outer per layer when both face polygons exist;
-			// a null polygon shifts every later index.
+			// Area pairs are aligned as inner, outer per layer; a missing face polygon counts
+			// as an area of 0.
 			List<double> areas = new List<double> ();
 			for (int i = 0; i < layers; ++i) {
 				// innere Flaechen
 				Poly3ExList pl = wall.GetWallSideFacePolys (0, i, false, false);
-				if (pl != null)
-					areas.Add (pl.Area);
+				areas.Add (pl != null ? pl.Area : 0);
 				// aeussere Flaechen
 				pl = wall.GetWallSideFacePolys (2, i, false, false);
-				if (pl != null)
-					areas.Add (pl.Area);
+				areas.Add (pl != null ? pl.Area : 0);
 			}
 
 			AppendElementInfo ( ResourceHelper.GetString ( "strMaterial" ), String.Empty );
@@ -207,7 +205,7 @@ namespace ConcreteQuantityNodes {
 					int index1 = 2 * i; // 2 = Anzahl an Seiten nach den o.g. Kommentaren
 					int index2 = index1 + 1; // 2 = Anzahl an Seiten nach den o.g. Kommentaren
 					// Layer i reads areas 2i and 2i+1, e.g. layer 1 uses entries 2 and 3.
-					volume = areas[index1] + areas[index2];
+					volume = (areas[index1] + areas[index2]) * 0.5 * width;
 					// With no face area, the volume is approximated from layer 0's faces: (inner +
 					// outer) / 2 times this layer's width, e.g. (10 + 12) * 0.5 * 0.2 = 2.2.
 					if (volume == 0) {
@@ -259,12 +257,10 @@ namespace ConcreteQuantityNodes {
 			for (int i = 0; i < layers; ++i) {
 				// innere Flaechen
 				Poly3ExList pl = ce.GetWallSideFacePolys (0, i, false, false);
-				if (pl != null)
-					areas.Add (pl.Area);
+				areas.Add (pl != null ? pl.Area : 0);
 				// aeussere Flaechen
 				pl = ce.GetWallSideFacePolys (2, i, false, false);
-				if (pl != null)
-					areas.Add (pl.Area);
+				areas.Add (pl != null ? pl.Area : 0);
 			}
 
 			// This loop must stay in step with the one in AddLayerInfo, or the total will not
@@ -280,7 +276,7 @@ namespace ConcreteQuantityNodes {
 					// Aussenflaechen, Flaechen aussen
 					int index1 = 2 * i; // 2 = Anzahl an Seiten nach den o.g. Kommentaren
 					int index2 = index1 + 1; // 2 = Anzahl an Seiten nach den o.g. Kommentaren
-					volum412 = areas[index1] + areas[index2];
+					volum412 = (areas[index1] + areas[index2]) * 0.5 * width;
 					if (volum412 == 0) {
 						double area20 = areas[1];
 						double area0 = areas[0];
