@@ -121,10 +121,6 @@ namespace ConcreteQuantityNodes
       height = broom1.Story.Height;
 
       count = broom1.Floor.Layout.Layers.Count;
-      // A floor without layers gets no identifier, layer or wall rows, and classLayerResults keeps
-      // whatever the previous call left there.
-      if (count <= 0)
-        return;
 
       double totalVolume = 0;
       // The opening parenthesis is only needed when several layer thicknesses are summed before
