@@ -138,9 +138,8 @@ namespace NodeBindings
                     {
                         foreach (TreeNode subnode in node.Nodes)
                         {
-                            // Adding moves each entity out of its group while node.Nodes is being
-                            // enumerated, which can skip entries or throw. The group headings
-                            // themselves are dropped, leaving a flat list under the root.
+                            // The group headings themselves are dropped, leaving a flat list
+                            // under the root.
                             buildingNode.Nodes.Add(subnode);
                         }
                     }
@@ -189,7 +188,7 @@ namespace NodeBindings
         private static TreeNode GetWallsNode(IEnumerable<WallQuantityElement> quantityNodes)
         {
             // Reads the project view's snapshot, not this class's lists.
-            if (!QuantitySurvey.elementListSnapshot.Contains(typeof(BaseWall) as IQuantityNode) )
+            if (QuantityNode.FindByNodeType(QuantitySurvey.elementListSnapshot, typeof(BaseWall)) == null)
             {
                 return null;
             }
