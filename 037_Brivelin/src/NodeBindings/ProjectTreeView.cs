@@ -265,10 +265,6 @@ namespace NodeBindings
                                         QuantityNodeBinding nodeObj = new QuantityNodeBinding(node, obj);
                                         nodeEntity.Tag = nodeObj;
                                         treeNodes[0].Nodes.Add(nodeEntity);
-                                        // This second Add moves the node: a TreeNode can have only
-                                        // one parent, so the entity is detached from its group and
-                                        // becomes a top-level item of the scratch node.
-                                        storyPlusRoomsNode.Nodes.Add(nodeEntity);
                                     }
                                 }
                             }
@@ -284,9 +280,6 @@ namespace NodeBindings
                         {
                             foreach (TreeNode subnode in node.Nodes)
                             {
-                                // Adding the subnode moves it out of node. This changes the
-                                // collection being enumerated, which can end the loop early or
-                                // throw.
                                 tn.Nodes.Add(subnode);
                             }
                             if (tn.Text == ResourceHelper.GetString("strWalls"))
@@ -416,7 +409,7 @@ namespace NodeBindings
         private static TreeNode GetWallsNode(IEnumerable<WallQuantityElement> quantityNodes)
         {
             // Returns null when the check fails, so callers must handle a missing walls group.
-            if (!QuantitySurvey.elementListSnapshot.Contains(typeof(BaseWall) as IQuantityNode) )
+            if (QuantityNode.FindByNodeType(QuantitySurvey.elementListSnapshot, typeof(BaseWall)) == null)
             {
                 return null;
             }
