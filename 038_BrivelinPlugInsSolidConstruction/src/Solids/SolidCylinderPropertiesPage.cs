@@ -140,8 +140,8 @@ namespace Brivelin.PlugIns.SolidConstruction.Solids
           node.Radius                = this.numRadius.Value;
           node.Height                = this.numHeight.Value;
           // The cast to int drops any fraction; the editor shows no decimals, so whole numbers are
-          // expected.
-          node.Segments              = (int) this.numSegments.Value;
+          // expected. Its minimum is 0.001, so the count is kept at the three a round side needs.
+          node.Segments              = Math.Max(3, (int) this.numSegments.Value);
           return UpdateDialogDataResult.Modified;
         }
       }

@@ -130,10 +130,11 @@ namespace Brivelin.PlugIns.SolidConstruction.Solids
 					sphereNode.Transformation.CopyValuesFrom(
 						this.transformSelector.TransformationMatrix);
 					sphereNode.Radius = numRadius.Value;
-					// Both segment editors have a minimum of 0.001, so the cast can yield 0. Only
-					// the horizontal editor is limited to whole numbers.
-					sphereNode.VerticalSegments = (int)numVerticalSegments.Value;
-					sphereNode.HorizontalSegments = (int)numHorizontalSegments.Value;
+					// Both segment editors have a minimum of 0.001, so the counts are kept at the
+					// fewest that enclose a volume: two from pole to pole, three around. Only the
+					// horizontal editor is limited to whole numbers.
+					sphereNode.VerticalSegments = Math.Max(2, (int)numVerticalSegments.Value);
+					sphereNode.HorizontalSegments = Math.Max(3, (int)numHorizontalSegments.Value);
 
 					return UpdateDialogDataResult.UpdatedAndRebuild;
 				}
