@@ -59,6 +59,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Solids {
 			// numTorusSegments
 			// 
 			numTorusSegments.BackColor = System.Drawing.Color.Transparent;
+			numTorusSegments.DecimalPlaces = 0;
 			resources.ApplyResources(numTorusSegments, "numTorusSegments");
 			numTorusSegments.MinValue = 4;
 			numTorusSegments.Name = "numTorusSegments";
