@@ -122,6 +122,8 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
                     // of the second operand list, so picking it twice removes it again.
                     if (this.firstOp == null)
                         this.firstOp = solidCon;
+                    else if (solidCon == this.firstOp)
+                        return Result.Running;
                     else if (secondOps.Contains(solidCon))
                         secondOps.Remove(solidCon);
                     else
