@@ -41,8 +41,13 @@ namespace App.Planning
             // Extrudes the inflated outline straight up by the plan height.
             wall.Sweep(new Poly3(offset), new Vector3(0.0, 0.0, planData.Height), 0, 0, 0);
 
+            var inner = new Poly2(contour);
+            inner.Inflate(-planData.WallDepth / 2);
+
             var sub = new Solid();
+            sub.Sweep(new Poly3(inner), new Vector3(0.0, 0.0, planData.Height * 2), 0, 0, 0);
             sub.Translate(new Vector3(0,0,-planData.Height / 2));
+            wall.Difference(sub);
 
             Solids.Add(wall);
         }
