@@ -170,7 +170,8 @@ namespace Brivelin.PlugIns.StartWizard
 		
 		/// <summary>
 		/// The room type is taken from the first NewProjectData page so this page follows the
-		/// earlier choice; unit refresh runs before loading so values show in current units.
+		/// earlier choice; unit refresh runs before loading so values show in current units. The
+		/// walls are checked again for that room type.
 		/// </summary>
 		public override void OnPageActivated(CyWizard sender, CyWizardPageSelectionCancelEventArgs cea) {
 			NewPlanData planData = this.Data as NewPlanData;
@@ -192,6 +193,7 @@ namespace Brivelin.PlugIns.StartWizard
 			numWallDepth.OnUnitSettingsChanged();
 			numWallHeight.OnUnitSettingsChanged();
 			UpdateDialogData(false);
+			CheckWallDimensions();
 		}
 		
 		
@@ -204,13 +206,18 @@ namespace Brivelin.PlugIns.StartWizard
 		}
 		
 		/// <summary>
-		/// Rectangles are skipped and keep whatever error text was last shown. Only the first two
+		/// Rectangles are not checked and clear any error text last shown. Only the first two
 		/// open-wall indices are reported, shown one-based, so index 2 appears as wall 3.
 		/// </summary>
 		private void CheckWallDimensions() {
 			NewPlanData planData = this.Data as NewPlanData;
-			if(planData == null || planData.RoomType == RoomType.Rectangle)
+			if(planData == null)
 				return;
+			if(planData.RoomType == RoomType.Rectangle) {
+				lblErrorInput.Text = string.Empty;
+				lblErrorInput2.Text = string.Empty;
+				return;
+			}
 			List<int> nonConvexVertices = planData.GetOpenWallIndices();
 			string error = nonConvexVertices.Count > 0 ? string.Format(ResourceHelper.GetString("strWrongDimension"), nonConvexVertices[0] + 1) : string.Empty;
 			lblErrorInput.Text = error;
