@@ -247,7 +247,7 @@ namespace Brivelin.PlugIns.StartWizard
                         // On a type change the section is moved so that its first crease matches
                         // the roof height. Otherwise it is moved so that it matches the ceiling
                         // editor minus the story heights.
-                        heightDelta = selectedSection.RoofCreases[0].Height - roofData.Height;
+                        heightDelta = roofData.Height - selectedSection.RoofCreases[0].Height;
                     }
                     else
                     {
@@ -1241,7 +1241,7 @@ namespace Brivelin.PlugIns.StartWizard
                     }
                     if (typeChanged)
                     {
-                        m_pitch.Value = roofData.AttikaRoof ? roofData.AttikaRoofPitch : roofData.HallPitch;
+                        m_pitch.Value = roofData.AttikaRoof ? roofData.AttikaRoofPitch : roofData.Pitch;
                     }
                 }
                 this._RoofStyleProperties.RoofSections[this.pitchSectionIndex].Type = RoofSectionType.Hipped;
@@ -1428,7 +1428,7 @@ namespace Brivelin.PlugIns.StartWizard
             updatingDialogData = false;
 
             grpRoofSettings.Text = data.GlobalType ? ResourceHelper.GetString("strSettingsWholeRoof") : ResourceHelper.GetString("strSettingsRoofSide") + (selectedSectionIndex + 1);
-            lblRelativeSectionHeight.Visible = currentRoofType == RoofWizardType.Attic || currentRoofType == RoofWizardType.HippedGableEnd || roofData.AttikaRoof;
+            lblRelativeSectionHeight.Visible = currentRoofType == RoofWizardType.Attic || currentRoofType == RoofWizardType.HippedGableEnd || currentRoofType == RoofWizardType.HippedGableEndWithHole || roofData.AttikaRoof;
             numRelativeSectionHeight.Visible = lblRelativeSectionHeight.Visible;
             lblRelativeSectionHeight.Text = currentRoofType == RoofWizardType.Attic || roofData.AttikaRoof
                                                 ? ResourceHelper.GetString("strAtticHeight")
