@@ -219,6 +219,7 @@ namespace Brivelin.PlugIns.StartWizard
             }
 
             Application.Settings.Message.MessageStates[ShowWizardMessageKey] = _wizardDialog.ShowAgain;
+            _wizardDialog.Dispose();
             Application.Settings.Message.WriteDefaults(new CyDialogDefaultsEventArgs() { ConfigCategory = GlobalConfig.Categories[Application.Settings.Message.GetCategoryName(CyConfigCategoryType.Apps), true] });
          }
          catch (System.Exception _x)
@@ -259,9 +260,8 @@ namespace Brivelin.PlugIns.StartWizard
             {
                foreach (string ext in _filetype.Extensions)
                {
-                  // Replace swaps every occurrence of the extension text in the path, not only the
-                  // one at the end.
-                  foundFilename = _resultTemp[i].Replace(System.IO.Path.GetExtension(_resultTemp[i]), ext);
+                  // Only the extension at the end of the path is changed.
+                  foundFilename = System.IO.Path.ChangeExtension(_resultTemp[i], ext);
                   if (System.IO.File.Exists(foundFilename))
                   {
                      _found = true;
@@ -419,7 +419,7 @@ namespace Brivelin.PlugIns.StartWizard
                   }
 
                   // tile views
-                  int _foilTiling = _3DViewAlreadyExists ? 2 : 1;
+                  int _foilTiling = _3DViewAlreadyExists ? 1 : 2;
                   if (Application.MDIForm.MdiChildren.Length == _foilTiling)
                      Application.MDIForm.LayoutMdi(MdiLayout.TileVertical);
                }
@@ -608,13 +608,13 @@ namespace Brivelin.PlugIns.StartWizard
                   _env.CurrentBuilding.AddStory(_storyProps);
 
                   // On the topmost story, if the story's top (level plus height) is below the
-                  // ridge height, the story height is raised to the ridge minus the level of the
-                  // ground story.
+                  // ridge height, the story height is raised to the ridge minus the level of that
+                  // story.
                   if (_storyIndex == newStoryData.StoryData.Count - 1)
                   {
                      BStory _prevStory = _env.CurrentBuilding.Stories[_env.CurrentBuilding.Stories.Count - 1] as BStory;
                      if (_prevStory.Props.Level + _prevStory.Height < newRoofData.RidgeHeight)
-                        _prevStory.Height = newRoofData.RidgeHeight - _currentFoil.Props.Level;
+                        _prevStory.Height = newRoofData.RidgeHeight - _prevStory.Props.Level;
                   }
                }
             }
