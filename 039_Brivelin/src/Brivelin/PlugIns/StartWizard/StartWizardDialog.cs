@@ -176,7 +176,7 @@ namespace Brivelin.PlugIns.StartWizard
         /// </summary>
         private void carousel1_CarouselItemPicked(object sender, CarouselItemClickedEventArgs e)
         {
-            carouselTip.SetToolTip(this.carousel1, "test");
+            carouselTip.SetToolTip(this.carousel1, string.Empty);
             string toolTipText;
             // An unknown index leaves the text null, so the file name part of the tooltip comes
             // out empty.
