@@ -141,7 +141,7 @@ namespace Brivelin.PlugIns.StartWizard
         /// </summary>
         private void carousel1_CarouselItemPicked(object sender, CarouselItemClickedEventArgs e)
         {
-            _carouselImageToolTip.SetToolTip(carousel1, "test");
+            _carouselImageToolTip.SetToolTip(carousel1, string.Empty);
             string caption;
             _carouselLoadImagesFileNames.TryGetValue(e.Index, out caption);
             carousel1.ToolTipText = ResourceHelper.GetString("strLoadProject") + System.IO.Path.GetFileNameWithoutExtension(caption);
