@@ -2,8 +2,12 @@ using System;
 using System.Collections.Generic;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Layer;
+using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyMath;
 using Brivelin.PlugIns.QuantitySurvey;
 using Brivelin.PlugIns.QuantitySurvey.QuantityElements;
 using Xunit;
@@ -35,6 +39,36 @@ namespace Tests.Quantities
 			Assert.StartsWith("4.000", row[3]);
 			Assert.StartsWith(wall.GetArea().ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), row[6]);
 			Assert.StartsWith(wall.GetVolume().ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), row[7]);
+		}
+
+		// A second layer is listed with its own volume (face area times its width), not with the
+		// sum of its face areas.
+		[Fact]
+		public void TheSurveyListsASecondWallLayerWithItsVolume()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
+			// The wall tool's build-up with the core layer doubled, as the layout page's "New bottom" does.
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.Outer, true);
+			wallProps.AutoHeight = false;
+			props.Add(wallProps);
+			BaseLayoutProperties layout = new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true);
+			layout.InsertLayerFromIndex(0, 1);
+			props.Add(layout);
+			BaseWall wall = new BaseWall(doc, story, new Vector3(0, 0, 0), new Vector3(4, 0, 0), 0.0, 0.0, props);
+			doc.Insert(wall, story.CurrentFoil, Document.UndoMode.None, false);
+
+			QuantityNode node = null;
+			foreach (IQuantityNode candidate in QuantitySurvey.GetlElementList())
+				if (candidate.Type == typeof(BaseWall))
+					node = (QuantityNode)candidate;
+			node.GetQuantities(wall);
+			List<AnyBaseInformation> rows = new List<AnyBaseInformation>();
+			node.CreateElementInfo(rows);
+
+			List<string> row = Assert.Single(rows).FeatureList;
+			Assert.StartsWith((wall.GetVolume() / 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), row[23]);
 		}
 	}
 }
