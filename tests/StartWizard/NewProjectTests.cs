@@ -235,6 +235,31 @@ namespace Tests.StartWizard
 			Assert.True(fifthWall);
 		}
 
+		// The plan page with U-shaped and wall 3 typed as 13 (not convex), then Back, Rectangle and
+		// Next: the plan page shows no error (the old one stayed, and Finish was refused).
+		[Fact]
+		public void TheWallErrorGoesWhenTheGroundPlanTurnsRectangle()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			string before = null, after = null;
+			InTheWizard(wizard =>
+			{
+				wizard.btnNext.PerformClick();
+				System.Windows.Forms.ComboBox shape = (System.Windows.Forms.ComboBox)wizard.Controls.Find("cboRoomType", true).Single();
+				shape.SelectedIndex = 3;
+				wizard.btnNext.PerformClick();
+				wizard.Controls.Find("numL3", true).Single().Controls.Find("edtNum", true).Single().Text = "13";
+				System.Windows.Forms.Control error = wizard.Controls.Find("lblErrorInput", true).Single();
+				before = error.Text;
+				wizard.btnBack.PerformClick();
+				shape.SelectedIndex = 0;
+				wizard.btnNext.PerformClick();
+				after = error.Text;
+			});
+			Assert.NotEmpty(before);
+			Assert.Empty(after);
+		}
+
 		// The wizard's stories page with "New story" clicked twice, "1. Upper story" clicked and
 		// "Delete story": the stories the wizard builds from are the other two (the row left the
 		// grid alone, the list kept all three); then Cancel.
