@@ -260,6 +260,24 @@ namespace Tests.StartWizard
 			Assert.Empty(after);
 		}
 
+		// The contour tool that the finished wizard starts: its cursor shows the wall's inner face
+		// too (it showed a filled block of the outer outline).
+		[Fact]
+		public void ThePlanCursorShowsTheWallsInnerFace()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			SceneManager.StartupInitialize();
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				Brivelin.CyCore.Application.DocManager.NewDocument();
+				var tool = new Brivelin.PlugIns.StartWizard.Tools.ToolPlaceContour(Brivelin.CyCore.Application.ActiveDocument, Brivelin.CyCore.Application.ActiveFoil, string.Empty, null,
+					Brivelin.CyCore.Tools.Tool.ExclusiveMode.Exclusive, new NewPlanData(), new NewStoryData(), new NewRoofData(), null);
+				var lines = ((IEnumerable)typeof(Brivelin.CyCore.Cursors.Cursor).GetProperty("Lines3D", Internal).GetValue(tool.Cursor)).Cast<Brivelin.CyMath.Geo3D.Line3>().ToList();
+				double outer = lines.Max(l => Math.Abs(l.p1.x));
+				Assert.Contains(lines, l => Math.Abs(l.p1.x) < outer * 0.99);
+			}
+		}
+
 		// The wizard's stories page with "New story" clicked twice, "1. Upper story" clicked and
 		// "Delete story": the stories the wizard builds from are the other two (the row left the
 		// grid alone, the list kept all three); then Cancel.
