@@ -66,6 +66,46 @@ namespace Tests.StartWizard
 			}
 		}
 
+		// The wizard's plan with two stories of 2.8 and a ridge at 7: the upper story (level 2.8) is
+		// raised to the ridge, 4.2 high (it was measured from the ground story's level, 7 high).
+		[Fact]
+		public void TheTopStoryOfThePlacedPlanEndsAtTheRidge()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				Brivelin.CyCore.Application.DocManager.NewDocument();
+				NewPlanData plan = new NewPlanData();
+				NewStoryData stories = new NewStoryData();
+				IList storyList = (IList)typeof(NewStoryData).GetProperty("StoryData", Internal).GetValue(stories);
+				storyList.Add(new StoryInfo("Ground floor", 2.8));
+				storyList.Add(new StoryInfo("Attic", 2.8));
+				NewRoofData roof = new NewRoofData();
+				typeof(NewRoofData).GetProperty("RidgeHeight", Internal).SetValue(roof, 7.0);
+				Poly2 outline = (Poly2)typeof(NewPlanData).GetMethod("BuildOutline", Internal).Invoke(plan, new object[] { false });
+				typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("InsertPlan", Internal)
+					.Invoke(null, new object[] { new Vector3(0, 0, 0), outline, plan, stories, roof, null });
+				Assert.Equal(4.2, AECManager.GetEnvironment(Brivelin.CyCore.Application.ActiveDocument).CurrentBuilding.Stories[1].Height, 6);
+			}
+		}
+
+		// The wizard's roof page with "Mono-pitch roof" picked: the pitch shown is the roof's 45
+		// degrees (it was the hall construction's 15).
+		[Fact]
+		public void TheMonoPitchRoofPickedInTheWizardShowsTheRoofPitch()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			double pitch = 0;
+			InTheWizard(wizard =>
+			{
+				for (int page = 0; page < 4; page++)
+					wizard.btnNext.PerformClick();
+				((System.Windows.Forms.RadioButton)wizard.Controls.Find("optPitchRoof", true).Single()).Checked = true;
+				pitch = ((Brivelin.CyGUI.Controls.NumericEditor)wizard.Controls.Find("numPitch", true).Single()).Value;
+			});
+			Assert.Equal(Math.PI / 4, pitch, 6);
+		}
+
 		private static System.Collections.Generic.IEnumerable<System.Windows.Forms.TreeNode> All(System.Windows.Forms.TreeNodeCollection nodes)
 		{
 			return nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(node => new[] { node }.Concat(All(node.Nodes)));
