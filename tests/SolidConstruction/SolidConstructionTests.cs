@@ -113,6 +113,19 @@ namespace Tests.SolidConstruction
 		}
 
 		[Fact]
+		public void DifferenceToolStartedOnASolidIgnoresAPickOfThatSolid()
+		{
+			// From the context menu on a solid, the tool holds it as first operand; picking it again
+			// keeps the tool waiting for the second (it was cut from itself and removed twice).
+			BaseSolidConstruction a = Box(1, 0);
+			doc.Insert(a, foil, Document.UndoMode.None, false);
+			BooleanTool tool = new BooleanTool(doc, foil, BooleanOperation.Difference, a);
+			tool.CurrentObject = a;
+			Assert.Equal(Brivelin.CyCore.Tools.Tool.Result.GoOn, tool.TransferPoint());
+			Assert.Same(a, Assert.Single(foil.BaseObjectList));
+		}
+
+		[Fact]
 		public void DifferenceCutsTheOverlapAndFollowsTheMovedElement()
 		{
 			// A 2 m box less a 2 m box shifted by 1 m keeps half its volume.
