@@ -60,5 +60,33 @@ namespace Tests.SolidConstruction
 
 			Assert.Equal(3.0, box.Width, 9);
 		}
+
+		[Fact]
+		public void SphereWithAVerticalSegmentCountBelowOneTypedOnItsPageKeepsItsVolume()
+		{
+			IOManager.Initialize();
+			SceneManager.StartupInitialize();
+			Document doc = (Document)Activator.CreateInstance(typeof(Document), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { true }, null);
+			SolidConstructionProperties props = new SolidConstructionProperties(PrimitiveType.Sphere);
+			CyPageNodeCollection pageNodes = new CyUserDialogPage().PageNodes;
+			typeof(Brivelin.PlugIns.SolidConstruction.SolidConstruction).GetMethod("AddSolidPages", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { props, props.SolidTree.Root, pageNodes });
+			SolidSpherePropertiesPage page = (SolidSpherePropertiesPage)pageNodes[0].DialogPage;
+			page.PostInitialize();
+			typeof(SolidSpherePropertiesPage).GetMethod("OnInitDialogPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, null });
+
+			// 0.5 typed into the vertical segments (minimum 0.001) gave no segment, then one: a
+			// sphere without volume.
+			NumericEditor vertical = (NumericEditor)typeof(SolidSpherePropertiesPage).GetField("numVerticalSegments", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+			System.Windows.Forms.TextBox text = null;
+			foreach (System.Windows.Forms.Control c in vertical.Controls)
+				text = text ?? c as System.Windows.Forms.TextBox;
+			text.Text = "0.5";
+			typeof(NumericEditor).GetMethod("edtNum_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vertical, new object[] { text, EventArgs.Empty });
+
+			BaseSolidConstruction solid = new BaseSolidConstruction(doc, new BasePropertiesCollList { props }, false);
+			solid.ConstructSolidGeometry();
+			Assert.True(solid.Solids.Count == 1 && solid.Solids[0].Volume() > 1);
+		}
 	}
 }
