@@ -26,15 +26,7 @@ namespace Tests.Quantities
 			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
 			BaseWall wall = QuantitiesPaneTests.OuterWall(doc, story);
 
-			QuantityNode node = null;
-			foreach (IQuantityNode candidate in QuantitySurvey.GetlElementList())
-				if (candidate.Type == typeof(BaseWall))
-					node = (QuantityNode)candidate;
-			node.GetQuantities(wall);
-			List<AnyBaseInformation> rows = new List<AnyBaseInformation>();
-			node.CreateElementInfo(rows);
-
-			List<string> row = Assert.Single(rows).FeatureList;
+			List<string> row = SurveyRow(wall);
 			Assert.Equal("BaseWall", row[0]);
 			Assert.StartsWith("4.000", row[3]);
 			Assert.StartsWith(wall.GetArea().ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), row[6]);
@@ -59,6 +51,13 @@ namespace Tests.Quantities
 			BaseWall wall = new BaseWall(doc, story, new Vector3(0, 0, 0), new Vector3(4, 0, 0), 0.0, 0.0, props);
 			doc.Insert(wall, story.CurrentFoil, Document.UndoMode.None, false);
 
+			List<string> row = SurveyRow(wall);
+			Assert.StartsWith((wall.GetVolume() / 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), row[23]);
+		}
+	
+		// The row the survey's wall node lists for the wall.
+		private static List<string> SurveyRow(BaseWall wall)
+		{
 			QuantityNode node = null;
 			foreach (IQuantityNode candidate in QuantitySurvey.GetlElementList())
 				if (candidate.Type == typeof(BaseWall))
@@ -66,9 +65,7 @@ namespace Tests.Quantities
 			node.GetQuantities(wall);
 			List<AnyBaseInformation> rows = new List<AnyBaseInformation>();
 			node.CreateElementInfo(rows);
-
-			List<string> row = Assert.Single(rows).FeatureList;
-			Assert.StartsWith((wall.GetVolume() / 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), row[23]);
+			return Assert.Single(rows).FeatureList;
 		}
 	}
 }

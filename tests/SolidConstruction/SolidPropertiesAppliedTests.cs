@@ -42,21 +42,7 @@ namespace Tests.SolidConstruction
 		{
 			SolidConstructionProperties props = new SolidConstructionProperties(PrimitiveType.Box);
 			CsgNodeBox box = (CsgNodeBox)props.SolidTree.Root;
-			// The plug-in adds the pages of the solid's tree as its dialog opens them.
-			CyPageNodeCollection pageNodes = new CyUserDialogPage().PageNodes;
-			typeof(Brivelin.PlugIns.SolidConstruction.SolidConstruction).GetMethod("AddSolidPages", BindingFlags.NonPublic | BindingFlags.Static)
-				.Invoke(null, new object[] { props, box, pageNodes });
-			SolidBoxPropertiesPage page = (SolidBoxPropertiesPage)pageNodes[0].DialogPage;
-			page.PostInitialize();
-			typeof(SolidBoxPropertiesPage).GetMethod("OnInitDialogPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, null });
-
-			NumericEditor width = (NumericEditor)typeof(SolidBoxPropertiesPage).GetField("numWidth", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-			// Typed into the field, which is then left.
-			System.Windows.Forms.TextBox text = null;
-			foreach (System.Windows.Forms.Control c in width.Controls)
-				text = text ?? c as System.Windows.Forms.TextBox;
-			text.Text = "3";
-			typeof(NumericEditor).GetMethod("edtNum_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(width, new object[] { text, EventArgs.Empty });
+			TypeOnPage(props, "numWidth", "3");
 
 			Assert.Equal(3.0, box.Width, 9);
 		}
@@ -68,25 +54,32 @@ namespace Tests.SolidConstruction
 			SceneManager.StartupInitialize();
 			Document doc = (Document)Activator.CreateInstance(typeof(Document), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { true }, null);
 			SolidConstructionProperties props = new SolidConstructionProperties(PrimitiveType.Sphere);
-			CyPageNodeCollection pageNodes = new CyUserDialogPage().PageNodes;
-			typeof(Brivelin.PlugIns.SolidConstruction.SolidConstruction).GetMethod("AddSolidPages", BindingFlags.NonPublic | BindingFlags.Static)
-				.Invoke(null, new object[] { props, props.SolidTree.Root, pageNodes });
-			SolidSpherePropertiesPage page = (SolidSpherePropertiesPage)pageNodes[0].DialogPage;
-			page.PostInitialize();
-			typeof(SolidSpherePropertiesPage).GetMethod("OnInitDialogPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, null });
-
 			// 0.5 typed into the vertical segments (minimum 0.001) gave no segment, then one: a
 			// sphere without volume.
-			NumericEditor vertical = (NumericEditor)typeof(SolidSpherePropertiesPage).GetField("numVerticalSegments", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-			System.Windows.Forms.TextBox text = null;
-			foreach (System.Windows.Forms.Control c in vertical.Controls)
-				text = text ?? c as System.Windows.Forms.TextBox;
-			text.Text = "0.5";
-			typeof(NumericEditor).GetMethod("edtNum_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vertical, new object[] { text, EventArgs.Empty });
+			TypeOnPage(props, "numVerticalSegments", "0.5");
 
 			BaseSolidConstruction solid = new BaseSolidConstruction(doc, new BasePropertiesCollList { props }, false);
 			solid.ConstructSolidGeometry();
 			Assert.True(solid.Solids.Count == 1 && solid.Solids[0].Volume() > 1);
+		}
+
+		// The page the plug-in adds for the solid's tree as its dialog opens it, with the value typed
+		// into the field, which is then left.
+		private static void TypeOnPage(SolidConstructionProperties props, string field, string value)
+		{
+			CyPageNodeCollection pageNodes = new CyUserDialogPage().PageNodes;
+			typeof(Brivelin.PlugIns.SolidConstruction.SolidConstruction).GetMethod("AddSolidPages", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { props, props.SolidTree.Root, pageNodes });
+			CyUserDialogPage page = (CyUserDialogPage)pageNodes[0].DialogPage;
+			page.PostInitialize();
+			page.GetType().GetMethod("OnInitDialogPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, null });
+
+			NumericEditor editor = (NumericEditor)page.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+			System.Windows.Forms.TextBox text = null;
+			foreach (System.Windows.Forms.Control c in editor.Controls)
+				text = text ?? c as System.Windows.Forms.TextBox;
+			text.Text = value;
+			typeof(NumericEditor).GetMethod("edtNum_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { text, EventArgs.Empty });
 		}
 	}
 }
