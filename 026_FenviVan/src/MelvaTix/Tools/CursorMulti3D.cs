@@ -773,11 +773,12 @@ namespace FenviVan.MelvaTix.Tools
 
 				// The unit box is tesselated once and each triangle is transformed per axis, which
 				// avoids cloning and tesselating a box for every axis. tempTri stays null when
-				// neither beam nor beamTwoPoints is set; without beamWireframe either, nothing is
-				// drawn per axis.
+				// neither beam, beamTwoPoints nor beamWireframe is set, and then nothing is drawn
+				// per axis.
 				Triangle3List tempTri = null;
 				if (FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beam) ||
-                    FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamTwoPoints))
+                    FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamTwoPoints) ||
+                    FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamWireframe))
 				{
 					// draw the surfaces of the beam
 					tempTri = new Triangle3List();
@@ -808,7 +809,7 @@ namespace FenviVan.MelvaTix.Tools
 						height = ext.z;	// beamheight
 					}
 
-					if (tempTri != null || FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamWireframe))
+					if (tempTri != null)
 					{
 						// transformation from local world dimensions
 						Matrix34 mat = Matrix34.Scaling(length, width, height) *
@@ -816,7 +817,8 @@ namespace FenviVan.MelvaTix.Tools
 							matBeam;
 
 						// transformation from local world dimensions
-						if (tempTri != null)
+						if (FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beam) ||
+							FlagSet.AnyFlagsSet(cursorFlag, CursorMulti3DFlags.beamTwoPoints))
 						foreach (Triangle3 tr in tempTri)
 						{
 							Triangle3 tria = new Triangle3(mat.MultPoint(tr.p1), mat.MultPoint(tr.p2), mat.MultPoint(tr.p3));
