@@ -1016,16 +1016,10 @@ namespace App.Cameras
 				return false;
 			}
 
-			// The transform is refreshed before the bounds, because both the bounds and the
-			// code below read m_worldTransform directly.
-			if(m_dirtyWorldTransform) {
-				CalculateWorldTransform();
-			}
-			if(m_dirtyWorldBounds) {
-				CalculateWorldBounds();
-			}
-
-			if(m_worldBounds == null || !m_worldBounds.IntersectsRay(r)) {
+			// WorldBounds refreshes the transform before the bounds, and the code below reads
+			// m_worldTransform directly.
+			IBounds bounds = WorldBounds;
+			if(bounds == null || !bounds.IntersectsRay(r)) {
 				return false;
 			}
 
