@@ -48,7 +48,6 @@ namespace App.Rendering {
                                         else if(node.IsTransparent) matf = SceneManager.TransparentMaterial;
                                         else if(node.IsHighlighted) matf = SceneManager.HighlightMaterial;
                                         else if(node.IsCustomized) matf = SceneManager.CustomMaterial;
-                                        else Gl.glColor3d(1, 1, 1);
                                         // Solid 3D Model
                                         DrawDisplayList(dispList);
                                 }
