@@ -10,10 +10,7 @@ namespace App.Rendering {
 
                 private Vector3 ExtrusionDirection(Vector3 vert) {
                         if(!cachedLightIsPoint) return cachedBoundsCenter;
-                        Vector3 dir = new Vector3();
-                        dir.x = vert.x - cachedBoundsCenter.x;
-                        dir.y = vert.y - cachedBoundsCenter.y;
-                        dir.z = vert.z - cachedBoundsCenter.z;
+                        Vector3 dir = vert - cachedBoundsCenter;
                         dir.Normalize();
                         return dir;
                 }
@@ -409,10 +406,6 @@ namespace App.Rendering {
                                         // Normals are transformed by the inverse transpose so they
                                         // stay perpendicular to faces under non-uniform scaling.
                                         Matrix4 invTransMat = node.WorldTransform.InverseMatrix.Transposed();
-                                        // The field holds either a light position or a direction,
-                                        // depending on the light type set in the caller; the
-                                        // extrusion vector is derived from it for each vertex.
-                                        Vector3 lightDir = cachedBoundsCenter;
 
                                         Gl.glBegin(Gl.GL_QUADS);
                                         for(int i = 0; i < dispList.EdgeCount; ++i) {
@@ -422,7 +415,11 @@ namespace App.Rendering {
                                                 if(edge.f1 < 0 && edge.f2 < 0) continue;
                                                 dispList.GetVertex(edge.v1, vert1);
                                                 vert1.Transform(node.WorldTransform.Matrix);
-                                                lightDir = ExtrusionDirection(vert1);
+                                                // cachedBoundsCenter holds either a light position or
+                                                // a direction, depending on the light type set in the
+                                                // caller; the extrusion vector is derived from it for
+                                                // each vertex.
+                                                Vector3 lightDir = ExtrusionDirection(vert1);
                                                 // Border edges get the opposite normal on the missing side
                                                 if(edge.f1 < 0) {
                                                         dispList.GetFaceNormal(edge.f2, faceNormal1);
