@@ -232,11 +232,8 @@ namespace App.Rendering
                     // through the inverse world transform before comparing. It is normalized so
                     // that only the sign of each dot product matters.
                     Matrix4 tm = displayList.SceneNode.WorldTransform.Matrix;
-                    Matrix4 inv = tm.Inverse();
-                    inv[3, 0] = 0.0;
-                    inv[3, 1] = 0.0;
-                    inv[3, 2] = 0.0;
-                    Vector3 look2 = look.Transformed(inv);
+                    Vector3 look2 = new Vector3(look);
+                    look2.TransformDirection(tm.Inverse());
                     look2.Normalize();
 
                     Gl.glPushMatrix();
@@ -325,11 +322,8 @@ namespace App.Rendering
                 if (!material.HasTransparency) 
                 {
                     Matrix4 tm = displayList.SceneNode.WorldTransform.Matrix;
-                    Matrix4 inv = tm.Inverse();
-                    inv[3, 0] = 0.0;
-                    inv[3, 1] = 0.0;
-                    inv[3, 2] = 0.0;
-                    Vector3 look2 = look.Transformed(inv);
+                    Vector3 look2 = new Vector3(look);
+                    look2.TransformDirection(tm.Inverse());
                     look2.Normalize();
 
                     Gl.glPushMatrix();
