@@ -198,16 +198,16 @@ namespace Brivelin.CyCore.Tools.Relative
 			// graphics.Transform.
 			System.Drawing.Drawing2D.GraphicsState gs = graphics.Save();
 
-			System.Drawing.Drawing2D.Matrix matrix = graphics.Transform;
-			int Offsetx = 0, Offsety = 0;
+			int Offsetx, Offsety;
 			// The existing device offset is captured here so it can be added back after the
 			// rotated label transform is built.
-			if (matrix != null)
+			using (System.Drawing.Drawing2D.Matrix transform = graphics.Transform)
 			{
-				Offsetx = (int)matrix.OffsetX;
-				Offsety = (int)matrix.OffsetY;
+				Offsetx = (int)transform.OffsetX;
+				Offsety = (int)transform.OffsetY;
 			}
 
+			System.Drawing.Drawing2D.Matrix matrix = null;
 			StringFormat lableFormat = null;
 			try
 			{
@@ -271,8 +271,6 @@ namespace Brivelin.CyCore.Tools.Relative
 
 				Point dist = viewMap.ViewManCtoDC(vMiddle);
 
-				if (matrix != null)
-					matrix.Dispose();
 				matrix = new System.Drawing.Drawing2D.Matrix();
 				PointF PF = new PointF(dist.X, dist.Y);
 				// The rotation keeps the label text upright. Lines pointing left use π minus the
