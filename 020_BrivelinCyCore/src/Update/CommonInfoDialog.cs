@@ -562,11 +562,15 @@ namespace Brivelin.CyCore.Update
 
         private void DownLoadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            CommonInfoListBoxItem item = null;
             if (e.Error != null)
             {
                 Logging.Log(this, e.Error);
             }
-            CommonInfoListBoxItem item = e.Error == null ? e.UserState as CommonInfoListBoxItem : null;
+            else
+            {
+                item = e.UserState as CommonInfoListBoxItem;
+            }
             if (item != null)
             {
                 try
