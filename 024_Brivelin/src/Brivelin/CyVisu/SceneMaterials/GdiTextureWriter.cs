@@ -85,7 +85,7 @@ namespace Brivelin.CyVisu.SceneMaterials
 				return false;
 			}
 
-			if(ext != ".bmp" && ext != ".jpg" && ext != ".jpeg" && ext != ".png" && ext != ".gif")
+			if(!m_supportedFileTypes.IncludesExtension(ext))
 			{
 				return false;
 			}
