@@ -276,7 +276,6 @@ namespace Brivelin.CyVisu.SceneMaterials
 					new Rectangle(0, 0, imageWidth, imageHeight), 
 					ImageLockMode.ReadWrite, PixelFormat.Format8bppIndexed);
 
-				int pixels = data.Height * data.Width;
 				// Offset values into our image structure.
 				IntPtr iPtr = data.Scan0;
 				unsafe
