@@ -144,10 +144,6 @@ namespace Brivelin.CySolid.Csg
 							// added first to wrap from index 0 to the last index.
 							dstIndex = (dstIndex - 1 + sourceFace.myFace.loops[i].vertexCount) % sourceFace.myFace.loops[i].vertexCount;
 						}
-						if (dstIndex < 0 || srcProceedingVertexIndex < 0)
-						{
-							break;
-						}
 					}
 				}
 			}
