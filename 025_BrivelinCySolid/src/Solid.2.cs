@@ -913,9 +913,8 @@ namespace Brivelin.CySolid
                         if (!above.IsEmpty)
                         {
                             current.Dispose();
-                            // A clone of the part above becomes the next working piece.
-                            current = (Solid)above.Clone();
-                            above.Dispose();
+                            // The part above becomes the next working piece.
+                            current = above;
                         }
                         else
                         {
