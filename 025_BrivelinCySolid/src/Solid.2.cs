@@ -462,10 +462,6 @@ namespace Brivelin.CySolid
         /// </summary>
         private static bool EachForPrimitiveInfos(SolidCollList solids)
         {
-            // Temporary solid collection contains remains of disconnected primitives.
-            SolidCollList upperResidue = null;
-            SolidCollList lowerResidue = null;
-            
             // Create new solids with disassembled primitive parts.
             SolidCollList merged = null;
 
@@ -481,8 +477,9 @@ namespace Brivelin.CySolid
                         continue;
                     }
 
-                    upperResidue = null;
-                    lowerResidue = null;
+                    // Temporary solid collection contains remains of disconnected primitives.
+                    SolidCollList upperResidue = null;
+                    SolidCollList lowerResidue = null;
 
                     foreach (Solid item2 in solids)
                     {
