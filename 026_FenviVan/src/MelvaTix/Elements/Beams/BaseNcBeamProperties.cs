@@ -355,13 +355,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
         {
             try
             {
-                // The base call loads all five values. The result here depends on the base
-                // return value and on whether a category exists.
-                bool result = base.ReadDefaults(eventArgs);
-
-                CyConfigCategory category = eventArgs.ConfigCategory;
-
-                return result && (null != category);
+                // The base call loads all five values and returns false when there is no
+                // category.
+                return base.ReadDefaults(eventArgs);
             }
             catch (Exception exc)
             {
@@ -383,20 +379,10 @@ namespace FenviVan.MelvaTix.Elements.Beams
         {
             try
             {
-                // The base call writes all five values. Here an exception is logged and turned
-                // into false instead of being passed to the caller.
-                bool baseResult = base.WriteDefaults(eventArgs);
-
-                bool result = baseResult;
-
-                CyConfigCategory category = eventArgs.ConfigCategory;
-
-                if (null == category)
-                {
-                    result = false;
-                }
-
-                return result;
+                // The base call writes all five values and returns false when there is no
+                // category. Here an exception is logged and turned into false instead of being
+                // passed to the caller.
+                return base.WriteDefaults(eventArgs);
             }
             catch (Exception exc)
             {
