@@ -132,7 +132,6 @@ namespace FenviVan.MelvaTix.Elements.Common
             if (option != null)
             {
                 option.Value = defVal;
-                return;
             }
         }
 
@@ -148,7 +147,6 @@ namespace FenviVan.MelvaTix.Elements.Common
             if (option != null)
             {
                 option.Value = defVal;
-                return;
             }
         }
 
@@ -164,7 +162,6 @@ namespace FenviVan.MelvaTix.Elements.Common
             if (option != null)
             {
                 option.Value = defVal;
-                return;
             }
         }
 
@@ -181,7 +178,6 @@ namespace FenviVan.MelvaTix.Elements.Common
             if (option != null)
             {
                 option.Value = defVal;
-                return;
             }
         }
         #endregion
