@@ -847,11 +847,6 @@ namespace FenviVan.MelvaTix.Elements.Roof
       DisposeVisualizationObject(false);
       visualizationObject = null;
       GetVisualizationObject();
-      BaseObjectCollList baseObjectCollList = FindChildren(null, true);
-      foreach (IBaseObject baseObject in baseObjectCollList)
-      {
-        IBarNcBaseElement barNcBaseElement = baseObject as IBarNcBaseElement;
-      }
       return visualizationObject;
     }
     #endregion
