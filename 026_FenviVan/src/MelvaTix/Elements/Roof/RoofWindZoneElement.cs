@@ -504,12 +504,13 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     return;
 
                 BaseRoofShape brs = bis.FindParent(typeof(BaseRoofShape)) as BaseRoofShape;
-                FlatRoofElement fre = null;
+                BaseObjectCollList creases = null;
                 if (brs == null)
                 {
-                    fre = bis.FindParent(typeof(FlatRoofElement)) as FlatRoofElement;
+                    FlatRoofElement fre = bis.FindParent(typeof(FlatRoofElement)) as FlatRoofElement;
                     if (fre == null)
                         return;
+                    creases = fre.FindChildren(typeof(BaseRoofCrease), true);
                 }
 
                 // Gets reference
@@ -532,9 +533,6 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     }
                 }
 
-                BaseObjectCollList creases = null;
-                if (brs == null)
-                    creases = fre.FindChildren(typeof(BaseRoofCrease), true);
                 //Gets surface's edge
                 RayXYZArray edges = RoofSurface.GetEdges(true);
 
