@@ -812,11 +812,10 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 				Matrix34 beamMat = null;
 				Vector3 beamDim = null;
 				bool bChange = false;
-				double offset = 0.02;
 
 				foreach (Object o in theObjects)
 				{
-					offset = 0.02;
+					double offset = 0.02;
 					AECNcNodeElement beam = null;
 					TargetBeam tBeam = null;
 					TransparentBeam tpBeam = null;
