@@ -304,9 +304,9 @@ return;
 if (current.Checked)
 {
 Beams.AECNcNodeElementProperties bNCP = this.Data as Beams.AECNcNodeElementProperties;
-if (bNCP != null && this.groupBox.Enabled && this.GetCheckedPosition() != this.crossSectionPosition)
-{
 int checkedValue = this.GetCheckedPosition();
+if (bNCP != null && this.groupBox.Enabled && checkedValue != this.crossSectionPosition)
+{
 // Because a button is checked here, GetCheckedPosition returns 0 to 8, and the array index is in
 // range.
 Vector3 offset = this.crossSectionCenterMovements[checkedValue];
