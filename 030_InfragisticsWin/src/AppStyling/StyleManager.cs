@@ -745,9 +745,6 @@ namespace Infragistics.Win.AppStyling
 						// are handled. Any other state has no slot in stateFlags.
 						long remainingStates = (long)roleStyle.StateFlags & (long)mergedStates;
 
-						// This counter advances once for each state handled here.
-						int index = 0;
-
 						while (0 != remainingStates)
 						{
 							// if the flag is set in the state flags...
@@ -785,8 +782,6 @@ namespace Infragistics.Win.AppStyling
 											stateFlags[flagIndex] |= resource.AppearanceFlags;
 									}
 								}
-
-								index++;
 							}
 
 							// stateFlag moves one bit to the left on every pass. The loop stops
@@ -844,8 +839,6 @@ namespace Infragistics.Win.AppStyling
 						long stateFlag = 1;
 						long remainingStates = (long)roleStyle.StateFlags & (long)mergedStates;
 
-						int index = 0;
-
 						while (0 != remainingStates)
 						{
 							// if the flag is set in the state flags...
@@ -875,8 +868,6 @@ namespace Infragistics.Win.AppStyling
 											StyleUtilities.MergeArrays(resource.AppearanceValues, (long)resource.AppearanceFlags, stateValues[flagIndex], (long)stateFlags[flagIndex]);
 									}
 								}
-
-								index++;
 							}
 
 							stateFlag <<= 1;
