@@ -287,9 +287,6 @@ namespace Brivelin.CyNcStruct.Solids
 	    Vector3 e1 = new Vector3(1, 0, 0);
 	    Vector3 e2 = new Vector3(0, 0, 1);
 
-	    Matrix34 matBefore = polys[0].Points[0].Tag as Matrix34;
-	    Vector3 cutnormP2 = matBefore.MultNormalNotNormalize(e2);
-
 	    for (j = 0; j < i; ++j)
 	    {
 	       int k = j + 1;
@@ -303,7 +300,7 @@ namespace Brivelin.CyNcStruct.Solids
 		  ls[n] = new Line3(p1[n] , p2[n]);
 	       }
 
-	       cutnormP2 = mp1.MultNormalNotNormalize(e2);
+	       Vector3 cutnormP2 = mp1.MultNormalNotNormalize(e2);
 	       Vector3 cutnormP1 = mp2.MultNormalNotNormalize(e2);
 	       Vector3 closeFac = Vector3.CrossProduct(cutnormP2, cutnormP1);
 
