@@ -124,10 +124,7 @@ namespace FenviVan.MelvaTix.GeoTools
             else
             {
                 // A downward normal gives an angle above 90°, so the result can go up to π.
-                if (n.z < 0.00000001)
-                    return Math.Atan2(dist, n.z);
-                else
-                    return Math.Atan2(dist, Math.Abs(n.z));
+                return Math.Atan2(dist, n.z);
             }
         }
 #endregion
