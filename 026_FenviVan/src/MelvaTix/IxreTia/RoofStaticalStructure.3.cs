@@ -102,7 +102,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         // A rafter with no collinear partner on the neighbour surface gets no lap
                         // joint and stays in restBeamNodes, so it is cut on the plain plane below.
                         if (ray == null) continue;
-                        CyMath.Vector3 hitPoint = ray0.InterSection(new PlanePN(new CyMath.Vector3(ridgeInfo.NeighbourSurface.Points[0]), norm));
+                        CyMath.Vector3 hitPoint = ray0.InterSection(new PlanePN(pos, norm));
                         hitPoint.z = hitPoint.z + offset;
 
                         
