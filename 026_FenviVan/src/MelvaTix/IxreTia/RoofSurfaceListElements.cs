@@ -30,7 +30,6 @@ namespace FenviVan.MelvaTix.IxreTia {
     public class RoofSurfaceListElements {
         #region Private Member
         Brivelin.CyCore.Collections.BaseObjectCollList    m_aroofCollection;
-        List<ValueSurStory>                               m_astories = new List<ValueSurStory>();
         #endregion
         #region Construction
         public RoofSurfaceListElements( BaseObjectCollList roofCollection ) {
@@ -45,7 +44,7 @@ namespace FenviVan.MelvaTix.IxreTia {
         /// </summary>
         public List<ValueSurStory> GetRoofSurfaceList() {
             try {
-                m_astories = new List<ValueSurStory>();
+                List<ValueSurStory> stories = new List<ValueSurStory>();
                 #region Build the Collection of Roofs
                 ArrayList rooflist = new ArrayList();
                 int roofCounter = 0;
@@ -72,15 +71,15 @@ namespace FenviVan.MelvaTix.IxreTia {
                     ValueSurStory vss = new ValueSurStory( roof.story );
                     // Keeps the first storey with a given name, so the storey order follows the
                     // order in which roofs first appear.
-                    if( !FiledinStoryCollection( m_astories, vss.name ) ) {
-                        m_astories.Add( vss );
+                    if( !FiledinStoryCollection( stories, vss.name ) ) {
+                        stories.Add( vss );
                     }
                 }
                 #endregion
                 #region Assing Roofs to Stories
                 // Checks every roof against every storey, so the cost is storeys times roofs. A
                 // roof whose storey title matches no entry is never attached.
-                foreach( ValueSurStory story in m_astories ) {
+                foreach( ValueSurStory story in stories ) {
                     foreach( ValueSurRoof roof in rooflist ) {
                         if( null != roof && story.name == roof.story ) {
                             story.roofs.Add( roof );
@@ -89,7 +88,7 @@ namespace FenviVan.MelvaTix.IxreTia {
                 }
                 #endregion
 
-                return m_astories;
+                return stories;
             }
             catch( Exception e ) {
                 Logging.Log( null, e.StackTrace, LoggingType.Error );
