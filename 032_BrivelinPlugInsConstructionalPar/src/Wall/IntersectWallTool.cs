@@ -264,8 +264,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
         }
         finally
         {
-          if (document.DocUndoManager.CurrentEntry != null)
-            document.DocUndoManager.CloseEntry();
+          document.DocUndoManager.CloseEntry();
 
           if (regenLocked)
             document.EnableAllViewMans(true);
