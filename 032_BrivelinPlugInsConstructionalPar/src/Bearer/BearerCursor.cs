@@ -309,7 +309,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Bearer
                 }
 
                 Vector2 deltaPerp, deltaRight;
-                switch (new Vector3(p1).NearEqual(new Vector3(p2)) ? WallTool.InputMode.Axis : tool.Mode)
+                switch (p1.NearEqual(p2) ? WallTool.InputMode.Axis : tool.Mode)
                 {
                     case WallTool.InputMode.Axis:
                         // The preview always uses the pointer's z for both ends. The start point's
