@@ -250,12 +250,13 @@ namespace Brivelin.PlugIns.Diagnostics
 				{
 					// A leading asterisk marks a procedural texture, so its name is not a file
 					// path and the file system is never consulted for it.
-					if (material.BaseTexture.Name.StartsWith(@"*"))
+					if (material.BaseTexture.Name.StartsWith(@"*") || !Path.IsPathRooted(material.BaseTexture.Name))
 					{
-						// We have a procedural texture, no need to check it on the file system.
+						// A procedural texture or a relative texture path needs no check on the
+						// file system.
 						sb.AppendLine(@".. ok!");
 					}
-					else if (Path.IsPathRooted(material.BaseTexture.Name))
+					else
 					{
 						// A null index means auto-correction is off, so any rooted texture path
 						// is only reported, never rewritten.
@@ -317,10 +318,6 @@ namespace Brivelin.PlugIns.Diagnostics
 							sb.Append(@" !!!");
 							sb.Append(Environment.NewLine);
 						}
-					}
-					else
-					{
-						sb.AppendLine(@".. ok!");
 					}
 				}
 				else
