@@ -324,25 +324,17 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
         {
             try
             {
-                double len = 0.0;
-
-                if (mSecLeft != null)
-                {
-                    len = mSecLeft.CeilingWidth;
-                }
-                else if (mSecRight != null)
-                {
-                    len = mSecRight.CeilingWidth;
-                }
-                else
+                Section sec = mSecLeft ?? mSecRight;
+                if (sec == null)
                 {
                     return;
                 }
+                double len = sec.CeilingWidth;
                 double measureFaktor = PairMath.GetMeasureFaktor(len);
 
                 Line2 l = new Line2(new Vector2(xOffset, 0.0), new Vector2(len + xOffset, 0.0));
                 // This line reads the tag of the section the ceiling width was taken from.
-                PairMath.DrawMeasureLength(sketchDynamic, l, -1.4 * measureFaktor, false, ((mSecLeft != null ? mSecLeft : mSecRight).Tag as CyUserDialogPage));
+                PairMath.DrawMeasureLength(sketchDynamic, l, -1.4 * measureFaktor, false, (sec.Tag as CyUserDialogPage));
 
                 if (mSecLeft != null)
                 {
@@ -1068,7 +1060,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
 
             try
             {
-                BaseRoofSection baseRoofSection = this.mTheRoofBuffer.FindRoofSection((this.mSecLeft != null ? this.mSecLeft : this.mSecRight).BaseObjectReference);
+                BaseRoofSection baseRoofSection = this.mTheRoofBuffer.FindRoofSection((this.mSecLeft ?? this.mSecRight).BaseObjectReference);
                 if (baseRoofSection == null)
                 {
                     return result;
