@@ -29,11 +29,6 @@ namespace Brivelin.PlugIns.StartWizard
         private StartWizardClosingReason m_closingReason;
 
         /// <summary>
-        /// Tooltip on the carousel
-        /// </summary>
-        private readonly ToolTip carouselTip = new ToolTip();
-
-        /// <summary>
         /// Background image for mover buttons
         /// </summary>
         private readonly System.Drawing.Image m_newProjectButtonMover, m_runVideoButtonMover;
@@ -176,7 +171,6 @@ namespace Brivelin.PlugIns.StartWizard
         /// </summary>
         private void carousel1_CarouselItemPicked(object sender, CarouselItemClickedEventArgs e)
         {
-            carouselTip.SetToolTip(this.carousel1, string.Empty);
             string toolTipText;
             // An unknown index leaves the text null, so the file name part of the tooltip comes
             // out empty.

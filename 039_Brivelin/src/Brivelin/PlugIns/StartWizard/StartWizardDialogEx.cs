@@ -24,7 +24,6 @@ namespace Brivelin.PlugIns.StartWizard
         internal event CarouselItemClicked CarouselClicked;
 
         private Point _startMovePoint;
-        private readonly ToolTip _carouselImageToolTip = new ToolTip();
 
         /// <summary>
         /// Sets up the carousel and replaces button images, texts and the caption with version
@@ -141,7 +140,6 @@ namespace Brivelin.PlugIns.StartWizard
         /// </summary>
         private void carousel1_CarouselItemPicked(object sender, CarouselItemClickedEventArgs e)
         {
-            _carouselImageToolTip.SetToolTip(carousel1, string.Empty);
             string caption;
             _carouselLoadImagesFileNames.TryGetValue(e.Index, out caption);
             carousel1.ToolTipText = ResourceHelper.GetString("strLoadProject") + System.IO.Path.GetFileNameWithoutExtension(caption);
