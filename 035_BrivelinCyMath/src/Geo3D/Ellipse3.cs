@@ -122,16 +122,14 @@ namespace Brivelin.CyMath.Geo3D
 			// matter for size; for center (0,0,0), v1 (3,0,0) and v2 (0,2,0) they are 3 and 2.
 			this.r1 = center.GetDistanceTo(v1);
 			this.r2 = center.GetDistanceTo(v2);
-			// The angle is taken from the direction of v1 within the ellipse's plane.
-			this.angle = 0;
 			// The normal comes from the plane through the center and the two points, so the three
 			// must not lie on one line.
 			Plane pl = new Plane(center, v1,v2);
 			this.normal = (Vector3) pl.Normal.Clone();
-			Matrix4 m = new Matrix4();
-			m.CopyValuesFrom(new Plane(this.normal, 0).CreateInverseMatrix());
+			Matrix4 m = new Plane(this.normal, 0).CreateInverseMatrix();
 			Vector3 a = v1.Transformed(m);
 			Vector3 o = center.Transformed(m);
+			// The angle is taken from the direction of v1 within the ellipse's plane.
 			this.angle = Math.Atan2(a.y - o.y, a.x - o.x);
 		}
 
