@@ -27,7 +27,8 @@ namespace Brivelin.CyMath.Geo2D {
     /// <summary>
     /// The points are kept alongside the angles. calculatePoints derives the points from the
     /// angles, and calculateParameters derives the angles from the points. Each constructor runs
-    /// one of the two, so both views agree once construction is done.
+    /// one of the two, or copies both from its source, so both views agree once construction is
+    /// done.
     /// </summary>
     private Vector2 m_startPoint;
     private Vector2 m_endPoint;
@@ -206,16 +207,16 @@ namespace Brivelin.CyMath.Geo2D {
       // Sine and cosine are computed once and reused for the vectors.
       double sinValue = Util.Sin (angle);
       double cosValue = Util.Cos (angle);
-      if (m_circle != null)
-        m_circle.Center.Rotate (center, sinValue, cosValue);
       // An ellipse turns its orientation with the arc, so its start angle stays; a circle has no
       // orientation, so its start angle turns instead.
+      if (m_circle != null) {
+        m_circle.Center.Rotate (center, sinValue, cosValue);
+        m_startAngle = Util.NormalizeAngle (m_startAngle + angle);
+      }
       if (m_ellipse != null)
         m_ellipse.Rotate (center, angle);
       m_startPoint.Rotate (center, sinValue, cosValue);
       m_endPoint.Rotate (center, sinValue, cosValue);
-      if (m_circle != null)
-        m_startAngle = Util.NormalizeAngle (m_startAngle + angle);
     }
 
     /// <summary>
