@@ -70,10 +70,9 @@ namespace Brivelin.PlugIns.QuantitySurvey
         ///</summary>
         ///<param name="text">The element text</param>
         public ElementInfo(string text)
+            : this(text, null)
         {
             // Here content stays null and the unit is UnitType.None.
-            this._Text = text;
-            this._UnitType = global::Brivelin.PrilaZo.UnitType.None;
         }
 
         #endregion
