@@ -57,10 +57,7 @@ namespace Brivelin.PlugIns.Quantities {
 			m_lstCheckedModelNodes			= new AECModelNodeList();
 			m_bShowDissectedAreas			= true;
 			m_bShowAreaFormula				= true;
-			m_AreaFormulaTextData			= new TextData();
-			m_AreaFormulaTextData.WorldHeight	= 2.5;
-			m_AreaFormulaTextData.HAlign		= HAlignment.Center;
-			m_AreaFormulaTextData.VAlign		= VAlignment.Center;
+			m_AreaFormulaTextData			= CreateDefaultAreaFormulaTextData();
 			m_bShowDissectedVolumes			= false;
 			m_MinDissectionVolume			= Default_MinDissectionVolume;
 			m_dMinVolume					= Default_MinVolume;
@@ -109,17 +106,11 @@ namespace Brivelin.PlugIns.Quantities {
 					// constructor, which turns them on.
 					m_bShowDissectedAreas	= false;
 					m_bShowAreaFormula		= false;
-					m_AreaFormulaTextData			= new TextData();
-					m_AreaFormulaTextData.WorldHeight	= 2.5;
-					m_AreaFormulaTextData.HAlign		= HAlignment.Center;
-					m_AreaFormulaTextData.VAlign		= VAlignment.Center;
+					m_AreaFormulaTextData			= CreateDefaultAreaFormulaTextData();
 				}
 			}
 			else {
-				m_AreaFormulaTextData			= new TextData();
-				m_AreaFormulaTextData.WorldHeight	= 2.5;
-				m_AreaFormulaTextData.HAlign		= HAlignment.Center;
-				m_AreaFormulaTextData.VAlign		= VAlignment.Center;
+				m_AreaFormulaTextData			= CreateDefaultAreaFormulaTextData();
 			}
 			if(DataVersion >= 2) {
 				try {
@@ -550,6 +541,14 @@ namespace Brivelin.PlugIns.Quantities {
 			visibilityList.Add(new RoofVisibility(Roof.RoofLengthType.Valley));
 
 			return visibilityList;
+		}
+
+		private static TextData CreateDefaultAreaFormulaTextData() {
+			TextData textData = new TextData();
+			textData.WorldHeight	= 2.5;
+			textData.HAlign		= HAlignment.Center;
+			textData.VAlign		= VAlignment.Center;
+			return textData;
 		}
 	} // QuantitiesVisualizerProperties
 } // Brivelin.PlugIns.Quantities
