@@ -126,12 +126,16 @@ namespace Brivelin.CyMath.Geo2D
 				// If the polygon is not closed choose one of its four outer bounding box corners
 				// which is not inside the 2D path. Of course, in this case the polygon must have
 				// some points outside the path.
-				vc.Add(new Vector2(v.x + (bb.min.x - polygon[0].x), v.y + (bb.min.y - polygon[0].y)));
 				// The corners are moved like the points in AddPoints, so they follow the polygon
 				// to the path position.
-				vc.Add(new Vector2(v.x + (bb.min.x - polygon[0].x), v.y + (bb.max.y - polygon[0].y)));
-				vc.Add(new Vector2(v.x + (bb.max.x - polygon[0].x), v.y + (bb.max.y - polygon[0].y)));
-				vc.Add(new Vector2(v.x + (bb.max.x - polygon[0].x), v.y + (bb.min.y - polygon[0].y)));
+				double minX = v.x + (bb.min.x - polygon[0].x);
+				double maxX = v.x + (bb.max.x - polygon[0].x);
+				double minY = v.y + (bb.min.y - polygon[0].y);
+				double maxY = v.y + (bb.max.y - polygon[0].y);
+				vc.Add(new Vector2(minX, minY));
+				vc.Add(new Vector2(minX, maxY));
+				vc.Add(new Vector2(maxX, maxY));
+				vc.Add(new Vector2(maxX, minY));
 
 				// Now determine those corners whose position is inside the contour
 				Vector2List vip = new Vector2List();
