@@ -10,7 +10,6 @@ using Brivelin.CyGUI.Controls;
 using Brivelin.CySolid;
 using Brivelin.CySolid.Csg;
 using Brivelin.CyVisu.Public;
-using Brivelin.PlugIns.SolidConstruction.Solids;
 using Brivelin.PrilaZo.IO;
 using Xunit;
 
@@ -75,11 +74,7 @@ namespace Tests.SolidConstruction
 			page.GetType().GetMethod("OnInitDialogPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, null });
 
 			NumericEditor editor = (NumericEditor)page.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-			System.Windows.Forms.TextBox text = null;
-			foreach (System.Windows.Forms.Control c in editor.Controls)
-				text = text ?? c as System.Windows.Forms.TextBox;
-			text.Text = value;
-			typeof(NumericEditor).GetMethod("edtNum_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { text, EventArgs.Empty });
+			Tests.CyCore.SettingsTests.Type(editor, value);
 		}
 	}
 }
