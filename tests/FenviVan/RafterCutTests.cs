@@ -34,7 +34,7 @@ namespace Tests.FenviVan
 			return shape;
 		}
 
-		private static BaseRoofCrease CreaseAt(BaseRoofShape shape, Vector3 pos)
+		internal static BaseRoofCrease CreaseAt(BaseRoofShape shape, Vector3 pos)
 		{
 			RoofCrease data = shape.GetRoofCreaseAtPos(pos);
 			foreach (object obj in shape.FindChildren(typeof(BaseRoofCrease), true))

@@ -457,15 +457,11 @@ namespace Tests.FenviVan
 			RoofOpeningProperties openingProps = new RoofOpeningProperties();
 			openingProps.ConturPolygon = new Poly3(new Brivelin.CyMath.Collections.Vector3List { new Vector3(4, 1, 0), new Vector3(6, 1, 0), new Vector3(6, 2, 0), new Vector3(4, 2, 0) }, true);
 			RoofOpening opening = new RoofOpening(doc, openingProps);
-			RoofCrease data = shape.GetRoofCreaseAtPos(new Vector3(5, 1.5, 0));
-			foreach (object obj in shape.FindChildren(typeof(BaseRoofCrease), true))
-				if (((BaseRoofCrease)obj).CreaseProperties.Data == data)
-				{
-					opening.Parent = (BaseRoofCrease)obj;
-					opening.InitDelegates(TreeMutationReason.CreateNewElement);
-					((BaseRoofCrease)obj).InitDelegates(TreeMutationReason.CreateNewElement);
-					((BaseRoofCrease)obj).InsertBough(opening);
-				}
+			BaseRoofCrease crease = RafterCutTests.CreaseAt(shape, new Vector3(5, 1.5, 0));
+			opening.Parent = crease;
+			opening.InitDelegates(TreeMutationReason.CreateNewElement);
+			crease.InitDelegates(TreeMutationReason.CreateNewElement);
+			crease.InsertBough(opening);
 
 			BaseObjectCollList roofs = new BaseObjectCollList();
 			roofs.Add(shape);
