@@ -472,6 +472,5 @@ namespace Tests.FenviVan
 			Assert.True(withOpening.valOutrArea > 1.0);
 			Assert.Equal(withOpening.valCompArea - withOpening.valOutrArea, withOpening.valInnrArea, 6);
 		}
-
 	}
 }
