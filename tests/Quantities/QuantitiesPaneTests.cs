@@ -31,15 +31,19 @@ namespace Tests.Quantities
 		}
 
 		/// <summary>
-		/// An outer wall from (x1, y1) to (x2, y2), inserted as OuterWall above.
+		/// An outer wall from (x1, y1) to (x2, y2), inserted as OuterWall above; its layer build-up
+		/// first handed to layout, when given.
 		/// </summary>
-		private static BaseWall OuterWall(Document doc, BStory story, double x1, double y1, double x2, double y2)
+		internal static BaseWall OuterWall(Document doc, BStory story, double x1, double y1, double x2, double y2, Action<BaseLayoutProperties> layout = null)
 		{
 			BasePropertiesCollList props = new BasePropertiesCollList();
 			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.Outer, true);
 			wallProps.AutoHeight = false;
 			props.Add(wallProps);
-			props.Add(new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true));
+			BaseLayoutProperties layoutProps = new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true);
+			if (layout != null)
+				layout(layoutProps);
+			props.Add(layoutProps);
 			BaseWall wall = new BaseWall(doc, story, new Vector3(x1, y1, 0), new Vector3(x2, y2, 0), 0.0, 0.0, props);
 			doc.Insert(wall, story.CurrentFoil, Document.UndoMode.None, false);
 			return wall;

@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
-using Brivelin.CyAEC.Elements.Layer;
-using Brivelin.CyAEC.Elements.Wall;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
-using Brivelin.CyCore.Collections;
-using Brivelin.CyMath;
 using Brivelin.PlugIns.QuantitySurvey;
 using Brivelin.PlugIns.QuantitySurvey.QuantityElements;
 using Xunit;
@@ -41,20 +37,12 @@ namespace Tests.Quantities
 			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
 			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
 			// The wall tool's build-up with the core layer doubled, as the layout page's "New bottom" does.
-			BasePropertiesCollList props = new BasePropertiesCollList();
-			BaseWallProperties wallProps = new BaseWallProperties(typeof(BaseWall), (int)WallType.Outer, true);
-			wallProps.AutoHeight = false;
-			props.Add(wallProps);
-			BaseLayoutProperties layout = new BaseLayoutProperties(typeof(BaseWall), (int)WallType.Outer, true);
-			layout.InsertLayerFromIndex(0, 1);
-			props.Add(layout);
-			BaseWall wall = new BaseWall(doc, story, new Vector3(0, 0, 0), new Vector3(4, 0, 0), 0.0, 0.0, props);
-			doc.Insert(wall, story.CurrentFoil, Document.UndoMode.None, false);
+			BaseWall wall = QuantitiesPaneTests.OuterWall(doc, story, 0, 0, 4, 0, layout => layout.InsertLayerFromIndex(0, 1));
 
 			List<string> row = SurveyRow(wall);
 			Assert.StartsWith((wall.GetVolume() / 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), row[23]);
 		}
-	
+
 		// The row the survey's wall node lists for the wall.
 		private static List<string> SurveyRow(BaseWall wall)
 		{
