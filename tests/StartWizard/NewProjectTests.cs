@@ -75,16 +75,9 @@ namespace Tests.StartWizard
 			using (new Tests.CyApp.MainWindowTests())
 			{
 				Brivelin.CyCore.Application.DocManager.NewDocument();
-				NewPlanData plan = new NewPlanData();
-				NewStoryData stories = new NewStoryData();
-				IList storyList = (IList)typeof(NewStoryData).GetProperty("StoryData", Internal).GetValue(stories);
-				storyList.Add(new StoryInfo("Ground floor", 2.8));
-				storyList.Add(new StoryInfo("Attic", 2.8));
 				NewRoofData roof = new NewRoofData();
 				typeof(NewRoofData).GetProperty("RidgeHeight", Internal).SetValue(roof, 7.0);
-				Poly2 outline = (Poly2)typeof(NewPlanData).GetMethod("BuildOutline", Internal).Invoke(plan, new object[] { false });
-				typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("InsertPlan", Internal)
-					.Invoke(null, new object[] { new Vector3(0, 0, 0), outline, plan, stories, roof, null });
+				PlacePlan(roof, "Ground floor", "Attic");
 				Assert.Equal(4.2, AECManager.GetEnvironment(Brivelin.CyCore.Application.ActiveDocument).CurrentBuilding.Stories[1].Height, 6);
 			}
 		}
@@ -149,19 +142,9 @@ namespace Tests.StartWizard
 			// The wizard works on the active document (a new one when none is open).
 			docs.NewDocument();
 			Document doc = Brivelin.CyCore.Application.ActiveDocument;
-			NewPlanData plan = new NewPlanData();
-			NewStoryData stories = new NewStoryData();
-			IList storyList = (IList)typeof(NewStoryData).GetProperty("StoryData", Internal).GetValue(stories);
-			foreach (string name in names)
-				storyList.Add(new StoryInfo(name, 2.8));
 			NewRoofData roof = new NewRoofData();
 			typeof(NewRoofData).GetProperty("RoofType", Internal).SetValue(roof, RoofWizardType.Hipped);
-			Poly2 outline = (Poly2)typeof(NewPlanData).GetMethod("BuildOutline", Internal).Invoke(plan, new object[] { false });
-			int corners = outline.PointCount;
-
-			// As ToolPlaceContour.TransferPoint hands the clicked point on.
-			typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("InsertPlan", Internal)
-				.Invoke(null, new object[] { new Vector3(0, 0, 0), outline, plan, stories, roof, null });
+			int corners = PlacePlan(roof, names);
 
 			BEnvironment env = AECManager.GetEnvironment(doc);
 			BStory story = env.CurrentBuilding.Stories[0];
@@ -169,6 +152,24 @@ namespace Tests.StartWizard
 			Assert.Equal(names, env.CurrentBuilding.Stories.Cast<BStory>().Select(s => s.Props.ObjectName));
 			Assert.Equal(2.8, env.CurrentBuilding.Stories[1].Level, 6);
 			Assert.Single(env.GetObjects(ObjectSearchScope.Children, env.CurrentBuilding, typeof(BaseRoofShape)));
+		}
+
+		// The wizard's default plan with stories of 2.8 by these names and this roof, placed at the
+		// origin on the active document; returns the corners its outline had before the placing.
+		private static int PlacePlan(NewRoofData roof, params string[] names)
+		{
+			NewPlanData plan = new NewPlanData();
+			NewStoryData stories = new NewStoryData();
+			IList storyList = (IList)typeof(NewStoryData).GetProperty("StoryData", Internal).GetValue(stories);
+			foreach (string name in names)
+				storyList.Add(new StoryInfo(name, 2.8));
+			Poly2 outline = (Poly2)typeof(NewPlanData).GetMethod("BuildOutline", Internal).Invoke(plan, new object[] { false });
+			int corners = outline.PointCount;
+
+			// As ToolPlaceContour.TransferPoint hands the clicked point on.
+			typeof(Brivelin.PlugIns.StartWizard.StartWizard).GetMethod("InsertPlan", Internal)
+				.Invoke(null, new object[] { new Vector3(0, 0, 0), outline, plan, stories, roof, null });
+			return corners;
 		}
 
 		// The wizard as the landing page's "New project" opens it; the project's name typed on its
