@@ -148,7 +148,7 @@ namespace Tests.CyMath
             foreach (Vector3 p in circle.Discretize(8).Points)
             {
                 Assert.Equal(5, p.z, 9);
-                Assert.Equal(2, Math.Sqrt((p.x - 3) * (p.x - 3) + (p.y - 4) * (p.y - 4)), 9);
+                Assert.Equal(2, p.GetDistanceTo(new Vector3(3, 4, 5)), 9);
             }
         }
     }
