@@ -1,5 +1,5 @@
 // Stand-in for the TeighaX COM server (the drawing file engine behind the interfaces of
-// 015_TeighaX): host application, application, documents, layers, line types, blocks, colours
+// TeighaX): host application, application, documents, layers, line types, blocks, colours
 // and the bag filer, as managed classes. There is no COM here, so QualenixHostAppClass and
 // QualenixBagFilerClass are these classes (their COM declarations in 015 are left to TEIGHAX_COM
 // builds). Drawings are read and written as ASCII DXF (DxfFile.cs); DWG and binary DXF fail as an

@@ -308,7 +308,7 @@ namespace Tests.CyAEC.Walls
 			Tests.CyAEC.ProgramStart.Run();
 			// The plain numbers as the program reads them beside itself (Units.Cfg; the runner's folder has none).
 			Unit common = new Unit(UnitType.Common);
-			common.ReadDescriptions(new Brivelin.PrilaZo.Configuration.CyConfig(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "014_BrivelinCyApp", "Units.Cfg")));
+			common.ReadDescriptions(new Brivelin.PrilaZo.Configuration.CyConfig(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Brivelin.CyApp", "Units.Cfg")));
 			GlobalConfig.Units[(int)UnitType.Common] = common;
 			BaseWall wall = Wall(0, 0, 4, 0);
 			// The plug-in's handler that adds the wall and layout pages, as its Initialize hooks it.

@@ -13,7 +13,7 @@ namespace Tests.CyApp
 		public void LengthUnitsStandWhereTheEditorsLookForThem()
 		{
 			// Read as GlobalConfig.InitializeUnits reads it: the page setup shows its margins at UDR.Cm.
-			CyConfig config = new CyConfig(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "014_BrivelinCyApp", "Units.Cfg"));
+			CyConfig config = new CyConfig(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Brivelin.CyApp", "Units.Cfg"));
 			Unit length = new Unit(UnitType.Length);
 			length.ReadDescriptions(config);
 

@@ -44,7 +44,7 @@ namespace Tests.Graphics2D
 			{
 				// The lengths the program reads beside itself (the runner's folder has none).
 				Unit lengths = new Unit(UnitType.Length);
-				lengths.ReadDescriptions(new Brivelin.PrilaZo.Configuration.CyConfig(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "014_BrivelinCyApp", "Units.Cfg")));
+				lengths.ReadDescriptions(new Brivelin.PrilaZo.Configuration.CyConfig(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Brivelin.CyApp", "Units.Cfg")));
 				GlobalConfig.Units[(int)UnitType.Length] = lengths;
 			}
 			Line2DProperties props = new Line2DProperties(typeof(BaseLine), 0);

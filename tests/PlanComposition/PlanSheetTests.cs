@@ -455,7 +455,7 @@ namespace Tests.PlanComposition
 			// The page setup's margins in the lengths the program reads beside itself (Units.Cfg; the
 			// runner's folder has none).
 			Unit length = new Unit(UnitType.Length);
-			length.ReadDescriptions(new Brivelin.PrilaZo.Configuration.CyConfig(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "014_BrivelinCyApp", "Units.Cfg")));
+			length.ReadDescriptions(new Brivelin.PrilaZo.Configuration.CyConfig(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Brivelin.CyApp", "Units.Cfg")));
 			GlobalConfig.Units[(int)UnitType.Length] = length;
 			Brivelin.CyCore.Application.DocManager.NewDocument();
 			Document doc = Brivelin.CyCore.Application.ActiveDocument;
