@@ -76,21 +76,21 @@ namespace Brivelin.CyMath.HiddenLine
 		/// </summary>
 		internal DoubleList qx = new DoubleList(10);
 
-		internal r.i qy = new r.i(10);
+		internal HiddenLineParts.CListFace qy = new HiddenLineParts.CListFace(10);
 
 		internal Vector3List qz = new Vector3List(10);
 
-		internal r.L ra = new r.L(10);
+		internal HiddenLineParts.CListSegment ra = new HiddenLineParts.CListSegment(10);
 
 		/// <summary>
 		/// List of active faces
 		/// </summary>
-		private r.j activeFaces = null;
+		private HiddenLineParts.CFaceLink activeFaces = null;
 
 		/// <summary>
 		/// List of new faces
 		/// </summary>
-		private r.j newFaces = null;
+		private HiddenLineParts.CFaceLink newFaces = null;
 
 		/// <summary>
 		/// Number of new faces
@@ -105,12 +105,12 @@ namespace Brivelin.CyMath.HiddenLine
 		/// <summary>
 		/// List of active edges
 		/// </summary>
-		private r.g activeEdges = null;
+		private HiddenLineParts.CLinkedEdge activeEdges = null;
 
 		/// <summary>
 		/// List of new edges
 		/// </summary>
-		private r.g newEdges = null;
+		private HiddenLineParts.CLinkedEdge newEdges = null;
 
 		/// <summary>
 		/// Number of new edges
@@ -261,7 +261,7 @@ namespace Brivelin.CyMath.HiddenLine
 				int j;
 				int faceCount;
 				int count;
-				r.I face;
+				HiddenLineParts.CFace face;
 				DoubleList compacted;
 				faceCount = qy.Count;
 				count = vertexCount;
@@ -388,29 +388,29 @@ namespace Brivelin.CyMath.HiddenLine
 				int newFlag;
 				int faceIndex;
 				int source;
-				r.J[] nodes = new r.J[4];
-				r.J minNode = new r.J(0);
+				HiddenLineParts.CPointIndex[] nodes = new HiddenLineParts.CPointIndex[4];
+				HiddenLineParts.CPointIndex minNode = new HiddenLineParts.CPointIndex(0);
 				for (faceIndex = 0; faceIndex < qy.Count; faceIndex++)
 				{
-					r.I face = qy[faceIndex];
+					HiddenLineParts.CFace face = qy[faceIndex];
 					i = 0;
 					for (; i < face.nFld.Length; i++)
 					{
-						nodes[i] = new r.J(face.nFld[i]);
+						nodes[i] = new HiddenLineParts.CPointIndex(face.nFld[i]);
 					}
 					minIndex = 0;
-					r.J.CopyValues(minNode, nodes[0]);
+					HiddenLineParts.CPointIndex.CopyValues(minNode, nodes[0]);
 					i = 1;
 					for (; i < face.nFld.Length; i++)
 					{
 						if (nodes[i].cx < minNode.cx)
 						{
-							r.J.CopyValues(minNode, nodes[i]);
+							HiddenLineParts.CPointIndex.CopyValues(minNode, nodes[i]);
 							minIndex = i;
 						}
 						else if (nodes[i].cx == minNode.cx && nodes[i].cy < minNode.cy)
 						{
-							r.J.CopyValues(minNode, nodes[i]);
+							HiddenLineParts.CPointIndex.CopyValues(minNode, nodes[i]);
 							minIndex = i;
 						}
 					}
@@ -423,7 +423,7 @@ namespace Brivelin.CyMath.HiddenLine
 						for (; i < face.nFld.Length; i++)
 						{
 							source = (i + minIndex) % face.nFld.Length;
-							r.J.CopyValues(face.nFld[i], nodes[source]);
+							HiddenLineParts.CPointIndex.CopyValues(face.nFld[i], nodes[source]);
 							if ((edgeBits[source] & face.flag) != 0)
 							{
 								newFlag += 1 << i;
@@ -448,25 +448,25 @@ namespace Brivelin.CyMath.HiddenLine
 			try
 			{
 				int j, minIndex, source, faceIndex;
-				r.J[] nodes = new r.J[4];
-				r.J minNode = new r.J(0);
+				HiddenLineParts.CPointIndex[] nodes = new HiddenLineParts.CPointIndex[4];
+				HiddenLineParts.CPointIndex minNode = new HiddenLineParts.CPointIndex(0);
 				int newFlag;
 				for (faceIndex = start; faceIndex < end; faceIndex++)
 				{
-					r.I face = qy[faceIndex];
+					HiddenLineParts.CFace face = qy[faceIndex];
 					j = 0;
 					for (; j < face.nFld.Length; j++)
 					{
-						nodes[j] = new r.J(face.nFld[j]);
+						nodes[j] = new HiddenLineParts.CPointIndex(face.nFld[j]);
 					}
 					minIndex = 0;
-					r.J.CopyValues(minNode, nodes[0]);
+					HiddenLineParts.CPointIndex.CopyValues(minNode, nodes[0]);
 					j = 1;
 					for (; j < face.nFld.Length; j++)
 					{
 						if (nodes[j].cz < minNode.cz)
 						{
-							r.J.CopyValues(minNode, nodes[j]);
+							HiddenLineParts.CPointIndex.CopyValues(minNode, nodes[j]);
 							minIndex = j;
 						}
 					}
@@ -477,7 +477,7 @@ namespace Brivelin.CyMath.HiddenLine
 						for (; j < face.nFld.Length; j++)
 						{
 							source = (j + minIndex) % face.nFld.Length;
-							r.J.CopyValues(face.nFld[j], nodes[source]);
+							HiddenLineParts.CPointIndex.CopyValues(face.nFld[j], nodes[source]);
 							if ((edgeBits[source] & face.flag) != 0)
 							{
 								newFlag += 1 << j;
@@ -504,7 +504,7 @@ namespace Brivelin.CyMath.HiddenLine
 				int step;
 				int i, j;
 				int lastX;
-				r.I face;
+				HiddenLineParts.CFace face;
 				IntegerList groups = new IntegerList(10);
 				step = qy.Count / 2;
 				while (step > 0)
@@ -515,9 +515,9 @@ namespace Brivelin.CyMath.HiddenLine
 						j = i - step;
 						while (j >= 0 && qy[j].nFld[0].cx > qy[j + step].nFld[0].cx)
 						{
-							face = new r.I(qy[j]);
-							r.I.CopyValues(qy[j], qy[j + step]);
-							r.I.CopyValues(qy[j + step], face);
+							face = new HiddenLineParts.CFace(qy[j]);
+							HiddenLineParts.CFace.CopyValues(qy[j], qy[j + step]);
+							HiddenLineParts.CFace.CopyValues(qy[j + step], face);
 							j -= step;
 						}
 						i++;
@@ -567,10 +567,10 @@ namespace Brivelin.CyMath.HiddenLine
 					{
 						for (i = j - step + start; i >= start && qy[i].nFld[0].cz > qy[i + step].nFld[0].cz; i -= step)
 						{
-							r.I face;
-							face = new r.I(qy[i]);
-							r.I.CopyValues(qy[i], qy[i + step]);
-							r.I.CopyValues(qy[i + step], face);
+							HiddenLineParts.CFace face;
+							face = new HiddenLineParts.CFace(qy[i]);
+							HiddenLineParts.CFace.CopyValues(qy[i], qy[i + step]);
+							HiddenLineParts.CFace.CopyValues(qy[i + step], face);
 						}
 						j++;
 					}
@@ -606,7 +606,7 @@ namespace Brivelin.CyMath.HiddenLine
 			return true;
 		}
 
-		internal Vector3 zv(r.J a)
+		internal Vector3 zv(HiddenLineParts.CPointIndex a)
 		{
 			// Corner indices refer to the merged, origin-shifted coordinate lists, so this point
 			// is relative to rn.
@@ -617,10 +617,10 @@ namespace Brivelin.CyMath.HiddenLine
 		/// Pushes the new edge on the front of newEdges, so edges come out in reverse order of
 		/// creation.
 		/// </summary>
-		private bool AddNewEdge(r.J start, r.J end, int faceIndex, int direction)
+		private bool AddNewEdge(HiddenLineParts.CPointIndex start, HiddenLineParts.CPointIndex end, int faceIndex, int direction)
 		{
-			r.g edge;
-			edge = new r.g();
+			HiddenLineParts.CLinkedEdge edge;
+			edge = new HiddenLineParts.CLinkedEdge();
 			edge.next = null;
 			if (newEdges != null)
 			{
@@ -635,10 +635,10 @@ namespace Brivelin.CyMath.HiddenLine
 			return true;
 		}
 
-		private r.g CreateEdge(Vector3 start, Vector3 end, r.g source)
+		private HiddenLineParts.CLinkedEdge CreateEdge(Vector3 start, Vector3 end, HiddenLineParts.CLinkedEdge source)
 		{
-			r.g edge;
-			edge = new r.g();
+			HiddenLineParts.CLinkedEdge edge;
+			edge = new HiddenLineParts.CLinkedEdge();
 			edge.next = null;
 			edge.faceInd = source.faceInd;
 			edge.nDir = source.nDir;
@@ -652,16 +652,16 @@ namespace Brivelin.CyMath.HiddenLine
 		{
 			try
 			{
-				r.j face;
+				HiddenLineParts.CFaceLink face;
 				int i;
-				face = new r.j(this, start);
+				face = new HiddenLineParts.CFaceLink(this, start);
 				newFaces = face;
-				r.j last;
+				HiddenLineParts.CFaceLink last;
 				last = face;
 				i = start + 1;
 				for (; i < end; i++)
 				{
-					face = new r.j(this, i);
+					face = new HiddenLineParts.CFaceLink(this, i);
 					last.Next = face;
 					last = face;
 				}
@@ -678,7 +678,7 @@ namespace Brivelin.CyMath.HiddenLine
 		/// Unlinks current and advances it to the following node; previous must be the node before
 		/// current unless current is the head.
 		/// </summary>
-		private void RemoveFace(ref r.j head, ref r.j current, ref r.j previous)
+		private void RemoveFace(ref HiddenLineParts.CFaceLink head, ref HiddenLineParts.CFaceLink current, ref HiddenLineParts.CFaceLink previous)
 		{
 			if (current.Equals(head))
 			{
@@ -778,7 +778,7 @@ namespace Brivelin.CyMath.HiddenLine
 		/// face outline. A visible remainder is kept in edge, an extra remainder is inserted after
 		/// it with splitCount set to 1, and a fully hidden edge is marked with faceInd −1.
 		/// </summary>
-		private bool ClipEdgeAtFace(bool firstBehind, bool secondBehind, Vector3 c, Vector3 d, r.I face, ref r.g edge, out int splitCount)
+		private bool ClipEdgeAtFace(bool firstBehind, bool secondBehind, Vector3 c, Vector3 d, HiddenLineParts.CFace face, ref HiddenLineParts.CLinkedEdge edge, out int splitCount)
 		{
 			splitCount = 0;
 			double lower;
@@ -812,8 +812,8 @@ namespace Brivelin.CyMath.HiddenLine
 				return true;
 			}
 			Vector3 hit;
-			r.g split;
-			r.g following;
+			HiddenLineParts.CLinkedEdge split;
+			HiddenLineParts.CLinkedEdge following;
 			// Edge pierces the plane: only the part beyond the piercing point can be hidden, so
 			// the edge is cut there first and the rest of this method works on the part behind the
 			// plane.
@@ -944,13 +944,13 @@ namespace Brivelin.CyMath.HiddenLine
 			if (!NearEqualXY(end, far))
 			{
 				splitCount = 1;
-				r.g rest;
+				HiddenLineParts.CLinkedEdge rest;
 				rest = CreateEdge(far, end, edge);
 				if (rest == null)
 				{
 					return false;
 				}
-				r.g next;
+				HiddenLineParts.CLinkedEdge next;
 				next = edge.next;
 				edge.next = rest;
 				rest.next = next;
@@ -963,9 +963,9 @@ namespace Brivelin.CyMath.HiddenLine
 		/// edge's line with the face outline; fewer than two crossings means the edge is not
 		/// covered.
 		/// </summary>
-		private bool ClipEdgeByFace(bool firstBehind, bool secondBehind, r.j dynFace, ref r.g edgeRef, ref int splitCount)
+		private bool ClipEdgeByFace(bool firstBehind, bool secondBehind, HiddenLineParts.CFaceLink dynFace, ref HiddenLineParts.CLinkedEdge edgeRef, ref int splitCount)
 		{
-			r.g edge;
+			HiddenLineParts.CLinkedEdge edge;
 			edge = edgeRef;
 			if (edge.boxMax.x < dynFace.boxMin.x - rj ||
 				edge.boxMin.x > dynFace.boxMax.x + rj ||
@@ -976,7 +976,7 @@ namespace Brivelin.CyMath.HiddenLine
 			}
 			Vector3 start;
 			start = new Vector3(edge.p1);
-			r.I face;
+			HiddenLineParts.CFace face;
 			face = qy[dynFace.faceInd];
 			int nodeCount;
 			nodeCount = face.nFld.Length;
@@ -1047,7 +1047,7 @@ namespace Brivelin.CyMath.HiddenLine
 			return true;
 		}
 
-		private void RemoveEdge(ref r.g head, ref r.g current, ref r.g previous)
+		private void RemoveEdge(ref HiddenLineParts.CLinkedEdge head, ref HiddenLineParts.CLinkedEdge current, ref HiddenLineParts.CLinkedEdge previous)
 		{
 			if (current.Equals(head))
 			{
@@ -1063,7 +1063,7 @@ namespace Brivelin.CyMath.HiddenLine
 		/// Clips each edge of the list against every face of faces; the counter caps of 100000
 		/// bound the loops if a list is cyclic.
 		/// </summary>
-		private bool HideEdges(r.j faces, ref r.g edges)
+		private bool HideEdges(HiddenLineParts.CFaceLink faces, ref HiddenLineParts.CLinkedEdge edges)
 		{
 			if (faces == null || edges == null)
 			{
@@ -1074,10 +1074,10 @@ namespace Brivelin.CyMath.HiddenLine
 			int faceLoops;
 			splitCount = 0;
 			edgeCount = 0;
-			r.j dynFace;
-			r.g previous;
+			HiddenLineParts.CFaceLink dynFace;
+			HiddenLineParts.CLinkedEdge previous;
 			previous = null;
-			r.g edge;
+			HiddenLineParts.CLinkedEdge edge;
 			edge = null;
 			dynFace = faces;
 			faceLoops = 0;
@@ -1112,7 +1112,7 @@ namespace Brivelin.CyMath.HiddenLine
 					else
 					{
 						splitCount = 0;
-						r.I face;
+						HiddenLineParts.CFace face;
 						double dz1, dz2;
 						bool firstBehind, secondBehind;
 						face = qy[faceIndex];
@@ -1162,8 +1162,8 @@ namespace Brivelin.CyMath.HiddenLine
 
 		private bool ProcessNewFaces()
 		{
-			r.j dynFace;
-			r.j previous;
+			HiddenLineParts.CFaceLink dynFace;
+			HiddenLineParts.CFaceLink previous;
 			dynFace = newFaces;
 			previous = null;
 			newEdges = null;
@@ -1171,8 +1171,8 @@ namespace Brivelin.CyMath.HiddenLine
 			while (dynFace != null)
 			{
 				int c, d;
-				r.J start, end;
-				r.I face;
+				HiddenLineParts.CPointIndex start, end;
+				HiddenLineParts.CFace face;
 				face = qy[dynFace.faceInd];
 				for (c = 0; c < face.nFld.Length; c++)
 				{
@@ -1209,11 +1209,11 @@ namespace Brivelin.CyMath.HiddenLine
 			return (newEdges == null || newFaces == null || HideEdges(newFaces, ref newEdges));
 		}
 
-		private bool AddVisibleSegment(r.g edge)
+		private bool AddVisibleSegment(HiddenLineParts.CLinkedEdge edge)
 		{
-			r.I face;
+			HiddenLineParts.CFace face;
 			face = qy[edge.faceInd];
-			ra.Add(new r.l(edge, face.tag));
+			ra.Add(new HiddenLineParts.CSegment(edge, face.tag));
 			return true;
 		}
 
@@ -1240,10 +1240,10 @@ namespace Brivelin.CyMath.HiddenLine
 
 		private bool MergeNewIntoActive(double limit)
 		{
-			r.j dynFace;
-			r.j previousFace;
-			r.g edge;
-			r.g previousEdge;
+			HiddenLineParts.CFaceLink dynFace;
+			HiddenLineParts.CFaceLink previousFace;
+			HiddenLineParts.CLinkedEdge edge;
+			HiddenLineParts.CLinkedEdge previousEdge;
 			dynFace = activeFaces;
 			previousFace = null;
 			edge = activeEdges;
@@ -1342,7 +1342,7 @@ namespace Brivelin.CyMath.HiddenLine
 					activeEdgeCount += newEdgeCount;
 					activeFaceCount += newFaceCount;
 				}
-				r.g edge;
+				HiddenLineParts.CLinkedEdge edge;
 				for (edge = activeEdges; edge != null; edge = edge.next)
 				{
 					if (!AddVisibleSegment(edge))
@@ -1430,19 +1430,19 @@ namespace Brivelin.CyMath.HiddenLine
 			{
 				return false;
 			}
-			foreach (r.I face in qy)
+			foreach (HiddenLineParts.CFace face in qy)
 			{
 				face.createPlane();
 			}
 			return true;
 		}
 
-		private r.M GroupSegmentsByTag()
+		private HiddenLineParts.CListComplex GroupSegmentsByTag()
 		{
-			r.M groups;
-			groups = new r.M(10);
-			r.m group;
-			foreach (r.l segment in ra)
+			HiddenLineParts.CListComplex groups;
+			groups = new HiddenLineParts.CListComplex(10);
+			HiddenLineParts.CComplex group;
+			foreach (HiddenLineParts.CSegment segment in ra)
 			{
 				group = groups.findTag(segment.tag);
 				if (group != null)
@@ -1451,7 +1451,7 @@ namespace Brivelin.CyMath.HiddenLine
 				}
 				else
 				{
-					group = new r.m(this);
+					group = new HiddenLineParts.CComplex(this);
 					group.segs.Add(segment);
 					groups.Add(group);
 				}
@@ -1462,10 +1462,10 @@ namespace Brivelin.CyMath.HiddenLine
 		private Poly2List BuildPolyLines()
 		{
 			Poly2List result = new Poly2List();
-			r.M groups;
+			HiddenLineParts.CListComplex groups;
 			groups = GroupSegmentsByTag();
 			Poly2List lines;
-			foreach (r.m group in groups)
+			foreach (HiddenLineParts.CComplex group in groups)
 			{
 				lines = group.FindPolyLines();
 				if (lines != null)
@@ -1509,8 +1509,8 @@ namespace Brivelin.CyMath.HiddenLine
 			{
 				// Fixed at 1, so input coordinates are stored unchanged.
 				double scale = 1;
-				r.I face;
-				face = new r.I(this, 3);
+				HiddenLineParts.CFace face;
+				face = new HiddenLineParts.CFace(this, 3);
 				if (!transparent)
 				{
 					face.flag |= 16;
@@ -1540,9 +1540,9 @@ namespace Brivelin.CyMath.HiddenLine
 				qw.Add(p3.y * scale);
 				qx.Add(p3.z * scale);
 				vertexCount = qv.Count;
-				face.nFld[0] = new r.J(first);
-				face.nFld[1] = new r.J(first + 1);
-				face.nFld[2] = new r.J(first + 2);
+				face.nFld[0] = new HiddenLineParts.CPointIndex(first);
+				face.nFld[1] = new HiddenLineParts.CPointIndex(first + 1);
+				face.nFld[2] = new HiddenLineParts.CPointIndex(first + 2);
 				qy.Add(face);
 				return true;
 			}

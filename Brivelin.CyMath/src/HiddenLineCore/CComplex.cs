@@ -9,25 +9,25 @@ using HiddenLineCore;
 
 namespace Brivelin.CyMath.HiddenLine
 {
-    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
-    partial class r
+    // Nested in HiddenLineParts, the hidden-line engine's internal classes used by HiddenLine.
+    partial class HiddenLineParts
     {
     ///<summary>
     /// Complex of something - lines, or planes, or ...
     ///</summary>
-    internal class m
+    internal class CComplex
     {
         private HiddenLine parent;
-        public L segs;
+        public CListSegment segs;
 
         private Vector2List planeCoords;
         private CListHidden4 indexes;
 
         // constructors -------------------------------------
-        public m(HiddenLine parent)
+        public CComplex(HiddenLine parent)
         {
             this.parent = parent;
-            segs = new L(10);
+            segs = new CListSegment(10);
         }
 
         #region spocet pruseciku na stejne pseudosouradnici
@@ -235,7 +235,7 @@ namespace Brivelin.CyMath.HiddenLine
         {
             planeCoords = new Vector2List();
             indexes = new CListHidden4(10);
-            foreach (l temp in segs)
+            foreach (CSegment temp in segs)
             {
                 planeCoords.Add(new Vector2(temp.p1.x + parent.rn.x, temp.p1.y + parent.rn.y, temp.tag));
                 planeCoords.Add(new Vector2(temp.p2.x + parent.rn.x, temp.p2.y + parent.rn.y, temp.tag));

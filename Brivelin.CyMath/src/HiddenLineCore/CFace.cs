@@ -8,23 +8,23 @@ using HiddenLineCore;
 
 namespace Brivelin.CyMath.HiddenLine
 {
-    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
-    partial class r
+    // Nested in HiddenLineParts, the hidden-line engine's internal classes used by HiddenLine.
+    partial class HiddenLineParts
     {
     /// <summary>
     /// Triangle or quad face. Corners are index triples into the parent's coordinate arrays qv, qw
     /// and qx.
     /// </summary>
-    internal class I
+    internal class CFace
     {
         public object tag;
         public int flag;
         public hPlane plane;
-        public J[] nFld;
+        public CPointIndex[] nFld;
         public HiddenLine parent;
 
         // constructors ----------------------------------------
-        public I(HiddenLine parent, int cntCorners)
+        public CFace(HiddenLine parent, int cntCorners)
         {
             // Only 3 or 4 corners are allowed; createPlane picks its two vectors by this count.
             if (cntCorners != 3 && cntCorners != 4)
@@ -32,18 +32,18 @@ namespace Brivelin.CyMath.HiddenLine
                 throw (new Exception("indvalid count of corners (only 3 or 4 are permisible)"));
             }
             this.parent = parent;
-            this.nFld = new J[cntCorners];
+            this.nFld = new CPointIndex[cntCorners];
         }
 
         /// <summary>
         /// Deep copy of the plane and corners; the parent is shared.
         /// </summary>
-        public I(I src)
+        public CFace(CFace src)
         {
-            I.CopyValues(this, src);
+            CFace.CopyValues(this, src);
         }
 
-        public static void CopyValues(I a, I b)
+        public static void CopyValues(CFace a, CFace b)
         {
             a.tag = b.tag;
             a.flag = b.flag;
@@ -52,10 +52,10 @@ namespace Brivelin.CyMath.HiddenLine
                 a.plane = new hPlane(b.plane);
             }
             // Assumes b.nFld is not null, which holds for faces built by the first constructor.
-            a.nFld = new J[b.nFld.Length];
+            a.nFld = new CPointIndex[b.nFld.Length];
             for (int i=0; i<b.nFld.Length; i++)
             {
-                a.nFld[i] = new J(b.nFld[i]);
+                a.nFld[i] = new CPointIndex(b.nFld[i]);
             }
             a.parent = b.parent;
         }

@@ -7,13 +7,13 @@ using HiddenLineCore;
 
 namespace Brivelin.CyMath.HiddenLine
 {
-    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
-    partial class r
+    // Nested in HiddenLineParts, the hidden-line engine's internal classes used by HiddenLine.
+    partial class HiddenLineParts
     {
     /// <summary>
     /// Bounding box and edge directions of one face
     /// </summary>
-    internal class j
+    internal class CFaceLink
     {
         /// <summary>
         /// Entries are chained through Next.
@@ -21,11 +21,11 @@ namespace Brivelin.CyMath.HiddenLine
         public HiddenLine parent;
         public int faceInd;
         public int[] nDir;
-        public j Next;
+        public CFaceLink Next;
         public Vector3 boxMin = new Vector3();
         public Vector3 boxMax = new Vector3();
 
-        public j(HiddenLine parent, int faceInd)
+        public CFaceLink(HiddenLine parent, int faceInd)
         {
             this.parent = parent;
             this.faceInd = faceInd;
@@ -40,7 +40,7 @@ namespace Brivelin.CyMath.HiddenLine
         /// </summary>
         private void CreateBox()
         {
-            I face = parent.qy[faceInd];
+            CFace face = parent.qy[faceInd];
             boxMin.x = boxMax.x = face.CoordX(0);
             boxMin.y = boxMax.y = face.CoordY(0);
             boxMin.z = boxMax.z = face.CoordZ(0);
@@ -57,7 +57,7 @@ namespace Brivelin.CyMath.HiddenLine
 
         private void CreateEdgeDirections()
         {
-            I face = parent.qy[faceInd];
+            CFace face = parent.qy[faceInd];
             nDir = new int[face.nFld.Length];
             // The last corner wraps around to corner 0, which closes the face outline.
             for (int i = 0; i < face.nFld.Length; i++)

@@ -5,13 +5,13 @@ using HiddenLineCore;
 
 namespace Brivelin.CyMath.HiddenLine
 {
-    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
-    partial class r
+    // Nested in HiddenLineParts, the hidden-line engine's internal classes used by HiddenLine.
+    partial class HiddenLineParts
     {
     /// <summary>
     /// Singly linked 3D edge of a face, with an axis-aligned box over its two endpoints.
     /// </summary>
-    internal class g
+    internal class CLinkedEdge
     {
         public object tag;
         public int faceInd;
@@ -20,9 +20,9 @@ namespace Brivelin.CyMath.HiddenLine
         public Vector3 boxMax;
         public Vector3 p1;
         public Vector3 p2;
-        public g next;
+        public CLinkedEdge next;
 
-        public g()
+        public CLinkedEdge()
         {
         }
         /// <summary>

@@ -5,48 +5,48 @@ using HiddenLineCore;
 
 namespace Brivelin.CyMath.HiddenLine
 {
-    // Nested in r, the hidden-line engine's internal classes used by HiddenLine.
-    partial class r
+    // Nested in HiddenLineParts, the hidden-line engine's internal classes used by HiddenLine.
+    partial class HiddenLineParts
     {
     /// <summary>
     /// ArrayList of I, compared by reference equality.
     /// </summary>
-    internal class i : ArrayList
+    internal class CListFace : ArrayList
     {
-        public i(int c) : base(c)
+        public CListFace(int c) : base(c)
         {
         }
 
-        public virtual void Insert(int i, I face)
+        public virtual void Insert(int i, CFace face)
         {
             base.Insert(i, face);
         }
 
-        public virtual void Add(I face)
+        public virtual void Add(CFace face)
         {
             base.Add(face);
         }
 
-        public virtual int IndexOf(I face)
+        public virtual int IndexOf(CFace face)
         {
             return base.IndexOf(face);
         }
 
-        public virtual bool Contains(I face)
+        public virtual bool Contains(CFace face)
         {
             return base.Contains(face);
         }
 
-        public virtual void Remove(I face)
+        public virtual void Remove(CFace face)
         {
             base.Remove(face);
         }
 
-        public I this[int i]
+        public CFace this[int i]
         {
             get
             {
-                return ((I)((base[i])));
+                return ((CFace)((base[i])));
             }
             set
             {

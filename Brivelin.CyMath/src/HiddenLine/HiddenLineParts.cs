@@ -4,7 +4,7 @@ namespace Brivelin.CyMath.HiddenLine
 	/// Holds the internal classes of the hidden-line engine (faces, corners, edges, segments and
 	/// their lists); they are declared in the files of HiddenLineCore.
 	/// </summary>
-	internal partial class r
+	internal partial class HiddenLineParts
 	{
 	}
 }
