@@ -21,7 +21,7 @@ namespace Brivelin.CyMath.HiddenLine
         public CListSegment segs;
 
         private Vector2List planeCoords;
-        private CListHidden4 indexes;
+        private CListEdge indexes;
 
         // constructors -------------------------------------
         public CComplex(HiddenLine parent)
@@ -204,7 +204,7 @@ namespace Brivelin.CyMath.HiddenLine
             planeCoords = tempL;
 
             //---------------
-            CListHidden4 _tempIndexes = new CListHidden4(10);
+            CListEdge _tempIndexes = new CListEdge(10);
             int v1, v2;
             foreach (CEdge temp in indexes)
             {
@@ -234,7 +234,7 @@ namespace Brivelin.CyMath.HiddenLine
         internal bool CreateCoordIndexes()
         {
             planeCoords = new Vector2List();
-            indexes = new CListHidden4(10);
+            indexes = new CListEdge(10);
             foreach (CSegment temp in segs)
             {
                 planeCoords.Add(new Vector2(temp.p1.x + parent.rn.x, temp.p1.y + parent.rn.y, temp.tag));

@@ -6,9 +6,9 @@ namespace HiddenLineCore
     /// <summary>
     /// ArrayList of CEdge, compared by reference equality.
     /// </summary>
-    class CListHidden4 : ArrayList
+    class CListEdge : ArrayList
     {
-        public CListHidden4(int c) : base(c)
+        public CListEdge(int c) : base(c)
         {
         }
 
