@@ -30,23 +30,23 @@ namespace Brivelin.CyMath.HiddenLine
 		/// Distance value for placing the line just a little bit
 		/// in front of the face to make it visible
 		/// </summary>
-		internal double rj;
+		internal double tolerance;
 
 		/// <summary>
 		/// Distance value for comparing two lines are identical
 		/// </summary>
-		internal double rk;
+		internal double identicalLineTolerance;
 
 		/// <summary>
 		/// Distance value for finding the intersection point
 		/// of two lines
 		/// </summary>
-		internal double rl;
+		internal double fineTolerance;
 
 		/// <summary>
 		/// Another distance tolerance value
 		/// </summary>
-		internal double rm;
+		internal double coarseTolerance;
 
 		#endregion
 		#region Private
@@ -64,23 +64,23 @@ namespace Brivelin.CyMath.HiddenLine
 		/// <summary>
 		/// List of x coordinates
 		/// </summary>
-		internal DoubleList qv = new DoubleList(10);
+		internal DoubleList xCoords = new DoubleList(10);
 
 		/// <summary>
 		/// List of y coordinates
 		/// </summary>
-		internal DoubleList qw = new DoubleList(10);
+		internal DoubleList yCoords = new DoubleList(10);
 
 		/// <summary>
 		/// List of z coordinates
 		/// </summary>
-		internal DoubleList qx = new DoubleList(10);
+		internal DoubleList zCoords = new DoubleList(10);
 
-		internal HiddenLineParts.CListFace qy = new HiddenLineParts.CListFace(10);
+		internal HiddenLineParts.CListFace faceList = new HiddenLineParts.CListFace(10);
 
-		internal Vector3List qz = new Vector3List(10);
+		internal Vector3List edgeDirections = new Vector3List(10);
 
-		internal HiddenLineParts.CListSegment ra = new HiddenLineParts.CListSegment(10);
+		internal HiddenLineParts.CListSegment segments = new HiddenLineParts.CListSegment(10);
 
 		/// <summary>
 		/// List of active faces
@@ -125,7 +125,7 @@ namespace Brivelin.CyMath.HiddenLine
 		/// <summary>
 		/// Vector to keep the origin of the sorted coordinates
 		/// </summary>
-		internal Vector3 rn = new Vector3();
+		internal Vector3 coordOrigin = new Vector3();
 		#endregion
 		#endregion
 
@@ -147,7 +147,7 @@ namespace Brivelin.CyMath.HiddenLine
 			switch (unit)
 			{
 				// Tolerances are scaled from a base tuned for cm: mm gives 10 and m gives 1e-2,
-				// so in mm rj becomes 1e-3.
+				// so in mm tolerance becomes 1e-3.
 				case eUnitOfMeasurement.mm:
 					scale = 10;
 					break;
@@ -161,12 +161,12 @@ namespace Brivelin.CyMath.HiddenLine
 					scale = 1;
 					break;
 			}
-			// rj merges near-equal coordinates and XY points, rl guards divisions and parameter
-			// snapping, rm decides in-front and behind by depth, and rk is not read here.
-			rj = 1.0e-4 * scale;
-			rk = 0.9999 * scale;
-			rl = 1.0e-8 * scale;
-			rm = 1.0e-2 * scale;
+			// tolerance merges near-equal coordinates and XY points, fineTolerance guards divisions and parameter
+			// snapping, coarseTolerance decides in-front and behind by depth, and identicalLineTolerance is not read here.
+			tolerance = 1.0e-4 * scale;
+			identicalLineTolerance = 0.9999 * scale;
+			fineTolerance = 1.0e-8 * scale;
+			coarseTolerance = 1.0e-2 * scale;
 		}
 
 		#endregion
@@ -210,8 +210,8 @@ namespace Brivelin.CyMath.HiddenLine
 				}
 				double current;
 				double distance;
-				// Values closer than rj to the current group start collapse onto it, and all of
-				// them map to the group's first sorted slot, e.g. 1.00000, 1.00005 and 1.2 with rj
+				// Values closer than tolerance to the current group start collapse onto it, and all of
+				// them map to the group's first sorted slot, e.g. 1.00000, 1.00005 and 1.2 with tolerance
 				// 1e-4 give slots 0, 0 and 2.
 				current = refs[0].x;
 				i = 0;
@@ -219,7 +219,7 @@ namespace Brivelin.CyMath.HiddenLine
 				for (; j < count; j++)
 				{
 					distance = Math.Abs(current - refs[j].x);
-					if (distance > rj)
+					if (distance > tolerance)
 					{
 						current = refs[j].x;
 						i = j;
@@ -263,7 +263,7 @@ namespace Brivelin.CyMath.HiddenLine
 				int count;
 				HiddenLineParts.CFace face;
 				DoubleList compacted;
-				faceCount = qy.Count;
+				faceCount = faceList.Count;
 				count = vertexCount;
 				int[] used = new int[count];
 				j = 0;
@@ -277,7 +277,7 @@ namespace Brivelin.CyMath.HiddenLine
 						j = 0;
 						for (; j < faceCount; j++)
 						{
-							face = qy[j];
+							face = faceList[j];
 							i = 0;
 							for (; i < face.nFld.Length; i++)
 							{
@@ -290,7 +290,7 @@ namespace Brivelin.CyMath.HiddenLine
 						j = 0;
 						for (; j < faceCount; j++)
 						{
-							face = qy[j];
+							face = faceList[j];
 							i = 0;
 							for (; i < face.nFld.Length; i++)
 							{
@@ -303,7 +303,7 @@ namespace Brivelin.CyMath.HiddenLine
 						j = 0;
 						for (; j < faceCount; j++)
 						{
-							face = qy[j];
+							face = faceList[j];
 							i = 0;
 							for (; i < face.nFld.Length; i++)
 							{
@@ -331,7 +331,7 @@ namespace Brivelin.CyMath.HiddenLine
 						j = 0;
 						for (; j < faceCount; j++)
 						{
-							face = qy[j];
+							face = faceList[j];
 							i = 0;
 							for (; i < face.nFld.Length; i++)
 							{
@@ -343,7 +343,7 @@ namespace Brivelin.CyMath.HiddenLine
 						j = 0;
 						for (; j < faceCount; j++)
 						{
-							face = qy[j];
+							face = faceList[j];
 							i = 0;
 							for (; i < face.nFld.Length; i++)
 							{
@@ -355,7 +355,7 @@ namespace Brivelin.CyMath.HiddenLine
 						j = 0;
 						for (; j < faceCount; j++)
 						{
-							face = qy[j];
+							face = faceList[j];
 							i = 0;
 							for (; i < face.nFld.Length; i++)
 							{
@@ -390,9 +390,9 @@ namespace Brivelin.CyMath.HiddenLine
 				int source;
 				HiddenLineParts.CPointIndex[] nodes = new HiddenLineParts.CPointIndex[4];
 				HiddenLineParts.CPointIndex minNode = new HiddenLineParts.CPointIndex(0);
-				for (faceIndex = 0; faceIndex < qy.Count; faceIndex++)
+				for (faceIndex = 0; faceIndex < faceList.Count; faceIndex++)
 				{
-					HiddenLineParts.CFace face = qy[faceIndex];
+					HiddenLineParts.CFace face = faceList[faceIndex];
 					i = 0;
 					for (; i < face.nFld.Length; i++)
 					{
@@ -453,7 +453,7 @@ namespace Brivelin.CyMath.HiddenLine
 				int newFlag;
 				for (faceIndex = start; faceIndex < end; faceIndex++)
 				{
-					HiddenLineParts.CFace face = qy[faceIndex];
+					HiddenLineParts.CFace face = faceList[faceIndex];
 					j = 0;
 					for (; j < face.nFld.Length; j++)
 					{
@@ -495,7 +495,7 @@ namespace Brivelin.CyMath.HiddenLine
 
 		/// <summary>
 		/// Sorts the faces by the x index of their first corner and returns the start index of each
-		/// run of equal x, ending with qy.Count, e.g. x keys 0,0,3,5,5 give 0,2,3,5.
+		/// run of equal x, ending with faceList.Count, e.g. x keys 0,0,3,5,5 give 0,2,3,5.
 		/// </summary>
 		private IntegerList SortElementsInX()
 		{
@@ -506,18 +506,18 @@ namespace Brivelin.CyMath.HiddenLine
 				int lastX;
 				HiddenLineParts.CFace face;
 				IntegerList groups = new IntegerList(10);
-				step = qy.Count / 2;
+				step = faceList.Count / 2;
 				while (step > 0)
 				{
 					i = step;
-					while (i < qy.Count)
+					while (i < faceList.Count)
 					{
 						j = i - step;
-						while (j >= 0 && qy[j].nFld[0].cx > qy[j + step].nFld[0].cx)
+						while (j >= 0 && faceList[j].nFld[0].cx > faceList[j + step].nFld[0].cx)
 						{
-							face = new HiddenLineParts.CFace(qy[j]);
-							HiddenLineParts.CFace.CopyValues(qy[j], qy[j + step]);
-							HiddenLineParts.CFace.CopyValues(qy[j + step], face);
+							face = new HiddenLineParts.CFace(faceList[j]);
+							HiddenLineParts.CFace.CopyValues(faceList[j], faceList[j + step]);
+							HiddenLineParts.CFace.CopyValues(faceList[j + step], face);
 							j -= step;
 						}
 						i++;
@@ -527,18 +527,18 @@ namespace Brivelin.CyMath.HiddenLine
 				groups.Add(0);
 				// Needs at least one face; Compute only checks the vertex count, which is at least
 				// 3 once a triangle is added.
-				lastX = qy[0].nFld[0].cx;
+				lastX = faceList[0].nFld[0].cx;
 				i = 0;
-				for (; i < qy.Count; i++)
+				for (; i < faceList.Count; i++)
 				{
-					face = qy[i];
+					face = faceList[i];
 					if (face.nFld[0].cx > lastX)
 					{
 						lastX = face.nFld[0].cx;
 						groups.Add(i);
 					}
 				}
-				groups.Add(qy.Count);
+				groups.Add(faceList.Count);
 				return groups;
 			}
 			catch (Exception ex)
@@ -565,12 +565,12 @@ namespace Brivelin.CyMath.HiddenLine
 					j = step;
 					while (j < count)
 					{
-						for (i = j - step + start; i >= start && qy[i].nFld[0].cz > qy[i + step].nFld[0].cz; i -= step)
+						for (i = j - step + start; i >= start && faceList[i].nFld[0].cz > faceList[i + step].nFld[0].cz; i -= step)
 						{
 							HiddenLineParts.CFace face;
-							face = new HiddenLineParts.CFace(qy[i]);
-							HiddenLineParts.CFace.CopyValues(qy[i], qy[i + step]);
-							HiddenLineParts.CFace.CopyValues(qy[i + step], face);
+							face = new HiddenLineParts.CFace(faceList[i]);
+							HiddenLineParts.CFace.CopyValues(faceList[i], faceList[i + step]);
+							HiddenLineParts.CFace.CopyValues(faceList[i + step], face);
 						}
 						j++;
 					}
@@ -588,29 +588,29 @@ namespace Brivelin.CyMath.HiddenLine
 		#region  O t h e r   M e t h o d s 
 
 		/// <summary>
-		/// Appends to qz the direction b−a scaled so |x|+|y| is 1; an XY-degenerate direction is
-		/// stored as a zero vector, so qz indices stay aligned with the caller's count.
+		/// Appends to edgeDirections the direction b−a scaled so |x|+|y| is 1; an XY-degenerate direction is
+		/// stored as a zero vector, so edgeDirections indices stay aligned with the caller's count.
 		/// </summary>
-		internal bool zU(Vector3 a, Vector3 b)
+		internal bool AddEdgeDirection(Vector3 a, Vector3 b)
 		{
 			Vector3 c = b - a;
 			double dx = Math.Abs(c.x);
 			double dy = Math.Abs(c.y);
 			double sum = dx + dy;
-			if (dx <= rj && dy <= rj)
+			if (dx <= tolerance && dy <= tolerance)
 			{
-				qz.Add(new Vector3());
+				edgeDirections.Add(new Vector3());
 				return true;
 			}
-			qz.Add(new Vector3(c.x / sum, c.y / sum, c.z / sum));
+			edgeDirections.Add(new Vector3(c.x / sum, c.y / sum, c.z / sum));
 			return true;
 		}
 
-		internal Vector3 zv(HiddenLineParts.CPointIndex a)
+		internal Vector3 GetPoint(HiddenLineParts.CPointIndex a)
 		{
 			// Corner indices refer to the merged, origin-shifted coordinate lists, so this point
-			// is relative to rn.
-			return new Vector3(qv[a.cx], qw[a.cy], qx[a.cz]);
+			// is relative to coordOrigin.
+			return new Vector3(xCoords[a.cx], yCoords[a.cy], zCoords[a.cz]);
 		}
 
 		/// <summary>
@@ -629,8 +629,8 @@ namespace Brivelin.CyMath.HiddenLine
 			newEdges = edge;
 			newEdges.faceInd = faceIndex;
 			newEdges.nDir = direction;
-			newEdges.p1 = zv(start);
-			newEdges.p2 = zv(end);
+			newEdges.p1 = GetPoint(start);
+			newEdges.p2 = GetPoint(end);
 			newEdges.SetBox();
 			return true;
 		}
@@ -694,12 +694,12 @@ namespace Brivelin.CyMath.HiddenLine
 
 		/// <summary>
 		/// Intersects line a + t·b with line c + u·d in XY and interpolates z along the first line;
-		/// returns null when the 2D cross product is within rl, which treats the lines as parallel.
+		/// returns null when the 2D cross product is within fineTolerance, which treats the lines as parallel.
 		/// </summary>
 		private Vector3 LineIntersection(Vector3 a, Vector3 b, Vector3 c, Vector3 d)
 		{
 			double denominator = b.y * d.x - b.x * d.y;
-			if (Math.Abs(denominator) > rl)
+			if (Math.Abs(denominator) > fineTolerance)
 			{
 				double numerator = (c.y - a.y) * d.x - (c.x - a.x) * d.y;
 				double factor;
@@ -714,7 +714,7 @@ namespace Brivelin.CyMath.HiddenLine
 
 		/// <summary>
 		/// Parameter of c along a→b, using whichever of x or y has the larger extent; values within
-		/// rl of 0 or 1 snap exactly so endpoint tests compare equal.
+		/// fineTolerance of 0 or 1 snap exactly so endpoint tests compare equal.
 		/// </summary>
 		private double LineParameter(Vector3 a, Vector3 b, Vector3 c)
 		{
@@ -728,11 +728,11 @@ namespace Brivelin.CyMath.HiddenLine
 			{
 				d = (c.y - a.y) / e.y;
 			}
-			if (Math.Abs(d) < rl)
+			if (Math.Abs(d) < fineTolerance)
 			{
 				return 0;
 			}
-			if (Math.Abs(d - 1) < rl)
+			if (Math.Abs(d - 1) < fineTolerance)
 			{
 				return 1;
 			}
@@ -770,7 +770,7 @@ namespace Brivelin.CyMath.HiddenLine
 
 		private bool NearEqualXY(Vector3 p1, Vector3 p2)
 		{
-			return (Math.Abs(p1.x - p2.x) < rj && Math.Abs(p1.y - p2.y) < rj);
+			return (Math.Abs(p1.x - p2.x) < tolerance && Math.Abs(p1.y - p2.y) < tolerance);
 		}
 
 		/// <summary>
@@ -792,9 +792,9 @@ namespace Brivelin.CyMath.HiddenLine
 			bool cInFront;
 			bool dInFront;
 			// Depth rule: a crossing point counts as in front of the face plane unless it is more
-			// than rm below it; if both are below, the face hides nothing.
-			cInFront = (dz1 > -rm);
-			dInFront = (dz2 > -rm);
+			// than coarseTolerance below it; if both are below, the face hides nothing.
+			cInFront = (dz1 > -coarseTolerance);
+			dInFront = (dz2 > -coarseTolerance);
 			if (!cInFront && !dInFront)
 			{
 				return true;
@@ -821,7 +821,7 @@ namespace Brivelin.CyMath.HiddenLine
 			{
 				if (secondBehind)
 				{
-					hit = face.plane.RayIntersection(start, qz[edge.nDir], rl);
+					hit = face.plane.RayIntersection(start, edgeDirections[edge.nDir], fineTolerance);
 					if (hit != null)
 					{
 						t = LineParameter(c, d, hit);
@@ -959,7 +959,7 @@ namespace Brivelin.CyMath.HiddenLine
 		}
 
 		/// <summary>
-		/// Rejects by XY bounding boxes widened by rj, then collects the first two crossings of the
+		/// Rejects by XY bounding boxes widened by tolerance, then collects the first two crossings of the
 		/// edge's line with the face outline; fewer than two crossings means the edge is not
 		/// covered.
 		/// </summary>
@@ -967,17 +967,17 @@ namespace Brivelin.CyMath.HiddenLine
 		{
 			HiddenLineParts.CLinkedEdge edge;
 			edge = edgeRef;
-			if (edge.boxMax.x < dynFace.boxMin.x - rj ||
-				edge.boxMin.x > dynFace.boxMax.x + rj ||
-				edge.boxMax.y < dynFace.boxMin.y - rj ||
-				edge.boxMin.y > dynFace.boxMax.y + rj)
+			if (edge.boxMax.x < dynFace.boxMin.x - tolerance ||
+				edge.boxMin.x > dynFace.boxMax.x + tolerance ||
+				edge.boxMax.y < dynFace.boxMin.y - tolerance ||
+				edge.boxMin.y > dynFace.boxMax.y + tolerance)
 			{
 				return true;
 			}
 			Vector3 start;
 			start = new Vector3(edge.p1);
 			HiddenLineParts.CFace face;
-			face = qy[dynFace.faceInd];
+			face = faceList[dynFace.faceInd];
 			int nodeCount;
 			nodeCount = face.nFld.Length;
 			int hits;
@@ -1006,7 +1006,7 @@ namespace Brivelin.CyMath.HiddenLine
 				s = face.GetCoord(p);
 				t = face.GetCoord(q);
 				eIntersectionTyp type;
-				type = IntersectRayWithEdge(start, qz[edge.nDir], s, qz[dynFace.nDir[p]], t, out point);
+				type = IntersectRayWithEdge(start, edgeDirections[edge.nDir], s, edgeDirections[dynFace.nDir[p]], t, out point);
 				if (type != eIntersectionTyp.nothing)
 				{
 					hits++;
@@ -1115,11 +1115,11 @@ namespace Brivelin.CyMath.HiddenLine
 						HiddenLineParts.CFace face;
 						double dz1, dz2;
 						bool firstBehind, secondBehind;
-						face = qy[faceIndex];
+						face = faceList[faceIndex];
 						dz1 = edge.p1.z - face.plane.ZCoordinate(edge.p1);
 						dz2 = edge.p2.z - face.plane.ZCoordinate(edge.p2);
-						firstBehind = (dz1 < rm);
-						secondBehind = (dz2 < rm);
+						firstBehind = (dz1 < coarseTolerance);
+						secondBehind = (dz2 < coarseTolerance);
 						if (!firstBehind || !secondBehind)
 						{
 							if (!ClipEdgeByFace(firstBehind, secondBehind, dynFace, ref edge, ref splitCount))
@@ -1173,7 +1173,7 @@ namespace Brivelin.CyMath.HiddenLine
 				int c, d;
 				HiddenLineParts.CPointIndex start, end;
 				HiddenLineParts.CFace face;
-				face = qy[dynFace.faceInd];
+				face = faceList[dynFace.faceInd];
 				for (c = 0; c < face.nFld.Length; c++)
 				{
 					if ((edgeBits[c] & face.flag) != 0)
@@ -1193,9 +1193,9 @@ namespace Brivelin.CyMath.HiddenLine
 						}
 					}
 				}
-				// Transparent faces, faces without a plane and faces seen edge-on (|n.z| ≤ rj)
+				// Transparent faces, faces without a plane and faces seen edge-on (|n.z| ≤ tolerance)
 				// still give edges but are dropped from the hiding list.
-				if (face.plane == null || (face.flag & 16) == 0 || Math.Abs(face.plane.n.z) <= rj)
+				if (face.plane == null || (face.flag & 16) == 0 || Math.Abs(face.plane.n.z) <= tolerance)
 				{
 					RemoveFace(ref newFaces, ref dynFace, ref previous);
 					newFaceCount--;
@@ -1212,8 +1212,8 @@ namespace Brivelin.CyMath.HiddenLine
 		private bool AddVisibleSegment(HiddenLineParts.CLinkedEdge edge)
 		{
 			HiddenLineParts.CFace face;
-			face = qy[edge.faceInd];
-			ra.Add(new HiddenLineParts.CSegment(edge, face.tag));
+			face = faceList[edge.faceInd];
+			segments.Add(new HiddenLineParts.CSegment(edge, face.tag));
 			return true;
 		}
 
@@ -1318,9 +1318,9 @@ namespace Brivelin.CyMath.HiddenLine
 				double limit;
 				for (j = 0; j < groups.Count - 1; j++)
 				{
-					// The limit lies rm left of the group's x so items touching the current group
+					// The limit lies coarseTolerance left of the group's x so items touching the current group
 					// stay active.
-					limit = qy[groups[j]].CoordX(0) - rm;
+					limit = faceList[groups[j]].CoordX(0) - coarseTolerance;
 					RenumberTheFacesInZ(groups[j], groups[j + 1]);
 					newFaceCount = groups[j + 1] - groups[j];
 					if (newFaceCount > 1)
@@ -1374,16 +1374,16 @@ namespace Brivelin.CyMath.HiddenLine
 			switch (axis)
 			{
 				case eAxis.X:
-					sorted = SortDoubleList(count, qv, indexMap, ref rn.x);
-					values = qv;
+					sorted = SortDoubleList(count, xCoords, indexMap, ref coordOrigin.x);
+					values = xCoords;
 					break;
 				case eAxis.Y:
-					sorted = SortDoubleList(count, qw, indexMap, ref rn.y);
-					values = qw;
+					sorted = SortDoubleList(count, yCoords, indexMap, ref coordOrigin.y);
+					values = yCoords;
 					break;
 				case eAxis.Z:
-					sorted = SortDoubleList(count, qx, indexMap, ref rn.z);
-					values = qx;
+					sorted = SortDoubleList(count, zCoords, indexMap, ref coordOrigin.z);
+					values = zCoords;
 					break;
 			}
 			if (!sorted)
@@ -1397,16 +1397,16 @@ namespace Brivelin.CyMath.HiddenLine
 			switch (axis)
 			{
 				case eAxis.X:
-					qv.Clear();
-					qv = values;
+					xCoords.Clear();
+					xCoords = values;
 					break;
 				case eAxis.Y:
-					qw.Clear();
-					qw = values;
+					yCoords.Clear();
+					yCoords = values;
 					break;
 				case eAxis.Z:
-					qx.Clear();
-					qx = values;
+					zCoords.Clear();
+					zCoords = values;
 					break;
 			}
 			return true;
@@ -1430,7 +1430,7 @@ namespace Brivelin.CyMath.HiddenLine
 			{
 				return false;
 			}
-			foreach (HiddenLineParts.CFace face in qy)
+			foreach (HiddenLineParts.CFace face in faceList)
 			{
 				face.createPlane();
 			}
@@ -1442,7 +1442,7 @@ namespace Brivelin.CyMath.HiddenLine
 			HiddenLineParts.CListComplex groups;
 			groups = new HiddenLineParts.CListComplex(10);
 			HiddenLineParts.CComplex group;
-			foreach (HiddenLineParts.CSegment segment in ra)
+			foreach (HiddenLineParts.CSegment segment in segments)
 			{
 				group = groups.findTag(segment.tag);
 				if (group != null)
@@ -1480,11 +1480,11 @@ namespace Brivelin.CyMath.HiddenLine
 		{
 			activeEdgeCount = activeFaceCount = 0;
 			newEdgeCount = 0;
-			qx = null;
-			qv = qw = null;
-			qz = null;
-			qy = null;
-			ra = null;
+			zCoords = null;
+			xCoords = yCoords = null;
+			edgeDirections = null;
+			faceList = null;
+			segments = null;
 		}
 
 		#endregion
@@ -1529,21 +1529,21 @@ namespace Brivelin.CyMath.HiddenLine
 				}
 				face.tag = tag;
 				int first;
-				first = qv.Count;
-				qv.Add(p1.x * scale);
-				qw.Add(p1.y * scale);
-				qx.Add(p1.z * scale);
-				qv.Add(p2.x * scale);
-				qw.Add(p2.y * scale);
-				qx.Add(p2.z * scale);
-				qv.Add(p3.x * scale);
-				qw.Add(p3.y * scale);
-				qx.Add(p3.z * scale);
-				vertexCount = qv.Count;
+				first = xCoords.Count;
+				xCoords.Add(p1.x * scale);
+				yCoords.Add(p1.y * scale);
+				zCoords.Add(p1.z * scale);
+				xCoords.Add(p2.x * scale);
+				yCoords.Add(p2.y * scale);
+				zCoords.Add(p2.z * scale);
+				xCoords.Add(p3.x * scale);
+				yCoords.Add(p3.y * scale);
+				zCoords.Add(p3.z * scale);
+				vertexCount = xCoords.Count;
 				face.nFld[0] = new HiddenLineParts.CPointIndex(first);
 				face.nFld[1] = new HiddenLineParts.CPointIndex(first + 1);
 				face.nFld[2] = new HiddenLineParts.CPointIndex(first + 2);
-				qy.Add(face);
+				faceList.Add(face);
 				return true;
 			}
 			catch
@@ -1561,7 +1561,7 @@ namespace Brivelin.CyMath.HiddenLine
 			{
 				// Fewer than 3 vertices means no triangle was added, so an empty result is
 				// returned; a model with no visible segment returns null instead.
-				if (qv.Count < 3)
+				if (xCoords.Count < 3)
 				{
 					return new Poly2List();
 				}
@@ -1573,7 +1573,7 @@ namespace Brivelin.CyMath.HiddenLine
 				{
 					return null;
 				}
-				if (ra.Count < 1)
+				if (segments.Count < 1)
 				{
 					return null;
 				}

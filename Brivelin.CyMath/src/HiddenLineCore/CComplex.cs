@@ -75,8 +75,8 @@ namespace Brivelin.CyMath.HiddenLine
                 planeCoords[i].CopyValuesFrom(sortList[i].p);
                 pOrderBack[sortList[i].n] = i;
                 // Groups are compared with the group's first point, not the previous point, so a
-                // chain of small steps cannot drift past rm.
-                if (Math.Abs(vCompare.x - sortList[i].p.x) > this.parent.rm)
+                // chain of small steps cannot drift past coarseTolerance.
+                if (Math.Abs(vCompare.x - sortList[i].p.x) > this.parent.coarseTolerance)
                 {
                     vCompare.CopyValuesFrom(sortList[i].p);
                     pXchanges.Add(i);
@@ -124,7 +124,7 @@ namespace Brivelin.CyMath.HiddenLine
                 {
                     coord[a + i].CopyValuesFrom(sortList[i].p);
                     pOrderBack[a + sortList[i].n] = a + i;
-                    if (Math.Abs(vCompare.y - sortList[i].p.y) > this.parent.rm)
+                    if (Math.Abs(vCompare.y - sortList[i].p.y) > this.parent.coarseTolerance)
                     {
                         vCompare.CopyValuesFrom(sortList[i].p);
                     }
@@ -183,7 +183,7 @@ namespace Brivelin.CyMath.HiddenLine
 
             int c = 0;
             // pOrderBack is reused to map the sorted index to the merged index. Points equal in x
-            // and y within rm collapse into one point, and c counts the distinct points.
+            // and y within coarseTolerance collapse into one point, and c counts the distinct points.
             pOrderBack[0] = 0;
             Vector2 vCompare = new Vector2(planeCoords[0]);
             Vector2List tempL = new Vector2List();
@@ -192,8 +192,8 @@ namespace Brivelin.CyMath.HiddenLine
             {
                 // Compared with the last kept point. Since the points are sorted, duplicates are
                 // adjacent.
-                if (Math.Abs(planeCoords[i].x - vCompare.x) > this.parent.rm ||
-                    Math.Abs(planeCoords[i].y - vCompare.y) > this.parent.rm)
+                if (Math.Abs(planeCoords[i].x - vCompare.x) > this.parent.coarseTolerance ||
+                    Math.Abs(planeCoords[i].y - vCompare.y) > this.parent.coarseTolerance)
                 {
                     tempL.Add(planeCoords[i]);
                     vCompare.CopyValuesFrom(planeCoords[i]);
@@ -237,8 +237,8 @@ namespace Brivelin.CyMath.HiddenLine
             indexes = new CListEdge(10);
             foreach (CSegment temp in segs)
             {
-                planeCoords.Add(new Vector2(temp.p1.x + parent.rn.x, temp.p1.y + parent.rn.y, temp.tag));
-                planeCoords.Add(new Vector2(temp.p2.x + parent.rn.x, temp.p2.y + parent.rn.y, temp.tag));
+                planeCoords.Add(new Vector2(temp.p1.x + parent.coordOrigin.x, temp.p1.y + parent.coordOrigin.y, temp.tag));
+                planeCoords.Add(new Vector2(temp.p2.x + parent.coordOrigin.x, temp.p2.y + parent.coordOrigin.y, temp.tag));
                 indexes.Add(new CEdge(planeCoords.Count - 2, planeCoords.Count - 1));
             }
             return SortHiddenPlaneCoords();
@@ -272,7 +272,7 @@ namespace Brivelin.CyMath.HiddenLine
                 b /= sb;
                 // The cross product is near 0 and the dot product is positive, so the new point
                 // lies in the same direction and extends the last point.
-                if (Math.Abs(a.x * b.y - a.y * b.x) <= this.parent.rj && a.x * b.x + a.y * b.y > this.parent.rj)
+                if (Math.Abs(a.x * b.y - a.y * b.x) <= this.parent.tolerance && a.x * b.x + a.y * b.y > this.parent.tolerance)
                 {
                     pODn[pocetNd - 1] = ic;
                 }

@@ -12,8 +12,8 @@ namespace Brivelin.CyMath.HiddenLine
     partial class HiddenLineParts
     {
     /// <summary>
-    /// Triangle or quad face. Corners are index triples into the parent's coordinate arrays qv, qw
-    /// and qx.
+    /// Triangle or quad face. Corners are index triples into the parent's coordinate arrays xCoords, yCoords
+    /// and zCoords.
     /// </summary>
     internal class CFace
     {
@@ -63,19 +63,19 @@ namespace Brivelin.CyMath.HiddenLine
         // functions -------------------------------------------
         public Vector3 GetCoord(int index)
         {
-             return new Vector3(parent.qv[nFld[index].cx],parent.qw[nFld[index].cy],parent.qx[nFld[index].cz]);
+             return new Vector3(parent.xCoords[nFld[index].cx],parent.yCoords[nFld[index].cy],parent.zCoords[nFld[index].cz]);
         }
         public double CoordX(int index)
         {
-            return parent.qv[nFld[index].cx];
+            return parent.xCoords[nFld[index].cx];
         }
         public double CoordY(int index)
         {
-            return parent.qw[nFld[index].cy];
+            return parent.yCoords[nFld[index].cy];
         }
         public double CoordZ(int index)
         {
-            return parent.qx[nFld[index].cz];
+            return parent.zCoords[nFld[index].cz];
         }
 
         /// <summary>
@@ -90,15 +90,15 @@ namespace Brivelin.CyMath.HiddenLine
                 Vector3 v1, v2;
                 if (nFld.Length == 3)
                 {
-                    v1 = new Vector3(parent.qv[nFld[2].cx] - parent.qv[nFld[1].cx], parent.qw[nFld[2].cy] - parent.qw[nFld[1].cy], parent.qx[nFld[2].cz] - parent.qx[nFld[1].cz]);
-                    v2 = new Vector3(parent.qv[nFld[0].cx] - parent.qv[nFld[1].cx], parent.qw[nFld[0].cy] - parent.qw[nFld[1].cy], parent.qx[nFld[0].cz] - parent.qx[nFld[1].cz]);
+                    v1 = new Vector3(parent.xCoords[nFld[2].cx] - parent.xCoords[nFld[1].cx], parent.yCoords[nFld[2].cy] - parent.yCoords[nFld[1].cy], parent.zCoords[nFld[2].cz] - parent.zCoords[nFld[1].cz]);
+                    v2 = new Vector3(parent.xCoords[nFld[0].cx] - parent.xCoords[nFld[1].cx], parent.yCoords[nFld[0].cy] - parent.yCoords[nFld[1].cy], parent.zCoords[nFld[0].cz] - parent.zCoords[nFld[1].cz]);
                 }
                 else // nFld.Length == 4
                 {
                     // For a quad the two diagonals are used, so the normal stays defined even when
                     // one corner is collinear with its neighbours.
-                    v1 = new Vector3(parent.qv[nFld[2].cx] - parent.qv[nFld[0].cx], parent.qw[nFld[2].cy] - parent.qw[nFld[0].cy], parent.qx[nFld[2].cz] - parent.qx[nFld[0].cz]);
-                    v2 = new Vector3(parent.qv[nFld[3].cx] - parent.qv[nFld[1].cx], parent.qw[nFld[3].cy] - parent.qw[nFld[1].cy], parent.qx[nFld[3].cz] - parent.qx[nFld[1].cz]);
+                    v1 = new Vector3(parent.xCoords[nFld[2].cx] - parent.xCoords[nFld[0].cx], parent.yCoords[nFld[2].cy] - parent.yCoords[nFld[0].cy], parent.zCoords[nFld[2].cz] - parent.zCoords[nFld[0].cz]);
+                    v2 = new Vector3(parent.xCoords[nFld[3].cx] - parent.xCoords[nFld[1].cx], parent.yCoords[nFld[3].cy] - parent.yCoords[nFld[1].cy], parent.zCoords[nFld[3].cz] - parent.zCoords[nFld[1].cz]);
                 }
 
                 // create normal vector
@@ -106,9 +106,9 @@ namespace Brivelin.CyMath.HiddenLine
 
                 // length of normal vector
                 double len = normal.Length;
-                // A normal shorter than the parent's tolerance rj means collinear or coincident
+                // A normal shorter than the parent's tolerance means collinear or coincident
                 // corners, so no plane is stored.
-                if (len < parent.rj)
+                if (len < parent.tolerance)
                 {
                     this.plane = null;
                     return;    // it is impossible to create a plane

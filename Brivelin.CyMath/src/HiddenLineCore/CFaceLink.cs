@@ -40,7 +40,7 @@ namespace Brivelin.CyMath.HiddenLine
         /// </summary>
         private void CreateBox()
         {
-            CFace face = parent.qy[faceInd];
+            CFace face = parent.faceList[faceInd];
             boxMin.x = boxMax.x = face.CoordX(0);
             boxMin.y = boxMax.y = face.CoordY(0);
             boxMin.z = boxMax.z = face.CoordZ(0);
@@ -57,7 +57,7 @@ namespace Brivelin.CyMath.HiddenLine
 
         private void CreateEdgeDirections()
         {
-            CFace face = parent.qy[faceInd];
+            CFace face = parent.faceList[faceInd];
             nDir = new int[face.nFld.Length];
             // The last corner wraps around to corner 0, which closes the face outline.
             for (int i = 0; i < face.nFld.Length; i++)
@@ -67,9 +67,9 @@ namespace Brivelin.CyMath.HiddenLine
                 {
                     next = 0;
                 }
-                // Records the count of parent.qz before zU is called on the edge.
-                nDir[i] = parent.qz.Count;
-                if (!parent.zU(face.GetCoord(i), face.GetCoord(next)))
+                // Records the count of parent.edgeDirections before AddEdgeDirection is called on the edge.
+                nDir[i] = parent.edgeDirections.Count;
+                if (!parent.AddEdgeDirection(face.GetCoord(i), face.GetCoord(next)))
                 {
                     throw new Exception("cant create an edge direction");
                 }
