@@ -7,12 +7,12 @@ namespace Brivelin.CyMath.HiddenLine
     /// </summary>
     public class hPolyLine : Poly2
     {
-        private object rp;
+        private object hiddenTag;
         public hPolyLine(object tag)
         {
-            this.rp = tag;
+            this.hiddenTag = tag;
         }
 
-        public object HiddenTag => this.rp;
+        public object HiddenTag => this.hiddenTag;
     }
 }
