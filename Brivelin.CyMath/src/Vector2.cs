@@ -14,24 +14,24 @@ namespace Brivelin.CyMath {
 		/// The tag is carried by the copy constructors and CopyValuesTo. Arithmetic results start
 		/// with a null tag.
 		/// </summary>
-		private Object mo; // Magic Object
+		private Object tag;
 
 
 		public Vector2() {
 			x = 0;
 			y = 0;
-			mo = null;
+			tag = null;
 		}
 
 		public Vector2(double x, double y) {
 			this.x = x;
 			this.y = y;
-			this.mo = null;
+			this.tag = null;
 		}
 
 		public Vector2(double x, double y, Object tag)
 				: this(x, y) {
-			this.mo = tag;
+			this.tag = tag;
 		}
 
 		public Vector2(Vector2 vSrc) {
@@ -42,7 +42,7 @@ namespace Brivelin.CyMath {
 			}
 			this.x = vSrc.x;
 			this.y = vSrc.y;
-			this.mo = vSrc.mo;
+			this.tag = vSrc.tag;
 		}
 
 		public Vector2(Vector3 vSrc) {
@@ -53,7 +53,7 @@ namespace Brivelin.CyMath {
 			}
 			this.x = vSrc.x;
 			this.y = vSrc.y;
-			this.mo = vSrc.Tag;
+			this.tag = vSrc.Tag;
 		}
 
 		public Vector2(Vector3 vSrc, Util.AxisType axis) {
@@ -79,7 +79,7 @@ namespace Brivelin.CyMath {
 					this.y = vSrc.z;
 					break;
 			}
-			this.mo = vSrc.Tag;
+			this.tag = vSrc.Tag;
 		}
 
 		/// <summary>
@@ -677,7 +677,7 @@ namespace Brivelin.CyMath {
 			}
 			destination.x = this.x;
 			destination.y = this.y;
-			destination.mo = this.mo;
+			destination.tag = this.tag;
 		}
 
 		public void CopyValuesFrom(Vector2 source) {
@@ -885,10 +885,10 @@ namespace Brivelin.CyMath {
 
 		public Object Tag {
 			get {
-				return mo;
+				return tag;
 			}
 			set {
-				mo = value;
+				tag = value;
 			}
 		}
 
