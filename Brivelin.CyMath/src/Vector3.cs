@@ -60,7 +60,7 @@ namespace Brivelin.CyMath
 		public double x, y, z;
 
 		#pragma warning disable 0169
-		private object wh;
+		private object tag;
 		#pragma warning restore 0169
 
 		#endregion
@@ -75,7 +75,7 @@ namespace Brivelin.CyMath
 			x = 0;
 			y = 0;
 			z = 0;
-			wh = null;
+			tag = null;
 		}
 
 		/// <summary>
@@ -89,7 +89,7 @@ namespace Brivelin.CyMath
 			this.x = x;
 			this.y = y;
 			this.z = z;
-			wh = null;
+			tag = null;
 		}
 		/// <summary>
 		/// Initializes a new instance of the <see cref="Vector3"/> class.
@@ -100,7 +100,7 @@ namespace Brivelin.CyMath
 		/// <param name="tag">The tag of the vector.</param>
 		public Vector3( double x, double y, double z, object tag ) : this(x, y, z)
 		{
-			wh = tag;
+			this.tag = tag;
 		}
 
 		/// <summary>
@@ -127,7 +127,7 @@ namespace Brivelin.CyMath
 			y = vSrc.y;
 			z = defaultZ;
 			// The tag reference is shared with the source, not copied.
-			wh = vSrc.Tag;
+			tag = vSrc.Tag;
 		}
 
 		/// <summary>
@@ -145,7 +145,7 @@ namespace Brivelin.CyMath
 			y = vSrc.y;
 			z = vSrc.z;
 			// Copy construction shares the tag object, so Clone is deep only for the coordinates.
-			wh = vSrc.wh;
+			tag = vSrc.tag;
 		}
 
 		#endregion Constructors
@@ -379,7 +379,7 @@ namespace Brivelin.CyMath
 			destV.x = this.x;
 			destV.y = this.y;
 			destV.z = this.z;
-			destV.wh = this.wh;
+			destV.tag = this.tag;
 		}
 		/// <summary>
 		/// Copies the contents of the given source into this instance
@@ -2101,12 +2101,12 @@ namespace Brivelin.CyMath
 		{
 			get
 			{
-				return wh;
+				return tag;
 			}
 
 			set
 			{
-				wh = value;
+				tag = value;
 			}
 		}
 
