@@ -27,7 +27,7 @@ namespace Brivelin.CyMath.Geo3D
         /// <summary>
         /// internal place holder
         /// </summary>
-        private object ps;
+        private object tag;
         #endregion
 
         #region Constructors
@@ -38,7 +38,7 @@ namespace Brivelin.CyMath.Geo3D
         {
             this.p1 = new Vector3();
             this.p2 = new Vector3();
-            ps = null;
+            tag = null;
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Brivelin.CyMath.Geo3D
         {
             this.p1 = new Vector3(x1, y1, z1);
             this.p2 = new Vector3(x2, y2, z2);
-            ps = null;
+            tag = null;
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace Brivelin.CyMath.Geo3D
             // line.
             this.p1 = (Vector3)p1.Clone();
             this.p2 = (Vector3)p2.Clone();
-            ps = null;
+            tag = null;
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace Brivelin.CyMath.Geo3D
             // dir is normalized, so the segment length equals length. For example, dir = (2,0,0)
             // and length = 3 give p2 = p1 + (3,0,0).
             p2 = p1 + (Vector3.Normalize(dir) * length);
-            ps = null;            
+            tag = null;            
         }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace Brivelin.CyMath.Geo3D
             this.p1 = new Vector3(line.p1);
             this.p2 = new Vector3(line.p2);
             // The 2D line's tag is carried over as the tag of the new line.
-            ps = line.Tag;
+            tag = line.Tag;
         }
 
         /// <summary>
@@ -179,7 +179,7 @@ namespace Brivelin.CyMath.Geo3D
             p1 = (Vector3)sourceLine.p1.Clone();
             p2 = (Vector3)sourceLine.p2.Clone();
             // Only the points are copied. The tag object is shared with the source line.
-            ps = sourceLine.ps;
+            tag = sourceLine.tag;
         }
 
         protected Line3(SerializationInfo info, StreamingContext context)
@@ -351,8 +351,8 @@ namespace Brivelin.CyMath.Geo3D
 
         public object Tag
         {
-            get { return ps; }
-            set { ps = value; }
+            get { return tag; }
+            set { tag = value; }
         }
 
         /// <summary>
