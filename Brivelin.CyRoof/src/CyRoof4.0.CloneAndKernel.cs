@@ -519,7 +519,7 @@ namespace Brivelin.CyRoof
         /// <summary>
         /// Sets the tolerance of the roof kernel.
         /// </summary>
-        private static void dv(double tolerance)
+        private static void SetKernelTolerance(double tolerance)
         {
             Module1.RoofNetSetTolerance(tolerance);
         }

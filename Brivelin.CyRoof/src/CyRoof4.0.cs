@@ -1127,7 +1127,7 @@ namespace Brivelin.CyRoof
         {
             // The tolerance is set before the net is filled, so the fill and the computation both
             // use it.
-            dv(1E-05);
+            SetKernelTolerance(1E-05);
             // Fills the native roof net from the sections of this style; it must run before the
             // net is computed, since the computation works only on what was passed in.
             dw(this, roofNet);
