@@ -528,7 +528,7 @@ namespace Brivelin.CyRoof
         /// Fills the net anew with the sections of the style: per section its base line and its
         /// creases in order, each with its eaves drag points and roof holes. A null net is left alone.
         /// </summary>
-        private static unsafe void dw(CyRoofStyle style, RoofCalc.CRoofNet* net)
+        private static unsafe void FillRoofNet(CyRoofStyle style, RoofCalc.CRoofNet* net)
         {
             if (net == null)
             {

@@ -1130,7 +1130,7 @@ namespace Brivelin.CyRoof
             SetKernelTolerance(1E-05);
             // Fills the native roof net from the sections of this style; it must run before the
             // net is computed, since the computation works only on what was passed in.
-            dw(this, roofNet);
+            FillRoofNet(this, roofNet);
             // A failed native computation returns false at once, so the surfaces from any earlier
             // run are left as they were.
             if (!Module1.dc(roofNet))
@@ -1174,7 +1174,7 @@ namespace Brivelin.CyRoof
             }
             // The sections are passed into the separate edge net and not into the roof net of this
             // style, so analysing the edges leaves the computed roof untouched.
-            dw(this, edgeNet);
+            FillRoofNet(this, edgeNet);
             int sectionCount = GetSectionCount();
             for (int sectionIndex = 0; sectionIndex < sectionCount; sectionIndex++)
             {
