@@ -568,7 +568,7 @@ namespace Brivelin.CyRoof
         /// asExtern is set) in place of the earlier ones, its edges carry the edge types and
         /// neighbours, and Min/Max bound them all.
         /// </summary>
-        private static unsafe void dV(CyRoofStyle style, RoofCalc.CRoofNet* net, bool asExtern)
+        private static unsafe void ReadRoofNetSurfaces(CyRoofStyle style, RoofCalc.CRoofNet* net, bool asExtern)
         {
             foreach (CyRoofSection section in style.sections)
             {

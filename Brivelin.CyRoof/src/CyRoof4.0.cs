@@ -1138,7 +1138,7 @@ namespace Brivelin.CyRoof
                 return false;
             }
             // Results are read back only after a successful computation.
-            dV(this, roofNet, false);
+            ReadRoofNetSurfaces(this, roofNet, false);
             return true;
         }
 
