@@ -654,7 +654,7 @@ namespace Brivelin.CyRoof
         /// left and arrives in the direction of right, otherwise its ends are free (natural).
         /// Fewer than two distinct points or fewer than two wanted give the distinct points.
         /// </summary>
-        private static Vector2List dW(int useEnds, Vector2 left, Vector2 right, int cntPoints, Vector2List points)
+        private static Vector2List Interpolate(int useEnds, Vector2 left, Vector2 right, int cntPoints, Vector2List points)
         {
             List<Vector2> p = new List<Vector2>();
             foreach (Vector2 v in points)

@@ -1523,12 +1523,12 @@ namespace Brivelin.CyRoof
         {
             // The first argument 1 means the end points left and right are used; Create without
             // them passes 0 and null for both.
-            return dW(1, left, right, cntPoints, Points);
+            return Interpolate(1, left, right, cntPoints, Points);
         }
 
         public static Brivelin.CyMath.Collections.Vector2List Create(int cntPoints, Brivelin.CyMath.Collections.Vector2List Points)
         {
-            return dW(0, null, null, cntPoints, Points);
+            return Interpolate(0, null, null, cntPoints, Points);
         }
 
         public CySplineInterPara3()
