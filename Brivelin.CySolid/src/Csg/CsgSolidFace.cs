@@ -170,7 +170,7 @@ namespace Brivelin.CySolid.Csg
 			CsgNodeSolid srcNode = sourceFace.myParentInfo.Node as CsgNodeSolid;
 			if (srcNode != null)
 			{
-				texMode = CsgSolidInfo.ed(srcNode.TextureModeParams);
+				texMode = CsgSolidInfo.TextureGenerationMode(srcNode.TextureModeParams);
 			}
 			for (int i = 0; i < myFace.loopCount; i++)
 			{

@@ -84,7 +84,7 @@ namespace Brivelin.CySolid.Csg
 		/// The texture generation mode handed to the kernel's vertices (CalculateUV): the texture
 		/// mode in the low byte, the texture flags above it.
 		/// </summary>
-		public static int ed(TextureModeParams parameters)
+		public static int TextureGenerationMode(TextureModeParams parameters)
 		{
 			return ((int)parameters.Mode & 0xFF) | ((int)parameters.Flags << 8);
 		}
@@ -98,7 +98,7 @@ namespace Brivelin.CySolid.Csg
 			CsgNodeSolid solidNode = node as CsgNodeSolid;
 			if (solidNode == null)
 				return;
-			int mode = ed(solidNode.TextureModeParams);
+			int mode = TextureGenerationMode(solidNode.TextureModeParams);
 			foreach (CsgSolidFace face in faces)
 			{
 				ForEachVertex(face, delegate (CyOpenSolid.Vertex[] vertices, int k) { vertices[k].CalculateUV(mode); });
