@@ -14,7 +14,7 @@ namespace Brivelin.CyMath
 		SingularMatrix,
 		UnknownError,
 		TC_OK = Ok,
-		// Name of the RoofConsEx coordinate table (007): no result yet.
+		// Name of the RoofConsEx coordinate table: no result yet.
 		Undefined = UnknownError
 	}
 

@@ -1133,7 +1133,7 @@ namespace Brivelin.CyMath {
             X = XAxis, Y = YAxis, Z = ZAxis,
             // Names of the surface editor.
             AX_X = XAxis, AX_Y = YAxis, AX_Z = ZAxis,
-            // Names of the roof elements (026 MelvaTix)
+            // Names of the roof elements (FenviVan's MelvaTix)
             XY = ZAxis
         }
 
@@ -1218,11 +1218,11 @@ namespace Brivelin.CyMath {
             EvenOdd = Undefined,
             // Names of the surface editor.
             clockwise = Clockwise, ClockWise = Clockwise, counterClockwise = CounterClockwise, Unknown = Undefined,
-            // Names of the roof elements (026 MelvaTix)
+            // Names of the roof elements (FenviVan's MelvaTix)
             FILL_NONZERO = CounterClockwise, FILL_POSITIVE = Clockwise,
-            // Names of the roof elements (026 MelvaTix)
+            // Names of the roof elements (FenviVan's MelvaTix)
             CW = Clockwise, CCW = CounterClockwise,
-            // Names of the RoofConsEx plug-in (007 DortaRo)
+            // Names of the RoofConsEx plug-in (DortaRo)
             NonZero = FILL_NONZERO, ccw = CounterClockwise
         }
 

@@ -16,7 +16,7 @@ namespace Brivelin.CyMath.Geo2D
 			And = Intersection, ctUnion = Union, AndNot = Difference,
 			eIntersection = Intersection, eUnion = Union, eDifference = Difference,
 			Insection = Intersection,
-			// Names of the roof elements (026 MelvaTix)
+			// Names of the roof elements (FenviVan's MelvaTix)
 			ctDifference = Difference, ctIntersection = Intersection,
 			// names of the roof's timber parts
 			Intersect = Intersection, Diffrence = Difference, Minus = Difference
