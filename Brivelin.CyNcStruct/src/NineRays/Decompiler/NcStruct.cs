@@ -33,7 +33,7 @@ namespace Brivelin.CyNcStruct
 		// The names the beams of FenviVan use: the centre of the section (its axis), the middle of its top (a hip or valley on its roof edge), the middle of its base.
 		centralAxis = eCenter, Horizontal = eCenter, eHorizontal = eCenter, aisYPosM = eCenter, Undefined = eCenter, FromDir = eCenter,
 		AP_XLZ = eTopMiddle, MidOfBase = eBottomMiddle, Bottom = eBottomMiddle,
-		// Names of the RoofConsEx bars (007): the centre, the middle of the top, a bar laid on the picked plane (middle of its base).
+		// Names of the RoofConsEx bars: the centre, the middle of the top, a bar laid on the picked plane (middle of its base).
 		apCenter = eCenter, apTopbottom = eTopMiddle, alignment = eBottomMiddle
 	}
 
@@ -63,7 +63,7 @@ namespace Brivelin.CyNcStruct
 		INTERSECT = eIntersection,
 		SCHNITT = eIntersection,
 		ePart = eIntersection,
-		// Names of the roof elements (026 MelvaTix)
+		// Names of the roof elements (FenviVan's MelvaTix)
 		eSub = eDifference
 	}
 
@@ -71,7 +71,7 @@ namespace Brivelin.CyNcStruct
 	{
 		eSolidsNoGenerate = 0,
 		eChangeParameter = 1,
-		// Names of the roof elements (026 MelvaTix): the roof restricts the parts whose solids are not generated
+		// Names of the roof elements (FenviVan's MelvaTix): the roof restricts the parts whose solids are not generated
 		SetUserString = eSolidsNoGenerate
 	}
 
@@ -105,7 +105,7 @@ namespace Brivelin.CyNcStruct
 		// No fixed page: the feature takes the page of the edge or outer face it is put on.
 		eEdge = eNULL,
 		eExternal6Sides = eNULL,
-		// Names of the roof elements (026 MelvaTix)
+		// Names of the roof elements (FenviVan's MelvaTix)
 		CrossSectionRef = eFront, ePlatte = eTop, eUnterEndeEnum = eBottom,
 		// the roof's timber parts: the page of the axis, the top face of the piece
 		Axe = eCenter, PIECE_TOP = eTop,
@@ -115,11 +115,11 @@ namespace Brivelin.CyNcStruct
 		// The names the beams of FenviVan use: the four long sides (the table side the top), the beam's own frame.
 		LeftSide = eLeft, Rightside = eRight, BottomSide = eBottom, TableSide = eTop, TOP = eTop, NONE = eNULL,
 		Orig = eCenter, ePos = eCenter, eMax = eCenter, eRefPageTypx = eCenter,
-		// The roof statics (026): the beam's own frame, not turned, the origin on the axis (Y_XZ); the
+		// The roof statics (FenviVan): the beam's own frame, not turned, the origin on the axis (Y_XZ); the
 		// bottom face, not turned, z into the beam (XY_Z); the frame the rafters are cut against the side
 		// faces of a hip or valley in, y across its width (eGable)
 		eRPT_NormalNotRotatedY_XZ = eNULL, eRPT_NormalNotRotatedXY_Z = eBottom, eGable = eCenter,
-		// Names of the RoofConsEx bars (007): the bar's own frame (its outline box), the right side.
+		// Names of the RoofConsEx bars: the bar's own frame (its outline box), the right side.
 		skip = eCenter, frame = eCenter, rptOutline = eCenter, RECHT = eRight
 	}
 }
