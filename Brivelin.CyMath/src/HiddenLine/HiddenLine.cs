@@ -1149,7 +1149,7 @@ namespace Brivelin.CyMath.HiddenLine
 				}
 			}
 			// The final count is written to whichever list was processed, identified by reference.
-			if ((object)edges == (object)newEdges)
+			if (edges == newEdges)
 			{
 				newEdgeCount = edgeCount;
 			}
