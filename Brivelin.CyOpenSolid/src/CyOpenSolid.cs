@@ -65,8 +65,7 @@ namespace Brivelin.CyOpenSolid {
             double num70 = Math.Sqrt(num * num + num1 * num1 + num7 * num7);
             // A degenerate normal is left as it was instead of being divided by a near-zero
             // length.
-            bool flag = num70 > double.Epsilon;
-            if (flag) {
+            if (num70 > double.Epsilon) {
                 this.nx = num1 / num70;
                 this.ny = num / num70;
                 this.nz = num7 / num70;
@@ -112,8 +111,7 @@ namespace Brivelin.CyOpenSolid {
         /// and call the two-argument overload.
         /// </summary>
         public void Transform(Matrix4 mat) {
-            Matrix4 obj1 = mat.Inverse();
-            this.Transform(mat, obj1);
+            this.Transform(mat, mat.Inverse());
         }
     }
 
