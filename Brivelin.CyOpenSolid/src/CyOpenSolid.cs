@@ -44,12 +44,12 @@ namespace Brivelin.CyOpenSolid {
             num4 = mat[1,3] * this.y;
             num3 = mat[0,3] * this.x + num4;
             num2 = mat[2,3] * this.z + num3;
-            double num20 = mat[3,3] + num2;
+            double w = mat[3,3] + num2;
             // Perspective divide. With an affine mat the w term is 1, so this leaves the result
             // unchanged; a w of zero would yield infinities.
-            this.x = num1 / num20;
-            this.y = num / num20;
-            this.z = num30 / num20;
+            this.x = num1 / w;
+            this.y = num / w;
+            this.z = num30 / w;
             // The normal is multiplied by the inverse matrix as a column vector, which is the same
             // as using the inverse transpose of mat. This keeps normals perpendicular to surfaces
             // even after a non-uniform scale. Translation is left out on purpose.
@@ -62,13 +62,13 @@ namespace Brivelin.CyOpenSolid {
             double num60 = invMat[2,1] * this.ny;
             double num12 = invMat[2,0] * this.nx + num60;
             double num7 = invMat[2,2] * this.nz + num12;
-            double num70 = Math.Sqrt(num * num + num1 * num1 + num7 * num7);
+            double normalLength = Math.Sqrt(num * num + num1 * num1 + num7 * num7);
             // A degenerate normal is left as it was instead of being divided by a near-zero
             // length.
-            if (num70 > double.Epsilon) {
-                this.nx = num1 / num70;
-                this.ny = num / num70;
-                this.nz = num7 / num70;
+            if (normalLength > double.Epsilon) {
+                this.nx = num1 / normalLength;
+                this.ny = num / normalLength;
+                this.nz = num7 / normalLength;
             }
         }
 
