@@ -146,8 +146,7 @@ namespace Brivelin.CyOpenSolid {
             // zero the normal falls back to +Z and no vertex is written.
             int num10 = v18[0].vertexCount;
             int num1 = 0;
-            bool flag = num1 < num10;
-            if (flag) {
+            if (num1 < num10) {
                 vertices = v18[0].vertices;
                 // num9 is the next vertex, wrapping to the first on the last pass.
                 int num9 = 1 % num10;
@@ -166,13 +165,11 @@ namespace Brivelin.CyOpenSolid {
             // with an area sum under 1e-8.
             v13 = new Vector3(Vector3.unitZ);
             num4 = Util.Sqrt(num5 * num5 + num7 * num7 + num6 * num6);
-            bool flag2 = num4 >= 0.00000001;
-            if (flag2) {
+            if (num4 >= 0.00000001) {
                 v13.SetValues(num7 / num4, num5 / num4, num6 / num4);
             }
             num2 = 0;
-            flag = num2 < num10;
-            if (flag) {
+            if (num2 < num10) {
                 v18 = this.loops;
                 do {
                     Vertex[] v14 = v18[0].vertices;
@@ -219,8 +216,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe IntPtr CopySolid(IntPtr solid) {
             IntPtr result = default(IntPtr);
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 IntPtr obj1 = new IntPtr(Module1.en((int*)solid.ToPointer()));
@@ -234,8 +230,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void SolidBox(IntPtr solid, Vector3 diag, int topSf, int bottomSf, int lateralSf) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 // The box size scales linearly. A diag of (1, 2, 3) reaches the engine as (10, 20,
@@ -250,8 +245,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void SolidSphere(IntPtr solid, double radius, int verticalSegments, int horizontalSegments, int Sf) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 // Only the radius is scaled. Segment counts and the surface number are passed
@@ -266,8 +260,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void SolidCylinder(IntPtr solid, double radius, double height, int Segments, int topSf, int bottomSf, int lateralSf) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.eq((int*)solid.ToPointer(), Adapter.modelScale * radius, Adapter.modelScale * height, Segments, topSf, bottomSf, lateralSf);
@@ -280,8 +273,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void SolidTorus(IntPtr solid, double radius1, double radius2, int segmentsRadius1, int segmentsRadius2, int Sf) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.er((int*)solid.ToPointer(), Adapter.modelScale * radius1, Adapter.modelScale * radius2, segmentsRadius1, segmentsRadius2, Sf);
@@ -294,8 +286,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void SolidFrustrum(IntPtr solid, double bottomRadius, double topRadius, double height, int Segments, int topSf, int bottomSf, int lateralSf) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.es((int*)solid.ToPointer(), Adapter.modelScale * bottomRadius, Adapter.modelScale * topRadius, Adapter.modelScale * height, Segments, topSf, bottomSf, lateralSf);
@@ -314,8 +305,7 @@ namespace Brivelin.CyOpenSolid {
             Poly3Ex obj4;
             Exception exception1 = null;
             try {
-                bool flag = solid != IntPtr.Zero && (object)basePolygon != null && (object)sweepVector != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)basePolygon != null && (object)sweepVector != null) {
                     obj4 = new Poly3Ex(basePolygon);
                     obj4.Transform(Adapter.modelScaleMatrix);
                     Module1.eu((int*)solid.ToPointer(), obj4, sweepVector.Transformed(Adapter.modelScaleMatrix), topSf, bottomSf, lateralSf);
@@ -332,8 +322,7 @@ namespace Brivelin.CyOpenSolid {
             Poly3 obj4;
             Exception exception1 = null;
             try {
-                bool flag = solid != IntPtr.Zero && (object)basePolygon != null && (object)sweepVector != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)basePolygon != null && (object)sweepVector != null) {
                     // Same as the Poly3Ex overload: the copy is scaled, and the input polygon is
                     // not altered.
                     obj4 = new Poly3(basePolygon);
@@ -352,8 +341,7 @@ namespace Brivelin.CyOpenSolid {
             Poly3 obj4;
             Exception exception1 = null;
             try {
-                bool flag = solid != IntPtr.Zero && (object)basePolygon != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)basePolygon != null) {
                     // Only the profile is scaled. nFaces is a count and is passed through as
                     // given.
                     obj4 = new Poly3(basePolygon);
@@ -376,8 +364,7 @@ namespace Brivelin.CyOpenSolid {
             Plane obj4;
             Exception exception1 = null;
             try {
-                bool flag = solid != IntPtr.Zero && (object)plane != null && solidAbove != IntPtr.Zero && solidBelow != IntPtr.Zero;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)plane != null && solidAbove != IntPtr.Zero && solidBelow != IntPtr.Zero) {
                     // The plane normal has unit length and does not depend on scale, so only the
                     // offset D is scaled. A plane with D = 2 reaches the engine at D = 20.
                     obj4 = new Plane(plane);
@@ -398,16 +385,14 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void SolidConstruct(IntPtr solid, Poly3List polygons, int[] areaSfs) {
             try {
-                bool flag = solid != IntPtr.Zero && (object)polygons != null && areaSfs != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)polygons != null && areaSfs != null) {
                     int* aintptr;
                     // Computes the byte size for Count 4-byte ints. Above 1073741823 the shift
                     // would overflow 32 bits, so the size saturates to uint.MaxValue and the
                     // allocation request fails rather than wrapping to a small buffer.
                     uint num1 = unchecked((uint) polygons.Count);
                     uint num2;
-                    bool flag1 = num1 <= 1073741823;
-                    if (flag1) {
+                    if (num1 <= 1073741823) {
                         num2 = unchecked((uint)(num1 << 2));
                     } else {
                         num2 = 4294967295;
@@ -416,8 +401,7 @@ namespace Brivelin.CyOpenSolid {
                     // throws, that release never runs.
                     aintptr = (int *) Module1.Cq(num2);
                     int num3 = 0;
-                    bool flag2 = num3 < polygons.Count;
-                    if (flag2) {
+                    if (num3 < polygons.Count) {
                         do {
                             aintptr[num3] = areaSfs[num3];
                             num3++;
@@ -440,8 +424,7 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void SolidConstruct(IntPtr solid, Poly3List polygons, int areaSf) {
             try {
-                bool flag = solid != IntPtr.Zero && (object)polygons != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)polygons != null) {
                     Module1.fa((int*)solid.ToPointer(), polygons, areaSf);
                     return;
                 }
@@ -457,21 +440,18 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void SolidConstructEx(IntPtr solid, VertexPoly3List polygons, int[] areaSfs) {
             try {
-                bool flag = solid != IntPtr.Zero && (object)polygons != null && areaSfs != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)polygons != null && areaSfs != null) {
                     int* aintptr;
                     uint num1 = unchecked((uint) polygons.Count);
                     uint num2;
-                    bool flag1 = num1 <= 1073741823;
-                    if (flag1) {
+                    if (num1 <= 1073741823) {
                         num2 = unchecked((uint)(num1 << 2));
                     } else {
                         num2 = 4294967295;
                     }
                     aintptr = (int *) Module1.Cq(num2);
                     int num3 = 0;
-                    bool flag2 = num3 < polygons.Count;
-                    if (flag2) {
+                    if (num3 < polygons.Count) {
                         do {
                             aintptr[num3] = areaSfs[num3];
                             num3++;
@@ -489,8 +469,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void SolidConstructEx(IntPtr solid, VertexPoly3List polygons, int areaSf) {
             try {
-                bool flag = solid != IntPtr.Zero && (object)polygons != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)polygons != null) {
                     Module1.fb((int*)solid.ToPointer(), polygons, areaSf);
                     return;
                 }
@@ -506,8 +485,7 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void Union(IntPtr solidOperand1, IntPtr solidOperand2) {
             try {
-                bool flag = solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero;
-                if (flag) {
+                if (solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero) {
                     Module1.fd((int*)solidOperand1.ToPointer(), (int*)solidOperand2.ToPointer());
                     return;
                 }
@@ -519,8 +497,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void Intersection(IntPtr solidOperand1, IntPtr solidOperand2) {
             try {
-                bool flag = solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero;
-                if (flag) {
+                if (solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero) {
                     Module1.fe((int*)solidOperand1.ToPointer(), (int*)solidOperand2.ToPointer());
                     return;
                 }
@@ -532,8 +509,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void Difference(IntPtr solidOperand1, IntPtr solidOperand2) {
             try {
-                bool flag = solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero;
-                if (flag) {
+                if (solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero) {
                     Module1.ff((int*)solidOperand1.ToPointer(), (int*)solidOperand2.ToPointer());
                     return;
                 }
@@ -545,8 +521,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void Merge(IntPtr solidOperand1, IntPtr solidOperand2) {
             try {
-                bool flag = solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero;
-                if (flag) {
+                if (solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero) {
                     Module1.fg((int*)solidOperand1.ToPointer(), (int*)solidOperand2.ToPointer());
                     return;
                 }
@@ -604,8 +579,7 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void Rotate(IntPtr solid, double rotationX, double rotationY, double rotationZ) {
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.fi((int*)solid.ToPointer(), rotationX, rotationY, rotationZ);
@@ -619,8 +593,7 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void Scale(IntPtr solid, double scaleFactor) {
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.ET((int*)solid.ToPointer(), scaleFactor);
@@ -635,8 +608,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void Translate(IntPtr solid, double translationX, double translationY, double translationZ) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.fj((int*)solid.ToPointer(), Adapter.modelScale * translationX, Adapter.modelScale * translationY, Adapter.modelScale * translationZ);
@@ -648,8 +620,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void Revert(IntPtr solid) {
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.fn((int*)solid.ToPointer());
@@ -664,8 +635,7 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void GetBounds(IntPtr solid, Vector3 min, Vector3 max) {
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.fl((int*)solid.ToPointer(), min, max);
@@ -682,8 +652,7 @@ namespace Brivelin.CyOpenSolid {
             object array = null;
             Face[] faceArray;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 array = null;
@@ -699,8 +668,7 @@ namespace Brivelin.CyOpenSolid {
             Exception exception1 = null;
             double result;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 // Volume scales with the cube of length. With modelScale 10, an engine volume of
@@ -719,8 +687,7 @@ namespace Brivelin.CyOpenSolid {
             Exception exception1 = null;
             double result;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 // Area scales with the square of length. An engine area of 2200 comes back as 22.
@@ -742,8 +709,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe bool IsEmpty(IntPtr solid) {
             bool result;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 result =  Convert.ToBoolean(Module1.fq((int*)solid.ToPointer()));
@@ -757,8 +723,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe bool IntegrityTest(IntPtr solid) {
             bool result;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 result = Convert.ToBoolean(Module1.fr((int*)solid.ToPointer()));
@@ -771,8 +736,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe int GetSurfaceNb(IntPtr solid) {
             int result;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 result = Module1.fs((int*)solid.ToPointer());
@@ -784,8 +748,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void SetSurfaceNb(IntPtr solid, int surfaceNb) {
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.ft((int*)solid.ToPointer(), surfaceNb);
@@ -843,22 +806,19 @@ namespace Support {
             string str2;
             string str;
             string str1;
-            bool flag = this.InnerException != null;
-            if (flag) {
+            if (this.InnerException != null) {
                 str2 = this.InnerException.ToString();
             } else {
                 str2 = string.Empty;
             }
-            bool flag1 = this.NestedException != null;
-            if (flag1) {
+            if (this.NestedException != null) {
                 str = this.NestedException.ToString();
             } else {
                 str = string.Empty;
             }
             values = new object[4];
             values[0] = this.GetType();
-            bool flag2 = this.Message != null;
-            if (flag2) {
+            if (this.Message != null) {
                 str1 = this.Message;
             } else {
                 str1 = string.Empty;
@@ -944,8 +904,7 @@ namespace Support {
                 RuntimeHelpers.PrepareDelegate(value);
                 this.Push(value);
             } finally {
-                bool flag = lockTaken;
-                if (flag) {
+                if (lockTaken) {
                     Monitor.Exit(syncRoot);
                 }
             }
@@ -977,14 +936,12 @@ namespace Support {
                     }
                 } finally {
                     disposable = enumerator as IDisposable;
-                    bool flag2 = disposable != null;
-                    if (flag2) {
+                    if (disposable != null) {
                         disposable.Dispose();
                     }
                 }
             } finally {
-                bool flag3 = lockTaken;
-                if (flag3) {
+                if (lockTaken) {
                     Monitor.Exit(syncRoot);
                 }
             }
