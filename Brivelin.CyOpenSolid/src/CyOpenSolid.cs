@@ -202,8 +202,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe IntPtr CreateSolid() {
             IntPtr result = default(IntPtr);
             try {
-                IntPtr obj1 = new IntPtr(Module1.ek());
-                result = obj1;
+                result = new IntPtr(Module1.ek());
             } catch (Exception ex) {
                 throw ex;
             }
@@ -219,8 +218,7 @@ namespace Brivelin.CyOpenSolid {
                 if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
-                IntPtr obj1 = new IntPtr(Module1.en((int*)solid.ToPointer()));
-                result = obj1;
+                result = new IntPtr(Module1.en((int*)solid.ToPointer()));
             } catch (Exception ex) {
                 throw ex;
             }
