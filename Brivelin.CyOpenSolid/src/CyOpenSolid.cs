@@ -132,52 +132,52 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public void CalculateNormals() {
             Vertex[] vertices;
-            int num2;
-            double num4;
-            Vector3 v13;
+            int k;
+            double length;
+            Vector3 normal;
             Loop[] v18;
-            double num6;
-            double num5;
-            double num7 = 0;
-            num5 = 0;
-            num6 = 0;
+            double normalZ;
+            double normalY;
+            double normalX = 0;
+            normalY = 0;
+            normalZ = 0;
             v18 = this.loops;
             // loops must hold at least one entry, or this indexing throws. With a vertexCount of
             // zero the normal falls back to +Z and no vertex is written.
-            int num10 = v18[0].vertexCount;
-            int num1 = 0;
-            if (num1 < num10) {
+            int count = v18[0].vertexCount;
+            int i = 0;
+            if (i < count) {
                 vertices = v18[0].vertices;
-                // num9 is the next vertex, wrapping to the first on the last pass.
-                int num9 = 1 % num10;
+                // next is the next vertex, wrapping to the first on the last pass.
+                int next = 1 % count;
                 do {
                     // Each sum adds the edge's coordinate sum times its coordinate difference.
-                    // This equals twice the signed area projected on one axis plane: num7 builds
-                    // x, num5 builds y and num6 builds z.
-                    num7 = (vertices[num9].z + vertices[num1].z) * (vertices[num1].y - vertices[num9].y) + num7;
-                    num5 = (vertices[num9].x + vertices[num1].x) * (vertices[num1].z - vertices[num9].z) + num5;
-                    num6 = (vertices[num9].y + vertices[num1].y) * (vertices[num1].x - vertices[num9].x) + num6;
-                    num1++;
-                    num9 = (num9 + 1) % num10;
-                } while (num1 < num10);
+                    // This equals twice the signed area projected on one axis plane: normalX builds
+                    // x, normalY builds y and normalZ builds z.
+                    normalX = (vertices[next].z + vertices[i].z) * (vertices[i].y - vertices[next].y) + normalX;
+                    normalY = (vertices[next].x + vertices[i].x) * (vertices[i].z - vertices[next].z) + normalY;
+                    normalZ = (vertices[next].y + vertices[i].y) * (vertices[i].x - vertices[next].x) + normalZ;
+                    i++;
+                    next = (next + 1) % count;
+                } while (i < count);
             }
             // Fallback normal used when the polygon is degenerate, for example collinear points
             // with an area sum under 1e-8.
-            v13 = new Vector3(Vector3.unitZ);
-            num4 = Util.Sqrt(num5 * num5 + num7 * num7 + num6 * num6);
-            if (num4 >= 0.00000001) {
-                v13.SetValues(num7 / num4, num5 / num4, num6 / num4);
+            normal = new Vector3(Vector3.unitZ);
+            length = Util.Sqrt(normalY * normalY + normalX * normalX + normalZ * normalZ);
+            if (length >= 0.00000001) {
+                normal.SetValues(normalX / length, normalY / length, normalZ / length);
             }
-            num2 = 0;
-            if (num2 < num10) {
+            k = 0;
+            if (k < count) {
                 v18 = this.loops;
                 do {
                     Vertex[] v14 = v18[0].vertices;
-                    v14[num2].nx = v13.x;
-                    v14[num2].ny = v13.y;
-                    v14[num2].nz = v13.z;
-                    num2++;
-                } while (num2 < num10);
+                    v14[k].nx = normal.x;
+                    v14[k].ny = normal.y;
+                    v14[k].nz = normal.z;
+                    k++;
+                } while (k < count);
             }
         }
     }
