@@ -300,13 +300,13 @@ namespace Brivelin.CyOpenSolid {
         /// sweepVector.
         /// </summary>
         public static unsafe void SolidSweep(IntPtr solid, Poly3Ex basePolygon, Vector3 sweepVector, int topSf, int bottomSf, int lateralSf) {
-            Poly3Ex obj4;
+            Poly3Ex scaledPolygon;
             Exception exception1 = null;
             try {
                 if (solid != IntPtr.Zero && (object)basePolygon != null && (object)sweepVector != null) {
-                    obj4 = new Poly3Ex(basePolygon);
-                    obj4.Transform(Adapter.modelScaleMatrix);
-                    Module1.eu((int*)solid.ToPointer(), obj4, sweepVector.Transformed(Adapter.modelScaleMatrix), topSf, bottomSf, lateralSf);
+                    scaledPolygon = new Poly3Ex(basePolygon);
+                    scaledPolygon.Transform(Adapter.modelScaleMatrix);
+                    Module1.eu((int*)solid.ToPointer(), scaledPolygon, sweepVector.Transformed(Adapter.modelScaleMatrix), topSf, bottomSf, lateralSf);
                     return;
                 }
                 throw new ArgumentNullException();
@@ -317,15 +317,15 @@ namespace Brivelin.CyOpenSolid {
         }
 
         public static unsafe void SolidSweep(IntPtr solid, Poly3 basePolygon, Vector3 sweepVector, int topSf, int bottomSf, int lateralSf) {
-            Poly3 obj4;
+            Poly3 scaledPolygon;
             Exception exception1 = null;
             try {
                 if (solid != IntPtr.Zero && (object)basePolygon != null && (object)sweepVector != null) {
                     // Same as the Poly3Ex overload: the copy is scaled, and the input polygon is
                     // not altered.
-                    obj4 = new Poly3(basePolygon);
-                    obj4.Transform(Adapter.modelScaleMatrix);
-                    Module1.et((int*)solid.ToPointer(), obj4, sweepVector.Transformed(Adapter.modelScaleMatrix), topSf, bottomSf, lateralSf);
+                    scaledPolygon = new Poly3(basePolygon);
+                    scaledPolygon.Transform(Adapter.modelScaleMatrix);
+                    Module1.et((int*)solid.ToPointer(), scaledPolygon, sweepVector.Transformed(Adapter.modelScaleMatrix), topSf, bottomSf, lateralSf);
                     return;
                 }
                 throw new ArgumentNullException();
@@ -336,15 +336,15 @@ namespace Brivelin.CyOpenSolid {
         }
 
         public static unsafe void SolidRotational(IntPtr solid, Poly3 basePolygon, int nFaces, int matSf) {
-            Poly3 obj4;
+            Poly3 scaledPolygon;
             Exception exception1 = null;
             try {
                 if (solid != IntPtr.Zero && (object)basePolygon != null) {
                     // Only the profile is scaled. nFaces is a count and is passed through as
                     // given.
-                    obj4 = new Poly3(basePolygon);
-                    obj4.Transform(Adapter.modelScaleMatrix);
-                    Module1.ev((int*)solid.ToPointer(), obj4, nFaces, matSf);
+                    scaledPolygon = new Poly3(basePolygon);
+                    scaledPolygon.Transform(Adapter.modelScaleMatrix);
+                    Module1.ev((int*)solid.ToPointer(), scaledPolygon, nFaces, matSf);
                     return;
                 }
                 throw new ArgumentNullException();
@@ -359,15 +359,15 @@ namespace Brivelin.CyOpenSolid {
         /// example from CreateSolid.
         /// </summary>
         public static unsafe void SolidSplit(IntPtr solid, Plane plane, IntPtr solidAbove, IntPtr solidBelow, int sectionSf) {
-            Plane obj4;
+            Plane scaledPlane;
             Exception exception1 = null;
             try {
                 if (solid != IntPtr.Zero && (object)plane != null && solidAbove != IntPtr.Zero && solidBelow != IntPtr.Zero) {
                     // The plane normal has unit length and does not depend on scale, so only the
                     // offset D is scaled. A plane with D = 2 reaches the engine at D = 20.
-                    obj4 = new Plane(plane);
-                    obj4.D = plane.D * Adapter.modelScale;
-                    Module1.ec((int*)solid.ToPointer(), obj4, (int*)solidAbove.ToPointer(), (int*)solidBelow.ToPointer(), sectionSf);
+                    scaledPlane = new Plane(plane);
+                    scaledPlane.D = plane.D * Adapter.modelScale;
+                    Module1.ec((int*)solid.ToPointer(), scaledPlane, (int*)solidAbove.ToPointer(), (int*)solidBelow.ToPointer(), sectionSf);
                     return;
                 }
                 throw new ArgumentNullException();
