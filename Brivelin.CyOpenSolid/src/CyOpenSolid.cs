@@ -393,7 +393,7 @@ namespace Brivelin.CyOpenSolid {
                     if (num1 <= 1073741823) {
                         num2 = unchecked((uint)(num1 << 2));
                     } else {
-                        num2 = 4294967295;
+                        num2 = uint.MaxValue;
                     }
                     // The native buffer allocated here is released by Module1.c3 below. If fa
                     // throws, that release never runs.
@@ -445,7 +445,7 @@ namespace Brivelin.CyOpenSolid {
                     if (num1 <= 1073741823) {
                         num2 = unchecked((uint)(num1 << 2));
                     } else {
-                        num2 = 4294967295;
+                        num2 = uint.MaxValue;
                     }
                     aintptr = (int *) Module1.Cq(num2);
                     int num3 = 0;
