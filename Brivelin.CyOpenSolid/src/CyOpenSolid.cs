@@ -388,22 +388,22 @@ namespace Brivelin.CyOpenSolid {
                     // Computes the byte size for Count 4-byte ints. Above 1073741823 the shift
                     // would overflow 32 bits, so the size saturates to uint.MaxValue and the
                     // allocation request fails rather than wrapping to a small buffer.
-                    uint num1 = unchecked((uint) polygons.Count);
-                    uint num2;
-                    if (num1 <= 1073741823) {
-                        num2 = unchecked((uint)(num1 << 2));
+                    uint count = unchecked((uint) polygons.Count);
+                    uint byteCount;
+                    if (count <= 1073741823) {
+                        byteCount = unchecked((uint)(count << 2));
                     } else {
-                        num2 = uint.MaxValue;
+                        byteCount = uint.MaxValue;
                     }
                     // The native buffer allocated here is released by Module1.c3 below. If fa
                     // throws, that release never runs.
-                    aintptr = (int *) Module1.Cq(num2);
-                    int num3 = 0;
-                    if (num3 < polygons.Count) {
+                    aintptr = (int *) Module1.Cq(byteCount);
+                    int i = 0;
+                    if (i < polygons.Count) {
                         do {
-                            aintptr[num3] = areaSfs[num3];
-                            num3++;
-                        } while (num3 < polygons.Count);
+                            aintptr[i] = areaSfs[i];
+                            i++;
+                        } while (i < polygons.Count);
                     }
                     // The polygons are passed without being scaled by modelScale, unlike the sweep
                     // and rotational builders.
@@ -440,20 +440,20 @@ namespace Brivelin.CyOpenSolid {
             try {
                 if (solid != IntPtr.Zero && (object)polygons != null && areaSfs != null) {
                     int* aintptr;
-                    uint num1 = unchecked((uint) polygons.Count);
-                    uint num2;
-                    if (num1 <= 1073741823) {
-                        num2 = unchecked((uint)(num1 << 2));
+                    uint count = unchecked((uint) polygons.Count);
+                    uint byteCount;
+                    if (count <= 1073741823) {
+                        byteCount = unchecked((uint)(count << 2));
                     } else {
-                        num2 = uint.MaxValue;
+                        byteCount = uint.MaxValue;
                     }
-                    aintptr = (int *) Module1.Cq(num2);
-                    int num3 = 0;
-                    if (num3 < polygons.Count) {
+                    aintptr = (int *) Module1.Cq(byteCount);
+                    int i = 0;
+                    if (i < polygons.Count) {
                         do {
-                            aintptr[num3] = areaSfs[num3];
-                            num3++;
-                        } while (num3 < polygons.Count);
+                            aintptr[i] = areaSfs[i];
+                            i++;
+                        } while (i < polygons.Count);
                     }
                     Module1.fb((int*)solid.ToPointer(), polygons, aintptr);
                     Module1.c3(aintptr);
