@@ -543,16 +543,16 @@ namespace Brivelin.CyRoof
         {
             if (surfaceIndex >= 0)
             {
-                int num;
+                int count;
                 if (mRoofSurfaces == null)
                 {
-                    num = 0;
+                    count = 0;
                 }
                 else
                 {
-                    num = mRoofSurfaces.Count;
+                    count = mRoofSurfaces.Count;
                 }
-                if (surfaceIndex < num)
+                if (surfaceIndex < count)
                 {
                     return (CyRoofSurface)mRoofSurfaces[surfaceIndex];
                 }
@@ -1105,16 +1105,16 @@ namespace Brivelin.CyRoof
             // exception.
             if (sectionIndex >= 0)
             {
-                int num;
+                int count;
                 if (sections != null)
                 {
-                    num = sections.Count;
+                    count = sections.Count;
                 }
                 else
                 {
-                    num = 0;
+                    count = 0;
                 }
-                if (sectionIndex < num)
+                if (sectionIndex < count)
                 {
                     return (CyRoofSection)sections[sectionIndex];
                 }
