@@ -809,19 +809,19 @@ namespace Brivelin.CyRoof
 
         public CyRoofCrease()
         {
-            // The flag is set only after all fields are set, so ReleaseResources runs only when
+            // constructed is set only after all fields are set, so ReleaseResources runs only when
             // construction throws on the way.
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 // Ordinary creases start with an overhang of 0.5; the dormer creases keep the
                 // default of 0.0.
                 mOverhang = 0.5;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -837,15 +837,15 @@ namespace Brivelin.CyRoof
     {
         public CyDormerCreaseTriangle(CyRoofSection parentSection)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 mParentSection = parentSection;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -861,15 +861,15 @@ namespace Brivelin.CyRoof
     {
         public CyDormerCreaseShed(CyRoofSection parentSection)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 mParentSection = parentSection;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -894,15 +894,15 @@ namespace Brivelin.CyRoof
     {
         public CyDormerCreaseTrapezoidal(CyRoofSection parentSection)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 mParentSection = parentSection;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -937,7 +937,7 @@ namespace Brivelin.CyRoof
 
         public CyDormerCreaseArc(CyRoofSection parentSection)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 mParentSection = parentSection;
@@ -946,11 +946,11 @@ namespace Brivelin.CyRoof
                 // mMaxRungPrick starts at 0.005, the same as for the eyebrow dormer; mPrick starts
                 // at 1.0.
                 mMaxRungPrick = 0.005;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -983,7 +983,7 @@ namespace Brivelin.CyRoof
 
         public CyDormerCreaseEyebrow(CyRoofSection parentSection)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 mParentSection = parentSection;
@@ -991,11 +991,11 @@ namespace Brivelin.CyRoof
                 mLocalDirection = 0.0;
                 mEavesLevel = 0.0;
                 mMaxRungPrick = 0.005;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -1148,26 +1148,26 @@ namespace Brivelin.CyRoof
             // Four bytes are requested for a native roof net; a null result is not an error here
             // and leads to a null edge net.
             RoofCalc.CRoofNet* memory = (RoofCalc.CRoofNet*)Module1.Cq(4u);
-            bool flag = false;
+            bool constructed = false;
             RoofCalc.CRoofNet* edgeNet;
             try
             {
                 if (memory != null)
                 {
                     edgeNet = Module1.dO(memory);
-                    flag = true;
+                    constructed = true;
                 }
                 else
                 {
                     edgeNet = null;
-                    flag = true;
+                    constructed = true;
                 }
             }
             finally
             {
                 // The finally block releases the raw memory only when the net construction threw
-                // before the flag was set, so a built net is never released here.
-                if (!flag)
+                // before constructed was set, so a built net is never released here.
+                if (!constructed)
                 {
                     Module1.c3((void*)memory);
                 }
