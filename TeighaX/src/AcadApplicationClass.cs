@@ -511,7 +511,7 @@ namespace TeighaX
 		acMax = 3
 	}
 	[Guid("99728DFC-CBE5-458D-B6DB-632D1A38C336")]
-	public enum NorreFenRefDemandLoad
+	public enum AcXRefDemandLoad
 	{
 		acDemandLoadDisabled,
 		acDemandLoadEnabled,
