@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace TeighaX {
 /// <summary>Provides a managed interface to the functionality defined by the ActiveX interface IAcad3DFace.</summary>
 [ComImport]
-[TypeLibType((short) 0x1040)]
+[TypeLibType(0x1040)]
 [Guid("7FBB52D0-2190-4A17-9A16-CB37821293B5")]
 public interface IAcad3DFace : IAcadEntity
 {
@@ -65,7 +65,7 @@ public interface IAcad3DFace : IAcadEntity
 	IAcadDatabase Database
 	{
 		[DispId(1031)]
-		[TypeLibFunc((short) 0x0040)]
+		[TypeLibFunc(0x0040)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		get;
@@ -100,7 +100,7 @@ public interface IAcad3DFace : IAcadEntity
 	/// Hidden like Database; Delete above is the visible way to remove the entity.
 	/// </summary>
 	[DispId(1141)]
-	[TypeLibFunc((short) 0x0040)]
+	[TypeLibFunc(0x0040)]
 	[MethodImpl(MethodImplOptions.InternalCall)]
 	void Erase();
 	/// <summary>
@@ -287,7 +287,7 @@ public interface IAcad3DFace : IAcadEntity
 	string EntityName
 	{
 		[DispId(1397)]
-		[TypeLibFunc((short) 0x0040)]
+		[TypeLibFunc(0x0040)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.BStr)]
 		get;
@@ -297,7 +297,7 @@ public interface IAcad3DFace : IAcadEntity
 	{
 		[DispId(1398)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		[TypeLibFunc((short) 0x0040)]
+		[TypeLibFunc(0x0040)]
 		get;
 	}
 	/// <summary>
@@ -308,12 +308,12 @@ public interface IAcad3DFace : IAcadEntity
 	ACAD_COLOR color
 	{
 		[DispId(1280)]
-		[TypeLibFunc((short) 0x0040)]
+		[TypeLibFunc(0x0040)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: ComAliasName("TeighaX.ACAD_COLOR")]
 		get;
 		[DispId(1280)]
-		[TypeLibFunc((short) 0x0040)]
+		[TypeLibFunc(0x0040)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[param: In]
 		[param: ComAliasName("TeighaX.ACAD_COLOR")]
