@@ -76,7 +76,7 @@ namespace TeighaX {
             // TypeLibFunc 64 marks this getter hidden in the type library, but .NET callers can
             // still use it; the same holds for Erase, EntityName, EntityType and color.
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1031)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
@@ -112,7 +112,7 @@ namespace TeighaX {
         
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [DispId(1141)]
-        [TypeLibFunc(((short)(64)))]
+        [TypeLibFunc(64)]
         void Erase();
         
         [DispId(1302)]
@@ -334,7 +334,7 @@ namespace TeighaX {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
             [DispId(1397)]
             [return: MarshalAs(UnmanagedType.BStr)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             get;
         }
         
@@ -342,7 +342,7 @@ namespace TeighaX {
         int EntityType {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
             [DispId(1398)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             get;
         }
         
@@ -355,13 +355,13 @@ namespace TeighaX {
         ACAD_COLOR color {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
             [DispId(1280)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [return: ComAliasName("TeighaX.ACAD_COLOR")]
             get;
             
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
             [DispId(1280)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [param: In()]
             [param: ComAliasName("TeighaX.ACAD_COLOR")]
             set;
