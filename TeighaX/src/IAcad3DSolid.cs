@@ -8,7 +8,7 @@ namespace TeighaX
     /// members through IDispatch by DispId as well as through the vtable. The Guid must match the
     /// type library's interface ID, or QueryInterface for this interface fails.
     /// </summary>
-    [TypeLibType(((short)(4160)))]
+    [TypeLibType(4160)]
     [Guid("34C7D347-D220-40C8-A81F-4B76ED6E5751")]
     [ComImport()]
     public interface IAcad3DSolid : IAcadEntity
@@ -56,7 +56,7 @@ namespace TeighaX
         /// not list it. It stays callable.
         /// </summary>
         [DispId(1031)]
-        IAcadDatabase Database { [return: MarshalAs(UnmanagedType.Interface)] [DispId(1031)] [TypeLibFunc(((short)(64)))] [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        IAcadDatabase Database { [return: MarshalAs(UnmanagedType.Interface)] [DispId(1031)] [TypeLibFunc(64)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
         
         [DispId(1032)]
         bool HasExtensionDictionary { [DispId(1032)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
@@ -76,7 +76,7 @@ namespace TeighaX
         /// Hidden like Database; it still occupies its vtable slot, so it must stay declared.
         /// </summary>
         [DispId(1141)]
-        [TypeLibFunc(((short)(64)))]
+        [TypeLibFunc(64)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         void Erase();
         
@@ -194,10 +194,10 @@ namespace TeighaX
         string Material { [return: MarshalAs(UnmanagedType.BStr)] [DispId(1399)] [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In()] [param: MarshalAs(UnmanagedType.BStr)] [DispId(1399)] [MethodImpl(MethodImplOptions.InternalCall)] set; }
         
         [DispId(1397)]
-        string EntityName { [DispId(1397)] [TypeLibFunc(((short)(64)))] [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        string EntityName { [DispId(1397)] [TypeLibFunc(64)] [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
         
         [DispId(1398)]
-        int EntityType { [DispId(1398)] [TypeLibFunc(((short)(64)))] [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        int EntityType { [DispId(1398)] [TypeLibFunc(64)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
         
         /// <summary>
         /// Lowercase color is hidden and kept for compatibility; TrueColor is the visible way to
@@ -205,7 +205,7 @@ namespace TeighaX
         /// </summary>
         [DispId(1280)]
         [ComAliasName("TeighaX.ACAD_COLOR")]
-        ACAD_COLOR color { [DispId(1280)] [TypeLibFunc(((short)(64)))] [return: ComAliasName("TeighaX.ACAD_COLOR")] [MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(1280)] [TypeLibFunc(((short)(64)))] [param: In()] [param: ComAliasName("TeighaX.ACAD_COLOR")] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        ACAD_COLOR color { [DispId(1280)] [TypeLibFunc(64)] [return: ComAliasName("TeighaX.ACAD_COLOR")] [MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(1280)] [TypeLibFunc(64)] [param: In()] [param: ComAliasName("TeighaX.ACAD_COLOR")] [MethodImpl(MethodImplOptions.InternalCall)] set; }
         
         /// <summary>
         /// The mass-property getters return VARIANTs (UnmanagedType.Struct) that arrive as boxed
