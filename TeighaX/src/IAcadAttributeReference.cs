@@ -33,7 +33,7 @@ namespace TeighaX
         [DispId(0x406)]
         object Application { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x406)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
         [DispId(0x407)]
-        IAcadDatabase Database { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x407)] [TypeLibFunc((short) 0x40)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        IAcadDatabase Database { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x407)] [TypeLibFunc(0x40)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         [DispId(0x408)]
         bool HasExtensionDictionary { [DispId(0x408), MethodImpl(MethodImplOptions.InternalCall)] get; }
         [DispId(0x409), MethodImpl(MethodImplOptions.InternalCall)]
@@ -47,7 +47,7 @@ namespace TeighaX
         /// TypeLibFunc 0x40 marks this member as hidden in the type library. It stays declared so
         /// the vtable slot stays in place.
         /// </summary>
-        [DispId(0x475), TypeLibFunc((short) 0x40), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(0x475), TypeLibFunc(0x40), MethodImpl(MethodImplOptions.InternalCall)]
         void Erase();
         [DispId(0x516)]
         IAcadAcCmColor TrueColor { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x516)] [return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x516)] [param: In, MarshalAs(UnmanagedType.Interface)] set; }
@@ -131,19 +131,19 @@ namespace TeighaX
         [DispId(0x577)]
         string Material { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x577)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x577)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         [DispId(0x575)]
-        string EntityName { [DispId(0x575), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 0x40)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        string EntityName { [DispId(0x575), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(0x40)] [return: MarshalAs(UnmanagedType.BStr)] get; }
         [DispId(0x576)]
-        int EntityType { [DispId(0x576), TypeLibFunc((short) 0x40), MethodImpl(MethodImplOptions.InternalCall)] get; }
+        int EntityType { [DispId(0x576), TypeLibFunc(0x40), MethodImpl(MethodImplOptions.InternalCall)] get; }
         /// <summary>
         /// It is hidden in the type library but must stay in its slot. The lowercase name is kept
         /// exactly as declared.
         /// </summary>
         [DispId(0x500), ComAliasName("TeighaX.ACAD_COLOR")]
-        ACAD_COLOR color { [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 0x40), DispId(0x500)] [return: ComAliasName("TeighaX.ACAD_COLOR")] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x500), TypeLibFunc((short) 0x40)] [param: In, ComAliasName("TeighaX.ACAD_COLOR")] set; }
+        ACAD_COLOR color { [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(0x40), DispId(0x500)] [return: ComAliasName("TeighaX.ACAD_COLOR")] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(0x500), TypeLibFunc(0x40)] [param: In, ComAliasName("TeighaX.ACAD_COLOR")] set; }
         [DispId(1)]
         double Height { [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
         [DispId(2), ComAliasName("TeighaX.AcHorizontalAlignment")]
-        AcHorizontalAlignment HorizontalAlignment { [MethodImpl(MethodImplOptions.InternalCall), DispId(2), TypeLibFunc((short) 0x40)] [return: ComAliasName("TeighaX.AcHorizontalAlignment")] get; [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 0x40), DispId(2)] [param: In, ComAliasName("TeighaX.AcHorizontalAlignment")] set; }
+        AcHorizontalAlignment HorizontalAlignment { [MethodImpl(MethodImplOptions.InternalCall), DispId(2), TypeLibFunc(0x40)] [return: ComAliasName("TeighaX.AcHorizontalAlignment")] get; [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(0x40), DispId(2)] [param: In, ComAliasName("TeighaX.AcHorizontalAlignment")] set; }
         /// <summary>
         /// Points are passed as VARIANT structs holding a double array. The engine expects exactly
         /// that shape, so a plain object of another type will not marshal as a point.
@@ -174,7 +174,7 @@ namespace TeighaX
         [DispId(13)]
         double Thickness { [MethodImpl(MethodImplOptions.InternalCall), DispId(13)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(13)] [param: In] set; }
         [DispId(14), ComAliasName("TeighaX.AcVerticalAlignment")]
-        AcVerticalAlignment VerticalAlignment { [MethodImpl(MethodImplOptions.InternalCall), DispId(14), TypeLibFunc((short) 0x40)] [return: ComAliasName("TeighaX.AcVerticalAlignment")] get; [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 0x40), DispId(14)] [param: In, ComAliasName("TeighaX.AcVerticalAlignment")] set; }
+        AcVerticalAlignment VerticalAlignment { [MethodImpl(MethodImplOptions.InternalCall), DispId(14), TypeLibFunc(0x40)] [return: ComAliasName("TeighaX.AcVerticalAlignment")] get; [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(0x40), DispId(14)] [param: In, ComAliasName("TeighaX.AcVerticalAlignment")] set; }
         [DispId(15)]
         int FieldLength { [MethodImpl(MethodImplOptions.InternalCall), DispId(15)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(15)] [param: In] set; }
         [DispId(0x10), ComAliasName("TeighaX.AcAlignment")]
