@@ -10,7 +10,7 @@ namespace TeighaX
     /// ComImport interface for a COM collection; the Guid must match the type library's interface,
     /// and DefaultMember("Item") maps indexer-style access to DISPID 0.
     /// </summary>
-    [Guid("98F7CE82-8E41-4D58-A784-30B3F33F7853"), TypeLibType((short) 0x1040), DefaultMember("Item"), ComImport]
+    [Guid("98F7CE82-8E41-4D58-A784-30B3F33F7853"), TypeLibType(0x1040), DefaultMember("Item"), ComImport]
     public interface IAcadBlocks : IAcadObject, IEnumerable
     {
         /// <summary>
@@ -26,13 +26,13 @@ namespace TeighaX
         /// IEnumerator, so foreach over the collection works; the 0x41 flags keep this member
         /// hidden and restricted from scripting clients.
         /// </summary>
-        [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")] [TypeLibFunc((short) 0x41), DispId(-4), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")] [TypeLibFunc(0x41), DispId(-4), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         IEnumerator GetEnumerator();
         /// <summary>
         /// TypeLibFunc 0x40 hides this member in browsers; Erase is distinct from the inherited
         /// Delete at 0x404.
         /// </summary>
-        [DispId(0x475), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 0x40)]
+        [DispId(0x475), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(0x40)]
         void Erase();
         /// <summary>
         /// InsertionPoint travels as a VARIANT, and the returned block joins the collection, so
@@ -59,7 +59,7 @@ namespace TeighaX
         [DispId(0x406)]
         object Application { [return: MarshalAs(UnmanagedType.IDispatch)] [DispId(0x406), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
         [DispId(0x407)]
-        IAcadDatabase Database { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 0x40), DispId(0x407)] get; }
+        IAcadDatabase Database { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(0x40), DispId(0x407)] get; }
         /// <summary>
         /// VariantBool marshals COM's -1/0 boolean to a .NET bool.
         /// </summary>
