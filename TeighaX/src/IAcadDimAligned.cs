@@ -57,7 +57,7 @@ namespace TeighaX
         /// callable, it just is not listed by type-library browsers.
         /// </summary>
         [DispId(0x407)]
-        IAcadDatabase Database { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 0x40), DispId(0x407)] get; }
+        IAcadDatabase Database { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(0x40), DispId(0x407)] get; }
         [DispId(0x408)]
         bool HasExtensionDictionary { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x408)] get; }
         /// <summary>
@@ -75,7 +75,7 @@ namespace TeighaX
         /// Hidden like Database, but its DispId sits outside the 0x400 block. The DispId must match
         /// the type library rather than follow the surrounding sequence.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x475), TypeLibFunc((short) 0x40)]
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x475), TypeLibFunc(0x40)]
         void Erase();
         /// <summary>
         /// Getter and setter share one DispId. IDispatch tells them apart by the property-get or
@@ -225,9 +225,9 @@ namespace TeighaX
         /// member offsets right.
         /// </summary>
         [DispId(0x575)]
-        string EntityName { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 0x40), DispId(0x575)] get; }
+        string EntityName { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(0x40), DispId(0x575)] get; }
         [DispId(0x576)]
-        int EntityType { [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 0x40), DispId(0x576)] get; }
+        int EntityType { [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(0x40), DispId(0x576)] get; }
         /// <summary>
         /// Lower-case name as exposed by the type library. Renaming it changes nothing for vtable
         /// calls but breaks callers that bind by name. The getter and setter are hidden with the
