@@ -13,7 +13,7 @@ namespace TeighaX
     /// removed.
     /// </summary>
     [ComImport]
-    [TypeLibType(((short)(4160)))]
+    [TypeLibType(4160)]
     [Guid("0FB4DC41-B309-41C8-B5E7-23B284C98450")]
     public interface IAcadDimDiametric : IAcadDimension
     {
@@ -102,7 +102,7 @@ namespace TeighaX
         IAcadDatabase Database
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1031)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
@@ -139,7 +139,7 @@ namespace TeighaX
         }
         
         [DispId(1141)]
-        [TypeLibFunc(((short)(64)))]
+        [TypeLibFunc(64)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         void Erase();
         
@@ -377,7 +377,7 @@ namespace TeighaX
         string EntityName
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1397)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
@@ -387,7 +387,7 @@ namespace TeighaX
         int EntityType
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1398)]
             get;
         }
@@ -401,12 +401,12 @@ namespace TeighaX
         ACAD_COLOR color
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1280)]
             [return: ComAliasName("TeighaX.ACAD_COLOR")]
             get;
             [MethodImpl(MethodImplOptions.InternalCall)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1280)]
             [param: In()]
             [param: ComAliasName("TeighaX.ACAD_COLOR")]
