@@ -130,7 +130,7 @@ namespace TeighaX
         /// Erase is hidden in the type library (FHidden) but keeps its slot. It must remain
         /// declared here even if nothing in managed code calls it.
         /// </summary>
-        [TypeLibFunc((short)64)]
+        [TypeLibFunc(64)]
         [DispId(1141)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         void Erase();
@@ -384,7 +384,7 @@ namespace TeighaX
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             [DispId(1397)]
-            [TypeLibFunc((short)64)]
+            [TypeLibFunc(64)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
@@ -394,7 +394,7 @@ namespace TeighaX
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             [DispId(1398)]
-            [TypeLibFunc((short)64)]
+            [TypeLibFunc(64)]
             get;
         }
 
@@ -409,13 +409,13 @@ namespace TeighaX
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             [DispId(1280)]
             [return: ComAliasName("TeighaX.ACAD_COLOR")]
-            [TypeLibFunc((short)64)]
+            [TypeLibFunc(64)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             [DispId(1280)]
             [param: In]
             [param: ComAliasName("TeighaX.ACAD_COLOR")]
-            [TypeLibFunc((short)64)]
+            [TypeLibFunc(64)]
             set;
         }
 
