@@ -9,7 +9,7 @@ namespace TeighaX
   /// stay in this order, including the inherited ones re-declared with new.
   /// </summary>
   [ComImport()]
-  [TypeLibType(((short)4160))]
+  [TypeLibType((4160))]
   [Guid("F2B4D571-C206-4E19-B1C0-55C95BED669C")]
   public interface IAcadDimRadialLarge : IAcadDimension
   {
@@ -61,7 +61,7 @@ namespace TeighaX
     /// the metadata stays in line with the type library.
     /// </summary>
     [DispId(1031)]
-    new IAcadDatabase Database { [DispId(1031), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(((short)64))][return: MarshalAs(UnmanagedType.Interface)] get; }
+    new IAcadDatabase Database { [DispId(1031), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((64))][return: MarshalAs(UnmanagedType.Interface)] get; }
 
     [DispId(1032)]
     new bool HasExtensionDictionary { [DispId(1032), MethodImpl(MethodImplOptions.InternalCall)] get; }
@@ -83,7 +83,7 @@ namespace TeighaX
     /// </summary>
     [DispId(1141)]
     [MethodImpl(MethodImplOptions.InternalCall)]
-    [TypeLibFunc(((short)64))]
+    [TypeLibFunc((64))]
     new void Erase();
 
     /// <summary>
@@ -224,10 +224,10 @@ namespace TeighaX
     /// the server's type library.
     /// </summary>
     [DispId(1397)]
-    new string EntityName { [DispId(1397), TypeLibFunc(((short)64)), MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.BStr)] get; }
+    new string EntityName { [DispId(1397), TypeLibFunc((64)), MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.BStr)] get; }
 
     [DispId(1398)]
-    new int EntityType { [DispId(1398), TypeLibFunc(((short)64)), MethodImpl(MethodImplOptions.InternalCall)] get; }
+    new int EntityType { [DispId(1398), TypeLibFunc((64)), MethodImpl(MethodImplOptions.InternalCall)] get; }
 
     /// <summary>
     /// This member is lower-case and carries the same extra flag on both accessors. Its name and
@@ -235,7 +235,7 @@ namespace TeighaX
     /// </summary>
     [DispId(1280)]
     [ComAliasName("TeighaX.ACAD_COLOR")]
-    new ACAD_COLOR color { [DispId(1280), TypeLibFunc(((short)64)), MethodImpl(MethodImplOptions.InternalCall)][return: ComAliasName("TeighaX.ACAD_COLOR")] get; [DispId(1280), TypeLibFunc(((short)64)), MethodImpl(MethodImplOptions.InternalCall)][param: In, ComAliasName("TeighaX.ACAD_COLOR")] set; }
+    new ACAD_COLOR color { [DispId(1280), TypeLibFunc((64)), MethodImpl(MethodImplOptions.InternalCall)][return: ComAliasName("TeighaX.ACAD_COLOR")] get; [DispId(1280), TypeLibFunc((64)), MethodImpl(MethodImplOptions.InternalCall)][param: In, ComAliasName("TeighaX.ACAD_COLOR")] set; }
 
     /// <summary>
     /// The normal is read and written as a VARIANT, so a setter value must be in the form the
