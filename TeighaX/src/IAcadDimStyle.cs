@@ -29,7 +29,7 @@ namespace TeighaX
         [DispId(0x406)]
         object Application { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x406)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
         [DispId(0x407)]
-        IAcadDatabase Database { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x407), TypeLibFunc((short) 0x40)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        IAcadDatabase Database { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x407), TypeLibFunc(0x40)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         [DispId(0x408)]
         bool HasExtensionDictionary { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x408)] get; }
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x409)]
@@ -43,7 +43,7 @@ namespace TeighaX
         /// Erase and Database are flagged hidden in the type library, so object browsers omit them,
         /// but they remain callable.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x475), TypeLibFunc((short) 0x40)]
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x475), TypeLibFunc(0x40)]
         void Erase();
         [DispId(1)]
         string Name { [MethodImpl(MethodImplOptions.InternalCall), DispId(1)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(1)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
@@ -77,7 +77,7 @@ namespace TeighaX
         [DispId(0x406)]
         object Application { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x406)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
         [DispId(0x407)]
-        IAcadDatabase Database { [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 0x40), DispId(0x407)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        IAcadDatabase Database { [MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(0x40), DispId(0x407)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         [DispId(0x408)]
         bool HasExtensionDictionary { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x408)] get; }
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x409)]
@@ -87,7 +87,7 @@ namespace TeighaX
         int OwnerID { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x40a)] get; }
         [DispId(0x40b)]
         object Document { [MethodImpl(MethodImplOptions.InternalCall), DispId(0x40b)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
-        [DispId(0x475), TypeLibFunc((short) 0x40), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(0x475), TypeLibFunc(0x40), MethodImpl(MethodImplOptions.InternalCall)]
         void Erase();
         /// <summary>
         /// Index is passed as a VARIANT, so callers may give either a position or a style name; the
@@ -102,7 +102,7 @@ namespace TeighaX
         /// DispId -4 is the standard COM enumerator id; the custom marshaler wraps the returned
         /// IEnumVARIANT so foreach works over the collection.
         /// </summary>
-        [TypeLibFunc((short) 0x41), DispId(-4), MethodImpl(MethodImplOptions.InternalCall)]
+        [TypeLibFunc(0x41), DispId(-4), MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         IEnumerator GetEnumerator();
         /// <summary>
