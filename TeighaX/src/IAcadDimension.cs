@@ -15,7 +15,7 @@ namespace TeighaX {
     /// </summary>
     [ComImport()]
     [Guid("91BBC3D7-F48C-4703-8867-0F025F95DD56")]
-    [TypeLibType(((short)(4160)))]
+    [TypeLibType(4160)]
     public interface IAcadDimension : TeighaX.IAcadEntity {
         
         /// <summary>
@@ -98,7 +98,7 @@ namespace TeighaX {
         [DispId(1031)]
         new TeighaX.IAcadDatabase Database {
             [DispId(1031)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [return: MarshalAs(UnmanagedType.Interface)]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
             get;
@@ -146,7 +146,7 @@ namespace TeighaX {
         /// </summary>
         [DispId(1141)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [TypeLibFunc(((short)(64)))]
+        [TypeLibFunc(64)]
         new void Erase();
 
         
@@ -401,7 +401,7 @@ namespace TeighaX {
         [DispId(1397)]
         new string EntityName {
             [DispId(1397)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [return: MarshalAs(UnmanagedType.BStr)]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
             get;
@@ -412,7 +412,7 @@ namespace TeighaX {
         new int EntityType {
             [DispId(1398)]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             get;
         }
 
@@ -427,11 +427,11 @@ namespace TeighaX {
             [DispId(1280)]
             [return: ComAliasName("TeighaX.ACAD_COLOR")]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             get;
             [DispId(1280)]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [param: In()]
             [param: ComAliasName("TeighaX.ACAD_COLOR")]
             set;
