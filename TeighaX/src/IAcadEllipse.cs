@@ -14,7 +14,7 @@ namespace TeighaX
     /// own member order; reordering or removing any member shifts every later slot and breaks
     /// calls.
     /// </summary>
-    [TypeLibType(((short)(4160)))]
+    [TypeLibType(4160)]
     [Guid("5B4B058E-B8AA-4C76-B652-76AF101C380F")]
     [ComImport()]
     public interface IAcadEllipse : IAcadEntity
@@ -87,7 +87,7 @@ namespace TeighaX
         {
             [DispId(1031)]
             [return: MarshalAs(UnmanagedType.Interface)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
         }
@@ -127,7 +127,7 @@ namespace TeighaX
         /// its place in the vtable order here.
         /// </summary>
         [DispId(1141)]
-        [TypeLibFunc(((short)(64)))]
+        [TypeLibFunc(64)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         void Erase();
 
@@ -360,7 +360,7 @@ namespace TeighaX
         {
             [DispId(1397)]
             [return: MarshalAs(UnmanagedType.BStr)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
         }
@@ -369,7 +369,7 @@ namespace TeighaX
         int EntityType
         {
             [DispId(1398)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
         }
@@ -384,13 +384,13 @@ namespace TeighaX
         {
             [DispId(1280)]
             [return: ComAliasName("TeighaX.ACAD_COLOR")]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
             [DispId(1280)]
             [param: In()]
             [param: ComAliasName("TeighaX.ACAD_COLOR")]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             set;
         }
