@@ -71,7 +71,7 @@ namespace TeighaX {
         IAcadDatabase Database {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispId(1031)]
-            [System.Runtime.InteropServices.TypeLibFunc(((short)(64)))]
+            [System.Runtime.InteropServices.TypeLibFunc(64)]
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
             get;
         }
@@ -109,7 +109,7 @@ namespace TeighaX {
         /// set by position alone.
         /// </summary>
         [System.Runtime.InteropServices.DispId(1141)]
-        [System.Runtime.InteropServices.TypeLibFunc(((short)(64)))]
+        [System.Runtime.InteropServices.TypeLibFunc(64)]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         void Erase();
         
@@ -316,7 +316,7 @@ namespace TeighaX {
         [System.Runtime.InteropServices.DispId(1397)]
         string EntityName {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [System.Runtime.InteropServices.TypeLibFunc(((short)(64)))]
+            [System.Runtime.InteropServices.TypeLibFunc(64)]
             [System.Runtime.InteropServices.DispId(1397)]
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
             get;
@@ -325,7 +325,7 @@ namespace TeighaX {
         [System.Runtime.InteropServices.DispId(1398)]
         int EntityType {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [System.Runtime.InteropServices.TypeLibFunc(((short)(64)))]
+            [System.Runtime.InteropServices.TypeLibFunc(64)]
             [System.Runtime.InteropServices.DispId(1398)]
             get;
         }
@@ -339,13 +339,13 @@ namespace TeighaX {
         [System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_COLOR")]
         ACAD_COLOR color {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [System.Runtime.InteropServices.TypeLibFunc(((short)(64)))]
+            [System.Runtime.InteropServices.TypeLibFunc(64)]
             [System.Runtime.InteropServices.DispId(1280)]
             [return: System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_COLOR")]
             get;
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispId(1280)]
-            [System.Runtime.InteropServices.TypeLibFunc(((short)(64)))]
+            [System.Runtime.InteropServices.TypeLibFunc(64)]
             [param: System.Runtime.InteropServices.In()]
             [param: System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_COLOR")]
             set;
