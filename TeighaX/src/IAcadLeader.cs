@@ -6,7 +6,7 @@ namespace TeighaX {
     /// IAcadLeader Interface
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("A7072E19-38E6-4320-9045-B67E53179643")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4160)]
     [System.Runtime.InteropServices.ComImport()]
     public interface IAcadLeader : IAcadEntity {
         
@@ -103,7 +103,7 @@ namespace TeighaX {
             // is marshalled as a typed COM interface rather than IDispatch.
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1031)]
-            [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+            [System.Runtime.InteropServices.TypeLibFuncAttribute(64)]
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
             get;
         }
@@ -159,7 +159,7 @@ namespace TeighaX {
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(1141)]
-        [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+        [System.Runtime.InteropServices.TypeLibFuncAttribute(64)]
         void Erase();
         
         /// <summary>
@@ -481,7 +481,7 @@ namespace TeighaX {
             // string getters.
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1397)]
-            [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+            [System.Runtime.InteropServices.TypeLibFuncAttribute(64)]
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
             get;
         }
@@ -494,7 +494,7 @@ namespace TeighaX {
             // Hidden (flag 64). The int carries no enum alias here, so any mapping to a leader
             // kind is left to the caller.
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+            [System.Runtime.InteropServices.TypeLibFuncAttribute(64)]
             [System.Runtime.InteropServices.DispIdAttribute(1398)]
             get;
         }
@@ -509,7 +509,7 @@ namespace TeighaX {
             // the full colour object for the same entity.
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1280)]
-            [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+            [System.Runtime.InteropServices.TypeLibFuncAttribute(64)]
             [return: System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_COLOR")]
             get;
             // Setting an ACAD_COLOR value passes only the enum's integer. An index outside the
@@ -517,7 +517,7 @@ namespace TeighaX {
             [param: System.Runtime.InteropServices.In()]
             [param: System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_COLOR")]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+            [System.Runtime.InteropServices.TypeLibFuncAttribute(64)]
             [System.Runtime.InteropServices.DispIdAttribute(1280)]
             set;
         }
