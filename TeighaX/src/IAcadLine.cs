@@ -12,7 +12,7 @@ namespace TeighaX
     /// </summary>
     [GuidAttribute("34257E2A-6A0C-4DEF-A740-65455AC05B1D")]
     [ComImport()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     public interface IAcadLine : IAcadEntity
     {
 
@@ -20,23 +20,23 @@ namespace TeighaX
         /// DispIds must equal the type library's values. Late-bound callers resolve members by
         /// these numbers, so changing one breaks IDispatch calls even when vtable calls still work.
         /// </summary>
-        [DispId(((int)(1024)))]
+        [DispId(1024)]
         string Handle
         {
             // InternalCall with MethodCodeType.Runtime means there is no managed body. The runtime
             // routes the call to the COM object, so the attributes on each accessor control
             // marshaling and must stay in place.
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1024)))]
+            [DispId(1024)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
 
-        [DispId(((int)(1025)))]
+        [DispId(1025)]
         string ObjectName
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1025)))]
+            [DispId(1025)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
@@ -47,7 +47,7 @@ namespace TeighaX
         /// inspected before casting.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1026)))]
+        [DispId(1026)]
         void GetXData([In()] [MarshalAs(UnmanagedType.BStr)] string AppName, [MarshalAs(UnmanagedType.Struct)] out object XDataType, [MarshalAs(UnmanagedType.Struct)] out object XDataValue);
 
         /// <summary>
@@ -55,18 +55,18 @@ namespace TeighaX
         /// interop layer does not check that their lengths or types agree.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1027)))]
+        [DispId(1027)]
         void SetXData([In()] [MarshalAs(UnmanagedType.Struct)] object XDataType, [In()] [MarshalAs(UnmanagedType.Struct)] object XDataValue);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1028)))]
+        [DispId(1028)]
         void Delete();
 
-        [DispId(((int)(1029)))]
+        [DispId(1029)]
         int ObjectID
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1029)))]
+            [DispId(1029)]
             get;
         }
 
@@ -74,11 +74,11 @@ namespace TeighaX
         /// Returned as a raw IDispatch, so members on the result are reached only late-bound unless
         /// it is cast to a known interface.
         /// </summary>
-        [DispId(((int)(1030)))]
+        [DispId(1030)]
         object Application
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1030)))]
+            [DispId(1030)]
             [return: MarshalAs(UnmanagedType.IDispatch)]
             get;
         }
@@ -87,21 +87,21 @@ namespace TeighaX
         /// TypeLibFunc 64 is FHidden, which only hides the member from browsers. It still occupies
         /// its vtable slot and must keep its position.
         /// </summary>
-        [DispId(((int)(1031)))]
+        [DispId(1031)]
         IAcadDatabase Database
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1031)))]
-            [TypeLibFunc(((short)(64)))]
+            [DispId(1031)]
+            [TypeLibFunc(64)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        [DispId(((int)(1032)))]
+        [DispId(1032)]
         bool HasExtensionDictionary
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1032)))]
+            [DispId(1032)]
             get;
         }
 
@@ -110,23 +110,23 @@ namespace TeighaX
         /// QueryInterface for IAcadDictionary on the result.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1033)))]
+        [DispId(1033)]
         [return: MarshalAs(UnmanagedType.Interface)]
         IAcadDictionary GetExtensionDictionary();
 
-        [DispId(((int)(1034)))]
+        [DispId(1034)]
         int OwnerID
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1034)))]
+            [DispId(1034)]
             get;
         }
 
-        [DispId(((int)(1035)))]
+        [DispId(1035)]
         object Document
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1035)))]
+            [DispId(1035)]
             [return: MarshalAs(UnmanagedType.IDispatch)]
             get;
         }
@@ -136,51 +136,51 @@ namespace TeighaX
         /// layout and cannot be moved.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1141)))]
-        [TypeLibFunc(((short)(64)))]
+        [DispId(1141)]
+        [TypeLibFunc(64)]
         void Erase();
 
         /// <summary>
         /// DispId 1302 is declared before 1281 because vtable order follows the native declaration,
         /// not the numeric DispId order.
         /// </summary>
-        [DispId(((int)(1302)))]
+        [DispId(1302)]
         IAcadAcCmColor TrueColor
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1302)))]
+            [DispId(1302)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1302)))]
+            [DispId(1302)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.Interface)]
             set;
         }
 
-        [DispId(((int)(1281)))]
+        [DispId(1281)]
         string Layer
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1281)))]
+            [DispId(1281)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1281)))]
+            [DispId(1281)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.BStr)]
             set;
         }
 
-        [DispId(((int)(1282)))]
+        [DispId(1282)]
         string Linetype
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1282)))]
+            [DispId(1282)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1282)))]
+            [DispId(1282)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.BStr)]
             set;
@@ -190,29 +190,29 @@ namespace TeighaX
         /// ComAliasName only records the type library alias for tools. The value crosses the
         /// boundary as a plain double.
         /// </summary>
-        [DispId(((int)(1283)))]
+        [DispId(1283)]
         [ComAliasName("TeighaX.ACAD_NOUNITS")]
         double LinetypeScale
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1283)))]
+            [DispId(1283)]
             [return: ComAliasName("TeighaX.ACAD_NOUNITS")]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1283)))]
+            [DispId(1283)]
             [param: In()]
             [param: ComAliasName("TeighaX.ACAD_NOUNITS")]
             set;
         }
 
-        [DispId(((int)(1284)))]
+        [DispId(1284)]
         bool Visible
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1284)))]
+            [DispId(1284)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1284)))]
+            [DispId(1284)]
             [param: In()]
             set;
         }
@@ -222,7 +222,7 @@ namespace TeighaX
         /// is responsible for building and unpacking them.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1285)))]
+        [DispId(1285)]
         [return: MarshalAs(UnmanagedType.Struct)]
         object ArrayPolar([In()] int NumberOfObjects, [In()] double AngleToFill, [In()] [MarshalAs(UnmanagedType.Struct)] object CenterPoint);
 
@@ -231,12 +231,12 @@ namespace TeighaX
         /// VARIANT.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1286)))]
+        [DispId(1286)]
         [return: MarshalAs(UnmanagedType.Struct)]
         object ArrayRectangular([In()] int NumberOfRows, [In()] int NumberOfColumns, [In()] int NumberOfLevels, [In()] double DistBetweenRows, [In()] double DistBetweenCols, [In()] double DistBetweenLevels);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1287)))]
+        [DispId(1287)]
         void Highlight([In()] bool HighlightFlag);
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace TeighaX
         /// members.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1288)))]
+        [DispId(1288)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object Copy();
 
@@ -253,44 +253,44 @@ namespace TeighaX
         /// expected variant shape fails at the native call, not at compile time.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1289)))]
+        [DispId(1289)]
         void Move([In()] [MarshalAs(UnmanagedType.Struct)] object FromPoint, [In()] [MarshalAs(UnmanagedType.Struct)] object ToPoint);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1290)))]
+        [DispId(1290)]
         void Rotate([In()] [MarshalAs(UnmanagedType.Struct)] object BasePoint, [In()] double RotationAngle);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1291)))]
+        [DispId(1291)]
         void Rotate3D([In()] [MarshalAs(UnmanagedType.Struct)] object Point1, [In()] [MarshalAs(UnmanagedType.Struct)] object Point2, [In()] double RotationAngle);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1292)))]
+        [DispId(1292)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object Mirror([In()] [MarshalAs(UnmanagedType.Struct)] object Point1, [In()] [MarshalAs(UnmanagedType.Struct)] object Point2);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1293)))]
+        [DispId(1293)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object Mirror3D([In()] [MarshalAs(UnmanagedType.Struct)] object Point1, [In()] [MarshalAs(UnmanagedType.Struct)] object Point2, [In()] [MarshalAs(UnmanagedType.Struct)] object point3);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1294)))]
+        [DispId(1294)]
         void ScaleEntity([In()] [MarshalAs(UnmanagedType.Struct)] object BasePoint, [In()] double ScaleFactor);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1295)))]
+        [DispId(1295)]
         void TransformBy([In()] [MarshalAs(UnmanagedType.Struct)] object TransformationMatrix);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1296)))]
+        [DispId(1296)]
         void Update();
 
         /// <summary>
         /// Both corners are out VARIANTs written by the callee, and neither is read on input.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1297)))]
+        [DispId(1297)]
         void GetBoundingBox([MarshalAs(UnmanagedType.Struct)] out object MinPoint, [MarshalAs(UnmanagedType.Struct)] out object MaxPoint);
 
         /// <summary>
@@ -298,19 +298,19 @@ namespace TeighaX
         /// enum's underlying integer.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1298)))]
+        [DispId(1298)]
         [return: MarshalAs(UnmanagedType.Struct)]
         object IntersectWith([In()] [MarshalAs(UnmanagedType.IDispatch)] object IntersectObject, [In()] [ComAliasName("TeighaX.AcExtendOption")] AcExtendOption option);
 
-        [DispId(((int)(1299)))]
+        [DispId(1299)]
         string PlotStyleName
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1299)))]
+            [DispId(1299)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1299)))]
+            [DispId(1299)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.BStr)]
             set;
@@ -320,60 +320,60 @@ namespace TeighaX
         /// The enum is marshaled as its underlying integer, so a value outside the enum still
         /// crosses the boundary unchanged.
         /// </summary>
-        [DispId(((int)(1300)))]
+        [DispId(1300)]
         [ComAliasName("TeighaX.ACAD_LWEIGHT")]
         AcLineWeight Lineweight
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1300)))]
+            [DispId(1300)]
             [return: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1300)))]
+            [DispId(1300)]
             [param: In()]
             [param: ComAliasName("TeighaX.ACAD_LWEIGHT")]
             set;
         }
 
-        [DispId(((int)(1301)))]
+        [DispId(1301)]
         IAcadHyperlinks Hyperlinks
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1301)))]
+            [DispId(1301)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        [DispId(((int)(1399)))]
+        [DispId(1399)]
         string Material
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1399)))]
+            [DispId(1399)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1399)))]
+            [DispId(1399)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.BStr)]
             set;
         }
 
-        [DispId(((int)(1397)))]
+        [DispId(1397)]
         string EntityName
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [TypeLibFunc(((short)(64)))]
-            [DispId(((int)(1397)))]
+            [TypeLibFunc(64)]
+            [DispId(1397)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
 
-        [DispId(((int)(1398)))]
+        [DispId(1398)]
         int EntityType
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [TypeLibFunc(((short)(64)))]
-            [DispId(((int)(1398)))]
+            [TypeLibFunc(64)]
+            [DispId(1398)]
             get;
         }
 
@@ -381,18 +381,18 @@ namespace TeighaX
         /// Hidden and lowercase-named as it stands. The name matters only for late binding by name,
         /// while the DispId and slot matter for the call itself.
         /// </summary>
-        [DispId(((int)(1280)))]
+        [DispId(1280)]
         [ComAliasName("TeighaX.ACAD_COLOR")]
         ACAD_COLOR color
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [TypeLibFunc(((short)(64)))]
-            [DispId(((int)(1280)))]
+            [TypeLibFunc(64)]
+            [DispId(1280)]
             [return: ComAliasName("TeighaX.ACAD_COLOR")]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [TypeLibFunc(((short)(64)))]
-            [DispId(((int)(1280)))]
+            [TypeLibFunc(64)]
+            [DispId(1280)]
             [param: In()]
             [param: ComAliasName("TeighaX.ACAD_COLOR")]
             set;
@@ -402,56 +402,56 @@ namespace TeighaX
         /// Members from here on belong to the line itself. Their small DispIds, 1 to 8, are scoped
         /// to this interface and do not clash with the inherited 1024+ range.
         /// </summary>
-        [DispId(((int)(1)))]
+        [DispId(1)]
         object StartPoint
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1)))]
+            [DispId(1)]
             [return: MarshalAs(UnmanagedType.Struct)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1)))]
+            [DispId(1)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.Struct)]
             set;
         }
 
-        [DispId(((int)(2)))]
+        [DispId(2)]
         object EndPoint
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(2)))]
+            [DispId(2)]
             [return: MarshalAs(UnmanagedType.Struct)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(2)))]
+            [DispId(2)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.Struct)]
             set;
         }
 
-        [DispId(((int)(3)))]
+        [DispId(3)]
         object Normal
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(3)))]
+            [DispId(3)]
             [return: MarshalAs(UnmanagedType.Struct)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(3)))]
+            [DispId(3)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.Struct)]
             set;
         }
 
-        [DispId(((int)(4)))]
+        [DispId(4)]
         double Thickness
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(4)))]
+            [DispId(4)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(4)))]
+            [DispId(4)]
             [param: In()]
             set;
         }
@@ -460,18 +460,18 @@ namespace TeighaX
         /// The distance is passed by value, and the created result comes back wrapped in a VARIANT.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(5)))]
+        [DispId(5)]
         [return: MarshalAs(UnmanagedType.Struct)]
         object Offset([In()] double Distance);
 
         /// <summary>
         /// Delta has only a getter here, so it cannot be assigned through this interface.
         /// </summary>
-        [DispId(((int)(6)))]
+        [DispId(6)]
         object Delta
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(6)))]
+            [DispId(6)]
             [return: MarshalAs(UnmanagedType.Struct)]
             get;
         }
@@ -479,20 +479,20 @@ namespace TeighaX
         /// <summary>
         /// Length and Angle are get-only, so changing them means changing StartPoint or EndPoint.
         /// </summary>
-        [DispId(((int)(7)))]
+        [DispId(7)]
         double Length
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(7)))]
+            [DispId(7)]
             get;
         }
 
-        [DispId(((int)(8)))]
+        [DispId(8)]
         [ComAliasName("TeighaX.ACAD_ANGLE")]
         double Angle
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(8)))]
+            [DispId(8)]
             [return: ComAliasName("TeighaX.ACAD_ANGLE")]
             get;
         }
