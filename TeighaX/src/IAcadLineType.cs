@@ -10,7 +10,7 @@ namespace TeighaX
     /// </summary>
     [GuidAttribute("908A55EF-9ED0-4A36-BD47-AD0818AF9317")]
     [ComImport()]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(4160)]
     public interface IAcadLineType : IAcadObject
     {
 
@@ -18,20 +18,20 @@ namespace TeighaX
         /// This block must stay byte-for-byte in the same order as the matching block of the line
         /// entity interface, since both mirror the same base layout.
         /// </summary>
-        [DispId(((int)(1024)))]
+        [DispId(1024)]
         string Handle
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1024)))]
+            [DispId(1024)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
 
-        [DispId(((int)(1025)))]
+        [DispId(1025)]
         string ObjectName
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1025)))]
+            [DispId(1025)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
@@ -41,70 +41,70 @@ namespace TeighaX
         /// stored data.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1026)))]
+        [DispId(1026)]
         void GetXData([In()] [MarshalAs(UnmanagedType.BStr)] string AppName, [MarshalAs(UnmanagedType.Struct)] out object XDataType, [MarshalAs(UnmanagedType.Struct)] out object XDataValue);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1027)))]
+        [DispId(1027)]
         void SetXData([In()] [MarshalAs(UnmanagedType.Struct)] object XDataType, [In()] [MarshalAs(UnmanagedType.Struct)] object XDataValue);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1028)))]
+        [DispId(1028)]
         void Delete();
 
-        [DispId(((int)(1029)))]
+        [DispId(1029)]
         int ObjectID
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1029)))]
+            [DispId(1029)]
             get;
         }
 
-        [DispId(((int)(1030)))]
+        [DispId(1030)]
         object Application
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1030)))]
+            [DispId(1030)]
             [return: MarshalAs(UnmanagedType.IDispatch)]
             get;
         }
 
-        [DispId(((int)(1031)))]
+        [DispId(1031)]
         IAcadDatabase Database
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1031)))]
-            [TypeLibFunc(((short)(64)))]
+            [DispId(1031)]
+            [TypeLibFunc(64)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        [DispId(((int)(1032)))]
+        [DispId(1032)]
         bool HasExtensionDictionary
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1032)))]
+            [DispId(1032)]
             get;
         }
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1033)))]
+        [DispId(1033)]
         [return: MarshalAs(UnmanagedType.Interface)]
         IAcadDictionary GetExtensionDictionary();
 
-        [DispId(((int)(1034)))]
+        [DispId(1034)]
         int OwnerID
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1034)))]
+            [DispId(1034)]
             get;
         }
 
-        [DispId(((int)(1035)))]
+        [DispId(1035)]
         object Document
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1035)))]
+            [DispId(1035)]
             [return: MarshalAs(UnmanagedType.IDispatch)]
             get;
         }
@@ -113,23 +113,23 @@ namespace TeighaX
         /// Hidden, yet still part of the vtable, and it must stay before Description.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        [DispId(((int)(1141)))]
-        [TypeLibFunc(((short)(64)))]
+        [DispId(1141)]
+        [TypeLibFunc(64)]
         void Erase();
 
         /// <summary>
         /// DispId 1 here is this interface's own Description and is unrelated to StartPoint on the
         /// line interface. DispIds are resolved per interface.
         /// </summary>
-        [DispId(((int)(1)))]
+        [DispId(1)]
         string Description
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1)))]
+            [DispId(1)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(1)))]
+            [DispId(1)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.BStr)]
             set;
@@ -140,15 +140,15 @@ namespace TeighaX
         /// by the drawing engine, which reports a rejection as a COM failure that surfaces as an
         /// exception.
         /// </summary>
-        [DispId(((int)(2)))]
+        [DispId(2)]
         string Name
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(2)))]
+            [DispId(2)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [DispId(((int)(2)))]
+            [DispId(2)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.BStr)]
             set;
