@@ -7,7 +7,7 @@ namespace TeighaX {
     /// through the vtable or late through IDispatch. Do not change it unless the type library
     /// itself changes.
     /// </summary>
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4160)]
     [System.Runtime.InteropServices.GuidAttribute("A6653F5A-001E-4125-8BB0-597E96CDE498")]
     [System.Runtime.InteropServices.ComImportAttribute()]
     public interface IAcadMInsertBlock : IAcadBlockReference {
@@ -80,7 +80,7 @@ namespace TeighaX {
             // IntelliSense built from the type library. It can still be called.
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1031)]
-            [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(0x40)))]
+            [System.Runtime.InteropServices.TypeLibFuncAttribute(0x40)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
             get;
         }
@@ -118,7 +118,7 @@ namespace TeighaX {
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(1141)]
-        [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(0x40)))]
+        [System.Runtime.InteropServices.TypeLibFuncAttribute(0x40)]
         void Erase();
         
         /// <summary>
@@ -350,7 +350,7 @@ namespace TeighaX {
         string EntityName {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1397)]
-            [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(0x40)))]
+            [System.Runtime.InteropServices.TypeLibFuncAttribute(0x40)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
             get;
         }
@@ -359,7 +359,7 @@ namespace TeighaX {
         int EntityType {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1398)]
-            [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(0x40)))]
+            [System.Runtime.InteropServices.TypeLibFuncAttribute(0x40)]
             get;
         }
         
@@ -372,12 +372,12 @@ namespace TeighaX {
         ACAD_COLOR color {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1280)]
-            [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(0x40)))]
+            [System.Runtime.InteropServices.TypeLibFuncAttribute(0x40)]
             [return: System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_COLOR")]
             get;
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1280)]
-            [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(0x40)))]
+            [System.Runtime.InteropServices.TypeLibFuncAttribute(0x40)]
             [param: System.Runtime.InteropServices.InAttribute()]
             [param: System.Runtime.InteropServices.ComAliasNameAttribute("TeighaX.ACAD_COLOR")]
             set;
