@@ -11,7 +11,7 @@ namespace TeighaX
     /// inherited slots have to come first.
     /// </summary>
     [Guid("A2F0013E-ACE4-41C5-9015-37587663DD30")]
-    [TypeLibType(((short)(4160)))]
+    [TypeLibType(4160)]
     [ComImport()]
     public interface IAcadMLeader : TeighaX.IAcadEntity
     {
@@ -89,7 +89,7 @@ namespace TeighaX
             // browsers leave it out while it stays callable.
             [DispId(1031)]
             [return: MarshalAs(UnmanagedType.Interface)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
         }
@@ -129,7 +129,7 @@ namespace TeighaX
         /// its number.
         /// </summary>
         [DispId(1141)]
-        [TypeLibFunc(((short)(64)))]
+        [TypeLibFunc(64)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         void Erase();
         
@@ -377,7 +377,7 @@ namespace TeighaX
         string EntityName
         {
             [DispId(1397)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [return: MarshalAs(UnmanagedType.BStr)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
@@ -387,7 +387,7 @@ namespace TeighaX
         int EntityType
         {
             [DispId(1398)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
         }
@@ -401,12 +401,12 @@ namespace TeighaX
         TeighaX.ACAD_COLOR color
         {
             [DispId(1280)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [return: ComAliasName("TeighaX.ACAD_COLOR")]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
             [DispId(1280)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             [param: In()]
             [param: ComAliasName("TeighaX.ACAD_COLOR")]
