@@ -6,7 +6,7 @@ namespace TeighaX
     /// <remarks/>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.GuidAttribute("FFCCA3F9-8BB7-4693-B7F7-07EFDF4DE8A9")]
-    [System.Runtime.InteropServices.TypeLibType((short)4160)]
+    [System.Runtime.InteropServices.TypeLibType(4160)]
     public interface IAcadPlaneSurface : IAcadSurface {
 
         /// <remarks/>
@@ -68,7 +68,7 @@ namespace TeighaX
         [System.Runtime.InteropServices.DispIdAttribute(1031)]
         IAcadDatabase Database { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(1031)]
-        [System.Runtime.InteropServices.TypeLibFunc((short)64)]
+        [System.Runtime.InteropServices.TypeLibFunc(64)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
         get; }
 
@@ -100,7 +100,7 @@ namespace TeighaX
         /// <remarks/>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(1141)]
-        [System.Runtime.InteropServices.TypeLibFunc((short)64)]
+        [System.Runtime.InteropServices.TypeLibFunc(64)]
         void Erase();
 
         /// <remarks/>
@@ -351,7 +351,7 @@ namespace TeighaX
         [System.Runtime.InteropServices.DispIdAttribute(1397)]
         string EntityName { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(1397)]
-        [System.Runtime.InteropServices.TypeLibFunc((short)64)]
+        [System.Runtime.InteropServices.TypeLibFunc(64)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
         get; }
 
@@ -359,7 +359,7 @@ namespace TeighaX
         [System.Runtime.InteropServices.DispIdAttribute(1398)]
         int EntityType { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(1398)]
-        [System.Runtime.InteropServices.TypeLibFunc((short)64)]
+        [System.Runtime.InteropServices.TypeLibFunc(64)]
         get; }
 
         /// <remarks/>
@@ -367,11 +367,11 @@ namespace TeighaX
         [System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_COLOR")]
         ACAD_COLOR color { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(1280)]
-        [System.Runtime.InteropServices.TypeLibFunc((short)64)]
+        [System.Runtime.InteropServices.TypeLibFunc(64)]
         [return: System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_COLOR")]
         get; [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(1280)]
-        [System.Runtime.InteropServices.TypeLibFunc((short)64)]
+        [System.Runtime.InteropServices.TypeLibFunc(64)]
         [param: System.Runtime.InteropServices.In()]
         [param: System.Runtime.InteropServices.ComAliasName("TeighaX.ACAD_COLOR")]
         set; }
