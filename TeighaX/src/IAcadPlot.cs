@@ -6,7 +6,7 @@ namespace TeighaX
     /// <remarks/>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.GuidAttribute("70EE3D66-10B7-4AC9-AAFC-C8E8EC4D8389")]
-    [System.Runtime.InteropServices.TypeLibType((short)4160)]
+    [System.Runtime.InteropServices.TypeLibType(4160)]
     public interface IAcadPlot {
 
         /// <remarks/>
