@@ -9,7 +9,7 @@ namespace TeighaX
     /// match the registered type library; renumbering one silently routes calls to a different
     /// member.
     /// </summary>
-    [ComImport, TypeLibType((short) 0x1040), Guid("C0CA40EE-60A1-4E76-AAEF-801E2CCC97A1")]
+    [ComImport, TypeLibType(0x1040), Guid("C0CA40EE-60A1-4E76-AAEF-801E2CCC97A1")]
     public interface IAcadPoint : IAcadEntity
     {
         /// <summary>
@@ -52,7 +52,7 @@ namespace TeighaX
         /// dispatch.
         /// </summary>
         [DispId(0x407)]
-        TeighaX.IAcadDatabase Database { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 0x40), DispId(0x407)][return: MarshalAs(UnmanagedType.Interface)] get; }
+        TeighaX.IAcadDatabase Database { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(0x40), DispId(0x407)][return: MarshalAs(UnmanagedType.Interface)] get; }
 
         [DispId(0x408)]
         bool HasExtensionDictionary { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x408)] get; }
@@ -70,7 +70,7 @@ namespace TeighaX
         /// Hidden like Database; it shares the vtable slot order with Delete, so neither can be
         /// moved.
         /// </summary>
-        [DispId(0x475), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 0x40)]
+        [DispId(0x475), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(0x40)]
         void Erase();
 
         [DispId(0x516)]
@@ -164,17 +164,17 @@ namespace TeighaX
         /// them.
         /// </summary>
         [DispId(0x575)]
-        string EntityName { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 0x40), DispId(0x575)][return: MarshalAs(UnmanagedType.BStr)] get; }
+        string EntityName { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(0x40), DispId(0x575)][return: MarshalAs(UnmanagedType.BStr)] get; }
 
         [DispId(0x576)]
-        int EntityType { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 0x40), DispId(0x576)] get; }
+        int EntityType { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(0x40), DispId(0x576)] get; }
 
         /// <summary>
         /// Marked with TypeLibFunc 0x40 (hidden), so it stays callable but does not show in
         /// browsers; TrueColor is the listed member for colour.
         /// </summary>
         [DispId(0x500), ComAliasName("TeighaX.ACAD_COLOR")]
-        ACAD_COLOR color { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x500), TypeLibFunc((short) 0x40)][return: ComAliasName("TeighaX.ACAD_COLOR")] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x500), TypeLibFunc((short) 0x40)][param: In][param: ComAliasName("TeighaX.ACAD_COLOR")] set; }
+        ACAD_COLOR color { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x500), TypeLibFunc(0x40)][return: ComAliasName("TeighaX.ACAD_COLOR")] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x500), TypeLibFunc(0x40)][param: In][param: ComAliasName("TeighaX.ACAD_COLOR")] set; }
 
         /// <summary>
         /// The position travels as a VARIANT holding a double array rather than a typed struct, so
