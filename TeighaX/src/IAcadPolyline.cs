@@ -64,7 +64,7 @@ namespace TeighaX
         /// Hidden in the type library but still callable, and its slot position is fixed.
         /// </summary>
         [DispId(1031)]
-        IAcadDatabase Database {[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), TypeLibFunc((short) 64), DispId(1031)] [return: MarshalAs(UnmanagedType.Interface)] get;
+        IAcadDatabase Database {[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), TypeLibFunc(64), DispId(1031)] [return: MarshalAs(UnmanagedType.Interface)] get;
         }
 
         [DispId(1032)]
@@ -88,7 +88,7 @@ namespace TeighaX
         /// TypeLibFunc 64 is FHidden, which hides the member from type-library browsers but not
         /// from callers. It still occupies its vtable slot and must not be moved.
         /// </summary>
-        [TypeLibFunc((short) 64)]
+        [TypeLibFunc(64)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(1141)]
         void Erase();
@@ -232,11 +232,11 @@ namespace TeighaX
         }
 
         [DispId(1397)]
-        string EntityName {[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(1397), TypeLibFunc((short) 64)] [return: MarshalAs(UnmanagedType.BStr)] get;
+        string EntityName {[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(1397), TypeLibFunc(64)] [return: MarshalAs(UnmanagedType.BStr)] get;
         }
 
         [DispId(1398)]
-        int EntityType {[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), TypeLibFunc((short) 64), DispId(1398)] get;
+        int EntityType {[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), TypeLibFunc(64), DispId(1398)] get;
         }
 
         /// <summary>
@@ -245,8 +245,8 @@ namespace TeighaX
         /// </summary>
         [DispId(1280)]
         [ComAliasName("TeighaX.ACAD_COLOR")]
-        ACAD_COLOR color {[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(1280), TypeLibFunc((short) 64)] [return: ComAliasName("TeighaX.ACAD_COLOR")] get;
-            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(1280), TypeLibFunc((short) 64)] [param: In, ComAliasName("TeighaX.ACAD_COLOR")] set;
+        ACAD_COLOR color {[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(1280), TypeLibFunc(64)] [return: ComAliasName("TeighaX.ACAD_COLOR")] get;
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(1280), TypeLibFunc(64)] [param: In, ComAliasName("TeighaX.ACAD_COLOR")] set;
         }
 
         /// <summary>
