@@ -9,7 +9,7 @@ namespace TeighaX
   /// renumbering members breaks binding at run time. TypeLibType 4160 is the flag set read from the
   /// type library.
   /// </summary>
-  [ComImport, TypeLibType((short)4160), Guid("1334DA0A-AFF4-4E2A-8540-5313AA8A47E4")]
+  [ComImport, TypeLibType(4160), Guid("1334DA0A-AFF4-4E2A-8540-5313AA8A47E4")]
   public interface IAcadRasterImage : IAcadEntity
   {
     /// <summary>
@@ -52,7 +52,7 @@ namespace TeighaX
     /// shown by browsers.
     /// </summary>
     [DispId(1031)]
-    IAcadDatabase Database { [TypeLibFunc((short) 64), DispId(1031), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    IAcadDatabase Database { [TypeLibFunc(64), DispId(1031), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
     [DispId(1032)]
     bool HasExtensionDictionary { [DispId(1032), MethodImpl(MethodImplOptions.InternalCall)] get; }
@@ -67,7 +67,7 @@ namespace TeighaX
     [DispId(1035)]
     object Document { [MethodImpl(MethodImplOptions.InternalCall), DispId(1035)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
-    [DispId(1141), TypeLibFunc((short) 64), MethodImpl(MethodImplOptions.InternalCall)]
+    [DispId(1141), TypeLibFunc(64), MethodImpl(MethodImplOptions.InternalCall)]
     void Erase();
 
     [DispId(1302)]
@@ -179,10 +179,10 @@ namespace TeighaX
     string Material { [DispId(1399), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: In] [param: MarshalAs(UnmanagedType.BStr)] [DispId(1399), MethodImpl(MethodImplOptions.InternalCall)] set; }
 
     [DispId(1397)]
-    string EntityName { [TypeLibFunc((short) 64), DispId(1397), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+    string EntityName { [TypeLibFunc(64), DispId(1397), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
 
     [DispId(1398)]
-    int EntityType { [DispId(1398), TypeLibFunc((short) 64), MethodImpl(MethodImplOptions.InternalCall)] get; }
+    int EntityType { [DispId(1398), TypeLibFunc(64), MethodImpl(MethodImplOptions.InternalCall)] get; }
 
     /// <summary>
     /// The lowercase name follows the type library. This member is hidden (TypeLibFunc 64) in
@@ -190,7 +190,7 @@ namespace TeighaX
     /// </summary>
     [ComAliasName("TeighaX.ACAD_COLOR")]
     [DispId(1280)]
-    ACAD_COLOR color { [DispId(1280), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 64)] [return: ComAliasName("TeighaX.ACAD_COLOR")] get; [param: In] [param: ComAliasName("TeighaX.ACAD_COLOR")] [TypeLibFunc((short) 64), DispId(1280), MethodImpl(MethodImplOptions.InternalCall)] set; }
+    ACAD_COLOR color { [DispId(1280), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(64)] [return: ComAliasName("TeighaX.ACAD_COLOR")] get; [param: In] [param: ComAliasName("TeighaX.ACAD_COLOR")] [TypeLibFunc(64), DispId(1280), MethodImpl(MethodImplOptions.InternalCall)] set; }
 
     /// <summary>
     /// Members specific to raster images start here, with their own DispId range beginning at 1.
