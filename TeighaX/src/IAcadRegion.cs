@@ -95,7 +95,7 @@ namespace TeighaX {
             // browsers and IntelliSense built from the type library.
             [return: MarshalAs(UnmanagedType.Interface)]
             [DispId(1031)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             get;
         }
@@ -145,7 +145,7 @@ namespace TeighaX {
         ///</summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(1141)]
-        [TypeLibFunc(((short)(64)))]
+        [TypeLibFunc(64)]
         void Erase();
         /// <summary>
         ///Provides access to and changes the color assigned to an object or layer. 
@@ -424,7 +424,7 @@ namespace TeighaX {
             // This member is hidden with flag 64 but can still be called.
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             [DispId(1397)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
@@ -437,7 +437,7 @@ namespace TeighaX {
             // flag 64.
             [DispId(1398)]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             get;
         }
         /// <summary>
@@ -448,14 +448,14 @@ namespace TeighaX {
         ACAD_COLOR color {
             // This is the hidden indexed-color form of TrueColor, and it shares the color concept
             // under DispId 1280.
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1280)]
             [return: ComAliasName("TeighaX.ACAD_COLOR")]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             get;
             // This hidden setter must stay directly after its getter to keep the slot order.
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1280)]
             [param: In, ComAliasName("TeighaX.ACAD_COLOR")]
             set;
@@ -660,7 +660,7 @@ namespace TeighaX {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             [DispId(1031)]
             [return: MarshalAs(UnmanagedType.Interface)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             get;
         }
         /// <summary>
@@ -704,7 +704,7 @@ namespace TeighaX {
         /// <summary>
         ///Removes the object from the database.
         ///</summary>
-        [TypeLibFunc(((short)(64)))]
+        [TypeLibFunc(64)]
         [DispId(1141)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         void Erase();
