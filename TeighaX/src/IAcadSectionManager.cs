@@ -11,7 +11,7 @@ namespace TeighaX
     /// must keep their ids.
     /// </summary>
     [ComImport, Guid("47495992-2633-4FA4-8B0F-213F0C2D20A5"), 
-     DefaultMember("Item"), TypeLibType((short)0x1040)]
+     DefaultMember("Item"), TypeLibType(0x1040)]
     public interface IAcadSectionManager : IAcadObject, IEnumerable
     {
         [DispId(0x400)]
