@@ -7,7 +7,7 @@ namespace TeighaX
     /// COM interface for the section settings object. Members are bound by DispId, so the ids below
     /// must match the type library exactly.
     /// </summary>
-    [ComImport, TypeLibType((short)0x1040), Guid("BD245AB1-A6D8-4F1F-9D6E-ED76AB3615F9")]
+    [ComImport, TypeLibType(0x1040), Guid("BD245AB1-A6D8-4F1F-9D6E-ED76AB3615F9")]
     public interface IAcadSectionSettings : IAcadObject
     {
         [DispId(0x400)]
