@@ -8,7 +8,7 @@ using System;
 /// paired with its member and the order of members here must match the component's vtable.
 /// </summary>
 [System.Runtime.InteropServices.GuidAttribute("95D1CD9E-63E7-4860-9BE2-8F684047E102")]
-[System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
+[System.Runtime.InteropServices.TypeLibTypeAttribute(4160)]
 [System.Runtime.InteropServices.ComImport()]
 public interface IAcadSummaryInfo {
     
