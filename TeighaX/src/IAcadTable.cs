@@ -7,7 +7,7 @@ namespace TeighaX
     /// <summary>
     /// Interface: IAcadTable
     /// </summary>
-    [TypeLibType(((short)(4160)))]
+    [TypeLibType(4160)]
     [Guid("62AE6596-74E9-4FC1-9F31-CB9567E550F9")]
     [ComImport()]
     public interface IAcadTable : IAcadEntity
@@ -101,7 +101,7 @@ namespace TeighaX
             // TypeLibFunc 64 is the hidden flag. The member is still callable here but is kept out
             // of browsers that read the type library.
             [MethodImpl(MethodImplOptions.InternalCall)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [return: MarshalAs(UnmanagedType.Interface)]
             [DispId(1031)]
             get;
@@ -159,7 +159,7 @@ namespace TeighaX
         /// DISPID: 1141
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        [TypeLibFunc(((short)(64)))]
+        [TypeLibFunc(64)]
         [DispId(1141)]
         void Erase();
         
@@ -449,7 +449,7 @@ namespace TeighaX
             // This member is hidden by TypeLibFunc 64, like Database, and has a getter only.
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.BStr)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1397)]
             get;
         }
@@ -462,7 +462,7 @@ namespace TeighaX
         {
             // This member is hidden and read-only. The type is returned as a raw int, not an enum.
             [MethodImpl(MethodImplOptions.InternalCall)]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1398)]
             get;
         }
@@ -478,14 +478,14 @@ namespace TeighaX
             // that spelling, so it must not be renamed.
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: ComAliasName("TeighaX.ACAD_COLOR")]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1280)]
             get;
             // The setter is hidden as well and takes the ACAD_COLOR alias as its integer value.
             [MethodImpl(MethodImplOptions.InternalCall)]
             [param: In()]
             [param: ComAliasName("TeighaX.ACAD_COLOR")]
-            [TypeLibFunc(((short)(64)))]
+            [TypeLibFunc(64)]
             [DispId(1280)]
             set;
         }
