@@ -12,7 +12,7 @@ namespace TeighaX
     /// IDispatch.
     /// </summary>
     [ComImport]
-    [TypeLibType ((short) 4160)]
+    [TypeLibType (4160)]
     [InterfaceType (ComInterfaceType.InterfaceIsDual)]
     [Guid ("9CD7E38D-0003-410D-B6DF-DE36FD190850")]
 
@@ -140,7 +140,7 @@ namespace TeighaX
         /// </summary>
         [MethodImpl (MethodImplOptions.InternalCall)]
         [DispId (1141)]
-        [TypeLibFunc ((short) 64)]
+        [TypeLibFunc (64)]
         void Erase ();
 
         /// <summary>
@@ -291,11 +291,11 @@ namespace TeighaX
         [DispId (5)]
         [ComAliasName ("TeighaX.AcVerticalAlignment")]
         AcVerticalAlignment VerticalAlignment { [MethodImpl (MethodImplOptions.InternalCall)]
-            [TypeLibFunc ((short) 64)]
+            [TypeLibFunc (64)]
             [DispId (5)]
             [return: ComAliasName ("TeighaX.AcVerticalAlignment")]
             get; [MethodImpl (MethodImplOptions.InternalCall)]
-            [TypeLibFunc ((short) 64)]
+            [TypeLibFunc (64)]
             [DispId (5)]
             [param: In]
             [param: ComAliasName ("TeighaX.AcVerticalAlignment")]
@@ -317,7 +317,7 @@ namespace TeighaX
 
         [DispId (1031)]
         IAcadDatabase Database { [MethodImpl (MethodImplOptions.InternalCall)] [DispId (1031)]
-            [TypeLibFunc ((short) 64)]
+            [TypeLibFunc (64)]
             [return: MarshalAs (UnmanagedType.Interface)]
             get; }
 
@@ -333,10 +333,10 @@ namespace TeighaX
         [DispId (1280)]
         [ComAliasName ("TeighaX.ACAD_COLOR")]
         ACAD_COLOR color { [MethodImpl (MethodImplOptions.InternalCall)] [DispId (1280)]
-            [TypeLibFunc ((short) 64)]
+            [TypeLibFunc (64)]
             [return: ComAliasName ("TeighaX.ACAD_COLOR")]
             get; [MethodImpl (MethodImplOptions.InternalCall)] [DispId (1280)]
-            [TypeLibFunc ((short) 64)]
+            [TypeLibFunc (64)]
             [param: In]
             [param: ComAliasName ("TeighaX.ACAD_COLOR")]
             set; }
@@ -423,13 +423,13 @@ namespace TeighaX
         /// </summary>
         [DispId (1398)]
         int EntityType { [MethodImpl (MethodImplOptions.InternalCall)]
-            [TypeLibFunc ((short) 64)]
+            [TypeLibFunc (64)]
             [DispId (1398)]
             get; }
 
         [DispId (1397)]
         string EntityName { [MethodImpl (MethodImplOptions.InternalCall)]
-            [TypeLibFunc ((short) 64)]
+            [TypeLibFunc (64)]
             [DispId (1397)]
             [return: MarshalAs (UnmanagedType.BStr)]
             get; }
@@ -437,10 +437,10 @@ namespace TeighaX
         [DispId (4)]
         [ComAliasName ("TeighaX.AcHorizontalAlignment")]
         AcHorizontalAlignment HorizontalAlignment { [MethodImpl (MethodImplOptions.InternalCall)] [DispId (4)]
-            [TypeLibFunc ((short) 64)]
+            [TypeLibFunc (64)]
             [return: ComAliasName ("TeighaX.AcHorizontalAlignment")]
             get; [MethodImpl (MethodImplOptions.InternalCall)]
-            [TypeLibFunc ((short) 64)]
+            [TypeLibFunc (64)]
             [DispId (4)]
             [param: In]
             [param: ComAliasName ("TeighaX.AcHorizontalAlignment")]
