@@ -10,7 +10,7 @@ namespace TeighaX
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("F5F78A02-09C6-49EB-812A-04B5ACC46F71")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4160)]
     public interface IAcadUCS : IAcadObject
     {
         /// <summary>
@@ -129,7 +129,7 @@ namespace TeighaX
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("B07B7A4C-A7D7-4116-BD27-D46030FDFE1B")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4160)]
     [System.Reflection.DefaultMemberAttribute("Item")]
     public interface IAcadUCSs : IAcadObject, System.Collections.IEnumerable
     {
