@@ -50,7 +50,7 @@ namespace TeighaX {
     /// database.
     /// </summary>
     [DispId(1031)]
-    IAcadDatabase Database { [DispId(1031)] [TypeLibFunc((short)0x40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get;}
+    IAcadDatabase Database { [DispId(1031)] [TypeLibFunc(0x40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get;}
 
     [DispId(1032)]
     bool HasExtensionDictionary { [DispId(1032)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get;}
@@ -69,7 +69,7 @@ namespace TeighaX {
     /// Hidden by TypeLibFunc 0x40; Delete at DispId 1028 is the visible removal call.
     /// </summary>
     [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-    [TypeLibFunc((short)0x40)]
+    [TypeLibFunc(0x40)]
     [DispId(1141)]
     void Erase();
     [DispId(1302)]
@@ -186,20 +186,20 @@ namespace TeighaX {
     /// Hidden by TypeLibFunc 0x40 but still callable.
     /// </summary>
     [DispId(1397)]
-    string EntityName { [DispId(1397)] [TypeLibFunc((short)0x40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get;}
+    string EntityName { [DispId(1397)] [TypeLibFunc(0x40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get;}
 
     /// <summary>
     /// Hidden by TypeLibFunc 0x40 but still callable.
     /// </summary>
     [DispId(1398)]
-    int EntityType { [DispId(1398)] [TypeLibFunc((short)0x40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get;}
+    int EntityType { [DispId(1398)] [TypeLibFunc(0x40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get;}
     /// <summary>
     /// Legacy color index, hidden from browsers by TypeLibFunc 0x40; TrueColor is the visible
     /// member for color.
     /// </summary>
     [DispId(1280)]
     [ComAliasName("TeighaX.ACAD_COLOR")]
-    ACAD_COLOR color { [DispId(1280)] [return: ComAliasName("TeighaX.ACAD_COLOR")] [TypeLibFunc((short)0x40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(1280)] [param: ComAliasName("TeighaX.ACAD_COLOR")] [TypeLibFunc((short)0x40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set;}
+    ACAD_COLOR color { [DispId(1280)] [return: ComAliasName("TeighaX.ACAD_COLOR")] [TypeLibFunc(0x40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(1280)] [param: ComAliasName("TeighaX.ACAD_COLOR")] [TypeLibFunc(0x40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set;}
 
     /// <summary>
     /// Contrast and Fade come first in the underlay-specific block, with DispIds from 1 upward;
