@@ -8,7 +8,7 @@ namespace TeighaX {
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("90200AAE-E3B4-47EC-AB28-7304E13C5FC5")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4160)]
     public interface IAcadUtility {
         
         /// <summary>
@@ -234,7 +234,7 @@ namespace TeighaX {
     /// the wrong slots.
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4160)]
     [System.Runtime.InteropServices.GuidAttribute("13AC5968-504B-4C8D-BED6-208B3A562D90")]
     public interface IAcadView : IAcadObject {
         
@@ -301,7 +301,7 @@ namespace TeighaX {
         IAcadDatabase Database {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(1031)]
-            [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+            [System.Runtime.InteropServices.TypeLibFuncAttribute(64)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
             get;
         }
@@ -338,7 +338,7 @@ namespace TeighaX {
         /// from Delete, so the two must not be merged or swapped.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(1141)]
-        [System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+        [System.Runtime.InteropServices.TypeLibFuncAttribute(64)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         void Erase();
         
