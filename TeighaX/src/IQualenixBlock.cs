@@ -12,7 +12,7 @@ namespace TeighaX
     /// slots and makes calls land on the wrong native method. DefaultMember("Item") lets late-bound
     /// callers index the block directly, so Item must keep that name.
     /// </summary>
-    [ComImport, Guid("D288082B-EC5B-4B26-A983-3AAD6F980D6C"), TypeLibType((short) 0x1040), DefaultMember("Item")]
+    [ComImport, Guid("D288082B-EC5B-4B26-A983-3AAD6F980D6C"), TypeLibType(0x1040), DefaultMember("Item")]
     public interface IQualenixBlock : IAcadBlock
     {
         /// <summary>
@@ -66,7 +66,7 @@ namespace TeighaX
         {
             // TypeLibFunc 0x40 marks the member hidden in the type library. It stays callable but
             // object browsers do not show it.
-            [MethodImpl(MethodImplOptions.InternalCall), DispId(0x407), TypeLibFunc((short) 0x40)]
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(0x407), TypeLibFunc(0x40)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
@@ -96,7 +96,7 @@ namespace TeighaX
         /// Hidden like Database. Erase and Delete have separate DispIds and go to separate native
         /// methods, so neither stands in for the other here.
         /// </summary>
-        [TypeLibFunc((short) 0x40), MethodImpl(MethodImplOptions.InternalCall), DispId(0x475)]
+        [TypeLibFunc(0x40), MethodImpl(MethodImplOptions.InternalCall), DispId(0x475)]
         void Erase();
         /// <summary>
         /// DispId 0 makes this the default member for late binding. Index is passed as a VARIANT,
@@ -112,7 +112,7 @@ namespace TeighaX
         /// entities. It names the version 4 CustomMarshalers assembly, so the reference must
         /// resolve under the .NET Framework 4 runtime.
         /// </summary>
-        [DispId(-4), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc((short) 0x41)]
+        [DispId(-4), MethodImpl(MethodImplOptions.InternalCall), TypeLibFunc(0x41)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         IEnumerator GetEnumerator();
         [DispId(0x600)]
