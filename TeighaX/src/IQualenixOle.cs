@@ -10,7 +10,7 @@ namespace TeighaX {
     /// method.
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4160)]
     [System.Runtime.InteropServices.GuidAttribute("39614E96-FFD9-42EA-99F0-FD7DC498D9B6")]
     public interface IQualenixOle : IAcadOle {
         /// <summary>
@@ -520,7 +520,7 @@ namespace TeighaX {
 
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.GuidAttribute("9998BD8F-D48A-41D6-AFF1-377B857C8CCF")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4160)]
     public interface IQualenixPagingController {
 
         /// <summary>
@@ -561,7 +561,7 @@ namespace TeighaX {
     /// stay queued between exports until they are removed.
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4160)]
     [System.Runtime.InteropServices.GuidAttribute("C1163F7E-102E-4AD3-9AF3-1E2B3226D025")]
     public interface IQualenixPdfExport {
         
