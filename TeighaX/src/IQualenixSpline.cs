@@ -83,7 +83,7 @@ namespace TeighaX
 			[return: MarshalAs(UnmanagedType.Interface)]
 			[DispId(1031)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
-			[TypeLibFunc((short)64)]
+			[TypeLibFunc(64)]
 			get;
 		}
 		
@@ -123,7 +123,7 @@ namespace TeighaX
 		/// </summary>
 		[DispId(1141)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		[TypeLibFunc((short)64)]
+		[TypeLibFunc(64)]
 		void Erase();
 		
 		[DispId(1302)]
@@ -326,7 +326,7 @@ namespace TeighaX
 			[return: MarshalAs(UnmanagedType.BStr)]
 			[DispId(1397)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
-			[TypeLibFunc((short)64)]
+			[TypeLibFunc(64)]
 			get;
 		}
 		
@@ -335,7 +335,7 @@ namespace TeighaX
 		{
 			[DispId(1398)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
-			[TypeLibFunc((short)64)]
+			[TypeLibFunc(64)]
 			get;
 		}
 		
@@ -350,11 +350,11 @@ namespace TeighaX
 			[DispId(1280)]
 			[return: ComAliasName("TeighaX.ACAD_COLOR")]
 			[MethodImpl(MethodImplOptions.InternalCall)]
-			[TypeLibFunc((short)64)]
+			[TypeLibFunc(64)]
 			get;
 			[DispId(1280)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
-			[TypeLibFunc((short)64)]
+			[TypeLibFunc(64)]
 			[param: In]
 			[param: ComAliasName("TeighaX.ACAD_COLOR")]
 			set;
