@@ -11,7 +11,7 @@ namespace TeighaX
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("80021C4E-7A7F-47CD-8B44-783B3D76FD69")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4288)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4288)]
     public interface IQualenixSvgExporter
     {
         
@@ -95,7 +95,7 @@ namespace TeighaX
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("6DFDA761-61D5-4CA1-85A7-299005A12974")]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     public class QualenixBagFilerClass : IQualenixBagFiler, QualenixBagFiler
     {
         
@@ -122,7 +122,7 @@ namespace TeighaX
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("09A3AADB-AD74-41CC-900A-8EAA7ABD6BBE")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     public class QualenixBmpOutClass : IQualenixBmpOut, QualenixBmpOut
     {
@@ -141,7 +141,7 @@ namespace TeighaX
     /// <param id="IQualenixDwf3dExport">This interface allows you to call all methods of the QualenixDwf3dExportClass coclass.</param>
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [System.Runtime.InteropServices.GuidAttribute("43B6209A-4CFF-42E7-8387-BEB2E3EEEC50")]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     public class QualenixDwf3dExportClass : IQualenixDwf3dExport, QualenixDwf3dExport
@@ -162,7 +162,7 @@ namespace TeighaX
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [System.Runtime.InteropServices.GuidAttribute("C3A2CE16-9304-4266-B7C5-A6DB3357BADE")]
     public class QualenixDwfImporterClass : IQualenixDwfImporter2, QualenixDwfImporter
     {
@@ -188,7 +188,7 @@ namespace TeighaX
     /// <param id="IQualenixDwfTemplate2">This interface allows you to call all methods of the QualenixDwfTemplateClass coclass.</param>
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.GuidAttribute("E1D0B0FA-AE7B-4A85-8B5E-50A9BCCA3D21")]
     public class QualenixDwfTemplateClass : IQualenixDwfTemplate2, QualenixDwfTemplate
@@ -228,7 +228,7 @@ namespace TeighaX
     /// AppClasses _HostApp wrapper coclass. 
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(38)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(38)]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.ComSourceInterfacesAttribute("TeighaX._IQualenixHostAppEvents\0\0")]
     [System.Runtime.InteropServices.GuidAttribute("3F1A6160-F011-4BA5-AD6B-68F44D6AF89A")]
@@ -294,7 +294,7 @@ namespace TeighaX
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("E15491A2-F69F-4D1E-9B3C-57658F1FFAEC")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     public class QualenixPdfExportClass : IQualenixPdfExport2, QualenixPdfExport
     {
@@ -336,7 +336,7 @@ namespace TeighaX
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.GuidAttribute("8B61C729-D7B0-4B79-839E-B3136CF0B548")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     public class QualenixSvgExporterClass : IQualenixSvgExporter, QualenixSvgExporter
     {
         
