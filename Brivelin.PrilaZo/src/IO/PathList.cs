@@ -1031,12 +1031,12 @@ namespace Brivelin.PrilaZo.IO
 			{
 				// Growth doubles the array, or starts at 16 when it is empty, but never goes below
 				// the requested minimum: a full list of 16 needing 17 grows to 32.
-				int num = (this.Items.Length == 0) ? DefaultCapacity : (this.Items.Length * 2);
-				if (num < minimum)
+				int newCapacity = (this.Items.Length == 0) ? DefaultCapacity : (this.Items.Length * 2);
+				if (newCapacity < minimum)
 				{
-					num = minimum;
+					newCapacity = minimum;
 				}
-				this.SetCapacity(num);
+				this.SetCapacity(newCapacity);
 			}
 
 			public void SetCapacity(int capacity)
