@@ -485,15 +485,15 @@ namespace Brivelin.PrilaZo.IO
 			{
 				throw new BaseArgumentOutOfRangeException("index", index, "Argument must be less than Count.");
 			}
-			// Count is lowered first; num1 is then both the new Count and the index of the last
+			// Count is lowered first; newCount is then both the new Count and the index of the last
 			// slot, which is nulled after the shift.
-			int num1 = this._data.Count = this._data.Count - 1;
+			int newCount = this._data.Count = this._data.Count - 1;
 			PathListItem[] arrayList = this._data.Items;
-			if (index < num1)
+			if (index < newCount)
 			{
-				Array.Copy(arrayList, index + 1, arrayList, index, num1 - index);
+				Array.Copy(arrayList, index + 1, arrayList, index, newCount - index);
 			}
-			arrayList[num1] = null;
+			arrayList[newCount] = null;
 		}
 		/// <summary>
 		/// Removes a range of elements from the list.
