@@ -1271,9 +1271,9 @@ namespace Brivelin.PrilaZo.Threading
                 IEnumerator myEnumerator = data.listenerList.GetEnumerator();
                 while (myEnumerator.MoveNext() == true)
                 {
-                    ThreadListener local = (ThreadListener) myEnumerator.Current;
+                    ThreadListener listener = (ThreadListener) myEnumerator.Current;
                     // Each listener gets its own BeginInvoke, in the order listeners were added.
-                    DoEvent(local.form, local.formDelegate, args);
+                    DoEvent(listener.form, listener.formDelegate, args);
                 }
 
                 data.ReadRelease();
