@@ -488,12 +488,12 @@ namespace Brivelin.PrilaZo.IO
 			// Count is lowered first; newCount is then both the new Count and the index of the last
 			// slot, which is nulled after the shift.
 			int newCount = this._data.Count = this._data.Count - 1;
-			PathListItem[] arrayList = this._data.Items;
+			PathListItem[] items = this._data.Items;
 			if (index < newCount)
 			{
-				Array.Copy(arrayList, index + 1, arrayList, index, newCount - index);
+				Array.Copy(items, index + 1, items, index, newCount - index);
 			}
-			arrayList[newCount] = null;
+			items[newCount] = null;
 		}
 		/// <summary>
 		/// Removes a range of elements from the list.
@@ -606,9 +606,9 @@ namespace Brivelin.PrilaZo.IO
 		/// </summary>
 		public PathListItem[] ToArray()
 		{
-			PathListItem[] arrayList = new PathListItem[this._data.Count];
-			Array.Copy(this._data.Items, arrayList, this._data.Count);
-			return arrayList;
+			PathListItem[] items = new PathListItem[this._data.Count];
+			Array.Copy(this._data.Items, items, this._data.Count);
+			return items;
 		}
 		/// <summary>
 		/// Sets the capacity to the actual number of elements.
