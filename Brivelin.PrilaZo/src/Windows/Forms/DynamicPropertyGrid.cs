@@ -450,8 +450,7 @@ namespace Brivelin.PrilaZo.Windows.Forms
 		public int Add(PropertyDefinition value)
 		{
 			// ArrayList.Add returns the new index, which equals Count before the add.
-			int result = props.Add(value);
-			return result;
+			return props.Add(value);
 		}
 		/// <summary>
 		/// Adds a range of elements into the <see cref="PropertyDefinitionCollection"/>.
