@@ -73,7 +73,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Bearer
 			theCursorType = cursorType;
 			this.numericRefinish = numericRefinish;
 
-			ai = AECManager.GetStoryFromFoil(doc, foil);
+			story = AECManager.GetStoryFromFoil(doc, foil);
 
 			this.cursor = new BearerCursor(this);
 		}
@@ -87,7 +87,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Bearer
 			cursor = new BearerCursor(this);
 		}
 
-		private readonly BStory ai;
+		private readonly BStory story;
 		
 		#endregion
 
@@ -175,19 +175,19 @@ namespace Brivelin.PlugIns.ConstructionalParts.Bearer
 				pl.Add(layoutProps);
 
 				// Normally the bearer stands on the story level and rises by its height.
-				double bottomLevel = ai.Level;
+				double bottomLevel = story.Level;
 				double topLevel = bottomLevel + WallProps.Height;
 				// For this wall type the bearer hangs from the ceiling level at the start point,
 				// so its top meets the ceiling and its bottom sits one height below.
 				if (WallProps.WallType == WallType.TiefeWand)
 				{
 					// Bei Bearer ist duplizieren der Props nicht mehr nachtraeglich noetig
-					bottomLevel = ai.LevelAtPos (pStart, StoryLevelType.CeilingLevel, false) - WallProps.Height;
+					bottomLevel = story.LevelAtPos (pStart, StoryLevelType.CeilingLevel, false) - WallProps.Height;
 					topLevel = bottomLevel + WallProps.Height;
 				}
 
 				BaseBearer bc;
-				bc = new BaseBearer (document, ai, new Vector3(pStart, bottomLevel), new Vector3(pEnd, bottomLevel), 
+				bc = new BaseBearer (document, story, new Vector3(pStart, bottomLevel), new Vector3(pEnd, bottomLevel), 
 					bottomLevel, topLevel, pl);
 				
 
@@ -229,7 +229,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Bearer
 
 		public BStory Story
 		{
-			get { return ai; }
+			get { return story; }
 		}
 
 	}
