@@ -186,21 +186,21 @@ namespace Brivelin.PlugIns.ConstructionalParts.Bearer
 					topLevel = bottomLevel + WallProps.Height;
 				}
 
-				BaseBearer bc;
-				bc = new BaseBearer (document, story, new Vector3(pStart, bottomLevel), new Vector3(pEnd, bottomLevel), 
+				BaseBearer bearer;
+				bearer = new BaseBearer (document, story, new Vector3(pStart, bottomLevel), new Vector3(pEnd, bottomLevel), 
 					bottomLevel, topLevel, pl);
 				
 
 				try
 				{
-					document.Insert(bc, foil, undoText);
+					document.Insert(bearer, foil, undoText);
 				}
 				catch 
 				{
 					// A failed insert leaves an undo entry and a half-added object; both are
 					// dropped without new undo so the history stays consistent.
 					document.DocUndoManager.RemoveOneEntry();
-					document.Remove(bc, Document.UndoMode.WithoutUndo);
+					document.Remove(bearer, Document.UndoMode.WithoutUndo);
 					// Even after a failure, continuous mode restarts from the new point, so the
 					// user does not have to pick it again.
 					if (theCursorType == CursorType.TwoPointsSequenced)
