@@ -15,7 +15,7 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 	/// </summary>
 	public class RoofWindowToolRelative : RoofWindowTool
 	{
-		private int fw = 0;
+		private int step = 0;
 
 		public RoofWindowToolRelative(Document doc, BFoil foil)
 			: base(doc, foil)
@@ -24,7 +24,7 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 
 		public override void OnActivate()
 		{
-			fw = 0;
+			step = 0;
 			base.OnActivate ();
 		}
 
@@ -32,7 +32,7 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 		{
 			if (result == Tool.Result.Success)
 			{
-				fw = 1;
+				step = 1;
 			}
 			base.OnDataReceived(result);
 		}
@@ -43,7 +43,7 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 		/// </summary>
 		protected override Result TransferPoint(Vector3 point)
 		{
-			if (fw < 1)
+			if (step < 1)
 			{
 				Poly3 tmpSurface = InsertionRoofCreaseSurface;
 				if (tmpSurface != null)
@@ -91,7 +91,7 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 						}
 					}
 					Document.ToolStack.Push(newTool, true);
-					fw = 1;
+					step = 1;
 					return Result.Continue;
 				}
 				else
@@ -102,14 +102,14 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 			}
 			else
 			{
-				fw = 0;
+				step = 0;
 			}
 			return base.TransferPoint (point);
 		}
 
 		public override void SetStatusbarText()
 		{
-            if (fw < 1)
+            if (step < 1)
             {
                 Application.StatusbarText = "Dachfläche auswählen";
             }
@@ -121,7 +121,7 @@ namespace Brivelin.PlugIns.RoofConstruction.Openings
 
 		public int Step
 		{
-			get { return fw; }
+			get { return step; }
 		}
 	}
 }
