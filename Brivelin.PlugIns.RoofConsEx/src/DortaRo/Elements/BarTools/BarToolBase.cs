@@ -37,7 +37,7 @@ namespace DortaRo.Elements.BarTools
 		protected static ePlacePosTyp mPlacePosBegin = ePlacePosTyp.center;
 		protected static ePlacePosTyp mPlacePosEnd = ePlacePosTyp.center;
 		protected static double mRotationX = 0;
-        private Brivelin.CyMath.Vector3 cv;
+        private Brivelin.CyMath.Vector3 plumbDirection;
         /// <param name="foil">
         /// BFoil.
         /// </param>
@@ -74,8 +74,8 @@ namespace DortaRo.Elements.BarTools
 			return b;
 		}			
 		/// <summary>
-		/// Computes cv, a unit vector perpendicular to the reference edge in the plane's XY,
-		/// transformed back to world space. On any failure the edge is dropped and the click
+		/// Computes plumbDirection, a unit vector perpendicular to the reference edge in the plane's
+		/// XY, transformed back to world space. On any failure the edge is dropped and the click
 		/// sequence restarts at step 1.
 		/// </summary>
 		protected void SetPlumbDirection()
@@ -91,7 +91,7 @@ namespace DortaRo.Elements.BarTools
                 // The swapped components give a direction at right angles to the local edge
                 // direction in the XY plane; z is dropped.
                 Brivelin.CyMath.Vector3 locDir = Vector3.Normalize(new Brivelin.CyMath.Vector3(-localDir.y, localDir.x, 0));
-                cv = ReferenceplaneMatrix.MultNormalNotNormalize(locDir);
+                plumbDirection = ReferenceplaneMatrix.MultNormalNotNormalize(locDir);
             }
             catch
             {
@@ -116,11 +116,12 @@ namespace DortaRo.Elements.BarTools
                         Brivelin.CyMath.Vector3 p = CadTool3dUniversal.PerpendicularPoint(refEdge.p1, refEdge.p2, targetPoint);
                         if (p != null)
                         {
-                            // A target closer than cu to the edge is pushed out by cu along cv, so
-                            // the perpendicular never has zero length; with cu = 0.01 the point
+                            // A target closer than cu to the edge is pushed out by cu along
+                            // plumbDirection, so the perpendicular never has zero length; with cu =
+                            // 0.01 the point
                             // ends 0.01 off the edge.
                             if ( p.GetDistanceTo(targetPoint) < cu ) {
-                                targetPoint.CopyValuesFrom(p + cv*cu);
+                                targetPoint.CopyValuesFrom(p + plumbDirection*cu);
                             }
                             // Nochmal für den 2D-Pfad
                             P1 = new Vector3(p);
