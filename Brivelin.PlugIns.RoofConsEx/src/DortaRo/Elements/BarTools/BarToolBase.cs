@@ -116,12 +116,12 @@ namespace DortaRo.Elements.BarTools
                         Brivelin.CyMath.Vector3 p = CadTool3dUniversal.PerpendicularPoint(refEdge.p1, refEdge.p2, targetPoint);
                         if (p != null)
                         {
-                            // A target closer than cu to the edge is pushed out by cu along
-                            // plumbDirection, so the perpendicular never has zero length; with cu =
-                            // 0.01 the point
+                            // A target closer than plumbSnapDistance to the edge is pushed out by
+                            // plumbSnapDistance along plumbDirection, so the perpendicular never has
+                            // zero length; with plumbSnapDistance = 0.01 the point
                             // ends 0.01 off the edge.
-                            if ( p.GetDistanceTo(targetPoint) < cu ) {
-                                targetPoint.CopyValuesFrom(p + plumbDirection*cu);
+                            if ( p.GetDistanceTo(targetPoint) < plumbSnapDistance ) {
+                                targetPoint.CopyValuesFrom(p + plumbDirection*plumbSnapDistance);
                             }
                             // Nochmal für den 2D-Pfad
                             P1 = new Vector3(p);
@@ -578,7 +578,7 @@ namespace DortaRo.Elements.BarTools
         /// Snapping distance during perpendicular measurements; also the minimum offset forced away
         /// from the edge.
         /// </summary>
-        private double cu=0.01; // Snapping distance during perpendicular measurements
+        private double plumbSnapDistance=0.01; // Snapping distance during perpendicular measurements
         protected double mSuppHeight=0.0;
 
 		protected AECProperties mProperties = null;
