@@ -180,7 +180,7 @@ namespace Brivelin.PlugIns.StairConstruction
         /// <summary>
         /// 2D-Quader-Intersect
         /// </summary>
-        private static bool GZ(Vector2 V, Vector2 i, Vector2 j, double dMaxError)
+        private static bool IsInBox(Vector2 V, Vector2 i, Vector2 j, double dMaxError)
         {
             if (V.x < System.Math.Min(i.x, j.x) - dMaxError)
                 return false;
@@ -197,12 +197,12 @@ namespace Brivelin.PlugIns.StairConstruction
         /// <summary>
         /// 2D-Contains
         /// </summary>
-        private static bool GZ(Vector2 V, Line2 i, double dMaxError)
+        private static bool IsOnLine(Vector2 V, Line2 i, double dMaxError)
         {
             // Lines shorter than 0.00001 never contain a point.
             if (i.Length > 0.00001)
             {
-                if (GZ(V, i.p1, i.p2, dMaxError))
+                if (IsInBox(V, i.p1, i.p2, dMaxError))
                 {
                     Vector2 v = i.PerpendicularPoint(V);
                     if (v != null)
@@ -220,7 +220,7 @@ namespace Brivelin.PlugIns.StairConstruction
         /// <summary>
         /// Check the selfintersection of the walking line on tread level
         /// </summary>
-        private static int GZ(Line2 L1, Line2 L2, double dMaxError)
+        private static int IntersectStepLines(Line2 L1, Line2 L2, double dMaxError)
         {
             try
             {
@@ -234,7 +234,7 @@ namespace Brivelin.PlugIns.StairConstruction
                 // end of L2, and 1 for a true crossing.
                 if (L1.IntersectLine(L2, isp) == Line2.IntersectLineResult.NoIntersection)
                 {
-                    if (GZ(L2.p1, L1, dMaxError))
+                    if (IsOnLine(L2.p1, L1, dMaxError))
                         return 2;
 
                     return -1;
@@ -364,7 +364,7 @@ namespace Brivelin.PlugIns.StairConstruction
 
                                 // With a tolerance of 0.01, a crossing counts only when it lies
                                 // more than 0.02 from each end of the second line.
-                                int pp = GZ(p1, p2, dStepH);
+                                int pp = IntersectStepLines(p1, p2, dStepH);
 
                                 if (pp == 1)
                                 {
