@@ -83,8 +83,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Building {
 			}
 
 			string format = "{0} x: {1,6:F2}, y: {2,6:F2}, z: {3,6:F2}";
-			string text2 = string.Format(format, ResourceHelper.GetString("strExtendBuildingReferencePoint"), Util.Round(CurrentPoint.x, 2), Util.Round(CurrentPoint.y, 2), Util.Round(CurrentPoint.z, 2));
-			Brivelin.CyCore.Application.StatusbarText = text2;
+			Brivelin.CyCore.Application.StatusbarText = string.Format(format, ResourceHelper.GetString("strExtendBuildingReferencePoint"), Util.Round(CurrentPoint.x, 2), Util.Round(CurrentPoint.y, 2), Util.Round(CurrentPoint.z, 2));
 		}
 
 		protected override Tool.Result TransferPoint(Vector3 point) {
