@@ -259,7 +259,7 @@ namespace DortaRo.Elements.BarElements
                     // by the box matrix.
                     solid2.Cylinder(length, refPoint.x + 0.02);
                     solid2.Translate(0.0, 0.0, -0.01);
-                    solid2.Rotate(0.0, -1.5707963267948966, 0.0);
+                    solid2.Rotate(0.0, -Constants.PI_HALF, 0.0);
                     solid2.Transform(new Matrix4(matrix));
                     base.solids.Add(solid2);
                 }
