@@ -125,7 +125,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                         {
                             // A list item that is not a BaseWall makes this cast throw, which ends
                             // insertion and passes the error to the caller.
-                            BaseWall wall = (BaseWall)(object)i;
+                            BaseWall wall = (BaseWall)i;
                             if (wall != null)
                             {
                                 doc.Insert(wall, foil, null);
