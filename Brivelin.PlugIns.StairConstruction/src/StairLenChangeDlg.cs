@@ -85,7 +85,7 @@ namespace Brivelin.PlugIns.StairConstruction
             this.opt.CheckedIndex = 2;
             valueListItem1.DataValue = 0;
             resources.ApplyResources(valueListItem1, "valueListItem1");
-            valueListItem2.DataValue = (double)0.5;
+            valueListItem2.DataValue = 0.5;
             resources.ApplyResources(valueListItem2, "valueListItem2");
             valueListItem3.DataValue = 1;
             resources.ApplyResources(valueListItem3, "valueListItem3");
