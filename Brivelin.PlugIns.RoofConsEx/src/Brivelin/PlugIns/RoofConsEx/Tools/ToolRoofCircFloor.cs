@@ -89,7 +89,7 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
         /// group and puts the roof tree into the document. Errors are passed on to the caller and
         /// views are re-enabled only if disabled here.
         /// </summary>
-        private static void CreateAndInsertRoof(Document doc, BFoil foil, Poly3 newPoly, RoofShapeProperties roofProps, Brivelin.CyCore.Collections.BaseObjectCollList l, string undoText)
+        private static void CreateAndInsertRoof(Document doc, BFoil foil, Poly3 newPoly, RoofShapeProperties roofProps, Brivelin.CyCore.Collections.BaseObjectCollList walls, string undoText)
         {
             bool viewmansDisabled = false;
             try
@@ -119,9 +119,9 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                     roofShape.FireBeforeConstructGeometrie();
                     roofShape.ConstructSolidGeometryEx(true, true);
 
-                    if (l != null)
+                    if (walls != null)
                     {
-                        foreach (IBaseObject i in l)
+                        foreach (IBaseObject i in walls)
                         {
                             // A list item that is not a BaseWall makes this cast throw, which ends
                             // insertion and passes the error to the caller.
@@ -158,14 +158,14 @@ namespace Brivelin.PlugIns.RoofConsEx.Tools
                 RoofCircFloorForm circForm = new RoofCircFloorForm(roofProps, centerPoint, CurrentPoint);
                 if (circForm.ShowDialog() == DialogResult.OK)
                 {
-                    BaseObjectCollList l = null;
+                    BaseObjectCollList walls = null;
 
                     if (circForm.chkWithWalls.Checked)
                     {
-                        l = this.Create3DWallArray(circForm.RoofPoly);
+                        walls = this.Create3DWallArray(circForm.RoofPoly);
                     }
 
-                    CreateAndInsertRoof(this.document, this.foil, circForm.RoofPoly, circForm.Props, l, this.undoText);
+                    CreateAndInsertRoof(this.document, this.foil, circForm.RoofPoly, circForm.Props, walls, this.undoText);
                 }
 
                 return Result.finished;
