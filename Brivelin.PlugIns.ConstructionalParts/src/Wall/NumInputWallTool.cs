@@ -99,7 +99,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
                 // Removing and re-adding the wall in the intersector is what trims its neighbours
                 // to the new end.
                 WallIntersector.RemoveOneWallEx(_currentWall, _currentWall.Foil, _currentWall.ParentStory,false,  newObjs);
-                WallIntersector.AddOneWall(_currentWall, _currentWall.Foil, default(IntersectionMode), false, false,  newObjs);
+                WallIntersector.AddOneWall(_currentWall, _currentWall.Foil, IntersectionMode.Layout, false, false,  newObjs);
 
                 // Every wall was removed from the views above, so every wall must be rebuilt and
                 // reinserted here, not just the moved ones.
@@ -222,7 +222,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
                 // new centre line.
                 _currentWall.Reset();
 
-                WallIntersector.AddOneWall(_currentWall, _currentWall.Foil, default(IntersectionMode), false, false, objs);
+                WallIntersector.AddOneWall(_currentWall, _currentWall.Foil, IntersectionMode.Layout, false, false, objs);
 
                 for (int iwall = 0; iwall < _ownerTool.Walls.Count; iwall++)
                 {
@@ -359,7 +359,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 
                 var newObjs = new BaseObjectCollList();
                 WallIntersector.RemoveOneWallEx(changedW, changedW.Foil, changedW.ParentStory,false,  newObjs);
-                WallIntersector.AddOneWall(changedW, changedW.Foil, default(IntersectionMode), false, false, newObjs);
+                WallIntersector.AddOneWall(changedW, changedW.Foil, IntersectionMode.Layout, false, false, newObjs);
 
                 // The list is reused to rotate the order of Walls so the edited wall becomes the
                 // new end and the chain stays contiguous. For example, [A,B,C] at index 0 becomes
