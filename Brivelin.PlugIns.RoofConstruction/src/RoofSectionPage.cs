@@ -536,7 +536,7 @@ namespace Brivelin.PlugIns.RoofConstruction
 			this.Items.Clear();
 			// The default entry is first so its index fits the enum-index match in the type change
 			// handler.
-			InitializeContent(new RoofSectionType[] { default(RoofSectionType), RoofSectionType.MAINRAFTER,
+			InitializeContent(new RoofSectionType[] { RoofSectionType.eNormal, RoofSectionType.MAINRAFTER,
 				RoofSectionType.CLIMBINGMAINRAFTER, RoofSectionType.INTERIOR,
 				RoofSectionType.FLAT60DEG, RoofSectionType.FLAT30DEG });
 		}
