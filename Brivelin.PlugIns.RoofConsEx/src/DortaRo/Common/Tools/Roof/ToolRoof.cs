@@ -30,7 +30,7 @@ namespace DortaRo.Common.Tools.Roof
         protected BaseRoofSurface currRoofSurfaceEle;
         // erster Klick für das Loch
 
-        int clickStep = default(int);
+        int clickStep = 0;
         public string statusText = "TODO !";
         /// <summary>
         /// Outline of the picked roof surface, raised to the roof's level. It defines the drawing
