@@ -611,7 +611,7 @@ namespace Tests.RoofConstruction
 			Assert.Equal(cut, RafterLength(foil), 6);
 		}
 
-		// As issue 54 found it: a gable dormer by a point 2 m from the roof's corner, its right
+		// A gable dormer by a point 2 m from the roof's corner, its right
 		// valley beside the hip, then Undo: the roof has its own hip rafters and no valley rafter
 		// left on the hip, also after Redo and Undo again.
 		[Fact]
@@ -637,7 +637,7 @@ namespace Tests.RoofConstruction
 			Assert.Equal(before, hipAndValleyLength(), 6);
 		}
 
-		// As issue 62 found it: an eyebrow dormer 2 m wide, its Properties... confirmed 3 m wide,
+		// An eyebrow dormer 2 m wide, its Properties... confirmed 3 m wide,
 		// then Undo: the roof's parts are listed cut as before the change (the dormer's rafters
 		// came back uncut, named "Rafter"); Redo gives the same old state, as its entry holds it.
 		[Fact]
@@ -676,7 +676,7 @@ namespace Tests.RoofConstruction
 			Assert.Equal(before, parts());
 		}
 
-		// As issue 67 found it: a roof with a dormer saved and opened again lists its parts as it
+		// A roof with a dormer saved and opened again lists its parts as it
 		// listed them when saved, row for row and in as many material groups (the dormer's
 		// rafters, laid anew as the roof was read, came back uncut and named "Rafter").
 		[Theory]
@@ -711,7 +711,7 @@ namespace Tests.RoofConstruction
 			Assert.Equal(before, parts(ReadBack(doc, roof)));
 		}
 
-		// As issue 72 found it: a roof with a roof window (placed as the roof window tool places
+		// A roof with a roof window (placed as the roof window tool places
 		// it), saved and opened again, its Properties confirmed unchanged and undone: the roof lists
 		// its parts as when saved, its rafters cut at the window, and no NullReferenceException is
 		// logged (the window read from the file stood on no crease, and the roof's copy left it
@@ -784,7 +784,7 @@ namespace Tests.RoofConstruction
 			return string.Join("; ", rows) + (onFoil ? "" : " (not on the foil)");
 		}
 
-		// As issue 77 found it: a roof copied and pasted (Edit > Copy, Edit > Paste, then the click
+		// A roof copied and pasted (Edit > Copy, Edit > Paste, then the click
 		// that moves the copy) is a roof as its source, with its parts, drawn where it lands; Undo
 		// takes the move back and then the copy out (the pasted roof had no sections and no parts).
 		[Fact]
@@ -844,7 +844,7 @@ namespace Tests.RoofConstruction
 			Assert.Equal(source, PartsAndPlace(pasted, foil));
 		}
 
-		// As issue 77 found it: a roof moved (Select objects > Move by a click, or by its typed DX
+		// A roof moved (Select objects > Move by a click, or by its typed DX
 		// and DY) is put back exactly by Undo and moved again by Redo, and nothing is logged (the
 		// Undo threw ArgumentOutOfRangeException and left the roof where it was moved).
 		[Fact]
@@ -867,7 +867,7 @@ namespace Tests.RoofConstruction
 			Assert.Equal("", ProgramStart.LoggedSince(logged));
 		}
 
-		// As issue 80 found it: a roof with a gable dormer moved towards the dormer's front by more
+		// A roof with a gable dormer moved towards the dormer's front by more
 		// than the dormer's depth (Move panel DX 2.5, DY -7.5; a paste's click as well) lists as
 		// its source where it lands, its dormer's side walls have their length, and Undo and
 		// Redo give back each state, nothing logged. The roof's rebuild ends the side walls on
@@ -899,7 +899,7 @@ namespace Tests.RoofConstruction
 			Assert.Equal("", ProgramStart.LoggedSince(logged));
 		}
 
-		// As issues 83 and 86 found it: a dormer off the middle of its face (here 0.8 m from the start
+		// A dormer off the middle of its face (here 0.8 m from the start
 		// of the roof's first edge, beside the hip), mirrored with its building, stood as far from the
 		// mirrored edge's start, which is the mirror of the old end (the plan moved, not mirrored),
 		// and the roof listed a valley rafter more; the dormer's walls were drawn at the old place
@@ -940,7 +940,7 @@ namespace Tests.RoofConstruction
 			MirrorBuildingAboutXMinusOne(doc, foil, drawn);
 		}
 
-		// As issue 91 found it: a roof whose north side is of another pitch, mirrored with its
+		// A roof whose north side is of another pitch, mirrored with its
 		// building about x = -1, had that side on the south (each section took the mirror of
 		// another side than its own). Its faces and timber list are the source's mirror image,
 		// also after Undo and Redo, and as read back from its file.

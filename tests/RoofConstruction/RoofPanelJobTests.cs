@@ -369,7 +369,7 @@ namespace Tests.RoofConstruction
 			return Parts(view.Document, roof);
 		}
 
-		// As issue 76 found it: a window placed freely, selected alone and moved 2 m along the eaves
+		// A window placed freely, selected alone and moved 2 m along the eaves
 		// towards a hip (Select objects > Move, or dragged by Select): its roof is rebuilt at once, its rafters
 		// cut round it at its new place as the roof's next rebuild cuts them (the trimmers and the
 		// cut rafter stayed at the old place until then); Undo and Redo give back each list.
@@ -392,7 +392,7 @@ namespace Tests.RoofConstruction
 			Assert.Equal(moved, Parts(view.Document, roof));
 		}
 
-		// As issue 76 found it: a window moved from the south face onto the north one stands on the
+		// A window moved from the south face onto the north one stands on the
 		// north face's crease, on its face, as a window placed there by the tool (it kept its old
 		// height, under the face, and its cut rafter read other lengths).
 		[Fact]
@@ -422,7 +422,7 @@ namespace Tests.RoofConstruction
 			return null;
 		}
 
-		// As issue 80 found it: a window placed freely and copied by point along the eaves to where
+		// A window placed freely and copied by point along the eaves to where
 		// the tool puts a second one (Copy by point, Multiple copy: cloned alone, moved, then
 		// inserted) stands on the roof as that window (it had no roof: no trimmers, rafters not
 		// cut); Undo and Redo give back each list.
@@ -446,7 +446,7 @@ namespace Tests.RoofConstruction
 			Assert.Equal(two, Parts(view.Document, roof));
 		}
 
-		// As issue 80 found it: a window copied and pasted (put in at its source's place, then
+		// A window copied and pasted (put in at its source's place, then
 		// moved by the paste's click) onto the north face stands there as a window placed there by
 		// the tool; pasted off the roof it leaves the roof, which lists its one window, and stands
 		// free; Undo and Redo give back each.
