@@ -1152,7 +1152,7 @@ namespace Tests.ConstructionalParts
 		public void RingOfWallsInARowClosedByAClickBesideItsStartIsJoinedAtItsFirstCorner()
 		{
 			Tests.CyAEC.ProgramStart.Run();
-			// Zoomed in as far as in the issue (about 18 pixels a metre, a pixel 0.05 m).
+			// Zoomed in to about 18 pixels a metre (a pixel 0.05 m).
 			while (At(101, 100).GetDistanceTo(At(100, 100)) > 0.06)
 				((ViewMap2D)view.ViewMap).ZoomIn();
 			doc.ToolStack.Push(new Brivelin.PlugIns.ConstructionalParts.Wall.WallTool(doc, foil, "Wall", null, Tool.ExclusiveMode.RunUnlimited,
