@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// A timber bar of the roof extension (007) edited in its Properties dialog.
+	/// A timber bar of the roof extension (Brivelin.PlugIns.RoofConsEx) edited in its Properties dialog.
 	/// </summary>
 	public class BarEditTests
 	{

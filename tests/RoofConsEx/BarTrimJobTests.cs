@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// "Trim on one plane" (007) in a plan of the main window, the mouse and keys handed to its tools
+	/// "Trim on one plane" (Brivelin.PlugIns.RoofConsEx) in a plan of the main window, the mouse and keys handed to its tools
 	/// as the view hands them.
 	/// </summary>
 	public class BarTrimJobTests : IDisposable

@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// The cladding pages the roof extension (007) adds under the roof's cladding page.
+	/// The cladding pages the roof extension (Brivelin.PlugIns.RoofConsEx) adds under the roof's cladding page.
 	/// </summary>
 	public class CladdingPageTests
 	{

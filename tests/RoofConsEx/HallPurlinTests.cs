@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// Hall purlins (007) laid on a roof through the tool and its dialog.
+	/// Hall purlins (Brivelin.PlugIns.RoofConsEx) laid on a roof through the tool and its dialog.
 	/// </summary>
 	public class HallPurlinTests
 	{

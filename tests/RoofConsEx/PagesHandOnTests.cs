@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// Values typed on the roof extension's (007) wind zone page, kept on OK.
+	/// Values typed on the roof extension's (Brivelin.PlugIns.RoofConsEx) wind zone page, kept on OK.
 	/// </summary>
 	public class PagesHandOnTests
 	{

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// The plumb rafter of the roof extension (007) on a hip roof of the statics' own timber.
+	/// The plumb rafter of the roof extension (Brivelin.PlugIns.RoofConsEx) on a hip roof of the statics' own timber.
 	/// </summary>
 	public class PlumbRafterTests
 	{

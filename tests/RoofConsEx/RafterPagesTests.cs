@@ -16,7 +16,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// One rafter of a roof edited through Properties..., on the size page the roof extension (007)
+	/// One rafter of a roof edited through Properties..., on the size page the roof extension (Brivelin.PlugIns.RoofConsEx)
 	/// gives a timber bar's properties.
 	/// </summary>
 	public class RafterPagesTests

@@ -23,7 +23,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// Timber bars that "Bar by two points" (007) puts on a roof, undone, then a dormer on that roof.
+	/// Timber bars that "Bar by two points" (Brivelin.PlugIns.RoofConsEx) puts on a roof, undone, then a dormer on that roof.
 	/// </summary>
 	public class RoofBarUndoTests : IDisposable
 	{

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// The roof extension (007) as the roof construction (016) and its own tools reach it: through
+	/// The roof extension (Brivelin.PlugIns.RoofConsEx) as the roof construction (Brivelin.PlugIns.RoofConstruction) and its own tools reach it: through
 	/// FenviVan's command events, named by their sender string.
 	/// </summary>
 	public class RoofConsExTests
@@ -22,7 +22,7 @@ namespace Tests.RoofConsEx
 			// As the host collects it from bin/PlugIns at the start.
 			new Brivelin.PlugIns.RoofConsEx.RoofConsEx();
 
-			// RoofToolUtil.CreateAndInsertRoof (016) asks before it makes a roof; an answer makes
+			// RoofToolUtil.CreateAndInsertRoof (Brivelin.PlugIns.RoofConstruction) asks before it makes a roof; an answer makes
 			// it an extended roof (BaseRoofShapeEx).
 			AECEventArgs check = new AECEventArgs(null, eAECEventArgsDescription.CheckRoofConsExPlugin);
 			AECEvents.FireOnInsertBaseObject("CreateAndInsertRoof.CheckRoofConsExPlugin", check);
@@ -60,7 +60,7 @@ namespace Tests.RoofConsEx
 			Assert.Equal(6, roof.FindChildren(typeof(BaseRoofSection), false).Count);
 		}
 	
-		// As "Bar by two points" (007) leaves a bar once its dialog is confirmed: the copy of the
+		// As "Bar by two points" (Brivelin.PlugIns.RoofConsEx) leaves a bar once its dialog is confirmed: the copy of the
 		// dialog's 2 m bar, placed on the points and put on the foil, has a body the plan draws
 		// (a copied bar's node stood outside its tree, which then built no body).
 		[Fact]
@@ -79,7 +79,7 @@ namespace Tests.RoofConsEx
 			Assert.NotEmpty(bar.Solids);
 		}
 
-		// "Trim on one plane" (007): the bar pick runs on top of the trim tool, which waits under it
+		// "Trim on one plane" (Brivelin.PlugIns.RoofConsEx): the bar pick runs on top of the trim tool, which waits under it
 		// (pushed as an exclusive tool it ended the trim, so Return went nowhere); Return hands the
 		// pick down to it.
 		[Fact]

@@ -51,7 +51,7 @@ namespace Tests.RoofConsEx
 			roof.FinalizeUpdate(initialized);
 		}
 
-		// "Merge roofs" (007) with the two roofs picked: a 10 x 10 hip roof and an 8 x 6 one
+		// "Merge roofs" (Brivelin.PlugIns.RoofConsEx) with the two roofs picked: a 10 x 10 hip roof and an 8 x 6 one
 		// running into its side. Both go into a merge group in their place, each roof keeps a
 		// surface on every side, and the smaller one loses what ran under the larger one; no
 		// roof parts that belong to no roof are left on the foil (the group's first beam areas,
@@ -81,7 +81,7 @@ namespace Tests.RoofConsEx
 			Assert.Empty(BaseRoofShape.FindParentlessElements(foil));
 		}
 
-		// "Merge roofs" with a roof window on the larger roof (placed as 016's RoofWindowTool
+		// "Merge roofs" with a roof window on the larger roof (placed as Brivelin.PlugIns.RoofConstruction's RoofWindowTool
 		// does): the window goes into the merge group with its roof's copy, stands on the copy's
 		// crease and keeps its trimmers (it was left out of the copy, and placed on the old crease).
 		[Fact]

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// The roof verges of the roof extension (007).
+	/// The roof verges of the roof extension (Brivelin.PlugIns.RoofConsEx).
 	/// </summary>
 	public class RoofVergeTests
 	{

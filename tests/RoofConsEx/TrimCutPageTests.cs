@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// The trim dialog of the bar trim tools (007 Edit elements).
+	/// The trim dialog of the bar trim tools (Brivelin.PlugIns.RoofConsEx, Edit elements).
 	/// </summary>
 	public class TrimCutPageTests
 	{
