@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests.RoofConstruction
 {
 	/// <summary>
-	/// The dormers as 016's dormer tools (DormerToolOnePoint, ToolDormerShapeRelative) place them:
+	/// The dormers as Brivelin.PlugIns.RoofConstruction's dormer tools (DormerToolOnePoint, ToolDormerShapeRelative) place them:
 	/// made on the roof section picked under the cursor, their sections built by their dialog, put
 	/// into the roof and the document.
 	/// </summary>
@@ -50,7 +50,7 @@ namespace Tests.RoofConstruction
 			return new BaseDormerShape(doc, section, false, list);
 		}
 
-		// The dormer walls' defaults that 016 registers and its dormer tools hand to the dormer.
+		// The dormer walls' defaults that Brivelin.PlugIns.RoofConstruction registers and its dormer tools hand to the dormer.
 		private static void AddWallDefaults(BaseDormerShape dormer)
 		{
 			foreach (WallLocation location in new WallLocation[] { WallLocation.eFront, WallLocation.eLeft, WallLocation.eRight })

@@ -19,7 +19,7 @@ using Xunit;
 namespace Tests.RoofConstruction
 {
 	/// <summary>
-	/// Solar panels, panel matrices and roof windows (016) and roof openings (007) placed on a roof
+	/// Solar panels, panel matrices and roof windows (Brivelin.PlugIns.RoofConstruction) and roof openings (Brivelin.PlugIns.RoofConsEx) placed on a roof
 	/// in a plan of the main window, the mouse handed to the tool as the view hands it.
 	/// </summary>
 	public class RoofPanelJobTests : IDisposable
@@ -251,7 +251,7 @@ namespace Tests.RoofConstruction
 			return new double[] { count, length };
 		}
 
-		// A roof opening by rectangle (007), started as its how tool starts it: a roof surface
+		// A roof opening by rectangle (Brivelin.PlugIns.RoofConsEx), started as its how tool starts it: a roof surface
 		// clicked, then two corners on it: the roof is rebuilt with its rafters cut around the
 		// opening as one undo step; Undo puts the roof back whole, Redo cuts it again.
 		[Fact]

@@ -17,7 +17,7 @@ namespace Tests.RoofConstruction
 		{
 			public MaterialsPage() : base(true) { }
 
-			// As the roof's dialog shows the page once it is picked (016 adds it pre-initialized).
+			// As the roof's dialog shows the page once it is picked (Brivelin.PlugIns.RoofConstruction adds it pre-initialized).
 			public void Open(CyDialogData data)
 			{
 				SetDataReference(data);
