@@ -523,7 +523,7 @@ namespace Tests.ConstructionalParts
 		{
 			Vector3 a = At(100, 100), c = At(250, 150);
 			BaseWall wall = Wall(a, new Vector3(c.x, a.y, 0));
-			// As the roof and dormer tools make them (016): the dormer a child of its roof section.
+			// As the roof and dormer tools make them (Brivelin.PlugIns.RoofConstruction): the dormer a child of its roof section.
 			BaseRoofShape roof = Roof(a, c);
 			BaseRoofSection section = (BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0];
 			DormerShapeProperties dormerProps = new DormerShapeProperties(eDormerTypes.eGable);
