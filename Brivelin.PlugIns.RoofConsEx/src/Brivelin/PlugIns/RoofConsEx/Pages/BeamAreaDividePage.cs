@@ -44,13 +44,11 @@ namespace Brivelin.PlugIns.RoofConsEx.Pages
         /// </summary>
         private bool manualDivide(BeamDivideProperties flags)
         {
-            bool result = FlagSet.AnyFlagsSet(flags.ManuelStatus, (uint)ComponentManuelFlags.MANUAL_BEAM_ARRANGE);
-            return result;
+            return FlagSet.AnyFlagsSet(flags.ManuelStatus, (uint)ComponentManuelFlags.MANUAL_BEAM_ARRANGE);
         }
         private bool manualOverride(BeamDivideProperties flags)
         {
-            bool result = FlagSet.AnyFlagsSet(flags.ManuelStatus, (uint)ComponentManuelFlags.MANUAL_ELEMENT_OVERRIDE);
-            return result;
+            return FlagSet.AnyFlagsSet(flags.ManuelStatus, (uint)ComponentManuelFlags.MANUAL_ELEMENT_OVERRIDE);
         }
 
 		#region dataUpdate
