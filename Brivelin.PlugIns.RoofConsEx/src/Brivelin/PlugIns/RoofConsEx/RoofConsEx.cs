@@ -1053,8 +1053,7 @@ namespace Brivelin.PlugIns.RoofConsEx
         {
             // A node matches only when its localized text and its data object both match, so a
             // node from another roof with the same title is not picked.
-            bool retValue = ((pNode.DialogPage.Data != null) && (pNode.Text == FenviVan.MelvaTix.ResourceHelper.GetString("strRoofConstDlg")) && (pNode.DialogPage.Data.Equals(properties1)));
-            return retValue;
+            return ((pNode.DialogPage.Data != null) && (pNode.Text == FenviVan.MelvaTix.ResourceHelper.GetString("strRoofConstDlg")) && (pNode.DialogPage.Data.Equals(properties1)));
         }
         #endregion property dialog
 
