@@ -1752,8 +1752,7 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile.Preview
 			  Line3 l3Out = _baseSection1.ReferenceEdge;
 			  Line3 l3In = _parentSection.ReferenceEdge;
 			  Vector3 l3SinV = l3Out.PerpendicularPoint(l3In.p1);
-			  double len = l3SinV.GetDistanceTo(l3In.p1);
-			  return len;
+			  return l3SinV.GetDistanceTo(l3In.p1);
 		  }
 	  }
 	  public double SectionLeftWidth
