@@ -170,8 +170,7 @@ namespace DortaRo.Elements.BarElements {
       get {
         // The cast yields null when no BarBaseProperties is attached, so callers such as
         // CrossSectionHeight, CrossSectionWidth and TextureTransform fail on such an element.
-        BarBaseProperties prop = objectProps.GetTypedObject(typeof(BarBaseProperties)) as BarBaseProperties;
-        return prop;
+        return objectProps.GetTypedObject(typeof(BarBaseProperties)) as BarBaseProperties;
       }
     }
 
