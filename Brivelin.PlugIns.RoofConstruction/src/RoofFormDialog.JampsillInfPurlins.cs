@@ -67,8 +67,7 @@ namespace Brivelin.PlugIns.RoofConstruction
                 // the constructor, so it assumes the data holds a RoofStyleBaseProperties with a
                 // section at the stored index; a null cast here throws.
                 RoofStyleBaseProperties tProps = Data as RoofStyleBaseProperties;
-                JampSillInfPurlinProperties a = tProps.RoofSections[sectionIndex_].JampPurlProps;
-                return a;
+                return tProps.RoofSections[sectionIndex_].JampPurlProps;
             }
         }
 
