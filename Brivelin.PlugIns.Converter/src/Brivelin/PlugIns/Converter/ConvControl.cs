@@ -109,9 +109,9 @@ namespace Brivelin.PlugIns.Converter
 		private IContainer components;
 		private FileHandler fTFileHandler;
 		private string strInitial;
-		private ThreadBase td = null;
-		private ThreadSink ts = null;
-		private ThreadSink ws = null;
+		private ThreadBase asyncLoader = null;
+		private ThreadSink loadSink = null;
+		private ThreadSink writeSink = null;
 		private bool previewTmp;
 		private int currentDir;
 		private ArrayList currentDirHistory = new ArrayList();
@@ -1085,7 +1085,7 @@ namespace Brivelin.PlugIns.Converter
 		{
 			get
 			{
-				if (this.ts == null)
+				if (this.loadSink == null)
 				{
 					return true;
 				}
@@ -1819,13 +1819,13 @@ namespace Brivelin.PlugIns.Converter
 		{
 			try
 			{
-				// Dropping td and ts makes a pending ObjectLoaded take its else branch, so a stale
-				// load is ignored.
-				if (this.td != null)
+				// Dropping asyncLoader and loadSink makes a pending ObjectLoaded take its else
+				// branch, so a stale load is ignored.
+				if (this.asyncLoader != null)
 				{
 					// delete caches
-					this.td = null;
-					this.ts = null;
+					this.asyncLoader = null;
+					this.loadSink = null;
 				}
 				GC.Collect();
 				// previewTmp is set during an async save. While it is set, the scene graph keeps
@@ -2131,12 +2131,12 @@ namespace Brivelin.PlugIns.Converter
                     {
                         AsyncIoData data = new AsyncIoData();
                         data.FileName = filename;
-                        this.td = loader as AsyncIoBase;
+                        this.asyncLoader = loader as AsyncIoBase;
                         // The status handler is attached before Start, so a fast thread cannot
                         // finish before it is hooked up.
-                        this.td.eventStatusTick += new StatusTickHandler(this.ThreadSink_Status);
-                        this.ts = loader.AsyncLoad(data);
-                        this.ts.Start();
+                        this.asyncLoader.eventStatusTick += new StatusTickHandler(this.ThreadSink_Status);
+                        this.loadSink = loader.AsyncLoad(data);
+                        this.loadSink.Start();
                         return LoaderType.Asynchrone;
                     }
 
@@ -2162,16 +2162,16 @@ namespace Brivelin.PlugIns.Converter
 		{
 			try
 			{
-                if (this.td != null)
+                if (this.asyncLoader != null)
 				{
 					// Removing with a new delegate instance still works, because delegate equality
 					// compares target and method.
-					this.td.eventStatusTick -= new StatusTickHandler(this.ThreadSink_Status);
+					this.asyncLoader.eventStatusTick -= new StatusTickHandler(this.ThreadSink_Status);
 					if (!this.previewTmp)
 					{
 						// The loaded scene is read from the thread's data. A null scene means the
 						// load failed, and the error label is shown.
-						ISceneNode scene = ((AsyncIoBase) this.ts.BaseThread).Data.Scene;
+						ISceneNode scene = ((AsyncIoBase) this.loadSink.BaseThread).Data.Scene;
 						if (scene != null)
 						{
 							this.brivelinPreview.Scene.AddObject(scene);
@@ -2196,7 +2196,7 @@ namespace Brivelin.PlugIns.Converter
 					{
 						this.previewTmp = false;
 					}
-					this.td = null;
+					this.asyncLoader = null;
 					GC.Collect();
 				}
 				else
@@ -2322,9 +2322,9 @@ namespace Brivelin.PlugIns.Converter
 						data.Scene.AddChild(this.brivelinPreview.Scene.Objects[i]);
 					}
 
-					this.ws = sceneWriter.AsyncWrite(data);
-					this.ws.Start();
-					this.ws.Done += new ThreadSinkEventHandler(this.WriterRead);
+					this.writeSink = sceneWriter.AsyncWrite(data);
+					this.writeSink.Start();
+					this.writeSink.Done += new ThreadSinkEventHandler(this.WriterRead);
 					// This marks an async save in progress, so ObjectLoaded and StopPreviewLoading
 					// leave the preview alone meanwhile.
 					this.previewTmp = true;
@@ -2338,7 +2338,7 @@ namespace Brivelin.PlugIns.Converter
 			// Done may fire on the writer's thread, and this handler touches controls directly
 			// without Invoke.
 			ExplorerView(false, Path.GetFileName(this.actFile));
-			this.ws.Done -= new ThreadSinkEventHandler(this.WriterRead);
+			this.writeSink.Done -= new ThreadSinkEventHandler(this.WriterRead);
 		}
 
 		private void MultipleModelerSelectionOpen()
