@@ -26,11 +26,11 @@ namespace Brivelin.PlugIns.StartWizard
         private double _truss_E1;
         private BeamDivideProperties _beamProps;
         private string _material;
-        private Crease _dc;
+        private Crease _defaultCrease;
 
         /// <summary>
-        /// Copy constructor: _dc and _beamProps must exist before CopyValues, which copies into
-        /// them rather than replacing them.
+        /// Copy constructor: _defaultCrease and _beamProps must exist before CopyValues, which copies
+        /// into them rather than replacing them.
         /// </summary>
         internal SpecialCladdingData(SpecialCladdingData source)
         {
@@ -38,10 +38,10 @@ namespace Brivelin.PlugIns.StartWizard
 
             var baseProps = Application.BaseProps.FindBaseProperties(typeof (BaseRoofShape), 0) as RoofShapeProperties;
             // The default crease is taken from a copy of the base properties, so later edits to
-            // _dc do not touch the shared roof shape settings.
+            // _defaultCrease do not touch the shared roof shape settings.
             var clone = new RoofShapeProperties(baseProps);
 
-            _dc = clone.DefaultCrease as Crease;
+            _defaultCrease = clone.DefaultCrease as Crease;
 
             CopyValues(source, this);
         }
@@ -66,11 +66,11 @@ namespace Brivelin.PlugIns.StartWizard
             _truss_width = baseProps.TrussWith;
             _truss_height = baseProps.TrussHeight;
 
-            _dc = clone.DefaultCrease as Crease;
+            _defaultCrease = clone.DefaultCrease as Crease;
 
-            if (_dc != null)
+            if (_defaultCrease != null)
             {
-                var profileData = _dc.TrapezCladding;
+                var profileData = _defaultCrease.TrapezCladding;
 
                 _upperWidth = profileData.LedgeWidthTop;
                 _height = profileData.LedgeHeight;
@@ -79,7 +79,7 @@ namespace Brivelin.PlugIns.StartWizard
                 _segCount = 1;
 
                 // Edits the private copy of the default crease only.
-                _dc.HallPurlins.TypVarValue = 1;
+                _defaultCrease.HallPurlins.TypVarValue = 1;
             }
         }
 
@@ -228,13 +228,13 @@ namespace Brivelin.PlugIns.StartWizard
 
         internal Crease DefaultCrease
         {
-            get { return _dc; }
+            get { return _defaultCrease; }
         }
         #endregion
 
         /// <summary>
-        /// The destination's _dc and _beamProps receive values in place, so both must be non-null
-        /// on the destination.
+        /// The destination's _defaultCrease and _beamProps receive values in place, so both must be
+        /// non-null on the destination.
         /// </summary>
         private static void CopyValues(SpecialCladdingData source, SpecialCladdingData destination)
         {
@@ -248,7 +248,7 @@ namespace Brivelin.PlugIns.StartWizard
             destination._truss_width = source._truss_width;
             destination._truss_E = source._truss_E;
             destination._truss_E1 = source._truss_E1;
-            destination._dc.CopyValuesFrom(source._dc);
+            destination._defaultCrease.CopyValuesFrom(source._defaultCrease);
             destination._beamProps.CopyValuesFrom(source._beamProps);
             destination._material = source._material;
         }
