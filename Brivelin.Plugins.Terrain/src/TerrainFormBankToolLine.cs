@@ -28,11 +28,11 @@ namespace Brivelin.Plugins.Terrain
 
             // Reuses stored bank properties when found; otherwise fresh ones are filled from the
             // dialog defaults.
-            this.gd = (TerrainFormBankProperties)Application.BaseProps.FindBaseProperties(typeof(Brivelin.CyAEC.Elements.Terrain.TerrainFormBank), 0);
-            if (this.gd == null)
+            this.bankProperties = (TerrainFormBankProperties)Application.BaseProps.FindBaseProperties(typeof(Brivelin.CyAEC.Elements.Terrain.TerrainFormBank), 0);
+            if (this.bankProperties == null)
             {
-                this.gd = new TerrainFormBankProperties();
-                this.gd.ReadDefaults(new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs(this.gd, false));
+                this.bankProperties = new TerrainFormBankProperties();
+                this.bankProperties.ReadDefaults(new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs(this.bankProperties, false));
             }
         }
 
@@ -45,9 +45,9 @@ namespace Brivelin.Plugins.Terrain
             if (res == Result.Finish)
             {
                 // Only the x and y of the two points form the bank line.
-                this.gd.Line = new Line2(new Vector2(Points[0]), new Vector2(Points[1]));
-                this.gd.EditInDialog = true;
-                TerrainFormBank bank = new TerrainFormBank(this.document, this.gd);
+                this.bankProperties.Line = new Line2(new Vector2(Points[0]), new Vector2(Points[1]));
+                this.bankProperties.EditInDialog = true;
+                TerrainFormBank bank = new TerrainFormBank(this.document, this.bankProperties);
                 System.Windows.Forms.DialogResult dialogResult = bank.ShowDialog();
                 if (dialogResult == System.Windows.Forms.DialogResult.OK)
                 {
@@ -122,12 +122,12 @@ namespace Brivelin.Plugins.Terrain
             {
                 BasePropertiesCollList ret = new BasePropertiesCollList();
 
-                ret.Add(this.gd);
+                ret.Add(this.bankProperties);
 
                 return ret;
             }
         }
         #endregion
-        private TerrainFormBankProperties gd;
+        private TerrainFormBankProperties bankProperties;
     }
 }
