@@ -96,16 +96,16 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         private void CheckSourceObject()
         {
             System.Type type = this.curve.GetType();
-            bool flag = false;
+            bool supported = false;
             foreach (System.Type supportedObjectType in SupportedObjectTypes)
             {
                 if (type == supportedObjectType)
                 {
-                    flag = true;
+                    supported = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!supported)
                 throw new BaseNotSupportedException("Selected object is not supported by the parallel copy tool.");
         }
 
@@ -345,28 +345,28 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             int count = connectedObjects.Count;
             foreach (IBaseObject iobj in temp)
             {
-                BaseObject baseObject1 = (BaseObject)iobj;
-                BaseArc baseArc = baseObject1 as BaseArc;
+                BaseObject baseObject = (BaseObject)iobj;
+                BaseArc baseArc = baseObject as BaseArc;
                 if (baseArc != null)
                 {
-                    Vector3 p1 = viewMan2D.WCtoViewManC(baseArc.StartPoint);
-                    Vector3 vector3_1 = viewMan2D.WCtoViewManC(baseArc.EndPoint);
-                    bool flag1 = point1.NearEqual(p1);
-                    bool flag2 = point1.NearEqual(vector3_1);
-                    bool flag3 = point2.NearEqual(p1);
-                    bool flag4 = point2.NearEqual(vector3_1);
+                    Vector3 start = viewMan2D.WCtoViewManC(baseArc.StartPoint);
+                    Vector3 end = viewMan2D.WCtoViewManC(baseArc.EndPoint);
+                    bool point1AtStart = point1.NearEqual(start);
+                    bool point1AtEnd = point1.NearEqual(end);
+                    bool point2AtStart = point2.NearEqual(start);
+                    bool point2AtEnd = point2.NearEqual(end);
                     // The four checks are not exclusive. With a zero-length curve, or with both
                     // chain ends on one curve's endpoints, several may fire, and the later
                     // assignment wins.
-                    if (flag1)
-                        point1 = vector3_1;
-                    if (flag2)
-                        point1 = p1;
-                    if (flag3)
-                        point2 = vector3_1;
-                    if (flag4)
-                        point2 = p1;
-                    if (flag1 || flag2 || flag3 || flag4)
+                    if (point1AtStart)
+                        point1 = end;
+                    if (point1AtEnd)
+                        point1 = start;
+                    if (point2AtStart)
+                        point2 = end;
+                    if (point2AtEnd)
+                        point2 = start;
+                    if (point1AtStart || point1AtEnd || point2AtStart || point2AtEnd)
                     {
                         connectedObjects.Add((IBaseObject)baseArc);
                         break;
@@ -374,24 +374,24 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 }
                 else
                 {
-                    BaseLine baseLine = baseObject1 as BaseLine;
+                    BaseLine baseLine = baseObject as BaseLine;
                     if (baseLine != null)
                     {
-                        Vector3 p1 = viewMan2D.WCtoViewManC(baseLine.StartPoint);
-                        Vector3 vector3_1 = viewMan2D.WCtoViewManC(baseLine.EndPoint);
-                        bool flag1 = point1.NearEqual(p1);
-                        bool flag2 = point1.NearEqual(vector3_1);
-                        bool flag3 = point2.NearEqual(p1);
-                        bool flag4 = point2.NearEqual(vector3_1);
-                        if (flag1)
-                            point1 = vector3_1;
-                        if (flag2)
-                            point1 = p1;
-                        if (flag3)
-                            point2 = vector3_1;
-                        if (flag4)
-                            point2 = p1;
-                        if (flag1 || flag2 || flag3 || flag4)
+                        Vector3 start = viewMan2D.WCtoViewManC(baseLine.StartPoint);
+                        Vector3 end = viewMan2D.WCtoViewManC(baseLine.EndPoint);
+                        bool point1AtStart = point1.NearEqual(start);
+                        bool point1AtEnd = point1.NearEqual(end);
+                        bool point2AtStart = point2.NearEqual(start);
+                        bool point2AtEnd = point2.NearEqual(end);
+                        if (point1AtStart)
+                            point1 = end;
+                        if (point1AtEnd)
+                            point1 = start;
+                        if (point2AtStart)
+                            point2 = end;
+                        if (point2AtEnd)
+                            point2 = start;
+                        if (point1AtStart || point1AtEnd || point2AtStart || point2AtEnd)
                         {
                             connectedObjects.Add((IBaseObject)baseLine);
                             break;
@@ -399,26 +399,26 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                     }
                     else
                     {
-                        BasePoly baseInput2 = baseObject1 as BasePoly;
-                        if (baseInput2 != null)
+                        BasePoly basePoly = baseObject as BasePoly;
+                        if (basePoly != null)
                         {
-                            Vector3 p1 = viewMan2D.WCtoViewManC(baseInput2.Polygon.FirstPoint);
-                            Vector3 vector3_1 = viewMan2D.WCtoViewManC(baseInput2.Polygon.LastPoint);
-                            bool flag1 = point1.NearEqual(p1);
-                            bool flag2 = point1.NearEqual(vector3_1);
-                            bool flag3 = point2.NearEqual(p1);
-                            bool flag4 = point2.NearEqual(vector3_1);
-                            if (flag1)
-                                point1 = vector3_1;
-                            if (flag2)
-                                point1 = p1;
-                            if (flag3)
-                                point2 = vector3_1;
-                            if (flag4)
-                                point2 = p1;
-                            if (flag1 || flag2 || flag3 || flag4)
+                            Vector3 start = viewMan2D.WCtoViewManC(basePoly.Polygon.FirstPoint);
+                            Vector3 end = viewMan2D.WCtoViewManC(basePoly.Polygon.LastPoint);
+                            bool point1AtStart = point1.NearEqual(start);
+                            bool point1AtEnd = point1.NearEqual(end);
+                            bool point2AtStart = point2.NearEqual(start);
+                            bool point2AtEnd = point2.NearEqual(end);
+                            if (point1AtStart)
+                                point1 = end;
+                            if (point1AtEnd)
+                                point1 = start;
+                            if (point2AtStart)
+                                point2 = end;
+                            if (point2AtEnd)
+                                point2 = start;
+                            if (point1AtStart || point1AtEnd || point2AtStart || point2AtEnd)
                             {
-                                connectedObjects.Add((IBaseObject)baseInput2);
+                                connectedObjects.Add((IBaseObject)basePoly);
                                 break;
                             }
                         }
