@@ -117,8 +117,8 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             // Only the tool's own foil is searched. A curve from another foil yields null, and the
             // user sees the failure message.
             if (this.curve == null || this.curve.Foil == null
-                || !object.ReferenceEquals((object)this.Foil, (object)this.curve.Foil))
-                return (Poly3)null;
+                || !object.ReferenceEquals(this.Foil, this.curve.Foil))
+                return null;
 
             ObjectTypeFilter typeFilter = new ObjectTypeFilter();
             foreach (System.Type supportedObjectType in ToolCreateContour.SupportedObjectTypes)
@@ -128,17 +128,17 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             foreach (BaseObject baseObject in ((BGroup)this.Foil).BaseObjectList)
             {
                 // The selected curve is excluded so it cannot match its own endpoints.
-                if (typeFilter.Matches(baseObject) && !object.ReferenceEquals((object)this.curve, (object)baseObject))
+                if (typeFilter.Matches(baseObject) && !object.ReferenceEquals(this.curve, baseObject))
                     search.Add(baseObject);
             }
             if (search.Count == 0)
-                return (Poly3)null;
+                return null;
 
             ViewMan2D viewMan = this.currentViewMap.ViewMan as ViewMan2D;
             if (viewMan == null)
-                return (Poly3)null;
+                return null;
 
-            Vector3 vector3_1 = (Vector3)null, vector3_2 = (Vector3)null;
+            Vector3 vector3_1 = null, vector3_2 = null;
             BaseArc curve1 = this.curve as BaseArc;
             if (curve1 != null)
             {
@@ -161,12 +161,12 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 vector3_2 = viewMan.WCtoViewManC(curve3.Polygon.LastPoint);
             }
             // Stays null only if the curve is none of the three supported types.
-            if (vector3_1 == (Vector3)null || vector3_2 == (Vector3)null)
-                return (Poly3)null;
+            if (vector3_1 == null || vector3_2 == null)
+                return null;
 
             Vector3 vector3_3 = new Vector3(vector3_1);
             Vector3 vector3_4 = new Vector3(vector3_2);
-            Poly3 poly3 = (Poly3)null;
+            Poly3 poly3 = null;
             // Each pass finds one unused curve touching either open end of the chain, appends it
             // to connectedObjects and moves that end to the curve's far end. The loop stops when
             // no remaining curve touches either end.
@@ -251,7 +251,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                     }
                     // The new previous start is stored so the next pass detects which end changed
                     // next.
-                    vector3_3.CopyValuesFrom((IGeo3D)vector3_1);
+                    vector3_3.CopyValuesFrom(vector3_1);
                 }
                 else if (!vector3_2.NearEqual(vector3_4))
                 {
@@ -292,15 +292,15 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                         for (int index = 1; index < points.Points.Count; ++index)
                             poly3.Points.Add(points.Points[index]);
                     }
-                    vector3_4.CopyValuesFrom((IGeo3D)vector3_2);
+                    vector3_4.CopyValuesFrom(vector3_2);
                 }
                 else
                 {
                     // Neither end changed even though a curve was taken, for example a zero-length
                     // curve or one matching both ends. Nothing is added for it, and it is still
                     // left in connectedObjects.
-                    Logging.Log((object)this, string.Format("Creating contour failed.{0}{1}",
-                        (object)Environment.NewLine, (object)poly3), LoggingType.Debug);
+                    Logging.Log(this, string.Format("Creating contour failed.{0}{1}",
+                        Environment.NewLine, poly3), LoggingType.Debug);
                 }
             }
 
@@ -313,7 +313,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 poly3.Closed = true;
             }
             if (poly3 == null)
-                return (Poly3)null;
+                return null;
             return viewMan.ViewManCtoWC(poly3);
         }
 
@@ -368,7 +368,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                         point2 = start;
                     if (point1AtStart || point1AtEnd || point2AtStart || point2AtEnd)
                     {
-                        connectedObjects.Add((IBaseObject)baseArc);
+                        connectedObjects.Add(baseArc);
                         break;
                     }
                 }
@@ -393,7 +393,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                             point2 = start;
                         if (point1AtStart || point1AtEnd || point2AtStart || point2AtEnd)
                         {
-                            connectedObjects.Add((IBaseObject)baseLine);
+                            connectedObjects.Add(baseLine);
                             break;
                         }
                     }
@@ -418,7 +418,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                                 point2 = start;
                             if (point1AtStart || point1AtEnd || point2AtStart || point2AtEnd)
                             {
-                                connectedObjects.Add((IBaseObject)basePoly);
+                                connectedObjects.Add(basePoly);
                                 break;
                             }
                         }
@@ -467,7 +467,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 // Removal and insertion are recorded as two separate undo entries, step 1 of 2 and
                 // step 2 of 2.
                 this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Troggle,
-                    pstName, (object)null, false);
+                    pstName, null, false);
                 foreach (IBaseObject iobj in connectedObjects)
                 {
                     BaseObject baseObject = (BaseObject)iobj;
@@ -476,7 +476,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 this.document.DocUndoManager.CloseEntry();
 
                 this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Global,
-                    strToolCreateContour + " (" + strToolStep + " 2//2)", (object)null, false);
+                    strToolCreateContour + " (" + strToolStep + " 2//2)", null, false);
                 Filled2DProperties filledProperties = this.GetFilledProperties();
                 // The new polygon inherits view-specific placement from the selected curve.
                 BasePoly basePoly = new BasePoly(this.document,
@@ -484,12 +484,12 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                     true);
                 // View-specific curves go into the current view map only. Others go into the foil.
                 if (this.curve.IsViewSpecific)
-                    this.document.InsertExclusively((BaseObject)basePoly, this.currentViewMap,
+                    this.document.InsertExclusively(basePoly, this.currentViewMap,
                         this.undoText);
                 else
-                    this.document.Insert((BaseObject)basePoly, this.Foil, this.undoText);
+                    this.document.Insert(basePoly, this.Foil, this.undoText);
                 this.document.DocUndoManager.CloseEntry();
-                this.document.SelectObject((BaseObject)basePoly, true);
+                this.document.SelectObject(basePoly, true);
             }
             finally
             {
