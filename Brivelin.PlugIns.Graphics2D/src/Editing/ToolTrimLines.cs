@@ -235,7 +235,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
       {
         Line2 edge = edges[index];
         IntersectionResult intersectionResult = edge.Intersection(this.mClipLine);
-        if (intersectionResult.IsIntersecting && !(intersectionResult.Intersection2 == (Vector2) null))
+        if (intersectionResult.IsIntersecting && !(intersectionResult.Intersection2 == null))
         {
           // Only the first edge of an open polyline can grow backwards (lambda below 0), and only
           // the last edge can grow forwards (lambda above 1). Closed contours are never extended.
@@ -332,27 +332,27 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         if (sourceLine != null && this.mIntersectionResults.Count >= 1)
         {
           Line2 line = new Line2(new Vector2(this.mViewManBase2D.WCtoViewManC(sourceLine.StartPoint)), new Vector2(this.mViewManBase2D.WCtoViewManC(sourceLine.EndPoint)));
-          this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Obj, ResourceHelper.GetString("strToolTrimLinesUndo"), (object) null, false);
-          this.document.DocUndoManager.AddElement((BaseObject) sourceLine);
-          this.document.ViewManRemove((BaseObject) sourceLine, false);
+          this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Obj, ResourceHelper.GetString("strToolTrimLinesUndo"), null, false);
+          this.document.DocUndoManager.AddElement(sourceLine);
+          this.document.ViewManRemove(sourceLine, false);
           IntersectionResult intersectionResult = this.mIntersectionResults[0];
           Vector3 point = this.mViewManBase2D.ViewManCtoWC(intersectionResult.Intersection2);
           if (this.mResultState == TrimResultState.Clipping)
           {
             bool startOnLeft = this.mClipLine.OnLeftSide(line.p1);
             if (startOnLeft && this.mToLeftSide || !startOnLeft && !this.mToLeftSide)
-              sourceLine.StartPoint.CopyValuesFrom((IGeo3D) point);
+              sourceLine.StartPoint.CopyValuesFrom(point);
             else
-              sourceLine.EndPoint.CopyValuesFrom((IGeo3D) point);
+              sourceLine.EndPoint.CopyValuesFrom(point);
           }
           else if (this.mResultState == TrimResultState.Extension)
           {
             if (intersectionResult.LambdaA < 0.0)
-              sourceLine.StartPoint.CopyValuesFrom((IGeo3D) point);
+              sourceLine.StartPoint.CopyValuesFrom(point);
             else
-              sourceLine.EndPoint.CopyValuesFrom((IGeo3D) point);
+              sourceLine.EndPoint.CopyValuesFrom(point);
           }
-          this.document.ViewManInsert((BaseObject) sourceLine, false);
+          this.document.ViewManInsert(sourceLine, false);
           this.document.DocUndoManager.CloseEntry();
         }
         BasePoly sourcePoly = this.mSourceObject as BasePoly;
@@ -368,7 +368,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
           // Each edge is recomputed with the same side rules as UpdateTrimInfo, so the kept edges
           // match the preview. An edge parallel to the cutting line is kept unchanged when it lies
           // on the side that is not picked.
-          if (!intersectionResult.IsIntersecting || intersectionResult.Intersection2 == (Vector2) null)
+          if (!intersectionResult.IsIntersecting || intersectionResult.Intersection2 == null)
           {
             if (this.mClipLine.OnLeftSide(edge.p1) != this.mToLeftSide)
               remainingEdges.Add(edge);
@@ -420,22 +420,22 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         // The first piece replaces the geometry of the source object inside an undo entry. When
         // there are several pieces, the remaining ones are inserted as clones in a second entry,
         // so the undo text is labelled as step 1 of 2 and step 2 of 2.
-        string firstUndoText = polygons.Count > 1 ? string.Format("{0} ({1} 1//2)", (object) undoText, (object) stepText) : undoText;
-        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Obj, firstUndoText, (object) null, false);
-        this.document.DocUndoManager.AddElement((BaseObject) sourcePoly);
-        this.document.ViewManRemove((BaseObject) sourcePoly, false);
-        sourcePoly.Polygon.CopyValuesFrom((IGeo3D) this.mViewManBase2D.ViewManCtoWC(polygons[0]));
-        this.document.ViewManInsert((BaseObject) sourcePoly, false);
+        string firstUndoText = polygons.Count > 1 ? string.Format("{0} ({1} 1//2)", undoText, stepText) : undoText;
+        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Obj, firstUndoText, null, false);
+        this.document.DocUndoManager.AddElement(sourcePoly);
+        this.document.ViewManRemove(sourcePoly, false);
+        sourcePoly.Polygon.CopyValuesFrom(this.mViewManBase2D.ViewManCtoWC(polygons[0]));
+        this.document.ViewManInsert(sourcePoly, false);
         this.document.DocUndoManager.CloseEntry();
         if (polygons.Count <= 1)
           return;
-        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.None, string.Format("{0} ({1} 2//2)", (object) undoText, (object) stepText), (object) null, false);
+        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.None, string.Format("{0} ({1} 2//2)", undoText, stepText), null, false);
         for (int index = 1; index < polygons.Count; ++index)
         {
           // Each cloned piece keeps the source object's properties and only gets new geometry.
           BasePoly basePoly = (BasePoly) this.mSourceObject.Clone();
-          basePoly.Polygon.CopyValuesFrom((IGeo3D) this.mViewManBase2D.ViewManCtoWC(polygons[index]));
-          this.document.Insert((BaseObject) basePoly, this.foil, Document.UndoMode.GroupContdClipboard);
+          basePoly.Polygon.CopyValuesFrom(this.mViewManBase2D.ViewManCtoWC(polygons[index]));
+          this.document.Insert(basePoly, this.foil, Document.UndoMode.GroupContdClipboard);
         }
         this.document.DocUndoManager.CloseEntry();
       }
