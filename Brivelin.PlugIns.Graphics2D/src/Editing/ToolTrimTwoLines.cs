@@ -292,48 +292,48 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                         // The intersection was computed in view coordinates and is converted back
                         // to world coordinates before the endpoints are overwritten.
                         Vector3 v = this.viewMan.ViewManCtoWC(line3.Intersection2);
-                        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Manipulation, ResourceHelper.GetString("strToolTrimLinesUndo"), (object)null, false);
+                        this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Manipulation, ResourceHelper.GetString("strToolTrimLinesUndo"), null, false);
                         // Both lines are registered with the undo entry before any endpoint
                         // changes, so undo restores their original geometry.
-                        this.document.DocUndoManager.AddElement((BaseObject)n1);
-                        this.document.DocUndoManager.AddElement((BaseObject)o1);
+                        this.document.DocUndoManager.AddElement(n1);
+                        this.document.DocUndoManager.AddElement(o1);
                         // The lines are removed from the view managers before their endpoints move
                         // and are reinserted afterwards, keeping the view data consistent with the
                         // new geometry.
-                        this.document.ViewManRemove((BaseObject)n1, false);
-                        this.document.ViewManRemove((BaseObject)o1, false);
+                        this.document.ViewManRemove(n1, false);
+                        this.document.ViewManRemove(o1, false);
                         if (line3.LambdaA < 0.0 || line3.LambdaA > 1.0)
                         {
                             if (line3.LambdaA < 0.0)
-                                n1.StartPoint.CopyValuesFrom((IGeo3D)v);
+                                n1.StartPoint.CopyValuesFrom(v);
                             else
-                                n1.EndPoint.CopyValuesFrom((IGeo3D)v);
+                                n1.EndPoint.CopyValuesFrom(v);
                         }
                         if (line3.LambdaB < 0.0 || line3.LambdaB > 1.0)
                         {
                             if (line3.LambdaB < 0.0)
-                                o1.StartPoint.CopyValuesFrom((IGeo3D)v);
+                                o1.StartPoint.CopyValuesFrom(v);
                             else
-                                o1.EndPoint.CopyValuesFrom((IGeo3D)v);
+                                o1.EndPoint.CopyValuesFrom(v);
                         }
                         if (line3.LambdaA >= 0.0 && line3.LambdaA <= 1.0)
                         {
                             bool flag1 = this.targetLine.OnLeftSide(line2.p1);
                             if (flag1 && this.onLeftSide || !flag1 && !this.onLeftSide)
-                                n1.StartPoint.CopyValuesFrom((IGeo3D)v);
+                                n1.StartPoint.CopyValuesFrom(v);
                             else
-                                n1.EndPoint.CopyValuesFrom((IGeo3D)v);
+                                n1.EndPoint.CopyValuesFrom(v);
                         }
                         if (line3.LambdaB >= 0.0 && line3.LambdaB <= 1.0)
                         {
                             bool flag1 = line2.OnLeftSide(this.targetLine.p1);
                             if (flag1 && this.onLeftSide || !flag1 && !this.onLeftSide)
-                                o1.StartPoint.CopyValuesFrom((IGeo3D)v);
+                                o1.StartPoint.CopyValuesFrom(v);
                             else
-                                o1.EndPoint.CopyValuesFrom((IGeo3D)v);
+                                o1.EndPoint.CopyValuesFrom(v);
                         }
-                        this.document.ViewManInsert((BaseObject)o1, false);
-                        this.document.ViewManInsert((BaseObject)n1, false);
+                        this.document.ViewManInsert(o1, false);
+                        this.document.ViewManInsert(n1, false);
                         this.document.DocUndoManager.CloseEntry();
                     }
                 }
