@@ -278,69 +278,69 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             // View updates are suspended while both lines are edited and re-enabled in the finally
             // block only if this call disabled them, so an earlier disabling by a caller stays in
             // effect.
-            bool flag = this.document.DisableAllViewMans(ViewManEnableToggleFlags.AlsoCursor);
+            bool viewMansDisabled = this.document.DisableAllViewMans(ViewManEnableToggleFlags.AlsoCursor);
             try
             {
-                BaseLine n1 = this.objectToTrim as BaseLine
-                  , o1 = this.targetObject as BaseLine;
-                if (n1 != null && o1 != null)
+                BaseLine lineToTrim = this.objectToTrim as BaseLine
+                  , targetBaseLine = this.targetObject as BaseLine;
+                if (lineToTrim != null && targetBaseLine != null)
                 {
                     if (this.intersections.Count >= 1)
                     {
-                        Line2 line2 = new Line2(new Vector2(this.viewMan.WCtoViewManC(n1.StartPoint)), new Vector2(this.viewMan.WCtoViewManC(n1.EndPoint)));
-                        IntersectionResult line3 = this.intersections[0];
+                        Line2 lineInView = new Line2(new Vector2(this.viewMan.WCtoViewManC(lineToTrim.StartPoint)), new Vector2(this.viewMan.WCtoViewManC(lineToTrim.EndPoint)));
+                        IntersectionResult intersection = this.intersections[0];
                         // The intersection was computed in view coordinates and is converted back
                         // to world coordinates before the endpoints are overwritten.
-                        Vector3 v = this.viewMan.ViewManCtoWC(line3.Intersection2);
+                        Vector3 intersectionPoint = this.viewMan.ViewManCtoWC(intersection.Intersection2);
                         this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Manipulation, ResourceHelper.GetString("strToolTrimLinesUndo"), null, false);
                         // Both lines are registered with the undo entry before any endpoint
                         // changes, so undo restores their original geometry.
-                        this.document.DocUndoManager.AddElement(n1);
-                        this.document.DocUndoManager.AddElement(o1);
+                        this.document.DocUndoManager.AddElement(lineToTrim);
+                        this.document.DocUndoManager.AddElement(targetBaseLine);
                         // The lines are removed from the view managers before their endpoints move
                         // and are reinserted afterwards, keeping the view data consistent with the
                         // new geometry.
-                        this.document.ViewManRemove(n1, false);
-                        this.document.ViewManRemove(o1, false);
-                        if (line3.LambdaA < 0.0 || line3.LambdaA > 1.0)
+                        this.document.ViewManRemove(lineToTrim, false);
+                        this.document.ViewManRemove(targetBaseLine, false);
+                        if (intersection.LambdaA < 0.0 || intersection.LambdaA > 1.0)
                         {
-                            if (line3.LambdaA < 0.0)
-                                n1.StartPoint.CopyValuesFrom(v);
+                            if (intersection.LambdaA < 0.0)
+                                lineToTrim.StartPoint.CopyValuesFrom(intersectionPoint);
                             else
-                                n1.EndPoint.CopyValuesFrom(v);
+                                lineToTrim.EndPoint.CopyValuesFrom(intersectionPoint);
                         }
-                        if (line3.LambdaB < 0.0 || line3.LambdaB > 1.0)
+                        if (intersection.LambdaB < 0.0 || intersection.LambdaB > 1.0)
                         {
-                            if (line3.LambdaB < 0.0)
-                                o1.StartPoint.CopyValuesFrom(v);
+                            if (intersection.LambdaB < 0.0)
+                                targetBaseLine.StartPoint.CopyValuesFrom(intersectionPoint);
                             else
-                                o1.EndPoint.CopyValuesFrom(v);
+                                targetBaseLine.EndPoint.CopyValuesFrom(intersectionPoint);
                         }
-                        if (line3.LambdaA >= 0.0 && line3.LambdaA <= 1.0)
+                        if (intersection.LambdaA >= 0.0 && intersection.LambdaA <= 1.0)
                         {
-                            bool flag1 = this.targetLine.OnLeftSide(line2.p1);
-                            if (flag1 && this.onLeftSide || !flag1 && !this.onLeftSide)
-                                n1.StartPoint.CopyValuesFrom(v);
+                            bool startOnLeft = this.targetLine.OnLeftSide(lineInView.p1);
+                            if (startOnLeft && this.onLeftSide || !startOnLeft && !this.onLeftSide)
+                                lineToTrim.StartPoint.CopyValuesFrom(intersectionPoint);
                             else
-                                n1.EndPoint.CopyValuesFrom(v);
+                                lineToTrim.EndPoint.CopyValuesFrom(intersectionPoint);
                         }
-                        if (line3.LambdaB >= 0.0 && line3.LambdaB <= 1.0)
+                        if (intersection.LambdaB >= 0.0 && intersection.LambdaB <= 1.0)
                         {
-                            bool flag1 = line2.OnLeftSide(this.targetLine.p1);
-                            if (flag1 && this.onLeftSide || !flag1 && !this.onLeftSide)
-                                o1.StartPoint.CopyValuesFrom(v);
+                            bool targetStartOnLeft = lineInView.OnLeftSide(this.targetLine.p1);
+                            if (targetStartOnLeft && this.onLeftSide || !targetStartOnLeft && !this.onLeftSide)
+                                targetBaseLine.StartPoint.CopyValuesFrom(intersectionPoint);
                             else
-                                o1.EndPoint.CopyValuesFrom(v);
+                                targetBaseLine.EndPoint.CopyValuesFrom(intersectionPoint);
                         }
-                        this.document.ViewManInsert(o1, false);
-                        this.document.ViewManInsert(n1, false);
+                        this.document.ViewManInsert(targetBaseLine, false);
+                        this.document.ViewManInsert(lineToTrim, false);
                         this.document.DocUndoManager.CloseEntry();
                     }
                 }
             }
             finally
             {
-                if (flag)
+                if (viewMansDisabled)
                     this.document.EnableAllViewMans(true);
             }
         }
