@@ -49,10 +49,10 @@ namespace Brivelin.PlugIns.Graphics2D
           // onto the tool's foil.
           if (radiusObject.IsViewSpecific)
           {
-            this.document.InsertExclusively((BaseObject) radiusObject, this.startViewMap, this.undoText);
+            this.document.InsertExclusively(radiusObject, this.startViewMap, this.undoText);
             break;
           }
-          this.document.Insert((BaseObject) radiusObject, this.foil, this.undoText);
+          this.document.Insert(radiusObject, this.foil, this.undoText);
           break;
         case ToolEllipse.EllipseType.Diagonal:
           Vector2 diagonalStart = new Vector2(viewMan2D.WCtoViewManC(this.Points[0]));
@@ -68,10 +68,10 @@ namespace Brivelin.PlugIns.Graphics2D
           BaseEllipse diagonalObject = new BaseEllipse(this.document, ((ViewMan) viewMan2D).PrefersViewSpecific, diagonalEllipse, this.mProps, true);
           if (diagonalObject.IsViewSpecific)
           {
-            this.document.InsertExclusively((BaseObject) diagonalObject, this.startViewMap, this.undoText);
+            this.document.InsertExclusively(diagonalObject, this.startViewMap, this.undoText);
             break;
           }
-          this.document.Insert((BaseObject) diagonalObject, this.foil, this.undoText);
+          this.document.Insert(diagonalObject, this.foil, this.undoText);
           break;
         case ToolEllipse.EllipseType.ThreePoint:
           Vector3 start = this.Points[0].Transformed(viewMan2D.Transform);
@@ -88,10 +88,10 @@ namespace Brivelin.PlugIns.Graphics2D
           BaseEllipse threePointObject = new BaseEllipse(this.document, ((ViewMan) viewMan2D).PrefersViewSpecific, threePointEllipse, this.mProps, true);
           if (threePointObject.IsViewSpecific)
           {
-            this.document.InsertExclusively((BaseObject) threePointObject, this.startViewMap, this.undoText);
+            this.document.InsertExclusively(threePointObject, this.startViewMap, this.undoText);
             break;
           }
-          this.document.Insert((BaseObject) threePointObject, this.foil, this.undoText);
+          this.document.Insert(threePointObject, this.foil, this.undoText);
           break;
       }
     }
