@@ -579,7 +579,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 					this.document.ViewManRemove(bPoly, false);
 
 					Poly3 pol3 = this.m_ViewMan.ViewManCtoWC(newPols[0]);
-					bPoly.Polygon.CopyValuesFrom((IGeo3D)pol3);
+					bPoly.Polygon.CopyValuesFrom(pol3);
 
 					this.document.ViewManInsert(bPoly, false);
 					this.document.DocUndoManager.CloseEntry();
@@ -592,7 +592,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 						{
 							BasePoly newPoly = (BasePoly)bPoly.Clone();
 							Poly3 newPol3 = this.m_ViewMan.ViewManCtoWC(newPols[i]);
-							newPoly.Polygon.CopyValuesFrom((IGeo3D)newPol3);
+							newPoly.Polygon.CopyValuesFrom(newPol3);
 							this.document.Insert(newPoly, this.foil, Document.UndoMode.CreateItem);
 						}
 						this.document.DocUndoManager.CloseEntry();
