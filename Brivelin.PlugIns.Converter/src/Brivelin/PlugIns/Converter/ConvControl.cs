@@ -2539,15 +2539,15 @@ namespace Brivelin.PlugIns.Converter
 			}
 			// Per-object tools need a selection. Whole-object tools only need CurrentObject, and
 			// Save follows the model's wm flag.
-			bool flag = this.currentObjects.Count > 0;
+			bool hasSelection = this.currentObjects.Count > 0;
 			this.panelButtons.Enabled = true;
 			this.brivelinPreview.Visible = true;
-			this.textureTransformSelector.TextureTransform = flag ? this.currentObjects[0].TextureTransform : null;
-			this.textureTransformSelector.Enabled = flag;
-			this.tbAppearenceStyle.Buttons[(int) PreviewButton.ChangeMaterial].Enabled = flag;
-			this.tbAppearenceStyle.Buttons[(int) PreviewButton.RevertFaces].Enabled = flag;
-			this.tbAppearenceStyle.Buttons[(int) PreviewButton.RecalcNormals].Enabled = flag;
-			this.tbAppearenceStyle.Buttons[(int) PreviewButton.RecalcTexcoords].Enabled = flag;
+			this.textureTransformSelector.TextureTransform = hasSelection ? this.currentObjects[0].TextureTransform : null;
+			this.textureTransformSelector.Enabled = hasSelection;
+			this.tbAppearenceStyle.Buttons[(int) PreviewButton.ChangeMaterial].Enabled = hasSelection;
+			this.tbAppearenceStyle.Buttons[(int) PreviewButton.RevertFaces].Enabled = hasSelection;
+			this.tbAppearenceStyle.Buttons[(int) PreviewButton.RecalcNormals].Enabled = hasSelection;
+			this.tbAppearenceStyle.Buttons[(int) PreviewButton.RecalcTexcoords].Enabled = hasSelection;
 			this.tbAppearenceStyle.Buttons[(int) PreviewButton.ApplyTransform].Enabled = true;
 			this.tbAppearenceStyle.Buttons[(int) PreviewButton.CombineMaterials].Enabled = true;
 			this.tbAppearenceStyle.Buttons[(int) PreviewButton.CombineObjects].Enabled = true;
