@@ -1380,8 +1380,9 @@ namespace Brivelin.PlugIns.Converter
 			}
 			this.lblLoadingResult.Visible = false;
 
-			// wm is read as the model's unsaved-changes flag. Yes saves through pe(), and No drops
-			// the flag. Cancel clears the list selection so the current model stays loaded.
+			// IsDirty is read as the model's unsaved-changes flag. Yes saves through ApplyAndSave(),
+			// and No drops the flag. Cancel clears the list selection so the current model stays
+			// loaded.
 			if (this.sceneGraphTree.Model != null && this.sceneGraphTree.Model.IsDirty)
 			{
 				DialogResult result = MessageBox.Show(ResourceHelper.GetString("msgSaveObject"), ResourceHelper.GetString("strSaveObjectTitle"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -2294,8 +2295,8 @@ namespace Brivelin.PlugIns.Converter
 					return;
 				}
 				// .cyg files and synchronous writers go through EasySaveAs whenever an object is
-				// current. Only without one is the whole scene saved, with wm set to the inverse
-				// of success.
+				// current. Only without one is the whole scene saved, with IsDirty set to the
+				// inverse of success.
 				if (!sceneWriter.AsynchronousSupport || fileExtension == ".cyg")
 				{
 					if (this.brivelinPreview.CurrentObject == null)
@@ -2538,7 +2539,7 @@ namespace Brivelin.PlugIns.Converter
 				return;
 			}
 			// Per-object tools need a selection. Whole-object tools only need CurrentObject, and
-			// Save follows the model's wm flag.
+			// Save follows the model's IsDirty flag.
 			bool hasSelection = this.currentObjects.Count > 0;
 			this.panelButtons.Enabled = true;
 			this.brivelinPreview.Visible = true;
