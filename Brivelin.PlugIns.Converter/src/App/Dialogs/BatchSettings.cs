@@ -136,219 +136,219 @@ namespace App.Dialogs
         /// </summary>
         public bool ReadDefaults(Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs eventArgs)
         {
-            bool flag1 = true;
-            Brivelin.PrilaZo.Configuration.CyConfigCategory category2 = eventArgs.ConfigCategory;
-            if (category2 == null)
+            bool allRead = true;
+            Brivelin.PrilaZo.Configuration.CyConfigCategory category = eventArgs.ConfigCategory;
+            if (category == null)
             {
                 return false;
             }
-            Brivelin.PrilaZo.Configuration.CyConfigOption option1 = category2.Options["PlaceHeight"];
-            if (option1 == null)
+            Brivelin.PrilaZo.Configuration.CyConfigOption option = category.Options["PlaceHeight"];
+            if (option == null)
             {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
                 // The cast assumes the stored value is a DropMode or a boxed int that unboxes to
                 // it; WriteDefaults stores it as an int.
-                this.placeHeight = option1.Value != null ? ((Brivelin.CyVisu.Public.DropMode)option1.Value) : Brivelin.CyVisu.Public.DropMode.Bottom;
+                this.placeHeight = option.Value != null ? ((Brivelin.CyVisu.Public.DropMode)option.Value) : Brivelin.CyVisu.Public.DropMode.Bottom;
             }
-            option1 = category2.Options["Height"];
-            if (option1 == null)
+            option = category.Options["Height"];
+            if (option == null)
             {
-                flag1 = false;
-            }
-            else
-            {
-                this.height = (option1.Value != null) ? ((double)option1.Value) : 0.0;
-            }
-            option1 = category2.Options["ScaleFactor"];
-            if (option1 == null)
-            {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
-                this.scaleFactor = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+                this.height = (option.Value != null) ? ((double)option.Value) : 0.0;
             }
-            option1 = category2.Options["twoSidedMat"];
-            if (option1 == null)
+            option = category.Options["ScaleFactor"];
+            if (option == null)
             {
-                flag1 = false;
-            }
-            else
-            {
-                this.twoSidedMat = (option1.Value != null) ? ((bool)option1.Value) : false;
-            }
-            option1 = category2.Options["Url"];
-            if (option1 == null)
-            {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
-                this.companyUrl = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
+                this.scaleFactor = (option.Value != null) ? ((double)option.Value) : 1.0;
+            }
+            option = category.Options["twoSidedMat"];
+            if (option == null)
+            {
+                allRead = false;
+            }
+            else
+            {
+                this.twoSidedMat = (option.Value != null) ? ((bool)option.Value) : false;
+            }
+            option = category.Options["Url"];
+            if (option == null)
+            {
+                allRead = false;
+            }
+            else
+            {
+                this.companyUrl = (option.Value != null) ? ((string)option.Value) : string.Empty;
             }
             // ShownUrl and ShownProductUrl are fetched with the extra true argument here, unlike
             // the other reads.
-            option1 = category2.Options["ShownUrl", true];
-            if (option1 == null)
+            option = category.Options["ShownUrl", true];
+            if (option == null)
             {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
-                this.shownCompanyUrl = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
+                this.shownCompanyUrl = (option.Value != null) ? ((string)option.Value) : string.Empty;
             }
-            option1 = category2.Options["ProductUrl"];
-            if (option1 == null)
+            option = category.Options["ProductUrl"];
+            if (option == null)
             {
-                flag1 = false;
-            }
-            else
-            {
-                this.productUrl = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
-            }
-            option1 = category2.Options["ShownProductUrl", true];
-            if (option1 == null)
-            {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
-                this.shownProductUrl = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
+                this.productUrl = (option.Value != null) ? ((string)option.Value) : string.Empty;
             }
-            option1 = category2.Options["DocumentName"];
-            if (option1 == null)
+            option = category.Options["ShownProductUrl", true];
+            if (option == null)
             {
-                flag1 = false;
-            }
-            else
-            {
-                this.documentName = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
-            }
-            option1 = category2.Options["product"];
-            if (option1 == null)
-            {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
-                this.product = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
+                this.shownProductUrl = (option.Value != null) ? ((string)option.Value) : string.Empty;
             }
-            option1 = category2.Options["Company"];
-            if (option1 == null)
+            option = category.Options["DocumentName"];
+            if (option == null)
             {
-                flag1 = false;
-            }
-            else
-            {
-                this.company = (option1.Value != null) ? ((string)option1.Value) : string.Empty;
-            }
-            option1 = category2.Options["DiffuseFactor"];
-            if (option1 == null)
-            {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
-                this.diffuseFactor = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+                this.documentName = (option.Value != null) ? ((string)option.Value) : string.Empty;
             }
-            option1 = category2.Options["ChangeDiffuseRate"];
-            if (option1 == null)
+            option = category.Options["product"];
+            if (option == null)
             {
-                flag1 = false;
-            }
-            else
-            {
-                this.changeDiffuseRate = (option1.Value != null) ? ((bool)option1.Value) : false;
-            }
-            option1 = category2.Options["SpecularRate"];
-            if (option1 == null)
-            {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
-                this.specularRate = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+                this.product = (option.Value != null) ? ((string)option.Value) : string.Empty;
             }
-            option1 = category2.Options["ChangeSpecularRate"];
-            if (option1 == null)
+            option = category.Options["Company"];
+            if (option == null)
             {
-                flag1 = false;
-            }
-            else
-            {
-                this.changeSpecularRate = (option1.Value != null) ? ((bool)option1.Value) : false;
-            }
-            option1 = category2.Options["DiffuseRateIfZero"];
-            if (option1 == null)
-            {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
-                this.diffuseRateIfZero = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+                this.company = (option.Value != null) ? ((string)option.Value) : string.Empty;
             }
-            option1 = category2.Options["ChangeDiffuseRateIfZero"];
-            if (option1 == null)
+            option = category.Options["DiffuseFactor"];
+            if (option == null)
             {
-                flag1 = false;
-            }
-            else
-            {
-                this.changeDiffuseRateIfZero = (option1.Value != null) ? ((bool)option1.Value) : false;
-            }
-            option1 = category2.Options["WeldMaterials"];
-            if (option1 == null)
-            {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
-                this.weldMaterials = (option1.Value != null) ? ((bool)option1.Value) : false;
+                this.diffuseFactor = (option.Value != null) ? ((double)option.Value) : 1.0;
             }
-            option1 = category2.Options["ChangeShininess"];
-            if (option1 == null)
+            option = category.Options["ChangeDiffuseRate"];
+            if (option == null)
             {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
-                this.changeShininess = (option1.Value != null) ? ((bool)option1.Value) : false;
+                this.changeDiffuseRate = (option.Value != null) ? ((bool)option.Value) : false;
+            }
+            option = category.Options["SpecularRate"];
+            if (option == null)
+            {
+                allRead = false;
+            }
+            else
+            {
+                this.specularRate = (option.Value != null) ? ((double)option.Value) : 1.0;
+            }
+            option = category.Options["ChangeSpecularRate"];
+            if (option == null)
+            {
+                allRead = false;
+            }
+            else
+            {
+                this.changeSpecularRate = (option.Value != null) ? ((bool)option.Value) : false;
+            }
+            option = category.Options["DiffuseRateIfZero"];
+            if (option == null)
+            {
+                allRead = false;
+            }
+            else
+            {
+                this.diffuseRateIfZero = (option.Value != null) ? ((double)option.Value) : 1.0;
+            }
+            option = category.Options["ChangeDiffuseRateIfZero"];
+            if (option == null)
+            {
+                allRead = false;
+            }
+            else
+            {
+                this.changeDiffuseRateIfZero = (option.Value != null) ? ((bool)option.Value) : false;
+            }
+            option = category.Options["WeldMaterials"];
+            if (option == null)
+            {
+                allRead = false;
+            }
+            else
+            {
+                this.weldMaterials = (option.Value != null) ? ((bool)option.Value) : false;
+            }
+            option = category.Options["ChangeShininess"];
+            if (option == null)
+            {
+                allRead = false;
+            }
+            else
+            {
+                this.changeShininess = (option.Value != null) ? ((bool)option.Value) : false;
             }
             // A missing Shininess option does not clear the return flag; it sets shininess to 1.0
             // instead of keeping the current value.
-            option1 = category2.Options["Shininess"];
-            if (option1 == null)
+            option = category.Options["Shininess"];
+            if (option == null)
             {
                 this.shininess = 1.0;
             }
             else
             {
-                this.shininess = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+                this.shininess = (option.Value != null) ? ((double)option.Value) : 1.0;
             }
-            option1 = category2.Options["RotateZ"];
-            if (option1 == null)
+            option = category.Options["RotateZ"];
+            if (option == null)
             {
-                flag1 = false;
+                allRead = false;
             }
             else
             {
-                this.rotateZ = (option1.Value != null) ? ((bool)option1.Value) : false;
+                this.rotateZ = (option.Value != null) ? ((bool)option.Value) : false;
             }
             // Like Shininess, a missing RotationZ option sets rotationZ to 1.0 and does not count
             // as a failure.
-            option1 = category2.Options["RotationZ"];
-            if (option1 == null)
+            option = category.Options["RotationZ"];
+            if (option == null)
             {
                 this.rotationZ = 1.0;
             }
             else
             {
-                this.rotationZ = (option1.Value != null) ? ((double)option1.Value) : 1.0;
+                this.rotationZ = (option.Value != null) ? ((double)option.Value) : 1.0;
             }
-            return flag1;
+            return allRead;
         }
 
         /// <summary>
@@ -358,127 +358,127 @@ namespace App.Dialogs
         /// </summary>
         public bool WriteDefaults(Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs eventArgs)
         {
-            bool flag1 = false;
-            Brivelin.PrilaZo.Configuration.CyConfigCategory category2 = eventArgs.ConfigCategory;
-            if (category2 != null)
+            bool persisted = false;
+            Brivelin.PrilaZo.Configuration.CyConfigCategory category = eventArgs.ConfigCategory;
+            if (category != null)
             {
-                Brivelin.PrilaZo.Configuration.CyConfigOption option1 = category2.Options["PlaceHeight", true];
-                if ((option1 != null) && (option1.Value != null))
+                Brivelin.PrilaZo.Configuration.CyConfigOption option = category.Options["PlaceHeight", true];
+                if ((option != null) && (option.Value != null))
                 {
                     // Stored as int so that the value read back in ReadDefaults unboxes as the
                     // enum.
-                    option1.Value = (int)this.placeHeight;
+                    option.Value = (int)this.placeHeight;
                 }
-                option1 = category2.Options["Height", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["Height", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.height;
+                    option.Value = this.height;
                 }
-                option1 = category2.Options["ScaleFactor", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["ScaleFactor", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.scaleFactor;
+                    option.Value = this.scaleFactor;
                 }
-                option1 = category2.Options["twoSidedMat", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["twoSidedMat", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.twoSidedMat;
+                    option.Value = this.twoSidedMat;
                 }
-                option1 = category2.Options["Url", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["Url", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.companyUrl;
+                    option.Value = this.companyUrl;
                 }
-                option1 = category2.Options["ShownUrl", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["ShownUrl", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.shownCompanyUrl;
+                    option.Value = this.shownCompanyUrl;
                 }
-                option1 = category2.Options["ProductUrl", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["ProductUrl", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.productUrl;
+                    option.Value = this.productUrl;
                 }
-                option1 = category2.Options["ShownProductUrl", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["ShownProductUrl", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.shownProductUrl;
+                    option.Value = this.shownProductUrl;
                 }
-                option1 = category2.Options["DocumentName", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["DocumentName", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.documentName;
+                    option.Value = this.documentName;
                 }
-                option1 = category2.Options["product", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["product", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.product;
+                    option.Value = this.product;
                 }
-                option1 = category2.Options["Company", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["Company", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.company;
+                    option.Value = this.company;
                 }
-                option1 = category2.Options["DiffuseFactor", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["DiffuseFactor", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.diffuseFactor;
+                    option.Value = this.diffuseFactor;
                 }
-                option1 = category2.Options["ChangeDiffuseRate", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["ChangeDiffuseRate", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.changeDiffuseRate;
+                    option.Value = this.changeDiffuseRate;
                 }
-                option1 = category2.Options["SpecularRate", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["SpecularRate", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.specularRate;
+                    option.Value = this.specularRate;
                 }
-                option1 = category2.Options["ChangeSpecularRate", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["ChangeSpecularRate", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.changeSpecularRate;
+                    option.Value = this.changeSpecularRate;
                 }
-                option1 = category2.Options["DiffuseRateIfZero", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["DiffuseRateIfZero", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.diffuseRateIfZero;
+                    option.Value = this.diffuseRateIfZero;
                 }
-                option1 = category2.Options["ChangeDiffuseRateIfZero", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["ChangeDiffuseRateIfZero", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.changeDiffuseRateIfZero;
+                    option.Value = this.changeDiffuseRateIfZero;
                 }
-                option1 = category2.Options["WeldMaterials", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["WeldMaterials", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.weldMaterials;
+                    option.Value = this.weldMaterials;
                 }
-                option1 = category2.Options["ChangeShininess", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["ChangeShininess", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.changeShininess;
+                    option.Value = this.changeShininess;
                 }
-                option1 = category2.Options["Shininess", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["Shininess", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.shininess;
+                    option.Value = this.shininess;
                 }
-                option1 = category2.Options["RotationZ", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["RotationZ", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.rotationZ;
+                    option.Value = this.rotationZ;
                 }
-                option1 = category2.Options["RotateZ", true];
-                if ((option1 != null) && (option1.Value != null))
+                option = category.Options["RotateZ", true];
+                if ((option != null) && (option.Value != null))
                 {
-                    option1.Value = this.rotateZ;
+                    option.Value = this.rotateZ;
                 }
                 // All options are updated in memory first and saved in one persist call at the
                 // end.
-                flag1 = category2.Configuration.PersistChanges();
+                persisted = category.Configuration.PersistChanges();
             }
-            return flag1;
+            return persisted;
         }
 
         internal Brivelin.CyVisu.Public.DropMode PlaceHeight
