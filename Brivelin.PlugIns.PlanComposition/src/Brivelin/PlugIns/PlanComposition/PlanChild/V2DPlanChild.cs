@@ -142,8 +142,8 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
             // The active child gets black corner handles and gray side bars ActiveFrameWidth
             // pixels wide just outside the rectangle; otherwise only an optional plain frame is
             // drawn. These geometries must stay the same as those in FrameHitTest.
-            bool flag = bplanChild == viewMapPlan.ActivePlanChild;
-            if (flag) {
+            bool isActive = bplanChild == viewMapPlan.ActivePlanChild;
+            if (isActive) {
                 Rectangle rectangle = new Rectangle(rect.Left + 1 - V2DPlanChild.ActiveFrameWidth, rect.Top + 1 - V2DPlanChild.ActiveFrameWidth, V2DPlanChild.ActiveFrameWidth, V2DPlanChild.ActiveFrameWidth);
                 graphics.FillRectangle(Brushes.Black, rectangle);
                 rectangle = new Rectangle(rect.Left + 1 - V2DPlanChild.ActiveFrameWidth, rect.Bottom, V2DPlanChild.ActiveFrameWidth, V2DPlanChild.ActiveFrameWidth);
@@ -215,7 +215,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
         public override V2DBoundingBox GetDrawingRect(ViewMan2D viewMan, ViewMap2D viewMap) {
             V2DBoundingBox v2DBoundingBox = this.GetBoundingBox(viewMan, viewMap);
             // Without a view manager a scale of 50 is assumed.
-            double num = (viewMan == null) ? 50.0 : viewMan.Scale;
+            double scale = (viewMan == null) ? 50.0 : viewMan.Scale;
             BPlanChild bplanChild = this.owner as BPlanChild;
             // For the active child the bounds grow by ActiveFrameWidth device pixels converted to
             // world units, so that repainting covers the handles outside the frame.
@@ -228,7 +228,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
             }
             // Otherwise the bounds grow by half-frame pen width: scale times width / 1000. For
             // example, a scale of 50 and a width of 0.5 give 0.025.
-            v2DBoundingBox.Inflate(num * this.lineProperties.Width / 1000.0);
+            v2DBoundingBox.Inflate(scale * this.lineProperties.Width / 1000.0);
             return v2DBoundingBox;
         }
 
@@ -289,8 +289,8 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
         /// <param name="snapPoint">The snap point.</param>
         /// <param name="distance">Maximum distance.</param>
         public override bool SnapToPoint(ViewMap2D viewMap, Vector2 point, Vector2 snapPoint, double distance) {
-            bool flag = false;
-            double num = 0.0;
+            bool found = false;
+            double nearestDistance = 0.0;
             double distanceTo = 0.0;
             Vector2 vector = null;
             // Only the four frame corners are snap candidates; the closest one within distance
@@ -305,18 +305,18 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
             foreach (Vector2 snapPoint2 in vector2List) {
                 distanceTo = point.GetDistanceTo(snapPoint2);
                 if (distance >= distanceTo) {
-                    if (!flag) {
-                        num = distanceTo;
+                    if (!found) {
+                        nearestDistance = distanceTo;
                         vector = snapPoint2;
-                        flag = true;
+                        found = true;
                     }
-                    else if (distanceTo < num) {
-                        num = distanceTo;
+                    else if (distanceTo < nearestDistance) {
+                        nearestDistance = distanceTo;
                         vector = snapPoint2;
                     }
                 }
             }
-            if (flag) {
+            if (found) {
                 if (snapPoint != null) {
                     snapPoint.CopyValuesFrom(vector);
                 }
@@ -334,8 +334,8 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
         /// <param name="snapPoint">The snap point.</param>
         /// <param name="distance">Maximum distance.</param>
         public override bool SnapToLine(ViewMap2D viewMap, Vector2 point, Line2 snapLine, Vector2 snapPoint, double distance) {
-            bool flag = false;
-            double num = 0.0;
+            bool found = false;
+            double nearestDistance = 0.0;
             double distanceTo = 0.0;
             Vector2 vector = null;
             Line2 line = null;
@@ -355,14 +355,14 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                     if (line2.OnLineSegment(perpendicularPoint)) {
                         distanceTo = point.GetDistanceTo(perpendicularPoint);
                         if (distance >= distanceTo) {
-                            if (!flag) {
-                                num = distanceTo;
+                            if (!found) {
+                                nearestDistance = distanceTo;
                                 vector = perpendicularPoint;
                                 line = line2;
-                                flag = true;
+                                found = true;
                             }
-                            else if (num > distanceTo) {
-                                num = distanceTo;
+                            else if (nearestDistance > distanceTo) {
+                                nearestDistance = distanceTo;
                                 vector = perpendicularPoint;
                                 line = line2;
                             }
@@ -370,7 +370,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                     }
                 }
             }
-            if (flag) {
+            if (found) {
                 if (snapPoint != null) {
                     snapPoint.CopyValuesFrom(vector);
                 }
@@ -488,13 +488,13 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                     PlanChildViewMap planMap = bplanChild2D.ViewMapChild as PlanChildViewMap;
                     // The scale is the ratio of plan to child view manager scales. For example,
                     // plan 50 over child 100 gives 0.5.
-                    double num = (double)bplanChild2D.PlanView.ViewMan2D.Scale / ((ViewMan2D)bplanChild2D.ViewMapChild.ViewMan).Scale;
+                    double scale = (double)bplanChild2D.PlanView.ViewMan2D.Scale / ((ViewMan2D)bplanChild2D.ViewMapChild.ViewMan).Scale;
                     // An unfixed scale also applies the zoom ratio of the child's map to the
                     // plan's map.
                     if (!bplanChild2D.FixedScale && planMap != null) {
-                        num *= planMap.CoordinateTransform.ScaleX / bplanChild2D.PlanView.CoordTransform.ScaleX;
+                        scale *= planMap.CoordinateTransform.ScaleX / bplanChild2D.PlanView.CoordTransform.ScaleX;
                     }
-                    Matrix4 matrix = Matrix4.Scaling(num, num, 1.0);
+                    Matrix4 matrix = Matrix4.Scaling(scale, scale, 1.0);
                     Vector3 v = new Vector3(this.line.p1.x, this.line.p1.y, 0.0);
                     if (planMap != null) {
                         // The child's map offset is converted into plan units. Y is subtracted
