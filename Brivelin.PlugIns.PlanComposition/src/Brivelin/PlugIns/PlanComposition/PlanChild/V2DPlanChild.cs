@@ -391,10 +391,9 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
         public override bool SelectByPoint(ViewMap2D viewMap, Vector2 point, ref double distance) {
             Line2 line = new Line2();
             Vector2 snapPoint = new Vector2();
-            double num = distance;
             // A hit means the point lies within distance of the frame's edges, not inside its
             // area; the distance is then replaced by the actual distance.
-            if (!this.SnapToLine(viewMap, point, line, snapPoint, num)) {
+            if (!this.SnapToLine(viewMap, point, line, snapPoint, distance)) {
                 return false;
             }
             distance = point.GetDistanceTo(snapPoint);
