@@ -46,11 +46,11 @@ namespace Brivelin.Plugins.Terrain
                     Lines3DAddLine(new Line3(vector4.x, vector3.y, 0.0, vector3.x, vector3.y, 0.0));
                     // Origin and size are normalised the same way as in the plateau tool, so the
                     // centre is right whichever corner was clicked first.
-                    double num = Math.Min(vector3.x, points.Points[1].x);
-                    double num2 = Math.Min(vector3.y, points.Points[1].y);
-                    double num3 = Math.Abs((double) (vector4.x - points.Points[0].x));
-                    double num4 = Math.Abs((double) (vector4.y - points.Points[0].y));
-                    Vector3 v = new Vector3(num + (num3 / 2.0), num2 + (num4 / 2.0), 0.0);
+                    double left = Math.Min(vector3.x, points.Points[1].x);
+                    double bottom = Math.Min(vector3.y, points.Points[1].y);
+                    double width = Math.Abs((double) (vector4.x - points.Points[0].x));
+                    double height = Math.Abs((double) (vector4.y - points.Points[0].y));
+                    Vector3 v = new Vector3(left + (width / 2.0), bottom + (height / 2.0), 0.0);
                     Vector3 vector7 = new Vector3();
                     // The arrow follows the axis on which the cursor is farther from the centre;
                     // on a tie the vertical axis wins. It runs from the edge opposite the cursor
@@ -58,15 +58,15 @@ namespace Brivelin.Plugins.Terrain
                     // cursor at (20,3) gives an arrow from (0,2) to (10,2).
                     if (Math.Abs((double) (v.x - point.x)) > Math.Abs((double) (v.y - point.y)))
                     {
-                        vector7.x = (point.x > v.x) ? (num + num3) : num;
+                        vector7.x = (point.x > v.x) ? (left + width) : left;
                         vector7.y = v.y;
-                        v.x = (point.x > v.x) ? num : (num + num3);
+                        v.x = (point.x > v.x) ? left : (left + width);
                     }
                     else
                     {
                         vector7.x = v.x;
-                        vector7.y = (point.y > v.y) ? (num2 + num4) : num2;
-                        v.y = (point.y > v.y) ? num2 : (num2 + num4);
+                        vector7.y = (point.y > v.y) ? (bottom + height) : bottom;
+                        v.y = (point.y > v.y) ? bottom : (bottom + height);
                     }
                     Line3 line = new Line3(v, vector7);
                     Lines3DAddLine(line);
