@@ -48,15 +48,15 @@ namespace Brivelin.Plugins.Terrain
                     // centre is right whichever corner was clicked first.
                     double left = Math.Min(vector3.x, points.Points[1].x);
                     double bottom = Math.Min(vector3.y, points.Points[1].y);
-                    double width = Math.Abs((double) (vector4.x - points.Points[0].x));
-                    double height = Math.Abs((double) (vector4.y - points.Points[0].y));
+                    double width = Math.Abs(vector4.x - points.Points[0].x);
+                    double height = Math.Abs(vector4.y - points.Points[0].y);
                     Vector3 v = new Vector3(left + (width / 2.0), bottom + (height / 2.0), 0.0);
                     Vector3 vector7 = new Vector3();
                     // The arrow follows the axis on which the cursor is farther from the centre;
                     // on a tie the vertical axis wins. It runs from the edge opposite the cursor
                     // to the edge nearest it, e.g. a 10 by 4 rectangle at the origin with the
                     // cursor at (20,3) gives an arrow from (0,2) to (10,2).
-                    if (Math.Abs((double) (v.x - point.x)) > Math.Abs((double) (v.y - point.y)))
+                    if (Math.Abs(v.x - point.x) > Math.Abs(v.y - point.y))
                     {
                         vector7.x = (point.x > v.x) ? (left + width) : left;
                         vector7.y = v.y;
