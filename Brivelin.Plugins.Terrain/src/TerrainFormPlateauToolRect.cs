@@ -46,8 +46,8 @@ namespace Brivelin.Plugins.Terrain
                 // (2,3), size 3 by 5.
                 double x = Math.Min(base.Points[0].x, base.Points[1].x);
                 double y = Math.Min(base.Points[0].y, base.Points[1].y);
-                double width = Math.Abs((double) (base.Points[1].x - base.Points[0].x));
-                double height = Math.Abs((double) (base.Points[1].y - base.Points[0].y));
+                double width = Math.Abs(base.Points[1].x - base.Points[0].x);
+                double height = Math.Abs(base.Points[1].y - base.Points[0].y);
                 this.plateauProperties.Rect = new Rect2(x, y, width, height);
                 // The flag is set only while the dialog is open and cleared after OK, so the
                 // inserted element does not keep dialog mode.
