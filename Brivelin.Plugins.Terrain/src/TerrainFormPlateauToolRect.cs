@@ -52,21 +52,21 @@ namespace Brivelin.Plugins.Terrain
                 // The flag is set only while the dialog is open and cleared after OK, so the
                 // inserted element does not keep dialog mode.
                 this.plateauProperties.EditInDialog = true;
-                TerrainFormPlateau obj2 = new TerrainFormPlateau(this.document, this.plateauProperties);
-                if (obj2.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                TerrainFormPlateau plateau = new TerrainFormPlateau(this.document, this.plateauProperties);
+                if (plateau.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    obj2.Props.EditInDialog = false;
+                    plateau.Props.EditInDialog = false;
                     // Any combine mode other than And inserts the plateau as one element on the
                     // terrain foil; And splits it into individual height points instead.
-                    if (obj2.CombineMode != BTerrain.TerrainOp.And)
+                    if (plateau.CombineMode != BTerrain.TerrainOp.And)
                     {
                         BEnvironment environment = AECManager.GetEnvironment(this.document);
-                        this.document.Insert(obj2, environment.Terrain.TerrainObject.Foil, ResourceHelper.GetString("strInsertPlateau"));
+                        this.document.Insert(plateau, environment.Terrain.TerrainObject.Foil, ResourceHelper.GetString("strInsertPlateau"));
                     }
                     else
                     {
                         BaseObjectCollList values = new BaseObjectCollList();
-                        foreach (Vertex3 vertex in obj2.HeightPoints)
+                        foreach (Vertex3 vertex in plateau.HeightPoints)
                         {
                             TerrainFormHeightPointProperties node = new TerrainFormHeightPointProperties(vertex.Position);
                             node.ReadDefaults(new CyDialogDefaultsEventArgs(node, false));
@@ -81,7 +81,7 @@ namespace Brivelin.Plugins.Terrain
                             // The 3D views are switched off and terrain updates locked so that
                             // many points are inserted without a rebuild per point; the views are
                             // switched back on only if this call actually disabled them.
-                            bool flag = this.document.DisableAllViewMans(ViewManEnableToggleFlags.Editor3D | ViewManEnableToggleFlags.Viewer3D);
+                            bool viewMansDisabled = this.document.DisableAllViewMans(ViewManEnableToggleFlags.Editor3D | ViewManEnableToggleFlags.Viewer3D);
                             try
                             {
                                 environment2.Terrain.TerrainObject.LockUpdate();
@@ -90,7 +90,7 @@ namespace Brivelin.Plugins.Terrain
                             }
                             finally
                             {
-                                if (flag)
+                                if (viewMansDisabled)
                                 {
                                     this.document.EnableAllViewMans(true);
                                 }
