@@ -183,22 +183,22 @@ namespace Brivelin.PlugIns.PlanComposition
                     // Without a source window the whole preview area is used unchanged.
                     if (iView.ViewMap.ViewForm != null) {
                         Rectangle clientRectangle = iView.ViewMap.ViewForm.ClientRectangle;
-                        float num = (float)clientRectangle.Width / (float)iView.ViewMap.ViewForm.ClientRectangle.Height;
-                        if (num > 1f) {
-                            rectangle.Height = (int)((float)this.clientRectWidth / num);
+                        float aspectRatio = (float)clientRectangle.Width / (float)iView.ViewMap.ViewForm.ClientRectangle.Height;
+                        if (aspectRatio > 1f) {
+                            rectangle.Height = (int)((float)this.clientRectWidth / aspectRatio);
                             // If the height computed from the width would overflow, the height is
                             // fixed instead. For example, a 200x300 area with ratio 0.5 first
                             // gives a width of 150.
                             if (rectangle.Height > this.clientRectHeight) {
                                 rectangle.Height = this.clientRectHeight;
-                                rectangle.Width = (int)((float)this.clientRectHeight * num);
+                                rectangle.Width = (int)((float)this.clientRectHeight * aspectRatio);
                             }
                         }
-                        else if (num < 1f) {
-                            rectangle.Width = (int)((float)this.clientRectHeight * num);
+                        else if (aspectRatio < 1f) {
+                            rectangle.Width = (int)((float)this.clientRectHeight * aspectRatio);
                             if (rectangle.Width > this.clientRectWidth) {
                                 rectangle.Width = this.clientRectWidth;
-                                rectangle.Height = (int)((float)this.clientRectWidth / num);
+                                rectangle.Height = (int)((float)this.clientRectWidth / aspectRatio);
                             }
                         }
                         else {
