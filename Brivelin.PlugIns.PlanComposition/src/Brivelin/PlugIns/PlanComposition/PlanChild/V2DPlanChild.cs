@@ -215,7 +215,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
         public override V2DBoundingBox GetDrawingRect(ViewMan2D viewMan, ViewMap2D viewMap) {
             V2DBoundingBox v2DBoundingBox = this.GetBoundingBox(viewMan, viewMap);
             // Without a view manager a scale of 50 is assumed.
-            double scale = (viewMan == null) ? 50.0 : viewMan.Scale;
+            double scale = (viewMan == null) ? ViewMan2D.DefaultScale : viewMan.Scale;
             BPlanChild bplanChild = this.owner as BPlanChild;
             // For the active child the bounds grow by ActiveFrameWidth device pixels converted to
             // world units, so that repainting covers the handles outside the frame.
