@@ -207,7 +207,7 @@ namespace Brivelin.PlugIns.DxfExport
                 if (m_exportData != null) return m_exportData.ViewManScale;
                 if (m_batchExportData != null && m_batchExportData.CurrentViewMan != null)
                     return m_batchExportData.CurrentViewMan.Scale;
-                return 50.0;
+                return ViewMan2D.DefaultScale;
             }
         }
 
