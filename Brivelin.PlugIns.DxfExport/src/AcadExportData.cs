@@ -222,7 +222,7 @@ namespace Brivelin.PlugIns.DxfExport
             {
                 // Without a view manager this falls back to a scale of 50.
                 if (this.localViewMan == null)
-                    return 50;
+                    return ViewMan2D.DefaultScale;
 
                 return this.localViewMan.Scale;
             }
