@@ -523,13 +523,13 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 				BaseLine bLine = this.m_SourceObject as BaseLine;
 				if (bLine != null)
 				{
-					string s = ResourceHelper.GetString("strToolSplitLines");
-					string s1 = ResourceHelper.GetString("strToolStep");
+					string undoText = ResourceHelper.GetString("strToolSplitLines");
+					string stepText = ResourceHelper.GetString("strToolStep");
 					// Undo is split into two entries: step 1 changes the original object in place,
 					// and step 2 adds the extra pieces as new objects.
-					string text = (newLines.Count > 1) ? s + " (" + s1 + " 1//2)" : s;
+					string firstUndoText = (newLines.Count > 1) ? undoText + " (" + stepText + " 1//2)" : undoText;
 					this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.ManipulationMultiple,
-														   text, null, false);
+														   firstUndoText, null, false);
 					this.document.DocUndoManager.AddElement(bLine);
 					// The object is taken out of the views before its geometry changes and
 					// inserted again afterwards, so the views never show stale geometry.
@@ -547,7 +547,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 					if (newLines.Count > 1)
 					{
 						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted,
-						                                       s + " (" + s1 + " 2//2)", null, false);
+						                                       undoText + " (" + stepText + " 2//2)", null, false);
 						for (int i = 1; i < newLines.Count; ++i)
 						{
 							BaseLine newLine = (BaseLine)bLine.Clone();
@@ -570,11 +570,11 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 					// The remaining pieces are joined back into polygons using the winding of the
 					// original polygon, so the result keeps its orientation.
 					Poly2List newPols = newLines.CreatePolygons(false, pol.Winding);
-					string s = ResourceHelper.GetString("strToolSplitLines");
-					string s1 = ResourceHelper.GetString("strToolStep");
-					string text = (newPols.Count > 1) ? s + " (" + s1 + " 1//2)" : s;
+					string undoText = ResourceHelper.GetString("strToolSplitLines");
+					string stepText = ResourceHelper.GetString("strToolStep");
+					string firstUndoText = (newPols.Count > 1) ? undoText + " (" + stepText + " 1//2)" : undoText;
 					this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.ManipulationMultiple,
-														   text, null, false);
+														   firstUndoText, null, false);
 					this.document.DocUndoManager.AddElement(bPoly);
 					this.document.ViewManRemove(bPoly, false);
 
@@ -587,7 +587,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
 					if (newPols.Count > 1)
 					{
 						this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Inserted,
-						                                       s + " (" + s1 + " 2//2)", null, false);
+						                                       undoText + " (" + stepText + " 2//2)", null, false);
 						for (int i = 1; i < newPols.Count; ++i)
 						{
 							BasePoly newPoly = (BasePoly)bPoly.Clone();
