@@ -7,7 +7,7 @@ using Brivelin.CyAEC;
 using Brivelin.CyAEC.Materials;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyCore;
-using C = Brivelin.CyCore;
+using CyCore = Brivelin.CyCore;
 using CyUtil = Brivelin.PrilaZo;
 using AEC = Brivelin.CyAEC;
 using IxreTia = FenviVan.MelvaTix.IxreTia;
@@ -434,7 +434,7 @@ namespace Brivelin.PlugIns.StartWizard
                                                                          Application.ActiveFoil,
                                                                          string.Empty,
                                                                          null,
-                                                                         C.Tools.Tool.ExclusiveMode.Exclusive,
+                                                                         CyCore.Tools.Tool.ExclusiveMode.Exclusive,
                                                                          _newPlanDataDialog,
                                                                          _newStoryDataDialog,
                                                                          _newRoofDataDialog,
@@ -472,7 +472,7 @@ namespace Brivelin.PlugIns.StartWizard
          try
          {
             Document _document = Application.ActiveDocument;
-            _document.DocUndoManager.OpenEntry(C.UndoRedo.UndoManager.UndoType.TaggedDoUndo, ResourceHelper.GetString("strUndoInsertPlan"));
+            _document.DocUndoManager.OpenEntry(CyCore.UndoRedo.UndoManager.UndoType.TaggedDoUndo, ResourceHelper.GetString("strUndoInsertPlan"));
 
             // View managers stay disabled while elements are inserted. They are enabled again
             // further down only if this call reported that they were active before.
