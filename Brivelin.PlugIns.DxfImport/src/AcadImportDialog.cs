@@ -7,7 +7,6 @@ using Brivelin.CyMath.Geo2D;
 using Brivelin.CyGUI.Controls;
 using Brivelin.CyGUI.Base;
 using Brivelin.PlugIns.DxfImport.Controls;
-using double_t = System.Double;
 
 namespace Brivelin.PlugIns.DxfImport
 {
