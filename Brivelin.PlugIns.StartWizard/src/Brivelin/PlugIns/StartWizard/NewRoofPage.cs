@@ -1271,11 +1271,11 @@ namespace Brivelin.PlugIns.StartWizard
                         if (creases.Contains(k) || this.roofData.RoofType == RoofWizardType.Hipped || this.roofData.RoofType == RoofWizardType.Mansard ||
                             this.roofData.RoofType == RoofWizardType.MansardEx || roofData.AttikaRoof)
                         {
-                            double num = roofSection5.RoofCreases[0].Height - baseHeight;
+                            double heightAboveBase = roofSection5.RoofCreases[0].Height - baseHeight;
                             roofSection5.InferiorPurlin.SuppHeight += roofData.AttikaRoof ?
                                 -roofSection5.InferiorPurlin.SuppHeight
-                                : num;
-                            roofSection5.RoofCreases[0].EavesHeight += num;
+                                : heightAboveBase;
+                            roofSection5.RoofCreases[0].EavesHeight += heightAboveBase;
                             // The creases are re-initialised and recalculated after the heights
                             // change so that they follow the new support height.
                             roofSection5.InitCreasesOfSection();
@@ -1387,13 +1387,13 @@ namespace Brivelin.PlugIns.StartWizard
             // height of 8.5 and stories of 2.75 + 2.75, the attic gets 3.0.
             if (this.m_selectedStory.SelectedIndex == storyData.StoryData.Count)
             {
-                double num = 0;
+                double totalStoryHeight = 0;
                 for (int i = 0; i < storyData.StoryData.Count; i++)
                 {
                     StoryInfo _info = storyData.StoryData[i];
-                    num += _info.Height;
+                    totalStoryHeight += _info.Height;
                 }
-                storyData.StoryData.Add(new StoryInfo(ResourceHelper.GetString("strAttic"), this.m_roofHeight.Value - num));
+                storyData.StoryData.Add(new StoryInfo(ResourceHelper.GetString("strAttic"), this.m_roofHeight.Value - totalStoryHeight));
             }
 
             roofData.RidgeHeight = m_roofHeight.Value;
