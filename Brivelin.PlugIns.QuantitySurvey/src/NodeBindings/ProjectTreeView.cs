@@ -153,8 +153,8 @@ namespace NodeBindings
                                             {
                                                 QuantitySurvey.documentGuids.Add(wallGuid);
                                             }
-                                            int num = QuantitySurvey.documentGuids.IndexOf(wallGuid);
-                                            index = num >= 0 ? (1 + num).ToString() : string.Empty;
+                                            int wallIndex = QuantitySurvey.documentGuids.IndexOf(wallGuid);
+                                            index = wallIndex >= 0 ? (1 + wallIndex).ToString() : string.Empty;
                                         }
                                         TreeNode nodeEntity = new TreeNode(node.GetName(foil.BaseObjectList[i]) + " " + index);
                                         // The node name is the object guid as a string; selection
@@ -252,8 +252,8 @@ namespace NodeBindings
                                             {
                                                 QuantitySurvey.documentGuids.Add(wallGuid);
                                             }
-                                            int num = QuantitySurvey.documentGuids.IndexOf(wallGuid);
-                                            index = num >= 0 ? (1 + num).ToString() : string.Empty;
+                                            int wallIndex = QuantitySurvey.documentGuids.IndexOf(wallGuid);
+                                            index = wallIndex >= 0 ? (1 + wallIndex).ToString() : string.Empty;
                                         }
                                         // List entries carry "(storey/building)" after the number.
                                         // A wall label therefore has two spaces after its name,
