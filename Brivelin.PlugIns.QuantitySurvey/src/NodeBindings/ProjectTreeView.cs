@@ -454,9 +454,9 @@ namespace NodeBindings
             {
                 // A floor is located through the guid of its room, because floors have no tree
                 // entry of their own.
-                if (((object)baseObject).GetType() == typeof(BaseFloor))
+                if (baseObject.GetType() == typeof(BaseFloor))
                 {
-                    wrGuidO = ((BaseFloor)(object)baseObject).Room.ObjectGuid;
+                    wrGuidO = ((BaseFloor)baseObject).Room.ObjectGuid;
                 }
                 else
                 {
