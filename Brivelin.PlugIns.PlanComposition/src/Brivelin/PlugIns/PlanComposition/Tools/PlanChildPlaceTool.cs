@@ -38,7 +38,7 @@ namespace Brivelin.PlugIns.PlanComposition.Tools
 			this.height = Brivelin.CyMath.Util.Abs(viewC2.y - viewC1.y);
 
 			double sc1 = viewMap.ViewMan2D.Scale;
-			double sc2 = ((ViewMan2D)(object)base.StartViewMap.ViewMan).Scale;
+			double sc2 = ((ViewMan2D)base.StartViewMap.ViewMan).Scale;
 
 			// Converts the viewport size from the source view's scale to the plan's: a 200-unit
 			// viewport at scale 50 on a sheet at scale 100 becomes 400 wide.
