@@ -138,65 +138,65 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             if (viewMan == null)
                 return null;
 
-            Vector3 vector3_1 = null, vector3_2 = null;
-            BaseArc curve1 = this.curve as BaseArc;
-            if (curve1 != null)
+            Vector3 chainStart = null, chainEnd = null;
+            BaseArc selectedArc = this.curve as BaseArc;
+            if (selectedArc != null)
             {
                 // Endpoints are compared in view-manager coordinates, the same space used for the
                 // neighbours, so NearEqual tolerances apply consistently. The result is converted
                 // back to world coordinates at the end.
-                vector3_1 = viewMan.WCtoViewManC(curve1.StartPoint);
-                vector3_2 = viewMan.WCtoViewManC(curve1.EndPoint);
+                chainStart = viewMan.WCtoViewManC(selectedArc.StartPoint);
+                chainEnd = viewMan.WCtoViewManC(selectedArc.EndPoint);
             }
-            BaseLine curve2 = this.curve as BaseLine;
-            if (curve2 != null)
+            BaseLine selectedLine = this.curve as BaseLine;
+            if (selectedLine != null)
             {
-                vector3_1 = viewMan.WCtoViewManC(curve2.StartPoint);
-                vector3_2 = viewMan.WCtoViewManC(curve2.EndPoint);
+                chainStart = viewMan.WCtoViewManC(selectedLine.StartPoint);
+                chainEnd = viewMan.WCtoViewManC(selectedLine.EndPoint);
             }
-            BasePoly curve3 = this.curve as BasePoly;
-            if (curve3 != null)
+            BasePoly selectedPolyline = this.curve as BasePoly;
+            if (selectedPolyline != null)
             {
-                vector3_1 = viewMan.WCtoViewManC(curve3.Polygon.FirstPoint);
-                vector3_2 = viewMan.WCtoViewManC(curve3.Polygon.LastPoint);
+                chainStart = viewMan.WCtoViewManC(selectedPolyline.Polygon.FirstPoint);
+                chainEnd = viewMan.WCtoViewManC(selectedPolyline.Polygon.LastPoint);
             }
             // Stays null only if the curve is none of the three supported types.
-            if (vector3_1 == null || vector3_2 == null)
+            if (chainStart == null || chainEnd == null)
                 return null;
 
-            Vector3 vector3_3 = new Vector3(vector3_1);
-            Vector3 vector3_4 = new Vector3(vector3_2);
-            Poly3 poly3 = null;
+            Vector3 previousStart = new Vector3(chainStart);
+            Vector3 previousEnd = new Vector3(chainEnd);
+            Poly3 contour = null;
             // Each pass finds one unused curve touching either open end of the chain, appends it
             // to connectedObjects and moves that end to the curve's far end. The loop stops when
             // no remaining curve touches either end.
-            while (ObtainAdjecantObject(ref vector3_1, ref vector3_2, search, connectedObjects, viewMan))
+            while (ObtainAdjecantObject(ref chainStart, ref chainEnd, search, connectedObjects, viewMan))
             {
                 // The chain is seeded from the selected curve only once a neighbour is found. When
-                // no curve touches, poly3 stays null and the method returns null.
-                if (poly3 == null)
+                // no curve touches, contour stays null and the method returns null.
+                if (contour == null)
                 {
-                    poly3 = new Poly3(8, false);
-                    BaseArc curve4 = this.curve as BaseArc;
-                    if (curve4 != null)
+                    contour = new Poly3(8, false);
+                    BaseArc arc = this.curve as BaseArc;
+                    if (arc != null)
                     {
-                        Poly3 poly3b = viewMan.WCtoViewManC(curve4.Arc.Discretize(false,
-                            curve4.Props2D.NumSegments));
-                        poly3.Points.AddRange((IEnumerable<Vector3>)poly3b.Points);
+                        Poly3 arcPoints = viewMan.WCtoViewManC(arc.Arc.Discretize(false,
+                            arc.Props2D.NumSegments));
+                        contour.Points.AddRange((IEnumerable<Vector3>)arcPoints.Points);
                     }
-                    BaseLine curve5 = this.curve as BaseLine;
-                    if (curve5 != null)
+                    BaseLine line = this.curve as BaseLine;
+                    if (line != null)
                     {
                         Poly3 points = new Poly3(2, false);
-                        points.Points.Add(viewMan.WCtoViewManC(curve5.StartPoint));
-                        points.Points.Add(viewMan.WCtoViewManC(curve5.EndPoint));
-                        poly3.Points.AddRange(points.Points);
+                        points.Points.Add(viewMan.WCtoViewManC(line.StartPoint));
+                        points.Points.Add(viewMan.WCtoViewManC(line.EndPoint));
+                        contour.Points.AddRange(points.Points);
                     }
-                    BasePoly curve6 = this.curve as BasePoly;
-                    if (curve6 != null)
+                    BasePoly polyline = this.curve as BasePoly;
+                    if (polyline != null)
                     {
-                        Poly3 points = viewMan.WCtoViewManC(curve6.Polygon);
-                        poly3.Points.AddRange((IEnumerable<Vector3>)points.Points);
+                        Poly3 points = viewMan.WCtoViewManC(polyline.Polygon);
+                        contour.Points.AddRange((IEnumerable<Vector3>)points.Points);
                     }
                 }
 
@@ -204,20 +204,20 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 if (baseObject == null)
                     break;
 
-                // The end that ObtainAdjecantObject moved tells which side grew. vector3_3 and
-                // vector3_4 keep the previous ends, so a change at point1 means prepend and a
+                // The end that ObtainAdjecantObject moved tells which side grew. previousStart and
+                // previousEnd keep the previous ends, so a change at point1 means prepend and a
                 // change at point2 means append.
-                if (!vector3_1.NearEqual(vector3_3))
+                if (!chainStart.NearEqual(previousStart))
                 {
-                    BaseArc curve4 = baseObject as BaseArc;
-                    if (curve4 != null)
+                    BaseArc arc = baseObject as BaseArc;
+                    if (arc != null)
                     {
-                        Poly3 points = viewMan.WCtoViewManC(curve4.Arc.Discretize(false,
-                            curve4.Props2D.NumSegments));
+                        Poly3 points = viewMan.WCtoViewManC(arc.Arc.Discretize(false,
+                            arc.Props2D.NumSegments));
                         // Discretization follows the arc's own direction. It is flipped when its
                         // first point is the junction, so that after the reversing inserts the
                         // junction ends up next to the existing chain.
-                        if (points.FirstPoint.NearEqual(vector3_1))
+                        if (points.FirstPoint.NearEqual(chainStart))
                             points.Points.Reverse();
 
                         // Prepending point by point from index 1 skips the shared junction point,
@@ -225,74 +225,74 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                         // order, so the far end becomes the new first point. Example: an oriented
                         // arc of [J, a, b, F] yields chain [F, b, a, J, ...].
                         for (int index = 1; index < points.Points.Count; ++index)
-                            poly3.Points.Insert(0, points.Points[index]);
+                            contour.Points.Insert(0, points.Points[index]);
                     }
-                    BaseLine curve5 = baseObject as BaseLine;
-                    if (curve5 != null)
+                    BaseLine line = baseObject as BaseLine;
+                    if (line != null)
                     {
-                        Line3 lineViewMan = viewMan.WCtoViewManC(new Line3(curve5.StartPoint,
-                            curve5.EndPoint));
+                        Line3 lineViewMan = viewMan.WCtoViewManC(new Line3(line.StartPoint,
+                            line.EndPoint));
                         // The line is oriented so that p2 is the junction, and only p1, the far
                         // end, is inserted at the front.
-                        if (lineViewMan.p2.NearEqual(vector3_1))
+                        if (lineViewMan.p2.NearEqual(chainStart))
                             lineViewMan.SwapPoints();
 
-                        poly3.Points.Insert(0, lineViewMan.p1);
+                        contour.Points.Insert(0, lineViewMan.p1);
                     }
-                    BasePoly curve6 = baseObject as BasePoly;
-                    if (curve6 != null)
+                    BasePoly polyline = baseObject as BasePoly;
+                    if (polyline != null)
                     {
-                        Poly3 points = viewMan.WCtoViewManC(curve6.Polygon);
-                        if (points.FirstPoint.NearEqual(vector3_1))
+                        Poly3 points = viewMan.WCtoViewManC(polyline.Polygon);
+                        if (points.FirstPoint.NearEqual(chainStart))
                             points.Points.Reverse();
 
                         for (int index = 1; index < points.Points.Count; ++index)
-                            poly3.Points.Insert(0, points.Points[index]);
+                            contour.Points.Insert(0, points.Points[index]);
                     }
                     // The new previous start is stored so the next pass detects which end changed
                     // next.
-                    vector3_3.CopyValuesFrom(vector3_1);
+                    previousStart.CopyValuesFrom(chainStart);
                 }
-                else if (!vector3_2.NearEqual(vector3_4))
+                else if (!chainEnd.NearEqual(previousEnd))
                 {
-                    BaseArc curve4 = baseObject as BaseArc;
-                    if (curve4 != null)
+                    BaseArc arc = baseObject as BaseArc;
+                    if (arc != null)
                     {
-                        Poly3 points = viewMan.WCtoViewManC(curve4.Arc.Discretize(false,
-                            curve4.Props2D.NumSegments));
+                        Poly3 points = viewMan.WCtoViewManC(arc.Arc.Discretize(false,
+                            arc.Props2D.NumSegments));
                         // On appending, the curve must start at the junction. Its index 0 is the
                         // shared point and is skipped below.
-                        if (points.FirstPoint.NearEqual(vector3_2))
+                        if (points.FirstPoint.NearEqual(chainEnd))
                             points.Points.Reverse();
 
                         // Example: with the chain ending at J and an arc discretized as [J, a, b,
                         // F], the points a, b and F are appended.
                         for (int index = 1; index < points.Points.Count; ++index)
-                            poly3.Points.Add(points.Points[index]);
+                            contour.Points.Add(points.Points[index]);
                     }
-                    BaseLine curve5 = baseObject as BaseLine;
-                    if (curve5 != null)
+                    BaseLine line = baseObject as BaseLine;
+                    if (line != null)
                     {
-                        Line3 lineViewMan = viewMan.WCtoViewManC(new Line3(curve5.StartPoint,
-                            curve5.EndPoint));
+                        Line3 lineViewMan = viewMan.WCtoViewManC(new Line3(line.StartPoint,
+                            line.EndPoint));
                         // The line is oriented so that p1 is the junction, and only p2, the far
                         // end, is appended.
-                        if (lineViewMan.p1.NearEqual(vector3_2))
+                        if (lineViewMan.p1.NearEqual(chainEnd))
                             lineViewMan.SwapPoints();
 
-                        poly3.Points.Add(lineViewMan.p2);
+                        contour.Points.Add(lineViewMan.p2);
                     }
-                    BasePoly curve6 = baseObject as BasePoly;
-                    if (curve6 != null)
+                    BasePoly polyline = baseObject as BasePoly;
+                    if (polyline != null)
                     {
-                        Poly3 points = viewMan.WCtoViewManC(curve6.Polygon);
-                        if (points.FirstPoint.NearEqual(vector3_2))
+                        Poly3 points = viewMan.WCtoViewManC(polyline.Polygon);
+                        if (points.FirstPoint.NearEqual(chainEnd))
                             points.Points.Reverse();
 
                         for (int index = 1; index < points.Points.Count; ++index)
-                            poly3.Points.Add(points.Points[index]);
+                            contour.Points.Add(points.Points[index]);
                     }
-                    vector3_4.CopyValuesFrom(vector3_2);
+                    previousEnd.CopyValuesFrom(chainEnd);
                 }
                 else
                 {
@@ -300,21 +300,21 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                     // curve or one matching both ends. Nothing is added for it, and it is still
                     // left in connectedObjects.
                     Logging.Log(this, string.Format("Creating contour failed.{0}{1}",
-                        Environment.NewLine, poly3), LoggingType.Debug);
+                        Environment.NewLine, contour), LoggingType.Debug);
                 }
             }
 
             // When the chain returns to its start, the duplicate closing point is dropped and the
             // polygon is marked closed instead.
-            if (poly3 != null && poly3.FirstPoint.NearEqual(poly3.LastPoint))
+            if (contour != null && contour.FirstPoint.NearEqual(contour.LastPoint))
             {
-                poly3.Points.Remove(poly3.LastPoint);
+                contour.Points.Remove(contour.LastPoint);
 
-                poly3.Closed = true;
+                contour.Closed = true;
             }
-            if (poly3 == null)
+            if (contour == null)
                 return null;
-            return viewMan.ViewManCtoWC(poly3);
+            return viewMan.ViewManCtoWC(contour);
         }
 
         /// <summary>
