@@ -323,12 +323,12 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         /// </summary>
         private Filled2DProperties GetFilledProperties()
         {
-            BaseArc curve1 = this.curve as BaseArc;
-            if (curve1 != null)
-                return curve1.Props2D;
-            BasePoly curve2 = this.curve as BasePoly;
-            if (curve2 != null)
-                return curve2.Props2D;
+            BaseArc arc = this.curve as BaseArc;
+            if (arc != null)
+                return arc.Props2D;
+            BasePoly polyline = this.curve as BasePoly;
+            if (polyline != null)
+                return polyline.Props2D;
             return Brivelin.CyCore.Application.BaseProps.FindBaseProperties(typeof(BasePoly), 0)
                 as Filled2DProperties;
         }
