@@ -530,13 +530,13 @@ namespace Brivelin.PlugIns.StartWizard
                 }
 
                 // Outer wall lines
-                Poly2 poly2_1 = planData.BuildOutline(false);
+                Poly2 outline = planData.BuildOutline(false);
 
                 // For an attika roof the outline is shrunk by the wall depth, so the roof lies
                 // inside the walls.
                 if (m_attikaRoof.Checked)
                 {
-                    poly2_1.Inflate(-planData.WallDepth);
+                    outline.Inflate(-planData.WallDepth);
                 }
 
                 try
@@ -553,19 +553,19 @@ namespace Brivelin.PlugIns.StartWizard
 
                     if (roofData.RoofType != RoofWizardType.Flat && roofData.RoofType != RoofWizardType.Attic)
                     {
-                        Poly3 poly3_1 = new Poly3();
+                        Poly3 roofOutline = new Poly3();
                         // The points are copied in reverse order, which flips the outline's
                         // winding for the roof shape.
-                        for (int j = poly2_1.PointCount - 1; j > -1; j--)
+                        for (int j = outline.PointCount - 1; j > -1; j--)
                         {
-                            poly3_1.Points.Add(new Vector3(poly2_1.Points[j].x, poly2_1.Points[j].y, 0));
+                            roofOutline.Points.Add(new Vector3(outline.Points[j].x, outline.Points[j].y, 0));
                         }
 
-                        poly3_1.Rotate(poly3_1.GetCenter(), Vector3.unitZ, roofData.PolyRotation);
+                        roofOutline.Rotate(roofOutline.GetCenter(), Vector3.unitZ, roofData.PolyRotation);
 
                         if (_RoofStyleProperties == null)
                         {
-                            roofShape = new FenviVan.MelvaTix.Elements.Roof.BaseRoofShapeEx(null, _story, poly3_1, props);
+                            roofShape = new FenviVan.MelvaTix.Elements.Roof.BaseRoofShapeEx(null, _story, roofOutline, props);
 
                             _RoofStyleProperties = null;
 
