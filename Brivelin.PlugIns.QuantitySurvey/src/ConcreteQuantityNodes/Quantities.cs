@@ -30,7 +30,7 @@ namespace ConcreteQuantityNodes {
 		internal string ElementName = String.Empty;
 		internal string WallTypeDescription = String.Empty;
 		internal string Identifier = String.Empty;
-		private readonly BaseWall m_ce;
+		private readonly BaseWall m_wall;
 
 		/// <summary>
 		/// Parameterless form leaves SourceWall and the wrapped wall null, so GetDimensions must
@@ -39,13 +39,13 @@ namespace ConcreteQuantityNodes {
 		public WallQuantityElement () : base (typeof (BaseWall), typeof (BStory)) {
 			name = Brivelin.CyAEC.ResourceHelper.GetString ("strWallSingular");
 			childTypes.Add (typeof (WindowQuantityElement));
-			m_ce = null;
+			m_wall = null;
 		}
 
 		public WallQuantityElement (BaseWall wall) : base (typeof (BaseWall), typeof (BStory)) {
 			this.SourceWall = wall;
 			name = Brivelin.CyAEC.ResourceHelper.GetString ("strWallSingular");
-			m_ce = wall;
+			m_wall = wall;
 			m_numSides = wall.LayoutProps.Layers.Count;
 			childTypes.Add (typeof (WindowQuantityElement));
 		}
@@ -294,7 +294,7 @@ namespace ConcreteQuantityNodes {
 		/// Returns length, thickness and height as x, y, z of the wall passed to the constructor.
 		/// </summary>
 		public Vector3 GetDimensions () {
-			return new Vector3 (m_ce.Length, m_ce.Thickness, m_ce.Height);
+			return new Vector3 (m_wall.Length, m_wall.Thickness, m_wall.Height);
 		}
 	}
 	#endregion Walls
