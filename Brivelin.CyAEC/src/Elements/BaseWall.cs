@@ -255,7 +255,7 @@ namespace Brivelin.CyAEC.Elements
 			}
 			if (count == 0)
 				return left;
-			middle.Divide((double)count);
+			middle.Divide(count);
 			Vector2 leftMiddle = left.Segments[0].p1.MidPoint(left.Segments[0].p2);
 			Vector2 rightMiddle = right.Segments[0].p1.MidPoint(right.Segments[0].p2);
 			return leftMiddle.GetDistanceTo(middle) <= rightMiddle.GetDistanceTo(middle) ? left : right;
