@@ -373,10 +373,10 @@ namespace Brivelin.CyAEC.Elements.Roof
 			Poly3List surfaces = roofStyle.GetRoofPolygons();
 			for (int i = 0; i < surfaces.Count; i++)
 			{
-				Poly3 surface = (Poly3)surfaces[i];
+				Poly3 surface = surfaces[i];
 				for (int j = 0; j < i; j++)
 				{
-					foreach (Vector3 other in ((Poly3)surfaces[j]).Points)
+					foreach (Vector3 other in surfaces[j].Points)
 					{
 						foreach (Vector3 p in surface.Points)
 						{
@@ -419,8 +419,8 @@ namespace Brivelin.CyAEC.Elements.Roof
 			ClearSolidGeometry();
 			for (int i = 0; i < bottom.Count && i < top.Count; i++)
 			{
-				Poly3 lower = new Poly3((Poly3)bottom[i]);
-				Poly3 upper = new Poly3((Poly3)top[i]);
+				Poly3 lower = new Poly3(bottom[i]);
+				Poly3 upper = new Poly3(top[i]);
 				if (lower.Points.Count < 3 || upper.Points.Count < 3)
 					continue;
 				if (lower.Points.Count != upper.Points.Count)
@@ -429,7 +429,7 @@ namespace Brivelin.CyAEC.Elements.Roof
 					// top polygon has a corner more or less: the slab rises square to the face.
 					Plane plane = lower.GetPolygonPlane();
 					upper = new Poly3(lower);
-					upper.Translate(plane.Normal * plane.GetDistance((Vector3)((Poly3)top[i]).Points[0]));
+					upper.Translate(plane.Normal * plane.GetDistance(top[i].Points[0]));
 				}
 				lower.Translate(level);
 				upper.Translate(level);
