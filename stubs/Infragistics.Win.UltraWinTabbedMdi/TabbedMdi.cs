@@ -69,7 +69,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                 active.WindowState = FormWindowState.Maximized;
                 active.Bounds = new System.Drawing.Rectangle(System.Drawing.Point.Empty, active.Parent.ClientSize);
             }
-            if (mdiParent != null && mdiParent.IsHandleCreated) mdiParent.BeginInvoke((Action)Refresh);
+            if (mdiParent != null && mdiParent.IsHandleCreated) mdiParent.BeginInvoke(Refresh);
             else Refresh();
         }
 
