@@ -147,7 +147,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>Builds the item of this instance for a toolbar (inMenu false) or a menu.</summary>
         internal virtual ToolStripItem CreateItem(bool inMenu)
         {
-            ToolStripItem item = inMenu ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
+            ToolStripItem item = inMenu ? new ToolStripMenuItem() : new ToolStripButton();
             item.Click += (s, e) => Manager?.OnToolClick(this);
             return item;
         }
@@ -203,7 +203,7 @@ namespace Infragistics.Win.UltraWinToolbars
         }
         internal override ToolStripItem CreateItem(bool inMenu)
         {
-            ToolStripItem item = inMenu ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
+            ToolStripItem item = inMenu ? new ToolStripMenuItem() : new ToolStripButton();
             // The state changes before the click is reported, so the click handlers see the new state.
             item.Click += (s, e) => { var set = OptionSetKey != null ? Manager?.OptionSets[OptionSetKey] : null; if (!Checked || set == null || set.AllowAllUp) Checked = !Checked; Manager?.OnToolClick(this); };
             return item;
@@ -233,7 +233,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal override ToolStripItem CreateItem(bool inMenu)
         {
-            ToolStripDropDownItem item = inMenu ? new ToolStripMenuItem() : DropDownArrowStyle == DropDownArrowStyle.Segmented ? new ToolStripSplitButton() : (ToolStripDropDownItem)new ToolStripDropDownButton();
+            ToolStripDropDownItem item = inMenu ? new ToolStripMenuItem() : DropDownArrowStyle == DropDownArrowStyle.Segmented ? new ToolStripSplitButton() : new ToolStripDropDownButton();
             // A segmented button reports a press on its button part as a click of the menu tool.
             if (item is ToolStripSplitButton split) split.ButtonClick += (s, e) => Manager?.OnToolClick(this);
             // Filled now as well (refilled on opening), so the shortcuts of its tools work before it is first opened.
@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private Control control;
         public ControlContainerTool(string key) : base(key) { }
         public Control Control { get => ((ControlContainerTool)(Root ?? this)).control; set => ((ControlContainerTool)(Root ?? this)).control = value; }
-        internal override ToolStripItem CreateItem(bool inMenu) => Control == null ? new ToolStripLabel() : (ToolStripItem)new ControlHost(Control);
+        internal override ToolStripItem CreateItem(bool inMenu) => Control == null ? new ToolStripLabel() : new ControlHost(Control);
 
         /// <summary>A control on a toolbar at its own size (Mono sizes a hosted control to its preferred size, which
         /// for a user control whose content is docked is 1 pixel wide).</summary>
@@ -378,7 +378,7 @@ namespace Infragistics.Win.UltraWinToolbars
             item.ButtonClick += (s, e) => Manager?.OnToolClick(this);
             return item;
         }
-        public void ClosePopup() { foreach (var t in ((ToolBase)(Root ?? this)).AllInstances) foreach (var i in t.Items) (i as ToolStripDropDownItem)?.HideDropDown(); }
+        public void ClosePopup() { foreach (var t in (Root ?? this).AllInstances) foreach (var i in t.Items) (i as ToolStripDropDownItem)?.HideDropDown(); }
     }
 
     public class ListToolItem
@@ -711,7 +711,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (initializing || updating > 0 || dockWithinContainer == null) { changed = true; return; }
             if (pending) return;
             pending = true;
-            if (dockWithinContainer.IsHandleCreated) dockWithinContainer.BeginInvoke((Action)Rebuild);
+            if (dockWithinContainer.IsHandleCreated) dockWithinContainer.BeginInvoke(Rebuild);
             else dockWithinContainer.HandleCreated += OnContainerHandleCreated;
         }
 
