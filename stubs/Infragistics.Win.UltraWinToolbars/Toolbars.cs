@@ -284,14 +284,14 @@ namespace Infragistics.Win.UltraWinToolbars
         private ValueList valueList = new ValueList();
         private int selectedIndex = -1;
         public ComboBoxTool(string key) : base(key) { }
-        private ComboBoxTool R => (ComboBoxTool)(Root ?? this);
-        public ValueList ValueList { get => R.valueList; set { R.valueList = value ?? new ValueList(); R.SyncAll(); } }
+        private ComboBoxTool RootCombo => (ComboBoxTool)(Root ?? this);
+        public ValueList ValueList { get => RootCombo.valueList; set { RootCombo.valueList = value ?? new ValueList(); RootCombo.SyncAll(); } }
         public int MaxLength { get; set; }
         public DropDownStyle DropDownStyle { get; set; }
         public int SelectedIndex
         {
-            get => R.selectedIndex;
-            set { if (R.selectedIndex == value) return; R.selectedIndex = value; ValueList.SelectedIndex = value; R.SyncAll(); Manager?.OnToolValueChanged(this); }
+            get => RootCombo.selectedIndex;
+            set { if (RootCombo.selectedIndex == value) return; RootCombo.selectedIndex = value; ValueList.SelectedIndex = value; RootCombo.SyncAll(); Manager?.OnToolValueChanged(this); }
         }
         public ValueListItem SelectedItem
         {
@@ -305,7 +305,7 @@ namespace Infragistics.Win.UltraWinToolbars
         }
         private string text;
         /// <summary>The selected item's text; with nothing selected, the text set last (e.g. a hint).</summary>
-        public string Text { get => SelectedItem?.DisplayText ?? R.text ?? ""; set => R.text = value; }
+        public string Text { get => SelectedItem?.DisplayText ?? RootCombo.text ?? ""; set => RootCombo.text = value; }
         internal override void Sync()
         {
             var caption = SharedProps.Caption;
