@@ -149,8 +149,7 @@ namespace Infragistics.Win.UltraWinTree
             var info = tree.HitTest(point);
             if (info.Node == null) return this;
             if (info.Location == TreeViewHitTestLocations.PlusMinus) return new ExpansionIndicatorUIElement(this, info.Node.Bounds);
-            var area = new NodeClientAreaUIElement(this, info.Node.Bounds);
-            return area;
+            return new NodeClientAreaUIElement(this, info.Node.Bounds);
         }
     }
     public class NodeClientAreaUIElement : UIElement { public NodeClientAreaUIElement(UIElement parent, Rectangle rect) : base(parent, rect) { } }
