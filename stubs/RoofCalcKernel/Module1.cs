@@ -71,7 +71,7 @@ public static unsafe class Module1
 
     private static double tol = 1E-05;
 
-    private static Net N(CRoofNet* net)
+    private static Net NetOf(CRoofNet* net)
     {
         lock (nets) return nets[net->Handle - 1];
     }
@@ -102,7 +102,7 @@ public static unsafe class Module1
     /// <summary>Empties the net: its sections and its computed surfaces.</summary>
     public static void dM(CRoofNet* net)
     {
-        Net n = N(net);
+        Net n = NetOf(net);
         n.Sections.Clear();
         n.Owners.Clear();
         n.Faces.Clear();
@@ -118,7 +118,7 @@ public static unsafe class Module1
     /// <summary>Adds a section by its base line; returns its index.</summary>
     public static int RoofNetAddSection(CRoofNet* net, double x1, double y1, double x2, double y2, int dormer, int openingCount)
     {
-        Net n = N(net);
+        Net n = NetOf(net);
         n.Sections.Add(new Section { X1 = x1, Y1 = y1, X2 = x2, Y2 = y2, Dormer = dormer, Refused = openingCount != 0 });
         return n.Sections.Count - 1;
     }
@@ -126,13 +126,13 @@ public static unsafe class Module1
     /// <summary>Appends a crease profile to a section, innermost last.</summary>
     public static void RoofNetAddProfile(CRoofNet* net, int section, WAPI_PROFILE* profile)
     {
-        N(net).Sections[section].Profiles.Add(*profile);
+        NetOf(net).Sections[section].Profiles.Add(*profile);
     }
 
     /// <summary>Appends an eaves drag point to a crease of a section (only the first crease takes them).</summary>
     public static void RoofNetAddDragPoint(CRoofNet* net, int section, int crease, double x, double overhang)
     {
-        Section s = N(net).Sections[section];
+        Section s = NetOf(net).Sections[section];
         s.Refused |= crease != 0;
         s.Drag.Add(new[] { x, overhang });
     }
@@ -140,7 +140,7 @@ public static unsafe class Module1
     /// <summary>Appends a point to a roof hole of a crease of a section; point 0 starts a new hole.</summary>
     public static void RoofNetAddHolePoint(CRoofNet* net, int section, int crease, int point, double x, double y)
     {
-        Section s = N(net).Sections[section];
+        Section s = NetOf(net).Sections[section];
         if (point == 0)
         {
             s.RoofHoles.Add(new KeyValuePair<int, List<P2>>(crease, new List<P2>()));
@@ -150,13 +150,13 @@ public static unsafe class Module1
 
     public static int RoofNetFaceCount(CRoofNet* net)
     {
-        return N(net).Faces.Count;
+        return NetOf(net).Faces.Count;
     }
 
     /// <summary>Gives the section and crease a surface belongs to; returns its corner count.</summary>
     public static int RoofNetFace(CRoofNet* net, int face, int* section, int* crease)
     {
-        Net n = N(net);
+        Net n = NetOf(net);
         *section = n.Owners[face][0];
         *crease = n.Owners[face][1];
         return n.Faces[face].Count;
@@ -165,7 +165,7 @@ public static unsafe class Module1
     /// <summary>The dormer holes cut into the surface: their indices in the net.</summary>
     public static int[] RoofNetFaceHoles(CRoofNet* net, int face)
     {
-        Net n = N(net);
+        Net n = NetOf(net);
         List<int> holes = new List<int>();
         for (int h = 0; h < n.Holes.Count; h++)
         {
@@ -180,7 +180,7 @@ public static unsafe class Module1
     /// <summary>Gives the dormer section and crease a hole comes from; returns its corner count.</summary>
     public static int RoofNetHole(CRoofNet* net, int hole, int* section, int* crease)
     {
-        Net n = N(net);
+        Net n = NetOf(net);
         *section = n.Holes[hole].Value[0];
         *crease = n.Holes[hole].Value[1];
         return n.HolePoints[hole].Count;
@@ -188,18 +188,18 @@ public static unsafe class Module1
 
     public static void RoofNetHolePoint(CRoofNet* net, int hole, int point, WAPI_POINT* result)
     {
-        *result = N(net).HolePoints[hole][point];
+        *result = NetOf(net).HolePoints[hole][point];
     }
 
     public static void RoofNetFacePoint(CRoofNet* net, int face, int point, WAPI_POINT* result)
     {
-        *result = N(net).Faces[face][point];
+        *result = NetOf(net).Faces[face][point];
     }
 
     /// <summary>Computes the roof surfaces of the net; false when it cannot.</summary>
     public static bool dc(CRoofNet* net)
     {
-        Net n = N(net);
+        Net n = NetOf(net);
         n.Owners.Clear();
         n.Faces.Clear();
         n.Holes.Clear();
