@@ -37,7 +37,7 @@ public static unsafe class Module1
         /// <summary>The eaves drag points: along the base line from its start, outward from it.</summary>
         public List<double[]> Drag = new List<double[]>();
         /// <summary>The roof holes: the crease, then the plan points.</summary>
-        public List<KeyValuePair<int, List<P2>>> RoofHoles = new List<KeyValuePair<int, List<P2>>>();
+        public List<KeyValuePair<int, List<PlanCorner>>> RoofHoles = new List<KeyValuePair<int, List<PlanCorner>>>();
     }
 
     private class Net
@@ -52,11 +52,11 @@ public static unsafe class Module1
 
     // A corner in plan and the line its outgoing edge lies on: -1 none, 0..m-1 the outline line of
     // that section, m+k the line where plane k takes over.
-    private struct P2
+    private struct PlanCorner
     {
         public double X, Y;
         public int L;
-        public P2(double x, double y, int l) { X = x; Y = y; L = l; }
+        public PlanCorner(double x, double y, int l) { X = x; Y = y; L = l; }
     }
 
     // z = A x + B y + C
@@ -143,9 +143,9 @@ public static unsafe class Module1
         Section s = NetOf(net).Sections[section];
         if (point == 0)
         {
-            s.RoofHoles.Add(new KeyValuePair<int, List<P2>>(crease, new List<P2>()));
+            s.RoofHoles.Add(new KeyValuePair<int, List<PlanCorner>>(crease, new List<PlanCorner>()));
         }
-        s.RoofHoles[s.RoofHoles.Count - 1].Value.Add(new P2(x, y, -1));
+        s.RoofHoles[s.RoofHoles.Count - 1].Value.Add(new PlanCorner(x, y, -1));
     }
 
     public static int RoofNetFaceCount(CRoofNet* net)
@@ -219,7 +219,7 @@ public static unsafe class Module1
         }
         List<RoofPlane> planes;
         List<int> planeFaces;
-        List<P2> outline;
+        List<PlanCorner> outline;
         if (!Envelope(n, roof, null, null, out planes, out planeFaces, out outline))
         {
             return false;
@@ -329,14 +329,14 @@ public static unsafe class Module1
             {
                 continue;
             }
-            List<P2> face = n.Faces[planeFaces[i]].ConvertAll(p => new P2(p.X, p.Y, -1));
+            List<PlanCorner> face = n.Faces[planeFaces[i]].ConvertAll(p => new PlanCorner(p.X, p.Y, -1));
             double sgn = PlanArea(face) > 0 ? 1 : -1;
-            foreach (KeyValuePair<int, List<P2>> h in s.RoofHoles)
+            foreach (KeyValuePair<int, List<PlanCorner>> h in s.RoofHoles)
             {
-                List<P2> hole = h.Key == planes[i].Crease ? new List<P2>(h.Value) : new List<P2>();
+                List<PlanCorner> hole = h.Key == planes[i].Crease ? new List<PlanCorner>(h.Value) : new List<PlanCorner>();
                 for (int k = 0; k < face.Count && hole.Count > 2; k++)
                 {
-                    P2 p = face[k], q = face[(k + 1) % face.Count];
+                    PlanCorner p = face[k], q = face[(k + 1) % face.Count];
                     hole = Clip(hole, sgn * (q.Y - p.Y), -sgn * (q.X - p.X), -sgn * ((q.Y - p.Y) * p.X - (q.X - p.X) * p.Y), -1, true);
                 }
                 if (hole.Count < 3 || Math.Abs(PlanArea(hole)) < tol)
@@ -356,7 +356,7 @@ public static unsafe class Module1
     // A dormer: its sections (front and sides, not closed at the back) make a roof of their own
     // within the roof's outline, kept where it stands above the roof surface under its front (the
     // parent plane); that surface gets a hole where the dormer's walls enclose it.
-    private static bool AddDormer(Net n, List<int> ids, List<RoofPlane> roofPlanes, List<int> planeFaces, List<P2> outline)
+    private static bool AddDormer(Net n, List<int> ids, List<RoofPlane> roofPlanes, List<int> planeFaces, List<PlanCorner> outline)
     {
         Section front = n.Sections[ids[0]];
         double mx = (front.X1 + front.X2) / 2, my = (front.Y1 + front.Y2) / 2;
@@ -370,7 +370,7 @@ public static unsafe class Module1
         }
         List<RoofPlane> planes;
         List<int> faces;
-        List<P2> dormerOutline;
+        List<PlanCorner> dormerOutline;
         if (!Envelope(n, ids, outline, roofPlanes[parent], out planes, out faces, out dormerOutline)
             || planeFaces[parent] < 0)
         {
@@ -378,7 +378,7 @@ public static unsafe class Module1
         }
         // The hole: within the base lines, where every dormer plane is above the parent plane.
         RoofPlane pp = roofPlanes[parent];
-        List<P2> hole = outline;
+        List<PlanCorner> hole = outline;
         double side = Side(n, ids);
         foreach (int i in ids)
         {
@@ -417,8 +417,8 @@ public static unsafe class Module1
     // The lower envelope of the crease planes of the sections ids over their outline: a closed
     // outline (the roof, start null) or, for a dormer, the start outline cut by its base lines
     // and kept above the parent plane. Adds the surfaces; planeFaces gives each plane's surface.
-    private static bool Envelope(Net n, List<int> ids, List<P2> start, RoofPlane? parent, out List<RoofPlane> planes,
-        out List<int> planeFaces, out List<P2> outline)
+    private static bool Envelope(Net n, List<int> ids, List<PlanCorner> start, RoofPlane? parent, out List<RoofPlane> planes,
+        out List<int> planeFaces, out List<PlanCorner> outline)
     {
         planes = new List<RoofPlane>();
         planeFaces = new List<int>();
@@ -444,15 +444,15 @@ public static unsafe class Module1
         reach += 1;
         if (start == null)
         {
-            outline = new List<P2>
+            outline = new List<PlanCorner>
             {
-                new P2(minX - reach, minY - reach, -1), new P2(maxX + reach, minY - reach, -1),
-                new P2(maxX + reach, maxY + reach, -1), new P2(minX - reach, maxY + reach, -1)
+                new PlanCorner(minX - reach, minY - reach, -1), new PlanCorner(maxX + reach, minY - reach, -1),
+                new PlanCorner(maxX + reach, maxY + reach, -1), new PlanCorner(minX - reach, maxY + reach, -1)
             };
         }
         else
         {
-            outline = start.ConvertAll(p => new P2(p.X, p.Y, -1));
+            outline = start.ConvertAll(p => new PlanCorner(p.X, p.Y, -1));
         }
         bool[] verge = new bool[m];
         for (int i = 0; i < m; i++)
@@ -507,7 +507,7 @@ public static unsafe class Module1
         for (int i = 0; i < planes.Count; i++)
         {
             RoofPlane pl = planes[i];
-            List<P2> poly = outline;
+            List<PlanCorner> poly = outline;
             for (int j = 0; j < planes.Count && poly.Count > 2; j++)
             {
                 if (j != i)
@@ -528,7 +528,7 @@ public static unsafe class Module1
             List<WAPI_POINT> pts = new List<WAPI_POINT>();
             for (int k = 0; k < poly.Count; k++)
             {
-                P2 a = poly[k], b = poly[(k + 1) % poly.Count];
+                PlanCorner a = poly[k], b = poly[(k + 1) % poly.Count];
                 bool flat = Math.Abs(pl.Z(a.X, a.Y) - pl.Z(b.X, b.Y)) < tol;
                 int type = a.L == -2 ? EDGE_Angle : EDGE_Nothing;
                 if (a.L >= m)
@@ -560,7 +560,7 @@ public static unsafe class Module1
 
     // The vertical surface on the verge line from a to b, topped by the corners of the sloped
     // surfaces that lie on it.
-    private static void AddGable(Net n, int g, P2 a, P2 b, int first, int sloped)
+    private static void AddGable(Net n, int g, PlanCorner a, PlanCorner b, int first, int sloped)
     {
         double dx = b.X - a.X, dy = b.Y - a.Y, len = Math.Sqrt(dx * dx + dy * dy);
         List<KeyValuePair<double, WAPI_POINT>> top = new List<KeyValuePair<double, WAPI_POINT>>();
@@ -653,39 +653,39 @@ public static unsafe class Module1
 
     // Keeps the part of the convex polygon where a x + b y + c <= 0; the new edge along the line
     // gets the label given. Coinciding planes (a = b = 0) keep all or nothing, by keepTie at c = 0.
-    private static List<P2> Clip(List<P2> poly, double a, double b, double c, int label, bool keepTie)
+    private static List<PlanCorner> Clip(List<PlanCorner> poly, double a, double b, double c, int label, bool keepTie)
     {
         double norm = Math.Sqrt(a * a + b * b);
         if (norm < 1E-12)
         {
-            return c < -tol || (Math.Abs(c) <= tol && keepTie) ? poly : new List<P2>();
+            return c < -tol || (Math.Abs(c) <= tol && keepTie) ? poly : new List<PlanCorner>();
         }
-        List<P2> res = new List<P2>();
+        List<PlanCorner> res = new List<PlanCorner>();
         for (int k = 0; k < poly.Count; k++)
         {
-            P2 p = poly[k], q = poly[(k + 1) % poly.Count];
+            PlanCorner p = poly[k], q = poly[(k + 1) % poly.Count];
             double fp = (a * p.X + b * p.Y + c) / norm, fq = (a * q.X + b * q.Y + c) / norm;
             fp = Math.Abs(fp) < 1E-09 ? 0 : fp;
             fq = Math.Abs(fq) < 1E-09 ? 0 : fq;
             if (fp <= 0)
             {
-                res.Add(new P2(p.X, p.Y, fp == 0 && fq > 0 ? label : p.L));
+                res.Add(new PlanCorner(p.X, p.Y, fp == 0 && fq > 0 ? label : p.L));
             }
             if ((fp < 0 && fq > 0) || (fp > 0 && fq < 0))
             {
                 double s = fp / (fp - fq);
-                res.Add(new P2(p.X + s * (q.X - p.X), p.Y + s * (q.Y - p.Y), fp < 0 ? label : p.L));
+                res.Add(new PlanCorner(p.X + s * (q.X - p.X), p.Y + s * (q.Y - p.Y), fp < 0 ? label : p.L));
             }
         }
         return res;
     }
 
-    private static double PlanArea(List<P2> poly)
+    private static double PlanArea(List<PlanCorner> poly)
     {
         double area = 0;
         for (int k = 0; k < poly.Count; k++)
         {
-            P2 p = poly[k], q = poly[(k + 1) % poly.Count];
+            PlanCorner p = poly[k], q = poly[(k + 1) % poly.Count];
             area += p.X * q.Y - q.X * p.Y;
         }
         return area / 2;
