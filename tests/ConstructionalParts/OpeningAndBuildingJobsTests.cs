@@ -1161,7 +1161,7 @@ namespace Tests.ConstructionalParts
 			Press(250, 100);
 			Press(250, 200);
 			Press(100, 200);
-			BaseWall first = (BaseWall)System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList));
+			BaseWall first = System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList));
 			Vector2 start = new Vector2(first.CenterLine.p1), corner = new Vector2(first.TopViewEdges[3]);
 			System.Drawing.Point click = ((ViewMap2D)view.ViewMap).WCtoDC(new Vector3(start.x, start.y + 0.8 * (corner.y - start.y), 0));
 			Vector2 raw = new Vector2(At(click.X, click.Y));
