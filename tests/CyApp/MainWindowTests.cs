@@ -543,7 +543,7 @@ namespace Tests.CyApp
 			{
 				shown = true;
 				Find<RichTextBox>(dialog).Text = content;
-				((IButtonControl)dialog.AcceptButton).PerformClick();
+				dialog.AcceptButton.PerformClick();
 			});
 
 			Assert.True(shown, "dialog");
@@ -630,7 +630,7 @@ namespace Tests.CyApp
 					shown = true;
 					Control page = dialog.PageContainer.PageNodes[0].DialogPage;
 					((ComboBox)page.Controls.Find("cboLabelType", true)[0]).SelectedIndex = (int)Brivelin.CyCore.Text.ChildTextLabelType.Rect;
-					((IButtonControl)dialog.AcceptButton).PerformClick();
+					dialog.AcceptButton.PerformClick();
 				};
 				timer.Start();
 				doc.PropertiesDialog(map);
@@ -687,7 +687,7 @@ namespace Tests.CyApp
 						return;
 					timer.Stop();
 					shown = true;
-					((IButtonControl)dialog.AcceptButton).PerformClick();
+					dialog.AcceptButton.PerformClick();
 				};
 				timer.Start();
 				doc.PropertiesDialog(map);
@@ -728,7 +728,7 @@ namespace Tests.CyApp
 						timer.Stop();
 						ListBox items = Find<Brivelin.CyCore.Serialization.ReplaceableItemsListBox>(dialog);
 						listed = items.Items.Count == 1 ? (Brivelin.CyCore.Serialization.IReplaceableItem)items.Items[0] : null;
-						((IButtonControl)dialog.CancelButton).PerformClick();
+						dialog.CancelButton.PerformClick();
 					};
 					timer.Start();
 					new Brivelin.CyCore.Serialization.DocumentLoader().Load(docFile, new System.ComponentModel.EventHandlerList());
@@ -1027,7 +1027,7 @@ namespace Tests.CyApp
 					foreach (Brivelin.CyGUI.Base.CyPageNode node in dialog.PageContainer.PageNodes)
 						if (node.DialogPage is Brivelin.CyCore.Graphics3D.MeshObjectPropertiesPage)
 							Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)node.DialogPage.Controls.Find("numWidth", true)[0], "2.5");
-					((IButtonControl)dialog.AcceptButton).PerformClick();
+					dialog.AcceptButton.PerformClick();
 				};
 				timer.Start();
 				view.Document.PropertiesDialog(view.ViewMap);
