@@ -276,7 +276,7 @@ namespace Tests.CyApp
 			foreach (int[] p in new[] { new[] { 100, y }, new[] { 250, y }, new[] { 250, y + 30 } })
 				Press(plan, p[0], p[1]);
 			Brivelin.CyCore.Sections.BSection drawn = null;
-			foreach (object o in ((BFoil)plan.ViewMap.ViewFoil).BaseObjectList)
+			foreach (object o in plan.ViewMap.ViewFoil.BaseObjectList)
 				drawn = o as Brivelin.CyCore.Sections.BSection ?? drawn;
 			return drawn;
 		}
