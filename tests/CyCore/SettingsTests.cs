@@ -96,7 +96,7 @@ namespace Tests.CyCore
 					dialog.PageContainer.SelectedPageNode = dialog.PageContainer.PageNodes[pageIndex];
 					change(dialog.PageContainer.PageNodes[pageIndex].DialogPage);
 					changed = true;
-					((IButtonControl)dialog.AcceptButton).PerformClick();
+					dialog.AcceptButton.PerformClick();
 					return;
 				}
 			};
