@@ -309,7 +309,7 @@ namespace Tests.Cygniture
 					((System.Windows.Forms.CheckBox)Find(top, "chkCreateOwnDirectory")).Checked = true;
 					subfolderFreed = Find(top, "edtsubDirectoryName").Enabled;
 					Find(top, "edtFileName").Text = fileName;
-					((System.Windows.Forms.IButtonControl)top.AcceptButton).PerformClick();
+					top.AcceptButton.PerformClick();
 				};
 				timer.Start();
 				return (System.Windows.Forms.DialogResult)settings.GetType().GetMethod("ShowDialog", Type.EmptyTypes).Invoke(settings, null);
