@@ -236,7 +236,7 @@ namespace Tests.FenviVan
 			foreach (double pitch in new double[] { 0.7, 0.6 })
 			{
 				System.Collections.IList data = shape.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
-				RoofSection section = (RoofSection)Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data)).RoofSections[0];
+				RoofSection section = Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data)).RoofSections[0];
 				section.RoofCreases[0].Pitch = pitch;
 				section.InitCreasesOfSection();
 				section.SetParents();
