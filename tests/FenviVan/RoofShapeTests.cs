@@ -109,7 +109,7 @@ namespace Tests.FenviVan
 				double longest = 0.0;
 				for (int i = 0; i < rafters.Count; i++)
 				{
-					NcBaseObj node = (NcBaseObj)((BeamRafter)rafters[i]).Bough;
+					NcBaseObj node = ((BeamRafter)rafters[i]).Bough;
 					longest = Math.Max(longest, node.Parameter[0].mVal.dVal);
 					if (i > 0)
 						Assert.InRange(node.ComputeGlobalMatrix().Origin.GetDistanceTo(((BeamRafter)rafters[i - 1]).Bough.ComputeGlobalMatrix().Origin), 0.5, 0.9);
