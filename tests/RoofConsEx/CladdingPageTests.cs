@@ -22,7 +22,7 @@ namespace Tests.RoofConsEx
 		{
 			RoofShapeProperties props = new RoofShapeProperties();
 			Crease crease = (Crease)props.DefaultCrease;
-			UserControl page = corrugated ? (UserControl)new CorrugatedSheetCladdingPage() : new StandingSeamCladdingPage();
+			UserControl page = corrugated ? new CorrugatedSheetCladdingPage() : new StandingSeamCladdingPage();
 			((Brivelin.CyGUI.Base.CyDialogPage)page).SetDataReference(props);
 
 			((CheckBox)page.Controls.Find(corrugated ? "cbWithCorrugatedSheetCladding" : "cbWithStandingSeamCladding", true)[0]).Checked = true;
@@ -39,7 +39,7 @@ namespace Tests.RoofConsEx
 		{
 			RoofShapeProperties props = new RoofShapeProperties();
 			Crease crease = (Crease)props.DefaultCrease;
-			UserControl page = corrugated ? (UserControl)new CorrugatedSheetCladdingPage() : new StandingSeamCladdingPage();
+			UserControl page = corrugated ? new CorrugatedSheetCladdingPage() : new StandingSeamCladdingPage();
 			((Brivelin.CyGUI.Base.CyDialogPage)page).SetDataReference(props);
 			((CheckBox)page.Controls.Find(corrugated ? "cbWithCorrugatedSheetCladding" : "cbWithStandingSeamCladding", true)[0]).Checked = true;
 
