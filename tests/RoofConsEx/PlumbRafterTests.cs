@@ -46,7 +46,7 @@ namespace Tests.RoofConsEx
 			Brivelin.CyCore.Collections.BaseObjectCollList rafters = crease.FindChildren(typeof(BeamRafter), true);
 			Assert.True(rafters.Count > 0);
 			foreach (BeamRafter rafter in rafters)
-				Assert.NotEmpty(((NcNode)rafter.Bough).FindNodes(NcNode.Type.CNC_SAWCUT));
+				Assert.NotEmpty(rafter.Bough.FindNodes(NcNode.Type.CNC_SAWCUT));
 			Assert.Equal(first, Rafters(crease));
 		}
 
@@ -55,7 +55,7 @@ namespace Tests.RoofConsEx
 		{
 			System.Collections.Generic.List<string> rafters = new System.Collections.Generic.List<string>();
 			foreach (BeamRafter rafter in crease.FindChildren(typeof(BeamRafter), true))
-				rafters.Add(((NcNode)rafter.Bough).Name + " " + rafter.Solids[0].Volume().ToString("F4"));
+				rafters.Add(rafter.Bough.Name + " " + rafter.Solids[0].Volume().ToString("F4"));
 			rafters.Sort();
 			return string.Join("; ", rafters.ToArray());
 		}
