@@ -30,7 +30,7 @@ namespace Tests.RoofConsEx
 			IOManager.Initialize();
 			SceneManager.StartupInitialize();
 			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
-			IView view = (IView)doc.Views[0];
+			IView view = doc.Views[0];
 			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, AECManager.GetStoryFromFoil(doc, view.ActiveFoil), Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
 			roof.Document = doc;
 			roof.RebuildSurfaces(true);
