@@ -578,7 +578,7 @@ namespace Tests.RoofConstruction
 				{
 					rafters += part.Cnt;
 					double lowest = double.MaxValue;
-					foreach (Poly3Ex faces in ((Brivelin.CySolid.Solid)((Brivelin.CyNcStruct.NcNode)part.NodeRef).SolidObject.mCySolid).FacesPolys())
+					foreach (Poly3Ex faces in part.NodeRef.SolidObject.mCySolid.FacesPolys())
 						foreach (Poly3 contour in faces.Contours)
 							foreach (Vector3 v in contour.Points)
 								lowest = System.Math.Min(lowest, Vector3.DotProduct(v - face.Points[0], up));
