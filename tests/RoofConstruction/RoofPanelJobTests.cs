@@ -487,7 +487,7 @@ namespace Tests.RoofConstruction
 			BaseRoofShape roof = NewRoof(typeof(BaseRoofShapeEx), out view);
 			Document doc = view.Document;
 			System.Collections.IList data = roof.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
-			Brivelin.CyAEC.Elements.Roof.RoofSection section = (Brivelin.CyAEC.Elements.Roof.RoofSection)Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data)).RoofSections[0];
+			Brivelin.CyAEC.Elements.Roof.RoofSection section = Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data)).RoofSections[0];
 			section.RoofCreases[0].Pitch = 0.6;
 			section.InitCreasesOfSection();
 			section.SetParents();
