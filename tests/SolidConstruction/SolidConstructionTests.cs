@@ -232,7 +232,7 @@ namespace Tests.SolidConstruction
 		{
 			// In a new document's plan: a 2 m box, and a body cutting off what lies beyond x = 0.5.
 			Document planDoc = ProgramStart.NewDocument();
-			IView view = (IView)planDoc.Views[0];
+			IView view = planDoc.Views[0];
 			SolidConstructionProperties boxProps = new SolidConstructionProperties(PrimitiveType.Box);
 			CsgNodeBox box = (CsgNodeBox)boxProps.SolidTree.Root;
 			box.Width = box.Depth = box.Height = 2;
@@ -291,7 +291,7 @@ namespace Tests.SolidConstruction
 			// A new document as the program makes it has its terrain under the whole plan; the
 			// rotation and sweep tools take their profile from the object under the cursor.
 			Document plan = ProgramStart.NewDocument();
-			IView view = (IView)plan.Views[0];
+			IView view = plan.Views[0];
 			Poly3 square = new Poly3(Brivelin.CyMath.Geo2D.Poly2.CreateShapeRectangular(0, 0, 4, 2), 0);
 			BasePoly poly = new BasePoly(plan, false, square, new Filled2DProperties(typeof(BasePoly), 0), true, true);
 			plan.Insert(poly, view.ActiveFoil, Document.UndoMode.None, false);
