@@ -207,7 +207,7 @@ namespace Tests.Terrain
 			bed.Poly = Square(0, 0, 10);
 			Place(doc, new TerrainElementBed(doc, bed));
 			SelectionList hits = new SelectionList();
-			Assert.True(((ViewMap2D) ((IView) doc.Views[0]).ViewMap).SelectByPoint(new Vector3(5, 0, 0), hits));
+			Assert.True(((ViewMap2D) doc.Views[0].ViewMap).SelectByPoint(new Vector3(5, 0, 0), hits));
 			Assert.IsType<TerrainElementBed>(hits[0].SelectedObject);
 		}
 
@@ -223,10 +223,10 @@ namespace Tests.Terrain
 
 			// As the properties dialog: its page edits a copy, which OK applies to the bed.
 			TerrainElementBedProperties edited = (TerrainElementBedProperties) bed.ElementProps.Clone();
-			((AECMaterial) edited.Materials[0]).Color = new Brivelin.CyVisu.Color4(System.Drawing.Color.Red);
+			edited.Materials[0].Color = new Brivelin.CyVisu.Color4(System.Drawing.Color.Red);
 			Assert.True(bed.ApplyDataToObject(edited, null));
 
-			Assert.Equal(1.0, ((AECMaterial) bed.ElementProps.Materials[0]).Color.r, 6);
+			Assert.Equal(1.0, bed.ElementProps.Materials[0].Color.r, 6);
 			Assert.Equal(1.0, bed.VisualizationMaterials[0].BaseColor.r, 6);
 			// The standard soil the bed started from stays as it was.
 			Assert.NotEqual(1.0, AECMaterial.Standard[1].Color.r, 6);
