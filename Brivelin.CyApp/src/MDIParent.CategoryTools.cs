@@ -44,7 +44,7 @@ namespace Brivelin.CyApp
 				// updates on.
 				updateMenusAndToolbarsFlag = this.BeginToolbarUpdate();
 
-				CategoryToolsData categoryToolsData = this.cp[categoryID] as CategoryToolsData;
+				CategoryToolsData categoryToolsData = this.m_plugInCategories[categoryID] as CategoryToolsData;
 				if (categoryToolsData == null)
 				{
 					return;

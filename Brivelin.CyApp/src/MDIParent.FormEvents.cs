@@ -199,7 +199,7 @@ namespace Brivelin.CyApp
                                 Guid toolGuid;
                                 try { toolGuid = new Guid(curTool.Key); }
                                 catch (Exception exc) { Logging.Log(this, exc); continue; }
-                                ctd = cp[toolGuid] as CategoryToolsData;
+                                ctd = m_plugInCategories[toolGuid] as CategoryToolsData;
                                 if (ctd != null)
                                 {
                                     // Only the first checked tool with category data is used.

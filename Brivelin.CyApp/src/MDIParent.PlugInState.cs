@@ -20,7 +20,7 @@ namespace Brivelin.CyApp
 		#region Member variables
 
 		/// <summary>Plug-in categories (CategoryToolsData) by category ID.</summary>
-		readonly Hashtable cp = new Hashtable();
+		readonly Hashtable m_plugInCategories = new Hashtable();
 		/// <summary>Plug-in menu entries added to the File, View, Settings, Output and Help menus, by key.</summary>
 		StringObjectDictionary cs, ct, cu, cv, cw;
 		/// <summary>Images of the plug-in menu entries.</summary>

@@ -16,7 +16,7 @@ namespace Brivelin.CyApp
     {
         /// <summary>
         /// Handles a toolbar tool click. A right click runs only right-click handlers and always
-        /// returns before the left-click logic. A left click tries, in order: a category key in cp,
+        /// returns before the left-click logic. A left click tries, in order: a category key in m_plugInCategories,
         /// then a category tool, sub tool or how tool found by searching every category. The tool
         /// key must parse as a Guid, or nothing happens.
         /// </summary>
@@ -60,7 +60,7 @@ namespace Brivelin.CyApp
             {
                 // A category key takes priority over the menu-bar searches below. A category
                 // without a right-click handler swallows the click without falling through.
-                category = cp[toolId] as CategoryToolsData;
+                category = m_plugInCategories[toolId] as CategoryToolsData;
                 if (category != null)
                 {
                     if (category.CategoryToolRightClickHandler != null)
@@ -76,14 +76,14 @@ namespace Brivelin.CyApp
                     #region Menüleiste: Was
 
                     // find all the tool data with ids equal to the one clicked
-                    foreach (DictionaryEntry whatEntry in cp)
+                    foreach (DictionaryEntry whatEntry in m_plugInCategories)
                     {
                         category = whatEntry.Value as CategoryToolsData;
                         if (category != null && category.CategoryTools != null)
                         {
                             // Only direct children of a category are matched here. The first
                             // category that holds the id wins, so duplicate ids across categories
-                            // resolve by cp's enumeration order.
+                            // resolve by m_plugInCategories's enumeration order.
                             categoryTool = category.CategoryTools[toolId];
                             if (categoryTool != null)
                             {
@@ -155,7 +155,7 @@ namespace Brivelin.CyApp
                     #region Menüleiste: Wie
 
                     // find all tool data with category ids equal to the one clicked
-                    foreach (DictionaryEntry howEntry in cp)
+                    foreach (DictionaryEntry howEntry in m_plugInCategories)
                     {
                         category = howEntry.Value as CategoryToolsData;
                         if (category != null && category.CategoryTools != null)
@@ -218,7 +218,7 @@ namespace Brivelin.CyApp
                 return;
             }
 
-            category = cp[toolId] as CategoryToolsData;
+            category = m_plugInCategories[toolId] as CategoryToolsData;
             if (category != null)
             {
                 #region Kategorie
@@ -285,8 +285,8 @@ namespace Brivelin.CyApp
 
             // Finds the clicked id at three depths: category tool, sub tool (child of a category
             // tool) or how tool (grandchild). categoryTool is set at every depth, subTool at depth
-            // two and three, howTool only at depth three. The first match in cp order wins.
-            foreach (DictionaryEntry searchEntry in cp)
+            // two and three, howTool only at depth three. The first match in m_plugInCategories order wins.
+            foreach (DictionaryEntry searchEntry in m_plugInCategories)
             {
                 category = searchEntry.Value as CategoryToolsData;
                 if (category != null && category.CategoryTools != null)

@@ -165,7 +165,7 @@ namespace Brivelin.CyApp {
                         // turned into strings because CategoryAddTools registers each category
                         // button under CategoryID.ToString(), so these strings match the keys in
                         // m_objPlugInToolbar.
-                        foreach (Object catData in cp.Values) {
+                        foreach (Object catData in m_plugInCategories.Values) {
                             CategoryToolsData lCategoryToolData = catData as CategoryToolsData;
                             if (lCategoryToolData != null && lCategoryToolData.DocumentRelated == false) {
                                 refComboToolsList.Add(lCategoryToolData.CategoryID.ToString());
@@ -439,7 +439,7 @@ namespace Brivelin.CyApp {
                 eventEnabled = DisableEvents();
                 // The category is stored under its ID before any button exists. The same entry is
                 // later read by UpdateUI and CategoryUpdateTool.
-                cp.Add(categoryToolData.CategoryID, categoryToolData);
+                m_plugInCategories.Add(categoryToolData.CategoryID, categoryToolData);
 
                 // The button key is the category ID as a string. UpdateUI relies on this when it
                 // looks up categories in m_objPlugInToolbar.
@@ -486,7 +486,7 @@ namespace Brivelin.CyApp {
             }
 
             ToolsDataList lCategoryTools = null;
-            foreach (Object lDataCategoryTool in cp.Values) {
+            foreach (Object lDataCategoryTool in m_plugInCategories.Values) {
                 CategoryToolsData lMainCategoryToolData = lDataCategoryTool as CategoryToolsData;
                 if (lMainCategoryToolData != null && lMainCategoryToolData.CategoryTools != null) {
                     // The search covers three levels: category tools, their SubOrHowTools, and one
