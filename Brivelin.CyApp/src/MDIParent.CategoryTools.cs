@@ -444,18 +444,18 @@ namespace Brivelin.CyApp
 			{
 				case MenuCategories.File:
 					// Keep track of added objects
-					if (this.cs == null)
+					if (this.m_fileMenuEntries == null)
 					{
-						this.cs = new StringObjectDictionary();
+						this.m_fileMenuEntries = new StringObjectDictionary();
 					}
-					else if (this.cs.ContainsKey(menuEntry.Key))
+					else if (this.m_fileMenuEntries.ContainsKey(menuEntry.Key))
 					{
 						throw new CyUtil.BaseArgumentOutOfRangeException("menuEntry.Key", "Entry-Key already present");
 					}
 
 					// Keys are tracked per category. A duplicate key in the same category throws
 					// here, before anything is added to the menus.
-					this.cs.Add(menuEntry.Key, menuEntry);
+					this.m_fileMenuEntries.Add(menuEntry.Key, menuEntry);
 
 					PopupMenuTool fileTool = this.m_objMainMenubar.Tools["FileMenu"] as PopupMenuTool;
 					if (fileTool != null)
@@ -466,7 +466,7 @@ namespace Brivelin.CyApp
 							// The first entry added to this category, counting entries that ended
 							// up with no parent menu, opens a new group. This puts a separator
 							// line between the built-in items and the plug-in items.
-							createNewMenuSeparator = this.cs.Count == 1;
+							createNewMenuSeparator = this.m_fileMenuEntries.Count == 1;
 						}
 
 						if (menuEntry.SubCategory == SubMenuCategories.FileImport)
@@ -483,16 +483,16 @@ namespace Brivelin.CyApp
 
 				case MenuCategories.View:
 					// Keep track of added objects
-					if (this.ct == null)
+					if (this.m_viewMenuEntries == null)
 					{
-						this.ct = new StringObjectDictionary();
+						this.m_viewMenuEntries = new StringObjectDictionary();
 					}
-					else if (this.ct.ContainsKey(menuEntry.Key))
+					else if (this.m_viewMenuEntries.ContainsKey(menuEntry.Key))
 					{
 						throw new CyUtil.BaseArgumentOutOfRangeException("menuEntry.Key", "Entry-Key already present");
 					}
 
-					this.ct.Add(menuEntry.Key, menuEntry);
+					this.m_viewMenuEntries.Add(menuEntry.Key, menuEntry);
 
 					PopupMenuTool viewTool = this.m_objMainMenubar.Tools["ViewMenu"] as PopupMenuTool;
 					if (viewTool != null)
@@ -500,7 +500,7 @@ namespace Brivelin.CyApp
 						if (menuEntry.SubCategory == SubMenuCategories.ViewTopLevel)
 						{
 							parentMenuTool = viewTool;
-							createNewMenuSeparator = this.ct.Count == 1;
+							createNewMenuSeparator = this.m_viewMenuEntries.Count == 1;
 						}
 
 						if (menuEntry.SubCategory == SubMenuCategories.ViewSwitches)
@@ -523,38 +523,38 @@ namespace Brivelin.CyApp
 
 				case MenuCategories.Settings:
 					// Keep track of added objects
-					if (this.cu == null)
+					if (this.m_settingsMenuEntries == null)
 					{
-						this.cu = new StringObjectDictionary();
+						this.m_settingsMenuEntries = new StringObjectDictionary();
 					}
-					else if (this.cu.ContainsKey(menuEntry.Key))
+					else if (this.m_settingsMenuEntries.ContainsKey(menuEntry.Key))
 					{
 						throw new CyUtil.BaseArgumentOutOfRangeException("menuEntry.Key", "Entry-key already present");
 					}
 
-					this.cu.Add(menuEntry.Key, menuEntry);
+					this.m_settingsMenuEntries.Add(menuEntry.Key, menuEntry);
 
 					PopupMenuTool settingsTool = this.m_objMainMenubar.Tools["Settings"] as PopupMenuTool;
 					if (settingsTool != null && menuEntry.SubCategory == SubMenuCategories.SettingsTopLevel)
 					{
 						parentMenuTool = settingsTool;
-						createNewMenuSeparator = this.cu.Count == 1;
+						createNewMenuSeparator = this.m_settingsMenuEntries.Count == 1;
 					}
 
 					break;
 
 				case MenuCategories.Output:
 					// Keep track of added objects
-					if (this.cv == null)
+					if (this.m_outputMenuEntries == null)
 					{
-						this.cv = new StringObjectDictionary();
+						this.m_outputMenuEntries = new StringObjectDictionary();
 					}
-					else if (this.cv.ContainsKey(menuEntry.Key))
+					else if (this.m_outputMenuEntries.ContainsKey(menuEntry.Key))
 					{
 						throw new CyUtil.BaseArgumentOutOfRangeException("menuEntry.Key", "Entry-Key already present");
 					}
 
-					this.cv.Add(menuEntry.Key, menuEntry);
+					this.m_outputMenuEntries.Add(menuEntry.Key, menuEntry);
 
 					PopupMenuTool outputTool = this.m_objMainMenubar.Tools["OutputMenu"] as PopupMenuTool;
 					if (outputTool != null)
@@ -597,16 +597,16 @@ namespace Brivelin.CyApp
 				case MenuCategories.Help:
 
 					// Keep track of added objects
-					if (this.cw == null)
+					if (this.m_helpMenuEntries == null)
 					{
-						this.cw = new StringObjectDictionary();
+						this.m_helpMenuEntries = new StringObjectDictionary();
 					}
-					else if (this.cw.ContainsKey(menuEntry.Key))
+					else if (this.m_helpMenuEntries.ContainsKey(menuEntry.Key))
 					{
 						throw new CyUtil.BaseArgumentOutOfRangeException("menuEntry.Key", "Entry-Key already present");
 					}
 
-					this.cw.Add(menuEntry.Key, menuEntry);
+					this.m_helpMenuEntries.Add(menuEntry.Key, menuEntry);
 
 					PopupMenuTool helpTool = this.m_objMainMenubar.Tools["HelpMenu"] as PopupMenuTool;
 					if (helpTool != null)
@@ -614,7 +614,7 @@ namespace Brivelin.CyApp
 						if (menuEntry.SubCategory == SubMenuCategories.HelpTopLevel)
 						{
 							parentMenuTool = helpTool;
-							createNewMenuSeparator = this.cw.Count == 1;
+							createNewMenuSeparator = this.m_helpMenuEntries.Count == 1;
 						}
 						else if (menuEntry.SubCategory == SubMenuCategories.PlugInHelp)
 						{

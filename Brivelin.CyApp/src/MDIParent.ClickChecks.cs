@@ -309,32 +309,32 @@ namespace Brivelin.CyApp
                 {
                     // Each menu has its own entry list, which may be null; a null list means the
                     // click is not handled.
-                    if (cv == null) return false;
-                    pluInMenu = cv.GetByKey(curKey) as PlugInMenuEntry;
+                    if (m_outputMenuEntries == null) return false;
+                    pluInMenu = m_outputMenuEntries.GetByKey(curKey) as PlugInMenuEntry;
                 }
                 else
                 if (curMenu.Key == "HelpMenu")
                 {
-                    if (cw == null) return false;
-                    pluInMenu = cw.GetByKey(curKey) as PlugInMenuEntry;
+                    if (m_helpMenuEntries == null) return false;
+                    pluInMenu = m_helpMenuEntries.GetByKey(curKey) as PlugInMenuEntry;
                 }
                 else
                 if (curMenu.Key == "FileMenu")
                 {
-                    if (cs == null) return false;
-                    pluInMenu = cs.GetByKey(curKey) as PlugInMenuEntry;
+                    if (m_fileMenuEntries == null) return false;
+                    pluInMenu = m_fileMenuEntries.GetByKey(curKey) as PlugInMenuEntry;
                 }
                 else
                 if (curMenu.Key == "ViewMenu")
                 {
-                    if (ct == null) return false;
-                    pluInMenu = ct.GetByKey(curKey) as PlugInMenuEntry;
+                    if (m_viewMenuEntries == null) return false;
+                    pluInMenu = m_viewMenuEntries.GetByKey(curKey) as PlugInMenuEntry;
                 }
                 else
                 if (curMenu.Key == "Settings")
                 {
-                    if (cu == null) return false;
-                    pluInMenu = cu.GetByKey(curKey) as PlugInMenuEntry;
+                    if (m_settingsMenuEntries == null) return false;
+                    pluInMenu = m_settingsMenuEntries.GetByKey(curKey) as PlugInMenuEntry;
                 }
                 // Entries without an event handler, or a top menu other than the five listed, fall
                 // through as not handled.

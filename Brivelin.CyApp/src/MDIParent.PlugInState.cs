@@ -22,7 +22,7 @@ namespace Brivelin.CyApp
 		/// <summary>Plug-in categories (CategoryToolsData) by category ID.</summary>
 		readonly Hashtable m_plugInCategories = new Hashtable();
 		/// <summary>Plug-in menu entries added to the File, View, Settings, Output and Help menus, by key.</summary>
-		StringObjectDictionary cs, ct, cu, cv, cw;
+		StringObjectDictionary m_fileMenuEntries, m_viewMenuEntries, m_settingsMenuEntries, m_outputMenuEntries, m_helpMenuEntries;
 		/// <summary>Images of the plug-in menu entries.</summary>
 		ImageList cx;
 		/// <summary>Modification categories with the tools of each.</summary>

@@ -61,33 +61,33 @@ namespace Brivelin.CyApp {
                         }
                     }
                     // Only plug-in menu entries whose activation is Always are added. The same
-                    // filter is repeated for cs, ct, cu and cw, and a null collection is skipped.
-                    if (cs != null) {
-                        foreach (StringObjectPair data in cs) {
+                    // filter is repeated for m_fileMenuEntries, m_viewMenuEntries, m_settingsMenuEntries and m_helpMenuEntries, and a null collection is skipped.
+                    if (m_fileMenuEntries != null) {
+                        foreach (StringObjectPair data in m_fileMenuEntries) {
                             PlugInMenuEntry lPlugInMenuEntry = data.Value as PlugInMenuEntry;
                             if (lPlugInMenuEntry != null && lPlugInMenuEntry.Activate == MenuEntryActivation.Always) {
                                 refToolsList.Add(lPlugInMenuEntry.Key);
                             }
                         }
                     }
-                    if (ct != null) {
-                        foreach (StringObjectPair data in ct) {
+                    if (m_viewMenuEntries != null) {
+                        foreach (StringObjectPair data in m_viewMenuEntries) {
                             PlugInMenuEntry lPlugInMenuEntry = data.Value as PlugInMenuEntry;
                             if (lPlugInMenuEntry != null && lPlugInMenuEntry.Activate == MenuEntryActivation.Always) {
                                 refToolsList.Add(lPlugInMenuEntry.Key);
                             }
                         }
                     }
-                    if (cu != null) {
-                        foreach (StringObjectPair data in cu) {
+                    if (m_settingsMenuEntries != null) {
+                        foreach (StringObjectPair data in m_settingsMenuEntries) {
                             PlugInMenuEntry lPlugInMenuEntry = data.Value as PlugInMenuEntry;
                             if (lPlugInMenuEntry != null && lPlugInMenuEntry.Activate == MenuEntryActivation.Always) {
                                 refToolsList.Add(lPlugInMenuEntry.Key);
                             }
                         }
                     }
-                    if (cw != null) {
-                        foreach (StringObjectPair data in cw) {
+                    if (m_helpMenuEntries != null) {
+                        foreach (StringObjectPair data in m_helpMenuEntries) {
                             PlugInMenuEntry lPlugInMenuEntry = data.Value as PlugInMenuEntry;
                             if (lPlugInMenuEntry != null && lPlugInMenuEntry.Activate == MenuEntryActivation.Always) {
                                 refToolsList.Add(lPlugInMenuEntry.Key);
