@@ -656,7 +656,7 @@ namespace Brivelin.CyApp
 					try
 					{
 						Appearance toolCaptionAndMenuImageAppearance = new Appearance();
-						toolCaptionAndMenuImageAppearance.Image = this.cx.Images[menuEntry.ImageIndex];
+						toolCaptionAndMenuImageAppearance.Image = this.m_plugInMenuImages.Images[menuEntry.ImageIndex];
 						newTool.SharedProps.AppearancesSmall.Appearance = toolCaptionAndMenuImageAppearance;
 						newTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
 					}
@@ -715,14 +715,14 @@ namespace Brivelin.CyApp
 		/// </summary>
 		public int AddPlugInMenuImage(Image menuImage, Color transparentColor)
 		{
-			if (this.cx == null)
+			if (this.m_plugInMenuImages == null)
 			{
-				this.cx = new ImageList();
-				this.cx.ColorDepth = ColorDepth.Depth32Bit;
-				this.cx.ImageSize = new Size(16, 16);
+				this.m_plugInMenuImages = new ImageList();
+				this.m_plugInMenuImages.ColorDepth = ColorDepth.Depth32Bit;
+				this.m_plugInMenuImages.ImageSize = new Size(16, 16);
 			}
 
-			return this.cx.Images.Add(menuImage, transparentColor);
+			return this.m_plugInMenuImages.Images.Add(menuImage, transparentColor);
 		}
 		#endregion
 	}

@@ -24,7 +24,7 @@ namespace Brivelin.CyApp
 		/// <summary>Plug-in menu entries added to the File, View, Settings, Output and Help menus, by key.</summary>
 		StringObjectDictionary m_fileMenuEntries, m_viewMenuEntries, m_settingsMenuEntries, m_outputMenuEntries, m_helpMenuEntries;
 		/// <summary>Images of the plug-in menu entries.</summary>
-		ImageList cx;
+		ImageList m_plugInMenuImages;
 		/// <summary>Modification categories with the tools of each.</summary>
 		readonly ToolGroupPairList cy = new ToolGroupPairList();
 		/// <summary>Plug-in menus of the plug-in menu bar.</summary>
