@@ -80,7 +80,7 @@ namespace Brivelin.CyApp
                 ToolDataPairList newTools = null;
                 // Matches on the tool key rather than on the ToolBase instance, because the
                 // clicked tool can be a different instance sharing the same key.
-                foreach (KeyValuePair<ToolBase, ToolDataPairList> cur in cy)
+                foreach (KeyValuePair<ToolBase, ToolDataPairList> cur in m_modificationCategories)
                 {
                     if (cur.Key.Key == tool.Key)
                     {   
@@ -126,7 +126,7 @@ namespace Brivelin.CyApp
                 if (modCatSelectedTool == null)
                     return true;
                 ToolDataPairList usedTools = null;
-                foreach (KeyValuePair<ToolBase, ToolDataPairList> cur in cy)
+                foreach (KeyValuePair<ToolBase, ToolDataPairList> cur in m_modificationCategories)
                 {
                     if (cur.Key.Key == modCatSelectedTool.Key)
                     {

@@ -26,7 +26,7 @@ namespace Brivelin.CyApp
 		/// <summary>Images of the plug-in menu entries.</summary>
 		ImageList m_plugInMenuImages;
 		/// <summary>Modification categories with the tools of each.</summary>
-		readonly ToolGroupPairList cy = new ToolGroupPairList();
+		readonly ToolGroupPairList m_modificationCategories = new ToolGroupPairList();
 		/// <summary>Plug-in menus of the plug-in menu bar.</summary>
 		readonly MenuToolEntryList m_Menu = new MenuToolEntryList();
 		/// <summary>Tools added to the application toolbars, by tool key.</summary>

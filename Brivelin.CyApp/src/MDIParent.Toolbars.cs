@@ -44,13 +44,13 @@ namespace Brivelin.CyApp
             StateButtonTool programmedModificationCategory = null;
             ToolDataPairList mapToolsToMenuEntries = null;
             // Categories are matched by key, which is the category name. The map of tools found in
-            // cy is reused, so tools added later under the same name go into the same map.
+            // m_modificationCategories is reused, so tools added later under the same name go into the same map.
             foreach (ToolBase toolBase in t_Modifications.Tools)
             {
                 if (toolBase.Key == categoryName)
                 {
                     programmedModificationCategory = toolBase as StateButtonTool;
-                    foreach (var toolbar in cy)
+                    foreach (var toolbar in m_modificationCategories)
                     {
                         if (toolbar.Key.Key == toolBase.Key)
                         {
@@ -81,11 +81,11 @@ namespace Brivelin.CyApp
                 MainToolbarsManager.Tools.Add(programmedModificationCategory);
 
                 // A new category is registered in three places: the manager's tools, t_Modifications's tools
-                // and a pairing in cy with an empty map. The lookup above expects all three
-                // together, and throws when the pairing in cy is missing.
+                // and a pairing in m_modificationCategories with an empty map. The lookup above expects all three
+                // together, and throws when the pairing in m_modificationCategories is missing.
                 t_Modifications.Tools.AddTool(programmedModificationCategory.Key);
                 mapToolsToMenuEntries = new ToolDataPairList();
-                cy.Add(new KeyValuePair<ToolBase, ToolDataPairList>(programmedModificationCategory, mapToolsToMenuEntries));
+                m_modificationCategories.Add(new KeyValuePair<ToolBase, ToolDataPairList>(programmedModificationCategory, mapToolsToMenuEntries));
             }
 
             if (tool == null)
