@@ -414,8 +414,8 @@ namespace Brivelin.CyApp
                 return false;
 
             ToolsData curToolsData = null;
-            // df is searched by key; a null key never matches.
-            foreach (KeyValuePair<String, ToolsData> cur in df)
+            // m_toolbarTools is searched by key; a null key never matches.
+            foreach (KeyValuePair<String, ToolsData> cur in m_toolbarTools)
             {
                 if (cur.Key != null && cur.Key == tool.Key)
                 {

@@ -30,7 +30,7 @@ namespace Brivelin.CyApp
 		/// <summary>Plug-in menus of the plug-in menu bar.</summary>
 		readonly MenuToolEntryList m_Menu = new MenuToolEntryList();
 		/// <summary>Tools added to the application toolbars, by tool key.</summary>
-		readonly NamedToolsDataPairList df = new NamedToolsDataPairList();
+		readonly NamedToolsDataPairList m_toolbarTools = new NamedToolsDataPairList();
 		/// <summary>How tools shown for the current What tool.</summary>
 		readonly ArrayList m_listInfoMeasure = new ArrayList();
 		/// <summary>Tools of the current plug-in category shown on the What toolbar.</summary>

@@ -370,7 +370,7 @@ namespace Brivelin.CyApp
                 this.MainToolbarsManager.Tools.Add(tool);
 
                 // save tool
-                this.df.Add(new KeyValuePair<string, ToolsData>(tool.Key, toolDescriptor));
+                this.m_toolbarTools.Add(new KeyValuePair<string, ToolsData>(tool.Key, toolDescriptor));
 
                 // add tool to toolbar
                 ToolBase toolref = null;
@@ -522,7 +522,7 @@ namespace Brivelin.CyApp
                     this.MainToolbarsManager.Tools.Add(tool);
 
                     // save tool
-                    this.df.Add(new KeyValuePair<string, ToolsData>(tool.Key, subTool));
+                    this.m_toolbarTools.Add(new KeyValuePair<string, ToolsData>(tool.Key, subTool));
                     parentMenu.Tools.Add(tool);
 
                     // The recursion stops when a level has null SubOrHowTools.
@@ -573,9 +573,9 @@ namespace Brivelin.CyApp
                     MainToolbarsManager.Tools.Remove(toolBase);
 
                     // remove tool mapping
-                    foreach (KeyValuePair<string, ToolsData> pair in this.df)
+                    foreach (KeyValuePair<string, ToolsData> pair in this.m_toolbarTools)
                     {
-                        // The df entry is removed only when its key and its ToolID both match the
+                        // The m_toolbarTools entry is removed only when its key and its ToolID both match the
                         // tool key. Exactly one entry is removed, and the break also leaves the
                         // foreach before the modified collection is enumerated again.
                         if (pair.Key != null && pair.Key == toolBase.Key)
@@ -585,7 +585,7 @@ namespace Brivelin.CyApp
                             {
                                 if (toolData.ToolID.ToString() == toolBase.Key)
                                 {
-                                    this.df.Remove(pair);
+                                    this.m_toolbarTools.Remove(pair);
                                     break;
                                 }
                             }
