@@ -34,7 +34,7 @@ namespace Brivelin.CyApp
 		/// <summary>How tools shown for the current What tool.</summary>
 		readonly ArrayList m_listInfoMeasure = new ArrayList();
 		/// <summary>Tools of the current plug-in category shown on the What toolbar.</summary>
-		readonly ArrayList cm = new ArrayList();
+		readonly ArrayList m_shownCategoryTools = new ArrayList();
 		/// <summary>Temporary How buttons (ButtonDescriptor) whose click handler runs after a click.</summary>
 		readonly ArrayList cn = new ArrayList();
 		/// <summary>Form properties of the child windows kept while tabbed MDI is switched.</summary>

@@ -233,7 +233,7 @@ namespace Brivelin.CyApp
                     categoryState = BeginToolbarUpdate();
 
                     // reset current visible state
-                    foreach (object visibleItem in cm)
+                    foreach (object visibleItem in m_shownCategoryTools)
                     {
                         ToolBase visibleTool = visibleItem as ToolBase;
                         if (visibleTool != null)
@@ -241,7 +241,7 @@ namespace Brivelin.CyApp
                             visibleTool.InstanceProps.Visible = DefaultableBoolean.False;
                         }
                     }
-                    cm.Clear();
+                    m_shownCategoryTools.Clear();
 
                     // show the tools in the current category data
                     foreach (ToolsData shownData in category.CategoryTools)
@@ -253,7 +253,7 @@ namespace Brivelin.CyApp
                         {
                             shownTool.InstanceProps.Visible = DefaultableBoolean.True;
                             shownTool.SharedProps.Enabled = true;
-                            cm.Add(shownTool);
+                            m_shownCategoryTools.Add(shownTool);
                         }
                     }
                 }
@@ -395,7 +395,7 @@ namespace Brivelin.CyApp
                     {
                         subState = BeginToolbarUpdate();
                         // f() runs before the new children are shown. It presumably clears the
-                        // previous ones, since they are not hidden here as cm is above.
+                        // previous ones, since they are not hidden here as m_shownCategoryTools is above.
                         RestoreToolbarVisibilities();
 
                         // reset current visible state
