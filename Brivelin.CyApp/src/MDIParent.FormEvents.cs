@@ -112,7 +112,7 @@ namespace Brivelin.CyApp
 							break;
 						case "How":
 							CheckExclusiveTool(curTool2, parentToolbar, true);
-							foreach (object buttonDescription in cn)
+							foreach (object buttonDescription in m_temporaryHowButtons)
 							{
                                 ButtonDescriptor bd = buttonDescription as ButtonDescriptor;
                                 if (bd != null)

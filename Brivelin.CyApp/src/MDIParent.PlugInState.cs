@@ -36,7 +36,7 @@ namespace Brivelin.CyApp
 		/// <summary>Tools of the current plug-in category shown on the What toolbar.</summary>
 		readonly ArrayList m_shownCategoryTools = new ArrayList();
 		/// <summary>Temporary How buttons (ButtonDescriptor) whose click handler runs after a click.</summary>
-		readonly ArrayList cn = new ArrayList();
+		readonly ArrayList m_temporaryHowButtons = new ArrayList();
 		/// <summary>Form properties of the child windows kept while tabbed MDI is switched.</summary>
 		readonly Hashtable co = new Hashtable();
 		/// <summary>Custom views added by plug-ins.</summary>
@@ -334,7 +334,7 @@ namespace Brivelin.CyApp
 		/// </summary>
 		bool doViewMap(ToolBase tool)
 		{
-			foreach (object buttonDescription in cn)
+			foreach (object buttonDescription in m_temporaryHowButtons)
 			{
 				Brivelin.CyGUI.ButtonDescriptor bd = buttonDescription as Brivelin.CyGUI.ButtonDescriptor;
 				if (bd != null && bd.ButtonGuid.ToString() == tool.Key)
