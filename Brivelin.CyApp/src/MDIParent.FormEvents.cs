@@ -368,7 +368,7 @@ namespace Brivelin.CyApp
                     {
                         MDIChild child = form as MDIChild;
                         if (child != null)
-                            co.Add(child.ViewGuid, child.FormProps.FormProps);
+                            m_childFormProps.Add(child.ViewGuid, child.FormProps.FormProps);
                     }
                     MainTabbedMdiManager.Enabled = enabled;
 
@@ -402,7 +402,7 @@ namespace Brivelin.CyApp
                             if (child != null)
                             {
                                 ICyPersistFormProps persistProps = child.FormProps;
-                                object formProps = co[child.ViewGuid];
+                                object formProps = m_childFormProps[child.ViewGuid];
                                 if (formProps != null)
                                     persistProps.FormProps = (CyFormProps)formProps;
                             }
@@ -424,7 +424,7 @@ namespace Brivelin.CyApp
                     {
                         // The saved properties are cleared even if restoring fails, so a later
                         // enable starts with an empty table.
-                        co.Clear();
+                        m_childFormProps.Clear();
                     }
                 }
             }

@@ -38,7 +38,7 @@ namespace Brivelin.CyApp
 		/// <summary>Temporary How buttons (ButtonDescriptor) whose click handler runs after a click.</summary>
 		readonly ArrayList m_temporaryHowButtons = new ArrayList();
 		/// <summary>Form properties of the child windows kept while tabbed MDI is switched.</summary>
-		readonly Hashtable co = new Hashtable();
+		readonly Hashtable m_childFormProps = new Hashtable();
 		/// <summary>Custom views added by plug-ins.</summary>
 		readonly List<CyBaseChild> m_CustomViews = new List<CyBaseChild>();
 		/// <summary>True while the main window loads.</summary>
