@@ -435,9 +435,9 @@ namespace Brivelin.CyApp
 		{
             #region Create SystemConfig, initialize PlugIns and load toolbars
 
-            // dh stays true for the whole load. It suppresses the Layout handler, which would
+            // m_loading stays true for the whole load. It suppresses the Layout handler, which would
             // otherwise close the splash screen and run startup routines before loading finishes.
-            dh = true;
+            m_loading = true;
             SystemConfig.Initialize(this); // <- SystemConfig needs to know the main form.
             Application.InitializeCoreTools();
             // Core tools and plug-ins must be initialized before the combo lists, the global
@@ -541,7 +541,7 @@ namespace Brivelin.CyApp
             catch (Exception exc) { Logging.Log(this, exc); }
             finally
             {
-                dh = false;
+                m_loading = false;
             }
             #endregion
 
@@ -588,7 +588,7 @@ namespace Brivelin.CyApp
 		private void OnMdiParentLayout(object sender, LayoutEventArgs e)
 		{
 			// Don't react while loading.
-            if (dh)
+            if (m_loading)
 				return;
 
             #region Initial loading, centers SpashScreen and closes it.

@@ -42,7 +42,7 @@ namespace Brivelin.CyApp
 		/// <summary>Custom views added by plug-ins.</summary>
 		readonly List<CyBaseChild> m_CustomViews = new List<CyBaseChild>();
 		/// <summary>True while the main window loads.</summary>
-		bool dh;
+		bool m_loading;
 		/// <summary>True once the first showing of the main window was handled.</summary>
 		bool dj;
 		/// <summary>True while the toolbars are set visible from code.</summary>
