@@ -594,7 +594,7 @@ namespace Brivelin.CyApp
             #region Initial loading, centers SpashScreen and closes it.
 
 			// Load first time.
-			if (!dj && e.AffectedProperty == "Visible")
+			if (!m_firstShowHandled && e.AffectedProperty == "Visible")
 			{
 				try
 				{
@@ -624,7 +624,7 @@ namespace Brivelin.CyApp
 				}
 				finally
 				{
-					dj = true;
+					m_firstShowHandled = true;
 				}
 			}
             #endregion

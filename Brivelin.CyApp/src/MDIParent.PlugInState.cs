@@ -44,7 +44,7 @@ namespace Brivelin.CyApp
 		/// <summary>True while the main window loads.</summary>
 		bool m_loading;
 		/// <summary>True once the first showing of the main window was handled.</summary>
-		bool dj;
+		bool m_firstShowHandled;
 		/// <summary>True while the toolbars are set visible from code.</summary>
 		bool dn;
 		/// <summary>File dropped onto the main window.</summary>
