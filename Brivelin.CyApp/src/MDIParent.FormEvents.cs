@@ -273,9 +273,9 @@ namespace Brivelin.CyApp
 		}
 		private void OnMenuFormClosing(object sender, ToolbarModifiedEventArgs e)
 		{
-            // While dn is set, toolbar changes are ignored and no menu check state or
+            // While m_settingToolbarVisibility is set, toolbar changes are ignored and no menu check state or
             // configuration is written.
-            if (dn)
+            if (m_settingToolbarVisibility)
                 return;
 
 			// Set visibility for toolbar

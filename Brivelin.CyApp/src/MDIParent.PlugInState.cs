@@ -46,7 +46,7 @@ namespace Brivelin.CyApp
 		/// <summary>True once the first showing of the main window was handled.</summary>
 		bool m_firstShowHandled;
 		/// <summary>True while the toolbars are set visible from code.</summary>
-		bool dn;
+		bool m_settingToolbarVisibility;
 		/// <summary>File dropped onto the main window.</summary>
 		string dm;
 		/// <summary>The guide type chosen last, handed on to the guide tools.</summary>

@@ -268,9 +268,9 @@ namespace Brivelin.CyApp
             }
 
 
-            // dn is set only while Visible is changed and cleared straight after. This is the only
+            // m_settingToolbarVisibility is set only while Visible is changed and cleared straight after. This is the only
             // window in which it reads true.
-            this.dn = true;
+            this.m_settingToolbarVisibility = true;
             // Here the key is the enum name, unlike the numeric key used for the settings lookup
             // above.
             string toolbarKey = toolbar.ToString();
@@ -279,7 +279,7 @@ namespace Brivelin.CyApp
                 MainToolbarsManager.Toolbars[toolbarKey].Visible = visible;
             }
 
-            this.dn = false;
+            this.m_settingToolbarVisibility = false;
         }
 
         /// <param name="toolBar">Tool bar</param>
