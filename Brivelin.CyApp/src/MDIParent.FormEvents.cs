@@ -678,14 +678,14 @@ namespace Brivelin.CyApp
                     if (IOManager.IORegistry[CyFileType.Script].IsSupportedFileType(fileName))
                     {
                         e.Effect = DragDropEffects.Copy;
-                        dm = fileName;
+                        m_droppedFile = fileName;
                     }
                     else
                         e.Effect = DragDropEffects.None;
                 }
                 catch
                 {
-                    // If the file type lookup throws, the filename is dropped and dm is cleared
+                    // If the file type lookup throws, the filename is dropped and m_droppedFile is cleared
                     // below, so a later drop has nothing to open.
                     fileName = null;
                 }
@@ -694,7 +694,7 @@ namespace Brivelin.CyApp
             {
                 // Couldn't determine filename, don't let drop from occurring
                 if (string.IsNullOrEmpty(fileName))
-                    dm = null;
+                    m_droppedFile = null;
             }
 		}
 
@@ -706,17 +706,17 @@ namespace Brivelin.CyApp
         private void OnMdiParentDragDrop(object sender, DragEventArgs e)
         {
             // An empty name is turned into null before it is passed to OpenDocument.
-            if (string.IsNullOrEmpty(dm))
-                dm = null;
+            if (string.IsNullOrEmpty(m_droppedFile))
+                m_droppedFile = null;
             try
             {
-                try { Application.DocManager.OpenDocument(dm); }
+                try { Application.DocManager.OpenDocument(m_droppedFile); }
                 catch (Exception exc) { Logging.Log(this, exc); }
             }
             finally
             {
                 // reset
-                dm = null;
+                m_droppedFile = null;
             }
         }
 

@@ -48,7 +48,7 @@ namespace Brivelin.CyApp
 		/// <summary>True while the toolbars are set visible from code.</summary>
 		bool m_settingToolbarVisibility;
 		/// <summary>File dropped onto the main window.</summary>
-		string dm;
+		string m_droppedFile;
 		/// <summary>The guide type chosen last, handed on to the guide tools.</summary>
 		string m_infoGuideUIType = "GuideLine";
 
