@@ -261,7 +261,7 @@ namespace Brivelin.CyApp
                     // One branch covers both keys: true for "ShowAllToolbars", false for
                     // "HideAllToolbars".
                     curToolbars.Visible = tool.Key == "ShowAllToolbars";
-                    // The new visibility of each toolbar goes through fh and ip with its config
+                    // The new visibility of each toolbar goes through GetToolbarCfg and SerializeToolbar with its config
                     // category.
                     CyConfigCategory catObject = GetToolbarCfg(curToolbars, true);
                     SerializeToolbar(curToolbars, catObject, true);

@@ -276,7 +276,7 @@ namespace Brivelin.CyApp
 		/// </summary>
 		void ToolClickandUpdateComboTool(ToolBase tool, MouseButtons button)
 		{
-			fh(tool, button);
+			RoutePlugInToolClick(tool, button);
 		}
 
 		/// <summary>
@@ -325,7 +325,7 @@ namespace Brivelin.CyApp
 			Guid toolId;
 			if (Guid.TryParse(tool.Key, out toolId) == false)
 				return false;
-			fh(tool, button);
+			RoutePlugInToolClick(tool, button);
 			return true;
 		}
 

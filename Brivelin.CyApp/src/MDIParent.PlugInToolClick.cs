@@ -20,7 +20,7 @@ namespace Brivelin.CyApp
         /// then a category tool, sub tool or how tool found by searching every category. The tool
         /// key must parse as a Guid, or nothing happens.
         /// </summary>
-        private void fh(ToolBase tool, MouseButtons button)
+        private void RoutePlugInToolClick(ToolBase tool, MouseButtons button)
         {
             if (tool == null)
             {
