@@ -22,23 +22,23 @@ namespace Brivelin.CyCatalog {
   /// three managers are built once in the static constructor, so every lookup shares them.
   /// </summary>
   public sealed class ResourceHelper {
-    private static ResourceManager rx, ry, rz;
+    private static ResourceManager stringResources, imageResources, guidResources;
     static ResourceHelper() {
-      rx = new ResourceManager("Brivelin.CyCatalog.Resources.Strings", typeof(ResourceHelper).Assembly);
-      ry = new ResourceManager("Brivelin.CyCatalog.Resources.Images", typeof(ResourceHelper).Assembly);
-      rz = new ResourceManager("Brivelin.CyCatalog.Resources.Guids", typeof(ResourceHelper).Assembly);
+      stringResources = new ResourceManager("Brivelin.CyCatalog.Resources.Strings", typeof(ResourceHelper).Assembly);
+      imageResources = new ResourceManager("Brivelin.CyCatalog.Resources.Images", typeof(ResourceHelper).Assembly);
+      guidResources = new ResourceManager("Brivelin.CyCatalog.Resources.Guids", typeof(ResourceHelper).Assembly);
     }
     public static Bitmap LoadBitmap(string name) {
       // Copies the resource image into a new Bitmap, so callers own and may dispose the result;
       // the image read from the resources is disposed here.
-      using (Image image = (Image)ry.GetObject(name)) {
+      using (Image image = (Image)imageResources.GetObject(name)) {
         return new Bitmap(image);
       }
     }
-    public static string GetString(string name) { return rx.GetString(name); }    
+    public static string GetString(string name) { return stringResources.GetString(name); }    
     /// <summary>
     /// The stored text must parse as a GUID, or the constructor throws.
     /// </summary>
-    public static Guid GetGuid(string guidName) { return new System.Guid(rz.GetString(guidName)); }        
+    public static Guid GetGuid(string guidName) { return new System.Guid(guidResources.GetString(guidName)); }        
   }  
 }
