@@ -15,110 +15,110 @@ namespace App.Rendering
 	{
 		/// <summary>
 		/// Sets blend, depth-write, texture, texgen, material colours and culling for one material;
-		/// g forces the see-through path and a full re-apply, i is the texture matrix used when no
+		/// ghost forces the see-through path and a full re-apply, textureMatrix is the texture matrix used when no
 		/// reflection map applies.
 		/// </summary>
-		private void ApplyMaterial(IMaterial a, bool g, Matrix4 i)
+		private void ApplyMaterial(IMaterial material, bool ghost, Matrix4 textureMatrix)
 		{
-			// Skips all state changes only when the same material was applied last without g or a
-			// texture matrix, and g is false.
-			if (currentMaterial == a && !g)
+			// Skips all state changes only when the same material was applied last without ghost or a
+			// texture matrix, and ghost is false.
+			if (currentMaterial == material && !ghost)
 			{
 				return;
 			}
-			float[] j = new float[4];
-			Color4 k;
-			float l = 1f;
-			bool m = false;
-			ITexture n;
-			if (a.HasTexture)
+			float[] color = new float[4];
+			Color4 sourceColor;
+			float alpha = 1f;
+			bool textureHasAlpha = false;
+			ITexture baseTexture;
+			if (material.HasTexture)
 			{
-				n = a.BaseTexture;
-				if (n != null)
+				baseTexture = material.BaseTexture;
+				if (baseTexture != null)
 				{
-					m = n.AlphaChannel;
+					textureHasAlpha = baseTexture.AlphaChannel;
 				}
 			}
-			if (a.HasTransparency || m || g)
+			if (material.HasTransparency || textureHasAlpha || ghost)
 			{
-				l = (float)a.Transparency;
-				if (g)
+				alpha = (float)material.Transparency;
+				if (ghost)
 				{
-					// With g set, transparency is raised by 0.35, so 0.0 becomes 0.35 and blending
+					// With ghost set, transparency is raised by 0.35, so 0.0 becomes 0.35 and blending
 					// is always switched on.
-					l += 0.35f;
+					alpha += 0.35f;
 				}
 				// Values at or below 0.01 count as opaque unless the texture carries its own alpha
 				// channel.
-				if (l > 0.01f || m)
+				if (alpha > 0.01f || textureHasAlpha)
 				{
 					Gl.glEnable(3042);
 					Gl.glBlendFunc(771, 770);
 					// Depth writes are turned off while blending so later see-through items behind
 					// this one are still drawn.
 					Gl.glDepthMask(0);
-					if (l <= 0.01)
+					if (alpha <= 0.01)
 					{
-						if (m)
+						if (textureHasAlpha)
 						{
 							// A texture with alpha but no material transparency keeps alpha 1 so
 							// only the texture alpha shows through.
-							l = 1f;
+							alpha = 1f;
 						}
 					}
 				}
 				else
 				{
-					l = 1f;
+					alpha = 1f;
 					Gl.glDisable(3042);
 					Gl.glDepthMask(1);
 				}
 			}
 			else
 			{
-				l = 1f;
+				alpha = 1f;
 				Gl.glDisable(3042);
 				Gl.glDepthMask(1);
 			}
-			ITexture o = null;
-			if (a.HasTexture || a.ReflectionMap)
+			ITexture texture = null;
+			if (material.HasTexture || material.ReflectionMap)
 			{
 				if (DisplayMode == DisplayMode.GouraudTextured || DisplayMode == DisplayMode.FlatTextured || DisplayMode == DisplayMode.Inklined || DisplayMode == DisplayMode.FullFeatured)
 				{
 					if (BackgroundMode == BackgroundMode.ImageEnvMap)
 					{
-						if (a.ReflectionMap)
+						if (material.ReflectionMap)
 						{
 							// With an image environment map the background image is the reflection
 							// source; the base texture is the fallback when there is none.
-							o = BackgroundImage;
-							if (o == null)
+							texture = BackgroundImage;
+							if (texture == null)
 							{
-								o = a.BaseTexture;
+								texture = material.BaseTexture;
 							}
 						}
 						else
 						{
-							o = a.BaseTexture;
+							texture = material.BaseTexture;
 						}
 					}
 					else
 					{
-						o = a.BaseTexture;
+						texture = material.BaseTexture;
 					}
-					if (o != null)
+					if (texture != null)
 					{
-						int p = textureBinder.TextureToGL(o);
+						int textureId = textureBinder.TextureToGL(texture);
 						// A negative id means no GL texture is available, so texturing is off and
-						// o is cleared for the colour choices below.
-						if (p >= 0)
+						// texture is cleared for the colour choices below.
+						if (textureId >= 0)
 						{
 							Gl.glEnable(3553);
-							Gl.glBindTexture(3553, p);
+							Gl.glBindTexture(3553, textureId);
 						}
 						else
 						{
-							o = null;
+							texture = null;
 							Gl.glDisable(3553);
 						}
 					}
@@ -126,19 +126,19 @@ namespace App.Rendering
 					{
 						Gl.glDisable(3553);
 					}
-					if (o != null && a.ReflectionMap)
+					if (texture != null && material.ReflectionMap)
 					{
 						Gl.glTexGeni(8192, 9472, 9218);
 						Gl.glTexGeni(8193, 9472, 9218);
 						Gl.glEnable(3168);
 						Gl.glEnable(3169);
 						Gl.glMatrixMode(5890);
-						Matrix4 q = new Matrix4();
-						q.InitIdentity();
+						Matrix4 reflectionMatrix = new Matrix4();
+						reflectionMatrix.InitIdentity();
 						// Negating the second axis flips the texture's vertical direction for the
 						// generated coordinates.
-						q[1, 1] = -1;
-						matrixBuffer = q.AsArray;
+						reflectionMatrix[1, 1] = -1;
+						matrixBuffer = reflectionMatrix.AsArray;
 						Gl.glLoadMatrixd(matrixBuffer);
 						Gl.glMatrixMode(5888);
 					}
@@ -149,9 +149,9 @@ namespace App.Rendering
 						Gl.glTexGeni(8192, 9472, 9216);
 						Gl.glTexGeni(8193, 9472, 9216);
 						Gl.glMatrixMode(5890);
-						if (i != (Matrix4)null)
+						if (textureMatrix != (Matrix4)null)
 						{
-							matrixBuffer = i.AsArray;
+							matrixBuffer = textureMatrix.AsArray;
 							Gl.glLoadMatrixd(matrixBuffer);
 						}
 						else
@@ -186,65 +186,65 @@ namespace App.Rendering
 			}
 			// Without modulation the texture supplies the colour, so only grey at the diffuse
 			// intensity is used.
-			if (o != null && !a.TextureModulation)
+			if (texture != null && !material.TextureModulation)
 			{
-				j[0] = (float)a.DiffuseIntensity;
-				j[1] = (float)a.DiffuseIntensity;
-				j[2] = (float)a.DiffuseIntensity;
+				color[0] = (float)material.DiffuseIntensity;
+				color[1] = (float)material.DiffuseIntensity;
+				color[2] = (float)material.DiffuseIntensity;
 			}
 			else
 			{
-				k = a.BaseColor;
-				j[0] = (float)((double)k.r * a.DiffuseIntensity);
-				j[1] = (float)((double)k.g * a.DiffuseIntensity);
-				j[2] = (float)((double)k.b * a.DiffuseIntensity);
+				sourceColor = material.BaseColor;
+				color[0] = (float)((double)sourceColor.r * material.DiffuseIntensity);
+				color[1] = (float)((double)sourceColor.g * material.DiffuseIntensity);
+				color[2] = (float)((double)sourceColor.b * material.DiffuseIntensity);
 			}
-			j[3] = l;
-			Gl.glMaterialfv(1032, 4608, j);
-			if (o != null && !a.TextureModulation)
+			color[3] = alpha;
+			Gl.glMaterialfv(1032, 4608, color);
+			if (texture != null && !material.TextureModulation)
 			{
-				j[0] = (float)a.DiffuseIntensity;
-				j[1] = (float)a.DiffuseIntensity;
-				j[2] = (float)a.DiffuseIntensity;
+				color[0] = (float)material.DiffuseIntensity;
+				color[1] = (float)material.DiffuseIntensity;
+				color[2] = (float)material.DiffuseIntensity;
 			}
-			else if (o != null && a.TextureModulation)
+			else if (texture != null && material.TextureModulation)
 			{
-				k = a.BaseColor;
+				sourceColor = material.BaseColor;
 				// Mixes base colour toward white by TextureMix: r 0.5 with mix 0.4 gives
 				// 0.5*0.4+0.6 = 0.8, then times intensity.
-				j[0] = (float)(((double)k.r * (1.0 * (double)a.TextureMix) + (1.0 - (double)a.TextureMix)) * a.DiffuseIntensity);
-				j[1] = (float)(((double)k.g * (1.0 * (double)a.TextureMix) + (1.0 - (double)a.TextureMix)) * a.DiffuseIntensity);
-				j[2] = (float)(((double)k.b * (1.0 * (double)a.TextureMix) + (1.0 - (double)a.TextureMix)) * a.DiffuseIntensity);
+				color[0] = (float)(((double)sourceColor.r * (1.0 * (double)material.TextureMix) + (1.0 - (double)material.TextureMix)) * material.DiffuseIntensity);
+				color[1] = (float)(((double)sourceColor.g * (1.0 * (double)material.TextureMix) + (1.0 - (double)material.TextureMix)) * material.DiffuseIntensity);
+				color[2] = (float)(((double)sourceColor.b * (1.0 * (double)material.TextureMix) + (1.0 - (double)material.TextureMix)) * material.DiffuseIntensity);
 			}
 			else
 			{
-				k = a.BaseColor;
-				j[0] = (float)((double)k.r * a.DiffuseIntensity);
-				j[1] = (float)((double)k.g * a.DiffuseIntensity);
-				j[2] = (float)((double)k.b * a.DiffuseIntensity);
+				sourceColor = material.BaseColor;
+				color[0] = (float)((double)sourceColor.r * material.DiffuseIntensity);
+				color[1] = (float)((double)sourceColor.g * material.DiffuseIntensity);
+				color[2] = (float)((double)sourceColor.b * material.DiffuseIntensity);
 			}
-			j[3] = l;
-			Gl.glMaterialfv(1032, 4609, j);
-			if (!a.HasSpecular)
+			color[3] = alpha;
+			Gl.glMaterialfv(1032, 4609, color);
+			if (!material.HasSpecular)
 			{
-				j[0] = j[1] = j[2] = 0f;
-				j[3] = l;
-				Gl.glMaterialfv(1032, 4610, j);
+				color[0] = color[1] = color[2] = 0f;
+				color[3] = alpha;
+				Gl.glMaterialfv(1032, 4610, color);
 				// Shininess is scaled to the 0–128 exponent range, so 0.5 gives 64.
-				Gl.glMaterialf(1032, 5633, (float)a.Shininess * 128f);
+				Gl.glMaterialf(1032, 5633, (float)material.Shininess * 128f);
 				Gl.glLightModeli(33272, 33273);
 			}
 			else
 			{
-				k = a.SpecularColor;
+				sourceColor = material.SpecularColor;
 				// Specular intensity is capped at 1 so the colour is never brightened.
-				j[0] = (float)((double)k.r * System.Math.Min(1.0, a.SpecularIntensity));
-				j[1] = (float)((double)k.g * System.Math.Min(1.0, a.SpecularIntensity));
-				j[2] = (float)((double)k.b * System.Math.Min(1.0, a.SpecularIntensity));
-				j[3] = l;
-				Gl.glMaterialfv(1032, 4610, j);
-				Gl.glMaterialf(1032, 5633, (float)a.Shininess * 128f);
-				if (o != null)
+				color[0] = (float)((double)sourceColor.r * System.Math.Min(1.0, material.SpecularIntensity));
+				color[1] = (float)((double)sourceColor.g * System.Math.Min(1.0, material.SpecularIntensity));
+				color[2] = (float)((double)sourceColor.b * System.Math.Min(1.0, material.SpecularIntensity));
+				color[3] = alpha;
+				Gl.glMaterialfv(1032, 4610, color);
+				Gl.glMaterialf(1032, 5633, (float)material.Shininess * 128f);
+				if (texture != null)
 				{
 					// With a texture, the light-model setting chosen here differs from the
 					// untextured and non-specular cases.
@@ -255,20 +255,20 @@ namespace App.Rendering
 					Gl.glLightModeli(33272, 33273);
 				}
 			}
-			if (!a.HasEmissive)
+			if (!material.HasEmissive)
 			{
-				j[0] = j[1] = j[2] = 0f;
+				color[0] = color[1] = color[2] = 0f;
 			}
 			else
 			{
-				k = a.EmissiveColor;
-				j[0] = (float)((double)k.r * a.EmissiveIntensity);
-				j[1] = (float)((double)k.g * a.EmissiveIntensity);
-				j[2] = (float)((double)k.b * a.EmissiveIntensity);
+				sourceColor = material.EmissiveColor;
+				color[0] = (float)((double)sourceColor.r * material.EmissiveIntensity);
+				color[1] = (float)((double)sourceColor.g * material.EmissiveIntensity);
+				color[2] = (float)((double)sourceColor.b * material.EmissiveIntensity);
 			}
-			j[3] = l;
-			Gl.glMaterialfv(1032, 5632, j);
-			if (a.TwoSided)
+			color[3] = alpha;
+			Gl.glMaterialfv(1032, 5632, color);
+			if (material.TwoSided)
 			{
 				Gl.glDisable(2884);
 			}
@@ -276,13 +276,13 @@ namespace App.Rendering
 			{
 				Gl.glEnable(2884);
 			}
-			currentMaterial = (g || i != (Matrix4)null) ? null : a;
+			currentMaterial = (ghost || textureMatrix != (Matrix4)null) ? null : material;
 		}
 
-		private void CollectSceneNode(ISceneNode a)
+		private void CollectSceneNode(ISceneNode node)
 		{
-			IDisplayList f = a.DisplayList;
-			if (f == null)
+			IDisplayList displayList = node.DisplayList;
+			if (displayList == null)
 			{
 				return;
 			}
@@ -290,10 +290,10 @@ namespace App.Rendering
 			{
 				sceneNodes = new SceneNodeList();
 			}
-			sceneNodes.Add(a);
+			sceneNodes.Add(node);
 		}
 
-		private void SortSceneNodes(ICameraNode a)
+		private void SortSceneNodes(ICameraNode camera)
 		{
 			if (sceneNodes == null || sceneNodes.Count <= 1)
 			{
@@ -301,7 +301,7 @@ namespace App.Rendering
 			}
 			// Sorting by camera distance lets see-through items draw in a correct order; zero or
 			// one item needs no sort.
-			sceneNodes.Sort(new DistanceToCameraComparer(a));
+			sceneNodes.Sort(new DistanceToCameraComparer(camera));
 		}
 	}
 
