@@ -195,9 +195,9 @@ namespace App.Rendering
 			else
 			{
 				sourceColor = material.BaseColor;
-				color[0] = (float)((double)sourceColor.r * material.DiffuseIntensity);
-				color[1] = (float)((double)sourceColor.g * material.DiffuseIntensity);
-				color[2] = (float)((double)sourceColor.b * material.DiffuseIntensity);
+				color[0] = (float)(sourceColor.r * material.DiffuseIntensity);
+				color[1] = (float)(sourceColor.g * material.DiffuseIntensity);
+				color[2] = (float)(sourceColor.b * material.DiffuseIntensity);
 			}
 			color[3] = alpha;
 			Gl.glMaterialfv(1032, 4608, color);
@@ -212,16 +212,16 @@ namespace App.Rendering
 				sourceColor = material.BaseColor;
 				// Mixes base colour toward white by TextureMix: r 0.5 with mix 0.4 gives
 				// 0.5*0.4+0.6 = 0.8, then times intensity.
-				color[0] = (float)(((double)sourceColor.r * (1.0 * (double)material.TextureMix) + (1.0 - (double)material.TextureMix)) * material.DiffuseIntensity);
-				color[1] = (float)(((double)sourceColor.g * (1.0 * (double)material.TextureMix) + (1.0 - (double)material.TextureMix)) * material.DiffuseIntensity);
-				color[2] = (float)(((double)sourceColor.b * (1.0 * (double)material.TextureMix) + (1.0 - (double)material.TextureMix)) * material.DiffuseIntensity);
+				color[0] = (float)((sourceColor.r * (1.0 * material.TextureMix) + (1.0 - material.TextureMix)) * material.DiffuseIntensity);
+				color[1] = (float)((sourceColor.g * (1.0 * material.TextureMix) + (1.0 - material.TextureMix)) * material.DiffuseIntensity);
+				color[2] = (float)((sourceColor.b * (1.0 * material.TextureMix) + (1.0 - material.TextureMix)) * material.DiffuseIntensity);
 			}
 			else
 			{
 				sourceColor = material.BaseColor;
-				color[0] = (float)((double)sourceColor.r * material.DiffuseIntensity);
-				color[1] = (float)((double)sourceColor.g * material.DiffuseIntensity);
-				color[2] = (float)((double)sourceColor.b * material.DiffuseIntensity);
+				color[0] = (float)(sourceColor.r * material.DiffuseIntensity);
+				color[1] = (float)(sourceColor.g * material.DiffuseIntensity);
+				color[2] = (float)(sourceColor.b * material.DiffuseIntensity);
 			}
 			color[3] = alpha;
 			Gl.glMaterialfv(1032, 4609, color);
@@ -238,9 +238,9 @@ namespace App.Rendering
 			{
 				sourceColor = material.SpecularColor;
 				// Specular intensity is capped at 1 so the colour is never brightened.
-				color[0] = (float)((double)sourceColor.r * System.Math.Min(1.0, material.SpecularIntensity));
-				color[1] = (float)((double)sourceColor.g * System.Math.Min(1.0, material.SpecularIntensity));
-				color[2] = (float)((double)sourceColor.b * System.Math.Min(1.0, material.SpecularIntensity));
+				color[0] = (float)(sourceColor.r * System.Math.Min(1.0, material.SpecularIntensity));
+				color[1] = (float)(sourceColor.g * System.Math.Min(1.0, material.SpecularIntensity));
+				color[2] = (float)(sourceColor.b * System.Math.Min(1.0, material.SpecularIntensity));
 				color[3] = alpha;
 				Gl.glMaterialfv(1032, 4610, color);
 				Gl.glMaterialf(1032, 5633, (float)material.Shininess * 128f);
@@ -262,9 +262,9 @@ namespace App.Rendering
 			else
 			{
 				sourceColor = material.EmissiveColor;
-				color[0] = (float)((double)sourceColor.r * material.EmissiveIntensity);
-				color[1] = (float)((double)sourceColor.g * material.EmissiveIntensity);
-				color[2] = (float)((double)sourceColor.b * material.EmissiveIntensity);
+				color[0] = (float)(sourceColor.r * material.EmissiveIntensity);
+				color[1] = (float)(sourceColor.g * material.EmissiveIntensity);
+				color[2] = (float)(sourceColor.b * material.EmissiveIntensity);
 			}
 			color[3] = alpha;
 			Gl.glMaterialfv(1032, 5632, color);
