@@ -52,8 +52,8 @@ namespace App.Rendering
 				// channel.
 				if (alpha > 0.01f || textureHasAlpha)
 				{
-					Gl.glEnable(3042);
-					Gl.glBlendFunc(771, 770);
+					Gl.glEnable(Gl.GL_BLEND);
+					Gl.glBlendFunc(Gl.GL_ONE_MINUS_SRC_ALPHA, Gl.GL_SRC_ALPHA);
 					// Depth writes are turned off while blending so later see-through items behind
 					// this one are still drawn.
 					Gl.glDepthMask(0);
@@ -70,14 +70,14 @@ namespace App.Rendering
 				else
 				{
 					alpha = 1f;
-					Gl.glDisable(3042);
+					Gl.glDisable(Gl.GL_BLEND);
 					Gl.glDepthMask(1);
 				}
 			}
 			else
 			{
 				alpha = 1f;
-				Gl.glDisable(3042);
+				Gl.glDisable(Gl.GL_BLEND);
 				Gl.glDepthMask(1);
 			}
 			ITexture texture = null;
@@ -113,18 +113,18 @@ namespace App.Rendering
 						// texture is cleared for the colour choices below.
 						if (textureId >= 0)
 						{
-							Gl.glEnable(3553);
-							Gl.glBindTexture(3553, textureId);
+							Gl.glEnable(Gl.GL_TEXTURE_2D);
+							Gl.glBindTexture(Gl.GL_TEXTURE_2D, textureId);
 						}
 						else
 						{
 							texture = null;
-							Gl.glDisable(3553);
+							Gl.glDisable(Gl.GL_TEXTURE_2D);
 						}
 					}
 					else
 					{
-						Gl.glDisable(3553);
+						Gl.glDisable(Gl.GL_TEXTURE_2D);
 					}
 					if (texture != null && material.ReflectionMap)
 					{
@@ -132,7 +132,7 @@ namespace App.Rendering
 						Gl.glTexGeni(8193, 9472, 9218);
 						Gl.glEnable(3168);
 						Gl.glEnable(3169);
-						Gl.glMatrixMode(5890);
+						Gl.glMatrixMode(Gl.GL_TEXTURE);
 						Matrix4 reflectionMatrix = new Matrix4();
 						reflectionMatrix.InitIdentity();
 						// Negating the second axis flips the texture's vertical direction for the
@@ -140,7 +140,7 @@ namespace App.Rendering
 						reflectionMatrix[1, 1] = -1;
 						matrixBuffer = reflectionMatrix.AsArray;
 						Gl.glLoadMatrixd(matrixBuffer);
-						Gl.glMatrixMode(5888);
+						Gl.glMatrixMode(Gl.GL_MODELVIEW);
 					}
 					else
 					{
@@ -148,7 +148,7 @@ namespace App.Rendering
 						Gl.glDisable(3169);
 						Gl.glTexGeni(8192, 9472, 9216);
 						Gl.glTexGeni(8193, 9472, 9216);
-						Gl.glMatrixMode(5890);
+						Gl.glMatrixMode(Gl.GL_TEXTURE);
 						if (textureMatrix != (Matrix4)null)
 						{
 							matrixBuffer = textureMatrix.AsArray;
@@ -158,31 +158,31 @@ namespace App.Rendering
 						{
 							Gl.glLoadIdentity();
 						}
-						Gl.glMatrixMode(5888);
+						Gl.glMatrixMode(Gl.GL_MODELVIEW);
 					}
 				}
 				else
 				{
-					Gl.glDisable(3553);
+					Gl.glDisable(Gl.GL_TEXTURE_2D);
 					Gl.glDisable(3168);
 					Gl.glDisable(3169);
 					Gl.glTexGeni(8192, 9472, 9216);
 					Gl.glTexGeni(8193, 9472, 9216);
-					Gl.glMatrixMode(5890);
+					Gl.glMatrixMode(Gl.GL_TEXTURE);
 					Gl.glLoadIdentity();
-					Gl.glMatrixMode(5888);
+					Gl.glMatrixMode(Gl.GL_MODELVIEW);
 				}
 			}
 			else
 			{
-				Gl.glDisable(3553);
+				Gl.glDisable(Gl.GL_TEXTURE_2D);
 				Gl.glDisable(3168);
 				Gl.glDisable(3169);
 				Gl.glTexGeni(8192, 9472, 9216);
 				Gl.glTexGeni(8193, 9472, 9216);
-				Gl.glMatrixMode(5890);
+				Gl.glMatrixMode(Gl.GL_TEXTURE);
 				Gl.glLoadIdentity();
-				Gl.glMatrixMode(5888);
+				Gl.glMatrixMode(Gl.GL_MODELVIEW);
 			}
 			// Without modulation the texture supplies the colour, so only grey at the diffuse
 			// intensity is used.
@@ -200,7 +200,7 @@ namespace App.Rendering
 				color[2] = (float)(sourceColor.b * material.DiffuseIntensity);
 			}
 			color[3] = alpha;
-			Gl.glMaterialfv(1032, 4608, color);
+			Gl.glMaterialfv(Gl.GL_FRONT_AND_BACK, Gl.GL_AMBIENT, color);
 			if (texture != null && !material.TextureModulation)
 			{
 				color[0] = (float)material.DiffuseIntensity;
@@ -224,14 +224,14 @@ namespace App.Rendering
 				color[2] = (float)(sourceColor.b * material.DiffuseIntensity);
 			}
 			color[3] = alpha;
-			Gl.glMaterialfv(1032, 4609, color);
+			Gl.glMaterialfv(Gl.GL_FRONT_AND_BACK, Gl.GL_DIFFUSE, color);
 			if (!material.HasSpecular)
 			{
 				color[0] = color[1] = color[2] = 0f;
 				color[3] = alpha;
-				Gl.glMaterialfv(1032, 4610, color);
+				Gl.glMaterialfv(Gl.GL_FRONT_AND_BACK, Gl.GL_SPECULAR, color);
 				// Shininess is scaled to the 0–128 exponent range, so 0.5 gives 64.
-				Gl.glMaterialf(1032, 5633, (float)material.Shininess * 128f);
+				Gl.glMaterialf(Gl.GL_FRONT_AND_BACK, 5633, (float)material.Shininess * 128f);
 				Gl.glLightModeli(33272, 33273);
 			}
 			else
@@ -242,8 +242,8 @@ namespace App.Rendering
 				color[1] = (float)(sourceColor.g * System.Math.Min(1.0, material.SpecularIntensity));
 				color[2] = (float)(sourceColor.b * System.Math.Min(1.0, material.SpecularIntensity));
 				color[3] = alpha;
-				Gl.glMaterialfv(1032, 4610, color);
-				Gl.glMaterialf(1032, 5633, (float)material.Shininess * 128f);
+				Gl.glMaterialfv(Gl.GL_FRONT_AND_BACK, Gl.GL_SPECULAR, color);
+				Gl.glMaterialf(Gl.GL_FRONT_AND_BACK, 5633, (float)material.Shininess * 128f);
 				if (texture != null)
 				{
 					// With a texture, the light-model setting chosen here differs from the
@@ -267,14 +267,14 @@ namespace App.Rendering
 				color[2] = (float)(sourceColor.b * material.EmissiveIntensity);
 			}
 			color[3] = alpha;
-			Gl.glMaterialfv(1032, 5632, color);
+			Gl.glMaterialfv(Gl.GL_FRONT_AND_BACK, Gl.GL_EMISSION, color);
 			if (material.TwoSided)
 			{
-				Gl.glDisable(2884);
+				Gl.glDisable(Gl.GL_CULL_FACE);
 			}
 			else
 			{
-				Gl.glEnable(2884);
+				Gl.glEnable(Gl.GL_CULL_FACE);
 			}
 			currentMaterial = (ghost || textureMatrix != (Matrix4)null) ? null : material;
 		}
