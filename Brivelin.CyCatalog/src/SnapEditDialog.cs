@@ -150,7 +150,7 @@ namespace Brivelin.CyCatalog
 		}
 
 		/// <summary>Called to create a new snap point.</summary>
-		private void OnNew(object e, EventArgs g) {
+		private void OnNew(object sender, EventArgs e) {
 			// A fresh vector is filled in by EditPointDialog and then added only if the user
 			// confirms with OK.
 			Vector3 v = new Vector3();
@@ -163,9 +163,9 @@ namespace Brivelin.CyCatalog
 		}
 
 		/// <summary>Called to create a new snap point with the mouse.</summary>
+		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		/// <param name="g"></param>
-		private void OnNewSnap(object e, EventArgs g) {
+		private void OnNewSnap(object sender, EventArgs e) {
 			// Only switches the preview into click-to-add mode; the point arrives later through
 			// OnNewlyAddedSnapPoint.
 			previewControl.SnapEditing = true;
@@ -174,7 +174,7 @@ namespace Brivelin.CyCatalog
 		/// <summary>
 		/// Called to edit the selected snap point.
 		/// </summary>
-		private void OnEdit(object e, EventArgs g)	{
+		private void OnEdit(object sender, EventArgs e)	{
 			// Edit and delete need a selected row, since SelectedIndex is -1 otherwise.
 			if (snapPointList.SelectedItems.Count == 0) { return; }
 			// EditPointDialog gets the cached vector itself, so an OK writes the edited
@@ -191,7 +191,7 @@ namespace Brivelin.CyCatalog
 		/// <summary>
 		/// Called to delete selected snap point.
 		/// </summary>
-		private void OnDelete(object e, EventArgs g) {
+		private void OnDelete(object sender, EventArgs e) {
 			if (snapPointList.SelectedItems.Count == 0) { return; }
 			previewControl.DeleteSnapPoint(snapPointList.SelectedIndex);
 			UpdateDialogData(false);
@@ -200,7 +200,7 @@ namespace Brivelin.CyCatalog
 		/// <summary>
 		/// Called if snap button is pressed.
 		/// </summary>
-		private void OnSnapOn(object e, EventArgs g) {
+		private void OnSnapOn(object sender, EventArgs e) {
 			// The menu opens just below the button, at its bottom-left corner.
 			btnSnapOn.ContextMenu.Show(btnSnapOn, new Point(0, btnSnapOn.Height));
 		}
@@ -208,7 +208,7 @@ namespace Brivelin.CyCatalog
 		/// <summary>
 		/// Called to show [view] dialog.
 		/// </summary>
-		private void OnView(object e, EventArgs g) {
+		private void OnView(object sender, EventArgs e) {
 			using (CyListDialog dlg = new CyListDialog(DialogCreateFlags.AddOkButton | DialogCreateFlags.AddCancelButton)) {
 				// Settings are applied to the preview only on OK, so Cancel leaves the preview
 				// unchanged.
@@ -223,7 +223,7 @@ namespace Brivelin.CyCatalog
 		/// <summary>
 		/// Called when snap points toggles between on and off.
 		/// </summary>
-		private void OnSetPointSnaps(object e, EventArgs g) {	
+		private void OnSetPointSnaps(object sender, EventArgs e) {	
 			if ((previewControl.SnapsOn & SnapFlags.SnapVertices) == SnapFlags.SnapVertices) {
 				// Subtracting the flag is only correct because the test above has just proved the
 				// bit is set; without that check the subtraction would corrupt the other snap
@@ -242,7 +242,7 @@ namespace Brivelin.CyCatalog
 		/// <summary>
 		/// Called when edge snaps toggles between on and off.
 		/// </summary>
-		private void OnSetEdgeSnaps(object e, EventArgs g) {
+		private void OnSetEdgeSnaps(object sender, EventArgs e) {
 			if ((previewControl.SnapsOn & SnapFlags.SnapEdges) == SnapFlags.SnapEdges) {
 				previewControl.SnapsOn = (SnapFlags) ((int) (previewControl.SnapsOn) - (int) SnapFlags.SnapEdges);
 				btnSnapOn.ContextMenu.MenuItems[1].Checked = false;
@@ -257,9 +257,9 @@ namespace Brivelin.CyCatalog
 		/// Called when user has just added a new snap point.
 		/// Ends snap point adding.
 		/// </summary>
+		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		/// <param name="g"></param>
-		private void OnNewlyAddedSnapPoint(object e, ISnapPointAddedEventArgs g) {
+		private void OnNewlyAddedSnapPoint(object sender, ISnapPointAddedEventArgs e) {
 			// Leaves click-to-add mode after one point, so each click on the button adds exactly
 			// one point.
 			if (previewControl.SnapEditing) {
@@ -271,12 +271,12 @@ namespace Brivelin.CyCatalog
 		/// <summary>
 		/// User deselects a snap point in the snap point list.
 		/// </summary>
+		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		/// <param name="g"></param>
-		private void OnLeftBtnUpSnapPointList(object e, MouseEventArgs g) {
+		private void OnLeftBtnUpSnapPointList(object sender, MouseEventArgs e) {
 			// Despite the handler's name, a right-button release clears the selection, which also
 			// clears the highlight and disables edit and delete.
-			if (g.Button == MouseButtons.Right) {
+			if (e.Button == MouseButtons.Right) {
 				snapPointList.ClearSelected();
 			}
 		}
@@ -284,7 +284,7 @@ namespace Brivelin.CyCatalog
 		/// <summary>
 		/// Snap point selected, highlight it in visu.
 		/// </summary>
-		private void OnSnapPointSelect(object e, EventArgs g) {
+		private void OnSnapPointSelect(object sender, EventArgs e) {
 			previewControl.HighlightSnapPoint(snapPointList.SelectedIndex);
 			UpdateCommandButtons();
 		}
