@@ -84,9 +84,9 @@ namespace Brivelin.CyGUI.Base {
         /// Only the data list and version are restored; fellowObjects stays null after
         /// deserialization, matching what GetObjectData writes.
         /// </summary>
-        protected CyDialogObject(SerializationInfo a, StreamingContext c) {
-            this.dataObjects = (CyDialogDataList)a.GetValue("DataObjects", typeof(CyDialogDataList));
-            this.objectVersion = (int)a.GetValue("ObjectVersion", typeof(int));
+        protected CyDialogObject(SerializationInfo info, StreamingContext context) {
+            this.dataObjects = (CyDialogDataList)info.GetValue("DataObjects", typeof(CyDialogDataList));
+            this.objectVersion = (int)info.GetValue("ObjectVersion", typeof(int));
         }
 
         /// <summary>
