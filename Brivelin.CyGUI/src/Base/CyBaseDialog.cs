@@ -229,11 +229,11 @@ namespace Brivelin.CyGUI.Base
 		/// The event is raised only if someone has subscribed, through the explicit add and remove
 		/// accessors.
 		/// </summary>
-		internal virtual void OnInitDialog(CyInitDialogEventArgs a)
+		internal virtual void OnInitDialog(CyInitDialogEventArgs e)
 		{
 			// Needed by child forms
 			if (initDialogHandler != null)
-				initDialogHandler(this, a);
+				initDialogHandler(this, e);
 		}
 
 		/// <summary>
@@ -283,11 +283,11 @@ namespace Brivelin.CyGUI.Base
             remove { dialogOptionChangedHandler -= value; }
         }
 
-		internal void OnDialogOptionChanged(OptionsEventArgs a)
+		internal void OnDialogOptionChanged(OptionsEventArgs e)
 		{
 			// Needed by child forms
 			if (dialogOptionChangedHandler != null)
-				dialogOptionChangedHandler(this, a);
+				dialogOptionChangedHandler(this, e);
 		}
 
 		#endregion
