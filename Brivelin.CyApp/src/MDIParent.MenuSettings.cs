@@ -232,20 +232,20 @@ namespace Brivelin.CyApp
         /// Enables and shows the tool, or disables and hides it. It keeps m_listInfoMeasure in step, so
         /// RestoreToolbarVisibilities can hide exactly the tools shown here.
         /// </summary>
-        private void SetVisibility(ToolBase t, bool hAppty)
+        private void SetVisibility(ToolBase tool, bool visible)
         {
-            if (t == null)
+            if (tool == null)
                 return;
-            t.SharedProps.Enabled = hAppty;
-            if (hAppty == true)
+            tool.SharedProps.Enabled = visible;
+            if (visible == true)
             {
-                t.InstanceProps.Visible = DefaultableBoolean.True;
-                m_listInfoMeasure.Add(t);
+                tool.InstanceProps.Visible = DefaultableBoolean.True;
+                m_listInfoMeasure.Add(tool);
             }
             else
             {
-                t.InstanceProps.Visible = DefaultableBoolean.False;
-                m_listInfoMeasure.Remove(t);
+                tool.InstanceProps.Visible = DefaultableBoolean.False;
+                m_listInfoMeasure.Remove(tool);
             }
         }
 
