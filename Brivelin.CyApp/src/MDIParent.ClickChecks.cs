@@ -26,9 +26,9 @@ namespace Brivelin.CyApp
         ///   Prüft Clicks der Werkzeugbalken
         /// </summary>
         /// <param name="tool"> Geklicktes Tool </param>
-        /// <param name="e"> Maustaste </param>
+        /// <param name="button"> Maustaste </param>
         /// <returns> Wurde Klick abgefangen </returns>
-        private bool CheckModificationToolbarClick(ToolBase tool, MouseButtons e)
+        private bool CheckModificationToolbarClick(ToolBase tool, MouseButtons button)
         {
             if (tool == null)
                 return false;
@@ -156,12 +156,12 @@ namespace Brivelin.CyApp
 
                 if (cyConTool != null)
                 {
-                    if (e == MouseButtons.Left)
+                    if (button == MouseButtons.Left)
                     {
                         if (cyConTool.ToolClickHandler != null)
                             PlugInTool_OnDocumentRightClicked(cyConTool.ToolClickHandler, view, modelId, null, cyConTool);
                     } else
-                    if (e == MouseButtons.Right)
+                    if (button == MouseButtons.Right)
                     {
                         // A right click without its own handler falls back to the overload that
                         // takes only the tool data.
