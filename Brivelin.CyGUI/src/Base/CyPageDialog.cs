@@ -1168,12 +1168,12 @@ namespace Brivelin.CyGUI.Base
                         // The cancel flag of the reference page is saved before the walk and
                         // restored after it. The walk may also call ShowButton(false) on that
                         // page, and restoring keeps its cancel state as it was before.
-                        bool flag = PageContainer.PageNodes[0].DialogPage.GetShowButtonCancel();
+                        bool showCancel = PageContainer.PageNodes[0].DialogPage.GetShowButtonCancel();
                         foreach (CyPageNode current in PageContainer.PageNodes)
                         {
                             SetNodeCancelVisibility(current, PageContainer.PageNodes[0].DialogPage.Data.Parent);
                         }
-                        PageContainer.PageNodes[0].DialogPage.SetShowButtonCancel(flag);
+                        PageContainer.PageNodes[0].DialogPage.SetShowButtonCancel(showCancel);
                         break;
 					}
 					// Handle the selected data objects.
@@ -1187,12 +1187,12 @@ namespace Brivelin.CyGUI.Base
 					{
                         // The selected page's cancel flag is saved and restored around the walk
                         // for the same reason.
-                        bool flag = PageContainer.SelectedPageNode.DialogPage.GetShowButtonCancel();
+                        bool showCancel = PageContainer.SelectedPageNode.DialogPage.GetShowButtonCancel();
                         foreach (CyPageNode current in PageContainer.PageNodes)
                         {
                             SetNodeCancelVisibility(current, PageContainer.SelectedPageNode.DialogPage.Data.Parent);
                         }
-                        PageContainer.SelectedPageNode.DialogPage.SetShowButtonCancel(flag);
+                        PageContainer.SelectedPageNode.DialogPage.SetShowButtonCancel(showCancel);
                         break;
 					}
 					// Handle the data objects of all pages.
@@ -1200,7 +1200,7 @@ namespace Brivelin.CyGUI.Base
 					{
                         // The first page's cancel flag is saved and restored, because the walk
                         // also reaches the first page.
-                        bool flag = PageContainer.PageNodes[0].DialogPage.GetShowButtonCancel();
+                        bool showCancel = PageContainer.PageNodes[0].DialogPage.GetShowButtonCancel();
                         foreach (CyPageNode current in PageContainer.PageNodes)
                         {
                             // The null literal binds to the ArrayList overload, because ArrayList
@@ -1209,13 +1209,13 @@ namespace Brivelin.CyGUI.Base
                             // null.
                             SetNodeCancelVisibility(current, null);
                         }
-                        PageContainer.PageNodes[0].DialogPage.SetShowButtonCancel(flag);
+                        PageContainer.PageNodes[0].DialogPage.SetShowButtonCancel(showCancel);
                         break;
 					}
 					// Handle the data objects of all pages avoiding double handlings.
                     case PageEventHandlingType.EachDataObjectOnce:
 					{
-                        bool flag = PageContainer.PageNodes[0].DialogPage.GetShowButtonCancel();
+                        bool showCancel = PageContainer.PageNodes[0].DialogPage.GetShowButtonCancel();
                         // This record of handled data objects lives for a single click. Each data
                         // object is applied once, no matter how many pages show it.
                         ArrayList dataObjects = new ArrayList();
@@ -1223,7 +1223,7 @@ namespace Brivelin.CyGUI.Base
                         {
                             SetNodeCancelVisibility(current, dataObjects);
                         }
-                        PageContainer.PageNodes[0].DialogPage.SetShowButtonCancel(flag);
+                        PageContainer.PageNodes[0].DialogPage.SetShowButtonCancel(showCancel);
                         break;
 					}
 				}
