@@ -13,11 +13,11 @@ namespace ErrorHandling
 	/// </summary>
 	class ThreadExceptionHandler
 	{
-		public void OnThreadException(object sender, ThreadExceptionEventArgs t)
+		public void OnThreadException(object sender, ThreadExceptionEventArgs e)
 		{
 			// Logs the message, a blank line and the stack trace as fatal. It then calls Reanimate
 			// rather than letting the exception end the program.
-			Logging.Log(this, "OnThreadException", string.Format("{0}{1}{1}Stack Trace:{1}{2}", t.Exception.Message, Environment.NewLine, t.Exception.StackTrace), LoggingType.Fatal);
+			Logging.Log(this, "OnThreadException", string.Format("{0}{1}{1}Stack Trace:{1}{2}", e.Exception.Message, Environment.NewLine, e.Exception.StackTrace), LoggingType.Fatal);
 			Brivelin.CyCore.Application.Reanimate();
 		}
 	
