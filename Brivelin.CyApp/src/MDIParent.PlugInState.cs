@@ -291,7 +291,7 @@ namespace Brivelin.CyApp
 		/// Plug-in menu entries, toolbar menus, plug-in menus, modification tools and tools added to
 		/// the application toolbars, in that order.
 		/// </summary>
-		bool doGuiElement(ToolBase tool, MouseButtons button)
+		bool HandleClickChecks(ToolBase tool, MouseButtons button)
 		{
 			return CheckModificationToolbarClick(tool, button) || CheckToolbarMenuClick(tool) ||
 				CheckMenuClick(tool) || CheckPlugInMenuClick(tool) || CheckToolClick(tool, button);

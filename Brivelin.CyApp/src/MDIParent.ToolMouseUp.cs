@@ -2803,7 +2803,7 @@ namespace Brivelin.CyApp
 					// their order decides which handler wins when more than one would accept a
 					// key. doDummy runs only when no earlier handler claimed the tool. A new key
 					// given its own case above never reaches this chain.
-					if (doGuiElement(tool, mb))
+					if (HandleClickChecks(tool, mb))
 						return;
 					if (doMiniToolbar(tool as StateButtonTool))
 						return;
