@@ -300,7 +300,7 @@ namespace Brivelin.CyApp
 		/// <summary>
 		/// The state buttons of the language menu.
 		/// </summary>
-		bool doMiniToolbar(StateButtonTool tool)
+		bool HandleLanguageClick(StateButtonTool tool)
 		{
 			return tool != null && CheckLanguageClick(tool);
 		}

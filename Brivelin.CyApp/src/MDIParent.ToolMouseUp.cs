@@ -2805,7 +2805,7 @@ namespace Brivelin.CyApp
 					// given its own case above never reaches this chain.
 					if (HandleClickChecks(tool, mb))
 						return;
-					if (doMiniToolbar(tool as StateButtonTool))
+					if (HandleLanguageClick(tool as StateButtonTool))
 						return;
 					if (doDoc(tool))
 						return;
