@@ -308,7 +308,7 @@ namespace Brivelin.CyApp
 		/// <summary>
 		/// Entries of the recently used files open their document.
 		/// </summary>
-		bool doDoc(ToolBase tool)
+		bool HandleRecentFileClick(ToolBase tool)
 		{
 			ListTool mruList = tool as ListTool;
 			if (mruList == null || mruList.SelectedItem == null)

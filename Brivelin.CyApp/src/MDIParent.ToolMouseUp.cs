@@ -2807,7 +2807,7 @@ namespace Brivelin.CyApp
 						return;
 					if (HandleLanguageClick(tool as StateButtonTool))
 						return;
-					if (doDoc(tool))
+					if (HandleRecentFileClick(tool))
 						return;
 					if (doView(tool, mb))
 						return;
