@@ -320,7 +320,7 @@ namespace Brivelin.CyApp
 		/// <summary>
 		/// Plug-in categories and tools, keyed by their GUID, go to the plug-in tool router.
 		/// </summary>
-		bool doView(ToolBase tool, MouseButtons button)
+		bool HandlePlugInToolKeyClick(ToolBase tool, MouseButtons button)
 		{
 			Guid toolId;
 			if (Guid.TryParse(tool.Key, out toolId) == false)

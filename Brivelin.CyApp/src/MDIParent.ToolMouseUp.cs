@@ -2809,7 +2809,7 @@ namespace Brivelin.CyApp
 						return;
 					if (HandleRecentFileClick(tool))
 						return;
-					if (doView(tool, mb))
+					if (HandlePlugInToolKeyClick(tool, mb))
 						return;
 					if (doViewMap(tool))
 						return;
