@@ -332,7 +332,7 @@ namespace Brivelin.CyApp
 		/// <summary>
 		/// Temporary How buttons of the running tool.
 		/// </summary>
-		bool doViewMap(ToolBase tool)
+		bool IsTemporaryHowButton(ToolBase tool)
 		{
 			foreach (object buttonDescription in m_temporaryHowButtons)
 			{

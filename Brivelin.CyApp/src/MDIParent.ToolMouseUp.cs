@@ -2811,7 +2811,7 @@ namespace Brivelin.CyApp
 						return;
 					if (HandlePlugInToolKeyClick(tool, mb))
 						return;
-					if (doViewMap(tool))
+					if (IsTemporaryHowButton(tool))
 						return;
 					if (doSettings(tool))
 						return;
