@@ -346,7 +346,7 @@ namespace Brivelin.CyApp
 		/// <summary>
 		/// The toolbar entries of the View Toolbars menu.
 		/// </summary>
-		bool doSettings(ToolBase tool)
+		bool HandleToolbarsMenuClick(ToolBase tool)
 		{
 			return tool.Key.StartsWith("ToolbarMenu") && CheckToolbarMenuClick(tool);
 		}

@@ -2813,7 +2813,7 @@ namespace Brivelin.CyApp
 						return;
 					if (IsTemporaryHowButton(tool))
 						return;
-					if (doSettings(tool))
+					if (HandleToolbarsMenuClick(tool))
 						return;
 					// last resort
 					doDummy(tool, mb);
