@@ -351,7 +351,7 @@ namespace Brivelin.CyApp
 			return tool.Key.StartsWith("ToolbarMenu") && CheckToolbarMenuClick(tool);
 		}
 
-		void doDummy(ToolBase tool, MouseButtons button)
+		void LogUnhandledTool(ToolBase tool, MouseButtons button)
 		{
 			Logging.Log(this, "ToolMouseUp", "No handler for the tool " + tool.Key, LoggingType.Warning);
 		}

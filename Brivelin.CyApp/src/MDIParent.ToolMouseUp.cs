@@ -2801,7 +2801,7 @@ namespace Brivelin.CyApp
 					// Any key without its own case goes through this chain of handlers. Each one
 					// returns true once it has dealt with the tool, and that ends the chain, so
 					// their order decides which handler wins when more than one would accept a
-					// key. doDummy runs only when no earlier handler claimed the tool. A new key
+					// key. LogUnhandledTool runs only when no earlier handler claimed the tool. A new key
 					// given its own case above never reaches this chain.
 					if (HandleClickChecks(tool, mb))
 						return;
@@ -2816,7 +2816,7 @@ namespace Brivelin.CyApp
 					if (HandleToolbarsMenuClick(tool))
 						return;
 					// last resort
-					doDummy(tool, mb);
+					LogUnhandledTool(tool, mb);
 					break;
 				}
 			}
