@@ -52,7 +52,7 @@ namespace Brivelin.CyApp
 			{
                 // The value returned here is passed back to SetUserInterfaceState in the finally
                 // block, so the UI state is restored even if a step below throws.
-                enabled = SetPlugInLeftToolbarsEnabled();
+                enabled = DisableToolClickEvents();
 
                 #region All actions
 
@@ -180,7 +180,7 @@ namespace Brivelin.CyApp
 			bool enabled = true;
 			try
 			{
-				enabled = SetPlugInLeftToolbarsEnabled();
+				enabled = DisableToolClickEvents();
 
 				// Cancel event and do the actions ourselves.
 				e.Cancel = true;

@@ -160,7 +160,7 @@ namespace Brivelin.CyApp
 		/// Stops further tool clicks while a click is handled and hands back whether they were on,
 		/// for SetUserInterfaceState.
 		/// </summary>
-		bool SetPlugInLeftToolbarsEnabled()
+		bool DisableToolClickEvents()
 		{
 			bool enabled = MainToolbarsManager.EventManager.IsEnabled(ToolbarEventIds.ToolClick);
 			MainToolbarsManager.EventManager.SetEnabled(ToolbarEventIds.ToolClick, false);
