@@ -50,7 +50,7 @@ namespace Brivelin.CyApp
 
 			try
 			{
-                // The value returned here is passed back to SetUserInterfaceState in the finally
+                // The value returned here is passed back to RestoreToolClickEvents in the finally
                 // block, so the UI state is restored even if a step below throws.
                 enabled = DisableToolClickEvents();
 
@@ -150,7 +150,7 @@ namespace Brivelin.CyApp
                 #endregion
 			}
 			catch (Exception exc) { Logging.Log(this, exc); }
-            finally { SetUserInterfaceState(enabled); }
+            finally { RestoreToolClickEvents(enabled); }
 
 			// Fire event after the sequence.
 			try
@@ -214,7 +214,7 @@ namespace Brivelin.CyApp
 					}
 				}
 			}
-            finally { SetUserInterfaceState(enabled); }
+            finally { RestoreToolClickEvents(enabled); }
             #endregion
 
             #region Handle as right click

@@ -158,7 +158,7 @@ namespace Brivelin.CyApp
 
 		/// <summary>
 		/// Stops further tool clicks while a click is handled and hands back whether they were on,
-		/// for SetUserInterfaceState.
+		/// for RestoreToolClickEvents.
 		/// </summary>
 		bool DisableToolClickEvents()
 		{
@@ -167,7 +167,7 @@ namespace Brivelin.CyApp
 			return enabled;
 		}
 
-		void SetUserInterfaceState(bool enabled)
+		void RestoreToolClickEvents(bool enabled)
 		{
 			MainToolbarsManager.EventManager.SetEnabled(ToolbarEventIds.ToolClick, enabled);
 		}
