@@ -1,167 +1,50 @@
-using System.Data;
-using System.Windows.Forms;
-
 using System.Xml;
 
 namespace ac
 {
+    /// <summary>
+    /// The members of the steel section table that its files (bc*.cs) call and do not hold: the table document
+    /// (asp) with its root (asq), the attribute setter (asv) and the row adder (asu), and the constructor that
+    /// builds every series. The names of a row's columns are not in the repository (most rows are hidden from a
+    /// reader, left empty), so a row keeps its text and names no size: FindEntry finds no section.
+    /// </summary>
     internal partial class bc
     {
-        private void AddHeaTable()
+        private XmlDocument asp = new XmlDocument();
+        private XmlNode asq;
+
+        public bc()
         {
-            XmlNode oTabla = asp.CreateElement("Table");          
-            
-            asv(oTabla, "series", "HEA");
-            asv(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_HEA"));
-
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-
-            this.asq.AppendChild(oTabla);
+            asq = asp.AppendChild(asp.CreateElement("Stuctural-Steel-Sections"));
+            AddHeaTable();
+            AddHebTable();
+            AddHemTable();
+            AddHalfIpeTable();
+            AddHalfIpeoTable();
+            AddHalfHeaTable();
+            AddHalfHebTable();
+            AddHalfHemTable();
+            AddUTable();
+            AddTTable();
+            AddZTable();
+            atn();
+            ato();
+            AddSectionalHkTable();
+            AddSectionalWhqTable();
+            atr();
+            att();
         }
 
-        private void AddHebTable()
+        private void asv(XmlNode node, string name, string value)
         {
-            XmlNode oTabla = asp.CreateElement("Table");
-
-            asv(oTabla, "series", "HEB");
-            asv(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_HEB"));
-
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-
-            this.asq.AppendChild(oTabla);
+            ((XmlElement)node).SetAttribute(name, value);
         }
 
-        private void AddHemTable()
+        private void asu(XmlNode table, string row)
         {
-            XmlNode oTabla = asp.CreateElement("Table");
-
-            asv(oTabla, "series", "HEM");
-            asv(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_HEM"));
-
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-
-            this.asq.AppendChild(oTabla);
-        }
-
-        private void AddHalfIpeTable()
-        {
-            XmlNode oTabla = asp.CreateElement("Table");
-
-            asv(oTabla, "series", "1/2 IPE");
-            asv(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_halfIPE"));
-
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-
-            this.asq.AppendChild(oTabla);
-        }
-
-
-        private void AddHalfIpeoTable()
-        {
-            XmlNode oTabla = asp.CreateElement("Table");
-
-            asv(oTabla, "series", "1/2 IPEo");
-            asv(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_halfIPEo"));
-
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-
-            this.asq.AppendChild(oTabla);
+            XmlNode type = asp.CreateElement("Type");
+            type.InnerText = row;
+            table.AppendChild(type);
         }
     }
 }
