@@ -1311,7 +1311,7 @@ namespace FenviVan.MelvaTix.SteelWork
 		}
 		#endregion
 
-		private static ac.bc sectionTable = new ac.bc () ;
+		private static StructuralSteelSectionTable sectionTable = new StructuralSteelSectionTable () ;
 		/// <summary>
 		/// Static fields are set up in text order, so sectionTable exists before this instance is
 		/// built.

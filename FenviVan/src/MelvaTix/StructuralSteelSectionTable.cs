@@ -1,19 +1,19 @@
 using System.Xml;
 
-namespace ac
+namespace FenviVan.MelvaTix
 {
     /// <summary>
-    /// The members of the steel section table that its files (bc*.cs) call and do not hold: the table document
+    /// The members of the steel section table that its files (StructuralSteelSectionTable*.cs) call and do not hold: the table document
     /// (asp) with its root (asq), the attribute setter (asv) and the row adder (asu), and the constructor that
     /// builds every series. The names of a row's columns are not in the repository (most rows are hidden from a
     /// reader, left empty), so a row keeps its text and names no size: FindEntry finds no section.
     /// </summary>
-    internal partial class bc
+    internal partial class StructuralSteelSectionTable
     {
         private XmlDocument asp = new XmlDocument();
         private XmlNode asq;
 
-        public bc()
+        public StructuralSteelSectionTable()
         {
             asq = asp.AppendChild(asp.CreateElement("Stuctural-Steel-Sections"));
             AddHeaTable();

@@ -1,8 +1,8 @@
 using System.Text;
 using System.Xml;
-namespace ac
+namespace FenviVan.MelvaTix
 {
-    partial class bc
+    partial class StructuralSteelSectionTable
     {
         private void AddSectionalHkTable()
         {

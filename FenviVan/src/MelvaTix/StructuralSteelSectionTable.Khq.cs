@@ -2,9 +2,9 @@ using System.Text;
 using System.Xml;
 using System.Windows.Forms;
 
-namespace ac
+namespace FenviVan.MelvaTix
 {
-    internal partial class bc
+    internal partial class StructuralSteelSectionTable
     {
         private void atr()
         {

@@ -1,9 +1,9 @@
 using System.Text;
 using System.Xml;
 using FenviVan.MelvaTix;
-namespace ac
+namespace FenviVan.MelvaTix
 {    
-    internal partial class bc
+    internal partial class StructuralSteelSectionTable
     {
          private void atn()
          {

@@ -3,9 +3,9 @@ using System.Windows.Forms;
 
 using System.Xml;
 
-namespace ac
+namespace FenviVan.MelvaTix
 {
-    internal partial class bc
+    internal partial class StructuralSteelSectionTable
     {
         private void AddHeaTable()
         {

@@ -7,9 +7,9 @@ using FenviVan.MelvaTix;
 using Brivelin.PrilaZo;
 using ResourceHelper = FenviVan.MelvaTix.ResourceHelper;
 
-namespace ac
+namespace FenviVan.MelvaTix
 {
-    partial class bc
+    partial class StructuralSteelSectionTable
     {
         void att()
                 {

@@ -2,8 +2,8 @@ using System.Xml;
 
 namespace FenviVan.MelvaTix
 {
-    #region Class bc : Class bc
-    internal partial class bc
+    #region Class StructuralSteelSectionTable : Class StructuralSteelSectionTable
+    internal partial class StructuralSteelSectionTable
     {
         #region Methods
 

@@ -1,8 +1,8 @@
 using System.Xml;
 
-namespace ac
+namespace FenviVan.MelvaTix
 {
-	internal partial class bc
+	internal partial class StructuralSteelSectionTable
 	{
 		private void AddHalfHeaTable()
 		{
