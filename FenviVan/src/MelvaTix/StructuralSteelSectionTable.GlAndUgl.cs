@@ -7,108 +7,108 @@ namespace FenviVan.MelvaTix
     {
          private void atn()
          {
-             XmlNode rb = this.asp.CreateElement("Table");
-             this.asv(rb, "series", "GL");//GL serisi
-             this.asv(rb, "title", ResourceHelper.GetString("strSectional_GL"));
-             this.asu(rb, "");//=Bu profillerden olmadığından 
-             this.asu(rb, "");//=bu alanlar boş bırakılıyor
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
+             XmlNode rb = this.document.CreateElement("Table");
+             this.SetTableAttribute(rb, "series", "GL");//GL serisi
+             this.SetTableAttribute(rb, "title", ResourceHelper.GetString("strSectional_GL"));
+             this.AddRow(rb, "");//=Bu profillerden olmadığından 
+             this.AddRow(rb, "");//=bu alanlar boş bırakılıyor
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
 
-             this.asu(rb, "");
-             this.asu(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
 
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asq.AppendChild(rb);
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.root.AppendChild(rb);
          }
          private void ato()
          {
             
-             XmlNode rb = this.asp.CreateElement("Table");
-             this.asv(rb, "series", "UGL");//UGL serisi
-             this.asv(rb, "title", ResourceHelper.GetString("strSectional_UGL"));
-             this.asu(rb, "");
-             this.asu(rb, "");//=bu veriler veri tabanına kaydedilebilmesi için 
-             this.asu(rb, "");//=bırakılıyor
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
+             XmlNode rb = this.document.CreateElement("Table");
+             this.SetTableAttribute(rb, "series", "UGL");//UGL serisi
+             this.SetTableAttribute(rb, "title", ResourceHelper.GetString("strSectional_UGL"));
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");//=bu veriler veri tabanına kaydedilebilmesi için 
+             this.AddRow(rb, "");//=bırakılıyor
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
 
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb, "");
-             this.asu(rb,"");
-             this.asq.AppendChild(rb);
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb, "");
+             this.AddRow(rb,"");
+             this.root.AppendChild(rb);
          }
     }
 }

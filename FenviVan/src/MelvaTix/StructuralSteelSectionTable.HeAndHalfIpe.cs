@@ -9,159 +9,159 @@ namespace FenviVan.MelvaTix
     {
         private void AddHeaTable()
         {
-            XmlNode oTabla = asp.CreateElement("Table");          
+            XmlNode oTabla = document.CreateElement("Table");          
             
-            asv(oTabla, "series", "HEA");
-            asv(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_HEA"));
+            SetTableAttribute(oTabla, "series", "HEA");
+            SetTableAttribute(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_HEA"));
 
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
 
-            this.asq.AppendChild(oTabla);
+            this.root.AppendChild(oTabla);
         }
 
         private void AddHebTable()
         {
-            XmlNode oTabla = asp.CreateElement("Table");
+            XmlNode oTabla = document.CreateElement("Table");
 
-            asv(oTabla, "series", "HEB");
-            asv(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_HEB"));
+            SetTableAttribute(oTabla, "series", "HEB");
+            SetTableAttribute(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_HEB"));
 
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
 
-            this.asq.AppendChild(oTabla);
+            this.root.AppendChild(oTabla);
         }
 
         private void AddHemTable()
         {
-            XmlNode oTabla = asp.CreateElement("Table");
+            XmlNode oTabla = document.CreateElement("Table");
 
-            asv(oTabla, "series", "HEM");
-            asv(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_HEM"));
+            SetTableAttribute(oTabla, "series", "HEM");
+            SetTableAttribute(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_HEM"));
 
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
 
-            this.asq.AppendChild(oTabla);
+            this.root.AppendChild(oTabla);
         }
 
         private void AddHalfIpeTable()
         {
-            XmlNode oTabla = asp.CreateElement("Table");
+            XmlNode oTabla = document.CreateElement("Table");
 
-            asv(oTabla, "series", "1/2 IPE");
-            asv(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_halfIPE"));
+            SetTableAttribute(oTabla, "series", "1/2 IPE");
+            SetTableAttribute(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_halfIPE"));
 
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
 
-            this.asq.AppendChild(oTabla);
+            this.root.AppendChild(oTabla);
         }
 
 
         private void AddHalfIpeoTable()
         {
-            XmlNode oTabla = asp.CreateElement("Table");
+            XmlNode oTabla = document.CreateElement("Table");
 
-            asv(oTabla, "series", "1/2 IPEo");
-            asv(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_halfIPEo"));
+            SetTableAttribute(oTabla, "series", "1/2 IPEo");
+            SetTableAttribute(oTabla, "title", FenviVan.MelvaTix.ResourceHelper.GetString("strSectional_halfIPEo"));
 
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
-            asu(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
+            AddRow(oTabla, "");
 
-            this.asq.AppendChild(oTabla);
+            this.root.AppendChild(oTabla);
         }
     }
 }
