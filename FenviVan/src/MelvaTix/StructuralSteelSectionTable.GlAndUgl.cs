@@ -5,7 +5,7 @@ namespace FenviVan.MelvaTix
 {    
     internal partial class StructuralSteelSectionTable
     {
-         private void atn()
+         private void AddGlTable()
          {
              XmlNode rb = this.document.CreateElement("Table");
              this.SetTableAttribute(rb, "series", "GL");//GL serisi
@@ -58,7 +58,7 @@ namespace FenviVan.MelvaTix
              this.AddRow(rb, "");
              this.root.AppendChild(rb);
          }
-         private void ato()
+         private void AddUglTable()
          {
             
              XmlNode rb = this.document.CreateElement("Table");

@@ -6,7 +6,7 @@ namespace FenviVan.MelvaTix
 {
     internal partial class StructuralSteelSectionTable
     {
-        private void atr()
+        private void AddKhqTable()
         {
             XmlNode table = document.CreateElement("Table");
             SetTableAttribute(table, "series", "kHQ");

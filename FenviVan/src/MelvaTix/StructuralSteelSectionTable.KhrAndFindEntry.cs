@@ -11,7 +11,7 @@ namespace FenviVan.MelvaTix
 {
     partial class StructuralSteelSectionTable
     {
-        void att()
+        void AddKhrTable()
                 {
                         XmlNode tableNode = document.CreateElement("Table");
                         SetTableAttribute(tableNode, "series", "kHR");

@@ -9,7 +9,7 @@ namespace FenviVan.MelvaTix
 
         //Table Sectional_wHR 
 
-        private void ats()
+        private void AddWhrTable()
         {
 
             XmlNode aa1 = this.document.CreateElement("Table");

@@ -27,12 +27,12 @@ namespace FenviVan.MelvaTix
             AddUTable();
             AddTTable();
             AddZTable();
-            atn();
-            ato();
+            AddGlTable();
+            AddUglTable();
             AddSectionalHkTable();
             AddSectionalWhqTable();
-            atr();
-            att();
+            AddKhqTable();
+            AddKhrTable();
         }
 
         private void SetTableAttribute(XmlNode node, string name, string value)
