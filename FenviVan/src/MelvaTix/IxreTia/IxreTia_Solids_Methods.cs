@@ -97,7 +97,7 @@ namespace FenviVan.MelvaTix.IxreTia
         {
             try
             {
-                c.RafterCutInfo tag = ax.Tag as c.RafterCutInfo;
+                RoofStatics.RafterCutInfo tag = ax.Tag as RoofStatics.RafterCutInfo;
                 return tag.axisEdgeRefs;
             }
             catch (Exception exception)
@@ -136,7 +136,7 @@ namespace FenviVan.MelvaTix.IxreTia
             try
             {
                 axis = n.Tag as RayXYZ;
-                c.RafterCutInfo tag = axis.Tag as c.RafterCutInfo;
+                RoofStatics.RafterCutInfo tag = axis.Tag as RoofStatics.RafterCutInfo;
                 edRef = tag.axisEdgeRefs;
                 return (edRef != null);
             }

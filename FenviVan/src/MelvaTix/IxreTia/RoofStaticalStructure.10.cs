@@ -644,7 +644,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                     return false;
                 }
-                c.TiePieceInfo tp = axis.Tag as c.TiePieceInfo;
+                RoofStatics.TiePieceInfo tp = axis.Tag as RoofStatics.TiePieceInfo;
                 if ((tp as object) == null)
                 {
                     return false;
@@ -700,14 +700,14 @@ namespace FenviVan.MelvaTix.IxreTia
                 double drillDiameter = tp.tiePieceTemplate.DrillDiameterRafter;
                 for (int i = 0; i < 2; i++)
                 {
-                    c.RafterCutInfo tpn = null;
+                    RoofStatics.RafterCutInfo tpn = null;
                     if (i == 0 && ci.mPlane1 != null)
                     {
-                        tpn = ci.mPlane1.Tag as c.RafterCutInfo;
+                        tpn = ci.mPlane1.Tag as RoofStatics.RafterCutInfo;
                     }
                     if (i == 1 && ci.mPlane2 != null)
                     {
-                        tpn = ci.mPlane2.Tag as c.RafterCutInfo;
+                        tpn = ci.mPlane2.Tag as RoofStatics.RafterCutInfo;
                     }
                     if (tpn != null && !tpn.parentBeam.IsManuel(ComponentManuelFlags.removed_CNC))
                     {

@@ -54,7 +54,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 if ( (object)joint == null )
                     return false;
 
-                c.TiePieceInfo proj = joint.Tag as c.TiePieceInfo;
+                RoofStatics.TiePieceInfo proj = joint.Tag as RoofStatics.TiePieceInfo;
           
                 if ( proj == null )
                     return false;

@@ -72,7 +72,7 @@ namespace FenviVan.MelvaTix.IxreTia
     {
       double slLimit = 0.001;
       Vector3 slsPt = null;
-      c.PurlinInfo gBeam = a_ray.Tag as c.PurlinInfo;
+      RoofStatics.PurlinInfo gBeam = a_ray.Tag as RoofStatics.PurlinInfo;
       // Only the y extent of the purlin size is read below, and it is taken as the beam height
       // hanging downward from the axis.
       Vector2 slSize = gBeam.purlin.Size;
@@ -80,7 +80,7 @@ namespace FenviVan.MelvaTix.IxreTia
       {
         if (a_ray.Equals(slRay))
           continue;
-        c.PurlinInfo slsBeam = slRay.Tag as c.PurlinInfo;
+        RoofStatics.PurlinInfo slsBeam = slRay.Tag as RoofStatics.PurlinInfo;
         Vector2 slsSize = slsBeam.purlin.Size;
         // Skips rays whose bottom lies above this ray's top, or whose top lies below this ray's
         // bottom, with a 0.001 slack. Only beams at overlapping heights count as neighbours.
@@ -122,7 +122,7 @@ namespace FenviVan.MelvaTix.IxreTia
         foreach (RayXYZ gRay in a_rays.Rays)
         {
           slPt3d = gRay.End;
-          c.PurlinInfo gBeam = gRay.Tag as c.PurlinInfo;
+          RoofStatics.PurlinInfo gBeam = gRay.Tag as RoofStatics.PurlinInfo;
 
           bool hasChange = false;
           RayXYZ nRay = gBeam.jointedAxisBegin;
@@ -202,7 +202,7 @@ namespace FenviVan.MelvaTix.IxreTia
         foreach (RayXYZ gRay in a_rays.Rays)
         {
           bool hasChange = false;
-          c.PurlinInfo gBeam = gRay.Tag as c.PurlinInfo;
+          RoofStatics.PurlinInfo gBeam = gRay.Tag as RoofStatics.PurlinInfo;
           NcNodeEdgeRefs gCornerDef = gBeam.tag as NcNodeEdgeRefs;
           if (gCornerDef != null && gBeam.nodeElementRef != null)
           {
@@ -385,7 +385,7 @@ namespace FenviVan.MelvaTix.IxreTia
         foreach (RayXYZ guiInitRay in cArray.Rays)
         {
           RayXYZ gBeamRay = guiInitRay.Clone() as RayXYZ;
-          c.RafterCutInfo gRafter = guiInitRay.Tag as c.RafterCutInfo;
+          RoofStatics.RafterCutInfo gRafter = guiInitRay.Tag as RoofStatics.RafterCutInfo;
           double gWidth = gRafter.parentBeam.CrossSectionWidth;
           double gHeight = gRafter.parentBeam.CrossSectionHeight;
 
@@ -453,7 +453,7 @@ namespace FenviVan.MelvaTix.IxreTia
     {
       try
       {
-        c.RafterCutInfo gParentBeam = a_rFromRoofEdge.Tag as c.RafterCutInfo;
+        RoofStatics.RafterCutInfo gParentBeam = a_rFromRoofEdge.Tag as RoofStatics.RafterCutInfo;
         if (gParentBeam == null)
           return false;
 
@@ -561,7 +561,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
         foreach (RayXYZ ray in a_aRafterLst.Rays)
         {
-          c.RafterCutInfo tagBeam = ray.Tag as c.RafterCutInfo;
+          RoofStatics.RafterCutInfo tagBeam = ray.Tag as RoofStatics.RafterCutInfo;
           double space = tagBeam.parentBeam.CrossSectionWidth;
           double height = tagBeam.parentBeam.CrossSectionHeight;
           PlanePN splitPlane = new PlanePN(ray.Org, Vector3.Normalize(new Vector3(-ray.Dir.y, ray.Dir.x, 0)));

@@ -115,9 +115,9 @@ namespace FenviVan.MelvaTix.IxreTia
                         // the rest list.
                         if (para0 == null) continue;
                          
-                        c.RafterCutInfo rInfo0 = ray0.Tag as c.RafterCutInfo;
+                        RoofStatics.RafterCutInfo rInfo0 = ray0.Tag as RoofStatics.RafterCutInfo;
                         BeamRafter rafter0 = rInfo0.parentBeam as BeamRafter;
-                        c.RafterCutInfo rInfo1 = ray.Tag as c.RafterCutInfo;
+                        RoofStatics.RafterCutInfo rInfo1 = ray.Tag as RoofStatics.RafterCutInfo;
                         BeamRafter rafter1 = rInfo1.parentBeam as BeamRafter;
                         ParaRidgeLap para = new ParaRidgeLap();
                         // The lap starts at the x of the local point of the trim cut, and the
@@ -434,7 +434,7 @@ namespace FenviVan.MelvaTix.IxreTia
             foreach (Brivelin.CyCore.IBaseObject bo in baseObjectCollList)
             {
                 BeamRafter br = (BeamRafter)bo;
-                c.RafterCutInfo rinfo = new c.RafterCutInfo();
+                RoofStatics.RafterCutInfo rinfo = new RoofStatics.RafterCutInfo();
                 rinfo.parentBeam = br;
 
                 Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.inverseGlobalMatrix;
@@ -474,7 +474,7 @@ namespace FenviVan.MelvaTix.IxreTia
             foreach (Brivelin.CyCore.IBaseObject bo in baseObjectCollList)
             {
                 BeamRafter br = (BeamRafter)bo;
-                c.RafterCutInfo rinfo = new c.RafterCutInfo();
+                RoofStatics.RafterCutInfo rinfo = new RoofStatics.RafterCutInfo();
                 rinfo.parentBeam = br;
 
                 Matrix34 matGolabal = (br.Bough as NcBaseObj).ComputeGlobalMatrix() * bCrease.inverseGlobalMatrix;
@@ -539,12 +539,12 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
 
                 bool isOK = false;
-                c.RafterCutInfo frontRinfo = ray.Tag as c.RafterCutInfo;
+                RoofStatics.RafterCutInfo frontRinfo = ray.Tag as RoofStatics.RafterCutInfo;
                 // Only one ray is kept per parent beam, so the beam list passed on holds no
                 // duplicates.
                 foreach (RayXYZ ray2 in notUpRays.Rays)
                 {
-                    c.RafterCutInfo backRayInfo = ray2.Tag as c.RafterCutInfo;
+                    RoofStatics.RafterCutInfo backRayInfo = ray2.Tag as RoofStatics.RafterCutInfo;
                     if (frontRinfo.parentBeam != null)
                     {
                         if (frontRinfo.parentBeam.Equals(backRayInfo.parentBeam))
@@ -561,7 +561,7 @@ namespace FenviVan.MelvaTix.IxreTia
             }
             foreach (RayXYZ ray in notUpRays.Rays)
             {
-                c.RafterCutInfo rInfo = ray.Tag as c.RafterCutInfo;
+                RoofStatics.RafterCutInfo rInfo = ray.Tag as RoofStatics.RafterCutInfo;
                 baseObjectCollList.Add(rInfo.parentBeam);
             }
             RayXYZArray notUpperRays = CreateRafterAxis(crease, baseObjectCollList, null, null, verticalRays);
@@ -604,7 +604,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                         if (edge as Brivelin.CyMath.Vector3 == gInfo.mEdgeOnBegin as Brivelin.CyMath.Vector3 || edge as CyMath.Vector3 == gInfo.mEdgeOnEnd as CyMath.Vector3)
                         {
-                            c.RafterCutInfo rInfo = ray.Tag as c.RafterCutInfo;
+                            RoofStatics.RafterCutInfo rInfo = ray.Tag as RoofStatics.RafterCutInfo;
                             collection1.Add(rInfo.ncNode);
                             // Rafters are flagged for hip edges (types 6,7) and valley edges
                             // (8,9), and the flags gather over all edges, so a rafter can end up
@@ -631,7 +631,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
                 foreach (RayXYZ ray in xyzA.Rays)
                 {
-                    c.RafterCutInfo rinfo = ray.Tag as c.RafterCutInfo;
+                    RoofStatics.RafterCutInfo rinfo = ray.Tag as RoofStatics.RafterCutInfo;
                     
                     
                     if (rinfo != null && rinfo.parentBeam!=null)

@@ -54,8 +54,8 @@ namespace FenviVan.MelvaTix.IxreTia
                             // pieces of one rafter on different surfaces stay apart. The tag must
                             // be a RafterTag here, or the parentBeam read throws and the method
                             // logs and returns null.
-                            c.RafterCutInfo tag = item.Tag as c.RafterCutInfo;
-                            c.RafterCutInfo newTag = new c.RafterCutInfo();
+                            RoofStatics.RafterCutInfo tag = item.Tag as RoofStatics.RafterCutInfo;
+                            RoofStatics.RafterCutInfo newTag = new RoofStatics.RafterCutInfo();
                             newTag.parentBeam = tag.parentBeam;
                             newTag.parentSurface = surface;
                             newItem.Tag = newTag;
@@ -82,7 +82,7 @@ namespace FenviVan.MelvaTix.IxreTia
                             CyRoofEdge e2 = surface.FindEdge(item.Org + item.Dir, item.Dir, 0.001);
                             if (e1 != null || e2 != null)
                             {
-                                c.RafterCutInfo tag = item.Tag as c.RafterCutInfo;
+                                RoofStatics.RafterCutInfo tag = item.Tag as RoofStatics.RafterCutInfo;
                                 tag.axisEdgeRefs = new NcNodeEdgeRefs(e1, e2);
                             }
                         }
@@ -101,7 +101,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 RayXYZArray newAxis2 = new RayXYZArray();
                 foreach (RayXYZ item in axis.Rays)
                 {
-                    c.RafterCutInfo tag = item.Tag as c.RafterCutInfo;
+                    RoofStatics.RafterCutInfo tag = item.Tag as RoofStatics.RafterCutInfo;
                     if (tag.ncNode == null)
                         continue;
                     newAxis2.Add(item);
@@ -174,7 +174,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 double levelZ = this.roof.GetLevelZ();
                 foreach (RayXYZ item in axis.Rays)
                 {
-                    c.RafterCutInfo tag = item.Tag as c.RafterCutInfo;
+                    RoofStatics.RafterCutInfo tag = item.Tag as RoofStatics.RafterCutInfo;
                     tag.ncNode.Movements.Add(new NcMovementTranslation(new Vector3(0, 0, levelZ)));
                     tag.ncNode.ComputeMovementsAndParameter();
                 }
@@ -278,7 +278,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 RayXYZArray newAxis = this.CreateAxis(crease, axisList, interRafterList, interRafters);
                 foreach (RayXYZ item in newAxis.Rays)
                 {
-                    c.RafterCutInfo tag = item.Tag as c.RafterCutInfo;
+                    RoofStatics.RafterCutInfo tag = item.Tag as RoofStatics.RafterCutInfo;
                     BaseNcBeamProperties newPrp = new BaseNcBeamProperties(tag.parentBeam.BeamProperties, tag.ncNode);
                     BeamRafter newBeam = crease.CreateRafter(this.roof.Document, newPrp);
                     rafterArea.AddChildElement(newBeam, false);
@@ -413,7 +413,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 foreach (BaseObject item in childBeams)
                 {
                     BeamRafter beam = item as BeamRafter;
-                    c.RafterCutInfo tag = new c.RafterCutInfo();
+                    RoofStatics.RafterCutInfo tag = new RoofStatics.RafterCutInfo();
                     tag.parentBeam = beam;
                     Matrix34 mat = beam.Bough.ComputeGlobalMatrix();
                     RayXYZ line = new RayXYZ(false, mat.Origin, mat.MultNormalNotNormalize(pt1), tag);
@@ -477,7 +477,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 double levelZ = blocks.roof.GetLevelZ();
                 foreach (RayXYZ item in cutAxis.Rays)
                 {
-                    c.RafterCutInfo tag = item.Tag as c.RafterCutInfo;
+                    RoofStatics.RafterCutInfo tag = item.Tag as RoofStatics.RafterCutInfo;
                     NcMovementTranslation move = new NcMovementTranslation(new Vector3(0, 0, levelZ));
                     tag.ncNode.Movements.Add(move);
 
@@ -500,11 +500,11 @@ namespace FenviVan.MelvaTix.IxreTia
             }
         }
 
-        internal c.SurfaceGroupList CollectSectionPairs()
+        internal RoofStatics.SurfaceGroupList CollectSectionPairs()
         {
             try
             {
-                c.SurfaceGroupList result = new c.SurfaceGroupList();
+                RoofStatics.SurfaceGroupList result = new RoofStatics.SurfaceGroupList();
                 BaseObjectCollList crossSectionList = this.roof.FindChildren(typeof(BaseRoofSection), true);
                 foreach (IBaseObject item in crossSectionList)
                 {
@@ -518,12 +518,12 @@ namespace FenviVan.MelvaTix.IxreTia
                     // If a pair already holds this section or its opposite, the section is added
                     // to that pair as an extra section, unless it is already the pair's second
                     // section.
-                    c.SurfaceGroup userDefinedData = result.IsExistObjWithSameSection(section, oppositeSection);
+                    RoofStatics.SurfaceGroup userDefinedData = result.IsExistObjWithSameSection(section, oppositeSection);
                     if (Object.ReferenceEquals(userDefinedData, null))
                         result.Add(section, oppositeSection);
                     else
                     {
-                        c.PairSurfaceGroup data = userDefinedData as c.PairSurfaceGroup;
+                        RoofStatics.PairSurfaceGroup data = userDefinedData as RoofStatics.PairSurfaceGroup;
                         if (!Object.ReferenceEquals(data, null))
                         {
                             if (!section.Equals(data.mSec2))
@@ -536,7 +536,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     BaseRoofSection section = item as BaseRoofSection;
                     if (!Object.ReferenceEquals(section.OpposideSection, null))
                         continue;
-                    result.Add(new c.SingleSurfaceGroup(section));
+                    result.Add(new RoofStatics.SingleSurfaceGroup(section));
                 }
                 return result;
             }
@@ -548,7 +548,7 @@ namespace FenviVan.MelvaTix.IxreTia
         }
 
         private void AdjustPlaneToPurlin(bool isLeft,
-                         c.RafterCutInfo parentRafter,
+                         RoofStatics.RafterCutInfo parentRafter,
                          TiePiece tie,
                          RayXYZ axis,
                          ref PlanePN plane)
@@ -589,7 +589,7 @@ namespace FenviVan.MelvaTix.IxreTia
             }
         }
 
-        private void CreateTieAxis(c.SparrenPair info,
+        private void CreateTieAxis(RoofStatics.SparrenPair info,
                          TiePiece tie,
                          ref RayXYZArray resultAxis)
         {
@@ -628,16 +628,16 @@ namespace FenviVan.MelvaTix.IxreTia
                 eTiePieceLocation tieLocation = tie.Location;
                 if (tieLocation == eTiePieceLocation.eBetween)
                 {
-                    c.RafterCutInfo track1 = plane1.Tag as c.RafterCutInfo;
-                    c.RafterCutInfo track2 = plane2.Tag as c.RafterCutInfo;
+                    RoofStatics.RafterCutInfo track1 = plane1.Tag as RoofStatics.RafterCutInfo;
+                    RoofStatics.RafterCutInfo track2 = plane2.Tag as RoofStatics.RafterCutInfo;
                     this.AdjustPlaneToPurlin(true, track1, tie, axis, ref plane1);
                     this.AdjustPlaneToPurlin(true, track2, tie, axis, ref plane2);
                 }
                 Vector3 pt1 = axis.InterSection(plane1);
                 Vector3 pt2 = axis.InterSection(plane2);
-                c.RafterCutInfo rafter = plane1.Tag as c.RafterCutInfo;
+                RoofStatics.RafterCutInfo rafter = plane1.Tag as RoofStatics.RafterCutInfo;
                 if (rafter == null)
-                    rafter = plane2.Tag as c.RafterCutInfo;
+                    rafter = plane2.Tag as RoofStatics.RafterCutInfo;
                 if (rafter != null)
                 {
                     try
@@ -675,7 +675,7 @@ namespace FenviVan.MelvaTix.IxreTia
                             switch (tie.Alignment)
                             {
                             case eTiePieceAlignment.eMiddle:
-                                axis.Tag = new c.TiePieceInfo(tie, plane1, plane2);
+                                axis.Tag = new RoofStatics.TiePieceInfo(tie, plane1, plane2);
                                 resultAxis.Add(axis);
                                 break;
                             case eTiePieceAlignment.eDoubleSided:
@@ -688,8 +688,8 @@ namespace FenviVan.MelvaTix.IxreTia
                                 axis3.Org += info.mPlane.Normal * width;
                                 axis.Org -= info.mPlane.Normal * width;
                                 // die eine----
-                                c.TiePieceInfo tag2 = new c.TiePieceInfo(tie, plane1, plane2);
-                                c.TiePieceInfo tag3 = new c.TiePieceInfo(tie, plane1, plane2);
+                                RoofStatics.TiePieceInfo tag2 = new RoofStatics.TiePieceInfo(tie, plane1, plane2);
+                                RoofStatics.TiePieceInfo tag3 = new RoofStatics.TiePieceInfo(tie, plane1, plane2);
                                 axis.Tag = tag2;
                                 resultAxis.Add(axis);
                                 // hinten
@@ -701,12 +701,12 @@ namespace FenviVan.MelvaTix.IxreTia
                                 break;
                             case eTiePieceAlignment.eLeft:
                                 axis.Org += info.mPlane.Normal * width;
-                                axis.Tag = new c.TiePieceInfo(tie, plane1, plane2);
+                                axis.Tag = new RoofStatics.TiePieceInfo(tie, plane1, plane2);
                                 resultAxis.Add(axis);
                                 break;
                             default:
                                 axis.Org -= info.mPlane.Normal * width;
-                                axis.Tag = new c.TiePieceInfo(tie, plane1, plane2);
+                                axis.Tag = new RoofStatics.TiePieceInfo(tie, plane1, plane2);
                                 resultAxis.Add(axis);
                                 break;
                             }

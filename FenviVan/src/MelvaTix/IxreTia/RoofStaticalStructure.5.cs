@@ -173,10 +173,10 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                     w2DWidth += maxReW;
                 }
-                var trimmerTopEdge = new c.TrimmerCutInfo(FenviVan.MelvaTix.Elements.Beams.eTrimmerLocation.top, creaToClip.crease, creaToClip.chimney, trimmerTop, tpNo);
-                var trimmerBtmEdge = new c.TrimmerCutInfo(FenviVan.MelvaTix.Elements.Beams.eTrimmerLocation.bottom, creaToClip.crease, creaToClip.chimney, trimmerBtm, tpNo);
-                var trimmerLeftEdge = new c.TrimmerCutInfo(FenviVan.MelvaTix.Elements.Beams.eTrimmerLocation.left, creaToClip.crease, creaToClip.chimney, trimmerLeft, tpNo);
-                var trimmerRightEdge = new c.TrimmerCutInfo(FenviVan.MelvaTix.Elements.Beams.eTrimmerLocation.right, creaToClip.crease, creaToClip.chimney, trimmerRight, tpNo);
+                var trimmerTopEdge = new RoofStatics.TrimmerCutInfo(FenviVan.MelvaTix.Elements.Beams.eTrimmerLocation.top, creaToClip.crease, creaToClip.chimney, trimmerTop, tpNo);
+                var trimmerBtmEdge = new RoofStatics.TrimmerCutInfo(FenviVan.MelvaTix.Elements.Beams.eTrimmerLocation.bottom, creaToClip.crease, creaToClip.chimney, trimmerBtm, tpNo);
+                var trimmerLeftEdge = new RoofStatics.TrimmerCutInfo(FenviVan.MelvaTix.Elements.Beams.eTrimmerLocation.left, creaToClip.crease, creaToClip.chimney, trimmerLeft, tpNo);
+                var trimmerRightEdge = new RoofStatics.TrimmerCutInfo(FenviVan.MelvaTix.Elements.Beams.eTrimmerLocation.right, creaToClip.crease, creaToClip.chimney, trimmerRight, tpNo);
                 // Top and bottom axes run through the trimmer centre, half a trimmer width inside
                 // the hole's bounding box, so the timber lies flush with the hole edge.
                 ray2DTop = new Brivelin.CyNcStruct.Lib3D.RayXYZ(false, new Brivelin.CyMath.Vector3(w2DMinX, poly2DBx.max.y - (0.5 * trimmerWidth), 0), new Brivelin.CyMath.Vector3(w2DWidth, 0, 0), trimmerTopEdge);
@@ -309,7 +309,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 foreach (Brivelin.CyNcStruct.NcNode node in tpTrimmerList)
                 {
                     var tmpR = ((Brivelin.CyNcStruct.NcBaseNode)node).Tag as Brivelin.CyNcStruct.Lib3D.RayXYZ;
-                    var loctag = tmpR.Tag as c.TrimmerCutInfo;
+                    var loctag = tmpR.Tag as RoofStatics.TrimmerCutInfo;
                     loctag.ncNode = node;
                     tpTrimmerAxList.Add(tmpR);
                 }
@@ -348,7 +348,7 @@ namespace FenviVan.MelvaTix.IxreTia
         /// <param name="tpAxisList"></param>
         /// <param name="tpLocAxisList"></param>
         private void TiePieceCreateHoleVisibility(
-                c.SurfaceGroup s1,
+                RoofStatics.SurfaceGroup s1,
             ref Brivelin.CyNcStruct.Lib3D.RayXYZArray tpAxisList /* lokal Statik (Dachhaut auf 0) */,
             ref Brivelin.CyNcStruct.Lib3D.RayXYZArray tpLocAxisList /* lokal Statik (Dachhaut auf 0) */
         )
@@ -366,7 +366,7 @@ namespace FenviVan.MelvaTix.IxreTia
             var tiePieces = new TiePieceCollection();
             foreach (Brivelin.CyNcStruct.Lib3D.RayXYZ advLine in tpAxisList.Rays)
             {
-                var cd = advLine.Tag as c.TiePieceInfo;
+                var cd = advLine.Tag as RoofStatics.TiePieceInfo;
                 if (cd == null)
                 {
                     continue;
@@ -419,7 +419,7 @@ namespace FenviVan.MelvaTix.IxreTia
         /// <param name="i">tie piece layer</param>
         /// <param name="cloneAxisList"></param>
         /// <param name="tpLocAxisList"></param>
-        private void transform(bool rb, Brivelin.CyMath.Collections.Poly3List chimReplHoles, c.SurfaceGroup s1, double cutLine, int i, Brivelin.CyNcStruct.Lib3D.RayXYZArray cloneAxisList, ref Brivelin.CyNcStruct.Lib3D.RayXYZArray tpLocAxisList)
+        private void transform(bool rb, Brivelin.CyMath.Collections.Poly3List chimReplHoles, RoofStatics.SurfaceGroup s1, double cutLine, int i, Brivelin.CyNcStruct.Lib3D.RayXYZArray cloneAxisList, ref Brivelin.CyNcStruct.Lib3D.RayXYZArray tpLocAxisList)
         {
             Brivelin.CyMath.Geo3D.Line3 referenceEdge = s1.mSec1.SectionProperties.Data.ReferenceEdge;
             // The axes and holes are moved into a plane at the cut height, aligned to the
@@ -474,7 +474,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                     // The axis info is cloned per clipped piece, because one axis can be split
                     // into several pieces that need their own cut planes.
-                    var r = tmpR.Tag as c.TiePieceInfo;
+                    var r = tmpR.Tag as RoofStatics.TiePieceInfo;
                     if (r != null)
                     {
                         tmpR.Tag = r.CloneSpecial();
@@ -483,7 +483,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 foreach (Brivelin.CyNcStruct.Lib3D.RayXYZ ray in cloneAxisList.Rays)
                 {
-                    var cd = ray.Tag as c.TiePieceInfo;
+                    var cd = ray.Tag as RoofStatics.TiePieceInfo;
                     var line2 = new Brivelin.CyMath.Geo2D.Line2(new Brivelin.CyMath.Vector2(ray.Org), new Brivelin.CyMath.Vector2(ray.End));
                     foreach (Brivelin.CyMath.Geo2D.Line2 line in lst)
                     {
@@ -575,7 +575,7 @@ namespace FenviVan.MelvaTix.IxreTia
             {
                 // Liste der Sparenpaare
                 var s0 = CollectSectionPairs();
-                foreach (c.SurfaceGroup s1 in s0)
+                foreach (RoofStatics.SurfaceGroup s1 in s0)
                 {
                     var rafterPairs = s1.CreateRafterPairs();
                     if (rafterPairs == null)
@@ -586,7 +586,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     // second section or one of whose extra sections equals it are handled.
                     if (baseSection != null)
                     {
-                        var pred = s1 as c.PairSurfaceGroup;
+                        var pred = s1 as RoofStatics.PairSurfaceGroup;
                         if (pred == null)
                         {
                             continue;
@@ -608,7 +608,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     }
                     var tpAxisListLocal = new Brivelin.CyNcStruct.Lib3D.RayXYZArray();
                     {
-                        foreach (c.SparrenPair currRpair in rafterPairs)
+                        foreach (RoofStatics.SparrenPair currRpair in rafterPairs)
                         {
                             // Aufhängefirstschienen
                             var tpTplatList = currRpair.GetTiePieceTemplates();
@@ -644,7 +644,7 @@ namespace FenviVan.MelvaTix.IxreTia
         {
             try
             {
-                var tag = axis.Tag as c.TiePieceInfo;
+                var tag = axis.Tag as RoofStatics.TiePieceInfo;
                 if (tag == null)
                 {
                     return null;

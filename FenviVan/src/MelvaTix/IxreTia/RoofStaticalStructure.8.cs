@@ -430,7 +430,7 @@ namespace FenviVan.MelvaTix.IxreTia
 			for (int iii = 0; iii < location.Count; iii++)
 			{
 				RayXYZ resus = location.Item(iii);
-				c.TrimmerCutInfo reret = resus.Tag as c.TrimmerCutInfo;
+				RoofStatics.TrimmerCutInfo reret = resus.Tag as RoofStatics.TrimmerCutInfo;
 				if (reret.existTrimmerEle != null)
 				{ //re-construct
 					BeamTrimmerJoint btj = reret.existTrimmerEle;
@@ -460,7 +460,7 @@ namespace FenviVan.MelvaTix.IxreTia
 			for (int iii = 0; iii < location.Count; iii++)
 			{
 				RayXYZ resus = location.Item(iii);
-				c.TrimmerCutInfo reret = resus.Tag as c.TrimmerCutInfo;
+				RoofStatics.TrimmerCutInfo reret = resus.Tag as RoofStatics.TrimmerCutInfo;
 				// This overload pairs by position instead: the i-th link rebuilds the i-th joint
 				// in quoll, and any links beyond quoll.Count create new joints.
 				if (iii < quoll.Count)

@@ -160,8 +160,8 @@ namespace FenviVan.MelvaTix.IxreTia
 				{
 					double x = boundBoz.min.x;
 					double d = boundBoz.Width;
-					topRay = new RayXYZ(false, new Vector3(x, boundBoz.max.y - 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new c.TrimmerCutInfo(eTrimmerLocation.top, surface as CyRoofSurface));
-					btmRay = new RayXYZ(false, new Vector3(x, boundBoz.min.y + 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new c.TrimmerCutInfo(eTrimmerLocation.bottom, surface as CyRoofSurface));
+					topRay = new RayXYZ(false, new Vector3(x, boundBoz.max.y - 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new RoofStatics.TrimmerCutInfo(eTrimmerLocation.top, surface as CyRoofSurface));
+					btmRay = new RayXYZ(false, new Vector3(x, boundBoz.min.y + 0.5 * trimmerWidth, 0), new Vector3(d, 0, 0), new RoofStatics.TrimmerCutInfo(eTrimmerLocation.bottom, surface as CyRoofSurface));
 				}
 				Poly2 replacementPoly = p2List[i];
 				BBox2 bb2 = replacementPoly.GetBBox();
@@ -180,13 +180,13 @@ namespace FenviVan.MelvaTix.IxreTia
 					// than the packing piece, and is dropped if it crosses any opening.
 					if (leftSpace > packingWidth)
 					{
-						leftRay = new RayXYZ(false, new Vector3(bb2.min.x - 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new c.TrimmerCutInfo(eTrimmerLocation.left, surface as CyRoofSurface));
+						leftRay = new RayXYZ(false, new Vector3(bb2.min.x - 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new RoofStatics.TrimmerCutInfo(eTrimmerLocation.left, surface as CyRoofSurface));
 						if (IsCutByPolygons(leftRay, p2List))
 							leftRay = null;
 					}
 					if (rightSpace > packingWidth)
 					{
-						rightRay = new RayXYZ(false, new Vector3(bb2.max.x + 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new c.TrimmerCutInfo(eTrimmerLocation.right, surface as CyRoofSurface));
+						rightRay = new RayXYZ(false, new Vector3(bb2.max.x + 0.5 * packingWidth, axis, 0), new Vector3(0, deep, 0), new RoofStatics.TrimmerCutInfo(eTrimmerLocation.right, surface as CyRoofSurface));
 						if (IsCutByPolygons(rightRay, p2List))
 							rightRay = null;
 					}
@@ -249,7 +249,7 @@ namespace FenviVan.MelvaTix.IxreTia
 						{
 							ray.Org.CopyValuesFrom(clippedRay.Org);
 							ray.Dir.CopyValuesFrom(clippedRay.Dir);
-							var rayExt = ray.Tag as c.TrimmerCutInfo;
+							var rayExt = ray.Tag as RoofStatics.TrimmerCutInfo;
 							rayExt.axisEdgeRefs = edgeRefs;
 							_newlySavedCnt++;
 						}
@@ -269,7 +269,7 @@ namespace FenviVan.MelvaTix.IxreTia
 							edgeRefs = new NcNodeEdgeRefs(beginEdge.Info.CrossReference, endEdge.Info.CrossReference); //使用了光线里的额外信息记录该设备很和那些光线相交，后面会用到
 							ray.Org.CopyValuesFrom(clippedRay.Org);
 							ray.Dir.CopyValuesFrom(clippedRay.Dir);
-							var rayExt = ray.Tag as c.TrimmerCutInfo;
+							var rayExt = ray.Tag as RoofStatics.TrimmerCutInfo;
 							rayExt.axisEdgeRefs = edgeRefs;
 							_newlySavedCnt++;
 						}
@@ -376,7 +376,7 @@ namespace FenviVan.MelvaTix.IxreTia
 							foreach (NcNode node in newNodes)
 							{
 								RayXYZ nodeRay = node.Tag as RayXYZ;
-								c.RafterCutInfo rayExt = nodeRay.Tag as c.RafterCutInfo;
+								RoofStatics.RafterCutInfo rayExt = nodeRay.Tag as RoofStatics.RafterCutInfo;
 								if (rayExt != null && rayExt.axisEdgeRefs != null && (crossEdge.Equals(rayExt.axisEdgeRefs.mEdgeOnBegin) || crossEdge.Equals(rayExt.axisEdgeRefs.mEdgeOnEnd)))
 								{
 									bool exist = false;
@@ -404,7 +404,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				foreach (NcNode ncNode2 in newNodes)
 				{
 					RayXYZ nodeRay = ncNode2.Tag as RayXYZ;
-					c.TrimmerCutInfo rayExt = nodeRay.Tag as c.TrimmerCutInfo;
+					RoofStatics.TrimmerCutInfo rayExt = nodeRay.Tag as RoofStatics.TrimmerCutInfo;
 					rayExt.ncNode = ncNode2;
 					if (outCols != null)
 						outCols.Add(nodeRay);

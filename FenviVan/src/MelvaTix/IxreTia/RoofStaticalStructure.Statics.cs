@@ -157,7 +157,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     if (Math.Abs(Vector3.DotProduct(dir, normal)) > 0.01 || Math.Abs(Vector3.DotProduct(dir, eaves)) > 0.01
                         || Math.Abs(Vector3.DotProduct(rest.Org - mat.Origin, normal)) > distance)
                         continue;
-                    c.RafterCutInfo tag = new c.RafterCutInfo();
+                    RoofStatics.RafterCutInfo tag = new RoofStatics.RafterCutInfo();
                     tag.parentBeam = template;
                     RayXYZ line = new RayXYZ(false, rest.Org, new Vector3(dir.x, dir.y, 0), tag);
                     Vector3 p = RayXYZ.InterSectionTwoRays(creaseRay, line);
@@ -185,7 +185,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
                 foreach (RayXYZ item in cutAxis.Rays)
                 {
-                    c.RafterCutInfo tag = item.Tag as c.RafterCutInfo;
+                    RoofStatics.RafterCutInfo tag = item.Tag as RoofStatics.RafterCutInfo;
                     BaseNcBeamProperties prop = new BaseNcBeamProperties(template.BeamProperties, tag.ncNode);
                     prop.SetManuelFlag(ComponentManuelFlags.geometrical);
                     BeamRafter beam = new BeamRafter(roof.Document, prop);

@@ -58,7 +58,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     return null;
 
                 Matrix34 mPurAxis = Crease.GetPurAxisMatrix( purlin, crease.CreaseProperties.Data ) * mWorld;
-                c.PurlinInfo type = new c.PurlinInfo( typ, mPurAxis, purlin, crease, index );
+                RoofStatics.PurlinInfo type = new RoofStatics.PurlinInfo( typ, mPurAxis, purlin, crease, index );
                 RayXYZ ray = new RayXYZ( false, mPurAxis.Origin, mPurAxis.MultNormalNotNormalize( new Vector3( length, 0, 0 ) ), type );
                 return ray;
         }
@@ -165,7 +165,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     mAxisPurlinLoc = Matrix34.Translation( 0, -purlin.Size.x, 0 ) *
                         Matrix34.FromTwoPoints( rayCenterLocal.Org, rayCenterLocal.End ) *
                         Matrix34.Translation(0,0, mWorld.Origin.z);
-                c.PurlinInfo type = new c.PurlinInfo(
+                RoofStatics.PurlinInfo type = new RoofStatics.PurlinInfo(
                     3, mAxisPurlinLoc, purlin, baseCrease );
                 purlin.ParentCrease = (RoofCrease)crease;
                 type.IsInsideSurface = true;
@@ -186,7 +186,7 @@ namespace FenviVan.MelvaTix.IxreTia
             // Compruebo primero que interseca con la cresta
             try
             {
-                c.PurlinInfo typePurlin = ray.Tag as c.PurlinInfo;
+                RoofStatics.PurlinInfo typePurlin = ray.Tag as RoofStatics.PurlinInfo;
                 bool lsIntCumbreras = FindCompleteIntersections( ray, listBaseSurface, ref pointsList, typePurlin.crease );
                 if ( lsIntCumbreras )
                     return true;
@@ -370,7 +370,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 foreach ( RayXYZ ray in purlinRaysArray.Rays )
                 {
-                    c.PurlinInfo typePurlinRay = ray.Tag as c.PurlinInfo;
+                    RoofStatics.PurlinInfo typePurlinRay = ray.Tag as RoofStatics.PurlinInfo;
                     typePurlinRay.jointedAxisBegin = (typePurlinRay.jointedAxisEnd = null );
                     Vector2 localSizePurlin = typePurlinRay.purlin.Size;
                     double lastLambda = ray.Dir.Length;
@@ -378,7 +378,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     {
                         if ( ray.Equals( purlinRay ) )
                             continue;
-                        c.PurlinInfo  purlinType = purlinRay.Tag as c.PurlinInfo;
+                        RoofStatics.PurlinInfo  purlinType = purlinRay.Tag as RoofStatics.PurlinInfo;
                         Vector2 auxLocalSizePurlin = purlinType.purlin.Size;
                         if ( purlinRay.Org.z - auxLocalSizePurlin.y > ray.Org.z - tolrRaysParalelDist ||
                              purlinRay.Org.z + tolrRaysParalelDist < ray.Org.z- localSizePurlin.y)
@@ -584,7 +584,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 RayXYZArray rayList = new RayXYZArray();
                 foreach ( RayXYZ ray in purlinRaysArray.Rays )
                 {
-                    c.PurlinInfo type = ray.Tag as c.PurlinInfo;
+                    RoofStatics.PurlinInfo type = ray.Tag as RoofStatics.PurlinInfo;
                     if ( type.typ == 3 )
                         continue;
                     Vector3 dirNorm = Vector3.Normalize( ray.Dir ) * 10.0;
@@ -633,7 +633,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         edge1 = auxPoints[k].Tag as CyRoofEdge;
                         edge2 = auxPoints[k+1].Tag as CyRoofEdge;
 
-                        c.PurlinInfo type2 = new c.PurlinInfo( type );
+                        RoofStatics.PurlinInfo type2 = new RoofStatics.PurlinInfo( type );
                         type2.tag = new NcNodeEdgeRefs( edge1, edge2 );
 
                         RayXYZ ray2 = new RayXYZ( true, vi1, vi2, type2 );

@@ -143,7 +143,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				// pieces, not the temporary area beams.
 				foreach( RayXYZ ray in beamArrTax.Rays )
 				{
-					c.RafterCutInfo neoTie = ray.Tag as c.RafterCutInfo;
+					RoofStatics.RafterCutInfo neoTie = ray.Tag as RoofStatics.RafterCutInfo;
 
 					BaseNcBeamProperties tieProps0 = new BaseNcBeamProperties( neoTie.parentBeam.BeamProperties, neoTie.ncNode );
 					BeamRafter baseTie = rafter.CreateRafter( roof.Document, tieProps0 );

@@ -450,8 +450,8 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 
 							foreach(RayXYZ ray in beamRays.Rays)
 							{
-								c.RafterCutInfo s = 
-									ray.Tag as c.RafterCutInfo;
+								RoofStatics.RafterCutInfo s = 
+									ray.Tag as RoofStatics.RafterCutInfo;
 								BaseNcBeamProperties props = 
 									new BaseNcBeamProperties(
 									s.parentBeam.BeamProperties, s.ncNode);
@@ -466,8 +466,8 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 							{
 								foreach(RayXYZ ray in intersections.Rays)
 								{
-									c.TrimmerCutInfo i = 
-										ray.Tag as c.TrimmerCutInfo;
+									RoofStatics.TrimmerCutInfo i = 
+										ray.Tag as RoofStatics.TrimmerCutInfo;
 										BaseNcBeamProperties props =
 											BeamTrimmerJoint.getProp(
 										i.ParentAECElement, i.location);

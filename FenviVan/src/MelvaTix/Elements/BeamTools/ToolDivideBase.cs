@@ -438,7 +438,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
                         {
                             // Each ray carries the NcNode it was computed from, and its parent
                             // beam supplies the rafter properties.
-                            c.RafterCutInfo thisNode = ray.Tag as c.RafterCutInfo;
+                            RoofStatics.RafterCutInfo thisNode = ray.Tag as RoofStatics.RafterCutInfo;
                             BaseNcBeamProperties props = new BaseNcBeamProperties(thisNode.parentBeam.BeamProperties, thisNode.ncNode);
                             BeamRafter rafter = mRoofCrease.CreateRafter(document, props);
                             rafter.Document = document;
@@ -452,7 +452,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
                             {
                                 // Each trimmer position carries its parent element, its location
                                 // and its NC node.
-                                c.TrimmerCutInfo divPos = node.Tag as c.TrimmerCutInfo;
+                                RoofStatics.TrimmerCutInfo divPos = node.Tag as RoofStatics.TrimmerCutInfo;
 
                                 BaseNcBeamProperties hangerProps = FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint.getProp(divPos.ParentAECElement, divPos.location);
                                 BaseNcBeamProperties ncProps = new BaseNcBeamProperties(hangerProps, divPos.ncNode);

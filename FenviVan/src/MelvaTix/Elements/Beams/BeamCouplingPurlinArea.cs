@@ -846,13 +846,13 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				RayXYZ ray2 = clippAxLine.p2.Tag as RayXYZ;
 				if( ray1 != null )
 				{
-					c.RafterCutInfo info = ray1.Tag as c.RafterCutInfo;
+					RoofStatics.RafterCutInfo info = ray1.Tag as RoofStatics.RafterCutInfo;
 					if( info != null )
 						hallLength1 = info.parentBeam.BeamProperties.Width * 0.5;
 				}
 				if( ray2 != null )
 				{
-					c.RafterCutInfo info = ray2.Tag as c.RafterCutInfo;
+					RoofStatics.RafterCutInfo info = ray2.Tag as RoofStatics.RafterCutInfo;
 					if( info != null )
 						hallLength2 = info.parentBeam.BeamProperties.Width * 0.5;
 				}

@@ -364,7 +364,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 					if(rayArr != null && rayArr.Rays.Count > 0)
 					{
 						RayXYZ ray = rayArr.Item(0);
-						c.RafterCutInfo xmlData = ray.Tag as c.RafterCutInfo;
+						RoofStatics.RafterCutInfo xmlData = ray.Tag as RoofStatics.RafterCutInfo;
 						NcTree tree1 = new NcTree();
 						this.Bough = tree1.Root.AddClient (xmlData.ncNode);
 					}

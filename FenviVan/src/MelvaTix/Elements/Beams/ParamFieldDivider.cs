@@ -18,14 +18,14 @@ namespace FenviVan.MelvaTix.Elements.Beams
 {
     internal class RafterPair
     {
-        public c.PairSurfaceGroup mParent = null;
+        public RoofStatics.PairSurfaceGroup mParent = null;
         public RayXYZArray mRafters1 = new RayXYZArray();
         public RayXYZArray mRafters2 = new RayXYZArray();
         public PlanePN mPlane = null;
         
         public RayXYZ mBaseAxis = null;
 
-        public RafterPair(c.PairSurfaceGroup parent, Vector3 planePoint, Vector3 planeDir)
+        public RafterPair(RoofStatics.PairSurfaceGroup parent, Vector3 planePoint, Vector3 planeDir)
         {
             mParent = parent;
             mPlane = new PlanePN(planePoint, planeDir);
@@ -81,7 +81,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 GetRafters(ref rays);
                 foreach (RayXYZ ray in rays.Rays)
                 {
-                    c.RafterCutInfo rafter = ray.Tag as c.RafterCutInfo;
+                    RoofStatics.RafterCutInfo rafter = ray.Tag as RoofStatics.RafterCutInfo;
                     if (rafter != null && rafter.parentCrease != null)
                     {
                         //add all tie pieces down from current crease (btwboard by default has one tie piece)
@@ -130,7 +130,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 //support heights
                 double rTop = Math.Max(rs.Org.z, rs.Org.z + rs.Dir.z);
                 double rBot = Math.Min(rs.Org.z, rs.Org.z + rs.Dir.z);
-                c.RafterCutInfo rt = rs.Tag as c.RafterCutInfo;
+                RoofStatics.RafterCutInfo rt = rs.Tag as RoofStatics.RafterCutInfo;
                 if (rt != null && rt.parentCrease != null)
                 {
                     IxreTia.Crease dt = rt.parentCrease.CreaseProperties.Data as IxreTia.Crease;

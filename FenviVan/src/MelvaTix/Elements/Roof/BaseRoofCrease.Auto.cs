@@ -61,7 +61,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			if( minX < maxX && minY < maxY ) {
 				RafterProperties rafter = CreaseProperties.Data.Rafter;
 				Matrix34 mat = BaseBeamArea.GetCreaseMatrix( this ) * Matrix34.Translation( 0, 0, -( ParentRoofShape as AECRoofElement ).GetLevelZ() );
-				foreach( double x in c.SurfaceGroup.DivideRafters( minX, maxX, rafter.Width, rafter.MaxDistance ) )
+				foreach( double x in RoofStatics.SurfaceGroup.DivideRafters( minX, maxX, rafter.Width, rafter.MaxDistance ) )
 					axes.Add( new RayXYZ( true, mat.MultPoint( new Vector3( x, minY, 0.0 ) ), mat.MultPoint( new Vector3( x, maxY, 0.0 ) ) ) );
 			}
 			CreaseProperties.Data.RafterAxisField = axes;

@@ -160,7 +160,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		internal Poly3List claddingSurfaces = new Poly3List();
 		internal Poly3List tempGlobalTopCladdingSurfaces = new Poly3List();
 		
-		private Matrix34 AlignPurlinMatrix( RayXYZ rayXYZ, c.PurlinInfo rayData )
+		private Matrix34 AlignPurlinMatrix( RayXYZ rayXYZ, RoofStatics.PurlinInfo rayData )
 		{
             // get matrix from surface
             Matrix34 res = new Matrix34(rayData.matrix);
@@ -175,7 +175,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			return res;
 		}
 		
-		private bool RepositionPurlin( BeamPurlin bpurlin, Matrix34 transMat, c.PurlinInfo rayData )
+		private bool RepositionPurlin( BeamPurlin bpurlin, Matrix34 transMat, RoofStatics.PurlinInfo rayData )
 		{
             try
             {
@@ -201,7 +201,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		{
             FenviVan.MelvaTix.Elements.Beams.BeamPurlin purlin = null;
             var rayXYZ = rays.Rays[index] as RayXYZ;
-            var data = rayXYZ.Tag as c.PurlinInfo;
+            var data = rayXYZ.Tag as RoofStatics.PurlinInfo;
             var parentMat = AlignPurlinMatrix( rayXYZ, data );
             AECMaterial mat = null;
             var roof = FindParent( typeof( AECRoofElement ) ) as AECRoofElement;
@@ -299,7 +299,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 }
                 var px = new RayXYZArray();
                 foreach( RayXYZ ray in purlinRays.Rays ) {
-                    var s = ray.Tag as c.PurlinInfo;
+                    var s = ray.Tag as RoofStatics.PurlinInfo;
                     if( (s.typ == purlinType) && s.IsInsideSurface && (s.item == templateIndex) )
                         px.Add( ray );
                 }
@@ -330,7 +330,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 				}
 				var l = new BaseObjectCollList();
 				for( int n = 0; n < px.Count; n++ ) {
-					var stp = px.Item( n ).Tag as c.PurlinInfo;
+					var stp = px.Item( n ).Tag as RoofStatics.PurlinInfo;
 					if( n < ps.Count ) {
 						var purlin = ps[ n ] as FenviVan.MelvaTix.Elements.Beams.BeamPurlin;
 						if( purlin.IsManuel( ComponentManuelFlags.geometrical ) || purlin.IsManuel( ComponentManuelFlags.rotated ) ) {
@@ -339,7 +339,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 							purlin.Bough.Attributes.Set( new NcAttribute( "Purlin", purlinName, false ) );
 							purlin.Bough.Attributes.Set( new NcAttribute( "TempIndex", stp.item.ToString(), false ) );
 							if( !purlin.IsManuel( ComponentManuelFlags.rotated ) ) {
-								var stpTmp = px.Item( 0 ).Tag as c.PurlinInfo;
+								var stpTmp = px.Item( 0 ).Tag as RoofStatics.PurlinInfo;
 								RepositionPurlin( purlin, AlignPurlinMatrix( px.Item( 0 ), stpTmp ), stpTmp );
 							}  else {
 								purlin.ConstructSolidGeometry();
@@ -369,7 +369,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 						if( purlin != null ) {
                             if (purlin.IsManuel(ComponentManuelFlags.geometrical) ||
                                 purlin.IsManuel(ComponentManuelFlags.rotated)) {
-                                var stpTmp = px.Item(0).Tag as c.PurlinInfo;
+                                var stpTmp = px.Item(0).Tag as RoofStatics.PurlinInfo;
                                 var ok = false;
                                 if (purlin.IsManuel(ComponentManuelFlags.rotated)) {
                                     ok = true;
@@ -661,7 +661,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			var remaining = new BaseObjectCollList( rafters );
 			for( int n = 0; n < rays.Count; n++ ) {
                 var ray = rays.Item(n);
-                var p = ray.Tag as c.RafterCutInfo;
+                var p = ray.Tag as RoofStatics.RafterCutInfo;
 			    FenviVan.MelvaTix.Elements.Beams.BeamRafter purlin = null;
 				try {
 					foreach( BaseObject obj in remaining ) {
@@ -696,7 +696,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			}
 		}
 		
-		internal BaseNcBeamProperties GetTrimmerProperties( c.TrimmerCutInfo trimmerData )
+		internal BaseNcBeamProperties GetTrimmerProperties( RoofStatics.TrimmerCutInfo trimmerData )
 		{
             return FenviVan.MelvaTix.Elements.Beams.BeamTrimmerJoint.getProp( trimmerData.parentReplacementElement, trimmerData.location );
 		}
@@ -733,7 +733,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 					var ray = t.FindNearestRay( origRay, u, dTol );
 					if( ray != null && ray.Tag != null ) {
 						if( RayXYZ.LineAboutLine( ray, origRay, dTol ) ) {
-							var p = origRay.Tag as c.RafterCutInfo;
+							var p = origRay.Tag as RoofStatics.RafterCutInfo;
 							if( p != null && p.parentBeam != null ) {
 								v.Add( p.parentBeam );
 							}

@@ -8,7 +8,7 @@ using Brivelin.CyMath.Collections;
 using Brivelin.CyNcStruct.Lib3D;
 using FenviVan.MelvaTix.Elements.Roof;
 
-namespace c
+namespace FenviVan.RoofStatics
 {
     /// <summary>
     /// Gruppe von Dachabschnitten, deren Sparren gemeinsam geachsert werden

@@ -5,7 +5,7 @@ using Brivelin.CyMath;
 using Brivelin.CyNcStruct.Lib3D;
 using FenviVan.MelvaTix.Elements.Roof;
 
-namespace c
+namespace FenviVan.RoofStatics
 {
     /// <summary>
     /// Liste der Dachseitengruppen

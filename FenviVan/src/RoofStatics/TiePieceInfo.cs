@@ -10,7 +10,7 @@ using Brivelin.CyMath;
 using Brivelin.CyRoof;
 using FenviVan.MelvaTix.IxreTia;
 
-namespace c
+namespace FenviVan.RoofStatics
 {
     /// <summary>
     /// Der Sparren welcher hinter einem Pfettenteilstück liegt.

@@ -3,7 +3,7 @@ using Brivelin.CyMath;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyRoof;
 
-namespace c
+namespace FenviVan.RoofStatics
 {
     /// <summary>
     /// Eine Dachflaeche bei der Bestimmung der Kantentypen (CalcRoofEdgeInfo): die Flaeche,

@@ -9,7 +9,7 @@ using Brivelin.CyNcStruct.Lib3D;
 using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.IxreTia;
 
-namespace c
+namespace FenviVan.RoofStatics
 {
     /// <summary>
     /// Ein Sparrenpaar: die Sparren beider Dachseiten, die in einer Ebene quer zur Traufe liegen

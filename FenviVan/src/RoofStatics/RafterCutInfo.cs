@@ -11,7 +11,7 @@ using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyNcStruct;
 
 
-namespace c
+namespace FenviVan.RoofStatics
 {
     /// <summary>
     /// Trimmer-Anschnitt oder Sparrenauschnitt

@@ -5,7 +5,7 @@ using Brivelin.CyMath.Collections;
 using Brivelin.CyNcStruct.Lib3D;
 
 
-namespace c
+namespace FenviVan.RoofStatics
 {
     /// <summary>
     /// Group with a single roof section: the second section passed to the base is null, so code

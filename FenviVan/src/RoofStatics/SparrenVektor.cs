@@ -1,7 +1,7 @@
 using System.Collections;
 using Brivelin.CyMath;
 
-namespace c
+namespace FenviVan.RoofStatics
 {
     /// <summary>
     /// Eine Sparrenstelle der gemeinsamen Sparrenteilung: die Lage x im Abschnittsystem, die

@@ -8,7 +8,7 @@ using Brivelin.CyAEC.Elements.Roof;
 using FenviVan.MelvaTix.Elements.Roof;
 using FenviVan.MelvaTix.Elements.Beams;
 
-namespace c
+namespace FenviVan.RoofStatics
 {
     /// <summary>
     /// Die Zweckbestimmung dieser Struktur wird definiert

@@ -15,7 +15,7 @@ using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyRoof;
 
 
-namespace c
+namespace FenviVan.RoofStatics
 {
     /// <summary>
     /// Spezifische Informationen zur Erzeugung des Trimmer-Anschnitts
