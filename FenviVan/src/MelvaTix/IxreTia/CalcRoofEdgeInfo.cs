@@ -40,7 +40,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 planeTolerance = 0.001;
                 lineTolerance = 0.001;
                 Vector3 help = new Vector3(0.0, 0.0, 1.0);
-                List<RoofStatics.af> surfaceList = new List<RoofStatics.af>();
+                List<RoofStatics.RoofSurfaceHelp> surfaceList = new List<RoofStatics.RoofSurfaceHelp>();
                 foreach (CyRoofStyle layer in roofLayers)
                 {
                     Poly3List polyList = layer.GetRoofPolygons();
@@ -48,7 +48,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     {
                         Matrix34 matrix = ParentSurface.Crease.ComputeMatrix();
                         Vector3 outVec = matrix.MultNormalNotNormalize(help);
-                        RoofStatics.af parent = new RoofStatics.af(ParentSurface.Crease.IsVerge, ParentSurface, outVec);
+                        RoofStatics.RoofSurfaceHelp parent = new RoofStatics.RoofSurfaceHelp(ParentSurface.Crease.IsVerge, ParentSurface, outVec);
                         RayXYZArray edges = ParentSurface.GetEdges(true);
                         foreach (RayXYZ ray in edges.Rays)
                         {
@@ -57,29 +57,29 @@ namespace FenviVan.MelvaTix.IxreTia
                             edge.Info.NeighbourSurface = null;
                             edge.Info.IsActive = false;
                             edge.Info.TypeID = 0;
-                            parent.edges.Add(new RoofStatics.ae(edge, edge.Info, ray, parent));
+                            parent.edges.Add(new RoofStatics.RoofEdgeHelp(edge, edge.Info, ray, parent));
                         }
                         surfaceList.Add(parent);
                     }
                 }
                 #endregion
                 #region Kennzeichnun Traufkanten etc.
-                foreach (RoofStatics.af surface in surfaceList)
+                foreach (RoofStatics.RoofSurfaceHelp surface in surfaceList)
                 {
                     if (!surface.isVerge) // ausser die spitze äusserste Fläche werden Außenkanten getestet
                     {
-                        foreach (RoofStatics.ae data in surface.edges)
+                        foreach (RoofStatics.RoofEdgeHelp data in surface.edges)
                         {
                             #region gibt es für jede Atticlekante die Aeusserste Aktive-Kante...
                             if (!data.isTested)
                             {
                                 bool hit = false;
-                                foreach (RoofStatics.af othersurface in surfaceList)
+                                foreach (RoofStatics.RoofSurfaceHelp othersurface in surfaceList)
                                 {
                                     if (!surface.Equals(othersurface) && !(othersurface.isVerge)) // niemals sich selbst testen!
                                     {
                                         #region other edges
-                                        foreach (RoofStatics.ae otherdata in othersurface.edges)
+                                        foreach (RoofStatics.RoofEdgeHelp otherdata in othersurface.edges)
                                         {
                                             #region Test für Firste und Kehle, sowie die Gaubenränder
                                             // A pair already matched is skipped, so each shared
@@ -112,7 +112,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                 // NeighbourEdge, which ClassifyEdge turns into TypeID 9 or 10.
                                 if (!hit && data.info.TypeID == 0)
                                 {
-                                    foreach (RoofStatics.af othersurface1 in surfaceList)
+                                    foreach (RoofStatics.RoofSurfaceHelp othersurface1 in surfaceList)
                                     {
                                         // niemals sich selbst testen!
                                         if ((!surface.Equals(othersurface1)) && (!(othersurface1.isVerge) && !(othersurface1.surface.IsHole)))
@@ -149,14 +149,14 @@ namespace FenviVan.MelvaTix.IxreTia
                 #region Setzen der Zwergkanten
                 //----------------------------------------------------------------
                 // Setzen der Zwergkanten
-                foreach (RoofStatics.af surface in surfaceList)
+                foreach (RoofStatics.RoofSurfaceHelp surface in surfaceList)
                 {
                     if (!surface.isVerge) // ausser die spitze äusserste Fläche werden Außenkanten getestet
                     {
                         Line2 baseline = GetBaseLine(surface.surface);
                         Vector2 baseDir = baseline.p2 - baseline.p1;
                         baseDir.Normalize();
-                        foreach (RoofStatics.ae edge in surface.edges)
+                        foreach (RoofStatics.RoofEdgeHelp edge in surface.edges)
                         {
                             switch (edge.info.TypeID)
                             {
@@ -197,7 +197,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 return false;
             }
         }
-        private void SetActiveEdge(RoofStatics.ae first, RoofStatics.ae second)
+        private void SetActiveEdge(RoofStatics.RoofEdgeHelp first, RoofStatics.RoofEdgeHelp second)
         {
             if ((first != null) && (second != null))
             {
@@ -255,7 +255,7 @@ namespace FenviVan.MelvaTix.IxreTia
             return true;
         }
 
-        private bool LiesOnSurface(RoofStatics.af attic, RoofStatics.af layer, RoofStatics.ae atticData)
+        private bool LiesOnSurface(RoofStatics.RoofSurfaceHelp attic, RoofStatics.RoofSurfaceHelp layer, RoofStatics.RoofEdgeHelp atticData)
         {
             Vector3 firstpoint = new Vector3(atticData.edge);
             Vector3 other = atticData.edge.P2;
@@ -308,7 +308,7 @@ namespace FenviVan.MelvaTix.IxreTia
             }
         }
 
-        private bool EdgesOverlap(RoofStatics.ae attic, RoofStatics.ae layer)
+        private bool EdgesOverlap(RoofStatics.RoofEdgeHelp attic, RoofStatics.RoofEdgeHelp layer)
         {
             double lambda = 0.0;
             // The rays must be collinear within lineTolerance before overlap is checked.
@@ -333,7 +333,7 @@ namespace FenviVan.MelvaTix.IxreTia
             return false;
         }
 
-        private bool HaveSameDirection(RoofStatics.af surface, RoofStatics.af otherSurface, double precedence)
+        private bool HaveSameDirection(RoofStatics.RoofSurfaceHelp surface, RoofStatics.RoofSurfaceHelp otherSurface, double precedence)
         {
             try
             {
@@ -398,7 +398,7 @@ namespace FenviVan.MelvaTix.IxreTia
         /// InvalidAngle when a normal is vertical, a face has fewer than three points, the edge is
         /// vertical in plan, or no probe point falls inside the first face.
         /// </summary>
-        private double GetDihedralAngle(RoofStatics.ae first, RoofStatics.ae second)
+        private double GetDihedralAngle(RoofStatics.RoofEdgeHelp first, RoofStatics.RoofEdgeHelp second)
         {
             CyRoofSurface cyRoofSurface = first.info.ParentSurface;
             CyRoofSurface cyRoofSurface1 = second.info.ParentSurface;
@@ -529,7 +529,7 @@ namespace FenviVan.MelvaTix.IxreTia
             return ((num3 * 180) / 3.1415926535897931);
         }
 
-        private bool ClassifyEdge(RoofStatics.ae first, RoofStatics.ae second)
+        private bool ClassifyEdge(RoofStatics.RoofEdgeHelp first, RoofStatics.RoofEdgeHelp second)
         {
             SetActiveEdge(first, second);
             CyRoofSurface cyRoofSurface = first.info.ParentSurface;

@@ -9,14 +9,14 @@ namespace FenviVan.RoofStatics
     /// Eine Dachflaeche bei der Bestimmung der Kantentypen (CalcRoofEdgeInfo): die Flaeche,
     /// ob sie ein Ortgang ist, ihre nach aussen gerichtete Normale und ihre Kanten.
     /// </summary>
-    class af
+    class RoofSurfaceHelp
     {
         public bool isVerge;
         public CyRoofSurface surface;
         public Vector3 normal;
-        public List<ae> edges = new List<ae>();
+        public List<RoofEdgeHelp> edges = new List<RoofEdgeHelp>();
 
-        public af(bool isVerge, CyRoofSurface surface, Vector3 normal)
+        public RoofSurfaceHelp(bool isVerge, CyRoofSurface surface, Vector3 normal)
         {
             this.isVerge = isVerge;
             this.surface = surface;
@@ -29,15 +29,15 @@ namespace FenviVan.RoofStatics
     /// Kanteninformation, ihr Strahl, die Flaeche, zu der sie gehoert, und ob sie schon
     /// einer Nachbarkante zugeordnet ist.
     /// </summary>
-    class ae
+    class RoofEdgeHelp
     {
         public CyRoofEdge edge;
         public CyRoofEdgeInfo info;
         public RayXYZ ray;
-        public af parentHelp;
+        public RoofSurfaceHelp parentHelp;
         public bool isTested = false;
 
-        public ae(CyRoofEdge edge, CyRoofEdgeInfo info, RayXYZ ray, af parentHelp)
+        public RoofEdgeHelp(CyRoofEdge edge, CyRoofEdgeInfo info, RayXYZ ray, RoofSurfaceHelp parentHelp)
         {
             this.edge = edge;
             this.info = info;
