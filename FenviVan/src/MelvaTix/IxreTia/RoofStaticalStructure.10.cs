@@ -25,7 +25,7 @@ namespace FenviVan.MelvaTix.IxreTia
         /// queued for rebuilding only when at least one seat was placed. Rafters marked removed_CNC
         /// are skipped.
         /// </summary>
-        void ih(BaseRoofCrease rc, BaseObjectCollList CutList)
+        void PlaceRafterBirdmouths(BaseRoofCrease rc, BaseObjectCollList CutList)
         {
             try
             {
@@ -78,7 +78,7 @@ namespace FenviVan.MelvaTix.IxreTia
         /// section, because a rafter of one section can rest on a ridge purlin that belongs to
         /// another.
         /// </summary>
-        void ih(BaseObjectCollList rafters)
+        void PlaceRafterBirdmouths(BaseObjectCollList rafters)
         {
             try
             {
@@ -110,7 +110,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     }
                     foreach (BaseRoofCrease rc in cutList1)
                     {
-                        ih(rc, sectionChildren);
+                        PlaceRafterBirdmouths(rc, sectionChildren);
                     }
                 }
             }
@@ -120,7 +120,7 @@ namespace FenviVan.MelvaTix.IxreTia
             }
         }
 
-        void ii(AECNcNodeElement roofEdgeSupport, BaseObjectCollList supporters, BaseObjectCollList cutList)
+        void PlaceHipValleyBirdmouths(AECNcNodeElement roofEdgeSupport, BaseObjectCollList supporters, BaseObjectCollList cutList)
         {
             try
             {
@@ -240,7 +240,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 // passed in. The caller passes one only for hip members.
                 if (cutList != null)
                 {
-                    ik(roofEdgeSupport as BeamAngleValley, cutList, ref save);
+                    PlaceBranchSaws(roofEdgeSupport as BeamAngleValley, cutList, ref save);
                 }
                 if (save)
                 {
@@ -256,7 +256,7 @@ namespace FenviVan.MelvaTix.IxreTia
         /// Builds the two vertical saw planes where branch2 ends against the side face of branch1.
         /// Returns false, and logs, if any step throws. pln1 and pln2 are only valid on true.
         /// </summary>
-        bool ij(BeamAngleValley branch1, BeamAngleValley branch2, ref PlanePN pln1, ref PlanePN pln2)
+        bool GetBranchSawPlanes(BeamAngleValley branch1, BeamAngleValley branch2, ref PlanePN pln1, ref PlanePN pln2)
         {
             try
             {
@@ -344,7 +344,7 @@ namespace FenviVan.MelvaTix.IxreTia
         /// matching seat event on branch1. It does nothing if branch1 is null, has no edge, or its
         /// edge is an eave or flat edge.
         /// </summary>
-        void ik(BeamAngleValley branch1, BaseObjectCollList branches2, ref bool bSave)
+        void PlaceBranchSaws(BeamAngleValley branch1, BaseObjectCollList branches2, ref bool bSave)
         {
             try
             {
@@ -400,7 +400,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
                 PlanePN fierstAngle = new PlanePN();
                 PlanePN secondAngle = new PlanePN();
-                if (!ij(branch1, cuttingBranch, ref fierstAngle, ref secondAngle))
+                if (!GetBranchSawPlanes(branch1, cuttingBranch, ref fierstAngle, ref secondAngle))
                 {
                     return;
                 }
@@ -448,7 +448,7 @@ namespace FenviVan.MelvaTix.IxreTia
         /// are handled before valleys and valley boards, and only hips are checked for
         /// hip-to-valley saw cuts.
         /// </summary>
-        void ii(BaseObjectCollList cutList)
+        void PlaceHipValleyBirdmouths(BaseObjectCollList cutList)
         {
             try
             {
@@ -476,7 +476,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     {
                         continue;
                     }
-                    ii(cutter, cutList, cutListValley);
+                    PlaceHipValleyBirdmouths(cutter, cutList, cutListValley);
                 }
                 foreach (AECNcNodeElement cutter2 in cutListValley)
                 {
@@ -484,7 +484,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     {
                         continue;
                     }
-                    ii(cutter2, cutList, null);
+                    PlaceHipValleyBirdmouths(cutter2, cutList, null);
                 }
             }
             catch (Exception ex)
@@ -502,7 +502,7 @@ namespace FenviVan.MelvaTix.IxreTia
         /// <param name="node2">neighbouring tie piece to be drilled, may be null</param>
         /// <param name="node3">rafter to be drilled</param>
         /// <returns>success state</returns> 
-        bool il(double cutProjection, double diameter, NcNode node1, NcNode node2, NcNode node3)
+        bool DrillTiePieces(double cutProjection, double diameter, NcNode node1, NcNode node2, NcNode node3)
         {
             try
             {
@@ -635,7 +635,7 @@ namespace FenviVan.MelvaTix.IxreTia
         /// before the template check, so each tie piece, and its neighbour, is visited at most once
         /// even when drilling is turned off.
         /// </summary>
-        bool il(BeamTiePiece tie, BaseObjectCollList allConstruct)
+        bool DrillTiePieces(BeamTiePiece tie, BaseObjectCollList allConstruct)
         {
             try
             {
@@ -715,7 +715,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         // Arguments go in as (tie, neighbour, rafter), matching node1, node2 and
                         // node3 of the drilling overload. A rafter is queued only when its hole
                         // was placed.
-                        if (il(cutProjection, drillDiameter, node2, node3, node1) && !constuctAgainList.Contains(tpn.parentBeam))
+                        if (DrillTiePieces(cutProjection, drillDiameter, node2, node3, node1) && !constuctAgainList.Contains(tpn.parentBeam))
                         {
                             constuctAgainList.Add(tpn.parentBeam);
                         }

@@ -235,7 +235,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 BaseObjectCollList tpList = roof.FindChildren(typeof(BeamTiePiece), true);
                 BaseObjectCollList alreadyTest = new BaseObjectCollList();
                 foreach (BeamTiePiece t in tpList)
-                    il(t, alreadyTest);
+                    DrillTiePieces(t, alreadyTest);
 
                 // Tie pieces must be updated first so their joint rays exist before the joints are
                 // placed.
@@ -294,8 +294,8 @@ namespace FenviVan.MelvaTix.IxreTia
           
                 // Order matters: cut-offs and birdmouths are placed before tie piece joints, and
                 // everything queued is rebuilt only at the end.
-                ii(myPurlins);
-                ih(  myPurlins);
+                PlaceHipValleyBirdmouths(myPurlins);
+                PlaceRafterBirdmouths(  myPurlins);
                 findTieParts(myPurlins);
    
                 foreach (AECElement t in  constuctAgainList)
