@@ -275,7 +275,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 
                         if (vec1 != null)
                         {
-                            otherOrdered.Add(new tmp_interSectPt(vec1, ray, RayXYZ.GetLambdaPlumb(oneRayBeam, vec1)));
+                            otherOrdered.Add(new AxisIntersectionPoint(vec1, ray, RayXYZ.GetLambdaPlumb(oneRayBeam, vec1)));
                         }
                     }
                 }
@@ -292,12 +292,12 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 {
                     for (int i = gaps; i < count; i++)
                     {
-                        for (int j = i - gaps; j >= 0 && ((tmp_interSectPt)otherOrdered[j]).lambda > ((tmp_interSectPt)otherOrdered[j + gaps]).lambda; j -= gaps)
+                        for (int j = i - gaps; j >= 0 && ((AxisIntersectionPoint)otherOrdered[j]).lambda > ((AxisIntersectionPoint)otherOrdered[j + gaps]).lambda; j -= gaps)
                         {
-                            tmp_interSectPt left = otherOrdered[j] as tmp_interSectPt;
-                            tmp_interSectPt rigt = otherOrdered[j + gaps] as tmp_interSectPt;
+                            AxisIntersectionPoint left = otherOrdered[j] as AxisIntersectionPoint;
+                            AxisIntersectionPoint rigt = otherOrdered[j + gaps] as AxisIntersectionPoint;
 
-                            tmp_interSectPt help = new tmp_interSectPt(left);
+                            AxisIntersectionPoint help = new AxisIntersectionPoint(left);
                             left.copyFrom(rigt);
                             rigt.copyFrom(help);
                         }
@@ -313,8 +313,8 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 // stops two crossings at the same spot from yielding a zero-length piece.
                 for (;x_ < otherOrdered.Count; x_++)
                 {
-                    tmp_interSectPt tp1 = sortRet[w_] as tmp_interSectPt;
-                    tmp_interSectPt tp2 = otherOrdered[x_] as tmp_interSectPt;
+                    AxisIntersectionPoint tp1 = sortRet[w_] as AxisIntersectionPoint;
+                    AxisIntersectionPoint tp2 = otherOrdered[x_] as AxisIntersectionPoint;
 
                     if (tp2.lambda > tp1.lambda + epsilon)
                     {
@@ -325,12 +325,12 @@ namespace FenviVan.MelvaTix.Elements.Beams
 
                 otherOrdered.Clear();
                 // first point
-                if (((tmp_interSectPt)sortRet[0]).lambda > epsilon)
+                if (((AxisIntersectionPoint)sortRet[0]).lambda > epsilon)
                 {
-                    otherOrdered.Add(new tmp_interSectPt(oneRayBeam.Org, null, 0.0));
+                    otherOrdered.Add(new AxisIntersectionPoint(oneRayBeam.Org, null, 0.0));
                 }
 
-                foreach (tmp_interSectPt tptpt in sortRet)
+                foreach (AxisIntersectionPoint tptpt in sortRet)
                 {
                     otherOrdered.Add(tptpt);
                 }
@@ -341,9 +341,9 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 // three stretches.
                 int laengecounter = otherOrdered.Count - 1;
 
-                if (((tmp_interSectPt)otherOrdered[laengecounter]).lambda < oneRayBeam.Dir.Length - epsilon)
+                if (((AxisIntersectionPoint)otherOrdered[laengecounter]).lambda < oneRayBeam.Dir.Length - epsilon)
                 {
-                    otherOrdered.Add(new tmp_interSectPt(oneRayBeam.End, null, oneRayBeam.Dir.Length));
+                    otherOrdered.Add(new AxisIntersectionPoint(oneRayBeam.End, null, oneRayBeam.Dir.Length));
                 }
 
                 ArrayList sps = new ArrayList();
@@ -352,7 +352,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 // boundaries give n - 1 pieces.
                 for (x_ = 0;x_ < otherOrdered.Count - 1; x_++)
                 {
-                    sps.Add(new tmp_sp(otherOrdered[x_] as tmp_interSectPt, (otherOrdered[x_ + 1] as tmp_interSectPt)));
+                    sps.Add(new tmp_sp(otherOrdered[x_] as AxisIntersectionPoint, (otherOrdered[x_ + 1] as AxisIntersectionPoint)));
                 }
 
                 foreach (tmp_sp sp in sps)
@@ -640,22 +640,22 @@ namespace FenviVan.MelvaTix.Elements.Beams
     /// </summary>
     public class tmp_sp
     {
-        private tmp_interSectPt m_sp1 = null;
-        private tmp_interSectPt m_sp2 = null;
+        private AxisIntersectionPoint m_sp1 = null;
+        private AxisIntersectionPoint m_sp2 = null;
 
-        public tmp_sp(tmp_interSectPt pt1, tmp_interSectPt pt2)
+        public tmp_sp(AxisIntersectionPoint pt1, AxisIntersectionPoint pt2)
         {
             m_sp1 = pt1;
             m_sp2 = pt2;
         }
 
-        public tmp_interSectPt sp1
+        public AxisIntersectionPoint sp1
         {
             get { return m_sp1; }
             set { m_sp1 = value; }
         }
 
-        public tmp_interSectPt sp2
+        public AxisIntersectionPoint sp2
         {
             get { return m_sp2; }
             set { m_sp2 = value; }

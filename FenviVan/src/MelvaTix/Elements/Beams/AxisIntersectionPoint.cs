@@ -8,26 +8,26 @@ namespace FenviVan.MelvaTix.Elements.Beams
     /// that crosses it there (none at the beam's own start and end) and its distance along the
     /// axis from the axis origin, by which the points are sorted.
     /// </summary>
-    public class tmp_interSectPt
+    public class AxisIntersectionPoint
     {
         public Vector3 interPt;
         public RayXYZ crossRay;
         public double lambda;
 
-        public tmp_interSectPt(Vector3 interPt, RayXYZ crossRay, double lambda)
+        public AxisIntersectionPoint(Vector3 interPt, RayXYZ crossRay, double lambda)
         {
             this.interPt = interPt;
             this.crossRay = crossRay;
             this.lambda = lambda;
         }
 
-        public tmp_interSectPt(tmp_interSectPt src)
+        public AxisIntersectionPoint(AxisIntersectionPoint src)
         {
             copyFrom(src);
         }
 
         /// <summary>Takes over the point, ray and distance of <paramref name="src"/>.</summary>
-        public void copyFrom(tmp_interSectPt src)
+        public void copyFrom(AxisIntersectionPoint src)
         {
             interPt = src.interPt;
             crossRay = src.crossRay;
