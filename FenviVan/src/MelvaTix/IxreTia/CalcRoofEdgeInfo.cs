@@ -409,7 +409,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
             // Aspect of each face in degrees, rotated by 90 and brought into [0, 360).
-            double num = Util.Atan2(vector3.y, vector3.x) * 180 / 3.1415926535897931 + 90;
+            double num = Util.Atan2(vector3.y, vector3.x) * 180 / Math.PI + 90;
             if (num < 0)
             {
                 num += 360;
@@ -418,7 +418,7 @@ namespace FenviVan.MelvaTix.IxreTia
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
-            double num1 = Util.Atan2(vector31.y, vector31.x) * 180 / 3.1415926535897931 + 90;
+            double num1 = Util.Atan2(vector31.y, vector31.x) * 180 / Math.PI + 90;
             if (num1 < 0)
             {
                 num1 += 360;
@@ -513,20 +513,20 @@ namespace FenviVan.MelvaTix.IxreTia
             }
             // The sign of the sine of the adjusted difference picks whether the normal angle is
             // added to or subtracted from 180 degrees, so the result spans 0 to 360.
-            double num6 = Util.Sin((num5 * 3.1415926535897931 / 180));
+            double num6 = Util.Sin((num5 * Math.PI / 180));
             if (Util.Abs(num6) < 0.001)
             {
-                num3 = 3.1415926535897931 + this.GetAngleBetween(vector3, vector31);
+                num3 = Math.PI + this.GetAngleBetween(vector3, vector31);
             }
             else if (num6 <= 0.00001)
             {
-                num3 = 3.1415926535897931 + this.GetAngleBetween(vector3, vector31);
+                num3 = Math.PI + this.GetAngleBetween(vector3, vector31);
             }
             else
             {
-                num3 = 3.1415926535897931 - this.GetAngleBetween(vector3, vector31);
+                num3 = Math.PI - this.GetAngleBetween(vector3, vector31);
             }
-            return ((num3 * 180) / 3.1415926535897931);
+            return ((num3 * 180) / Math.PI);
         }
 
         private bool ClassifyEdge(RoofStatics.RoofEdgeHelp first, RoofStatics.RoofEdgeHelp second)
@@ -564,7 +564,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     first.info.TypeID = 6;
                     double num3 = this.GetDihedralAngle(first, second);
                     // 499 screens out InvalidAngle (500) so an unusable angle leaves TypeID at 6.
-                    if (num3 < 499 && Util.Sin((num3 * 3.1415926535897931 / 180)) < 0)
+                    if (num3 < 499 && Util.Sin((num3 * Math.PI / 180)) < 0)
                     {
                         first.info.TypeID = 8;
                     }
