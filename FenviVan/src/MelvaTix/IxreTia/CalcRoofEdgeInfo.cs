@@ -370,27 +370,27 @@ namespace FenviVan.MelvaTix.IxreTia
 
         private double GetAngleBetween(Vector3 first, Vector3 second)
         {
-            double num;
-            double num1;
-            double maximum = 0.0;
+            double dotProduct;
+            double lengthProduct;
+            double cosine = 0.0;
             // Returns InvalidAngle (500) when either vector is near zero length; the cosine is
             // clamped to [-1, 1] so rounding cannot make ACos fail.
-            num1 = Util.Sqrt(first.x * first.x + first.y * first.y + first.z * first.z) * Util.Sqrt(second.x * second.x + second.y * second.y + second.z * second.z);
-            if (num1 < 0.00001)
+            lengthProduct = Util.Sqrt(first.x * first.x + first.y * first.y + first.z * first.z) * Util.Sqrt(second.x * second.x + second.y * second.y + second.z * second.z);
+            if (lengthProduct < 0.00001)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
-            num = first.x * second.x + first.y * second.y + first.z * second.z;
-            maximum = num / num1;
-            if (maximum < -1)
+            dotProduct = first.x * second.x + first.y * second.y + first.z * second.z;
+            cosine = dotProduct / lengthProduct;
+            if (cosine < -1)
             {
-                maximum = -1;
+                cosine = -1;
             }
-            if (maximum > 1)
+            if (cosine > 1)
             {
-                maximum = 1;
+                cosine = 1;
             }
-            return Util.ACos(maximum);
+            return Util.ACos(cosine);
         }
 
         /// <summary>
