@@ -400,34 +400,34 @@ namespace FenviVan.MelvaTix.IxreTia
         /// </summary>
         private double GetDihedralAngle(RoofStatics.RoofEdgeHelp first, RoofStatics.RoofEdgeHelp second)
         {
-            CyRoofSurface cyRoofSurface = first.info.ParentSurface;
-            CyRoofSurface cyRoofSurface1 = second.info.ParentSurface;
-            Vector3 vector3 = first.parentHelp.normal.Clone() as Vector3;
-            Vector3 vector31 = second.parentHelp.normal.Clone() as Vector3;
-            if (Util.Sqrt((vector3.x * vector3.x + vector3.y * vector3.y)) < 0.00001)
+            CyRoofSurface firstSurface = first.info.ParentSurface;
+            CyRoofSurface secondSurface = second.info.ParentSurface;
+            Vector3 firstNormal = first.parentHelp.normal.Clone() as Vector3;
+            Vector3 secondNormal = second.parentHelp.normal.Clone() as Vector3;
+            if (Util.Sqrt((firstNormal.x * firstNormal.x + firstNormal.y * firstNormal.y)) < 0.00001)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
             // Aspect of each face in degrees, rotated by 90 and brought into [0, 360).
-            double num = Util.Atan2(vector3.y, vector3.x) * 180 / Math.PI + 90;
-            if (num < 0)
+            double firstAspect = Util.Atan2(firstNormal.y, firstNormal.x) * 180 / Math.PI + 90;
+            if (firstAspect < 0)
             {
-                num += 360;
+                firstAspect += 360;
             }
-            if (Util.Sqrt((vector31.x * vector31.x + vector31.y * vector31.y)) < 0.00001)
-            {
-                return CalcRoofEdgeInfo.InvalidAngle;
-            }
-            double num1 = Util.Atan2(vector31.y, vector31.x) * 180 / Math.PI + 90;
-            if (num1 < 0)
-            {
-                num1 += 360;
-            }
-            if (cyRoofSurface.Points.Count < 3)
+            if (Util.Sqrt((secondNormal.x * secondNormal.x + secondNormal.y * secondNormal.y)) < 0.00001)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
-            if (cyRoofSurface1.Points.Count < 3)
+            double secondAspect = Util.Atan2(secondNormal.y, secondNormal.x) * 180 / Math.PI + 90;
+            if (secondAspect < 0)
+            {
+                secondAspect += 360;
+            }
+            if (firstSurface.Points.Count < 3)
+            {
+                return CalcRoofEdgeInfo.InvalidAngle;
+            }
+            if (secondSurface.Points.Count < 3)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
@@ -443,8 +443,8 @@ namespace FenviVan.MelvaTix.IxreTia
             }
             double x = vector33.x - vector32.x;
             double y = vector33.y - vector32.y;
-            double num2 = Util.Sqrt((x * x + y * y));
-            if (num2 < 0.00001)
+            double edgeLength = Util.Sqrt((x * x + y * y));
+            if (edgeLength < 0.00001)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
@@ -454,29 +454,29 @@ namespace FenviVan.MelvaTix.IxreTia
             Matrix34 matrix34 = Matrix34.RotationZ(Util.Cos(-num3), Util.Sin(-num3));
             Matrix34 matrix341 = Matrix34.Translation(vector32.x, vector32.y, 0);
             matrix34 *= matrix341;
-            Poly2 poly2 = new Poly2(cyRoofSurface);
+            Poly2 poly2 = new Poly2(firstSurface);
             // Probe point at the edge midpoint, 0.02 to the left of the edge in plan; if it is
-            // inside the face, the face lies on the left side (num4 = 1).
-            Vector3 vector35 = new Vector3((num2 / 2), 0.02, 0);
-            if (cyRoofSurface.IsHole)
+            // inside the face, the face lies on the left side (side = 1).
+            Vector3 vector35 = new Vector3((edgeLength / 2), 0.02, 0);
+            if (firstSurface.IsHole)
             {
                 Vector3 vector36 = vector35;
                 vector36.y = vector36.y * -1;
             }
             vector35 = matrix34.MultPoint(vector35);
-            int num4 = -1;
+            int side = -1;
             Vector2 vector2 = new Vector2(vector35.x, vector35.y);
             if (poly2.IsPointInside(vector2))
             {
-                num4 = 1;
+                side = 1;
             }
             else
             {
                 // Second probe at a fifth of the edge length, 0.02 to the right; if inside, the
-                // face lies on the right side (num4 = 0).
-                vector35.x = (num2 / 5);
+                // face lies on the right side (side = 0).
+                vector35.x = (edgeLength / 5);
                 vector35.y = -0.02;
-                if (cyRoofSurface.IsHole)
+                if (firstSurface.IsHole)
                 {
                     Vector3 vector37 = vector35;
                     vector37.y = vector37.y * -1;
@@ -485,46 +485,46 @@ namespace FenviVan.MelvaTix.IxreTia
                 vector2 = new Vector2(vector35.x, vector35.y);
                 if (poly2.IsPointInside(vector2))
                 {
-                    num4 = 0;
+                    side = 0;
                 }
             }
-            if (num4 < 0)
+            if (side < 0)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
-            double num5 = 0;
-            if (num4 == 1)
+            double aspectDifference = 0;
+            if (side == 1)
             {
-                num5 = (num1 - num);
+                aspectDifference = (secondAspect - firstAspect);
             }
             else
             {
                 // When the face lies to the right, the aspect difference is shifted by 180 degrees
                 // to keep the side convention consistent.
-                num5 = (((num1 - num) - 180));
+                aspectDifference = (((secondAspect - firstAspect) - 180));
             }
-            if (Util.Abs(num5) < 0.00001)
+            if (Util.Abs(aspectDifference) < 0.00001)
             {
-                num5 = 0;
+                aspectDifference = 0;
             }
-            if (num5 < -0.00001)
+            if (aspectDifference < -0.00001)
             {
-                num5 += 360;
+                aspectDifference += 360;
             }
             // The sign of the sine of the adjusted difference picks whether the normal angle is
             // added to or subtracted from 180 degrees, so the result spans 0 to 360.
-            double num6 = Util.Sin((num5 * Math.PI / 180));
-            if (Util.Abs(num6) < 0.001)
+            double sine = Util.Sin((aspectDifference * Math.PI / 180));
+            if (Util.Abs(sine) < 0.001)
             {
-                num3 = Math.PI + this.GetAngleBetween(vector3, vector31);
+                num3 = Math.PI + this.GetAngleBetween(firstNormal, secondNormal);
             }
-            else if (num6 <= 0.00001)
+            else if (sine <= 0.00001)
             {
-                num3 = Math.PI + this.GetAngleBetween(vector3, vector31);
+                num3 = Math.PI + this.GetAngleBetween(firstNormal, secondNormal);
             }
             else
             {
-                num3 = Math.PI - this.GetAngleBetween(vector3, vector31);
+                num3 = Math.PI - this.GetAngleBetween(firstNormal, secondNormal);
             }
             return ((num3 * 180) / Math.PI);
         }
