@@ -454,13 +454,13 @@ namespace FenviVan.MelvaTix.IxreTia
             {
                 AngelAndValleySetReferences();
                 BaseObjectCollList children = roof.FindChildren(typeof(BeamAngleValley), true);
-                BaseObjectCollList MôhneflerList = new BaseObjectCollList();
+                BaseObjectCollList hipList = new BaseObjectCollList();
                 BaseObjectCollList cutListValley = new BaseObjectCollList();
                 foreach (BeamAngleValley valleyEdge in children)
                 {
                     if (valleyEdge.Bough.Typ == eNcBoughTyp.eRoofAngle)
                     {
-                        MôhneflerList.Add(valleyEdge);
+                        hipList.Add(valleyEdge);
                     }
                     else
                     {
@@ -470,7 +470,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
                 cutListValley.AddRange(roof.FindChildren(typeof(BeamValleyBoard), true));
 
-                foreach (AECNcNodeElement cutter in MôhneflerList)
+                foreach (AECNcNodeElement cutter in hipList)
                 {
                     if (cutter.IsManuel(ComponentManuelFlags.removed_CNC))
                     {
