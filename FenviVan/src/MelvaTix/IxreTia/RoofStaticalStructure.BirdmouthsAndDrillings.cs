@@ -86,7 +86,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 foreach (BeamPurlin purlin in rafters)
                 {
 
-                    NcAttribute attr = purlin.Bough.Attributes.Find("Purlin") as NcAttribute;
+                    NcAttribute attr = purlin.Bough.Attributes.Find("Purlin");
                     // The purlin type is matched without regard to case. Purlins without the
                     // attribute are never treated as ridge purlins.
                     if (attr != null && string.Compare("TypRidgePurlin", attr.mVal, true) == 0)
