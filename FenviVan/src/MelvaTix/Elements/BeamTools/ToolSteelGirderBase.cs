@@ -109,7 +109,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
         }
         protected override bool SetReferencePlane(Vector3 point)
         {
-            bool flag = base.SetReferencePlane(point);
+            bool planeSet = base.SetReferencePlane(point);
             // Only on the first step, in a section view, the view is canted once per tool
             // instance. autoRotateFlag keeps it from repeating.
             if (this.stepCount == 1)
@@ -121,7 +121,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
                     this.autoRotateFlag = false;
                 }
             }
-            return flag;
+            return planeSet;
         }
 
         protected bool InsertBeam()
