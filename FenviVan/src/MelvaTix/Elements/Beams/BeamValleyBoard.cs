@@ -521,7 +521,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 		public static void CreateAndInsert(ToolMulti3D theTool, BeamValleyBoardProperties properties, CyRoofEdge edge)
 		{
 			Document document = theTool.Document;
-			bool flag = false;
+			bool viewsDisabled = false;
 			try
 			{
 				if (!(properties.Clone() is BeamValleyBoardProperties beamValleyBoardProperties))
@@ -563,7 +563,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				TreeUndoEntry treeUndoEntry = new TreeUndoEntry(document, UndoManager.UndoType.Edit, theTool.UndoTextRef);
 				treeUndoEntry.AddUndoElement(baseRoofShape);
 				treeUndoEntry.CloseEntry();
-				flag = RennotraUtils.GetDisableAllViewMans(document);
+				viewsDisabled = RennotraUtils.GetDisableAllViewMans(document);
 				((AECElement)baseRoofShape).RemoveTreeFromDocument(TreeArgs.defaultTreeArgs);
 				beamValleyBoard.Bough = new NcTree().Root.AddClient(ncNode);
 				// The node is built relative to the roof base, so the roof's level height is added
@@ -584,7 +584,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			}
 			finally
 			{
-				if (flag)
+				if (viewsDisabled)
 				{
 					document.EnableAllViewMans(true);
 				}
