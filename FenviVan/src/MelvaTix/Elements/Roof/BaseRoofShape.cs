@@ -2110,7 +2110,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
             childList = FindChildren(typeof(BaseRoofSection), false);
 
             int _ind = ply3.PointCount - 1;
-            int num = 0;
+            int sectionCount = 0;
 
             foreach (BaseObject childEle in childList)
             {
@@ -2118,7 +2118,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
                 // Stops if the transformed polygon has fewer points than there are sections, so
                 // the index never runs past the point list.
-                if (num >= ply3.PointCount) 
+                if (sectionCount >= ply3.PointCount) 
                 { 
                     break; 
                 }
@@ -2138,7 +2138,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     _ind = 0; 
                 }
 
-                num++;
+                sectionCount++;
 
                 BaseObjectCollList dormerList = seg.FindChildren(typeof(BaseDormerShape), false);
                 foreach (BaseDormerShape dormer in dormerList)
