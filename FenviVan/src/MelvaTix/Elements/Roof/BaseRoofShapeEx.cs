@@ -410,7 +410,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
             // skipped. The level offset is still added.
             if (!Util.NearZero(polygonPlane.Normal.z))
             {
-              double num = 0.0;
+              double buildUpHeight = 0.0;
               Crease crease = baseRoofCrease.CreaseProperties.Data;
               if (crease.HallPurlins.CreateHallPurlin)
               {
@@ -421,19 +421,19 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 {
                   case 0:
                   case 1:
-                    num += crease.HallPurlins.PurlinHeight;
+                    buildUpHeight += crease.HallPurlins.PurlinHeight;
                     break;
                 }
-                num += crease.HallPurlins.RoofDistance;
+                buildUpHeight += crease.HallPurlins.RoofDistance;
               }
               ISheetProfileData currentSheetProfileData = crease.CurrentSheetProfileData;
               if (currentSheetProfileData != null && currentSheetProfileData.Create)
               {
-                num += currentSheetProfileData.LedgeHeight;
+                buildUpHeight += currentSheetProfileData.LedgeHeight;
               }
               // The accumulated build-up is applied as an offset to the plane's D before the z
               // height is sampled at pos.
-              polygonPlane.D += num;
+              polygonPlane.D += buildUpHeight;
               pos.z = polygonPlane.GetZHeightAt(pos.x, pos.y);
             }
             // The height is in story-local coordinates until the level Z is added here.
