@@ -699,16 +699,16 @@ namespace FenviVan.MelvaTix.Elements.Roof
           // wind zones, because both read the temporary lists.
           BaseObjectCollList creases = FindChildren(typeof(BaseRoofCrease), true);
           AssignCladdingSurfacesToCreases(creases);
-          int num;
+          int progressCounterMax;
           BaseObjectCollList baseObjectCollList;
-          PrepareSolidGeometry(calcTimberDetails, showProgress, out num, out baseObjectCollList);
+          PrepareSolidGeometry(calcTimberDetails, showProgress, out progressCounterMax, out baseObjectCollList);
           WithRoofStructure = false;
           RoofStructureAutomatic roofStructureAutomatic = new RoofStructureAutomatic(this);
           if (calcStaticalStructure)
           {
             if (progressDialog != null)
             {
-              progressDialog.OverallMaximum = num;
+              progressDialog.OverallMaximum = progressCounterMax;
               progressDialog.OverallText = ResourceHelper.GetString("strRoofStructureProgressRafters");
             }
             WithRoofStructure = false;
