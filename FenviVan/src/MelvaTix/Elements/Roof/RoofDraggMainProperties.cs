@@ -297,7 +297,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		public override bool WriteDefaults(CyDialogDefaultsEventArgs eventArgs)
 		{
 			base.WriteDefaults(eventArgs);
-			bool flag = true;
+			bool written = true;
 			CyConfigCategory cyConfigCategory = eventArgs.ConfigCategory;
 			if (cyConfigCategory != null) {
 				CyConfigOption cyConfigOption = cyConfigCategory.Options["DraggType", true];
@@ -357,9 +357,9 @@ namespace FenviVan.MelvaTix.Elements.Roof
 					cyConfigOption.Value = this.iCountTileRows;
 				}
 			} else {
-				flag = false;
+				written = false;
 			}
-			return flag;
+			return written;
 		}
 
 		
