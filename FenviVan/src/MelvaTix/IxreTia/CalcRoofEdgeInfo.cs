@@ -552,21 +552,21 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                     if (!HaveSameDirection(first.parentHelp, second.parentHelp, 0.0001))
                     {
-                        first.info.TypeID = 2;
+                        first.info.TypeID = CyRoofEdgeInfo.EDGE_Ridge;
                     }
                     else
                     {
-                        first.info.TypeID = 5;
+                        first.info.TypeID = CyRoofEdgeInfo.EDGE_Crease;
                     }
                 }
                 else
                 {
-                    first.info.TypeID = 6;
+                    first.info.TypeID = CyRoofEdgeInfo.EDGE_Angle;
                     double num3 = this.GetDihedralAngle(first, second);
                     // 499 screens out InvalidAngle (500) so an unusable angle leaves TypeID at 6.
                     if (num3 < 499 && Util.Sin((num3 * Math.PI / 180)) < 0)
                     {
-                        first.info.TypeID = 8;
+                        first.info.TypeID = CyRoofEdgeInfo.EDGE_Valley;
                     }
                 }
             }
@@ -576,20 +576,20 @@ namespace FenviVan.MelvaTix.IxreTia
                 {
                     if (!cyRoofSurface.IsHole)
                     {
-                        first.info.TypeID = 1;
+                        first.info.TypeID = CyRoofEdgeInfo.EDGE_Eaves;
                     }
                     else
                     {
-                        first.info.TypeID = 11;
+                        first.info.TypeID = CyRoofEdgeInfo.EDGE_Hole;
                     }
                 }
                 else if (!cyRoofSurface.IsHole)
                 {
-                    first.info.TypeID = 4;
+                    first.info.TypeID = CyRoofEdgeInfo.EDGE_Verge;
                 }
                 else
                 {
-                    first.info.TypeID = 11;
+                    first.info.TypeID = CyRoofEdgeInfo.EDGE_Hole;
                 }
             }
             else if (Util.Abs(num1) < num2)
