@@ -532,23 +532,23 @@ namespace FenviVan.MelvaTix.IxreTia
         private bool ClassifyEdge(RoofStatics.RoofEdgeHelp first, RoofStatics.RoofEdgeHelp second)
         {
             SetActiveEdge(first, second);
-            CyRoofSurface cyRoofSurface = first.info.ParentSurface;
-            Vector3 vector32 = first.ray.Dir;
-            double num = Util.Sqrt((vector32.x * vector32.x + vector32.y * vector32.y));
-            if (num < 0.00000001)
+            CyRoofSurface surface = first.info.ParentSurface;
+            Vector3 direction = first.ray.Dir;
+            double planLength = Util.Sqrt((direction.x * direction.x + direction.y * direction.y));
+            if (planLength < 0.00000001)
             {
                 return false;
             }
             // Slope of the edge as rise over horizontal run; below slopeTolerance (0.005) the edge
             // is treated as horizontal. A vertical edge returns false and keeps its type.
-            double num1 = vector32.z / num;
-            double num2 = this.slopeTolerance;
+            double slope = direction.z / planLength;
+            double tolerance = this.slopeTolerance;
             // Edge shared with another face: horizontal gives ridge (2) or, with both faces facing
             // the same way in plan, 5; sloped gives 6, or 8 when the dihedral angle has a negative
             // sine.
-            if (first.info.NeighbourSurface != null && first.info.NeighbourEdge != null && !cyRoofSurface.Equals(first.info.NeighbourSurface))
+            if (first.info.NeighbourSurface != null && first.info.NeighbourEdge != null && !surface.Equals(first.info.NeighbourSurface))
             {
-                if (Util.Abs(num1) < num2)
+                if (Util.Abs(slope) < tolerance)
                 {
                     if (!HaveSameDirection(first.parentHelp, second.parentHelp, 0.0001))
                     {
@@ -562,9 +562,9 @@ namespace FenviVan.MelvaTix.IxreTia
                 else
                 {
                     first.info.TypeID = CyRoofEdgeInfo.EDGE_Angle;
-                    double num3 = this.GetDihedralAngle(first, second);
+                    double dihedralAngle = this.GetDihedralAngle(first, second);
                     // 499 screens out InvalidAngle (500) so an unusable angle leaves TypeID at 6.
-                    if (num3 < 499 && Util.Sin((num3 * Math.PI / 180)) < 0)
+                    if (dihedralAngle < 499 && Util.Sin((dihedralAngle * Math.PI / 180)) < 0)
                     {
                         first.info.TypeID = CyRoofEdgeInfo.EDGE_Valley;
                     }
@@ -572,9 +572,9 @@ namespace FenviVan.MelvaTix.IxreTia
             }
             else if (first.info.NeighbourSurface == null)
             {
-                if (Util.Abs(num1) < num2)
+                if (Util.Abs(slope) < tolerance)
                 {
-                    if (!cyRoofSurface.IsHole)
+                    if (!surface.IsHole)
                     {
                         first.info.TypeID = CyRoofEdgeInfo.EDGE_Eaves;
                     }
@@ -583,7 +583,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         first.info.TypeID = CyRoofEdgeInfo.EDGE_Hole;
                     }
                 }
-                else if (!cyRoofSurface.IsHole)
+                else if (!surface.IsHole)
                 {
                     first.info.TypeID = CyRoofEdgeInfo.EDGE_Verge;
                 }
@@ -592,7 +592,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     first.info.TypeID = CyRoofEdgeInfo.EDGE_Hole;
                 }
             }
-            else if (Util.Abs(num1) < num2)
+            else if (Util.Abs(slope) < tolerance)
             {
                 first.info.TypeID = 10;
             }
