@@ -431,18 +431,18 @@ namespace FenviVan.MelvaTix.IxreTia
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
-            Vector3 vector32 = new Vector3(first.edge);
-            Vector3 vector33 = first.edge.P2;
+            Vector3 edgeStart = new Vector3(first.edge);
+            Vector3 edgeEnd = first.edge.P2;
             // The edge is oriented from its lower to its higher end point so the local frame below
             // is built the same way for either input order.
-            if (vector32.z > vector33.z + 0.00001)
+            if (edgeStart.z > edgeEnd.z + 0.00001)
             {
-                Vector3 vector34 = vector32;
-                vector32 = vector33;
-                vector33 = vector34;
+                Vector3 swap = edgeStart;
+                edgeStart = edgeEnd;
+                edgeEnd = swap;
             }
-            double x = vector33.x - vector32.x;
-            double y = vector33.y - vector32.y;
+            double x = edgeEnd.x - edgeStart.x;
+            double y = edgeEnd.y - edgeStart.y;
             double edgeLength = Util.Sqrt((x * x + y * y));
             if (edgeLength < 0.00001)
             {
@@ -451,22 +451,22 @@ namespace FenviVan.MelvaTix.IxreTia
             double num3 = Util.Atan2(y, x);
             // The frame puts the edge start at the origin with the edge along +X, so local probe
             // points can be placed beside the edge.
-            Matrix34 matrix34 = Matrix34.RotationZ(Util.Cos(-num3), Util.Sin(-num3));
-            Matrix34 matrix341 = Matrix34.Translation(vector32.x, vector32.y, 0);
-            matrix34 *= matrix341;
+            Matrix34 edgeFrame = Matrix34.RotationZ(Util.Cos(-num3), Util.Sin(-num3));
+            Matrix34 translation = Matrix34.Translation(edgeStart.x, edgeStart.y, 0);
+            edgeFrame *= translation;
             Poly2 poly2 = new Poly2(firstSurface);
             // Probe point at the edge midpoint, 0.02 to the left of the edge in plan; if it is
             // inside the face, the face lies on the left side (side = 1).
-            Vector3 vector35 = new Vector3((edgeLength / 2), 0.02, 0);
+            Vector3 probe = new Vector3((edgeLength / 2), 0.02, 0);
             if (firstSurface.IsHole)
             {
-                Vector3 vector36 = vector35;
+                Vector3 vector36 = probe;
                 vector36.y = vector36.y * -1;
             }
-            vector35 = matrix34.MultPoint(vector35);
+            probe = edgeFrame.MultPoint(probe);
             int side = -1;
-            Vector2 vector2 = new Vector2(vector35.x, vector35.y);
-            if (poly2.IsPointInside(vector2))
+            Vector2 probe2D = new Vector2(probe.x, probe.y);
+            if (poly2.IsPointInside(probe2D))
             {
                 side = 1;
             }
@@ -474,16 +474,16 @@ namespace FenviVan.MelvaTix.IxreTia
             {
                 // Second probe at a fifth of the edge length, 0.02 to the right; if inside, the
                 // face lies on the right side (side = 0).
-                vector35.x = (edgeLength / 5);
-                vector35.y = -0.02;
+                probe.x = (edgeLength / 5);
+                probe.y = -0.02;
                 if (firstSurface.IsHole)
                 {
-                    Vector3 vector37 = vector35;
+                    Vector3 vector37 = probe;
                     vector37.y = vector37.y * -1;
                 }
-                vector35 = matrix34.MultPoint(vector35);
-                vector2 = new Vector2(vector35.x, vector35.y);
-                if (poly2.IsPointInside(vector2))
+                probe = edgeFrame.MultPoint(probe);
+                probe2D = new Vector2(probe.x, probe.y);
+                if (poly2.IsPointInside(probe2D))
                 {
                     side = 0;
                 }
