@@ -1030,8 +1030,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                 }
                 Section outLeft = new Section(baseRoofSection.SectionProperties.Data.ReferenceEdge, false);
                 baseRoofSection.CreateAndFillSectionData(ref outLeft);
-                bool flag = this.HasSameCreases(section, outLeft);
-                if (flag)
+                if (this.HasSameCreases(section, outLeft))
                 {
                     return false;
                 }
