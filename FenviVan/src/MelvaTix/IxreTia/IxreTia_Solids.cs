@@ -127,16 +127,16 @@ namespace FenviVan.MelvaTix.IxreTia
             {
                 AECEventArgs args = new AECEventArgs(null, eAECEventArgsDescription.eGetCurrentPositionNumber);
                 AECEvents.FireOnSelectChangeBaseObject(this, args);
-                int num = 1;
+                int firstPosition = 1;
                 if ((args.returnedData != null) && (args.returnedData.GetType() == typeof(int)))
                 {
-                    num = (int) args.returnedData;
+                    firstPosition = (int) args.returnedData;
                 }
                 TimberList list = new TimberList(ctree);
                 TimberPartCollection coll = list.Create();
                 if (coll != null)
                 {
-                    int num2 = num;
+                    int position = firstPosition;
                     foreach (TimberPart part2 in coll)
                     {
                         WoodenListBeam beam = new WoodenListBeam(((NcBaseObj) ((PartBaseObj) part2).NodeRef).Name) {
@@ -145,20 +145,20 @@ namespace FenviVan.MelvaTix.IxreTia
                         // Adds 0.005 to every cut length, which also feeds the total length and
                         // the volume; a 3.000 piece counted 4 times gives 3.005 and 12.02.
                         double x = part2.Size.x + 0.005;
-                        double num4 = x * ((PartBaseObj) part2).Cnt;
+                        double totalLength = x * ((PartBaseObj) part2).Cnt;
                         // Width and thickness are scaled by 100, while length stays unscaled; the
                         // volume is computed from the unscaled sizes.
                         beam.width = part2.Size.y * 100.0;
                         beam.thickness = part2.Size.z * 100.0;
                         beam.length = x;
-                        beam.totalLen = num4;
+                        beam.totalLen = totalLength;
                         beam.surface = part2.SurfaceValue * ((PartBaseObj) part2).Cnt;
-                        beam.volume = (part2.Size.y * part2.Size.z) * num4;
+                        beam.volume = (part2.Size.y * part2.Size.z) * totalLength;
                         beam.count = ((PartBaseObj) part2).Cnt;
                         // This first numbering follows collection order and is stored on the part;
                         // the beams are renumbered after sorting.
-                        beam.position = num2;
-                        ((PartBaseObj) part2).PosNumber = num2;
+                        beam.position = position;
+                        ((PartBaseObj) part2).PosNumber = position;
                         string str = "";
                         bool flag = false;
                         ((NcBaseNode) ((PartBaseObj) part2).NodeRef).Attributes.GetValue("WoodListComment", ref str, ref flag);
@@ -173,18 +173,18 @@ namespace FenviVan.MelvaTix.IxreTia
                         {
                             this.UpdateWoodenListMaterialList(part.materials, beam, materialName);
                         }
-                        num2++;
+                        position++;
                     }
                     // Positions are assigned again in sorted order so the displayed numbers run
-                    // consecutively from num; these numbers are then written back to the members
+                    // consecutively from firstPosition; these numbers are then written back to the members
                     // as TLIST_POS.
                     part.SortWooden();
-                    int num5 = num;
+                    int sortedPosition = firstPosition;
                     foreach (WoodenListMaterial material in part.materials)
                     {
                         foreach (WoodenListBeam beam2 in material.beams)
                         {
-                            beam2.position = num5;
+                            beam2.position = sortedPosition;
                             foreach (NcNode node in ((PartBaseObj) beam2.part).NodeRefList)
                             {
                                 AECNcNodeElement element = ((NcBaseNode) node).Tag as AECNcNodeElement;
@@ -193,7 +193,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                     ((NcBaseNode) element.Bough).Attributes.Add(new NcAttribute("TLIST_POS", beam2.position.ToString(), false));
                                 }
                             }
-                            num5++;
+                            sortedPosition++;
                         }
                     }
                 }
