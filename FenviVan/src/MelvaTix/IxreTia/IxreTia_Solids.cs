@@ -51,8 +51,8 @@ namespace FenviVan.MelvaTix.IxreTia
                     NcTree tree = GetTree(shape, selectedTimbers);
                     // Roofs are numbered by their position in roofList, counting from 1, so the
                     // first roof is labelled with 1.
-                    int num = this.roofList.IndexOf(shape) + 1;
-                    string name = ResourceHelper.GetString("strWoodenPartListRoof") + " " + num.ToString();
+                    int roofNumber = this.roofList.IndexOf(shape) + 1;
+                    string name = ResourceHelper.GetString("strWoodenPartListRoof") + " " + roofNumber.ToString();
                     WoodenListPart part = new WoodenListPart(name, ((BaseObject) ((AECRoofElement) shape).ParentStory).DialogTitle);
                     // A tree whose CreateSolids returns null adds no part, so that roof does not
                     // appear in the list.
