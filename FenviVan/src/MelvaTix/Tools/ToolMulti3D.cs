@@ -323,10 +323,10 @@ namespace FenviVan.MelvaTix.Tools
 
         public static Vector3 PerpendicularPoint(Vector3 lineP1, Vector3 lineP2, Vector3 point)
         {
-            double num = lineP2.x - lineP1.x;
-            double num2 = lineP2.y - lineP1.y;
-            double num3 = lineP2.z - lineP1.z;
-            double num4 = num * num + num2 * num2 + num3 * num3;
+            double dx = lineP2.x - lineP1.x;
+            double dy = lineP2.y - lineP1.y;
+            double dz = lineP2.z - lineP1.z;
+            double num4 = dx * dx + dy * dy + dz * dz;
             // This threshold is 1e-5 squared: a line shorter than 0.00001 has no direction, so
             // null is returned and the caller must check for it.
             if (num4 < 1.0000000000000002E-10)
@@ -335,8 +335,8 @@ namespace FenviVan.MelvaTix.Tools
             }
             // num4 is reused here as the line parameter t: 0 at lineP1 and 1 at lineP2. It is not
             // clamped, so the foot can fall outside the segment.
-            num4 = ((point.x - lineP1.x) * num + (point.y - lineP1.y) * num2 + (point.z - lineP1.z) * num3) / num4;
-            return new Vector3(lineP1.x + num4 * num, lineP1.y + num4 * num2, lineP1.z + num4 * num3);
+            num4 = ((point.x - lineP1.x) * dx + (point.y - lineP1.y) * dy + (point.z - lineP1.z) * dz) / num4;
+            return new Vector3(lineP1.x + num4 * dx, lineP1.y + num4 * dy, lineP1.z + num4 * dz);
         }
 
         protected Solid CreateSteelGirderUnitBox(string series, string size)
