@@ -497,7 +497,7 @@ namespace FenviVan.MelvaTix.Tools
             try
             {
                 int snapRadius = Application.Settings.Snap.SnapRadius;
-                double num = 0.0;
+                double worldRadius = 0.0;
                 ViewMapGeo viewMapGeo = this.CurrentViewMap as ViewMapGeo;
                 if (this.CurrentViewMap is ViewMap3D)
                 {
@@ -515,7 +515,7 @@ namespace FenviVan.MelvaTix.Tools
                     {
                         // The lower limit of 0.0005 keeps the radius from going to zero when the
                         // rays meet.
-                        num = Util.Max(0.0005, vector.GetDistanceTo(vector2));
+                        worldRadius = Util.Max(0.0005, vector.GetDistanceTo(vector2));
                     }
                 }
                 else if (viewMapGeo != null)
@@ -523,9 +523,9 @@ namespace FenviVan.MelvaTix.Tools
                     Vector3 vector3 = viewMapGeo.DCtoWC(new Point(0, 0));
                     // In 2D views the scale is the same everywhere, so the pixel radius is
                     // measured from the origin of the device.
-                    num = viewMapGeo.DCtoWC(new Point(snapRadius, 0)).GetDistanceTo(vector3);
+                    worldRadius = viewMapGeo.DCtoWC(new Point(snapRadius, 0)).GetDistanceTo(vector3);
                 }
-                return num;
+                return worldRadius;
             }
             catch (Exception ex)
             {
