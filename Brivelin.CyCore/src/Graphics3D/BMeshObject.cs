@@ -60,9 +60,6 @@ namespace Brivelin.CyCore.Graphics3D
 		/// Extents of the model at its default (unscaled) size; sizes in the dialog are divided by
 		/// them to get the scale, so their ratios keep the model's proportions.
 		/// </summary>
-		internal Vector3 dfe { get { return objectAxisAlignedBoundingBoxExtents; } }
-
-		/// <summary>The model's box at default size (same as <see cref="dfe"/>), the base of the dialog's scaling.</summary>
 		internal Vector3 boxSize { get { return objectAxisAlignedBoundingBoxExtents; } }
 
 		/// <summary>

@@ -233,9 +233,9 @@ namespace Brivelin.CyCore.Graphics3D
                         BMeshObject parent = data.Parent as BMeshObject;
                         // A near-zero extent would divide by zero. The ratio then falls back to
                         // the stored value, or stays at 1, which leaves the other sizes unchanged.
-                        if ((parent != null) && !Util.NearZero(parent.dfe.y))
+                        if ((parent != null) && !Util.NearZero(parent.boxSize.y))
                         {
-                            num = this.numDepth.Value / parent.dfe.y;
+                            num = this.numDepth.Value / parent.boxSize.y;
                         }
                         else if (!Util.NearZero(data.Depth))
                         {
@@ -243,8 +243,8 @@ namespace Brivelin.CyCore.Graphics3D
                         }
                         if (parent != null)
                         {
-                            this.numWidth.Value = parent.dfe.x * num;
-                            this.numHeight.Value = parent.dfe.z * num;
+                            this.numWidth.Value = parent.boxSize.x * num;
+                            this.numHeight.Value = parent.boxSize.z * num;
                         }
                         else
                         {
@@ -276,9 +276,9 @@ namespace Brivelin.CyCore.Graphics3D
                     {
                         double num = 1.0;
                         BMeshObject parent = data.Parent as BMeshObject;
-                        if ((parent != null) && !Util.NearZero(parent.dfe.x))
+                        if ((parent != null) && !Util.NearZero(parent.boxSize.x))
                         {
-                            num = this.numWidth.Value / parent.dfe.x;
+                            num = this.numWidth.Value / parent.boxSize.x;
                         }
                         else if (!Util.NearZero(data.Width))
                         {
@@ -286,8 +286,8 @@ namespace Brivelin.CyCore.Graphics3D
                         }
                         if (parent != null)
                         {
-                            this.numDepth.Value = parent.dfe.y * num;
-                            this.numHeight.Value = parent.dfe.z * num;
+                            this.numDepth.Value = parent.boxSize.y * num;
+                            this.numHeight.Value = parent.boxSize.z * num;
                         }
                         else
                         {
@@ -319,9 +319,9 @@ namespace Brivelin.CyCore.Graphics3D
                     {
                         double num = 1.0;
                         BMeshObject parent = data.Parent as BMeshObject;
-                        if ((parent != null) && !Util.NearZero(parent.dfe.z))
+                        if ((parent != null) && !Util.NearZero(parent.boxSize.z))
                         {
-                            num = this.numHeight.Value / parent.dfe.z;
+                            num = this.numHeight.Value / parent.boxSize.z;
                         }
                         else if (!Util.NearZero(data.Height))
                         {
@@ -329,8 +329,8 @@ namespace Brivelin.CyCore.Graphics3D
                         }
                         if (parent != null)
                         {
-                            this.numWidth.Value = parent.dfe.x * num;
-                            this.numDepth.Value = parent.dfe.y * num;
+                            this.numWidth.Value = parent.boxSize.x * num;
+                            this.numDepth.Value = parent.boxSize.y * num;
                         }
                         else
                         {
