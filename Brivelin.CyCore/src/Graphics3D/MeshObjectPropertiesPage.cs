@@ -229,27 +229,27 @@ namespace Brivelin.CyCore.Graphics3D
                 {
                     if (!this.chkScale.Checked)
                     {
-                        double num = 1.0;
+                        double ratio = 1.0;
                         BMeshObject parent = data.Parent as BMeshObject;
                         // A near-zero extent would divide by zero. The ratio then falls back to
                         // the stored value, or stays at 1, which leaves the other sizes unchanged.
                         if ((parent != null) && !Util.NearZero(parent.boxSize.y))
                         {
-                            num = this.numDepth.Value / parent.boxSize.y;
+                            ratio = this.numDepth.Value / parent.boxSize.y;
                         }
                         else if (!Util.NearZero(data.Depth))
                         {
-                            num = this.numDepth.Value / data.Depth;
+                            ratio = this.numDepth.Value / data.Depth;
                         }
                         if (parent != null)
                         {
-                            this.numWidth.Value = parent.boxSize.x * num;
-                            this.numHeight.Value = parent.boxSize.z * num;
+                            this.numWidth.Value = parent.boxSize.x * ratio;
+                            this.numHeight.Value = parent.boxSize.z * ratio;
                         }
                         else
                         {
-                            this.numWidth.Value *= num;
-                            this.numHeight.Value *= num;
+                            this.numWidth.Value *= ratio;
+                            this.numHeight.Value *= ratio;
                         }
                     }
                     base.OnDialogPageChanged(sender, e);
@@ -274,25 +274,25 @@ namespace Brivelin.CyCore.Graphics3D
                 {
                     if (!this.chkScale.Checked)
                     {
-                        double num = 1.0;
+                        double ratio = 1.0;
                         BMeshObject parent = data.Parent as BMeshObject;
                         if ((parent != null) && !Util.NearZero(parent.boxSize.x))
                         {
-                            num = this.numWidth.Value / parent.boxSize.x;
+                            ratio = this.numWidth.Value / parent.boxSize.x;
                         }
                         else if (!Util.NearZero(data.Width))
                         {
-                            num = this.numWidth.Value / data.Width;
+                            ratio = this.numWidth.Value / data.Width;
                         }
                         if (parent != null)
                         {
-                            this.numDepth.Value = parent.boxSize.y * num;
-                            this.numHeight.Value = parent.boxSize.z * num;
+                            this.numDepth.Value = parent.boxSize.y * ratio;
+                            this.numHeight.Value = parent.boxSize.z * ratio;
                         }
                         else
                         {
-                            this.numDepth.Value *= num;
-                            this.numHeight.Value *= num;
+                            this.numDepth.Value *= ratio;
+                            this.numHeight.Value *= ratio;
                         }
                     }
                     base.OnDialogPageChanged(sender, e);
@@ -317,25 +317,25 @@ namespace Brivelin.CyCore.Graphics3D
                 {
                     if (!this.chkScale.Checked)
                     {
-                        double num = 1.0;
+                        double ratio = 1.0;
                         BMeshObject parent = data.Parent as BMeshObject;
                         if ((parent != null) && !Util.NearZero(parent.boxSize.z))
                         {
-                            num = this.numHeight.Value / parent.boxSize.z;
+                            ratio = this.numHeight.Value / parent.boxSize.z;
                         }
                         else if (!Util.NearZero(data.Height))
                         {
-                            num = this.numHeight.Value / data.Height;
+                            ratio = this.numHeight.Value / data.Height;
                         }
                         if (parent != null)
                         {
-                            this.numWidth.Value = parent.boxSize.x * num;
-                            this.numDepth.Value = parent.boxSize.y * num;
+                            this.numWidth.Value = parent.boxSize.x * ratio;
+                            this.numDepth.Value = parent.boxSize.y * ratio;
                         }
                         else
                         {
-                            this.numWidth.Value *= num;
-                            this.numDepth.Value *= num;
+                            this.numWidth.Value *= ratio;
+                            this.numDepth.Value *= ratio;
                         }
                     }
                     base.OnDialogPageChanged(sender, e);
