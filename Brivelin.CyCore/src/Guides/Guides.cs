@@ -418,7 +418,7 @@ namespace Brivelin.CyCore.Guides
          // The settings are looked up by the BGuide type together with the 2D dimension type, so
          // this dialog always shows the 2D guide settings, even from a 3D view. The cast throws if
          // the registered properties are not GuideProperties.
-         GuideProperties props = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide),BZ.DimType2D);
+         GuideProperties props = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide),GuideSubTypes.DimType2D);
          // When no guide properties are registered, the right click does nothing.
          if (props == null)
          {
@@ -434,7 +434,7 @@ namespace Brivelin.CyCore.Guides
       {
          // Same lookup as the plain right click. howToolKey and parentKey do not select different
          // settings, so every how-to entry opens the same dialog.
-         GuideProperties props = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide), BZ.DimType2D);
+         GuideProperties props = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide), GuideSubTypes.DimType2D);
 
          if (props == null)
          {
