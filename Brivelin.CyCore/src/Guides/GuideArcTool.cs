@@ -32,7 +32,7 @@ namespace Brivelin.CyCore.Guides
 			this.restrictToWorkingPlane = false;
 			// The shared guide properties are used if they exist. Otherwise defaults are used, so
 			// guideProps is never null.
-			this.guideProps = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide), 0);
+			this.guideProps = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide), GuideSubTypes.DimType2D);
 			if (this.guideProps == null)
 			{
 				this.guideProps = new GuideProperties();

@@ -33,7 +33,7 @@ namespace Brivelin.CyCore.Guides
             {
 				// Falls back to fresh default properties when no stored guide properties are
 				// found.
-				defProps = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide), 0);
+				defProps = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide), GuideSubTypes.DimType2D);
 
 				if (defProps == null)
 				{

@@ -33,7 +33,7 @@ namespace Brivelin.CyCore.Guides
 			restrictToWorkingPlane = false;
 
 			{
-				defProps = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide), 0);
+				defProps = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide), GuideSubTypes.DimType2D);
 
 				if (defProps == null)
 				{

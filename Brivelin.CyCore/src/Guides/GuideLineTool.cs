@@ -90,7 +90,7 @@ namespace Brivelin.CyCore.Guides
 		{
 			// Shared guide properties registered for BGuide with index 0. Edits made through the
 			// property page therefore apply to later guides as well.
-			fGuideProps = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide), 0);
+			fGuideProps = (GuideProperties)Application.BaseProps.FindBaseProperties(typeof(BGuide), GuideSubTypes.DimType2D);
 
 			if (fGuideProps == null)
 			{
@@ -602,7 +602,7 @@ namespace Brivelin.CyCore
 			/// <summary>
 			/// The default constructor.
 			/// </summary>
-			public GuideProperties() : base(typeof(BGuide), 0)
+			public GuideProperties() : base(typeof(BGuide), GuideSubTypes.DimType2D)
 			{
 				fLineProps = new LineProperties();
 				// New guides get a thin default line width of 0.01.

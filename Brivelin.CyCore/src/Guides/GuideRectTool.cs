@@ -25,7 +25,7 @@ namespace Brivelin.CyCore.Guides
 
 			// Uses the shared guide properties registered for BGuide with index 0, so all
 			// rectangle guides share one line style.
-			fgp = (GuideProperties)(Application.BaseProps.FindBaseProperties(typeof(BGuide), 0));
+			fgp = (GuideProperties)(Application.BaseProps.FindBaseProperties(typeof(BGuide), GuideSubTypes.DimType2D));
 
 			//this should never happen
 			if (fgp == null)
