@@ -110,19 +110,19 @@ namespace Brivelin.CyCore.Measurement
             switch (Key)
             {
                 case "SingleMeasurement":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 0);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.Single);
                     break;
                 case "MultiMeasurement":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 1);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.MultiAuto);
                     break;
                 case "MeasurementHeight1":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 3);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.Height1);
                     break;
                 case "MeasurementHeight2":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 4);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.Height2);
                     break;
                 case "CumulativeMeasurement":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 5);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.CumulativeAuto);
                     break;
             }
             // An unknown key, or a lookup that finds nothing, leaves properties null, so no dialog
@@ -137,24 +137,24 @@ namespace Brivelin.CyCore.Measurement
             switch (parentKey)
             {
                 case "SingleMeasurement":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 0);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.Single);
                     break;
                 case "MultiMeasurement":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 1);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.MultiAuto);
                     break;
                 case "HeightMeasurement1":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 3);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.Height1);
                     break;
                 case "HeightMeasurement2":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 4);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.Height2);
                     break;
                 case "CumulativeMeasurement":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 5);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.CumulativeAuto);
                     break;
                 // Only this handler maps the angle key, using index 7. The other right-click
                 // handlers ignore it.
                 case "AngleMeasurement":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 7);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.Angle);
                     break;
             }
             if (properties == null)
@@ -169,13 +169,13 @@ namespace Brivelin.CyCore.Measurement
             switch (parentKey)
             {
                 case "SingleMeasurement":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 0);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.Single);
                     break;
                 case "MultiMeasurement":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 1);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.MultiAuto);
                     break;
                 case "CumulativeMeasurement":
-                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), 5);
+                    properties = (MeasureProperties) Application.BaseProps.FindBaseProperties(typeof(BMeasure), (int)MeasureType.CumulativeAuto);
                     break;
             }
             if (properties == null)
