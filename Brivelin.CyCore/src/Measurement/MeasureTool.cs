@@ -561,18 +561,18 @@ namespace Brivelin.CyCore.Measurement
 						Vector2 p0 = viewMap.VD(this.Points[0]);
 						Vector2 p1 = viewMap.VD(this.Points[1]);
 						Vector2 p2 = viewMap.VD(point);
-						bool flag = true;
+						bool isLeft = true;
 						// The text sits left unless the second click is below p0 while the line
 						// runs right, or above p0 while it runs left.
 						if (p1.x > p0.x && p2.y < p0.y)
 						{
-							flag = false;
+							isLeft = false;
 						}
 						if (p0.x > p1.x && p2.y > p0.y)
 						{
-							flag = false;
+							isLeft = false;
 						}
-						this.InsertHeightMeasure(flag);
+						this.InsertHeightMeasure(isLeft);
 						this.Points.Clear();
 						this.Count = 0;
 					}
