@@ -112,10 +112,10 @@ namespace Brivelin.CyCore.Views
 			{
 				view2DProperties.ObjectName = this.edtName.Text;
 				// With no selection, index 0 is used, so the first entry of scales is taken.
-				int num = this.cboScale.SelectedIndex;
-				if (num < 0)
+				int scaleIndex = this.cboScale.SelectedIndex;
+				if (scaleIndex < 0)
 				{
-					num = 0;
+					scaleIndex = 0;
 				}
 				if (this.chkScaleEdit.Checked)
 				{
@@ -124,7 +124,7 @@ namespace Brivelin.CyCore.Views
 				else
 				{
 					// scales must have an entry for every combo item, in the same order.
-					view2DProperties.Scale = this.scales[num];
+					view2DProperties.Scale = this.scales[scaleIndex];
 				}
 				view2DProperties.Exact3DObjects = this.chkExactRepr.Checked;
 				view2DProperties.Contour3DObjects = this.rbtnContour.Checked;
