@@ -493,19 +493,19 @@ namespace Brivelin.CyCore.Graphics3D
 			{
 				return 0.0;
 			}
-			double num = 0.0;
-			double num2 = 0.0;
+			double bottomLevel = 0.0;
+			double topLevel = 0.0;
 			switch (dropMode)
 			{
 			// ToFloor gives the distance between the two drop levels at this x/y; Smart gives the
 			// distance from the floor level to the current z. Example: floor 0, z 80 gives 80.
 			case DropMode.ToFloor:
-				num = pFoil.GetDropLevel(location.x, location.y, true);
-				num2 = pFoil.GetDropLevel(location.x, location.y, false);
+				bottomLevel = pFoil.GetDropLevel(location.x, location.y, true);
+				topLevel = pFoil.GetDropLevel(location.x, location.y, false);
 				break;
 			case DropMode.Smart:
-				num = pFoil.GetDropLevel(location.x, location.y, true);
-				num2 = location.z;
+				bottomLevel = pFoil.GetDropLevel(location.x, location.y, true);
+				topLevel = location.z;
 				break;
 			// Absolute adds no drop and FloorHeight uses the stored floor height as it is. Any
 			// other mode falls through with both levels at zero and returns 0.
@@ -514,7 +514,7 @@ namespace Brivelin.CyCore.Graphics3D
 			case DropMode.FloorHeight:
 				return heightFloor;
 			}
-			return num2 - num;
+			return topLevel - bottomLevel;
 		}
 
 		internal Vector3 CalcTranslateToFloor(Vector3 location)
