@@ -79,10 +79,10 @@ namespace Brivelin.CyCore.Cursors
                             for (int i = 0; i < poly2d.PointCount; i++)
                             {
                                 // Wraps to the first point so each polygon outline is closed.
-                                int num = i + 1;
-                                if (num >= poly2d.PointCount) num = 0;
+                                int next = i + 1;
+                                if (next >= poly2d.PointCount) next = 0;
                                 Vector2 p1 = poly2d.Points[i];
-                                Vector2 p2 = poly2d.Points[num];
+                                Vector2 p2 = poly2d.Points[next];
                                 transformableLine2S.Add(new Line2(p1.x, p1.y, p2.x, p2.y));
                             }
                         }
