@@ -102,10 +102,10 @@ namespace Brivelin.CyCore.Cursors
                                 {
                                     // Wraps to point 0 so the outline is closed; a polygon with n
                                     // points gives n edges.
-                                    int num = i + 1;
-                                    if (num >= poly2d.PointCount) num = 0;
+                                    int next = i + 1;
+                                    if (next >= poly2d.PointCount) next = 0;
                                     Vector3 p1 = ((ViewMap2D)viewMap).Ve(poly2d.Points[i]);
-                                    Vector3 p2 = ((ViewMap2D)viewMap).Ve(poly2d.Points[num]);
+                                    Vector3 p2 = ((ViewMap2D)viewMap).Ve(poly2d.Points[next]);
                                     Lines3D.Add(new Line3(p1.x, p1.y, p1.z, p2.x, p2.y, p2.z));
                                 }
                             }
