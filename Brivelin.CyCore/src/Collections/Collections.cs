@@ -339,11 +339,11 @@ namespace Brivelin.CyCore.Collections
 				throw new InvalidOperationException("Collection is empty.");
 			Tool[] items = this._data.Items;
 			// Count is lowered first, and the new Count is the index of the element being removed.
-			int num = --this._data.Count;
-			Tool value = items[num];
+			int top = --this._data.Count;
+			Tool value = items[top];
 			// The vacated slot is nulled so the stack holds no reference to a popped tool. Clear
 			// relies on slots above Count being null.
-			items[num] = null;
+			items[top] = null;
 			return value;
 		}
         /// <summary>
@@ -762,11 +762,11 @@ namespace Brivelin.CyCore.Collections
 				throw new InvalidOperationException("Collection is empty.");
 			ToolConstraint[] items = this._data.Items;
 			// The decremented Count is the index of the top element.
-			int num = --this._data.Count;
-			ToolConstraint value = items[num];
+			int top = --this._data.Count;
+			ToolConstraint value = items[top];
 			// The freed slot is nulled to drop the reference, and Clear relies on these slots
 			// being null.
-			items[num] = null;
+			items[top] = null;
 			return value;
 		}
         /// <summary>
