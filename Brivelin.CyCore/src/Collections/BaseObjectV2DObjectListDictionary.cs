@@ -137,9 +137,9 @@ namespace Brivelin.CyCore.Collections
 					// Shifts the tail right by one so slot index is free; Keys and Values must
 					// move together to stay paired. Example: Count 5, index 2 moves 3 entries from
 					// slots 2..4 to 3..5.
-					int num1 = Count - index;
-					Array.Copy(this.Keys, index, this.Keys, index + 1, num1);
-					Array.Copy(this.Values, index, this.Values, index + 1, num1);
+					int moveCount = Count - index;
+					Array.Copy(this.Keys, index, this.Keys, index + 1, moveCount);
+					Array.Copy(this.Values, index, this.Values, index + 1, moveCount);
 				}
 				Keys[index] = key;
 				Values[index] = value;
