@@ -431,8 +431,8 @@ namespace Brivelin.CyCore.Cursors
 			Vector2 a = line.p2.MidPoint(line2.p2);
 			Unit unit = Application.Settings.Unit.Units[2];
 			// Falls back to the raw radian value when no presentation unit is set.
-			double num = (unit != null) ? unit.GetPresentationValue(ang) : ang;
-			string s = string.Format("{0:F1} {1}", num, "°");
+			double shownAngle = (unit != null) ? unit.GetPresentationValue(ang) : ang;
+			string s = string.Format("{0:F1} {1}", shownAngle, "°");
 			Point point = new Point((int)a.x, (int)a.y);
 			using (StringFormat fmt = new StringFormat(StringFormat.GenericTypographic))
 			{
