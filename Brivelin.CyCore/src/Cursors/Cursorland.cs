@@ -175,7 +175,7 @@ namespace Brivelin.CyCore.Cursors
 	public class CursorAngle : CursorStandard
 	{
 		#region Variables Privées
-		bool fl;
+		bool disposed;
 		protected Font font;
 		#endregion
 
@@ -403,14 +403,14 @@ namespace Brivelin.CyCore.Cursors
 			{
 				// The flag stops the font from being disposed twice when Dispose is called more
 				// than once. The base class is still disposed even if this part throws.
-				if (!this.fl)
+				if (!this.disposed)
 				{
 					if (disposing && this.font != null)
 					{
 						this.font.Dispose();
 					}
 				}
-				this.fl = true;
+				this.disposed = true;
 			}
 			finally
 			{
