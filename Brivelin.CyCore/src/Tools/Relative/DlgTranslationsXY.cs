@@ -132,12 +132,12 @@ namespace Brivelin.CyCore.Tools.Relative
             if (Math.Abs(this.lastScaleY) > 1E-05)
             {
                 // Example: with lastScaleY 2.0, typing 10 in numYg gives numY 5.
-                double num = this.numYg.Value / this.lastScaleY;
+                double newY = this.numYg.Value / this.lastScaleY;
                 // Skipping tiny differences stops the numY and numYg change handlers from updating
                 // each other in a loop.
-                if (Math.Abs((double)(num - this.numY.Value)) > 1E-05)
+                if (Math.Abs((double)(newY - this.numY.Value)) > 1E-05)
                 {
-                    this.numY.Value = num;
+                    this.numY.Value = newY;
                     if (this.theTool.SetCurrentPoint(this.numX.Value, this.numY.Value))
                     {
                         this.theTool.ShowCursorInAllViews();
@@ -206,10 +206,10 @@ namespace Brivelin.CyCore.Tools.Relative
                     Vector3 theVect = this.theTool.ReferencePlaneMatrix.MultNormalNotNormalize(new Vector3(0.0, 1.0, 0.0));
                     // Length of the plane's Y axis projected onto XY; this is the factor between
                     // numY and numYg.
-                    double num2 = Math.Sqrt((theVect.x * theVect.x) + (theVect.y * theVect.y));
-                    if (num2 > 1E-05)
+                    double scaleY = Math.Sqrt((theVect.x * theVect.x) + (theVect.y * theVect.y));
+                    if (scaleY > 1E-05)
                     {
-                        this.lastScaleY = num2;
+                        this.lastScaleY = scaleY;
                         this.numYg.Value = vector.y * this.lastScaleY;
                     }
                     else
