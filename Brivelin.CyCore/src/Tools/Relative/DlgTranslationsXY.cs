@@ -135,7 +135,7 @@ namespace Brivelin.CyCore.Tools.Relative
                 double newY = this.numYg.Value / this.lastScaleY;
                 // Skipping tiny differences stops the numY and numYg change handlers from updating
                 // each other in a loop.
-                if (Math.Abs((double)(newY - this.numY.Value)) > 1E-05)
+                if (Math.Abs(newY - this.numY.Value) > 1E-05)
                 {
                     this.numY.Value = newY;
                     if (this.theTool.SetCurrentPoint(this.numX.Value, this.numY.Value))
@@ -232,7 +232,7 @@ namespace Brivelin.CyCore.Tools.Relative
             {
                 // Returns the editor value only when it differs from the saved start by more than
                 // 0.0001, so rounding in the editor does not alter an untouched value.
-                if (Math.Abs((double)(this.numX.Value - this.deltaSAV.x)) > 0.0001)
+                if (Math.Abs(this.numX.Value - this.deltaSAV.x) > 0.0001)
                 {
                     return this.numX.Value;
                 }
@@ -248,7 +248,7 @@ namespace Brivelin.CyCore.Tools.Relative
         {
             get
             {
-                if (Math.Abs((double)(this.numY.Value - this.deltaSAV.y)) > 0.0001)
+                if (Math.Abs(this.numY.Value - this.deltaSAV.y) > 0.0001)
                 {
                     return this.numY.Value;
                 }
