@@ -4024,7 +4024,7 @@ namespace Brivelin.CyCore
 
 		/// <summary>
 		/// Set while the view is panned temporarily (e.g. with the middle mouse button in the
-		/// select tool); see <see cref="dbt"/>.
+		/// select tool); see <see cref="SkipsSlowContent"/>.
 		/// </summary>
 		public bool mIsTemporaryPanning;
 
@@ -4032,7 +4032,7 @@ namespace Brivelin.CyCore
 		/// Whether slow content (texts, images) is left out of the drawing: it is while the view
 		/// is panned temporarily, so the view follows the mouse.
 		/// </summary>
-		internal bool dbt { get { return mIsTemporaryPanning; } }
+		internal bool SkipsSlowContent { get { return mIsTemporaryPanning; } }
 
 		/// <summary>The view's device/view-manager coordinate transformation.</summary>
 		public CoordTrans ViewTrans { get { return coordTrans; } }

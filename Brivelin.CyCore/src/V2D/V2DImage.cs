@@ -166,8 +166,8 @@ namespace Brivelin.CyCore.V2D
 		//##ModelId=3CAD0D5A030A
 		protected override void Draw(ViewMap2D viewMap, Graphics graphics, Color fillColor, Color lineColor)
 		{
-			// While viewMap.dbt is set, nothing is drawn, including the outline.
-			if (viewMap.dbt)
+			// While viewMap.SkipsSlowContent is set, nothing is drawn, including the outline.
+			if (viewMap.SkipsSlowContent)
 				return ;
 			// The brush may be missing, for example after deserialization, because the
 			// serialization constructor does not create it. In that case it is built lazily from

@@ -746,8 +746,8 @@ namespace Brivelin.CyCore.V2D
 		/// <param name="drawingFlags">Drawing Flags for drawing</param>
 		public override void Draw( ViewMap2D viewMap, Graphics graphics, V2DObjectDrawingFlags drawingFlags )
 		{
-			// viewMap.dbt suppresses all text drawing for this map.
-			if ( viewMap.dbt )
+			// viewMap.SkipsSlowContent suppresses all text drawing for this map.
+			if ( viewMap.SkipsSlowContent )
 			{
 				return;
 			}
