@@ -79,9 +79,9 @@ namespace Brivelin.CyCore.Graphics2D
 
       //transformation at the rect's center
       this.transformation.Reset();
-      // The transformation sits at the intersection of the diagonals from SL, which must follow
+      // The transformation sits at the intersection of the diagonals from GetCenter, which must follow
       // the point assignments above.
-      this.transformation.Move(SL());
+      this.transformation.Move(GetCenter());
 
       //determine rect properties to use
       if (properties != null)
@@ -193,7 +193,7 @@ namespace Brivelin.CyCore.Graphics2D
           
           //transformation at the rect's center
           this.transformation.Reset();
-          this.transformation.Move(SL());
+          this.transformation.Move(GetCenter());
         }
       }
     }
@@ -410,7 +410,7 @@ namespace Brivelin.CyCore.Graphics2D
     {
       // Eight offsets, corners and side midpoints alternating in point order, each measured from
       // the diagonal intersection.
-      Vector3 center = this.SL();
+      Vector3 center = this.GetCenter();
       Vector3 p12MP = p1.MidPoint(p2);
       Vector3 p23MP = p2.MidPoint(p3);
       Vector3 p34MP = p3.MidPoint(p4);
@@ -513,7 +513,7 @@ namespace Brivelin.CyCore.Graphics2D
     /// determines the rects center of gravity
     /// </summary>
     /// <returns></returns>
-    private Vector3 SL()
+    private Vector3 GetCenter()
     {
       Line3 line1 = new Line3(p1, p3);
       Line3 line2 = new Line3(p2, p4);
