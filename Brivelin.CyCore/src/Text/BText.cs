@@ -215,9 +215,9 @@ namespace Brivelin.CyCore.Text
 				{
 					double ah;
 					double w;
-					// To returns height first and width second, both with the view scale applied
+					// GetScaledSize returns height first and width second, both with the view scale applied
 					// for unscaled texts. This keeps the shift in the same units as the drawn box.
-					this.To(out ah, out w);
+					this.GetScaledSize(out ah, out w);
 
 					double mvx = 0;
 					double mvy = 0;
@@ -528,7 +528,7 @@ namespace Brivelin.CyCore.Text
 				double ht = this.rectHeight;
 				if (!textProps.TextData.Scaled)
 				{
-					// When the active view is not 2D, a scale of 50 is assumed. To uses the same
+					// When the active view is not 2D, a scale of 50 is assumed. GetScaledSize uses the same
 					// fallback, so both agree.
 					double scale = 50.0;
 					ViewMan2D viewMan2D = Application.ActiveViewMan as ViewMan2D;
@@ -742,7 +742,7 @@ namespace Brivelin.CyCore.Text
 		//--------------------------------------------------------------------------
 
 		//--------------------------------------------------------------------------
-		private void To(out double h, out double w)
+		private void GetScaledSize(out double h, out double w)
 		{
 			// Starts from the stored size and returns it unchanged when no properties or text data
 			// are present.
