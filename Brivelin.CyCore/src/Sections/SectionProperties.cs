@@ -35,20 +35,20 @@ namespace Brivelin.CyCore.Sections
 		/// These fields back SymbolColor, TextStyle, Line2DProps and DisplayFormat. The copy,
 		/// serialization and defaults methods below must all handle each of them.
 		/// </summary>
-		private Color cis;
-		private TextData cit;
-		private Line2DProperties ciu;
-		private SectionDisplayFormat civ;
+		private Color symbolColor;
+		private TextData textStyle;
+		private Line2DProperties line2DProps;
+		private SectionDisplayFormat displayFormat;
 
         public System.Drawing.Color SymbolColor
         {
             get
             {
-                return this.cis;
+                return this.symbolColor;
             }
             set
             {
-                this.cis = value;
+                this.symbolColor = value;
             }
         }
 
@@ -60,7 +60,7 @@ namespace Brivelin.CyCore.Sections
         {
             get 
             {
-                return this.ciu;
+                return this.line2DProps;
             }
         }
 
@@ -68,7 +68,7 @@ namespace Brivelin.CyCore.Sections
         {
             get 
             {
-                return this.cit;
+                return this.textStyle;
             }
         }
 
@@ -76,11 +76,11 @@ namespace Brivelin.CyCore.Sections
         {
             get 
             {
-                return this.civ;
+                return this.displayFormat;
             }
             set
             {
-                this.civ = value;
+                this.displayFormat = value;
             }
         }
 
@@ -97,11 +97,11 @@ namespace Brivelin.CyCore.Sections
 			// This must match the version that GetObjectData writes and the check in the
 			// deserializing constructor.
 			this.DataVersion = 1;
-			this.cis = Color.Black;
-			this.cit = new TextData();
-			this.civ = SectionDisplayFormat.Letter;			
+			this.symbolColor = Color.Black;
+			this.textStyle = new TextData();
+			this.displayFormat = SectionDisplayFormat.Letter;			
 			// Subtype 0 with BSection is the key used for every section properties lookup.
-			this.ciu = new Line2DProperties(typeof(BSection), 0);
+			this.line2DProps = new Line2DProperties(typeof(BSection), 0);
 		}
 
 		/// <summary>
@@ -133,7 +133,7 @@ namespace Brivelin.CyCore.Sections
 			base(info, context)
 		{
 			// Color type
-			this.cis = (Color)info.GetValue("SymbolColor", typeof(Color));
+			this.symbolColor = (Color)info.GetValue("SymbolColor", typeof(Color));
 
 			// DataVersion has been restored by the base constructor. Data below version 1 holds
 			// only SymbolColor, so the other fields get the same defaults as a new instance.
@@ -141,15 +141,15 @@ namespace Brivelin.CyCore.Sections
 			{
 				// These keys must match the names written in GetObjectData. GetValue throws if a
 				// key is absent.
-				this.ciu = (Line2DProperties)info.GetValue("Line2DProps", typeof(Line2DProperties));
-				this.cit = (TextData)info.GetValue("TextStyle", typeof(TextData));
-				this.civ = (SectionDisplayFormat)info.GetValue("DisplayFormat", typeof(SectionDisplayFormat));
+				this.line2DProps = (Line2DProperties)info.GetValue("Line2DProps", typeof(Line2DProperties));
+				this.textStyle = (TextData)info.GetValue("TextStyle", typeof(TextData));
+				this.displayFormat = (SectionDisplayFormat)info.GetValue("DisplayFormat", typeof(SectionDisplayFormat));
 			}
 			else
 			{
-				this.cit = new TextData();
-				this.ciu = new Line2DProperties(typeof(BSection), 0);
-				this.civ = SectionDisplayFormat.Letter;
+				this.textStyle = new TextData();
+				this.line2DProps = new Line2DProperties(typeof(BSection), 0);
+				this.displayFormat = SectionDisplayFormat.Letter;
 			}
 		}
 
@@ -269,28 +269,28 @@ namespace Brivelin.CyCore.Sections
 			// overwrites the current value. The stored value must be a Color, or the cast throws.
 			if ((option != null) && (option.Value != null))
 			{
-				this.cis = (Color)option.Value;
+				this.symbolColor = (Color)option.Value;
 			}
 			else
 			{
-				this.cis = Color.Black;
+				this.symbolColor = Color.Black;
 			}
 
 			option = cat.Options["DisplayFormat"];
 			if ((option != null) && (option.Value != null))
 			{
 				// The stored value must hold a SectionDisplayFormat, or the cast throws.
-				this.civ = (SectionDisplayFormat)option.Value;
+				this.displayFormat = (SectionDisplayFormat)option.Value;
 			}
 			else
 			{
-				this.civ = SectionDisplayFormat.Letter;
+				this.displayFormat = SectionDisplayFormat.Letter;
 			}
 			
 			// Text and line defaults come from the same arguments. Their results are ignored, and
 			// this method returns true once the category exists.
-			this.cit.ReadDefaults(eventArgs);
-			this.ciu.ReadDefaults(eventArgs);
+			this.textStyle.ReadDefaults(eventArgs);
+			this.line2DProps.ReadDefaults(eventArgs);
 
 			return true;
 		}
@@ -319,17 +319,17 @@ namespace Brivelin.CyCore.Sections
 			CyConfigOption option = cat.Options["SymbolColor", true];
 			if (option != null)
 			{
-				option.Value = this.cis;
+				option.Value = this.symbolColor;
 			}
 
 			option = cat.Options["DisplayFormat", true];
 			if (option != null)
 			{
-				option.Value = this.civ;
+				option.Value = this.displayFormat;
 			}
 
-			this.cit.WriteDefaults(eventArgs);
-			this.ciu.WriteDefaults(eventArgs);
+			this.textStyle.WriteDefaults(eventArgs);
+			this.line2DProps.WriteDefaults(eventArgs);
 
 			// The return value reflects only whether the configuration persisted. The text and
 			// line writes are not checked.
@@ -368,10 +368,10 @@ namespace Brivelin.CyCore.Sections
             
 			// These keys must match those read by the deserializing constructor. DataVersion was
 			// set to 1 above, so reading back takes the full branch.
-			info.AddValue("SymbolColor", this.cis);
-			info.AddValue("Line2DProps", this.ciu);
-			info.AddValue("TextStyle", this.cit);
-			info.AddValue("DisplayFormat", this.civ);
+			info.AddValue("SymbolColor", this.symbolColor);
+			info.AddValue("Line2DProps", this.line2DProps);
+			info.AddValue("TextStyle", this.textStyle);
+			info.AddValue("DisplayFormat", this.displayFormat);
         }
 
 		#region Private & Protected Methods
@@ -381,39 +381,39 @@ namespace Brivelin.CyCore.Sections
 		private void CopyValuesToImp(SectionProperties sp)
 		{
 			// Color is a value type, so this assignment copies it.
-			sp.cis = this.cis;
+			sp.symbolColor = this.symbolColor;
 
 			// copy the text data
-			if (sp.cit == null)
+			if (sp.textStyle == null)
 			{
 				// This branch is taken when called from the copy constructor, which never creates
 				// these objects itself.
-				sp.cit = new TextData(this.cit);
+				sp.textStyle = new TextData(this.textStyle);
 			}
 			else
 			{
 				// Copying into the existing instance keeps the destination's reference, so
 				// anything already holding it sees the new values.
-				sp.cit.CopyValuesFrom(this.cit);
+				sp.textStyle.CopyValuesFrom(this.textStyle);
 			}
 
 			// copy the line2d props
-			if (sp.ciu == null)
+			if (sp.line2DProps == null)
 			{
-				sp.ciu = new Line2DProperties(this.ciu);
+				sp.line2DProps = new Line2DProperties(this.line2DProps);
 			}
 			else
 			{
 				// The existing Line2DProperties instance is kept for the same reason as the text
 				// data.
-				sp.ciu.CopyValuesFrom(this.ciu);
+				sp.line2DProps.CopyValuesFrom(this.line2DProps);
 			}
 
 			// Copy the object name
 			sp.objectName = this.objectName;
 
 			// Copy my last significant parameters
-			sp.civ = this.civ;
+			sp.displayFormat = this.displayFormat;
 		}
 		#endregion
 	} 
