@@ -37,7 +37,7 @@ namespace Brivelin.CyCore
         protected ILightNode light2 = null;
         protected ILightNode light3 = null;
         protected ICameraNode camera = null;
-        private bool dbv = false;
+        private bool initialized = false;
         protected string backpicURL = String.Empty;
 
         protected bool raytracing;
@@ -103,7 +103,7 @@ namespace Brivelin.CyCore
             AttachWorldViewToWindow();
             // From here on, visibility changes attach and detach the renderer. Before the first
             // InitViewMap they are ignored.
-            this.dbv = true;
+            this.initialized = true;
         }
 
         /// <summary>
@@ -294,7 +294,7 @@ namespace Brivelin.CyCore
         public override void OnVisibleChanged(object sender, EventArgs e)
         {
             // Hiding the view detaches the renderer and cancels any walkthrough or raytrace.
-            if (this.dbv)
+            if (this.initialized)
             {
                 Form form = sender as Form;
                 if ((form != null) && (form.Visible))
