@@ -212,7 +212,7 @@ namespace Brivelin.CyCore.Tools
 		/// <summary>A tool's options window closes with the tool when the tool has shown one.</summary>
 		public bool ShouldCloseToolOptionsWindow { get { return optionsControl != null; } }
 
-		internal virtual bool den { get { return (flags & ToolFlags.DoneByEnter) != 0; } }
+		internal virtual bool IsDoneByEnter { get { return (flags & ToolFlags.DoneByEnter) != 0; } }
 		/// <summary>The view navigates with the mouse (orbit, pan, zoom) while this tool runs.</summary>
 		internal bool deo { get { return (flags & ToolFlags.ProcessingNoMouseEvents) != 0; } }
 		/// <summary>Reference point of axis constraints: the point before the last move.</summary>
@@ -234,7 +234,7 @@ namespace Brivelin.CyCore.Tools
 
 		/// <summary>Called after an undo or redo of the document while the tool runs.</summary>
 		public virtual void OnUndoRedo(UndoRedo.UndoRedoData undoRedoData) { UpdateAllViews(ViewUpdateReason.RedrawAllObjects); }
-		protected bool dem { get { return den; } }
+		protected bool dem { get { return IsDoneByEnter; } }
 
 		public virtual BasePropertiesCollList Properties { get { return null; } }
 		public virtual Type DialogType { get { return null; } }
@@ -451,7 +451,7 @@ namespace Brivelin.CyCore.Tools
 				case Keys.Escape:
 					return Result.Abort;
 				case Keys.Enter:
-					return den ? Result.Done : Result.GoOn;
+					return IsDoneByEnter ? Result.Done : Result.GoOn;
 				case Keys.Space:
 					if (toggleOffsets.Count > 0)
 					{

@@ -302,11 +302,11 @@ namespace Brivelin.CyCore.Tools
 			}
 		}
 
-		internal override bool den
+		internal override bool IsDoneByEnter
 		{
 			get
 			{
-				return this.optionsControl != null && base.den;
+				return this.optionsControl != null && base.IsDoneByEnter;
 			}
 		}
 
