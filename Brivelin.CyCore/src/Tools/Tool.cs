@@ -234,7 +234,7 @@ namespace Brivelin.CyCore.Tools
 
 		/// <summary>Called after an undo or redo of the document while the tool runs.</summary>
 		public virtual void OnUndoRedo(UndoRedo.UndoRedoData undoRedoData) { UpdateAllViews(ViewUpdateReason.RedrawAllObjects); }
-		protected bool dem { get { return IsDoneByEnter; } }
+		protected bool DoneByEnter { get { return IsDoneByEnter; } }
 
 		public virtual BasePropertiesCollList Properties { get { return null; } }
 		public virtual Type DialogType { get { return null; } }

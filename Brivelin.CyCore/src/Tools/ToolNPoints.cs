@@ -192,7 +192,7 @@ namespace Brivelin.CyCore.Tools
 						unit.FormatValue(points[points.Count - 1].z, false),
 						ResourceHelper.GetString("strStatusToolDistance"),
 						unit.FormatValue(angle, false)) +
-						(dem ? "; " + ResourceHelper.GetString("strStatusToolDoneByEnter") : string.Empty);
+						(DoneByEnter ? "; " + ResourceHelper.GetString("strStatusToolDoneByEnter") : string.Empty);
 				}
 			}
 		}
