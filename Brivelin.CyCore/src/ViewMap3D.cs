@@ -325,9 +325,9 @@ namespace Brivelin.CyCore
 
             ToolStack toolStack = this.ToolStack;
 
-            // An active tool gets the mouse unless the top tool allows view navigation (deo) or
+            // An active tool gets the mouse unless the top tool allows view navigation (ProcessesNoMouseEvents) or
             // Alt is held. Alt forces orbit, pan and zoom even while a tool is running.
-            if ((!toolStack.IsEmpty) && (!toolStack.Peek().deo) && (
+            if ((!toolStack.IsEmpty) && (!toolStack.Peek().ProcessesNoMouseEvents) && (
                 (Control.ModifierKeys & Keys.Alt) != Keys.Alt))
             {
                 base.OnMouseMove(sender, e);
@@ -496,7 +496,7 @@ namespace Brivelin.CyCore
 
             ToolStack toolStack = this.ToolStack;
 
-            if ((!toolStack.IsEmpty) && (!toolStack.Peek().deo) &&
+            if ((!toolStack.IsEmpty) && (!toolStack.Peek().ProcessesNoMouseEvents) &&
                 ((Control.ModifierKeys & Keys.Alt) != Keys.Alt))
             {
                 toolStack.OnMouseDown(sender, e, this);
@@ -547,7 +547,7 @@ namespace Brivelin.CyCore
 
             ToolStack toolStack = this.ToolStack;
 
-            if ((!toolStack.IsEmpty) && (!toolStack.Peek().deo) &&
+            if ((!toolStack.IsEmpty) && (!toolStack.Peek().ProcessesNoMouseEvents) &&
                 ((Control.ModifierKeys & Keys.Alt) != Keys.Alt))
             {
                 // The base class and the tool stack both see the mouse-up. The code then goes on

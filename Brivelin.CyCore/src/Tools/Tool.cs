@@ -214,7 +214,7 @@ namespace Brivelin.CyCore.Tools
 
 		internal virtual bool IsDoneByEnter { get { return (flags & ToolFlags.DoneByEnter) != 0; } }
 		/// <summary>The view navigates with the mouse (orbit, pan, zoom) while this tool runs.</summary>
-		internal bool deo { get { return (flags & ToolFlags.ProcessingNoMouseEvents) != 0; } }
+		internal bool ProcessesNoMouseEvents { get { return (flags & ToolFlags.ProcessingNoMouseEvents) != 0; } }
 		/// <summary>Reference point of axis constraints: the point before the last move.</summary>
 		internal Vector3 del { get { return lastCurrentPoint; } }
 		public bool HandlesMouseWheel { get { return (flags & ToolFlags.ProcessingMouseWheel) != 0; } }
