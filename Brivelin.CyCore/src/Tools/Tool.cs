@@ -216,7 +216,7 @@ namespace Brivelin.CyCore.Tools
 		/// <summary>The view navigates with the mouse (orbit, pan, zoom) while this tool runs.</summary>
 		internal bool ProcessesNoMouseEvents { get { return (flags & ToolFlags.ProcessingNoMouseEvents) != 0; } }
 		/// <summary>Reference point of axis constraints: the point before the last move.</summary>
-		internal Vector3 del { get { return lastCurrentPoint; } }
+		internal Vector3 LastCurrentPoint { get { return lastCurrentPoint; } }
 		public bool HandlesMouseWheel { get { return (flags & ToolFlags.ProcessingMouseWheel) != 0; } }
 		public Vector3 LastTransferPoint { get { return lastTransferPoint; } }
 		public Vector3 ExternalOffset { get { return externalOffset; } set { externalOffset = value ?? new Vector3(); } }

@@ -1,7 +1,7 @@
 namespace Brivelin.CyCore.Tools
 {
 	/// <summary>
-	/// Locks chosen axes of a picked point to the tool's del coordinates.
+	/// Locks chosen axes of a picked point to the tool's LastCurrentPoint coordinates.
 	/// </summary>
 	public class ToolConstraintAxis : ToolConstraint
 	{
@@ -24,15 +24,15 @@ namespace Brivelin.CyCore.Tools
 			{
 				if (disableXAxis)
 				{
-					point.x = tool.del.x;
+					point.x = tool.LastCurrentPoint.x;
 				}
 				if (disableYAxis)
 				{
-					point.y = tool.del.y;
+					point.y = tool.LastCurrentPoint.y;
 				}
 				if (disableZAxis)
 				{
-					point.z = tool.del.z;
+					point.z = tool.LastCurrentPoint.z;
 				}
 				// Reports a change only if at least one axis is locked.
 				return disableXAxis || disableYAxis || disableZAxis;

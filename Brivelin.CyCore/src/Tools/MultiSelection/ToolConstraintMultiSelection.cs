@@ -31,14 +31,14 @@ namespace Brivelin.CyCore.Tools.MultiSelection
 
             bool result = true;
 
-            // The tool's del is saved here because each item temporarily overwrites it with its
+            // The tool's LastCurrentPoint is saved here because each item temporarily overwrites it with its
             // own last point; it is restored before returning.
-            var toolDel = new Vector3(tool.del);
+            var toolLastPoint = new Vector3(tool.LastCurrentPoint);
             if (_modificationList.Count == 1)
             {
-                // del is set to the item's last constrained point, so its constraints work
+                // LastCurrentPoint is set to the item's last constrained point, so its constraints work
                 // relative to where that item currently is.
-                tool.del.CopyValuesFrom(_modificationList[0].LastCurrentPoint);
+                tool.LastCurrentPoint.CopyValuesFrom(_modificationList[0].LastCurrentPoint);
                 if (multiSelectionTool != null &&
                     multiSelectionTool.WithReferencePoint)
                 {
@@ -52,10 +52,10 @@ namespace Brivelin.CyCore.Tools.MultiSelection
                 else
                 {
                     _modificationList[0].CurrentPoint.CopyValuesFrom(point);
-                    // In the single-item case without a reference point, the tool's own del is put
+                    // In the single-item case without a reference point, the tool's own LastCurrentPoint is put
                     // back before constraining, and the constrained point is written back through
                     // ref.
-                    tool.del.CopyValuesFrom(toolDel);
+                    tool.LastCurrentPoint.CopyValuesFrom(toolLastPoint);
                     if (_modificationList[0].ToolConstraintStack.ConstrainPoint(tool, ref point))
                     {
                         _modificationList[0].CurrentPoint.CopyValuesFrom(point);
@@ -69,15 +69,15 @@ namespace Brivelin.CyCore.Tools.MultiSelection
                 // constraint never shifts another item.
                 foreach (MultiSelectionModification modification in _modificationList)
                 {
-                    tool.del.CopyValuesFrom(modification.LastCurrentPoint);
+                    tool.LastCurrentPoint.CopyValuesFrom(modification.LastCurrentPoint);
                     ConstrainPointStep(multiSelectionTool, modification, tool, point);
                 }
 
                 result = false;
             }
 
-            // del is restored on every path, so the tool's own state ends as it began.
-            tool.del.CopyValuesFrom(toolDel);
+            // LastCurrentPoint is restored on every path, so the tool's own state ends as it began.
+            tool.LastCurrentPoint.CopyValuesFrom(toolLastPoint);
 
             return result;
         }
