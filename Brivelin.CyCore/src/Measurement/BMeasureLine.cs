@@ -1285,7 +1285,7 @@ namespace Brivelin.CyCore.Measurement
             }
         }
 
-        internal double dft
+        internal double Height
         {
             get { return height; }
             set { height = value; }

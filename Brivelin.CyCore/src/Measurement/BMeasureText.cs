@@ -233,7 +233,7 @@ namespace Brivelin.CyCore.Measurement
 		}
 
 		/// <summary>
-		/// Only index 1 carries the automatic value; when the line's dft is near zero it is rebuilt
+		/// Only index 1 carries the automatic value; when the line's Height is near zero it is rebuilt
 		/// from the text. Commas become dots because XmlConvert parses only invariant format, so
 		/// "2,5" reads as 2.5; other text throws a FormatException.
 		/// </summary>
@@ -245,14 +245,14 @@ namespace Brivelin.CyCore.Measurement
 				if (line != null)
 				{
 					//restore line value
-					if (CyMath.Util.NearZero(line.dft))
+					if (CyMath.Util.NearZero(line.Height))
 					{
 						TextProperties tp = TextProps;
 						if (tp != null && !string.IsNullOrEmpty(tp.Text))
 						{
 							//convert text to double to get neutral number format
 							string tpTextToConvert = tp.Text.Replace(',', '.');
-							line.dft = System.Xml.XmlConvert.ToDouble(tpTextToConvert);
+							line.Height = System.Xml.XmlConvert.ToDouble(tpTextToConvert);
 						}
 					}
 				}
