@@ -429,7 +429,7 @@ namespace Brivelin.CyCore.Cursors
 
 			// The label sits halfway between the ends of the two legs.
 			Vector2 a = line.p2.MidPoint(line2.p2);
-			Unit unit = Application.Settings.Unit.Units[2];
+			Unit unit = Application.Settings.Unit.Units[(int)UnitType.Angle];
 			// Falls back to the raw radian value when no presentation unit is set.
 			double shownAngle = (unit != null) ? unit.GetPresentationValue(ang) : ang;
 			string s = string.Format("{0:F1} {1}", shownAngle, "°");
