@@ -447,9 +447,9 @@ namespace Brivelin.CyCore
                     // Index 1 of the units array is used as the default length unit, from the
                     // settings when they hold at least two units, otherwise from GlobalConfig.
                     if (appSettings.Unit != null && appSettings.Unit.Units != null && appSettings.Unit.Units.Length > 1)
-                        unit = appSettings.Unit.Units[1];
+                        unit = appSettings.Unit.Units[(int)UnitType.Length];
                     else
-                        unit = GlobalConfig.Units[1];
+                        unit = GlobalConfig.Units[(int)UnitType.Length];
                     
                     return unit;
                 }
