@@ -89,7 +89,7 @@ namespace Brivelin.CyCore.Cursors
                     Vector2 _P = vm2d.VD(point);
                     // Index 1 of the unit settings is used for the label; when it is null the
                     // value is written with three decimals and "m", e.g. 1.5 becomes "+1.500 m".
-                    Unit unit = Application.Settings.Unit.Units[1];
+                    Unit unit = Application.Settings.Unit.Units[(int)UnitType.Length];
                     String s = "";
                     if (Util.NearZero(z))
                     {
