@@ -57,7 +57,7 @@ namespace Brivelin.CyCore.Measurement
 							measureMent.Label = "";
 							// Factor is the presentation value of one unit, converting lengths
 							// into the display unit of Units[1].
-							measureMent.Factor = GlobalConfig.Units[1].GetPresentationValue(1.0);
+							measureMent.Factor = GlobalConfig.Units[(int)UnitType.Length].GetPresentationValue(1.0);
 
 							Vector3 pos1 = new Vector3(snapInfo[i].SnapLineWC.p1);
 							Vector3 pos2 = new Vector3(snapInfo[i].SnapLineWC.p2);
@@ -79,7 +79,7 @@ namespace Brivelin.CyCore.Measurement
 					measureMent.Node1 = visuObject;
 					measureMent.Node2 = visuObject;
 					measureMent.Label = "";
-					measureMent.Factor = GlobalConfig.Units[1].GetPresentationValue(1.0);
+					measureMent.Factor = GlobalConfig.Units[(int)UnitType.Length].GetPresentationValue(1.0);
 
 					Vector3 pos1 = new Vector3(point);
 					Vector3 pos2 = new Vector3(point);
@@ -95,7 +95,7 @@ namespace Brivelin.CyCore.Measurement
 					measureMent.Node1 = visuObject;
 					measureMent.Node2 = visuObject;
 					measureMent.Label = "";
-					measureMent.Factor = GlobalConfig.Units[1].GetPresentationValue(1.0);
+					measureMent.Factor = GlobalConfig.Units[(int)UnitType.Length].GetPresentationValue(1.0);
 
 					Vector3 pos1 = new Vector3(measureTool.P1);
 					Vector3 pos2 = new Vector3(point);
