@@ -94,7 +94,7 @@ namespace Brivelin.CyCore.Measurement
 			mTextModifier = null;
 
 			// Index 1 of the global unit list supplies the default measure system ID.
-			Unit imperial = (Unit)GlobalConfig.Units[1].Clone();
+			Unit imperial = (Unit)GlobalConfig.Units[(int)UnitType.Length].Clone();
 			if (imperial != null)
 			{
 				mMeasureSystem = (byte)imperial.PresentationDescription.ID;
@@ -173,7 +173,7 @@ namespace Brivelin.CyCore.Measurement
 
 			mTextModifier = null;
 
-			Unit imperial = (Unit)GlobalConfig.Units[1].Clone();
+			Unit imperial = (Unit)GlobalConfig.Units[(int)UnitType.Length].Clone();
 			if (imperial != null)
 			{
 				mMeasureSystem = (byte)imperial.PresentationDescription.ID;
