@@ -275,7 +275,7 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 
 				if (info.PropertyType == AssignablePropertyType.System)
 					{
-					object obj = info.PropertyInfo.GetValue(source, null);
+					object val = info.PropertyInfo.GetValue(source, null);
 					foreach (object o in targets)
 						{
 						if (o == null)
@@ -283,7 +283,7 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 						var aapi = o as IAssignableObjectWithOptions;
 						if (aapi != null)
 							aapi.SettingValue(info.PropertyInfo, info.OptionsControl);
-						info.PropertyInfo.SetValue(o, obj, null);
+						info.PropertyInfo.SetValue(o, val, null);
 						if (aapi != null)
 							aapi.SetValue(info.PropertyInfo, info.OptionsControl);
 						}
@@ -300,8 +300,8 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 							{
 							if (o == null)
 								continue;
-							object obj2 = info.PropertyInfo.GetValue(o, null);
-							var cd2 = obj2 as CyDialogData;
+							object val2 = info.PropertyInfo.GetValue(o, null);
+							var cd2 = val2 as CyDialogData;
 							if (cd2 != null)
 								{
 								var aapi = cd2 as IAssignableObjectWithOptions;
@@ -312,7 +312,7 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 								cd.CopyValuesTo(cd2);
 								if (aapi != null)
 									aapi.SetValue(info.PropertyInfo, info.OptionsControl);
-								var ao = obj2 as IAssignableObject;
+								var ao = val2 as IAssignableObject;
 								if (ao != null)
 									ao.OnAssignedProperties();
 								}
