@@ -1,4 +1,0 @@
-
-namespace Brivelin.CyCore.Quantities
-{
-}
