@@ -37,7 +37,7 @@ namespace Brivelin.CyCore
         protected ILightNode light2 = null;
         protected ILightNode light3 = null;
         protected ICameraNode camera = null;
-        private bool dbv = false;
+        private bool initialized = false;
         protected string backpicURL = String.Empty;
 
         protected bool raytracing;
@@ -103,7 +103,7 @@ namespace Brivelin.CyCore
             AttachWorldViewToWindow();
             // From here on, visibility changes attach and detach the renderer. Before the first
             // InitViewMap they are ignored.
-            this.dbv = true;
+            this.initialized = true;
         }
 
         /// <summary>
@@ -294,7 +294,7 @@ namespace Brivelin.CyCore
         public override void OnVisibleChanged(object sender, EventArgs e)
         {
             // Hiding the view detaches the renderer and cancels any walkthrough or raytrace.
-            if (this.dbv)
+            if (this.initialized)
             {
                 Form form = sender as Form;
                 if ((form != null) && (form.Visible))
@@ -325,9 +325,9 @@ namespace Brivelin.CyCore
 
             ToolStack toolStack = this.ToolStack;
 
-            // An active tool gets the mouse unless the top tool allows view navigation (deo) or
+            // An active tool gets the mouse unless the top tool allows view navigation (ProcessesNoMouseEvents) or
             // Alt is held. Alt forces orbit, pan and zoom even while a tool is running.
-            if ((!toolStack.IsEmpty) && (!toolStack.Peek().deo) && (
+            if ((!toolStack.IsEmpty) && (!toolStack.Peek().ProcessesNoMouseEvents) && (
                 (Control.ModifierKeys & Keys.Alt) != Keys.Alt))
             {
                 base.OnMouseMove(sender, e);
@@ -496,7 +496,7 @@ namespace Brivelin.CyCore
 
             ToolStack toolStack = this.ToolStack;
 
-            if ((!toolStack.IsEmpty) && (!toolStack.Peek().deo) &&
+            if ((!toolStack.IsEmpty) && (!toolStack.Peek().ProcessesNoMouseEvents) &&
                 ((Control.ModifierKeys & Keys.Alt) != Keys.Alt))
             {
                 toolStack.OnMouseDown(sender, e, this);
@@ -547,7 +547,7 @@ namespace Brivelin.CyCore
 
             ToolStack toolStack = this.ToolStack;
 
-            if ((!toolStack.IsEmpty) && (!toolStack.Peek().deo) &&
+            if ((!toolStack.IsEmpty) && (!toolStack.Peek().ProcessesNoMouseEvents) &&
                 ((Control.ModifierKeys & Keys.Alt) != Keys.Alt))
             {
                 // The base class and the tool stack both see the mouse-up. The code then goes on

@@ -44,12 +44,12 @@ namespace Brivelin.CyOpenSolid {
             num4 = mat[1,3] * this.y;
             num3 = mat[0,3] * this.x + num4;
             num2 = mat[2,3] * this.z + num3;
-            double num20 = mat[3,3] + num2;
+            double w = mat[3,3] + num2;
             // Perspective divide. With an affine mat the w term is 1, so this leaves the result
             // unchanged; a w of zero would yield infinities.
-            this.x = num1 / num20;
-            this.y = num / num20;
-            this.z = num30 / num20;
+            this.x = num1 / w;
+            this.y = num / w;
+            this.z = num30 / w;
             // The normal is multiplied by the inverse matrix as a column vector, which is the same
             // as using the inverse transpose of mat. This keeps normals perpendicular to surfaces
             // even after a non-uniform scale. Translation is left out on purpose.
@@ -62,14 +62,13 @@ namespace Brivelin.CyOpenSolid {
             double num60 = invMat[2,1] * this.ny;
             double num12 = invMat[2,0] * this.nx + num60;
             double num7 = invMat[2,2] * this.nz + num12;
-            double num70 = Math.Sqrt(num * num + num1 * num1 + num7 * num7);
+            double normalLength = Math.Sqrt(num * num + num1 * num1 + num7 * num7);
             // A degenerate normal is left as it was instead of being divided by a near-zero
             // length.
-            bool flag = num70 > double.Epsilon;
-            if (flag) {
-                this.nx = num1 / num70;
-                this.ny = num / num70;
-                this.nz = num7 / num70;
+            if (normalLength > double.Epsilon) {
+                this.nx = num1 / normalLength;
+                this.ny = num / normalLength;
+                this.nz = num7 / normalLength;
             }
         }
 
@@ -112,8 +111,7 @@ namespace Brivelin.CyOpenSolid {
         /// and call the two-argument overload.
         /// </summary>
         public void Transform(Matrix4 mat) {
-            Matrix4 obj1 = mat.Inverse();
-            this.Transform(mat, obj1);
+            this.Transform(mat, mat.Inverse());
         }
     }
 
@@ -134,55 +132,52 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public void CalculateNormals() {
             Vertex[] vertices;
-            int num2;
-            double num4;
-            Vector3 v13;
+            int k;
+            double length;
+            Vector3 normal;
             Loop[] v18;
-            double num6;
-            double num5;
-            double num7 = 0;
-            num5 = 0;
-            num6 = 0;
+            double normalZ;
+            double normalY;
+            double normalX = 0;
+            normalY = 0;
+            normalZ = 0;
             v18 = this.loops;
             // loops must hold at least one entry, or this indexing throws. With a vertexCount of
             // zero the normal falls back to +Z and no vertex is written.
-            int num10 = v18[0].vertexCount;
-            int num1 = 0;
-            bool flag = num1 < num10;
-            if (flag) {
+            int count = v18[0].vertexCount;
+            int i = 0;
+            if (i < count) {
                 vertices = v18[0].vertices;
-                // num9 is the next vertex, wrapping to the first on the last pass.
-                int num9 = 1 % num10;
+                // next is the next vertex, wrapping to the first on the last pass.
+                int next = 1 % count;
                 do {
                     // Each sum adds the edge's coordinate sum times its coordinate difference.
-                    // This equals twice the signed area projected on one axis plane: num7 builds
-                    // x, num5 builds y and num6 builds z.
-                    num7 = (vertices[num9].z + vertices[num1].z) * (vertices[num1].y - vertices[num9].y) + num7;
-                    num5 = (vertices[num9].x + vertices[num1].x) * (vertices[num1].z - vertices[num9].z) + num5;
-                    num6 = (vertices[num9].y + vertices[num1].y) * (vertices[num1].x - vertices[num9].x) + num6;
-                    num1++;
-                    num9 = (num9 + 1) % num10;
-                } while (num1 < num10);
+                    // This equals twice the signed area projected on one axis plane: normalX builds
+                    // x, normalY builds y and normalZ builds z.
+                    normalX = (vertices[next].z + vertices[i].z) * (vertices[i].y - vertices[next].y) + normalX;
+                    normalY = (vertices[next].x + vertices[i].x) * (vertices[i].z - vertices[next].z) + normalY;
+                    normalZ = (vertices[next].y + vertices[i].y) * (vertices[i].x - vertices[next].x) + normalZ;
+                    i++;
+                    next = (next + 1) % count;
+                } while (i < count);
             }
             // Fallback normal used when the polygon is degenerate, for example collinear points
             // with an area sum under 1e-8.
-            v13 = new Vector3(Vector3.unitZ);
-            num4 = Util.Sqrt(num5 * num5 + num7 * num7 + num6 * num6);
-            bool flag2 = num4 >= 0.00000001;
-            if (flag2) {
-                v13.SetValues(num7 / num4, num5 / num4, num6 / num4);
+            normal = new Vector3(Vector3.unitZ);
+            length = Util.Sqrt(normalY * normalY + normalX * normalX + normalZ * normalZ);
+            if (length >= 0.00000001) {
+                normal.SetValues(normalX / length, normalY / length, normalZ / length);
             }
-            num2 = 0;
-            flag = num2 < num10;
-            if (flag) {
+            k = 0;
+            if (k < count) {
                 v18 = this.loops;
                 do {
                     Vertex[] v14 = v18[0].vertices;
-                    v14[num2].nx = v13.x;
-                    v14[num2].ny = v13.y;
-                    v14[num2].nz = v13.z;
-                    num2++;
-                } while (num2 < num10);
+                    v14[k].nx = normal.x;
+                    v14[k].ny = normal.y;
+                    v14[k].nz = normal.z;
+                    k++;
+                } while (k < count);
             }
         }
     }
@@ -207,8 +202,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe IntPtr CreateSolid() {
             IntPtr result = default(IntPtr);
             try {
-                IntPtr obj1 = new IntPtr(Module1.ek());
-                result = obj1;
+                result = new IntPtr(Module1.ek());
             } catch (Exception ex) {
                 throw ex;
             }
@@ -221,12 +215,10 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe IntPtr CopySolid(IntPtr solid) {
             IntPtr result = default(IntPtr);
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
-                IntPtr obj1 = new IntPtr(Module1.en((int*)solid.ToPointer()));
-                result = obj1;
+                result = new IntPtr(Module1.en((int*)solid.ToPointer()));
             } catch (Exception ex) {
                 throw ex;
             }
@@ -236,8 +228,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void SolidBox(IntPtr solid, Vector3 diag, int topSf, int bottomSf, int lateralSf) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 // The box size scales linearly. A diag of (1, 2, 3) reaches the engine as (10, 20,
@@ -252,8 +243,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void SolidSphere(IntPtr solid, double radius, int verticalSegments, int horizontalSegments, int Sf) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 // Only the radius is scaled. Segment counts and the surface number are passed
@@ -268,8 +258,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void SolidCylinder(IntPtr solid, double radius, double height, int Segments, int topSf, int bottomSf, int lateralSf) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.eq((int*)solid.ToPointer(), Adapter.modelScale * radius, Adapter.modelScale * height, Segments, topSf, bottomSf, lateralSf);
@@ -282,8 +271,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void SolidTorus(IntPtr solid, double radius1, double radius2, int segmentsRadius1, int segmentsRadius2, int Sf) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.er((int*)solid.ToPointer(), Adapter.modelScale * radius1, Adapter.modelScale * radius2, segmentsRadius1, segmentsRadius2, Sf);
@@ -296,8 +284,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void SolidFrustrum(IntPtr solid, double bottomRadius, double topRadius, double height, int Segments, int topSf, int bottomSf, int lateralSf) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.es((int*)solid.ToPointer(), Adapter.modelScale * bottomRadius, Adapter.modelScale * topRadius, Adapter.modelScale * height, Segments, topSf, bottomSf, lateralSf);
@@ -313,14 +300,13 @@ namespace Brivelin.CyOpenSolid {
         /// sweepVector.
         /// </summary>
         public static unsafe void SolidSweep(IntPtr solid, Poly3Ex basePolygon, Vector3 sweepVector, int topSf, int bottomSf, int lateralSf) {
-            Poly3Ex obj4;
+            Poly3Ex scaledPolygon;
             Exception exception1 = null;
             try {
-                bool flag = solid != IntPtr.Zero && (object)basePolygon != null && (object)sweepVector != null;
-                if (flag) {
-                    obj4 = new Poly3Ex(basePolygon);
-                    obj4.Transform(Adapter.modelScaleMatrix);
-                    Module1.eu((int*)solid.ToPointer(), obj4, sweepVector.Transformed(Adapter.modelScaleMatrix), topSf, bottomSf, lateralSf);
+                if (solid != IntPtr.Zero && (object)basePolygon != null && (object)sweepVector != null) {
+                    scaledPolygon = new Poly3Ex(basePolygon);
+                    scaledPolygon.Transform(Adapter.modelScaleMatrix);
+                    Module1.eu((int*)solid.ToPointer(), scaledPolygon, sweepVector.Transformed(Adapter.modelScaleMatrix), topSf, bottomSf, lateralSf);
                     return;
                 }
                 throw new ArgumentNullException();
@@ -331,16 +317,15 @@ namespace Brivelin.CyOpenSolid {
         }
 
         public static unsafe void SolidSweep(IntPtr solid, Poly3 basePolygon, Vector3 sweepVector, int topSf, int bottomSf, int lateralSf) {
-            Poly3 obj4;
+            Poly3 scaledPolygon;
             Exception exception1 = null;
             try {
-                bool flag = solid != IntPtr.Zero && (object)basePolygon != null && (object)sweepVector != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)basePolygon != null && (object)sweepVector != null) {
                     // Same as the Poly3Ex overload: the copy is scaled, and the input polygon is
                     // not altered.
-                    obj4 = new Poly3(basePolygon);
-                    obj4.Transform(Adapter.modelScaleMatrix);
-                    Module1.et((int*)solid.ToPointer(), obj4, sweepVector.Transformed(Adapter.modelScaleMatrix), topSf, bottomSf, lateralSf);
+                    scaledPolygon = new Poly3(basePolygon);
+                    scaledPolygon.Transform(Adapter.modelScaleMatrix);
+                    Module1.et((int*)solid.ToPointer(), scaledPolygon, sweepVector.Transformed(Adapter.modelScaleMatrix), topSf, bottomSf, lateralSf);
                     return;
                 }
                 throw new ArgumentNullException();
@@ -351,16 +336,15 @@ namespace Brivelin.CyOpenSolid {
         }
 
         public static unsafe void SolidRotational(IntPtr solid, Poly3 basePolygon, int nFaces, int matSf) {
-            Poly3 obj4;
+            Poly3 scaledPolygon;
             Exception exception1 = null;
             try {
-                bool flag = solid != IntPtr.Zero && (object)basePolygon != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)basePolygon != null) {
                     // Only the profile is scaled. nFaces is a count and is passed through as
                     // given.
-                    obj4 = new Poly3(basePolygon);
-                    obj4.Transform(Adapter.modelScaleMatrix);
-                    Module1.ev((int*)solid.ToPointer(), obj4, nFaces, matSf);
+                    scaledPolygon = new Poly3(basePolygon);
+                    scaledPolygon.Transform(Adapter.modelScaleMatrix);
+                    Module1.ev((int*)solid.ToPointer(), scaledPolygon, nFaces, matSf);
                     return;
                 }
                 throw new ArgumentNullException();
@@ -375,16 +359,15 @@ namespace Brivelin.CyOpenSolid {
         /// example from CreateSolid.
         /// </summary>
         public static unsafe void SolidSplit(IntPtr solid, Plane plane, IntPtr solidAbove, IntPtr solidBelow, int sectionSf) {
-            Plane obj4;
+            Plane scaledPlane;
             Exception exception1 = null;
             try {
-                bool flag = solid != IntPtr.Zero && (object)plane != null && solidAbove != IntPtr.Zero && solidBelow != IntPtr.Zero;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)plane != null && solidAbove != IntPtr.Zero && solidBelow != IntPtr.Zero) {
                     // The plane normal has unit length and does not depend on scale, so only the
                     // offset D is scaled. A plane with D = 2 reaches the engine at D = 20.
-                    obj4 = new Plane(plane);
-                    obj4.D = plane.D * Adapter.modelScale;
-                    Module1.ec((int*)solid.ToPointer(), obj4, (int*)solidAbove.ToPointer(), (int*)solidBelow.ToPointer(), sectionSf);
+                    scaledPlane = new Plane(plane);
+                    scaledPlane.D = plane.D * Adapter.modelScale;
+                    Module1.ec((int*)solid.ToPointer(), scaledPlane, (int*)solidAbove.ToPointer(), (int*)solidBelow.ToPointer(), sectionSf);
                     return;
                 }
                 throw new ArgumentNullException();
@@ -400,30 +383,27 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void SolidConstruct(IntPtr solid, Poly3List polygons, int[] areaSfs) {
             try {
-                bool flag = solid != IntPtr.Zero && (object)polygons != null && areaSfs != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)polygons != null && areaSfs != null) {
                     int* aintptr;
                     // Computes the byte size for Count 4-byte ints. Above 1073741823 the shift
                     // would overflow 32 bits, so the size saturates to uint.MaxValue and the
                     // allocation request fails rather than wrapping to a small buffer.
-                    uint num1 = unchecked((uint) polygons.Count);
-                    uint num2;
-                    bool flag1 = num1 <= 1073741823;
-                    if (flag1) {
-                        num2 = unchecked((uint)(num1 << 2));
+                    uint count = unchecked((uint) polygons.Count);
+                    uint byteCount;
+                    if (count <= 1073741823) {
+                        byteCount = unchecked((uint)(count << 2));
                     } else {
-                        num2 = 4294967295;
+                        byteCount = uint.MaxValue;
                     }
                     // The native buffer allocated here is released by Module1.c3 below. If fa
                     // throws, that release never runs.
-                    aintptr = (int *) Module1.Cq(num2);
-                    int num3 = 0;
-                    bool flag2 = num3 < polygons.Count;
-                    if (flag2) {
+                    aintptr = (int *) Module1.Cq(byteCount);
+                    int i = 0;
+                    if (i < polygons.Count) {
                         do {
-                            aintptr[num3] = areaSfs[num3];
-                            num3++;
-                        } while (num3 < polygons.Count);
+                            aintptr[i] = areaSfs[i];
+                            i++;
+                        } while (i < polygons.Count);
                     }
                     // The polygons are passed without being scaled by modelScale, unlike the sweep
                     // and rotational builders.
@@ -442,8 +422,7 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void SolidConstruct(IntPtr solid, Poly3List polygons, int areaSf) {
             try {
-                bool flag = solid != IntPtr.Zero && (object)polygons != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)polygons != null) {
                     Module1.fa((int*)solid.ToPointer(), polygons, areaSf);
                     return;
                 }
@@ -459,25 +438,22 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void SolidConstructEx(IntPtr solid, VertexPoly3List polygons, int[] areaSfs) {
             try {
-                bool flag = solid != IntPtr.Zero && (object)polygons != null && areaSfs != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)polygons != null && areaSfs != null) {
                     int* aintptr;
-                    uint num1 = unchecked((uint) polygons.Count);
-                    uint num2;
-                    bool flag1 = num1 <= 1073741823;
-                    if (flag1) {
-                        num2 = unchecked((uint)(num1 << 2));
+                    uint count = unchecked((uint) polygons.Count);
+                    uint byteCount;
+                    if (count <= 1073741823) {
+                        byteCount = unchecked((uint)(count << 2));
                     } else {
-                        num2 = 4294967295;
+                        byteCount = uint.MaxValue;
                     }
-                    aintptr = (int *) Module1.Cq(num2);
-                    int num3 = 0;
-                    bool flag2 = num3 < polygons.Count;
-                    if (flag2) {
+                    aintptr = (int *) Module1.Cq(byteCount);
+                    int i = 0;
+                    if (i < polygons.Count) {
                         do {
-                            aintptr[num3] = areaSfs[num3];
-                            num3++;
-                        } while (num3 < polygons.Count);
+                            aintptr[i] = areaSfs[i];
+                            i++;
+                        } while (i < polygons.Count);
                     }
                     Module1.fb((int*)solid.ToPointer(), polygons, aintptr);
                     Module1.c3(aintptr);
@@ -491,8 +467,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void SolidConstructEx(IntPtr solid, VertexPoly3List polygons, int areaSf) {
             try {
-                bool flag = solid != IntPtr.Zero && (object)polygons != null;
-                if (flag) {
+                if (solid != IntPtr.Zero && (object)polygons != null) {
                     Module1.fb((int*)solid.ToPointer(), polygons, areaSf);
                     return;
                 }
@@ -508,8 +483,7 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void Union(IntPtr solidOperand1, IntPtr solidOperand2) {
             try {
-                bool flag = solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero;
-                if (flag) {
+                if (solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero) {
                     Module1.fd((int*)solidOperand1.ToPointer(), (int*)solidOperand2.ToPointer());
                     return;
                 }
@@ -521,8 +495,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void Intersection(IntPtr solidOperand1, IntPtr solidOperand2) {
             try {
-                bool flag = solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero;
-                if (flag) {
+                if (solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero) {
                     Module1.fe((int*)solidOperand1.ToPointer(), (int*)solidOperand2.ToPointer());
                     return;
                 }
@@ -534,8 +507,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void Difference(IntPtr solidOperand1, IntPtr solidOperand2) {
             try {
-                bool flag = solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero;
-                if (flag) {
+                if (solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero) {
                     Module1.ff((int*)solidOperand1.ToPointer(), (int*)solidOperand2.ToPointer());
                     return;
                 }
@@ -547,8 +519,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void Merge(IntPtr solidOperand1, IntPtr solidOperand2) {
             try {
-                bool flag = solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero;
-                if (flag) {
+                if (solidOperand1 != IntPtr.Zero && solidOperand2 != IntPtr.Zero) {
                     Module1.fg((int*)solidOperand1.ToPointer(), (int*)solidOperand2.ToPointer());
                     return;
                 }
@@ -606,8 +577,7 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void Rotate(IntPtr solid, double rotationX, double rotationY, double rotationZ) {
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.fi((int*)solid.ToPointer(), rotationX, rotationY, rotationZ);
@@ -621,8 +591,7 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void Scale(IntPtr solid, double scaleFactor) {
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.ET((int*)solid.ToPointer(), scaleFactor);
@@ -637,8 +606,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe void Translate(IntPtr solid, double translationX, double translationY, double translationZ) {
             Exception exception1 = null;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.fj((int*)solid.ToPointer(), Adapter.modelScale * translationX, Adapter.modelScale * translationY, Adapter.modelScale * translationZ);
@@ -650,8 +618,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void Revert(IntPtr solid) {
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.fn((int*)solid.ToPointer());
@@ -666,8 +633,7 @@ namespace Brivelin.CyOpenSolid {
         /// </summary>
         public static unsafe void GetBounds(IntPtr solid, Vector3 min, Vector3 max) {
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.fl((int*)solid.ToPointer(), min, max);
@@ -684,8 +650,7 @@ namespace Brivelin.CyOpenSolid {
             object array = null;
             Face[] faceArray;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 array = null;
@@ -701,8 +666,7 @@ namespace Brivelin.CyOpenSolid {
             Exception exception1 = null;
             double result;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 // Volume scales with the cube of length. With modelScale 10, an engine volume of
@@ -721,8 +685,7 @@ namespace Brivelin.CyOpenSolid {
             Exception exception1 = null;
             double result;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 // Area scales with the square of length. An engine area of 2200 comes back as 22.
@@ -744,8 +707,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe bool IsEmpty(IntPtr solid) {
             bool result;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 result =  Convert.ToBoolean(Module1.fq((int*)solid.ToPointer()));
@@ -759,8 +721,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe bool IntegrityTest(IntPtr solid) {
             bool result;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 result = Convert.ToBoolean(Module1.fr((int*)solid.ToPointer()));
@@ -773,8 +734,7 @@ namespace Brivelin.CyOpenSolid {
         public static unsafe int GetSurfaceNb(IntPtr solid) {
             int result;
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 result = Module1.fs((int*)solid.ToPointer());
@@ -786,8 +746,7 @@ namespace Brivelin.CyOpenSolid {
 
         public static unsafe void SetSurfaceNb(IntPtr solid, int surfaceNb) {
             try {
-                bool flag = solid == IntPtr.Zero;
-                if (flag) {
+                if (solid == IntPtr.Zero) {
                     throw new ArgumentNullException();
                 }
                 Module1.ft((int*)solid.ToPointer(), surfaceNb);
@@ -845,22 +804,19 @@ namespace Support {
             string str2;
             string str;
             string str1;
-            bool flag = this.InnerException != null;
-            if (flag) {
+            if (this.InnerException != null) {
                 str2 = this.InnerException.ToString();
             } else {
                 str2 = string.Empty;
             }
-            bool flag1 = this.NestedException != null;
-            if (flag1) {
+            if (this.NestedException != null) {
                 str = this.NestedException.ToString();
             } else {
                 str = string.Empty;
             }
             values = new object[4];
             values[0] = this.GetType();
-            bool flag2 = this.Message != null;
-            if (flag2) {
+            if (this.Message != null) {
                 str1 = this.Message;
             } else {
                 str1 = string.Empty;
@@ -946,8 +902,7 @@ namespace Support {
                 RuntimeHelpers.PrepareDelegate(value);
                 this.Push(value);
             } finally {
-                bool flag = lockTaken;
-                if (flag) {
+                if (lockTaken) {
                     Monitor.Exit(syncRoot);
                 }
             }
@@ -979,14 +934,12 @@ namespace Support {
                     }
                 } finally {
                     disposable = enumerator as IDisposable;
-                    bool flag2 = disposable != null;
-                    if (flag2) {
+                    if (disposable != null) {
                         disposable.Dispose();
                     }
                 }
             } finally {
-                bool flag3 = lockTaken;
-                if (flag3) {
+                if (lockTaken) {
                     Monitor.Exit(syncRoot);
                 }
             }

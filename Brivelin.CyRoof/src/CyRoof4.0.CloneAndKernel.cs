@@ -519,7 +519,7 @@ namespace Brivelin.CyRoof
         /// <summary>
         /// Sets the tolerance of the roof kernel.
         /// </summary>
-        private static void dv(double tolerance)
+        private static void SetKernelTolerance(double tolerance)
         {
             Module1.RoofNetSetTolerance(tolerance);
         }
@@ -528,7 +528,7 @@ namespace Brivelin.CyRoof
         /// Fills the net anew with the sections of the style: per section its base line and its
         /// creases in order, each with its eaves drag points and roof holes. A null net is left alone.
         /// </summary>
-        private static unsafe void dw(CyRoofStyle style, RoofCalc.CRoofNet* net)
+        private static unsafe void FillRoofNet(CyRoofStyle style, RoofCalc.CRoofNet* net)
         {
             if (net == null)
             {
@@ -568,7 +568,7 @@ namespace Brivelin.CyRoof
         /// asExtern is set) in place of the earlier ones, its edges carry the edge types and
         /// neighbours, and Min/Max bound them all.
         /// </summary>
-        private static unsafe void dV(CyRoofStyle style, RoofCalc.CRoofNet* net, bool asExtern)
+        private static unsafe void ReadRoofNetSurfaces(CyRoofStyle style, RoofCalc.CRoofNet* net, bool asExtern)
         {
             foreach (CyRoofSection section in style.sections)
             {
@@ -654,7 +654,7 @@ namespace Brivelin.CyRoof
         /// left and arrives in the direction of right, otherwise its ends are free (natural).
         /// Fewer than two distinct points or fewer than two wanted give the distinct points.
         /// </summary>
-        private static Vector2List dW(int useEnds, Vector2 left, Vector2 right, int cntPoints, Vector2List points)
+        private static Vector2List Interpolate(int useEnds, Vector2 left, Vector2 right, int cntPoints, Vector2List points)
         {
             List<Vector2> p = new List<Vector2>();
             foreach (Vector2 v in points)

@@ -543,16 +543,16 @@ namespace Brivelin.CyRoof
         {
             if (surfaceIndex >= 0)
             {
-                int num;
+                int count;
                 if (mRoofSurfaces == null)
                 {
-                    num = 0;
+                    count = 0;
                 }
                 else
                 {
-                    num = mRoofSurfaces.Count;
+                    count = mRoofSurfaces.Count;
                 }
-                if (surfaceIndex < num)
+                if (surfaceIndex < count)
                 {
                     return (CyRoofSurface)mRoofSurfaces[surfaceIndex];
                 }
@@ -809,19 +809,19 @@ namespace Brivelin.CyRoof
 
         public CyRoofCrease()
         {
-            // The flag is set only after all fields are set, so ReleaseResources runs only when
+            // constructed is set only after all fields are set, so ReleaseResources runs only when
             // construction throws on the way.
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 // Ordinary creases start with an overhang of 0.5; the dormer creases keep the
                 // default of 0.0.
                 mOverhang = 0.5;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -837,15 +837,15 @@ namespace Brivelin.CyRoof
     {
         public CyDormerCreaseTriangle(CyRoofSection parentSection)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 mParentSection = parentSection;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -861,15 +861,15 @@ namespace Brivelin.CyRoof
     {
         public CyDormerCreaseShed(CyRoofSection parentSection)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 mParentSection = parentSection;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -894,15 +894,15 @@ namespace Brivelin.CyRoof
     {
         public CyDormerCreaseTrapezoidal(CyRoofSection parentSection)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 mParentSection = parentSection;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -937,7 +937,7 @@ namespace Brivelin.CyRoof
 
         public CyDormerCreaseArc(CyRoofSection parentSection)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 mParentSection = parentSection;
@@ -946,11 +946,11 @@ namespace Brivelin.CyRoof
                 // mMaxRungPrick starts at 0.005, the same as for the eyebrow dormer; mPrick starts
                 // at 1.0.
                 mMaxRungPrick = 0.005;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -983,7 +983,7 @@ namespace Brivelin.CyRoof
 
         public CyDormerCreaseEyebrow(CyRoofSection parentSection)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 mParentSection = parentSection;
@@ -991,11 +991,11 @@ namespace Brivelin.CyRoof
                 mLocalDirection = 0.0;
                 mEavesLevel = 0.0;
                 mMaxRungPrick = 0.005;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     ReleaseResources();
                 }
@@ -1105,16 +1105,16 @@ namespace Brivelin.CyRoof
             // exception.
             if (sectionIndex >= 0)
             {
-                int num;
+                int count;
                 if (sections != null)
                 {
-                    num = sections.Count;
+                    count = sections.Count;
                 }
                 else
                 {
-                    num = 0;
+                    count = 0;
                 }
-                if (sectionIndex < num)
+                if (sectionIndex < count)
                 {
                     return (CyRoofSection)sections[sectionIndex];
                 }
@@ -1127,10 +1127,10 @@ namespace Brivelin.CyRoof
         {
             // The tolerance is set before the net is filled, so the fill and the computation both
             // use it.
-            dv(1E-05);
+            SetKernelTolerance(1E-05);
             // Fills the native roof net from the sections of this style; it must run before the
             // net is computed, since the computation works only on what was passed in.
-            dw(this, roofNet);
+            FillRoofNet(this, roofNet);
             // A failed native computation returns false at once, so the surfaces from any earlier
             // run are left as they were.
             if (!Module1.dc(roofNet))
@@ -1138,7 +1138,7 @@ namespace Brivelin.CyRoof
                 return false;
             }
             // Results are read back only after a successful computation.
-            dV(this, roofNet, false);
+            ReadRoofNetSurfaces(this, roofNet, false);
             return true;
         }
 
@@ -1148,33 +1148,33 @@ namespace Brivelin.CyRoof
             // Four bytes are requested for a native roof net; a null result is not an error here
             // and leads to a null edge net.
             RoofCalc.CRoofNet* memory = (RoofCalc.CRoofNet*)Module1.Cq(4u);
-            bool flag = false;
+            bool constructed = false;
             RoofCalc.CRoofNet* edgeNet;
             try
             {
                 if (memory != null)
                 {
                     edgeNet = Module1.dO(memory);
-                    flag = true;
+                    constructed = true;
                 }
                 else
                 {
                     edgeNet = null;
-                    flag = true;
+                    constructed = true;
                 }
             }
             finally
             {
                 // The finally block releases the raw memory only when the net construction threw
-                // before the flag was set, so a built net is never released here.
-                if (!flag)
+                // before constructed was set, so a built net is never released here.
+                if (!constructed)
                 {
                     Module1.c3((void*)memory);
                 }
             }
             // The sections are passed into the separate edge net and not into the roof net of this
             // style, so analysing the edges leaves the computed roof untouched.
-            dw(this, edgeNet);
+            FillRoofNet(this, edgeNet);
             int sectionCount = GetSectionCount();
             for (int sectionIndex = 0; sectionIndex < sectionCount; sectionIndex++)
             {
@@ -1523,12 +1523,12 @@ namespace Brivelin.CyRoof
         {
             // The first argument 1 means the end points left and right are used; Create without
             // them passes 0 and null for both.
-            return dW(1, left, right, cntPoints, Points);
+            return Interpolate(1, left, right, cntPoints, Points);
         }
 
         public static Brivelin.CyMath.Collections.Vector2List Create(int cntPoints, Brivelin.CyMath.Collections.Vector2List Points)
         {
-            return dW(0, null, null, cntPoints, Points);
+            return Interpolate(0, null, null, cntPoints, Points);
         }
 
         public CySplineInterPara3()

@@ -523,7 +523,7 @@ namespace Tests.ConstructionalParts
 		{
 			Vector3 a = At(100, 100), c = At(250, 150);
 			BaseWall wall = Wall(a, new Vector3(c.x, a.y, 0));
-			// As the roof and dormer tools make them (016): the dormer a child of its roof section.
+			// As the roof and dormer tools make them (Brivelin.PlugIns.RoofConstruction): the dormer a child of its roof section.
 			BaseRoofShape roof = Roof(a, c);
 			BaseRoofSection section = (BaseRoofSection)roof.FindChildren(typeof(BaseRoofSection), false)[0];
 			DormerShapeProperties dormerProps = new DormerShapeProperties(eDormerTypes.eGable);
@@ -1152,7 +1152,7 @@ namespace Tests.ConstructionalParts
 		public void RingOfWallsInARowClosedByAClickBesideItsStartIsJoinedAtItsFirstCorner()
 		{
 			Tests.CyAEC.ProgramStart.Run();
-			// Zoomed in as far as in the issue (about 18 pixels a metre, a pixel 0.05 m).
+			// Zoomed in to about 18 pixels a metre (a pixel 0.05 m).
 			while (At(101, 100).GetDistanceTo(At(100, 100)) > 0.06)
 				((ViewMap2D)view.ViewMap).ZoomIn();
 			doc.ToolStack.Push(new Brivelin.PlugIns.ConstructionalParts.Wall.WallTool(doc, foil, "Wall", null, Tool.ExclusiveMode.RunUnlimited,
@@ -1161,7 +1161,7 @@ namespace Tests.ConstructionalParts
 			Press(250, 100);
 			Press(250, 200);
 			Press(100, 200);
-			BaseWall first = (BaseWall)System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList));
+			BaseWall first = System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<BaseWall>(foil.BaseObjectList));
 			Vector2 start = new Vector2(first.CenterLine.p1), corner = new Vector2(first.TopViewEdges[3]);
 			System.Drawing.Point click = ((ViewMap2D)view.ViewMap).WCtoDC(new Vector3(start.x, start.y + 0.8 * (corner.y - start.y), 0));
 			Vector2 raw = new Vector2(At(click.X, click.Y));

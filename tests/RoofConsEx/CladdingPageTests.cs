@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// The cladding pages the roof extension (007) adds under the roof's cladding page.
+	/// The cladding pages the roof extension (Brivelin.PlugIns.RoofConsEx) adds under the roof's cladding page.
 	/// </summary>
 	public class CladdingPageTests
 	{
@@ -22,7 +22,7 @@ namespace Tests.RoofConsEx
 		{
 			RoofShapeProperties props = new RoofShapeProperties();
 			Crease crease = (Crease)props.DefaultCrease;
-			UserControl page = corrugated ? (UserControl)new CorrugatedSheetCladdingPage() : new StandingSeamCladdingPage();
+			UserControl page = corrugated ? new CorrugatedSheetCladdingPage() : new StandingSeamCladdingPage();
 			((Brivelin.CyGUI.Base.CyDialogPage)page).SetDataReference(props);
 
 			((CheckBox)page.Controls.Find(corrugated ? "cbWithCorrugatedSheetCladding" : "cbWithStandingSeamCladding", true)[0]).Checked = true;
@@ -39,7 +39,7 @@ namespace Tests.RoofConsEx
 		{
 			RoofShapeProperties props = new RoofShapeProperties();
 			Crease crease = (Crease)props.DefaultCrease;
-			UserControl page = corrugated ? (UserControl)new CorrugatedSheetCladdingPage() : new StandingSeamCladdingPage();
+			UserControl page = corrugated ? new CorrugatedSheetCladdingPage() : new StandingSeamCladdingPage();
 			((Brivelin.CyGUI.Base.CyDialogPage)page).SetDataReference(props);
 			((CheckBox)page.Controls.Find(corrugated ? "cbWithCorrugatedSheetCladding" : "cbWithStandingSeamCladding", true)[0]).Checked = true;
 

@@ -16,7 +16,7 @@ using Xunit;
 namespace Tests.RoofConsEx
 {
 	/// <summary>
-	/// One rafter of a roof edited through Properties..., on the size page the roof extension (007)
+	/// One rafter of a roof edited through Properties..., on the size page the roof extension (Brivelin.PlugIns.RoofConsEx)
 	/// gives a timber bar's properties.
 	/// </summary>
 	public class RafterPagesTests
@@ -30,7 +30,7 @@ namespace Tests.RoofConsEx
 			IOManager.Initialize();
 			SceneManager.StartupInitialize();
 			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
-			IView view = (IView)doc.Views[0];
+			IView view = doc.Views[0];
 			BaseRoofShapeEx roof = new BaseRoofShapeEx(doc, AECManager.GetStoryFromFoil(doc, view.ActiveFoil), Tests.CyAEC.Roof.RoofTests.Rect(), new RoofShapeProperties());
 			roof.Document = doc;
 			roof.RebuildSurfaces(true);

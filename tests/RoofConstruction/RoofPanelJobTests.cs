@@ -19,7 +19,7 @@ using Xunit;
 namespace Tests.RoofConstruction
 {
 	/// <summary>
-	/// Solar panels, panel matrices and roof windows (016) and roof openings (007) placed on a roof
+	/// Solar panels, panel matrices and roof windows (Brivelin.PlugIns.RoofConstruction) and roof openings (Brivelin.PlugIns.RoofConsEx) placed on a roof
 	/// in a plan of the main window, the mouse handed to the tool as the view hands it.
 	/// </summary>
 	public class RoofPanelJobTests : IDisposable
@@ -251,7 +251,7 @@ namespace Tests.RoofConstruction
 			return new double[] { count, length };
 		}
 
-		// A roof opening by rectangle (007), started as its how tool starts it: a roof surface
+		// A roof opening by rectangle (Brivelin.PlugIns.RoofConsEx), started as its how tool starts it: a roof surface
 		// clicked, then two corners on it: the roof is rebuilt with its rafters cut around the
 		// opening as one undo step; Undo puts the roof back whole, Redo cuts it again.
 		[Fact]
@@ -369,7 +369,7 @@ namespace Tests.RoofConstruction
 			return Parts(view.Document, roof);
 		}
 
-		// As issue 76 found it: a window placed freely, selected alone and moved 2 m along the eaves
+		// A window placed freely, selected alone and moved 2 m along the eaves
 		// towards a hip (Select objects > Move, or dragged by Select): its roof is rebuilt at once, its rafters
 		// cut round it at its new place as the roof's next rebuild cuts them (the trimmers and the
 		// cut rafter stayed at the old place until then); Undo and Redo give back each list.
@@ -392,7 +392,7 @@ namespace Tests.RoofConstruction
 			Assert.Equal(moved, Parts(view.Document, roof));
 		}
 
-		// As issue 76 found it: a window moved from the south face onto the north one stands on the
+		// A window moved from the south face onto the north one stands on the
 		// north face's crease, on its face, as a window placed there by the tool (it kept its old
 		// height, under the face, and its cut rafter read other lengths).
 		[Fact]
@@ -422,7 +422,7 @@ namespace Tests.RoofConstruction
 			return null;
 		}
 
-		// As issue 80 found it: a window placed freely and copied by point along the eaves to where
+		// A window placed freely and copied by point along the eaves to where
 		// the tool puts a second one (Copy by point, Multiple copy: cloned alone, moved, then
 		// inserted) stands on the roof as that window (it had no roof: no trimmers, rafters not
 		// cut); Undo and Redo give back each list.
@@ -446,7 +446,7 @@ namespace Tests.RoofConstruction
 			Assert.Equal(two, Parts(view.Document, roof));
 		}
 
-		// As issue 80 found it: a window copied and pasted (put in at its source's place, then
+		// A window copied and pasted (put in at its source's place, then
 		// moved by the paste's click) onto the north face stands there as a window placed there by
 		// the tool; pasted off the roof it leaves the roof, which lists its one window, and stands
 		// free; Undo and Redo give back each.
@@ -487,7 +487,7 @@ namespace Tests.RoofConstruction
 			BaseRoofShape roof = NewRoof(typeof(BaseRoofShapeEx), out view);
 			Document doc = view.Document;
 			System.Collections.IList data = roof.PreparePageDialog(new Brivelin.CyGUI.Base.CyDialogPageArgs(new Brivelin.CyGUI.Base.CyTreeDialog(), null, true));
-			Brivelin.CyAEC.Elements.Roof.RoofSection section = (Brivelin.CyAEC.Elements.Roof.RoofSection)Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data)).RoofSections[0];
+			Brivelin.CyAEC.Elements.Roof.RoofSection section = Assert.Single(System.Linq.Enumerable.OfType<RoofShapeProperties>(data)).RoofSections[0];
 			section.RoofCreases[0].Pitch = 0.6;
 			section.InitCreasesOfSection();
 			section.SetParents();

@@ -96,16 +96,16 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         private void CheckSourceObject()
         {
             System.Type type = this.curve.GetType();
-            bool flag = false;
+            bool supported = false;
             foreach (System.Type supportedObjectType in SupportedObjectTypes)
             {
                 if (type == supportedObjectType)
                 {
-                    flag = true;
+                    supported = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!supported)
                 throw new BaseNotSupportedException("Selected object is not supported by the parallel copy tool.");
         }
 
@@ -117,8 +117,8 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             // Only the tool's own foil is searched. A curve from another foil yields null, and the
             // user sees the failure message.
             if (this.curve == null || this.curve.Foil == null
-                || !object.ReferenceEquals((object)this.Foil, (object)this.curve.Foil))
-                return (Poly3)null;
+                || !object.ReferenceEquals(this.Foil, this.curve.Foil))
+                return null;
 
             ObjectTypeFilter typeFilter = new ObjectTypeFilter();
             foreach (System.Type supportedObjectType in ToolCreateContour.SupportedObjectTypes)
@@ -128,75 +128,75 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             foreach (BaseObject baseObject in ((BGroup)this.Foil).BaseObjectList)
             {
                 // The selected curve is excluded so it cannot match its own endpoints.
-                if (typeFilter.Matches(baseObject) && !object.ReferenceEquals((object)this.curve, (object)baseObject))
+                if (typeFilter.Matches(baseObject) && !object.ReferenceEquals(this.curve, baseObject))
                     search.Add(baseObject);
             }
             if (search.Count == 0)
-                return (Poly3)null;
+                return null;
 
             ViewMan2D viewMan = this.currentViewMap.ViewMan as ViewMan2D;
             if (viewMan == null)
-                return (Poly3)null;
+                return null;
 
-            Vector3 vector3_1 = (Vector3)null, vector3_2 = (Vector3)null;
-            BaseArc curve1 = this.curve as BaseArc;
-            if (curve1 != null)
+            Vector3 chainStart = null, chainEnd = null;
+            BaseArc selectedArc = this.curve as BaseArc;
+            if (selectedArc != null)
             {
                 // Endpoints are compared in view-manager coordinates, the same space used for the
                 // neighbours, so NearEqual tolerances apply consistently. The result is converted
                 // back to world coordinates at the end.
-                vector3_1 = viewMan.WCtoViewManC(curve1.StartPoint);
-                vector3_2 = viewMan.WCtoViewManC(curve1.EndPoint);
+                chainStart = viewMan.WCtoViewManC(selectedArc.StartPoint);
+                chainEnd = viewMan.WCtoViewManC(selectedArc.EndPoint);
             }
-            BaseLine curve2 = this.curve as BaseLine;
-            if (curve2 != null)
+            BaseLine selectedLine = this.curve as BaseLine;
+            if (selectedLine != null)
             {
-                vector3_1 = viewMan.WCtoViewManC(curve2.StartPoint);
-                vector3_2 = viewMan.WCtoViewManC(curve2.EndPoint);
+                chainStart = viewMan.WCtoViewManC(selectedLine.StartPoint);
+                chainEnd = viewMan.WCtoViewManC(selectedLine.EndPoint);
             }
-            BasePoly curve3 = this.curve as BasePoly;
-            if (curve3 != null)
+            BasePoly selectedPolyline = this.curve as BasePoly;
+            if (selectedPolyline != null)
             {
-                vector3_1 = viewMan.WCtoViewManC(curve3.Polygon.FirstPoint);
-                vector3_2 = viewMan.WCtoViewManC(curve3.Polygon.LastPoint);
+                chainStart = viewMan.WCtoViewManC(selectedPolyline.Polygon.FirstPoint);
+                chainEnd = viewMan.WCtoViewManC(selectedPolyline.Polygon.LastPoint);
             }
             // Stays null only if the curve is none of the three supported types.
-            if (vector3_1 == (Vector3)null || vector3_2 == (Vector3)null)
-                return (Poly3)null;
+            if (chainStart == null || chainEnd == null)
+                return null;
 
-            Vector3 vector3_3 = new Vector3(vector3_1);
-            Vector3 vector3_4 = new Vector3(vector3_2);
-            Poly3 poly3 = (Poly3)null;
+            Vector3 previousStart = new Vector3(chainStart);
+            Vector3 previousEnd = new Vector3(chainEnd);
+            Poly3 contour = null;
             // Each pass finds one unused curve touching either open end of the chain, appends it
             // to connectedObjects and moves that end to the curve's far end. The loop stops when
             // no remaining curve touches either end.
-            while (ObtainAdjecantObject(ref vector3_1, ref vector3_2, search, connectedObjects, viewMan))
+            while (ObtainAdjecantObject(ref chainStart, ref chainEnd, search, connectedObjects, viewMan))
             {
                 // The chain is seeded from the selected curve only once a neighbour is found. When
-                // no curve touches, poly3 stays null and the method returns null.
-                if (poly3 == null)
+                // no curve touches, contour stays null and the method returns null.
+                if (contour == null)
                 {
-                    poly3 = new Poly3(8, false);
-                    BaseArc curve4 = this.curve as BaseArc;
-                    if (curve4 != null)
+                    contour = new Poly3(8, false);
+                    BaseArc arc = this.curve as BaseArc;
+                    if (arc != null)
                     {
-                        Poly3 poly3b = viewMan.WCtoViewManC(curve4.Arc.Discretize(false,
-                            curve4.Props2D.NumSegments));
-                        poly3.Points.AddRange((IEnumerable<Vector3>)poly3b.Points);
+                        Poly3 arcPoints = viewMan.WCtoViewManC(arc.Arc.Discretize(false,
+                            arc.Props2D.NumSegments));
+                        contour.Points.AddRange((IEnumerable<Vector3>)arcPoints.Points);
                     }
-                    BaseLine curve5 = this.curve as BaseLine;
-                    if (curve5 != null)
+                    BaseLine line = this.curve as BaseLine;
+                    if (line != null)
                     {
                         Poly3 points = new Poly3(2, false);
-                        points.Points.Add(viewMan.WCtoViewManC(curve5.StartPoint));
-                        points.Points.Add(viewMan.WCtoViewManC(curve5.EndPoint));
-                        poly3.Points.AddRange(points.Points);
+                        points.Points.Add(viewMan.WCtoViewManC(line.StartPoint));
+                        points.Points.Add(viewMan.WCtoViewManC(line.EndPoint));
+                        contour.Points.AddRange(points.Points);
                     }
-                    BasePoly curve6 = this.curve as BasePoly;
-                    if (curve6 != null)
+                    BasePoly polyline = this.curve as BasePoly;
+                    if (polyline != null)
                     {
-                        Poly3 points = viewMan.WCtoViewManC(curve6.Polygon);
-                        poly3.Points.AddRange((IEnumerable<Vector3>)points.Points);
+                        Poly3 points = viewMan.WCtoViewManC(polyline.Polygon);
+                        contour.Points.AddRange((IEnumerable<Vector3>)points.Points);
                     }
                 }
 
@@ -204,20 +204,20 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 if (baseObject == null)
                     break;
 
-                // The end that ObtainAdjecantObject moved tells which side grew. vector3_3 and
-                // vector3_4 keep the previous ends, so a change at point1 means prepend and a
+                // The end that ObtainAdjecantObject moved tells which side grew. previousStart and
+                // previousEnd keep the previous ends, so a change at point1 means prepend and a
                 // change at point2 means append.
-                if (!vector3_1.NearEqual(vector3_3))
+                if (!chainStart.NearEqual(previousStart))
                 {
-                    BaseArc curve4 = baseObject as BaseArc;
-                    if (curve4 != null)
+                    BaseArc arc = baseObject as BaseArc;
+                    if (arc != null)
                     {
-                        Poly3 points = viewMan.WCtoViewManC(curve4.Arc.Discretize(false,
-                            curve4.Props2D.NumSegments));
+                        Poly3 points = viewMan.WCtoViewManC(arc.Arc.Discretize(false,
+                            arc.Props2D.NumSegments));
                         // Discretization follows the arc's own direction. It is flipped when its
                         // first point is the junction, so that after the reversing inserts the
                         // junction ends up next to the existing chain.
-                        if (points.FirstPoint.NearEqual(vector3_1))
+                        if (points.FirstPoint.NearEqual(chainStart))
                             points.Points.Reverse();
 
                         // Prepending point by point from index 1 skips the shared junction point,
@@ -225,96 +225,96 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                         // order, so the far end becomes the new first point. Example: an oriented
                         // arc of [J, a, b, F] yields chain [F, b, a, J, ...].
                         for (int index = 1; index < points.Points.Count; ++index)
-                            poly3.Points.Insert(0, points.Points[index]);
+                            contour.Points.Insert(0, points.Points[index]);
                     }
-                    BaseLine curve5 = baseObject as BaseLine;
-                    if (curve5 != null)
+                    BaseLine line = baseObject as BaseLine;
+                    if (line != null)
                     {
-                        Line3 lineViewMan = viewMan.WCtoViewManC(new Line3(curve5.StartPoint,
-                            curve5.EndPoint));
+                        Line3 lineViewMan = viewMan.WCtoViewManC(new Line3(line.StartPoint,
+                            line.EndPoint));
                         // The line is oriented so that p2 is the junction, and only p1, the far
                         // end, is inserted at the front.
-                        if (lineViewMan.p2.NearEqual(vector3_1))
+                        if (lineViewMan.p2.NearEqual(chainStart))
                             lineViewMan.SwapPoints();
 
-                        poly3.Points.Insert(0, lineViewMan.p1);
+                        contour.Points.Insert(0, lineViewMan.p1);
                     }
-                    BasePoly curve6 = baseObject as BasePoly;
-                    if (curve6 != null)
+                    BasePoly polyline = baseObject as BasePoly;
+                    if (polyline != null)
                     {
-                        Poly3 points = viewMan.WCtoViewManC(curve6.Polygon);
-                        if (points.FirstPoint.NearEqual(vector3_1))
+                        Poly3 points = viewMan.WCtoViewManC(polyline.Polygon);
+                        if (points.FirstPoint.NearEqual(chainStart))
                             points.Points.Reverse();
 
                         for (int index = 1; index < points.Points.Count; ++index)
-                            poly3.Points.Insert(0, points.Points[index]);
+                            contour.Points.Insert(0, points.Points[index]);
                     }
                     // The new previous start is stored so the next pass detects which end changed
                     // next.
-                    vector3_3.CopyValuesFrom((IGeo3D)vector3_1);
+                    previousStart.CopyValuesFrom(chainStart);
                 }
-                else if (!vector3_2.NearEqual(vector3_4))
+                else if (!chainEnd.NearEqual(previousEnd))
                 {
-                    BaseArc curve4 = baseObject as BaseArc;
-                    if (curve4 != null)
+                    BaseArc arc = baseObject as BaseArc;
+                    if (arc != null)
                     {
-                        Poly3 points = viewMan.WCtoViewManC(curve4.Arc.Discretize(false,
-                            curve4.Props2D.NumSegments));
+                        Poly3 points = viewMan.WCtoViewManC(arc.Arc.Discretize(false,
+                            arc.Props2D.NumSegments));
                         // On appending, the curve must start at the junction. Its index 0 is the
                         // shared point and is skipped below.
-                        if (points.FirstPoint.NearEqual(vector3_2))
+                        if (points.FirstPoint.NearEqual(chainEnd))
                             points.Points.Reverse();
 
                         // Example: with the chain ending at J and an arc discretized as [J, a, b,
                         // F], the points a, b and F are appended.
                         for (int index = 1; index < points.Points.Count; ++index)
-                            poly3.Points.Add(points.Points[index]);
+                            contour.Points.Add(points.Points[index]);
                     }
-                    BaseLine curve5 = baseObject as BaseLine;
-                    if (curve5 != null)
+                    BaseLine line = baseObject as BaseLine;
+                    if (line != null)
                     {
-                        Line3 lineViewMan = viewMan.WCtoViewManC(new Line3(curve5.StartPoint,
-                            curve5.EndPoint));
+                        Line3 lineViewMan = viewMan.WCtoViewManC(new Line3(line.StartPoint,
+                            line.EndPoint));
                         // The line is oriented so that p1 is the junction, and only p2, the far
                         // end, is appended.
-                        if (lineViewMan.p1.NearEqual(vector3_2))
+                        if (lineViewMan.p1.NearEqual(chainEnd))
                             lineViewMan.SwapPoints();
 
-                        poly3.Points.Add(lineViewMan.p2);
+                        contour.Points.Add(lineViewMan.p2);
                     }
-                    BasePoly curve6 = baseObject as BasePoly;
-                    if (curve6 != null)
+                    BasePoly polyline = baseObject as BasePoly;
+                    if (polyline != null)
                     {
-                        Poly3 points = viewMan.WCtoViewManC(curve6.Polygon);
-                        if (points.FirstPoint.NearEqual(vector3_2))
+                        Poly3 points = viewMan.WCtoViewManC(polyline.Polygon);
+                        if (points.FirstPoint.NearEqual(chainEnd))
                             points.Points.Reverse();
 
                         for (int index = 1; index < points.Points.Count; ++index)
-                            poly3.Points.Add(points.Points[index]);
+                            contour.Points.Add(points.Points[index]);
                     }
-                    vector3_4.CopyValuesFrom((IGeo3D)vector3_2);
+                    previousEnd.CopyValuesFrom(chainEnd);
                 }
                 else
                 {
                     // Neither end changed even though a curve was taken, for example a zero-length
                     // curve or one matching both ends. Nothing is added for it, and it is still
                     // left in connectedObjects.
-                    Logging.Log((object)this, string.Format("Creating contour failed.{0}{1}",
-                        (object)Environment.NewLine, (object)poly3), LoggingType.Debug);
+                    Logging.Log(this, string.Format("Creating contour failed.{0}{1}",
+                        Environment.NewLine, contour), LoggingType.Debug);
                 }
             }
 
             // When the chain returns to its start, the duplicate closing point is dropped and the
             // polygon is marked closed instead.
-            if (poly3 != null && poly3.FirstPoint.NearEqual(poly3.LastPoint))
+            if (contour != null && contour.FirstPoint.NearEqual(contour.LastPoint))
             {
-                poly3.Points.Remove(poly3.LastPoint);
+                contour.Points.Remove(contour.LastPoint);
 
-                poly3.Closed = true;
+                contour.Closed = true;
             }
-            if (poly3 == null)
-                return (Poly3)null;
-            return viewMan.ViewManCtoWC(poly3);
+            if (contour == null)
+                return null;
+            return viewMan.ViewManCtoWC(contour);
         }
 
         /// <summary>
@@ -323,12 +323,12 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         /// </summary>
         private Filled2DProperties GetFilledProperties()
         {
-            BaseArc curve1 = this.curve as BaseArc;
-            if (curve1 != null)
-                return curve1.Props2D;
-            BasePoly curve2 = this.curve as BasePoly;
-            if (curve2 != null)
-                return curve2.Props2D;
+            BaseArc arc = this.curve as BaseArc;
+            if (arc != null)
+                return arc.Props2D;
+            BasePoly polyline = this.curve as BasePoly;
+            if (polyline != null)
+                return polyline.Props2D;
             return Brivelin.CyCore.Application.BaseProps.FindBaseProperties(typeof(BasePoly), 0)
                 as Filled2DProperties;
         }
@@ -345,80 +345,80 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             int count = connectedObjects.Count;
             foreach (IBaseObject iobj in temp)
             {
-                BaseObject baseObject1 = (BaseObject)iobj;
-                BaseArc baseArc = baseObject1 as BaseArc;
+                BaseObject baseObject = (BaseObject)iobj;
+                BaseArc baseArc = baseObject as BaseArc;
                 if (baseArc != null)
                 {
-                    Vector3 p1 = viewMan2D.WCtoViewManC(baseArc.StartPoint);
-                    Vector3 vector3_1 = viewMan2D.WCtoViewManC(baseArc.EndPoint);
-                    bool flag1 = point1.NearEqual(p1);
-                    bool flag2 = point1.NearEqual(vector3_1);
-                    bool flag3 = point2.NearEqual(p1);
-                    bool flag4 = point2.NearEqual(vector3_1);
+                    Vector3 start = viewMan2D.WCtoViewManC(baseArc.StartPoint);
+                    Vector3 end = viewMan2D.WCtoViewManC(baseArc.EndPoint);
+                    bool point1AtStart = point1.NearEqual(start);
+                    bool point1AtEnd = point1.NearEqual(end);
+                    bool point2AtStart = point2.NearEqual(start);
+                    bool point2AtEnd = point2.NearEqual(end);
                     // The four checks are not exclusive. With a zero-length curve, or with both
                     // chain ends on one curve's endpoints, several may fire, and the later
                     // assignment wins.
-                    if (flag1)
-                        point1 = vector3_1;
-                    if (flag2)
-                        point1 = p1;
-                    if (flag3)
-                        point2 = vector3_1;
-                    if (flag4)
-                        point2 = p1;
-                    if (flag1 || flag2 || flag3 || flag4)
+                    if (point1AtStart)
+                        point1 = end;
+                    if (point1AtEnd)
+                        point1 = start;
+                    if (point2AtStart)
+                        point2 = end;
+                    if (point2AtEnd)
+                        point2 = start;
+                    if (point1AtStart || point1AtEnd || point2AtStart || point2AtEnd)
                     {
-                        connectedObjects.Add((IBaseObject)baseArc);
+                        connectedObjects.Add(baseArc);
                         break;
                     }
                 }
                 else
                 {
-                    BaseLine baseLine = baseObject1 as BaseLine;
+                    BaseLine baseLine = baseObject as BaseLine;
                     if (baseLine != null)
                     {
-                        Vector3 p1 = viewMan2D.WCtoViewManC(baseLine.StartPoint);
-                        Vector3 vector3_1 = viewMan2D.WCtoViewManC(baseLine.EndPoint);
-                        bool flag1 = point1.NearEqual(p1);
-                        bool flag2 = point1.NearEqual(vector3_1);
-                        bool flag3 = point2.NearEqual(p1);
-                        bool flag4 = point2.NearEqual(vector3_1);
-                        if (flag1)
-                            point1 = vector3_1;
-                        if (flag2)
-                            point1 = p1;
-                        if (flag3)
-                            point2 = vector3_1;
-                        if (flag4)
-                            point2 = p1;
-                        if (flag1 || flag2 || flag3 || flag4)
+                        Vector3 start = viewMan2D.WCtoViewManC(baseLine.StartPoint);
+                        Vector3 end = viewMan2D.WCtoViewManC(baseLine.EndPoint);
+                        bool point1AtStart = point1.NearEqual(start);
+                        bool point1AtEnd = point1.NearEqual(end);
+                        bool point2AtStart = point2.NearEqual(start);
+                        bool point2AtEnd = point2.NearEqual(end);
+                        if (point1AtStart)
+                            point1 = end;
+                        if (point1AtEnd)
+                            point1 = start;
+                        if (point2AtStart)
+                            point2 = end;
+                        if (point2AtEnd)
+                            point2 = start;
+                        if (point1AtStart || point1AtEnd || point2AtStart || point2AtEnd)
                         {
-                            connectedObjects.Add((IBaseObject)baseLine);
+                            connectedObjects.Add(baseLine);
                             break;
                         }
                     }
                     else
                     {
-                        BasePoly baseInput2 = baseObject1 as BasePoly;
-                        if (baseInput2 != null)
+                        BasePoly basePoly = baseObject as BasePoly;
+                        if (basePoly != null)
                         {
-                            Vector3 p1 = viewMan2D.WCtoViewManC(baseInput2.Polygon.FirstPoint);
-                            Vector3 vector3_1 = viewMan2D.WCtoViewManC(baseInput2.Polygon.LastPoint);
-                            bool flag1 = point1.NearEqual(p1);
-                            bool flag2 = point1.NearEqual(vector3_1);
-                            bool flag3 = point2.NearEqual(p1);
-                            bool flag4 = point2.NearEqual(vector3_1);
-                            if (flag1)
-                                point1 = vector3_1;
-                            if (flag2)
-                                point1 = p1;
-                            if (flag3)
-                                point2 = vector3_1;
-                            if (flag4)
-                                point2 = p1;
-                            if (flag1 || flag2 || flag3 || flag4)
+                            Vector3 start = viewMan2D.WCtoViewManC(basePoly.Polygon.FirstPoint);
+                            Vector3 end = viewMan2D.WCtoViewManC(basePoly.Polygon.LastPoint);
+                            bool point1AtStart = point1.NearEqual(start);
+                            bool point1AtEnd = point1.NearEqual(end);
+                            bool point2AtStart = point2.NearEqual(start);
+                            bool point2AtEnd = point2.NearEqual(end);
+                            if (point1AtStart)
+                                point1 = end;
+                            if (point1AtEnd)
+                                point1 = start;
+                            if (point2AtStart)
+                                point2 = end;
+                            if (point2AtEnd)
+                                point2 = start;
+                            if (point1AtStart || point1AtEnd || point2AtStart || point2AtEnd)
                             {
-                                connectedObjects.Add((IBaseObject)baseInput2);
+                                connectedObjects.Add(basePoly);
                                 break;
                             }
                         }
@@ -467,7 +467,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 // Removal and insertion are recorded as two separate undo entries, step 1 of 2 and
                 // step 2 of 2.
                 this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Troggle,
-                    pstName, (object)null, false);
+                    pstName, null, false);
                 foreach (IBaseObject iobj in connectedObjects)
                 {
                     BaseObject baseObject = (BaseObject)iobj;
@@ -476,7 +476,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 this.document.DocUndoManager.CloseEntry();
 
                 this.document.DocUndoManager.OpenEntry(UndoManager.UndoType.Global,
-                    strToolCreateContour + " (" + strToolStep + " 2//2)", (object)null, false);
+                    strToolCreateContour + " (" + strToolStep + " 2//2)", null, false);
                 Filled2DProperties filledProperties = this.GetFilledProperties();
                 // The new polygon inherits view-specific placement from the selected curve.
                 BasePoly basePoly = new BasePoly(this.document,
@@ -484,12 +484,12 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                     true);
                 // View-specific curves go into the current view map only. Others go into the foil.
                 if (this.curve.IsViewSpecific)
-                    this.document.InsertExclusively((BaseObject)basePoly, this.currentViewMap,
+                    this.document.InsertExclusively(basePoly, this.currentViewMap,
                         this.undoText);
                 else
-                    this.document.Insert((BaseObject)basePoly, this.Foil, this.undoText);
+                    this.document.Insert(basePoly, this.Foil, this.undoText);
                 this.document.DocUndoManager.CloseEntry();
-                this.document.SelectObject((BaseObject)basePoly, true);
+                this.document.SelectObject(basePoly, true);
             }
             finally
             {

@@ -485,15 +485,15 @@ namespace Brivelin.PrilaZo.IO
 			{
 				throw new BaseArgumentOutOfRangeException("index", index, "Argument must be less than Count.");
 			}
-			// Count is lowered first; num1 is then both the new Count and the index of the last
+			// Count is lowered first; newCount is then both the new Count and the index of the last
 			// slot, which is nulled after the shift.
-			int num1 = this._data.Count = this._data.Count - 1;
-			PathListItem[] arrayList = this._data.Items;
-			if (index < num1)
+			int newCount = this._data.Count = this._data.Count - 1;
+			PathListItem[] items = this._data.Items;
+			if (index < newCount)
 			{
-				Array.Copy(arrayList, index + 1, arrayList, index, num1 - index);
+				Array.Copy(items, index + 1, items, index, newCount - index);
 			}
-			arrayList[num1] = null;
+			items[newCount] = null;
 		}
 		/// <summary>
 		/// Removes a range of elements from the list.
@@ -606,9 +606,9 @@ namespace Brivelin.PrilaZo.IO
 		/// </summary>
 		public PathListItem[] ToArray()
 		{
-			PathListItem[] arrayList = new PathListItem[this._data.Count];
-			Array.Copy(this._data.Items, arrayList, this._data.Count);
-			return arrayList;
+			PathListItem[] items = new PathListItem[this._data.Count];
+			Array.Copy(this._data.Items, items, this._data.Count);
+			return items;
 		}
 		/// <summary>
 		/// Sets the capacity to the actual number of elements.
@@ -1031,12 +1031,12 @@ namespace Brivelin.PrilaZo.IO
 			{
 				// Growth doubles the array, or starts at 16 when it is empty, but never goes below
 				// the requested minimum: a full list of 16 needing 17 grows to 32.
-				int num = (this.Items.Length == 0) ? DefaultCapacity : (this.Items.Length * 2);
-				if (num < minimum)
+				int newCapacity = (this.Items.Length == 0) ? DefaultCapacity : (this.Items.Length * 2);
+				if (newCapacity < minimum)
 				{
-					num = minimum;
+					newCapacity = minimum;
 				}
-				this.SetCapacity(num);
+				this.SetCapacity(newCapacity);
 			}
 
 			public void SetCapacity(int capacity)

@@ -40,7 +40,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 planeTolerance = 0.001;
                 lineTolerance = 0.001;
                 Vector3 help = new Vector3(0.0, 0.0, 1.0);
-                List<c.af> surfaceList = new List<c.af>();
+                List<RoofStatics.RoofSurfaceHelp> surfaceList = new List<RoofStatics.RoofSurfaceHelp>();
                 foreach (CyRoofStyle layer in roofLayers)
                 {
                     Poly3List polyList = layer.GetRoofPolygons();
@@ -48,7 +48,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     {
                         Matrix34 matrix = ParentSurface.Crease.ComputeMatrix();
                         Vector3 outVec = matrix.MultNormalNotNormalize(help);
-                        c.af parent = new c.af(ParentSurface.Crease.IsVerge, ParentSurface, outVec);
+                        RoofStatics.RoofSurfaceHelp parent = new RoofStatics.RoofSurfaceHelp(ParentSurface.Crease.IsVerge, ParentSurface, outVec);
                         RayXYZArray edges = ParentSurface.GetEdges(true);
                         foreach (RayXYZ ray in edges.Rays)
                         {
@@ -57,29 +57,29 @@ namespace FenviVan.MelvaTix.IxreTia
                             edge.Info.NeighbourSurface = null;
                             edge.Info.IsActive = false;
                             edge.Info.TypeID = 0;
-                            parent.edges.Add(new c.ae(edge, edge.Info, ray, parent));
+                            parent.edges.Add(new RoofStatics.RoofEdgeHelp(edge, edge.Info, ray, parent));
                         }
                         surfaceList.Add(parent);
                     }
                 }
                 #endregion
                 #region Kennzeichnun Traufkanten etc.
-                foreach (c.af surface in surfaceList)
+                foreach (RoofStatics.RoofSurfaceHelp surface in surfaceList)
                 {
                     if (!surface.isVerge) // ausser die spitze äusserste Fläche werden Außenkanten getestet
                     {
-                        foreach (c.ae data in surface.edges)
+                        foreach (RoofStatics.RoofEdgeHelp data in surface.edges)
                         {
                             #region gibt es für jede Atticlekante die Aeusserste Aktive-Kante...
                             if (!data.isTested)
                             {
                                 bool hit = false;
-                                foreach (c.af othersurface in surfaceList)
+                                foreach (RoofStatics.RoofSurfaceHelp othersurface in surfaceList)
                                 {
                                     if (!surface.Equals(othersurface) && !(othersurface.isVerge)) // niemals sich selbst testen!
                                     {
                                         #region other edges
-                                        foreach (c.ae otherdata in othersurface.edges)
+                                        foreach (RoofStatics.RoofEdgeHelp otherdata in othersurface.edges)
                                         {
                                             #region Test für Firste und Kehle, sowie die Gaubenränder
                                             // A pair already matched is skipped, so each shared
@@ -112,7 +112,7 @@ namespace FenviVan.MelvaTix.IxreTia
                                 // NeighbourEdge, which ClassifyEdge turns into TypeID 9 or 10.
                                 if (!hit && data.info.TypeID == 0)
                                 {
-                                    foreach (c.af othersurface1 in surfaceList)
+                                    foreach (RoofStatics.RoofSurfaceHelp othersurface1 in surfaceList)
                                     {
                                         // niemals sich selbst testen!
                                         if ((!surface.Equals(othersurface1)) && (!(othersurface1.isVerge) && !(othersurface1.surface.IsHole)))
@@ -149,14 +149,14 @@ namespace FenviVan.MelvaTix.IxreTia
                 #region Setzen der Zwergkanten
                 //----------------------------------------------------------------
                 // Setzen der Zwergkanten
-                foreach (c.af surface in surfaceList)
+                foreach (RoofStatics.RoofSurfaceHelp surface in surfaceList)
                 {
                     if (!surface.isVerge) // ausser die spitze äusserste Fläche werden Außenkanten getestet
                     {
                         Line2 baseline = GetBaseLine(surface.surface);
                         Vector2 baseDir = baseline.p2 - baseline.p1;
                         baseDir.Normalize();
-                        foreach (c.ae edge in surface.edges)
+                        foreach (RoofStatics.RoofEdgeHelp edge in surface.edges)
                         {
                             switch (edge.info.TypeID)
                             {
@@ -197,7 +197,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 return false;
             }
         }
-        private void SetActiveEdge(c.ae first, c.ae second)
+        private void SetActiveEdge(RoofStatics.RoofEdgeHelp first, RoofStatics.RoofEdgeHelp second)
         {
             if ((first != null) && (second != null))
             {
@@ -255,7 +255,7 @@ namespace FenviVan.MelvaTix.IxreTia
             return true;
         }
 
-        private bool LiesOnSurface(c.af attic, c.af layer, c.ae atticData)
+        private bool LiesOnSurface(RoofStatics.RoofSurfaceHelp attic, RoofStatics.RoofSurfaceHelp layer, RoofStatics.RoofEdgeHelp atticData)
         {
             Vector3 firstpoint = new Vector3(atticData.edge);
             Vector3 other = atticData.edge.P2;
@@ -308,7 +308,7 @@ namespace FenviVan.MelvaTix.IxreTia
             }
         }
 
-        private bool EdgesOverlap(c.ae attic, c.ae layer)
+        private bool EdgesOverlap(RoofStatics.RoofEdgeHelp attic, RoofStatics.RoofEdgeHelp layer)
         {
             double lambda = 0.0;
             // The rays must be collinear within lineTolerance before overlap is checked.
@@ -333,7 +333,7 @@ namespace FenviVan.MelvaTix.IxreTia
             return false;
         }
 
-        private bool HaveSameDirection(c.af surface, c.af otherSurface, double precedence)
+        private bool HaveSameDirection(RoofStatics.RoofSurfaceHelp surface, RoofStatics.RoofSurfaceHelp otherSurface, double precedence)
         {
             try
             {
@@ -370,27 +370,27 @@ namespace FenviVan.MelvaTix.IxreTia
 
         private double GetAngleBetween(Vector3 first, Vector3 second)
         {
-            double num;
-            double num1;
-            double maximum = 0.0;
+            double dotProduct;
+            double lengthProduct;
+            double cosine = 0.0;
             // Returns InvalidAngle (500) when either vector is near zero length; the cosine is
             // clamped to [-1, 1] so rounding cannot make ACos fail.
-            num1 = Util.Sqrt(first.x * first.x + first.y * first.y + first.z * first.z) * Util.Sqrt(second.x * second.x + second.y * second.y + second.z * second.z);
-            if (num1 < 0.00001)
+            lengthProduct = Util.Sqrt(first.x * first.x + first.y * first.y + first.z * first.z) * Util.Sqrt(second.x * second.x + second.y * second.y + second.z * second.z);
+            if (lengthProduct < 0.00001)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
-            num = first.x * second.x + first.y * second.y + first.z * second.z;
-            maximum = num / num1;
-            if (maximum < -1)
+            dotProduct = first.x * second.x + first.y * second.y + first.z * second.z;
+            cosine = dotProduct / lengthProduct;
+            if (cosine < -1)
             {
-                maximum = -1;
+                cosine = -1;
             }
-            if (maximum > 1)
+            if (cosine > 1)
             {
-                maximum = 1;
+                cosine = 1;
             }
-            return Util.ACos(maximum);
+            return Util.ACos(cosine);
         }
 
         /// <summary>
@@ -398,201 +398,201 @@ namespace FenviVan.MelvaTix.IxreTia
         /// InvalidAngle when a normal is vertical, a face has fewer than three points, the edge is
         /// vertical in plan, or no probe point falls inside the first face.
         /// </summary>
-        private double GetDihedralAngle(c.ae first, c.ae second)
+        private double GetDihedralAngle(RoofStatics.RoofEdgeHelp first, RoofStatics.RoofEdgeHelp second)
         {
-            CyRoofSurface cyRoofSurface = first.info.ParentSurface;
-            CyRoofSurface cyRoofSurface1 = second.info.ParentSurface;
-            Vector3 vector3 = first.parentHelp.normal.Clone() as Vector3;
-            Vector3 vector31 = second.parentHelp.normal.Clone() as Vector3;
-            if (Util.Sqrt((vector3.x * vector3.x + vector3.y * vector3.y)) < 0.00001)
+            CyRoofSurface firstSurface = first.info.ParentSurface;
+            CyRoofSurface secondSurface = second.info.ParentSurface;
+            Vector3 firstNormal = first.parentHelp.normal.Clone() as Vector3;
+            Vector3 secondNormal = second.parentHelp.normal.Clone() as Vector3;
+            if (Util.Sqrt((firstNormal.x * firstNormal.x + firstNormal.y * firstNormal.y)) < 0.00001)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
             // Aspect of each face in degrees, rotated by 90 and brought into [0, 360).
-            double num = Util.Atan2(vector3.y, vector3.x) * 180 / 3.1415926535897931 + 90;
-            if (num < 0)
+            double firstAspect = Util.Atan2(firstNormal.y, firstNormal.x) * 180 / Math.PI + 90;
+            if (firstAspect < 0)
             {
-                num += 360;
+                firstAspect += 360;
             }
-            if (Util.Sqrt((vector31.x * vector31.x + vector31.y * vector31.y)) < 0.00001)
-            {
-                return CalcRoofEdgeInfo.InvalidAngle;
-            }
-            double num1 = Util.Atan2(vector31.y, vector31.x) * 180 / 3.1415926535897931 + 90;
-            if (num1 < 0)
-            {
-                num1 += 360;
-            }
-            if (cyRoofSurface.Points.Count < 3)
+            if (Util.Sqrt((secondNormal.x * secondNormal.x + secondNormal.y * secondNormal.y)) < 0.00001)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
-            if (cyRoofSurface1.Points.Count < 3)
+            double secondAspect = Util.Atan2(secondNormal.y, secondNormal.x) * 180 / Math.PI + 90;
+            if (secondAspect < 0)
+            {
+                secondAspect += 360;
+            }
+            if (firstSurface.Points.Count < 3)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
-            Vector3 vector32 = new Vector3(first.edge);
-            Vector3 vector33 = first.edge.P2;
+            if (secondSurface.Points.Count < 3)
+            {
+                return CalcRoofEdgeInfo.InvalidAngle;
+            }
+            Vector3 edgeStart = new Vector3(first.edge);
+            Vector3 edgeEnd = first.edge.P2;
             // The edge is oriented from its lower to its higher end point so the local frame below
             // is built the same way for either input order.
-            if (vector32.z > vector33.z + 0.00001)
+            if (edgeStart.z > edgeEnd.z + 0.00001)
             {
-                Vector3 vector34 = vector32;
-                vector32 = vector33;
-                vector33 = vector34;
+                Vector3 swap = edgeStart;
+                edgeStart = edgeEnd;
+                edgeEnd = swap;
             }
-            double x = vector33.x - vector32.x;
-            double y = vector33.y - vector32.y;
-            double num2 = Util.Sqrt((x * x + y * y));
-            if (num2 < 0.00001)
+            double x = edgeEnd.x - edgeStart.x;
+            double y = edgeEnd.y - edgeStart.y;
+            double edgeLength = Util.Sqrt((x * x + y * y));
+            if (edgeLength < 0.00001)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
             double num3 = Util.Atan2(y, x);
             // The frame puts the edge start at the origin with the edge along +X, so local probe
             // points can be placed beside the edge.
-            Matrix34 matrix34 = Matrix34.RotationZ(Util.Cos(-num3), Util.Sin(-num3));
-            Matrix34 matrix341 = Matrix34.Translation(vector32.x, vector32.y, 0);
-            matrix34 *= matrix341;
-            Poly2 poly2 = new Poly2(cyRoofSurface);
+            Matrix34 edgeFrame = Matrix34.RotationZ(Util.Cos(-num3), Util.Sin(-num3));
+            Matrix34 translation = Matrix34.Translation(edgeStart.x, edgeStart.y, 0);
+            edgeFrame *= translation;
+            Poly2 poly2 = new Poly2(firstSurface);
             // Probe point at the edge midpoint, 0.02 to the left of the edge in plan; if it is
-            // inside the face, the face lies on the left side (num4 = 1).
-            Vector3 vector35 = new Vector3((num2 / 2), 0.02, 0);
-            if (cyRoofSurface.IsHole)
+            // inside the face, the face lies on the left side (side = 1).
+            Vector3 probe = new Vector3((edgeLength / 2), 0.02, 0);
+            if (firstSurface.IsHole)
             {
-                Vector3 vector36 = vector35;
+                Vector3 vector36 = probe;
                 vector36.y = vector36.y * -1;
             }
-            vector35 = matrix34.MultPoint(vector35);
-            int num4 = -1;
-            Vector2 vector2 = new Vector2(vector35.x, vector35.y);
-            if (poly2.IsPointInside(vector2))
+            probe = edgeFrame.MultPoint(probe);
+            int side = -1;
+            Vector2 probe2D = new Vector2(probe.x, probe.y);
+            if (poly2.IsPointInside(probe2D))
             {
-                num4 = 1;
+                side = 1;
             }
             else
             {
                 // Second probe at a fifth of the edge length, 0.02 to the right; if inside, the
-                // face lies on the right side (num4 = 0).
-                vector35.x = (num2 / 5);
-                vector35.y = -0.02;
-                if (cyRoofSurface.IsHole)
+                // face lies on the right side (side = 0).
+                probe.x = (edgeLength / 5);
+                probe.y = -0.02;
+                if (firstSurface.IsHole)
                 {
-                    Vector3 vector37 = vector35;
+                    Vector3 vector37 = probe;
                     vector37.y = vector37.y * -1;
                 }
-                vector35 = matrix34.MultPoint(vector35);
-                vector2 = new Vector2(vector35.x, vector35.y);
-                if (poly2.IsPointInside(vector2))
+                probe = edgeFrame.MultPoint(probe);
+                probe2D = new Vector2(probe.x, probe.y);
+                if (poly2.IsPointInside(probe2D))
                 {
-                    num4 = 0;
+                    side = 0;
                 }
             }
-            if (num4 < 0)
+            if (side < 0)
             {
                 return CalcRoofEdgeInfo.InvalidAngle;
             }
-            double num5 = 0;
-            if (num4 == 1)
+            double aspectDifference = 0;
+            if (side == 1)
             {
-                num5 = (num1 - num);
+                aspectDifference = (secondAspect - firstAspect);
             }
             else
             {
                 // When the face lies to the right, the aspect difference is shifted by 180 degrees
                 // to keep the side convention consistent.
-                num5 = (((num1 - num) - 180));
+                aspectDifference = (((secondAspect - firstAspect) - 180));
             }
-            if (Util.Abs(num5) < 0.00001)
+            if (Util.Abs(aspectDifference) < 0.00001)
             {
-                num5 = 0;
+                aspectDifference = 0;
             }
-            if (num5 < -0.00001)
+            if (aspectDifference < -0.00001)
             {
-                num5 += 360;
+                aspectDifference += 360;
             }
             // The sign of the sine of the adjusted difference picks whether the normal angle is
             // added to or subtracted from 180 degrees, so the result spans 0 to 360.
-            double num6 = Util.Sin((num5 * 3.1415926535897931 / 180));
-            if (Util.Abs(num6) < 0.001)
+            double sine = Util.Sin((aspectDifference * Math.PI / 180));
+            if (Util.Abs(sine) < 0.001)
             {
-                num3 = 3.1415926535897931 + this.GetAngleBetween(vector3, vector31);
+                num3 = Math.PI + this.GetAngleBetween(firstNormal, secondNormal);
             }
-            else if (num6 <= 0.00001)
+            else if (sine <= 0.00001)
             {
-                num3 = 3.1415926535897931 + this.GetAngleBetween(vector3, vector31);
+                num3 = Math.PI + this.GetAngleBetween(firstNormal, secondNormal);
             }
             else
             {
-                num3 = 3.1415926535897931 - this.GetAngleBetween(vector3, vector31);
+                num3 = Math.PI - this.GetAngleBetween(firstNormal, secondNormal);
             }
-            return ((num3 * 180) / 3.1415926535897931);
+            return ((num3 * 180) / Math.PI);
         }
 
-        private bool ClassifyEdge(c.ae first, c.ae second)
+        private bool ClassifyEdge(RoofStatics.RoofEdgeHelp first, RoofStatics.RoofEdgeHelp second)
         {
             SetActiveEdge(first, second);
-            CyRoofSurface cyRoofSurface = first.info.ParentSurface;
-            Vector3 vector32 = first.ray.Dir;
-            double num = Util.Sqrt((vector32.x * vector32.x + vector32.y * vector32.y));
-            if (num < 0.00000001)
+            CyRoofSurface surface = first.info.ParentSurface;
+            Vector3 direction = first.ray.Dir;
+            double planLength = Util.Sqrt((direction.x * direction.x + direction.y * direction.y));
+            if (planLength < 0.00000001)
             {
                 return false;
             }
             // Slope of the edge as rise over horizontal run; below slopeTolerance (0.005) the edge
             // is treated as horizontal. A vertical edge returns false and keeps its type.
-            double num1 = vector32.z / num;
-            double num2 = this.slopeTolerance;
+            double slope = direction.z / planLength;
+            double tolerance = this.slopeTolerance;
             // Edge shared with another face: horizontal gives ridge (2) or, with both faces facing
             // the same way in plan, 5; sloped gives 6, or 8 when the dihedral angle has a negative
             // sine.
-            if (first.info.NeighbourSurface != null && first.info.NeighbourEdge != null && !cyRoofSurface.Equals(first.info.NeighbourSurface))
+            if (first.info.NeighbourSurface != null && first.info.NeighbourEdge != null && !surface.Equals(first.info.NeighbourSurface))
             {
-                if (Util.Abs(num1) < num2)
+                if (Util.Abs(slope) < tolerance)
                 {
                     if (!HaveSameDirection(first.parentHelp, second.parentHelp, 0.0001))
                     {
-                        first.info.TypeID = 2;
+                        first.info.TypeID = CyRoofEdgeInfo.EDGE_Ridge;
                     }
                     else
                     {
-                        first.info.TypeID = 5;
+                        first.info.TypeID = CyRoofEdgeInfo.EDGE_Crease;
                     }
                 }
                 else
                 {
-                    first.info.TypeID = 6;
-                    double num3 = this.GetDihedralAngle(first, second);
+                    first.info.TypeID = CyRoofEdgeInfo.EDGE_Angle;
+                    double dihedralAngle = this.GetDihedralAngle(first, second);
                     // 499 screens out InvalidAngle (500) so an unusable angle leaves TypeID at 6.
-                    if (num3 < 499 && Util.Sin((num3 * 3.1415926535897931 / 180)) < 0)
+                    if (dihedralAngle < 499 && Util.Sin((dihedralAngle * Math.PI / 180)) < 0)
                     {
-                        first.info.TypeID = 8;
+                        first.info.TypeID = CyRoofEdgeInfo.EDGE_Valley;
                     }
                 }
             }
             else if (first.info.NeighbourSurface == null)
             {
-                if (Util.Abs(num1) < num2)
+                if (Util.Abs(slope) < tolerance)
                 {
-                    if (!cyRoofSurface.IsHole)
+                    if (!surface.IsHole)
                     {
-                        first.info.TypeID = 1;
+                        first.info.TypeID = CyRoofEdgeInfo.EDGE_Eaves;
                     }
                     else
                     {
-                        first.info.TypeID = 11;
+                        first.info.TypeID = CyRoofEdgeInfo.EDGE_Hole;
                     }
                 }
-                else if (!cyRoofSurface.IsHole)
+                else if (!surface.IsHole)
                 {
-                    first.info.TypeID = 4;
+                    first.info.TypeID = CyRoofEdgeInfo.EDGE_Verge;
                 }
                 else
                 {
-                    first.info.TypeID = 11;
+                    first.info.TypeID = CyRoofEdgeInfo.EDGE_Hole;
                 }
             }
-            else if (Util.Abs(num1) < num2)
+            else if (Util.Abs(slope) < tolerance)
             {
                 first.info.TypeID = 10;
             }

@@ -530,13 +530,13 @@ namespace Brivelin.PlugIns.StartWizard
                 }
 
                 // Outer wall lines
-                Poly2 poly2_1 = planData.BuildOutline(false);
+                Poly2 outline = planData.BuildOutline(false);
 
                 // For an attika roof the outline is shrunk by the wall depth, so the roof lies
                 // inside the walls.
                 if (m_attikaRoof.Checked)
                 {
-                    poly2_1.Inflate(-planData.WallDepth);
+                    outline.Inflate(-planData.WallDepth);
                 }
 
                 try
@@ -553,19 +553,19 @@ namespace Brivelin.PlugIns.StartWizard
 
                     if (roofData.RoofType != RoofWizardType.Flat && roofData.RoofType != RoofWizardType.Attic)
                     {
-                        Poly3 poly3_1 = new Poly3();
+                        Poly3 roofOutline = new Poly3();
                         // The points are copied in reverse order, which flips the outline's
                         // winding for the roof shape.
-                        for (int j = poly2_1.PointCount - 1; j > -1; j--)
+                        for (int j = outline.PointCount - 1; j > -1; j--)
                         {
-                            poly3_1.Points.Add(new Vector3(poly2_1.Points[j].x, poly2_1.Points[j].y, 0));
+                            roofOutline.Points.Add(new Vector3(outline.Points[j].x, outline.Points[j].y, 0));
                         }
 
-                        poly3_1.Rotate(poly3_1.GetCenter(), Vector3.unitZ, roofData.PolyRotation);
+                        roofOutline.Rotate(roofOutline.GetCenter(), Vector3.unitZ, roofData.PolyRotation);
 
                         if (_RoofStyleProperties == null)
                         {
-                            roofShape = new FenviVan.MelvaTix.Elements.Roof.BaseRoofShapeEx(null, _story, poly3_1, props);
+                            roofShape = new FenviVan.MelvaTix.Elements.Roof.BaseRoofShapeEx(null, _story, roofOutline, props);
 
                             _RoofStyleProperties = null;
 
@@ -1271,11 +1271,11 @@ namespace Brivelin.PlugIns.StartWizard
                         if (creases.Contains(k) || this.roofData.RoofType == RoofWizardType.Hipped || this.roofData.RoofType == RoofWizardType.Mansard ||
                             this.roofData.RoofType == RoofWizardType.MansardEx || roofData.AttikaRoof)
                         {
-                            double num = roofSection5.RoofCreases[0].Height - baseHeight;
+                            double heightAboveBase = roofSection5.RoofCreases[0].Height - baseHeight;
                             roofSection5.InferiorPurlin.SuppHeight += roofData.AttikaRoof ?
                                 -roofSection5.InferiorPurlin.SuppHeight
-                                : num;
-                            roofSection5.RoofCreases[0].EavesHeight += num;
+                                : heightAboveBase;
+                            roofSection5.RoofCreases[0].EavesHeight += heightAboveBase;
                             // The creases are re-initialised and recalculated after the heights
                             // change so that they follow the new support height.
                             roofSection5.InitCreasesOfSection();
@@ -1387,13 +1387,13 @@ namespace Brivelin.PlugIns.StartWizard
             // height of 8.5 and stories of 2.75 + 2.75, the attic gets 3.0.
             if (this.m_selectedStory.SelectedIndex == storyData.StoryData.Count)
             {
-                double num = 0;
+                double totalStoryHeight = 0;
                 for (int i = 0; i < storyData.StoryData.Count; i++)
                 {
                     StoryInfo _info = storyData.StoryData[i];
-                    num += _info.Height;
+                    totalStoryHeight += _info.Height;
                 }
-                storyData.StoryData.Add(new StoryInfo(ResourceHelper.GetString("strAttic"), this.m_roofHeight.Value - num));
+                storyData.StoryData.Add(new StoryInfo(ResourceHelper.GetString("strAttic"), this.m_roofHeight.Value - totalStoryHeight));
             }
 
             roofData.RidgeHeight = m_roofHeight.Value;
