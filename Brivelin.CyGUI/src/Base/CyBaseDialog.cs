@@ -324,12 +324,12 @@ namespace Brivelin.CyGUI.Base
 				Close();
 		}
 
-		private void btnHelp_Click(object a, EventArgs c)
+		private void btnHelp_Click(object sender, EventArgs e)
 		{
 			// A null HelpPage is treated like an empty one.
-			string b = HelpPage;
-			if (b == null)
-				b = "";
+			string helpPage = HelpPage;
+			if (helpPage == null)
+				helpPage = "";
 
 			switch (HelpType)
 			{
@@ -339,13 +339,13 @@ namespace Brivelin.CyGUI.Base
 				case DialogHelpType.HtmlPage:
 					// An HtmlPage request without a page name falls back to the table of contents
 					// instead of opening an empty topic.
-					if (String.IsNullOrEmpty(b))
+					if (String.IsNullOrEmpty(helpPage))
 					{
 						Help.ShowHelp(this, HelpFile, HelpNavigator.TableOfContents);
 					}
 					else
 					{
-						Help.ShowHelp(this, HelpFile, b);
+						Help.ShowHelp(this, HelpFile, helpPage);
 					}
 					break;
 				case DialogHelpType.Index:
@@ -353,7 +353,7 @@ namespace Brivelin.CyGUI.Base
 					break;
 				case DialogHelpType.Search:
 					// The search keyword may be empty. It is passed on unchanged.
-					Help.ShowHelp(this, HelpFile, HelpNavigator.Find, b);
+					Help.ShowHelp(this, HelpFile, HelpNavigator.Find, helpPage);
 					break;
 				default:
 					Help.ShowHelp(this, HelpFile, HelpNavigator.TableOfContents);
