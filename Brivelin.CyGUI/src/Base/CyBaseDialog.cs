@@ -465,7 +465,7 @@ namespace Brivelin.CyGUI.Base
 			Logging.Log(this, "ActivateFirstControl", "Override 'CyBaseDialog.ActivateFirstControl' to provide automatic focus handling!", LoggingType.Debug);
 		}
 
-		internal virtual void OnDialogUpdate( CyDialogUpdateEventArgs a )
+		internal virtual void OnDialogUpdate( CyDialogUpdateEventArgs e )
 		{
 			// Needed by child dialog forms
 		}
