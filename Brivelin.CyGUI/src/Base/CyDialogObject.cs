@@ -21,7 +21,7 @@ namespace Brivelin.CyGUI.Base {
 
         #region Dispose method exept GUI part
 
-        private bool gc;
+        private bool disposed;
 
         /// <summary>
         /// Virtual Dispose method gets implicityly called by dialog, if dialog is closed.
@@ -32,7 +32,7 @@ namespace Brivelin.CyGUI.Base {
             // The flag is set even when the call comes without disposing, so later calls free
             // nothing; data sets are only disposed when disposing is true and this is the first
             // call.
-            if (!gc) {
+            if (!disposed) {
                 if (disposing) {
                     //free managed resources here
                     foreach (CyDialogData data in dataObjects) {
@@ -40,7 +40,7 @@ namespace Brivelin.CyGUI.Base {
                     }
                 }
             }
-            gc = true;
+            disposed = true;
         }
 
         /// <summary>
