@@ -773,8 +773,7 @@ namespace Brivelin.CyGUI.Base.Design
             info.pt.x = location.X;
             info.pt.y = location.Y;
             User32Api.SendMessage(this.mDialogTree.TreeControl.Handle, User32Api.TVM_HITTEST, 0, ref info);
-            bool flag = (info.flags & User32Api.TVHT_ONITEMBUTTON) != 0;
-            return flag;
+            return (info.flags & User32Api.TVHT_ONITEMBUTTON) != 0;
         }
 		#endregion
 	}
