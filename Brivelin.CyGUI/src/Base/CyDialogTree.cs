@@ -566,8 +566,7 @@ namespace Brivelin.CyGUI.Base
         return null;
       }
 
-      var pageNode = this.pageNodeTable[nodeAtPoint] as CyPageNode;
-      return pageNode;
+      return this.pageNodeTable[nodeAtPoint] as CyPageNode;
     }
     #endregion
 
