@@ -527,8 +527,7 @@ namespace Brivelin.CyGUI.Controls
     public bool SelectItem(StructuredListViewItem itemToSelect)
     {
       // Returns false when the item is not among the current list items or is a level-up entry.
-      bool result = InternalSelectItem(itemToSelect);
-      return result;
+      return InternalSelectItem(itemToSelect);
     }
 
 
