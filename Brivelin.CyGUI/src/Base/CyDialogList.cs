@@ -184,8 +184,8 @@ namespace Brivelin.CyGUI.Base
 
                 // DoSelectPage returns true when a handler cancels the change; the list bar is
                 // then left as it was.
-                bool rlTruncated = DoSelectPage(value);
-                if (!rlTruncated)
+                bool cancel = DoSelectPage(value);
+                if (!cancel)
                 {
                     // The flag keeps listBar_ItemClick from running DoSelectPage a second time
                     // when the item is selected below.
