@@ -295,9 +295,9 @@ namespace Brivelin.CyGUI.Controls
 			else
 			{
 				int caretPos = textBox.SelectionStart;
-				string text1 = textBox.Text.Substring(0, caretPos);
-				string text2 = textBox.Text.Substring(caretPos, textBox.Text.Length - caretPos);
-				textBox.Text = text1 + "\n" + text2;
+				string textBeforeCaret = textBox.Text.Substring(0, caretPos);
+				string textAfterCaret = textBox.Text.Substring(caretPos, textBox.Text.Length - caretPos);
+				textBox.Text = textBeforeCaret + "\n" + textAfterCaret;
 				textBox.SelectionStart = caretPos + 1;
 			}
 		}
