@@ -12,10 +12,10 @@ namespace Brivelin.CyGUI.Controls
 		/// <summary>
 		/// Compares two CatalogListViewItems by their names.
 		/// </summary>
-		public int Compare(object obj1, object obj2)
+		public int Compare(object x, object y)
 		{
-			CatalogListViewItem one = (CatalogListViewItem) obj1;
-			CatalogListViewItem two = (CatalogListViewItem) obj2;
+			CatalogListViewItem one = (CatalogListViewItem) x;
+			CatalogListViewItem two = (CatalogListViewItem) y;
 			
 			// A failed cast throws InvalidCastException before this check, so this branch only
 			// catches null arguments.
