@@ -12,12 +12,12 @@ namespace Brivelin.CyGUI.Controls
     /// <summary>
     /// Compares two objects.
     /// </summary>
-    public int Compare(object obj1, object obj2)
+    public int Compare(object x, object y)
     {
       // A direct cast throws InvalidCastException for other types before the null check is
       // reached; that check only catches null items.
-      StructuredListViewItem item1 = (StructuredListViewItem) obj1;
-      StructuredListViewItem item2 = (StructuredListViewItem) obj2;
+      StructuredListViewItem item1 = (StructuredListViewItem) x;
+      StructuredListViewItem item2 = (StructuredListViewItem) y;
       if (item1 == null || item2 == null)
       {
         throw new BaseArgumentException("CompareTo: 'object' is not a 'StructuredListViewItem'.");
