@@ -776,7 +776,7 @@ namespace Brivelin.CyGUI.Base
 			}
 			else
 			{
-				if ((bool)visibleParentControl.Visible)
+				if (visibleParentControl.Visible)
 				{
 					DoLayout();
 				}
