@@ -235,7 +235,7 @@ namespace Brivelin.CyGUI.Base
 					formProps.IconizedTop = config.GetValue<int>("IconizedTop", 0);
 					// A missing WindowState entry defaults to Normal, unlike the Maximized default
 					// used when the whole category is missing.
-					formProps.WindowState = (int)config.GetValue<int>("WindowState", (int)FormWindowState.Normal);
+					formProps.WindowState = config.GetValue<int>("WindowState", (int)FormWindowState.Normal);
 				}
 
 				// Stored values are passed through Validate with initialClientRect before they are
