@@ -221,9 +221,9 @@ namespace Brivelin.CyCatalog
 
 						if (subCategories != null)
 						{
-							foreach (object obj2 in subCategories)
+							foreach (object subCategory in subCategories)
 							{
-								ProducerCatalogCategory catalogCategoryData = (ProducerCatalogCategory)obj2;
+								ProducerCatalogCategory catalogCategoryData = (ProducerCatalogCategory)subCategory;
 								UltraTreeNode node = new UltraTreeNode();
 								node.Text = catalogCategoryData.CategoryDescription;
 								node.Tag = catalogCategoryData;
