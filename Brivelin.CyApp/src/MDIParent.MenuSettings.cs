@@ -34,13 +34,13 @@ namespace Brivelin.CyApp
             ToolBase result = null;
             Infragistics.Win.Appearance a = new Infragistics.Win.Appearance();
             // Document-related entries start enabled only while at least one document is open.
-            bool hArea = (Brivelin.CyCore.Application.DocList.Count > 0) ? true : false;
+            bool hasDocuments = (Brivelin.CyCore.Application.DocList.Count > 0) ? true : false;
 
             if (cmm.MenuEntryType == MenuEntry.EntryType.Normal)
             {
                 ButtonTool but = new ButtonTool(cmm.EntryID.ToString());
                 if (cmm.DocumentRelated == true)
-                    but.SharedProps.Enabled = hArea;
+                    but.SharedProps.Enabled = hasDocuments;
                 result = but;
                 MainToolbarsManager.Tools.Add(result);
                 l.Add(new KeyValuePair<ToolBase, MenuEntry>(result, cmm));
@@ -49,7 +49,7 @@ namespace Brivelin.CyApp
             {
                 StateButtonTool stateBut = new StateButtonTool(cmm.EntryID.ToString());
                 if (cmm.DocumentRelated == true)
-                    stateBut.SharedProps.Enabled = hArea;
+                    stateBut.SharedProps.Enabled = hasDocuments;
                 if (cmm.ImageIndex < 0)
                     stateBut.MenuDisplayStyle = StateButtonMenuDisplayStyle.DisplayCheckmark;
                 else
