@@ -34,7 +34,7 @@ namespace Brivelin.CyApp
             ToolBase result = null;
             Infragistics.Win.Appearance a = new Infragistics.Win.Appearance();
             // Document-related entries start enabled only while at least one document is open.
-            bool hasDocuments = (Brivelin.CyCore.Application.DocList.Count > 0) ? true : false;
+            bool hasDocuments = Brivelin.CyCore.Application.DocList.Count > 0;
 
             if (cmm.MenuEntryType == MenuEntry.EntryType.Normal)
             {
