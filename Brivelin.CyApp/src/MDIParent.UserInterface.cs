@@ -544,7 +544,7 @@ namespace Brivelin.CyApp {
                         // StateButtonTool in m_objHowToolbar are skipped.
                         StateButtonTool lStateButtonTool = (m_objHowToolbar.Tools[subToolData.ToolID.ToString()]) as StateButtonTool;
                         if (lStateButtonTool != null) {
-                            lStateButtonTool.Checked = subToolData.ToolID.Equals(lToolData.ToolID) ? true : false;
+                            lStateButtonTool.Checked = subToolData.ToolID.Equals(lToolData.ToolID);
                         }
                     }
                 }
