@@ -227,7 +227,7 @@ namespace Brivelin.CyApp {
 
                 Document lDoc = Application.ActiveDocument;
                 if (lDoc != null) {
-                    BFoilInternal lDocAerodynamicDesign = null;
+                    BFoilInternal lInternalFoil = null;
                     {
                         BaseObject lBaseObject1;
                         // The loop keeps the first BFoilInternal in the document group. A document
@@ -235,14 +235,14 @@ namespace Brivelin.CyApp {
                         foreach (IBaseObject lBaseObject in lDoc.DocumentGroup.BaseObjectList) {
                             lBaseObject1 = (BaseObject)lBaseObject;
 
-                            lDocAerodynamicDesign = lBaseObject1 as BFoilInternal;
+                            lInternalFoil = lBaseObject1 as BFoilInternal;
 
-                            if (lDocAerodynamicDesign != null) {
+                            if (lInternalFoil != null) {
                                 break;
                             }
                         }
                     }
-                    if (lDocAerodynamicDesign == null) {
+                    if (lInternalFoil == null) {
                         throw new BaseNullReferenceException("UpdateDocumentUI: internalFoil is null!");
                     }
                     // Update ComboBox
@@ -253,7 +253,7 @@ namespace Brivelin.CyApp {
                     {
                         BaseObject lBaseObject;
                         ValueListItem lTmpViewPointItem = null;
-                        foreach (IBaseObject lTmpBaseObject in lDocAerodynamicDesign.BaseObjectList) {
+                        foreach (IBaseObject lTmpBaseObject in lInternalFoil.BaseObjectList) {
                             lBaseObject = (BaseObject)lTmpBaseObject;
                             BViewPoint lBViewPoint = lBaseObject as BViewPoint;
                             // Only BViewPoint objects are listed, in the order of the foil's
