@@ -84,14 +84,14 @@ namespace Brivelin.CyApp
 				#region Fire button's assigned functions
 
 				// Find parent toolbar
-				ToolBase curTool2 = e.Tool;
-				UltraToolbar parentToolbar = curTool2.OwningToolbar;
+				ToolBase clickedTool = e.Tool;
+				UltraToolbar parentToolbar = clickedTool.OwningToolbar;
 				// A tool inside a menu has no owning toolbar of its own. The loop climbs the
 				// owning menus until it reaches the top-level tool, whose toolbar decides the
 				// action. If the climb ends at null, no toolbar action runs.
-				if (parentToolbar == null && curTool2.OwnerIsMenu)
+				if (parentToolbar == null && clickedTool.OwnerIsMenu)
 				{
-                    ToolBase grandparent = curTool2;
+                    ToolBase grandparent = clickedTool;
 					while (grandparent != null && grandparent.OwnerIsMenu)
 						grandparent = grandparent.OwningMenu;
 					if (grandparent != null)
@@ -107,11 +107,11 @@ namespace Brivelin.CyApp
                         case "Window":
 							break; // No work needs to be done.
 						case "What":
-							CheckExclusiveTool(curTool2, parentToolbar, false);
-                            CheckExclusiveTool(curTool2, m_objModificationToolbar, false);
+							CheckExclusiveTool(clickedTool, parentToolbar, false);
+                            CheckExclusiveTool(clickedTool, m_objModificationToolbar, false);
 							break;
 						case "How":
-							CheckExclusiveTool(curTool2, parentToolbar, true);
+							CheckExclusiveTool(clickedTool, parentToolbar, true);
 							foreach (object buttonDescription in m_temporaryHowButtons)
 							{
                                 ButtonDescriptor bd = buttonDescription as ButtonDescriptor;
@@ -120,25 +120,25 @@ namespace Brivelin.CyApp
 									// Buttons on the How toolbar are keyed by the descriptor's
 									// GUID string, which is how a click is matched to its
 									// descriptor. If several descriptors match, the last one wins.
-									if (bd.ButtonGuid.ToString() == curTool2.Key)
+									if (bd.ButtonGuid.ToString() == clickedTool.Key)
                                         fireAtEnd = bd; // Event from the button descriptor list fires last.
 								}
 							}
 							break;
 						case "PlugIn":
-							CheckExclusiveTool(curTool2, parentToolbar, false);
-							CheckExclusiveTool(curTool2, m_objWhatToolbar, false);
+							CheckExclusiveTool(clickedTool, parentToolbar, false);
+							CheckExclusiveTool(clickedTool, m_objWhatToolbar, false);
 							// The plug-in drop-down takes the clicked tool's image and caption, so
 							// it shows the last plug-in that was chosen.
-							tlsWhatTools.SharedProps.AppearancesSmall.Appearance.Image = curTool2.SharedProps.AppearancesSmall.Appearance.Image;
-							tlsWhatTools.SharedProps.Caption = curTool2.SharedProps.Caption;
+							tlsWhatTools.SharedProps.AppearancesSmall.Appearance.Image = clickedTool.SharedProps.AppearancesSmall.Appearance.Image;
+							tlsWhatTools.SharedProps.Caption = clickedTool.SharedProps.Caption;
 							break;
 						case "Modification":
-							CheckExclusiveTool(curTool2, parentToolbar, false);
-							CheckExclusiveTool(curTool2, m_objWhatToolbar, false);
+							CheckExclusiveTool(clickedTool, parentToolbar, false);
+							CheckExclusiveTool(clickedTool, m_objWhatToolbar, false);
 							// Preferences state is refreshed only when the click came from the t_Modifications
 							// menu.
-							if (curTool2.OwnerIsMenu && curTool2.Owner == t_Modifications)
+							if (clickedTool.OwnerIsMenu && clickedTool.Owner == t_Modifications)
 								SetPreferencesState();
 
                             SetSelectionMode(false);
