@@ -157,9 +157,9 @@ namespace Brivelin.CyApp
                     MainToolbarsManager.Tools.Add(t);
                     // The group separator is set on the instance returned by AddTool, not on the
                     // shared tool t.
-                    ToolBase tb2 = m_objHowToolbar.Tools.AddTool(t.Key);
-                    if (tb2 != null && data.FirstInGroup == true)
-                        tb2.InstanceProps.IsFirstInGroup = true;
+                    ToolBase toolInstance = m_objHowToolbar.Tools.AddTool(t.Key);
+                    if (toolInstance != null && data.FirstInGroup == true)
+                        toolInstance.InstanceProps.IsFirstInGroup = true;
                 }
             }
             catch (Exception ex)
