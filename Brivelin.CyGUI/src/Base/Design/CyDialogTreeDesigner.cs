@@ -413,10 +413,10 @@ namespace Brivelin.CyGUI.Base.Design
 						case 0x202: // WM_LBUTTONUP
 							if (mIsDragging)
 							{
-								IntPtr pos2 = m.WParam;
+								IntPtr keyState = m.WParam;
 								// Bit 0x8 of WParam is MK_CONTROL: with Ctrl held the node is
 								// dropped as the target's first child, otherwise as its sibling.
-								bool ctrlIsDown = ((pos2.ToInt32() & 0x8) != 0);
+								bool ctrlIsDown = ((keyState.ToInt32() & 0x8) != 0);
 								DoDragDrop(this.mDragNode, this.mDropTargetNode, ctrlIsDown);
 
 								if (this.mDropTargetNode != null)
