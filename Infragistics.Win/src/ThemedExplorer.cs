@@ -2301,17 +2301,17 @@ namespace Infragistics.Win
             {
                 get
                 {
-                    StringBuilder sb1 = new StringBuilder(255);
-                    StringBuilder sb2 = new StringBuilder(255);
-                    StringBuilder sb3 = new StringBuilder(255);
+                    StringBuilder themeFileBuffer = new StringBuilder(255);
+                    StringBuilder colorNameBuffer = new StringBuilder(255);
+                    StringBuilder sizeBuffer = new StringBuilder(255);
 
                     // Only the file name and colour name are needed, so the size buffer is passed
                     // as null.
-                    XPThemes.NativeWindowMethods.GetCurrentThemeName(sb1, sb1.Capacity, sb2,
-                        sb2.Capacity, null, sb3.Capacity);
+                    XPThemes.NativeWindowMethods.GetCurrentThemeName(themeFileBuffer, themeFileBuffer.Capacity, colorNameBuffer,
+                        colorNameBuffer.Capacity, null, sizeBuffer.Capacity);
 
-                    string themeFileName = sb1.ToString();
-                    string themeName     = sb2.ToString();
+                    string themeFileName = themeFileBuffer.ToString();
+                    string themeName     = colorNameBuffer.ToString();
 
                     if (File.Exists(themeFileName))
                     {
