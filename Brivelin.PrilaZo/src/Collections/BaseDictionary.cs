@@ -64,14 +64,14 @@ namespace Brivelin.PrilaZo.Collections
 			{
 				this.dataVersion = info.GetInt32("dataVersion");
 				int Count = info.GetInt32("count");
-				Type t1 = typeof(TKey);
-				Type t2 = typeof(TValue);
+				Type keyType = typeof(TKey);
+				Type valueType = typeof(TValue);
 				for (int i = 0; i < Count; i++)
 				{
 					// Entries are read by index from 0 to count-1, matching the order in which
 					// GetObjectData wrote them.
-					this.Add((TKey)info.GetValue(string.Format(DICTIONARY_KEY_ENUM_NAME, i), t1),
-					         (TValue)info.GetValue(string.Format(DICTIONARY_VALUE_ENUM_NAME, i), t2));
+					this.Add((TKey)info.GetValue(string.Format(DICTIONARY_KEY_ENUM_NAME, i), keyType),
+					         (TValue)info.GetValue(string.Format(DICTIONARY_VALUE_ENUM_NAME, i), valueType));
 				}
 			}
 			catch (Exception ex)
