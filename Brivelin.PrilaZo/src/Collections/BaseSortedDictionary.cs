@@ -63,10 +63,10 @@ namespace Brivelin.PrilaZo.Collections
 			try
 			{
 				this.dataVersion = info.GetInt32("dataVersion");
-				int Count = info.GetInt32("count");
+				int count = info.GetInt32("count");
 				Type keyType = typeof(TKey);
 				Type valueType = typeof(TValue);
-				for (int i = 0; i < Count; i++)
+				for (int i = 0; i < count; i++)
 				{
 					// Entries are read by index from 0 to count-1. The sorted dictionary orders
 					// them itself as they are added.
