@@ -104,11 +104,11 @@ namespace Brivelin.PrilaZo.IO
                 IORegistry[CyFileType.Video].WritableFileTypes.Add(new FileTypeDescription(ResourceHelper.GetString("strVideoFileDescription"), ".avi"));
                 
                 // Create default image categories. Useful for commonly searched image categories.
-                FileTypeCategory category = new FileTypeCategory(FileTypeCategoryType.Backgrounds, CyFileType.Image, -1);
-                IOCategories.Add(category);
+                FileTypeCategory backgroundsCategory = new FileTypeCategory(FileTypeCategoryType.Backgrounds, CyFileType.Image, -1);
+                IOCategories.Add(backgroundsCategory);
 
-                FileTypeCategory category2 = new FileTypeCategory(FileTypeCategoryType.NormalMaps, CyFileType.Image, -1);
-                IOCategories.Add(category2);
+                FileTypeCategory normalMapsCategory = new FileTypeCategory(FileTypeCategoryType.NormalMaps, CyFileType.Image, -1);
+                IOCategories.Add(normalMapsCategory);
 
                 initialized = true;
             }
