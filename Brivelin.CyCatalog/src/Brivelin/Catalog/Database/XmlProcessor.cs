@@ -967,9 +967,9 @@ namespace Brivelin.Catalog.Database
                 producer.SmallIcon.Save(memThumb, System.Drawing.Imaging.ImageFormat.Png);
                 string b64Image = Convert.ToBase64String(memThumb.ToArray());
 
-                XmlElement pSubNodePicture1 = pXmlDocument.CreateElement("SmallIcon");
-                pSubNodePicture1.SetAttribute("Picture", b64Image);
-                node.AppendChild(pSubNodePicture1);
+                XmlElement pSubNodeSmallIcon = pXmlDocument.CreateElement("SmallIcon");
+                pSubNodeSmallIcon.SetAttribute("Picture", b64Image);
+                node.AppendChild(pSubNodeSmallIcon);
                 memThumb.Close();
 
             }
@@ -978,15 +978,15 @@ namespace Brivelin.Catalog.Database
             {
                 memThumb = new MemoryStream();
                 producer.Logo.Save(memThumb, System.Drawing.Imaging.ImageFormat.Png);
-                string b64Image1 = Convert.ToBase64String(memThumb.ToArray());
+                string b64Logo = Convert.ToBase64String(memThumb.ToArray());
 
-                XmlElement pSubNodePicture2 = pXmlDocument.CreateElement("Logo");
-                XmlNode pSubNodePicture2Value = pXmlDocument.CreateElement("value");
-                pSubNodePicture2Value.InnerText = b64Image1;
-                pSubNodePicture2.AppendChild(pSubNodePicture2Value);
-                pSubNodePicture2.SetAttribute("PictureName", "Logo");
-                pSubNodePicture2.SetAttribute("type", producer.Logo.GetType().ToString());
-                node.AppendChild(pSubNodePicture2);
+                XmlElement pSubNodeLogo = pXmlDocument.CreateElement("Logo");
+                XmlNode pSubNodeLogoValue = pXmlDocument.CreateElement("value");
+                pSubNodeLogoValue.InnerText = b64Logo;
+                pSubNodeLogo.AppendChild(pSubNodeLogoValue);
+                pSubNodeLogo.SetAttribute("PictureName", "Logo");
+                pSubNodeLogo.SetAttribute("type", producer.Logo.GetType().ToString());
+                node.AppendChild(pSubNodeLogo);
 
 
                 memThumb.Close();
