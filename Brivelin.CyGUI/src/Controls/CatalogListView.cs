@@ -1059,14 +1059,14 @@ namespace Brivelin.CyGUI.Controls {
             // Instantiate the 'ImageList' components
             m_SmallImageList = new System.Windows.Forms.ImageList(components);
             m_SmallImageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-            m_SmallImageList.ImageSize = new System.Drawing.Size(24, 24);
+            m_SmallImageList.ImageSize = new System.Drawing.Size(SmallImageWidth, SmallImageHeight);
             m_SmallImageList.TransparentColor = Color.Magenta;
 
             this.SmallImageList = m_SmallImageList;
 
             m_LargeImageList = new System.Windows.Forms.ImageList(components);
             m_LargeImageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-            m_LargeImageList.ImageSize = new System.Drawing.Size(48, 48);
+            m_LargeImageList.ImageSize = new System.Drawing.Size(LargeImageWidth, LargeImageHeight);
             m_LargeImageList.TransparentColor = Color.Magenta;
 
             this.LargeImageList = m_LargeImageList;
@@ -1075,7 +1075,7 @@ namespace Brivelin.CyGUI.Controls {
             // between the two other lists ('m_SmallImageList' and 'm_LargeImageList')
             m_SmallImageStandardIcons = new System.Windows.Forms.ImageList(components);
             m_SmallImageStandardIcons.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-            m_SmallImageStandardIcons.ImageSize = new System.Drawing.Size(24, 24);
+            m_SmallImageStandardIcons.ImageSize = new System.Drawing.Size(SmallImageWidth, SmallImageHeight);
             m_SmallImageStandardIcons.TransparentColor = Color.Magenta;
 
             m_SmallImageStandardIcons.Images.Add(
@@ -1089,7 +1089,7 @@ namespace Brivelin.CyGUI.Controls {
 
             m_LargeImageStandardIcons = new System.Windows.Forms.ImageList(components);
             m_LargeImageStandardIcons.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-            m_LargeImageStandardIcons.ImageSize = new System.Drawing.Size(48, 48);
+            m_LargeImageStandardIcons.ImageSize = new System.Drawing.Size(LargeImageWidth, LargeImageHeight);
             m_LargeImageStandardIcons.TransparentColor = Color.Magenta;
 
             m_LargeImageStandardIcons.Images.Add(
