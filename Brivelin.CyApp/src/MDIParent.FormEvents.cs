@@ -75,9 +75,9 @@ namespace Brivelin.CyApp
 				}
                 else if (e.Tool.Key != "SectionViewHow1" && e.Tool.Key != "SectionViewHow2")
 				{
-                    StateButtonTool ans = GetButton(m_objWindowToolbar.Tools, "NewSectionView");
-					if (ans != null && ans.Checked)
-                        ans.Checked = false;
+                    StateButtonTool newSectionViewButton = GetButton(m_objWindowToolbar.Tools, "NewSectionView");
+					if (newSectionViewButton != null && newSectionViewButton.Checked)
+                        newSectionViewButton.Checked = false;
 				}
 				#endregion
 
