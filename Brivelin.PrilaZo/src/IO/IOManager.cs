@@ -167,14 +167,14 @@ namespace Brivelin.PrilaZo.IO
         /// <returns>The loader, or null.</returns>
         public static ILoader FindLoaderByExtension(string fileName)
         {
-            ILoader temp = null;
+            ILoader loader = null;
             foreach (IORegister ioReg in IORegistry)
             {
-                temp = ioReg.FindLoaderByExtension(fileName);
-                if (temp != null)
+                loader = ioReg.FindLoaderByExtension(fileName);
+                if (loader != null)
                     break;
             }
-            return temp;
+            return loader;
         }
 
         /// <summary>
@@ -185,14 +185,14 @@ namespace Brivelin.PrilaZo.IO
         /// <returns>The loader, or null.</returns>
         public static ILoader FindLoaderByFilter(IFileTypeDescription filter)
         {
-            ILoader temp = null;
+            ILoader loader = null;
             foreach (IORegister ioReg in IORegistry)
             {
-                temp = ioReg.FindLoaderByFilter(filter);
-                if (temp != null)
+                loader = ioReg.FindLoaderByFilter(filter);
+                if (loader != null)
                     break;
             }
-            return temp;
+            return loader;
         }
 
         /// <summary>
@@ -204,14 +204,14 @@ namespace Brivelin.PrilaZo.IO
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0"), SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public static ILoader FindLoaderByFilter(IFileTypeDescriptionList filterList)
         {
-            ILoader temp = null;
+            ILoader loader = null;
             foreach (IORegister ioReg in IORegistry)
             {
-                temp = ioReg.FindLoaderByFilter(filterList);
-                if (temp != null)
+                loader = ioReg.FindLoaderByFilter(filterList);
+                if (loader != null)
                     break;
             }
-            return temp;
+            return loader;
         }
 
         /// <summary>
