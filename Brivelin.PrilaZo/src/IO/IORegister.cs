@@ -437,8 +437,8 @@ namespace Brivelin.PrilaZo.IO
                 int typeIndex = (int)fileType;
                 if (typeIndex < 0 || typeIndex >= List.Count)
                     return null;
-                IORegister tmp = List[typeIndex] as IORegister;
-                return (tmp != null && tmp.FileType == fileType) ? tmp : null;
+                IORegister register = List[typeIndex] as IORegister;
+                return (register != null && register.FileType == fileType) ? register : null;
             }
         }
         
