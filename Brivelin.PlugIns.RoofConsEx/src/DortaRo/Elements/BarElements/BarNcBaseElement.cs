@@ -78,13 +78,13 @@ namespace DortaRo.Elements.BarElements
             {
                 return null;
             }
-            foreach (object obj2 in props)
+            foreach (object prop in props)
             {
-                if (!(obj2 is BarNcBaseProperties))
+                if (!(prop is BarNcBaseProperties))
                 {
                     continue;
                 }
-                return (obj2 as BarNcBaseProperties);
+                return (prop as BarNcBaseProperties);
             }
             return null;
         }
