@@ -204,9 +204,9 @@ namespace DortaRo.Elements.BarElements
                 // written, no box event fires, and no subtraction of other elements runs.
                 if (this.mExternResultObjs != null)
                 {
-                    foreach (SolidObj obj2 in this.mExternResultObjs)
+                    foreach (SolidObj resultObj in this.mExternResultObjs)
                     {
-                        Solid mCySolid = obj2.mCySolid;
+                        Solid mCySolid = resultObj.mCySolid;
                         base.solids.Add(mCySolid);
                     }
                     return;
@@ -234,12 +234,12 @@ namespace DortaRo.Elements.BarElements
                 // marker, so both, either or neither may be drawn.
                 if (!FlagSet.AnyFlagsSet(this.viewTypeFlags, 1) && (solids != null))
                 {
-                    foreach (SolidObj obj3 in solids)
+                    foreach (SolidObj solidObj in solids)
                     {
-                        Solid item = obj3.mCySolid;
+                        Solid item = solidObj.mCySolid;
                         // Each solid gets the inverse of its placement matrix so textures stay
                         // fixed to the part rather than to world space.
-                        item.TextureMatrixInverted = Matrix34.Invert(obj3.mMatrix);
+                        item.TextureMatrixInverted = Matrix34.Invert(solidObj.mMatrix);
                         base.solids.Add(item);
                     }
                     AECEvents.FireOnCreateBoxElement(this, new AECEventArgs(solids));
