@@ -395,8 +395,8 @@ namespace DortaRo.Elements.BarElements
                 return false;
             }
             double distanceTo = refPoint.GetDistanceTo(matrix.Origin);
-            double num2 = refPoint.GetDistanceTo(matrix.MultPointX(boxSize.x));
-            onBegin = distanceTo < num2;
+            double distanceToEnd = refPoint.GetDistanceTo(matrix.MultPointX(boxSize.x));
+            onBegin = distanceTo < distanceToEnd;
             return true;
         }
 
