@@ -485,9 +485,9 @@ namespace DortaRo.Elements.BarElements
                 {
                     // Manually edited axes are drawn in thin blue in plan and section so they
                     // stand out from computed ones.
-                    bool calledDirectly = this.NcBaseProperties.IsManuel(ComponentManuelFlags.MANUEL_AXIS);
+                    bool manualAxis = this.NcBaseProperties.IsManuel(ComponentManuelFlags.MANUEL_AXIS);
                     LineProperties lp = null;
-                    if (calledDirectly)
+                    if (manualAxis)
                     {
                         lp = new LineProperties(0.25f, Color.RoyalBlue);
                     }
@@ -512,7 +512,7 @@ namespace DortaRo.Elements.BarElements
                 }
                 else if (viewMan is ViewManSection)
                 {
-                    bool calledDirectly = FlagSet.AnyFlagsSet(this.NcBaseProperties.ManuelStatus, (int)ComponentManuelFlags.MANUEL_AXIS);
+                    bool manualAxis = FlagSet.AnyFlagsSet(this.NcBaseProperties.ManuelStatus, (int)ComponentManuelFlags.MANUEL_AXIS);
                     AECEventArgs args = new AECEventArgs(viewMan, eAECEventArgsDescription.LineStyleRequest);
                     // A handler may answer with its own line style through returnedData; only when
                     // none comes back does the manual-axis colour apply.
@@ -525,7 +525,7 @@ namespace DortaRo.Elements.BarElements
                     else
                     {
                         LineProperties lp = null;
-                        if (calledDirectly)
+                        if (manualAxis)
                         {
                             lp = new LineProperties(0.25f, Color.RoyalBlue);
                         }
