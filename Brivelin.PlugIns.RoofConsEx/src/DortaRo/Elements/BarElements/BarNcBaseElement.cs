@@ -402,8 +402,7 @@ namespace DortaRo.Elements.BarElements
 
         public override object GetRebuildElement(object sender, TreeMutationReason reason)
         {
-            TreeMutationReason reason2 = reason;
-            return base.GetRebuildElement(sender, reason2);
+            return base.GetRebuildElement(sender, reason);
         }
 
         public Vector3 GetBBoxSize()
@@ -461,8 +460,7 @@ namespace DortaRo.Elements.BarElements
 
         public override object GetUpdateData(TreeMutationReason reason)
         {
-            TreeMutationReason reason2 = reason;
-            if (reason2 == TreeMutationReason.Destroy)
+            if (reason == TreeMutationReason.Destroy)
             {
                 return null;
             }
