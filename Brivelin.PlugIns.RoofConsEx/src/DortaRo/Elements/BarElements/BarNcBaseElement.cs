@@ -409,16 +409,16 @@ namespace DortaRo.Elements.BarElements
         {
             try
             {
-                Vector3 vector = null;
-                Vector3 vector2 = null;
+                Vector3 boxMin = null;
+                Vector3 boxMax = null;
                 Matrix34 matrix = null;
                 NcNode bough = this.Bough;
                 // Only boughs whose type lies in 10000 to 11000 are treated as beams; any other
                 // type, or a failed box query, yields null.
-                if (((bough.Typ >= 0x2710) && (bough.Typ <= 0x2af8)) && bough.BeamGetLocalBox(bough.SolidObject == null, ref vector, ref vector2, ref matrix))
+                if (((bough.Typ >= 0x2710) && (bough.Typ <= 0x2af8)) && bough.BeamGetLocalBox(bough.SolidObject == null, ref boxMin, ref boxMax, ref matrix))
                 {
                     // The size is the difference of the local box corners.
-                    return (vector2 - vector);
+                    return (boxMax - boxMin);
                 }
                 return null;
             }
