@@ -113,14 +113,14 @@ namespace Brivelin.PlugIns.RoofConstruction
         /// </summary>
         private int IndexOf(RoofSection allSection)
         {
-            int num = 0;
+            int index = 0;
             foreach (RoofSection section in this.mSections)
             {
                 if (section.Equals(allSection))
                 {
-                    return num;
+                    return index;
                 }
-                num++;
+                index++;
             }
             return -1;
         }
