@@ -149,28 +149,28 @@ namespace Brivelin.PlugIns.RoofConstruction
             this.sketchDynamic.Clear(false);
             // The bounds start at +/-1E+99 so the first point replaces both. With no surfaces they
             // stay there, and the world size comes out negative.
-            Vector2 point = new Vector2(1E+99, 1E+99);
-            Vector2 vector2 = new Vector2(-1E+99, -1E+99);
+            Vector2 minPoint = new Vector2(1E+99, 1E+99);
+            Vector2 maxPoint = new Vector2(-1E+99, -1E+99);
             foreach (CyRoofSurface surface in this.mSurfaces)
             {
-                foreach (Vector3 vector3 in surface.Points)
+                foreach (Vector3 surfacePoint in surface.Points)
                 {
-                    point.x = Util.Min(point.x, vector3.x);
-                    point.y = Util.Min(point.y, vector3.y);
-                    vector2.x = Util.Max(vector2.x, vector3.x);
-                    vector2.y = Util.Max(vector2.y, vector3.y);
+                    minPoint.x = Util.Min(minPoint.x, surfacePoint.x);
+                    minPoint.y = Util.Min(minPoint.y, surfacePoint.y);
+                    maxPoint.x = Util.Max(maxPoint.x, surfacePoint.x);
+                    maxPoint.y = Util.Max(maxPoint.y, surfacePoint.y);
                 }
             }
-            double x = (point.x + vector2.x) * 0.5;
-            double y = (point.y + vector2.y) * 0.5;
+            double x = (minPoint.x + maxPoint.x) * 0.5;
+            double y = (minPoint.y + maxPoint.y) * 0.5;
             // The view is 10% larger than the bounds, e.g. a roof 10 wide by 8 deep gives a view
             // of 11 by 8.8.
-            double num3 = 1.1 * (vector2.x - point.x);
-            double num4 = 1.1 * (vector2.y - point.y);
+            double worldWidth = 1.1 * (maxPoint.x - minPoint.x);
+            double worldHeight = 1.1 * (maxPoint.y - minPoint.y);
             Vector2 centerPoint = new Vector2(x, y);
             this.sketchDynamic.WorldOrigin = centerPoint;
-            this.sketchDynamic.WorldWidth = num3;
-            this.sketchDynamic.WorldHeight = num4;
+            this.sketchDynamic.WorldWidth = worldWidth;
+            this.sketchDynamic.WorldHeight = worldHeight;
             foreach (Poly3 poly in this.mSurfaces)
             {
                 CyRoofSurface surface2 = (CyRoofSurface) poly;
