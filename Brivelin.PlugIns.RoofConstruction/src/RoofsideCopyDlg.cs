@@ -232,15 +232,15 @@ namespace Brivelin.PlugIns.RoofConstruction
                 {
                     continue;
                 }
-                Vector3 vector4 = ray.Org + (ray.Dir * lambdaInterSection);
-                Poly2 poly2 = new Poly2();
-                foreach (Vector3 vector5 in surface.Points)
+                Vector3 hitPoint = ray.Org + (ray.Dir * lambdaInterSection);
+                Poly2 outline = new Poly2();
+                foreach (Vector3 surfacePoint in surface.Points)
                 {
-                    poly2.Points.Add(new Vector2(vector5.x, vector5.y));
+                    outline.Points.Add(new Vector2(surfacePoint.x, surfacePoint.y));
                 }
                 // The hit point is tested against the face outline projected onto XY, so the face
                 // is treated from above.
-                if (!poly2.IsPointInside(new Vector2(vector4.x, vector4.y), true, false))
+                if (!outline.IsPointInside(new Vector2(hitPoint.x, hitPoint.y), true, false))
                 {
                     continue;
                 }
@@ -257,12 +257,12 @@ namespace Brivelin.PlugIns.RoofConstruction
                 return null;
             }
             CyRoofSurface returnValue = null;
-            double num2 = 1E+100;
+            double nearestLambda = 1E+100;
             for (int i = 0; i < list.Count; i++)
             {
-                if (collection[i].Value < num2)
+                if (collection[i].Value < nearestLambda)
                 {
-                    num2 = collection[i].Value;
+                    nearestLambda = collection[i].Value;
                     returnValue = list[i] as CyRoofSurface;
                 }
             }
