@@ -200,11 +200,11 @@ namespace DortaRo.Common.Tools
             {
               if (args == null)
               {
-                foreach (object obj2 in objectsUnderCursor)
+                foreach (object objectUnderCursor in objectsUnderCursor)
                 {
-                  if (obj2 is FenviVan.MelvaTix.Elements.IBarNcBaseElement)
+                  if (objectUnderCursor is FenviVan.MelvaTix.Elements.IBarNcBaseElement)
                   {
-                    return obj2 as FenviVan.MelvaTix.Elements.IBarNcBaseElement;
+                    return objectUnderCursor as FenviVan.MelvaTix.Elements.IBarNcBaseElement;
                   }
                 }
               }
