@@ -466,15 +466,15 @@ namespace DortaRo.Common.Tools
           if (snapInfo[i].SnapPlane != null)
           {
             Brivelin.CyMath.Plane plane = snapInfo[i].SnapPlane;
-            Vector3 vector = plane.Normal.Clone() as Vector3;
-            Vector3 vector2 = snapInfo[i].SnapPointWC.Clone() as Vector3;
-            PlanePN planepn = new PlanePN(vector2, vector);
+            Vector3 normal = plane.Normal.Clone() as Vector3;
+            Vector3 snapPoint = snapInfo[i].SnapPointWC.Clone() as Vector3;
+            PlanePN planepn = new PlanePN(snapPoint, normal);
             System.Drawing.Point dc = base.CurrentViewMap.WCtoDC(currentPoint);
             Ray viewRay = (base.CurrentViewMap as ViewMapGeo).GetViewRay(dc);
-            Vector3 vector3 = planepn.Intersection(viewRay.origin, viewRay.origin + viewRay.direction);
-            if (vector3 != null)
+            Vector3 intersection = planepn.Intersection(viewRay.origin, viewRay.origin + viewRay.direction);
+            if (intersection != null)
             {
-              return (vector3 + (Vector3.Normalize(viewRay.direction) * distanceInViewdirection));
+              return (intersection + (Vector3.Normalize(viewRay.direction) * distanceInViewdirection));
             }
             return new Vector3(currentPoint);
           }
