@@ -858,21 +858,21 @@ namespace Brivelin.PlugIns.RoofConsEx
                             hallConsPages.SetDataReference(properties);
                             pageNode.PageNodes.Add(hallConsPages);
 
-                            foreach (CyPageNode node1 in pageNode.PageNodes)
+                            foreach (CyPageNode childNode in pageNode.PageNodes)
                             {
-                                if (node1.DialogPage.ToString() == "Brivelin.PlugIns.RoofConstruction.RoofCladdingPropertiesPage")
+                                if (childNode.DialogPage.ToString() == "Brivelin.PlugIns.RoofConstruction.RoofCladdingPropertiesPage")
                                 {
                                     TrapezProfileCladdingPage CladdingTrapezPropPage = new TrapezProfileCladdingPage();
                                     CladdingTrapezPropPage.SetDataReference(properties);
-                                    node1.PageNodes.Add(CladdingTrapezPropPage);
+                                    childNode.PageNodes.Add(CladdingTrapezPropPage);
 
                                     CorrugatedSheetCladdingPage CladdingCorPropPage = new CorrugatedSheetCladdingPage();
                                     CladdingCorPropPage.SetDataReference(properties);
-                                    node1.PageNodes.Add(CladdingCorPropPage);
+                                    childNode.PageNodes.Add(CladdingCorPropPage);
 
                                     StandingSeamCladdingPage CladdingStandSeamPropPage = new StandingSeamCladdingPage();
                                     CladdingStandSeamPropPage.SetDataReference(properties);
-                                    node1.PageNodes.Add(CladdingStandSeamPropPage);
+                                    childNode.PageNodes.Add(CladdingStandSeamPropPage);
                                     break;
                                 }
                             }
