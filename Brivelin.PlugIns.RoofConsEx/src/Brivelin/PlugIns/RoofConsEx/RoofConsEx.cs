@@ -1037,11 +1037,11 @@ namespace Brivelin.PlugIns.RoofConsEx
                 if(ProfilePageMatching (properties1, node) == true)
                 {
                     tmpProfilePage = node;
-                    foreach (CyPageNode node1 in tmpProfilePage.PageNodes)
+                    foreach (CyPageNode childNode in tmpProfilePage.PageNodes)
                     {
-                        RoofProfilePairPage roofProfilesPage = new RoofProfilePairPage((int)node1.Index);
+                        RoofProfilePairPage roofProfilesPage = new RoofProfilePairPage(childNode.Index);
                         roofProfilesPage.SetDataReference(properties1);
-                        node1.PageNodes.Add(roofProfilesPage);
+                        childNode.PageNodes.Add(roofProfilesPage);
                     }
                     break;
                 }                
