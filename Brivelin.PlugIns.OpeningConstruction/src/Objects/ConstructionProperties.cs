@@ -76,27 +76,27 @@ namespace Brivelin.PlugIns.OpeningConstruction.Objects
             }
 
             // Common page.
-            ConstructionCommonPage page0 = new ConstructionCommonPage();
-            page0.ListImage = ResourceHelper.LoadBitmap("imgRectangle32");
-            page0.TreeImage = ResourceHelper.LoadBitmap("imgRectangle16");
-            page0.SetDataReference(this);
+            ConstructionCommonPage commonPage = new ConstructionCommonPage();
+            commonPage.ListImage = ResourceHelper.LoadBitmap("imgRectangle32");
+            commonPage.TreeImage = ResourceHelper.LoadBitmap("imgRectangle16");
+            commonPage.SetDataReference(this);
 
             // Profiles page.
-            ConstructionProfilesPage page1 = new ConstructionProfilesPage();
-            page1.ListImage = ResourceHelper.LoadBitmap("imgProfile32");
-            page1.TreeImage = ResourceHelper.LoadBitmap("imgProfile16");
-            page1.SetDataReference(this);
+            ConstructionProfilesPage profilesPage = new ConstructionProfilesPage();
+            profilesPage.ListImage = ResourceHelper.LoadBitmap("imgProfile32");
+            profilesPage.TreeImage = ResourceHelper.LoadBitmap("imgProfile16");
+            profilesPage.SetDataReference(this);
 
             // Add pages to the object hierarchy.
             if (args.ParentPageNode != null)
             {
-                args.ParentPageNode.PageNodes.Add(page0);
-                args.ParentPageNode.PageNodes.Add(page1);
+                args.ParentPageNode.PageNodes.Add(commonPage);
+                args.ParentPageNode.PageNodes.Add(profilesPage);
             }
             else
             {
-                args.PageContainer.PageNodes.Add(page0);
-                args.PageContainer.PageNodes.Add(page1);
+                args.PageContainer.PageNodes.Add(commonPage);
+                args.PageContainer.PageNodes.Add(profilesPage);
             }
 
             return true;
