@@ -986,23 +986,23 @@ namespace Brivelin.PlugIns.OpeningConstruction.Objects
             }
 
             //create dialog page...
-            FramePropertiesPage page1 = new FramePropertiesPage();
+            FramePropertiesPage page = new FramePropertiesPage();
 
             //assign images
-            page1.ListImage = ResourceHelper.LoadBitmap("imgFrame32");
-            page1.TreeImage = ResourceHelper.LoadBitmap("imgFrame16");
+            page.ListImage = ResourceHelper.LoadBitmap("imgFrame32");
+            page.TreeImage = ResourceHelper.LoadBitmap("imgFrame16");
 
             //...and wire it up
-            page1.SetDataReference(this);
+            page.SetDataReference(this);
 
             //...and add it to the page container/page node
             if (args.ParentPageNode != null)
             {
-                args.ParentPageNode.PageNodes.Add(page1);
+                args.ParentPageNode.PageNodes.Add(page);
             }
             else
             {
-                args.PageContainer.PageNodes.Add(page1);
+                args.PageContainer.PageNodes.Add(page);
             }
 
             return true;
@@ -1361,23 +1361,23 @@ namespace Brivelin.PlugIns.OpeningConstruction.Objects
             }
 
             //create dialog page...
-            RasterPropertiesPage page1 = new RasterPropertiesPage();
+            RasterPropertiesPage page = new RasterPropertiesPage();
 
             //assign images
-            page1.ListImage = ResourceHelper.LoadBitmap("imgRaster32");
-            page1.TreeImage = ResourceHelper.LoadBitmap("imgRaster16");
+            page.ListImage = ResourceHelper.LoadBitmap("imgRaster32");
+            page.TreeImage = ResourceHelper.LoadBitmap("imgRaster16");
 
             //...and wire it up
-            page1.SetDataReference(this);
+            page.SetDataReference(this);
 
             //...and add it to the page container/page node
             if (args.ParentPageNode != null)
             {
-                args.ParentPageNode.PageNodes.Add(page1);
+                args.ParentPageNode.PageNodes.Add(page);
             }
             else
             {
-                args.PageContainer.PageNodes.Add(page1);
+                args.PageContainer.PageNodes.Add(page);
             }
 
             return true;
