@@ -144,19 +144,19 @@ namespace Brivelin.PlugIns.OpeningConstruction.Objects
             }
 
             // Common page.
-            ElementPropertiesPage page0 = new ElementPropertiesPage();
-            page0.ListImage = ResourceHelper.LoadBitmap("imgElement32");
-            page0.TreeImage = ResourceHelper.LoadBitmap("imgElement16");
-            page0.SetDataReference(this);
+            ElementPropertiesPage page = new ElementPropertiesPage();
+            page.ListImage = ResourceHelper.LoadBitmap("imgElement32");
+            page.TreeImage = ResourceHelper.LoadBitmap("imgElement16");
+            page.SetDataReference(this);
 
             // Add pages to the object hierarchy.
             if (args.ParentPageNode != null)
             {
-                args.ParentPageNode.PageNodes.Add(page0);
+                args.ParentPageNode.PageNodes.Add(page);
             }
             else
             {
-                args.PageContainer.PageNodes.Add(page0);
+                args.PageContainer.PageNodes.Add(page);
             }
 
             return true;
