@@ -1306,8 +1306,7 @@ namespace Brivelin.PlugIns.RoofConsEx.RoofProfile.Preview
 			// layer height and pitch, the profile counts as unchanged.
 			Section baseSec = new Section(ors.SectionProperties.Data.ReferenceEdge, false);
 			  ors.CreateAndFillSectionData(ref baseSec);
-        bool sectionsEqual = SectionsEqual(sec, baseSec);
-        if (sectionsEqual)
+        if (SectionsEqual(sec, baseSec))
 				  return false;
 			  return true;
 		  }
