@@ -61,8 +61,7 @@ namespace DortaRo.Common.Tools.Roof
                        
                         // Roofs are matched by reference, so only surfaces of these exact roof
                         // objects are outlined.
-                        bool isEquals = object.ReferenceEquals(roofShape, parentRoofShape);
-                        if (isEquals)
+                        if (object.ReferenceEquals(roofShape, parentRoofShape))
                         {
                             for (int i = 0; i < roofSurfaceRep.roofSurface.PointCount; i++)
                             {
