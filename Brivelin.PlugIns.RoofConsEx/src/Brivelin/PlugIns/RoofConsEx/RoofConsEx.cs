@@ -158,10 +158,10 @@ namespace Brivelin.PlugIns.RoofConsEx
             mIPlugInHost.RegisterBasePropertiesObject(new StandingSeamProperties(typeof(StandingSeamElement), true));
             mIPlugInHost.RegisterBasePropertiesObject(new RoofWindZoneProperties(typeof(RoofWindZoneElement), 0));
 
-            string str = ResourceHelper.GetString("strCategoryRoofConstruction");
+            string roofConstructionCategoryName = ResourceHelper.GetString("strCategoryRoofConstruction");
             // The new categories are placed under the existing roof construction category, which
             // is looked up by its localized name.
-            BaseObjectCategory nCategory3 = Brivelin.CyCore.Application.Categories.FindCategoryByName(str, false);
+            BaseObjectCategory nCategory3 = Brivelin.CyCore.Application.Categories.FindCategoryByName(roofConstructionCategoryName, false);
             BaseObjectCategory category = new BaseObjectCategory(nCategory3, ResourceHelper.GetString("strCategoryRoofConsEx"), true, true, true);
             plugInHost.RegisterBaseObjectType(category, typeof(BaseRoofSurface), FenviVan.MelvaTix.ResourceHelper.GetString("strRoofSurfaces"), false);
             plugInHost.RegisterBaseObjectType(category, typeof(BaseRoofShapeEx), FenviVan.MelvaTix.ResourceHelper.GetString("strBaseRoofShapeEx"), true);
