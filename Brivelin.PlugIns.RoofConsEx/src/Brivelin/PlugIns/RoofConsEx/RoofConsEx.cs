@@ -161,8 +161,8 @@ namespace Brivelin.PlugIns.RoofConsEx
             string roofConstructionCategoryName = ResourceHelper.GetString("strCategoryRoofConstruction");
             // The new categories are placed under the existing roof construction category, which
             // is looked up by its localized name.
-            BaseObjectCategory nCategory3 = Brivelin.CyCore.Application.Categories.FindCategoryByName(roofConstructionCategoryName, false);
-            BaseObjectCategory category = new BaseObjectCategory(nCategory3, ResourceHelper.GetString("strCategoryRoofConsEx"), true, true, true);
+            BaseObjectCategory roofConstructionCategory = Brivelin.CyCore.Application.Categories.FindCategoryByName(roofConstructionCategoryName, false);
+            BaseObjectCategory category = new BaseObjectCategory(roofConstructionCategory, ResourceHelper.GetString("strCategoryRoofConsEx"), true, true, true);
             plugInHost.RegisterBaseObjectType(category, typeof(BaseRoofSurface), FenviVan.MelvaTix.ResourceHelper.GetString("strRoofSurfaces"), false);
             plugInHost.RegisterBaseObjectType(category, typeof(BaseRoofShapeEx), FenviVan.MelvaTix.ResourceHelper.GetString("strBaseRoofShapeEx"), true);
             plugInHost.RegisterBaseObjectType(category, typeof(BaseRoofDragg), FenviVan.MelvaTix.ResourceHelper.GetString("strRoofDragg"), true);
@@ -173,18 +173,18 @@ namespace Brivelin.PlugIns.RoofConsEx
             plugInHost.RegisterBaseObjectType(category, typeof(StandingSeamElement), ResourceHelper.GetString("strStandingSeamElements"), true);
             plugInHost.RegisterBaseObjectType(category, typeof(RoofWindZoneElement), ResourceHelper.GetString("strRoofWindZoneElement"), false);
 
-            BaseObjectCategory structureCategory5 = new BaseObjectCategory(nCategory3, ResourceHelper.GetString("strCategoryRoofStructure"), true, true, true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BarBaseElement), ResourceHelper.GetString("strBarBaseElement"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamRafter), ResourceHelper.GetString("strBeamRafter"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamPurlin), ResourceHelper.GetString("strBeamPurlin"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamAngleValley), ResourceHelper.GetString("strBeamAngleValley"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamValleyBoard), ResourceHelper.GetString("strBeamValleyBoard"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamTiePiece), ResourceHelper.GetString("strBeamTiePiece"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamTrimmerJoint), ResourceHelper.GetString("strBeamTrimmerJoint"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamCouplingPurlin), ResourceHelper.GetString("strBeamCouplingPurlin"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BaseBeamArea), ResourceHelper.GetString("strBaseBeamArea"), false);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamCouplingPurlinArea), ResourceHelper.GetString("strBeamCouplingPurlinArea"), false);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamBattens), ResourceHelper.GetString("strBeamBattens"), true);
+            BaseObjectCategory structureCategory = new BaseObjectCategory(roofConstructionCategory, ResourceHelper.GetString("strCategoryRoofStructure"), true, true, true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BarBaseElement), ResourceHelper.GetString("strBarBaseElement"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamRafter), ResourceHelper.GetString("strBeamRafter"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamPurlin), ResourceHelper.GetString("strBeamPurlin"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamAngleValley), ResourceHelper.GetString("strBeamAngleValley"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamValleyBoard), ResourceHelper.GetString("strBeamValleyBoard"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamTiePiece), ResourceHelper.GetString("strBeamTiePiece"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamTrimmerJoint), ResourceHelper.GetString("strBeamTrimmerJoint"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamCouplingPurlin), ResourceHelper.GetString("strBeamCouplingPurlin"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BaseBeamArea), ResourceHelper.GetString("strBaseBeamArea"), false);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamCouplingPurlinArea), ResourceHelper.GetString("strBeamCouplingPurlinArea"), false);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamBattens), ResourceHelper.GetString("strBeamBattens"), true);
 
             // category3 and mainCategory hold the same GUID, written once with braces and once
             // without.
