@@ -195,11 +195,11 @@ namespace Brivelin.PlugIns.RoofConsEx
 
             //conflate roofs
             Guid guid = new Guid("{75DD70D6-7A5D-455C-87B0-885C2F7B9F3C}");
-            ToolsData data1 = new ToolsData(guid);
-            data1.ToolType = ToolsData.TypeOfTool.Tool;
-            data1.ToolName = ResourceHelper.GetString("strInsertConflateRoofs");
-            data1.ToolTipText = data1.ToolName;
-            data1.ToolImageIndex = tools_bmpIndexConflatRoof;
+            ToolsData toolsConflateRoofs = new ToolsData(guid);
+            toolsConflateRoofs.ToolType = ToolsData.TypeOfTool.Tool;
+            toolsConflateRoofs.ToolName = ResourceHelper.GetString("strInsertConflateRoofs");
+            toolsConflateRoofs.ToolTipText = toolsConflateRoofs.ToolName;
+            toolsConflateRoofs.ToolImageIndex = tools_bmpIndexConflatRoof;
 
             Guid guid1 = new Guid("{80519FF4-E8A5-4DC2-B16A-3D5F62606BD6}");
             ToolsData tools_strHowConflatRoofs = new ToolsData(guid1);
@@ -211,11 +211,11 @@ namespace Brivelin.PlugIns.RoofConsEx
 
             // Sub-tools are added to a list that is created here only if none exists yet. The
             // parent is passed to the host after its sub-tools are filled in.
-            if (data1.SubOrHowTools == null)
-                data1.SubOrHowTools = new ToolsDataList();
-            data1.SubOrHowTools.Add(tools_strHowConflatRoofs);
+            if (toolsConflateRoofs.SubOrHowTools == null)
+                toolsConflateRoofs.SubOrHowTools = new ToolsDataList();
+            toolsConflateRoofs.SubOrHowTools.Add(tools_strHowConflatRoofs);
 
-            mIPlugInHost.CategoryAddTool(mainCategory, tbFile, tools_ImageList, data1);
+            mIPlugInHost.CategoryAddTool(mainCategory, tbFile, tools_ImageList, toolsConflateRoofs);
 
             //the roof verge
             guid = new Guid("{D2326AB6-41AD-4C53-8BB1-D08E488369D2}");
