@@ -275,12 +275,12 @@ namespace Brivelin.PlugIns.RoofConstruction
             {
                 // Returns the roof's section indices of the targets only; the source in slot 0 is
                 // left out. Any failure gives null, not an empty array.
-                int[] numArray = new int[this.mSections.Count - 1];
-                for (int i = 0; i < numArray.Length; i++)
+                int[] sectionIndices = new int[this.mSections.Count - 1];
+                for (int i = 0; i < sectionIndices.Length; i++)
                 {
-                    numArray[i] = this.mRoof.RoofProps.RoofSections.IndexOf(this.mSections[i + 1]);
+                    sectionIndices[i] = this.mRoof.RoofProps.RoofSections.IndexOf(this.mSections[i + 1]);
                 }
-                return numArray;
+                return sectionIndices;
             }
             catch
             {
