@@ -235,12 +235,12 @@ namespace Brivelin.PlugIns.RoofConstruction
 				if(DialogResult.OK == TheDlg.ShowDialog()) {
 					baseRoofShape.ReplaceRoof(TheDlg.TheChangedRoof, false);
 					BaseObjectCollList objs = baseRoofShape.FindChildren(typeof(BaseRoofSection), false);
-					int num = 0;
+					int pageIndex = 0;
 					foreach(IBaseObject obj in objs) {
 						BaseRoofSection rs = (BaseRoofSection)obj;
 						rs.SectionProperties.Data.BaseObjectReference = rs.ObjectGuid;
-						((RoofSection)rs.SectionProperties.Data).DialogPage = dps[num];
-						num++;
+						((RoofSection)rs.SectionProperties.Data).DialogPage = dps[pageIndex];
+						pageIndex++;
 					}
 					// The buffer is cleared and the preview reset so the replaced roof is drawn
 					// afresh.
