@@ -99,9 +99,9 @@ namespace DortaRo.Elements.Pages
                 else if (prpt.ManuelStatus != 0)
                 {                    
                     // Cleared on a copy, because the property cannot be passed by ref.
-                    int flag = prpt.ManuelStatus;
-                    FlagSet.RemoveFlag(ref flag, 2);
-                    prpt.ManuelStatus = flag;
+                    int manuelStatus = prpt.ManuelStatus;
+                    FlagSet.RemoveFlag(ref manuelStatus, 2);
+                    prpt.ManuelStatus = manuelStatus;
                 }
 
                 result = UpdateDialogDataResult.DataSaved;
