@@ -13,7 +13,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
     public class WallToolData : CyDialogData, ICyDialogDefaultsProvider
     {
         #region private variables
-        double aba = 1;
+        double parallelDistance = 1;
         #endregion
 
         #region Konstruktoren
@@ -30,7 +30,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
         public WallToolData(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            aba = (double)info.GetValue("ParallelDistance", typeof(double));
+            parallelDistance = (double)info.GetValue("ParallelDistance", typeof(double));
         }
 
         #endregion
@@ -39,8 +39,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 
         public double ParallelDistance
         {
-            get { return aba; }
-            set { aba = value; }
+            get { return parallelDistance; }
+            set { parallelDistance = value; }
         }
 
         public override System.Type DialogType
@@ -79,7 +79,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
                 throw new BaseInvalidOperationException("Copy values to object with wrong type.");
             }
 
-            dest.aba = aba;
+            dest.parallelDistance = parallelDistance;
         }
 
         #endregion
@@ -94,17 +94,17 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
                 Brivelin.PrilaZo.Configuration.CyConfigOption fillConfigOption = category.Options["ParallelDistance"];
                 if (fillConfigOption != null && fillConfigOption.Value != null)
                 {
-                    this.aba = (double)fillConfigOption.Value;
+                    this.parallelDistance = (double)fillConfigOption.Value;
                 }
                 else
                 {
-                    this.aba = 1;
+                    this.parallelDistance = 1;
                 }
                 return true;
             }
             else
             {
-                this.aba = 1;
+                this.parallelDistance = 1;
                 return false;
             }
         }
@@ -117,7 +117,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
                 Brivelin.PrilaZo.Configuration.CyConfigOption option = category.Options["ParallelDistance", true];
                 if (option != null)
                 {
-                    option.Value = this.aba;
+                    option.Value = this.parallelDistance;
                 }
                 return category.Configuration.PersistChanges();
             }
@@ -134,7 +134,7 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
         {
             base.GetObjectData(info, context);
 
-            info.AddValue("ParallelDistance", aba);
+            info.AddValue("ParallelDistance", parallelDistance);
         }
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1063:ImplementIDisposableCorrectly")]
