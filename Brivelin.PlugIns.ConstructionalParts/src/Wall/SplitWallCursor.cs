@@ -84,9 +84,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             // marks the position.
             base.Draw(graphics, viewMap, new Vector3());
  
-            SplitWallTool yargetool = Tool as SplitWallTool;
+            SplitWallTool splitTool = Tool as SplitWallTool;
              
-            if (yargetool != null && yargetool.CurrentWall != null)
+            if (splitTool != null && splitTool.CurrentWall != null)
             {  
 
                 var viewMap2D = viewMap as ViewMap2D;
@@ -103,11 +103,11 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 
                 // The point is projected onto the centre line and offset in view-manager
                 // coordinates, so the line crosses the wall at the split point.
-                var p12 = yargetool.CurrentWall.CenterLine.PerpendicularPoint(point);
+                var p12 = splitTool.CurrentWall.CenterLine.PerpendicularPoint(point);
                 var p1 = new Vector2(viewMan.WCtoViewManC(p12));
-                var dir = new Vector2(yargetool.CurrentWall.Direction).Perpendiculared();
-                var v1 = p1.AddedToPoint((double)yargetool.CursorLineLength, dir);
-                var p2 = p1.AddedToPoint((double)yargetool.CursorLineLength, dir.Inverted());
+                var dir = new Vector2(splitTool.CurrentWall.Direction).Perpendiculared();
+                var v1 = p1.AddedToPoint((double)splitTool.CursorLineLength, dir);
+                var p2 = p1.AddedToPoint((double)splitTool.CursorLineLength, dir.Inverted());
                 var v4 = viewMan.ViewManCtoWC(new Vector3(v1));
                 var v5 = viewMan.ViewManCtoWC(new Vector3(p2));
                 var p3 = viewMap.WCtoDC(v4);
@@ -125,14 +125,14 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
         /// </summary>
         public override void Draw3D(IViewMapGeo viewMap, Vector3 point)
         {
-            SplitWallTool yargetool = Tool as SplitWallTool;
+            SplitWallTool splitTool = Tool as SplitWallTool;
 
-            if (yargetool != null && yargetool.CurrentWall != null)
+            if (splitTool != null && splitTool.CurrentWall != null)
             {
                 // The cursor is snapped to the point on the centre line before its position is
                 // set.
-                var p = yargetool.CurrentWall.CenterLine.PerpendicularPoint(point);
-                BuildSplitLineCursor(yargetool, p);
+                var p = splitTool.CurrentWall.CenterLine.PerpendicularPoint(point);
+                BuildSplitLineCursor(splitTool, p);
 
                 if (Cursor3D != null)
                 {
