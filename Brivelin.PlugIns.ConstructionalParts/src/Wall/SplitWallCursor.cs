@@ -106,8 +106,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
                 var p12 = splitTool.CurrentWall.CenterLine.PerpendicularPoint(point);
                 var p1 = new Vector2(viewMan.WCtoViewManC(p12));
                 var dir = new Vector2(splitTool.CurrentWall.Direction).Perpendiculared();
-                var v1 = p1.AddedToPoint((double)splitTool.CursorLineLength, dir);
-                var p2 = p1.AddedToPoint((double)splitTool.CursorLineLength, dir.Inverted());
+                var v1 = p1.AddedToPoint(splitTool.CursorLineLength, dir);
+                var p2 = p1.AddedToPoint(splitTool.CursorLineLength, dir.Inverted());
                 var v4 = viewMan.ViewManCtoWC(new Vector3(v1));
                 var v5 = viewMan.ViewManCtoWC(new Vector3(p2));
                 var p3 = viewMap.WCtoDC(v4);
