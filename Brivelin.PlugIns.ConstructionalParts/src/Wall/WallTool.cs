@@ -88,8 +88,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             this.numericRefinish = false;
 
             BStory story = AECManager.GetStoryFromFoil(this.document, this.foil);
-            this.storyLevel = (double) story.Level;
-            this.storyHeight = (double) story.Height;
+            this.storyLevel = story.Level;
+            this.storyHeight = story.Height;
         }
 
         public WallTool(Document doc, BFoil foil, string undoText, Cursor cursor, ExclusiveMode exclusiveMode,
@@ -147,8 +147,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
             this.numericRefinish = numericRefinish;
 
             BStory story = AECManager.GetStoryFromFoil(this.document, this.foil);
-            this.storyLevel = (double) story.Level;
-            this.storyHeight = (double) story.Height;
+            this.storyLevel = story.Level;
+            this.storyHeight = story.Height;
             this.parallel = parallel;
 
             this.cursor = new WallCursor(this);
