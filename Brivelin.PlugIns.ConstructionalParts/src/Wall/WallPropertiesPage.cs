@@ -415,9 +415,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 					{
 						int whichMaterial = textureTransformSubParamIndex - 2;
 						if( whichMaterial >= 0 && whichMaterial < props.PanelingThickness.Count )
-							edtPanelingThickness.Value = (double)props.PanelingThickness[whichMaterial];
+							edtPanelingThickness.Value = props.PanelingThickness[whichMaterial];
 						else if( props.PanelingThickness.Count > 0 )
-							edtPanelingThickness.Value = (double)props.PanelingThickness[0];
+							edtPanelingThickness.Value = props.PanelingThickness[0];
 
 						if( whichMaterial >= 0 && whichMaterial < props.WallFaceLineProps.Count )
 							prvLineProperties.LineProperties.CopyValuesFrom( props.WallFaceLineProps[whichMaterial] );
@@ -904,9 +904,9 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
                 int whichMaterial = textureTransformSubParamIndex - 2;
                 edtPanelingThickness.Enabled = true;
                 if (whichMaterial >= 0 && whichMaterial < props.PanelingThickness.Count)
-                    edtPanelingThickness.Value = (double)props.PanelingThickness[whichMaterial];
+                    edtPanelingThickness.Value = props.PanelingThickness[whichMaterial];
                 else if (props.PanelingThickness.Count > 0)
-                    edtPanelingThickness.Value = (double)props.PanelingThickness[0];
+                    edtPanelingThickness.Value = props.PanelingThickness[0];
 
                 // faces
                 prvLineProperties.Enabled = true;
