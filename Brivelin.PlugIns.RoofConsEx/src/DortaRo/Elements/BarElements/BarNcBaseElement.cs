@@ -605,7 +605,7 @@ namespace DortaRo.Elements.BarElements
                         break;
                     }
                 }
-                return ((properties != null) && FlagSet.AnyFlagsSet((int)properties.ManuelStatus, (int)flag));
+                return ((properties != null) && FlagSet.AnyFlagsSet(properties.ManuelStatus, (int)flag));
             }
             catch
             {
