@@ -322,9 +322,7 @@ namespace Brivelin.PlugIns.RoofConstruction
 				Matrix34 rot = Matrix34.RotationZ(Util.Atan2(xVct.y, xVct.x));
 				Matrix34 m0 = trans * rot;
 				Matrix34 m1 = Matrix34.Invert(m0);
-				Vector3 local = m1.MultPoint(pt.x, pt.y, 0.0);
-
-				return local;
+				return m1.MultPoint(pt.x, pt.y, 0.0);
 			}
 			catch (Exception ex)
 			{
