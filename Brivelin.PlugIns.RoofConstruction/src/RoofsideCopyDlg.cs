@@ -219,8 +219,8 @@ namespace Brivelin.PlugIns.RoofConstruction
         {
             Vector3 dir = new Vector3(0.0, 0.0, -1.0);
             RayXYZ ray = new RayXYZ(false, clickPoint, dir);
-            DoubleCollection collection = new DoubleCollection();
-            Poly3List list = new Poly3List();
+            DoubleCollection hitLambdas = new DoubleCollection();
+            Poly3List hitSurfaces = new Poly3List();
             foreach (Poly3 poly in this.mSurfaces)
             {
                 CyRoofSurface surface = (CyRoofSurface) poly;
@@ -244,26 +244,26 @@ namespace Brivelin.PlugIns.RoofConstruction
                 {
                     continue;
                 }
-                collection.Add(lambdaInterSection);
-                list.Add(surface);
+                hitLambdas.Add(lambdaInterSection);
+                hitSurfaces.Add(surface);
             }
             // A single hit needs no depth comparison.
-            if (list.Count == 1)
+            if (hitSurfaces.Count == 1)
             {
-                return (list[0] as CyRoofSurface);
+                return (hitSurfaces[0] as CyRoofSurface);
             }
-            if (list.Count <= 1)
+            if (hitSurfaces.Count <= 1)
             {
                 return null;
             }
             CyRoofSurface returnValue = null;
             double nearestLambda = 1E+100;
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < hitSurfaces.Count; i++)
             {
-                if (collection[i].Value < nearestLambda)
+                if (hitLambdas[i].Value < nearestLambda)
                 {
-                    nearestLambda = collection[i].Value;
-                    returnValue = list[i] as CyRoofSurface;
+                    nearestLambda = hitLambdas[i].Value;
+                    returnValue = hitSurfaces[i] as CyRoofSurface;
                 }
             }
             return returnValue;
