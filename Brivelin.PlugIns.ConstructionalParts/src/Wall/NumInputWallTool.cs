@@ -412,11 +412,11 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 
             // The closing changed the current wall's geometry, so the input fields are refreshed
             // from it.
-            ToolNumericInputControl tikc = optionsControl as ToolNumericInputControl;
-            if (tikc != null)
+            ToolNumericInputControl inputControl = optionsControl as ToolNumericInputControl;
+            if (inputControl != null)
             {
-                tikc.CurrentLength = GetSideLength();
-                tikc.CurrentAngle = GetWallAngle();
+                inputControl.CurrentLength = GetSideLength();
+                inputControl.CurrentAngle = GetWallAngle();
             }
         }
 
@@ -430,10 +430,10 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 
             _currentWall.AddWallSideLine(_currentWallSide, true);
 
-            var tikc = optionsControl as ToolNumericInputControl;
-            if (tikc != null)
+            var inputControl = optionsControl as ToolNumericInputControl;
+            if (inputControl != null)
             {
-                tikc.CurrentLength = GetSideLength();
+                inputControl.CurrentLength = GetSideLength();
             }
         }
          
@@ -470,11 +470,11 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 
             _currentWall.AddWallSideLine(_currentWallSide, true);
 
-            var tikc = optionsControl as ToolNumericInputControl;
-            if (tikc != null)
+            var inputControl = optionsControl as ToolNumericInputControl;
+            if (inputControl != null)
             {
-                tikc.CurrentLength = GetSideLength();
-                tikc.CurrentAngle = GetWallAngle();
+                inputControl.CurrentLength = GetSideLength();
+                inputControl.CurrentAngle = GetWallAngle();
             }
         }
 
@@ -548,11 +548,11 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
         {
             base.OnActivate();
 
-            ToolNumericInputControl tikc = optionsControl as ToolNumericInputControl;
-            if (tikc != null)
+            ToolNumericInputControl inputControl = optionsControl as ToolNumericInputControl;
+            if (inputControl != null)
             {
-                tikc.CurrentLength = GetSideLength();
-                tikc.CurrentAngle = GetWallAngle();
+                inputControl.CurrentLength = GetSideLength();
+                inputControl.CurrentAngle = GetWallAngle();
 
                 _currentWall.AddWallSideLine(_currentWallSide, true);
             }
