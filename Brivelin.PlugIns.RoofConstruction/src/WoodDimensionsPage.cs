@@ -218,13 +218,13 @@ namespace Brivelin.PlugIns.RoofConstruction
                 // e.g. 0.2 + 0.03 = 0.23.
                 principalCornice.Height = numRafterHeight.Value + roofStyleBaseProperties.DefaultCrease.Cornice.BoardWidth;
 
-				foreach(RoofSection qas in roofStyleBaseProperties.RoofSections)
+				foreach(RoofSection roofSection in roofStyleBaseProperties.RoofSections)
 				{
-					foreach(RoofCrease qcr in qas.RoofCreases)  
+					foreach(RoofCrease crease in roofSection.RoofCreases)  
 					{
 						// The rafter-derived cornice is copied into each crease before the
 						// per-crease dimensions are set further down.
-						qcr.Cornice.CopyValuesFrom(principalCornice);
+						crease.Cornice.CopyValuesFrom(principalCornice);
 					}
 				}
 				
