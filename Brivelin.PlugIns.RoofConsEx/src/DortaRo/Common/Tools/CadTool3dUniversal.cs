@@ -1180,11 +1180,11 @@ namespace DortaRo.Common.Tools
 		private bool OnCalculateTargetpoint(CyMath.Vector3 currentPoint, CyMath.Vector3 targetPoint, double WorldSnapRadius, CyNcStruct.Lib3D.RayXYZ snapRay)
 		{
 			double smallestDistance = 0;
-			bool rrrr = false;
+			bool snapped = false;
 			CyMath.Vector3 nextIntersectionPoint = CollectSnapEdge(this.tempElementEdgeList , snapRay, currentPoint, ref smallestDistance);
 			if(nextIntersectionPoint != null && smallestDistance < WorldSnapRadius)
 			{
-				rrrr = true;
+				snapped = true;
 				System.Diagnostics.Trace.WriteLine("Cursor3dUniversalFlags.crossWireBox");
 				targetPoint.CopyValuesFrom(nextIntersectionPoint);
 				this.UniversalCursor3D.CursorFlags |= Cursor3dUniversalFlags.crossWireBox;
@@ -1194,18 +1194,18 @@ namespace DortaRo.Common.Tools
 			nextIntersectionPoint = CollectSnapEdge(this.tempGuideList , snapRay, currentPoint, ref smallestDistance);
 			if(nextIntersectionPoint != null && smallestDistance < WorldSnapRadius)
 			{
-				rrrr = true;
+				snapped = true;
 				System.Diagnostics.Trace.WriteLine("Cursor3dUniversalFlags.crossWireBox");
 				targetPoint.CopyValuesFrom(nextIntersectionPoint);
 				this.UniversalCursor3D.CursorFlags |= Cursor3dUniversalFlags.crossWireBox;
 				this.UniversalCursor3D.CrossWireOnIntersection = true;
 			}
-			if(rrrr == false)
+			if(snapped == false)
 			{
 				System.Diagnostics.Trace.WriteLine("Cursor3dUniversalFlags.crossWireBox *** not found");
 			}
 
-			return rrrr;
+			return snapped;
 		}
 
 		public override void ModifyCursorOnReplace(CyCore.IViewMapGeo viewMap)
