@@ -105,8 +105,8 @@ namespace DortaRo.Common.Tools.Roof
                 Vector3 vdis = plane.Normal * dis;
                 P1 = intersection + vdis;
 
-                Vector3 tsch = PerpendicularPoint(intersection, P3, targetPoint);
-                targetPoint = tsch + vdis;
+                Vector3 perpendicularPoint = PerpendicularPoint(intersection, P3, targetPoint);
+                targetPoint = perpendicularPoint + vdis;
                 return true;
             }
             catch (Exception ex)
