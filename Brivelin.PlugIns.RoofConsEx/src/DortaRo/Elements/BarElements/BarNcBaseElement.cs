@@ -18,6 +18,7 @@ namespace DortaRo.Elements.BarElements
     using Brivelin.CyMath.Geo3D;
     using Brivelin.CyNcStruct;
     using Brivelin.CyNcStruct.CAM;
+    using Brivelin.CyNcStruct.NcNodeTypes;
     using Brivelin.CyNcStruct.Solids;
     using Brivelin.CySolid;
     using Brivelin.CySolid.Collections;
@@ -415,7 +416,7 @@ namespace DortaRo.Elements.BarElements
                 NcNode bough = this.Bough;
                 // Only boughs whose type lies in 10000 to 11000 are treated as beams; any other
                 // type, or a failed box query, yields null.
-                if (((bough.Typ >= 0x2710) && (bough.Typ <= 0x2af8)) && bough.BeamGetLocalBox(bough.SolidObject == null, ref boxMin, ref boxMax, ref matrix))
+                if (((bough.Typ >= AxisTyp.eBEGIN) && (bough.Typ <= AxisTyp.eEND)) && bough.BeamGetLocalBox(bough.SolidObject == null, ref boxMin, ref boxMax, ref matrix))
                 {
                     // The size is the difference of the local box corners.
                     return (boxMax - boxMin);
