@@ -446,7 +446,7 @@ namespace DortaRo.Elements.BarElements
                 {
                     // Machining steps are the direct clients with type 0 to 9999, the range just
                     // below the beam types; deeper nodes are not collected.
-                    if ((node.Typ >= 0) && (node.Typ <= 0x270f))
+                    if ((node.Typ >= CNCMachineTyp.eBEGIN) && (node.Typ <= CNCMachineTyp.eEND))
                     {
                         list.Add(node);
                     }
