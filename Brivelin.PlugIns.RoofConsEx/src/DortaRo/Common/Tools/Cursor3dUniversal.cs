@@ -688,10 +688,10 @@ namespace DortaRo.Common.Tools
                 Poly3 poly = polyIN.Clone() as Poly3;
                 poly.Translate(0, 0, levelZ);
 
-                Poly3 poly2 = new Poly3();
+                Poly3 sweptPoly = new Poly3();
                 foreach (Vector3 vec in poly.Points)
                 {
-                    poly2.Points.Add(vec + sweepVec);
+                    sweptPoly.Points.Add(vec + sweepVec);
                 }
 
                 for (int i = 0; i < poly.Points.Count; i++)
@@ -711,8 +711,8 @@ namespace DortaRo.Common.Tools
                     lineCol = new ColoredLine3();
                     if (col != null)
                         lineCol.Color = col;
-                    lineCol.Line.p1.CopyValuesFrom(poly2.Points[i]);
-                    lineCol.Line.p2.CopyValuesFrom(poly2.Points[j]);
+                    lineCol.Line.p1.CopyValuesFrom(sweptPoly.Points[i]);
+                    lineCol.Line.p2.CopyValuesFrom(sweptPoly.Points[j]);
                     lineCol.Endless = false;
                     lineCol.ParentNode = visuObject;
 					visuObject.Lines3D.Add(lineCol);
@@ -721,7 +721,7 @@ namespace DortaRo.Common.Tools
                     if (col != null)
                         lineCol.Color = col;
                     lineCol.Line.p1.CopyValuesFrom(poly.Points[i]);
-                    lineCol.Line.p2.CopyValuesFrom(poly2.Points[i]);
+                    lineCol.Line.p2.CopyValuesFrom(sweptPoly.Points[i]);
                     lineCol.Endless = false;
                     lineCol.ParentNode = visuObject;
 					visuObject.Lines3D.Add(lineCol);
@@ -746,7 +746,7 @@ namespace DortaRo.Common.Tools
                         }
                     }
 
-                    tri = Tesselator.Tesselate(poly2);
+                    tri = Tesselator.Tesselate(sweptPoly);
 
                     if (tri != null)
                     {
@@ -769,12 +769,12 @@ namespace DortaRo.Common.Tools
 
                         nodeRed.AddVertex(poly.Points[i], new Vector2(0, 0));
                         nodeRed.AddVertex(poly.Points[j], new Vector2(1, 0));
-                        nodeRed.AddVertex(poly2.Points[i], new Vector2(0, 1));
+                        nodeRed.AddVertex(sweptPoly.Points[i], new Vector2(0, 1));
                         nodeRed.AddFace();
 
                         nodeRed.AddVertex(poly.Points[j], new Vector2(0, 0));
-                        nodeRed.AddVertex(poly2.Points[j], new Vector2(1, 1));
-                        nodeRed.AddVertex(poly2.Points[i], new Vector2(-1, 0));
+                        nodeRed.AddVertex(sweptPoly.Points[j], new Vector2(1, 1));
+                        nodeRed.AddVertex(sweptPoly.Points[i], new Vector2(-1, 0));
                         nodeRed.AddFace();
                     }
                 }
