@@ -1165,8 +1165,8 @@ namespace DortaRo.Common.Tools
         {
             if (theTool.Poly.Points.Count < 1) return;
 
-            Poly3 poly1 = CalcCursorPoly3(theTool, point, 0.001);
-            LocalDrawPolygon3D(poly1, null);
+            Poly3 cursorPoly = CalcCursorPoly3(theTool, point, 0.001);
+            LocalDrawPolygon3D(cursorPoly, null);
         }
 
         /// <summary>
