@@ -1179,20 +1179,20 @@ namespace DortaRo.Common.Tools
             Poly3 resPoly = new Poly3();
             if (theTool.Referenceplane != null)
             {
-                Poly2 poly1 = new Poly2();
+                Poly2 uvPoly = new Poly2();
 
                 foreach (Vector3 aPt in theTool.Poly.Points)
                 {
                     // Transforming to plane UV and back drops any height off the plane, so all
                     // points become coplanar for tessellation.
-                    poly1.Points.Add(theTool.ReferenceplaneMatrixInvers.MultPointUV(aPt));
+                    uvPoly.Points.Add(theTool.ReferenceplaneMatrixInvers.MultPointUV(aPt));
                 }
-                poly1.Points.Add(theTool.ReferenceplaneMatrixInvers.MultPointUV(point));
+                uvPoly.Points.Add(theTool.ReferenceplaneMatrixInvers.MultPointUV(point));
 
                 if (theTool.Poly.Points.Count > 2)
-                    poly1.Winding = Util.WindingRule.NonZero;
+                    uvPoly.Winding = Util.WindingRule.NonZero;
 
-                foreach (Vector2 aPt2 in poly1.Points)
+                foreach (Vector2 aPt2 in uvPoly.Points)
                     resPoly.Points.Add(theTool.ReferenceplaneMatrix.MultPoint(aPt2.x, aPt2.y, deltaZ));
             }
             else
