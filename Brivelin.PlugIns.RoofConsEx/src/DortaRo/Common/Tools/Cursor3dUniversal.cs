@@ -1317,12 +1317,12 @@ namespace DortaRo.Common.Tools
 
             if (theTool.Referenceplane != null)
             {
-                Poly3 poly1 = new Poly3();
+                Poly3 planePoly = new Poly3();
                 foreach (Vector3 aPt in oPoly.Points)
                 {
-                    poly1.Points.Add(theTool.ReferenceplaneMatrix.MultPoint(aPt));
+                    planePoly.Points.Add(theTool.ReferenceplaneMatrix.MultPoint(aPt));
                 }
-                oPoly = poly1;
+                oPoly = planePoly;
             }
 
             LocalDrawPolygon3D(oPoly, null);
