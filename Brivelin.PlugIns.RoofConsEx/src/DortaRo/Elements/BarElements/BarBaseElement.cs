@@ -199,13 +199,13 @@ namespace DortaRo.Elements.BarElements {
     /// Holds the solids drawn as transparent overlays; null means no overlay and is the state a new
     /// element starts in.
     /// </summary>
-    private SolidCollList ct;
+    private SolidCollList transparentSolids;
     /// <summary>
     /// Gets or sets the list of solids that are shown transparently.
     /// </summary>
     public SolidCollList TransparentSolidList {
-      get { return this.ct; }
-      set { ct = value; }
+      get { return this.transparentSolids; }
+      set { transparentSolids = value; }
     }
     #endregion
     #region serialization
