@@ -68,20 +68,20 @@ namespace Brivelin.PlugIns.RoofConstruction
                 // Fills the static surface list shared through DormerToolBase, so picking by any
                 // tool of this base uses this list until it is rebuilt.
                 DormerToolBase.mSurfaces = new System.Collections.Generic.List<AECRoofSurface>();
-                System.Type finatureSearchType = typeof(BaseDormerShape);
-                foreach (CyCore.IBaseObject boo in this.foil.BaseObjectList)
+                System.Type dormerShapeType = typeof(BaseDormerShape);
+                foreach (CyCore.IBaseObject baseObject in this.foil.BaseObjectList)
                 {
-                    CyCore.BaseObject bo = (CyCore.BaseObject)boo;
-                    FenviVan.MelvaTix.Elements.Roof.BaseRoofSurface CrySurface = bo as FenviVan.MelvaTix.Elements.Roof.BaseRoofSurface;
-                    if (CrySurface != null)
+                    CyCore.BaseObject bo = (CyCore.BaseObject)baseObject;
+                    FenviVan.MelvaTix.Elements.Roof.BaseRoofSurface roofSurface = bo as FenviVan.MelvaTix.Elements.Roof.BaseRoofSurface;
+                    if (roofSurface != null)
                     {
                         // Surfaces that have a BaseDormerShape parent belong to a dormer and are
                         // left out, so a dormer cannot be placed on another dormer's surface.
                         // Surfaces without a RoofSurface are also skipped.
-                        object finature = CrySurface.FindParent(finatureSearchType);
-                        if (null == finature && CrySurface.RoofSurface != null)
+                        object dormerShape = roofSurface.FindParent(dormerShapeType);
+                        if (null == dormerShape && roofSurface.RoofSurface != null)
                         {
-                            mSurfaces.Add(CrySurface);
+                            mSurfaces.Add(roofSurface);
                         }
                     }
                 }
