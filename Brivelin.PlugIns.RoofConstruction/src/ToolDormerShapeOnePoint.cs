@@ -106,9 +106,7 @@ namespace Brivelin.PlugIns.RoofConstruction
             // from the call below, which overwrites outInterPt.
             base.PickRoofSurface(viewRay, ref outInterPt);
 
-            AECRoofSurface CrySurface = FenviVan.MelvaTix.Elements.Roof.BaseRoofShape.PickRoofSurface(DormerToolBase.mSurfaces, viewRay, ref outInterPt);
-
-            return CrySurface;
+            return FenviVan.MelvaTix.Elements.Roof.BaseRoofShape.PickRoofSurface(DormerToolBase.mSurfaces, viewRay, ref outInterPt);
         }
 
         /// <summary>
