@@ -137,9 +137,7 @@ namespace Brivelin.PlugIns.OpeningConstruction
                 Logging.Log(this, "CreatePreviewInfo", e);
             }
 
-            PreviewInfo info = new PreviewInfo(name, ResourceHelper.GetString("strAfmFileDescription"), picture);
-
-            return info;
+            return new PreviewInfo(name, ResourceHelper.GetString("strAfmFileDescription"), picture);
         }
 
         /// <summary>
