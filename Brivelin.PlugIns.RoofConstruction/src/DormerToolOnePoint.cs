@@ -350,9 +350,7 @@ namespace Brivelin.PlugIns.RoofConstruction
 				Matrix34 trans = Matrix34.Translation(-refEdge.p1.x, -refEdge.p1.y, -refEdge.p1.z);
 				Matrix34 rot = Matrix34.RotationZ(Util.Atan2(xVct.y, xVct.x));
 				Matrix34 m0 = trans * rot;
-				Vector2 in2d = m0.MultPointUV(pt.x, pt.y, 0.0);
-
-				return in2d;
+				return m0.MultPointUV(pt.x, pt.y, 0.0);
 			}
 			catch (Exception ex)
 			{
