@@ -508,9 +508,7 @@ namespace Brivelin.PlugIns.RoofConstruction
                 int i = strNm.IndexOf(" ");
                 int count = strNm.Length - i;
                 strNm = strNm.Remove(i, count);
-                double data = double.Parse(strNm);
-
-                return data;
+                return double.Parse(strNm);
             }
             catch
             {
