@@ -75,8 +75,8 @@ namespace Brivelin.PlugIns.RoofConstruction
 
 					// Roofs are numbered from one in collection order; a roof that appears twice
 					// gets the number of its first occurrence.
-					int num = roofCollection.IndexOf(item) + 1;
-					string name = ResourceHelper.GetString("strWoodenPartListRoof") + " " + num.ToString();
+					int roofNumber = roofCollection.IndexOf(item) + 1;
+					string name = ResourceHelper.GetString("strWoodenPartListRoof") + " " + roofNumber.ToString();
 					//Create object of type WoodenListPart with "name" and "story" of the piece.
 					WoodenListPart part = new WoodenListPart(name, item.ParentStory.DialogTitle);
 
