@@ -200,10 +200,10 @@ namespace Brivelin.PlugIns.RoofConstruction.RoofPanels
 				// the undo text.
 				document.Insert(clonedPanel, InsertionRoofCrease.ParentRoofElement.Foil, undoText);
 			}
-			catch(BaseUserException base1) {
+			catch(BaseUserException userException) {
 				// A user exception is shown to the user; the tool still returns OK so it stays
 				// active.
-				MessageBox.Show(base1.LocalizedUserMessage, undoText,
+				MessageBox.Show(userException.LocalizedUserMessage, undoText,
 					MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			catch(Exception exc) {
