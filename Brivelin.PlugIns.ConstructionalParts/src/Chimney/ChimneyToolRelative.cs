@@ -126,16 +126,16 @@ namespace Brivelin.PlugIns.ConstructionalParts.Chimney
 									if (topViewPoly != null)
 									{
 										topViewPoly.Transform(baseRoofWindow.Transformation.Matrix);
-										Poly3 poly2 = new Poly3();
+										Poly3 hole = new Poly3();
 										foreach (Vector3 vector in topViewPoly.Points)
 										{
 											// Each window corner is moved along the surface normal
 											// onto the cladding plane, so the hole lies in the
 											// same plane as the outline.
 											Vector3 point = planePN.Intersection(vector, vector + planePN.Normal);
-											poly2.Points.Add(point);
+											hole.Points.Add(point);
 										}
-										poly3Ex.AddHole(poly2);
+										poly3Ex.AddHole(hole);
 									}
 								}
 							}
