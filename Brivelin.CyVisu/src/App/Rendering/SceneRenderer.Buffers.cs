@@ -16,12 +16,6 @@ namespace App.Rendering
 		/// <summary>Buffers not drawn for this many frames are deleted by PruneStaleBuffers.</summary>
 		private const int StaleBufferFrames = 200;
 
-		/// <summary>
-		/// Set during the blended pass over the collected transparent nodes (transparentPass, the
-		/// name RenderItGL sets): they are drawn then, not collected once more.
-		/// </summary>
-		private bool abs { get { return transparentPass; } set { transparentPass = value; } }
-
 		/// <summary>Programs and shaders made in the current GL context.</summary>
 		private readonly HashSet<int> liveShaderObjects = new HashSet<int>();
 

@@ -734,7 +734,7 @@ namespace App.Rendering {
 				}
 				
 				// transparent nodes are collected separately
-				if (mat.HasTransparency && !abs) {
+				if (mat.HasTransparency && !transparentPass) {
 					CollectSceneNode( node );
 				} else {
 					ApplyMaterial(mat,false,node.TextureTransform.Matrix);
@@ -843,7 +843,7 @@ namespace App.Rendering {
 				}
 
 				// transparent nodes are collected separately
-				if (mat.HasTransparency && !abs) {
+				if (mat.HasTransparency && !transparentPass) {
 					CollectSceneNode( node );
 				} else {
 					ApplyMaterial(mat,false,node.TextureTransform.Matrix);
@@ -949,7 +949,7 @@ namespace App.Rendering {
 				}
 
 				// transparent nodes are collected separately
-				if (mat.HasTransparency && !abs) {
+				if (mat.HasTransparency && !transparentPass) {
 					CollectSceneNode( node );
 				} else {
 					ApplyMaterial(mat,false,node.TextureTransform.Matrix);

@@ -377,7 +377,7 @@ namespace App.Rendering
            
             try
             {
-                abs = false;
+                transparentPass = false;
                 currentMaterial = null;
 
                 // The lists are rebuilt every frame. Display lists with no faces, fewer than 3

@@ -151,9 +151,9 @@ namespace App.Rendering {
                                         else if(node.IsHighlighted) matf = SceneManager.HighlightMaterial;
                                         else if(node.IsCustomized) matf = SceneManager.CustomMaterial;
 
-                                        // With abs set, transparent materials are drawn in this
+                                        // With transparentPass set, transparent materials are drawn in this
                                         // pass like opaque ones instead of being deferred.
-                                        if(matf.HasTransparency && !abs) {
+                                        if(matf.HasTransparency && !transparentPass) {
                                                 // This is covered in a later pass
                                                 CollectSceneNode(node);
                                         }

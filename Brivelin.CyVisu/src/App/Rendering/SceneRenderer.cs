@@ -1027,6 +1027,10 @@ namespace App.Rendering
 		private IMaterial currentMaterial;
 		private ISceneGraph activeSceneGraph;
 		private int currentFrame;
+		/// <summary>
+		/// Set during the blended pass over the collected transparent nodes: they are drawn then,
+		/// not collected once more.
+		/// </summary>
 		private bool transparentPass;
 
 		private float[] vertexPositions;
