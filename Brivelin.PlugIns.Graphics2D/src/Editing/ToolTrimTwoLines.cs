@@ -151,27 +151,27 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         /// </summary>
         private void Initialize()
         {
-            Type type = this.objectToTrim.GetType();
-            Type type2 = this.targetObject.GetType();
-            bool flag1 = false;
-            bool flag2 = false;
+            Type objectType = this.objectToTrim.GetType();
+            Type targetType = this.targetObject.GetType();
+            bool objectSupported = false;
+            bool targetSupported = false;
             foreach (Type supportedObjectType in ToolTrimTwoLines.SupportedObjectTypes)
             {
-                if (type == supportedObjectType)
+                if (objectType == supportedObjectType)
                 {
-                    flag1 = true;
+                    objectSupported = true;
                     break;
                 }
             }
             foreach (Type supportedTargetType in ToolTrimTwoLines.SupportedTargetTypes)
             {
-                if (type2 == supportedTargetType)
+                if (targetType == supportedTargetType)
                 {
-                    flag2 = true;
+                    targetSupported = true;
                     break;
                 }
             }
-            if (!flag1 || !flag2)
+            if (!objectSupported || !targetSupported)
                 throw new BaseNotSupportedException("Selected object is not supported by the trim tool.");
             this.cursor = (Cursor)new CursorTrimTwoLines(this);
             this.SetupTrimLine();
