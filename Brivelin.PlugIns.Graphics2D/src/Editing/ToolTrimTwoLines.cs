@@ -173,7 +173,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             }
             if (!objectSupported || !targetSupported)
                 throw new BaseNotSupportedException("Selected object is not supported by the trim tool.");
-            this.cursor = (Cursor)new CursorTrimTwoLines(this);
+            this.cursor = new CursorTrimTwoLines(this);
             this.SetupTrimLine();
         }
 
