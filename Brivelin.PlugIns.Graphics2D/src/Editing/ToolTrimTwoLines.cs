@@ -253,8 +253,8 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                     // The piece removed from the line to trim is the one whose endpoint lies on
                     // the same side of the target line as the cursor. Switching the cursor to the
                     // other side flips which half is kept.
-                    bool flag = this.targetLine.OnLeftSide(line2.p1);
-                    Line2 line3 = flag && this.onLeftSide || !flag && !this.onLeftSide ? new Line2(line2.p1, intersection.Intersection2) : new Line2(intersection.Intersection2, line2.p2);
+                    bool p1OnLeftSide = this.targetLine.OnLeftSide(line2.p1);
+                    Line2 line3 = p1OnLeftSide && this.onLeftSide || !p1OnLeftSide && !this.onLeftSide ? new Line2(line2.p1, intersection.Intersection2) : new Line2(intersection.Intersection2, line2.p2);
                     cursor.SegmentsToDel.Add(line3);
                 }
                 // The target line's own side test is only needed when the intersection lies within
@@ -263,9 +263,9 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                     return;
                 // The target line is judged against the line to trim, with the same cursor side
                 // flag, so both deleted pieces follow one cursor position.
-                bool flag1 = line2.OnLeftSide(this.targetLine.p1);
-                Line2 line3_1 = flag1 && this.onLeftSide || !flag1 && !this.onLeftSide ? new Line2(this.targetLine.p1, intersection.Intersection2) : new Line2(intersection.Intersection2, this.targetLine.p2);
-                cursor.SegmentsToDel.Add(line3_1);
+                bool targetP1OnLeftSide = line2.OnLeftSide(this.targetLine.p1);
+                Line2 targetPiece = targetP1OnLeftSide && this.onLeftSide || !targetP1OnLeftSide && !this.onLeftSide ? new Line2(this.targetLine.p1, intersection.Intersection2) : new Line2(intersection.Intersection2, this.targetLine.p2);
+                cursor.SegmentsToDel.Add(targetPiece);
             }
         }
 
