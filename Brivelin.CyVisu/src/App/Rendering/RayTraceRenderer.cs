@@ -2141,14 +2141,14 @@ namespace App.Rendering
                 outputColor.Set(0, 0, 0, 0);
                 int resultDivider = 0;
 
-                int num = aaOffsets.Length;
-                double a = 1e30;
-                double b = 1e30;
-                double c = 1e30;
-                double d = -1e30;
-                double e = -1e30;
-                double f = -1e30;
-                for (int i = 0; i < num; i++)
+                int sampleCount = aaOffsets.Length;
+                double minR = 1e30;
+                double minG = 1e30;
+                double minB = 1e30;
+                double maxR = -1e30;
+                double maxG = -1e30;
+                double maxB = -1e30;
+                for (int i = 0; i < sampleCount; i++)
                 {
                     double ux = x + aaOffsets[i].x;
                     double uy = y + aaOffsets[i].y;
@@ -2166,26 +2166,26 @@ namespace App.Rendering
 
                     if (i < 5 && aoEnabled == false && envRendering == false)
                     {
-                        if (eColor.r < a)
-                            a = eColor.r;
-                        if (eColor.g < b)
-                            b = eColor.g;
-                        if (eColor.b < c)
-                            c = eColor.b;
+                        if (eColor.r < minR)
+                            minR = eColor.r;
+                        if (eColor.g < minG)
+                            minG = eColor.g;
+                        if (eColor.b < minB)
+                            minB = eColor.b;
 
-                        if (eColor.r > d)
-                            d = eColor.r;
-                        if (eColor.g > e)
-                            e = eColor.g;
-                        if (eColor.b > f)
-                            f = eColor.b;
+                        if (eColor.r > maxR)
+                            maxR = eColor.r;
+                        if (eColor.g > maxG)
+                            maxG = eColor.g;
+                        if (eColor.b > maxB)
+                            maxB = eColor.b;
                         if (i == 4)
                         {
-                            double rt1 = d - a;
-                            double rt2 = e - b;
-                            double rt3 = f - c;
-                            double rt4 = 0.075;
-                            if (rt1 < rt4 && rt2 < rt4 && rt3 < rt4)
+                            double rangeR = maxR - minR;
+                            double rangeG = maxG - minG;
+                            double rangeB = maxB - minB;
+                            double maxRange = 0.075;
+                            if (rangeR < maxRange && rangeG < maxRange && rangeB < maxRange)
                             {
                                 // The break skips the increment below, so it counts the fifth
                                 // sample here.
