@@ -1284,20 +1284,20 @@ namespace App.Cameras
 		/// <returns>Number of used materials.</returns>
 		public virtual int CountMaterials()
 		{
-			int num = 0;
+			int count = 0;
 			
 			if(DisplayList != null && DisplayList.Material != null) {
-				num++;
+				count++;
 			}
 			
 			for(int i = 0; i < ChildCount; ++i) {
 				ISceneNode n = GetChild(i);
 				if(n != null) {
-					num += n.CountMaterials();
+					count += n.CountMaterials();
 				}
 			}
 			
-			return num;
+			return count;
 		}
 
 		/// <summary>
