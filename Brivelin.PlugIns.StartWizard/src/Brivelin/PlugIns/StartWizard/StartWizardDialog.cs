@@ -138,14 +138,14 @@ namespace Brivelin.PlugIns.StartWizard
             : this()
         {
             System.Collections.Generic.List<System.Drawing.Image> list = new System.Collections.Generic.List<System.Drawing.Image>();
-            int num = 0;
+            int index = 0;
             carouselConnection = new System.Collections.Generic.Dictionary<int, string>();
             System.Collections.Generic.Dictionary<System.Drawing.Image, string>.Enumerator enumerator = carouselImages.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 System.Collections.Generic.KeyValuePair<Image, string> current = enumerator.Current;
                 list.Add(current.Key);
-                carouselConnection.Add(num++, current.Value);
+                carouselConnection.Add(index++, current.Value);
             }
             // Integer division: 0 to 4 images give factor 0, 5 to 9 give 1, 12 give 2.
             carousel1.EllipticFactor = list.Count / 5;
