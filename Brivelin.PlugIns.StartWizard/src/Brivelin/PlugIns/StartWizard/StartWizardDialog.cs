@@ -189,11 +189,11 @@ namespace Brivelin.PlugIns.StartWizard
             this.Close();
             m_closingReason = StartWizardClosingReason.LoadProject;
             this.Visible = false;
-            string text;
-            this.carouselConnection.TryGetValue(e.Index, out text);
+            string projectPath;
+            this.carouselConnection.TryGetValue(e.Index, out projectPath);
             // The project path is written into the event args so subscribers receive the path
             // instead of the index.
-            e.ItemName = text;
+            e.ItemName = projectPath;
             CarouselItemClicked carouselClicked = CarouselClicked;
             if (carouselClicked != null)
             {
