@@ -284,9 +284,7 @@ namespace ConcreteQuantityNodes
 
     public double GetWallsArea(WallAreaType areaType)
     {
-      double num = 0;
-
-      return num;
+      return 0;
     }
 
     public List<WallQuantityElement> Walls
