@@ -58,24 +58,24 @@ namespace Brivelin.Plugins.Terrain {
                         foreach (Vertex3 vertex in replacee.HeightPoints) {
                             TerrainFormHeightPointProperties props = new TerrainFormHeightPointProperties(vertex.Position);
                             props.ReadDefaults(new CyDialogDefaultsEventArgs(props, false));
-                            TerrainFormHeightPoint point2 = new TerrainFormHeightPoint(this.document, props);
-                            objList.Add(point2);
+                            TerrainFormHeightPoint heightPoint = new TerrainFormHeightPoint(this.document, props);
+                            objList.Add(heightPoint);
                         }
                         // Skipped when the hollow yields no height points, so no empty undo step
                         // is inserted.
                         if (objList.Count > 0) {
-                            BEnvironment environment2 = AECManager.GetEnvironment(this.document);
+                            BEnvironment environment = AECManager.GetEnvironment(this.document);
                             // Only re-enable the view managers if this call disabled them, as the
                             // flag reports.
-                            bool flag = this.document.DisableAllViewMans(ViewManEnableToggleFlags.Area | ViewManEnableToggleFlags.AnalyticalSelectMode);
+                            bool viewMansDisabled = this.document.DisableAllViewMans(ViewManEnableToggleFlags.Area | ViewManEnableToggleFlags.AnalyticalSelectMode);
                             try {
                                 // Terrain updates are locked so the whole batch is inserted in one
                                 // undoable step rather than rebuilding per point.
-                                environment2.Terrain.TerrainObject.LockUpdate();
-                                this.document.Insert(objList, environment2.Terrain.TerrainObject.Foil, ResourceHelper.GetString("strInsertHollow"));
-                                environment2.Terrain.TerrainObject.UnlockUpdate();
+                                environment.Terrain.TerrainObject.LockUpdate();
+                                this.document.Insert(objList, environment.Terrain.TerrainObject.Foil, ResourceHelper.GetString("strInsertHollow"));
+                                environment.Terrain.TerrainObject.UnlockUpdate();
                             } finally {
-                                if (flag) {
+                                if (viewMansDisabled) {
                                     this.document.EnableAllViewMans(true);
                                 }
                             }
