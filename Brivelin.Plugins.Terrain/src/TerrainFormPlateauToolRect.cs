@@ -68,25 +68,25 @@ namespace Brivelin.Plugins.Terrain
                         BaseObjectCollList values = new BaseObjectCollList();
                         foreach (Vertex3 vertex in plateau.HeightPoints)
                         {
-                            TerrainFormHeightPointProperties node = new TerrainFormHeightPointProperties(vertex.Position);
-                            node.ReadDefaults(new CyDialogDefaultsEventArgs(node, false));
-                            TerrainFormHeightPoint point3 = new TerrainFormHeightPoint(this.document, node);
-                            values.Add(point3);
+                            TerrainFormHeightPointProperties props = new TerrainFormHeightPointProperties(vertex.Position);
+                            props.ReadDefaults(new CyDialogDefaultsEventArgs(props, false));
+                            TerrainFormHeightPoint heightPoint = new TerrainFormHeightPoint(this.document, props);
+                            values.Add(heightPoint);
                         }
                         // Nothing is inserted when the plateau yields no height points, so no
                         // empty undo step is created.
                         if (values.Count > 0)
                         {
-                            BEnvironment environment2 = AECManager.GetEnvironment(this.document);
+                            BEnvironment environment = AECManager.GetEnvironment(this.document);
                             // The 3D views are switched off and terrain updates locked so that
                             // many points are inserted without a rebuild per point; the views are
                             // switched back on only if this call actually disabled them.
                             bool viewMansDisabled = this.document.DisableAllViewMans(ViewManEnableToggleFlags.Editor3D | ViewManEnableToggleFlags.Viewer3D);
                             try
                             {
-                                environment2.Terrain.TerrainObject.LockUpdate();
-                                this.document.Insert(values, environment2.Terrain.TerrainObject.Foil, ResourceHelper.GetString("strInsertPlateau"));
-                                environment2.Terrain.TerrainObject.UnlockUpdate();
+                                environment.Terrain.TerrainObject.LockUpdate();
+                                this.document.Insert(values, environment.Terrain.TerrainObject.Foil, ResourceHelper.GetString("strInsertPlateau"));
+                                environment.Terrain.TerrainObject.UnlockUpdate();
                             }
                             finally
                             {
