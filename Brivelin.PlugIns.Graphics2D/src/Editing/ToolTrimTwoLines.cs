@@ -67,12 +67,12 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 if (this.objectToTrim == null)
                 {
                     this.objectToTrim = baseObject;
-                    ToolChooseObject toolChooseObject1 = new ToolChooseObject(this.document, this.foil, string.Empty);
+                    ToolChooseObject targetChooser = new ToolChooseObject(this.document, this.foil, string.Empty);
                     foreach (Type supportedTargetType in ToolTrimTwoLines.SupportedTargetTypes)
-                        toolChooseObject1.DetectionArgs.IncludeTypes.Add(supportedTargetType);
+                        targetChooser.DetectionArgs.IncludeTypes.Add(supportedTargetType);
                     // Both the line to trim and the target are picked with the target types, so
                     // both must be lines.
-                    this.document.ToolStack.Push((Tool)toolChooseObject1, true);
+                    this.document.ToolStack.Push((Tool)targetChooser, true);
                 }
                 else if (this.targetObject == null)
                 {
