@@ -72,7 +72,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                         targetChooser.DetectionArgs.IncludeTypes.Add(supportedTargetType);
                     // Both the line to trim and the target are picked with the target types, so
                     // both must be lines.
-                    this.document.ToolStack.Push((Tool)targetChooser, true);
+                    this.document.ToolStack.Push(targetChooser, true);
                 }
                 else if (this.targetObject == null)
                 {
