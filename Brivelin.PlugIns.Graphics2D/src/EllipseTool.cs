@@ -44,7 +44,7 @@ namespace Brivelin.PlugIns.Graphics2D
           double radiusWidth = Util.Abs(radiusCorner.x - radiusCenter.x);
           double radiusHeight = Util.Abs(radiusCorner.y - radiusCenter.y);
           Ellipse3 radiusEllipse = new Ellipse3(this.Points[0], radiusWidth, radiusHeight, viewMan2D.Transform.ZAxis);
-          BaseEllipse radiusObject = new BaseEllipse(this.document, ((ViewMan) viewMan2D).PrefersViewSpecific, radiusEllipse, this.mProps, true);
+          BaseEllipse radiusObject = new BaseEllipse(this.document, viewMan2D.PrefersViewSpecific, radiusEllipse, this.mProps, true);
           // A view-specific ellipse belongs only to the start view map. Any other ellipse goes
           // onto the tool's foil.
           if (radiusObject.IsViewSpecific)
@@ -65,7 +65,7 @@ namespace Brivelin.PlugIns.Graphics2D
           double diagonalHeight = Util.Abs(diagonalEnd.y - diagonalMid.y);
           Vector3 diagonalCenter = this.Points[0].MidPoint(this.Points[1]);
           Ellipse3 diagonalEllipse = new Ellipse3(diagonalCenter, diagonalWidth, diagonalHeight, viewMan2D.Transform.ZAxis);
-          BaseEllipse diagonalObject = new BaseEllipse(this.document, ((ViewMan) viewMan2D).PrefersViewSpecific, diagonalEllipse, this.mProps, true);
+          BaseEllipse diagonalObject = new BaseEllipse(this.document, viewMan2D.PrefersViewSpecific, diagonalEllipse, this.mProps, true);
           if (diagonalObject.IsViewSpecific)
           {
             this.document.InsertExclusively(diagonalObject, this.startViewMap, this.undoText);
@@ -85,7 +85,7 @@ namespace Brivelin.PlugIns.Graphics2D
           double len1 = (end - center).Length;
           double len2 = (third - center).Length;
           Ellipse3 threePointEllipse = new Ellipse3(this.Points[0].MidPoint(this.Points[1]), len1, len2, viewMan2D.Transform.ZAxis, fAngle);
-          BaseEllipse threePointObject = new BaseEllipse(this.document, ((ViewMan) viewMan2D).PrefersViewSpecific, threePointEllipse, this.mProps, true);
+          BaseEllipse threePointObject = new BaseEllipse(this.document, viewMan2D.PrefersViewSpecific, threePointEllipse, this.mProps, true);
           if (threePointObject.IsViewSpecific)
           {
             this.document.InsertExclusively(threePointObject, this.startViewMap, this.undoText);
@@ -115,7 +115,7 @@ namespace Brivelin.PlugIns.Graphics2D
       get
       {
         BasePropertiesCollList propertiesCollList = new BasePropertiesCollList();
-        propertiesCollList.Add((BaseProperties) this.mProps);
+        propertiesCollList.Add(this.mProps);
         return propertiesCollList;
       }
     }
