@@ -60,8 +60,8 @@ namespace Brivelin.PlugIns.Graphics2D
       base.OnInitDialogPage(sender, e);
       if (data != null)
       {
-        BaseCircle circle = ((CyDialogData)data).Parent as BaseCircle;
-        BasePoly poly = ((CyDialogData) data).Parent as BasePoly;
+        BaseCircle circle = data.Parent as BaseCircle;
+        BasePoly poly = data.Parent as BasePoly;
         // Filling applies only when an open polygon is not the parent. An open outline has no
         // interior.
         prvFillProperties.Enabled = (poly == null || poly.Polygon.Closed);
