@@ -49,7 +49,7 @@ namespace Brivelin.PlugIns.Graphics2D
 			//----------------------------------
 
             CategoryToolsData graph2DCategory = new CategoryToolsData(ResourceHelper.GetGuid("Graphics2D"));			// the Graphics2D category
-			graph2DCategory.CategoryPlugIn = (IPlugIn)this;
+			graph2DCategory.CategoryPlugIn = this;
 			graph2DCategory.CategoryAndToolsImageList = Graph2dTools;
 			graph2DCategory.CategoryImageIndex = I_Graphics2D;
 			graph2DCategory.CategoryName = ResourceHelper.GetString("CategoryName");
