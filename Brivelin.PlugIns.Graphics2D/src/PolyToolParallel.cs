@@ -135,7 +135,7 @@ namespace Brivelin.PlugIns.Graphics2D
     public override void ModifyCursorOnReplace(IViewMapGeo viewMap)
     {
       if (viewMap != this.currentViewMap) { return; }
-      ViewMan2D vm = ((IViewMap)viewMap).ViewMan as ViewMan2D;
+      ViewMan2D vm = viewMap.ViewMan as ViewMan2D;
       if (vm == null) { return; }
       if (this.Poly.PointCount == 0) { return; }
 
