@@ -56,7 +56,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             ToolChooseObject toolChooseObject = new ToolChooseObject(this.document, this.foil, string.Empty);
             foreach (Type supportedTargetType in ToolTrimTwoLines.SupportedTargetTypes)
                 toolChooseObject.DetectionArgs.IncludeTypes.Add(supportedTargetType);
-            this.document.ToolStack.Push((Tool)toolChooseObject, false);
+            this.document.ToolStack.Push(toolChooseObject, false);
         }
 
         public override void OnDataReceived(Tool.Result result)
