@@ -125,7 +125,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 typeFilter.IncludeTypes.Add(supportedObjectType);
 
             BaseObjectCollList search = new BaseObjectCollList();
-            foreach (BaseObject baseObject in ((BGroup)this.Foil).BaseObjectList)
+            foreach (BaseObject baseObject in this.Foil.BaseObjectList)
             {
                 // The selected curve is excluded so it cannot match its own endpoints.
                 if (typeFilter.Matches(baseObject) && !object.ReferenceEquals(this.curve, baseObject))
