@@ -51,7 +51,7 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
                 if (null != dlgData && dlgData.BaseObjectType == baseObjectType
                         && (int)BViewPlanSubTypes.Normal == dlgData.BaseObjectSubType)
                 {
-                    this.objectProps.Add((BaseProperties)((CyDialogData)dlgData).Clone());
+                    this.objectProps.Add((BaseProperties)dlgData.Clone());
                 }
             }
         }
