@@ -511,7 +511,7 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
 			{
 				if (SelectChildByPoint(point))
 				{
-					BaseObjectCollList selectedObjs = ((ViewMan)viewMan).ViewManDoc.SelectedObjects;
+					BaseObjectCollList selectedObjs = viewMan.ViewManDoc.SelectedObjects;
 					foreach (BaseObject obj in selectedObjs)
 					{
 						ToolSelect.CurrentSelection.Add(new Selection(obj, 0.0));
@@ -714,7 +714,7 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
 			// the sheet that owns this view.
 			if (activeView == null)
 			{
-				foreach (BaseObject obj in ((ViewMan)viewMan).ViewManDoc.DocumentGroup.BaseObjectList)
+				foreach (BaseObject obj in viewMan.ViewManDoc.DocumentGroup.BaseObjectList)
 				{
 					BViewPlan view = obj as BViewPlan;
 
@@ -753,7 +753,7 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
 		{
 			if (args != null)
 			{
-				if (args.Document == ((ViewMan)viewMan).ViewManDoc)
+				if (args.Document == viewMan.ViewManDoc)
 				{
 					ActivePlanChild = null;
 				}
@@ -762,7 +762,7 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
 
 		private void DocManager_ViewClosing(ViewCancelEventArgs args)
 		{
-			if (Application.MDIParent.IsApplicationClosing || Application.DocManager.IsClosingDocument(((ViewMan)viewMan).ViewManDoc))
+			if (Application.MDIParent.IsApplicationClosing || Application.DocManager.IsClosingDocument(viewMan.ViewManDoc))
 			{
 				// Update of view is not permitted while closing
 				return;
