@@ -206,7 +206,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
             // have its view manager, active foil, view foil and view. The serialization
             // constructor reads back exactly these five keys, so a key renamed here must also be
             // renamed there.
-            info.AddValue("ViewManPlanGuid", ((ViewMapGeo)viewMapPlan).ViewMan.ViewManGuid);
+            info.AddValue("ViewManPlanGuid", viewMapPlan.ViewMan.ViewManGuid);
             info.AddValue("ViewManChildGuid", viewMapChild.ViewMan.ViewManGuid);
             info.AddValue("ActiveFoilGuid", viewMapChild.ActiveFoil.ObjectGuid);
             info.AddValue("ViewFoilGuid", viewMapChild.ViewFoil.ObjectGuid);
@@ -291,8 +291,8 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                 // The corners may be in any order, so the rectangle is normalised. For example, DC
                 // points (50,80) and (10,20) give an origin of (10,20) and a size of 40x60.
                 // Without a plan map the result is an empty rectangle.
-                Point p1 = ((ViewMapGeo)viewMapPlan).WCtoDC(StartPoint);
-                Point p2 = ((ViewMapGeo)viewMapPlan).WCtoDC(EndPoint);
+                Point p1 = viewMapPlan.WCtoDC(StartPoint);
+                Point p2 = viewMapPlan.WCtoDC(EndPoint);
                 Point p = new Point(Util.Min(p1.X, p2.X), Util.Min(p1.Y, p2.Y));
                 Size size = new Size(Math.Abs(p2.X - p1.X), Math.Abs(p2.Y - p1.Y));
                 return new Rectangle(p, size);
