@@ -176,7 +176,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
         /// </summary>
         public override object Clone()
         {
-            BPlanChild2D dup = new BPlanChild2D(this) as BPlanChild2D;
+            BPlanChild2D dup = new BPlanChild2D(this);
             // A clone gets a new guid so it is a separate object from its source; the undo copy
             // below keeps the original guid.
             dup.objectGuid = Guid.NewGuid();
@@ -492,11 +492,11 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			{
 				// The reference view manager is cloned so the child can change scale and display
 				// options without affecting the originating view.
-				refViewMan = ((ViewMapGeo)refViewMap).ViewMan.Clone() as ViewMan2D;
+				refViewMan = refViewMap.ViewMan.Clone() as ViewMan2D;
 				if (null == refViewMan)
 					throw new BaseInvalidOperationException("Failed to clone reference viewmanager!");
 
-				refViewFoil = ((ViewMapGeo)refViewMap).ViewFoil;
+				refViewFoil = refViewMap.ViewFoil;
 
 				refViewMap.ViewPortViewManC(out viewP1, out viewP2);
 
@@ -519,7 +519,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			// Create viewfoil
 			string foilName = ResourceHelper.GetString("strPlanChild") + " " + objectGuid.ToString();
 			// The foil name carries this object's guid so every child gets its own foil.
-			var viewFoil2 = new BViewPlanChild(((ViewMapGeo)viewMapPlan).View, Document, foilName, new WorkingPlane(foilName), refViewFoil);
+			var viewFoil2 = new BViewPlanChild(viewMapPlan.View, Document, foilName, new WorkingPlane(foilName), refViewFoil);
 			viewFoil2.OwnerPlanChild = this;
 
 			ViewAECProperties viewProps = base.Properties.GetTypedObject(typeof(ViewAECProperties)) as ViewAECProperties;
@@ -535,8 +535,8 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			Document.AddViewMan(refViewMan);
 
 			Rectangle childRectangle = ChildRect;
-			var viewMap = new PlanChildViewMap(((ViewMapGeo)viewMapPlan).View, refViewMan, this, childRectangle);
-			((ViewMapGeo)viewMap).ViewFoil = viewFoil2;
+			var viewMap = new PlanChildViewMap(viewMapPlan.View, refViewMan, this, childRectangle);
+			viewMap.ViewFoil = viewFoil2;
 			viewMapChild = viewMap;
 
 			refViewMan.InsertAllObjects();
@@ -546,20 +546,20 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			{
 				// When the reference view was editing a 2D view foil, the child edits its own foil
 				// instead of sharing the reference foil.
-				if (((ViewMapGeo)refViewMap).ActiveFoil is BView2D)
-					((ViewMapGeo)viewMap).ActiveFoil = viewFoil2;
+				if (refViewMap.ActiveFoil is BView2D)
+					viewMap.ActiveFoil = viewFoil2;
 				else
-					((ViewMapGeo)viewMap).ActiveFoil = ((ViewMapGeo)refViewMap).ActiveFoil;
+					viewMap.ActiveFoil = refViewMap.ActiveFoil;
 			}
 			else
 			{
 				BEnvironment env = AECManager.GetEnvironment(Document);
 				if (null != env && null != env.CurrentBuilding && null != env.CurrentBuilding.CurrentStory)
-					((ViewMapGeo)viewMap).ActiveFoil = env.CurrentBuilding.CurrentStory.CurrentFoil;
+					viewMap.ActiveFoil = env.CurrentBuilding.CurrentStory.CurrentFoil;
 
 				// Falls back to the application's active foil when no current story foil is found.
-				if (null == ((ViewMapGeo)viewMap).ActiveFoil)
-					((ViewMapGeo)viewMap).ActiveFoil = Application.ActiveFoil;
+				if (null == viewMap.ActiveFoil)
+					viewMap.ActiveFoil = Application.ActiveFoil;
 			}
 
 			// Setup scale etc.
@@ -590,7 +590,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			
 			// Create viewfoil
 			string foilName = ResourceHelper.GetString("strPlanChild") + " " + objectGuid.ToString();
-			var viewFoil2 = new BViewPlanChild(((ViewMapGeo)viewMapPlan).View, Document, foilName, new WorkingPlane(foilName), null);
+			var viewFoil2 = new BViewPlanChild(viewMapPlan.View, Document, foilName, new WorkingPlane(foilName), null);
 			viewFoil2.OwnerPlanChild = this;
 
 			ViewAECProperties viewProps = base.Properties.GetTypedObject(typeof(ViewAECProperties)) as ViewAECProperties;
@@ -604,17 +604,17 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			Document.AddViewMan(childViewMan);
 
 			Rectangle childRectangle = ChildRect;
-			var viewMap = new PlanChildViewMap(((ViewMapGeo)viewMapPlan).View, childViewMan, this, childRectangle);
-			((ViewMapGeo)viewMap).ViewFoil = viewFoil2;
+			var viewMap = new PlanChildViewMap(viewMapPlan.View, childViewMan, this, childRectangle);
+			viewMap.ViewFoil = viewFoil2;
 			viewMapChild = viewMap;
 
 			childViewMan.InsertAllObjects();
 
 			// ViewMap Foil Properties
 			if (null != activeFoil && false == activeFoil is BView2D)
-				((ViewMapGeo)viewMap).ActiveFoil = activeFoil;
+				viewMap.ActiveFoil = activeFoil;
 			else
-				((ViewMapGeo)viewMap).ActiveFoil = viewFoil2;
+				viewMap.ActiveFoil = viewFoil2;
 
 			// Setup scale etc.
 			ViewMap2D.CoordTrans coordTrans = default(ViewMap2D.CoordTrans);
@@ -646,7 +646,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 				throw new BaseNullReferenceException("ViewFoil-Object for PlanChild not found during deserialization");
 			
 			viewFoil2.OwnerPlanChild = this;
-			viewFoil2.AssignView(((ViewMapGeo)viewMapPlan).View);
+			viewFoil2.AssignView(viewMapPlan.View);
 
 			ViewAECProperties viewProps = base.Properties.GetTypedObject(typeof(ViewAECProperties)) as ViewAECProperties;
 			if (null != viewProps)
@@ -657,8 +657,8 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 			}
 
 			Rectangle childRectangle = ChildRect;
-			var viewMap = new PlanChildViewMap(((ViewMapGeo)viewMapPlan).View, viewMan, this, childRectangle);
-			((ViewMapGeo)viewMap).ViewFoil = viewFoil2;
+			var viewMap = new PlanChildViewMap(viewMapPlan.View, viewMan, this, childRectangle);
+			viewMap.ViewFoil = viewFoil2;
 			viewMapChild = viewMap;
 
 			viewMan.InsertAllObjects();
@@ -691,7 +691,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 						throw new BaseNullReferenceException("ActiveFoil-Object for PlanChild couldn't be set during deserialization");
 				}
 			}
-			((ViewMapGeo)viewMap).ActiveFoil = activeFoil;
+			viewMap.ActiveFoil = activeFoil;
 
 
 			// Setup scale etc.
