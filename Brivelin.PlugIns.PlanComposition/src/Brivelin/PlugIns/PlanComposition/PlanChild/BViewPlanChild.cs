@@ -159,7 +159,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
             if (this.View.ViewMap is PlanChildViewMap)
             {
                 // The cast assumes every view manager passed in here is a ViewMapCollList.
-                return ((ViewMapCollList)viewMan).Contains(this.view.ViewMap);
+                return viewMan.Contains(this.view.ViewMap);
             }
 
 
@@ -178,7 +178,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                         BPlanChild planChild = obj as BPlanChild;
                         if (null != planChild && Object.ReferenceEquals(planChild.ViewChild, this))
                         {
-                            return ((ViewMapCollList)viewMan).Contains(planChild.ViewMapChild);
+                            return viewMan.Contains(planChild.ViewMapChild);
                         }
                     }
                 }
@@ -264,7 +264,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                 Brivelin.CyCore.Sections.BSectionText section = cloneObj as Brivelin.CyCore.Sections.BSectionText;
                 if (null != section)
                 {
-                    BaseObject refParent = section.Parent as BaseObject;
+                    BaseObject refParent = section.Parent;
                     BaseObject cloneParent;
                     if (null != refParent && cloneMap.TryGetValue(refParent, out cloneParent))
                     {
@@ -295,7 +295,7 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
                         Brivelin.CyCore.Measurement.BMeasureText measureText = cloneObj as Brivelin.CyCore.Measurement.BMeasureText;
                         if (null != measureText)
                         {
-                            BaseObject refParent = measureText.Parent as BaseObject;
+                            BaseObject refParent = measureText.Parent;
                             BaseObject cloneParent;
                             if (null != refParent && cloneMap.TryGetValue(refParent, out cloneParent))
                             {
