@@ -312,7 +312,7 @@ namespace Brivelin.PlugIns.PlanComposition
         viewManPlan.ViewMapCreator = new ViewManPlan.ViewMapCreationCallback(CreateViewMapPlan);
         viewManPlan.FrozenStateChange = new ViewManPlan.FrozenStateChangeCallback(FrozenStateChanged);
 
-        var viewPlan = new BViewPlan(null, document, planProps.ObjectName, new WorkingPlane(planProps.ObjectName), (IList)viewFoilProps);
+        var viewPlan = new BViewPlan(null, document, planProps.ObjectName, new WorkingPlane(planProps.ObjectName), viewFoilProps);
         CyCore.Application.DocManager.NewCustomView(document, viewManPlan, viewPlan, ResourceHelper.LoadIcon("symPlanSmall", 16, 16));
         view = viewPlan.View;
 
@@ -634,7 +634,7 @@ namespace Brivelin.PlugIns.PlanComposition
 
       // The plan's foil is assumed to be a group; its direct members are scanned and only plan
       // children with a ViewMan are frozen or unfrozen, so children nested deeper are not reached.
-      foreach (IBaseObject viewObject in ((BGroup)((ViewMapGeo)planMap).ViewFoil).BaseObjectList)
+      foreach (IBaseObject viewObject in planMap.ViewFoil.BaseObjectList)
       {
         var planChild = viewObject as BPlanChild;
         if (planChild == null) { continue; }
