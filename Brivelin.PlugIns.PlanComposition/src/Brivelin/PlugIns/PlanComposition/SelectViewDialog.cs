@@ -224,7 +224,7 @@ namespace Brivelin.PlugIns.PlanComposition
                     // A 3D preview copies its foils, visual and sun settings and its viewpoint
                     // only when first created; later selections reuse that state.
                     if (this.viewMaps[selectedIndex] == null) {
-                        ViewMap3D viewMap3D = new ViewMap3D(this.viewPreview.View, (ViewManGeo)viewManGeo);
+                        ViewMap3D viewMap3D = new ViewMap3D(this.viewPreview.View, viewManGeo);
                         this.viewMaps[selectedIndex] = viewMap3D;
                         this.viewPreview.ViewMap = viewMap3D;
                         viewMap3D.ViewFoil = iView.ViewMap.ViewFoil;
