@@ -68,7 +68,7 @@ namespace PlanTools
 
             // Disable, remove, resize and reinsert all sit inside one nested undo entry, so undo
             // restores the region in one step.
-            ViewMapGeo viewMap = (ViewMapGeo)planChild.PlanView;
+            ViewMapGeo viewMap = planChild.PlanView;
 
             // Disable the viewMap and remove the representation
             viewMap.ViewMan.Disable(true);
