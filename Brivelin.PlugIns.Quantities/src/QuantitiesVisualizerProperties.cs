@@ -268,9 +268,9 @@ namespace Brivelin.PlugIns.Quantities {
 			if(args == null) return false;
 
 			QuantitiesVisualizerPropertiesPage visualizerProperties = new QuantitiesVisualizerPropertiesPage();
-			visualizerProperties.ListImage = (System.Drawing.Image)ResourceHelper.LoadBitmap("imgVisualizerPage32");
-			visualizerProperties.TreeImage = (System.Drawing.Image)ResourceHelper.LoadBitmap("imgVisualizerPage16");
-			visualizerProperties.SetDataReference((CyDialogData)this);
+			visualizerProperties.ListImage = ResourceHelper.LoadBitmap("imgVisualizerPage32");
+			visualizerProperties.TreeImage = ResourceHelper.LoadBitmap("imgVisualizerPage16");
+			visualizerProperties.SetDataReference(this);
 			if(args.ParentPageNode != null) {
 				args.ParentPageNode.PageNodes.Add(visualizerProperties);
 			}
