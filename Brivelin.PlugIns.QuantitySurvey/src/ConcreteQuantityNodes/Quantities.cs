@@ -78,7 +78,7 @@ namespace ConcreteQuantityNodes {
 			WallType wallType = wall.Props.WallType;
 			WallTypeDescription = wall.Props.GetTypeDescription ((int)wallType);
 
-			Guid guid = ((CyCore.BaseObject)wall).ObjectGuid;
+			Guid guid = wall.ObjectGuid;
 			// The number is the wall's 1-based position in QuantitySurvey.documentGuids; a GUID
 			// not found there gives IndexOf -1, so the number shown is 0.
 			ElementName = this.name + " " + ( 1 + QuantitySurvey.documentGuids.IndexOf (guid)).ToString ();
@@ -87,7 +87,7 @@ namespace ConcreteQuantityNodes {
 
 			// Same 1-based position as ElementName, passed as {0} into the "strWall" format
 			// string.
-			int level = 1 + QuantitySurvey.documentGuids.IndexOf (((CyCore.BaseObject)wall).ObjectGuid);
+			int level = 1 + QuantitySurvey.documentGuids.IndexOf (wall.ObjectGuid);
 			Identifier = String.Format (ResourceHelper.GetString ("strWall"), level); // {0}
 
 			AppendElementInfo (ResourceHelper.GetString ("strIdentifier"), Identifier);
@@ -168,7 +168,7 @@ namespace ConcreteQuantityNodes {
 		internal void AddLayerInfo (BaseWall wall) {
 			int layers = wall.LayoutProps.Layers.Count;
 
-			showElementInfoList.Add (((CyCore.BaseObject)wall).ItemDescription);
+			showElementInfoList.Add (wall.ItemDescription);
 
 			if (layers <= 0) {
 				return;
@@ -329,7 +329,7 @@ namespace ConcreteQuantityNodes {
 			BaseWindow o = element as BaseWindow;
 			if (o != null) {
 				string foil = element.Foil.ToString ();
-				itemDescription = ((CyCore.BaseObject)o).ItemDescription;
+				itemDescription = o.ItemDescription;
 
 				length = o.Width;
 				height = o.Height;
@@ -340,7 +340,7 @@ namespace ConcreteQuantityNodes {
 				BaseWindowConstruction a = element as BaseWindowConstruction;
 				if (a != null) {
 					string foil = element.Foil.ToString ();
-					itemDescription = ((CyCore.BaseObject)a).ItemDescription;
+					itemDescription = a.ItemDescription;
 
 					length = a.Width;
 					height = a.Height;
