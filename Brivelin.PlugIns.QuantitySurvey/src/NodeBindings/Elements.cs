@@ -172,7 +172,7 @@ namespace ConcreteQuantityNodes
         classLayersInformation.FeatureList.Add(CreateUnitFromValue(layerVolume, Brivelin.PrilaZo.UnitType.Volume, this.addUnit));
         // Each layer adds five cells (kind, layer, material, thickness, volume) to the flat list
         // that is appended after the room's own cells.
-        this.classLayerResults.FeatureList.AddRange((IEnumerable<string>)classLayersInformation.FeatureList);
+        this.classLayerResults.FeatureList.AddRange(classLayersInformation.FeatureList);
       }
 
       #region Wall
@@ -220,7 +220,7 @@ namespace ConcreteQuantityNodes
               AppendElementInfo("", strWallInfo);
               // Each wall adds four cells (label, length, mean height, area), so the row's width
               // depends on the number of layers and walls.
-              this.classLayerResults.FeatureList.AddRange((IEnumerable<string>)classLayersInformation.FeatureList);
+              this.classLayerResults.FeatureList.AddRange(classLayersInformation.FeatureList);
             }
           }
         }
@@ -248,7 +248,7 @@ namespace ConcreteQuantityNodes
       detInfo.FeatureList.Add(CreateUnitFromValue(this.height, UnitType.Length, this.addUnit));
       detInfo.FeatureList.Add(CreateUnitFromValue(this.area, Brivelin.PrilaZo.UnitType.Area, this.addUnit));
       detInfo.FeatureList.Add(CreateUnitFromValue(this.volume, Brivelin.PrilaZo.UnitType.Volume, this.addUnit));
-      detInfo.FeatureList.AddRange((IEnumerable<string>)this.classLayerResults.FeatureList);
+      detInfo.FeatureList.AddRange(this.classLayerResults.FeatureList);
      
       detInfList.Add(detInfo);
     }
