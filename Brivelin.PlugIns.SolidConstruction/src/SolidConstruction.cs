@@ -1172,8 +1172,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                 SolidConstructionPropertiesPage gs = new SolidConstructionPropertiesPage(false);
                 gs.SetDataReference(objectProperties);
 
-                gs.TreeImage = (Image)ResourceHelper.GetBitmap("img3D16");
-                gs.ListImage = (Image)ResourceHelper.GetBitmap("img3D32");
+                gs.TreeImage = ResourceHelper.GetBitmap("img3D16");
+                gs.ListImage = ResourceHelper.GetBitmap("img3D32");
 
                 // Pages go under the parent node when the dialog provides one; otherwise they go
                 // straight into the page container.
@@ -1195,8 +1195,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                 SolidSubtractionPropertiesPage sbPage = new SolidSubtractionPropertiesPage(false);
                 sbPage.SetDataReference(objectProperties);
 
-                sbPage.TreeImage = (Image)ResourceHelper.GetBitmap("imgSubBox16");
-                sbPage.ListImage = (Image)ResourceHelper.GetBitmap("imgSubBox32");
+                sbPage.TreeImage = ResourceHelper.GetBitmap("imgSubBox16");
+                sbPage.ListImage = ResourceHelper.GetBitmap("imgSubBox32");
 
                 if (e.ParentPageNode != null)
                 {
@@ -1393,8 +1393,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                 SolidBoxPropertiesPage boxPage = new SolidBoxPropertiesPage(true);
                 boxPage.SetDataReference(objectProperties);
                 boxPage.TreeNode = box;
-                boxPage.TreeImage = (Image)ResourceHelper.GetBitmap("imgBox16");
-                boxPage.ListImage = (Image)ResourceHelper.GetBitmap("imgBox32");
+                boxPage.TreeImage = ResourceHelper.GetBitmap("imgBox16");
+                boxPage.ListImage = ResourceHelper.GetBitmap("imgBox32");
                 boxPage.Text = box.Name;
                 pageNodes.Add(boxPage);
 
@@ -1415,8 +1415,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                     SolidCylinderPropertiesPage cylPage = new SolidCylinderPropertiesPage(true);
                     cylPage.SetDataReference(objectProperties);
                     cylPage.TreeNode = cyl;
-                    cylPage.TreeImage = (Image)ResourceHelper.GetBitmap("imgCylinder16");
-                    cylPage.ListImage = (Image)ResourceHelper.GetBitmap("imgCylinder32");
+                    cylPage.TreeImage = ResourceHelper.GetBitmap("imgCylinder16");
+                    cylPage.ListImage = ResourceHelper.GetBitmap("imgCylinder32");
                     cylPage.Text = cyl.Name;
                     pageNodes.Add(cylPage);
 
@@ -1437,8 +1437,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                         SolidSpherePropertiesPage spherePage = new SolidSpherePropertiesPage(true);
                         spherePage.SetDataReference(objectProperties);
                         spherePage.TreeNode = sphere;
-                        spherePage.TreeImage = (Image)ResourceHelper.GetBitmap("imgSphere16");
-                        spherePage.ListImage = (Image)ResourceHelper.GetBitmap("imgSphere32");
+                        spherePage.TreeImage = ResourceHelper.GetBitmap("imgSphere16");
+                        spherePage.ListImage = ResourceHelper.GetBitmap("imgSphere32");
                         spherePage.Text = sphere.Name;
                         pageNodes.Add(spherePage);
 
@@ -1459,8 +1459,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                             SolidConePropertiesPage conePage = new SolidConePropertiesPage(true);
                             conePage.SetDataReference(objectProperties);
                             conePage.TreeNode = cone;
-                            conePage.TreeImage = (Image)ResourceHelper.GetBitmap("imgCone16");
-                            conePage.ListImage = (Image)ResourceHelper.GetBitmap("imgCone32");
+                            conePage.TreeImage = ResourceHelper.GetBitmap("imgCone16");
+                            conePage.ListImage = ResourceHelper.GetBitmap("imgCone32");
                             conePage.Text = cone.Name;
                             pageNodes.Add(conePage);
 
@@ -1481,8 +1481,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                                 SolidTorusPropertiesPage torusPage = new SolidTorusPropertiesPage(true);
                                 torusPage.SetDataReference(objectProperties);
                                 torusPage.TreeNode = torus;
-                                torusPage.TreeImage = (Image)ResourceHelper.GetBitmap("imgTorus16");
-                                torusPage.ListImage = (Image)ResourceHelper.GetBitmap("imgTorus32");
+                                torusPage.TreeImage = ResourceHelper.GetBitmap("imgTorus16");
+                                torusPage.ListImage = ResourceHelper.GetBitmap("imgTorus32");
                                 torusPage.Text = torus.Name;
                                 pageNodes.Add(torusPage);
 
@@ -1505,8 +1505,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                                     SolidPyramidPropertiesPage torusPage = new SolidPyramidPropertiesPage(true);
                                     torusPage.SetDataReference(objectProperties);
                                     torusPage.TreeNode = pyramid;
-                                    torusPage.TreeImage = (Image)ResourceHelper.GetBitmap("imgPyramid16");
-                                    torusPage.ListImage = (Image)ResourceHelper.GetBitmap("imgPyramid32");
+                                    torusPage.TreeImage = ResourceHelper.GetBitmap("imgPyramid16");
+                                    torusPage.ListImage = ResourceHelper.GetBitmap("imgPyramid32");
                                     torusPage.Text = pyramid.Name;
                                     pageNodes.Add(torusPage);
 
@@ -1527,8 +1527,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                                         SolidWedgePropertiesPage wedgePage = new SolidWedgePropertiesPage(true);
                                         wedgePage.SetDataReference(objectProperties);
                                         wedgePage.TreeNode = wedge;
-                                        wedgePage.TreeImage = (Image)ResourceHelper.GetBitmap("imgWedge16");
-                                        wedgePage.ListImage = (Image)ResourceHelper.GetBitmap("imgWedge32");
+                                        wedgePage.TreeImage = ResourceHelper.GetBitmap("imgWedge16");
+                                        wedgePage.ListImage = ResourceHelper.GetBitmap("imgWedge32");
                                         wedgePage.Text = wedge.Name;
                                         pageNodes.Add(wedgePage);
 
@@ -1549,8 +1549,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                                             ExtrusionPropertiesPage extrusionPage = new ExtrusionPropertiesPage(true);
                                             extrusionPage.SetDataReference(objectProperties);
                                             extrusionPage.TreeNode = extrusion;
-                                            extrusionPage.TreeImage = (Image)ResourceHelper.GetBitmap("imgExtrusion16");
-                                            extrusionPage.ListImage = (Image)ResourceHelper.GetBitmap("imgExtrusion32");
+                                            extrusionPage.TreeImage = ResourceHelper.GetBitmap("imgExtrusion16");
+                                            extrusionPage.ListImage = ResourceHelper.GetBitmap("imgExtrusion32");
                                             extrusionPage.Text = extrusion.Name;
                                             pageNodes.Add(extrusionPage);
 
@@ -1571,8 +1571,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                                                 RotationPropertiesPage rotationPage = new RotationPropertiesPage(true);
                                                 rotationPage.SetDataReference(objectProperties);
                                                 rotationPage.TreeNode = rotation;
-                                                rotationPage.TreeImage = (Image)ResourceHelper.GetBitmap("imgRotation16");
-                                                rotationPage.ListImage = (Image)ResourceHelper.GetBitmap("imgRotation32");
+                                                rotationPage.TreeImage = ResourceHelper.GetBitmap("imgRotation16");
+                                                rotationPage.ListImage = ResourceHelper.GetBitmap("imgRotation32");
                                                 rotationPage.Text = rotation.Name;
                                                 pageNodes.Add(rotationPage);
 
@@ -1593,8 +1593,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                                                     SweepPropertiesPage sweepPage = new SweepPropertiesPage(true);
                                                     sweepPage.SetDataReference(objectProperties);
                                                     sweepPage.TreeNode = sweep;
-                                                    sweepPage.TreeImage = (Image)ResourceHelper.GetBitmap("imgSweep16");
-                                                    sweepPage.ListImage = (Image)ResourceHelper.GetBitmap("imgSweep32");
+                                                    sweepPage.TreeImage = ResourceHelper.GetBitmap("imgSweep16");
+                                                    sweepPage.ListImage = ResourceHelper.GetBitmap("imgSweep32");
                                                     sweepPage.Text = sweep.Name;
                                                     pageNodes.Add(sweepPage);
 
@@ -1615,8 +1615,8 @@ namespace Brivelin.PlugIns.SolidConstruction
                                                         SolidPlanePropertiesPage planePage = new SolidPlanePropertiesPage(true);
                                                         planePage.SetDataReference(objectProperties);
                                                         planePage.TreeNode = plane;
-                                                        planePage.TreeImage = (Image)ResourceHelper.GetBitmap("imgSubPlane16");
-                                                        planePage.ListImage = (Image)ResourceHelper.GetBitmap("imgSubPlane32");
+                                                        planePage.TreeImage = ResourceHelper.GetBitmap("imgSubPlane16");
+                                                        planePage.ListImage = ResourceHelper.GetBitmap("imgSubPlane32");
                                                         planePage.Text = plane.Name;
                                                         pageNodes.Add(planePage);
 
