@@ -137,7 +137,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
 				// Applying the original root transformation places the leaf where it sat inside
 				// the original object.
 				solid.Transform(sp.SolidTree.Root.Transformation, false); //transform back, so that it is at same position as the leaf of the original
-				((BConstructionalElement)solid).ConstructSolidGeometry(); //construct its geometry
+				solid.ConstructSolidGeometry(); //construct its geometry
 				objects.Add(solid);
 			}
 
@@ -215,7 +215,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
 				solid.Transformation.Matrix.CopyValuesFrom(solid.SolidProps.SolidTree.Root.Transformation); //for object
 
 				//Construct its geometry
-				((BConstructionalElement)solid).ConstructSolidGeometry(); //construct its geometry
+				solid.ConstructSolidGeometry(); //construct its geometry
 				objects.Add(solid);
 			}
 
