@@ -161,7 +161,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
 				BaseSolidConstruction building = new BaseSolidConstruction(tool.Document, propsList, true);
 
 				//Set the position of building to make it visible
-				((SolidProperties)building.SolidProps).SolidTree.Root.CenterTree();
+				building.SolidProps.SolidTree.Root.CenterTree();
 
 				solidConstruction = building;
 			}
@@ -171,7 +171,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
 				BaseSolidSubtraction building = new BaseSolidSubtraction(tool.Document, propsList, true);
 
 				//Set the position of building to make it visible
-				((SolidProperties)building.SolidProps).SolidTree.Root.CenterTree();
+				building.SolidProps.SolidTree.Root.CenterTree();
 
 				solidConstruction = building;
 			}
@@ -180,7 +180,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
 				throw new BaseInvalidOperationException("Wrong properties provided!");
 
 			//Construct its solid geometry..
-			((BConstructionalElement)solidConstruction).ConstructSolidGeometry();
+			solidConstruction.ConstructSolidGeometry();
 
 			//Add the toggle offsets
 			((BaseObject)solidConstruction).AddToggleOffsets(tool.ToggleOffsets, Modifications.AllMods);
