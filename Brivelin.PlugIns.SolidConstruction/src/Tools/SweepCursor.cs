@@ -59,7 +59,7 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
 
             // With no points, or with the cursor still on the first point, the path is empty or
             // has zero length, so no preview is built.
-            if(tool.Poly == null || tool.Poly.PointCount == 0 || tool.Poly.Points[0].NearEqual(((Tool)tool).CurrentPoint))
+            if(tool.Poly == null || tool.Poly.PointCount == 0 || tool.Poly.Points[0].NearEqual(tool.CurrentPoint))
                 return;
 
             Solid resultSolid = null;
@@ -68,9 +68,9 @@ namespace Brivelin.PlugIns.SolidConstruction.Tools
                 var tempPoly = new Poly3(tool.Poly);
                 // The current point is appended only if it differs from the last point, which
                 // avoids a zero-length final segment.
-                if (!tempPoly.LastPoint.NearEqual(((Tool)tool).CurrentPoint))
+                if (!tempPoly.LastPoint.NearEqual(tool.CurrentPoint))
                 {
-                    tempPoly.Points.Add(((Tool)tool).CurrentPoint);
+                    tempPoly.Points.Add(tool.CurrentPoint);
                 }
                 // This writes into the shared properties tree, so the stored path always reflects
                 // the latest preview until the tool replaces it.
