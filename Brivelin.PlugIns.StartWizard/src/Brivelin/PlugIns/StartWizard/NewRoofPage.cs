@@ -78,12 +78,12 @@ namespace Brivelin.PlugIns.StartWizard
             m_overhang.ValueChanged += new EventHandler(OnWizardPageChanged);
             m_rafterDistance.ValueChanged += new EventHandler(OnWizardPageChanged);
             m_userDefinedPitch.CheckedChanged += new EventHandler(OnWizardPageChanged);
-            ((ComboBox)m_roofSectionType).SelectedIndexChanged += new EventHandler(OnWizardPageChanged);
+            m_roofSectionType.SelectedIndexChanged += new EventHandler(OnWizardPageChanged);
 
             this.Dock = DockStyle.Fill;
 
             m_roofSectionType.InitializeContent();
-            ((ListControl)m_roofSectionType).SelectedIndex = 0;
+            m_roofSectionType.SelectedIndex = 0;
 
             // The tags are assigned after InitializeComponent, which overwrites the string "0" the
             // designer puts on m_hippedRoof. Casting Tag to RoofWizardType in OnCheckedChanged
@@ -177,7 +177,7 @@ namespace Brivelin.PlugIns.StartWizard
 
                 if (!roofData.GlobalType)
                 {
-                    currentRoofType = (RoofWizardType)((ComboBox)m_roofSectionType).SelectedIndex;
+                    currentRoofType = (RoofWizardType)m_roofSectionType.SelectedIndex;
                 }
 
                 if (roofData.IsHallConstruction)
@@ -196,7 +196,7 @@ namespace Brivelin.PlugIns.StartWizard
                 {
                     // In section mode the type has changed when no section is picked or when the
                     // combo box differs from the section's type.
-                    typeChanged = selectedSection == null || (int)selectedSection.Type != ((ComboBox)m_roofSectionType).SelectedIndex;
+                    typeChanged = selectedSection == null || (int)selectedSection.Type != m_roofSectionType.SelectedIndex;
                 }
 
                 roofData.GlobalType = !m_userDefinedPitch.Checked;
@@ -225,7 +225,7 @@ namespace Brivelin.PlugIns.StartWizard
                         roofData.Pitch = m_pitch.Value;
                     }
 
-                    ((Control) m_overhang).Enabled = !roofData.AttikaRoof;
+                    m_overhang.Enabled = !roofData.AttikaRoof;
 
                     currentRoofType = roofData.RoofType;
 
@@ -240,7 +240,7 @@ namespace Brivelin.PlugIns.StartWizard
                 else if (selectedSection != null)
                 {
                     roofData.RoofType = RoofWizardType.UserDefined;
-                    selectedSection.Type = (RoofSectionType) ((ComboBox) m_roofSectionType).SelectedIndex;
+                    selectedSection.Type = (RoofSectionType) m_roofSectionType.SelectedIndex;
 
                     if (typeChanged)
                     {
@@ -296,7 +296,7 @@ namespace Brivelin.PlugIns.StartWizard
                     // last story, so reads beyond the count are skipped.
                     if (storyData.StoryData.Count > ctr)
                     {
-                        StoryInfo _storyInfo = storyData.StoryData[ctr] as StoryInfo;
+                        StoryInfo _storyInfo = storyData.StoryData[ctr];
                         storiesHeight += _storyInfo.Height;
                     }
                 }
@@ -354,7 +354,7 @@ namespace Brivelin.PlugIns.StartWizard
                 }
                 else if (selectedSection != null)
                 {
-                    ((ComboBox)m_roofSectionType).SelectedIndex = (int)selectedSection.Type;
+                    m_roofSectionType.SelectedIndex = (int)selectedSection.Type;
                 }
 
                 this.m_userDefinedPitch.Checked = !roofData.GlobalType;
@@ -495,7 +495,7 @@ namespace Brivelin.PlugIns.StartWizard
             double storyHeight = 0;
             // The camera is cloned before ClearScene so the view can be restored at the end, when
             // the scene is rebuilt.
-            lastCamera = (ICameraNode)((ICloneable)preview.Camera).Clone();
+            lastCamera = (ICameraNode)preview.Camera.Clone();
 
             preview.ClearScene();
             sceneGroup = preview.CreateGroup();
@@ -504,7 +504,7 @@ namespace Brivelin.PlugIns.StartWizard
             {
                 for (int i = 0; i < roofData.StoryIndex; i++)
                 {
-                    StoryInfo _storyInfo = storyData.StoryData[i] as StoryInfo;
+                    StoryInfo _storyInfo = storyData.StoryData[i];
                     storyHeight += _storyInfo.Height;
                 }
             }
@@ -581,7 +581,7 @@ namespace Brivelin.PlugIns.StartWizard
                             foreach (IBaseObject baseObj in bObjs)
                             {
                                 BaseRoofSection roofSection = (BaseRoofSection)baseObj;
-                                _RoofStyleProperties.RoofSections.Add((RoofSection)roofSection.SectionProperties.Data);
+                                _RoofStyleProperties.RoofSections.Add(roofSection.SectionProperties.Data);
                             }
                         }
 
@@ -600,12 +600,12 @@ namespace Brivelin.PlugIns.StartWizard
 
                         if (roofData.AttikaRoof)
                         {
-                            _RoofStyleProperties.Materials[1] = (AECMaterial)AECManager.MaterialDatabase.FindMaterial(
+                            _RoofStyleProperties.Materials[1] = AECManager.MaterialDatabase.FindMaterial(
                                 AECManager.MaterialDatabase.GetDefaultMaterialName("aecMatCeilingCommon"));
                         }
                         else
                         {
-                            _RoofStyleProperties.Materials[1] = (AECMaterial)AECManager.MaterialDatabase.FindMaterial(
+                            _RoofStyleProperties.Materials[1] = AECManager.MaterialDatabase.FindMaterial(
                                 AECManager.MaterialDatabase.GetDefaultMaterialName("aecMatRoofCladding"));
                         }
 
