@@ -597,7 +597,7 @@ namespace Brivelin.PlugIns.StartWizard
                if (_storyIndex != 0)
                {
                   // copy story props and replace name and height from story info
-                  BStory _currentStory = _env.CurrentBuilding.Stories[_env.CurrentBuilding.Stories.Count - 1] as BStory;
+                  BStory _currentStory = _env.CurrentBuilding.Stories[_env.CurrentBuilding.Stories.Count - 1];
                   StoryTransferProperties _storyProps = new StoryTransferProperties(_currentStory);
 
                   // update transfer props
@@ -612,7 +612,7 @@ namespace Brivelin.PlugIns.StartWizard
                   // story.
                   if (_storyIndex == newStoryData.StoryData.Count - 1)
                   {
-                     BStory _prevStory = _env.CurrentBuilding.Stories[_env.CurrentBuilding.Stories.Count - 1] as BStory;
+                     BStory _prevStory = _env.CurrentBuilding.Stories[_env.CurrentBuilding.Stories.Count - 1];
                      if (_prevStory.Props.Level + _prevStory.Height < newRoofData.RidgeHeight)
                         _prevStory.Height = newRoofData.RidgeHeight - _prevStory.Props.Level;
                   }
