@@ -70,7 +70,7 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 
 			// Base values are copied first, then the dimensions, rabbet, sub-element flag and
 			// texture transform are copied over them.
-			base.CopyValuesTo((CyDialogData)dest);
+			base.CopyValuesTo(dest);
 			CopyCtorCopyMembers(this, dest);
 		}
 
@@ -168,7 +168,7 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 				// Returns null when the material list is empty, for example when no default
 				// material could be created.
 				if (base.materials.Count > 0)
-					return (IAECMaterial)base.materials[0];
+					return base.materials[0];
 				return null;
 			}
 		}
@@ -236,7 +236,7 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 			// The page title comes from ObjectName; the other surface class does not set it.
 			element.Text = ObjectName;
 			element.SetDataReference(this);
-			element.ListImage = (Image)ResourceHelper.LoadBitmap("imgSurface32");
+			element.ListImage = ResourceHelper.LoadBitmap("imgSurface32");
 
 			// With no parent node the page is added at the container's top level.
 			if (args.ParentPageNode != null)
