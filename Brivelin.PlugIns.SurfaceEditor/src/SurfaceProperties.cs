@@ -90,7 +90,7 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 			if (dest == null)
 				throw new BaseArgumentException("Parameter has not type 'SurfaceProperties'.", "destination");		// use cast-operator to generate error message
 
-			base.CopyValuesTo((CyDialogData)dest);
+			base.CopyValuesTo(dest);
 			CopyCtorCopyMembers(this, dest);
 		}
 
@@ -209,7 +209,7 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 		public IAECMaterial Material {
 			get {
 				if (base.materials.Count > 0)
-					return (IAECMaterial)base.materials[0];
+					return base.materials[0];
 				return null;
 			}
 		}
@@ -262,7 +262,7 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 			SurfacePropertiesPage element = new SurfacePropertiesPage();
 			element.SetDataReference(this);
 
-			element.ListImage = (Image)ResourceHelper.LoadBitmap("imgSurface32");
+			element.ListImage = ResourceHelper.LoadBitmap("imgSurface32");
 			
 			if (args.ParentPageNode != null)
 				args.ParentPageNode.PageNodes.Add(element);
@@ -364,7 +364,7 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 
 			// Assumes at least one material; an empty list throws here before the configuration is
 			// saved.
-			AECManager.UserMaterials.Add(new AECMaterialContainerElement(this.UniqueTypeDescription, 0, 0, materials[0] as AECMaterial));
+			AECManager.UserMaterials.Add(new AECMaterialContainerElement(this.UniqueTypeDescription, 0, 0, materials[0]));
 			AECManager.UserMaterials.Write();
 
 			// The result reports only whether the configuration was saved; the user material file
