@@ -222,7 +222,7 @@ namespace Brivelin.PlugIns.SurfaceEditor
       SurfaceProperties surfaceProperties = base.Data as SurfaceProperties;
       if (surfaceProperties != null)
       {
-        SketchItem item = sketchDynamic.FindSketchItem(e.X, e.Y) as SketchItem;
+        SketchItem item = sketchDynamic.FindSketchItem(e.X, e.Y);
         if (item == null)
         {
           return;
