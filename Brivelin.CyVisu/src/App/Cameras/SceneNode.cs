@@ -771,7 +771,7 @@ namespace App.Cameras
 				throw new BaseArgumentOutOfRangeException("index");
 			}
 		
-			return m_children[index] as ISceneNode;
+			return m_children[index];
 		}
 		
 		/// <summary>
