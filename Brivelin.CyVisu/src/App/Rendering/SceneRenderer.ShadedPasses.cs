@@ -459,14 +459,14 @@ namespace App.Rendering {
                                                 // already in world space from above.
                                                 dispList.GetVertex(edge.v2, vert2);
                                                 vert2.Transform(node.WorldTransform.Matrix);
-                                                extruded2.CopyValuesFrom((IGeo3D)vert2);
+                                                extruded2.CopyValuesFrom(vert2);
                                                 // Each silhouette vertex is pushed along the light
                                                 // vector by twice the scene's bounding-sphere
                                                 // radius, so the wall reaches past the whole scene
                                                 // when the vector has unit length.
                                                 Vector3 dir2 = ExtrusionDirection(vert2);
                                                 extruded2.Translate(dir2.x * extrusionDistance, dir2.y * extrusionDistance, dir2.z * extrusionDistance);
-                                                extruded1.CopyValuesFrom((IGeo3D)vert1);
+                                                extruded1.CopyValuesFrom(vert1);
                                                 extruded1.Translate(lightDir.x * extrusionDistance, lightDir.y * extrusionDistance, lightDir.z * extrusionDistance);
                                                 // The quad order vert1, vert2, extruded2, extruded1
                                                 // fixes the winding, which decides whether a wall is
