@@ -510,7 +510,7 @@ namespace App.Rendering
           other.Resize(imageWidth, imageHeight);
           other.CopyBackgroundSettingsFrom(this);
           other.AAMode = AntialiasMode.Middle;
-          ((IRenderer)other).Render(theScene, theCamera);
+          other.Render(theScene, theCamera);
           retVal = new Bitmap(other.Target);
           other.LostWindow();
           SceneManager.DisposeRenderer(other);
