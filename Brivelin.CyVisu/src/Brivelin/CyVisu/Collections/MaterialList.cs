@@ -279,7 +279,7 @@ namespace Brivelin.CyVisu.Collections
 				if(items[i] != null) {
 					// Every non-null element must implement ICloneable or the cast throws; null
 					// slots stay null in the copy.
-					copy[i] = (IMaterial)((ICloneable)items[i]).Clone();
+					copy[i] = (IMaterial)items[i].Clone();
 				}
 			}
 			// Unlike Clone, Copy does not carry over IsUnique, so the new list allows duplicates.
