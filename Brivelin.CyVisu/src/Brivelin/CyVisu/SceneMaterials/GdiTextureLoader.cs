@@ -77,7 +77,7 @@ namespace Brivelin.CyVisu.SceneMaterials
 			}
 
 			return new PreviewInfo(Path.GetFileName(file), details, 
-				(Image)thumbnail);
+				thumbnail);
 		}
 		
 		// ITextureLoader
