@@ -513,10 +513,10 @@ namespace SceneGraphs
 							r.length = newray.length;
 							node = objnode;
 							face = face2;
-							pos.CopyValuesFrom((IGeo3D) pos2);
+							pos.CopyValuesFrom(pos2);
 							if(nrm != null)
 							{
-								nrm.CopyValuesFrom((IGeo3D) nrm2);
+								nrm.CopyValuesFrom(nrm2);
 							}
 							if(tex != null)
 							{
@@ -574,10 +574,10 @@ namespace SceneGraphs
 								r.length = newray.length;
 								node = objnode;
 								face = face2;
-								pos.CopyValuesFrom((IGeo3D) pos2);
+								pos.CopyValuesFrom(pos2);
 								if (nrm != null)
 								{
-									nrm.CopyValuesFrom((IGeo3D) nrm2);
+									nrm.CopyValuesFrom(nrm2);
 								}
 								if (tex != null)
 								{
