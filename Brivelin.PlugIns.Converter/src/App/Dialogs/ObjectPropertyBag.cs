@@ -691,7 +691,7 @@ namespace App.Dialogs
 			bool changed = false;
 
 			// Take over and remove the existing info chunk
-			for (int i = 0; i < ((IFileChunkCollection)current.NonVisualChunks).Count; ++i)
+			for (int i = 0; i < current.NonVisualChunks.Count; ++i)
 			{
 				FileChunk chunk = current.NonVisualChunks[i];
 				if (chunk.ChunkID == BrivelinChunkIDs.CYG_CHUNK_ID_INFO)
@@ -756,7 +756,7 @@ namespace App.Dialogs
 			{
 				// Existing PDF chunks are removed before the file is read, so if the read fails
 				// the node is left with no PDF chunk.
-				for (int i = 0; i < ((IFileChunkCollection)current.NonVisualChunks).Count; ++i)
+				for (int i = 0; i < current.NonVisualChunks.Count; ++i)
 				{
 					FileChunk chunk = current.NonVisualChunks[i];
 					if (chunk.ChunkID == BrivelinChunkIDs.CYG_CHUNK_ID_PDF)
