@@ -2490,8 +2490,8 @@ namespace Brivelin.PlugIns.Converter
 			// light.
 			dialogData.ExternalPreviewNode = this.brivelinPreview.CurrentObject.Clone(false, false);
 			dialogData.PreviewNode = dialogData.ExternalPreviewNode;
-			ILightNode temp = (ILightNode) ((ISceneNode) lightNode).Clone(false, false);
-			((ISceneNode) temp).Parent = dialogData.PreviewNode;
+			ILightNode temp = (ILightNode) lightNode.Clone(false, false);
+			temp.Parent = dialogData.PreviewNode;
 
 			SceneNodeList list = new SceneNodeList();
 			dialogData.ExternalPreviewNode.ExtractLights(list);
@@ -2502,7 +2502,7 @@ namespace Brivelin.PlugIns.Converter
 			if (lightDialog.ShowDialog(this, dialogData) == DialogResult.OK)
 			{
 				dialogData.CopyValuesTo(lightNode);
-				((ISceneNode) lightNode).Parent = this.brivelinPreview.CurrentObject;
+				lightNode.Parent = this.brivelinPreview.CurrentObject;
 				// Removing and re-adding the object makes the scene pick up the newly parented
 				// light.
 				this.brivelinPreview.Scene.RemoveObject(this.brivelinPreview.CurrentObject);
