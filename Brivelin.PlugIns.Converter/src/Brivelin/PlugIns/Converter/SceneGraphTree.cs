@@ -751,7 +751,7 @@ namespace Brivelin.PlugIns.Converter
             // The dialog edits a copy. The light is only changed when the dialog returns OK.
             temp_lightsource.CopyValuesFrom(cm_lightsource);
             
-            ISceneNode root_of_lightsource = ((ISceneNode)cm_lightsource).Root;
+            ISceneNode root_of_lightsource = cm_lightsource.Root;
             SceneNodeList temp_lightlist;
             // When the light sits inside another hierarchy, a clone of its root is used for
             // preview. PreviewIndex is the light's position among that root's extracted lights.
@@ -762,7 +762,7 @@ namespace Brivelin.PlugIns.Converter
               temp_lightlist = new SceneNodeList();
 
               root_of_lightsource.ExtractLights(temp_lightlist);
-              temp_lightsource.PreviewIndex = temp_lightlist.IndexOf((ISceneNode)cm_lightsource);
+              temp_lightsource.PreviewIndex = temp_lightlist.IndexOf(cm_lightsource);
             }
             CyListDialog cd = new CyListDialog(DialogCreateFlags.Closeable|DialogCreateFlags.ShowDialogButton|DialogCreateFlags.ShowCloseButton);
              
@@ -770,7 +770,7 @@ namespace Brivelin.PlugIns.Converter
             {
               temp_lightsource.CopyValuesTo(cm_lightsource);
               sceneTree.SelectedNode.Checked = cm_lightsource.Enabled;
-              sceneTree.SelectedNode.Text = ((ISceneNode)cm_lightsource).Name;
+              sceneTree.SelectedNode.Text = cm_lightsource.Name;
             }
           }
         }
