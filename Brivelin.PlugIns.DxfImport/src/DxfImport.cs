@@ -150,7 +150,7 @@ namespace Brivelin.PlugIns.DxfImport
             s_qualenixHostApp = new QualenixHostApp();
             // One drawing engine application is shared by all imports through the static
             // Application property.
-            s_acadApplication = ((IQualenixHostApp3)s_qualenixHostApp).Application;
+            s_acadApplication = s_qualenixHostApp.Application;
 
             // Add loader.
             IOManager.IORegistry[CyFileType.kGraphics2D].Loaders.Add( new AcadDrawingLoader() );
@@ -234,7 +234,7 @@ namespace Brivelin.PlugIns.DxfImport
 				if ( dlgOpen.ShowDialog() == DialogResult.OK )
 				{
 					// Check which loader the user selected.
-					ILoader chosenLoader = dlgOpen.ChosenLoader as ILoader;
+					ILoader chosenLoader = dlgOpen.ChosenLoader;
 					if ( chosenLoader == null )
 					{
 						MessageBox.Show( ResourceHelper.GetString( "msgNoLoader" ),
