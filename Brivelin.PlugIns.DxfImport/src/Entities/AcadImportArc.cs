@@ -47,7 +47,7 @@ namespace Brivelin.PlugIns.DxfImport.Entities
         /// </summary>
         /// <param name="source"></param>
         public AcadImportArc( AcadImportArc source )
-            : base( (AcadImportEntity)source )
+            : base( source )
 		{
             this._arc = (Arc3)source._arc.Clone();
 			this._lineProps = (LineProperties)source._lineProps.Clone();
