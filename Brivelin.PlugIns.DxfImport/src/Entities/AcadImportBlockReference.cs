@@ -64,10 +64,10 @@ namespace Brivelin.PlugIns.DxfImport.Entities
         /// </summary>
         /// <param name="source"></param>
         public AcadImportBlockReference( AcadImportBlockReference source )
-            : base( (AcadImportEntity)source )
+            : base( source )
 		{
             this._point = (Vector3)source._point.Clone();
-            this._name = (string)source._name;
+            this._name = source._name;
             this._visible = source._visible;
 
             this._scaling = (Vector3)source._scaling.Clone();
