@@ -53,7 +53,7 @@ namespace Brivelin.Plugins.Terrain {
       // make the terrain element
       TerrainElementWater floor = new TerrainElementWater(document, props);
       // add floor
-      BEnvironment environ = AECManager.GetEnvironment(document) as BEnvironment;
+      BEnvironment environ = AECManager.GetEnvironment(document);
       // The element goes onto the terrain object's foil, not onto the foil passed to the
       // constructor.
       document.Insert(floor, environ.Terrain.TerrainObject.Foil, ResourceHelper.GetString("strInsertWater"));
