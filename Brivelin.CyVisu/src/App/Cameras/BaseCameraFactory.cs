@@ -7,8 +7,7 @@ namespace App.Cameras {
   internal class BaseCameraFactory: SceneNodeFactory {
     public override string Name { get { return "BaseCamera"; } }
     public override ISceneNode CreateNode() {
-      ISceneNode camera = new CameraNode(this);
-      return camera;
+      return new CameraNode(this);
     }
   }
 }

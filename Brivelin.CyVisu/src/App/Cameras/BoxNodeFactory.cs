@@ -21,8 +21,7 @@ namespace App.Cameras
 		/// </summary>
 		public override ISceneNode CreateNode()
 		{
-			ISceneNode node = new BoxNode(this);
-			return node;
+			return new BoxNode(this);
 		}
 		#endregion
 	}

@@ -17,8 +17,7 @@ namespace App.Cameras
 
 		public override ISceneNode CreateNode()
 		{
-			ISceneNode node = new CylinderNode(this);
-			return node;
+			return new CylinderNode(this);
 		}
 		#endregion
 	}

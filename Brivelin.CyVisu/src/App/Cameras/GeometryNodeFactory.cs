@@ -17,8 +17,7 @@ namespace App.Cameras
 
 		public override ISceneNode CreateNode()
 		{
-			ISceneNode node = new MeshGeometryNode(this);
-			return node;
+			return new MeshGeometryNode(this);
 		}
 		#endregion
 	}

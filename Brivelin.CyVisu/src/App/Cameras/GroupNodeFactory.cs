@@ -17,8 +17,7 @@ namespace App.Cameras
 
 		public override ISceneNode CreateNode()
 		{
-			ISceneNode node = new GroupNode(this);
-			return node;
+			return new GroupNode(this);
 		}
 		#endregion
 	}

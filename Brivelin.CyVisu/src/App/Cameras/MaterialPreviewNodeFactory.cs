@@ -17,8 +17,7 @@ namespace App.Cameras
 
 		public override ISceneNode CreateNode()
 		{
-			ISceneNode node = new MaterialPreviewNode(this);
-			return node;
+			return new MaterialPreviewNode(this);
 		}
 		#endregion
 	}

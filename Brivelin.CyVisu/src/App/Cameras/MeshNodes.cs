@@ -330,8 +330,7 @@ namespace App.Cameras
 
         public override ISceneNode CreateNode()
         {
-            ISceneNode newNode = new SphereNode(this);
-            return newNode;
+            return new SphereNode(this);
         }
     }
     /// <summary>
@@ -477,8 +476,7 @@ namespace App.Cameras
 
         public override ISceneNode CreateNode()
         {
-            ISceneNode newNode = new TorusNode(this);
-            return newNode;
+            return new TorusNode(this);
         }
     }
 }

@@ -18,8 +18,7 @@ namespace App.Cameras
 
 		public override ISceneNode CreateNode()
 		{
-			ISceneNode node = new TessellatedNode(this);
-			return node;
+			return new TessellatedNode(this);
 		}
 		#endregion
 	}

@@ -7,8 +7,7 @@ namespace App.Cameras {
   internal class SceneNodeFactory: ISceneNodeFactory {
     public virtual string Name { get { return "SceneNode"; } }
     public virtual ISceneNode CreateNode() {
-      ISceneNode node = new SceneNode(this);
-      return node;
+      return new SceneNode(this);
     }
   }
 }

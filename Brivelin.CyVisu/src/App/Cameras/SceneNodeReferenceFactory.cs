@@ -18,8 +18,7 @@ namespace App.Cameras
 
 		public virtual ISceneNode CreateNode()
 		{
-			ISceneNode node = new SceneNodeReference(this);
-			return node;
+			return new SceneNodeReference(this);
 		}
 		#endregion
 	}

@@ -729,8 +729,7 @@ namespace Brivelin.CyVisu.SceneLighting
         public override ISceneNode CreateNode()
         {
             // Call constructor of node class
-            ISceneNode node = new AmbientLightNode( this );
-            return node;
+            return new AmbientLightNode( this );
         }
 
         #endregion
@@ -751,8 +750,7 @@ namespace Brivelin.CyVisu.SceneLighting
         public override ISceneNode CreateNode()
         {
             // Call constructor of node class
-            ISceneNode node = new LightNode( this );
-            return node;
+            return new LightNode( this );
         }
 
         #endregion
@@ -773,8 +771,7 @@ namespace Brivelin.CyVisu.SceneLighting
         public override ISceneNode CreateNode()
         {
             // Call constructor of node class
-            ISceneNode node = new DirectionalLightNode( this );
-            return node;
+            return new DirectionalLightNode( this );
         }
 
         #endregion
@@ -795,8 +792,7 @@ namespace Brivelin.CyVisu.SceneLighting
         public override ISceneNode CreateNode()
         {
             // Call constructor of node class
-            ISceneNode node = new PositionalLightNode( this );
-            return node;
+            return new PositionalLightNode( this );
         }
 
         #endregion
@@ -817,8 +813,7 @@ namespace Brivelin.CyVisu.SceneLighting
         public override ISceneNode CreateNode()
         {
             // Call constructor of node class
-            ISceneNode node = new SpotLightNode( this );
-            return node;
+            return new SpotLightNode( this );
         }
 
         #endregion
