@@ -287,8 +287,7 @@ public class CYGObjectWriter : AsyncIoBase, ISceneNodeWriter, IWriter
    AsyncIoSink ISceneNodeWriter.AsyncWrite()
    {
       // The sink drives Run on a worker thread, so Data must be fully set before this call.
-      AsyncIoSink retVal = new AsyncIoSink(this);
-      return retVal;
+      return new AsyncIoSink(this);
    }
 
    /// <summary>Same as the accompanying function without parameters, with the difference that the  caller does not have to set the value of Data with the necessary paramters, but can provide them via the function parameter.</summary>
@@ -299,8 +298,7 @@ public class CYGObjectWriter : AsyncIoBase, ISceneNodeWriter, IWriter
       // The passed data replaces Data for this writer, so concurrent writes on one instance would
       // share state.
       Data = data;
-      AsyncIoSink retVal = new AsyncIoSink(this);
-      return retVal;
+      return new AsyncIoSink(this);
    }
 
    // ###########################################################################
