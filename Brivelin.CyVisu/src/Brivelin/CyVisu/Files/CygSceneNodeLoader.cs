@@ -117,15 +117,13 @@ namespace Brivelin.CyVisu.Files
         }
         AsyncIoSink ISceneNodeLoader.AsyncLoad()
         {
-            AsyncIoSink asyncIOObjekt = new AsyncIoSink(this);
-            return asyncIOObjekt;
+            return new AsyncIoSink(this);
         }
         AsyncIoSink ISceneNodeLoader.AsyncLoad(AsyncIoData data)
         {
             // Stores the data for Run, which loads from Data.FileStream on the worker.
             Data = data;
-            AsyncIoSink asyncIOObjekt = new AsyncIoSink(this);
-            return asyncIOObjekt;
+            return new AsyncIoSink(this);
         }
 
         ISceneNode ISceneNodeLoader.Load(Stream inStream)
