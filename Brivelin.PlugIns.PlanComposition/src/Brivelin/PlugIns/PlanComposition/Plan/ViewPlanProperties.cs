@@ -182,8 +182,7 @@ namespace Brivelin.PlugIns.PlanComposition.Plan
 		#region ICloneable
 		public override object Clone()
 		{
-			ViewPlanProperties clone = new ViewPlanProperties(this);
-			return clone;
+			return new ViewPlanProperties(this);
 		}
 		#endregion // ICloneable
 	}
