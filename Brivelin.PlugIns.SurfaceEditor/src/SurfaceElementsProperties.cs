@@ -75,8 +75,7 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 		}
 
 		public override object Clone() {
-			SurfaceElementsProperties clone = new SurfaceElementsProperties(this);
-			return clone;
+			return new SurfaceElementsProperties(this);
 		}
 
 		/// <summary>

@@ -95,8 +95,7 @@ namespace Brivelin.PlugIns.SurfaceEditor {
 		}
 
 		public override object Clone() {
-			SurfaceProperties clone = new SurfaceProperties(this);
-			return clone;
+			return new SurfaceProperties(this);
 		}
 
 		/// <summary>
