@@ -189,8 +189,7 @@ namespace Brivelin.CyVisu.SceneGraph
         /// </summary>
         public object Clone() 
 		{
-		  BoundingBox result = new BoundingBox(this);		
-          return result;
+		  return new BoundingBox(this);
 		}	
         		
         public void AddPoint(double x, double y, double z)
