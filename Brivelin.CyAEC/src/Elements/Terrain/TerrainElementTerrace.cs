@@ -69,8 +69,7 @@ namespace Brivelin.CyAEC.Elements.Terrain
 		}
 		public override Poly3 GetOutline()
 		{
-			Poly3 outline = new Poly3(Props.Poly.Points, true);
-			return outline;
+			return new Poly3(Props.Poly.Points, true);
 		}
 		[NonSerialized]
 		private double level;
