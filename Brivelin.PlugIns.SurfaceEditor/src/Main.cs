@@ -515,13 +515,13 @@ namespace Brivelin.PlugIns.SurfaceEditor
                 // returns no piece, indexing [0] throws.
                 for (int q = 1; q < pList.Count; q++)
                 {
-                    Poly3 p3_2 = new Poly3(pList[q][0]);
-                    Poly2 p_2 = new Poly2();
-                    foreach (Vector3 v3_2 in p3_2.Points)
+                    Poly3 cutPoly3 = new Poly3(pList[q][0]);
+                    Poly2 cutPoly = new Poly2();
+                    foreach (Vector3 cutVertex in cutPoly3.Points)
                     {
-                        p_2.Points.Add(new Vector2(v3_2.x, v3_2.y));
+                        cutPoly.Points.Add(new Vector2(cutVertex.x, cutVertex.y));
                     }
-                    tempList = Poly2Clipper.Clip(Poly2Clipper.OperationType.AndNot, contour, p_2);
+                    tempList = Poly2Clipper.Clip(Poly2Clipper.OperationType.AndNot, contour, cutPoly);
                     contour = tempList[0];
                 }
                
