@@ -329,7 +329,7 @@ namespace Brivelin.PlugIns.SurfaceEditor
 			var viewPointProperties = Data as ViewPointProperties;
 			if (viewPointProperties == null)
 				return;
-			var str = viewPointProperties.ObjectName;
+			var objectName = viewPointProperties.ObjectName;
 			// Strips characters not allowed in file names, so "A/B" becomes "AB" before it is used
 			// as a file name.
 			var rangeOfInvalidFilePath = new List<char>(Path.GetInvalidFileNameChars());
@@ -345,20 +345,20 @@ namespace Brivelin.PlugIns.SurfaceEditor
 					var renderSettings = current.DataObject as RenderSettings;
 					if (renderSettings != null)
 					{
-						var text = string.Empty;
+						var baseName = string.Empty;
 						if (!string.IsNullOrEmpty(renderSettings.FileName))
-							text = Path.GetFileNameWithoutExtension(renderSettings.FileName);
+							baseName = Path.GetFileNameWithoutExtension(renderSettings.FileName);
 						// Applies when FileName is empty or has no base name. The cleaned name is
 						// then inserted ahead of the existing extension.
-						if (string.IsNullOrEmpty(text))
+						if (string.IsNullOrEmpty(baseName))
 						{
-							var fileName = Path.GetExtension(renderSettings.FileName);
-							renderSettings.FileName = Path.GetDirectoryName(renderSettings.FileName) + result + fileName;
+							var fileExtension = Path.GetExtension(renderSettings.FileName);
+							renderSettings.FileName = Path.GetDirectoryName(renderSettings.FileName) + result + fileExtension;
 						}
-						else if (text == str) {
-							var fileName = Path.GetExtension(renderSettings.FileName);
+						else if (baseName == objectName) {
+							var fileExtension = Path.GetExtension(renderSettings.FileName);
 							renderSettings.FileName = Path.GetDirectoryName(renderSettings.FileName);
-							renderSettings.FileName = Path.Combine(renderSettings.FileName, result + fileName);
+							renderSettings.FileName = Path.Combine(renderSettings.FileName, result + fileExtension);
 							renderSettings.StartFireUpdateDialog();
 						}
 						current.Text = viewPointProperties.ObjectName;
