@@ -336,13 +336,13 @@ namespace App.Rendering {
 			// Each character is narrowed to one byte. This is used both as the index into
 			// glyphMetrics and as the list offset, so only characters below 256 map to their
 			// glyph.
-			byte [] str = new byte[id.Length];
+			byte [] glyphCodes = new byte[id.Length];
 			for (int i = 0; i < id.Length; i++) {
-				str[i] = (byte)id[i];
-				width += glyphMetrics[ str[i] ].gmfCellIncX;
+				glyphCodes[i] = (byte)id[i];
+				width += glyphMetrics[ glyphCodes[i] ].gmfCellIncX;
 
-				if (glyphMetrics[ str[i] ].gmfBlackBoxY > height)
-					height = glyphMetrics[ str[i] ].gmfBlackBoxY;
+				if (glyphMetrics[ glyphCodes[i] ].gmfBlackBoxY > height)
+					height = glyphMetrics[ glyphCodes[i] ].gmfBlackBoxY;
 			}
 
 			// Moves back by half the total advance and half the tallest glyph, so the string is
@@ -352,7 +352,7 @@ namespace App.Rendering {
 			// does not leak into other glCallLists users.
 			Gl.glPushAttrib( Gl.GL_LIST_BIT );
 			Gl.glListBase( fontDisplayListBase );
-			Gl.glCallLists(id.Length, Gl.GL_UNSIGNED_BYTE, str );
+			Gl.glCallLists(id.Length, Gl.GL_UNSIGNED_BYTE, glyphCodes );
 			Gl.glPopAttrib();
 		}
 
