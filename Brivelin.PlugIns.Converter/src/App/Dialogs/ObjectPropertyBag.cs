@@ -37,7 +37,7 @@ namespace App.Dialogs
 			
 			decimals = 4;
 
-			// This must be a separate copy, because Fitz compares against it after the object has
+			// This must be a separate copy, because ScaleToOriginalExtents compares against it after the object has
 			// been rescaled.
 			originalExtents = (Vector3)prev.CurrentObject.GetWorldExtends().Clone();					// Save initial size in ww
 
@@ -273,11 +273,11 @@ namespace App.Dialogs
 					height = Util.Round(value,decimals);
 					scaleZ = Util.Round(value/initialSize.z,decimals);
 					// In proportional mode the object is first reset to its original extents by
-					// Fitz, then scaled uniformly from there. For example, if the initial z is 2
+					// ScaleToOriginalExtents, then scaled uniformly from there. For example, if the initial z is 2
 					// and x is 4, a height of 3 gives scaleZ 1.5 and a width of 6.
 					if(scaleDistorted == false)
 					{
-						Fitz();
+						ScaleToOriginalExtents();
 						preview.CurrentObject.TransformControl.ScaleBy(scaleZ,scaleZ,scaleZ);
 
 						depth = Util.Round(initialSize.y*scaleZ, decimals);
@@ -311,7 +311,7 @@ namespace App.Dialogs
 					// scaled uniformly, and height and depth follow from the initial size.
 					if(scaleDistorted == false)
 					{
-						Fitz();
+						ScaleToOriginalExtents();
 						preview.CurrentObject.TransformControl.ScaleBy(scaleX,scaleX,scaleX);
 
 						height = Util.Round(initialSize.z*scaleX, decimals);
@@ -345,7 +345,7 @@ namespace App.Dialogs
 					// scaled uniformly, and height and width follow from the initial size.
 					if(scaleDistorted == false)
 					{
-						Fitz();
+						ScaleToOriginalExtents();
 						preview.CurrentObject.TransformControl.ScaleBy(scaleY,scaleY,scaleY);
 
 						height = Util.Round(initialSize.z*scaleY, decimals);
@@ -368,7 +368,7 @@ namespace App.Dialogs
 		/// uniform ScaleBy acts on the original size. For example, an original x of 10 and a
 		/// current x of 20 give a factor of 0.5 on X.
 		/// </summary>
-		private void Fitz()
+		private void ScaleToOriginalExtents()
 		{
 			Vector3 scales = new Vector3();
 			
