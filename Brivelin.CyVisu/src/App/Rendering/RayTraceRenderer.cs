@@ -239,7 +239,7 @@ namespace App.Rendering
         /// </summary>
         private class RenderWorker
         {
-            private RayTraceRenderer src;
+            private RayTraceRenderer renderer;
             private int threadID = -1;
             private Ray tempRay = new Ray();
             private Color4 tempColor = new Color4();
@@ -250,12 +250,12 @@ namespace App.Rendering
             /// <summary>
             /// Class constructor.
             /// </summary>
-            /// <param name="src">The renderer this worker renders for.</param>
+            /// <param name="renderer">The renderer this worker renders for.</param>
             /// <param name="threadID">The index of this worker.</param>
-            public RenderWorker(RayTraceRenderer src, int threadID)
+            public RenderWorker(RayTraceRenderer renderer, int threadID)
             {
                 this.threadID = threadID;
-                this.src = src;
+                this.renderer = renderer;
                 // There is one buffer per recursion level 0..5 (MaxTraceLevel is 6), so nested
                 // RenderRecursive calls never overwrite their caller's scratch. Slot 6 is reserved
                 // as RenderPixel's accumulation color.
@@ -269,8 +269,8 @@ namespace App.Rendering
                 // Holds, per light, the index of the triangle that last blocked its shadow ray, or
                 // -1 for none. The length must equal renderLightCount, so PrepareScene has to run
                 // before workers are created.
-                smoothBuffer = new int[src.renderLightCount];
-                for (int i = 0; i < src.renderLightCount; i++)
+                smoothBuffer = new int[renderer.renderLightCount];
+                for (int i = 0; i < renderer.renderLightCount; i++)
                     smoothBuffer[i] = -1;
                 refStack = new RefractionStack();
             }
@@ -283,16 +283,16 @@ namespace App.Rendering
                 int renderTileIndex;
                 int x, y;
 
-                while (src.GetNextTile(out renderTileIndex))
+                while (renderer.GetNextTile(out renderTileIndex))
                 {
-                    RenderTile currentTile = src.resultTiles[renderTileIndex];
+                    RenderTile currentTile = renderer.resultTiles[renderTileIndex];
 
                     for (y = currentTile.y1; y < currentTile.y2; y++)
                     {
                         for (x = currentTile.x1; x < currentTile.x2; x++)
                         {
-                            src.RenderPixel(x, y, tempRay, tempColor, tempColorBuf, tempRayBuf, smoothBuffer, threadID, refStack);
-                            if (src.renderAbort == true)
+                            renderer.RenderPixel(x, y, tempRay, tempColor, tempColorBuf, tempRayBuf, smoothBuffer, threadID, refStack);
+                            if (renderer.renderAbort == true)
                                 return;
                         }
                     }
