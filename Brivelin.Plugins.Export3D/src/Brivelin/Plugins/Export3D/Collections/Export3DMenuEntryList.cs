@@ -861,12 +861,12 @@ namespace Brivelin.Plugins.Export3D.Collections
             {
                 // Doubles the current size, or starts at 16 when the array is empty. It takes
                 // minimum instead when doubling is not enough.
-                int num = (Items.Length == 0) ? DefaultCapacity : (Items.Length * 2);
-                if (num < minimum)
+                int newCapacity = (Items.Length == 0) ? DefaultCapacity : (Items.Length * 2);
+                if (newCapacity < minimum)
                 {
-                    num = minimum;
+                    newCapacity = minimum;
                 }
-                SetCapacity(num);
+                SetCapacity(newCapacity);
             }
 
             public void SetCapacity(int capacity)
