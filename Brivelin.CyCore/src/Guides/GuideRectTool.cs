@@ -16,7 +16,7 @@ namespace Brivelin.CyCore.Guides
 	/// </summary>
 	public class GuideRectTool : Tools.ToolRectangle
 	{
-		readonly GuideProperties  fgp;
+		readonly GuideProperties  guideProperties;
 
 		public GuideRectTool(Document doc, BFoil foil, string undoText, int nPoints, RectType rectType) : 
 			base(doc, foil, undoText, null, ExclusiveMode.Exclusive, nPoints, rectType)
@@ -25,11 +25,11 @@ namespace Brivelin.CyCore.Guides
 
 			// Uses the shared guide properties registered for BGuide with index 0, so all
 			// rectangle guides share one line style.
-			fgp = (GuideProperties)(Application.BaseProps.FindBaseProperties(typeof(BGuide), GuideSubTypes.DimType2D));
+			guideProperties = (GuideProperties)(Application.BaseProps.FindBaseProperties(typeof(BGuide), GuideSubTypes.DimType2D));
 
 			//this should never happen
-			if (fgp == null)
-				fgp = new GuideProperties();
+			if (guideProperties == null)
+				guideProperties = new GuideProperties();
 
 			EnsureVisibiliy(Application.ActiveView, typeof(BGuide));
 			
@@ -50,7 +50,7 @@ namespace Brivelin.CyCore.Guides
 					// single view.
 					bool viewSpecific = viewMan2D != null ? viewMan2D.PrefersViewSpecific : false;
 
-					BGuide bGuide = new BGuide(document, viewSpecific, GuideType.Rectangle, fgp, StartPoint, Points[1]);
+					BGuide bGuide = new BGuide(document, viewSpecific, GuideType.Rectangle, guideProperties, StartPoint, Points[1]);
 					
 					if (bGuide.IsViewSpecific)
 						document.InsertExclusively(bGuide, startViewMap, undoText);
