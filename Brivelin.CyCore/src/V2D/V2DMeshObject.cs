@@ -34,7 +34,7 @@ namespace Brivelin.CyCore.V2D
 		
 		#endregion
 
-		private readonly bool		cyw			= true;
+		private readonly bool		cywire			= true;
 		
 		
 		#region Constructors
@@ -57,7 +57,7 @@ namespace Brivelin.CyCore.V2D
 
 			// CyWire Flag
 			// ===========
-			this.cyw			= ViewMan2D.Representation2D.Cywire == (reprFlags & ViewMan2D.Representation2D.Cywire);
+			this.cywire			= ViewMan2D.Representation2D.Cywire == (reprFlags & ViewMan2D.Representation2D.Cywire);
 
 			// Tessellation flag
 			// =================
@@ -629,7 +629,7 @@ namespace Brivelin.CyCore.V2D
 				}
 				// Neighbour flags are computed only in Cywire mode; the loop below reads them in
 				// both modes.
-				if (cyw)
+				if (cywire)
 					TriangleNeighbours.FindNeighbours(inTriangles);
 
 				foreach (Triangle3 tri3 in inTriangles) 
