@@ -537,17 +537,17 @@ namespace Brivelin.CyCore
         public virtual void ValidateVisibilities()
         {
             // foreach selectable foil that is no view -if not yet in excl-foil-list- -> add it
-            BView vew;
+            BView view;
             foreach (IBaseObject iBObj in document.DocumentGroup.BaseObjectList)
             {
-                BFoil bFl = iBObj as BFoil;
-                if (bFl != null)
+                BFoil foil = iBObj as BFoil;
+                if (foil != null)
                 {
-                    vew = bFl as BView;
+                    view = foil as BView;
                     // Only selectable foils that are not views are added, and the Contains check
                     // keeps repeated calls from adding duplicates.
-                    if ((vew == null) && bFl.IsSelectable && !viewVisibilities.ExcludedFoils.Contains(bFl))
-                        viewVisibilities.ExcludedFoils.Add(bFl);
+                    if ((view == null) && foil.IsSelectable && !viewVisibilities.ExcludedFoils.Contains(foil))
+                        viewVisibilities.ExcludedFoils.Add(foil);
                 }
             }// foreach iBObj
         }// end of fct
@@ -589,24 +589,24 @@ namespace Brivelin.CyCore
         private void HideAllExceptShellAndViewFoil()
         {
             // go through all foils
-            BFoil bFl;
+            BFoil foil;
             foreach (IBaseObject iBObj in document.DocumentGroup.BaseObjectList)
             {
-                bFl = iBObj as BFoil;
-                if (bFl != null)
+                foil = iBObj as BFoil;
+                if (foil != null)
                 {
                     // hide views if not assigned to this viewMan and select nothing
-                    if ((bFl is BView2D) && (this.Count > 0))
+                    if ((foil is BView2D) && (this.Count > 0))
                     {
                         // if another view, then exclude it
-                        if (!object.ReferenceEquals(bFl, this[0].ViewFoil))
-                            viewVisibilities.ExcludedFoils.Add(bFl);
+                        if (!object.ReferenceEquals(foil, this[0].ViewFoil))
+                            viewVisibilities.ExcludedFoils.Add(foil);
                     }
                     else
                     {
                         // if no view, then draw nothing
-                        if (!(bFl is BFoilInternal))
-                            viewVisibilities.ExcludedFoils.Add(bFl);
+                        if (!(foil is BFoilInternal))
+                            viewVisibilities.ExcludedFoils.Add(foil);
                     }
                 }// if - not foil
             }// foreach
