@@ -37,9 +37,9 @@ namespace Brivelin.CyCore.Tools {
 
 			this.InitializeComponent();
 
-			if (NPT != null) {
-				this.numDistance.Value = NPT.CurrentDistance;
-				this.numAngle.Value = NPT.CurrentAngle;
+			if (NextPointTool != null) {
+				this.numDistance.Value = NextPointTool.CurrentDistance;
+				this.numAngle.Value = NextPointTool.CurrentAngle;
 			}
 			Tool t = parentTool as Tool;
 			if (t != null)
@@ -58,7 +58,7 @@ namespace Brivelin.CyCore.Tools {
 			set { this.numAngle.Value = value; }
 		}
 
-		private INextPointTool NPT {
+		private INextPointTool NextPointTool {
 			get { return this.ParentTool as INextPointTool; }
 		}
 
