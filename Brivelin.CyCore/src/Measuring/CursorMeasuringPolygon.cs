@@ -147,10 +147,10 @@ namespace Brivelin.CyCore.Measuring
             Vector3 transP = viewMan2D.WCtoViewManC(lineN.p1), transP2 = viewMan2D.WCtoViewManC(lineN.p2), result = transP2 - transP;
             poInt = viewMap2D.VD(lineN.p1);
             p1 = viewMap2D.VD(lineN.p2);
-            Vector2 xxx = p1.SubtractNormalized(poInt);
+            Vector2 segmentDirection = p1.SubtractNormalized(poInt);
             // The rotation angle depends on the segment direction, so the text along the segment
             // is never drawn upside down.
-            if (xxx.x < 0)
+            if (segmentDirection.x < 0)
             {
                 m.RotateAt((float)Util.RadiansToDegrees(Math.PI - result.Angle), org);
             }
