@@ -202,9 +202,7 @@ namespace Brivelin.CyCore
 
 
                 Form childform = f.ActiveMdiChild;
-                IView iviewChild = childform as IView;
-
-                return iviewChild;
+                return childform as IView;
             }
         }
 
