@@ -469,8 +469,7 @@ namespace Brivelin.CyCore
 			{
 				if (viewManContainer.Count > 0)
 				{
-					IViewMap viewMap = viewManContainer[0].ViewMap;
-					return viewMap;
+					return viewManContainer[0].ViewMap;
 				}
 				return null;	// No update-able view
 			}
