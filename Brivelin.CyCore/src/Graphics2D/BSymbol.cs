@@ -546,9 +546,7 @@ namespace Brivelin.CyCore.Graphics2D
 					ru.Transform(tmpTransformation);
 				
 					//third input vector of Rect3 must be outside in directon to 'up' and 'right'
-					Rect3 ret = new Rect3(viewMan.ViewManCtoWC(ld), viewMan.ViewManCtoWC(lu), viewMan.ViewManCtoWC(ru));
-				
-					return ret;
+					return new Rect3(viewMan.ViewManCtoWC(ld), viewMan.ViewManCtoWC(lu), viewMan.ViewManCtoWC(ru));
 				}
 				return null;
 			}
