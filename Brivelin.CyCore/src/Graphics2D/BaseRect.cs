@@ -482,8 +482,7 @@ namespace Brivelin.CyCore.Graphics2D
         Plane plane = new Plane(this.p1, this.p2, this.p3);
         Util.AxisType axType = plane.Normal.GetNormalAxis();
         Vector2 vec = new Vector2(line, axType);
-        double angle = vec.Angle + 0.5 * Math.PI;
-        return angle;
+        return vec.Angle + 0.5 * Math.PI;
       }
     }
 
