@@ -2182,8 +2182,7 @@ public class BMeasure : BaseObject, IChildTextProvider, ICustomTaskProvider, ITo
 	/// </returns>
 	public override object CloneUndo()
 	{
-		BMeasure measureCu = new BMeasure(this);
-		return measureCu;
+		return new BMeasure(this);
 	}
 	#endregion
 
