@@ -192,8 +192,7 @@ namespace Brivelin.CyCore.Text
 		/// </summary>
 		public override object CloneUndo()
 		{
-			BChildText clone = new BChildText(this);
-			return clone;
+			return new BChildText(this);
 		}
 
 		/// <summary>

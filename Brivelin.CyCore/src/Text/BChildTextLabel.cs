@@ -142,8 +142,7 @@ namespace Brivelin.CyCore.Text
 
 		public override object CloneUndo()
 		{
-			BChildTextLabel clone = new BChildTextLabel(this);
-			return clone;
+			return new BChildTextLabel(this);
 		}
 		#endregion
 
