@@ -178,8 +178,7 @@ namespace Brivelin.CyCore.Tools.Relative
 			if (pr.x < 0)
 				pr = tool.ReferenceLine.p1 - tool.ReferenceLine.p2;
 
-			Matrix34 m34 = Matrix34.FromTwoPoints(new Vector3(0, 0, 0), pr);
-			return m34;
+			return Matrix34.FromTwoPoints(new Vector3(0, 0, 0), pr);
 		}
 
 		/// <summary>
