@@ -222,8 +222,7 @@ namespace Brivelin.CyCore.V2D
 			// when the object is hidden and not drawn as selected only.
 			if (Visible || DrawSelectedOnly) 
 			{
-				Line2List result = meshLines.Copy();
-				return result;
+				return meshLines.Copy();
 			}
 			return null;
 		}
@@ -243,8 +242,7 @@ namespace Brivelin.CyCore.V2D
 			{
 				polyLines.Add(viewMan2D.ViewManCtoWC(line2));
 			}
-			Graphics2D.BaseMultiLines result = new Graphics2D.BaseMultiLines(viewMan2D.ViewManDoc, true, polyLines, lineProps, false);
-			return result;
+			return new Graphics2D.BaseMultiLines(viewMan2D.ViewManDoc, true, polyLines, lineProps, false);
 		}
 		#endregion
 	
