@@ -118,8 +118,7 @@ namespace Brivelin.CyCore.V2D {
 			// Returns a copy, so callers can change the result freely. Returns null when the
 			// object is neither visible nor drawn only when selected.
 			if (this.Visible || this.DrawSelectedOnly) {
-				Line2List lineList = this.lines.Copy();
-				return lineList;
+				return this.lines.Copy();
 			}
 
 			return null;
@@ -144,9 +143,7 @@ namespace Brivelin.CyCore.V2D {
 				lineList.Add(viewMan2D.ViewManCtoWC(line));
 			}
 
-			BaseMultiLines baseLines = new BaseMultiLines(viewMan2D.ViewManDoc, true, lineList, lineProps, false);
-
-			return baseLines;
+			return new BaseMultiLines(viewMan2D.ViewManDoc, true, lineList, lineProps, false);
 		}
 		#endregion General
 
