@@ -112,9 +112,7 @@ namespace Brivelin.CyCore.V2D {
 			Point2DProperties point2DProps = new Point2DProperties(typeof(BasePoint), 0, this.markerProperties);
 
 			// The point is converted to world coordinates before the base object is built.
-			BasePoint basePoint = new BasePoint(viewMan2D.ViewManDoc, true, viewMan2D.ViewManCtoWC(this.point), point2DProps, false);
-
-			return basePoint;
+			return new BasePoint(viewMan2D.ViewManDoc, true, viewMan2D.ViewManCtoWC(this.point), point2DProps, false);
 		}
 		#endregion General
 
