@@ -448,8 +448,7 @@ namespace Brivelin.CyCore
 			if (view == null)
 				throw new BaseArgumentNullException("view");
 
-			ViewMap2D viewMap2D = new ViewMap2D(view, this);
-			return viewMap2D;
+			return new ViewMap2D(view, this);
 		}
 
 		#endregion
