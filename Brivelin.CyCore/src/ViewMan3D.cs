@@ -108,8 +108,7 @@ namespace Brivelin.CyCore
             if (view == null)
                 throw new BaseArgumentNullException("view");
 
-            ViewMap3D viewMap = new ViewMap3D(view, this);
-            return viewMap;
+            return new ViewMap3D(view, this);
         }
 
         public override void SelectObject(BaseObject baseObject)
@@ -192,8 +191,7 @@ namespace Brivelin.CyCore
             ISceneNode node = baseObjISceneNodeDict[baseObject];
             if (node != null)
             {
-                ISceneNode clone = node.Clone() as ISceneNode;
-                return clone;
+                return node.Clone() as ISceneNode;
             }
             return null;
         }
