@@ -1126,8 +1126,7 @@ namespace Brivelin.CyCore
 				{
 					// This should be a closed 2d-poly
 					Poly3Ex facePoly = polys[0];
-					Poly3 piE = facePoly.Contours[0];
-					return piE;
+					return facePoly.Contours[0];
 				}
 				else
 				{
