@@ -260,9 +260,7 @@ namespace Brivelin.CyCore.V2D
 			int			descent		= font.FontFamily.GetCellDescent(font.Style);
 			float		internal_hi	= ht * ascent / lineSpace;
 			float		internal_lo	= ht * descent / lineSpace;
-			float		hmm			= font.Size * lineSpace / ascent;
-
-			return hmm;
+			return font.Size * lineSpace / ascent;
 		}
 
 		/// <summary>
