@@ -84,7 +84,7 @@ namespace Brivelin.CyCore
 			{
 				// Each handler forwards the event to the top tool only; tools below it get
 				// nothing.
-				Tool t = (Tool)toolStack.Peek();
+				Tool t = toolStack.Peek();
 
 				// give the tool the opportunity to pop itself.
 				Tool.Result res = t.OnMouseEnter(sender, e, viewMap);
@@ -117,7 +117,7 @@ namespace Brivelin.CyCore
 		{
 			if (!IsEmpty)
 			{
-				Tool t = (Tool)toolStack.Peek();
+				Tool t = toolStack.Peek();
 
 				// give the tool the opportunity to pop itself.
 				Tool.Result res = t.OnMouseLeave(sender, e, viewMap);
@@ -145,7 +145,7 @@ namespace Brivelin.CyCore
 		{
 			if (!IsEmpty)
 			{
-				Tool t = (Tool)toolStack.Peek();
+				Tool t = toolStack.Peek();
 
 				// give the tool the opportunity to pop itself.
 				Tool.Result res = t.OnMouseMove(sender, e, viewMap);
@@ -175,7 +175,7 @@ namespace Brivelin.CyCore
 		{
 			if (!IsEmpty)
 			{
-				Tool t = (Tool)toolStack.Peek();
+				Tool t = toolStack.Peek();
 
 				// give the tool the opportunity to pop itself.
 				Tool.Result res = t.OnMouseDown(sender, e, viewMap);
@@ -195,7 +195,7 @@ namespace Brivelin.CyCore
 		{
 			if (!IsEmpty)
 			{
-				Tool t = (Tool)toolStack.Peek();
+				Tool t = toolStack.Peek();
 
 				// give the tool the opportunity to pop itself.
 				Tool.Result res = t.OnMouseUp(sender, e, viewMap, contextMenu);
@@ -216,7 +216,7 @@ namespace Brivelin.CyCore
 		{
 			if (!IsEmpty)
 			{
-				Tool t = (Tool)toolStack.Peek();
+				Tool t = toolStack.Peek();
 
 				// give the tool the opportunity to pop itself.
 				Tool.Result res = t.OnDoubleClick(sender, e, viewMap);
@@ -241,7 +241,7 @@ namespace Brivelin.CyCore
 		{
 			if (!IsEmpty)
 			{
-				Tool t = (Tool)toolStack.Peek();
+				Tool t = toolStack.Peek();
 
 				// give the tool the opportunity to pop itself.
 				Tool.Result res = t.OnMouseWheel(sender, e, viewMap);
@@ -261,7 +261,7 @@ namespace Brivelin.CyCore
 		{
 			if (!IsEmpty)
 			{
-				Tool t = (Tool)toolStack.Peek();
+				Tool t = toolStack.Peek();
 
 				// give the tool the opportunity to pop itself.
 				Tool.Result res = t.OnKeyDown(sender, e, viewMap);
@@ -281,7 +281,7 @@ namespace Brivelin.CyCore
 		{
 			if (!IsEmpty)
 			{
-				Tool t = (Tool)toolStack.Peek();
+				Tool t = toolStack.Peek();
 
 				// give the tool the opportunity to pop itself.
 				Tool.Result res = t.OnKeyUp(sender, e, viewMap);
@@ -345,7 +345,7 @@ namespace Brivelin.CyCore
 				return null; //<- the stack is empty
 			}
 
-			return (Tool)toolStack.Peek();
+			return toolStack.Peek();
 		}
 
 		/// <summary>
@@ -376,7 +376,7 @@ namespace Brivelin.CyCore
 
 			// The result of OnDeactivate is removed from the stack here; its point or object is
 			// still read from the popped tool below.
-			Tool tool = (Tool)toolStack.Pop();	// pop the tool
+			Tool tool = toolStack.Pop();	// pop the tool
 			if (tool.CurrentViewMap != null && tool.CurrentViewMap.ViewForm != null)
 				tool.CurrentViewMap.ViewForm.Cursor = System.Windows.Forms.Cursors.Default;
 
