@@ -713,7 +713,7 @@ namespace Brivelin.CyCore.Graphics3D
 			else
 			{
 				// Without a customised image the built-in 32 and 16 pixel resources are used.
-				page.ListImage = (Image)ResourceHelper.LoadBitmap("imgMaterialPageDefault32");
+				page.ListImage = ResourceHelper.LoadBitmap("imgMaterialPageDefault32");
 			}
 
 			if (this.m_oPageImage16 != null)
@@ -722,7 +722,7 @@ namespace Brivelin.CyCore.Graphics3D
 			}
 			else
 			{
-				page.TreeImage = (Image)ResourceHelper.LoadBitmap("imgMaterialPageDefault16");
+				page.TreeImage = ResourceHelper.LoadBitmap("imgMaterialPageDefault16");
 			}
 
 			if (args.ParentPageNode != null)

@@ -521,8 +521,8 @@ namespace Brivelin.CyCore.Measurement
 
 			mpp.SetDataReference(this);
 			
-			mpp.TreeImage = (Image)ResourceHelper.LoadBitmap("imgMeasurePropertyPage16");
-			mpp.ListImage = (Image)ResourceHelper.LoadBitmap("imgMeasurePropertyPage32");
+			mpp.TreeImage = ResourceHelper.LoadBitmap("imgMeasurePropertyPage16");
+			mpp.ListImage = ResourceHelper.LoadBitmap("imgMeasurePropertyPage32");
 
 
 			CyUserDialogPage dp;
@@ -538,8 +538,8 @@ namespace Brivelin.CyCore.Measurement
 			dp.SetDataReference(this);
 
 			
-			dp.TreeImage = (Image)ResourceHelper.LoadBitmap("imgMeasureDetailsPage16");
-			dp.ListImage = (Image)ResourceHelper.LoadBitmap("imgMeasureDetailsPage32");
+			dp.TreeImage = ResourceHelper.LoadBitmap("imgMeasureDetailsPage16");
+			dp.ListImage = ResourceHelper.LoadBitmap("imgMeasureDetailsPage32");
 			
 			// Pages go under the parent node when one is given, otherwise at the container's top
 			// level.

@@ -224,8 +224,8 @@ namespace Brivelin.CyCore.Sections
             SectionPropertiesPage page = new SectionPropertiesPage();
 
             page.SetDataReference(this);
-            page.TreeImage = (Image)ResourceHelper.LoadBitmap("imgSection16");
-            page.ListImage = (Image)ResourceHelper.LoadBitmap("imgSection32");
+            page.TreeImage = ResourceHelper.LoadBitmap("imgSection16");
+            page.ListImage = ResourceHelper.LoadBitmap("imgSection32");
 
             // Without a parent node, the page goes at the top level of the container.
             if (object.ReferenceEquals(args.ParentPageNode, null))

@@ -236,8 +236,8 @@ namespace Brivelin.CyCore.Views
             }
             View2DPropertiesPage view2DPropertiesPage = new View2DPropertiesPage();
             view2DPropertiesPage.SetDataReference(this);
-            view2DPropertiesPage.ListImage = (ResourceHelper.LoadBitmap("imgViewProperties32") as Image);
-            view2DPropertiesPage.TreeImage = (ResourceHelper.LoadBitmap("imgViewProperties16") as Image);
+            view2DPropertiesPage.ListImage = ResourceHelper.LoadBitmap("imgViewProperties32");
+            view2DPropertiesPage.TreeImage = ResourceHelper.LoadBitmap("imgViewProperties16");
             if (args.ParentPageNode != null)
             {
                 args.ParentPageNode.PageNodes.Add(view2DPropertiesPage);
