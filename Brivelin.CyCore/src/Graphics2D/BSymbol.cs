@@ -60,7 +60,7 @@ namespace Brivelin.CyCore.Graphics2D
 			}
 			else if (v2dObjectList == null)
 			{
-				IGraphics2DLoader loader = IOManager.IORegistry[(CyFileType)CyFileType.Graphics2D].FindLoaderByExtension(symbolFile) as IGraphics2DLoader;
+				IGraphics2DLoader loader = IOManager.IORegistry[CyFileType.Graphics2D].FindLoaderByExtension(symbolFile) as IGraphics2DLoader;
 
 				if (loader == null)
 				{
@@ -81,7 +81,7 @@ namespace Brivelin.CyCore.Graphics2D
 
 			// The file name is stored relative to the default paths when possible, so drawings can
 			// still find it after being moved. Otherwise the given path is kept.
-			this.fileName = IOManager.IORegistry[(CyFileType)CyFileType.Graphics2D].DefaultPaths.GetRelativePath(symbolFile);
+			this.fileName = IOManager.IORegistry[CyFileType.Graphics2D].DefaultPaths.GetRelativePath(symbolFile);
 			if (this.fileName == null || this.fileName.Length <= 0) this.fileName = symbolFile;
 
 			V2DBoundingBox bbox = this.v2dObjects.GetBoundingBox();
@@ -326,7 +326,7 @@ namespace Brivelin.CyCore.Graphics2D
 		{
 			base.OnDeserialization (sender);
 
-			IGraphics2DLoader loader = IOManager.IORegistry[(CyFileType)CyFileType.Graphics2D].FindLoaderByExtension(fileName) as IGraphics2DLoader;
+			IGraphics2DLoader loader = IOManager.IORegistry[CyFileType.Graphics2D].FindLoaderByExtension(fileName) as IGraphics2DLoader;
 
 			if (loader == null)
 			{
@@ -337,7 +337,7 @@ namespace Brivelin.CyCore.Graphics2D
 				string absolutePath;
 				if (PathListItem.IsRelativePath(fileName))
 				{
-					absolutePath = IOManager.IORegistry[(CyFileType)CyFileType.Graphics2D].DefaultPaths.GetAbsolutePath(fileName);
+					absolutePath = IOManager.IORegistry[CyFileType.Graphics2D].DefaultPaths.GetAbsolutePath(fileName);
 				}
 				else
 				{
@@ -358,7 +358,7 @@ namespace Brivelin.CyCore.Graphics2D
 						{
 							if (PathListItem.IsRelativePath(tag.FileName))
 							{
-								absolutePath = IOManager.IORegistry[(CyFileType)CyFileType.Graphics2D].DefaultPaths.GetAbsolutePath(tag.FileName);
+								absolutePath = IOManager.IORegistry[CyFileType.Graphics2D].DefaultPaths.GetAbsolutePath(tag.FileName);
 							}
 							else
 							{
