@@ -193,7 +193,7 @@ namespace Brivelin.CyCore.Text
 
 			Vector3 absPos = transformation.ExtractTranslate();
 			Vector3 labelPos = (Vector3)absPos.Clone();
-			Vector3 origin = (Vector3)(Vector3)absPos.Clone();
+			Vector3 origin = (Vector3)absPos.Clone();
 
 			// Maps the unit axes into world coordinates to get screen-aligned direction vectors
 			// for the text box.
