@@ -375,7 +375,7 @@ namespace Brivelin.CyCore.Settings
             CyConfigOption option = category.Options["DisplayMode"];
             if (option != null && option.Value != null)
             {
-                this.displayMode = (DisplayMode)(object)option.Value;
+                this.displayMode = (DisplayMode)option.Value;
             }
             else
             {
@@ -385,7 +385,7 @@ namespace Brivelin.CyCore.Settings
             option = category.Options["BackgroundMode"];
             if (option != null && option.Value != null)
             {
-                this.backgroundMode = (BackgroundMode)(object)option.Value;
+                this.backgroundMode = (BackgroundMode)option.Value;
             }
             else
             {
@@ -395,7 +395,7 @@ namespace Brivelin.CyCore.Settings
             option = category.Options["BackgroundColor"];
             if (option != null && option.Value != null)
             {
-                this.backgroundColor = (Color)(object)option.Value;
+                this.backgroundColor = (Color)option.Value;
             }
             else
             {
@@ -407,7 +407,7 @@ namespace Brivelin.CyCore.Settings
             {
                 // Stored as read, without the existence check the BackgroundImage setter would
                 // apply.
-                this.backgroundImage = (string)(object)option.Value;
+                this.backgroundImage = (string)option.Value;
             }
             else
             {
@@ -417,7 +417,7 @@ namespace Brivelin.CyCore.Settings
             option = category.Options["TopColor"];
             if (option != null && option.Value != null)
             {
-                this.backTopColor = (Color)(object)option.Value;
+                this.backTopColor = (Color)option.Value;
             }
             else
             {
@@ -427,7 +427,7 @@ namespace Brivelin.CyCore.Settings
             option = category.Options["HighColor"];
             if (option != null && option.Value != null)
             {
-                this.backHighColor = (Color)(object)option.Value;
+                this.backHighColor = (Color)option.Value;
             }
             else
             {
@@ -437,7 +437,7 @@ namespace Brivelin.CyCore.Settings
             option = category.Options["LowColor"];
             if (option != null && option.Value != null)
             {
-                this.backLowColor = (Color)(object)option.Value;
+                this.backLowColor = (Color)option.Value;
             }
             else
             {
@@ -447,7 +447,7 @@ namespace Brivelin.CyCore.Settings
             option = category.Options["BottomColor"];
             if (option != null && option.Value != null)
             {
-                this.backBottomColor = (Color)(object)option.Value;
+                this.backBottomColor = (Color)option.Value;
             }
             else
             {
