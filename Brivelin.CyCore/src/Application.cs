@@ -164,7 +164,7 @@ namespace Brivelin.CyCore
         /// </summary>
         public static IWin32Window MDIWindow
         {
-            get { return mdiParent as IWin32Window; }
+            get { return mdiParent; }
         }
 
         /// <summary>
