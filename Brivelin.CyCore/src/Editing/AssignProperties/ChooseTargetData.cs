@@ -162,7 +162,7 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 			{
 				case ChooseTargetType.ActiveFoil:
 					this.collAssignTargets.Clear();
-					BFoil activeFoil = (Application.ActiveFoil as BFoil);
+					BFoil activeFoil = Application.ActiveFoil;
 					this.AddBaseObjectsFromFoil(activeFoil, type);
 					break;
 				case ChooseTargetType.AllFoils:
@@ -254,7 +254,7 @@ namespace Brivelin.CyCore.Editing.AssignProperties
 					if (Application.InternalDict.ContainsKey(childType))
 					{
 						Type parentType = Application.InternalDict[childType];
-						IBaseObject parent = child.Parent as IBaseObject;
+						IBaseObject parent = child.Parent;
 						if (parent != null && parent.GetType() == parentType)
 						{
 							// the parent is also selected for assigning properties, so the assigning 
