@@ -84,7 +84,7 @@ public class BMeasure : BaseObject, IChildTextProvider, ICustomTaskProvider, ITo
 		{
 			if (measure.IsViewSpecific)
 			{
-				BFoil foil = measure.objectFoil as BFoil;
+				BFoil foil = measure.objectFoil;
 				if (foil == null)
 				{
 					BMeasureLine line = measure as BMeasureLine;
@@ -901,7 +901,7 @@ public class BMeasure : BaseObject, IChildTextProvider, ICustomTaskProvider, ITo
 
 		if (result == null)
 		{
-			result = Document.ViewManContainer.GetViewMan2D() as ViewMan2D;
+			result = Document.ViewManContainer.GetViewMan2D();
 		}
 
 		if (result == null)
