@@ -705,7 +705,7 @@ namespace Brivelin.CyCore
                     // Get the class version of the calling class and not the applicant class,
                     // so that the user can set another version number (if needed deriving classes)
                     StackTrace trace = new StackTrace();
-                    StackFrame frame = (StackFrame)trace.GetFrame(1);
+                    StackFrame frame = trace.GetFrame(1);
 
                     // version
                     objVersion = Brivelin.PrilaZo.Serialization.Util.GetCurrentClassVersion( frame.GetMethod().ReflectedType.FullName );
