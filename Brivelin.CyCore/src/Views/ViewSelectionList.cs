@@ -98,8 +98,8 @@ namespace Brivelin.CyCore.Views
       this.views.Clear();
       this.selected.Clear();
       // The views are copied by reference; only the lists themselves are new.
-      this.views.AddRange(((ViewSelectionList)source).views);
-      this.selected.AddRange(((ViewSelectionList)source).selected);
+      this.views.AddRange(source.views);
+      this.selected.AddRange(source.selected);
     }
 
     //
