@@ -2784,7 +2784,7 @@ namespace Brivelin.CyCore
 					if (index < 0 || index >= reshapeDataList.Count)
 						reshapeObjectVector = reshapeDataList[0];
 					else
-						reshapeObjectVector = (BaseObjectEventDataReshaped)reshapeDataList[index];
+						reshapeObjectVector = reshapeDataList[index];
 					if (object2Reshape != null && reshapeObjectVector != null)
 						object2Reshape.Reshape(reshapeObjectVector, false);
 				}
