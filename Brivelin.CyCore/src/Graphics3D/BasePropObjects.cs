@@ -493,7 +493,7 @@ namespace Brivelin.CyCore.Graphics3D
 		        SpotLightSourcePropertyPage hlpPage = new SpotLightSourcePropertyPage();
 		        // Spot and positional pages listen for external updates so dragging the light in
 		        // the preview refreshes their fields.
-		        this.UpdateDialog += (hlpPage as SpotLightSourcePropertyPage).OnDialogPageChangedExternal;
+		        this.UpdateDialog += hlpPage.OnDialogPageChangedExternal;
 		        page = hlpPage;
 		    }
 		    else
@@ -503,7 +503,7 @@ namespace Brivelin.CyCore.Graphics3D
 		            if ( this.mHasPosition )
 		            {
 		                PositionalLightSourcePropertyPage hlpPage = new PositionalLightSourcePropertyPage();
-		                this.UpdateDialog += (hlpPage as PositionalLightSourcePropertyPage).OnDialogPageChangedExternal;
+		                this.UpdateDialog += hlpPage.OnDialogPageChangedExternal;
 		                page = hlpPage;
 		            }
 		            else
