@@ -28,9 +28,9 @@ namespace Brivelin.CyCore.Tools
 				numDY.Value = this.MoveTool.Translation.y;
 				numDZ.Value = this.MoveTool.Translation.z;
 			}
-			((System.Windows.Forms.Control)this.numDX).Enabled = !disableX;
-			((System.Windows.Forms.Control)this.numDY).Enabled = !disableY;
-			((System.Windows.Forms.Control)this.numDZ).Enabled = !disableZ;
+			this.numDX.Enabled = !disableX;
+			this.numDY.Enabled = !disableY;
+			this.numDZ.Enabled = !disableZ;
 			this.chkDX.Checked = !disableX;
 			this.chkDY.Checked = !disableY;
 			this.chkDZ.Checked = !disableZ;
@@ -86,8 +86,8 @@ namespace Brivelin.CyCore.Tools
 		/// </summary>
 		private void chkDX_CheckedChanged(object sender, System.EventArgs e)
 		{
-			((System.Windows.Forms.Control)this.numDX).Enabled = chkDX.Checked;
-			if (!((System.Windows.Forms.Control)this.numDX).Enabled)
+			this.numDX.Enabled = chkDX.Checked;
+			if (!this.numDX.Enabled)
 			{
 				numDX.Value = 0d;
 			}
@@ -108,8 +108,8 @@ namespace Brivelin.CyCore.Tools
 
 		void chkDY_CheckedChanged(object a, System.EventArgs b)
 		{
-			((System.Windows.Forms.Control)numDY).Enabled = chkDY.Checked;
-			if (!((System.Windows.Forms.Control)numDY).Enabled)
+			numDY.Enabled = chkDY.Checked;
+			if (!numDY.Enabled)
 			{
 				numDY.Value = 0d;
 			}
@@ -128,8 +128,8 @@ namespace Brivelin.CyCore.Tools
 
 		void chkDZ_CheckedChanged(object a, System.EventArgs b)
 		{
-			((System.Windows.Forms.Control)numDZ).Enabled = chkDZ.Checked;
-			if (!((System.Windows.Forms.Control)numDZ).Enabled)
+			numDZ.Enabled = chkDZ.Checked;
+			if (!numDZ.Enabled)
 			{
 				numDZ.Value = 0d;
 			}
@@ -181,15 +181,15 @@ namespace Brivelin.CyCore.Tools
 				{
 					case 0:
 					parent.Translation.x = dist1;
-					parent.DisableX = !((System.Windows.Forms.Control)this.numDX).Enabled;
+					parent.DisableX = !this.numDX.Enabled;
 					break;
 					case 1:
 					parent.Translation.y = dist1;
-					parent.DisableY = !((System.Windows.Forms.Control)this.numDY).Enabled;
+					parent.DisableY = !this.numDY.Enabled;
 					break;
 					case 2:
 					parent.Translation.z = dist1;
-					parent.DisableZ = !((System.Windows.Forms.Control)this.numDZ).Enabled;
+					parent.DisableZ = !this.numDZ.Enabled;
 					break;
 				}
 			}
