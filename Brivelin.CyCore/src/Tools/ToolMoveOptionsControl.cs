@@ -96,17 +96,17 @@ namespace Brivelin.CyCore.Tools
 			SetTranslation(0, numDX.Value);
 		}
 
-		private void numDX_ValueChanged(object a, System.EventArgs b)
+		private void numDX_ValueChanged(object sender, System.EventArgs e)
 		{
 			SetTranslation(0, numDX.Value);
 		}
 
-		private void numDX_ValueChanging(object a, System.EventArgs b)
+		private void numDX_ValueChanging(object sender, System.EventArgs e)
 		{
 			SetTranslation(0, numDX.Value);
 		}
 
-		void chkDY_CheckedChanged(object a, System.EventArgs b)
+		void chkDY_CheckedChanged(object sender, System.EventArgs e)
 		{
 			numDY.Enabled = chkDY.Checked;
 			if (!numDY.Enabled)
@@ -116,17 +116,17 @@ namespace Brivelin.CyCore.Tools
 			SetTranslation(1, numDY.Value);
 		}
 
-		void numDY_ValueChanged(object a, System.EventArgs b)
+		void numDY_ValueChanged(object sender, System.EventArgs e)
 		{
 			SetTranslation(1, numDY.Value);
 		}
 
-		void numDY_ValueChanging(object a, System.EventArgs b)
+		void numDY_ValueChanging(object sender, System.EventArgs e)
 		{
 			SetTranslation(1, numDY.Value);
 		}
 
-		void chkDZ_CheckedChanged(object a, System.EventArgs b)
+		void chkDZ_CheckedChanged(object sender, System.EventArgs e)
 		{
 			numDZ.Enabled = chkDZ.Checked;
 			if (!numDZ.Enabled)
@@ -136,12 +136,12 @@ namespace Brivelin.CyCore.Tools
 			SetTranslation(2, numDZ.Value);
 		}
 
-		void numDZ_ValueChanging(object a, System.EventArgs b)
+		void numDZ_ValueChanging(object sender, System.EventArgs e)
 		{
 			SetTranslation(2, numDZ.Value);
 		}
 
-		void numDZ_ValueChanged(object a, System.EventArgs b)
+		void numDZ_ValueChanged(object sender, System.EventArgs e)
 		{
 			SetTranslation(2, numDZ.Value);
 		}
