@@ -129,16 +129,16 @@ namespace Brivelin.CyCore.Controls
 			}
 		}
 
-		void OnItemChecked (ItemCheckEventArgs a)
+		void OnItemChecked (ItemCheckEventArgs e)
 		{
 			// Rows that are not AppMessagesListBoxItem are skipped and raise no event.
-			AppMessagesListBoxItem item = Items[a.Index] as AppMessagesListBoxItem;
+			AppMessagesListBoxItem item = Items[e.Index] as AppMessagesListBoxItem;
 			if (item == null)
 				return;
 
 			// Any value other than Checked, including Indeterminate, is stored as off.
-			item.State = (a.NewValue == CheckState.Checked);
-			FireMessageStateChanged (a);
+			item.State = (e.NewValue == CheckState.Checked);
+			FireMessageStateChanged (e);
 		}
 
 		#endregion
