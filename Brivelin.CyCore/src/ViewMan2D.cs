@@ -1992,11 +1992,11 @@ namespace Brivelin.CyCore
 		/// <returns></returns>
 		public override Object Clone()
 		{
-			ViewMan2D erg = new ViewMan2D(this);
+			ViewMan2D clone = new ViewMan2D(this);
 			// Don't copy unique Identifier when cloning ViewMan!!!!
-			erg.viewManGuid = System.Guid.NewGuid();
+			clone.viewManGuid = System.Guid.NewGuid();
 			
-			return erg;
+			return clone;
 		}
 
 		#endregion ICloneable Members
