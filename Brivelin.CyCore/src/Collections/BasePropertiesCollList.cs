@@ -185,7 +185,7 @@ namespace Brivelin.CyCore.Collections {
 		{
 			mParent = null;
 			_data = new Data();
-			_data.Items = new BaseProperties[16];
+			_data.Items = new BaseProperties[Data.DefaultCapacity];
 		}
 		
 		public BasePropertiesCollList(BaseObject parent, int capacity)

@@ -26,7 +26,7 @@ namespace Brivelin.CyCore.Collections
 		{
 			this._data = new Data();
 			// A parameterless list starts with 16 slots, matching Data.DefaultCapacity.
-			this._data.Items = new V2DObjectList[16];
+			this._data.Items = new V2DObjectList[Data.DefaultCapacity];
 		}
 		public V2DObjectListCollList( int capacity )
 		{
