@@ -96,7 +96,7 @@ namespace Brivelin.CyCore.Collections
 			// Requests below 10 are raised to the default, so this constructor never allocates
 			// fewer than 10 slots. For example, 3 becomes 10 and 25 stays 25.
 			if(capacity < Data.DefaultCapacity)
-                capacity = (int)Data.DefaultCapacity;
+                capacity = Data.DefaultCapacity;
 			this._data = new Data();
 			this._data.Items = new Tool[capacity];
 		}
@@ -527,7 +527,7 @@ namespace Brivelin.CyCore.Collections
 				throw new ArgumentOutOfRangeException("capacity", capacity, "Argument cannot be negative.");
 			// Requests below 10 are raised to 10. For example, 0 becomes 10.
 			if(capacity < Data.DefaultCapacity)
-                capacity = (int)Data.DefaultCapacity;
+                capacity = Data.DefaultCapacity;
 			this._data = new Data();
 			this._data.Items = new ToolConstraint[capacity];
 		}
