@@ -400,13 +400,13 @@ namespace Brivelin.CyCore.Measurement {
 
         }
 
-        private void FindMeasuredPoints(ViewMan2D a) {
-            if (a == null) {
+        private void FindMeasuredPoints(ViewMan2D viewMan2D) {
+            if (viewMan2D == null) {
                 return;
             }
             // View-specific views skip measurements that are not view-specific, the same rule
             // Insert2DRep applies.
-            if (a.PrefersViewSpecific && !this.IsViewSpecific) {
+            if (viewMan2D.PrefersViewSpecific && !this.IsViewSpecific) {
                 return;
             }
             if (this.Type == MeasureType.CumulativeNPoints) {
@@ -415,45 +415,45 @@ namespace Brivelin.CyCore.Measurement {
                 }
                 return;
             }
-            ViewMap2D vm = a[0] as ViewMap2D;
+            ViewMap2D vm = viewMan2D[0] as ViewMap2D;
             if (vm == null) {
                 return;
             }
             Vector3
-                p1 = a.ViewPlane.Project(this.P1),
-                p2 = a.ViewPlane.Project(this.P2);
+                p1 = viewMan2D.ViewPlane.Project(this.P1),
+                p2 = viewMan2D.ViewPlane.Project(this.P2);
 
-            BaseObjectCollList iols = new BaseObjectCollList();
+            BaseObjectCollList measuredObjects = new BaseObjectCollList();
             Vector3List measurePoints = new Vector3List();
             Line3 l3 = new Line3(p1, p2);
-            BaseObjectCollList ioc = a.ObjectsIntersectedByLine(vm, l3, null);
+            BaseObjectCollList intersectedObjects = viewMan2D.ObjectsIntersectedByLine(vm, l3, null);
             // When nothing is hit, the measurement falls back to its two end points.
-            if (ioc == null) {
+            if (intersectedObjects == null) {
                 this.measuredPoints = new Vector3List();
                 this.measuredPoints.Add(p1);
                 this.measuredPoints.Add(p2);
                 return;
             }
-            foreach (IBaseObject oo in ioc) {
+            foreach (IBaseObject oo in intersectedObjects) {
                 BaseObject o = (BaseObject)oo;
                 // Only objects on the active foil that can report measure intersections are used.
                 // Each one that reports points becomes a reference of this measurement, added
                 // once.
                 if (ReferenceEquals(o.Foil, vm.ActiveFoil) && o is IMeasureIntersectionLinesProvider) {
-                    Vector3List v3l = new Vector3List();
-                    if (vm.GetMeasureIntersectionPoints(o, l3, v3l)) {
-                        if (v3l.Count > 0) {
-                            measurePoints.AddRange(v3l);
+                    Vector3List intersectionPoints = new Vector3List();
+                    if (vm.GetMeasureIntersectionPoints(o, l3, intersectionPoints)) {
+                        if (intersectionPoints.Count > 0) {
+                            measurePoints.AddRange(intersectionPoints);
                         }
-                        if (!iols.Contains(o)) {
-                            iols.Add(o);
+                        if (!measuredObjects.Contains(o)) {
+                            measuredObjects.Add(o);
                         }
                     }
                 }
             }
             Vector3List cuttingPoints1 = new Vector3List();
 
-            Vector2 uv1 = new Vector2(a.WCtoViewManC(this.P1)), uv2 = new Vector2(a.WCtoViewManC(this.P2));
+            Vector2 uv1 = new Vector2(viewMan2D.WCtoViewManC(this.P1)), uv2 = new Vector2(viewMan2D.WCtoViewManC(this.P2));
 
             // Selection sort by distance from the first end in view coordinates. Each pass removes
             // one point, the nearest to uv1, so cuttingPoints1 ends up ordered along the line.
@@ -467,7 +467,7 @@ namespace Brivelin.CyCore.Measurement {
                 int ind = -1;
                 int i;
                 for (i = 0; i < measurePoints.Count; i++) {
-                    Vector2 pp = new Vector2(a.WCtoViewManC(measurePoints[i]));
+                    Vector2 pp = new Vector2(viewMan2D.WCtoViewManC(measurePoints[i]));
                     bEdge = (pp.NearEqual(uv1) || pp.NearEqual(uv2));
                     if (bEdge) {
                         ind = i;
@@ -494,7 +494,7 @@ namespace Brivelin.CyCore.Measurement {
             this.measuredPoints.Add(p1);
             this.measuredPoints.AddRange(cuttingPoints1);
             this.measuredPoints.Add(p2);
-            foreach (IBaseObject i_o in iols) {
+            foreach (IBaseObject i_o in measuredObjects) {
                 BaseObject bob = (BaseObject)i_o;
                 if (!this.IsAlreadyReferenced(bob)) {
                     this.AddReferenceTo(bob);
