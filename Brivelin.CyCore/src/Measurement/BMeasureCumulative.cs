@@ -641,8 +641,8 @@ namespace Brivelin.CyCore.Measurement {
             // index into it by child index.
             this.textModifiers = new V2DTextModifier[this.labelValues.Count];
         }
-        private void ComputeLabelPositions(ViewMan2D a) {
-            if (a == null) {
+        private void ComputeLabelPositions(ViewMan2D viewMan2D) {
+            if (viewMan2D == null) {
                 return;
             }
             if ((object)this.labelPositions == null) {
@@ -650,8 +650,8 @@ namespace Brivelin.CyCore.Measurement {
             }
             this.labelPositions.Clear();
             Vector2
-                v1 = new Vector2(a.WCtoViewManC(this.P1)),
-                v2 = new Vector2(a.WCtoViewManC(this.P2));
+                v1 = new Vector2(viewMan2D.WCtoViewManC(this.P1)),
+                v2 = new Vector2(viewMan2D.WCtoViewManC(this.P2));
 
             Vector2 v = v2.SubtractNormalized(v1); // the direction of the line (normalized perpendicular)
 
@@ -682,10 +682,10 @@ namespace Brivelin.CyCore.Measurement {
 
             foreach (Vector3 mPoint in this.measuredPoints) {
                 Vector2 p;
-                p = new Vector2(a.WCtoViewManC(mPoint));
+                p = new Vector2(viewMan2D.WCtoViewManC(mPoint));
                 p.AddToPoint(this.Distance, v);
                 p.AddToPoint(offset, v);
-                this.labelPositions.Add(a.ViewManCtoWC(p));
+                this.labelPositions.Add(viewMan2D.ViewManCtoWC(p));
             }
         }
     }
