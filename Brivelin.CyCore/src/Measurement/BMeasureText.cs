@@ -48,7 +48,7 @@ namespace Brivelin.CyCore.Measurement
 		{
 		}
 
-		protected BMeasureText(SerializationInfo a, StreamingContext b) : base(a, b) { }
+		protected BMeasureText(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
 
 		#endregion
