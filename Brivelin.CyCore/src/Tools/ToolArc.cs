@@ -183,8 +183,7 @@ namespace Brivelin.CyCore.Tools
 						Vector2 rightCorner = new Vector2();
 						// If the corners cannot be found (for example, collinear points), center
 						// and radius stay at zero and are shown as zero.
-						bool okay = ToolCircle.GetCornersFromThreePoints(cP, new Vector2(Points[0]), new Vector2(Points[1]), leftCorner, rightCorner);
-						if (okay)
+						if (ToolCircle.GetCornersFromThreePoints(cP, new Vector2(Points[0]), new Vector2(Points[1]), leftCorner, rightCorner))
 						{
 							Vector3 startPoint = new Vector3(currentPoint);
 							Vector3 c1 = new Vector3(leftCorner.x, leftCorner.y, 0.0);
