@@ -45,9 +45,7 @@ namespace Brivelin.CyCore.Tools {
 		#region Methods
 
 		public override Tool.Result Finish(Boolean aborted) {
-			Result result = base.Finish(aborted);
-
-			return result;
+			return base.Finish(aborted);
 		}
 
 		/// <summary>
