@@ -28,8 +28,7 @@ namespace Brivelin.CyCore {
 			// Returns a new Bitmap each call, so the caller owns and disposes it. A missing name
 			// gives a null image, which the Bitmap constructor rejects.
 			using (Image image = (Image)imagesManager.GetObject(name)) {
-				Bitmap bitmap = new Bitmap(image);
-				return bitmap;
+				return new Bitmap(image);
 			}
 		}
 
