@@ -86,7 +86,7 @@ namespace Brivelin.CyCore.Cursors
                     // when near zero, '+' when positive; negative values carry their own minus
                     // from the formatting.
                     double z = vm2d.ActiveFoil.GetDropLevel(point.x, point.y);
-                    Vector2 _P = vm2d.VD(point);
+                    Vector2 viewManPoint = vm2d.VD(point);
                     // Index 1 of the unit settings is used for the label; when it is null the
                     // value is written with three decimals and "m", e.g. 1.5 becomes "+1.500 m".
                     Unit unit = Application.Settings.Unit.Units[(int)UnitType.Length];
@@ -109,7 +109,7 @@ namespace Brivelin.CyCore.Cursors
                             z, "m");
                     }
 
-                    Point PtDC = vm2d.ViewManCtoDC(_P);
+                    Point PtDC = vm2d.ViewManCtoDC(viewManPoint);
                     // Places the label 4 px right of and 28 px above the cursor so it does not
                     // cover the crosswire.
                     PtDC.X += 4;
