@@ -650,7 +650,7 @@ namespace Brivelin.CyCore.V2D
 				return null;
 			}
 
-			Poly2	p2	= GetTransRect( viewMan as ViewMan2D );
+			Poly2	p2	= GetTransRect( viewMan );
 			if ( p2 != null )
 			{
 				return new V2DBoundingBox( p2.GetBBox() );
