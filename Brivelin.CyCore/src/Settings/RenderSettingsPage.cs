@@ -44,7 +44,7 @@ namespace Brivelin.CyCore.Settings
 				this.preInitialized=true;			
 				System.Resources.ResourceManager resources=new System.Resources.ResourceManager(typeof(RenderSettingsPage));
 			    this.preInitSize=(System.Drawing.Size)resources.GetObject("$this.Size");
-			    this.preInitText=(string)resources.GetString("$this.Text");
+			    this.preInitText=resources.GetString("$this.Text");
 			}
 			else
 			{
