@@ -512,7 +512,7 @@ namespace Brivelin.CyCore.Update
                 {
                     continue;
                 }
-                IDisposable image = item.ToolTipImage as IDisposable;
+                IDisposable image = item.ToolTipImage;
                 if (image != null)
                 {
                     item.ToolTipImage = null;
