@@ -177,7 +177,7 @@ namespace Brivelin.CyCore.Tools
 				if (optionsControl == null ||
 					!(optionsControl is NextPointOptionsControl))
 				{
-					optionsControl = new NextPointOptionsControl(this as INextPointTool);
+					optionsControl = new NextPointOptionsControl(this);
 				}
 			}
 		}
