@@ -53,7 +53,7 @@ namespace Brivelin.CyCore.Settings {
 		/// </summary>
 		public WalkthroughSettings()
 			: base(typeof(BView3D), 0) {
-			base.DataVersion = (Int32) WalkthroughSettings.CurrentDataVersion;
+			base.DataVersion = WalkthroughSettings.CurrentDataVersion;
 			mMovementSpeed = WalkthroughSettings.DefaultMovementSpeed;
 			mRotationSpeed = WalkthroughSettings.DefaultRotationSpeed;
 			mShiftSpeedupFactor = WalkthroughSettings.DefaultShiftSpeedupFactor;
@@ -92,7 +92,7 @@ namespace Brivelin.CyCore.Settings {
 			try {
 				// Version 10 is the first data version whose stream carries the four movement
 				// keys.
-				if ((Int32) base.DataVersion >= 10) {
+				if (base.DataVersion >= 10) {
 					this.mMoveLeftKey = Util.Deserialize(info, "moveLeftKey", WalkthroughSettings.DefaultMoveLeftKey);
 					this.mMoveRightKey = Util.Deserialize(info, "moveRightKey", WalkthroughSettings.DefaultMoveRightKey);
 					this.mMoveForwardKey = Util.Deserialize(info, "moveForwardKey", WalkthroughSettings.DefaultMoveForwardKey);
@@ -291,7 +291,7 @@ namespace Brivelin.CyCore.Settings {
 		public override void GetObjectData(SerializationInfo info, StreamingContext context) {
 			// Set before base.GetObjectData, so an instance loaded from older data is saved as
 			// version 10, matching the key fields written below.
-			base.DataVersion = (Int32) WalkthroughSettings.CurrentDataVersion;
+			base.DataVersion = WalkthroughSettings.CurrentDataVersion;
 			base.GetObjectData(info, context);
 			// These names must stay identical to the ones read in the deserializing constructor
 			// and in ReadDefaults.
