@@ -58,12 +58,12 @@ namespace Brivelin.CyMath.Collections
                 // Growth doubles the array, or starts at DefaultCapacity when it is empty. For
                 // example, a length of 16 with a minimum of 17 grows to 32, and a length of 0
                 // grows to 16.
-                int num = Items.Length == 0 ? DefaultCapacity : Items.Length * 2;
+                int capacity = Items.Length == 0 ? DefaultCapacity : Items.Length * 2;
                 // A bulk insert can need more than double. For example, a length of 16 with a
                 // minimum of 40 grows to exactly 40.
-                if (num < minimum) num = minimum;
+                if (capacity < minimum) capacity = minimum;
 
-                SetCapacity(num);
+                SetCapacity(capacity);
             }
 
             public void SetCapacity(int capacity)

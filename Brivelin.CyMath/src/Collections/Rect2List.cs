@@ -88,12 +88,12 @@ namespace Brivelin.CyMath.Collections
         // Growth doubles the current length, or starts at DefaultCapacity from an empty array, so
         // repeated Adds cost amortised constant time. For example, a length of 16 needing 17 grows
         // to 32, and a requested minimum larger than double wins.
-        int num = (this.Items.Length == 0) ? Rect2List.Data.DefaultCapacity : (this.Items.Length * 2);
-        if (num < minimum)
+        int capacity = (this.Items.Length == 0) ? Rect2List.Data.DefaultCapacity : (this.Items.Length * 2);
+        if (capacity < minimum)
         {
-          num = minimum;
+          capacity = minimum;
         }
-        this.SetCapacity(num);
+        this.SetCapacity(capacity);
       }
 
       public void SetCapacity(int capacity)

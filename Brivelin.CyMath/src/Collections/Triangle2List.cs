@@ -67,12 +67,12 @@ namespace Brivelin.CyMath.Collections
 			public void EnsureCapacity(int minimum)
 			{
 				// at least one element? double the storage
-				var num = (this.Items.Length == 0) ? DefaultCapacity : (this.Items.Length * 2);
+				var capacity = (this.Items.Length == 0) ? DefaultCapacity : (this.Items.Length * 2);
 
-				if (num < minimum)
-					num = minimum;
+				if (capacity < minimum)
+					capacity = minimum;
 
-				this.SetCapacity(num);
+				this.SetCapacity(capacity);
 			}
 
 			/// <summary>
