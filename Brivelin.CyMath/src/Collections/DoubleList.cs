@@ -639,7 +639,7 @@ namespace Brivelin.CyMath.Collections
             {
                 // The array doubles, or starts at 16 when empty, with minimum as the floor, e.g. a
                 // length of 16 and a minimum of 40 gives 40.
-                int capacity = (this.Items.Length == 0) ? 0x10 : (this.Items.Length * 2);
+                int capacity = (this.Items.Length == 0) ? DefaultCapacity : (this.Items.Length * 2);
                 if (capacity < minimum)
                 {
                     capacity = minimum;
