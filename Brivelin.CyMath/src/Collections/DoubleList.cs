@@ -586,8 +586,8 @@ namespace Brivelin.CyMath.Collections
 
         void CheckIsUnique(double value, int index)
         {
-            int num = this.IndexOf(value);
-            if ((num >= 0) && (num != index))
+            int found = this.IndexOf(value);
+            if ((found >= 0) && (found != index))
             {
                 throw new NotSupportedException("Unique collections cannot contain duplicate elements.");
             }

@@ -568,8 +568,8 @@ namespace Brivelin.CyMath.Collections
 
 		private void EnsureUnique(VertexPoly3 value, Int32 index)
 		{
-			Int32 num = IndexOf(value);
-			if (num >= 0 && num != index)
+			Int32 found = IndexOf(value);
+			if (found >= 0 && found != index)
 			{
 				throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");
 			}
