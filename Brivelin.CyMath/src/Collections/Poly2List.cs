@@ -114,8 +114,8 @@ public interface IPoly2List : IPoly2Collection, IList {
 			if((_data.Count + count) > _data.Items.Length) {_data.EnsureCapacity(_data.Count + count);}
 			Array.Copy(items, 0, _data.Items, _data.Count, count); _data.Count += count;}
 		private void CheckUnique() {var items = _data.Items;
-			for (var num = _data.Count - 1; num > 0; num--) {
-				if (IndexOf(items[num]) < num) {
+			for (var i = _data.Count - 1; i > 0; i--) {
+				if (IndexOf(items[i]) < i) {
 					throw new InvalidOperationException("Collection cannot contain duplicate elements.");}}}
 		private void CheckUnique(Poly2 value) {if (IndexOf(value) >= 0)throw new BaseNotSupportedException("Unique collections cannot contain duplicate elements.");}
 		private void CheckUnique(Poly2 value, int index) {var found = IndexOf(value);
