@@ -435,13 +435,13 @@ namespace Brivelin.CyMath.Collections
 			{
 				throw new BaseArgumentOutOfRangeException("index",index,"Argument must be less than Count.");
 			}
-			Int32 num = --_data.Count;
+			Int32 lastIndex = --_data.Count;
 			VertexPoly3[] items = _data.Items;
-			if (index < num)
+			if (index < lastIndex)
 			{
-				Array.Copy(items,index + 1,items,index,num - index);
+				Array.Copy(items,index + 1,items,index,lastIndex - index);
 			}
-			items[num] = null;
+			items[lastIndex] = null;
 		}
 
 		public virtual void RemoveRange(Int32 index, Int32 count)
