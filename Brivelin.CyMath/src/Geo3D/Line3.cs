@@ -386,20 +386,20 @@ namespace Brivelin.CyMath.Geo3D
                 double d1 = p2.x - p1.x;
                 double d2 = p2.y - p1.y;
 
-                double num = 0;
+                double angle = 0;
 
                 if (d1 <= 1e-05 && d2 > 0.0)
-                    num = Math.PI / 2;
+                    angle = Math.PI / 2;
                 if (d1 <= 1e-05 && d2 < 0.0)
-                    num = -Math.PI / 2;
+                    angle = -Math.PI / 2;
                 if (Util.Abs(d1) > 1e-05)
-                    num = Util.Atan2(d2, d1);
+                    angle = Util.Atan2(d2, d1);
                 // A negative dy shifts the angle up by 2π. For example, d1 = −1 and d2 = −1 give
                 // −3π/4 + 2π = 5π/4.
                 if (d2 < 0d)
-                    num = (2 * Math.PI) + (num);
+                    angle = (2 * Math.PI) + (angle);
 
-                return num;
+                return angle;
             }
         }
 
