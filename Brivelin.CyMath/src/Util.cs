@@ -598,10 +598,10 @@ namespace Brivelin.CyMath {
         public static double RoundUp(double number) {
             // Truncation toward zero; for negative numbers this is already the ceiling, so no one is
             // added, for example -2.5 gives -2.
-            double num = Round((int)number, 0);
+            double truncated = Round((int)number, 0);
             // Within EpsDefault of the truncated value the number counts as whole and is returned
             // unchanged, for example 3.000000001 gives 3.
-            return (NearEqual(num, number) || number < 0) ? num : num + 1;
+            return (NearEqual(truncated, number) || number < 0) ? truncated : truncated + 1;
         }
 
         /// <summary>
@@ -610,10 +610,10 @@ namespace Brivelin.CyMath {
         /// <param name="number">A real number</param>
         /// <returns>The rouded up value of number. If inside tolereance the the value of number.</returns>
         public static float RoundUp(float number) {
-            float num = RoundF((int)number);
+            float truncated = RoundF((int)number);
             // The float overload compares with the float default tolerance 0.00001; as above, a
             // negative number's truncation is already its ceiling.
-            return (NearEqual(num, number) || number < 0) ? num : num + 1;
+            return (NearEqual(truncated, number) || number < 0) ? truncated : truncated + 1;
         }
         #endregion
 
