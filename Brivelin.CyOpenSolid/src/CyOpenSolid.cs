@@ -689,9 +689,9 @@ namespace Brivelin.CyOpenSolid {
                     throw new ArgumentNullException();
                 }
                 // Area scales with the square of length. An engine area of 2200 comes back as 22.
-                double num = Module1.fp((int*)solid.ToPointer());
+                double engineArea = Module1.fp((int*)solid.ToPointer());
                 double d = Adapter.inverseModelScale;
-                result = num * (d * d);
+                result = engineArea * (d * d);
             } catch (Exception ex) {
                 exception1 = ex;
                 throw exception1;
