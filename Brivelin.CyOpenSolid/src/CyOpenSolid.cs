@@ -763,8 +763,7 @@ namespace Brivelin.CyOpenSolid {
         static Adapter() {
             Adapter.modelScale = 10;
             Adapter.inverseModelScale = 1 / Adapter.modelScale;
-            double num = Adapter.modelScale;
-            Adapter.modelScaleMatrix = Matrix4.Scaling(num, num, Adapter.modelScale);
+            Adapter.modelScaleMatrix = Matrix4.Scaling(Adapter.modelScale, Adapter.modelScale, Adapter.modelScale);
         }
     }
 }
