@@ -823,13 +823,11 @@ namespace Support {
             values[1] = str1;
             // str2 and str are already non-null here. These checks only guard against a ToString
             // override returning null.
-            bool flag3 = str2 != null;
-            if (!flag3) {
+            if (str2 == null) {
                 str2 = string.Empty;
             }
             values[2] = str2;
-            bool flag4 = str != null;
-            if (!flag4) {
+            if (str == null) {
                 str = string.Empty;
             }
             values[3] = str;
