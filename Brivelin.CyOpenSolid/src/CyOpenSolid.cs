@@ -800,37 +800,37 @@ namespace Support {
 
         public override string ToString() {
             object[] values;
-            string str2;
-            string str;
-            string str1;
+            string innerText;
+            string nestedText;
+            string messageText;
             if (this.InnerException != null) {
-                str2 = this.InnerException.ToString();
+                innerText = this.InnerException.ToString();
             } else {
-                str2 = string.Empty;
+                innerText = string.Empty;
             }
             if (this.NestedException != null) {
-                str = this.NestedException.ToString();
+                nestedText = this.NestedException.ToString();
             } else {
-                str = string.Empty;
+                nestedText = string.Empty;
             }
             values = new object[4];
             values[0] = this.GetType();
             if (this.Message != null) {
-                str1 = this.Message;
+                messageText = this.Message;
             } else {
-                str1 = string.Empty;
+                messageText = string.Empty;
             }
-            values[1] = str1;
-            // str2 and str are already non-null here. These checks only guard against a ToString
+            values[1] = messageText;
+            // innerText and nestedText are already non-null here. These checks only guard against a ToString
             // override returning null.
-            if (str2 == null) {
-                str2 = string.Empty;
+            if (innerText == null) {
+                innerText = string.Empty;
             }
-            values[2] = str2;
-            if (str == null) {
-                str = string.Empty;
+            values[2] = innerText;
+            if (nestedText == null) {
+                nestedText = string.Empty;
             }
-            values[3] = str;
+            values[3] = nestedText;
             return string.Format(NestedFormat, values);
         }
 
