@@ -909,9 +909,9 @@ namespace Support {
         private DomainEventStack() {
             // One handler is attached to both events, so it can run twice. Pushed handlers must
             // tolerate a repeated call.
-            EventHandler obj1 = new EventHandler(this.OnDomainUnload);
-            AppDomain.CurrentDomain.DomainUnload += obj1;
-            AppDomain.CurrentDomain.ProcessExit += obj1;
+            EventHandler unloadHandler = new EventHandler(this.OnDomainUnload);
+            AppDomain.CurrentDomain.DomainUnload += unloadHandler;
+            AppDomain.CurrentDomain.ProcessExit += unloadHandler;
         }
 
         [PrePrepareMethod]
