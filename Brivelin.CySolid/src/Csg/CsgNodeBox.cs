@@ -55,9 +55,9 @@ namespace Brivelin.CySolid.Csg
       base(info, context)
     {
       textureModeParams = new TextureModeParams(TextureMode.BoxMapping);
-      width = (double)info.GetDouble("width");
-      depth = (double)info.GetDouble("depth");
-      height = (double)info.GetDouble("height");
+      width = info.GetDouble("width");
+      depth = info.GetDouble("depth");
+      height = info.GetDouble("height");
       // These are fallbacks for streams that lack the top and bottom entries, taken from the
       // matIndex just read by the base.
       topMatIndex = this.matIndex;
@@ -67,8 +67,8 @@ namespace Brivelin.CySolid.Csg
         // The top and bottom entries are read only when the stream holds more than eight members.
         if(info.MemberCount > 8)
         {
-          this.topMatIndex = (int)info.GetInt32("topMatIndex");
-          this.bottomMatIndex = (int)info.GetInt32("bottomMatIndex");
+          this.topMatIndex = info.GetInt32("topMatIndex");
+          this.bottomMatIndex = info.GetInt32("bottomMatIndex");
         }
       }
       catch(Exception e)
