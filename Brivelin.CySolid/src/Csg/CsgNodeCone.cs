@@ -64,10 +64,10 @@ namespace Brivelin.CySolid.Csg
       base(info, context)
     {
       textureModeParams = new TextureModeParams(TextureMode.CylindricalMapping);
-      bottomRadius = (double)info.GetDouble("bottomRadius");
-      topRadius = (double)info.GetDouble("topRadius");
-      height = (double)info.GetDouble("height");
-      segments = (int)info.GetInt32("segments");
+      bottomRadius = info.GetDouble("bottomRadius");
+      topRadius = info.GetDouble("topRadius");
+      height = info.GetDouble("height");
+      segments = info.GetInt32("segments");
       // These are fallbacks for streams that lack the top and bottom entries, taken from the
       // matIndex just read by the base.
       topMatIndex = this.matIndex;
@@ -77,8 +77,8 @@ namespace Brivelin.CySolid.Csg
         // The top and bottom entries are read only when the stream holds more than nine members.
         if(info.MemberCount > 9)
         {
-          this.topMatIndex = (int)info.GetInt32("topMatIndex");
-          this.bottomMatIndex = (int)info.GetInt32("bottomMatIndex");
+          this.topMatIndex = info.GetInt32("topMatIndex");
+          this.bottomMatIndex = info.GetInt32("bottomMatIndex");
         }
       }
       catch(Exception e)
