@@ -49,9 +49,9 @@ namespace Brivelin.CySolid.Csg
     {
       // The mapping mode is not serialized, so it is set again here.
       textureModeParams = new TextureModeParams(TextureMode.SphericalMapping);
-      radius = (double)info.GetDouble("radius");
-      verticalSegments = (int)info.GetInt32("verticalSegments");
-      horizontalSegments = (int)info.GetInt32("horizontalSegments");
+      radius = info.GetDouble("radius");
+      verticalSegments = info.GetInt32("verticalSegments");
+      horizontalSegments = info.GetInt32("horizontalSegments");
     }
 
     public override object Clone()
