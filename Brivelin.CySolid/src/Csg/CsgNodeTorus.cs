@@ -55,10 +55,10 @@ namespace Brivelin.CySolid.Csg
     {
       // The mapping mode is not serialized, so it is set again here.
       textureModeParams = new TextureModeParams(TextureMode.SphericalMapping);
-      torusRadius = (double)info.GetDouble("torusRadius");
-      tubeRadius = (double)info.GetDouble("tubeRadius");
-      tubeSegments = (int)info.GetInt32("tubeSegments");
-      torusSegments = (int)info.GetInt32("torusSegments");
+      torusRadius = info.GetDouble("torusRadius");
+      tubeRadius = info.GetDouble("tubeRadius");
+      tubeSegments = info.GetInt32("tubeSegments");
+      torusSegments = info.GetInt32("torusSegments");
     }
 
     public override object Clone()
