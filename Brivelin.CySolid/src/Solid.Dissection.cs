@@ -815,7 +815,7 @@ namespace Brivelin.CySolid
             List<Plane> splitPlanes = new List<Plane>(verticalPositions.Count);
             foreach (double item1 in verticalPositions)
             {
-                double position = (double)item1;
+                double position = item1;
                 Plane plane = null;
 
                 switch (axis)
