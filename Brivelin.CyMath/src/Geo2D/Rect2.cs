@@ -453,8 +453,7 @@ namespace Brivelin.CyMath.Geo2D
                 p.Points.AddRange(p2.Points);
                 // The Rect2(Poly2) constructor takes the bounding box of these four points, so the
                 // result is axis-aligned even if the inputs were not.
-                Rect2 result = new Rect2(p);
-                return result;
+                return new Rect2(p);
             }
             return null;
         }
