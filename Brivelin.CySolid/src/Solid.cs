@@ -3371,8 +3371,7 @@ namespace Brivelin.CySolid
             Vector3 aux = p2 - p1;
             aux.Normalize();
 
-            Plane result = new Plane(aux, p1);
-            return result;
+            return new Plane(aux, p1);
         }
 
         private static Plane PlaneFromCoplanarPoints(Vector3 p0, Vector3 p1, Vector3 p2)
