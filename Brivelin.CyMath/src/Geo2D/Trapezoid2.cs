@@ -140,8 +140,7 @@ namespace Brivelin.CyMath.Geo2D
             // Edges p1-p2 and p3-p4 are tested first, then p2-p3 and p4-p1.
             Line2 first = new Line2(p1, p2);
             Line2 second = new Line2(p3, p4);
-            bool fisr = first.IsParallelTo(second);
-            if (fisr)
+            if (first.IsParallelTo(second))
             {
                 if (firstFound)
                 {
@@ -157,8 +156,7 @@ namespace Brivelin.CyMath.Geo2D
             // parallelogram, this pair's result overwrites the first.
             Line2 thrid = new Line2(p2, p3);
             Line2 fourth = new Line2(p4, p1);
-            bool third = thrid.IsParallelTo(fourth);
-            if (third)
+            if (thrid.IsParallelTo(fourth))
             {
                 if (firstFound)
                 {
