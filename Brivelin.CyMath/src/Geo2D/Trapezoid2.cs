@@ -154,13 +154,13 @@ namespace Brivelin.CyMath.Geo2D
 
             // The second pair is always tested. When both pairs are parallel, as in a
             // parallelogram, this pair's result overwrites the first.
-            Line2 thrid = new Line2(p2, p3);
+            Line2 third = new Line2(p2, p3);
             Line2 fourth = new Line2(p4, p1);
-            if (thrid.IsParallelTo(fourth))
+            if (third.IsParallelTo(fourth))
             {
                 if (firstFound)
                 {
-                    thrid.CopyValuesTo(edgeCopy);
+                    third.CopyValuesTo(edgeCopy);
                 }
                 else
                 {
