@@ -174,10 +174,9 @@ namespace Brivelin.CyMath.Collections
                 this._data.EnsureCapacity(index + 1);
             }
             this._data.Items[index] = value;
-            Data local1 = this._data;
             // The post-increment returns the slot just written, which is the value IList.Add must
             // report.
-            return local1.Count++;
+            return this._data.Count++;
         }
 
         int IList.Add(object value) => 
@@ -373,11 +372,10 @@ namespace Brivelin.CyMath.Collections
             {
                 throw new ArgumentOutOfRangeException("index", index, "Argument must be less than Count.");
             }
-            Data local1 = this._data;
             // Count is lowered first so that count is both the new length and the index of the
             // last, now vacated, slot.
-            int count = local1.Count - 1;
-            local1.Count = count;
+            int count = this._data.Count - 1;
+            this._data.Count = count;
             double[] items = this._data.Items;
             if (index < count)
             {
