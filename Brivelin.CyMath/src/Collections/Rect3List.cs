@@ -128,11 +128,11 @@ namespace Brivelin.CyMath.Collections {
 		}
 		public virtual Object Clone() {
 			// Shallow: the clone holds the same Rect3 instances and keeps the IsUnique setting.
-			Rect3List obj = new Rect3List(_data.Count);
-			Array.Copy(_data.Items, 0, obj._data.Items, 0, _data.Count);
-			obj._data.Count = _data.Count;
-			obj._data.IsUnique = _data.IsUnique;
-			return obj;
+			Rect3List clone = new Rect3List(_data.Count);
+			Array.Copy(_data.Items, 0, clone._data.Items, 0, _data.Count);
+			clone._data.Count = _data.Count;
+			clone._data.IsUnique = _data.IsUnique;
+			return clone;
 		}
 		public Boolean Contains(Rect3 value) {
 			return IndexOf(value) >= 0;
@@ -146,13 +146,13 @@ namespace Brivelin.CyMath.Collections {
 		/// </summary>
 		public Rect3List Copy() {
 			Int32 count = _data.Count;
-			Rect3List obj = new Rect3List(count);
-			Rect3[] srcItems = _data.Items, dstItems = obj._data.Items;
+			Rect3List copy = new Rect3List(count);
+			Rect3[] srcItems = _data.Items, dstItems = copy._data.Items;
 			for(Int32 i = 0; i < count; ++i) {
 				if (srcItems[i] != null) { dstItems[i] = (Rect3)srcItems[i].Clone(); }
 			}
-			obj._data.Count = count;
-			return obj;
+			copy._data.Count = count;
+			return copy;
 		}
 		public void CopyTo(Rect3[] array) {
 			((ICollection)this).CopyTo(array, 0);
@@ -391,8 +391,8 @@ namespace Brivelin.CyMath.Collections {
 			public override Object Clone() {
 				// The base clone builds separate Data, so the new read-only view does not follow
 				// the source list.
-				Rect3List obj = (Rect3List)base.Clone();
-				return new _ReadOnly(obj._data);
+				Rect3List clone = (Rect3List)base.Clone();
+				return new _ReadOnly(clone._data);
 			}
 			public override void Insert(Int32 index, Rect3 value) { throw new BaseNotSupportedException("Read-only collections cannot be modified."); }
 			public override void RemoveAt(Int32 index) { throw new BaseNotSupportedException("Read-only collections cannot be modified."); }
