@@ -276,50 +276,51 @@ namespace Brivelin.CySolid.Csg
 			set { Height = value; }
 		}
 
-		internal override void AddMaterialIndices(List<int> a)
+		internal override void AddMaterialIndices(List<int> indices)
 		{
-			base.AddMaterialIndices(a);
+			base.AddMaterialIndices(indices);
 			// Each cap index is added only if absent, so the list holds no duplicates.
-			if (!a.Contains(myTopMatIndex))
+			if (!indices.Contains(myTopMatIndex))
 			{
-				a.Add(myTopMatIndex);
+				indices.Add(myTopMatIndex);
 			}
-			if (!a.Contains(myBottomMatIndex))
+			if (!indices.Contains(myBottomMatIndex))
 			{
-				a.Add(myBottomMatIndex);
+				indices.Add(myBottomMatIndex);
 			}
 		}
 
-		internal override void AdjustMaterialIndices(int a)
+		internal override void AdjustMaterialIndices(int adjustment)
 		{
-			base.AdjustMaterialIndices(a);
+			base.AdjustMaterialIndices(adjustment);
 			// Both cap indices move by the same offset as the base material index.
-			myTopMatIndex += a;
-			myBottomMatIndex += a;
+			myTopMatIndex += adjustment;
+			myBottomMatIndex += adjustment;
 		}
 
-		internal override void AdjustMaterialIndices(List<int> a, List<int> b)
+		internal override void AdjustMaterialIndices(List<int> srcIndices, List<int> destIndices)
 		{
-			base.AdjustMaterialIndices(a, b);
-			int myIndex = a.IndexOf(myTopMatIndex);
-			// a and b are parallel lists: an index found at position n in a is replaced by b[n].
-			// Values missing from a, or past the end of b, stay unchanged.
-			if (myIndex >= 0 && myIndex < b.Count)
+			base.AdjustMaterialIndices(srcIndices, destIndices);
+			int myIndex = srcIndices.IndexOf(myTopMatIndex);
+			// srcIndices and destIndices are parallel lists: an index found at position n in
+			// srcIndices is replaced by destIndices[n]. Values missing from srcIndices, or past the
+			// end of destIndices, stay unchanged.
+			if (myIndex >= 0 && myIndex < destIndices.Count)
 			{
-				myTopMatIndex = b[myIndex];
+				myTopMatIndex = destIndices[myIndex];
 			}
-			myIndex = a.IndexOf(myBottomMatIndex);
-			if (myIndex >= 0 && myIndex < b.Count)
+			myIndex = srcIndices.IndexOf(myBottomMatIndex);
+			if (myIndex >= 0 && myIndex < destIndices.Count)
 			{
-				myBottomMatIndex = b[myIndex];
+				myBottomMatIndex = destIndices[myIndex];
 			}
 		}
 
-		internal override void AdjustMaterialIndices(int a, int b)
+		internal override void AdjustMaterialIndices(int removedIndex, int materialCount)
 		{
-			base.AdjustMaterialIndices(a, b);
-			myTopMatIndex = CsgNodeSolid.AdjustMaterialIndex(myTopMatIndex, a, b);
-			myBottomMatIndex = CsgNodeSolid.AdjustMaterialIndex(myBottomMatIndex, a, b);
+			base.AdjustMaterialIndices(removedIndex, materialCount);
+			myTopMatIndex = CsgNodeSolid.AdjustMaterialIndex(myTopMatIndex, removedIndex, materialCount);
+			myBottomMatIndex = CsgNodeSolid.AdjustMaterialIndex(myBottomMatIndex, removedIndex, materialCount);
 		}
 	}
 }
