@@ -309,49 +309,49 @@ namespace Brivelin.CySolid.Csg
 			set { Height = value; }
 		}
 
-		internal override void AddMaterialIndices(List<int> a)
+		internal override void AddMaterialIndices(List<int> indices)
 		{
-			base.AddMaterialIndices(a);
-			if (!a.Contains(myTopMatIndex))
+			base.AddMaterialIndices(indices);
+			if (!indices.Contains(myTopMatIndex))
 			{
-				a.Add(myTopMatIndex);
+				indices.Add(myTopMatIndex);
 			}
-			if (!a.Contains(myBottomMatIndex))
+			if (!indices.Contains(myBottomMatIndex))
 			{
-				a.Add(myBottomMatIndex);
+				indices.Add(myBottomMatIndex);
 			}
 		}
 
-		internal override void AdjustMaterialIndices(int a)
+		internal override void AdjustMaterialIndices(int adjustment)
 		{
-			base.AdjustMaterialIndices(a);
+			base.AdjustMaterialIndices(adjustment);
 			// Cap indices move by the same offset as the base material index.
-			myTopMatIndex += a;
-			myBottomMatIndex += a;
+			myTopMatIndex += adjustment;
+			myBottomMatIndex += adjustment;
 		}
 
-		internal override void AdjustMaterialIndices(List<int> a, List<int> b)
+		internal override void AdjustMaterialIndices(List<int> srcIndices, List<int> destIndices)
 		{
-			base.AdjustMaterialIndices(a, b);
-			// Each cap index is remapped through the parallel lists a and b; indices with no
-			// usable match stay as they are.
-			int myIndex = a.IndexOf(myTopMatIndex);
-			if (myIndex >= 0 && myIndex < b.Count)
+			base.AdjustMaterialIndices(srcIndices, destIndices);
+			// Each cap index is remapped through the parallel lists srcIndices and destIndices;
+			// indices with no usable match stay as they are.
+			int myIndex = srcIndices.IndexOf(myTopMatIndex);
+			if (myIndex >= 0 && myIndex < destIndices.Count)
 			{
-				myTopMatIndex = b[myIndex];
+				myTopMatIndex = destIndices[myIndex];
 			}
-			myIndex = a.IndexOf(myBottomMatIndex);
-			if (myIndex >= 0 && myIndex < b.Count)
+			myIndex = srcIndices.IndexOf(myBottomMatIndex);
+			if (myIndex >= 0 && myIndex < destIndices.Count)
 			{
-				myBottomMatIndex = b[myIndex];
+				myBottomMatIndex = destIndices[myIndex];
 			}
 		}
 
-		internal override void AdjustMaterialIndices(int a, int b)
+		internal override void AdjustMaterialIndices(int removedIndex, int materialCount)
 		{
-			base.AdjustMaterialIndices(a, b);
-			myTopMatIndex = CsgNodeSolid.AdjustMaterialIndex(myTopMatIndex, a, b);
-			myBottomMatIndex = CsgNodeSolid.AdjustMaterialIndex(myBottomMatIndex, a, b);
+			base.AdjustMaterialIndices(removedIndex, materialCount);
+			myTopMatIndex = CsgNodeSolid.AdjustMaterialIndex(myTopMatIndex, removedIndex, materialCount);
+			myBottomMatIndex = CsgNodeSolid.AdjustMaterialIndex(myBottomMatIndex, removedIndex, materialCount);
 		}
 	}
 }
