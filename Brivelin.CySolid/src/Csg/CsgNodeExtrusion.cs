@@ -252,10 +252,10 @@ namespace Brivelin.CySolid.Csg {
 		}
 
 		// Function for serialization.
-		internal override void AdjustMaterialIndices(int newIndex, int oldIndex) {
-			base.AdjustMaterialIndices(newIndex, oldIndex);
-			topMatIndex = CsgNodeSolid.AdjustMaterialIndex(topMatIndex, newIndex, oldIndex);
-			bottomMatIndex = CsgNodeSolid.AdjustMaterialIndex(bottomMatIndex, newIndex, oldIndex);
+		internal override void AdjustMaterialIndices(int removedIndex, int materialCount) {
+			base.AdjustMaterialIndices(removedIndex, materialCount);
+			topMatIndex = CsgNodeSolid.AdjustMaterialIndex(topMatIndex, removedIndex, materialCount);
+			bottomMatIndex = CsgNodeSolid.AdjustMaterialIndex(bottomMatIndex, removedIndex, materialCount);
 		}
 	}
 }

@@ -293,9 +293,9 @@ namespace Brivelin.CySolid.Csg {
 		}
 
 		// Function for serialization.
-		internal override void AdjustMaterialIndices(int newIndex, int oldIndex) {
-			base.AdjustMaterialIndices(newIndex, oldIndex);
-			bottomMatIndex = CsgNodeSolid.AdjustMaterialIndex(bottomMatIndex, newIndex, oldIndex);
+		internal override void AdjustMaterialIndices(int removedIndex, int materialCount) {
+			base.AdjustMaterialIndices(removedIndex, materialCount);
+			bottomMatIndex = CsgNodeSolid.AdjustMaterialIndex(bottomMatIndex, removedIndex, materialCount);
 		}
 	}
 }
