@@ -718,7 +718,7 @@ namespace Brivelin.CyMath.Collections
         /// </summary>
         public void RemoveDuplicates()
         {
-            RemoveDuplicates(1e-05);
+            RemoveDuplicates(Util.GeoEps2D);
         }
         /// <summary>
         /// Remove the duplicated Vector2 objects of the list, only the first instance 
@@ -862,7 +862,7 @@ namespace Brivelin.CyMath.Collections
         /// </summary>
         public void RemoveColinearPoints(bool closed)
         {
-            RemoveColinearPoints(closed, 1e-05);
+            RemoveColinearPoints(closed, Util.GeoEps2D);
         }
         /// <summary>
         /// Gets the list minimum bounding box.
@@ -994,7 +994,7 @@ namespace Brivelin.CyMath.Collections
         /// </summary>
         public bool NearEqual(Vector2List vl)
         {
-            return NearEqual(vl, 1e-05);
+            return NearEqual(vl, Util.GeoEps2D);
         }
         /// <summary>
         /// Sorts with the rapidsort algorithm
