@@ -190,15 +190,15 @@ namespace FenviVan.MelvaTix.Tools
                 {
                     return null;
                 }
-                double num = tool.Referenceplane.DistanceToPoint(edge.p1);
-                double num2 = tool.Referenceplane.DistanceToPoint(edge.p2);
+                double distP1 = tool.Referenceplane.DistanceToPoint(edge.p1);
+                double distP2 = tool.Referenceplane.DistanceToPoint(edge.p2);
                 // The lift of 0.001 along the plane normal keeps the edge just off the plane
                 // surface.
                 Vector3 vector = tool.Referenceplane.Normal * 0.001;
-                Vector3 v = edge.p1 - tool.Referenceplane.Normal * num;
-                Vector3 v2 = edge.p2 - tool.Referenceplane.Normal * num2;
-                double num3 = tool.Referenceplane.DistanceToPoint(tool.TargetPoint);
-                Vector3 v3 = tool.TargetPoint - tool.Referenceplane.Normal * num3;
+                Vector3 v = edge.p1 - tool.Referenceplane.Normal * distP1;
+                Vector3 v2 = edge.p2 - tool.Referenceplane.Normal * distP2;
+                double distTarget = tool.Referenceplane.DistanceToPoint(tool.TargetPoint);
+                Vector3 v3 = tool.TargetPoint - tool.Referenceplane.Normal * distTarget;
                 // The edge and the target point are first dropped onto the reference plane, and
                 // the target is then projected onto the edge line to find the offset between them.
                 double lambdaPlumb = Vector3.GetLambdaPlumb(v, v2, v3);
