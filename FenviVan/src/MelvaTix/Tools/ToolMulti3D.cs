@@ -108,11 +108,11 @@ namespace FenviVan.MelvaTix.Tools
                 return true;
             }
             Type type = obj.GetType();
-            foreach (object obj2 in this.typeList)
+            foreach (object listed in this.typeList)
             {
-                Type type2 = obj2 as Type;
+                Type listedType = listed as Type;
                 // Types must match exactly; a subclass of a listed type is rejected.
-                if (type2 != null && type2 == type)
+                if (listedType != null && listedType == type)
                 {
                     return true;
                 }
