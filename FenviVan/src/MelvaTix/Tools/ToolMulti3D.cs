@@ -505,12 +505,12 @@ namespace FenviVan.MelvaTix.Tools
                     Point point2 = new Point(point.X + snapRadius, point.Y);
                     Ray viewRay = viewMapGeo.GetViewRay(point);
                     Ray viewRay2 = viewMapGeo.GetViewRay(point2);
-                    double num2 = 0.0;
+                    double lambda = 0.0;
                     // The snap radius in pixels is turned into world units at the cursor's depth.
                     // Two view rays a snap radius apart are taken, the cursor is projected onto
                     // the first, and the gap to the second ray is measured there.
-                    Vector3 vector = Vector3.PlumbPoint(this.currentPoint, viewRay.origin, viewRay.origin + viewRay.direction, ref num2);
-                    Vector3 vector2 = Vector3.PlumbPoint(vector, viewRay2.origin, viewRay2.origin + viewRay2.direction, ref num2);
+                    Vector3 vector = Vector3.PlumbPoint(this.currentPoint, viewRay.origin, viewRay.origin + viewRay.direction, ref lambda);
+                    Vector3 vector2 = Vector3.PlumbPoint(vector, viewRay2.origin, viewRay2.origin + viewRay2.direction, ref lambda);
                     if (vector2 != null)
                     {
                         // The lower limit of 0.0005 keeps the radius from going to zero when the
