@@ -565,22 +565,22 @@ namespace FenviVan.MelvaTix.Tools
                     // element edge, guides are tried first. A hit counts only within the world
                     // snap radius.
                     BGuide3D guide3D = FindParentObj(this) as BGuide3D;
-                    double num = this.GetWourldSnapRadius();
+                    double worldSnapRadius = this.GetWourldSnapRadius();
                     if (guide3D != null)
                     {
-                        double num2 = 0.0;
+                        double hitDistance = 0.0;
                         RayXYZ ray = this.GuideToRay(guide3D);
-                        Vector3 vector = this.FindNearestIntersection(this.tempElementEdgeList, ray, currPoint, ref num2);
-                        Trace.WriteLine("Cursor auf Guide, distance zu Bauteilkante: " + num2);
-                        if (vector != null && num2 < num)
+                        Vector3 vector = this.FindNearestIntersection(this.tempElementEdgeList, ray, currPoint, ref hitDistance);
+                        Trace.WriteLine("Cursor auf Guide, distance zu Bauteilkante: " + hitDistance);
+                        if (vector != null && hitDistance < worldSnapRadius)
                         {
                             this.SetCurrentPointCoords(vector);
                             this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
                         }
                         else
                         {
-                            vector = this.FindNearestIntersection(this.tempGuideList, ray, currPoint, ref num2);
-                            if (vector != null && num2 < num)
+                            vector = this.FindNearestIntersection(this.tempGuideList, ray, currPoint, ref hitDistance);
+                            if (vector != null && hitDistance < worldSnapRadius)
                             {
                                 this.SetCurrentPointCoords(vector);
                                 this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
@@ -592,20 +592,20 @@ namespace FenviVan.MelvaTix.Tools
                         Line3 snapEdge = this.GetSnapEdge(false);
                         if (snapEdge != null)
                         {
-                            double num3 = 0.0;
+                            double hitDistance = 0.0;
                             RayXYZ ray2 = new RayXYZ(true, snapEdge.p1, snapEdge.p2);
                             Trace.WriteLine("Snapedge: " + snapEdge);
-                            Vector3 vector2 = this.FindNearestIntersection(this.tempGuideList, ray2, currPoint, ref num3);
-                            Trace.WriteLine("Cursor auf Kante, distance zu Hilfsline: " + num3);
-                            if (vector2 != null && num3 < num)
+                            Vector3 vector2 = this.FindNearestIntersection(this.tempGuideList, ray2, currPoint, ref hitDistance);
+                            Trace.WriteLine("Cursor auf Kante, distance zu Hilfsline: " + hitDistance);
+                            if (vector2 != null && hitDistance < worldSnapRadius)
                             {
                                 this.SetCurrentPointCoords(vector2);
                                 this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
                             }
                             else
                             {
-                                vector2 = this.FindNearestIntersection(this.tempElementEdgeList, ray2, currPoint, ref num3);
-                                if (vector2 != null && num3 < num)
+                                vector2 = this.FindNearestIntersection(this.tempElementEdgeList, ray2, currPoint, ref hitDistance);
+                                if (vector2 != null && hitDistance < worldSnapRadius)
                                 {
                                     this.SetCurrentPointCoords(vector2);
                                     this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
