@@ -693,33 +693,33 @@ namespace FenviVan.MelvaTix.Tools
         private List<RayXYZ> GetSolidEdges(Solid solid)
         {
             List<RayXYZ> list = new List<RayXYZ>();
-            double num = 0.0;
+            double minDist = 0.0;
             foreach (Poly3Ex poly3Ex in solid.FacesPolys())
             {
                 foreach (Poly3 poly in poly3Ex.Contours)
                 {
                     for (int i = 0; i < poly.Points.Count; i++)
                     {
-                        int num2 = i + 1;
-                        if (num2 >= poly.Points.Count)
+                        int next = i + 1;
+                        if (next >= poly.Points.Count)
                         {
-                            num2 = 0;
+                            next = 0;
                         }
                         // The last point wraps round to index 0 so the closing edge of each
                         // contour is included.
-                        RayXYZ rayXYZ = new RayXYZ(true, poly.Points[i], poly.Points[num2]);
-                        bool flag = false;
+                        RayXYZ rayXYZ = new RayXYZ(true, poly.Points[i], poly.Points[next]);
+                        bool onStoredEdge = false;
                         foreach (RayXYZ rayXYZ2 in list)
                         {
                             // Faces that touch share edges; an edge lying on one already stored
                             // within 0.0001 is skipped. The check is quadratic in the edge count.
-                            if (RayXYZ.LineAboutLine(rayXYZ2, rayXYZ, 0.0001, ref num))
+                            if (RayXYZ.LineAboutLine(rayXYZ2, rayXYZ, 0.0001, ref minDist))
                             {
-                                flag = true;
+                                onStoredEdge = true;
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!onStoredEdge)
                         {
                             list.Add(rayXYZ);
                         }
