@@ -45,9 +45,9 @@ namespace FenviVan.MelvaTix.IxreTia
                 ArrayList list2 = new ArrayList();
                 list = new List<WoodenListStory>();
                 new List<WoodenListPart>();
-                foreach (IBaseObject obj2 in this.roofList)
+                foreach (IBaseObject roofObj in this.roofList)
                 {
-                    BaseRoofShape shape = (BaseRoofShape) obj2;
+                    BaseRoofShape shape = (BaseRoofShape) roofObj;
                     NcTree tree = GetTree(shape, selectedTimbers);
                     // Roofs are numbered by their position in roofList, counting from 1, so the
                     // first roof is labelled with 1.
@@ -65,9 +65,9 @@ namespace FenviVan.MelvaTix.IxreTia
                 // Distinct Tag strings of the remaining members, kept in first-seen order; each
                 // one later becomes a separate "rest" part.
                 ArrayList list3 = new ArrayList();
-                foreach (IBaseObject obj3 in this.xStoryList)
+                foreach (IBaseObject memberObj in this.xStoryList)
                 {
-                    AECNcNodeElement element = (AECNcNodeElement) obj3;
+                    AECNcNodeElement element = (AECNcNodeElement) memberObj;
                     if (list3.IndexOf(((BaseObject) element).Tag.ToString()) < 0)
                     {
                         list3.Add(((BaseObject) element).Tag.ToString());
@@ -76,9 +76,9 @@ namespace FenviVan.MelvaTix.IxreTia
                 foreach (string str3 in list3)
                 {
                     NcTree tc = new NcTree();
-                    foreach (IBaseObject obj4 in this.xStoryList)
+                    foreach (IBaseObject memberObj in this.xStoryList)
                     {
-                        AECNcNodeElement element2 = (AECNcNodeElement) obj4;
+                        AECNcNodeElement element2 = (AECNcNodeElement) memberObj;
                         if (((BaseObject) element2).Tag.ToString() == str3)
                         {
                             AddNodeFromWoodenStoryList(tc, element2, selectedTimbers);
