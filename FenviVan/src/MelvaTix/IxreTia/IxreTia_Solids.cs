@@ -159,12 +159,12 @@ namespace FenviVan.MelvaTix.IxreTia
                         // the beams are renumbered after sorting.
                         beam.position = position;
                         ((PartBaseObj) part2).PosNumber = position;
-                        string str = "";
-                        bool flag = false;
-                        ((NcBaseNode) ((PartBaseObj) part2).NodeRef).Attributes.GetValue("WoodListComment", ref str, ref flag);
-                        if (flag)
+                        string commentText = "";
+                        bool isForCompare = false;
+                        ((NcBaseNode) ((PartBaseObj) part2).NodeRef).Attributes.GetValue("WoodListComment", ref commentText, ref isForCompare);
+                        if (isForCompare)
                         {
-                            beam.comment = str;
+                            beam.comment = commentText;
                         }
                         string materialName = "";
                         // A beam whose node has no Material attribute goes into no material group,
