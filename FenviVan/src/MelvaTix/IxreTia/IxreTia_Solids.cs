@@ -254,10 +254,10 @@ namespace FenviVan.MelvaTix.IxreTia
             NcTree tc = new NcTree();
             // Takes all descendants of the roof; only AECNcNodeElement children go into the tree.
             BaseObjectCollList list = ((AECElement) shape).FindChildren(null, true);
-            foreach (IBaseObject obj2 in list)
+            foreach (IBaseObject child in list)
             {
-                BaseObject obj3 = (BaseObject) obj2;
-                AECNcNodeElement element = obj3 as AECNcNodeElement;
+                BaseObject childObject = (BaseObject) child;
+                AECNcNodeElement element = childObject as AECNcNodeElement;
                 if (element != null)
                 {
                     if ((selectTimbers != null) && (selectTimbers.IndexOf(element) < 0))
