@@ -64,22 +64,22 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
                 // Distinct Tag strings of the remaining members, kept in first-seen order; each
                 // one later becomes a separate "rest" part.
-                ArrayList list3 = new ArrayList();
+                ArrayList tags = new ArrayList();
                 foreach (IBaseObject memberObj in this.xStoryList)
                 {
                     AECNcNodeElement element = (AECNcNodeElement) memberObj;
-                    if (list3.IndexOf(((BaseObject) element).Tag.ToString()) < 0)
+                    if (tags.IndexOf(((BaseObject) element).Tag.ToString()) < 0)
                     {
-                        list3.Add(((BaseObject) element).Tag.ToString());
+                        tags.Add(((BaseObject) element).Tag.ToString());
                     }
                 }
-                foreach (string str3 in list3)
+                foreach (string tag in tags)
                 {
                     NcTree tc = new NcTree();
                     foreach (IBaseObject memberObj in this.xStoryList)
                     {
                         AECNcNodeElement element2 = (AECNcNodeElement) memberObj;
-                        if (((BaseObject) element2).Tag.ToString() == str3)
+                        if (((BaseObject) element2).Tag.ToString() == tag)
                         {
                             AddNodeFromWoodenStoryList(tc, element2, selectedTimbers);
                         }
@@ -94,13 +94,13 @@ namespace FenviVan.MelvaTix.IxreTia
                     {
                         string name = ResourceHelper.GetString("strWoodenPartListRest");
                         ((NcBaseObj) ((NcBaseTree) tc).Root).Name = name;
-                        WoodenListPart part2 = new WoodenListPart(name, str3);
+                        WoodenListPart part2 = new WoodenListPart(name, tag);
                         if (tc.CreateSolids(null) != null)
                         {
                             AddPartsListData(tc, part2);
                             // The group's Tag text doubles as the story name, so these parts merge
                             // with roof parts whose story title matches it, ignoring case.
-                            AddPartsListToWoodenStoryList(list, part2, str3);
+                            AddPartsListToWoodenStoryList(list, part2, tag);
                         }
                     }
                 }
