@@ -155,10 +155,10 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 
         protected override Result TransferPoint(Vector3 point)
         {
-            object obj1;
+            object parentObj;
             try
             {
-                PlanePN pln = SnapPlanePN(out obj1);
+                PlanePN pln = SnapPlanePN(out parentObj);
                 if (pln == null)
                 {
                     return Result.empty;
@@ -166,18 +166,18 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 
                 // The kind of snapped object decides how the preview triangles are built; any
                 // other kind is ignored.
-                if (obj1 is Line3)
+                if (parentObj is Line3)
                 {
-                    Line3 line = obj1 as Line3;
+                    Line3 line = parentObj as Line3;
                     pln.Point.Tag = CreateTrianglesFromLine(line, pln, point);
                 }
-                else if (obj1 is BGuide3D)
+                else if (parentObj is BGuide3D)
                 {
-                    BGuide3D line = obj1 as BGuide3D;
+                    BGuide3D line = parentObj as BGuide3D;
                     var line3 = new Line3(line.P1, line.P2);
                     pln.Point.Tag = CreateTrianglesFromLine(line3, pln, point);
                 }
-                else if (obj1 is AECElement)
+                else if (parentObj is AECElement)
                 {
                     // For elements the surface under the cursor is drawn; no surface found means
                     // no selection.
@@ -194,7 +194,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
                 }
 
                 // The source object stays on the plane so the cursor can tell what it came from.
-                pln.Tag = obj1;
+                pln.Tag = parentObj;
                 return AddSelectedObject(this.ShiftSelectionActive, pln);
             }
             catch (Exception ex)
