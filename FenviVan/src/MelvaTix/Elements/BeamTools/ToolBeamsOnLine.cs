@@ -203,22 +203,22 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
             // sets it.
             isDone = false;
             lineA.p2 = SnapOnCurrentView(h);
-            AECNcNodeElement obj1 = SnapBeamComponents(point);
-            if (obj1 != null)
+            AECNcNodeElement clickedBeam = SnapBeamComponents(point);
+            if (clickedBeam != null)
             {
-                obj1.Bough.Tag = new Vector3(point);
-                selectedObj.Add(obj1);
+                clickedBeam.Bough.Tag = new Vector3(point);
+                selectedObj.Add(clickedBeam);
             }
 
             BaseObjectCollList objs = NearestBeams(new Line3(lineA.p1, lineA.p2));
             foreach (IBaseObject obj in objs)
             {
-                var obj2 = (BaseObject)obj;
+                var crossedBeam = (BaseObject)obj;
                 // Skips duplicates, so a beam under the second click and crossed by the line is
                 // added once.
-                if (!selectedObj.Contains(obj2))
+                if (!selectedObj.Contains(crossedBeam))
                 {
-                    selectedObj.Add(obj2);
+                    selectedObj.Add(crossedBeam);
                 }
             }
 
