@@ -400,23 +400,23 @@ namespace FenviVan.MelvaTix.IxreTia
 			{
 				vb.Bough.Name = ResourceHelper.GetString("strValleyRafter");
 			}
-			BeamAngleValley obj1 = new BeamAngleValley(roof.Document, vb);
+			BeamAngleValley angleRafter = new BeamAngleValley(roof.Document, vb);
 			if (roof != null)
 			{
-				obj1.CopyMaterialFrom(roof.RoofProps.Materials[7]);
+				angleRafter.CopyMaterialFrom(roof.RoofProps.Materials[7]);
 			}
-			NcNode nct = obj1.GetNcNode(cre);
+			NcNode nct = angleRafter.GetNcNode(cre);
 			if (nct != null)
 			{
 				NcTree cnt = new NcTree();
-				obj1.Bough = cnt.Root.AddClient(nct);
+				angleRafter.Bough = cnt.Root.AddClient(nct);
 				// The node is lifted by the roof level height, just like in the postprocessing
 				// step of the Construct passes.
-				obj1.Bough.Movements.Add(new NcMovementTranslation(new Vector3(0, 0, roof.GetLevelZ())));
+				angleRafter.Bough.Movements.Add(new NcMovementTranslation(new Vector3(0, 0, roof.GetLevelZ())));
 			}
 			BaseRoofSection bs = baseSurface.FindParent(typeof(BaseRoofSection)) as BaseRoofSection;
-			bs.AddChildElement(obj1, false);
-			return obj1;
+			bs.AddChildElement(angleRafter, false);
+			return angleRafter;
 		}
 
 		/// <summary>
