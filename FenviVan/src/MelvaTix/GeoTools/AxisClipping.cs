@@ -287,7 +287,7 @@ namespace FenviVan.MelvaTix.GeoTools
             Vector2 c;
             Vector2 km1;
             Vector2 km2;
-            bool flag = false;
+            bool midpointOnEdge = false;
             int anz = v.Count;
             int nk = p2d.Points.Count;
             for (int i = 1; i < anz; i++) 
@@ -296,7 +296,7 @@ namespace FenviVan.MelvaTix.GeoTools
                 c = new Vector2();
                 c.x = (v[i0].x + v[i].x) * 0.5;
                 c.y = (v[i0].y + v[i].y) * 0.5;
-                flag = false;
+                midpointOnEdge = false;
                 for (int j = 0; j < nk; j++) 
                 {
                     int j2 = j + 1;
@@ -309,18 +309,18 @@ namespace FenviVan.MelvaTix.GeoTools
                     km2 = p2d.Points[j2];
                     if (c.OnLineSegment(km1, km2, false)) 
                     {
-                        flag = true;
+                        midpointOnEdge = true;
                         break;
                     }
                 }
 
-                if (!flag) 
+                if (!midpointOnEdge) 
                 {
                     v2.Add(v[i0]);
                 }
             }
             // The last hit is kept only if the final midpoint tested was not on an edge.
-            if (!flag) 
+            if (!midpointOnEdge) 
             {
                 v2.Add(v[anz - 1]);
             }
