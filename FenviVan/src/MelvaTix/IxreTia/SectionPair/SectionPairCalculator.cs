@@ -1266,7 +1266,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     }
                     Vector2 vector = new Vector2();
                     line.IntersectLine(line2, vector);
-                    bool flag = false;
+                    bool ridgeWithinWidth = false;
                     intersectionX = vector.x;
                     // The computed ridge is used only when it falls strictly between both layer
                     // distances and the left section takes its width automatically. Example:
@@ -1274,11 +1274,11 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     // widths 3.5 and 5.5.
                     if (intersectionX > crease.LayerDistance && intersectionX < ceilingWidth - crease2.LayerDistance && (crease.ParentSection as Section).AutoSectionWidth)
                     {
-                        flag = true;
+                        ridgeWithinWidth = true;
                     }
-                    if (flag)
+                    if (ridgeWithinWidth)
                     {
-                        // This test repeats the flag condition, so inside this block the else
+                        // This test repeats the ridgeWithinWidth condition, so inside this block the else
                         // branch is never reached.
                         if ((crease.ParentSection as Section).AutoSectionWidth)
                         {
