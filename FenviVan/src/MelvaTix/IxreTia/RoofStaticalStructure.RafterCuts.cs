@@ -28,9 +28,9 @@ namespace FenviVan.MelvaTix.IxreTia
                 // that receive a ridge lap are removed from the copy, and whatever is left is
                 // trimmed normally at the end.
                 Brivelin.CyNcStruct.NcBaseObjCollection restBeamNodes = new NcBaseObjCollection();
-                foreach (NcBaseObj obj1 in beamNodes)
+                foreach (NcBaseObj beamNode in beamNodes)
                 {
-                    restBeamNodes.Add(obj1);
+                    restBeamNodes.Add(beamNode);
                 }
 
                 Brivelin.CyRoof.CyRoofEdgeInfo ridgeInfo = edge.Info;
