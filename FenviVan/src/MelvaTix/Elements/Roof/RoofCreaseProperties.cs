@@ -36,12 +36,12 @@ namespace FenviVan.MelvaTix.Elements.Roof
 		{
 			this.m_data = (IxreTia.Crease)info.GetValue("data", typeof(IxreTia.Crease));
 		}
-		private static void Init(RoofCreaseProperties obj1, RoofCreaseProperties obj2)
+		private static void Init(RoofCreaseProperties target, RoofCreaseProperties source)
 		{
 			// Copying onto itself is skipped; a source with null data throws here.
-			if (obj1.Equals(obj2)) return;
+			if (target.Equals(source)) return;
 			// The crease data is cloned so the two properties objects do not share it.
-			obj1.m_data = obj2.m_data.Clone() as IxreTia.Crease;
+			target.m_data = source.m_data.Clone() as IxreTia.Crease;
 		}
 		// clone
 		public override object Clone()
