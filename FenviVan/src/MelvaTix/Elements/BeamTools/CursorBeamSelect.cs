@@ -1232,11 +1232,11 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 		{
 			get
 			{
-				return this.flag;
+				return this.selectFlags;
 			}
 			set
 			{
-				this.flag = value;
+				this.selectFlags = value;
 			}
 		}
 
@@ -1245,7 +1245,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 
 		#region member variables
 		// flags
-		private CursorBeamSelectFlags flag = CursorBeamSelectFlags.boxed;
+		private CursorBeamSelectFlags selectFlags = CursorBeamSelectFlags.boxed;
 
 		// unitBox
 		private Solid unitBoxOfBeam = new Solid();
