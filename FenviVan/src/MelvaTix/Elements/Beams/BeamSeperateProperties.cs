@@ -412,11 +412,11 @@ namespace FenviVan.MelvaTix.Elements.Beams
                 // Get Ray of the seperating Elements
                 foreach (IBaseObject bObj in m_seperatingObjects)
                 {
-                    BaseObject obj1 = (BaseObject)bObj;
+                    BaseObject separator = (BaseObject)bObj;
 
                     // Crossing beams and guide lines are the only separators handled. Other object
                     // types are skipped without notice.
-                    AECNcNodeElement ncebEle = obj1 as AECNcNodeElement;
+                    AECNcNodeElement ncebEle = separator as AECNcNodeElement;
                     if (ncebEle != null)
                     {
                         NcPage p = new NcPage(ncebEle.Bough, eRefPageTyp.Orig);
@@ -426,7 +426,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
                     }
                     else
                     {
-                        BGuide3D line_3d = obj1 as BGuide3D;
+                        BGuide3D line_3d = separator as BGuide3D;
                         if (line_3d != null)
                         {
                             RayXYZ r = new RayXYZ(true, line_3d.P1, line_3d.P2);
