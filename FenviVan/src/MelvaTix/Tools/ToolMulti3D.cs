@@ -391,10 +391,10 @@ namespace FenviVan.MelvaTix.Tools
                     // Without a snap, the cursor is carried along the view direction onto the
                     // plane. targetPoint keeps the raw cursor if the ray is parallel to the plane.
                     this.interPoint = this.referencePlane.Intersection(viewRay.origin, viewRay.origin + viewRay.direction);
-                    Vector3 vector = this.referencePlane.Intersection(this.currentPoint, this.currentPoint + viewRay.direction);
-                    if (vector != null)
+                    Vector3 planePoint = this.referencePlane.Intersection(this.currentPoint, this.currentPoint + viewRay.direction);
+                    if (planePoint != null)
                     {
-                        this.targetPoint = vector;
+                        this.targetPoint = planePoint;
                     }
                 }
                 BaseRoofSurface baseRoofSurface = this.currAecElement as BaseRoofSurface;
@@ -411,10 +411,10 @@ namespace FenviVan.MelvaTix.Tools
                     ViewMap2D viewMap2D = viewMap as ViewMap2D;
                     if (viewMap2D != null && this.GlobalRoofSurfaces != null && this.GlobalRoofSurfaces.Count > 0)
                     {
-                        Vector3 zero = new Vector3();
+                        Vector3 rayIntersectionPoint = new Vector3();
                         Point point3 = base.CurrentViewMap.WCtoDC(this.currentPoint);
                         Ray viewRay2 = (base.CurrentViewMap as ViewMapGeo).GetViewRay(point3);
-                        this.currRoofSurface = this.PickRoofSurface(viewRay2, ref zero);
+                        this.currRoofSurface = this.PickRoofSurface(viewRay2, ref rayIntersectionPoint);
                     }
                 }
                 Trace.WriteLine("SetTargetPoint(" + viewMap.ToString() + ")" + this.targetPoint);
@@ -425,15 +425,15 @@ namespace FenviVan.MelvaTix.Tools
             {
                 if (this.GlobalRoofSurfaces != null && this.GlobalRoofSurfaces.Count > 0)
                 {
-                    Vector3 zero2 = new Vector3();
+                    Vector3 rayIntersectionPoint = new Vector3();
                     Point point4 = base.CurrentViewMap.WCtoDC(this.currentPoint);
                     Ray viewRay3 = (base.CurrentViewMap as ViewMapGeo).GetViewRay(point4);
-                    this.currRoofSurface = this.PickRoofSurface(viewRay3, ref zero2);
+                    this.currRoofSurface = this.PickRoofSurface(viewRay3, ref rayIntersectionPoint);
                     // In a 2D view without a plane, the target is the hit on the roof surface
                     // under the cursor, if any.
-                    if (zero2 != null)
+                    if (rayIntersectionPoint != null)
                     {
-                        this.targetPoint.CopyValuesFrom(zero2);
+                        this.targetPoint.CopyValuesFrom(rayIntersectionPoint);
                     }
                 }
                 Trace.WriteLine("SetTargetPoint(ViewMap2D)" + this.targetPoint);
