@@ -450,10 +450,10 @@ namespace FenviVan.MelvaTix.Tools
         {
             if (this.GlobalRoofSurfaces != null && this.GlobalRoofSurfaces.Count > 0)
             {
-                Vector3 zero = new Vector3();
+                Vector3 rayIntersectionPoint = new Vector3();
                 Point point = base.CurrentViewMap.WCtoDC(this.currentPoint);
                 Ray viewRay = (base.CurrentViewMap as ViewMapGeo).GetViewRay(point);
-                this.currRoofSurface = this.PickRoofSurface(viewRay, ref zero);
+                this.currRoofSurface = this.PickRoofSurface(viewRay, ref rayIntersectionPoint);
                 if (this.currRoofSurface == null)
                 {
                     Trace.WriteLine("SetTargetPoint_2:currenRoofSurface == null");
