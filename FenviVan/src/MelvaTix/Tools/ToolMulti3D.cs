@@ -466,30 +466,30 @@ namespace FenviVan.MelvaTix.Tools
             // snapRadius is an out value here, the distance to the nearest hit. It starts at 1e99
             // so any hit wins, and it stays 1e99 when nothing intersects.
             snapRadius = 1E+99;
-            Vector3 vector = null;
+            Vector3 nearest = null;
             foreach (RayXYZ rayXYZ in rayList)
             {
-                Vector3 vector2 = RayXYZ.InterSectionTwoLines(ray, rayXYZ, 0.0001, 1E-05);
-                if (vector2 != null)
+                Vector3 hit = RayXYZ.InterSectionTwoLines(ray, rayXYZ, 0.0001, 1E-05);
+                if (hit != null)
                 {
-                    double distanceTo = currPoint.GetDistanceTo(vector2);
+                    double distanceTo = currPoint.GetDistanceTo(hit);
                     if (distanceTo < snapRadius)
                     {
-                        if (vector == null)
+                        if (nearest == null)
                         {
-                            vector = new Vector3(vector2);
+                            nearest = new Vector3(hit);
                         }
                         else
                         {
                             // The result vector is reused, so the returned object is never one
                             // held by the intersection routine.
-                            vector.CopyValuesFrom(vector2);
+                            nearest.CopyValuesFrom(hit);
                         }
                         snapRadius = distanceTo;
                     }
                 }
             }
-            return vector;
+            return nearest;
         }
 
         public double GetWourldSnapRadius()
