@@ -509,21 +509,21 @@ namespace FenviVan.MelvaTix.Tools
                     // The snap radius in pixels is turned into world units at the cursor's depth.
                     // Two view rays a snap radius apart are taken, the cursor is projected onto
                     // the first, and the gap to the second ray is measured there.
-                    Vector3 vector = Vector3.PlumbPoint(this.currentPoint, viewRay.origin, viewRay.origin + viewRay.direction, ref lambda);
-                    Vector3 vector2 = Vector3.PlumbPoint(vector, viewRay2.origin, viewRay2.origin + viewRay2.direction, ref lambda);
-                    if (vector2 != null)
+                    Vector3 footOnRay = Vector3.PlumbPoint(this.currentPoint, viewRay.origin, viewRay.origin + viewRay.direction, ref lambda);
+                    Vector3 footOnRay2 = Vector3.PlumbPoint(footOnRay, viewRay2.origin, viewRay2.origin + viewRay2.direction, ref lambda);
+                    if (footOnRay2 != null)
                     {
                         // The lower limit of 0.0005 keeps the radius from going to zero when the
                         // rays meet.
-                        worldRadius = Util.Max(0.0005, vector.GetDistanceTo(vector2));
+                        worldRadius = Util.Max(0.0005, footOnRay.GetDistanceTo(footOnRay2));
                     }
                 }
                 else if (viewMapGeo != null)
                 {
-                    Vector3 vector3 = viewMapGeo.DCtoWC(new Point(0, 0));
+                    Vector3 deviceOrigin = viewMapGeo.DCtoWC(new Point(0, 0));
                     // In 2D views the scale is the same everywhere, so the pixel radius is
                     // measured from the origin of the device.
-                    worldRadius = viewMapGeo.DCtoWC(new Point(snapRadius, 0)).GetDistanceTo(vector3);
+                    worldRadius = viewMapGeo.DCtoWC(new Point(snapRadius, 0)).GetDistanceTo(deviceOrigin);
                 }
                 return worldRadius;
             }
