@@ -570,19 +570,19 @@ namespace FenviVan.MelvaTix.Tools
                     {
                         double hitDistance = 0.0;
                         RayXYZ ray = this.GuideToRay(guide3D);
-                        Vector3 vector = this.FindNearestIntersection(this.tempElementEdgeList, ray, currPoint, ref hitDistance);
+                        Vector3 snapPoint = this.FindNearestIntersection(this.tempElementEdgeList, ray, currPoint, ref hitDistance);
                         Trace.WriteLine("Cursor auf Guide, distance zu Bauteilkante: " + hitDistance);
-                        if (vector != null && hitDistance < worldSnapRadius)
+                        if (snapPoint != null && hitDistance < worldSnapRadius)
                         {
-                            this.SetCurrentPointCoords(vector);
+                            this.SetCurrentPointCoords(snapPoint);
                             this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
                         }
                         else
                         {
-                            vector = this.FindNearestIntersection(this.tempGuideList, ray, currPoint, ref hitDistance);
-                            if (vector != null && hitDistance < worldSnapRadius)
+                            snapPoint = this.FindNearestIntersection(this.tempGuideList, ray, currPoint, ref hitDistance);
+                            if (snapPoint != null && hitDistance < worldSnapRadius)
                             {
-                                this.SetCurrentPointCoords(vector);
+                                this.SetCurrentPointCoords(snapPoint);
                                 this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
                             }
                         }
@@ -595,19 +595,19 @@ namespace FenviVan.MelvaTix.Tools
                             double hitDistance = 0.0;
                             RayXYZ ray2 = new RayXYZ(true, snapEdge.p1, snapEdge.p2);
                             Trace.WriteLine("Snapedge: " + snapEdge);
-                            Vector3 vector2 = this.FindNearestIntersection(this.tempGuideList, ray2, currPoint, ref hitDistance);
+                            Vector3 snapPoint = this.FindNearestIntersection(this.tempGuideList, ray2, currPoint, ref hitDistance);
                             Trace.WriteLine("Cursor auf Kante, distance zu Hilfsline: " + hitDistance);
-                            if (vector2 != null && hitDistance < worldSnapRadius)
+                            if (snapPoint != null && hitDistance < worldSnapRadius)
                             {
-                                this.SetCurrentPointCoords(vector2);
+                                this.SetCurrentPointCoords(snapPoint);
                                 this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
                             }
                             else
                             {
-                                vector2 = this.FindNearestIntersection(this.tempElementEdgeList, ray2, currPoint, ref hitDistance);
-                                if (vector2 != null && hitDistance < worldSnapRadius)
+                                snapPoint = this.FindNearestIntersection(this.tempElementEdgeList, ray2, currPoint, ref hitDistance);
+                                if (snapPoint != null && hitDistance < worldSnapRadius)
                                 {
-                                    this.SetCurrentPointCoords(vector2);
+                                    this.SetCurrentPointCoords(snapPoint);
                                     this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
                                 }
                             }
