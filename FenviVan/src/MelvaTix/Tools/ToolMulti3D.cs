@@ -627,8 +627,8 @@ namespace FenviVan.MelvaTix.Tools
             {
                 // An endless guide is stretched 200 units past both ends, so intersections well
                 // outside its drawn points are still found.
-                Vector3 vector = Vector3.Normalize(hg.P2 - hg.P1) * 200.0;
-                return new RayXYZ(true, hg.P1 - vector, hg.P2 + vector);
+                Vector3 stretch = Vector3.Normalize(hg.P2 - hg.P1) * 200.0;
+                return new RayXYZ(true, hg.P1 - stretch, hg.P2 + stretch);
             }
             return new RayXYZ(true, hg.P1, hg.P2);
         }
