@@ -675,10 +675,10 @@ namespace FenviVan.MelvaTix.Tools
                 List<RayXYZ> list = new List<RayXYZ>();
                 foreach (Solid solid in element.Solids)
                 {
-                    List<RayXYZ> list2 = this.GetSolidEdges(solid);
-                    if (list2 != null)
+                    List<RayXYZ> solidEdges = this.GetSolidEdges(solid);
+                    if (solidEdges != null)
                     {
-                        list.AddRange(list2);
+                        list.AddRange(solidEdges);
                     }
                 }
                 return list;
