@@ -255,11 +255,11 @@ namespace FenviVan.MelvaTix.Tools
             }
             Vector3 v = referencePlaneMatrixInvers.MultPoint(axis.p1);
             Vector3 v2 = referencePlaneMatrixInvers.MultPoint(axis.p2);
-            Vector2 vector = new Vector2(v2 - v);
+            Vector2 planeDelta = new Vector2(v2 - v);
             // The points are flattened onto the plane (z = 0 in plane coordinates) only when the
             // axis has a length within the plane. An axis that runs straight along the normal
             // keeps its z values, so FromTwoPoints still gets two different points.
-            if (vector.Length > 1E-08)
+            if (planeDelta.Length > 1E-08)
             {
                 v.z = 0.0;
                 v2.z = 0.0;
