@@ -194,7 +194,7 @@ namespace FenviVan.MelvaTix.Tools
                 double distP2 = tool.Referenceplane.DistanceToPoint(edge.p2);
                 // The lift of 0.001 along the plane normal keeps the edge just off the plane
                 // surface.
-                Vector3 vector = tool.Referenceplane.Normal * 0.001;
+                Vector3 lift = tool.Referenceplane.Normal * 0.001;
                 Vector3 v = edge.p1 - tool.Referenceplane.Normal * distP1;
                 Vector3 v2 = edge.p2 - tool.Referenceplane.Normal * distP2;
                 double distTarget = tool.Referenceplane.DistanceToPoint(tool.TargetPoint);
@@ -203,17 +203,17 @@ namespace FenviVan.MelvaTix.Tools
                 // the target is then projected onto the edge line to find the offset between them.
                 double lambdaPlumb = Vector3.GetLambdaPlumb(v, v2, v3);
                 Vector3 v4 = v + Vector3.Normalize(v2 - v) * lambdaPlumb;
-                Vector3 vector2 = v3 - v4;
-                Vector3 v5 = v + vector2;
-                Vector3 v6 = v2 + vector2;
-                v += vector;
-                v2 += vector;
-                v5 += vector;
-                v6 += vector;
+                Vector3 offset = v3 - v4;
+                Vector3 v5 = v + offset;
+                Vector3 v6 = v2 + offset;
+                v += lift;
+                v2 += lift;
+                v5 += lift;
+                v6 += lift;
                 // With an offset above one millimetre the projected edge itself is returned;
                 // otherwise the copy shifted through the target is returned. Both are lifted 0.001
                 // along the normal.
-                if (vector2.Length > 0.001)
+                if (offset.Length > 0.001)
                 {
                     return new Line3(v, v2);
                 }
