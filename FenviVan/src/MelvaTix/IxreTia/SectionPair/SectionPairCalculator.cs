@@ -1237,16 +1237,16 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     // The left rafter line starts at the left layer height and rises at the crease
                     // pitch; 100 units only gives the line a direction for the intersection. With
                     // a pitch of 45 degrees, p2 is about (70.7, 70.7) above a start at height 0.
-                    Line2 line = new Line2();
-                    line.p1.y = crease.LayerHeight;
-                    line.p1.x = leftStartX;
-                    line.p2.x = line.p1.x + 100.0 * Util.Cos(crease.Pitch);
-                    line.p2.y = line.p1.y + 100.0 * Util.Sin(crease.Pitch);
+                    Line2 leftRafterLine = new Line2();
+                    leftRafterLine.p1.y = crease.LayerHeight;
+                    leftRafterLine.p1.x = leftStartX;
+                    leftRafterLine.p2.x = leftRafterLine.p1.x + 100.0 * Util.Cos(crease.Pitch);
+                    leftRafterLine.p2.y = leftRafterLine.p1.y + 100.0 * Util.Sin(crease.Pitch);
                     // For a verge the line is shifted by the overhang so the intersection uses the
                     // outer rafter edge, not the layer line.
                     if (crease.IsVerge)
                     {
-                        line.CreateParallel(-crease.Overhang, line);
+                        leftRafterLine.CreateParallel(-crease.Overhang, leftRafterLine);
                     }
                     // The right rafter starts at the far end of the ceiling width and runs back
                     // towards the left, which is why its x step is subtracted.
@@ -1255,19 +1255,19 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     {
                         rightStartX -= crease2.LayerDistance;
                     }
-                    Line2 line2 = new Line2();
-                    line2.p1.y = crease2.LayerHeight;
-                    line2.p1.x = rightStartX;
-                    line2.p2.x = line2.p1.x - 100.0 * Util.Cos(crease2.Pitch);
-                    line2.p2.y = line2.p1.y + 100.0 * Util.Sin(crease2.Pitch);
+                    Line2 rightRafterLine = new Line2();
+                    rightRafterLine.p1.y = crease2.LayerHeight;
+                    rightRafterLine.p1.x = rightStartX;
+                    rightRafterLine.p2.x = rightRafterLine.p1.x - 100.0 * Util.Cos(crease2.Pitch);
+                    rightRafterLine.p2.y = rightRafterLine.p1.y + 100.0 * Util.Sin(crease2.Pitch);
                     if (crease2.IsVerge)
                     {
-                        line2.CreateParallel(-crease2.Overhang, line2);
+                        rightRafterLine.CreateParallel(-crease2.Overhang, rightRafterLine);
                     }
-                    Vector2 vector = new Vector2();
-                    line.IntersectLine(line2, vector);
+                    Vector2 ridgePoint = new Vector2();
+                    leftRafterLine.IntersectLine(rightRafterLine, ridgePoint);
                     bool ridgeWithinWidth = false;
-                    intersectionX = vector.x;
+                    intersectionX = ridgePoint.x;
                     // The computed ridge is used only when it falls strictly between both layer
                     // distances and the left section takes its width automatically. Example:
                     // ceiling width 10, layer distances 0.5 each and an intersection at x = 4 give
@@ -1282,8 +1282,8 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                         // branch is never reached.
                         if ((crease.ParentSection as Section).AutoSectionWidth)
                         {
-                            crease.SectionWidth = vector.x - crease.LayerDistance;
-                            crease2.SectionWidth = ceilingWidth - vector.x - crease2.LayerDistance;
+                            crease.SectionWidth = ridgePoint.x - crease.LayerDistance;
+                            crease2.SectionWidth = ceilingWidth - ridgePoint.x - crease2.LayerDistance;
                             crease.ComputeHeight();
                             crease2.ComputeHeight();
                         }
