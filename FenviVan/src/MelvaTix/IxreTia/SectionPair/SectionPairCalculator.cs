@@ -1091,9 +1091,8 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                 Poly3List surfaces = crease.GetSurfaces();
                 foreach (CyRoofSurface item in surfaces)
                 {
-                    foreach (CyRoofEdge item2 in item.Points)
+                    foreach (CyRoofEdge edge in item.Points)
                     {
-                        CyRoofEdge edge = item2;
                         b.x = edge.x;
                         b.y = edge.y;
 
