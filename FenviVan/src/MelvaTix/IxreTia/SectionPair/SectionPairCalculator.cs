@@ -1085,18 +1085,18 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                 crease.CreaseReference = baseRoofCrease.CreaseProperties.Data.CreaseReference;
 
 
-                Vector2 b = new Vector2();
-                Line2 line = new Line2(baseRoofSection.SectionProperties.Data.ReferenceEdge);
+                Vector2 edgePoint = new Vector2();
+                Line2 referenceLine = new Line2(baseRoofSection.SectionProperties.Data.ReferenceEdge);
 
                 Poly3List surfaces = crease.GetSurfaces();
-                foreach (CyRoofSurface item in surfaces)
+                foreach (CyRoofSurface surface in surfaces)
                 {
-                    foreach (CyRoofEdge edge in item.Points)
+                    foreach (CyRoofEdge edge in surface.Points)
                     {
-                        b.x = edge.x;
-                        b.y = edge.y;
+                        edgePoint.x = edge.x;
+                        edgePoint.y = edge.y;
 
-                        double distanceTo = line.GetDistanceTo(b);
+                        double distanceTo = referenceLine.GetDistanceTo(edgePoint);
                         if (distanceTo > 0.0 && distanceTo > maxDistance)
                         {
                             maxDistance = distanceTo;
