@@ -231,34 +231,34 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
             {
                 double layerDistance = (section.RoofCreases[0] as Crease).LayerDistance;
                 double projection = (section.RoofCreases[0] as Crease).Projection;
-                Vector2 vector = new Vector2(layerDistance - projection, 4.0);
-                Vector2 vector2 = new Vector2(layerDistance - projection, 0.5);
-                Vector2 vector3 = new Vector2(3.0 + (layerDistance - projection), 0.5);
-                Vector2 vector4 = new Vector2(3.0 + (layerDistance - projection), 4.0);
+                Vector2 topLeft = new Vector2(layerDistance - projection, 4.0);
+                Vector2 bottomLeft = new Vector2(layerDistance - projection, 0.5);
+                Vector2 bottomRight = new Vector2(3.0 + (layerDistance - projection), 0.5);
+                Vector2 topRight = new Vector2(3.0 + (layerDistance - projection), 4.0);
 
                 Poly2 poly3 = new Poly2();
-                poly3.Points.Add(vector);
-                poly3.Points.Add(vector4);
+                poly3.Points.Add(topLeft);
+                poly3.Points.Add(topRight);
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, poly3);
                 this.DrawPoly(poly3, Color.LightGray, false);
                 Poly2 poly4 = new Poly2();
-                poly4.Points.Add(vector2);
-                poly4.Points.Add(vector3);
+                poly4.Points.Add(bottomLeft);
+                poly4.Points.Add(bottomRight);
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, poly4);
                 this.DrawPoly(poly4, Color.LightGray, false);
                 Poly2 p1 = new Poly2();
                 Poly2 p2 = new Poly2();
                 Poly2 p3 = new Poly2();
-                p1.Points.Add(new Vector2(vector4.x, vector4.y + 0.5));
-                p1.Points.Add(new Vector2(vector4.x, vector4.y - 0.5));
+                p1.Points.Add(new Vector2(topRight.x, topRight.y + 0.5));
+                p1.Points.Add(new Vector2(topRight.x, topRight.y - 0.5));
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, p1);
                 this.DrawPrimitive(p1, Color.Red, 1f, PenStyle.Dot, false);
-                p2.Points.Add(new Vector2(vector4.x, (vector4.y + vector3.y) / 2.0 + 0.5));
-                p2.Points.Add(new Vector2(vector4.x, (vector4.y + vector3.y) / 2.0 - 0.5));
+                p2.Points.Add(new Vector2(topRight.x, (topRight.y + bottomRight.y) / 2.0 + 0.5));
+                p2.Points.Add(new Vector2(topRight.x, (topRight.y + bottomRight.y) / 2.0 - 0.5));
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, p2);
                 this.DrawPrimitive(p2, Color.Red, 1f, PenStyle.Dot, false);
-                p3.Points.Add(new Vector2(vector3.x, vector3.y + 0.5));
-                p3.Points.Add(new Vector2(vector3.x, vector3.y - 0.5));
+                p3.Points.Add(new Vector2(bottomRight.x, bottomRight.y + 0.5));
+                p3.Points.Add(new Vector2(bottomRight.x, bottomRight.y - 0.5));
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, p3);
                 this.DrawPrimitive(p3, Color.Red, 1f, PenStyle.Dot, false);
             }
