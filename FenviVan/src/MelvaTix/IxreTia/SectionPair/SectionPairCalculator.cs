@@ -347,15 +347,14 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     foreach (RoofCrease cro in mSecLeft.RoofCreases)
                     {
                         Crease sparr = (Crease)cro;
-                        Crease buffer = sparr;
 
                         Line2 lina = new Line2(new Vector2(xOffset + offset, 0), new Vector2(xOffset + offset + sparr.SectionWidth, 0.0));
                         PairMath.DrawMeasureLength(sketchDynamic, lina, -0.6 * measureFaktor, false, (sparr.Tag as CyUserDialogPage));
                         offset += sparr.SectionWidth;
 
-                        if (buffer != null)
+                        if (sparr != null)
                         {
-                            this.CreateCreasePitch(buffer, measureFaktor);
+                            this.CreateCreasePitch(sparr, measureFaktor);
                         }
                     }
                 }
@@ -373,17 +372,15 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     {
                         offsetRight = this.mSecRight.CeilingWidth;
                     }
-                    foreach (Crease crease in this.mSecRight.RoofCreases)
+                    foreach (Crease cr in this.mSecRight.RoofCreases)
                     {
-                        Crease cr = crease;
-                        Crease buffer = cr;
                         Line2 line3 = new Line2(new Vector2(offsetRight - cr.SectionWidth, 0.0), new Vector2(offsetRight, 0.0));
                         PairMath.DrawMeasureLength(sketchDynamic, line3, -0.6 * measureFaktor, false, cr.Tag as CyUserDialogPage);
                         offsetRight -= cr.SectionWidth;
 
-                        if (buffer != null)
+                        if (cr != null)
                         {
-                            this.CreateCreasePitch(buffer, measureFaktor);
+                            this.CreateCreasePitch(cr, measureFaktor);
                         }
                     }
                 }
