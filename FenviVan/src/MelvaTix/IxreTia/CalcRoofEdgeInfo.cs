@@ -337,25 +337,25 @@ namespace FenviVan.MelvaTix.IxreTia
         {
             try
             {
-                Vector3 vector = surface.normal.Clone() as Vector3;
-                Vector3 vector1 = otherSurface.normal.Clone() as Vector3;
+                Vector3 normal = surface.normal.Clone() as Vector3;
+                Vector3 otherNormal = otherSurface.normal.Clone() as Vector3;
                 // Only the horizontal part of each normal is compared; a flat face (nearly zero
                 // horizontal normal) never counts as having the same direction.
-                double length = Util.Sqrt((vector.x * vector.x + vector.y * vector.y));
+                double length = Util.Sqrt((normal.x * normal.x + normal.y * normal.y));
                 if (length < precedence)
                 {
                     return false;
                 }
-                vector.x = vector.x / length;
-                vector.y = vector.y / length;
-                length = Util.Sqrt((vector1.x * vector1.x + vector1.y * vector1.y));
+                normal.x = normal.x / length;
+                normal.y = normal.y / length;
+                length = Util.Sqrt((otherNormal.x * otherNormal.x + otherNormal.y * otherNormal.y));
                 if (length < precedence)
                 {
                     return false;
                 }
-                vector1.x = vector1.x / length;
-                vector1.y = vector1.y / length;
-                if (Util.Abs(vector.x - vector1.x) < precedence && Util.Abs(vector.y - vector1.y) < precedence)
+                otherNormal.x = otherNormal.x / length;
+                otherNormal.y = otherNormal.y / length;
+                if (Util.Abs(normal.x - otherNormal.x) < precedence && Util.Abs(normal.y - otherNormal.y) < precedence)
                 {
                     return true;
                 }
