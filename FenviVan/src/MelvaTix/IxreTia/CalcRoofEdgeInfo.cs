@@ -460,8 +460,7 @@ namespace FenviVan.MelvaTix.IxreTia
             Vector3 probe = new Vector3((edgeLength / 2), 0.02, 0);
             if (firstSurface.IsHole)
             {
-                Vector3 vector36 = probe;
-                vector36.y = vector36.y * -1;
+                probe.y = probe.y * -1;
             }
             probe = edgeFrame.MultPoint(probe);
             int side = -1;
@@ -478,8 +477,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 probe.y = -0.02;
                 if (firstSurface.IsHole)
                 {
-                    Vector3 vector37 = probe;
-                    vector37.y = vector37.y * -1;
+                    probe.y = probe.y * -1;
                 }
                 probe = edgeFrame.MultPoint(probe);
                 probe2D = new Vector2(probe.x, probe.y);
