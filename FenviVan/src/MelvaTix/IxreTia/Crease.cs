@@ -1353,39 +1353,39 @@ namespace FenviVan.MelvaTix.IxreTia
 		}
 		public Line2 GetCreaseLine(eDirectionLineRefPoint refPoint, bool plumbDisParallel)
 		{
-			Vector2 vector = new Vector2(0, 0);
+			Vector2 referencePoint = new Vector2(0, 0);
 			switch (refPoint)
 			{
 			case eDirectionLineRefPoint.eWallPoint:
-				vector = new Vector2(0, LayerHeight);
+				referencePoint = new Vector2(0, LayerHeight);
 				break;
 			case eDirectionLineRefPoint.eEavePoint:
-				vector = new Vector2(LayerDistance - Projection, EavesHeight);
+				referencePoint = new Vector2(LayerDistance - Projection, EavesHeight);
 				break;
 			case eDirectionLineRefPoint.ePrevCreaseIntersectPoint:
-				vector = new Vector2(LayerDistance, GetCutPointHeight);
+				referencePoint = new Vector2(LayerDistance, GetCutPointHeight);
 				break;
 			}
-			return GetCreaseLine(vector, plumbDisParallel);
+			return GetCreaseLine(referencePoint, plumbDisParallel);
 		}
 		// compute the line that goes through the axis 
 		// of the crease given its refPoint
 		public Line2 GetCreaseLine(Vector2 RefPoint, bool plumbDisParallel)
 		{
 			double aufh = 0;
-			Line2 line2 = new Line2 ();
+			Line2 creaseLine = new Line2 ();
 			if (InfPurlin != null)
 			{
 				aufh = InfPurlin.PlumbDis;
 			}
-			line2.p1 = (RefPoint.Clone() as Vector2);
-			line2.p2.x = line2.p1.x + 1.0 * Util.Cos(Pitch);
-			line2.p2.y = line2.p1.y + 1.0 * Util.Sin(Pitch);
+			creaseLine.p1 = (RefPoint.Clone() as Vector2);
+			creaseLine.p2.x = creaseLine.p1.x + 1.0 * Util.Cos(Pitch);
+			creaseLine.p2.y = creaseLine.p1.y + 1.0 * Util.Sin(Pitch);
 			if (plumbDisParallel)
 			{
-				line2 = line2.CreateParallel(aufh);
+				creaseLine = creaseLine.CreateParallel(aufh);
 			}
-			return line2;
+			return creaseLine;
 		}
 		// get the line of the rafter horizontal
 		public Line2 GetRafterLine()
