@@ -49,23 +49,23 @@ namespace FenviVan.MelvaTix.IxreTia
                 Vector3 axisWidth = Vector3.Normalize(new Vector3(-axis.Dir.y, axis.Dir.x, 0.0)) * 0.01;
                 Vector3 axisWidthOnLeft = axisWidth * -1.0;
                 Vector3 pt = org + (axisWidth * 2.0);
-                Vector3 vector8 = org + (axisWidthOnLeft * 2.0);
-                Vector3 vector9 = Vector3.PiercingVertialWidthPlane(pt, plane1.Point, plane1.Normal);
-                Vector3 vector10 = Vector3.PiercingVertialWidthPlane(vector8, plane2.Point, plane2.Normal);
+                Vector3 pt2 = org + (axisWidthOnLeft * 2.0);
+                Vector3 plane1Point = Vector3.PiercingVertialWidthPlane(pt, plane1.Point, plane1.Normal);
+                Vector3 plane2Point = Vector3.PiercingVertialWidthPlane(pt2, plane2.Point, plane2.Normal);
                 // When either pierce gives null, the planes keep their origins on the axis.
-                if ((vector9 != null) && (vector10 != null))
+                if ((plane1Point != null) && (plane2Point != null))
                 {
-                    if (info.ParentSurface.IsPointInside(vector9) && info.NeighbourSurface.IsPointInside(vector10))
+                    if (info.ParentSurface.IsPointInside(plane1Point) && info.NeighbourSurface.IsPointInside(plane2Point))
                     {
-                        plane1.Point = vector9;
-                        plane2.Point = vector10;
+                        plane1.Point = plane1Point;
+                        plane2.Point = plane2Point;
                     }
                     else
                     {
                         pt = org - (axisWidth * 2.0);
-                        vector8 = org - (axisWidthOnLeft * 2.0);
+                        pt2 = org - (axisWidthOnLeft * 2.0);
                         plane1.Point = Vector3.PiercingVertialWidthPlane(pt, plane1.Point, plane1.Normal);
-                        plane2.Point = Vector3.PiercingVertialWidthPlane(vector8, plane2.Point, plane2.Normal);
+                        plane2.Point = Vector3.PiercingVertialWidthPlane(pt2, plane2.Point, plane2.Normal);
                     }
                 }
                 return true;
