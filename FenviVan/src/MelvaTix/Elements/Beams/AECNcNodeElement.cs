@@ -1415,7 +1415,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			{
 				// If nothing has been set explicitly, the geometrical manual flag decides. Setting
 				// true makes it always true.
-				if (!this.ml)
+				if (!this.manualPossible)
 				{
 					if (IsManuel(ComponentManuelFlags.geometrical))
 					{
@@ -1428,12 +1428,12 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				}
 				else
 				{
-					return this.ml;
+					return this.manualPossible;
 				}
 			}
 			set
 			{
-				this.ml = value;
+				this.manualPossible = value;
 			}
 		}
 
@@ -1607,7 +1607,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 		public int viewTypeFlags;						//0:normal drawing, 1:suppress Node.CreateSolids(), 2:obsolete, 4:draw a sheared measurement line on top
 
 		protected SolidObjCollection mExternResultObjs;
-		internal bool ml = false;
+		internal bool manualPossible = false;
 
 		#endregion
 	}
