@@ -33,7 +33,7 @@ namespace FenviVan.MelvaTix.Stuff
         // Inner ViewMap.
         private ViewMap2DPreview viewMap;
 
-        private BSymbol bs = null;
+        private BSymbol symbol = null;
 
         private Document doc;
         private BFoil viewFoil;
@@ -225,27 +225,27 @@ namespace FenviVan.MelvaTix.Stuff
                 {
                     V2DObjectList v2dList = v2dObjects;
                     bool newSymbol = false;
-                    // All added V2D objects collect in a single symbol, bs. On later adds the old
+                    // All added V2D objects collect in a single symbol. On later adds the old
                     // representation is removed and inserted again, so the view picks up the new
                     // content.
-                    if (bs == null)
+                    if (symbol == null)
                     {
-                        this.bs = new BSymbol(doc, v2dList, "Dummy.c1sym");
+                        this.symbol = new BSymbol(doc, v2dList, "Dummy.c1sym");
                         newSymbol = true;
                     }
                     else
                     {
                         foreach (V2DObject v2dObj in v2dList)
                         {
-                            bs.V2DObjects.Add(v2dObj);
+                            symbol.V2DObjects.Add(v2dObj);
                         }
-                        // Ownership is reassigned to bs after the append, so the newly added
+                        // Ownership is reassigned to the symbol after the append, so the newly added
                         // objects are owned by the symbol as well.
-                        bs.V2DObjects.PromoteOwner(bs);
+                        symbol.V2DObjects.PromoteOwner(symbol);
                     }
                     if (!newSymbol)
-                        viewMan.RemoveBaseObject(bs, false);
-                    viewMan.InsertRepresentation(bs);
+                        viewMan.RemoveBaseObject(symbol, false);
+                    viewMan.InsertRepresentation(symbol);
                     if (autoZoomAll)
                         this.viewMap.ZoomAll();
                 }
@@ -268,22 +268,22 @@ namespace FenviVan.MelvaTix.Stuff
                     V2DObjectList v2dList = new V2DObjectList();
                     v2dList.Add(v2dObject);
                     bool newSymbol = false;
-                    if (bs == null)
+                    if (symbol == null)
                     {
-                        this.bs = new BSymbol(doc, v2dList, "Dummy.c1sym");
+                        this.symbol = new BSymbol(doc, v2dList, "Dummy.c1sym");
                         newSymbol = true;
                     }
                     else
                     {
                         foreach (V2DObject v2dObj in v2dList)
                         {
-                            bs.V2DObjects.Add(v2dObj);
+                            symbol.V2DObjects.Add(v2dObj);
                         }
-                        bs.V2DObjects.PromoteOwner(bs);
+                        symbol.V2DObjects.PromoteOwner(symbol);
                     }
                     if (!newSymbol)
-                        viewMan.RemoveBaseObject(bs, false);
-                    viewMan.InsertRepresentation(bs);
+                        viewMan.RemoveBaseObject(symbol, false);
+                    viewMan.InsertRepresentation(symbol);
                     if (autoZoomAll)
                         this.viewMap.ZoomAll();
                 }
@@ -307,8 +307,8 @@ namespace FenviVan.MelvaTix.Stuff
                     // The symbol stays registered with an empty object list, so later adds reuse
                     // it rather than create a new one.
                     viewMan.ObjectV2DDictionary.Clear();
-                    if (bs != null)
-                        bs.V2DObjects.Clear();
+                    if (symbol != null)
+                        symbol.V2DObjects.Clear();
                 }
                 catch
                 {
