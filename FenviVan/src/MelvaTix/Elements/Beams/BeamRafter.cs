@@ -13,6 +13,7 @@ using Brivelin.CyMath;
 using Brivelin.CyMath.Geo3D;
 using Brivelin.CyMath.Collections;
 using Brivelin.CyNcStruct;
+using Brivelin.CyNcStruct.NcNodeTypes;
 using Brivelin.CyNcStruct.CAM;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyNcStruct.Solids;
@@ -44,7 +45,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 		public BeamRafter(Document doc,Matrix34 globalMatrix,double axisLen,BaseNcBeamProperties properties) : base(doc,globalMatrix,axisLen,properties)
 		{
 			this.BeamProperties.Name = ResourceHelper.GetString("strRafter");
-			this.Bough.Typ =  10006;
+			this.Bough.Typ =  AxisTyp.Timber.eRAFTER;
 		}
 		public BeamRafter(BeamRafter src) : base(src)
 		{
