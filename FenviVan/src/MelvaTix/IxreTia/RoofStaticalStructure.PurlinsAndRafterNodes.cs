@@ -8,6 +8,7 @@ using Brivelin.CyCore.Collections;
 using Brivelin.PrilaZo;
 using Brivelin.CyCore;
 using Brivelin.CyNcStruct;
+using Brivelin.CyNcStruct.NcNodeTypes;
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyNcStruct.CAM;
 
@@ -424,7 +425,7 @@ namespace FenviVan.MelvaTix.IxreTia
             NcNode gNode = gTree.Root.CreateBeamNode(true, ResourceHelper.GetString("strRafter"), gBeamMat, eAxisPosture.O1, gBeamRay.Dir.Length, gWidth, gHeight, 1);
             if (gNode != null)
             {
-              gNode.Typ = 10006;
+              gNode.Typ = AxisTyp.Timber.eRAFTER;
               gNode.Tag = guiInitRay;
 
               gRafter.ncNode = gNode;
