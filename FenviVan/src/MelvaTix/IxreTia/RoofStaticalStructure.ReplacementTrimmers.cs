@@ -10,6 +10,7 @@ using Brivelin.CyMath.Geo3D;
 using Brivelin.CyAEC;
 using Brivelin.CyRoof;
 using Brivelin.CyNcStruct;
+using Brivelin.CyNcStruct.NcNodeTypes;
 using Brivelin.CyNcStruct.Lib3D;
 using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Elements.Roof;
@@ -308,7 +309,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				// none.
 				if (!replacementProps.GeometricManuelTop && IsAutomaticJoint(topTrimmer))
 				{
-					newNode1 = Nc(coding, newLogNode, topRay, feature1, 10023);
+					newNode1 = Nc(coding, newLogNode, topRay, feature1, AxisTyp.Timber.eTRIMMERJOINT);
 					if (newNode1 != null)
 						newNode1.Attributes.Add(new NcAttribute("Position", "Top", false));
 				}
@@ -316,7 +317,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					newNode1 = trans2abbund(toLocal, topRay, topTrimmer.Bough);
 				if (!replacementProps.GeometricManuelBtm && IsAutomaticJoint(btmTrimmer))
 				{
-					newNode2 = Nc(coding, newLogNode, btmRay, feature1, 10023);
+					newNode2 = Nc(coding, newLogNode, btmRay, feature1, AxisTyp.Timber.eTRIMMERJOINT);
 					if (newNode2 != null)
 						newNode2.Attributes.Add(new NcAttribute("Position", "Btm", false));
 				}
@@ -324,7 +325,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					newNode2 = trans2abbund(toLocal, btmRay, btmTrimmer.Bough);
 				if (!replacementProps.GeometricManuelLft && IsAutomaticJoint(lftTrimmer))
 				{
-					newNode3 = Nc(packingCoding, newLogNode, leftRay, feature2, 10022);
+					newNode3 = Nc(packingCoding, newLogNode, leftRay, feature2, AxisTyp.Timber.ePACKINGPIECE);
 					if (newNode3 != null)
 						newNode3.Attributes.Add(new NcAttribute("Position", "Lft", false));
 				}
@@ -332,7 +333,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					newNode3 = trans2abbund(toLocal, leftRay, lftTrimmer.Bough);
 				if (!replacementProps.GeometricManuelRgt && IsAutomaticJoint(rgtTrimmer))
 				{
-					newNode4 = Nc(packingCoding, newLogNode, rightRay, feature2, 10022);
+					newNode4 = Nc(packingCoding, newLogNode, rightRay, feature2, AxisTyp.Timber.ePACKINGPIECE);
 					if (newNode4 != null)
 						newNode4.Attributes.Add(new NcAttribute("Position", "Rgt", false));
 				}
