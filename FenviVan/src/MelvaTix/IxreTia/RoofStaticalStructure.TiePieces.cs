@@ -1,6 +1,7 @@
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
+using Brivelin.CyNcStruct.NcNodeTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -213,7 +214,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 // flag with no existing trimmer yields nothing for that side.
                 if (replParam.GeometricManuelTop == false && IsAutomaticJoint(trimmerTop))
                 {
-                    tpTrimmerTop = Nc(trimmerJoistString, replNcNode, ray2DTop, trJoProf, 10023);
+                    tpTrimmerTop = Nc(trimmerJoistString, replNcNode, ray2DTop, trJoProf, AxisTyp.Timber.eTRIMMERJOINT);
                     if (tpTrimmerTop != null)
                     {
                         supplementAttributes(tpTrimmerTop, tpNo, "Top");
@@ -226,7 +227,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 if (replParam.GeometricManuelBtm == false && IsAutomaticJoint(trimmerBtm))
                 {
-                    tpTrimmerBtm = Nc(trimmerJoistString, replNcNode, ray2DBtm, trJoProf, 10023);
+                    tpTrimmerBtm = Nc(trimmerJoistString, replNcNode, ray2DBtm, trJoProf, AxisTyp.Timber.eTRIMMERJOINT);
                     if (tpTrimmerBtm != null)
                     {
                         supplementAttributes(tpTrimmerBtm, tpNo, "Btm");
@@ -242,7 +243,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     // Left and right pieces use the packing-piece section and type 10022; the top
                     // and bottom trimmers use 10023. The ray may be null here when the reveal was
                     // too narrow.
-                    tpTrimmerLeft = Nc(packingPieceString, replNcNode, ray2DLft, ppProf, 10022);
+                    tpTrimmerLeft = Nc(packingPieceString, replNcNode, ray2DLft, ppProf, AxisTyp.Timber.ePACKINGPIECE);
                     if (tpTrimmerLeft != null)
                     {
                         supplementAttributes(tpTrimmerLeft, tpNo, "Lft");
@@ -255,7 +256,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 if (replParam.GeometricManuelRgt == false && IsAutomaticJoint(trimmerRight))
                 {
-                    tpTrimmerRight = Nc(packingPieceString, replNcNode, ray2DRgt, ppProf, 10022);
+                    tpTrimmerRight = Nc(packingPieceString, replNcNode, ray2DRgt, ppProf, AxisTyp.Timber.ePACKINGPIECE);
                     if (tpTrimmerRight != null)
                     {
                         supplementAttributes(tpTrimmerRight, tpNo, "Rgt");
