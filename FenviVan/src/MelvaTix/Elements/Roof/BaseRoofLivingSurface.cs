@@ -79,7 +79,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
             // the source.
             BaseRoofLivingSurface clone = new BaseRoofLivingSurface(this);
             clone.objectGuid = Guid.NewGuid();
-            return (BaseRoofLivingSurface)clone;
+            return clone;
         }
 
         /// <summary>
