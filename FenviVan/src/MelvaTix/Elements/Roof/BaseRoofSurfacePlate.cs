@@ -66,7 +66,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
         {
             BaseRoofSurfacePlate clone = new BaseRoofSurfacePlate(this);
             clone.objectGuid = Guid.NewGuid();
-            return (BaseRoofSurfacePlate)clone;
+            return clone;
         }
 
         /// <summary>
