@@ -244,7 +244,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         RayXYZ rayRoofEdge = 
                             new RayXYZ(edge1.x,edge1.y, edge2.x-edge1.x, edge2.y-edge1.y);
                         newVector = RayXYZ.InterSectionTwoRays(rayRoofEdge, ray2d, ref lambda1);
-                        if (((Vector3)newVector) != null)
+                        if (newVector != null)
                         {
                             if (lambda1 > -tol && lambda1 < rayRoofEdge.Dir.Length + tol)
                             {
