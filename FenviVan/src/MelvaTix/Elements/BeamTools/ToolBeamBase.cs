@@ -742,8 +742,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
 
 			// The matrix is built in reference-plane coordinates and moved to global coordinates
 			// only at the end.
-			Matrix34 retMatrix = matrix * this.referencePlaneMatrix;
-			return retMatrix;
+			return matrix * this.referencePlaneMatrix;
 		}
 		#endregion OnMethods Construct stuff
 
