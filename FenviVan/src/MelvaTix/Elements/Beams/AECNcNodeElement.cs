@@ -497,8 +497,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				NcPage page = new NcPage(this.Bough, eRefPageTyp.eMax, true);
 				// The ray runs along the centre of the width at the top face of the maximum page;
 				// the bottom version uses -0.5 of the height instead.
-				RayXYZ r = page.GetRay(0.5 * page.sizeY, 0.5 * page.sizeZ);
-				return r;
+				return page.GetRay(0.5 * page.sizeY, 0.5 * page.sizeZ);
 			}
 			catch (Exception ex)
 			{
@@ -515,8 +514,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			try
 			{
 				NcPage page = new NcPage(this.Bough, eRefPageTyp.eMax, true);
-				RayXYZ r = page.GetRay(0.5 * page.sizeY, -0.5 * page.sizeZ);
-				return r;
+				return page.GetRay(0.5 * page.sizeY, -0.5 * page.sizeZ);
 			}
 			catch (Exception ex)
 			{
