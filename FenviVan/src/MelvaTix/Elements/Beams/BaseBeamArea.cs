@@ -76,8 +76,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 
         public override object CloneUndo()
         {
-            BaseBeamArea roofEx = CloneWithChildren(null, true, null, true) as BaseBeamArea;
-            return roofEx;
+            return CloneWithChildren(null, true, null, true) as BaseBeamArea;
         }
 
         protected override void Dispose(bool disposing)
