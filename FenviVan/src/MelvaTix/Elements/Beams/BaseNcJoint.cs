@@ -335,8 +335,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
             {
                 Vector3 directionEnd = Matrix4.Multiply(m4, Vector3.unitX);
                 Vector3 directionVec = directionEnd - m4.Origin;
-                PlanePN pn = new PlanePN(m4.Origin, directionVec);
-                return pn; 
+                return new PlanePN(m4.Origin, directionVec);
             }
             catch (Exception e)
             {
