@@ -226,14 +226,12 @@ namespace FenviVan.MelvaTix.Elements.Beams
 
         public override bool ApplyDataToObject(CyDialogData data, CyDialogChangeEventArgs eventArgs)
         {
-            bool isApplyed = base.ApplyDataToObject(data, eventArgs);
-            return isApplyed;
+            return base.ApplyDataToObject(data, eventArgs);
         }
 
         public override bool ApplyDataToObject(IList dataObjects, CyDialogChangeEventArgs eventArgs)
         {
-            bool isApplyed = base.ApplyDataToObject(dataObjects, eventArgs);
-            return isApplyed;
+            return base.ApplyDataToObject(dataObjects, eventArgs);
         }
 
         #region CySolid Geometry      
