@@ -68,8 +68,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 		}
 		public override object CloneUndo()
 		{
-			BeamCouplingPurlinArea result = this.CloneWithChildren( null, true, null, true ) as BeamCouplingPurlinArea;
-			return result;
+			return this.CloneWithChildren( null, true, null, true ) as BeamCouplingPurlinArea;
 		}
 		protected override void Dispose( bool disposing )
 		{
