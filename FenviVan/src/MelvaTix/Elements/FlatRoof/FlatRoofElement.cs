@@ -280,16 +280,14 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
                 {
                 if ((viewMan == null) || (viewMan is ViewManTopView))
                     {
-                    Poly2 poly2d = new Poly2 (flatRoofProps.Contour);
-                    return poly2d;
+                    return new Poly2 (flatRoofProps.Contour);
                     }
                 else if (viewMan is ViewManSection)
                     {
                     // Section views get the contour converted into view coordinates; other views
                     // fall through to the base outline.
                     Poly3 contourInViewManCoords = viewMan.WCtoViewManC(flatRoofProps.Contour);
-                    Poly2 poly2d = new Poly2 (contourInViewManCoords);
-                    return poly2d;
+                    return new Poly2 (contourInViewManCoords);
                     }
                 }
             return base.GetPoly2D(viewMan);
@@ -498,8 +496,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
             }
         public override object CloneUndo()
             {
-            FlatRoofElement ret = this.CloneWithChildren(null, true, null, true) as FlatRoofElement;
-            return ret;
+            return this.CloneWithChildren(null, true, null, true) as FlatRoofElement;
             }
         public override string GetTypeName(TypeNameCase nameCase)
             {
