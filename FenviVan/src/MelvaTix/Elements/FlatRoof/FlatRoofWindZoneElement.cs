@@ -111,8 +111,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
         }
         public override Object CloneUndo()
         {
-            FlatRoofWindZoneElement clon = this.CloneWithChildren(null, true, null, true) as FlatRoofWindZoneElement;
-            return clon;
+            return this.CloneWithChildren(null, true, null, true) as FlatRoofWindZoneElement;
         }
         internal void initForPoly3ExList()
         {
@@ -1006,8 +1005,7 @@ namespace FenviVan.MelvaTix.Elements.FlatRoof
                 {
                     if (obj is FlatRoofWindZoneProperties)
                     {
-                        FlatRoofWindZoneProperties windProps = obj as FlatRoofWindZoneProperties;
-                        return windProps;
+                        return obj as FlatRoofWindZoneProperties;
                     }
                 }
                 return null;
