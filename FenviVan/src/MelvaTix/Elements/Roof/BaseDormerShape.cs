@@ -964,8 +964,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 			// element is found.
 			ParentSection = section;
 
-			BaseRoofSection roofSection = roof.FindRoofSection(section.BaseObjectReference);
-			return roofSection;
+			return roof.FindRoofSection(section.BaseObjectReference);
 		} // BaseDormerShape.GetSectionElement (...)
 
 		/// <summary>
