@@ -41,8 +41,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
         }
         public override Object CloneUndo() {
             // The undo copy includes the children, so surfaces and rafters come back with it.
-            BaseRoofDoubleCrease newObj = CloneWithChildren(null, true, null, true) as BaseRoofDoubleCrease;
-            return newObj;
+            return CloneWithChildren(null, true, null, true) as BaseRoofDoubleCrease;
         }
         internal override RayXYZArray ClipAxes(RayXYZArray axisList, CyRoofSurface roofSurface) {
             Poly3List holePolyList;
