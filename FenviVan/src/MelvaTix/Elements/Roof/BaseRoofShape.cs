@@ -1560,8 +1560,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 if (args.PageDialog != null)
                     args.PageDialog.FinishedDialog += OnPageDialogFinished;
 
-                IList ret = base.PreparePageDialog(args);
-                return ret;
+                return base.PreparePageDialog(args);
             }
             return null;
         }
@@ -1666,8 +1665,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
         public override object CloneUndo()
         {
-            BaseRoofShape clone = CloneWithChildren(null, true, null, true) as BaseRoofShape;
-            return clone;
+            return CloneWithChildren(null, true, null, true) as BaseRoofShape;
         }
 
         //
