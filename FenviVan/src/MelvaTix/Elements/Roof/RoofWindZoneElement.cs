@@ -214,8 +214,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
         /// <returns></returns>
         public override object CloneUndo()
         {
-            RoofWindZoneElement ehi = CloneWithChildren(null, true, null, true) as RoofWindZoneElement;
-            return ehi;
+            return CloneWithChildren(null, true, null, true) as RoofWindZoneElement;
         }
 
         // clear all result
