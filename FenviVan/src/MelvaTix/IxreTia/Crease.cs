@@ -518,8 +518,7 @@ namespace FenviVan.MelvaTix.IxreTia
 		}
 		public override bool PlaceRoofWindow(BaseRoofWindow win)
 		{
-			bool result = base.PlaceRoofWindow(win);
-			return result;
+			return base.PlaceRoofWindow(win);
 		}
 		/// <summary>
 		/// Widens a four-point hole sideways to the faces of the neighbouring rafters: points 0 and
