@@ -282,8 +282,7 @@ namespace FenviVan.MelvaTix.IxreTia
         public override double GetHeightAboutWall()
         {
             double dOverhang = LayerDistance - this.Overhang;
-            double dEavesHeight = EavesHeight - Util.Tan(base.Pitch) * dOverhang;
-            return dEavesHeight;
+            return EavesHeight - Util.Tan(base.Pitch) * dOverhang;
         }
 
 
