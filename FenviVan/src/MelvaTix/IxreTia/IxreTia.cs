@@ -382,8 +382,7 @@ namespace FenviVan.MelvaTix.IxreTia
 		{
 			// The ray starts at (0, x, y) and runs along the global X axis, so the position along
 			// the slope becomes Y and the height offset becomes Z.
-			RayXYZ ray = new RayXYZ( 0.0, x, y, 1.0, 0.0, 0.0 );
-			return ray;
+			return new RayXYZ( 0.0, x, y, 1.0, 0.0, 0.0 );
 		}
 
 		public bool CreatePurlinAxis( RayXYZArray axisArray1, RayXYZArray axisArray2 )
