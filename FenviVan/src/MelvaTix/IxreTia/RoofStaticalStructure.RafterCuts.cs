@@ -564,8 +564,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 RoofStatics.RafterCutInfo rInfo = ray.Tag as RoofStatics.RafterCutInfo;
                 baseObjectCollList.Add(rInfo.parentBeam);
             }
-            RayXYZArray notUpperRays = CreateRafterAxis(crease, baseObjectCollList, null, null, verticalRays);
-            return notUpperRays;
+            return CreateRafterAxis(crease, baseObjectCollList, null, null, verticalRays);
         }
 
 
