@@ -59,8 +59,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 Matrix34 mPurAxis = Crease.GetPurAxisMatrix( purlin, crease.CreaseProperties.Data ) * mWorld;
                 RoofStatics.PurlinInfo type = new RoofStatics.PurlinInfo( typ, mPurAxis, purlin, crease, index );
-                RayXYZ ray = new RayXYZ( false, mPurAxis.Origin, mPurAxis.MultNormalNotNormalize( new Vector3( length, 0, 0 ) ), type );
-                return ray;
+                return new RayXYZ( false, mPurAxis.Origin, mPurAxis.MultNormalNotNormalize( new Vector3( length, 0, 0 ) ), type );
         }
 
         RayXYZ GetPlumpLineAxisPurlin( Matrix34 mWorld, CyRoofEdge edge, TemplatePurlin purlin, BaseRoofCrease baseCrease )
