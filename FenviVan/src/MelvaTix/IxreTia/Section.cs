@@ -115,8 +115,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
         public override RoofCrease NewCrease()
         {
-            Crease c = new Crease(this);
-            return c;
+            return new Crease(this);
         }
 
         /// <summary>
@@ -831,8 +830,7 @@ namespace FenviVan.MelvaTix.IxreTia
             double distance = creaArista.LayerDistance;
             double width = creaArista.SectionWidth;
 
-            double height = creaArista.GetHeightAboutWall() + (distance + width) * Util.Tan(creaArista.Pitch);
-            return height;
+            return creaArista.GetHeightAboutWall() + (distance + width) * Util.Tan(creaArista.Pitch);
         }
 
         #endregion
