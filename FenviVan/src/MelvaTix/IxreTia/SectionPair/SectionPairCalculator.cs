@@ -1567,8 +1567,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                 Line3 l1 = mSecLeft.ReferenceEdge;
                 Line3 l2 = mDormerParentSection.ReferenceEdge;
                 Vector3 p = l1.PerpendicularPoint(l2.p1);
-                double result = p.GetDistanceTo(l2.p1);
-                return result;
+                return p.GetDistanceTo(l2.p1);
             }
         }
         #endregion
