@@ -195,8 +195,7 @@ namespace FenviVan.MelvaTix.Tools.VisualSurfaceDectetion
 				{
 					// With one usable contour the input is returned as a new list, not the trimmed
 					// copy.
-					List<Poly2Ex> resList2 = new List<Poly2Ex>(toUnion2D);
-					return resList2;
+					return new List<Poly2Ex>(toUnion2D);
 				}
 
 
