@@ -249,8 +249,7 @@ namespace FenviVan.MelvaTix.Tools.VisualSurfaceDectetion
             }
             catch
             {
-                List<VisibleSurface> visibleSurfaceList = new List<VisibleSurface>();
-                return visibleSurfaceList;
+                return new List<VisibleSurface>();
             }
         }
 
