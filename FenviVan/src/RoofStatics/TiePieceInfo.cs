@@ -61,8 +61,7 @@ namespace FenviVan.RoofStatics
 
             // Only the template, planes and neighbour carry over; parent tie piece, index and
             // drill flags start again from defaults.
-            TiePieceInfo tp = new TiePieceInfo(tiePieceTemplate, plane1, plane2, this.neighBour);
-            return tp;
+            return new TiePieceInfo(tiePieceTemplate, plane1, plane2, this.neighBour);
         }
 
         /// <summary>
