@@ -146,8 +146,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 
                 // The rafter qualifies only when the whole band from botHeight to topHeight lies
                 // within its height range, and the first qualifying rafter in array order wins.
-                bool chk = topHeight <= rTop && botHeight >= rBot;
-                if (chk)
+                if (topHeight <= rTop && botHeight >= rBot)
                 {
                     Vector3 normal = Vector3.CrossProduct(mPlane.Normal, Vector3.Normalize(rs.Dir));
                     // The normal is flipped to point upward when its z component is negative, so
