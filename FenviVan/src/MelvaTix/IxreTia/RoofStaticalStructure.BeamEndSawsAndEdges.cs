@@ -432,8 +432,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					// Skips the excluded edge, if one is given.
 					if (!((Vector3)excludedEdge != (Vector3)null) || !excludedEdge.Equals(candidate.Tag))
 					{
-						bool isNear  = RayXYZ.LineAboutLine(lineRay, candidate, maxDist, ref dist);
-						if (isNear)
+						if (RayXYZ.LineAboutLine(lineRay, candidate, maxDist, ref dist))
 						{
 							// A ray lies as near as its farther end (LineAboutLine gives the nearer
 							// one, so a ray only meeting the line at one end tied with the ray on it).
