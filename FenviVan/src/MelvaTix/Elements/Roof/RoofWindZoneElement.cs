@@ -938,8 +938,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     if (orih != null)
                     {
                         //jackridge dIstance isn't 0 its mean that we have to clip one side on other side
-                        bool right = CheckRightEdge(mainEdge, orih);
-                        if (right)
+                        if (CheckRightEdge(mainEdge, orih))
                         {
                             Line2 jackLine = new Line2(jacklinefrom, jacklineto);
                             Vector2 point1 = new Vector2(orih.x, orih.y);
@@ -970,8 +969,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                         orih2 = orih1.NextEdge;
                     if (orih2 != null)
                     {
-                        bool left = CheckRightEdge(mainEdge, orih1);
-                        if (left)
+                        if (CheckRightEdge(mainEdge, orih1))
                         {
                             Line2 jackLine1 = new Line2(jacklinefrom, jacklineto);
                             Vector2 point2 = new Vector2(orih2.x, orih2.y);
