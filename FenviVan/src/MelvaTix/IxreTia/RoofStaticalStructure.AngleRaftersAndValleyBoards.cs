@@ -491,7 +491,7 @@ namespace FenviVan.MelvaTix.IxreTia
 		/// <param name="ray">Strahl, in dem die Koordinaten von den Sparren stehen</param>
 		/// <param name="breitenhohen">Sparrenquerschnitt</param>
 		/// <param name="type">Typ des Knotens</param>
-		private NcNode Nc(string name, NcNode client, RayXYZ ray, Vector2 breitenhohen, int type)
+		private NcNode CreateBeamNodeOnRay(string name, NcNode client, RayXYZ ray, Vector2 breitenhohen, int type)
 		{
 			if (ray == null)
 			{

@@ -309,7 +309,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				// none.
 				if (!replacementProps.GeometricManuelTop && IsAutomaticJoint(topTrimmer))
 				{
-					newNode1 = Nc(coding, newLogNode, topRay, feature1, AxisTyp.Timber.eTRIMMERJOINT);
+					newNode1 = CreateBeamNodeOnRay(coding, newLogNode, topRay, feature1, AxisTyp.Timber.eTRIMMERJOINT);
 					if (newNode1 != null)
 						newNode1.Attributes.Add(new NcAttribute("Position", "Top", false));
 				}
@@ -317,7 +317,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					newNode1 = trans2abbund(toLocal, topRay, topTrimmer.Bough);
 				if (!replacementProps.GeometricManuelBtm && IsAutomaticJoint(btmTrimmer))
 				{
-					newNode2 = Nc(coding, newLogNode, btmRay, feature1, AxisTyp.Timber.eTRIMMERJOINT);
+					newNode2 = CreateBeamNodeOnRay(coding, newLogNode, btmRay, feature1, AxisTyp.Timber.eTRIMMERJOINT);
 					if (newNode2 != null)
 						newNode2.Attributes.Add(new NcAttribute("Position", "Btm", false));
 				}
@@ -325,7 +325,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					newNode2 = trans2abbund(toLocal, btmRay, btmTrimmer.Bough);
 				if (!replacementProps.GeometricManuelLft && IsAutomaticJoint(lftTrimmer))
 				{
-					newNode3 = Nc(packingCoding, newLogNode, leftRay, feature2, AxisTyp.Timber.ePACKINGPIECE);
+					newNode3 = CreateBeamNodeOnRay(packingCoding, newLogNode, leftRay, feature2, AxisTyp.Timber.ePACKINGPIECE);
 					if (newNode3 != null)
 						newNode3.Attributes.Add(new NcAttribute("Position", "Lft", false));
 				}
@@ -333,7 +333,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					newNode3 = trans2abbund(toLocal, leftRay, lftTrimmer.Bough);
 				if (!replacementProps.GeometricManuelRgt && IsAutomaticJoint(rgtTrimmer))
 				{
-					newNode4 = Nc(packingCoding, newLogNode, rightRay, feature2, AxisTyp.Timber.ePACKINGPIECE);
+					newNode4 = CreateBeamNodeOnRay(packingCoding, newLogNode, rightRay, feature2, AxisTyp.Timber.ePACKINGPIECE);
 					if (newNode4 != null)
 						newNode4.Attributes.Add(new NcAttribute("Position", "Rgt", false));
 				}

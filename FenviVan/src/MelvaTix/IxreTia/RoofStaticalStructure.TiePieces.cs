@@ -214,7 +214,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 // flag with no existing trimmer yields nothing for that side.
                 if (replParam.GeometricManuelTop == false && IsAutomaticJoint(trimmerTop))
                 {
-                    tpTrimmerTop = Nc(trimmerJoistString, replNcNode, ray2DTop, trJoProf, AxisTyp.Timber.eTRIMMERJOINT);
+                    tpTrimmerTop = CreateBeamNodeOnRay(trimmerJoistString, replNcNode, ray2DTop, trJoProf, AxisTyp.Timber.eTRIMMERJOINT);
                     if (tpTrimmerTop != null)
                     {
                         supplementAttributes(tpTrimmerTop, tpNo, "Top");
@@ -227,7 +227,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 if (replParam.GeometricManuelBtm == false && IsAutomaticJoint(trimmerBtm))
                 {
-                    tpTrimmerBtm = Nc(trimmerJoistString, replNcNode, ray2DBtm, trJoProf, AxisTyp.Timber.eTRIMMERJOINT);
+                    tpTrimmerBtm = CreateBeamNodeOnRay(trimmerJoistString, replNcNode, ray2DBtm, trJoProf, AxisTyp.Timber.eTRIMMERJOINT);
                     if (tpTrimmerBtm != null)
                     {
                         supplementAttributes(tpTrimmerBtm, tpNo, "Btm");
@@ -243,7 +243,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     // Left and right pieces use the packing-piece section and type 10022; the top
                     // and bottom trimmers use 10023. The ray may be null here when the reveal was
                     // too narrow.
-                    tpTrimmerLeft = Nc(packingPieceString, replNcNode, ray2DLft, ppProf, AxisTyp.Timber.ePACKINGPIECE);
+                    tpTrimmerLeft = CreateBeamNodeOnRay(packingPieceString, replNcNode, ray2DLft, ppProf, AxisTyp.Timber.ePACKINGPIECE);
                     if (tpTrimmerLeft != null)
                     {
                         supplementAttributes(tpTrimmerLeft, tpNo, "Lft");
@@ -256,7 +256,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 if (replParam.GeometricManuelRgt == false && IsAutomaticJoint(trimmerRight))
                 {
-                    tpTrimmerRight = Nc(packingPieceString, replNcNode, ray2DRgt, ppProf, AxisTyp.Timber.ePACKINGPIECE);
+                    tpTrimmerRight = CreateBeamNodeOnRay(packingPieceString, replNcNode, ray2DRgt, ppProf, AxisTyp.Timber.ePACKINGPIECE);
                     if (tpTrimmerRight != null)
                     {
                         supplementAttributes(tpTrimmerRight, tpNo, "Rgt");
