@@ -838,21 +838,21 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     {
                         double angle = angleX;
                         double perpendicularAngle = Util.DegreesToRadians(Util.RadiansToDegrees(angleX) - 90.0);
-                        Line2 line = new Line2(0.0, 0.0, 0.0, 100.0);
-                        Line2 line2 = new Line2(wallDistance, 0.0, wallDistance, 100.0);
-                        Line2 line3 = new Line2(0.0, 0.0, 100.0, 0.0);
-                        Line2 line4 = new Line2(groundDist, suppHeight, groundDist + 100.0 * Util.Cos(angle), suppHeight + 100.0 * Util.Sin(angle));
-                        Line2 line5 = new Line2(groundDist, suppHeight, groundDist + 100.0 * Util.Cos(perpendicularAngle), suppHeight + 100.0 * Util.Sin(perpendicularAngle));
+                        Line2 nearFace = new Line2(0.0, 0.0, 0.0, 100.0);
+                        Line2 farFace = new Line2(wallDistance, 0.0, wallDistance, 100.0);
+                        Line2 ground = new Line2(0.0, 0.0, 100.0, 0.0);
+                        Line2 slopeLine = new Line2(groundDist, suppHeight, groundDist + 100.0 * Util.Cos(angle), suppHeight + 100.0 * Util.Sin(angle));
+                        Line2 perpendicularLine = new Line2(groundDist, suppHeight, groundDist + 100.0 * Util.Cos(perpendicularAngle), suppHeight + 100.0 * Util.Sin(perpendicularAngle));
                         Vector2 intersection = new Vector2();
                         Vector2List Points = new Vector2List();
                         Points.Add(new Vector2(groundDist, suppHeight));
-                        line5.IntersectLine(line2, intersection);
+                        perpendicularLine.IntersectLine(farFace, intersection);
                         Points.Add(new Vector2(intersection));
-                        line2.IntersectLine(line3, intersection);
+                        farFace.IntersectLine(ground, intersection);
                         Points.Add(new Vector2(intersection));
-                        line.IntersectLine(line3, intersection);
+                        nearFace.IntersectLine(ground, intersection);
                         Points.Add(new Vector2(intersection));
-                        line.IntersectLine(line4, intersection);
+                        nearFace.IntersectLine(slopeLine, intersection);
                         Points.Add(new Vector2(intersection));
                         for (int i = 0; i < 5; i++)
                         {
