@@ -59,7 +59,7 @@ namespace FenviVan.MelvaTix.Tools
             try
             {
                 globalRoofSurfaces = new List<CyRoofSurface>();
-                Type typeFromHandle = typeof(BaseDormerShape);
+                Type dormerType = typeof(BaseDormerShape);
                 foreach (IBaseObject item in this.foil.BaseObjectList)
                 {
                     BaseObject baseObject = (BaseObject)item;
@@ -70,8 +70,8 @@ namespace FenviVan.MelvaTix.Tools
                         {
                             // Surfaces under a dormer shape are left out unless withDormers is
                             // set.
-                            object obj = ((AECElement)baseRoofSurface).FindParent(typeFromHandle);
-                            if (obj != null)
+                            object parentDormer = ((AECElement)baseRoofSurface).FindParent(dormerType);
+                            if (parentDormer != null)
                             {
                                 continue;
                             }
