@@ -126,10 +126,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
         /// <returns>the cloned crease</returns>
 		public override object CloneUndo()
 		{
-            var res = CloneWithChildren( null, true, null, true )
+            return CloneWithChildren( null, true, null, true )
                 as BaseRoofCrease;
-
-			return res;
 		}
 
 		/// <summary>
