@@ -419,7 +419,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
             Ray rayDock = vmg.GetViewRay(pick);
 
-            string s0 = ResourceHelper.GetString("strRoofWindZone");
+            string zoneName = ResourceHelper.GetString("strRoofWindZone");
 
             string pitch = "";
             // Gets parent crease for pitch
@@ -432,15 +432,15 @@ namespace FenviVan.MelvaTix.Elements.Roof
             }
 
             if (CheckIfPoly2InsideMesh(areaF, rayDock))
-                return s0 + " F" + pitch;
+                return zoneName + " F" + pitch;
             if (CheckIfPoly2InsideMesh(areaG, rayDock))
-                return s0 + " G" + pitch;
+                return zoneName + " G" + pitch;
             if (CheckIfPoly2InsideMesh(areaL, rayDock))
-                return s0 + " L" + pitch;
+                return zoneName + " L" + pitch;
             if (CheckIfPoly2InsideMesh(areaK, rayDock))
-                return s0 + " K" + pitch;
+                return zoneName + " K" + pitch;
 
-            return s0 + " H" + pitch;
+            return zoneName + " H" + pitch;
         }
 
         /// <summary>
