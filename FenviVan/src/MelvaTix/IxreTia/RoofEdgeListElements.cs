@@ -43,8 +43,8 @@ namespace FenviVan.MelvaTix.IxreTia
 					storyName = roofShape.ParentStory.DialogTitle; 
 
 
-				string str = ResourceHelper.GetString("strRoof");
-				RoofValues values = new RoofValues(str + " " + numRoof.ToString(), storyName);
+				string roofCaption = ResourceHelper.GetString("strRoof");
+				RoofValues values = new RoofValues(roofCaption + " " + numRoof.ToString(), storyName);
 
 				BaseObjectCollList roofSurfaces = roofShape.FindChildren(typeof(BaseRoofSurface), true);
 
