@@ -575,10 +575,10 @@ namespace FenviVan.MelvaTix.IxreTia
             try
             {
                 // Liste der Sparenpaare
-                var s0 = CollectSectionPairs();
-                foreach (RoofStatics.SurfaceGroup s1 in s0)
+                var surfaceGroups = CollectSectionPairs();
+                foreach (RoofStatics.SurfaceGroup surfaceGroup in surfaceGroups)
                 {
-                    var rafterPairs = s1.CreateRafterPairs();
+                    var rafterPairs = surfaceGroup.CreateRafterPairs();
                     if (rafterPairs == null)
                     {
                         continue;
@@ -587,22 +587,22 @@ namespace FenviVan.MelvaTix.IxreTia
                     // second section or one of whose extra sections equals it are handled.
                     if (baseSection != null)
                     {
-                        var pred = s1 as RoofStatics.PairSurfaceGroup;
-                        if (pred == null)
+                        var pairGroup = surfaceGroup as RoofStatics.PairSurfaceGroup;
+                        if (pairGroup == null)
                         {
                             continue;
                         }
-                        bool v = false;
-                        foreach (IBaseObject iv in pred.mExtSections)
+                        bool inExtSections = false;
+                        foreach (IBaseObject extSection in pairGroup.mExtSections)
                         {
-                            var v0 = (FenviVan.MelvaTix.Elements.Roof.BaseRoofSection)iv;
-                            if (v0 != null && v0.Equals(baseSection))
+                            var extRoofSection = (FenviVan.MelvaTix.Elements.Roof.BaseRoofSection)extSection;
+                            if (extRoofSection != null && extRoofSection.Equals(baseSection))
                             {
-                                v = true;
+                                inExtSections = true;
                                 break;
                             }
                         }
-                        if (!pred.mSec1.Equals(baseSection) && !pred.mSec2.Equals(baseSection) && !v)
+                        if (!pairGroup.mSec1.Equals(baseSection) && !pairGroup.mSec2.Equals(baseSection) && !inExtSections)
                         {
                             continue;
                         }
@@ -620,7 +620,7 @@ namespace FenviVan.MelvaTix.IxreTia
                             }
                         } // foreach rafterPairs
                         // erzeuge TiePieceTrimmer am Rand von z.B. Kamineinfassungen
-                        TiePieceCreateHoleVisibility(s1, ref tpAxisListLocal, ref trimmerAxList);
+                        TiePieceCreateHoleVisibility(surfaceGroup, ref tpAxisListLocal, ref trimmerAxList);
                         if (tpAxisListLocal.Count > 0)
                         {
                             tiePieceAxList.AddRange(tpAxisListLocal);
