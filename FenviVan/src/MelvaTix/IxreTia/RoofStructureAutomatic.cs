@@ -293,7 +293,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				int beamAreaCollectionCount = -1;
 				foreach( IBaseObject obj in beamAreaCollection )
 				{
-					BaseBeamArea beamArea = (BaseBeamArea)(object)obj;
+					BaseBeamArea beamArea = (BaseBeamArea)obj;
 
 					// Any existing area that was edited by hand, or that was not placed by this
 					// automatic routine, blocks the rebuild. All areas on the surface are then
@@ -316,7 +316,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				// by hand, so all of them are removed before new ones are made.
 				foreach( IBaseObject obj in beamAreaCollection )
 				{
-					AECElement actBeamArea = (AECElement)(object)obj;
+					AECElement actBeamArea = (AECElement)obj;
 					shape.RemoveChildElement( actBeamArea, false );
 				}
 				beamAreaCollection.Clear();
@@ -326,7 +326,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				foreach( IBaseObject obj in couplings )
 				{
-					BeamTrimmerJoint coupling = (BeamTrimmerJoint)(object)obj;
+					BeamTrimmerJoint coupling = (BeamTrimmerJoint)obj;
 					rafter.RemoveChildElement( coupling, false );
 				}
 
@@ -384,7 +384,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					{
 						foreach( Poly3 curPoly in rafterCrease.CrossSurfaces )
 						{
-							CyRoofSurface poly = (CyRoofSurface)(object)curPoly;
+							CyRoofSurface poly = (CyRoofSurface)curPoly;
 
 							// For hall construction the surface is cloned without its holes, so
 							// tie axes are clipped to the outer outline and are not cut at
@@ -405,7 +405,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				foreach( Poly3 curPoly in rafterCrease.CrossSurfaces )
 				{
-					CyRoofSurface poly = (CyRoofSurface)(object)curPoly;
+					CyRoofSurface poly = (CyRoofSurface)curPoly;
 
 					RayXYZArray arrTax = AxisClipping.ClippAxisList( finalTax, poly );
 
@@ -443,7 +443,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				foreach( IBaseObject baseObject in deleteObjectCollList )
 				{
-					AECElement aecElement = (AECElement)(object)baseObject;
+					AECElement aecElement = (AECElement)baseObject;
 					if( !notCandidates.Contains( aecElement ) )
 					{
 						roof.RemoveChildElement( aecElement, false );
@@ -505,7 +505,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				{
 					foreach( IBaseObject tile in tileList )
 					{
-						SheetBaseElement sheet = (SheetBaseElement)(object)tile;
+						SheetBaseElement sheet = (SheetBaseElement)tile;
 
 						neoTile.AddChildElement( sheet, false );
 
@@ -540,7 +540,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				foreach( IBaseObject crease in creases )
 				{
-					BaseRoofCrease rafterCrease = (BaseRoofCrease)(object)crease;
+					BaseRoofCrease rafterCrease = (BaseRoofCrease)crease;
 					UpdateCladder( rafterCrease );
 				}
 
@@ -557,7 +557,7 @@ namespace FenviVan.MelvaTix.IxreTia
 		{
 			foreach( IBaseObject crease in creases )
 			{
-				BaseRoofCrease rafterCrease = (BaseRoofCrease)(object)crease;
+				BaseRoofCrease rafterCrease = (BaseRoofCrease)crease;
 				RemoveCladder( rafterCrease );
 			}
 			return false;
@@ -573,7 +573,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				CyCore.Collections.BaseObjectCollList cladded = rafterCrease.FindChildren( typeof( SheetCladdingAreaElement ), true, typeof( BaseDormerShape ) );
 				foreach( IBaseObject tile in cladded )
 				{
-					AECElement child = (AECElement)(object)tile;
+					AECElement child = (AECElement)tile;
 					CyAEC.Elements.AECElement parent = child.Parent as CyAEC.Elements.AECElement;
 					if( parent != null )
 					{
@@ -624,7 +624,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				foreach( IBaseObject obj in roofSurfaces )
 				{
-					BaseRoofSurface shape = (BaseRoofSurface)(object)obj;
+					BaseRoofSurface shape = (BaseRoofSurface)obj;
 					AddMyCladding( rafterCrease, sheetData, shape );
 				}
 
@@ -793,7 +793,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					double maxY = 0.0;
 					foreach( Poly3 curPoly in rafterCrease.CrossSurfaces )
 					{
-						CyRoofSurface poly = (CyRoofSurface)(object)curPoly;
+						CyRoofSurface poly = (CyRoofSurface)curPoly;
 						foreach( Vector3 point in poly.Points )
 						{
 							if( point.y > maxY )
@@ -811,7 +811,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				foreach( Poly3 curPoly in rafterCrease.CrossSurfaces )
 				{
-					CyRoofSurface poly = (CyRoofSurface)(object)curPoly;
+					CyRoofSurface poly = (CyRoofSurface)curPoly;
 					try
 					{
 						// The cladding surface is taken at the same index as the rafter surface,
@@ -862,13 +862,13 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				foreach( IBaseObject iBaseObject in roofSections )
 				{
-					BaseRoofSection roofSection = (BaseRoofSection)(object)iBaseObject;
+					BaseRoofSection roofSection = (BaseRoofSection)iBaseObject;
 
 					roofSection.ConstructSolidGeometry();
 					CyCore.Collections.BaseObjectCollList dormers = roofSection.FindChildren( typeof( BaseDormerShape ), false );
 					foreach( IBaseObject dormer in dormers )
 					{
-						BaseDormerShape dormerShape = (BaseDormerShape)(object)dormer;
+						BaseDormerShape dormerShape = (BaseDormerShape)dormer;
 
 						// Dormers are built with free timber work on and the flag is reset right
 						// away, so the rest of the section keeps the automatic setting.
@@ -895,7 +895,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 					foreach( IBaseObject obj in creases )
 					{
-						BaseRoofCrease rafterCrease = (BaseRoofCrease)(object)obj;
+						BaseRoofCrease rafterCrease = (BaseRoofCrease)obj;
 						AddCreaseTiePieces( rafterCrease, rafterCrease.CreaseProperties.Data.RafterAxisField );
 					}
 				}
@@ -903,7 +903,7 @@ namespace FenviVan.MelvaTix.IxreTia
 				{
 					foreach( IBaseObject obj in creases )
 					{
-						BaseRoofCrease rafterCrease = (BaseRoofCrease)(object)obj;
+						BaseRoofCrease rafterCrease = (BaseRoofCrease)obj;
 
 						( roof as BaseRoofShape ).ShapeProps.IsFreeTimberWork = true;
 
@@ -915,7 +915,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				foreach( IBaseObject obj in creases )
 				{
-					BaseRoofCrease rafterCrease = (BaseRoofCrease)(object)obj;
+					BaseRoofCrease rafterCrease = (BaseRoofCrease)obj;
 
 					AddMyCoupingPurlins( rafterCrease );
 				}
@@ -924,7 +924,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				foreach( IBaseObject obj in creases )
 				{
-					BaseRoofCrease rafterCrease = (BaseRoofCrease)(object)obj;
+					BaseRoofCrease rafterCrease = (BaseRoofCrease)obj;
 
 					// Rafters are cut only after ties, purlins and cladding exist. The crease of
 					// the second roof layer (double roof), if there is one, is cut in the same pass.
