@@ -102,7 +102,7 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
                 AECElement myClone;
                 foreach (IAECElement myEle in beamList)
                 {
-                    myClone = (AECElement)(object)myEle;
+                    myClone = (AECElement)myEle;
                     mBArea.AddChildElement(myClone, false);
                 }
                 // The undo entry is written before the tree goes into the document, so the whole
