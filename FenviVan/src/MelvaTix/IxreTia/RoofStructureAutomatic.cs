@@ -377,10 +377,10 @@ namespace FenviVan.MelvaTix.IxreTia
 
 				RayXYZArray finalTax = ProjectBudAxis( rafterCrease, arrX );
 
-				BaseRoofShape obj = roof as BaseRoofShape;
-				if( obj != null )
+				BaseRoofShape roofShape = roof as BaseRoofShape;
+				if( roofShape != null )
 				{
-					if( obj.ShapeProps.IsHallConstruction == true )
+					if( roofShape.ShapeProps.IsHallConstruction == true )
 					{
 						foreach( Poly3 curPoly in rafterCrease.CrossSurfaces )
 						{
