@@ -297,14 +297,14 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                 // such surfaces are skipped.
                 if (lambdaInterSection < 1E+100)
                 {
-                    Vector3 vector3 = rxyz.Org + (rxyz.Dir * lambdaInterSection);
+                    Vector3 hitPoint = rxyz.Org + (rxyz.Dir * lambdaInterSection);
                     Poly2 poly = new Poly2();
-                    foreach (Vector3 vector4 in surface2.Points)
+                    foreach (Vector3 outlinePoint in surface2.Points)
                     {
-                        poly.Points.Add(new Vector2(vector4.x, vector4.y));
+                        poly.Points.Add(new Vector2(outlinePoint.x, outlinePoint.y));
                     }
                     // The hit test is made in plan, on the surface outline projected onto XY.
-                    if (poly.IsPointInside(new Vector2(vector3.x, vector3.y), true, false) && (surface2 != null))
+                    if (poly.IsPointInside(new Vector2(hitPoint.x, hitPoint.y), true, false) && (surface2 != null))
                     {
                         values.Add(lambdaInterSection);
                         list.Add(surface2);
