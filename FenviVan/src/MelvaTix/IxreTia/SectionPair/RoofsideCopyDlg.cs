@@ -394,13 +394,13 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
 
         private void sketchDynamic_MouseDown(object sender, MouseEventArgs e)
         {
-            Vector2 vector = sketchDynamic.BaseSketch.Transformation.DCtoViewManC(new Point(e.X, e.Y));
-            if (vector != null)
+            Vector2 pickPoint = sketchDynamic.BaseSketch.Transformation.DCtoViewManC(new Point(e.X, e.Y));
+            if (pickPoint != null)
             {
                 // The pick point is placed at z = 0 and the ray points toward −z, so only surface
                 // points at or below zero count as hit. The gable placeholders at z = 100 fall
                 // outside this.
-                CyRoofSurface surface = FindSurfaceAt(new Vector3(vector, 0.0));
+                CyRoofSurface surface = FindSurfaceAt(new Vector3(pickPoint, 0.0));
                 if (surface != null)
                 {
                     try
