@@ -1017,11 +1017,11 @@ namespace FenviVan.MelvaTix.Tools
 		/// <returns>Area of the triangle.</returns>
 		private static double GetArea(Triangle3 t)
 		{
-			Vector3 vector1 = t.p2 - t.p1;
-			Vector3 vector2 = t.p3 - t.p1;
+			Vector3 edge1 = t.p2 - t.p1;
+			Vector3 edge2 = t.p3 - t.p1;
 			// Half the length of the cross product is the triangle area. Example: legs (1,0,0) and
 			// (0,1,0) give a cross of length 1 and an area of 0.5.
-			Vector3 crossProduct = Vector3.CrossProduct(vector1,vector2);
+			Vector3 crossProduct = Vector3.CrossProduct(edge1,edge2);
 			// a * b = |a| * |b| * cos(phi)
 			// |a x b| = |a| * |b| * sin(phi)
 			return Util.Abs(0.5 * crossProduct.Length);
