@@ -34,13 +34,13 @@ namespace Brivelin.CyApp
             ToolBase result = null;
             Infragistics.Win.Appearance a = new Infragistics.Win.Appearance();
             // Document-related entries start enabled only while at least one document is open.
-            bool hArea = (Brivelin.CyCore.Application.DocList.Count > 0) ? true : false;
+            bool hasDocuments = Brivelin.CyCore.Application.DocList.Count > 0;
 
             if (cmm.MenuEntryType == MenuEntry.EntryType.Normal)
             {
                 ButtonTool but = new ButtonTool(cmm.EntryID.ToString());
                 if (cmm.DocumentRelated == true)
-                    but.SharedProps.Enabled = hArea;
+                    but.SharedProps.Enabled = hasDocuments;
                 result = but;
                 MainToolbarsManager.Tools.Add(result);
                 l.Add(new KeyValuePair<ToolBase, MenuEntry>(result, cmm));
@@ -49,7 +49,7 @@ namespace Brivelin.CyApp
             {
                 StateButtonTool stateBut = new StateButtonTool(cmm.EntryID.ToString());
                 if (cmm.DocumentRelated == true)
-                    stateBut.SharedProps.Enabled = hArea;
+                    stateBut.SharedProps.Enabled = hasDocuments;
                 if (cmm.ImageIndex < 0)
                     stateBut.MenuDisplayStyle = StateButtonMenuDisplayStyle.DisplayCheckmark;
                 else
@@ -157,9 +157,9 @@ namespace Brivelin.CyApp
                     MainToolbarsManager.Tools.Add(t);
                     // The group separator is set on the instance returned by AddTool, not on the
                     // shared tool t.
-                    ToolBase tb2 = m_objHowToolbar.Tools.AddTool(t.Key);
-                    if (tb2 != null && data.FirstInGroup == true)
-                        tb2.InstanceProps.IsFirstInGroup = true;
+                    ToolBase toolInstance = m_objHowToolbar.Tools.AddTool(t.Key);
+                    if (toolInstance != null && data.FirstInGroup == true)
+                        toolInstance.InstanceProps.IsFirstInGroup = true;
                 }
             }
             catch (Exception ex)

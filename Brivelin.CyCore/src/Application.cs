@@ -164,7 +164,7 @@ namespace Brivelin.CyCore
         /// </summary>
         public static IWin32Window MDIWindow
         {
-            get { return mdiParent as IWin32Window; }
+            get { return mdiParent; }
         }
 
         /// <summary>
@@ -202,9 +202,7 @@ namespace Brivelin.CyCore
 
 
                 Form childform = f.ActiveMdiChild;
-                IView iviewChild = childform as IView;
-
-                return iviewChild;
+                return childform as IView;
             }
         }
 

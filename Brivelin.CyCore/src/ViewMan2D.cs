@@ -448,8 +448,7 @@ namespace Brivelin.CyCore
 			if (view == null)
 				throw new BaseArgumentNullException("view");
 
-			ViewMap2D viewMap2D = new ViewMap2D(view, this);
-			return viewMap2D;
+			return new ViewMap2D(view, this);
 		}
 
 		#endregion
@@ -1993,11 +1992,11 @@ namespace Brivelin.CyCore
 		/// <returns></returns>
 		public override Object Clone()
 		{
-			ViewMan2D erg = new ViewMan2D(this);
+			ViewMan2D clone = new ViewMan2D(this);
 			// Don't copy unique Identifier when cloning ViewMan!!!!
-			erg.viewManGuid = System.Guid.NewGuid();
+			clone.viewManGuid = System.Guid.NewGuid();
 			
-			return erg;
+			return clone;
 		}
 
 		#endregion ICloneable Members

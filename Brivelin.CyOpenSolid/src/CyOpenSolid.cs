@@ -689,9 +689,9 @@ namespace Brivelin.CyOpenSolid {
                     throw new ArgumentNullException();
                 }
                 // Area scales with the square of length. An engine area of 2200 comes back as 22.
-                double num = Module1.fp((int*)solid.ToPointer());
+                double engineArea = Module1.fp((int*)solid.ToPointer());
                 double d = Adapter.inverseModelScale;
-                result = num * (d * d);
+                result = engineArea * (d * d);
             } catch (Exception ex) {
                 exception1 = ex;
                 throw exception1;
@@ -763,8 +763,7 @@ namespace Brivelin.CyOpenSolid {
         static Adapter() {
             Adapter.modelScale = 10;
             Adapter.inverseModelScale = 1 / Adapter.modelScale;
-            double num = Adapter.modelScale;
-            Adapter.modelScaleMatrix = Matrix4.Scaling(num, num, Adapter.modelScale);
+            Adapter.modelScaleMatrix = Matrix4.Scaling(Adapter.modelScale, Adapter.modelScale, Adapter.modelScale);
         }
     }
 }
@@ -801,39 +800,37 @@ namespace Support {
 
         public override string ToString() {
             object[] values;
-            string str2;
-            string str;
-            string str1;
+            string innerText;
+            string nestedText;
+            string messageText;
             if (this.InnerException != null) {
-                str2 = this.InnerException.ToString();
+                innerText = this.InnerException.ToString();
             } else {
-                str2 = string.Empty;
+                innerText = string.Empty;
             }
             if (this.NestedException != null) {
-                str = this.NestedException.ToString();
+                nestedText = this.NestedException.ToString();
             } else {
-                str = string.Empty;
+                nestedText = string.Empty;
             }
             values = new object[4];
             values[0] = this.GetType();
             if (this.Message != null) {
-                str1 = this.Message;
+                messageText = this.Message;
             } else {
-                str1 = string.Empty;
+                messageText = string.Empty;
             }
-            values[1] = str1;
-            // str2 and str are already non-null here. These checks only guard against a ToString
+            values[1] = messageText;
+            // innerText and nestedText are already non-null here. These checks only guard against a ToString
             // override returning null.
-            bool flag3 = str2 != null;
-            if (!flag3) {
-                str2 = string.Empty;
+            if (innerText == null) {
+                innerText = string.Empty;
             }
-            values[2] = str2;
-            bool flag4 = str != null;
-            if (!flag4) {
-                str = string.Empty;
+            values[2] = innerText;
+            if (nestedText == null) {
+                nestedText = string.Empty;
             }
-            values[3] = str;
+            values[3] = nestedText;
             return string.Format(NestedFormat, values);
         }
 
@@ -912,9 +909,9 @@ namespace Support {
         private DomainEventStack() {
             // One handler is attached to both events, so it can run twice. Pushed handlers must
             // tolerate a repeated call.
-            EventHandler obj1 = new EventHandler(this.OnDomainUnload);
-            AppDomain.CurrentDomain.DomainUnload += obj1;
-            AppDomain.CurrentDomain.ProcessExit += obj1;
+            EventHandler unloadHandler = new EventHandler(this.OnDomainUnload);
+            AppDomain.CurrentDomain.DomainUnload += unloadHandler;
+            AppDomain.CurrentDomain.ProcessExit += unloadHandler;
         }
 
         [PrePrepareMethod]

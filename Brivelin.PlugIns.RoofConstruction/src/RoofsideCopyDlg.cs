@@ -113,14 +113,14 @@ namespace Brivelin.PlugIns.RoofConstruction
         /// </summary>
         private int IndexOf(RoofSection allSection)
         {
-            int num = 0;
+            int index = 0;
             foreach (RoofSection section in this.mSections)
             {
                 if (section.Equals(allSection))
                 {
-                    return num;
+                    return index;
                 }
-                num++;
+                index++;
             }
             return -1;
         }
@@ -149,28 +149,28 @@ namespace Brivelin.PlugIns.RoofConstruction
             this.sketchDynamic.Clear(false);
             // The bounds start at +/-1E+99 so the first point replaces both. With no surfaces they
             // stay there, and the world size comes out negative.
-            Vector2 point = new Vector2(1E+99, 1E+99);
-            Vector2 vector2 = new Vector2(-1E+99, -1E+99);
+            Vector2 minPoint = new Vector2(1E+99, 1E+99);
+            Vector2 maxPoint = new Vector2(-1E+99, -1E+99);
             foreach (CyRoofSurface surface in this.mSurfaces)
             {
-                foreach (Vector3 vector3 in surface.Points)
+                foreach (Vector3 surfacePoint in surface.Points)
                 {
-                    point.x = Util.Min(point.x, vector3.x);
-                    point.y = Util.Min(point.y, vector3.y);
-                    vector2.x = Util.Max(vector2.x, vector3.x);
-                    vector2.y = Util.Max(vector2.y, vector3.y);
+                    minPoint.x = Util.Min(minPoint.x, surfacePoint.x);
+                    minPoint.y = Util.Min(minPoint.y, surfacePoint.y);
+                    maxPoint.x = Util.Max(maxPoint.x, surfacePoint.x);
+                    maxPoint.y = Util.Max(maxPoint.y, surfacePoint.y);
                 }
             }
-            double x = (point.x + vector2.x) * 0.5;
-            double y = (point.y + vector2.y) * 0.5;
+            double x = (minPoint.x + maxPoint.x) * 0.5;
+            double y = (minPoint.y + maxPoint.y) * 0.5;
             // The view is 10% larger than the bounds, e.g. a roof 10 wide by 8 deep gives a view
             // of 11 by 8.8.
-            double num3 = 1.1 * (vector2.x - point.x);
-            double num4 = 1.1 * (vector2.y - point.y);
+            double worldWidth = 1.1 * (maxPoint.x - minPoint.x);
+            double worldHeight = 1.1 * (maxPoint.y - minPoint.y);
             Vector2 centerPoint = new Vector2(x, y);
             this.sketchDynamic.WorldOrigin = centerPoint;
-            this.sketchDynamic.WorldWidth = num3;
-            this.sketchDynamic.WorldHeight = num4;
+            this.sketchDynamic.WorldWidth = worldWidth;
+            this.sketchDynamic.WorldHeight = worldHeight;
             foreach (Poly3 poly in this.mSurfaces)
             {
                 CyRoofSurface surface2 = (CyRoofSurface) poly;
@@ -219,8 +219,8 @@ namespace Brivelin.PlugIns.RoofConstruction
         {
             Vector3 dir = new Vector3(0.0, 0.0, -1.0);
             RayXYZ ray = new RayXYZ(false, clickPoint, dir);
-            DoubleCollection collection = new DoubleCollection();
-            Poly3List list = new Poly3List();
+            DoubleCollection hitLambdas = new DoubleCollection();
+            Poly3List hitSurfaces = new Poly3List();
             foreach (Poly3 poly in this.mSurfaces)
             {
                 CyRoofSurface surface = (CyRoofSurface) poly;
@@ -232,38 +232,38 @@ namespace Brivelin.PlugIns.RoofConstruction
                 {
                     continue;
                 }
-                Vector3 vector4 = ray.Org + (ray.Dir * lambdaInterSection);
-                Poly2 poly2 = new Poly2();
-                foreach (Vector3 vector5 in surface.Points)
+                Vector3 hitPoint = ray.Org + (ray.Dir * lambdaInterSection);
+                Poly2 outline = new Poly2();
+                foreach (Vector3 surfacePoint in surface.Points)
                 {
-                    poly2.Points.Add(new Vector2(vector5.x, vector5.y));
+                    outline.Points.Add(new Vector2(surfacePoint.x, surfacePoint.y));
                 }
                 // The hit point is tested against the face outline projected onto XY, so the face
                 // is treated from above.
-                if (!poly2.IsPointInside(new Vector2(vector4.x, vector4.y), true, false))
+                if (!outline.IsPointInside(new Vector2(hitPoint.x, hitPoint.y), true, false))
                 {
                     continue;
                 }
-                collection.Add(lambdaInterSection);
-                list.Add(surface);
+                hitLambdas.Add(lambdaInterSection);
+                hitSurfaces.Add(surface);
             }
             // A single hit needs no depth comparison.
-            if (list.Count == 1)
+            if (hitSurfaces.Count == 1)
             {
-                return (list[0] as CyRoofSurface);
+                return (hitSurfaces[0] as CyRoofSurface);
             }
-            if (list.Count <= 1)
+            if (hitSurfaces.Count <= 1)
             {
                 return null;
             }
             CyRoofSurface returnValue = null;
-            double num2 = 1E+100;
-            for (int i = 0; i < list.Count; i++)
+            double nearestLambda = 1E+100;
+            for (int i = 0; i < hitSurfaces.Count; i++)
             {
-                if (collection[i].Value < num2)
+                if (hitLambdas[i].Value < nearestLambda)
                 {
-                    num2 = collection[i].Value;
-                    returnValue = list[i] as CyRoofSurface;
+                    nearestLambda = hitLambdas[i].Value;
+                    returnValue = hitSurfaces[i] as CyRoofSurface;
                 }
             }
             return returnValue;
@@ -275,12 +275,12 @@ namespace Brivelin.PlugIns.RoofConstruction
             {
                 // Returns the roof's section indices of the targets only; the source in slot 0 is
                 // left out. Any failure gives null, not an empty array.
-                int[] numArray = new int[this.mSections.Count - 1];
-                for (int i = 0; i < numArray.Length; i++)
+                int[] sectionIndices = new int[this.mSections.Count - 1];
+                for (int i = 0; i < sectionIndices.Length; i++)
                 {
-                    numArray[i] = this.mRoof.RoofProps.RoofSections.IndexOf(this.mSections[i + 1]);
+                    sectionIndices[i] = this.mRoof.RoofProps.RoofSections.IndexOf(this.mSections[i + 1]);
                 }
-                return numArray;
+                return sectionIndices;
             }
             catch
             {

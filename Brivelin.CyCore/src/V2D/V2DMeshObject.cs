@@ -34,7 +34,7 @@ namespace Brivelin.CyCore.V2D
 		
 		#endregion
 
-		private readonly bool		cyw			= true;
+		private readonly bool		cywire			= true;
 		
 		
 		#region Constructors
@@ -57,7 +57,7 @@ namespace Brivelin.CyCore.V2D
 
 			// CyWire Flag
 			// ===========
-			this.cyw			= ViewMan2D.Representation2D.Cywire == (reprFlags & ViewMan2D.Representation2D.Cywire);
+			this.cywire			= ViewMan2D.Representation2D.Cywire == (reprFlags & ViewMan2D.Representation2D.Cywire);
 
 			// Tessellation flag
 			// =================
@@ -222,8 +222,7 @@ namespace Brivelin.CyCore.V2D
 			// when the object is hidden and not drawn as selected only.
 			if (Visible || DrawSelectedOnly) 
 			{
-				Line2List result = meshLines.Copy();
-				return result;
+				return meshLines.Copy();
 			}
 			return null;
 		}
@@ -243,8 +242,7 @@ namespace Brivelin.CyCore.V2D
 			{
 				polyLines.Add(viewMan2D.ViewManCtoWC(line2));
 			}
-			Graphics2D.BaseMultiLines result = new Graphics2D.BaseMultiLines(viewMan2D.ViewManDoc, true, polyLines, lineProps, false);
-			return result;
+			return new Graphics2D.BaseMultiLines(viewMan2D.ViewManDoc, true, polyLines, lineProps, false);
 		}
 		#endregion
 	
@@ -629,7 +627,7 @@ namespace Brivelin.CyCore.V2D
 				}
 				// Neighbour flags are computed only in Cywire mode; the loop below reads them in
 				// both modes.
-				if (cyw)
+				if (cywire)
 					TriangleNeighbours.FindNeighbours(inTriangles);
 
 				foreach (Triangle3 tri3 in inTriangles) 

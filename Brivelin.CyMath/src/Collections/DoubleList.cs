@@ -174,10 +174,9 @@ namespace Brivelin.CyMath.Collections
                 this._data.EnsureCapacity(index + 1);
             }
             this._data.Items[index] = value;
-            Data local1 = this._data;
             // The post-increment returns the slot just written, which is the value IList.Add must
             // report.
-            return local1.Count++;
+            return this._data.Count++;
         }
 
         int IList.Add(object value) => 
@@ -373,11 +372,10 @@ namespace Brivelin.CyMath.Collections
             {
                 throw new ArgumentOutOfRangeException("index", index, "Argument must be less than Count.");
             }
-            Data local1 = this._data;
             // Count is lowered first so that count is both the new length and the index of the
             // last, now vacated, slot.
-            int count = local1.Count - 1;
-            local1.Count = count;
+            int count = this._data.Count - 1;
+            this._data.Count = count;
             double[] items = this._data.Items;
             if (index < count)
             {
@@ -586,8 +584,8 @@ namespace Brivelin.CyMath.Collections
 
         void CheckIsUnique(double value, int index)
         {
-            int num = this.IndexOf(value);
-            if ((num >= 0) && (num != index))
+            int found = this.IndexOf(value);
+            if ((found >= 0) && (found != index))
             {
                 throw new NotSupportedException("Unique collections cannot contain duplicate elements.");
             }
@@ -639,7 +637,7 @@ namespace Brivelin.CyMath.Collections
             {
                 // The array doubles, or starts at 16 when empty, with minimum as the floor, e.g. a
                 // length of 16 and a minimum of 40 gives 40.
-                int capacity = (this.Items.Length == 0) ? 0x10 : (this.Items.Length * 2);
+                int capacity = (this.Items.Length == 0) ? DefaultCapacity : (this.Items.Length * 2);
                 if (capacity < minimum)
                 {
                     capacity = minimum;

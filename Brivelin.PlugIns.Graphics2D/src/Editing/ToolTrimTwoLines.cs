@@ -56,7 +56,7 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
             ToolChooseObject toolChooseObject = new ToolChooseObject(this.document, this.foil, string.Empty);
             foreach (Type supportedTargetType in ToolTrimTwoLines.SupportedTargetTypes)
                 toolChooseObject.DetectionArgs.IncludeTypes.Add(supportedTargetType);
-            this.document.ToolStack.Push((Tool)toolChooseObject, false);
+            this.document.ToolStack.Push(toolChooseObject, false);
         }
 
         public override void OnDataReceived(Tool.Result result)
@@ -67,12 +67,12 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                 if (this.objectToTrim == null)
                 {
                     this.objectToTrim = baseObject;
-                    ToolChooseObject toolChooseObject1 = new ToolChooseObject(this.document, this.foil, string.Empty);
+                    ToolChooseObject targetChooser = new ToolChooseObject(this.document, this.foil, string.Empty);
                     foreach (Type supportedTargetType in ToolTrimTwoLines.SupportedTargetTypes)
-                        toolChooseObject1.DetectionArgs.IncludeTypes.Add(supportedTargetType);
+                        targetChooser.DetectionArgs.IncludeTypes.Add(supportedTargetType);
                     // Both the line to trim and the target are picked with the target types, so
                     // both must be lines.
-                    this.document.ToolStack.Push((Tool)toolChooseObject1, true);
+                    this.document.ToolStack.Push(targetChooser, true);
                 }
                 else if (this.targetObject == null)
                 {
@@ -151,29 +151,29 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
         /// </summary>
         private void Initialize()
         {
-            Type type = this.objectToTrim.GetType();
-            Type type2 = this.targetObject.GetType();
-            bool flag1 = false;
-            bool flag2 = false;
+            Type objectType = this.objectToTrim.GetType();
+            Type targetType = this.targetObject.GetType();
+            bool objectSupported = false;
+            bool targetSupported = false;
             foreach (Type supportedObjectType in ToolTrimTwoLines.SupportedObjectTypes)
             {
-                if (type == supportedObjectType)
+                if (objectType == supportedObjectType)
                 {
-                    flag1 = true;
+                    objectSupported = true;
                     break;
                 }
             }
             foreach (Type supportedTargetType in ToolTrimTwoLines.SupportedTargetTypes)
             {
-                if (type2 == supportedTargetType)
+                if (targetType == supportedTargetType)
                 {
-                    flag2 = true;
+                    targetSupported = true;
                     break;
                 }
             }
-            if (!flag1 || !flag2)
+            if (!objectSupported || !targetSupported)
                 throw new BaseNotSupportedException("Selected object is not supported by the trim tool.");
-            this.cursor = (Cursor)new CursorTrimTwoLines(this);
+            this.cursor = new CursorTrimTwoLines(this);
             this.SetupTrimLine();
         }
 
@@ -253,8 +253,8 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                     // The piece removed from the line to trim is the one whose endpoint lies on
                     // the same side of the target line as the cursor. Switching the cursor to the
                     // other side flips which half is kept.
-                    bool flag = this.targetLine.OnLeftSide(line2.p1);
-                    Line2 line3 = flag && this.onLeftSide || !flag && !this.onLeftSide ? new Line2(line2.p1, intersection.Intersection2) : new Line2(intersection.Intersection2, line2.p2);
+                    bool p1OnLeftSide = this.targetLine.OnLeftSide(line2.p1);
+                    Line2 line3 = p1OnLeftSide && this.onLeftSide || !p1OnLeftSide && !this.onLeftSide ? new Line2(line2.p1, intersection.Intersection2) : new Line2(intersection.Intersection2, line2.p2);
                     cursor.SegmentsToDel.Add(line3);
                 }
                 // The target line's own side test is only needed when the intersection lies within
@@ -263,9 +263,9 @@ namespace Brivelin.PlugIns.Graphics2D.Editing
                     return;
                 // The target line is judged against the line to trim, with the same cursor side
                 // flag, so both deleted pieces follow one cursor position.
-                bool flag1 = line2.OnLeftSide(this.targetLine.p1);
-                Line2 line3_1 = flag1 && this.onLeftSide || !flag1 && !this.onLeftSide ? new Line2(this.targetLine.p1, intersection.Intersection2) : new Line2(intersection.Intersection2, this.targetLine.p2);
-                cursor.SegmentsToDel.Add(line3_1);
+                bool targetP1OnLeftSide = line2.OnLeftSide(this.targetLine.p1);
+                Line2 targetPiece = targetP1OnLeftSide && this.onLeftSide || !targetP1OnLeftSide && !this.onLeftSide ? new Line2(this.targetLine.p1, intersection.Intersection2) : new Line2(intersection.Intersection2, this.targetLine.p2);
+                cursor.SegmentsToDel.Add(targetPiece);
             }
         }
 

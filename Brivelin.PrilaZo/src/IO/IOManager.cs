@@ -104,11 +104,11 @@ namespace Brivelin.PrilaZo.IO
                 IORegistry[CyFileType.Video].WritableFileTypes.Add(new FileTypeDescription(ResourceHelper.GetString("strVideoFileDescription"), ".avi"));
                 
                 // Create default image categories. Useful for commonly searched image categories.
-                FileTypeCategory category = new FileTypeCategory(FileTypeCategoryType.Backgrounds, CyFileType.Image, -1);
-                IOCategories.Add(category);
+                FileTypeCategory backgroundsCategory = new FileTypeCategory(FileTypeCategoryType.Backgrounds, CyFileType.Image, -1);
+                IOCategories.Add(backgroundsCategory);
 
-                FileTypeCategory category2 = new FileTypeCategory(FileTypeCategoryType.NormalMaps, CyFileType.Image, -1);
-                IOCategories.Add(category2);
+                FileTypeCategory normalMapsCategory = new FileTypeCategory(FileTypeCategoryType.NormalMaps, CyFileType.Image, -1);
+                IOCategories.Add(normalMapsCategory);
 
                 initialized = true;
             }
@@ -167,14 +167,14 @@ namespace Brivelin.PrilaZo.IO
         /// <returns>The loader, or null.</returns>
         public static ILoader FindLoaderByExtension(string fileName)
         {
-            ILoader temp = null;
+            ILoader loader = null;
             foreach (IORegister ioReg in IORegistry)
             {
-                temp = ioReg.FindLoaderByExtension(fileName);
-                if (temp != null)
+                loader = ioReg.FindLoaderByExtension(fileName);
+                if (loader != null)
                     break;
             }
-            return temp;
+            return loader;
         }
 
         /// <summary>
@@ -185,14 +185,14 @@ namespace Brivelin.PrilaZo.IO
         /// <returns>The loader, or null.</returns>
         public static ILoader FindLoaderByFilter(IFileTypeDescription filter)
         {
-            ILoader temp = null;
+            ILoader loader = null;
             foreach (IORegister ioReg in IORegistry)
             {
-                temp = ioReg.FindLoaderByFilter(filter);
-                if (temp != null)
+                loader = ioReg.FindLoaderByFilter(filter);
+                if (loader != null)
                     break;
             }
-            return temp;
+            return loader;
         }
 
         /// <summary>
@@ -204,14 +204,14 @@ namespace Brivelin.PrilaZo.IO
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0"), SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
         public static ILoader FindLoaderByFilter(IFileTypeDescriptionList filterList)
         {
-            ILoader temp = null;
+            ILoader loader = null;
             foreach (IORegister ioReg in IORegistry)
             {
-                temp = ioReg.FindLoaderByFilter(filterList);
-                if (temp != null)
+                loader = ioReg.FindLoaderByFilter(filterList);
+                if (loader != null)
                     break;
             }
-            return temp;
+            return loader;
         }
 
         /// <summary>

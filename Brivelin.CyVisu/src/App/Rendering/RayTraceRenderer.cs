@@ -239,7 +239,7 @@ namespace App.Rendering
         /// </summary>
         private class RenderWorker
         {
-            private RayTraceRenderer src;
+            private RayTraceRenderer renderer;
             private int threadID = -1;
             private Ray tempRay = new Ray();
             private Color4 tempColor = new Color4();
@@ -250,12 +250,12 @@ namespace App.Rendering
             /// <summary>
             /// Class constructor.
             /// </summary>
-            /// <param name="src">The renderer this worker renders for.</param>
+            /// <param name="renderer">The renderer this worker renders for.</param>
             /// <param name="threadID">The index of this worker.</param>
-            public RenderWorker(RayTraceRenderer src, int threadID)
+            public RenderWorker(RayTraceRenderer renderer, int threadID)
             {
                 this.threadID = threadID;
-                this.src = src;
+                this.renderer = renderer;
                 // There is one buffer per recursion level 0..5 (MaxTraceLevel is 6), so nested
                 // RenderRecursive calls never overwrite their caller's scratch. Slot 6 is reserved
                 // as RenderPixel's accumulation color.
@@ -269,8 +269,8 @@ namespace App.Rendering
                 // Holds, per light, the index of the triangle that last blocked its shadow ray, or
                 // -1 for none. The length must equal renderLightCount, so PrepareScene has to run
                 // before workers are created.
-                smoothBuffer = new int[src.renderLightCount];
-                for (int i = 0; i < src.renderLightCount; i++)
+                smoothBuffer = new int[renderer.renderLightCount];
+                for (int i = 0; i < renderer.renderLightCount; i++)
                     smoothBuffer[i] = -1;
                 refStack = new RefractionStack();
             }
@@ -283,16 +283,16 @@ namespace App.Rendering
                 int renderTileIndex;
                 int x, y;
 
-                while (src.GetNextTile(out renderTileIndex))
+                while (renderer.GetNextTile(out renderTileIndex))
                 {
-                    RenderTile currentTile = src.resultTiles[renderTileIndex];
+                    RenderTile currentTile = renderer.resultTiles[renderTileIndex];
 
                     for (y = currentTile.y1; y < currentTile.y2; y++)
                     {
                         for (x = currentTile.x1; x < currentTile.x2; x++)
                         {
-                            src.RenderPixel(x, y, tempRay, tempColor, tempColorBuf, tempRayBuf, smoothBuffer, threadID, refStack);
-                            if (src.renderAbort == true)
+                            renderer.RenderPixel(x, y, tempRay, tempColor, tempColorBuf, tempRayBuf, smoothBuffer, threadID, refStack);
+                            if (renderer.renderAbort == true)
                                 return;
                         }
                     }
@@ -2141,14 +2141,14 @@ namespace App.Rendering
                 outputColor.Set(0, 0, 0, 0);
                 int resultDivider = 0;
 
-                int num = aaOffsets.Length;
-                double a = 1e30;
-                double b = 1e30;
-                double c = 1e30;
-                double d = -1e30;
-                double e = -1e30;
-                double f = -1e30;
-                for (int i = 0; i < num; i++)
+                int sampleCount = aaOffsets.Length;
+                double minR = 1e30;
+                double minG = 1e30;
+                double minB = 1e30;
+                double maxR = -1e30;
+                double maxG = -1e30;
+                double maxB = -1e30;
+                for (int i = 0; i < sampleCount; i++)
                 {
                     double ux = x + aaOffsets[i].x;
                     double uy = y + aaOffsets[i].y;
@@ -2166,26 +2166,26 @@ namespace App.Rendering
 
                     if (i < 5 && aoEnabled == false && envRendering == false)
                     {
-                        if (eColor.r < a)
-                            a = eColor.r;
-                        if (eColor.g < b)
-                            b = eColor.g;
-                        if (eColor.b < c)
-                            c = eColor.b;
+                        if (eColor.r < minR)
+                            minR = eColor.r;
+                        if (eColor.g < minG)
+                            minG = eColor.g;
+                        if (eColor.b < minB)
+                            minB = eColor.b;
 
-                        if (eColor.r > d)
-                            d = eColor.r;
-                        if (eColor.g > e)
-                            e = eColor.g;
-                        if (eColor.b > f)
-                            f = eColor.b;
+                        if (eColor.r > maxR)
+                            maxR = eColor.r;
+                        if (eColor.g > maxG)
+                            maxG = eColor.g;
+                        if (eColor.b > maxB)
+                            maxB = eColor.b;
                         if (i == 4)
                         {
-                            double rt1 = d - a;
-                            double rt2 = e - b;
-                            double rt3 = f - c;
-                            double rt4 = 0.075;
-                            if (rt1 < rt4 && rt2 < rt4 && rt3 < rt4)
+                            double rangeR = maxR - minR;
+                            double rangeG = maxG - minG;
+                            double rangeB = maxB - minB;
+                            double maxRange = 0.075;
+                            if (rangeR < maxRange && rangeG < maxRange && rangeB < maxRange)
                             {
                                 // The break skips the increment below, so it counts the fifth
                                 // sample here.

@@ -510,7 +510,7 @@ namespace App.Rendering
           other.Resize(imageWidth, imageHeight);
           other.CopyBackgroundSettingsFrom(this);
           other.AAMode = AntialiasMode.Middle;
-          ((IRenderer)other).Render(theScene, theCamera);
+          other.Render(theScene, theCamera);
           retVal = new Bitmap(other.Target);
           other.LostWindow();
           SceneManager.DisposeRenderer(other);
@@ -1027,6 +1027,10 @@ namespace App.Rendering
 		private IMaterial currentMaterial;
 		private ISceneGraph activeSceneGraph;
 		private int currentFrame;
+		/// <summary>
+		/// Set during the blended pass over the collected transparent nodes: they are drawn then,
+		/// not collected once more.
+		/// </summary>
 		private bool transparentPass;
 
 		private float[] vertexPositions;

@@ -45,9 +45,9 @@ namespace FenviVan.MelvaTix.IxreTia
                 ArrayList list2 = new ArrayList();
                 list = new List<WoodenListStory>();
                 new List<WoodenListPart>();
-                foreach (IBaseObject obj2 in this.roofList)
+                foreach (IBaseObject roofObj in this.roofList)
                 {
-                    BaseRoofShape shape = (BaseRoofShape) obj2;
+                    BaseRoofShape shape = (BaseRoofShape) roofObj;
                     NcTree tree = GetTree(shape, selectedTimbers);
                     // Roofs are numbered by their position in roofList, counting from 1, so the
                     // first roof is labelled with 1.
@@ -64,22 +64,22 @@ namespace FenviVan.MelvaTix.IxreTia
                 }
                 // Distinct Tag strings of the remaining members, kept in first-seen order; each
                 // one later becomes a separate "rest" part.
-                ArrayList list3 = new ArrayList();
-                foreach (IBaseObject obj3 in this.xStoryList)
+                ArrayList tags = new ArrayList();
+                foreach (IBaseObject memberObj in this.xStoryList)
                 {
-                    AECNcNodeElement element = (AECNcNodeElement) obj3;
-                    if (list3.IndexOf(((BaseObject) element).Tag.ToString()) < 0)
+                    AECNcNodeElement element = (AECNcNodeElement) memberObj;
+                    if (tags.IndexOf(((BaseObject) element).Tag.ToString()) < 0)
                     {
-                        list3.Add(((BaseObject) element).Tag.ToString());
+                        tags.Add(((BaseObject) element).Tag.ToString());
                     }
                 }
-                foreach (string str3 in list3)
+                foreach (string tag in tags)
                 {
                     NcTree tc = new NcTree();
-                    foreach (IBaseObject obj4 in this.xStoryList)
+                    foreach (IBaseObject memberObj in this.xStoryList)
                     {
-                        AECNcNodeElement element2 = (AECNcNodeElement) obj4;
-                        if (((BaseObject) element2).Tag.ToString() == str3)
+                        AECNcNodeElement element2 = (AECNcNodeElement) memberObj;
+                        if (((BaseObject) element2).Tag.ToString() == tag)
                         {
                             AddNodeFromWoodenStoryList(tc, element2, selectedTimbers);
                         }
@@ -94,13 +94,13 @@ namespace FenviVan.MelvaTix.IxreTia
                     {
                         string name = ResourceHelper.GetString("strWoodenPartListRest");
                         ((NcBaseObj) ((NcBaseTree) tc).Root).Name = name;
-                        WoodenListPart part2 = new WoodenListPart(name, str3);
+                        WoodenListPart part2 = new WoodenListPart(name, tag);
                         if (tc.CreateSolids(null) != null)
                         {
                             AddPartsListData(tc, part2);
                             // The group's Tag text doubles as the story name, so these parts merge
                             // with roof parts whose story title matches it, ignoring case.
-                            AddPartsListToWoodenStoryList(list, part2, str3);
+                            AddPartsListToWoodenStoryList(list, part2, tag);
                         }
                     }
                 }
@@ -159,12 +159,12 @@ namespace FenviVan.MelvaTix.IxreTia
                         // the beams are renumbered after sorting.
                         beam.position = position;
                         ((PartBaseObj) part2).PosNumber = position;
-                        string str = "";
-                        bool flag = false;
-                        ((NcBaseNode) ((PartBaseObj) part2).NodeRef).Attributes.GetValue("WoodListComment", ref str, ref flag);
-                        if (flag)
+                        string commentText = "";
+                        bool isForCompare = false;
+                        ((NcBaseNode) ((PartBaseObj) part2).NodeRef).Attributes.GetValue("WoodListComment", ref commentText, ref isForCompare);
+                        if (isForCompare)
                         {
-                            beam.comment = str;
+                            beam.comment = commentText;
                         }
                         string materialName = "";
                         // A beam whose node has no Material attribute goes into no material group,
@@ -254,10 +254,10 @@ namespace FenviVan.MelvaTix.IxreTia
             NcTree tc = new NcTree();
             // Takes all descendants of the roof; only AECNcNodeElement children go into the tree.
             BaseObjectCollList list = ((AECElement) shape).FindChildren(null, true);
-            foreach (IBaseObject obj2 in list)
+            foreach (IBaseObject child in list)
             {
-                BaseObject obj3 = (BaseObject) obj2;
-                AECNcNodeElement element = obj3 as AECNcNodeElement;
+                BaseObject childObject = (BaseObject) child;
+                AECNcNodeElement element = childObject as AECNcNodeElement;
                 if (element != null)
                 {
                     if ((selectTimbers != null) && (selectTimbers.IndexOf(element) < 0))

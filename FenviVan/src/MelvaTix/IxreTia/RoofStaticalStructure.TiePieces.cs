@@ -1,6 +1,7 @@
 using Brivelin.CyAEC.Elements.Roof;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Collections;
+using Brivelin.CyNcStruct.NcNodeTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -213,7 +214,7 @@ namespace FenviVan.MelvaTix.IxreTia
                 // flag with no existing trimmer yields nothing for that side.
                 if (replParam.GeometricManuelTop == false && IsAutomaticJoint(trimmerTop))
                 {
-                    tpTrimmerTop = Nc(trimmerJoistString, replNcNode, ray2DTop, trJoProf, 10023);
+                    tpTrimmerTop = CreateBeamNodeOnRay(trimmerJoistString, replNcNode, ray2DTop, trJoProf, AxisTyp.Timber.eTRIMMERJOINT);
                     if (tpTrimmerTop != null)
                     {
                         supplementAttributes(tpTrimmerTop, tpNo, "Top");
@@ -226,7 +227,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 if (replParam.GeometricManuelBtm == false && IsAutomaticJoint(trimmerBtm))
                 {
-                    tpTrimmerBtm = Nc(trimmerJoistString, replNcNode, ray2DBtm, trJoProf, 10023);
+                    tpTrimmerBtm = CreateBeamNodeOnRay(trimmerJoistString, replNcNode, ray2DBtm, trJoProf, AxisTyp.Timber.eTRIMMERJOINT);
                     if (tpTrimmerBtm != null)
                     {
                         supplementAttributes(tpTrimmerBtm, tpNo, "Btm");
@@ -242,7 +243,7 @@ namespace FenviVan.MelvaTix.IxreTia
                     // Left and right pieces use the packing-piece section and type 10022; the top
                     // and bottom trimmers use 10023. The ray may be null here when the reveal was
                     // too narrow.
-                    tpTrimmerLeft = Nc(packingPieceString, replNcNode, ray2DLft, ppProf, 10022);
+                    tpTrimmerLeft = CreateBeamNodeOnRay(packingPieceString, replNcNode, ray2DLft, ppProf, AxisTyp.Timber.ePACKINGPIECE);
                     if (tpTrimmerLeft != null)
                     {
                         supplementAttributes(tpTrimmerLeft, tpNo, "Lft");
@@ -255,7 +256,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 if (replParam.GeometricManuelRgt == false && IsAutomaticJoint(trimmerRight))
                 {
-                    tpTrimmerRight = Nc(packingPieceString, replNcNode, ray2DRgt, ppProf, 10022);
+                    tpTrimmerRight = CreateBeamNodeOnRay(packingPieceString, replNcNode, ray2DRgt, ppProf, AxisTyp.Timber.ePACKINGPIECE);
                     if (tpTrimmerRight != null)
                     {
                         supplementAttributes(tpTrimmerRight, tpNo, "Rgt");
@@ -574,10 +575,10 @@ namespace FenviVan.MelvaTix.IxreTia
             try
             {
                 // Liste der Sparenpaare
-                var s0 = CollectSectionPairs();
-                foreach (RoofStatics.SurfaceGroup s1 in s0)
+                var surfaceGroups = CollectSectionPairs();
+                foreach (RoofStatics.SurfaceGroup surfaceGroup in surfaceGroups)
                 {
-                    var rafterPairs = s1.CreateRafterPairs();
+                    var rafterPairs = surfaceGroup.CreateRafterPairs();
                     if (rafterPairs == null)
                     {
                         continue;
@@ -586,22 +587,22 @@ namespace FenviVan.MelvaTix.IxreTia
                     // second section or one of whose extra sections equals it are handled.
                     if (baseSection != null)
                     {
-                        var pred = s1 as RoofStatics.PairSurfaceGroup;
-                        if (pred == null)
+                        var pairGroup = surfaceGroup as RoofStatics.PairSurfaceGroup;
+                        if (pairGroup == null)
                         {
                             continue;
                         }
-                        bool v = false;
-                        foreach (IBaseObject iv in pred.mExtSections)
+                        bool inExtSections = false;
+                        foreach (IBaseObject extSection in pairGroup.mExtSections)
                         {
-                            var v0 = (FenviVan.MelvaTix.Elements.Roof.BaseRoofSection)iv;
-                            if (v0 != null && v0.Equals(baseSection))
+                            var extRoofSection = (FenviVan.MelvaTix.Elements.Roof.BaseRoofSection)extSection;
+                            if (extRoofSection != null && extRoofSection.Equals(baseSection))
                             {
-                                v = true;
+                                inExtSections = true;
                                 break;
                             }
                         }
-                        if (!pred.mSec1.Equals(baseSection) && !pred.mSec2.Equals(baseSection) && !v)
+                        if (!pairGroup.mSec1.Equals(baseSection) && !pairGroup.mSec2.Equals(baseSection) && !inExtSections)
                         {
                             continue;
                         }
@@ -619,7 +620,7 @@ namespace FenviVan.MelvaTix.IxreTia
                             }
                         } // foreach rafterPairs
                         // erzeuge TiePieceTrimmer am Rand von z.B. Kamineinfassungen
-                        TiePieceCreateHoleVisibility(s1, ref tpAxisListLocal, ref trimmerAxList);
+                        TiePieceCreateHoleVisibility(surfaceGroup, ref tpAxisListLocal, ref trimmerAxList);
                         if (tpAxisListLocal.Count > 0)
                         {
                             tiePieceAxList.AddRange(tpAxisListLocal);

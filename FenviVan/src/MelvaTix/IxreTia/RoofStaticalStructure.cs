@@ -59,8 +59,7 @@ namespace FenviVan.MelvaTix.IxreTia
 
                 Matrix34 mPurAxis = Crease.GetPurAxisMatrix( purlin, crease.CreaseProperties.Data ) * mWorld;
                 RoofStatics.PurlinInfo type = new RoofStatics.PurlinInfo( typ, mPurAxis, purlin, crease, index );
-                RayXYZ ray = new RayXYZ( false, mPurAxis.Origin, mPurAxis.MultNormalNotNormalize( new Vector3( length, 0, 0 ) ), type );
-                return ray;
+                return new RayXYZ( false, mPurAxis.Origin, mPurAxis.MultNormalNotNormalize( new Vector3( length, 0, 0 ) ), type );
         }
 
         RayXYZ GetPlumpLineAxisPurlin( Matrix34 mWorld, CyRoofEdge edge, TemplatePurlin purlin, BaseRoofCrease baseCrease )
@@ -244,7 +243,7 @@ namespace FenviVan.MelvaTix.IxreTia
                         RayXYZ rayRoofEdge = 
                             new RayXYZ(edge1.x,edge1.y, edge2.x-edge1.x, edge2.y-edge1.y);
                         newVector = RayXYZ.InterSectionTwoRays(rayRoofEdge, ray2d, ref lambda1);
-                        if (((Vector3)newVector) != null)
+                        if (newVector != null)
                         {
                             if (lambda1 > -tol && lambda1 < rayRoofEdge.Dir.Length + tol)
                             {

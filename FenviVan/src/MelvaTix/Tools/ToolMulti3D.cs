@@ -59,7 +59,7 @@ namespace FenviVan.MelvaTix.Tools
             try
             {
                 globalRoofSurfaces = new List<CyRoofSurface>();
-                Type typeFromHandle = typeof(BaseDormerShape);
+                Type dormerType = typeof(BaseDormerShape);
                 foreach (IBaseObject item in this.foil.BaseObjectList)
                 {
                     BaseObject baseObject = (BaseObject)item;
@@ -70,8 +70,8 @@ namespace FenviVan.MelvaTix.Tools
                         {
                             // Surfaces under a dormer shape are left out unless withDormers is
                             // set.
-                            object obj = ((AECElement)baseRoofSurface).FindParent(typeFromHandle);
-                            if (obj != null)
+                            object parentDormer = ((AECElement)baseRoofSurface).FindParent(dormerType);
+                            if (parentDormer != null)
                             {
                                 continue;
                             }
@@ -108,11 +108,11 @@ namespace FenviVan.MelvaTix.Tools
                 return true;
             }
             Type type = obj.GetType();
-            foreach (object obj2 in this.typeList)
+            foreach (object listed in this.typeList)
             {
-                Type type2 = obj2 as Type;
+                Type listedType = listed as Type;
                 // Types must match exactly; a subclass of a listed type is rejected.
-                if (type2 != null && type2 == type)
+                if (listedType != null && listedType == type)
                 {
                     return true;
                 }
@@ -190,30 +190,30 @@ namespace FenviVan.MelvaTix.Tools
                 {
                     return null;
                 }
-                double num = tool.Referenceplane.DistanceToPoint(edge.p1);
-                double num2 = tool.Referenceplane.DistanceToPoint(edge.p2);
+                double distP1 = tool.Referenceplane.DistanceToPoint(edge.p1);
+                double distP2 = tool.Referenceplane.DistanceToPoint(edge.p2);
                 // The lift of 0.001 along the plane normal keeps the edge just off the plane
                 // surface.
-                Vector3 vector = tool.Referenceplane.Normal * 0.001;
-                Vector3 v = edge.p1 - tool.Referenceplane.Normal * num;
-                Vector3 v2 = edge.p2 - tool.Referenceplane.Normal * num2;
-                double num3 = tool.Referenceplane.DistanceToPoint(tool.TargetPoint);
-                Vector3 v3 = tool.TargetPoint - tool.Referenceplane.Normal * num3;
+                Vector3 lift = tool.Referenceplane.Normal * 0.001;
+                Vector3 v = edge.p1 - tool.Referenceplane.Normal * distP1;
+                Vector3 v2 = edge.p2 - tool.Referenceplane.Normal * distP2;
+                double distTarget = tool.Referenceplane.DistanceToPoint(tool.TargetPoint);
+                Vector3 v3 = tool.TargetPoint - tool.Referenceplane.Normal * distTarget;
                 // The edge and the target point are first dropped onto the reference plane, and
                 // the target is then projected onto the edge line to find the offset between them.
                 double lambdaPlumb = Vector3.GetLambdaPlumb(v, v2, v3);
                 Vector3 v4 = v + Vector3.Normalize(v2 - v) * lambdaPlumb;
-                Vector3 vector2 = v3 - v4;
-                Vector3 v5 = v + vector2;
-                Vector3 v6 = v2 + vector2;
-                v += vector;
-                v2 += vector;
-                v5 += vector;
-                v6 += vector;
+                Vector3 offset = v3 - v4;
+                Vector3 v5 = v + offset;
+                Vector3 v6 = v2 + offset;
+                v += lift;
+                v2 += lift;
+                v5 += lift;
+                v6 += lift;
                 // With an offset above one millimetre the projected edge itself is returned;
                 // otherwise the copy shifted through the target is returned. Both are lifted 0.001
                 // along the normal.
-                if (vector2.Length > 0.001)
+                if (offset.Length > 0.001)
                 {
                     return new Line3(v, v2);
                 }
@@ -255,11 +255,11 @@ namespace FenviVan.MelvaTix.Tools
             }
             Vector3 v = referencePlaneMatrixInvers.MultPoint(axis.p1);
             Vector3 v2 = referencePlaneMatrixInvers.MultPoint(axis.p2);
-            Vector2 vector = new Vector2(v2 - v);
+            Vector2 planeDelta = new Vector2(v2 - v);
             // The points are flattened onto the plane (z = 0 in plane coordinates) only when the
             // axis has a length within the plane. An axis that runs straight along the normal
             // keeps its z values, so FromTwoPoints still gets two different points.
-            if (vector.Length > 1E-08)
+            if (planeDelta.Length > 1E-08)
             {
                 v.z = 0.0;
                 v2.z = 0.0;
@@ -391,10 +391,10 @@ namespace FenviVan.MelvaTix.Tools
                     // Without a snap, the cursor is carried along the view direction onto the
                     // plane. targetPoint keeps the raw cursor if the ray is parallel to the plane.
                     this.interPoint = this.referencePlane.Intersection(viewRay.origin, viewRay.origin + viewRay.direction);
-                    Vector3 vector = this.referencePlane.Intersection(this.currentPoint, this.currentPoint + viewRay.direction);
-                    if (vector != null)
+                    Vector3 planePoint = this.referencePlane.Intersection(this.currentPoint, this.currentPoint + viewRay.direction);
+                    if (planePoint != null)
                     {
-                        this.targetPoint = vector;
+                        this.targetPoint = planePoint;
                     }
                 }
                 BaseRoofSurface baseRoofSurface = this.currAecElement as BaseRoofSurface;
@@ -411,10 +411,10 @@ namespace FenviVan.MelvaTix.Tools
                     ViewMap2D viewMap2D = viewMap as ViewMap2D;
                     if (viewMap2D != null && this.GlobalRoofSurfaces != null && this.GlobalRoofSurfaces.Count > 0)
                     {
-                        Vector3 zero = new Vector3();
+                        Vector3 rayIntersectionPoint = new Vector3();
                         Point point3 = base.CurrentViewMap.WCtoDC(this.currentPoint);
                         Ray viewRay2 = (base.CurrentViewMap as ViewMapGeo).GetViewRay(point3);
-                        this.currRoofSurface = this.PickRoofSurface(viewRay2, ref zero);
+                        this.currRoofSurface = this.PickRoofSurface(viewRay2, ref rayIntersectionPoint);
                     }
                 }
                 Trace.WriteLine("SetTargetPoint(" + viewMap.ToString() + ")" + this.targetPoint);
@@ -425,15 +425,15 @@ namespace FenviVan.MelvaTix.Tools
             {
                 if (this.GlobalRoofSurfaces != null && this.GlobalRoofSurfaces.Count > 0)
                 {
-                    Vector3 zero2 = new Vector3();
+                    Vector3 rayIntersectionPoint = new Vector3();
                     Point point4 = base.CurrentViewMap.WCtoDC(this.currentPoint);
                     Ray viewRay3 = (base.CurrentViewMap as ViewMapGeo).GetViewRay(point4);
-                    this.currRoofSurface = this.PickRoofSurface(viewRay3, ref zero2);
+                    this.currRoofSurface = this.PickRoofSurface(viewRay3, ref rayIntersectionPoint);
                     // In a 2D view without a plane, the target is the hit on the roof surface
                     // under the cursor, if any.
-                    if (zero2 != null)
+                    if (rayIntersectionPoint != null)
                     {
-                        this.targetPoint.CopyValuesFrom(zero2);
+                        this.targetPoint.CopyValuesFrom(rayIntersectionPoint);
                     }
                 }
                 Trace.WriteLine("SetTargetPoint(ViewMap2D)" + this.targetPoint);
@@ -450,10 +450,10 @@ namespace FenviVan.MelvaTix.Tools
         {
             if (this.GlobalRoofSurfaces != null && this.GlobalRoofSurfaces.Count > 0)
             {
-                Vector3 zero = new Vector3();
+                Vector3 rayIntersectionPoint = new Vector3();
                 Point point = base.CurrentViewMap.WCtoDC(this.currentPoint);
                 Ray viewRay = (base.CurrentViewMap as ViewMapGeo).GetViewRay(point);
-                this.currRoofSurface = this.PickRoofSurface(viewRay, ref zero);
+                this.currRoofSurface = this.PickRoofSurface(viewRay, ref rayIntersectionPoint);
                 if (this.currRoofSurface == null)
                 {
                     Trace.WriteLine("SetTargetPoint_2:currenRoofSurface == null");
@@ -466,30 +466,30 @@ namespace FenviVan.MelvaTix.Tools
             // snapRadius is an out value here, the distance to the nearest hit. It starts at 1e99
             // so any hit wins, and it stays 1e99 when nothing intersects.
             snapRadius = 1E+99;
-            Vector3 vector = null;
+            Vector3 nearest = null;
             foreach (RayXYZ rayXYZ in rayList)
             {
-                Vector3 vector2 = RayXYZ.InterSectionTwoLines(ray, rayXYZ, 0.0001, 1E-05);
-                if (vector2 != null)
+                Vector3 hit = RayXYZ.InterSectionTwoLines(ray, rayXYZ, 0.0001, 1E-05);
+                if (hit != null)
                 {
-                    double distanceTo = currPoint.GetDistanceTo(vector2);
+                    double distanceTo = currPoint.GetDistanceTo(hit);
                     if (distanceTo < snapRadius)
                     {
-                        if (vector == null)
+                        if (nearest == null)
                         {
-                            vector = new Vector3(vector2);
+                            nearest = new Vector3(hit);
                         }
                         else
                         {
                             // The result vector is reused, so the returned object is never one
                             // held by the intersection routine.
-                            vector.CopyValuesFrom(vector2);
+                            nearest.CopyValuesFrom(hit);
                         }
                         snapRadius = distanceTo;
                     }
                 }
             }
-            return vector;
+            return nearest;
         }
 
         public double GetWourldSnapRadius()
@@ -505,25 +505,25 @@ namespace FenviVan.MelvaTix.Tools
                     Point point2 = new Point(point.X + snapRadius, point.Y);
                     Ray viewRay = viewMapGeo.GetViewRay(point);
                     Ray viewRay2 = viewMapGeo.GetViewRay(point2);
-                    double num2 = 0.0;
+                    double lambda = 0.0;
                     // The snap radius in pixels is turned into world units at the cursor's depth.
                     // Two view rays a snap radius apart are taken, the cursor is projected onto
                     // the first, and the gap to the second ray is measured there.
-                    Vector3 vector = Vector3.PlumbPoint(this.currentPoint, viewRay.origin, viewRay.origin + viewRay.direction, ref num2);
-                    Vector3 vector2 = Vector3.PlumbPoint(vector, viewRay2.origin, viewRay2.origin + viewRay2.direction, ref num2);
-                    if (vector2 != null)
+                    Vector3 footOnRay = Vector3.PlumbPoint(this.currentPoint, viewRay.origin, viewRay.origin + viewRay.direction, ref lambda);
+                    Vector3 footOnRay2 = Vector3.PlumbPoint(footOnRay, viewRay2.origin, viewRay2.origin + viewRay2.direction, ref lambda);
+                    if (footOnRay2 != null)
                     {
                         // The lower limit of 0.0005 keeps the radius from going to zero when the
                         // rays meet.
-                        worldRadius = Util.Max(0.0005, vector.GetDistanceTo(vector2));
+                        worldRadius = Util.Max(0.0005, footOnRay.GetDistanceTo(footOnRay2));
                     }
                 }
                 else if (viewMapGeo != null)
                 {
-                    Vector3 vector3 = viewMapGeo.DCtoWC(new Point(0, 0));
+                    Vector3 deviceOrigin = viewMapGeo.DCtoWC(new Point(0, 0));
                     // In 2D views the scale is the same everywhere, so the pixel radius is
                     // measured from the origin of the device.
-                    worldRadius = viewMapGeo.DCtoWC(new Point(snapRadius, 0)).GetDistanceTo(vector3);
+                    worldRadius = viewMapGeo.DCtoWC(new Point(snapRadius, 0)).GetDistanceTo(deviceOrigin);
                 }
                 return worldRadius;
             }
@@ -565,24 +565,24 @@ namespace FenviVan.MelvaTix.Tools
                     // element edge, guides are tried first. A hit counts only within the world
                     // snap radius.
                     BGuide3D guide3D = FindParentObj(this) as BGuide3D;
-                    double num = this.GetWourldSnapRadius();
+                    double worldSnapRadius = this.GetWourldSnapRadius();
                     if (guide3D != null)
                     {
-                        double num2 = 0.0;
+                        double hitDistance = 0.0;
                         RayXYZ ray = this.GuideToRay(guide3D);
-                        Vector3 vector = this.FindNearestIntersection(this.tempElementEdgeList, ray, currPoint, ref num2);
-                        Trace.WriteLine("Cursor auf Guide, distance zu Bauteilkante: " + num2);
-                        if (vector != null && num2 < num)
+                        Vector3 snapPoint = this.FindNearestIntersection(this.tempElementEdgeList, ray, currPoint, ref hitDistance);
+                        Trace.WriteLine("Cursor auf Guide, distance zu Bauteilkante: " + hitDistance);
+                        if (snapPoint != null && hitDistance < worldSnapRadius)
                         {
-                            this.SetCurrentPointCoords(vector);
+                            this.SetCurrentPointCoords(snapPoint);
                             this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
                         }
                         else
                         {
-                            vector = this.FindNearestIntersection(this.tempGuideList, ray, currPoint, ref num2);
-                            if (vector != null && num2 < num)
+                            snapPoint = this.FindNearestIntersection(this.tempGuideList, ray, currPoint, ref hitDistance);
+                            if (snapPoint != null && hitDistance < worldSnapRadius)
                             {
-                                this.SetCurrentPointCoords(vector);
+                                this.SetCurrentPointCoords(snapPoint);
                                 this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
                             }
                         }
@@ -592,22 +592,22 @@ namespace FenviVan.MelvaTix.Tools
                         Line3 snapEdge = this.GetSnapEdge(false);
                         if (snapEdge != null)
                         {
-                            double num3 = 0.0;
+                            double hitDistance = 0.0;
                             RayXYZ ray2 = new RayXYZ(true, snapEdge.p1, snapEdge.p2);
                             Trace.WriteLine("Snapedge: " + snapEdge);
-                            Vector3 vector2 = this.FindNearestIntersection(this.tempGuideList, ray2, currPoint, ref num3);
-                            Trace.WriteLine("Cursor auf Kante, distance zu Hilfsline: " + num3);
-                            if (vector2 != null && num3 < num)
+                            Vector3 snapPoint = this.FindNearestIntersection(this.tempGuideList, ray2, currPoint, ref hitDistance);
+                            Trace.WriteLine("Cursor auf Kante, distance zu Hilfsline: " + hitDistance);
+                            if (snapPoint != null && hitDistance < worldSnapRadius)
                             {
-                                this.SetCurrentPointCoords(vector2);
+                                this.SetCurrentPointCoords(snapPoint);
                                 this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
                             }
                             else
                             {
-                                vector2 = this.FindNearestIntersection(this.tempElementEdgeList, ray2, currPoint, ref num3);
-                                if (vector2 != null && num3 < num)
+                                snapPoint = this.FindNearestIntersection(this.tempElementEdgeList, ray2, currPoint, ref hitDistance);
+                                if (snapPoint != null && hitDistance < worldSnapRadius)
                                 {
-                                    this.SetCurrentPointCoords(vector2);
+                                    this.SetCurrentPointCoords(snapPoint);
                                     this.MultiCursor3D.cursorFlags |= CursorMulti3DFlags.crossWireBox;
                                 }
                             }
@@ -627,8 +627,8 @@ namespace FenviVan.MelvaTix.Tools
             {
                 // An endless guide is stretched 200 units past both ends, so intersections well
                 // outside its drawn points are still found.
-                Vector3 vector = Vector3.Normalize(hg.P2 - hg.P1) * 200.0;
-                return new RayXYZ(true, hg.P1 - vector, hg.P2 + vector);
+                Vector3 stretch = Vector3.Normalize(hg.P2 - hg.P1) * 200.0;
+                return new RayXYZ(true, hg.P1 - stretch, hg.P2 + stretch);
             }
             return new RayXYZ(true, hg.P1, hg.P2);
         }
@@ -675,10 +675,10 @@ namespace FenviVan.MelvaTix.Tools
                 List<RayXYZ> list = new List<RayXYZ>();
                 foreach (Solid solid in element.Solids)
                 {
-                    List<RayXYZ> list2 = this.GetSolidEdges(solid);
-                    if (list2 != null)
+                    List<RayXYZ> solidEdges = this.GetSolidEdges(solid);
+                    if (solidEdges != null)
                     {
-                        list.AddRange(list2);
+                        list.AddRange(solidEdges);
                     }
                 }
                 return list;
@@ -693,33 +693,33 @@ namespace FenviVan.MelvaTix.Tools
         private List<RayXYZ> GetSolidEdges(Solid solid)
         {
             List<RayXYZ> list = new List<RayXYZ>();
-            double num = 0.0;
+            double minDist = 0.0;
             foreach (Poly3Ex poly3Ex in solid.FacesPolys())
             {
                 foreach (Poly3 poly in poly3Ex.Contours)
                 {
                     for (int i = 0; i < poly.Points.Count; i++)
                     {
-                        int num2 = i + 1;
-                        if (num2 >= poly.Points.Count)
+                        int next = i + 1;
+                        if (next >= poly.Points.Count)
                         {
-                            num2 = 0;
+                            next = 0;
                         }
                         // The last point wraps round to index 0 so the closing edge of each
                         // contour is included.
-                        RayXYZ rayXYZ = new RayXYZ(true, poly.Points[i], poly.Points[num2]);
-                        bool flag = false;
+                        RayXYZ rayXYZ = new RayXYZ(true, poly.Points[i], poly.Points[next]);
+                        bool onStoredEdge = false;
                         foreach (RayXYZ rayXYZ2 in list)
                         {
                             // Faces that touch share edges; an edge lying on one already stored
                             // within 0.0001 is skipped. The check is quadratic in the edge count.
-                            if (RayXYZ.LineAboutLine(rayXYZ2, rayXYZ, 0.0001, ref num))
+                            if (RayXYZ.LineAboutLine(rayXYZ2, rayXYZ, 0.0001, ref minDist))
                             {
-                                flag = true;
+                                onStoredEdge = true;
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!onStoredEdge)
                         {
                             list.Add(rayXYZ);
                         }

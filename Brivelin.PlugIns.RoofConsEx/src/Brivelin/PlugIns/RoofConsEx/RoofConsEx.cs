@@ -158,11 +158,11 @@ namespace Brivelin.PlugIns.RoofConsEx
             mIPlugInHost.RegisterBasePropertiesObject(new StandingSeamProperties(typeof(StandingSeamElement), true));
             mIPlugInHost.RegisterBasePropertiesObject(new RoofWindZoneProperties(typeof(RoofWindZoneElement), 0));
 
-            string str = ResourceHelper.GetString("strCategoryRoofConstruction");
+            string roofConstructionCategoryName = ResourceHelper.GetString("strCategoryRoofConstruction");
             // The new categories are placed under the existing roof construction category, which
             // is looked up by its localized name.
-            BaseObjectCategory nCategory3 = Brivelin.CyCore.Application.Categories.FindCategoryByName(str, false);
-            BaseObjectCategory category = new BaseObjectCategory(nCategory3, ResourceHelper.GetString("strCategoryRoofConsEx"), true, true, true);
+            BaseObjectCategory roofConstructionCategory = Brivelin.CyCore.Application.Categories.FindCategoryByName(roofConstructionCategoryName, false);
+            BaseObjectCategory category = new BaseObjectCategory(roofConstructionCategory, ResourceHelper.GetString("strCategoryRoofConsEx"), true, true, true);
             plugInHost.RegisterBaseObjectType(category, typeof(BaseRoofSurface), FenviVan.MelvaTix.ResourceHelper.GetString("strRoofSurfaces"), false);
             plugInHost.RegisterBaseObjectType(category, typeof(BaseRoofShapeEx), FenviVan.MelvaTix.ResourceHelper.GetString("strBaseRoofShapeEx"), true);
             plugInHost.RegisterBaseObjectType(category, typeof(BaseRoofDragg), FenviVan.MelvaTix.ResourceHelper.GetString("strRoofDragg"), true);
@@ -173,18 +173,18 @@ namespace Brivelin.PlugIns.RoofConsEx
             plugInHost.RegisterBaseObjectType(category, typeof(StandingSeamElement), ResourceHelper.GetString("strStandingSeamElements"), true);
             plugInHost.RegisterBaseObjectType(category, typeof(RoofWindZoneElement), ResourceHelper.GetString("strRoofWindZoneElement"), false);
 
-            BaseObjectCategory structureCategory5 = new BaseObjectCategory(nCategory3, ResourceHelper.GetString("strCategoryRoofStructure"), true, true, true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BarBaseElement), ResourceHelper.GetString("strBarBaseElement"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamRafter), ResourceHelper.GetString("strBeamRafter"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamPurlin), ResourceHelper.GetString("strBeamPurlin"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamAngleValley), ResourceHelper.GetString("strBeamAngleValley"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamValleyBoard), ResourceHelper.GetString("strBeamValleyBoard"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamTiePiece), ResourceHelper.GetString("strBeamTiePiece"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamTrimmerJoint), ResourceHelper.GetString("strBeamTrimmerJoint"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamCouplingPurlin), ResourceHelper.GetString("strBeamCouplingPurlin"), true);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BaseBeamArea), ResourceHelper.GetString("strBaseBeamArea"), false);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamCouplingPurlinArea), ResourceHelper.GetString("strBeamCouplingPurlinArea"), false);
-            plugInHost.RegisterBaseObjectType(structureCategory5, typeof(BeamBattens), ResourceHelper.GetString("strBeamBattens"), true);
+            BaseObjectCategory structureCategory = new BaseObjectCategory(roofConstructionCategory, ResourceHelper.GetString("strCategoryRoofStructure"), true, true, true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BarBaseElement), ResourceHelper.GetString("strBarBaseElement"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamRafter), ResourceHelper.GetString("strBeamRafter"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamPurlin), ResourceHelper.GetString("strBeamPurlin"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamAngleValley), ResourceHelper.GetString("strBeamAngleValley"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamValleyBoard), ResourceHelper.GetString("strBeamValleyBoard"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamTiePiece), ResourceHelper.GetString("strBeamTiePiece"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamTrimmerJoint), ResourceHelper.GetString("strBeamTrimmerJoint"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamCouplingPurlin), ResourceHelper.GetString("strBeamCouplingPurlin"), true);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BaseBeamArea), ResourceHelper.GetString("strBaseBeamArea"), false);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamCouplingPurlinArea), ResourceHelper.GetString("strBeamCouplingPurlinArea"), false);
+            plugInHost.RegisterBaseObjectType(structureCategory, typeof(BeamBattens), ResourceHelper.GetString("strBeamBattens"), true);
 
             // category3 and mainCategory hold the same GUID, written once with braces and once
             // without.
@@ -195,11 +195,11 @@ namespace Brivelin.PlugIns.RoofConsEx
 
             //conflate roofs
             Guid guid = new Guid("{75DD70D6-7A5D-455C-87B0-885C2F7B9F3C}");
-            ToolsData data1 = new ToolsData(guid);
-            data1.ToolType = ToolsData.TypeOfTool.Tool;
-            data1.ToolName = ResourceHelper.GetString("strInsertConflateRoofs");
-            data1.ToolTipText = data1.ToolName;
-            data1.ToolImageIndex = tools_bmpIndexConflatRoof;
+            ToolsData toolsConflateRoofs = new ToolsData(guid);
+            toolsConflateRoofs.ToolType = ToolsData.TypeOfTool.Tool;
+            toolsConflateRoofs.ToolName = ResourceHelper.GetString("strInsertConflateRoofs");
+            toolsConflateRoofs.ToolTipText = toolsConflateRoofs.ToolName;
+            toolsConflateRoofs.ToolImageIndex = tools_bmpIndexConflatRoof;
 
             Guid guid1 = new Guid("{80519FF4-E8A5-4DC2-B16A-3D5F62606BD6}");
             ToolsData tools_strHowConflatRoofs = new ToolsData(guid1);
@@ -211,11 +211,11 @@ namespace Brivelin.PlugIns.RoofConsEx
 
             // Sub-tools are added to a list that is created here only if none exists yet. The
             // parent is passed to the host after its sub-tools are filled in.
-            if (data1.SubOrHowTools == null)
-                data1.SubOrHowTools = new ToolsDataList();
-            data1.SubOrHowTools.Add(tools_strHowConflatRoofs);
+            if (toolsConflateRoofs.SubOrHowTools == null)
+                toolsConflateRoofs.SubOrHowTools = new ToolsDataList();
+            toolsConflateRoofs.SubOrHowTools.Add(tools_strHowConflatRoofs);
 
-            mIPlugInHost.CategoryAddTool(mainCategory, tbFile, tools_ImageList, data1);
+            mIPlugInHost.CategoryAddTool(mainCategory, tbFile, tools_ImageList, toolsConflateRoofs);
 
             //the roof verge
             guid = new Guid("{D2326AB6-41AD-4C53-8BB1-D08E488369D2}");
@@ -858,21 +858,21 @@ namespace Brivelin.PlugIns.RoofConsEx
                             hallConsPages.SetDataReference(properties);
                             pageNode.PageNodes.Add(hallConsPages);
 
-                            foreach (CyPageNode node1 in pageNode.PageNodes)
+                            foreach (CyPageNode childNode in pageNode.PageNodes)
                             {
-                                if (node1.DialogPage.ToString() == "Brivelin.PlugIns.RoofConstruction.RoofCladdingPropertiesPage")
+                                if (childNode.DialogPage.ToString() == "Brivelin.PlugIns.RoofConstruction.RoofCladdingPropertiesPage")
                                 {
                                     TrapezProfileCladdingPage CladdingTrapezPropPage = new TrapezProfileCladdingPage();
                                     CladdingTrapezPropPage.SetDataReference(properties);
-                                    node1.PageNodes.Add(CladdingTrapezPropPage);
+                                    childNode.PageNodes.Add(CladdingTrapezPropPage);
 
                                     CorrugatedSheetCladdingPage CladdingCorPropPage = new CorrugatedSheetCladdingPage();
                                     CladdingCorPropPage.SetDataReference(properties);
-                                    node1.PageNodes.Add(CladdingCorPropPage);
+                                    childNode.PageNodes.Add(CladdingCorPropPage);
 
                                     StandingSeamCladdingPage CladdingStandSeamPropPage = new StandingSeamCladdingPage();
                                     CladdingStandSeamPropPage.SetDataReference(properties);
-                                    node1.PageNodes.Add(CladdingStandSeamPropPage);
+                                    childNode.PageNodes.Add(CladdingStandSeamPropPage);
                                     break;
                                 }
                             }
@@ -1037,11 +1037,11 @@ namespace Brivelin.PlugIns.RoofConsEx
                 if(ProfilePageMatching (properties1, node) == true)
                 {
                     tmpProfilePage = node;
-                    foreach (CyPageNode node1 in tmpProfilePage.PageNodes)
+                    foreach (CyPageNode childNode in tmpProfilePage.PageNodes)
                     {
-                        RoofProfilePairPage roofProfilesPage = new RoofProfilePairPage((int)node1.Index);
+                        RoofProfilePairPage roofProfilesPage = new RoofProfilePairPage(childNode.Index);
                         roofProfilesPage.SetDataReference(properties1);
-                        node1.PageNodes.Add(roofProfilesPage);
+                        childNode.PageNodes.Add(roofProfilesPage);
                     }
                     break;
                 }                

@@ -688,10 +688,10 @@ namespace DortaRo.Common.Tools
                 Poly3 poly = polyIN.Clone() as Poly3;
                 poly.Translate(0, 0, levelZ);
 
-                Poly3 poly2 = new Poly3();
+                Poly3 sweptPoly = new Poly3();
                 foreach (Vector3 vec in poly.Points)
                 {
-                    poly2.Points.Add(vec + sweepVec);
+                    sweptPoly.Points.Add(vec + sweepVec);
                 }
 
                 for (int i = 0; i < poly.Points.Count; i++)
@@ -711,8 +711,8 @@ namespace DortaRo.Common.Tools
                     lineCol = new ColoredLine3();
                     if (col != null)
                         lineCol.Color = col;
-                    lineCol.Line.p1.CopyValuesFrom(poly2.Points[i]);
-                    lineCol.Line.p2.CopyValuesFrom(poly2.Points[j]);
+                    lineCol.Line.p1.CopyValuesFrom(sweptPoly.Points[i]);
+                    lineCol.Line.p2.CopyValuesFrom(sweptPoly.Points[j]);
                     lineCol.Endless = false;
                     lineCol.ParentNode = visuObject;
 					visuObject.Lines3D.Add(lineCol);
@@ -721,7 +721,7 @@ namespace DortaRo.Common.Tools
                     if (col != null)
                         lineCol.Color = col;
                     lineCol.Line.p1.CopyValuesFrom(poly.Points[i]);
-                    lineCol.Line.p2.CopyValuesFrom(poly2.Points[i]);
+                    lineCol.Line.p2.CopyValuesFrom(sweptPoly.Points[i]);
                     lineCol.Endless = false;
                     lineCol.ParentNode = visuObject;
 					visuObject.Lines3D.Add(lineCol);
@@ -746,7 +746,7 @@ namespace DortaRo.Common.Tools
                         }
                     }
 
-                    tri = Tesselator.Tesselate(poly2);
+                    tri = Tesselator.Tesselate(sweptPoly);
 
                     if (tri != null)
                     {
@@ -769,12 +769,12 @@ namespace DortaRo.Common.Tools
 
                         nodeRed.AddVertex(poly.Points[i], new Vector2(0, 0));
                         nodeRed.AddVertex(poly.Points[j], new Vector2(1, 0));
-                        nodeRed.AddVertex(poly2.Points[i], new Vector2(0, 1));
+                        nodeRed.AddVertex(sweptPoly.Points[i], new Vector2(0, 1));
                         nodeRed.AddFace();
 
                         nodeRed.AddVertex(poly.Points[j], new Vector2(0, 0));
-                        nodeRed.AddVertex(poly2.Points[j], new Vector2(1, 1));
-                        nodeRed.AddVertex(poly2.Points[i], new Vector2(-1, 0));
+                        nodeRed.AddVertex(sweptPoly.Points[j], new Vector2(1, 1));
+                        nodeRed.AddVertex(sweptPoly.Points[i], new Vector2(-1, 0));
                         nodeRed.AddFace();
                     }
                 }
@@ -1165,8 +1165,8 @@ namespace DortaRo.Common.Tools
         {
             if (theTool.Poly.Points.Count < 1) return;
 
-            Poly3 poly1 = CalcCursorPoly3(theTool, point, 0.001);
-            LocalDrawPolygon3D(poly1, null);
+            Poly3 cursorPoly = CalcCursorPoly3(theTool, point, 0.001);
+            LocalDrawPolygon3D(cursorPoly, null);
         }
 
         /// <summary>
@@ -1179,20 +1179,20 @@ namespace DortaRo.Common.Tools
             Poly3 resPoly = new Poly3();
             if (theTool.Referenceplane != null)
             {
-                Poly2 poly1 = new Poly2();
+                Poly2 uvPoly = new Poly2();
 
                 foreach (Vector3 aPt in theTool.Poly.Points)
                 {
                     // Transforming to plane UV and back drops any height off the plane, so all
                     // points become coplanar for tessellation.
-                    poly1.Points.Add(theTool.ReferenceplaneMatrixInvers.MultPointUV(aPt));
+                    uvPoly.Points.Add(theTool.ReferenceplaneMatrixInvers.MultPointUV(aPt));
                 }
-                poly1.Points.Add(theTool.ReferenceplaneMatrixInvers.MultPointUV(point));
+                uvPoly.Points.Add(theTool.ReferenceplaneMatrixInvers.MultPointUV(point));
 
                 if (theTool.Poly.Points.Count > 2)
-                    poly1.Winding = Util.WindingRule.NonZero;
+                    uvPoly.Winding = Util.WindingRule.NonZero;
 
-                foreach (Vector2 aPt2 in poly1.Points)
+                foreach (Vector2 aPt2 in uvPoly.Points)
                     resPoly.Points.Add(theTool.ReferenceplaneMatrix.MultPoint(aPt2.x, aPt2.y, deltaZ));
             }
             else
@@ -1317,12 +1317,12 @@ namespace DortaRo.Common.Tools
 
             if (theTool.Referenceplane != null)
             {
-                Poly3 poly1 = new Poly3();
+                Poly3 planePoly = new Poly3();
                 foreach (Vector3 aPt in oPoly.Points)
                 {
-                    poly1.Points.Add(theTool.ReferenceplaneMatrix.MultPoint(aPt));
+                    planePoly.Points.Add(theTool.ReferenceplaneMatrix.MultPoint(aPt));
                 }
-                oPoly = poly1;
+                oPoly = planePoly;
             }
 
             LocalDrawPolygon3D(oPoly, null);

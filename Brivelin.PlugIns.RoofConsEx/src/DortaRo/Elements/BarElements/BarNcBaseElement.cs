@@ -18,6 +18,7 @@ namespace DortaRo.Elements.BarElements
     using Brivelin.CyMath.Geo3D;
     using Brivelin.CyNcStruct;
     using Brivelin.CyNcStruct.CAM;
+    using Brivelin.CyNcStruct.NcNodeTypes;
     using Brivelin.CyNcStruct.Solids;
     using Brivelin.CySolid;
     using Brivelin.CySolid.Collections;
@@ -78,13 +79,13 @@ namespace DortaRo.Elements.BarElements
             {
                 return null;
             }
-            foreach (object obj2 in props)
+            foreach (object prop in props)
             {
-                if (!(obj2 is BarNcBaseProperties))
+                if (!(prop is BarNcBaseProperties))
                 {
                     continue;
                 }
-                return (obj2 as BarNcBaseProperties);
+                return (prop as BarNcBaseProperties);
             }
             return null;
         }
@@ -204,9 +205,9 @@ namespace DortaRo.Elements.BarElements
                 // written, no box event fires, and no subtraction of other elements runs.
                 if (this.mExternResultObjs != null)
                 {
-                    foreach (SolidObj obj2 in this.mExternResultObjs)
+                    foreach (SolidObj resultObj in this.mExternResultObjs)
                     {
-                        Solid mCySolid = obj2.mCySolid;
+                        Solid mCySolid = resultObj.mCySolid;
                         base.solids.Add(mCySolid);
                     }
                     return;
@@ -234,12 +235,12 @@ namespace DortaRo.Elements.BarElements
                 // marker, so both, either or neither may be drawn.
                 if (!FlagSet.AnyFlagsSet(this.viewTypeFlags, 1) && (solids != null))
                 {
-                    foreach (SolidObj obj3 in solids)
+                    foreach (SolidObj solidObj in solids)
                     {
-                        Solid item = obj3.mCySolid;
+                        Solid item = solidObj.mCySolid;
                         // Each solid gets the inverse of its placement matrix so textures stay
                         // fixed to the part rather than to world space.
-                        item.TextureMatrixInverted = Matrix34.Invert(obj3.mMatrix);
+                        item.TextureMatrixInverted = Matrix34.Invert(solidObj.mMatrix);
                         base.solids.Add(item);
                     }
                     AECEvents.FireOnCreateBoxElement(this, new AECEventArgs(solids));
@@ -395,31 +396,30 @@ namespace DortaRo.Elements.BarElements
                 return false;
             }
             double distanceTo = refPoint.GetDistanceTo(matrix.Origin);
-            double num2 = refPoint.GetDistanceTo(matrix.MultPointX(boxSize.x));
-            onBegin = distanceTo < num2;
+            double distanceToEnd = refPoint.GetDistanceTo(matrix.MultPointX(boxSize.x));
+            onBegin = distanceTo < distanceToEnd;
             return true;
         }
 
         public override object GetRebuildElement(object sender, TreeMutationReason reason)
         {
-            TreeMutationReason reason2 = reason;
-            return base.GetRebuildElement(sender, reason2);
+            return base.GetRebuildElement(sender, reason);
         }
 
         public Vector3 GetBBoxSize()
         {
             try
             {
-                Vector3 vector = null;
-                Vector3 vector2 = null;
+                Vector3 boxMin = null;
+                Vector3 boxMax = null;
                 Matrix34 matrix = null;
                 NcNode bough = this.Bough;
                 // Only boughs whose type lies in 10000 to 11000 are treated as beams; any other
                 // type, or a failed box query, yields null.
-                if (((bough.Typ >= 0x2710) && (bough.Typ <= 0x2af8)) && bough.BeamGetLocalBox(bough.SolidObject == null, ref vector, ref vector2, ref matrix))
+                if (((bough.Typ >= AxisTyp.eBEGIN) && (bough.Typ <= AxisTyp.eEND)) && bough.BeamGetLocalBox(bough.SolidObject == null, ref boxMin, ref boxMax, ref matrix))
                 {
                     // The size is the difference of the local box corners.
-                    return (vector2 - vector);
+                    return (boxMax - boxMin);
                 }
                 return null;
             }
@@ -446,7 +446,7 @@ namespace DortaRo.Elements.BarElements
                 {
                     // Machining steps are the direct clients with type 0 to 9999, the range just
                     // below the beam types; deeper nodes are not collected.
-                    if ((node.Typ >= 0) && (node.Typ <= 0x270f))
+                    if ((node.Typ >= CNCMachineTyp.eBEGIN) && (node.Typ <= CNCMachineTyp.eEND))
                     {
                         list.Add(node);
                     }
@@ -461,8 +461,7 @@ namespace DortaRo.Elements.BarElements
 
         public override object GetUpdateData(TreeMutationReason reason)
         {
-            TreeMutationReason reason2 = reason;
-            if (reason2 == TreeMutationReason.Destroy)
+            if (reason == TreeMutationReason.Destroy)
             {
                 return null;
             }
@@ -485,9 +484,9 @@ namespace DortaRo.Elements.BarElements
                 {
                     // Manually edited axes are drawn in thin blue in plan and section so they
                     // stand out from computed ones.
-                    bool calledDirectly = this.NcBaseProperties.IsManuel(ComponentManuelFlags.MANUEL_AXIS);
+                    bool manualAxis = this.NcBaseProperties.IsManuel(ComponentManuelFlags.MANUEL_AXIS);
                     LineProperties lp = null;
-                    if (calledDirectly)
+                    if (manualAxis)
                     {
                         lp = new LineProperties(0.25f, Color.RoyalBlue);
                     }
@@ -512,7 +511,7 @@ namespace DortaRo.Elements.BarElements
                 }
                 else if (viewMan is ViewManSection)
                 {
-                    bool calledDirectly = FlagSet.AnyFlagsSet(this.NcBaseProperties.ManuelStatus, (int)ComponentManuelFlags.MANUEL_AXIS);
+                    bool manualAxis = FlagSet.AnyFlagsSet(this.NcBaseProperties.ManuelStatus, (int)ComponentManuelFlags.MANUEL_AXIS);
                     AECEventArgs args = new AECEventArgs(viewMan, eAECEventArgsDescription.LineStyleRequest);
                     // A handler may answer with its own line style through returnedData; only when
                     // none comes back does the manual-axis colour apply.
@@ -525,7 +524,7 @@ namespace DortaRo.Elements.BarElements
                     else
                     {
                         LineProperties lp = null;
-                        if (calledDirectly)
+                        if (manualAxis)
                         {
                             lp = new LineProperties(0.25f, Color.RoyalBlue);
                         }
@@ -607,7 +606,7 @@ namespace DortaRo.Elements.BarElements
                         break;
                     }
                 }
-                return ((properties != null) && FlagSet.AnyFlagsSet((int)properties.ManuelStatus, (int)flag));
+                return ((properties != null) && FlagSet.AnyFlagsSet(properties.ManuelStatus, (int)flag));
             }
             catch
             {

@@ -497,8 +497,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				NcPage page = new NcPage(this.Bough, eRefPageTyp.eMax, true);
 				// The ray runs along the centre of the width at the top face of the maximum page;
 				// the bottom version uses -0.5 of the height instead.
-				RayXYZ r = page.GetRay(0.5 * page.sizeY, 0.5 * page.sizeZ);
-				return r;
+				return page.GetRay(0.5 * page.sizeY, 0.5 * page.sizeZ);
 			}
 			catch (Exception ex)
 			{
@@ -515,8 +514,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			try
 			{
 				NcPage page = new NcPage(this.Bough, eRefPageTyp.eMax, true);
-				RayXYZ r = page.GetRay(0.5 * page.sizeY, -0.5 * page.sizeZ);
-				return r;
+				return page.GetRay(0.5 * page.sizeY, -0.5 * page.sizeZ);
 			}
 			catch (Exception ex)
 			{
@@ -1415,7 +1413,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 			{
 				// If nothing has been set explicitly, the geometrical manual flag decides. Setting
 				// true makes it always true.
-				if (!this.ml)
+				if (!this.manualPossible)
 				{
 					if (IsManuel(ComponentManuelFlags.geometrical))
 					{
@@ -1428,12 +1426,12 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				}
 				else
 				{
-					return this.ml;
+					return this.manualPossible;
 				}
 			}
 			set
 			{
-				this.ml = value;
+				this.manualPossible = value;
 			}
 		}
 
@@ -1607,7 +1605,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 		public int viewTypeFlags;						//0:normal drawing, 1:suppress Node.CreateSolids(), 2:obsolete, 4:draw a sheared measurement line on top
 
 		protected SolidObjCollection mExternResultObjs;
-		internal bool ml = false;
+		internal bool manualPossible = false;
 
 		#endregion
 	}

@@ -214,8 +214,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
         /// <returns></returns>
         public override object CloneUndo()
         {
-            RoofWindZoneElement ehi = CloneWithChildren(null, true, null, true) as RoofWindZoneElement;
-            return ehi;
+            return CloneWithChildren(null, true, null, true) as RoofWindZoneElement;
         }
 
         // clear all result
@@ -420,7 +419,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
 
             Ray rayDock = vmg.GetViewRay(pick);
 
-            string s0 = ResourceHelper.GetString("strRoofWindZone");
+            string zoneName = ResourceHelper.GetString("strRoofWindZone");
 
             string pitch = "";
             // Gets parent crease for pitch
@@ -433,15 +432,15 @@ namespace FenviVan.MelvaTix.Elements.Roof
             }
 
             if (CheckIfPoly2InsideMesh(areaF, rayDock))
-                return s0 + " F" + pitch;
+                return zoneName + " F" + pitch;
             if (CheckIfPoly2InsideMesh(areaG, rayDock))
-                return s0 + " G" + pitch;
+                return zoneName + " G" + pitch;
             if (CheckIfPoly2InsideMesh(areaL, rayDock))
-                return s0 + " L" + pitch;
+                return zoneName + " L" + pitch;
             if (CheckIfPoly2InsideMesh(areaK, rayDock))
-                return s0 + " K" + pitch;
+                return zoneName + " K" + pitch;
 
-            return s0 + " H" + pitch;
+            return zoneName + " H" + pitch;
         }
 
         /// <summary>
@@ -939,8 +938,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                     if (orih != null)
                     {
                         //jackridge dIstance isn't 0 its mean that we have to clip one side on other side
-                        bool right = CheckRightEdge(mainEdge, orih);
-                        if (right)
+                        if (CheckRightEdge(mainEdge, orih))
                         {
                             Line2 jackLine = new Line2(jacklinefrom, jacklineto);
                             Vector2 point1 = new Vector2(orih.x, orih.y);
@@ -971,8 +969,7 @@ namespace FenviVan.MelvaTix.Elements.Roof
                         orih2 = orih1.NextEdge;
                     if (orih2 != null)
                     {
-                        bool left = CheckRightEdge(mainEdge, orih1);
-                        if (left)
+                        if (CheckRightEdge(mainEdge, orih1))
                         {
                             Line2 jackLine1 = new Line2(jacklinefrom, jacklineto);
                             Vector2 point2 = new Vector2(orih2.x, orih2.y);

@@ -231,34 +231,34 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
             {
                 double layerDistance = (section.RoofCreases[0] as Crease).LayerDistance;
                 double projection = (section.RoofCreases[0] as Crease).Projection;
-                Vector2 vector = new Vector2(layerDistance - projection, 4.0);
-                Vector2 vector2 = new Vector2(layerDistance - projection, 0.5);
-                Vector2 vector3 = new Vector2(3.0 + (layerDistance - projection), 0.5);
-                Vector2 vector4 = new Vector2(3.0 + (layerDistance - projection), 4.0);
+                Vector2 topLeft = new Vector2(layerDistance - projection, 4.0);
+                Vector2 bottomLeft = new Vector2(layerDistance - projection, 0.5);
+                Vector2 bottomRight = new Vector2(3.0 + (layerDistance - projection), 0.5);
+                Vector2 topRight = new Vector2(3.0 + (layerDistance - projection), 4.0);
 
                 Poly2 poly3 = new Poly2();
-                poly3.Points.Add(vector);
-                poly3.Points.Add(vector4);
+                poly3.Points.Add(topLeft);
+                poly3.Points.Add(topRight);
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, poly3);
                 this.DrawPoly(poly3, Color.LightGray, false);
                 Poly2 poly4 = new Poly2();
-                poly4.Points.Add(vector2);
-                poly4.Points.Add(vector3);
+                poly4.Points.Add(bottomLeft);
+                poly4.Points.Add(bottomRight);
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, poly4);
                 this.DrawPoly(poly4, Color.LightGray, false);
                 Poly2 p1 = new Poly2();
                 Poly2 p2 = new Poly2();
                 Poly2 p3 = new Poly2();
-                p1.Points.Add(new Vector2(vector4.x, vector4.y + 0.5));
-                p1.Points.Add(new Vector2(vector4.x, vector4.y - 0.5));
+                p1.Points.Add(new Vector2(topRight.x, topRight.y + 0.5));
+                p1.Points.Add(new Vector2(topRight.x, topRight.y - 0.5));
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, p1);
                 this.DrawPrimitive(p1, Color.Red, 1f, PenStyle.Dot, false);
-                p2.Points.Add(new Vector2(vector4.x, (vector4.y + vector3.y) / 2.0 + 0.5));
-                p2.Points.Add(new Vector2(vector4.x, (vector4.y + vector3.y) / 2.0 - 0.5));
+                p2.Points.Add(new Vector2(topRight.x, (topRight.y + bottomRight.y) / 2.0 + 0.5));
+                p2.Points.Add(new Vector2(topRight.x, (topRight.y + bottomRight.y) / 2.0 - 0.5));
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, p2);
                 this.DrawPrimitive(p2, Color.Red, 1f, PenStyle.Dot, false);
-                p3.Points.Add(new Vector2(vector3.x, vector3.y + 0.5));
-                p3.Points.Add(new Vector2(vector3.x, vector3.y - 0.5));
+                p3.Points.Add(new Vector2(bottomRight.x, bottomRight.y + 0.5));
+                p3.Points.Add(new Vector2(bottomRight.x, bottomRight.y - 0.5));
                 PairMath.MirroringHor(section.Mirroring, section.MirrorPosition, p3);
                 this.DrawPrimitive(p3, Color.Red, 1f, PenStyle.Dot, false);
             }
@@ -347,15 +347,14 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     foreach (RoofCrease cro in mSecLeft.RoofCreases)
                     {
                         Crease sparr = (Crease)cro;
-                        Crease buffer = sparr;
 
                         Line2 lina = new Line2(new Vector2(xOffset + offset, 0), new Vector2(xOffset + offset + sparr.SectionWidth, 0.0));
                         PairMath.DrawMeasureLength(sketchDynamic, lina, -0.6 * measureFaktor, false, (sparr.Tag as CyUserDialogPage));
                         offset += sparr.SectionWidth;
 
-                        if (buffer != null)
+                        if (sparr != null)
                         {
-                            this.CreateCreasePitch(buffer, measureFaktor);
+                            this.CreateCreasePitch(sparr, measureFaktor);
                         }
                     }
                 }
@@ -373,17 +372,15 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     {
                         offsetRight = this.mSecRight.CeilingWidth;
                     }
-                    foreach (Crease crease in this.mSecRight.RoofCreases)
+                    foreach (Crease cr in this.mSecRight.RoofCreases)
                     {
-                        Crease cr = crease;
-                        Crease buffer = cr;
                         Line2 line3 = new Line2(new Vector2(offsetRight - cr.SectionWidth, 0.0), new Vector2(offsetRight, 0.0));
                         PairMath.DrawMeasureLength(sketchDynamic, line3, -0.6 * measureFaktor, false, cr.Tag as CyUserDialogPage);
                         offsetRight -= cr.SectionWidth;
 
-                        if (buffer != null)
+                        if (cr != null)
                         {
-                            this.CreateCreasePitch(buffer, measureFaktor);
+                            this.CreateCreasePitch(cr, measureFaktor);
                         }
                     }
                 }
@@ -841,21 +838,21 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     {
                         double angle = angleX;
                         double perpendicularAngle = Util.DegreesToRadians(Util.RadiansToDegrees(angleX) - 90.0);
-                        Line2 line = new Line2(0.0, 0.0, 0.0, 100.0);
-                        Line2 line2 = new Line2(wallDistance, 0.0, wallDistance, 100.0);
-                        Line2 line3 = new Line2(0.0, 0.0, 100.0, 0.0);
-                        Line2 line4 = new Line2(groundDist, suppHeight, groundDist + 100.0 * Util.Cos(angle), suppHeight + 100.0 * Util.Sin(angle));
-                        Line2 line5 = new Line2(groundDist, suppHeight, groundDist + 100.0 * Util.Cos(perpendicularAngle), suppHeight + 100.0 * Util.Sin(perpendicularAngle));
+                        Line2 nearFace = new Line2(0.0, 0.0, 0.0, 100.0);
+                        Line2 farFace = new Line2(wallDistance, 0.0, wallDistance, 100.0);
+                        Line2 ground = new Line2(0.0, 0.0, 100.0, 0.0);
+                        Line2 slopeLine = new Line2(groundDist, suppHeight, groundDist + 100.0 * Util.Cos(angle), suppHeight + 100.0 * Util.Sin(angle));
+                        Line2 perpendicularLine = new Line2(groundDist, suppHeight, groundDist + 100.0 * Util.Cos(perpendicularAngle), suppHeight + 100.0 * Util.Sin(perpendicularAngle));
                         Vector2 intersection = new Vector2();
                         Vector2List Points = new Vector2List();
                         Points.Add(new Vector2(groundDist, suppHeight));
-                        line5.IntersectLine(line2, intersection);
+                        perpendicularLine.IntersectLine(farFace, intersection);
                         Points.Add(new Vector2(intersection));
-                        line2.IntersectLine(line3, intersection);
+                        farFace.IntersectLine(ground, intersection);
                         Points.Add(new Vector2(intersection));
-                        line.IntersectLine(line3, intersection);
+                        nearFace.IntersectLine(ground, intersection);
                         Points.Add(new Vector2(intersection));
-                        line.IntersectLine(line4, intersection);
+                        nearFace.IntersectLine(slopeLine, intersection);
                         Points.Add(new Vector2(intersection));
                         for (int i = 0; i < 5; i++)
                         {
@@ -1085,19 +1082,18 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                 crease.CreaseReference = baseRoofCrease.CreaseProperties.Data.CreaseReference;
 
 
-                Vector2 b = new Vector2();
-                Line2 line = new Line2(baseRoofSection.SectionProperties.Data.ReferenceEdge);
+                Vector2 edgePoint = new Vector2();
+                Line2 referenceLine = new Line2(baseRoofSection.SectionProperties.Data.ReferenceEdge);
 
                 Poly3List surfaces = crease.GetSurfaces();
-                foreach (CyRoofSurface item in surfaces)
+                foreach (CyRoofSurface surface in surfaces)
                 {
-                    foreach (CyRoofEdge item2 in item.Points)
+                    foreach (CyRoofEdge edge in surface.Points)
                     {
-                        CyRoofEdge edge = item2;
-                        b.x = edge.x;
-                        b.y = edge.y;
+                        edgePoint.x = edge.x;
+                        edgePoint.y = edge.y;
 
-                        double distanceTo = line.GetDistanceTo(b);
+                        double distanceTo = referenceLine.GetDistanceTo(edgePoint);
                         if (distanceTo > 0.0 && distanceTo > maxDistance)
                         {
                             maxDistance = distanceTo;
@@ -1237,16 +1233,16 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     // The left rafter line starts at the left layer height and rises at the crease
                     // pitch; 100 units only gives the line a direction for the intersection. With
                     // a pitch of 45 degrees, p2 is about (70.7, 70.7) above a start at height 0.
-                    Line2 line = new Line2();
-                    line.p1.y = crease.LayerHeight;
-                    line.p1.x = leftStartX;
-                    line.p2.x = line.p1.x + 100.0 * Util.Cos(crease.Pitch);
-                    line.p2.y = line.p1.y + 100.0 * Util.Sin(crease.Pitch);
+                    Line2 leftRafterLine = new Line2();
+                    leftRafterLine.p1.y = crease.LayerHeight;
+                    leftRafterLine.p1.x = leftStartX;
+                    leftRafterLine.p2.x = leftRafterLine.p1.x + 100.0 * Util.Cos(crease.Pitch);
+                    leftRafterLine.p2.y = leftRafterLine.p1.y + 100.0 * Util.Sin(crease.Pitch);
                     // For a verge the line is shifted by the overhang so the intersection uses the
                     // outer rafter edge, not the layer line.
                     if (crease.IsVerge)
                     {
-                        line.CreateParallel(-crease.Overhang, line);
+                        leftRafterLine.CreateParallel(-crease.Overhang, leftRafterLine);
                     }
                     // The right rafter starts at the far end of the ceiling width and runs back
                     // towards the left, which is why its x step is subtracted.
@@ -1255,35 +1251,35 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                     {
                         rightStartX -= crease2.LayerDistance;
                     }
-                    Line2 line2 = new Line2();
-                    line2.p1.y = crease2.LayerHeight;
-                    line2.p1.x = rightStartX;
-                    line2.p2.x = line2.p1.x - 100.0 * Util.Cos(crease2.Pitch);
-                    line2.p2.y = line2.p1.y + 100.0 * Util.Sin(crease2.Pitch);
+                    Line2 rightRafterLine = new Line2();
+                    rightRafterLine.p1.y = crease2.LayerHeight;
+                    rightRafterLine.p1.x = rightStartX;
+                    rightRafterLine.p2.x = rightRafterLine.p1.x - 100.0 * Util.Cos(crease2.Pitch);
+                    rightRafterLine.p2.y = rightRafterLine.p1.y + 100.0 * Util.Sin(crease2.Pitch);
                     if (crease2.IsVerge)
                     {
-                        line2.CreateParallel(-crease2.Overhang, line2);
+                        rightRafterLine.CreateParallel(-crease2.Overhang, rightRafterLine);
                     }
-                    Vector2 vector = new Vector2();
-                    line.IntersectLine(line2, vector);
-                    bool flag = false;
-                    intersectionX = vector.x;
+                    Vector2 ridgePoint = new Vector2();
+                    leftRafterLine.IntersectLine(rightRafterLine, ridgePoint);
+                    bool ridgeWithinWidth = false;
+                    intersectionX = ridgePoint.x;
                     // The computed ridge is used only when it falls strictly between both layer
                     // distances and the left section takes its width automatically. Example:
                     // ceiling width 10, layer distances 0.5 each and an intersection at x = 4 give
                     // widths 3.5 and 5.5.
                     if (intersectionX > crease.LayerDistance && intersectionX < ceilingWidth - crease2.LayerDistance && (crease.ParentSection as Section).AutoSectionWidth)
                     {
-                        flag = true;
+                        ridgeWithinWidth = true;
                     }
-                    if (flag)
+                    if (ridgeWithinWidth)
                     {
-                        // This test repeats the flag condition, so inside this block the else
+                        // This test repeats the ridgeWithinWidth condition, so inside this block the else
                         // branch is never reached.
                         if ((crease.ParentSection as Section).AutoSectionWidth)
                         {
-                            crease.SectionWidth = vector.x - crease.LayerDistance;
-                            crease2.SectionWidth = ceilingWidth - vector.x - crease2.LayerDistance;
+                            crease.SectionWidth = ridgePoint.x - crease.LayerDistance;
+                            crease2.SectionWidth = ceilingWidth - ridgePoint.x - crease2.LayerDistance;
                             crease.ComputeHeight();
                             crease2.ComputeHeight();
                         }
@@ -1571,8 +1567,7 @@ namespace FenviVan.MelvaTix.IxreTia.SectionPair
                 Line3 l1 = mSecLeft.ReferenceEdge;
                 Line3 l2 = mDormerParentSection.ReferenceEdge;
                 Vector3 p = l1.PerpendicularPoint(l2.p1);
-                double result = p.GetDistanceTo(l2.p1);
-                return result;
+                return p.GetDistanceTo(l2.p1);
             }
         }
         #endregion
