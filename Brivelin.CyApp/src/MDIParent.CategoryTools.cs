@@ -107,7 +107,7 @@ namespace Brivelin.CyApp
 					if (parentTool.SubOrHowTools == null)
 					{
 						newSubMenu = true;
-						// The flag records that the parent had no children yet. The RoutePlugInToolClick call below
+						// The flag records that the parent had no children yet. The AddPlugInSubTools call below
 						// then builds a new submenu for it instead of extending an existing one.
 						parentTool.SubOrHowTools = new ToolsDataList(1);
 					}

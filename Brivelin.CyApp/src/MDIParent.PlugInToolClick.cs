@@ -394,8 +394,8 @@ namespace Brivelin.CyApp
                     try
                     {
                         subState = BeginToolbarUpdate();
-                        // f() runs before the new children are shown. It presumably clears the
-                        // previous ones, since they are not hidden here as m_shownCategoryTools is above.
+                        // RestoreToolbarVisibilities runs before the new children are shown: it hides the tools
+                        // SetVisibility showed before, so they are not hidden here as m_shownCategoryTools is above.
                         RestoreToolbarVisibilities();
 
                         // reset current visible state

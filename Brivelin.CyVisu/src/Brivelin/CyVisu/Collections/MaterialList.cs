@@ -277,8 +277,8 @@ namespace Brivelin.CyVisu.Collections
 			IMaterial[] copy = list._data.Items;
 			for(i = 0; i < n; i++) { 
 				if(items[i] != null) {
-					// Every non-null element must implement ICloneable or the cast throws; null
-					// slots stay null in the copy.
+					// Every other element is cloned through ICloneable.Clone (IMaterial is an
+					// ICloneable); null slots stay null in the copy.
 					copy[i] = (IMaterial)items[i].Clone();
 				}
 			}
