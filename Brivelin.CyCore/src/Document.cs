@@ -61,7 +61,7 @@ namespace Brivelin.CyCore
 			Calibrate = CreateItem,
 			// Names of the beams and beam tools (FenviVan).
 			Enable = CreateItem, Create = CreateItem, eAdd = CreateItem,
-			// Names of the RoofConsEx plug-in (007 DortaRo)
+			// Names of the RoofConsEx plug-in (DortaRo)
 			undoAndRedo = CreateItem, UndoWithRedoGroup = CreateItem,
 			// Name of the roof construction's panel matrix: the items join the entry the tool opened.
 			UndoIgnoreAdd = CreateItem

@@ -487,11 +487,11 @@ namespace Brivelin.CyCore
         TriggerEvent = InvalidateView, ContentsChanged = RedrawAllObjects, TransferPoint = DrawCursor, Undefined = InvalidateView,
         ToolInit = DrawCursor, MousePos = DrawCursor, Show = InvalidateView, ANY = InvalidateView, VIEWMAN_ADD_OR_REMOVE = RedrawAllObjects,
         changeData = RedrawAllObjects,
-        // Names of the roof elements (026 MelvaTix)
+        // Names of the roof elements (FenviVan.MelvaTix)
         MouseMove = DrawCursor, Other = InvalidateView, ToolAction = DrawCursor,
         // Names of the beams and beam tools (FenviVan).
         None = DrawCursor, InteractiveDrawing = DrawCursor,
-        // Names of the RoofConsEx plug-in (007 DortaRo)
+        // Names of the RoofConsEx plug-in (DortaRo)
         Replace = ReplaceCursor, cursorMoved = ReplaceCursor, EntireDocument = RedrawAllObjects, normalUpdate = InvalidateView,
         // Names of the roof construction's tools: the cursor cleared, the view drawn anew, all objects drawn.
         Clear = ClearCursor, Damage = InvalidateView, eAllRedrawn = RedrawAllObjects, eNone = DrawCursor,

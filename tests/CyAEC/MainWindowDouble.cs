@@ -11,7 +11,7 @@ using Brivelin.CyMath;
 namespace Tests.CyAEC
 {
 	/// <summary>
-	/// Test double of the program's main window (014's MDIParent) as the document manager sees
+	/// Test double of the program's main window (Brivelin.CyApp's MDIParent) as the document manager sees
 	/// it: CreateView opens a hidden 2D view on the document the way MDIParent.CreateView does;
 	/// every other member answers its default.
 	/// </summary>

@@ -303,7 +303,7 @@ namespace Tests.CyApp
 		}
 
 		// A plug-in's tool added to another plug-in's folder on the What toolbar, as the roof
-		// extension's Roof verges and Roof openings join 016's Roof: chosen in the folder's
+		// extension's Roof verges and Roof openings join Brivelin.PlugIns.RoofConstruction's Roof: chosen in the folder's
 		// drop-down it shows its how tools, and the how tool clicked starts; a press on the
 		// folder's main part then starts that how tool again (both stay chosen).
 		[Fact]

@@ -17,7 +17,7 @@ namespace Tests.Cygniture
 {
 	/// <summary>
 	/// "mnuFileExport" writes the chosen stories of the active document as plan files through the
-	/// plug-in's writer; the import (013) reads them back.
+	/// plug-in's writer; the import (Brivelin.PlugIns.CygnitureImport) reads them back.
 	/// </summary>
 	public class CygnitureExportTests : IDisposable
 	{

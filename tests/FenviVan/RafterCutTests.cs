@@ -53,8 +53,8 @@ namespace Tests.FenviVan
 			return new double[] { rafters.Count, length };
 		}
 
-		// A roof window placed as 016's RoofWindowTool does (hung under the crease's roof, then
-		// inserted), and a roof opening as 007's opening tools do (a bough of the crease): the roof
+		// A roof window placed as Brivelin.PlugIns.RoofConstruction's RoofWindowTool does (hung under the crease's roof, then
+		// inserted), and a roof opening as Brivelin.PlugIns.RoofConsEx's opening tools do (a bough of the crease): the roof
 		// is rebuilt at once, its new rafters on the foil in place of the old ones, cut around the
 		// window (trimmers above and below it and along its sides, each with its body) and around
 		// the opening (the kernel cuts it out of the crease's surface).
@@ -157,7 +157,7 @@ namespace Tests.FenviVan
 			Assert.DoesNotContain("CreateReplacementTrimmers", ProgramStart.LoggedSince(logged));
 		}
 
-		// Battens all surfaces (007): a roof surface picked; in the tool's dialog the field of
+		// Battens all surfaces (Brivelin.PlugIns.RoofConsEx): a roof surface picked; in the tool's dialog the field of
 		// Offset z entered before With battens is ticked (no battens in the preview yet: nothing
 		// to measure, it threw), then the battens ticked and OK: the battens are laid as one undo
 		// step (Undo stayed greyed), and Undo takes them off again.

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests.FenviVan
 {
 	/// <summary>
-	/// The purlins of a roof as its wood construction page (016) sets them on each crease: the
+	/// The purlins of a roof as its wood construction page (Brivelin.PlugIns.RoofConstruction) sets them on each crease: the
 	/// common purlin on or off and the height of its underside.
 	/// </summary>
 	public class RoofPurlinTests

@@ -21,7 +21,7 @@ namespace Tests.FenviVan
 {
 	public class RoofShapeTests
 	{
-		// As 016's RoofToolUtil.CreateAndInsertRoof builds and inserts the roof of the roof tools.
+		// As Brivelin.PlugIns.RoofConstruction's RoofToolUtil.CreateAndInsertRoof builds and inserts the roof of the roof tools.
 		private static BaseRoofShape InsertedRoofShape(Document doc, BFoil foil)
 		{
 			BStory story = AECManager.GetStoryFromFoil(doc, foil);
@@ -61,7 +61,7 @@ namespace Tests.FenviVan
 			Assert.True(pos.z > 0.0);
 			Assert.Null(shape.GetRoofCreaseAtPos(new Vector3(20, 20, 0)));
 
-			// As 016's RoofWindowTool places the window on the crease's roof.
+			// As Brivelin.PlugIns.RoofConstruction's RoofWindowTool places the window on the crease's roof.
 			BaseRoofWindow window = new BaseRoofWindow(doc, null, null, Vector3.zeroVector, new object[] { new BaseRoofWindowProperties() }, true);
 			window.SetParentRoofCrease(crease);
 			window.Transformation.Move(pos);
@@ -124,7 +124,7 @@ namespace Tests.FenviVan
 			Assert.Same(foil, first.Foil);
 		}
 	
-		// As the timber list of the roofs (016) reads a roof: its parts as NC nodes, alike ones
+		// As the timber list of the roofs (Brivelin.PlugIns.RoofConstruction) reads a roof: its parts as NC nodes, alike ones
 		// counted once with their number.
 		[Fact]
 		public void TheTimberListOfARoofListsItsRafters()
@@ -146,7 +146,7 @@ namespace Tests.FenviVan
 			Assert.Equal(38, rafters);
 		}
 	
-		// The timber list (016) names each part by its node: the purlins by their templates (the
+		// The timber list (Brivelin.PlugIns.RoofConstruction) names each part by its node: the purlins by their templates (the
 		// common purlins of the creases, the ridge purlin of the sections), none unnamed.
 		[Fact]
 		public void TheTimberListNamesThePurlins()
@@ -161,7 +161,7 @@ namespace Tests.FenviVan
 			Assert.Contains("Ridge purlin", names);
 		}
 
-		// The timber list (016) gathers the roofs of the document by type, the plain ones and the
+		// The timber list (Brivelin.PlugIns.RoofConstruction) gathers the roofs of the document by type, the plain ones and the
 		// extended ones apart: a roof of the extended type is listed once, not under both.
 		[Fact]
 		public void TheTimberListGathersAnExtendedRoofOnce()
@@ -174,7 +174,7 @@ namespace Tests.FenviVan
 			Assert.Single(env.GetObjects(ObjectSearchScope.Document, null, typeof(BaseRoofShapeEx)));
 		}
 
-		// As the battens tool (007) leaves a roof once its dialog is confirmed: the creases ask
+		// As the battens tool (Brivelin.PlugIns.RoofConsEx) leaves a roof once its dialog is confirmed: the creases ask
 		// for battens and the roof is built again; each side gets its battens.
 		[Fact]
 		public void BattensAreLaidOnEachSideThatAsksForThem()
@@ -189,7 +189,7 @@ namespace Tests.FenviVan
 				Assert.Single(((BaseRoofCrease)obj).FindChildren(typeof(BeamBattens), true));
 		}
 
-		// As the battens tool (007, single surface) leaves a roof in the document once its dialog
+		// As the battens tool (Brivelin.PlugIns.RoofConsEx, single surface) leaves a roof in the document once its dialog
 		// is confirmed: the roof's sections are copied onto its structure and its tree is updated;
 		// the roof is built anew, the battens come onto its foil and the rafters stay.
 		[Fact]
@@ -214,7 +214,7 @@ namespace Tests.FenviVan
 			Assert.Same(foil, ((BeamRafter)rafters[0]).Foil);
 		}
 
-		// As 016's roof window and solar panel tools place a copy of their cursor element on the
+		// As Brivelin.PlugIns.RoofConstruction's roof window and solar panel tools place a copy of their cursor element on the
 		// roof: it stands on its crease and its body lies in the slope where it was placed, so the
 		// plan shows it there.
 		[Fact]

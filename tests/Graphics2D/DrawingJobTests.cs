@@ -19,7 +19,7 @@ using Xunit;
 namespace Tests.Graphics2D
 {
 	/// <summary>
-	/// The 2D graphics of the plan as the main window runs them: the drawing and edit tools of 023
+	/// The 2D graphics of the plan as the main window runs them: the drawing and edit tools of Brivelin.PlugIns.Graphics2D
 	/// on the document's tool stack, the selection's modification tools, the property pages and a
 	/// symbol of the catalog dropped onto the plan.
 	/// </summary>

@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests.Quantities
 {
 	/// <summary>
-	/// The quantities pane (034): the quantities it offers, and the areas it draws over the plan
+	/// The quantities pane (Brivelin.PlugIns.Quantities): the quantities it offers, and the areas it draws over the plan
 	/// for the stories checked in it.
 	/// </summary>
 	public class QuantitiesPaneTests

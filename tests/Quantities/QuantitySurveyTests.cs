@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests.Quantities
 {
 	/// <summary>
-	/// The quantity survey (037): the row it lists for an element of the document.
+	/// The quantity survey (Brivelin.PlugIns.QuantitySurvey): the row it lists for an element of the document.
 	/// </summary>
 	public class QuantitySurveyTests
 	{

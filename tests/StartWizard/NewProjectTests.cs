@@ -18,7 +18,7 @@ using Xunit;
 namespace Tests.StartWizard
 {
 	/// <summary>
-	/// The new-project wizard (039): what its contour tool inserts where the user clicks, from the
+	/// The new-project wizard (Brivelin.PlugIns.StartWizard): what its contour tool inserts where the user clicks, from the
 	/// wizard's plan, story and roof data.
 	/// </summary>
 	public class NewProjectTests

@@ -1,6 +1,5 @@
 using System.Text;
 using System.Xml;
-using FenviVan.MelvaTix;
 namespace FenviVan.MelvaTix
 {    
     internal partial class StructuralSteelSectionTable

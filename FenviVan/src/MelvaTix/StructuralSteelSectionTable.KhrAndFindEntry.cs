@@ -3,9 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Xml;
-using FenviVan.MelvaTix;
 using Brivelin.PrilaZo;
-using ResourceHelper = FenviVan.MelvaTix.ResourceHelper;
 
 namespace FenviVan.MelvaTix
 {

@@ -158,7 +158,6 @@ namespace Brivelin.PlugIns.PlanComposition.PlanChild
 
             if (this.View.ViewMap is PlanChildViewMap)
             {
-                // The cast assumes every view manager passed in here is a ViewMapCollList.
                 return viewMan.Contains(this.view.ViewMap);
             }
 
