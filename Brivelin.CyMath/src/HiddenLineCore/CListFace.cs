@@ -9,7 +9,7 @@ namespace Brivelin.CyMath.HiddenLine
     partial class HiddenLineParts
     {
     /// <summary>
-    /// ArrayList of I, compared by reference equality.
+    /// ArrayList of CFace, compared by reference equality.
     /// </summary>
     internal class CListFace : ArrayList
     {
