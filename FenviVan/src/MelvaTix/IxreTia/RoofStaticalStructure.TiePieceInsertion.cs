@@ -120,7 +120,7 @@ namespace FenviVan.MelvaTix.IxreTia
 						if (matchingAxis != null)
 						{
 							axes.Add(axis);
-							global::FenviVan.RoofStatics.TiePieceInfo axisInfo = axis.Tag as global::FenviVan.RoofStatics.TiePieceInfo;
+							RoofStatics.TiePieceInfo axisInfo = axis.Tag as RoofStatics.TiePieceInfo;
 							
 							if (axisInfo != null)
 							{
@@ -166,8 +166,8 @@ namespace FenviVan.MelvaTix.IxreTia
 					
 					if (ncNode != null)
 					{
-						global::FenviVan.RoofStatics.TiePieceInfo rayInfo = ray.Tag as global::FenviVan.RoofStatics.TiePieceInfo;
-						// Assumes every axis tag is a global::FenviVan.RoofStatics.TiePieceInfo. Any other tag throws here and aborts
+						RoofStatics.TiePieceInfo rayInfo = ray.Tag as RoofStatics.TiePieceInfo;
+						// Assumes every axis tag is a TiePieceInfo. Any other tag throws here and aborts
 						// the whole insertion with a null result.
 						BeamTiePiece existingTie = rayInfo.parentTiePice;
 						
@@ -206,14 +206,14 @@ namespace FenviVan.MelvaTix.IxreTia
 							
 							BeamTiePiece tiePiece = new BeamTiePiece(document, properties);
 							tiePiece.CopyMaterialFrom(material);
-							global::FenviVan.RoofStatics.RafterCutInfo planeInfo = rayInfo.cutInfo.mPlane1.Tag as global::FenviVan.RoofStatics.RafterCutInfo;
+							RoofStatics.RafterCutInfo planeInfo = rayInfo.cutInfo.mPlane1.Tag as RoofStatics.RafterCutInfo;
 							
 							// The cut info's first plane is preferred, and the second is used only
-							// if the first carries no global::FenviVan.RoofStatics.RafterCutInfo tag. With neither, the created tie beam
+							// if the first carries no RafterCutInfo tag. With neither, the created tie beam
 							// is never added to the roof.
 							if (planeInfo == null)
 							{
-								planeInfo = rayInfo.cutInfo.mPlane2.Tag as global::FenviVan.RoofStatics.RafterCutInfo;
+								planeInfo = rayInfo.cutInfo.mPlane2.Tag as RoofStatics.RafterCutInfo;
 							}
 							
 							if (planeInfo != null)
@@ -310,7 +310,7 @@ namespace FenviVan.MelvaTix.IxreTia
 					
 					foreach(RayXYZ axis in trimmerAxArray.Rays)
 					{
-						global::FenviVan.RoofStatics.TrimmerCutInfo axisInfo = axis.Tag as global::FenviVan.RoofStatics.TrimmerCutInfo;
+						RoofStatics.TrimmerCutInfo axisInfo = axis.Tag as RoofStatics.TrimmerCutInfo;
 						
 						if (axisInfo != null)
 						{
