@@ -119,12 +119,12 @@ namespace Brivelin.Plugins.Terrain
 			if (!updateDialogData)
 			{
 				numWidth.Value = props.Width;
-				retval = UpdateDialogDataResult.DataChanged;
+				retval = UpdateDialogDataResult.DataUnchanged;
 			}
 			else
 			{
 				props.Width = numWidth.Value;
-				retval = UpdateDialogDataResult.DataUnchanged;
+				retval = UpdateDialogDataResult.DataChanged;
 			}
 
 			updatingDialogData = false;

@@ -464,6 +464,23 @@ namespace Tests.Terrain
 			Assert.Equal(150.0, point.Props.Point.y, 9);
 		}
 
+		// A river's page (Water > River by polyline, its properties) with a width typed: the width
+		// goes into the river's data and marks it changed, as the dialog's preview and Apply need.
+		[Fact]
+		public void AWidthTypedOnTheRiverPageMarksTheRiversDataChanged()
+		{
+			ProgramStart.NewDocument();
+			TerrainElementWaterProperties props = new TerrainElementWaterProperties(false);
+			props.Style = TerrainElementWater.Style.River;
+			using (TerrainElementRiverPropertiesPage page = new TerrainElementRiverPropertiesPage())
+			{
+				page.SetDataReference(props);
+				Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find("numWidth", true)[0], "3");
+			}
+			Assert.Equal(3.0, props.Width, 9);
+			Assert.True(props.Changed);
+		}
+
 		[Fact]
 		public void SurfaceByRectangleIsInsertedIntoThePlanWithItsSolid()
 		{
