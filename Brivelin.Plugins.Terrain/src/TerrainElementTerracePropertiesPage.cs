@@ -114,11 +114,11 @@ namespace Brivelin.Plugins.Terrain
 			// previews and selectors edit the property objects directly.
 			if (!updateDialogData)
 			{
-				retval = UpdateDialogDataResult.DataChanged;
+				retval = UpdateDialogDataResult.DataUnchanged;
 			}
 			else
 			{
-				retval = UpdateDialogDataResult.DataUnchanged;
+				retval = UpdateDialogDataResult.DataChanged;
 			}
 
 			updatingDialogData = false;

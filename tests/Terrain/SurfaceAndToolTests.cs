@@ -481,6 +481,47 @@ namespace Tests.Terrain
 			Assert.True(props.Changed);
 		}
 
+		// A terrace's page with its material's colour picked and OK'd in the colour dialog: the
+		// terrace's data is marked changed, as the dialog's preview and Apply need.
+		[Fact]
+		public void AColourPickedOnTheTerracePageMarksTheTerracesDataChanged()
+		{
+			ProgramStart.NewDocument();
+			TerrainElementTerraceProperties props = new TerrainElementTerraceProperties(true);
+			bool picked = false;
+			System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 200 };
+			user.Tick += delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+					foreach (System.Windows.Forms.Control c in form.Controls)
+						if (!picked && form.Visible && c is System.Windows.Forms.Button && c.Text == "OK")
+						{
+							picked = true;
+							((System.Windows.Forms.Button)c).PerformClick();
+							return;
+						}
+			};
+			using (TerrainElementTerracePropertiesPage page = new TerrainElementTerracePropertiesPage())
+			{
+				page.SetDataReference(props);
+				typeof(TerrainElementTerracePropertiesPage).GetMethod("OnInitDialogPage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(page, new object[] { page, new Brivelin.CyGUI.Base.CyInitDialogEventArgs(props) });
+				user.Start();
+				try
+				{
+					foreach (System.Windows.Forms.Control c in page.Controls.Find("aecMaterialSelector", true)[0].Controls)
+						if (c is System.Windows.Forms.Button)
+							((System.Windows.Forms.Button)c).PerformClick();
+				}
+				finally
+				{
+					user.Dispose();
+				}
+			}
+			Assert.True(picked);
+			Assert.True(props.Changed);
+		}
+
 		[Fact]
 		public void SurfaceByRectangleIsInsertedIntoThePlanWithItsSolid()
 		{
