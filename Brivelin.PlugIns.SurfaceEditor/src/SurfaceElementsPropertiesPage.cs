@@ -204,9 +204,9 @@ namespace Brivelin.PlugIns.SurfaceEditor
 			{
 				element.Rabbet = numRabbetWidth.Value;
 				element.CreateSubElements = chkCreateSubElements.Checked;
-				// The vector order is width, thickness, height as x, y, z. The read-back below
+				// The vector order is width, height, thickness as x, y, z. The read-back below
 				// must keep the same mapping.
-				element.Dimensions = new Vector3(numSubElementWidth.Value, numSubElementThickness.Value, numSubElementHeight.Value);
+				element.Dimensions = new Vector3(numSubElementWidth.Value, numSubElementHeight.Value, numSubElementThickness.Value);
 
 				retResult = UpdateDialogDataResult.UpdatedBaseData;
 
@@ -216,8 +216,8 @@ namespace Brivelin.PlugIns.SurfaceEditor
 				numRabbetWidth.Value = element.Rabbet;
 				chkCreateSubElements.Checked = element.CreateSubElements;
 				numSubElementWidth.Value = element.Dimensions.x;
-				numSubElementThickness.Value = element.Dimensions.y;
-				numSubElementHeight.Value = element.Dimensions.z;
+				numSubElementThickness.Value = element.Dimensions.z;
+				numSubElementHeight.Value = element.Dimensions.y;
 
 				retResult = UpdateDialogDataResult.Initialized;
 			}

@@ -543,6 +543,25 @@ namespace Tests.Terrain
 			Assert.NotEmpty(surface.Solids);
 		}
 
+		// The surface elements page with a thickness and a height typed and OK: the properties
+		// give back each value under its own name.
+		[Fact]
+		public void TheSurfaceElementsPageKeepsTheTypedThicknessAndHeightApart()
+		{
+			ProgramStart.NewDocument();
+			SurfaceElementsProperties props = new SurfaceElementsProperties();
+			using (SurfaceElementsPropertiesPage page = new SurfaceElementsPropertiesPage())
+			{
+				page.SetDataReference(props);
+				Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find("numSubElementThickness", true)[0], "2");
+				Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find("numSubElementHeight", true)[0], "5");
+				typeof(SurfaceElementsPropertiesPage).GetMethod("OnFinishingDialogPage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(page, new object[] { page, new Brivelin.CyGUI.Base.CyFinishDialogEventArgs(System.Windows.Forms.DialogResult.OK) });
+			}
+			Assert.Equal(2.0, props.Thickness, 9);
+			Assert.Equal(5.0, props.Height, 9);
+		}
+
 		[Fact]
 		public void NewDocumentsTerrainHasTheFacesSurfaceOnAPlanePicksInA3DView()
 		{
