@@ -46,14 +46,14 @@ namespace Brivelin.Plugins.Terrain
         }
 
         /// <summary>
-        /// The base tool finishes first. When not aborted, an estate is always created and Erase is
-        /// returned, whatever the base result was.
+        /// The base tool finishes first. When not aborted, an estate is created from a valid outline
+        /// and Erase is returned, whatever the base result was.
         /// </summary>
         public override Result Finish(bool aborted)
         {
             Result result = base.Finish(aborted);
 
-            if (aborted == false)
+            if (aborted == false && this.Poly.IsValid)
             {
                 CreateEstate();
                 return Result.Erase;

@@ -74,7 +74,7 @@ namespace Brivelin.Plugins.Terrain
 		public override Tool.Result Finish(bool aborted)
 		{
 			Tool.Result result = base.Finish(aborted);
-			if (!aborted)
+			if (!aborted && Poly.IsValid)
 			{
 				Insert();
 				return Tool.Result.OK;

@@ -63,12 +63,12 @@ namespace Brivelin.Plugins.Terrain {
     #endregion
 
     /// <summary>
-    /// A finish that is not aborted always creates the element and ends the tool, whatever the base
-    /// returned.
+    /// A finish that is not aborted creates the element from a valid outline and ends the tool,
+    /// whatever the base returned.
     /// </summary>
     public override Tool.Result Finish(bool aborted) {
       Result res = base.Finish(aborted);
-      if (!aborted) {
+      if (!aborted && Poly.IsValid) {
         // finish
         CreateFloor();
         return Tool.Result.End;

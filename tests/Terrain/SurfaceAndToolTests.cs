@@ -429,6 +429,33 @@ namespace Tests.Terrain
 			Assert.Empty(((BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject).Elements);
 		}
 
+		// Terrace, pond, river by polyline and estate by polygon: too few clicks for an outline
+		// and the panel's Finish make none (the outline's duplicate removal threw), and the tool
+		// ends as usual.
+		[Fact]
+		public void AnOutlineFinishedWithTooFewPointsIsNotInserted()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ToolPolygon[] tools =
+			{
+				new TerrainElementTerraceToolPolygon(doc, view.ActiveFoil, "Terrace", null, Tool.ExclusiveMode.Exclusive),
+				new TerrainElementWaterToolPolygon(doc, view.ActiveFoil, "Pond", null, Tool.ExclusiveMode.Exclusive),
+				new TerrainElementRiverToolPolygon(doc, view.ActiveFoil, "River", null, Tool.ExclusiveMode.Exclusive),
+				new EstateToolPolygon(doc, view.ActiveFoil, "Estate", null, Tool.ExclusiveMode.Exclusive),
+			};
+			foreach (ToolPolygon tool in tools)
+			{
+				Click(tool, 0, 0);
+				if (tool.Poly.Closed)
+					Click(tool, 4, 0);
+				Assert.Equal(Tool.Result.Done, tool.Finish(false));
+			}
+			Assert.Empty(((BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject).Elements);
+			foreach (IBaseObject obj in AECManager.GetEnvironment(doc).Terrain.TerrainObject.Foil.BaseObjectList)
+				Assert.IsNotType<BEstate>(obj);
+		}
+
 		// A height point far out in the plan, its dialog (as Height point opens it after the click)
 		// with a height typed and OK: the point gets the height and stays where it was placed.
 		[Fact]
