@@ -1121,6 +1121,11 @@ namespace Brivelin.CyCore.Collections
 				return new ReadOnlyBaseObjectV2DObjectListDictionary(obj._data);
 			}
 
+			public override void Insert(int index, BaseObject key, V2DObjectList value)
+			{
+				throw new NotSupportedException("Read-only collections cannot be modified.");
+			}
+
 			public override void RemoveAt(int index)
 			{
 				throw new NotSupportedException("Read-only collections cannot be modified.");
