@@ -62,6 +62,44 @@ namespace Tests.Converter
 			}
 		}
 
+		// A folder chosen in the tree, Delete in its menu, Yes: that folder is deleted (its bare name
+		// was deleted, relative to the working folder).
+		[Fact]
+		public void DeleteInTheTreeDeletesTheChosenFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "objects" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			EventHandler answer = delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+					if (form.Modal)
+						form.DialogResult = DialogResult.Yes;
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				PathList objectPaths = IOManager.IORegistry[CyFileType.Object].DefaultPaths;
+				objectPaths.Insert(0, new PathListItem(folder));
+				Application.Idle += answer;
+				try
+				{
+					ConvControl control = Open();
+					ToolBar explorer = (ToolBar)typeof(ConvControl).GetField("tbExplorer", Private).GetValue(control);
+					typeof(ConvControl).GetMethod("tbExplorer_ButtonClick", Private).Invoke(control, new object[] { explorer, new ToolBarButtonClickEventArgs(explorer.Buttons[7]) });
+
+					typeof(ConvControl).GetMethod("mnuContextTreeViewDelete_Click", Private).Invoke(control, new object[] { null, EventArgs.Empty });
+
+					Assert.False(Directory.Exists(folder));
+				}
+				finally
+				{
+					Application.Idle -= answer;
+					objectPaths.RemoveAt(0);
+					if (Directory.Exists(folder))
+						Directory.Delete(folder, true);
+				}
+			}
+		}
+
 		// Opened, the tree holds the file system's root with its folders, each with its own
 		// sub-folders, so a folder below the root can be opened from "/".
 		[Fact]
@@ -309,5 +347,6 @@ namespace Tests.Converter
 				}
 			}
 		}
+
 	}
 }

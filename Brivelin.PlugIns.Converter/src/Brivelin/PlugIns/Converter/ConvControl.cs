@@ -1558,15 +1558,16 @@ namespace Brivelin.PlugIns.Converter
 		private void mnuContextTreeViewDelete_Click(object sender, EventArgs e)
 		{
 			string[] directories = new string[1];
-			// When curDir already contains the node's text, the node's text alone is used as the
-			// path. Otherwise it is appended to curDir.
+			// When curDir already contains the node's text, it is the node's own folder (as
+			// selecting the node sets it) and is used as the path, without its trailing
+			// separator. Otherwise the text is appended to curDir.
 			if (this.curDir.IndexOf(this.treeFiles.SelectedNode.Text) == -1)
 			{
 				directories[0] = this.curDir + this.treeFiles.SelectedNode.Text;
 			}
 			else
 			{
-				directories[0] = this.treeFiles.SelectedNode.Text;
+				directories[0] = this.curDir.Remove(this.curDir.Length - 1, 1);
 			}
 			this.fTFileHandler.DeleteFiles(directories, true);
 			ExplorerView(false, string.Empty);
