@@ -181,6 +181,38 @@ namespace Tests.Converter
 			}
 		}
 
+		// The progress dialog on Brivelin binaries (its bundle path): the chosen objects are
+		// written together into the first one (an empty group was written over it).
+		[Fact]
+		public void TheBundleHoldsTheChosenObjects()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "objects" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			string first = Path.Combine(folder, "First.cyg");
+			string second = Path.Combine(folder, "Second.cyg");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg"), first);
+			File.Copy(first, second);
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+				IOManager.UpdateSupportedFileTypes();
+				try
+				{
+					Assembly plugIn = typeof(ConvControl).Assembly;
+					object settings = Activator.CreateInstance(plugIn.GetType("App.Dialogs.BatchSettings"), Private, null, new object[] { false }, null);
+					object choices = Activator.CreateInstance(plugIn.GetType("App.Dialogs.ConversionDialogData"), true);
+					using (Form progress = (Form)Activator.CreateInstance(typeof(ProgressDialog), Private, null, new object[] { new[] { first, second }, false, settings, choices }, null))
+						progress.ShowDialog();
+
+					Assert.Equal(2, Brivelin.CyVisu.Public.SceneManager.LoadSceneNode(first).ChildCount);
+				}
+				finally
+				{
+					Directory.Delete(folder, true);
+				}
+			}
+		}
+
 		// Convert folder and subfolders, "Save in another folder" clicked and the folder browser
 		// cancelled: a click on the folder field opens the browser again.
 		[Fact]

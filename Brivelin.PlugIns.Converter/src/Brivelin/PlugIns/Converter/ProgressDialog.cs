@@ -430,15 +430,20 @@ namespace Brivelin.PlugIns.Converter
 		private void SaveBundle (string[] fileNames)
 		{
 			// Only the first path is used, both for the extension that selects the writer and as
-			// the output target.
+			// the output target; every selected file is first loaded into the scene written.
 			string strExt = Path.GetExtension (fileNames[0]);
+			for (int i=0;i<fileNames.Length;++i)
+			{
+				m_viewScene.AddObject (fileNames[i]);
+			}
 			IGroupNode saveNode = m_viewScene.CreateGroup ();
 			foreach (IWriter writer in IOManager.IORegistry[CyFileType.Models].Writers)
 			{
 				ISceneNodeWriter nodeWriter = (ISceneNodeWriter)writer;
 				if (nodeWriter.SupportedFileTypes.IncludesExtension (strExt))
 				{
-					for (int j=0;j<m_viewScene.Scene.Objects.Count;++j)
+					// Each object added leaves the scene's list, so the list is taken from its end.
+					for (int j=m_viewScene.Scene.Objects.Count-1;j>=0;--j)
 					{
 						saveNode.AddChild (m_viewScene.Scene.Objects[j]);
 					}
