@@ -380,5 +380,25 @@ namespace Tests.Converter
 			}
 		}
 
+		// A diffuse factor stored in the defaults of the Object conversion page is the one the
+		// converter's settings start with (it was set back to 1).
+		[Fact]
+		public void TheStoredDiffuseFactorIsRead()
+		{
+			Type settingsType = typeof(ConvControl).Assembly.GetType("App.Dialogs.BatchSettings");
+			Brivelin.PrilaZo.Configuration.CyConfigOption stored = GlobalConfig.Categories[GlobalConfig.GetCategoryName(Brivelin.PrilaZo.Configuration.CyConfigCategoryType.Defaults, null, 0, settingsType), true].Options["DiffuseFactor", true];
+			stored.Value = 0.5;
+			try
+			{
+				object settings = Activator.CreateInstance(settingsType, Private, null, new object[] { true }, null);
+
+				Assert.Equal(0.5, settingsType.GetProperty("DiffuseFactor").GetValue(settings));
+			}
+			finally
+			{
+				stored.Value = null;
+			}
+		}
+
 	}
 }

@@ -40,13 +40,12 @@ namespace App.Dialogs
                 Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs args1 = new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs();
                 // The category is looked up by a name derived from this instance, so defaults are
                 // only read when a matching category exists; a null category makes ReadDefaults
-                // return false and leaves every field at its initializer.
+                // return false and reads no field.
                 args1.ConfigCategory = Brivelin.PrilaZo.GlobalConfig.Categories[Brivelin.PrilaZo.GlobalConfig.GetCategoryName(CyConfigCategoryType.Defaults, this)];
-                this.ReadDefaults(args1);
-                // This overrides whatever DiffuseFactor value ReadDefaults just loaded, so a
-                // stored diffuse factor never survives construction; any other field keeps its
-                // stored value.
+                // The diffuse factor starts at 1.0 before the defaults are read, so a stored
+                // value replaces it and without one it changes nothing.
                 this.diffuseFactor = 1.0;
+                this.ReadDefaults(args1);
             }
         }
 
