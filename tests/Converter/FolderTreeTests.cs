@@ -314,6 +314,19 @@ namespace Tests.Converter
 			}
 		}
 
+		// Convert textures to objects with "Keep aspect ratio" ticked and no width (its field is
+		// locked then): the height is the one set (it was NaN).
+		[Fact]
+		public void TheHeightWithTheAspectRatioKeptAndNoWidthIsTheOneSet()
+		{
+			object data = Activator.CreateInstance(typeof(ConvControl).Assembly.GetType("App.Dialogs.TexToObjDialogData"), true);
+			data.GetType().GetProperty("Height").SetValue(data, 2.0);
+			data.GetType().GetProperty("Width").SetValue(data, 0.0);
+			data.GetType().GetProperty("UseAspectRatio").SetValue(data, true);
+
+			Assert.Equal(2.0, data.GetType().GetProperty("RealHeight").GetValue(data));
+		}
+
 		// Convert folder, with "Convert the subfolders too", "Keep the folder structure" and
 		// Replace clicked on the page, OK: the object in the subfolder is converted in its place
 		// without asking (the page's choices were dropped: the subfolder skipped, Replace asked).

@@ -89,14 +89,14 @@ namespace App.Dialogs
         {
             get
             {
-                if (!this.keepAspectRatio)
+                // A zero width returns newHeight here too, as the ratio below would be NaN.
+                if (!this.keepAspectRatio || this.newWidth == 0.0)
                 {
                     return this.newHeight;
                 }
 
                 // The ratio is taken from the same two fields it is applied to, so the result
-                // equals newHeight, e.g. 4 / 2 = 2 and 2 * 2 = 4. If newWidth is 0 this yields NaN
-                // for a height of 0, or infinity times zero for other heights, giving NaN.
+                // equals newHeight, e.g. 4 / 2 = 2 and 2 * 2 = 4.
                 double ratio = this.newHeight / this.newWidth;
                 return this.newWidth * ratio;
             }
