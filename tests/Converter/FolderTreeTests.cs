@@ -413,5 +413,27 @@ namespace Tests.Converter
 			}
 		}
 
+		// Object conversion page, Scale factor 2 and Defaults, where no defaults were written yet:
+		// the settings read back have 2 (nothing was written into the options just made).
+		[Fact]
+		public void TheDefaultsWrittenAreReadBack()
+		{
+			string fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Brivelin.PrilaZo.Configuration.CyConfig.DefaultConfigExtension);
+			Type settingsType = typeof(ConvControl).Assembly.GetType("App.Dialogs.BatchSettings");
+			object written = Activator.CreateInstance(settingsType, Private, null, new object[] { false }, null);
+			settingsType.GetProperty("ScaleFactor").SetValue(written, 2.0);
+			try
+			{
+				settingsType.GetMethod("WriteDefaults").Invoke(written, new object[] { new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs(new Brivelin.PrilaZo.Configuration.CyConfig(fileName).Categories["BatchSettings", true]) });
+
+				object read = Activator.CreateInstance(settingsType, Private, null, new object[] { false }, null);
+				settingsType.GetMethod("ReadDefaults").Invoke(read, new object[] { new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs(new Brivelin.PrilaZo.Configuration.CyConfig(fileName).Categories["BatchSettings"]) });
+				Assert.Equal(2.0, settingsType.GetProperty("ScaleFactor").GetValue(read));
+			}
+			finally
+			{
+				File.Delete(fileName);
+			}
+		}
 	}
 }

@@ -351,9 +351,9 @@ namespace App.Dialogs
         }
 
         /// <summary>
-        /// Writes each setting back only where the option exists and already holds a non-null
-        /// value, so an option without a value is never filled here. Returns the result of
-        /// persisting the configuration, or false when there is no category.
+        /// Writes each setting into its option, which the indexer creates where it is missing.
+        /// Returns the result of persisting the configuration, or false when there is no
+        /// category.
         /// </summary>
         public bool WriteDefaults(Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs eventArgs)
         {
@@ -362,114 +362,114 @@ namespace App.Dialogs
             if (category != null)
             {
                 Brivelin.PrilaZo.Configuration.CyConfigOption option = category.Options["PlaceHeight", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     // Stored as int so that the value read back in ReadDefaults unboxes as the
                     // enum.
                     option.Value = (int)this.placeHeight;
                 }
                 option = category.Options["Height", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.height;
                 }
                 option = category.Options["ScaleFactor", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.scaleFactor;
                 }
                 option = category.Options["twoSidedMat", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.twoSidedMat;
                 }
                 option = category.Options["Url", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.companyUrl;
                 }
                 option = category.Options["ShownUrl", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.shownCompanyUrl;
                 }
                 option = category.Options["ProductUrl", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.productUrl;
                 }
                 option = category.Options["ShownProductUrl", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.shownProductUrl;
                 }
                 option = category.Options["DocumentName", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.documentName;
                 }
                 option = category.Options["product", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.product;
                 }
                 option = category.Options["Company", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.company;
                 }
                 option = category.Options["DiffuseFactor", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.diffuseFactor;
                 }
                 option = category.Options["ChangeDiffuseRate", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.changeDiffuseRate;
                 }
                 option = category.Options["SpecularRate", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.specularRate;
                 }
                 option = category.Options["ChangeSpecularRate", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.changeSpecularRate;
                 }
                 option = category.Options["DiffuseRateIfZero", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.diffuseRateIfZero;
                 }
                 option = category.Options["ChangeDiffuseRateIfZero", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.changeDiffuseRateIfZero;
                 }
                 option = category.Options["WeldMaterials", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.weldMaterials;
                 }
                 option = category.Options["ChangeShininess", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.changeShininess;
                 }
                 option = category.Options["Shininess", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.shininess;
                 }
                 option = category.Options["RotationZ", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.rotationZ;
                 }
                 option = category.Options["RotateZ", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.rotateZ;
                 }
