@@ -393,6 +393,35 @@ namespace Tests.RoofConstruction
 			}
 		}
 
+		// As the dormer's dialog shows a page: its data set, then the page loaded from it.
+		private static void Open(Brivelin.CyGUI.Base.CyUserDialogPage page, Brivelin.CyGUI.Base.CyDialogData data)
+		{
+			page.SetDataReference(data);
+			typeof(Brivelin.CyGUI.Base.CyUserDialogPage).GetMethod("OnInitDialogPage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(page, new object[] { page, new Brivelin.CyGUI.Base.CyInitDialogEventArgs(data) });
+		}
+
+		// A dormer's wings page first given properties without sections (as their dormer leaves
+		// them once it has built its sections from them), then a dormer's own: it shows the dormer
+		// as a page given only that dormer does (the failed load had left it refusing every update).
+		[Theory]
+		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerTrianglePage), eDormerTypes.eTriangle, "numGradientLeft")]
+		public void AWingsPageShowsADormerAfterPropertiesWithoutSections(System.Type pageType, eDormerTypes type, string editor)
+		{
+			DormerShapeProperties taken = new DormerShapeProperties(type);
+			taken.Clear();
+			DormerShapeProperties props = new DormerShapeProperties(type);
+			using (Brivelin.CyGUI.Base.CyUserDialogPage fresh = (Brivelin.CyGUI.Base.CyUserDialogPage)System.Activator.CreateInstance(pageType))
+			using (Brivelin.CyGUI.Base.CyUserDialogPage page = (Brivelin.CyGUI.Base.CyUserDialogPage)System.Activator.CreateInstance(pageType))
+			{
+				Open(fresh, props);
+				Assert.ThrowsAny<System.Exception>(() => Open(page, taken));
+				Open(page, props);
+				Assert.Equal(((Brivelin.CyGUI.Controls.NumericEditor)fresh.Controls.Find(editor, true)[0]).Value,
+					((Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find(editor, true)[0]).Value, 9);
+			}
+		}
+
 		private class WallPage : Brivelin.PlugIns.RoofConstruction.Dormers.DormerWallPage
 		{
 			// As the dormer's dialog shows its wall page.

@@ -60,19 +60,25 @@ namespace Brivelin.PlugIns.RoofConstruction.Dormers
 				return UpdateDialogDataResult.Error;
 			}
 			UpdateDialogDataResult result;
-			if (updateDialogData == false)
+			try
 			{
-				editGradientL.Value = _dormer.SecLeft.RoofCreases[0].Pitch;
-				editGradientR.Value = _dormer.SecRight.RoofCreases[0].Pitch;
-				result = UpdateDialogDataResult.FromBase;
+				if (updateDialogData == false)
+				{
+					editGradientL.Value = _dormer.SecLeft.RoofCreases[0].Pitch;
+					editGradientR.Value = _dormer.SecRight.RoofCreases[0].Pitch;
+					result = UpdateDialogDataResult.FromBase;
+				}
+				else
+				{
+					_dormer.SecLeft.RoofCreases[0].Pitch = editGradientL.Value;
+					_dormer.SecRight.RoofCreases[0].Pitch = editGradientR.Value;
+					result = UpdateDialogDataResult.ToBase;
+				}
 			}
-			else
+			finally
 			{
-				_dormer.SecLeft.RoofCreases[0].Pitch = editGradientL.Value;
-				_dormer.SecRight.RoofCreases[0].Pitch = editGradientR.Value;
-				result = UpdateDialogDataResult.ToBase;
+				updatingDialogData = false;
 			}
-			updatingDialogData = false;
 			return result;
 		}
 		private void InitializeComponent()
