@@ -406,6 +406,9 @@ namespace Tests.RoofConstruction
 		// as a page given only that dormer does (the failed load had left it refusing every update).
 		[Theory]
 		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerTrianglePage), eDormerTypes.eTriangle, "numGradientLeft")]
+		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerTrapezPage), eDormerTypes.eTrapezoidal, "numGradient")]
+		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerArcPage), eDormerTypes.eArc, "numHog")]
+		[InlineData(typeof(Brivelin.PlugIns.RoofConstruction.Dormers.DormerEyebrowPage), eDormerTypes.eEyebrow, "numWidth")]
 		public void AWingsPageShowsADormerAfterPropertiesWithoutSections(System.Type pageType, eDormerTypes type, string editor)
 		{
 			DormerShapeProperties taken = new DormerShapeProperties(type);

@@ -55,22 +55,28 @@ namespace Brivelin.PlugIns.RoofConstruction.Dormers
 				return UpdateDialogDataResult.Error;
 			}
 			UpdateDialogDataResult result;
-			if (updateDialogData == false)
+			try
 			{
-				// Only the left side's pitch is shown. On save, the same value is written to both
-				// sides, so a differing right pitch is replaced.
-				editGradient.Value = _dormer.SecLeft.RoofCreases[0].Pitch;
-				chkCappedWing.Checked = _dormer.CappedWing;
-				result = UpdateDialogDataResult.FromBase;
+				if (updateDialogData == false)
+				{
+					// Only the left side's pitch is shown. On save, the same value is written to both
+					// sides, so a differing right pitch is replaced.
+					editGradient.Value = _dormer.SecLeft.RoofCreases[0].Pitch;
+					chkCappedWing.Checked = _dormer.CappedWing;
+					result = UpdateDialogDataResult.FromBase;
+				}
+				else
+				{
+					_dormer.SecLeft.RoofCreases[0].Pitch = editGradient.Value;
+					_dormer.SecRight.RoofCreases[0].Pitch = editGradient.Value;
+					_dormer.CappedWing = chkCappedWing.Checked;
+					result = UpdateDialogDataResult.ToBase;
+				}
 			}
-			else
+			finally
 			{
-				_dormer.SecLeft.RoofCreases[0].Pitch = editGradient.Value;
-				_dormer.SecRight.RoofCreases[0].Pitch = editGradient.Value;
-				_dormer.CappedWing = chkCappedWing.Checked;
-				result = UpdateDialogDataResult.ToBase;
+				updatingDialogData = false;
 			}
-			updatingDialogData = false;
 			return result;
 		}
 		private void InitializeComponent()
