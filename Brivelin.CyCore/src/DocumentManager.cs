@@ -331,7 +331,13 @@ namespace Brivelin.CyCore
                     return failedFiles;
                 }
 
+                // Before any folder was used, the files go to the user's folder, where the save
+                // dialog opens too.
                 string defaultPath = ioReg.DefaultPaths.LastUsedPath;
+                if (string.IsNullOrEmpty(defaultPath))
+                {
+                    defaultPath = ioReg.DefaultPaths.GetUserPath();
+                }
                 string defaultExt = writer.SupportedFileTypes[0].DefaultExtension;
 
                 // Preview generation is switched off on the shared writer before the loop. The

@@ -275,6 +275,31 @@ namespace Tests.CyApp
 			File.Delete(file);
 		}
 
+		// With no folder used yet in this session, the user's documents folder takes the file.
+		[Fact]
+		public void EmergencySaveOfANewDocumentBeforeAnyFolderWasUsedGoesToTheUsersFolder()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			Document doc = Brivelin.CyCore.Application.ActiveDocument;
+			doc.IsModified = true;
+			PathList paths = IOManager.IORegistry[CyFileType.Document].DefaultPaths;
+			paths.LastUsedPath = null;
+
+			var saved = Brivelin.CyCore.Application.DocManager.EmergencySaveAllDocuments();
+
+			string file = saved.Find(f => f != null && f.Contains(doc.DocumentGuid.ToString()));
+			Assert.NotNull(file);
+			try
+			{
+				Assert.StartsWith(paths.GetUserPath(), file);
+				Assert.True(File.Exists(file));
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
 		[Fact]
 		public void SelectedObjectIsDeletedFromTheEditMenuWhichFollowsTheSelection()
 		{
