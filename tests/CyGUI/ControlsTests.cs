@@ -179,6 +179,25 @@ namespace Tests.CyGUI
 		}
 
 		[Fact]
+		public void AFoldersItemsCopiedForANewParentKeepTheirDataAndChildren()
+		{
+			// A folder's list copied under another parent: each copy is the item again, with its
+			// data, its own children and its preview file, not an empty container.
+			StructuredListViewItem oldParent = new StructuredListViewItem();
+			StructuredListViewItem walls = new StructuredListViewItem("walls", false);
+			walls.AddChildItem(new StructuredListViewItem("brick", true));
+			walls.PreviewFile = "walls.dir";
+			oldParent.AddChildItem(walls);
+			StructuredListViewItemList copy = new StructuredListViewItemList(new StructuredListViewItem(), oldParent.Children);
+			StructuredListViewItem item = Assert.Single(copy);
+			Assert.Equal("walls", item.Text);
+			Assert.Equal("walls", item.ItemData);
+			Assert.True(item.HasChildren);
+			Assert.Equal("walls.dir", item.PreviewFile);
+			Assert.False(item.IsRoot);
+		}
+
+		[Fact]
 		public void ListedFolderIsInOrderWhileItsThumbnailsLoad()
 		{
 			// The file dialog sets the path before its list has a window; the thumbnail loader

@@ -32,9 +32,9 @@ namespace Brivelin.CyGUI.Controls
       // clone/copy each list view item
       foreach (StructuredListViewItem itemSrc in source)
       {
-        // ListViewItem.Clone makes a new item whose children, data and preview fields are not set
-        // from the source; only the parent is set here.
-        StructuredListViewItem itemDest = (StructuredListViewItem)itemSrc.Clone();
+        // CreateListViewItem carries the data, children and preview file over; only the parent
+        // is set here.
+        StructuredListViewItem itemDest = itemSrc.CreateListViewItem();
         itemDest.ParentItem = newParentItem;
         this.Add(itemDest);
       }
