@@ -239,8 +239,8 @@ namespace Brivelin.CyGUI
     }
 
     public CyOpenFileDialog(FileTypeDescriptionList fileTypeDescriptionList)
-      : this(CyFileType.Unknown, -1, null,
-      IOManager.IORegistry[CyFileType.Unknown].Loaders,
+      : this(CyFileType.Any, -1, null,
+      null,
       fileTypeDescriptionList)
     {
     }

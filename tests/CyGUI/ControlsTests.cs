@@ -263,6 +263,26 @@ namespace Tests.CyGUI
 			}
 		}
 
+		private class DescribedOpenDialog : CyOpenFileDialog
+		{
+			public DescribedOpenDialog(FileTypeDescriptionList types) : base(types) { }
+			public ComboBox Filters { get { return cboFilter; } }
+		}
+
+		[Fact]
+		public void AnOpenDialogMadeForAListOfFileTypesFiltersByThem()
+		{
+			// The converter's document chooser, made for PDF files: its first filter is PDF.
+			Tests.CyAEC.ProgramStart.Run();
+			FileTypeDescriptionList types = new FileTypeDescriptionList();
+			types.Add(new FileTypeDescription("PDF", ".pdf"));
+			using (DescribedOpenDialog dialog = new DescribedOpenDialog(types))
+			{
+				Assert.Same(types[0], ((FileFilterComboItem)dialog.Filters.Items[0]).FileType);
+				Assert.Equal(2, dialog.Filters.Items.Count);
+			}
+		}
+
 		[Fact]
 		public void TheFirstTextureSizeChangeInAFolderIsWrittenToItsImages()
 		{
