@@ -62,6 +62,44 @@ namespace Tests.Converter
 			}
 		}
 
+		// A folder chosen in the tree, Delete in its menu, Yes: that folder is deleted (its bare name
+		// was deleted, relative to the working folder).
+		[Fact]
+		public void DeleteInTheTreeDeletesTheChosenFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "objects" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			EventHandler answer = delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+					if (form.Modal)
+						form.DialogResult = DialogResult.Yes;
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				PathList objectPaths = IOManager.IORegistry[CyFileType.Object].DefaultPaths;
+				objectPaths.Insert(0, new PathListItem(folder));
+				Application.Idle += answer;
+				try
+				{
+					ConvControl control = Open();
+					ToolBar explorer = (ToolBar)typeof(ConvControl).GetField("tbExplorer", Private).GetValue(control);
+					typeof(ConvControl).GetMethod("tbExplorer_ButtonClick", Private).Invoke(control, new object[] { explorer, new ToolBarButtonClickEventArgs(explorer.Buttons[7]) });
+
+					typeof(ConvControl).GetMethod("mnuContextTreeViewDelete_Click", Private).Invoke(control, new object[] { null, EventArgs.Empty });
+
+					Assert.False(Directory.Exists(folder));
+				}
+				finally
+				{
+					Application.Idle -= answer;
+					objectPaths.RemoveAt(0);
+					if (Directory.Exists(folder))
+						Directory.Delete(folder, true);
+				}
+			}
+		}
+
 		// Opened, the tree holds the file system's root with its folders, each with its own
 		// sub-folders, so a folder below the root can be opened from "/".
 		[Fact]
@@ -138,6 +176,38 @@ namespace Tests.Converter
 				{
 					Application.Idle -= answer;
 					objectPaths.RemoveAt(0);
+					Directory.Delete(folder, true);
+				}
+			}
+		}
+
+		// The progress dialog on Brivelin binaries (its bundle path): the chosen objects are
+		// written together into the first one (an empty group was written over it).
+		[Fact]
+		public void TheBundleHoldsTheChosenObjects()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "objects" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			string first = Path.Combine(folder, "First.cyg");
+			string second = Path.Combine(folder, "Second.cyg");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg"), first);
+			File.Copy(first, second);
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+				IOManager.UpdateSupportedFileTypes();
+				try
+				{
+					Assembly plugIn = typeof(ConvControl).Assembly;
+					object settings = Activator.CreateInstance(plugIn.GetType("App.Dialogs.BatchSettings"), Private, null, new object[] { false }, null);
+					object choices = Activator.CreateInstance(plugIn.GetType("App.Dialogs.ConversionDialogData"), true);
+					using (Form progress = (Form)Activator.CreateInstance(typeof(ProgressDialog), Private, null, new object[] { new[] { first, second }, false, settings, choices }, null))
+						progress.ShowDialog();
+
+					Assert.Equal(2, Brivelin.CyVisu.Public.SceneManager.LoadSceneNode(first).ChildCount);
+				}
+				finally
+				{
 					Directory.Delete(folder, true);
 				}
 			}
@@ -244,6 +314,19 @@ namespace Tests.Converter
 			}
 		}
 
+		// Convert textures to objects with "Keep aspect ratio" ticked and no width (its field is
+		// locked then): the height is the one set (it was NaN).
+		[Fact]
+		public void TheHeightWithTheAspectRatioKeptAndNoWidthIsTheOneSet()
+		{
+			object data = Activator.CreateInstance(typeof(ConvControl).Assembly.GetType("App.Dialogs.TexToObjDialogData"), true);
+			data.GetType().GetProperty("Height").SetValue(data, 2.0);
+			data.GetType().GetProperty("Width").SetValue(data, 0.0);
+			data.GetType().GetProperty("UseAspectRatio").SetValue(data, true);
+
+			Assert.Equal(2.0, data.GetType().GetProperty("RealHeight").GetValue(data));
+		}
+
 		// Convert folder, with "Convert the subfolders too", "Keep the folder structure" and
 		// Replace clicked on the page, OK: the object in the subfolder is converted in its place
 		// without asking (the page's choices were dropped: the subfolder skipped, Replace asked).
@@ -307,6 +390,49 @@ namespace Tests.Converter
 					objectPaths.RemoveAt(0);
 					Directory.Delete(folder, true);
 				}
+			}
+		}
+
+		// A diffuse factor stored in the defaults of the Object conversion page is the one the
+		// converter's settings start with (it was set back to 1).
+		[Fact]
+		public void TheStoredDiffuseFactorIsRead()
+		{
+			Type settingsType = typeof(ConvControl).Assembly.GetType("App.Dialogs.BatchSettings");
+			Brivelin.PrilaZo.Configuration.CyConfigOption stored = GlobalConfig.Categories[GlobalConfig.GetCategoryName(Brivelin.PrilaZo.Configuration.CyConfigCategoryType.Defaults, null, 0, settingsType), true].Options["DiffuseFactor", true];
+			stored.Value = 0.5;
+			try
+			{
+				object settings = Activator.CreateInstance(settingsType, Private, null, new object[] { true }, null);
+
+				Assert.Equal(0.5, settingsType.GetProperty("DiffuseFactor").GetValue(settings));
+			}
+			finally
+			{
+				stored.Value = null;
+			}
+		}
+
+		// Object conversion page, Scale factor 2 and Defaults, where no defaults were written yet:
+		// the settings read back have 2 (nothing was written into the options just made).
+		[Fact]
+		public void TheDefaultsWrittenAreReadBack()
+		{
+			string fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Brivelin.PrilaZo.Configuration.CyConfig.DefaultConfigExtension);
+			Type settingsType = typeof(ConvControl).Assembly.GetType("App.Dialogs.BatchSettings");
+			object written = Activator.CreateInstance(settingsType, Private, null, new object[] { false }, null);
+			settingsType.GetProperty("ScaleFactor").SetValue(written, 2.0);
+			try
+			{
+				settingsType.GetMethod("WriteDefaults").Invoke(written, new object[] { new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs(new Brivelin.PrilaZo.Configuration.CyConfig(fileName).Categories["BatchSettings", true]) });
+
+				object read = Activator.CreateInstance(settingsType, Private, null, new object[] { false }, null);
+				settingsType.GetMethod("ReadDefaults").Invoke(read, new object[] { new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs(new Brivelin.PrilaZo.Configuration.CyConfig(fileName).Categories["BatchSettings"]) });
+				Assert.Equal(2.0, settingsType.GetProperty("ScaleFactor").GetValue(read));
+			}
+			finally
+			{
+				File.Delete(fileName);
 			}
 		}
 	}

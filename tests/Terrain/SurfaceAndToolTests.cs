@@ -429,6 +429,33 @@ namespace Tests.Terrain
 			Assert.Empty(((BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject).Elements);
 		}
 
+		// Terrace, pond, river by polyline and estate by polygon: too few clicks for an outline
+		// and the panel's Finish make none (the outline's duplicate removal threw), and the tool
+		// ends as usual.
+		[Fact]
+		public void AnOutlineFinishedWithTooFewPointsIsNotInserted()
+		{
+			IView view = NewPlan();
+			Document doc = view.Document;
+			ToolPolygon[] tools =
+			{
+				new TerrainElementTerraceToolPolygon(doc, view.ActiveFoil, "Terrace", null, Tool.ExclusiveMode.Exclusive),
+				new TerrainElementWaterToolPolygon(doc, view.ActiveFoil, "Pond", null, Tool.ExclusiveMode.Exclusive),
+				new TerrainElementRiverToolPolygon(doc, view.ActiveFoil, "River", null, Tool.ExclusiveMode.Exclusive),
+				new EstateToolPolygon(doc, view.ActiveFoil, "Estate", null, Tool.ExclusiveMode.Exclusive),
+			};
+			foreach (ToolPolygon tool in tools)
+			{
+				Click(tool, 0, 0);
+				if (tool.Poly.Closed)
+					Click(tool, 4, 0);
+				Assert.Equal(Tool.Result.Done, tool.Finish(false));
+			}
+			Assert.Empty(((BTerrain)AECManager.GetEnvironment(doc).Terrain.TerrainObject).Elements);
+			foreach (IBaseObject obj in AECManager.GetEnvironment(doc).Terrain.TerrainObject.Foil.BaseObjectList)
+				Assert.IsNotType<BEstate>(obj);
+		}
+
 		// A height point far out in the plan, its dialog (as Height point opens it after the click)
 		// with a height typed and OK: the point gets the height and stays where it was placed.
 		[Fact]
@@ -464,6 +491,64 @@ namespace Tests.Terrain
 			Assert.Equal(150.0, point.Props.Point.y, 9);
 		}
 
+		// A river's page (Water > River by polyline, its properties) with a width typed: the width
+		// goes into the river's data and marks it changed, as the dialog's preview and Apply need.
+		[Fact]
+		public void AWidthTypedOnTheRiverPageMarksTheRiversDataChanged()
+		{
+			ProgramStart.NewDocument();
+			TerrainElementWaterProperties props = new TerrainElementWaterProperties(false);
+			props.Style = TerrainElementWater.Style.River;
+			using (TerrainElementRiverPropertiesPage page = new TerrainElementRiverPropertiesPage())
+			{
+				page.SetDataReference(props);
+				Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find("numWidth", true)[0], "3");
+			}
+			Assert.Equal(3.0, props.Width, 9);
+			Assert.True(props.Changed);
+		}
+
+		// A terrace's page with its material's colour picked and OK'd in the colour dialog: the
+		// terrace's data is marked changed, as the dialog's preview and Apply need.
+		[Fact]
+		public void AColourPickedOnTheTerracePageMarksTheTerracesDataChanged()
+		{
+			ProgramStart.NewDocument();
+			TerrainElementTerraceProperties props = new TerrainElementTerraceProperties(true);
+			bool picked = false;
+			System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 200 };
+			user.Tick += delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+					foreach (System.Windows.Forms.Control c in form.Controls)
+						if (!picked && form.Visible && c is System.Windows.Forms.Button && c.Text == "OK")
+						{
+							picked = true;
+							((System.Windows.Forms.Button)c).PerformClick();
+							return;
+						}
+			};
+			using (TerrainElementTerracePropertiesPage page = new TerrainElementTerracePropertiesPage())
+			{
+				page.SetDataReference(props);
+				typeof(TerrainElementTerracePropertiesPage).GetMethod("OnInitDialogPage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(page, new object[] { page, new Brivelin.CyGUI.Base.CyInitDialogEventArgs(props) });
+				user.Start();
+				try
+				{
+					foreach (System.Windows.Forms.Control c in page.Controls.Find("aecMaterialSelector", true)[0].Controls)
+						if (c is System.Windows.Forms.Button)
+							((System.Windows.Forms.Button)c).PerformClick();
+				}
+				finally
+				{
+					user.Dispose();
+				}
+			}
+			Assert.True(picked);
+			Assert.True(props.Changed);
+		}
+
 		[Fact]
 		public void SurfaceByRectangleIsInsertedIntoThePlanWithItsSolid()
 		{
@@ -483,6 +568,25 @@ namespace Tests.Terrain
 			// As the surface's dialog does on OK.
 			surface.ConstructSolidGeometry();
 			Assert.NotEmpty(surface.Solids);
+		}
+
+		// The surface elements page with a thickness and a height typed and OK: the properties
+		// give back each value under its own name.
+		[Fact]
+		public void TheSurfaceElementsPageKeepsTheTypedThicknessAndHeightApart()
+		{
+			ProgramStart.NewDocument();
+			SurfaceElementsProperties props = new SurfaceElementsProperties();
+			using (SurfaceElementsPropertiesPage page = new SurfaceElementsPropertiesPage())
+			{
+				page.SetDataReference(props);
+				Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find("numSubElementThickness", true)[0], "2");
+				Tests.CyCore.SettingsTests.Type((Brivelin.CyGUI.Controls.NumericEditor)page.Controls.Find("numSubElementHeight", true)[0], "5");
+				typeof(SurfaceElementsPropertiesPage).GetMethod("OnFinishingDialogPage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(page, new object[] { page, new Brivelin.CyGUI.Base.CyFinishDialogEventArgs(System.Windows.Forms.DialogResult.OK) });
+			}
+			Assert.Equal(2.0, props.Thickness, 9);
+			Assert.Equal(5.0, props.Height, 9);
 		}
 
 		[Fact]

@@ -40,13 +40,12 @@ namespace App.Dialogs
                 Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs args1 = new Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs();
                 // The category is looked up by a name derived from this instance, so defaults are
                 // only read when a matching category exists; a null category makes ReadDefaults
-                // return false and leaves every field at its initializer.
+                // return false and reads no field.
                 args1.ConfigCategory = Brivelin.PrilaZo.GlobalConfig.Categories[Brivelin.PrilaZo.GlobalConfig.GetCategoryName(CyConfigCategoryType.Defaults, this)];
-                this.ReadDefaults(args1);
-                // This overrides whatever DiffuseFactor value ReadDefaults just loaded, so a
-                // stored diffuse factor never survives construction; any other field keeps its
-                // stored value.
+                // The diffuse factor starts at 1.0 before the defaults are read, so a stored
+                // value replaces it and without one it changes nothing.
                 this.diffuseFactor = 1.0;
+                this.ReadDefaults(args1);
             }
         }
 
@@ -352,9 +351,9 @@ namespace App.Dialogs
         }
 
         /// <summary>
-        /// Writes each setting back only where the option exists and already holds a non-null
-        /// value, so an option without a value is never filled here. Returns the result of
-        /// persisting the configuration, or false when there is no category.
+        /// Writes each setting into its option, which the indexer creates where it is missing.
+        /// Returns the result of persisting the configuration, or false when there is no
+        /// category.
         /// </summary>
         public bool WriteDefaults(Brivelin.CyGUI.Base.CyDialogDefaultsEventArgs eventArgs)
         {
@@ -363,114 +362,114 @@ namespace App.Dialogs
             if (category != null)
             {
                 Brivelin.PrilaZo.Configuration.CyConfigOption option = category.Options["PlaceHeight", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     // Stored as int so that the value read back in ReadDefaults unboxes as the
                     // enum.
                     option.Value = (int)this.placeHeight;
                 }
                 option = category.Options["Height", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.height;
                 }
                 option = category.Options["ScaleFactor", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.scaleFactor;
                 }
                 option = category.Options["twoSidedMat", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.twoSidedMat;
                 }
                 option = category.Options["Url", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.companyUrl;
                 }
                 option = category.Options["ShownUrl", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.shownCompanyUrl;
                 }
                 option = category.Options["ProductUrl", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.productUrl;
                 }
                 option = category.Options["ShownProductUrl", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.shownProductUrl;
                 }
                 option = category.Options["DocumentName", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.documentName;
                 }
                 option = category.Options["product", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.product;
                 }
                 option = category.Options["Company", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.company;
                 }
                 option = category.Options["DiffuseFactor", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.diffuseFactor;
                 }
                 option = category.Options["ChangeDiffuseRate", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.changeDiffuseRate;
                 }
                 option = category.Options["SpecularRate", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.specularRate;
                 }
                 option = category.Options["ChangeSpecularRate", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.changeSpecularRate;
                 }
                 option = category.Options["DiffuseRateIfZero", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.diffuseRateIfZero;
                 }
                 option = category.Options["ChangeDiffuseRateIfZero", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.changeDiffuseRateIfZero;
                 }
                 option = category.Options["WeldMaterials", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.weldMaterials;
                 }
                 option = category.Options["ChangeShininess", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.changeShininess;
                 }
                 option = category.Options["Shininess", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.shininess;
                 }
                 option = category.Options["RotationZ", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.rotationZ;
                 }
                 option = category.Options["RotateZ", true];
-                if ((option != null) && (option.Value != null))
+                if (option != null)
                 {
                     option.Value = this.rotateZ;
                 }
