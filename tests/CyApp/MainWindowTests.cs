@@ -483,6 +483,30 @@ namespace Tests.CyApp
 			doc.SelectObjects(null, true);
 		}
 
+		// The same with Z ticked first, so that no axis is locked once X is ticked again.
+		[Fact]
+		public void AnAxisTickedAgainWithNoneLockedFollowsTheMouseAgain()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			BaseLine line = new BaseLine(doc, false, new Vector3(0, 0, 0), new Vector3(0, 1, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			doc.Insert(line, view.ActiveFoil, Document.UndoMode.None, false);
+			doc.SelectObject(line, true);
+
+			Click(Toolbars.Tools["MoveSelection"]);
+			Control panel = doc.ToolStack.Peek().OptionsControl;
+			((CheckBox)panel.Controls.Find("chkDZ", true)[0]).Checked = true;
+			CheckBox x = (CheckBox)panel.Controls.Find("chkDX", true)[0];
+			x.Checked = false;
+			x.Checked = true;
+			System.Drawing.Point to = ((ViewMap2D)view.ViewMap).WCtoDC(new Vector3(5, 0, 0));
+			Press(view, to.X, to.Y);
+
+			Assert.InRange(line.StartPoint.x, 4, 6);
+			doc.SelectObjects(null, true);
+		}
+
 		// Rotate turns about the selection's centre: its panel comes once the base axis is clicked;
 		// a quarter turn typed there and Ok turn the selection and end the tool.
 		[Fact]

@@ -582,12 +582,9 @@ namespace Brivelin.CyCore.Tools
 					ToolConstraintAxis toolConstraintAxis = multiSelectionModification.ToolConstraintStack.Peek(typeof(ToolConstraintAxis)) as ToolConstraintAxis;
 					if(toolConstraintAxis != null)
 					{
-						// An existing axis constraint is reset only while some axis is locked;
-						// once all are unlocked it keeps its previous locks.
-						if(disableX || disableY || disableZ)
-						{
-							toolConstraintAxis.Reset(disableX, disableY, disableZ);
-						}
+						// An existing axis constraint takes the current locks, also when all are
+						// unlocked again.
+						toolConstraintAxis.Reset(disableX, disableY, disableZ);
 					}
 					else
 					{
