@@ -421,12 +421,15 @@ namespace Brivelin.CyCore.Serialization
               } // endif
               IViewMap map = Application.ActiveViewMap;
               Bitmap preview = map.GetImage((int) WriterOptions["PreviewWidth"], (int) WriterOptions["PreviewHeight"]) as Bitmap;
+              // The document manager's preview image stays its own; only images made here are disposed.
+              bool ownPreview = true;
               if (preview == null)
               {
                 DocumentManager dm = Application.DocManager as DocumentManager;
                 if ((dm != null) && (dm.previewInfo != null))
                 {
                   preview = dm.previewInfo.Image as Bitmap;
+                  ownPreview = (preview == null);
                 } // endif
                 if (preview == null)
                 {
@@ -447,7 +450,10 @@ namespace Brivelin.CyCore.Serialization
                 {
                   c.Chunks.Add(k);
                 } // endif
-                preview.Dispose();
+                if (ownPreview)
+                {
+                  preview.Dispose();
+                } // endif
               } // endif
             }
             catch (Exception ex)
