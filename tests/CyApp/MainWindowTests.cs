@@ -793,6 +793,31 @@ namespace Tests.CyApp
 			}
 		}
 
+		// Save all writes each document with its own preview, not the picture of the active document's view.
+		[Fact]
+		public void ADocumentSavedWhileAnotherIsActiveGetsItsOwnPreview()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView first = (IView)window.ActiveMdiChild;
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView second = (IView)window.ActiveMdiChild;
+			second.Document.Insert(new BaseLine(second.Document, false, new Vector3(-50, -50, 0), new Vector3(50, 50, 0), new Line2DProperties(typeof(BaseLine), 0), true), second.ActiveFoil, Document.UndoMode.None, false);
+			string docFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cyp");
+			try
+			{
+				Assert.True(new Brivelin.CyCore.Serialization.DocumentWriter().Write(first.Document, docFile, false));
+				using (PreviewInfo preview = BrivelinFile.CreatePreviewInfo(docFile, CyFileType.Document))
+				using (System.Drawing.Bitmap own = (System.Drawing.Bitmap)first.ViewMap.GetImage(preview.Image.Width, preview.Image.Height))
+					for (int x = 0; x < own.Width; x++)
+						for (int y = 0; y < own.Height; y++)
+							Assert.Equal(own.GetPixel(x, y).ToArgb(), ((System.Drawing.Bitmap)preview.Image).GetPixel(x, y).ToArgb());
+			}
+			finally
+			{
+				File.Delete(docFile);
+			}
+		}
+
 		// File's recent files: a document opened is listed again once the program closed and started anew.
 		[Fact]
 		public void AnOpenedDocumentIsAmongTheRecentFilesAfterARestart()

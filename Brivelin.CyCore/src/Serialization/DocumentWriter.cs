@@ -419,8 +419,10 @@ namespace Brivelin.CyCore.Serialization
               {
                 ProgressDialogStep(progress, "strDocWriteProgressPreview");
               } // endif
-              IViewMap map = Application.ActiveViewMap;
-              Bitmap preview = map.GetImage((int) WriterOptions["PreviewWidth"], (int) WriterOptions["PreviewHeight"]) as Bitmap;
+              // The active view gives the preview only when it shows this document.
+              IView active = Application.ActiveView;
+              IViewMap map = ((active != null) && (active.Document == doc)) ? active.ViewMap : null;
+              Bitmap preview = (map != null) ? map.GetImage((int) WriterOptions["PreviewWidth"], (int) WriterOptions["PreviewHeight"]) as Bitmap : null;
               // The document manager's preview image stays its own; only images made here are disposed.
               bool ownPreview = true;
               if (preview == null)
