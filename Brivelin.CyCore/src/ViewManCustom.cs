@@ -74,7 +74,7 @@ namespace Brivelin.CyCore
 			}
 
 			// If the guid no longer resolves to a BaseObject, this stays null and IsObjectVisible
-			// then hides everything.
+			// then falls back to the base visibility.
 			originBaseObject = document.FindBaseObjectByGuid(m_ReferencedObjectGuid) as BaseObject;
 		}
 		#endregion
@@ -102,9 +102,8 @@ namespace Brivelin.CyCore
 		/// </summary>
 		public override bool IsObjectVisible(BaseObject baseObject)
 		{
-			// Without a referenced object, or with the BaseObjectView flag off, no object is
-			// visible at all. The view then shows only what FillFromViewMan2D inserted as
-			// view-specific objects, if the base class shows those some other way.
+			// Without a referenced object, or with the BaseObjectView flag off, the base
+			// visibility applies, as in GetSelectableFoils.
 			if (IsBaseObjectView && originBaseObject != null)
 			{
 				// special handling for foils
@@ -121,9 +120,11 @@ namespace Brivelin.CyCore
 				{
 					return base.IsObjectVisible(baseObject);
 				}
+
+				return false;
 			}
 
-			return false;
+			return base.IsObjectVisible(baseObject);
 		}
 
 		/// <summary>

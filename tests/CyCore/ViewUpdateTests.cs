@@ -69,5 +69,21 @@ namespace Tests.CyCore
 				Assert.Contains(redrawn, area => area.Contains(middle));
 			}
 		}
+
+		// A custom view without a referenced object (its object filter off) shows what the base
+		// visibility shows; with a reference, only that object's type.
+		[Fact]
+		public void ACustomViewWithoutAReferencedObjectShowsThePlansObjects()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			IView view = (IView)window.ActiveMdiChild;
+			BaseLine line = new BaseLine(view.Document, false, new Vector3(0, 0, 0), new Vector3(4, 0, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			view.Document.Insert(line, view.ActiveFoil, Document.UndoMode.None, false);
+			ViewManCustom custom = new ViewManCustom(view.Document, null);
+
+			Assert.True(custom.IsObjectVisible(line));
+			custom.ReferencedObject = line;
+			Assert.True(custom.IsObjectVisible(line));
+		}
 	}
 }
