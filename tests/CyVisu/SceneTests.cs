@@ -141,6 +141,22 @@ namespace Tests.CyVisu
             }
         }
 
+        // A texture named by the absolute path of an existing file is linked when saved, not dropped.
+        [Fact]
+        public void TextureNamedByAnAbsolutePathIsLinked()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "SceneTestsTexture.png");
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(2, 2))
+            {
+                bmp.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+                ITexture tex = SceneManager.CreateBaseTexture();
+                Assert.True(tex.CreateFromImage(bmp));
+                tex.Name = file;
+                Assert.NotNull(CygFile.CreateTextureChunk(tex, FileEmbeddingType.ABSOLUTE));
+            }
+            File.Delete(file);
+        }
+
         [Fact]
         public void FaceWithSixCornersAndAHoleIsSplitIntoTriangles()
         {

@@ -2280,6 +2280,10 @@ namespace Brivelin.CyVisu.Files
 					        filePath = IOManager.IORegistry[CyFileType.Texture].DefaultPaths.GetAbsolutePath( tex.Name );
 				        }
 			        }
+			        else if ( File.Exists( tex.Name ) )
+			        {
+				        filePath = tex.Name;
+			        }
 
 			        // check if the file exists
 			        bool fileExists = filePath != null;
