@@ -141,6 +141,19 @@ namespace Tests.CyVisu
             }
         }
 
+        // A negative normal map gain (the bump turned inwards) reads back negative.
+        [Fact]
+        public void MaterialWithNegativeNormalMapGainReadsBackNegative()
+        {
+            IMaterial mat = SceneManager.CreateBaseMaterial();
+            mat.NormalMapGain = -0.5;
+            Guid matID, texID, nrmID, stringID;
+            bool alreadyLoaded;
+            IMaterial read = CygFile.DecodeMaterialChunk(CygFile.CreateMaterialChunk(mat),
+                out matID, out texID, out nrmID, out stringID, false, out alreadyLoaded);
+            Assert.Equal(-0.5, read.NormalMapGain, 2);
+        }
+
         // A texture named by the absolute path of an existing file is linked when saved, not dropped.
         [Fact]
         public void TextureNamedByAnAbsolutePathIsLinked()

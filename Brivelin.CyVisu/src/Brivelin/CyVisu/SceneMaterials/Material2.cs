@@ -814,8 +814,13 @@ namespace Brivelin.CyVisu.SceneMaterials
 
             // Texture mix factor
             w.Write((byte)( m_textureMix * 255.0 ) ); ++nBytes;
-            w.Write((byte)( m_normalMapGain * 255.0 ) ); ++nBytes;
+            w.Write((byte)( Math.Abs( m_normalMapGain ) * 255.0 ) ); ++nBytes;
             w.Write((float)m_specularIntensity ); nBytes += 4;
+            // A negative gain is stored as its size above and this trailing sign.
+            if( m_normalMapGain < 0.0 )
+            {
+                w.Write( true ); ++nBytes;
+            }
             return nBytes;
         }
 
@@ -844,6 +849,10 @@ namespace Brivelin.CyVisu.SceneMaterials
                     {
                         // A dataLen of 3 already triggers this 4-byte float read.
                         m_specularIntensity = r.ReadSingle();
+                        if( dataLen > 6 && r.ReadBoolean() )
+                        {
+                            m_normalMapGain = -m_normalMapGain;
+                        }
                     }
                 }
             }
