@@ -211,6 +211,36 @@ namespace Tests.FenviVan
 			Assert.NotEmpty(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList));
 		}
 
+		// Battens asked for on the side of a roof with a verge that reaches out less than the
+		// first batten row below the eaves (the roof built anew): each batten is laid once.
+		[Fact]
+		public void BattensBesideAShortVergeAreLaidOnce()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx shape = InsertedLaidRoof(doc, foil);
+			Vector3 pos = new Vector3(5, 1.5, 0);
+			BaseRoofCrease crease = CreaseAt(shape, pos);
+			Matrix34 matrix = crease.CreaseProperties.Data.GetMatrix();
+			RoofDraggMainProperties props = new RoofDraggMainProperties();
+			props.CircaOverhang = 0.05;
+			Assert.True(BaseRoofDragg.CreateAndInsert(matrix.MultPoint(new Vector3(4, 0, 0)), matrix.MultPoint(new Vector3(6, 0, 0)), matrix.MultPoint(new Vector3(4, -0.05, 0)),
+				doc, foil, "Verge", (BaseRoofSurface)crease.FindChildren(typeof(BaseRoofSurface), false)[0], props));
+			crease = CreaseAt(shape, pos);
+			crease.CreaseProperties.Data.Battens.CreateBattens = true;
+			shape.ConstructSolidGeometryEx(true, true);
+
+			BeamBattens battens = (BeamBattens)Assert.Single(CreaseAt(shape, pos).FindChildren(typeof(BeamBattens), true));
+			System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
+			foreach (Brivelin.CySolid.Solid solid in battens.Solids)
+			{
+				Brivelin.CyNcStruct.Lib3D.RayXYZ ray = (Brivelin.CyNcStruct.Lib3D.RayXYZ)solid.Tag;
+				rows.Add(string.Format("{0:F4} {1:F4} {2:F4}", ray.Org.x, ray.Org.y, ray.Dir.Length));
+			}
+			Assert.NotEmpty(rows);
+			Assert.Equal(rows.Count, System.Linq.Enumerable.Count(System.Linq.Enumerable.Distinct(rows)));
+		}
+
 		// Two roof windows placed in a hip roof, then the pitch of its first side edited twice in
 		// its dialog (the roof built anew from the dialog's copy each time): the windows stand on
 		// the new creases and keep their trimmers and packing pieces, in the roof and in its

@@ -304,12 +304,11 @@ namespace FenviVan.MelvaTix.Elements.Beams
                         double yPos = eavesAxis.Org.y + battens.FirstLathingDistance - battens.LathingDistance - battens.LathHeight;
                         // The row count runs down to the lowest y of any drag box. For example,
                         // yPos = 2.0, min y = 0.5 and spacing 0.3 give (1.5/0.3)+1 = 6 rows. If
-                        // the count is not positive, the regular rows are clipped and built a
-                        // second time here.
+                        // the count is not positive, no rows are built here.
                         int iAmm = (int)((yPos - dragbxMinY) / battens.LathingDistance) + 1;
+                        axisList = new RayXYZArray();
                         if (iAmm > 0)
                         {
-                            axisList = new RayXYZArray();
                             double posY = yPos;
                             for (int iL = 0; iL < iAmm; iL++)
                             {
