@@ -285,5 +285,53 @@ namespace Tests.FenviVan
 			Assert.Equal(4, parts["Packing piece"]);
 			Assert.DoesNotContain("BaseRoofCrease", ProgramStart.LoggedSince(logged));
 		}
+
+		// A rafter made for a 3D tool by BeamRafter.CreateAndInsert from the rafter properties, its
+		// dialog confirmed with OK: the rafter goes onto the tool's foil as one undo step.
+		[Fact]
+		public void ARafterConfirmedInItsDialogIsInsertedOnTheFoil()
+		{
+			Document doc = ProgramStart.NewDocument();
+			// the scene nodes the rafter's view is built into on OK
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BeamRafter rafter = (BeamRafter)InsertedLaidRoof(doc, foil).FindChildren(typeof(BeamRafter), true)[0];
+			int rafters = System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList));
+			doc.DocUndoManager.ClearStacks();
+			// the tool on the document's foil (no view here)
+			object tool = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(global::FenviVan.MelvaTix.Tools.ToolMulti3D));
+			System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			typeof(Brivelin.CyCore.Tools.Tool).GetField("document", field).SetValue(tool, doc);
+			typeof(Brivelin.CyCore.Tools.Tool).GetField("foil", field).SetValue(tool, foil);
+			typeof(Brivelin.CyCore.Tools.Tool).GetField("undoText", field).SetValue(tool, "Rafter");
+			System.EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (!(form is Brivelin.CyGUI.Base.CyPageDialog))
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					((Brivelin.CyGUI.Base.CyPageDialog)form).AcceptButton.PerformClick();
+					return;
+				}
+			};
+			// the rafter's pages, as the roof extension adds them to a bar's dialog
+			Brivelin.CyGUI.Base.AddDialogPagesEventHandler pages = (Brivelin.CyGUI.Base.AddDialogPagesEventHandler)System.Delegate.CreateDelegate(typeof(Brivelin.CyGUI.Base.AddDialogPagesEventHandler),
+				new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), "BaseProperties_AddingDialogPages");
+			Brivelin.CyCore.BaseProperties.AddingDialogPages += pages;
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				BeamRafter.CreateAndInsert((global::FenviVan.MelvaTix.Tools.ToolMulti3D)tool, rafter.BeamProperties);
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+				Brivelin.CyCore.BaseProperties.AddingDialogPages -= pages;
+			}
+			Assert.Equal(rafters + 1, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList)));
+			Assert.True(doc.DocUndoManager.CanDoUndo());
+		}
 	}
 }

@@ -98,6 +98,7 @@ namespace FenviVan.MelvaTix.Elements.Beams
 				if(theElement != null && DialogResult.OK == theElement.ShowDialog(Brivelin.CyCore.Application.MDIParent as IWin32Window))
 				{
 					theElement = new BeamRafter(doc,tempProperties,true);
+					doc.Insert(theElement,foil,txt);
 				}
 			}
 			catch(Exception excep)
