@@ -296,10 +296,10 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 								// 当たっていれば交点を画面座標系に変換してマウスカーソル点として描画
 								var drawPoint = viewMap2D.ViewManCtoDC(snapHit.IntersectionPoint);
 								DrawSnapLine(graphics, drawPoint);
-								// Returns early so no wall outline is drawn while the start point
-								// is still missing.
-								return;
 							}
+							// Returns early so no wall outline is drawn while the start point
+							// is still missing.
+							return;
 						}
 					}
 
