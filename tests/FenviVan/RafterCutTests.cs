@@ -333,5 +333,19 @@ namespace Tests.FenviVan
 			Assert.Equal(rafters + 1, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList)));
 			Assert.True(doc.DocUndoManager.CanDoUndo());
 		}
+
+		// The beam selection over a line (ToolBeamSelectLine) started without a cursor makes its own
+		// beam cursor, which draws the line and the cross.
+		[Fact]
+		public void TheBeamSelectionOverALineWithoutACursorMakesItsBeamCursor()
+		{
+			Document doc = ProgramStart.NewDocument();
+			// the scene nodes the beam cursor is built of
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			System.Type type = typeof(global::FenviVan.MelvaTix.Elements.BeamTools.ToolBeamSelect).Assembly.GetType("FenviVan.MelvaTix.Elements.BeamTools.ToolBeamSelectLine");
+			Brivelin.CyCore.Tools.Tool tool = (Brivelin.CyCore.Tools.Tool)System.Activator.CreateInstance(type, doc, doc.Views[0].ActiveFoil, "Line", null);
+			global::FenviVan.MelvaTix.Elements.BeamTools.CursorBeamSelect cursor = Assert.IsType<global::FenviVan.MelvaTix.Elements.BeamTools.CursorBeamSelect>(tool.Cursor);
+			Assert.True(Brivelin.PrilaZo.FlagSet.AnyFlagsSet(cursor.cursorFlags, global::FenviVan.MelvaTix.Elements.BeamTools.CursorBeamSelectFlags.line));
+		}
 	}
 }

@@ -40,10 +40,11 @@ namespace FenviVan.MelvaTix.Elements.BeamTools
                 flags = ToolFlags.sameViewMap;
                 if (cursor == null)
                 {
-                    // This branch runs only when cursor is null, so the as-cast yields null and
-                    // setting cursorFlags throws; the exception is caught and logged below.
-                    CursorBeamSelect cbs = cursor as CursorBeamSelect;
+                    // Without a given cursor, a beam cursor is created that draws the line and the
+                    // cross.
+                    CursorBeamSelect cbs = new CursorBeamSelect(this);
                     cbs.cursorFlags = CursorBeamSelectFlags.boxed | CursorBeamSelectFlags.boxArrow | CursorBeamSelectFlags.line | CursorBeamSelectFlags.cross;
+                    this.cursor = cbs;
                 }
                 else
                 {
