@@ -46,6 +46,22 @@ namespace Tests.FenviVan
 			Assert.Equal(4, shape.FindChildren(typeof(BaseRoofSurface), true).Count);
 		}
 
+		// As the plan draws a roof cut at the view's cut height (RoofReplacementDraw): a hall's
+		// roof surface, 100 m along the eaves and rising 4 m over 40 m, cut 3 m up falls into a
+		// part below and a part above the cut, which together cover it.
+		[Fact]
+		public void AHallRoofSurfaceCutAtTheCutHeightKeepsItsPartAboveTheCut()
+		{
+			Brivelin.CyRoof.CyRoofSurface surface = new Brivelin.CyRoof.CyRoofSurface();
+			surface.SetCoordinates(new Poly3(new Brivelin.CyMath.Collections.Vector3List { new Vector3(0, 0, 0), new Vector3(100, 0, 0), new Vector3(100, 40, 4), new Vector3(0, 40, 4) }, true));
+			Brivelin.CyMath.Collections.Poly3ExList below = new Brivelin.CyMath.Collections.Poly3ExList(), above = new Brivelin.CyMath.Collections.Poly3ExList();
+			System.Reflection.MethodInfo clip = typeof(BaseRoofSurface).GetMethod("ClipPolyBelowZ", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			Assert.True((bool)clip.Invoke(null, new object[] { 3.0, null, surface, below, above }));
+			Assert.Single(below);
+			Assert.Single(above);
+			Assert.Equal(surface.Area, below[0].Contours[0].Area + above[0].Contours[0].Area, 4);
+		}
+
 		// As RoofElementTool finds the crease a roof window or solar panel is placed on: a point
 		// on a roof surface in plan gives its crease and is put onto the surface.
 		[Fact]

@@ -479,8 +479,8 @@ namespace FenviVan.MelvaTix.Elements.Roof
                 poly1 = new Poly2();
                 poly1.AddPoint(p2);
                 poly1.AddPoint(p1);
-                poly1.AddPoint(p2 - off);
                 poly1.AddPoint(p1 - off);
+                poly1.AddPoint(p2 - off);
                 Poly2ToPoly3( pListAfterZ,  baseRoofSur,  roofSur,  poly1);
 
                 return true;
