@@ -505,10 +505,10 @@ namespace Brivelin.PlugIns.OpeningConstruction
 
                     if (frameElem != null)
                         frame.Elements.Add(frameElem);
-
-                    index++;
-                    key = string.Format("Z{0}", index);
                 }
+
+                index++;
+                key = string.Format("Z{0}", index);
             }
         }
 

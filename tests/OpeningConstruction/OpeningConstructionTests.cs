@@ -98,6 +98,25 @@ namespace Tests.OpeningConstruction
 			}
 		}
 
+		// A frame element whose values are not numbers is skipped, and the elements after it load.
+		[Fact]
+		public void AfmFrameElementThatIsNoNumbersIsSkipped()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "opening" + Guid.NewGuid().ToString("N") + ".afm");
+			File.WriteAllText(file, "[Allgemeines]\r\nName=W2\r\n[Achsen]\r\nX1=60\r\nX2=60\r\nY1=120\r\n[Rahmen]\r\nName=Frame\r\nZ1=a,b\r\nZ2=1,0,1,1,7,4,0,0,0,0,0\r\n");
+			try
+			{
+				System.Threading.Tasks.Task<Construction> load = System.Threading.Tasks.Task.Run(() => new AfmFileLoader().Load(file));
+				Assert.True(load.Wait(20000), "Load did not return");
+				ElementFrameMullion mullion = Assert.IsType<ElementFrameMullion>(Assert.Single(load.Result.Frame.Elements));
+				Assert.Equal(1, mullion.Node2.NodeY);
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
 		[Fact]
 		public void CasementFitsBetweenFrameAndMullionAndItsBarsDivideTheGlazing()
 		{
