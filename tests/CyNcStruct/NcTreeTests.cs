@@ -45,6 +45,20 @@ namespace Tests.CyNcStruct
             Assert.True(max.GetDistanceTo(new Vector3(6, 2.05, 3.2)) < 1e-6, max.ToString());
         }
 
+        // SortX gives a copy sorted by Org.x and leaves the given array as it was.
+        [Fact]
+        public void SortXLeavesTheGivenRaysAsTheyWere()
+        {
+            Brivelin.CyNcStruct.Lib3D.RayXYZArray given = new Brivelin.CyNcStruct.Lib3D.RayXYZArray();
+            foreach (double x in new double[] { 3, 1, 2 })
+                given.Add(new Brivelin.CyNcStruct.Lib3D.RayXYZ(x, 0, 0, 1, 0, 0, "x" + x));
+
+            Brivelin.CyNcStruct.Lib3D.RayXYZArray sorted = Brivelin.CyNcStruct.Lib3D.RayXYZArray.SortX(given);
+
+            Assert.Equal(new object[] { "x1", "x2", "x3" }, new[] { sorted.Item(0).Tag, sorted.Item(1).Tag, sorted.Item(2).Tag });
+            Assert.Equal(new object[] { "x3", "x1", "x2" }, new[] { given.Item(0).Tag, given.Item(1).Tag, given.Item(2).Tag });
+        }
+
         [Fact]
         public void TimberListCountsEqualBeamsTogether()
         {

@@ -724,12 +724,10 @@ namespace Brivelin.CyNcStruct.Lib3D
                         RayXYZ v = rays.Item(j);
                         RayXYZ h = rays.Item(j + inc);
 
-                        // Swapping copies values between the ray objects instead of swapping list
-                        // entries, so the rays in the input list change too, because both lists
-                        // share the same objects.
-                        RayXYZ swap = new RayXYZ(v);
-                        v.CopyValuesFrom(h);
-                        h.CopyValuesFrom(swap);
+                        // The list entries are swapped, not the rays' values: both lists share
+                        // the same ray objects, and the input list keeps its order.
+                        rays.Rays[j] = h;
+                        rays.Rays[j + inc] = v;
 					}
 				}
 			}
