@@ -27,7 +27,7 @@ internal partial class SteelSectionTables
     {
 
 
-        if (mbWorldZero)
+        if (nfi == null)
         {
             nfi = new System.Globalization.NumberFormatInfo();
 
