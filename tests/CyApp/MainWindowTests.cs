@@ -483,6 +483,30 @@ namespace Tests.CyApp
 			doc.SelectObjects(null, true);
 		}
 
+		// The same with Z ticked first, so that no axis is locked once X is ticked again.
+		[Fact]
+		public void AnAxisTickedAgainWithNoneLockedFollowsTheMouseAgain()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView view = (IView)window.ActiveMdiChild;
+			Document doc = view.Document;
+			BaseLine line = new BaseLine(doc, false, new Vector3(0, 0, 0), new Vector3(0, 1, 0), new Line2DProperties(typeof(BaseLine), 0), true);
+			doc.Insert(line, view.ActiveFoil, Document.UndoMode.None, false);
+			doc.SelectObject(line, true);
+
+			Click(Toolbars.Tools["MoveSelection"]);
+			Control panel = doc.ToolStack.Peek().OptionsControl;
+			((CheckBox)panel.Controls.Find("chkDZ", true)[0]).Checked = true;
+			CheckBox x = (CheckBox)panel.Controls.Find("chkDX", true)[0];
+			x.Checked = false;
+			x.Checked = true;
+			System.Drawing.Point to = ((ViewMap2D)view.ViewMap).WCtoDC(new Vector3(5, 0, 0));
+			Press(view, to.X, to.Y);
+
+			Assert.InRange(line.StartPoint.x, 4, 6);
+			doc.SelectObjects(null, true);
+		}
+
 		// Rotate turns about the selection's centre: its panel comes once the base axis is clicked;
 		// a quarter turn typed there and Ok turn the selection and end the tool.
 		[Fact]
@@ -765,6 +789,31 @@ namespace Tests.CyApp
 			finally
 			{
 				File.Delete(symbolFile);
+				File.Delete(docFile);
+			}
+		}
+
+		// Save all writes each document with its own preview, not the picture of the active document's view.
+		[Fact]
+		public void ADocumentSavedWhileAnotherIsActiveGetsItsOwnPreview()
+		{
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView first = (IView)window.ActiveMdiChild;
+			Click(((PopupMenuTool)Toolbars.Tools["FileMenu"]).Tools["New"]);
+			IView second = (IView)window.ActiveMdiChild;
+			second.Document.Insert(new BaseLine(second.Document, false, new Vector3(-50, -50, 0), new Vector3(50, 50, 0), new Line2DProperties(typeof(BaseLine), 0), true), second.ActiveFoil, Document.UndoMode.None, false);
+			string docFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cyp");
+			try
+			{
+				Assert.True(new Brivelin.CyCore.Serialization.DocumentWriter().Write(first.Document, docFile, false));
+				using (PreviewInfo preview = BrivelinFile.CreatePreviewInfo(docFile, CyFileType.Document))
+				using (System.Drawing.Bitmap own = (System.Drawing.Bitmap)first.ViewMap.GetImage(preview.Image.Width, preview.Image.Height))
+					for (int x = 0; x < own.Width; x++)
+						for (int y = 0; y < own.Height; y++)
+							Assert.Equal(own.GetPixel(x, y).ToArgb(), ((System.Drawing.Bitmap)preview.Image).GetPixel(x, y).ToArgb());
+			}
+			finally
+			{
 				File.Delete(docFile);
 			}
 		}

@@ -141,6 +141,35 @@ namespace Tests.CyVisu
             }
         }
 
+        // A negative normal map gain (the bump turned inwards) reads back negative.
+        [Fact]
+        public void MaterialWithNegativeNormalMapGainReadsBackNegative()
+        {
+            IMaterial mat = SceneManager.CreateBaseMaterial();
+            mat.NormalMapGain = -0.5;
+            Guid matID, texID, nrmID, stringID;
+            bool alreadyLoaded;
+            IMaterial read = CygFile.DecodeMaterialChunk(CygFile.CreateMaterialChunk(mat),
+                out matID, out texID, out nrmID, out stringID, false, out alreadyLoaded);
+            Assert.Equal(-0.5, read.NormalMapGain, 2);
+        }
+
+        // A texture named by the absolute path of an existing file is linked when saved, not dropped.
+        [Fact]
+        public void TextureNamedByAnAbsolutePathIsLinked()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "SceneTestsTexture.png");
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(2, 2))
+            {
+                bmp.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+                ITexture tex = SceneManager.CreateBaseTexture();
+                Assert.True(tex.CreateFromImage(bmp));
+                tex.Name = file;
+                Assert.NotNull(CygFile.CreateTextureChunk(tex, FileEmbeddingType.ABSOLUTE));
+            }
+            File.Delete(file);
+        }
+
         [Fact]
         public void FaceWithSixCornersAndAHoleIsSplitIntoTriangles()
         {

@@ -211,6 +211,36 @@ namespace Tests.FenviVan
 			Assert.NotEmpty(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList));
 		}
 
+		// Battens asked for on the side of a roof with a verge that reaches out less than the
+		// first batten row below the eaves (the roof built anew): each batten is laid once.
+		[Fact]
+		public void BattensBesideAShortVergeAreLaidOnce()
+		{
+			Document doc = ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BaseRoofShapeEx shape = InsertedLaidRoof(doc, foil);
+			Vector3 pos = new Vector3(5, 1.5, 0);
+			BaseRoofCrease crease = CreaseAt(shape, pos);
+			Matrix34 matrix = crease.CreaseProperties.Data.GetMatrix();
+			RoofDraggMainProperties props = new RoofDraggMainProperties();
+			props.CircaOverhang = 0.05;
+			Assert.True(BaseRoofDragg.CreateAndInsert(matrix.MultPoint(new Vector3(4, 0, 0)), matrix.MultPoint(new Vector3(6, 0, 0)), matrix.MultPoint(new Vector3(4, -0.05, 0)),
+				doc, foil, "Verge", (BaseRoofSurface)crease.FindChildren(typeof(BaseRoofSurface), false)[0], props));
+			crease = CreaseAt(shape, pos);
+			crease.CreaseProperties.Data.Battens.CreateBattens = true;
+			shape.ConstructSolidGeometryEx(true, true);
+
+			BeamBattens battens = (BeamBattens)Assert.Single(CreaseAt(shape, pos).FindChildren(typeof(BeamBattens), true));
+			System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
+			foreach (Brivelin.CySolid.Solid solid in battens.Solids)
+			{
+				Brivelin.CyNcStruct.Lib3D.RayXYZ ray = (Brivelin.CyNcStruct.Lib3D.RayXYZ)solid.Tag;
+				rows.Add(string.Format("{0:F4} {1:F4} {2:F4}", ray.Org.x, ray.Org.y, ray.Dir.Length));
+			}
+			Assert.NotEmpty(rows);
+			Assert.Equal(rows.Count, System.Linq.Enumerable.Count(System.Linq.Enumerable.Distinct(rows)));
+		}
+
 		// Two roof windows placed in a hip roof, then the pitch of its first side edited twice in
 		// its dialog (the roof built anew from the dialog's copy each time): the windows stand on
 		// the new creases and keep their trimmers and packing pieces, in the roof and in its
@@ -254,6 +284,68 @@ namespace Tests.FenviVan
 			Assert.Equal(4, parts["Trimmer joist"]);
 			Assert.Equal(4, parts["Packing piece"]);
 			Assert.DoesNotContain("BaseRoofCrease", ProgramStart.LoggedSince(logged));
+		}
+
+		// A rafter made for a 3D tool by BeamRafter.CreateAndInsert from the rafter properties, its
+		// dialog confirmed with OK: the rafter goes onto the tool's foil as one undo step.
+		[Fact]
+		public void ARafterConfirmedInItsDialogIsInsertedOnTheFoil()
+		{
+			Document doc = ProgramStart.NewDocument();
+			// the scene nodes the rafter's view is built into on OK
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			BeamRafter rafter = (BeamRafter)InsertedLaidRoof(doc, foil).FindChildren(typeof(BeamRafter), true)[0];
+			int rafters = System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList));
+			doc.DocUndoManager.ClearStacks();
+			// the tool on the document's foil (no view here)
+			object tool = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(global::FenviVan.MelvaTix.Tools.ToolMulti3D));
+			System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			typeof(Brivelin.CyCore.Tools.Tool).GetField("document", field).SetValue(tool, doc);
+			typeof(Brivelin.CyCore.Tools.Tool).GetField("foil", field).SetValue(tool, foil);
+			typeof(Brivelin.CyCore.Tools.Tool).GetField("undoText", field).SetValue(tool, "Rafter");
+			System.EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (!(form is Brivelin.CyGUI.Base.CyPageDialog))
+						continue;
+					System.Windows.Forms.Application.Idle -= idle;
+					((Brivelin.CyGUI.Base.CyPageDialog)form).AcceptButton.PerformClick();
+					return;
+				}
+			};
+			// the rafter's pages, as the roof extension adds them to a bar's dialog
+			Brivelin.CyGUI.Base.AddDialogPagesEventHandler pages = (Brivelin.CyGUI.Base.AddDialogPagesEventHandler)System.Delegate.CreateDelegate(typeof(Brivelin.CyGUI.Base.AddDialogPagesEventHandler),
+				new Brivelin.PlugIns.RoofConsEx.RoofConsEx(), "BaseProperties_AddingDialogPages");
+			Brivelin.CyCore.BaseProperties.AddingDialogPages += pages;
+			System.Windows.Forms.Application.Idle += idle;
+			try
+			{
+				BeamRafter.CreateAndInsert((global::FenviVan.MelvaTix.Tools.ToolMulti3D)tool, rafter.BeamProperties);
+			}
+			finally
+			{
+				System.Windows.Forms.Application.Idle -= idle;
+				Brivelin.CyCore.BaseProperties.AddingDialogPages -= pages;
+			}
+			Assert.Equal(rafters + 1, System.Linq.Enumerable.Count(System.Linq.Enumerable.OfType<BeamRafter>(foil.BaseObjectList)));
+			Assert.True(doc.DocUndoManager.CanDoUndo());
+		}
+
+		// The beam selection over a line (ToolBeamSelectLine) started without a cursor makes its own
+		// beam cursor, which draws the line and the cross.
+		[Fact]
+		public void TheBeamSelectionOverALineWithoutACursorMakesItsBeamCursor()
+		{
+			Document doc = ProgramStart.NewDocument();
+			// the scene nodes the beam cursor is built of
+			Brivelin.CyVisu.Public.SceneManager.StartupInitialize();
+			System.Type type = typeof(global::FenviVan.MelvaTix.Elements.BeamTools.ToolBeamSelect).Assembly.GetType("FenviVan.MelvaTix.Elements.BeamTools.ToolBeamSelectLine");
+			Brivelin.CyCore.Tools.Tool tool = (Brivelin.CyCore.Tools.Tool)System.Activator.CreateInstance(type, doc, doc.Views[0].ActiveFoil, "Line", null);
+			global::FenviVan.MelvaTix.Elements.BeamTools.CursorBeamSelect cursor = Assert.IsType<global::FenviVan.MelvaTix.Elements.BeamTools.CursorBeamSelect>(tool.Cursor);
+			Assert.True(Brivelin.PrilaZo.FlagSet.AnyFlagsSet(cursor.cursorFlags, global::FenviVan.MelvaTix.Elements.BeamTools.CursorBeamSelectFlags.line));
 		}
 	}
 }
