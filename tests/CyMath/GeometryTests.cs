@@ -205,6 +205,15 @@ namespace Tests.CyMath
         }
 
         [Fact]
+        public void ExclusiveSegmentTestLeavesOutTheEndPoints()
+        {
+            Line2 a = new Line2(0, 0, 4, 0);
+            Assert.True(a.OnLineSegmentEx(new Vector2(2, 0)));
+            Assert.False(a.OnLineSegmentEx(new Vector2(0, 0)));
+            Assert.False(a.OnLineSegmentEx(new Vector2(4, 0)));
+        }
+
+        [Fact]
         public void LineCrossesPolygonOutlineTwice()
         {
             Poly2 square = PolygonTests.Poly(0, 0, 4, 0, 4, 4, 0, 4);

@@ -673,7 +673,7 @@ namespace Brivelin.CyMath.Geo2D
         /// <returns>true, if the point is on the line segment; otherwise false.</returns>
         public bool OnLineSegmentEx(Vector2 point)
         {
-            return OnLineSegmentEx(point, true, Util.eps_low);
+            return OnLineSegmentEx(point, false, Util.eps_low);
         }
 
         /// <summary>
