@@ -42,5 +42,13 @@ namespace Tests.CyCatalog
 				Directory.Delete(db, true);
 			}
 		}
+
+		[Fact]
+		public void AddressesWithAnotherContactNameOrPostalCodeDiffer()
+		{
+			Assert.True(new AddressData { Name = "A" } != new AddressData { Name = "B" });
+			Assert.True(new AddressData { PostalCode = "1" } != new AddressData { PostalCode = "2" });
+			Assert.True(new AddressData { Name = "A" } == new AddressData { Name = "A" });
+		}
 	}
 }

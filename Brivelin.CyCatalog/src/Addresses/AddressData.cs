@@ -152,10 +152,10 @@ namespace Brivelin.CyCatalog.Addresses
             AddressData ad = obj as AddressData;
             if (ad == null)
                 return false;
-            // Name and PostalCode are not compared, so two entries that differ only in those
-            // fields are equal.
             return this.m_Company == ad.m_Company &&
+                   this.m_Name == ad.m_Name &&
                    this.m_FirstName == ad.m_FirstName &&
+                   this.m_PostalCode == ad.m_PostalCode &&
                    this.m_Town == ad.m_Town &&
                    this.m_Address == ad.m_Address &&
                    this.m_Phone == ad.m_Phone &&
