@@ -1114,6 +1114,8 @@ namespace Brivelin.CyCore
 			if (deselectCurrent)
 			{
 				deselectObjects.AddRange((BaseObjectCollList)selectedObjects);
+				foreach (IBaseObject obj in selectedObjects)
+					obj.IsSelected = false;
 				selectedObjects.Clear();
 			}
 

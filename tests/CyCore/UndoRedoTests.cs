@@ -35,6 +35,26 @@ namespace Tests.CyCore
 			Assert.False(doc.DocUndoManager.CanDoRedo());
 		}
 
+		// Selecting another object in place of the current selection deselects the old one too
+		// where the document has no view.
+		[Fact]
+		public void AnObjectReplacedInTheSelectionIsNoLongerSelected()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			Document doc = (Document)Activator.CreateInstance(typeof(Document), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { true }, null);
+			BFoil foil = new BFoil(doc, "Foil", new WorkingPlane("Foil"));
+			doc.AddFoil(foil, true);
+			BasePoint first = new BasePoint(doc, false, new Vector3(1, 2, 0), new Point2DProperties(typeof(BasePoint), 0), true);
+			BasePoint second = new BasePoint(doc, false, new Vector3(5, 2, 0), new Point2DProperties(typeof(BasePoint), 0), true);
+			doc.Insert(first, foil, Document.UndoMode.None, false);
+			doc.Insert(second, foil, Document.UndoMode.None, false);
+
+			doc.SelectObject(first, false);
+			doc.SelectObject(second, true);
+			Assert.False(first.IsSelected);
+			Assert.True(second.IsSelected);
+		}
+
 		// Group (toolbar), Undo, Redo: grouped again; Ungroup, Undo: grouped again. Each step
 		// leaves the foil as it was then: after Group, Undo, Redo, Undo and after Ungroup, Undo,
 		// Redo no group is left in the foil.
