@@ -35,6 +35,19 @@ namespace Tests.CyCore
 			mainWindowField.SetValue(null, previousMainWindow);
 		}
 
+		// A dimension text scaled to 2 and then to 3 shows the value scaled to 3, as the font is.
+		[Fact]
+		public void ADimensionTextScaledTwiceShowsItsValueAtTheLastScale()
+		{
+			Brivelin.CyCore.V2D.V2DDimText twice = new Brivelin.CyCore.V2D.V2DDimText(new Vector2(0, 0), "1.5", new Font(FontFamily.GenericSansSerif, 10), 0.2, 1, false, 0, Color.Black, 1,
+				Brivelin.CyGUI.Drawing.HAlignment.Left, Brivelin.CyGUI.Drawing.VAlignment.Bottom, Brivelin.CyCore.V2D.V2DObjectBehaviorFlags.Visible, 10);
+			Brivelin.CyCore.V2D.V2DDimText once = (Brivelin.CyCore.V2D.V2DDimText)twice.Clone();
+			twice.Scale(2.0);
+			twice.Scale(3.0);
+			once.Scale(3.0);
+			Assert.Equal(once.Text, twice.Text);
+		}
+
 		// Disabled with the flags that collect updates (an object's own, as the document's edits
 		// use them, AllowUpdate of the solid tools, EnableCollect of the dormer), the plan keeps
 		// where an object was drawn that is taken out of it, and redraws that place once it is

@@ -41,7 +41,7 @@ namespace Brivelin.CyCore.V2D
 		protected VAlignment		vAlign;
 		protected V2DTextModifier	textModifier;
 
-		private double				currentScaleFactor = 1.0;
+		protected double			currentScaleFactor = 1.0;
 
 		#region --- Constructor / Destructor ---
 
@@ -1314,12 +1314,13 @@ namespace Brivelin.CyCore.V2D
 		public override void Scale( double scaleFactor )
 		{
 			// The text is rescaled only when it parses as a number; NoNumericValue is the sentinel
-			// for text that does not parse. The base Scale still runs either way, so the font and
-			// box are always resized.
+			// for text that does not parse. Like the font, the value is scaled by the ratio to the
+			// last factor applied, since the factors are absolute. The base Scale still runs either
+			// way, so the font and box are always resized.
 			double	val	= Brivelin.CyMath.Util.ParseNumericString( this.text );
-			if ( val != NoNumericValue && !Brivelin.CyMath.Util.NearEqual( scaleFactor, 1.0 ) )
+			if ( val != NoNumericValue && !Brivelin.CyMath.Util.NearEqual( scaleFactor / currentScaleFactor, 1.0 ) )
 			{
-				val	*= scaleFactor;
+				val	*= scaleFactor / currentScaleFactor;
 				try 
 				{
 					// Formats the value with the second configured unit. If that fails, the value
