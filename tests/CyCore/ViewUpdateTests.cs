@@ -83,6 +83,39 @@ namespace Tests.CyCore
 			}
 		}
 
+		// The label of an angle measure drawn in a section view, moved by the user, moves by just
+		// that distance: the section redrawing it keeps its place.
+		[Fact]
+		public void AnAngleLabelMovedInASectionViewMovesByTheDistanceGiven()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			IView plan = (IView)window.ActiveMdiChild;
+			Document doc = plan.Document;
+			Brivelin.CyCore.Sections.Sections.StartStraightSectionTool(plan);
+			foreach (int[] p in new[] { new[] { 100, 100 }, new[] { 250, 100 }, new[] { 250, 130 } })
+				Press(plan, p[0], p[1]);
+			IView section = doc.Views[doc.Views.Count - 1];
+			Brivelin.CyCore.Measurement.Measures.OnMeasureHow1Click(section, "AngleMeasurement");
+			foreach (int[] p in new[] { new[] { 100, 100 }, new[] { 200, 100 }, new[] { 100, 40 }, new[] { 150, 70 } })
+				Press(section, p[0], p[1]);
+			Brivelin.CyCore.Measurement.BMeasureText label = null;
+			foreach (IBaseObject o in section.ViewMap.ViewFoil.BaseObjectList)
+				label = o as Brivelin.CyCore.Measurement.BMeasureText ?? label;
+			Vector3 before = new Vector3(label.Transformation.Matrix.Origin);
+
+			doc.MoveObjects(new Brivelin.CyCore.Collections.BaseObjectCollList { label }, new Brivelin.CyMath.Collections.Vector3List { new Vector3(1, 0, 0) }, true);
+			Vector3 after = label.Transformation.Matrix.Origin;
+			Assert.Equal(before.x + 1, after.x, 6);
+			Assert.Equal(before.y, after.y, 6);
+			Assert.Equal(before.z, after.z, 6);
+		}
+
+		static void Press(IView view, int x, int y)
+		{
+			view.Document.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, x, y, 0), (IViewMapGeo)view.ViewMap);
+			view.Document.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0), (IViewMapGeo)view.ViewMap);
+		}
+
 		// A custom view without a referenced object (its object filter off) shows what the base
 		// visibility shows; with a reference, only that object's type.
 		[Fact]
