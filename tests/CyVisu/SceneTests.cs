@@ -141,6 +141,43 @@ namespace Tests.CyVisu
             }
         }
 
+        // An object file written with the writer's default options holds its texture's pixels; with
+        // External it only names the texture file.
+        [Fact]
+        public void ATextureIsEmbeddedInTheObjectFileByDefault()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            IGeometryNode node = SceneManager.CreateGeometryNode();
+            node.AddVertex(0, 0, 0, 0, 0, 1, 0, 0);
+            node.AddVertex(2, 0, 0, 0, 0, 1, 1, 0);
+            node.AddVertex(2, 1, 0, 0, 0, 1, 1, 1);
+            node.AddFace();
+            node.DisplayList.Material = SceneManager.CreateBaseMaterial();
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(16, 16))
+            {
+                Random random = new Random(1);
+                for (int i = 0; i < 256; i++)
+                    bmp.SetPixel(i % 16, i / 16, System.Drawing.Color.FromArgb(random.Next()));
+                bmp.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+                node.DisplayList.Material.BaseTexture = SceneManager.CreateBaseTexture();
+                node.DisplayList.Material.BaseTexture.CreateFromImage(bmp);
+                node.DisplayList.Material.BaseTexture.Name = file;
+            }
+            long[] lengths = new long[2];
+            for (int i = 0; i < 2; i++)
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    CYGObjectWriter writer = new CYGObjectWriter();
+                    ((IWriter)writer).WriterOptions["WithPreview"] = false;
+                    if (i == 1)
+                        ((IWriter)writer).WriterOptions["IncludeTextures"] = FileEmbeddingType.External;
+                    Assert.True(((ISceneNodeWriter)writer).Write(node, stream, ".cyg"));
+                    lengths[i] = stream.Length;
+                }
+            File.Delete(file);
+            Assert.True(lengths[0] > lengths[1] + 16 * 16, lengths[0] + " " + lengths[1]);
+        }
+
         // A negative normal map gain (the bump turned inwards) reads back negative.
         [Fact]
         public void MaterialWithNegativeNormalMapGainReadsBackNegative()

@@ -453,9 +453,8 @@ public class CYGObjectWriter : AsyncIoBase, ISceneNodeWriter, IWriter
             for (int n = 0; n < foundTextures.Count; n++)
             {
                FireStatusTick(ThreadBaseState.Running);
-               // Textures are always written as external references here, whatever the
-               // include-textures option says.
-               chunk = Brivelin.CyVisu.Files.CygFile.CreateTextureChunk(foundTextures[n], FileEmbeddingType.External);
+               // Textures are written as the include-textures option says (embedded by default).
+               chunk = Brivelin.CyVisu.Files.CygFile.CreateTextureChunk(foundTextures[n], (FileEmbeddingType)ExtendedOptions["IncludeTextures"]);
                file.Chunks.Add(chunk);
                Data.Step();
             }
