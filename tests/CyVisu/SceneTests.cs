@@ -178,6 +178,23 @@ namespace Tests.CyVisu
             Assert.True(lengths[0] > lengths[1] + 16 * 16, lengths[0] + " " + lengths[1]);
         }
 
+        // A copy of a reference shares its node: retargeting the original leaves the copy's node
+        // alive.
+        [Fact]
+        public void RetargetingAReferenceKeepsTheNodeItsCopyUses()
+        {
+            IGeometryNode node = SceneManager.CreateGeometryNode();
+            node.AddVertex(0, 0, 0, 0, 0, 1, 0, 0);
+            node.AddVertex(2, 0, 0, 0, 0, 1, 1, 0);
+            node.AddVertex(2, 1, 0, 0, 0, 1, 1, 1);
+            node.AddFace();
+            ISceneNodeReference reference = SceneManager.CreateSceneNodeReference(node);
+            ISceneNodeReference copy = (ISceneNodeReference)reference.Clone();
+            reference.ReferencedNode = SceneManager.CreateGeometryNode();
+            Assert.Same(node, copy.ReferencedNode);
+            Assert.Same(node, SceneManager.FindSceneNode(node.GUID));
+        }
+
         // A negative normal map gain (the bump turned inwards) reads back negative.
         [Fact]
         public void MaterialWithNegativeNormalMapGainReadsBackNegative()

@@ -34,14 +34,17 @@ namespace App.Cameras
 				// then re-attached.
 				if (this.referencedNode == value)
 				    return;
-				// The previous target is disposed, so it is owned by this reference; sharing one
-				// target between several references therefore disposes it when any one of them
-				// retargets.
+				// The previous target is disposed, so it is owned by this reference, unless another
+				// reference (a copy of this one) still refers to it.
 				if (this.referencedNode != null && !(value is ISceneNodeReference && ((ISceneNodeReference)value).ReferencedNode == this.referencedNode))
 				{
 				    ISceneNode old = this.referencedNode;
 				    this.referencedNode = null;
-				    SceneManager.DisposeSceneNode(old);
+				    bool shared = false;
+				    foreach (ISceneNode node in SceneManager.GetSceneNodes(false))
+				        shared |= node is ISceneNodeReference && ((ISceneNodeReference)node).ReferencedNode == old;
+				    if (!shared)
+				        SceneManager.DisposeSceneNode(old);
 				}
 				this.referencedNode = value;
 				// A reference to a reference is flattened by one level only, so the stored target
@@ -57,12 +60,12 @@ namespace App.Cameras
 
 		#region Graph Methods
 		/// <summary>
-		/// Counting children throws as well, so generic graph walks have to handle references
-		/// separately.
+		/// A reference has no children, so counting them gives 0 and a copy or dispose of a
+		/// reference walks none.
 		/// </summary>
 		public override int ChildCount
 		{
-			get { throw new BaseNotSupportedException("References may not have children");}
+			get { return 0;}
 		}
 
 		public override ISceneNode GetChild(int index)
@@ -197,7 +200,7 @@ namespace App.Cameras
 			    throw new BaseInvalidOperationException("sourceNode");
 			base.CopyFrom (sourceNode, cloneMaterials, cloneTextures);
 			// Goes through the property setter, so this reference's previous target is disposed
-			// and the source's target becomes shared.
+			// unless still referred to, and the source's target becomes shared.
 			this.ReferencedNode = ((ISceneNodeReference)sourceNode).ReferencedNode;
 		}
 
