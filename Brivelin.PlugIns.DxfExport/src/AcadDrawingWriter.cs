@@ -805,8 +805,9 @@ namespace Brivelin.PlugIns.DxfExport
                         changeOperations.Add(modifyItem);
                     }
                 }
-                // Replacements are applied in list order to the growing string, each at the index
-                // computed before any replacement.
+                // Replacements are applied from the last index to the first, so the growing string
+                // keeps the indices computed before any replacement valid for the runs still to do.
+                changeOperations.Sort(delegate(ModifyItem a, ModifyItem b) { return b.Index.CompareTo(a.Index); });
                 for (int i = 0; i < changeOperations.Count; i++)
                 {
                     int index = changeOperations[i].Index;

@@ -77,6 +77,28 @@ namespace Tests.Exchange
 			Assert.Contains(lengths, length => Math.Abs(length - 10) < 1e-6);
 		}
 
+		// A text with two raised characters is written with both raised, each in its own stack.
+		[Fact]
+		public void EachRaisedCharacterOfATextIsWrittenRaised()
+		{
+			Directory.CreateDirectory(folder);
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			ViewMap2D viewMap = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
+			V2DText text = new V2DText(new Vector2(0, 0), "m2x3", new System.Drawing.Font("Arial", 10), 1, 4, 0, System.Drawing.Color.Black, 1, V2DObjectBehaviorFlags.Visible);
+			text.TextModifier = new V2DTextModifier();
+			text.TextModifier.AddModification(1, V2DTextModificationType.Superscript);
+			text.TextModifier.AddModification(3, V2DTextModificationType.Superscript);
+			text.Owner = viewMap.View.ActiveFoil;
+			Brivelin.PlugIns.DxfExport.AcadExportData export = new Brivelin.PlugIns.DxfExport.AcadExportData(viewMap.ViewMan2D);
+			export.Initialize();
+			Brivelin.PlugIns.DxfExport.AcadDrawingWriter writer = (Brivelin.PlugIns.DxfExport.AcadDrawingWriter)IOManager.IORegistry[CyFileType.Drawing].FindWriterByExtension("x.dwg");
+			writer.ExportData = export;
+			string file = Path.Combine(folder, "text.dxf");
+			writer.Write(new V2DObjectList { text }, file);
+
+			Assert.Contains(@"p34;m\H0.7x;\S^2;x\H0.7x;\S^3;}", File.ReadAllText(file));
+		}
+
 		/// <summary>
 		/// A block B (base point (5, 0), a line from (5, 0) to (6, 0)) inserted turned by 180 degrees
 		/// at (10, 0) into a block A that the model inserts at (100, 0), imported at the scale 2:
