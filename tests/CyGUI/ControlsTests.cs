@@ -304,5 +304,20 @@ namespace Tests.CyGUI
 			Assert.Equal(2.5, ImageData.ReadImageData(texture, false).Width);
 			Directory.Delete(dir, true);
 		}
+
+		[Fact]
+		public void ALimitOfTwoSetBeforeTheItemsAllowsTwoSelected()
+		{
+			using (CyListBar bar = new CyListBar())
+			{
+				bar.Toggle = true;
+				bar.MaxSelectedItems = 2;
+				bar.Items.Add(new CyListBarItem("a", null));
+				bar.Items.Add(new CyListBarItem("b", null));
+				bar.SelectItem(0);
+				bar.SelectItem(1);
+				Assert.Equal(2, bar.SelectedItems);
+			}
+		}
 	}
 }

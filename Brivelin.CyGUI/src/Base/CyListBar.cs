@@ -250,15 +250,16 @@ namespace Brivelin.CyGUI.Base
 			{
 				if (value != maxSelectedItems)
 				{
-					// The limit is kept between 1 and the current item count. With no items, the
-					// second check sets it to 0. The first check compares before clamping, so a
-					// clamped value can equal the old one and still raise the event.
+					// The limit is kept between 1 and the current item count. With no items, only
+					// the lower bound applies, so items added later can still be selected. The first
+					// check compares before clamping, so a clamped value can equal the old one and
+					// still raise the event.
 					if (value < 1)
 					{
 						value = 1;
 					}
 
-					if (value > Items.Count)
+					if (value > Items.Count && Items.Count > 0)
 					{
 						value = Items.Count;
 					}
