@@ -319,5 +319,16 @@ namespace Tests.CyGUI
 				Assert.Equal(2, bar.SelectedItems);
 			}
 		}
+
+		[Fact]
+		public void ACarouselOfOneImageFileShowsIt()
+		{
+			IOManager.Initialize();
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+			using (Bitmap image = new Bitmap(4, 4))
+				image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+			using (Carousel carousel = new Carousel())
+				carousel.CreateCarouselItems(new System.Collections.Generic.List<string> { file }, -1);
+		}
 	}
 }

@@ -232,8 +232,8 @@ namespace Brivelin.CyGUI.Controls
         public void CreateCarouselItems(List<string> images, double distance)
         {
             // Sizes every item from the first file. The file is opened only to read its size and
-            // is not released here. The count must be at least 3, or the ring gets more positions
-            // than files and the texture loop indexes past the list.
+            // is not released here. The ring has at least 3 positions; with fewer files the
+            // positions past the list stay hidden, as the image overload's padded slots do.
             Image tmp = Image.FromFile(images[0]);
             double width = tmp.Width / 100.0;
             _height = tmp.Height / 100.0;
@@ -248,6 +248,11 @@ namespace Brivelin.CyGUI.Controls
                 if (quad == null)
                     return;
                 quad.Material.BaseTexture = SceneManager.CreateBaseTexture();
+                if (i >= images.Count)
+                {
+                    quad.Visible = false;
+                    continue;
+                }
 
                 quad.Material.BaseTexture = SceneManager.LoadTexture(images[i]);
                 AddReflactivity(quad);
