@@ -206,8 +206,8 @@ namespace Brivelin.PlugIns.RoofConstruction
                         optVertical.Checked = true;
                         break;
                 }
-                // A second cut of type right-angled sets optRightAngled, which is the first-cut
-                // radio button, not one inside the second-cut group.
+                // The second-cut group has no right-angled option: a right-angled second cut is
+                // shown as the angled one, which the crease builds the same way (from CutAngle2).
                 switch (_properties.CutType2)
                 {
                     case eRafterCutType.eRafter_cutNone:
@@ -224,7 +224,7 @@ namespace Brivelin.PlugIns.RoofConstruction
                         break;
                     case eRafterCutType.eRafter_cutRightAngled:
                         chkSectionTwo.Checked = true;
-                        optRightAngled.Checked = true;
+                        optSectionAngle.Checked = true;
                         break;
                 }
 

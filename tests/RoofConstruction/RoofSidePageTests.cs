@@ -63,6 +63,25 @@ namespace Tests.RoofConstruction
 			Assert.Equal(0.5, scale.x, 6);
 		}
 
+		// A style whose rafters have a bevel first cut and a right-angled second one (as the
+		// start wizard's hall roof sets them), opened on the rafter page and left with OK: the
+		// first cut stays a bevel.
+		[Fact]
+		public void TheRafterPageKeepsTheFirstCutOfAStyleWithARightAngledSecondCut()
+		{
+			RoofShapeProperties props = new RoofShapeProperties();
+			props.DefaultCrease.Rafter.CutType1 = Brivelin.CyAEC.Elements.Roof.eRafterCutType.Bevel;
+			props.DefaultCrease.Rafter.CutType2 = Brivelin.CyAEC.Elements.Roof.eRafterCutType.Normal;
+			using (RafterPage page = new RafterPage())
+			{
+				page.SetDataReference(props);
+				MethodInfo update = typeof(RafterPage).GetMethod("UpdateDialogData", BindingFlags.NonPublic | BindingFlags.Instance);
+				update.Invoke(page, new object[] { false });
+				update.Invoke(page, new object[] { true });
+			}
+			Assert.Equal(Brivelin.CyAEC.Elements.Roof.eRafterCutType.Bevel, props.DefaultCrease.Rafter.CutType1);
+		}
+
 		private static RoofMaterialsPropertiesPage MaterialsPageIn(CyPageNodeCollection nodes)
 		{
 			foreach (CyPageNode node in nodes)
