@@ -1,12 +1,16 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Reflection;
+using System.Xml;
 using Tests.CyAEC;
 using Brivelin.CyAEC;
+using Brivelin.CyAEC.Elements;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyMath;
+using FenviVan.MelvaTix.Elements.Common;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
 
@@ -52,6 +56,23 @@ namespace Tests.FenviVan
 			{
 				File.Delete(fileName);
 			}
+		}
+
+		// A wall of a roof XML file (the roof menu's XML import) with a width, its left face on
+		// the given line: the wall is as thick as the width, its face on the line.
+		[Fact]
+		public void AWallOfARoofXmlFileIsAsThickAsItsWidthWithItsFaceOnItsLine()
+		{
+			Document doc = ProgramStart.NewDocument();
+			XMLRoofImport import = new XMLRoofImport(doc, doc.Views[0].ActiveFoil);
+			XmlDocument xml = new XmlDocument();
+			xml.LoadXml("<wall x1=\"0\" y1=\"0\" x2=\"5\" y2=\"0\" width=\"0.5\" orientation=\"0\"/>");
+			BaseWall wall = (BaseWall)typeof(XMLRoofImport).GetMethod("Parse_Wall", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(import, new object[] { xml.DocumentElement });
+
+			Assert.Equal(0.5, wall.Thickness, 6);
+			Brivelin.CyMath.Geo2D.BBox2 plan = wall.GetPlanOutlines()[0].GetBBox();
+			Assert.Equal(0.5, plan.max.y - plan.min.y, 6);
+			Assert.Equal(0.0, Math.Min(Math.Abs(plan.min.y), Math.Abs(plan.max.y)), 6);
 		}
 	}
 }

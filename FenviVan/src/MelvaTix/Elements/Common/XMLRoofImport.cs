@@ -303,6 +303,7 @@ namespace FenviVan.MelvaTix.Elements.Common
                 Vector2 p1 = new Vector2(), p2 = new Vector2();
                 eWallOrientation orientation = eWallOrientation.left;
                 WallType wallType = WallType.Standard;
+                double width = 0.0;
 
                 XmlNode attributeX1 = wall.Attributes.GetNamedItem("x1");
                 if (attributeX1 != null)
@@ -328,7 +329,7 @@ namespace FenviVan.MelvaTix.Elements.Common
                 XmlNode attributeWidth = wall.Attributes.GetNamedItem("width");
                 if (attributeWidth != null)
                 {
-                    Double.Parse(attributeWidth.Value, CultureInfo.InvariantCulture);
+                    width = Double.Parse(attributeWidth.Value, CultureInfo.InvariantCulture);
                 }
 
                 XmlNode attributeOrientation = wall.Attributes.GetNamedItem("orientation");
@@ -393,10 +394,11 @@ namespace FenviVan.MelvaTix.Elements.Common
                 }
                 layProps.Materials.InstantiateVisuMaterials(true);
 
-                // Shifts the given line by half the wall thickness, so that the XML coordinates
-                // describe one face of the wall rather than its axis. Left and right shift to
-                // opposite sides. Any other orientation keeps the line unchanged.
-                double offset = walProps.Thickness * 0.5;
+                // Shifts the given line by half the wall thickness (the given width, else the
+                // default), so that the XML coordinates describe one face of the wall rather than
+                // its axis. Left and right shift to opposite sides. Any other orientation keeps
+                // the line unchanged.
+                double offset = (width > 0.0 ? width : walProps.Thickness) * 0.5;
                 Line2 line = new Line2(p1, p2);
                 if (orientation == eWallOrientation.left)
                 {
@@ -410,6 +412,13 @@ namespace FenviVan.MelvaTix.Elements.Common
                 BaseWall curWall = new BaseWall(_cDocument, story,
                                                                 new Vector3(line.p1), new Vector3(line.p2),
                                                                 0.0, 0.0, wallProps);
+                // The wall's own copy of the build-up takes the given width; the defaults stay.
+                if (width > 0.0)
+                {
+                    curWall.LayoutProps.AdjustLayout(width);
+                    curWall.WallProps.OnThicknessChanged(width);
+                    curWall.BuildPrimalGeometry();
+                }
 
                 return curWall;
             }
