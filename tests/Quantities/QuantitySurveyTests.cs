@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using Brivelin.CyAEC;
 using Brivelin.CyAEC.Elements;
+using Brivelin.CyAEC.Elements.Support;
 using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
+using Brivelin.CyCore.Collections;
+using Brivelin.CyMath;
 using Brivelin.PlugIns.QuantitySurvey;
 using Brivelin.PlugIns.QuantitySurvey.QuantityElements;
 using Xunit;
@@ -41,6 +44,28 @@ namespace Tests.Quantities
 
 			List<string> row = SurveyRow(wall);
 			Assert.StartsWith((wall.GetVolume() / 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), row[23]);
+		}
+
+		// Activating a document collects the supports of each story with their quantities.
+		[Fact]
+		public void AnActivatedDocumentCollectsTheSupportOfItsStory()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BStory story = AECManager.GetEnvironment(doc).Buildings[0].Stories[0];
+			BasePropertiesCollList props = new BasePropertiesCollList();
+			props.Add(new BaseSupportProperties(SupportType.Rect, true));
+			doc.Insert(new BaseSupport(doc, new Vector3(2, 2, 0), props), story.CurrentFoil, Document.UndoMode.None, false);
+
+			System.Reflection.BindingFlags any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
+			typeof(QuantitySurvey).GetMethod("OnDocumentActivated", any).Invoke(new QuantitySurvey(), new object[] { new DocumentEventArgs(doc) });
+			object building = ((System.Collections.IList)typeof(QuantitySurvey).GetField("buildingQuantities", any).GetValue(null))[0];
+			Type supportNode = QuantitySurvey.GetlElementList().Find(n => n.Type == typeof(BaseSupport)).GetType();
+			List<QuantityNode> supports = (List<QuantityNode>)building.GetType().GetMethod("GetQuantityElementList").Invoke(building, new object[] { supportNode });
+			QuantityNode support = Assert.Single(supports);
+			Assert.NotNull(support);
+			List<AnyBaseInformation> rows = new List<AnyBaseInformation>();
+			support.CreateElementInfo(rows);
+			Assert.StartsWith("2.500", rows[0].FeatureList[5]);
 		}
 
 		// The row the survey's wall node lists for the wall.

@@ -296,7 +296,7 @@ namespace Brivelin.PlugIns.QuantitySurvey
 						SupportQuantityNode _baseSupportData = new SupportQuantityNode();
 						if (_foil.BaseObjectList[i] is BaseSupport)
 						{
-							_baseSupportData = _foil.BaseObjectList[i] as SupportQuantityNode;
+							_baseSupportData.GetQuantities(_foil.BaseObjectList[i]);
 							_packpnbasement.Supports.Add(_baseSupportData);
 						}
 					}
