@@ -35,6 +35,19 @@ namespace Tests.CyCore
 			mainWindowField.SetValue(null, previousMainWindow);
 		}
 
+		// A dimension text scaled to 2 and then to 3 shows the value scaled to 3, as the font is.
+		[Fact]
+		public void ADimensionTextScaledTwiceShowsItsValueAtTheLastScale()
+		{
+			Brivelin.CyCore.V2D.V2DDimText twice = new Brivelin.CyCore.V2D.V2DDimText(new Vector2(0, 0), "1.5", new Font(FontFamily.GenericSansSerif, 10), 0.2, 1, false, 0, Color.Black, 1,
+				Brivelin.CyGUI.Drawing.HAlignment.Left, Brivelin.CyGUI.Drawing.VAlignment.Bottom, Brivelin.CyCore.V2D.V2DObjectBehaviorFlags.Visible, 10);
+			Brivelin.CyCore.V2D.V2DDimText once = (Brivelin.CyCore.V2D.V2DDimText)twice.Clone();
+			twice.Scale(2.0);
+			twice.Scale(3.0);
+			once.Scale(3.0);
+			Assert.Equal(once.Text, twice.Text);
+		}
+
 		// Disabled with the flags that collect updates (an object's own, as the document's edits
 		// use them, AllowUpdate of the solid tools, EnableCollect of the dormer), the plan keeps
 		// where an object was drawn that is taken out of it, and redraws that place once it is
@@ -68,6 +81,39 @@ namespace Tests.CyCore
 				Point middle = map.WCtoDC(new Vector3(2, 0, 0));
 				Assert.Contains(redrawn, area => area.Contains(middle));
 			}
+		}
+
+		// The label of an angle measure drawn in a section view, moved by the user, moves by just
+		// that distance: the section redrawing it keeps its place.
+		[Fact]
+		public void AnAngleLabelMovedInASectionViewMovesByTheDistanceGiven()
+		{
+			Brivelin.CyCore.Application.DocManager.NewDocument();
+			IView plan = (IView)window.ActiveMdiChild;
+			Document doc = plan.Document;
+			Brivelin.CyCore.Sections.Sections.StartStraightSectionTool(plan);
+			foreach (int[] p in new[] { new[] { 100, 100 }, new[] { 250, 100 }, new[] { 250, 130 } })
+				Press(plan, p[0], p[1]);
+			IView section = doc.Views[doc.Views.Count - 1];
+			Brivelin.CyCore.Measurement.Measures.OnMeasureHow1Click(section, "AngleMeasurement");
+			foreach (int[] p in new[] { new[] { 100, 100 }, new[] { 200, 100 }, new[] { 100, 40 }, new[] { 150, 70 } })
+				Press(section, p[0], p[1]);
+			Brivelin.CyCore.Measurement.BMeasureText label = null;
+			foreach (IBaseObject o in section.ViewMap.ViewFoil.BaseObjectList)
+				label = o as Brivelin.CyCore.Measurement.BMeasureText ?? label;
+			Vector3 before = new Vector3(label.Transformation.Matrix.Origin);
+
+			doc.MoveObjects(new Brivelin.CyCore.Collections.BaseObjectCollList { label }, new Brivelin.CyMath.Collections.Vector3List { new Vector3(1, 0, 0) }, true);
+			Vector3 after = label.Transformation.Matrix.Origin;
+			Assert.Equal(before.x + 1, after.x, 6);
+			Assert.Equal(before.y, after.y, 6);
+			Assert.Equal(before.z, after.z, 6);
+		}
+
+		static void Press(IView view, int x, int y)
+		{
+			view.Document.ToolStack.OnMouseMove(view, new MouseEventArgs(MouseButtons.None, 0, x, y, 0), (IViewMapGeo)view.ViewMap);
+			view.Document.ToolStack.OnMouseDown(view, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0), (IViewMapGeo)view.ViewMap);
 		}
 
 		// A custom view without a referenced object (its object filter off) shows what the base
