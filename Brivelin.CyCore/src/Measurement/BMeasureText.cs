@@ -177,9 +177,10 @@ namespace Brivelin.CyCore.Measurement
 								textPosition.y += offset;
 
 								//check for auto placement
-								Vector2 viewManPos = (ChildTextProps.AutoPlace) ? viewMap.VD(textPosition) : new Vector2(viewMan.WCtoViewManC(transformation.Matrix.Origin));
+								Vector3 viewManOrigin = viewMan.WCtoViewManC(transformation.Matrix.Origin);
+								Vector2 viewManPos = (ChildTextProps.AutoPlace) ? viewMap.VD(textPosition) : new Vector2(viewManOrigin);
 								// The label's world position keeps the depth it had in this view.
-								Vector3 vecPos = new Vector3(viewManPos.x, viewManPos.y, viewMan.WCtoViewManC(transformation.Matrix.Origin).z);
+								Vector3 vecPos = new Vector3(viewManPos.x, viewManPos.y, viewManOrigin.z);
 								Transformation.MoveTo(viewMan.ViewManCtoWC(vecPos));
 
 								V2DText v2dText = new V2DText(viewManPos,
