@@ -6,6 +6,7 @@ using Brivelin.CyApp;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Graphics2D;
 using Brivelin.CyMath;
+using Brivelin.CyMath.Geo2D;
 using Xunit;
 
 namespace Tests.CyCore
@@ -46,6 +47,23 @@ namespace Tests.CyCore
 			twice.Scale(3.0);
 			once.Scale(3.0);
 			Assert.Equal(once.Text, twice.Text);
+		}
+
+		// A plan surface (a solid's faces seen from above) moved by a transform, as a symbol's
+		// objects are centred when saved, is redrawn where it went.
+		[Fact]
+		public void AMovedPlanSurfaceIsRedrawnWhereItWent()
+		{
+			Poly2 square = new Poly2(4, true);
+			foreach (Vector2 corner in new Vector2[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) })
+				square.AddPoint(corner);
+			Brivelin.CyMath.Collections.Poly2ExList polys = new Brivelin.CyMath.Collections.Poly2ExList();
+			polys.Add(new Poly2Ex(square));
+			Brivelin.CyCore.V2D.V2DPolyList surface = new Brivelin.CyCore.V2D.V2DPolyList(polys, null, null, Brivelin.CyCore.V2D.V2DObjectBehaviorFlags.Visible);
+			Matrix4 move = new Matrix4();
+			move.InitTranslated(10, 0, 0);
+			surface.Transform(move);
+			Assert.True(surface.GetDrawingRect(null, null).min.x > 9, surface.GetDrawingRect(null, null).min.ToString());
 		}
 
 		// Disabled with the flags that collect updates (an object's own, as the document's edits

@@ -116,8 +116,8 @@ namespace Brivelin.CyCore.V2D
 		}
 
 		/// <summary>
-		/// Returns the box built at construction, so later transforms or clamps are not reflected
-		/// in it.
+		/// Returns the box built at construction or at the last Transform, so later clamps are not
+		/// reflected in it.
 		/// </summary>
 		public override V2DBoundingBox GetBoundingBox(ViewMan2D viewMan, ViewMap2D viewMap)
 		{
@@ -504,9 +504,15 @@ namespace Brivelin.CyCore.V2D
 		
 	    public override void Transform(Matrix4 matrix)
         {
+			// The box is rebuilt from the moved outlines, as at construction.
+			boundingBox = new V2DBoundingBox();
 			foreach (Poly2Ex poly in polyList)
 			{
 				poly.Transform(matrix);
+				foreach (Vector2 p in poly.Contours[0].Points)
+				{
+					boundingBox.Add(p);
+				}
 			}
 			
 			lastDrawingRect = null;
