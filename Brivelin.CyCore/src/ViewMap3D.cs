@@ -1866,11 +1866,11 @@ namespace Brivelin.CyCore
             // OnSizeChanged does not read its arguments, so nulls are passed to size the renderer
             // to the client area.
             OnSizeChanged(null, null);
-            worldView.ShowAll(world, camera);
-            // This fixed camera pose is set after ShowAll, so each attach ends with this view and
-            // not the fitted one.
+            // This fixed camera pose is the start that ShowAll then fits to the scene; an empty
+            // scene keeps it.
             camera.Position = new Vector3(3.5, -7.0, 6.0);
             camera.Target = new Vector3(3.0, 3.5, 1.0);
+            worldView.ShowAll(world, camera);
         }
 
         /// <summary>

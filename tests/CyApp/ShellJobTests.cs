@@ -412,6 +412,21 @@ namespace Tests.CyApp
 			Assert.Equal(Screen.PrimaryScreen.Bounds.Size, shown);
 		}
 
+		// Window > Tabbed windows, off and on again, hands a 3D view to its new window framed on
+		// the whole model, as Show all frames it.
+		[Fact]
+		public void A3DViewTakenOutOfTabsAndBackShowsTheWholeModel()
+		{
+			NewDocument();
+			Click(Menu("Window"), "New 3D view");
+			ViewMap3D map = (ViewMap3D)((IView)window.ActiveMdiChild).ViewMap;
+			Click(Menu("Window"), "Tabbed windows");
+			Click(Menu("Window"), "Tabbed windows");
+			Vector3 shown = new Vector3(map.Camera.Position);
+			map.ShowAll();
+			Assert.True(shown.NearEqual(map.Camera.Position), shown + " / " + map.Camera.Position);
+		}
+
 		[Fact]
 		public void AnAddedViewPointIsListedAndRestoresItsCamera()
 		{
