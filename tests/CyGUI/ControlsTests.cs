@@ -321,6 +321,25 @@ namespace Tests.CyGUI
 		}
 
 		[Fact]
+		public void RemovingASelectedItemFreesItsPlaceUnderTheLimit()
+		{
+			using (CyListBar bar = new CyListBar())
+			{
+				bar.Toggle = true;
+				bar.MaxSelectedItems = 2;
+				bar.Items.Add(new CyListBarItem("a", null));
+				bar.Items.Add(new CyListBarItem("b", null));
+				bar.Items.Add(new CyListBarItem("c", null));
+				bar.SelectItem(0);
+				bar.SelectItem(1);
+				bar.Items.RemoveAt(0);
+				bar.SelectItem(1);
+				Assert.True(bar.Items[1].IsSelected());
+				Assert.Equal(2, bar.SelectedItems);
+			}
+		}
+
+		[Fact]
 		public void ACarouselOfOneImageFileShowsIt()
 		{
 			IOManager.Initialize();

@@ -935,6 +935,11 @@ namespace Brivelin.CyGUI.Base
 			e.ListBarItem.ItemLostFocus -= new CyListBarItemEventHandler(On_ItemLostFocus);
 			e.ListBarItem.ItemClick -= new CyListBarItemClickEventHandler(On_ItemClicked);
 			e.ListBarItem.ItemDoubleClick -= new CyListBarItemClickEventHandler(On_ItemDoubleClicked);
+
+			if (e.ListBarItem.IsSelected())
+			{
+				selectedItemsCount -= 1;
+			}
 				
 			DoLayout();
 
