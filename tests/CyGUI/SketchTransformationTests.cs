@@ -1,6 +1,7 @@
 using System.Drawing;
 using Brivelin.CyGUI.Sketches;
 using Brivelin.CyMath;
+using Brivelin.PrilaZo;
 using Xunit;
 
 namespace Tests.CyGUI
@@ -30,6 +31,19 @@ namespace Tests.CyGUI
 			t.ZoomFactor(2, view);
 			Assert.Equal(new Point(100, 50), t.ViewManCtoDC(new Vector2(5, 5)));
 			Assert.Equal(new Point(0, 150), t.ViewManCtoDC(new Vector2(0, 0)));
+		}
+
+		[Fact]
+		public void ASketchShowsItsLengthsInTheConfiguredLengthUnit()
+		{
+			if (GlobalConfig.Units == null)
+				GlobalConfig.Initialize();
+			UnitDescription length = GlobalConfig.Units[(int)UnitType.Length].PresentationDescription;
+			using (SketchDynamic sketch = new SketchDynamic())
+			{
+				Assert.Equal(length.Token, sketch.UnitName);
+				Assert.Equal(length.Factor, sketch.UnitFactor);
+			}
 		}
 	}
 }

@@ -692,9 +692,8 @@ namespace Brivelin.CyGUI.Sketches
         {
             try
             {
-                // This condition can never be true, so the dummy unit is always returned.
                 if (GlobalConfig.Units != null && GlobalConfig.Units.Length > 0 &&
-                    GlobalConfig.Units.Length < 1)
+                    GlobalConfig.Units.Length > 1)
                 {
                     return (Unit)GlobalConfig.Units[1].Clone();
                 }
