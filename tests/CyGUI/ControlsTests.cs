@@ -349,5 +349,20 @@ namespace Tests.CyGUI
 			using (Carousel carousel = new Carousel())
 				carousel.CreateCarouselItems(new System.Collections.Generic.List<string> { file }, -1);
 		}
+
+		[Fact]
+		public void ADisposedCarouselStopsSpinning()
+		{
+			IOManager.Initialize();
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+			using (Bitmap image = new Bitmap(4, 4))
+				image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+			Carousel carousel = new Carousel();
+			carousel.CreateCarouselItems(new System.Collections.Generic.List<string> { file, file }, -1);
+			System.Windows.Forms.Timer spin = (System.Windows.Forms.Timer)typeof(Carousel).GetField("_timer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(carousel);
+			Assert.True(spin.Enabled);
+			carousel.Dispose();
+			Assert.False(spin.Enabled);
+		}
 	}
 }

@@ -590,6 +590,11 @@ namespace Brivelin.CyGUI.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                _timer.Dispose();
+                _toolTip.Dispose();
+            }
             if (disposing && (components != null)) components.Dispose();
             base.Dispose(disposing);
         }
