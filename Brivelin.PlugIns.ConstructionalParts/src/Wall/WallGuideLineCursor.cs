@@ -68,8 +68,8 @@ namespace Brivelin.PlugIns.ConstructionalParts.Wall
 					}
 
 					// 交点までのガイド線を描画する
-					var startDC = viewMap.WCtoDC(new Vector3(start));
-					var endDC = viewMap.WCtoDC(new Vector3(end));
+					var startDC = viewMap2D.ViewManCtoDC(start);
+					var endDC = viewMap2D.ViewManCtoDC(end);
 					xor.DrawLine(startDC, endDC);
 				}
 			}
