@@ -79,6 +79,35 @@ namespace Tests.RoofConsEx
 			Assert.NotEmpty(bar.Solids);
 		}
 
+		// A bar laid on a plane (its axis in the middle of its base, as the bar tools set it) and
+		// saved keeps that posture when the document is read back.
+		[Fact]
+		public void ABarReadBackFromTheDocumentFileKeepsItsAxisPosture()
+		{
+			Document doc = Tests.CyAEC.ProgramStart.NewDocument();
+			BFoil foil = doc.Views[0].ActiveFoil;
+			DortaRo.Elements.BarElements.BarBaseProperties props = new DortaRo.Elements.BarElements.BarBaseProperties(typeof(DortaRo.Elements.BarElements.BarBaseElement), 0, true);
+			props.AxisPosture = Brivelin.CyNcStruct.eAxisPosture.alignment;
+			DortaRo.Elements.BarElements.BarBaseElement bar = new DortaRo.Elements.BarElements.BarBaseElement(doc, new Matrix34(), 2.0, props);
+			bar.ConstructSolidGeometry();
+			doc.Insert(bar, foil, "Bar");
+
+			string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".cyp");
+			try
+			{
+				Brivelin.CyCore.Serialization.DocumentWriter writer = new Brivelin.CyCore.Serialization.DocumentWriter();
+				writer.WriterOptions["WithPreview"] = false;
+				Assert.True(writer.Write(doc, fileName, false));
+				Document loaded = new Brivelin.CyCore.Serialization.DocumentLoader().Load(fileName, new System.ComponentModel.EventHandlerList());
+				DortaRo.Elements.BarElements.BarBaseElement read = Assert.IsType<DortaRo.Elements.BarElements.BarBaseElement>(loaded.FindBaseObjectByGuid(bar.ObjectGuid));
+				Assert.Equal(Brivelin.CyNcStruct.eAxisPosture.alignment, read.BarProperties.AxisPosture);
+			}
+			finally
+			{
+				System.IO.File.Delete(fileName);
+			}
+		}
+
 		// "Trim on one plane" (Brivelin.PlugIns.RoofConsEx): the bar pick runs on top of the trim tool, which waits under it
 		// (pushed as an exclusive tool it ended the trim, so Return went nowhere); Return hands the
 		// pick down to it.

@@ -36,8 +36,8 @@ namespace DortaRo.Elements.BarElements {
 		/// </summary>
 		public bool lenXEditable;
 		/// <summary>
-		/// Axis posture is held only in this field, not in the NC node, so it is not part of the
-		/// node that is serialized below.
+		/// Axis posture is held only in this field, not in the NC node, so it is serialized beside
+		/// the node below.
 		/// </summary>
 		protected eAxisPosture mAxisPosture;
 		protected NcNode mNode;
@@ -103,6 +103,10 @@ namespace DortaRo.Elements.BarElements {
 			// The key "ncNode" must match the one written in GetObjectData, otherwise loading
 			// saved data fails.
 			this.mNode = (NcNode)info.GetValue("ncNode", typeof(NcNode));
+			// Data written before the posture was stored keeps the default posture.
+			foreach (System.Runtime.Serialization.SerializationEntry e in info)
+				if (e.Name == "axisPosture")
+					this.mAxisPosture = (eAxisPosture)info.GetValue("axisPosture", typeof(eAxisPosture));
 		}
 
 		/// <summary>
@@ -114,6 +118,7 @@ namespace DortaRo.Elements.BarElements {
 										   System.Runtime.Serialization.StreamingContext context) {
 			base.GetObjectData(info, context);
 			info.AddValue("ncNode", this.mNode);
+			info.AddValue("axisPosture", this.mAxisPosture);
 		}
 
 		#region operation overloading
