@@ -10,6 +10,7 @@ using Brivelin.CyAEC.Model;
 using Brivelin.CyCore;
 using Brivelin.CyCore.Serialization;
 using Brivelin.CyMath;
+using FenviVan.MelvaTix.Elements.Beams;
 using FenviVan.MelvaTix.Elements.Common;
 using FenviVan.MelvaTix.Elements.Roof;
 using Xunit;
@@ -56,6 +57,21 @@ namespace Tests.FenviVan
 			{
 				File.Delete(fileName);
 			}
+		}
+
+		// A beam's properties with the axis at the middle of its base (as the beam tools set it),
+		// kept as the tools' defaults are, come back with that posture.
+		[Fact]
+		public void BeamPropertiesReadBackKeepTheirAxisPosture()
+		{
+			ProgramStart.NewDocument();
+			BaseNcBeamProperties props = new BaseNcBeamProperties(typeof(BeamRafter), eNcBeamTypes.BeamSimple, true);
+			props.AxisPosture = Brivelin.CyNcStruct.eAxisPosture.MidOfBase;
+			MemoryStream stream = new MemoryStream();
+			Brivelin.PrilaZo.Serialization.Util.DefaultFormatter.Serialize(stream, props);
+			stream.Position = 0;
+			BaseNcBeamProperties read = (BaseNcBeamProperties)Brivelin.PrilaZo.Serialization.Util.DefaultFormatter.Deserialize(stream);
+			Assert.Equal(Brivelin.CyNcStruct.eAxisPosture.MidOfBase, read.AxisPosture);
 		}
 
 		// A wall of a roof XML file (the roof menu's XML import) with a width, its left face on

@@ -161,6 +161,10 @@ namespace FenviVan.MelvaTix.Elements.Beams
             // Base state is restored first, then the node is read under the same key that
             // GetObjectData writes.
             mNode = (NcNode)info.GetValue("ncNode", typeof(NcNode));
+            // Data written before the posture was stored keeps the default posture.
+            foreach (SerializationEntry e in info)
+                if (e.Name == "axisPosture")
+                    mAxisPosture = (eAxisPosture)info.GetValue("axisPosture", typeof(eAxisPosture));
         }
 
         /// <summary>
@@ -169,9 +173,10 @@ namespace FenviVan.MelvaTix.Elements.Beams
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
-            // Only the node is stored here. lenXEditable, mAxisPosture and the preview fields are
-            // not written, so after deserialization they hold their default values.
+            // The node and the axis posture are stored here. lenXEditable and the preview fields
+            // are not written, so after deserialization they hold their default values.
             info.AddValue("ncNode", mNode);
+            info.AddValue("axisPosture", mAxisPosture);
         }
 
         #endregion construction / destruction
