@@ -74,6 +74,19 @@ namespace Tests.FenviVan
 			Assert.Equal(Brivelin.CyNcStruct.eAxisPosture.MidOfBase, read.AxisPosture);
 		}
 
+		// A copy of a beam's properties (a copied beam, the dialog's working copy) keeps the
+		// turn given to its texture.
+		[Fact]
+		public void ACopyOfBeamPropertiesKeepsTheirTextureTransform()
+		{
+			ProgramStart.NewDocument();
+			BaseNcBeamProperties props = new BaseNcBeamProperties(typeof(BeamRafter), eNcBeamTypes.BeamSimple, true);
+			props.TextureTransform.RotateZ(0.5);
+			BaseNcBeamProperties copy = (BaseNcBeamProperties)props.Clone();
+			Assert.True(copy.TextureTransform.Matrix.NearEqual(props.TextureTransform.Matrix));
+			Assert.False(copy.TextureTransform.Matrix.NearEqual(new Transform3D().Matrix));
+		}
+
 		// A wall of a roof XML file (the roof menu's XML import) with a width, its left face on
 		// the given line: the wall is as thick as the width, its face on the line.
 		[Fact]

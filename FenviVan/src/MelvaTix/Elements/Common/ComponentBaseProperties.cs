@@ -69,6 +69,7 @@ namespace FenviVan.MelvaTix.Elements.Common
 
 			base.CopyValuesFrom(source);
 			ManuelStatus = s.ManuelStatus;
+			mTextureTransform.CopyValuesFrom(s.mTextureTransform);
 		}
 		#endregion
 		
