@@ -782,20 +782,20 @@ namespace Brivelin.PlugIns.DxfExport
                                 // part. A subscript puts the text below. A scale of 1 omits the
                                 // height code.
                                 if (Util.NearEqual(m.Scale, 1.0))
-                                    modifyItem.NewText = string.Format("{0}^{1};",
+                                    modifyItem.NewText = string.Format("{0}{1}^;",
                                                                        MTextStacking, modifyItem.OldText);
                                 else
-                                    modifyItem.NewText = string.Format("{0}{1}x;{2}^{3};",
+                                    modifyItem.NewText = string.Format("{0}{1}x;{2}{3}^;",
                                                                        MTextHeight,
                                                                        XmlConvert.ToString(m.Scale),
                                                                        MTextStacking, modifyItem.OldText);
                                 break;
                             case V2DTextModificationType.Subscript:
                                 if (Util.NearEqual(m.Scale, 1.0))
-                                    modifyItem.NewText = string.Format("{0}{1}^;",
+                                    modifyItem.NewText = string.Format("{0}^{1};",
                                                                        MTextStacking, modifyItem.OldText);
                                 else
-                                    modifyItem.NewText = string.Format("{0}{1}x;{2}{3}^;",
+                                    modifyItem.NewText = string.Format("{0}{1}x;{2}^{3};",
                                                                        MTextHeight,
                                                                        XmlConvert.ToString(m.Scale),
                                                                        MTextStacking, modifyItem.OldText);

@@ -77,17 +77,20 @@ namespace Tests.Exchange
 			Assert.Contains(lengths, length => Math.Abs(length - 10) < 1e-6);
 		}
 
-		// A text with two raised characters is written with both raised, each in its own stack.
-		[Fact]
-		public void EachRaisedCharacterOfATextIsWrittenRaised()
+		// A text with two raised (or two lowered) characters is written with each in its own stack,
+		// a raised one above the stack's empty part, a lowered one below it.
+		[Theory]
+		[InlineData(V2DTextModificationType.Superscript, @"p34;m\H0.7x;\S2^;x\H0.7x;\S3^;}")]
+		[InlineData(V2DTextModificationType.Subscript, @"p34;m\H0.7x;\S^2;x\H0.7x;\S^3;}")]
+		public void EachRaisedOrLoweredCharacterOfATextIsWrittenInItsStack(V2DTextModificationType type, string written)
 		{
 			Directory.CreateDirectory(folder);
 			Brivelin.CyCore.Application.DocManager.NewDocument();
 			ViewMap2D viewMap = (ViewMap2D)Brivelin.CyCore.Application.ActiveViewMap;
 			V2DText text = new V2DText(new Vector2(0, 0), "m2x3", new System.Drawing.Font("Arial", 10), 1, 4, 0, System.Drawing.Color.Black, 1, V2DObjectBehaviorFlags.Visible);
 			text.TextModifier = new V2DTextModifier();
-			text.TextModifier.AddModification(1, V2DTextModificationType.Superscript);
-			text.TextModifier.AddModification(3, V2DTextModificationType.Superscript);
+			text.TextModifier.AddModification(1, type);
+			text.TextModifier.AddModification(3, type);
 			text.Owner = viewMap.View.ActiveFoil;
 			Brivelin.PlugIns.DxfExport.AcadExportData export = new Brivelin.PlugIns.DxfExport.AcadExportData(viewMap.ViewMan2D);
 			export.Initialize();
@@ -96,7 +99,7 @@ namespace Tests.Exchange
 			string file = Path.Combine(folder, "text.dxf");
 			writer.Write(new V2DObjectList { text }, file);
 
-			Assert.Contains(@"p34;m\H0.7x;\S^2;x\H0.7x;\S^3;}", File.ReadAllText(file));
+			Assert.Contains(written, File.ReadAllText(file));
 		}
 
 		/// <summary>
