@@ -60,5 +60,27 @@ namespace Tests.Converter
 				}
 			}
 		}
+
+		// Box.cyg chosen and the view clicked before it is loaded: the view's status handler comes
+		// off the shared loader, so the next load does not end twice.
+		[Fact]
+		public void AClickWhileAnObjectLoadsTakesTheViewOffTheLoader()
+		{
+			string box = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg");
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				SceneManager.StartupInitialize();
+				IOManager.UpdateSupportedFileTypes();
+				ConvControl control = FolderTreeTests.Open();
+				typeof(ConvControl).GetMethod("ReadObject", Private).Invoke(control, new object[] { box });
+				typeof(ConvControl).GetMethod("ConvControl_GotFocus", Private).Invoke(control, new object[] { control, EventArgs.Empty });
+				for (DateTime end = DateTime.Now.AddSeconds(2); DateTime.Now < end; )
+					Application.DoEvents();
+
+				object loader = IOManager.IORegistry[CyFileType.Object].FindLoaderByExtension(box);
+				Delegate handlers = (Delegate)typeof(Brivelin.PrilaZo.Threading.ThreadBase).GetField("eventStatusTickhandler", Private).GetValue(loader);
+				Assert.True(handlers == null || !handlers.GetInvocationList().Any(handler => handler.Target == control));
+			}
+		}
 	}
 }

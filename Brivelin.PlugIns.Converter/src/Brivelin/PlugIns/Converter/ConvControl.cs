@@ -1826,6 +1826,7 @@ namespace Brivelin.PlugIns.Converter
 				if (this.asyncLoader != null)
 				{
 					// delete caches
+					this.asyncLoader.eventStatusTick -= new StatusTickHandler(this.ThreadSink_Status);
 					this.asyncLoader = null;
 					this.loadSink = null;
 				}
