@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Brivelin.CyVisu.Collections;
 using Brivelin.CyVisu.Public;
+using Brivelin.Preview;
 using Brivelin.PlugIns.Converter;
 using Brivelin.PrilaZo;
 using Brivelin.PrilaZo.IO;
@@ -55,6 +57,77 @@ namespace Tests.Converter
 				}
 				finally
 				{
+					objectPaths.RemoveAt(0);
+					Directory.Delete(folder, true);
+				}
+			}
+		}
+
+		// A writer that writes at once, of a format of its own; it keeps the file it was given.
+		class ListWriter : ISceneNodeWriter
+		{
+			internal string Written;
+			readonly FileTypeDescriptionList types = new FileTypeDescriptionList();
+			public ListWriter() { types.Add(new FileTypeDescription("List", ".lst")); }
+			public string Name { get { return "List"; } }
+			public FileTypeDescriptionList SupportedFileTypes { get { return types; } }
+			public WriterOptions WriterOptions { get { return new WriterOptions(); } }
+			public bool AsynchronousSupport { get { return false; } }
+			public bool Write(ISceneNode node, string fileName) { Written = fileName; return true; }
+			public bool Write(ISceneNode obj, Stream inStream, string ext) { return false; }
+			public bool Write(ISceneNodeList nodes, string fileName) { return false; }
+			public bool Write(ISceneNodeList objs, Stream inStream, string ext) { return false; }
+			public Brivelin.CyVisu.Files.AsyncIoSink AsyncWrite(Brivelin.CyVisu.Files.AsyncIoData data) { return null; }
+			public Brivelin.CyVisu.Files.AsyncIoSink AsyncWrite() { return null; }
+		}
+
+		// Box.cyg shown, "Convert and save as...", the list format chosen and Box.lst named (a No
+		// to any question after): that format's writer writes Box to Box.lst.
+		[Fact]
+		public void SaveAsWritesTheObjectWithTheChosenWriterToTheChosenFile()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "objects" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "Objects", "Box.cyg"), Path.Combine(folder, "Box.cyg"));
+			ListWriter writer = new ListWriter();
+			EventHandler answer = delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+					if (form is Brivelin.CyGUI.CySaveFileDialog)
+					{
+						((Control)typeof(Brivelin.CyGUI.CyFileDialog).GetField("cboFile", Private).GetValue(form)).Text = "Box.lst";
+						form.AcceptButton.PerformClick();
+					}
+					else if (form.Modal)
+						form.DialogResult = DialogResult.No;
+			};
+			using (new Tests.CyApp.MainWindowTests())
+			{
+				SceneManager.StartupInitialize();
+				IOManager.UpdateSupportedFileTypes();
+				PathList objectPaths = IOManager.IORegistry[CyFileType.Object].DefaultPaths;
+				objectPaths.Insert(0, new PathListItem(folder));
+				IOManager.IORegistry[CyFileType.Object].Writers.Insert(0, writer);
+				try
+				{
+					ConvControl control = FolderTreeTests.Open();
+					ToolBar explorer = (ToolBar)typeof(ConvControl).GetField("tbExplorer", Private).GetValue(control);
+					typeof(ConvControl).GetMethod("tbExplorer_ButtonClick", Private).Invoke(control, new object[] { explorer, new ToolBarButtonClickEventArgs(explorer.Buttons[7]) });
+					ListView files = (ListView)typeof(ConvControl).GetField("listFiles", Private).GetValue(control);
+					files.Items.Cast<ListViewItem>().Single(item => item.Text == "Box.cyg").Selected = true;
+					BrivelinPreview preview = control.BrivelinPreview;
+					for (DateTime end = DateTime.Now.AddSeconds(30); preview.CurrentObject == null && DateTime.Now < end; )
+						Application.DoEvents();
+					ToolBar style = (ToolBar)typeof(ConvControl).GetField("tbAppearenceStyle", Private).GetValue(control);
+					Application.Idle += answer;
+					typeof(ConvControl).GetMethod("tbAppearenceStyle_ButtonClick", Private).Invoke(control, new object[] { style, new ToolBarButtonClickEventArgs(style.Buttons[11]) });
+
+					Assert.Equal(Path.Combine(folder, "Box.lst"), writer.Written);
+				}
+				finally
+				{
+					Application.Idle -= answer;
+					IOManager.IORegistry[CyFileType.Object].Writers.Remove(writer);
 					objectPaths.RemoveAt(0);
 					Directory.Delete(folder, true);
 				}

@@ -2296,9 +2296,10 @@ namespace Brivelin.PlugIns.Converter
 				{
 					return;
 				}
-				// .cyg files and synchronous writers go through EasySaveAs whenever an object is
-				// current. Only without one is the whole scene saved, with IsDirty set to the
-				// inverse of success.
+				// .cyg files and synchronous writers are saved here. Without a current object the
+				// whole scene is saved, with IsDirty set to the inverse of success. With one, a .cyg
+				// file goes through EasySaveAs, and the chosen writer writes the object to the
+				// chosen file for any other format.
 				if (!sceneWriter.AsynchronousSupport || fileExtension == ".cyg")
 				{
 					if (this.brivelinPreview.CurrentObject == null)
@@ -2306,10 +2307,14 @@ namespace Brivelin.PlugIns.Converter
 						this.sceneGraphTree.Model.IsDirty = !this.brivelinPreview.Scene.SaveAsObject(saveFileDialog.ChosenFile);
 						this.sceneGraphTree.Model.RefreshChunks();
 					}
-					else
+					else if (fileExtension == ".cyg")
 					{
                         this.EasySaveAs();
 						return;
+					}
+					else
+					{
+						this.sceneGraphTree.Model.IsDirty = !sceneWriter.Write(this.brivelinPreview.CurrentObject, saveFileDialog.ChosenFile);
 					}
 				}
 				else
