@@ -343,6 +343,31 @@ namespace Tests.StartWizard
 			Assert.Equal(new[] { "Ground floor", "2. Upper story" }, left);
 		}
 
+		// The stories page with "New story" clicked twice, "1. Upper story" deleted and "New story"
+		// again: a third upper story is added (the count's "2. Upper story" was taken, and the click
+		// did nothing); then Cancel.
+		[Fact]
+		public void ANewStoryIsAddedAfterAStoryWasDeleted()
+		{
+			Tests.CyAEC.ProgramStart.Run();
+			string[] stories = null;
+			InTheWizard(wizard =>
+			{
+				for (int page = 0; page < 3; page++)
+					wizard.btnNext.PerformClick();
+				System.Windows.Forms.Button newStory = (System.Windows.Forms.Button)wizard.Controls.Find("btnNewStory", true).Single();
+				newStory.PerformClick();
+				newStory.PerformClick();
+				System.Windows.Forms.DataGridView grid = (System.Windows.Forms.DataGridView)wizard.Controls.Find("dataGridStories", true).Single();
+				grid.CurrentCell = grid.Rows[1].Cells[0];
+				((System.Windows.Forms.Button)wizard.Controls.Find("btnDeleteStory", true).Single()).PerformClick();
+				newStory.PerformClick();
+				object data = ((CyDialogPage)grid.Parent).Data;
+				stories = ((IEnumerable)typeof(NewStoryData).GetProperty("StoryData", Internal).GetValue(data)).Cast<StoryInfo>().Select(s => s.Name).ToArray();
+			});
+			Assert.Equal(new[] { "Ground floor", "2. Upper story", "3. Upper story" }, stories);
+		}
+
 		// The landing page with "Hide dialog" ticked and Cancel: the next start reads the landing page
 		// switched off (the page wrote it where the start does not read).
 		[Fact]

@@ -140,14 +140,17 @@ namespace Brivelin.PlugIns.StartWizard
 			BaseProperties basePropertyLower = Brivelin.CyCore.Application.BaseProps.FindBaseProperties(typeof(BStory),0);
 			StoryProperties storyPropertiesLower = basePropertyLower as StoryProperties;
 			// The prefix is the count before adding, so with one ground story the first upper
-			// story gets the number 1.
-			string actName = nhd.StoryData.Count + ". " + Brivelin.CyAEC.ResourceHelper.GetString("strDefaultUpperStoryName");
+			// story gets the number 1; a number whose name is taken (a story deleted before it)
+			// moves on to the next free one.
+			int storyNumber = nhd.StoryData.Count;
+			string actName = storyNumber + ". " + Brivelin.CyAEC.ResourceHelper.GetString("strDefaultUpperStoryName");
+			while (nhd.StoryData.Exists(delegate(StoryInfo _storyInfo) { return _storyInfo.Name == actName; }))
+				actName = ++storyNumber + ". " + Brivelin.CyAEC.ResourceHelper.GetString("strDefaultUpperStoryName");
 			// Uses the height of the story base properties at index 0 and falls back to 2.8 when
 			// none are found.
 			StoryInfo storyInfo = new StoryInfo(actName, storyPropertiesLower != null ? storyPropertiesLower.Height : 2.8);
 
-			// A story whose name already exists is not added, so the click does nothing after a
-			// user rename collides with the generated name.
+			// A story whose name already exists is not added (the name above is always free).
 			if (nhd.StoryData.Find(delegate(StoryInfo _storyInfo)
 			{
 				return _storyInfo.Name == storyInfo.Name;
