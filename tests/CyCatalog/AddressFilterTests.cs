@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Brivelin.CyCatalog.Addresses;
 using Brivelin.PrilaZo;
@@ -35,6 +36,39 @@ namespace Tests.CyCatalog
 
 				// "2" is padded on the right to 20000, the upper end of the range.
 				Assert.Equal(new[] { "In", "Max" }, found.ConvertAll(a => a.Name).ToArray());
+			}
+			finally
+			{
+				field.SetValue(null, old);
+				Directory.Delete(db, true);
+			}
+		}
+
+		// An occupation group changed to another category keeps it, also when read again (the change
+		// went into the categories under a key they had, which threw, and the file got an empty group).
+		[Fact]
+		public void AChangedOccupationGroupKeepsItsNewCategory()
+		{
+			string db = Path.Combine(Path.GetTempPath(), "cycatalog_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(db, "Addresses"));
+			File.WriteAllText(Path.Combine(db, @"Addresses\Categories.xml"),
+				"<Categories><Category ID=\"0\" Name=\"Wood\" /><Category ID=\"1\" Name=\"Stone\" /></Categories>");
+			File.WriteAllText(Path.Combine(db, @"Addresses\OccupationGroups.xml"),
+				"<Professions><Occupations><Occupation ID=\"1\" Name=\"Carpenter\" /></Occupations>" +
+				"<OccupationGroup ID=\"5\" Names=\"1\" Categories=\"0\" /></Professions>");
+			FieldInfo field = typeof(GlobalConfig).GetField("databasePath", BindingFlags.NonPublic | BindingFlags.Static);
+			object old = field.GetValue(null);
+			try
+			{
+				field.SetValue(null, db);
+				AddressDataHandler handler = new AddressDataHandler();
+				BusinessSegmentInfo changed = new BusinessSegmentInfo("Carpenter", "5");
+				changed.Categories.Add("Stone");
+
+				handler.ChangeOccupationGroup(changed);
+
+				Assert.Same(changed, handler.GetBusinessSegments().Single());
+				Assert.Equal(new[] { "Stone" }, new AddressDataHandler().GetBusinessSegments().Single().Categories);
 			}
 			finally
 			{

@@ -496,14 +496,14 @@ namespace Brivelin.CyCatalog.Addresses
                     if(bSegmentInfo.Name == newOccupation.Name)
                     {
                         bSegmentInfo = newOccupation;
-                        m_Catgories.Add(this.m_MaxCategory.ToString(), newOccupation);
+                        m_OccupationGroups[i] = new StringObjectPair(sop.Key, newOccupation);
                         string path = System.IO.Path.Combine(GlobalConfig.DatabasePath, @"Addresses\OccupationGroups.xml");
 
                         XmlDocument doc = new XmlDocument();
 
                         doc.Load(path);
                         XPathNavigator nav = doc.CreateNavigator();
-                        string query = "//Professions/OccupationGroup//*[contains(@ID,'$')]".Replace("$", bSegmentInfo.ID);
+                        string query = "//Professions/OccupationGroup[@ID='$']".Replace("$", sop.Key);
                         XPathNodeIterator iter = nav.Select(query);
                         if (iter.MoveNext())
                         {
@@ -512,7 +512,11 @@ namespace Brivelin.CyCatalog.Addresses
                         // append  child to db-childs
                         XmlNode dbNode = doc.FirstChild;
                         XmlElement newElement = doc.CreateElement("OccupationGroup");
-                        newElement.SetAttribute("ID", m_MaxMainCategory.ToString());
+                        newElement.SetAttribute("ID", sop.Key);
+                        newElement.SetAttribute("Name", newOccupation.Name);
+                        newElement.SetAttribute("Names", GetIDString(newOccupation.Names, this.m_Professions));
+                        newElement.SetAttribute("Categories", GetIDString(newOccupation.Categories, this.m_Catgories));
+                        newElement.SetAttribute("MainCategories", GetIDString(newOccupation.MainCategories, this.m_MainCategories));
                         dbNode.AppendChild(newElement);
                         doc.Save(path);
                         break;
