@@ -77,6 +77,31 @@ namespace Tests.CyCatalog
 			}
 		}
 
+		// A category added to a categories file that starts with an XML declaration, as the
+		// database's files do, is read back (it was appended to the declaration, which threw).
+		[Fact]
+		public void ACategoryAddedToAFileWithADeclarationIsReadBack()
+		{
+			string db = Path.Combine(Path.GetTempPath(), "cycatalog_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(db, "Addresses"));
+			File.WriteAllText(Path.Combine(db, @"Addresses\Categories.xml"),
+				"<?xml version=\"1.0\"?>\n<Categories><Category ID=\"0\" Name=\"Wood\" /></Categories>");
+			FieldInfo field = typeof(GlobalConfig).GetField("databasePath", BindingFlags.NonPublic | BindingFlags.Static);
+			object old = field.GetValue(null);
+			try
+			{
+				field.SetValue(null, db);
+				new AddressDataHandler().AddCategory("Stone");
+
+				Assert.Equal(new object[] { "Wood", "Stone" }, AddressDataHandler.GetCategories(false).Values);
+			}
+			finally
+			{
+				field.SetValue(null, old);
+				Directory.Delete(db, true);
+			}
+		}
+
 		[Fact]
 		public void AddressesWithAnotherContactNameOrPostalCodeDiffer()
 		{

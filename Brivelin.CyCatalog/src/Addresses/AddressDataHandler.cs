@@ -473,7 +473,7 @@ namespace Brivelin.CyCatalog.Addresses
 
 
                 // append  child to db-childs
-                XmlNode dbNode = doc.FirstChild;
+                XmlNode dbNode = doc.DocumentElement;
                 XmlElement newElement = doc.CreateElement("OccupationGroup");
                 newElement.SetAttribute("ID", m_MaxMainCategory.ToString());
                 newElement.SetAttribute("Name", occupation);
@@ -510,7 +510,7 @@ namespace Brivelin.CyCatalog.Addresses
                             iter.Current.DeleteSelf();
                         }
                         // append  child to db-childs
-                        XmlNode dbNode = doc.FirstChild;
+                        XmlNode dbNode = doc.DocumentElement;
                         XmlElement newElement = doc.CreateElement("OccupationGroup");
                         newElement.SetAttribute("ID", sop.Key);
                         newElement.SetAttribute("Name", newOccupation.Name);
@@ -546,7 +546,7 @@ namespace Brivelin.CyCatalog.Addresses
 
 
                 // append  child to db-childs
-                XmlNode dbNode = doc.FirstChild;
+                XmlNode dbNode = doc.DocumentElement;
                 XmlElement newElement = doc.CreateElement("Category");
                 newElement.SetAttribute("ID", m_MaxCategory.ToString());
                 newElement.SetAttribute("Name", category);
