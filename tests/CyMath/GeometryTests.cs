@@ -151,6 +151,17 @@ namespace Tests.CyMath
                 Assert.Equal(2, p.GetDistanceTo(new Vector3(3, 4, 5)), 9);
             }
         }
+
+        [Fact]
+        public void ATransformedCircleTurnsAndScalesWithTheMatrix()
+        {
+            // Turned a quarter about X into a vertical plane, then doubled.
+            Matrix4 m = Matrix4.RotationX(Math.PI / 2) * Matrix4.Scaling(2, 2, 2);
+            var circle = new Brivelin.CyMath.Geo3D.Circle3(new Vector3(3, 4, 5), 2, Vector3.unitZ);
+            circle.Transform(m);
+            Assert.Equal(4, circle.Radius, 9);
+            Assert.Equal(0, circle.Normal.z, 9);
+        }
     }
 
     public class UserValidationTests

@@ -122,9 +122,15 @@ namespace Brivelin.CyMath.Geo3D
 		/// <param name="matrix">The transformation matrix to apply.</param>
 		public void Transform(Matrix4 matrix)
 		{
-			// Only the center is transformed; radius and normal are left as they are, so scaling
-			// or rotating matrices do not change the circle's size or plane.
+			// The center is transformed as a point and the normal as a direction; the radius is
+			// scaled by the length a radius vector in the circle's plane takes under the matrix.
+			Vector3 r = this.normal.Perpendicular();
+			r.Normalize();
+			r.TransformDirection(matrix);
+			this.radius *= r.Length;
 			this.center.Transform(matrix);
+			this.normal.TransformDirection(matrix);
+			this.normal.Normalize();
 		}
 
 		#endregion
