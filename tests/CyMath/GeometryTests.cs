@@ -153,7 +153,7 @@ namespace Tests.CyMath
         }
 
         [Fact]
-        public void ATransformedCircleTurnsAndScalesWithTheMatrix()
+        public void ATransformedCircleOrEllipseTurnsAndScalesWithTheMatrix()
         {
             // Turned a quarter about X into a vertical plane, then doubled.
             Matrix4 m = Matrix4.RotationX(Math.PI / 2) * Matrix4.Scaling(2, 2, 2);
@@ -161,6 +161,14 @@ namespace Tests.CyMath
             circle.Transform(m);
             Assert.Equal(4, circle.Radius, 9);
             Assert.Equal(0, circle.Normal.z, 9);
+            var ellipse = new Brivelin.CyMath.Geo3D.Ellipse3(new Vector3(3, 4, 5), 3, 1, Vector3.unitZ, 0.5);
+            Brivelin.CyMath.Geo3D.Poly3 expected = ellipse.Discretize(8);
+            expected.Transform(m);
+            ellipse.Transform(m);
+            foreach (Vector3 p in ellipse.Discretize(8).Points)
+            {
+                Assert.True(expected.Points.Cast<Vector3>().Any(q => q.NearEqual(p, 1e-9)), p.ToString());
+            }
         }
     }
 
