@@ -170,6 +170,23 @@ namespace Tests.CyMath
                 Assert.True(expected.Points.Cast<Vector3>().Any(q => q.NearEqual(p, 1e-9)), p.ToString());
             }
         }
+
+        [Fact]
+        public void AMirroredAndScaledArcCoversTheMirroredPoints()
+        {
+            // A quarter arc from +X to +Y, mirrored at the YZ plane and doubled: the quarter from
+            // -X to +Y, not the three quarters that the points bound the other way round.
+            Matrix4 m = Matrix4.Mirror(new Plane(Vector3.unitX, 0)) * Matrix4.Scaling(2, 2, 2);
+            var arc = new Brivelin.CyMath.Geo3D.Arc3(new Vector3(), 1, 1, new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(Vector3.unitZ));
+            Brivelin.CyMath.Geo3D.Poly3 expected = arc.Discretize(false, 8);
+            expected.Transform(m);
+            arc.Transform(m);
+            Assert.Equal(2, arc.RadiusX, 9);
+            foreach (Vector3 p in arc.Discretize(false, 8).Points)
+            {
+                Assert.True(expected.Points.Cast<Vector3>().Any(q => q.NearEqual(p, 1e-9)), p.ToString());
+            }
+        }
     }
 
     public class UserValidationTests
