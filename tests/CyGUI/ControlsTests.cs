@@ -321,6 +321,25 @@ namespace Tests.CyGUI
 		}
 
 		[Fact]
+		public void RemovingASelectedItemFreesItsPlaceUnderTheLimit()
+		{
+			using (CyListBar bar = new CyListBar())
+			{
+				bar.Toggle = true;
+				bar.MaxSelectedItems = 2;
+				bar.Items.Add(new CyListBarItem("a", null));
+				bar.Items.Add(new CyListBarItem("b", null));
+				bar.Items.Add(new CyListBarItem("c", null));
+				bar.SelectItem(0);
+				bar.SelectItem(1);
+				bar.Items.RemoveAt(0);
+				bar.SelectItem(1);
+				Assert.True(bar.Items[1].IsSelected());
+				Assert.Equal(2, bar.SelectedItems);
+			}
+		}
+
+		[Fact]
 		public void ACarouselOfOneImageFileShowsIt()
 		{
 			IOManager.Initialize();
@@ -329,6 +348,21 @@ namespace Tests.CyGUI
 				image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
 			using (Carousel carousel = new Carousel())
 				carousel.CreateCarouselItems(new System.Collections.Generic.List<string> { file }, -1);
+		}
+
+		[Fact]
+		public void ADisposedCarouselStopsSpinning()
+		{
+			IOManager.Initialize();
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+			using (Bitmap image = new Bitmap(4, 4))
+				image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+			Carousel carousel = new Carousel();
+			carousel.CreateCarouselItems(new System.Collections.Generic.List<string> { file, file }, -1);
+			System.Windows.Forms.Timer spin = (System.Windows.Forms.Timer)typeof(Carousel).GetField("_timer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(carousel);
+			Assert.True(spin.Enabled);
+			carousel.Dispose();
+			Assert.False(spin.Enabled);
 		}
 	}
 }

@@ -151,6 +151,42 @@ namespace Tests.CyMath
                 Assert.Equal(2, p.GetDistanceTo(new Vector3(3, 4, 5)), 9);
             }
         }
+
+        [Fact]
+        public void ATransformedCircleOrEllipseTurnsAndScalesWithTheMatrix()
+        {
+            // Turned a quarter about X into a vertical plane, then doubled.
+            Matrix4 m = Matrix4.RotationX(Math.PI / 2) * Matrix4.Scaling(2, 2, 2);
+            var circle = new Brivelin.CyMath.Geo3D.Circle3(new Vector3(3, 4, 5), 2, Vector3.unitZ);
+            circle.Transform(m);
+            Assert.Equal(4, circle.Radius, 9);
+            Assert.Equal(0, circle.Normal.z, 9);
+            var ellipse = new Brivelin.CyMath.Geo3D.Ellipse3(new Vector3(3, 4, 5), 3, 1, Vector3.unitZ, 0.5);
+            Brivelin.CyMath.Geo3D.Poly3 expected = ellipse.Discretize(8);
+            expected.Transform(m);
+            ellipse.Transform(m);
+            foreach (Vector3 p in ellipse.Discretize(8).Points)
+            {
+                Assert.True(expected.Points.Cast<Vector3>().Any(q => q.NearEqual(p, 1e-9)), p.ToString());
+            }
+        }
+
+        [Fact]
+        public void AMirroredAndScaledArcCoversTheMirroredPoints()
+        {
+            // A quarter arc from +X to +Y, mirrored at the YZ plane and doubled: the quarter from
+            // -X to +Y, not the three quarters that the points bound the other way round.
+            Matrix4 m = Matrix4.Mirror(new Plane(Vector3.unitX, 0)) * Matrix4.Scaling(2, 2, 2);
+            var arc = new Brivelin.CyMath.Geo3D.Arc3(new Vector3(), 1, 1, new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(Vector3.unitZ));
+            Brivelin.CyMath.Geo3D.Poly3 expected = arc.Discretize(false, 8);
+            expected.Transform(m);
+            arc.Transform(m);
+            Assert.Equal(2, arc.RadiusX, 9);
+            foreach (Vector3 p in arc.Discretize(false, 8).Points)
+            {
+                Assert.True(expected.Points.Cast<Vector3>().Any(q => q.NearEqual(p, 1e-9)), p.ToString());
+            }
+        }
     }
 
     public class UserValidationTests

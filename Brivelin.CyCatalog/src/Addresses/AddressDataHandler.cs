@@ -473,7 +473,7 @@ namespace Brivelin.CyCatalog.Addresses
 
 
                 // append  child to db-childs
-                XmlNode dbNode = doc.FirstChild;
+                XmlNode dbNode = doc.DocumentElement;
                 XmlElement newElement = doc.CreateElement("OccupationGroup");
                 newElement.SetAttribute("ID", m_MaxMainCategory.ToString());
                 newElement.SetAttribute("Name", occupation);
@@ -496,23 +496,27 @@ namespace Brivelin.CyCatalog.Addresses
                     if(bSegmentInfo.Name == newOccupation.Name)
                     {
                         bSegmentInfo = newOccupation;
-                        m_Catgories.Add(this.m_MaxCategory.ToString(), newOccupation);
+                        m_OccupationGroups[i] = new StringObjectPair(sop.Key, newOccupation);
                         string path = System.IO.Path.Combine(GlobalConfig.DatabasePath, @"Addresses\OccupationGroups.xml");
 
                         XmlDocument doc = new XmlDocument();
 
                         doc.Load(path);
                         XPathNavigator nav = doc.CreateNavigator();
-                        string query = "//Professions/OccupationGroup//*[contains(@ID,'$')]".Replace("$", bSegmentInfo.ID);
+                        string query = "//Professions/OccupationGroup[@ID='$']".Replace("$", sop.Key);
                         XPathNodeIterator iter = nav.Select(query);
                         if (iter.MoveNext())
                         {
                             iter.Current.DeleteSelf();
                         }
                         // append  child to db-childs
-                        XmlNode dbNode = doc.FirstChild;
+                        XmlNode dbNode = doc.DocumentElement;
                         XmlElement newElement = doc.CreateElement("OccupationGroup");
-                        newElement.SetAttribute("ID", m_MaxMainCategory.ToString());
+                        newElement.SetAttribute("ID", sop.Key);
+                        newElement.SetAttribute("Name", newOccupation.Name);
+                        newElement.SetAttribute("Names", GetIDString(newOccupation.Names, this.m_Professions));
+                        newElement.SetAttribute("Categories", GetIDString(newOccupation.Categories, this.m_Catgories));
+                        newElement.SetAttribute("MainCategories", GetIDString(newOccupation.MainCategories, this.m_MainCategories));
                         dbNode.AppendChild(newElement);
                         doc.Save(path);
                         break;
@@ -542,7 +546,7 @@ namespace Brivelin.CyCatalog.Addresses
 
 
                 // append  child to db-childs
-                XmlNode dbNode = doc.FirstChild;
+                XmlNode dbNode = doc.DocumentElement;
                 XmlElement newElement = doc.CreateElement("Category");
                 newElement.SetAttribute("ID", m_MaxCategory.ToString());
                 newElement.SetAttribute("Name", category);
