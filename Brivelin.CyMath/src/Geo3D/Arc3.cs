@@ -207,19 +207,14 @@ namespace Brivelin.CyMath.Geo3D
 		/// <param name="matrix">The transformation matrix to apply.</param>
 		public void Transform(Matrix4 matrix)
 		{
-			// The center, the two points and the normal are transformed, and the radii are the
-			// lengths of the transformed semi-axes; a mirroring matrix swaps the two points, so
-			// the arc still runs from start to end the same way round. The angle and the stored
-			// start and sweep angles keep their old values.
-			Matrix4 m = new Plane(this.normal, 0).CreateInverseMatrix();
-			Vector3 a1 = new Vector3(this.r1 * CygUtil.Cos(this.angle), this.r1 * CygUtil.Sin(this.angle), 0);
-			Vector3 a2 = new Vector3(-this.r2 * CygUtil.Sin(this.angle), this.r2 * CygUtil.Cos(this.angle), 0);
-			a1.TransformDirection(m.Inverse());
-			a2.TransformDirection(m.Inverse());
-			a1.TransformDirection(matrix);
-			a2.TransformDirection(matrix);
-			this.r1 = a1.Length;
-			this.r2 = a2.Length;
+			// The center, the two points and the normal are transformed, and the radii are those
+			// of the arc's ellipse transformed the same way; a mirroring matrix swaps the two
+			// points, so the arc still runs from start to end the same way round. The angle and
+			// the stored start and sweep angles keep their old values.
+			Ellipse3 ellipse = new Ellipse3(this.center, this.r1, this.r2, this.normal, this.angle);
+			ellipse.Transform(matrix);
+			this.r1 = ellipse.RadiusX;
+			this.r2 = ellipse.RadiusY;
 			this.center.Transform(matrix);
 			this.p1.Transform(matrix);
             this.p2.Transform(matrix);

@@ -157,11 +157,11 @@ namespace Brivelin.CyMath.Geo3D
 			// The two semi-axes are taken from the ellipse's plane into 3D and transformed as
 			// directions with the center and normal; the radii are their new lengths and the
 			// angle is the first one's direction within the new plane.
-			Matrix4 m = new Plane(this.normal, 0).CreateInverseMatrix();
+			Matrix4 m = new Plane(this.normal, 0).CreateInverseMatrix().Inverse();
 			Vector3 a1 = new Vector3(this.r1 * CygUtil.Cos(this.angle), this.r1 * CygUtil.Sin(this.angle), 0);
 			Vector3 a2 = new Vector3(-this.r2 * CygUtil.Sin(this.angle), this.r2 * CygUtil.Cos(this.angle), 0);
-			a1.TransformDirection(m.Inverse());
-			a2.TransformDirection(m.Inverse());
+			a1.TransformDirection(m);
+			a2.TransformDirection(m);
 			a1.TransformDirection(mat);
 			a2.TransformDirection(mat);
 			this.r1 = a1.Length;
